@@ -1,0 +1,32 @@
+using AlnoLix.Tools.Configuration;
+namespace AlnoLix.ServerAPI.Provider
+{
+	/// <summary>
+	/// Defines the type of a stored procedure to use to ensure referential integrity throughout the database.
+	/// </summary>
+	public enum StoredProcedureType
+	{	
+		/// <summary>
+		/// Enum order defines the numeric values, so add new members only at the end.
+		/// </summary>
+		Unknown, // No referential-integrity
+		Checkin,
+		CheckinAll,
+		Checkout,
+		CheckoutAll,
+		UndoCheckout,
+		UndoCheckoutAll,
+		Delete,
+		DeleteAll,
+		UnDelete,
+		UnDeleteAll,
+		SelectBlanco,
+		SelectID,
+		SelectExtended,
+		SelectWhere,
+		SelectHistoryIDs,
+		SelectHistory,
+		SelectExtendedHistory,
+		UpdateProperty
+	}
+}

@@ -1,0 +1,18 @@
+using System.Runtime.Serialization;
+
+namespace ZalneZa.Common.Database.Oracle
+{
+	/// <summary>
+	/// Member names are part of the data contract.
+	/// </summary>
+	[DataContract]
+	public enum OracleConnectionType
+	{
+		[EnumMember]
+		Default,
+		[EnumMember]
+		Dedicated,
+		[EnumMember]
+		Shared
+	}
+}

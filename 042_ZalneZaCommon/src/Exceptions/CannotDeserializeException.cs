@@ -1,0 +1,42 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace ZalneZa.Common.Exceptions
+{
+    [Serializable]
+    public class CannotDeserializeException : CommonException
+    {
+        /// <summary>
+        /// Event number 31 is shared with CannotSerializeException. The message goes to the base
+        /// unchanged and is also kept in ExceptionMessage.
+        /// </summary>
+        public CannotDeserializeException(Type type, string exceptionType, string assembly, string message)
+            : base(type, 31, message)
+        {
+            AssemblyName = assembly;
+            ExceptionType = exceptionType;
+            ExceptionMessage = message;
+        }
+
+        /// <summary>
+        /// For callers with no assembly name. AssemblyName becomes empty rather than null.
+        /// </summary>
+        public CannotDeserializeException(Type type, string exceptionType, string message)
+            : base(type, 31, message)
+        {
+            AssemblyName = String.Empty;
+            ExceptionType = exceptionType;
+            ExceptionMessage = message;
+        }
+
+        public string AssemblyName { get; private set; }
+
+        public string ExceptionType { get; private set; }
+
+        public string ExceptionMessage { get; private set; }
+
+        protected CannotDeserializeException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        { } // Constructor
+    }
+}

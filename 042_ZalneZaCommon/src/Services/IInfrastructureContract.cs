@@ -1,0 +1,17 @@
+using System.ServiceModel;
+
+namespace ZalneZa.Common.Services
+{
+  /// <summary>
+  /// Sessions are not allowed, so no state carries from one call to the next.
+  /// </summary>
+  [ServiceContract(SessionMode = SessionMode.NotAllowed)]
+  public interface IInfrastructureContract
+  {
+    string GetInfrastructureVersion();
+
+    string GetContractVersion();
+
+    string GetImplementationVersion();
+  }
+}

@@ -1,0 +1,9 @@
+using System.ServiceModel;
+
+namespace ZalneZa.Common.Services
+{
+  public interface IServiceSettingsUpdater
+  {
+    void Save();
+  }
+}

@@ -1,0 +1,16 @@
+using ZalneZa.Common.Console.Help;
+using ZalneZa.Common.Console.Arguments.Database;
+
+namespace ZalneZa.Common.Console.Arguments.Database
+{
+    /// <summary>
+    /// Represents database schema user security argument
+    /// </summary>
+    public sealed class DbSchemaUserSecurityArg : DbUserSecurityArgument
+    {
+        /// <summary>
+        /// Only supplies the id; shares all behaviour with DbUserSecurityArgument.
+        /// </summary>
+        public static readonly ArgId ID = ArgId.Create("db-schema-user-security");
+    }
+}

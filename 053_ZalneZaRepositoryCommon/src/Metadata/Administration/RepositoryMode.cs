@@ -1,0 +1,38 @@
+using System.Runtime.Serialization;
+using ZalneZa.Common.Extenders;
+
+namespace ZalneZa.Repository.Common.Metadata.Administration
+{
+  /// <summary>
+  /// Represents the service oriented architecture mode.
+  /// </summary>
+  [DataContract]
+  public enum RepositoryMode
+  {
+    ///  <summary>
+    ///  The repository mode is invalid.
+    ///  </summary>
+    [EnumMember]
+    Invalid,
+    /// <summary>
+    /// The repository mode cannot be determined.
+    /// </summary>
+    [EnumMember]
+    Unknown,
+    /// <summary>
+    /// Enabled non soa mode.
+    /// </summary>
+    [EnumMember]
+    NonSoa,
+    /// <summary>
+    /// Enabled soa mode.
+    /// </summary>
+    [EnumMember]
+    Soa,
+    /// <summary>
+    /// SSO was in the process of being enabled.
+    /// </summary>
+    [EnumMember]
+    SoaInUse
+  }
+}

@@ -1,0 +1,43 @@
+using ZalneZa.Common;
+using ZalneZa.Common.Validation; 
+using ZalneZa.Repository.Common.Metadata;
+using ZalneZa.Repository.Common.Metadata.Configuration;
+using ZalneZa.Repository.Common.Metadata.Parsing;
+using ZalneZa.Repository.Common.Metadata.Selection;
+using ZalneZa.Repository.Common.Resources;
+using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Contracts.DataContracts.Notifications;
+using ZalneZa.Repository.Metadata.Exceptions;
+using ZalneZa.Repository.Metadata.Objects.Bulk;
+using ZalneZa.Repository.Metadata.Packaging;
+using ZalneZa.Repository.Metadata.Objects.DataAccess;
+using ZalneZa.Repository.Resources;
+using ZalneZa.Service.Core.Client;
+using ZalneZa.Service.Core.DataContracts;
+using ZalneZa.Service.Core.DataContracts.History;
+
+namespace ZalneZa.Repository.Metadata.Objects
+{
+    /// <summary>
+    /// Represents a collection of ApplicationBookingStorePreferredRole history entries.
+    /// </summary>
+    public class ApplicationBookingStorePreferredRoleHistories
+        : HistoryCollectionBase<ApplicationBookingStorePreferredRoleHistory>
+    {
+
+	    
+	    #region Methods
+
+        /// <summary>
+        /// Each history entry is created through the repository factory, bound to the same parent
+        /// object as this collection.
+        /// </summary>
+        protected override ApplicationBookingStorePreferredRoleHistory CreateHistory()
+        {
+            return Repository.Factory.CreateApplicationBookingStorePreferredRoleHistory(Repository, Parent);
+        }
+
+	    #endregion
+    }
+    
+}

@@ -1,0 +1,343 @@
+namespace ZalneZa.Repository.Metadata.Objects
+{
+    #region Using Directives
+
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Diagnostics;
+    using System.Linq;
+    using Exceptions;
+
+    using ZalneZa.Common;
+    using ZalneZa.Common.Validation;
+    using ZalneZa.Repository.Contracts.DataContracts;
+    using ZalneZa.Repository.Contracts.DataContracts.Notifications;
+    using ZalneZa.Repository.Common;
+    using ZalneZa.Repository.Common.Metadata;
+    using ZalneZa.Repository.Common.Metadata.Entities;
+    using ZalneZa.Repository.Common.Metadata.Selection;
+    using ZalneZa.Repository.Common.Metadata.Settings;
+    using ZalneZa.Repository.Metadata.Cache;
+    using ZalneZa.Repository.Metadata.Helpers;
+    using ZalneZa.Repository.Metadata.Objects.Bulk;
+    using ZalneZa.Repository.Metadata.Objects.View;
+    using ZalneZa.Repository.Metadata.Helpers.Sorting;
+
+    #endregion
+
+    #region DashboardCatalogRolePermissions
+
+    /// <summary>
+    /// Collection of <see cref="DashboardCatalogRolePermission"/> objects.
+    /// </summary>
+    public class DashboardCatalogRolePermissions : DataCollectionBase<DashboardCatalogRolePermission>
+    {
+        #region Static members
+
+        /// <summary>
+        /// Gets the member of the collection or select it from the repository directly.
+        /// </summary>
+        internal static DashboardCatalogRolePermission GetOrSelect(Repository repository, ObjectId id, bool checkTypeConsistency = true)
+        {
+            // A null or empty id skips both the cache and the repository and yields null.
+            if (!ObjectId.IsNullOrEmpty(id))
+            {
+                DashboardCatalogRolePermission dashboardCatalogRolePermission;
+                UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
+
+                // The cache is consulted first for the current repository user, so an object
+                // already loaded and visible to that user is returned without a round trip.
+                if (repository.Cache.GetObjectIfVisible(user, id, out dashboardCatalogRolePermission, checkTypeConsistency))
+                {
+                    return dashboardCatalogRolePermission;
+                }
+
+                // create optimized collection and select the object
+                DashboardCatalogRolePermissions dashboardCatalogRolePermissions = repository.Factory.CreateDashboardCatalogRolePermissions();
+
+                // The factory may return null, in which case the lookup falls through and yields
+                // null.
+                if (dashboardCatalogRolePermissions != null)
+                {
+                    dashboardCatalogRolePermissions.Init(id);
+
+                    return dashboardCatalogRolePermissions.GetOnlyOne();
+                }
+            }
+
+            return null;
+        }
+
+        #endregion
+
+        #region Initialization
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DashboardCatalogRolePermissions"/> class.
+        /// </summary>
+        protected internal DashboardCatalogRolePermissions(DataObjectBase parent)
+            : base(parent)
+        {
+        }
+
+        #endregion
+
+        #region Public properties
+
+        /// <summary>
+        /// Gets object type of the member descriptors.
+        /// </summary>
+        internal override ObjectDescriptor GetObjectType()
+        {
+            return ObjectDescriptors.DashboardCatalogRolePermission;
+        }
+
+        /// <summary>
+        /// Gets the factory for creating object views.
+        /// </summary>
+        public DashboardCatalogRolePermissionsViewFactory ViewFactory
+        {
+            get { return new DashboardCatalogRolePermissionsViewFactory(this); }
+        }
+
+        #endregion
+
+        #region Object creation
+
+        /// <summary>
+        /// Creates a new object instance
+        /// </summary>
+        /// <param name="data">Object data</param>
+        /// <param name="loadingType">Type of the member loading</param>
+        /// <returns>New object instance</returns>
+        internal override DashboardCatalogRolePermission CreateMember(ArrayList data, DataLoadingType loadingType)
+        {
+            // The id is rebuilt from the string form of the value at the id column, so the row's
+            // id value must have a usable string form.
+            ObjectId id = new ObjectId(data[ObjectProperties.IdProperty.Index].ToString());
+            DashboardCatalogRolePermission obj = Repository.Factory.CreateDashboardCatalogRolePermission(id);
+
+            // Data is loaded only into an object that is not yet valid; an already valid instance
+            // from the factory keeps its current state and is returned unchanged.
+            if ((obj != null) && !obj.IsValid)
+            {
+                obj.InitObjectData(data, loadingType);
+            }
+
+            return obj;
+        }
+
+        #endregion
+
+        #region Editing
+
+        /// <summary>
+        /// Initializes the new member data and adds it to the member collection; throws exception if this object can't accept new member.
+        /// </summary>
+        public DashboardCatalogRolePermission Add()
+        {
+            // A fresh id is generated for each call, so repeated calls always create distinct
+            // members.
+            return this.Add(ObjectId.NewId());
+        }
+
+        /// <summary>
+        /// Initializes the new member data and adds it to the member collection; throws exception if this object can't accept new member.
+        /// </summary>
+        /// <param name="id">Id of the new member</param>
+        public DashboardCatalogRolePermission Add(ObjectId id)
+        {
+            DashboardCatalogRolePermission dashboardCatalogRolePermission = null;
+            // A read-only collection, such as a filtered view, never accepts new members and
+            // throws instead.
+            if (!IsReadOnly)
+            {
+                DashboardCatalogRolePermission obj = Repository.Factory.CreateDashboardCatalogRolePermission(id);
+                // If the factory returns null or an already valid object for this id, nothing is
+                // added and the method returns null rather than throwing.
+                if ((obj != null) && !obj.IsValid)
+                {
+                    // The new object is initialized before the parent relation is set, so that
+                    // assignment lands on initialized data.
+                    obj.InitNewObject();
+
+                    // Init relation where inverse navigation doesn't exist
+                    if (ParentObject is DashboardCatalogRole)
+                        obj.DashboardCatalogRole = (DashboardCatalogRole)ParentObject;
+
+                    // The member is added only after its relation to the parent role is in place.
+                    AddMemberToCollection(obj, true);
+                    dashboardCatalogRolePermission = obj;
+                }
+            }
+            else throw new CollectionIsReadOnlyException(GetType(), GetObjectType());
+
+            return dashboardCatalogRolePermission;
+        }
+
+        /// <summary>
+        /// Triggered when an object is added in other session.
+        /// </summary>
+        internal override void OnObjectAdded(ObjectInsertedNotification notification)
+        {
+            // Inserts from other sessions are ignored by read-only views and by collections
+            // already waiting for a refresh, which reload their members anyway.
+            if (!this.IsReadOnly && !this.IsRefreshRequested)
+            {
+                ObjectId id = (ObjectId)notification.Data[ObjectProperties.IdProperty.Index];
+                DashboardCatalogRolePermission obj = this.Repository.Factory.CreateDashboardCatalogRolePermission(id);
+
+                // An object already valid for this id is left as it is, so a repeated notification
+                // does not add it twice through this path.
+                if ((obj != null) && !obj.IsValid)
+                {
+                    // init object data and add it to the collection
+                    obj.InitObjectData(notification);
+                    this.AddMemberToCollection(obj, true);
+                }
+            }
+        }
+
+        #endregion
+
+        #region Bulk handling
+
+        /// <summary>
+        /// Creates empty bulk containing no members.
+        /// </summary>
+        public DashboardCatalogRolePermissionBulk CreateBulk()
+        {
+            // The parent id is read lazily through the delegate, so the value current at bulk
+            // execution time is used rather than the one at creation.
+            return new DashboardCatalogRolePermissionBulk(1, () => { return ParentObject.Id; });
+        }
+
+        /// <summary>
+        /// Add multiple members in a single call.
+        /// </summary>
+        /// <param name="bulk">Bulk containing new member data</param>
+        public void AddMany(DashboardCatalogRolePermissionBulk bulk)
+        {
+            if (!IsReadOnly)
+            {
+                GeneralBulk generalBulk = Repository.BulkFactory.FromBulkCollection(bulk);
+                List<ArrayList> newMembersData = generalBulk.Execute(this.GetObjectType());
+
+                // Only rows belonging to this collection become members; other created rows are
+                // not added here.
+                this.CreateMembers(newMembersData.Where(BelongsToCollection), DataLoadingType.LoadAll);
+            }
+            else throw new CollectionIsReadOnlyException(GetType(), GetObjectType());
+        }
+
+        /// <summary>
+        /// Creates the bulk that will be used to load collection data.
+        /// </summary>
+        public IBulkGeneralLoad<DashboardCatalogRolePermissions> CreateBulkLoad(DataLoadingType loadingType = DataLoadingType.LoadAll, DataReturnType returnType = DataReturnType.Handles)
+        {
+            return new DashboardCatalogRolePermissionsBulkLoadFactory(BulkLoadType.General, this, loadingType, returnType);
+        }
+
+        /// <summary>
+        /// Creates the bulk that will be used to load collection data.
+        /// </summary>
+        public IBulkCollectionLoad CreateBulkForCollectionLoading(DataLoadingType loadingType = DataLoadingType.LoadAll, DataReturnType returnType = DataReturnType.Handles)
+        {
+            return new DashboardCatalogRolePermissionsBulkLoadFactory(BulkLoadType.ForLoading, this, loadingType, returnType);
+        }
+
+        #endregion
+
+        #region Nested types
+
+        /// <summary>
+        /// Represents factory of <see cref="DashboardCatalogRolePermission"/> filtered or sorted views.
+        /// </summary>
+        public sealed class DashboardCatalogRolePermissionsViewFactory : CollectionViewFactory<DashboardCatalogRolePermissions, DashboardCatalogRolePermission>
+        {
+            #region Initialization
+
+            internal DashboardCatalogRolePermissionsViewFactory(DashboardCatalogRolePermissions collection)
+                : base(collection)
+            {
+            }
+            #endregion
+
+            #region Public interface
+
+            /// <summary>
+            /// Creates new, empty, filtered view.
+            /// </summary>
+            /// <param name="filter">Selection filter</param>
+            /// <returns>Filtered view</returns>
+            [DebuggerStepThrough]
+            public DashboardCatalogRolePermissions CreateFilteredView(SelectionFilter filter)
+            {
+                ArgumentValidator.IsNotNull("filter", filter);
+
+                // The view is a new collection initialized from the source, so its members are
+                // selected separately rather than shared.
+                DashboardCatalogRolePermissions clone = Collection.Repository.Factory.CreateDashboardCatalogRolePermissions();
+                if (clone != null)
+                {
+                    clone.Init(Collection);
+                    // The filter is stored as its string form in the view's custom filters,
+                    // alongside whatever selection settings Init copied.
+                    clone.SelectionSettings.CustomFilters.Add(filter.ToString());
+                    // Marking the view read-only makes Add, AddMany and other-session inserts
+                    // reject or ignore changes to it.
+                    clone.IsReadOnly = true;
+                }
+
+                return clone;
+            }
+
+            #endregion
+        }
+
+        #endregion
+
+        /// <summary>
+        /// Class which defines bulk load factory for <see cref="DashboardCatalogRolePermission"/> object.
+        /// </summary>
+        private sealed class DashboardCatalogRolePermissionsBulkLoadFactory : BulkLoadFactory, IBulkGeneralLoad<DashboardCatalogRolePermissions>
+        {
+            private readonly DashboardCatalogRolePermissions _collection;
+
+            #region Initialization
+
+            internal DashboardCatalogRolePermissionsBulkLoadFactory(BulkLoadType bulkLoadType, DashboardCatalogRolePermissions collection, DataLoadingType loadingType, DataReturnType returnType)
+                : base(bulkLoadType, collection.Repository, ObjectDescriptors.DashboardCatalogRolePermission, collection.SelectionSettings, loadingType, returnType)
+            {
+                this._collection = collection;
+            }
+
+            #endregion
+
+            /// <summary>
+            /// Loads the data using settings from IBulkSelectionFactory.
+            /// </summary>
+            public override void Load()
+            {
+                this.LoadBulkData(this._collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardCatalogRolePermission.PropertiesOwner);
+            }
+
+            /// <summary>
+            /// Loads the data to the collection.
+            /// </summary>
+            /// <returns>Collection of <see cref="DashboardCatalogRolePermission"/> objects.</returns>
+            public DashboardCatalogRolePermissions LoadToCollection()
+            {
+                // A new collection is created, so the source collection is left untouched by this
+                // load.
+                DashboardCatalogRolePermissions collection = Repository.Factory.CreateDashboardCatalogRolePermissions();
+
+                this.LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardCatalogRolePermission.PropertiesOwner, true);
+                return collection;
+            }
+        }
+    }
+
+    #endregion
+}

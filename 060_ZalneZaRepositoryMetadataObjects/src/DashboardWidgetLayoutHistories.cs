@@ -1,0 +1,35 @@
+namespace ZalneZa.Repository.Metadata.Objects
+{
+	using ZalneZa.Common;
+	using ZalneZa.Common.Utils;
+	using ZalneZa.Common.Security;
+	using ZalneZa.Common.Validation;
+
+	using ZalneZa.Repository.Common;
+	using ZalneZa.Repository.Common.Limits;
+	using ZalneZa.Repository.Common.Metadata;
+	using ZalneZa.Repository.Common.Exceptions;
+	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
+
+	using ZalneZa.Repository.Contracts;
+	using ZalneZa.Repository.Contracts.DataContracts;
+	
+	using ZalneZa.Repository.Metadata.Services;
+	using ZalneZa.Repository.Metadata.Exceptions;
+	using ZalneZa.Repository.Metadata.Objects.View;
+	using ZalneZa.Repository.Metadata.Objects.Metadata;
+
+	
+	/// <summary>
+	/// History collection for one widget layout; entries are created against the parent object
+	/// passed to the factory.
+	/// </summary>
+	[ObjectCollectionModifyInterceptor, ObjectCollectionViewInterceptor]
+	public class DashboardWidgetLayoutHistories : HistoryCollectionBase<DashboardWidgetLayoutHistory>
+	{
+		protected override DashboardWidgetLayoutHistory CreateHistory()
+		{
+			return Repository.Factory.CreateDashboardWidgetLayoutHistory(Repository, Parent);
+		}
+	}
+}

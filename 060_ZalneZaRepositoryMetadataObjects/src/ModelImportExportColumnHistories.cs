@@ -1,0 +1,40 @@
+#pragma warning disable 162
+#pragma warning disable 219
+#pragma warning disable 414
+
+using System.Collections.ObjectModel;
+using System.Runtime.CompilerServices;
+using ZalneZa.Common.Validation;
+using ValidationException = ZalneZa.Common.Validation.ValidationException;
+
+using ZalneZa.Log;
+using ZalneZa.Common.Database;
+using ZalneZa.Common.Content;
+using ZalneZa.Common;
+using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common;
+using ZalneZa.Repository.Metadata;
+using ZalneZa.Repository.Resources;
+using ConfigurationLibrary = ZalneZa.Configuration.Configuration;
+using ZalneZa.Repository.Metadata.Objects;
+
+
+
+namespace ZalneZa.Repository.Metadata.Objects
+{
+    /// <summary>
+    /// Specific History Collection for the model import column
+    /// </summary>
+    public partial class ModelImportExportColumnHistories : HistoryCollectionBase<ModelImportExportColumnHistory>
+    {
+        /// <summary>
+        /// Creates the history.
+        /// </summary>
+        /// <returns></returns>
+        protected override ModelImportExportColumnHistory CreateHistory()
+        {
+            // Each history object is built with this collection's repository and parent object.
+            return this.Repository.Factory.CreateModelImportExportColumnHistory(this.Repository, this.Parent);
+        }
+    }
+}

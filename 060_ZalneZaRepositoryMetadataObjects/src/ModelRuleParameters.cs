@@ -1,0 +1,9 @@
+namespace ZalneZa.Repository.Metadata.Objects {
+    /// <summary>
+    /// Specific Dynamic Collection ModelRuleParameters
+    /// </summary>
+    public partial class ModelRuleParameters : ZalneZa.Repository.Common.DataCollectionBase<ModelRuleParameter>
+    {
+    
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZalneZa.Repository.Metadata.Objects {
+    /// <summary>
+    /// Specific Dynamic Collection ModelRules
+    /// </summary>
+    public partial class ModelRules : ZalneZa.Repository.Common.DataCollectionBase<ModelRule>
+    {
+    
+    }
+}

@@ -1,0 +1,18 @@
+using ZalneZa.Repository.Common;
+using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Metadata.Objects.History;
+
+namespace ZalneZa.Repository.Metadata.Objects
+{
+    /// <summary>
+    /// History collection for modeling hierarchies; each entry is created for the same parent
+    /// hierarchy.
+    /// </summary>
+    public class ModelingHierarchyHistories : HistoryCollectionBase<ModelingHierarchyHistory>
+    {
+        protected override ModelingHierarchyHistory CreateHistory()
+        {
+            return Repository.Factory.CreateModelingHierarchyHistory(Repository, Parent);
+        }
+    }
+}

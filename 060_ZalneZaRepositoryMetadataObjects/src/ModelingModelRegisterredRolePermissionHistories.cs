@@ -1,0 +1,42 @@
+using ZalneZa.Repository.Common.Exceptions;
+using ZalneZa.Repository.Common.Metadata;
+using ZalneZa.Repository.Common.Metadata.Selection;
+using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Contracts.DataContracts.Notifications;
+using ZalneZa.Repository.Metadata.Exceptions;
+using ZalneZa.Repository.Metadata.Generated.Resources;
+using ZalneZa.Common.Validation;
+using ZalneZa.Repository.Common.Utility;
+using ZalneZa.Common;
+using ZalneZa.Repository.Metadata.Objects.Bulk;
+using EmbeddedResources = ZalneZa.Repository.Metadata.Generated.Resources.EmbeddedResources;
+
+namespace ZalneZa.Repository.Metadata.Objects
+{
+	#region ModelingModelRegisterredRolePermissionHistories class
+
+	/// <summary>
+	/// History collection for ModelingModelRegisterredRolePermission.
+	/// </summary>
+	public class ModelingModelRegisterredRolePermissionHistories : HistoryCollectionBase<ModelingModelRegisterredRolePermissionHistory>
+	{
+		/// <summary>
+		/// Default initialization constructor for ModelingModelRegisterredRolePermissionHistories.
+		/// </summary>
+		public ModelingModelRegisterredRolePermissionHistories()
+		{
+		}
+
+		/// <summary>
+		/// Creates a history entry for the parent object.
+		/// </summary>
+		/// <returns>New history entry.</returns>
+		protected override ModelingModelRegisterredRolePermissionHistory CreateHistory()
+		{
+			// Each entry is created for the collection's Parent, so every history row belongs to
+			// that one object.
+			return this.Repository.Factory.CreateModelingModelRegisterredRolePermissionHistory(this.Repository, Parent);
+		}
+	}
+	#endregion
+}

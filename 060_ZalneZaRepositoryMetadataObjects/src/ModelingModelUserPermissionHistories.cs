@@ -1,0 +1,24 @@
+using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
+using ZalneZa.Repository.Common.Metadata.Generated.ObjectQueryInterfaces;
+
+namespace ZalneZa.Repository.Metadata.Objects
+{
+    /// <summary>
+    /// <para/>
+    /// Contains collection of all changes of instance of <see cref="ModelingModelUserPermission" /> object
+    /// </summary>
+    public class ModelingModelUserPermissionHistories : HistoryCollectionBase<ModelingModelUserPermissionHistory>
+    {
+        /// <summary>
+        /// Each entry is created against the same parent permission record.
+        /// </summary>
+        protected override ModelingModelUserPermissionHistory CreateHistory()
+        {
+            return Repository.Factory.CreateModelingModelUserPermissionHistory(Repository, Parent);
+        }
+
+        public ModelingModelUserPermissionHistories()
+        {
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System;
+using ZalneZa.Common;
+using ZalneZa.Common.Database.Common;
+using ZalneZa.Repository.Common.Metadata;
+using ZalneZa.Repository.Metadata.Objects.Bulk;
+
+namespace ZalneZa.Repository.Metadata.Objects
+{
+	/// <summary>
+	/// This is a collection of Project in bulk representation. In this representation bulk data items are serialized
+    /// to the repository as an array of bulk data blocks.
+	/// </summary>
+    public sealed class ProjectCalculationBulk : BulkCollection
+    {
+        /// <summary>
+        /// Child items inherit the parent index and the deferred parent-id getter of this
+        /// collection.
+        /// </summary>
+        internal ProjectCalculationBulk (int parentIndex, Func<ObjectId> parentGetter)
+            : base (parentIndex, parentGetter)
+        {
+        }
+
+
+        /// <summary>
+        /// Add a new unique project calculation bulk data object.
+        /// </summary>
+        /// <returns>Instance of the newly created bulk data object.</returns>
+        public ProjectCalculationBulkData AddData()
+        {
+            // Each call appends a new item. Nothing removes duplicates, so the same values added
+            // twice are submitted twice.
+            var data = new ProjectCalculationBulkData(ParentIndex, ParentGetter);
+            Append (data);
+            return data;
+        }
+    }
+}

@@ -1,0 +1,167 @@
+namespace ZalneZa.Repository.Metadata.Objects {
+    using ZalneZa.Repository.Contracts.DataContracts;
+    using ZalneZa.Repository.Contracts.DataContracts.Notifications;
+    using ZalneZa.Repository.Metadata.Changes;
+    using ZalneZa.Repository.Metadata.Content.XmlContent.Simple.Bindings;
+    using ZalneZa.Repository.Metadata.Exceptions;
+    using ZalneZa.Repository.Metadata.Objects.Bulk;
+    using ZalneZa.Repository.Metadata.Objects.View;
+    using ZalneZa.Repository.Metadata.Objects.Traversal;
+    using ZalneZa.Repository.Common.Metadata.Validation.Exceptions;
+    using ZalneZa.Repository.Common.Metadata.Selection;
+    using ZalneZa.Repository.Common.Metadata.Events;
+    using ZalneZa.Repository.Common.Metadata.Events.Arguments;
+    using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
+    using ZalneZa.Repository.Common.Metadata.ObjectDescriptorsCallers;
+    using ZalneZa.Repository.Common.Metadata;
+    using ZalneZa.Common.Validation;
+    using ZalneZa.Common;
+    using DesignTime.Core;
+    using System;
+    using System.Security.Cryptography;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Windows.Forms;
+    using System.ComponentModel;
+    using System.ComponentModel.DataAnnotations;
+
+    /// <summary>
+    /// Editable lookup object for a project media type; it is laid out the same as ProjectListType.
+    /// </summary>
+    public class ProjectMediaType : DataObjectBase {
+
+        protected internal ProjectMediaType() { }
+
+
+        /// <summary>
+        /// Gets the value of the Name property
+        /// </summary>
+        public String Name {
+	        get { return GetValue<String>(ObjectType.Properties.Name); }
+		    set {
+		        // The value is validated against the descriptor before SetValue stores it.
+		        ValidatePropertyValue(ObjectType.Properties.Name, value);
+                SetValue<String>(ObjectType.Properties.Name, value);
+            }
+        }
+
+        /// <summary>
+        /// Gets the value of the Description property
+        /// </summary>
+        public String Description {
+	        get { return GetValue<String>(ObjectType.Properties.Description); }
+		    set {
+		        ValidatePropertyValue(ObjectType.Properties.Description, value);
+                SetValue<String>(ObjectType.Properties.Description, value);
+            }
+        }
+
+        /// <summary>
+        /// Gets the value of the Enum property
+        /// </summary>
+        public Int32 Enum {
+	        get { return GetValue<Int32>(ObjectType.Properties.Enum); }
+		    set {
+		        ValidatePropertyValue(ObjectType.Properties.Enum, value);
+                SetValue<Int32>(ObjectType.Properties.Enum, value);
+            }
+        }
+		/// <summary>
+		/// Static ObjectDescriptor for meta information about the class.
+		/// This is a simple cast from ObjectDescriptors.Singleton
+		/// </summary>		
+		public static new readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ProjectMediaType ObjectType = ObjectDescriptors.ProjectMediaType;
+
+		/// <summary>
+		/// Always needed.
+		/// </summary>        
+		public override ObjectDescriptor GetObjectType() {
+			return ObjectType;
+		} 
+
+        /// <summary>
+        /// As a side effect this will default undefined property values.
+        /// </summary>
+        /// <param name="data"></param>
+        internal override void InitializeDefaultValues(ArrayList data) {
+			// New objects start with an empty Name and an Enum of 0; Description keeps whatever
+			// the data already holds.
+			data[ObjectType.Properties.Name.Index] = string.Empty;
+			data[ObjectType.Properties.Enum.Index] = 0;
+        }
+
+		/// <summary>
+		/// By default the only id property is id. 
+		/// Override this method for classes with unique indexes (en) and with keys (ok).
+		/// </summary>
+		public override string IdentificationName {
+			get {
+				// Identified by Name, so two media types with the same Name look alike wherever
+				// the identification name is used.
+				return GetValue<string>(ObjectType.Properties.Name);
+			}
+		}
+
+        /// <summary>
+        /// Returns the initial byte capacity of the object and its children given its data is already loaded in to the object.
+        /// This is a static indicator based on experimentation (mostly through unit tests). There is no guarantee that this is accurate. 
+        /// </summary>
+        internal override int InitialCapacity {
+            get { return 4; }
+        }
+
+        #region Lifecycle specific methods
+
+        internal override void Cleanup() {
+            // Only the raw data is invalidated; there are no child collections.
+            RawData.Invalidate();     
+        }
+
+        internal override void InvalidateCollections(bool recursive,bool keepPrivateData, InvalidationType invalidationType) {
+
+        }
+
+        protected override void FreeChildUnchangedLazyProperties() {
+        }
+
+        internal override void OnChildObjectAdded(ObjectInsertedNotification notification) {
+            // Unwrapping is the only step taken; no child is added.
+            notification.ObjectTypePacket.Unwrap();   
+        }
+
+        internal override void OnChildObjectsInBulkAdded(ObjectDescriptor childObjectType) {
+        }
+
+        internal override bool AddChildObject(DataObjectBase dataObject, bool initializeCollection) { 
+            var ct = dataObject.GetObjectType();  
+            return false;
+        }
+        internal override bool PerformUpdate(bool recursive, bool throwException, bool immediateCheckin) {
+            if(IsValid) {
+                // Writes happen only for a valid object that is checked out or new; otherwise true
+                // is returned with nothing written.
+                if(IsCheckedout || IsNew) {
+                    if(! UpdateData(throwException, immediateCheckin)) return false;
+                }
+            }
+            return true;
+        }
+
+        internal override bool IsMyParent(UserDescriptor user, DataObjectBase parentObject) {
+            var ret = false;
+            // A null parent is the only one accepted, so media types are top-level objects.
+            if(parentObject == null) ret= true;
+            return ret;
+        }
+
+        internal override void OnObjectParentChanged(UserDescriptor user) {
+
+        }
+
+        internal override void LoadDataFromBulk(System.Collections.Generic.Dictionary<ObjectDescriptor, global::ZalneZa.Repository.Metadata.Objects.Bulk.BulkLoadData> bulkData) {
+
+        }
+        #endregion
+    }
+}

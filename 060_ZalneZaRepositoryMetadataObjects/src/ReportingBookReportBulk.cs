@@ -1,0 +1,43 @@
+#region Using Directives
+
+using System;
+
+using ZalneZa.Common.Database.Common;
+using ZalneZa.Common.Utility.StringHelper;
+using ZalneZa.Repository.Common.Metadata;
+using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Metadata.Objects.Bulk;
+using ObjectId = ZalneZa.Common.ObjectId;
+
+#endregion
+
+namespace ZalneZa.Repository.Metadata.Objects
+{
+    /// <summary>
+    /// Collection of ReportingBookReport objects for a bulk operations.
+    /// </summary>
+    public sealed class ReportingBookReportBulk: BulkCollection
+    {
+        /// <summary>
+        /// Every row this collection creates shares this parent index and getter.
+        /// </summary>
+        internal ReportingBookReportBulk(int parentIndex, Func <ObjectId> parentGetter): base(parentIndex, parentGetter)
+        {
+        }
+        #region Data Factory
+
+        /// <summary>
+        /// Appends a new ReportingBookReportBulkData for bulk data manipulation.
+        /// </summary>
+        public ReportingBookReportBulkData AddData()
+        {
+            // The row is appended before it is returned, so the caller fills a row that is already
+            // part of the collection.
+            ReportingBookReportBulkData objectData = new ReportingBookReportBulkData(ParentIndex, ParentGetter);
+            Append(objectData);
+            return objectData;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,17 @@
+using ZalneZa.Common;
+using ZalneZa.Repository.Common.Metadata;
+using ZalneZa.Repository.Metadata.Results;
+
+namespace ZalneZa.Repository.Metadata.Objects
+{
+    /// <summary>
+    /// History list for report variables; each entry is created for the owning parent.
+    /// </summary>
+    public class ReportingReportVariableHistories : HistoryCollectionBase<ReportingReportVariableHistory>
+    {
+        protected override ReportingReportVariableHistory CreateHistory()
+        {
+            return Repository.Factory.CreateReportingReportVariableHistory(Repository, Parent);
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using ZalneZa.Repository.Common.Metadata;
+using ZalneZa.Repository.Metadata.History;
+
+namespace ZalneZa.Repository.Metadata.Objects
+{
+	#region ReportingScriptHistories
+	
+	/// <summary>
+	/// History entries of one reporting script.
+	/// </summary>
+	public class ReportingScriptHistories : HistoryCollectionBase<ReportingScriptHistory>
+	{
+		protected override ReportingScriptHistory CreateHistory()
+		{
+			// Each entry is bound to the owning script through Parent.
+			return Repository.Factory.CreateReportingScriptHistory(Repository, Parent);
+		}
+		
+		#region Constructors
+
+		public ReportingScriptHistories() : base()
+		{
+		}
+
+		#endregion
+	}
+
+	#endregion
+}

@@ -1,0 +1,104 @@
+using System;
+using ZalneZa.Common;
+using ZalneZa.Common.Database.Common;
+using ZalneZa.Repository.Common.Metadata;
+using static ZalneZa.Repository.Common.Metadata.ObjectDescriptors;
+using ZalneZa.Repository.Contracts.DataContracts;
+
+namespace ZalneZa.Repository.Metadata.Objects
+{
+	/// <summary>
+	/// Collection of slice rows; AddData creates, appends and returns each row.
+	/// </summary>
+	public sealed class ReportingSliceBulk : Bulk.BulkCollection
+	{
+		internal ReportingSliceBulk(int parentIndex, Func<ObjectId> parentGetter) : base(parentIndex, parentGetter)
+		{
+		}
+
+		public ReportingSliceBulkData AddData()
+		{
+			var data = new ReportingSliceBulkData(ParentIndex, ParentGetter);
+			Append(data);
+			return data;
+		}
+	}
+
+	public sealed class ReportingSliceBulkData : Bulk.BulkDataBase
+	{
+		/// <summary>
+		/// Nine slots per slice row.
+		/// </summary>
+		internal ReportingSliceBulkData(int parentIndex, Func<ObjectId> parentGetter) : base(9, parentIndex, parentGetter)
+		{
+		}
+
+		public ObjectId IDReporting
+		{
+			get { return DataConversion.ToObjectId(Data[ReportingSlice.Properties.IDReporting.OrdinalIndex]); }
+			set { Data[ReportingSlice.Properties.IDReporting.OrdinalIndex] = value; }
+		}
+
+		public ObjectId IDReportingReport
+		{
+			get { return DataConversion.ToObjectId(Data[ReportingSlice.Properties.IDReportingReport.OrdinalIndex]); }
+			set { Data[ReportingSlice.Properties.IDReportingReport.OrdinalIndex] = value; }
+		}
+
+		public string Name
+		{
+			get { return (string)Data[ReportingSlice.Properties.Name.OrdinalIndex]; }
+			set { Data[ReportingSlice.Properties.Name.OrdinalIndex] = value; }
+		}
+
+		public string Description
+		{
+			get { return (string)Data[ReportingSlice.Properties.Description.OrdinalIndex]; }
+			set { Data[ReportingSlice.Properties.Description.OrdinalIndex] = value; }
+		}
+
+		public ObjectId ProjectContentID
+		{
+			get { return DataConversion.ToObjectId(Data[ReportingSlice.Properties.IDProjectContent.OrdinalIndex]); }
+			set { Data[ReportingSlice.Properties.IDProjectContent.OrdinalIndex] = value; }
+		}
+
+		public ProjectContentState ProjectContentState
+		{
+			get { return (ProjectContentState)(int)Data[ReportingSlice.Properties.ProjectContentState.OrdinalIndex]; }
+			set { Data[ReportingSlice.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+		}
+
+		public bool IsProjectContentProtected
+		{
+			get { return (bool)Data[ReportingSlice.Properties.IsProjectContentProtected.OrdinalIndex]; }
+			set { Data[ReportingSlice.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+		}
+
+		public string Definition
+		{
+			get { return (string)Data[ReportingSlice.Properties.Definition.OrdinalIndex]; }
+			set { Data[ReportingSlice.Properties.Definition.OrdinalIndex] = value; }
+		}
+
+		internal override ObjectDescriptor ObjectType
+		{
+			get { return ReportingSlice; }
+		}
+
+		/// <summary>
+		/// Slot 3 defaults to an empty string, and slots 6 and 7 get int and bool defaults needed
+		/// by the unboxing getters. The indices must follow the descriptor ordinals.
+		/// </summary>
+		protected override void InitializeDefaultValues()
+		{
+			Data[3] = string.Empty;
+			Data[6] = 0;
+			Data[7] = false;
+		}
+
+		protected override void PrepareChildData(System.Collections.Generic.List<TypedObjectData> dataList)
+		{
+		}
+	}
+}

@@ -1,0 +1,34 @@
+using ZalneZa.Common.Diagnostics;
+using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata;
+using ZalneZa.Repository.Common.Metadata.Generated;
+using ZalneZa.Repository.Common.Metadata.Selection;
+using ZalneZa.Repository.Metadata.Objects;
+using ZalneZa.Repository.Metadata.Objects.View;
+using ZalneZa.Repository.Metadata.Objects.Bulk;
+using ZalneZa.Repository.Metadata.Exceptions;
+
+using ZalneZa.Common;
+using ZalneZa.Common.Validation;
+using OR = ZalneZa.Repository.Common.Metadata.ObjectDescriptors;
+
+namespace ZalneZa.Repository.Metadata.Objects
+{
+    /// <summary>
+    /// SSOロール(SSO)ロール権限履歴
+    /// </summary>
+    public class SsoCustomGroupRoleHistories : HistoryCollectionBase<SsoCustomGroupRoleHistory> 
+    {
+
+        protected override SsoCustomGroupRoleHistory CreateHistory() 
+        {
+            // Each history entry is created for the role whose history this collection holds.
+            return Repository.Factory.CreateSsoCustomGroupRoleHistory(Repository, Parent);	
+        }
+        
+        /// <summary>
+        /// Public parameterless constructor; the parent and repository come from the base class.
+        /// </summary>
+        public SsoCustomGroupRoleHistories() : base() {}    
+    }
+}

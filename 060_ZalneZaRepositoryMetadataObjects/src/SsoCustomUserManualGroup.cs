@@ -1,0 +1,275 @@
+using System.Collections;
+using System.Collections.Generic;
+
+using ZalneZa.Log;
+using ZalneZa.Common;
+using ZalneZa.Common.Configuration;
+using ZalneZa.Common.Content;
+using ZalneZa.Common.IO;
+using ZalneZa.Configuration;
+
+using ZalneZa.Repository.Common;
+using ZalneZa.Repository.Common.Exceptions;
+using ZalneZa.Repository.Common.IO;
+using ZalneZa.Repository.Common.Metadata;
+using ZalneZa.Repository.Common.Packaging;
+using ZalneZa.Repository.Common.Resources;
+using ZalneZa.Repository.Contracts;
+using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Contracts.DataContracts.Notifications;
+using ZalneZa.Repository.Contracts.DataContracts.BulkLoad;
+using ZalneZa.Repository.Metadata.Audit;
+using ZalneZa.Repository.Metadata.Delta;
+using ZalneZa.Repository.Metadata.Objects;
+using ZalneZa.Repository.Metadata.Objects.Association;
+using ZalneZa.Repository.Metadata.Objects.Audit;
+using ZalneZa.Repository.Metadata.Objects.Bulk;
+using ZalneZa.Repository.Metadata.Objects.Combustion;
+using ZalneZa.Repository.Metadata.Services;
+using ZalneZa.Repository.Metadata.Validation;
+
+namespace ZalneZa.Repository.Metadata.Objects {
+	/// <summary>
+	/// Defines accessors and methods to work with SsoCustomUserManualGroup objects.
+	/// </summary>	
+	public class SsoCustomUserManualGroup : DataObjectBase, ISsoMemberGroupAudit {
+
+		#region ISsoMemberGroupAudit Members
+
+		/// <summary>
+		/// The audit entry is recorded before the base checkin runs, so the auditor still sees
+		/// which linked ids changed since the object was checked out.
+		/// </summary>
+		internal override void ApplyCheckin(UserDescriptor user, OperationResult databaseResult) {
+			AuditNonSoa(new SsoMemberToGroupAuditor(this, Repository));
+			base.ApplyCheckin(user, databaseResult);
+		}
+
+		ISsoMemberAudit ISsoMemberGroupAudit.Group { get { return SsoManualGroup; } }
+
+		ISsoMemberAudit ISsoMemberGroupAudit.Member { get { return SsoCustomUser; } }
+
+		bool ISsoMemberGroupAudit.CheckMemberChanged(out ISsoMemberAudit previousMember) {
+			ObjectId previousObjectId;
+
+			// A changed user id means the membership moved from one user to another; the earlier
+			// user is loaded so the audit can name both sides.
+			if (RawData.CheckValueChanged(ObjectType.Properties.IDCustomUser, out previousObjectId)) {
+				// The previous id comes from the stored old value, not the current property, so
+				// this works even after SsoCustomUserID was reassigned.
+				previousMember = SsoCustomUsers.GetOrSelect(Repository, previousObjectId, true);
+				return true;
+			}
+
+			// When the id is unchanged the out value is null and the caller must treat the member
+			// as the same one.
+			previousMember = null;
+			return false;
+		}
+
+		bool ISsoMemberGroupAudit.CheckGroupChanged(out ISsoMemberAudit previousGroup) {
+			ObjectId previousObjectId;
+
+			// Same rule as for the member: only a changed group id yields a previous group, loaded
+			// by its old id.
+			if (RawData.CheckValueChanged(ObjectType.Properties.IDManualGroup, out previousObjectId)) {
+				previousGroup = SsoManualGroups.GetOrSelect(Repository, previousObjectId, true);
+				return true;
+			}
+
+			previousGroup = null;
+			return false;
+		}
+
+		#endregion
+
+		#region Don't change these, product specific code relies on them!
+
+		protected internal SsoCustomUserManualGroup() : base() {}
+
+		public override ObjectDescriptor GetObjectType() { return ObjectType; }
+
+		/// <summary>
+		/// Reserved, should not be used by client code. Used internally to get best initial data storage capacity.
+		/// </summary>
+		internal override int InitialCapacity { get { return 3; } }
+
+		/// <summary>
+		/// <strong><em>NOT SERVICE-ORIENTED:</em></strong>
+		/// Invalidates the object. This will make it to reload contents when a next read access is performed.
+		/// To save the object on the server again, it has to be checked out and checked in.
+		/// In effect, this re-sends the contents of the object from server to the client.
+		/// </summary>
+		internal override void Cleanup() {
+			RawData.Invalidate();
+		}
+
+		/// <summary>
+		/// Invalidates object's collections, making sure they will get refreshed next time requested.
+		/// </summary>
+		/// <param name="recursive">True to invalidate collections belonging to this object and children objects. False to invalidate collection belonging only to this object.</param>
+		/// <param name="keepPrivateData">True to keep *and* retrieve 'private' data if the object is checked out (preview), false for only collections that will retrieve ready (committed) data.</param>
+		/// <param name="invalidationType">Invalidation type.</param>
+		internal override void InvalidateCollections(bool recursive, bool keepPrivateData, InvalidationType invalidationType) {
+		}
+
+		/// <summary>
+		/// Frees memory allocated for unchanged lazy properties in child objects.
+		/// </summary>
+		protected override void FreeChildUnchangedLazyProperties() {}
+
+		internal override void OnChildObjectAdded(ObjectInsertedNotification notification) {
+			var objDescriptor = notification.ObjectTypePacket.Unwrap();
+		}
+
+		internal override void OnChildObjectsInBulkAdded(ObjectDescriptor childObjectType) {
+		}
+
+		internal override bool AddChildObject(DataObjectBase dataObject, bool initializeCollection) {
+			var objectType = dataObject.GetObjectType();
+
+			return false;
+		}
+
+		/// <summary>
+		/// Reserved, should not be used by client code. Used internally to update object information on a checkin operation and recurivelly ask children to save themselves as well, if needed.
+		/// </summary>
+		/// <param name="recursive">Whether or not to save this object and all of its children objects</param>
+		/// <param name="throwException">Whether or not to throw exception in case there is an error during the save operation</param>
+		/// <param name="immediateCheckin">Only saves immediately and not put the operation on a queue - makes expensive call that waits for database confirmation</param>
+		/// <returns>True if save was successful, false otherwise</returns>
+		internal override bool PerformUpdate(bool recursive, bool throwException, bool immediateCheckin) {
+			// An invalid object, or one neither checked out nor new, is skipped and still counts
+			// as a successful update.
+			if (IsValid) {
+				if (IsCheckedout || IsNew) {
+					// A failed save returns false only when UpdateData did not throw, which
+					// depends on throwException.
+					if (!UpdateData(throwException, immediateCheckin))
+						return false;
+				}
+			}
+
+			return true;
+		}
+		#endregion
+
+		#region Parent
+
+		internal override bool IsMyParent(UserDescriptor user, DataObjectBase parentObject) {
+			// A null parent is treated as matching, so callers asking without a parent always get
+			// true.
+			if (parentObject == null)
+				return true;
+
+			// Either linked id makes the object a child of that parent: the user side is checked
+			// first, then the group side.
+			if (parentObject.Id == RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDCustomUser))
+				return true;
+
+			if (parentObject.Id == RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDManualGroup))
+				return true;
+
+			return false;
+		}
+
+		internal override void OnObjectParentChanged(UserDescriptor user) {
+			// Both parents are notified on any change, since the setter cannot tell which one the
+			// caller meant to move.
+			ApplyParentChanges(RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDCustomUser));
+			ApplyParentChanges(RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDManualGroup));
+		}
+
+		#endregion
+
+		#region Bulk load
+
+		internal override void LoadDataFromBulk(Dictionary<ObjectDescriptor, BulkLoadData> bulkData) {
+		}
+		
+		#endregion
+
+		#region Associated objects
+
+		#region Collection accessors
+		public SsoCustomUserManualGroupHistories History {
+			get { return Repository.Factory.CreateSsoCustomUserManualGroupHistories(Repository, this); }
+		}
+		#endregion
+		#endregion
+
+		#region Properties
+
+		#region SsoCustomUserID property
+
+		public ObjectId SsoCustomUserID {
+			get { return GetValue<ObjectId>(ObjectType.Properties.IDCustomUser); }
+			internal set { SetValue<ObjectId>(ObjectType.Properties.IDCustomUser, value); }
+		}
+
+		#endregion
+
+		#region SsoCustomUser Member property
+
+		public SsoCustomUser SsoCustomUser {
+			get {
+				var idCustomUser = GetValue<ObjectId>(ObjectType.Properties.IDCustomUser);
+				// An unset user id throws rather than returning null, so check SsoCustomUserID
+				// first when the link may be empty.
+				if (ObjectId.IsNullOrEmpty(idCustomUser))
+					throw new EmptyMemberPropertyException(GetType(), ObjectType, Id, "SsoCustomUser");
+
+				return SsoCustomUsers.GetOrSelect(Repository, idCustomUser, true);
+			}
+			// The value is validated before its Id is read, and the parents are refreshed only
+			// after the new id is stored.
+			set { ValidateObjectPropertyValue(ObjectType.Properties.IDCustomUser, value, "SsoCustomUser");
+				SetValue<ObjectId>(ObjectType.Properties.IDCustomUser, value.Id); OnObjectParentChanged(CurrentUser); }
+		}
+
+		#endregion
+
+		#region SsoManualGroupID property
+
+		public ObjectId SsoManualGroupID {
+			get { return GetValue<ObjectId>(ObjectType.Properties.IDManualGroup); }
+			internal set { SetValue<ObjectId>(ObjectType.Properties.IDManualGroup, value); }
+		}
+
+		#endregion
+
+		#region SsoManualGroup Member property
+
+		public SsoManualGroup SsoManualGroup {
+			get {
+				var idManualGroup = GetValue<ObjectId>(ObjectType.Properties.IDManualGroup);
+				// An unset group id throws rather than returning null; check SsoManualGroupID
+				// first when the link may be empty.
+				if (ObjectId.IsNullOrEmpty(idManualGroup))
+					throw new EmptyMemberPropertyException(GetType(), ObjectType, Id, "SsoManualGroup");
+
+				return SsoManualGroups.GetOrSelect(Repository, idManualGroup, true);
+			}
+			// The order is validate, store the id, then refresh both parents; refreshing before
+			// storing would use the old id.
+			set { ValidateObjectPropertyValue(ObjectType.Properties.IDManualGroup, value, "SsoManualGroup");
+				SetValue<ObjectId>(ObjectType.Properties.IDManualGroup, value.Id); OnObjectParentChanged(CurrentUser); }
+		}
+
+		#endregion
+
+
+
+		#endregion
+
+		#region Creation and initialization
+
+		internal override void InitializeDefaultValues(ArrayList data) {
+			
+		}
+		
+		#endregion
+
+		public new static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.SsoCustomUserManualGroup ObjectType = ObjectDescriptors.SsoCustomUserManualGroup;
+	}
+}

@@ -1,0 +1,32 @@
+using System;
+using ZalneZa.Common;
+using ZalneZa.Repository.Common.Metadata;
+using ZalneZa.Repository.Metadata.Objects.Bulk;
+
+namespace ZalneZa.Repository.Metadata.Objects
+{
+    /// <summary>
+    /// Collection of custom-user property values. Every record it creates inherits this
+    /// collection's parent index and parent getter.
+    /// </summary>
+    public sealed class SsoCustomUserPropertyValueBulk
+        : BulkCollection
+    {
+        internal SsoCustomUserPropertyValueBulk(Int32 parentIndex,
+            Func<ObjectId> parentGetter)
+            : base(parentIndex, parentGetter)
+        {
+        }
+        
+        /// <summary>
+        /// Each call appends a new record without checking for duplicates. The record is returned
+        /// for the caller to fill in.
+        /// </summary>
+        public SsoCustomUserPropertyValueBulkData AddData()
+        {
+            SsoCustomUserPropertyValueBulkData data = new SsoCustomUserPropertyValueBulkData(ParentIndex, ParentGetter);
+            Append(data);
+            return data;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalneZa.Repository.Metadata.Administration
+{
+    public interface IRepositorySynchronization
+    {
+        void Synchronize();
+    }
+}

@@ -1,0 +1,26 @@
+using CC = Microsoft.SharePoint.Administration;
+using Microsoft.SharePoint.Administration.Claims;
+using Microsoft.SharePoint.Administration;
+using Microsoft.SharePoint;
+using System.Security.Principal;
+using System.Web.Security;
+using Dorveren.CompanyOn.Consts;
+using Dorveren.CompanyOn.Log;
+using Dorveren.CompanyOn.Repository;
+using Microsoft.Practices.ServiceLocation;
+using Dorveren.CompanyOn.Classes;
+using Dorveren.CompanyOn.Exceptions;
+
+namespace Dorveren.CompanyOn
+{
+    public partial class DorverenStandardEntities
+    {
+        /// <summary>
+        /// Sets no state. Other parts of this partial class cannot declare a second parameterless
+        /// constructor, so any setup without arguments must go here.
+        /// </summary>
+        public DorverenStandardEntities()
+        {
+        }
+    }
+}

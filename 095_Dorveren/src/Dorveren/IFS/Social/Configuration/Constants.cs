@@ -1,0 +1,7 @@
+namespace Dorveren.IFS.Social.Configuration
+{
+    public class Constants
+    {
+        public const string CollaborationSiteName = "inforcollaboration";
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+
+namespace ZalneZa.Common.Ifs {
+
+    public class ConfigurationService : ConfigurationServiceClient, IDisposable {
+
+        public ConfigurationService(Binding binding, EndpointAddress endpoint) : 
+                base(binding, endpoint) {
+        }
+
+        /// <summary>
+        /// Close throws on a faulted channel, so it is only attempted while the channel is still
+        /// open or opening.
+        /// </summary>
+        public void Dispose()
+        {
+            if (State != CommunicationState.Closing && State != CommunicationState.Closed &&
+                State != CommunicationState.Faulted)
+            {
+                Close();
+            }
+        }
+    }
+
+}

@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using EltaNor.DatabaseInterfaces.Writeback;
+
+namespace Dorveren.Reporting.ExpressionParser
+{
+  public class WritebackCommandParser
+  {
+    public static bool ParseAllowInvalid(
+      string commandString, 
+      char decimalSeparator,
+      out WritebackCommand command,
+      ref string errorMessage)
+    {
+      try
+      {
+        ExpressionParser.Expression parser = new Expression();
+        parser.OverrideDecimalSeparator = decimalSeparator;
+        parser.LoadExpression(commandString, ExpressionParser.Expression.SyntaxTypes.WBCommand);
+        List<ExpressionParser.ExpressionElement> rpnList = null;
+        rpnList = parser.GetExpressionElements();
+        if (rpnList != null)
+        {
+          command = new WritebackCommand();
+
+          ExpressionParser.ExpressionOperator op = null;
+          // The last RPN element is the root operator; its parameter 0 is the distribution and
+          // parameter 1 the reallocation clause. An empty list would throw here and end up in the
+          // catch below.
+          op = (ExpressionOperator)rpnList[rpnList.Count - 1];
+
+          // Type
+          command.Type = WritebackType.WriteBack;
+          Dorveren.Reporting.ExpressionParser.ExpressionOperator eWBType = op;
+          // Any root other than Alter keeps the WriteBack type set above.
+          if (eWBType.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.Allocate)
+          {
+            command.Type = WritebackType.WriteBack;
+          }
+          else if (eWBType.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.Alter)
+          {
+            command.Type = WritebackType.Alter;
+          }
+
+          // Distribution
+          command.Distribution = WritebackDistribution.Weighted;
+          Dorveren.Reporting.ExpressionParser.ExpressionOperator eWBDistribution =
+            (Dorveren.Reporting.ExpressionParser.ExpressionOperator)op.GetParameterObject(0);
+          if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.WeightedDistribution)
+          {
+            command.Distribution = WritebackDistribution.Weighted;
+          }
+          else if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.EqualDistribution)
+          {
+            command.Distribution = WritebackDistribution.Equal;
+          }
+          else if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.BaseValuesDistribution)
+          {
+            command.Distribution = WritebackDistribution.Prior;
+          }
+          else if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.DataMemberWriteBack)
+          {
+            command.Distribution = WritebackDistribution.DataMember;
+          }
+          else
+          {
+            // Every distribution not matched above falls through here and reads a source tuple,
+            // even when none of these three IDs match and Distribution stays Weighted.
+            if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.CopyDistribution)
+            {
+              command.Distribution = WritebackDistribution.Copy;
+            }
+            else if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.LikeDistribution)
+            {
+              command.Distribution = WritebackDistribution.Like;
+            }
+            else if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.CopyFullDistribution)
+            {
+              command.Distribution = WritebackDistribution.CopyFull;
+            }
+
+            List<string> sourceTuple = new List<string>();
+            // Parameter 3 of the distribution holds the source members; each of its parameters
+            // must be a variable, or the cast throws and the parse fails.
+            Dorveren.Reporting.ExpressionParser.ExpressionOperator eWBSource =
+              (Dorveren.Reporting.ExpressionParser.ExpressionOperator)eWBDistribution.GetParameterObject(3);
+            if (eWBSource.ParameterCount > 0)
+            {
+              for (int j = 0; j < eWBSource.ParameterCount; j++)
+              {
+                Dorveren.Reporting.ExpressionParser.ExpressionVariable eSource =
+                  (Dorveren.Reporting.ExpressionParser.ExpressionVariable)
+                  eWBSource.GetParameterObject(j);
+                sourceTuple.Add(eSource.Name);
+              }
+            }
+            command.SourceTuple = sourceTuple;
+          }
+
+          // Sign
+          bool negativeValue = false;
+          // Distribution parameters: 0 is the sign, 1 the value, 2 the percent marker, 3 the
+          // source tuple.
+          Dorveren.Reporting.ExpressionParser.ExpressionVariable eWBSign =
+            (Dorveren.Reporting.ExpressionParser.ExpressionVariable)
+            eWBDistribution.GetParameterObject(0);
+          negativeValue = eWBSign.Name == "-";
+
+          // ValueType
+          bool bPercent;
+          Dorveren.Reporting.ExpressionParser.ExpressionVariable eWBPercent =
+            (Dorveren.Reporting.ExpressionParser.ExpressionVariable)
+            eWBDistribution.GetParameterObject(2);
+          bPercent = eWBPercent.Name == "%";
+          if (bPercent)
+          {
+            command.ValueType = WritebackValueType.Percent;
+          }
+          else
+          {
+            command.ValueType = WritebackValueType.Absolute;
+          }
+
+          // Value
+          string sVal;
+          ExpressionParser.ExpressionElement valElement =
+            eWBDistribution.GetParameterObject(1);
+          if (valElement is ExpressionVariable)
+          {
+            sVal = ((ExpressionVariable)valElement).Name;
+          }
+          else
+          {
+            sVal = valElement.Value.ToString();
+          }
+          double val;
+          // "NoValue" overrides the Percent or Absolute type chosen just above.
+          if (sVal == "NoValue")
+          {
+            command.ValueType = WritebackValueType.NoValue;
+            command.Value = 0;
+          }
+          else
+          {
+            // A value that does not parse leaves val at 0, so the command silently gets Value 0
+            // instead of failing.
+            double.TryParse(sVal, out val);
+
+            command.Value = val;
+            if (negativeValue)
+            {
+              // The sign is applied after parsing, so "-" with "12" gives -12.
+              command.Value = -command.Value;
+            }
+          }
+
+          // Reallocate
+          command.Reallocate = false;
+          Dorveren.Reporting.ExpressionParser.ExpressionOperator eWBReallocate =
+            (ExpressionOperator)op.GetParameterObject(1);
+          // ReallocateMembers is only assigned when reallocation is requested; otherwise it keeps
+          // whatever WritebackCommand initialises it to.
+          if (eWBReallocate.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.Reallocate)
+          {
+            command.Reallocate = true;
+            List<string> reAllocateMembers = new List<string>();
+            if (eWBReallocate.ParameterCount > 0)
+            {
+              for (int j = 0; j < eWBReallocate.ParameterCount; j++)
+              {
+                Dorveren.Reporting.ExpressionParser.ExpressionVariable eRAVariable =
+                  (Dorveren.Reporting.ExpressionParser.ExpressionVariable)
+                  eWBReallocate.GetParameterObject(j);
+                reAllocateMembers.Add(eRAVariable.Name);
+              }
+            }
+            command.ReallocateMembers = reAllocateMembers;
+          }
+
+          return true;
+        }
+        else
+        {
+          command = null;
+          return false;
+        }
+      }
+      catch (Exception ex)
+      {
+        // Any exception, including a bad cast or a missing parameter, becomes a false return with
+        // the message in errorMessage.
+        errorMessage = ex.Message;
+        command = null;
+        return false;
+      }
+    }
+
+    /// <summary>
+    /// Unlike ParseAllowInvalid, this also rejects a command whose IsValid check fails, and nulls
+    /// it out.
+    /// </summary>
+    public static bool Parse(string commandString, char decimalSeparator, out WritebackCommand command, ref string errorMessage)
+    {
+      // First, parse the command as if it is OK to have invalid names.  If it fails, just return the fail
+      if (ParseAllowInvalid(commandString, decimalSeparator, out command, ref errorMessage))
+        if (command.IsValid()) // if names have been appropriately found, return true; else we did not parse correctly, so return false
+          return true;
+        else
+        {
+          command = null;
+          return false;
+        }
+      else
+        return false;
+    }
+  }
+}

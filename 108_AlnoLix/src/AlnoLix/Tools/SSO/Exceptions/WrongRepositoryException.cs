@@ -1,0 +1,55 @@
+using System;
+using AlnoLix.Resource;
+
+namespace AlnoLix.Tools.SSO.Exceptions
+{
+    [Serializable]
+	public class WrongRepositoryException : DWCoreException
+    {
+		public WrongRepositoryException() : base(1100, Strings_Exceptions.Exp_WrongRepositoryException) { }
+    }
+    [Serializable]
+    public class MissingPermissionException : DWCoreException
+    {
+		public MissingPermissionException() : base(1103, Strings_Exceptions.Exp_MissingPermissionException) { }
+    }
+    [Serializable]
+    public class NotConnectedException : DWCoreException
+    {
+        public NotConnectedException() : base(1104, Strings_Exceptions.Exp_NotConnectedException) { }
+		public NotConnectedException(string additionalMessage) : base(1104, "{0}\n{1}", Strings_Exceptions.Exp_NotConnectedException, additionalMessage) { }
+    }
+    [Serializable]
+    public class TicketCorruptException : DWCoreException
+    {
+        public TicketCorruptException() : base(1105, Strings_Exceptions.Exp_TicketCorruptException) { }
+    }
+    [Serializable]
+    public class TicketExpiredException : DWCoreException
+    {
+        public TicketExpiredException() : base(1106, Strings_Exceptions.Exp_TicketExpiredException) { }
+    }
+    [Serializable]
+    public class TicketSerializationException : DWCoreException
+    {
+        public TicketSerializationException() : base(1107, Strings_Exceptions.Exp_TicketSerializationException) { }
+		public TicketSerializationException(Exception inner) : base(1107, inner, Strings_Exceptions.Exp_TicketSerializationException) { }
+    }
+    [Serializable]
+    public class TicketDeserializationException : DWCoreException
+    {
+        public TicketDeserializationException() : base(1108, Strings_Exceptions.Exp_TicketDeserializationException) { }
+        public TicketDeserializationException(Exception inner) : base(1108, inner, Strings_Exceptions.Exp_TicketDeserializationException) { }
+    }
+    [Serializable]
+    public class UnknownSSOException : DWCoreException
+    {
+        public UnknownSSOException() : base(1109, Strings_Exceptions.Exp_UnknownSSOException) { }
+        public UnknownSSOException(Exception inner) : base(1109, inner, Strings_Exceptions.Exp_UnknownSSOException) { }
+    }
+    [Serializable]
+    public class RepositoryNullException : DWCoreException
+    {
+        public RepositoryNullException() : base(1110, Strings_Exceptions.Exp_RepositoryNullException) { }
+    }
+}

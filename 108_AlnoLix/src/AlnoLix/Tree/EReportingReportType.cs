@@ -1,0 +1,50 @@
+namespace AlnoLix.Tree
+{
+    /// <summary>
+    /// Report kinds numbered 0 to 12, each bound to a GUID.
+    /// </summary>
+    public enum EReportingReportType
+	{
+		[EnumMetaIdentification("E565E392-8833-4265-8C09-80801AE3513D")]
+		Unknown = 0,
+
+		[EnumMetaIdentification("C737993A-CB9F-4050-97AB-0B3CFA01357E")]
+		onVisionReport = 1,
+
+		[EnumMetaIdentification("13138E5C-2AC5-4926-8A0C-DB184894F661")]
+		AdHocReport = 2,
+
+		[EnumMetaIdentification("EDCC4CC5-85AE-4411-87EE-A0D1608C32D1")]
+		ReportLink = 3,
+
+		[EnumMetaIdentification("0116BFD1-6C64-41C5-ADA1-58ACF0DF6B33")]
+		onVisionAdHocReport = 4,
+
+		[EnumMetaIdentification("8F938604-6BF4-4478-BB38-C27C6CC4E3D3")]
+		ExcelReport = 5,
+
+		[EnumMetaIdentification("95E9C87C-830C-4D91-906B-8394A8BA5F9E")]
+		ExcelReportTemplate = 6,
+
+		[EnumMetaIdentification("60533F12-7E7E-4401-85F8-7AF5C7803B79")]
+		TemplateReport = 7,
+
+		[EnumMetaIdentification("8E02A5AB-79F4-4ADA-94E4-A242D78837A2")]
+		StyleReport = 8,
+
+		/// <summary>
+		/// New kinds were appended after StyleReport, so earlier numbers stay as they were.
+		/// </summary>
+		[EnumMetaIdentification("59948948-6B83-49D6-92AB-CEEDC6393966")]
+		AleaViewReport = 9,
+
+		[EnumMetaIdentification("74F9AE71-B553-4FC9-96C8-F50020BF1708")]
+		RelationalAdHocReport = 10,
+
+		[EnumMetaIdentification("E6C7C507-40BD-41C1-9C33-07693D19EF67")]
+		ReportSnapshot = 11,
+
+		[EnumMetaIdentification("7EADE996-B590-47B6-8E6A-CA1503B50A93")]
+		DatalinkAdHocReport = 12,
+    }
+}

@@ -1,0 +1,33 @@
+using ZalneZa.Common.Application;
+using AlnoLix.ServerAPI.Database;
+using AlnoLix.Tools;
+using System;
+
+namespace AlnoLix.Tree
+{
+        /// <summary>
+        /// Class VisualFrameworkMenuItemActionHistories.
+	/// @version Framework Version
+	/// @stereotype collection
+	/// </summary>
+	public class VisualFrameworkMenuItemActionHistories : HistoryCollectionBase<VisualFrameworkMenuItemActionHistory>
+	{
+			
+		#region Collection Methods
+
+		/// <summary>
+		/// Creates a history entry of the collection.
+		/// </summary>
+		/// <returns></returns>
+		protected override VisualFrameworkMenuItemActionHistory CreateHistory()
+		{
+			// Each entry is bound to the same root and parent as this collection.
+			return this.Root.Factory.CreateVisualFrameworkMenuItemActionHistory(this.Root, this.Parent);
+		}
+		
+		#endregion
+
+
+
+	}
+}

@@ -1,0 +1,43 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Dorveren.Configuration.Usercontrols
+{
+public partial class PluginConfigurationDetails
+{
+private System.ComponentModel.IContainer components = null;
+
+protected override void Dispose(bool disposing)
+{
+if (disposing && (components != null))
+{
+components.Dispose();
+}
+base.Dispose(disposing);
+}
+
+#region Component Designer generated code
+
+private void InitializeComponent()
+{
+this.SuspendLayout();
+// 
+// PluginConfigurationDetails
+// 
+this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+this.AutoScroll = true;
+this.AutoSize = true;
+this.BackColor = System.Drawing.Color.Black;
+this.ForeColor = System.Drawing.Color.White;
+this.Name = "PluginConfigurationDetails";
+this.Size = new System.Drawing.Size(806, 443);
+this.Load += new System.EventHandler(this.PluginConfigurationDetails_Load);
+this.ResumeLayout(false);
+
+}
+
+#endregion
+
+}
+}

@@ -1,0 +1,246 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Runtime.InteropServices;
+
+namespace FendeZo
+{
+	/// <summary>
+	/// The history collection object for data type SsoManualUserManualGroup 
+	/// </summary>
+	[ ClassInterface( ClassInterfaceType.AutoDual )]
+	[ ComVisible( true )] 
+	[ Description( "The history collection object for data type SsoManualUserManualGroup" )]
+	[ Guid ( "2fc1f28e-e3d2-407a-b2af-d2486e4c1ab3" )]
+	public  class SsoManualUserManualGroupHistories : System.Collections.DictionaryBase
+	{
+		private System.Collections.IDictionary m_diction;
+    	private Root m_Root;
+		private DataObjectBase m_Parent;
+    	/// <summary>
+    	/// Reads and writes go through this IDictionary view of the collection itself, which is the
+    	/// Hashtable that DictionaryBase holds, keyed by StampVersion.
+    	/// </summary>
+    	internal SsoManualUserManualGroupHistories( Root root )
+    	{
+			m_diction=this;
+			m_Root=root;
+    	} // SsoManualUserManualGroupHistories
+
+		/// <summary>
+		/// Tests if the member with the long/Key key is contained in this collection. 
+		/// </summary>
+		[ DispId(50000)]
+		[ Description( "Tests if the member with the long/Key key is contained in this collection." )]
+		public bool Contains( long key )
+		{
+			// The key is boxed as a long. A Hashtable only matches a key of the same boxed type,
+			// so this finds a member only if StampVersion was stored as a long.
+			return m_diction.Contains( key );
+		}
+
+		[ DispId(50001)]
+		[ Description( "This method is empty and does nothing. It prevents from being executed." )]
+		public void Clear()
+		{
+			// empty do nothing
+		}
+
+		/// <summary>
+		/// Init the collection with the object related to the parent only
+		/// </summary>
+		[ DispId(50002)]
+		[ Description( "Init the collection with the object related to the parent only" )]
+		public void Init( DataObjectBase Parent )
+		{
+			// Every failure, including a duplicate version or a missing parent during loading,
+			// reaches COM callers wrapped in a COMTreeException.
+			try
+			{
+				// A null Parent keeps the parent from an earlier Init. If no parent was ever set,
+				// loading fails inside GetMembers.
+				if( Parent != null )
+				{
+					m_Parent=Parent;
+				}
+				InitializeCollection();
+			}
+			catch( Exception e )
+			{
+				throw new FendeZo.COMTreeException( e );
+			}
+		}
+
+		protected virtual bool InitializeCollection()
+		{
+			// Members load only while the collection is empty. A later Init with a different
+			// parent does not reload, so it keeps the first parent's rows.
+			if( this.Count == 0 )
+			{
+				GetMembers();
+				return true;
+			}
+			return false;
+		}
+		
+		private void GetMembers()
+		{
+			try
+			{
+				// Select all member rows, which are owned by the parent id
+				DataTable dt = m_Root.Data.SelectHistoryIDs( m_Parent.ObjectType(), m_Parent.Identification().ToString().ToUpper() );
+				foreach( DataRow dr in dt.Rows )
+				{
+					SsoManualUserManualGroupHistory Obj=CreateMember( dr );
+					if( Obj != null )
+					{
+						// add to the collection
+						AddMemberToCollection( Obj );
+					}
+				}
+			}
+			catch( Exception e )
+			{
+				throw e;
+			}
+		}
+
+		internal void AddMemberToCollection( SsoManualUserManualGroupHistory Obj )
+		{
+			// Add throws ArgumentException on a repeated StampVersion, which stops loading at that
+			// row.
+			m_diction.Add( Obj.StampVersion, Obj );
+		}
+
+		/// <summary>
+		/// Returns a SsoManualUserManualGroupHistory by index. Returns null if no SsoManualUserManualGroupHistory with the given index was found.
+		/// </summary>
+		[ DispId(50010)]
+		[ Description( "Returns a SsoManualUserManualGroupHistory by index. Returns null if no SsoManualUserManualGroupHistory with the given index was found." )]
+		public SsoManualUserManualGroupHistory Item( int index )
+		{
+			// Position counts in the order the Hashtable enumerates, not by version or time. A
+			// negative or too-large index returns null.
+			int foundindex=-1;
+			SsoManualUserManualGroupHistory Obj=null;
+			SsoManualUserManualGroupHistoriesEnumerator KE=GetEnumerator();
+			while( KE.MoveNext() )
+			{
+				foundindex++;
+				Obj=KE.Current;
+				if( foundindex == index )
+				{
+					return Obj;
+				}
+			}
+			return null;
+		}
+
+		private SsoManualUserManualGroupHistoriesEnumerator GetEnumerator()
+		{
+			return new SsoManualUserManualGroupHistoriesEnumerator( base.GetEnumerator() );
+		}
+
+		/// <summary>
+		/// Returns a SsoManualUserManualGroupHistory by time stamp.Returns null if no SsoManualUserManualGroupHistory with the correct timestamp was found.
+		/// </summary>
+		[ DispId(50011)]
+		[ Description( "Returns a SsoManualUserManualGroupHistory by time stamp.Returns null if no SsoManualUserManualGroupHistory with the correct timestamp was found." )]
+		public SsoManualUserManualGroupHistory ItemByTime( DateTime Index )
+		{
+			return TimeStamp( Index );
+		}
+
+		private SsoManualUserManualGroupHistory TimeStamp( DateTime TimeStamp )
+		{
+			SsoManualUserManualGroupHistory Obj=null;
+
+			SsoManualUserManualGroupHistoriesEnumerator kList=GetEnumerator();
+			while( kList.MoveNext() )
+			{
+				Obj=kList.Current;
+				if( Obj != null )
+				{
+					// DateTime.Equals compares ticks only and ignores Kind, so the time must match
+					// exactly to the tick.
+					if( Obj.StampTime.Equals( TimeStamp ) )
+					{
+						return Obj;	
+					}
+				}
+			}// while
+
+			return null;
+		}// TimeStamp
+
+		/// <summary>
+		/// Returns a SsoManualUserManualGroupHistory by version. Returns null if no SsoManualUserManualGroupHistory with the given version was found.
+		/// </summary>
+		[ DispId(50012)]
+		[ Description( "Returns a SsoManualUserManualGroupHistory by version. Returns null if no SsoManualUserManualGroupHistory with the given version was found." )]
+		public SsoManualUserManualGroupHistory GetHistoryByVersion( int Version )
+		{
+			SsoManualUserManualGroupHistory Obj=null;
+			
+			SsoManualUserManualGroupHistoriesEnumerator kList=GetEnumerator();
+			while( kList.MoveNext() )
+			{
+				Obj= kList.Current;
+				// Members are keyed by StampVersion, but this still does a linear scan over the
+				// values.
+				if( Obj.StampVersion == Version )
+				{
+					return Obj;	
+				}// if
+			}// while
+			
+			return null;
+		} // GetHistoryByVersion
+
+		protected internal SsoManualUserManualGroupHistory CreateMember( DataRow dr )
+		{
+			SsoManualUserManualGroupHistory Obj=new SsoManualUserManualGroupHistory( m_Root, m_Parent );
+			if( Obj != null )
+			{
+				// import data row to Collection-Object
+				Obj.RefreshStamp( dr );						
+			}
+			return Obj;
+
+		} // CreateMember
+
+		public class SsoManualUserManualGroupHistoriesEnumerator
+		{
+			private System.Collections.IEnumerator baseEnumerator;
+
+			public SsoManualUserManualGroupHistoriesEnumerator( System.Collections.IEnumerator baseEnum )
+			{
+				baseEnumerator = baseEnum;
+			} // SsoManualUserManualGroupHistoriesEnumerator
+
+			public bool MoveNext()
+			{
+				return baseEnumerator.MoveNext();
+			} // MoveNext
+
+
+			public SsoManualUserManualGroupHistory Current
+			{
+				get
+				{
+					object O=baseEnumerator.Current;
+					// Each Hashtable item is a DictionaryEntry, so the member is its Value.
+					return( SsoManualUserManualGroupHistory)((System.Collections.DictionaryEntry)O).Value;
+				} // get
+			} // Current
+
+			public void Reset()
+			{
+				baseEnumerator.Reset();
+			} // Reset
+
+		} // SsoManualUserManualGroupHistoriesEnumerator
+
+	} // SsoManualUserManualGroupHistories
+
+} // namespace

@@ -1,0 +1,29 @@
+namespace AlnoLix.Controls
+{
+	/// <summary>
+	/// Definitions of the Mode Settings of the ManageDatabaseAliasesControl.
+	/// </summary>
+	public enum ManageDatabaseAliasesMode
+	{
+        /// <summary>
+		///Administration Mode.
+		/// </summary>
+		Administration = 0,
+
+		/// <summary>
+		///User Mode.
+		/// </summary>
+		User,
+
+		/// <summary>
+		///LogonFailure Mode.
+		/// </summary>
+		LogonFailure,
+
+		/// <summary>
+		///LogonProperties Mode.
+		/// </summary>
+		LogonProperties
+
+	}
+}

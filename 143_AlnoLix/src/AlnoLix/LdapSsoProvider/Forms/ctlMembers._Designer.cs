@@ -1,0 +1,5 @@
+using System.Windows.Forms;
+
+namespace AlnoLix.LdapSsoProvider.Forms
+{
+}

@@ -1,0 +1,407 @@
+using System;
+using System.Resources;
+using System.Drawing;
+
+namespace AlnoLix.Resource
+{
+    /// <summary>
+    /// Each member gets an implicit int value from its position, starting at 0, so ColumnAdd is 0,
+    /// Configuration is 1, and so on. Inserting, removing or reordering a member shifts the value
+    /// of every member after it. Any int stored or passed for one of these members would then point
+    /// to a different picture, so new members are safest added at the end, as later entries such as
+    /// Edit appear to be.
+    /// </summary>
+    public enum Images 
+    {
+        /// <summary>
+        /// Renaming a member changes the name returned by ToString and accepted by Enum.Parse. Code
+        /// that finds a picture by the member's name would then look up a different key, so each
+        /// name must keep matching the picture it stands for.
+        /// </summary>
+        ColumnAdd
+        , Configuration
+        , Connection
+        , Consolidation
+        , CosConnected
+        , CosDisconnected
+        , DatabaseAlea
+        , DatabaseConnected
+        , DatabaseDisconnected
+        , DataExport
+        , DataImport
+        , Error
+        , ExclamationInfo
+        , Exclamation
+        , Filter
+        , FolderClosed
+        , Group
+        , Icon
+        , DorverenGroup
+        , DorverenUser
+        , LdapGroup
+        , LdapUser
+        , Ldap
+        , LogService
+        , Log
+        , ManageConfigFile
+        , ManageDatabaseAliases
+        , ManageMediaFiles
+        , Model
+        , MyComputer
+        , MyNetworkPlaces
+        , Project
+        , Provider
+        , QuestionMark
+        , QuestionWarning
+        , ReportCatalogOV
+        , ReportCatalog
+        , Reporting
+        , ReportSettings
+        , Repository
+        , RowAdd
+        , SampleGroup
+        , SampleUser
+        , Sample
+        , ServerLog
+        , Sso
+        , StringTranslate
+        , Tool
+        , UserLog
+        , User
+        , VisualFramework
+        , WindowsGroup
+        , WindowsUser
+        , Windows
+        , Report
+        , NavigationBlue
+        , NavigationRed
+        , BPAGroup
+        , BPAUser
+        , Accept
+        , AddDorverenRole
+        , Add
+        , Application
+        , ArrowDown
+        , ArrowUp
+        , AuthorizationObject
+        , CheckIn
+        , CheckOut
+        , Check
+        , CheckFull
+        , Collapse
+        , ColumnRemove
+        , Continue
+        , CustomGroup
+        , CustomUser
+        , Delete
+        , EffectivePermission
+        , Expand
+        , Export
+        , Find
+        , FolderOpened
+        , Forbidden
+        , Garbage
+        , Help
+        , Import
+        , AcceptClickable
+        , Info
+        , KeyConditional
+        , KeyConstraint
+        , Key
+        , Linkset
+        , New
+        , ObjectAdd
+        , ObjectProperty
+        , ObjectSort
+        , Object
+        , Pause
+        , PermissionListing
+        , Picture
+        , ProcessRefresh
+        , Properties
+        , RefreshCancel
+        , Refresh
+        , RefreshAll
+        , Remove
+        , Roles
+        , Role
+        , RowRemove
+        , Save
+        , SearchOff
+        , Search
+        , SecurityListing
+        , SqlServer
+        , Start
+        , Stop
+        , Unknown
+        , Languages
+        , Pov
+        , Text
+        , EmptyClickable
+        , LinksetClickable
+        , Edit
+    };
+
+    /// <summary>
+    /// This is a separate enum from Images, and its numbering also starts at 0. RepositoryWizard
+    /// and ColumnAdd therefore share the value 0, so a bare int cannot tell which set it came from.
+    /// Convert values only to and from the matching enum type.
+    /// </summary>
+    public enum SpecialImages
+    {
+        /// <summary>
+        /// This is the only member, so it is both the default value (0) of SpecialImages and the
+        /// result of an uninitialised field of this type.
+        /// </summary>
+        RepositoryWizard
+    };
+
+    /// <summary>
+    /// Flags are numbered from 0 in listing order, and that order is mostly alphabetical.
+    /// FlagEmpty, FlagEu and FlagGeneric break that pattern. Sorting the list alphabetically would
+    /// renumber almost every flag, with the same effect as reordering Images.
+    /// </summary>
+    public enum FlagsImages
+    {
+        /// <summary>
+        /// FlagAfghanistan has the value 0, so it is also the default of an unassigned FlagsImages
+        /// field. It is not FlagEmpty or FlagGeneric. Code that wants a neutral fallback has to
+        /// name one of those members explicitly.
+        /// </summary>
+        FlagAfghanistan
+        , FlagAlbania
+        , FlagAlgeria
+        , FlagAmericanSamoa
+        , FlagAndorra
+        , FlagAngola
+        , FlagAnguilla
+        , FlagAntiguaAndBarbuda
+        , FlagArgentina
+        , FlagArmenia
+        , FlagAruba
+        , FlagAustralia
+        , FlagAustria
+        , FlagAzerbaijan
+        , FlagBahamas
+        , FlagBahrain
+        , FlagBangladesh
+        , FlagBarbados
+        , FlagBelarus
+        , FlagBelgium
+        , FlagBelize
+        , FlagBenin
+        , FlagBermuda
+        , FlagBhutan
+        , FlagBolivia
+        , FlagBosniaAndHerzegovina
+        , FlagBotswana
+        , FlagBrazil
+        , FlagBritishIndianOceanTerritory
+        , FlagBritishVirginIslands
+        , FlagBrunei
+        , FlagBulgaria
+        , FlagBurkinaFaso
+        , FlagBurma
+        , FlagBurundi
+        , FlagCambodia
+        , FlagCameroon
+        , FlagCanada
+        , FlagCapeVerde
+        , FlagCaymanIslands
+        , FlagCentralAfricanRepublic
+        , FlagChad
+        , FlagChile
+        , FlagChina
+        , FlagColombia
+        , FlagComoros
+        , FlagCongoDemocraticRepublic
+        , FlagCongoRepublic
+        , FlagCookIslands
+        , FlagCostaRica
+        , FlagCoteDivoire
+        , FlagCroatia
+        , FlagCuba
+        , FlagCyprus
+        , FlagCzechRepublic
+        , FlagDenmark
+        , FlagDjibouti
+        , FlagDominicanRepublic
+        , FlagDominica
+        , FlagEastTimor
+        , FlagEgypt
+        , FlagElSalvador
+        , FlagEmpty
+        , FlagEngland
+        , FlagEquador
+        , FlagEquatorialGuinea
+        , FlagEritrea
+        , FlagEstonia
+        , FlagEthiopia
+        , FlagFalklandIslands
+        , FlagFaroeIslands
+        , FlagFiji
+        , FlagFinland
+        , FlagFrance
+        , FlagFrenchPolynesia
+        , FlagGabon
+        , FlagGambia
+        , FlagGeorgia
+        , FlagGermany
+        , FlagGhana
+        , FlagGibraltar
+        , FlagGreatBritain
+        , FlagGreece
+        , FlagGreenland
+        , FlagGrenada
+        , FlagGuam
+        , FlagGuatemala
+        , FlagGuernsey
+        , FlagGuinea
+        , FlagGuineaBissau
+        , FlagGuyana
+        , FlagHaiti
+        , FlagHonduras
+        , FlagHongKong
+        , FlagHungary
+        , FlagIceland
+        , FlagIndia
+        , FlagIndonesia
+        , FlagIran
+        , FlagIraq
+        , FlagIreland
+        , FlagIsleOfMan
+        , FlagIsrael
+        , FlagItaly
+        , FlagJamaica
+        , FlagJapan
+        , FlagJersey
+        , FlagJordan
+        , FlagKazakhstan
+        , FlagKenya
+        , FlagKiribati
+        , FlagKuwait
+        , FlagKyrgyzstan
+        , FlagLaos
+        , FlagLatvia
+        , FlagLebanon
+        , FlagLesotho
+        , FlagLiberia
+        , FlagLibya
+        , FlagLiechtenstein
+        , FlagLithuania
+        , FlagLuxembourg
+        , FlagMacau
+        , FlagMacedonia
+        , FlagMadagascar
+        , FlagMalawi
+        , FlagMalaysia
+        , FlagMaledives
+        , FlagMali
+        , FlagMalta
+        , FlagMarshallIslands
+        , FlagMartinique
+        , FlagMauretania
+        , FlagMauritius
+        , FlagMexico
+        , FlagMicronesia
+        , FlagMoldova
+        , FlagMonaco
+        , FlagMongolia
+        , FlagMontserrat
+        , FlagMorocco
+        , FlagMozambique
+        , FlagNamibia
+        , FlagNauru
+        , FlagNepal
+        , FlagNetherlands
+        , FlagNetherlandsAntilles
+        , FlagNewZealand
+        , FlagNicaragua
+        , FlagNigeria
+        , FlagNiger
+        , FlagNiue
+        , FlagNorfolkIsland
+        , FlagNorthernMarianaIslands
+        , FlagNorthKorea
+        , FlagNorway
+        , FlagOman
+        , FlagPakistan
+        , FlagPalau
+        , FlagPanama
+        , FlagPapuaNewGuinea
+        , FlagParaquay
+        , FlagPeru
+        , FlagPhilippines
+        , FlagPitcairnIslands
+        , FlagPoland
+        , FlagPortugal
+        , FlagPuertoRico
+        , FlagQatar
+        , FlagRomania
+        , FlagRussia
+        , FlagRwanda
+        , FlagSaintHelena
+        , FlagSaintKittsAndNevis
+        , FlagSaintLucia
+        , FlagSaintPierreAndMiquelon
+        , FlagSaintVincentAndTheGrenadines
+        , FlagSamoa
+        , FlagSanMarino
+        , FlagSaoTomeAndPrincipe
+        , FlagSaudiArabia
+        , FlagScotland
+        , FlagSenegal
+        , FlagSerbiaMontenegro
+        , FlagSeychelles
+        , FlagSierraLeone
+        , FlagSingapore
+        , FlagSlovakia
+        , FlagSlovenia
+        , FlagSolomonIslands
+        , FlagSomalia
+        , FlagSouthAfrica
+        , FlagSouthGeorgia
+        , FlagSouthKorea
+        , FlagSpain
+        , FlagSriLanka
+        , FlagSudan
+        , FlagSuriname
+        , FlagSwaziland
+        , FlagSweden
+        , FlagSwitzerland
+        , FlagSyria
+        , FlagTaiwan
+        , FlagTajikistan
+        , FlagTanzania
+        , FlagThailand
+        , FlagTibet
+        , FlagTogo
+        , FlagTonga
+        , FlagTrinidadAndTobago
+        , FlagTunisia
+        , FlagTurkey
+        , FlagTurkmenistan
+        , FlagTurksAndCaicosIslands
+        , FlagTuvalu
+        , FlagUganda
+        , FlagUkraine
+        , FlagUnitedArabEmirates
+        , FlagUruquay
+        , FlagUsa
+        , FlagUzbekistan
+        , FlagVanuatu
+        , FlagVaticanCity
+        , FlagVenezuela
+        , FlagVietnam
+        , FlagVirginIslands
+        , FlagWales
+        , FlagWallisAndFutuna
+        , FlagYemen
+        , FlagZambia
+        , FlagZimbabwe
+        , FlagEu
+        , FlagGeneric,
+
+    };
+
+}

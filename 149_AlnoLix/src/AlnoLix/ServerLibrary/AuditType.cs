@@ -1,0 +1,8 @@
+namespace AlnoLix.ServerLibrary
+{
+	internal enum AuditType
+	{
+		Login,
+		Logout
+	}
+}

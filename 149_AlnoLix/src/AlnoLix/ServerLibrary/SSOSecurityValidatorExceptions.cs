@@ -1,0 +1,23 @@
+using System.Collections;
+using AlnoLix.ServerAPI.Exception;
+
+namespace AlnoLix.ServerLibrary
+{
+    /// <summary>
+    /// Strongly typed collection of args
+    /// </summary>
+    public class SSOSecurityValidatorExceptions : CollectionBase
+    {
+        public virtual void Add(SSOSecurityValidatorException exception)
+        {
+            // Storage is CollectionBase's untyped list, and only this method restricts what goes
+            // in.
+            this.List.Add(exception);
+        }
+
+        public virtual SSOSecurityValidatorExceptions this[int index]
+        {
+            get { return (SSOSecurityValidatorExceptions)this.List[index]; }
+        }
+    }
+}

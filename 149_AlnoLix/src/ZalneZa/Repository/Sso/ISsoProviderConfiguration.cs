@@ -1,0 +1,6 @@
+namespace ZalneZa.Repository.Sso
+{
+    internal interface ISsoProviderConfiguration {
+        void Configure();
+    }
+}

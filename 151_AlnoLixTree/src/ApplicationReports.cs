@@ -1,0 +1,337 @@
+using System;
+using System.Collections;
+using System.Data;
+using AlnoLix.ServerAPI;
+using AlnoLix.ServerAPI.Database;
+using AlnoLix.ServerAPI.Security;
+using AlnoLix.ServerAPI.Logging;
+using AlnoLix.ServerAPI.Action;
+using AlnoLix.ServerAPI.Resource;
+using AlnoLix.Resource;
+using AlnoLix.Tree;
+using AlnoLix.Tools;
+using AlnoLix.Tools.Log;
+using AlnoLix.Tools.StopWatcher;
+#pragma warning disable 0108
+namespace AlnoLix.Tree
+{
+    /// <summary>
+    /// Collection of ApplicationReport objects keyed by their ID, owned by an
+    /// ApplicationBookingStore.
+    /// </summary>
+    public   class ApplicationReports : DataCollectionBase
+    {
+        #region Enumerators
+
+        /// <summary>
+        /// This class is not an IEnumerator itself; foreach works through the GetEnumerator,
+        /// MoveNext and Current pattern. The base items are DictionaryEntry pairs, and Current
+        /// returns their Value.
+        /// </summary>
+        public class ApplicationReportsEnumerator      
+        {
+            
+            private IEnumerator baseEnumerator;
+
+            public ApplicationReportsEnumerator(IEnumerator baseEnum)
+            {
+                baseEnumerator = baseEnum;
+            }
+
+            public bool MoveNext()
+            {
+                return baseEnumerator.MoveNext();
+            }
+
+            public ApplicationReport Current
+            {
+                get
+                {
+                    object o = baseEnumerator.Current;
+                    return (ApplicationReport)((DictionaryEntry)o).Value;
+                }
+            }
+
+            public void Reset()
+            {
+                baseEnumerator.Reset();
+            }
+        }
+        #endregion Enumerators
+        #region Constructor
+
+        /// <summary>
+        /// <font color="red"> 構造函数 </font>
+        /// </summary>
+        protected internal ApplicationReports(DataObjectBase Parent,bool ReadOnly) : base(Parent,ReadOnly)
+        {
+        }
+        #endregion  Constructor
+
+        #region Properties
+        /// <summary>
+        /// <font color="red"> 通过Key访问 </font>
+        /// </summary>
+        public ApplicationReport this[Guid key]
+        {
+            get
+            {
+                CheckTimeStamp();
+                OnAccess();
+                object o = m_diction[key];
+                // A missing key returns null unless the root's IndexerThrowsException is set, in
+                // which case it throws.
+                if (o == null && Root().IndexerThrowsException)
+                {
+                    throw new MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), key);
+                }
+                return (ApplicationReport)o;
+            }
+        }
+		
+        /// <summary>
+        /// <font color="red"> 通过Idx访问 </font>
+        /// </summary>
+        public  ApplicationReport this[int Index]
+        {
+            // An index past the end returns null rather than throwing. Without an order list this
+            // walks the enumerator from the start, so the cost grows with the index.
+            get
+            {
+                int counter = -1;
+                ApplicationReport current = null;     
+                if (m_orderlist == null)
+                {
+                    ApplicationReportsEnumerator enumer = GetEnumerator();
+                    while (enumer.MoveNext())
+                    {
+                        counter++;
+                        current = enumer.Current;
+                        if (counter == Index)
+                        {
+                            return current;
+                        }
+                    }
+                }
+                else
+                {
+                    if (Index >= m_orderlist.Count)
+                    {
+                        foreach (DictionaryEntry de in m_diction)
+                        {
+                            // Members not yet in the order list are appended in dictionary order,
+                            // each under the next free position. E.g. with an order list of 2 and
+                            // 3 members, Index 2 adds the third member at key 2 and returns it.
+                            DataObjectBase currentBase = (DataObjectBase)de.Value;
+                            Guid key2 = currentBase.Identification();
+                            if (!m_orderlist.ContainsValue(key2))
+                            {
+                                m_orderlist.Add(m_orderlist.Count, currentBase.Identification());
+                            }
+                        }
+                    }
+
+                    if (Index < m_orderlist.Count)
+                    {
+                        Guid key = (Guid)m_orderlist[Index];
+                        // This goes through the Guid indexer, so its checks and
+                        // IndexerThrowsException apply here too.
+                        return this[key];
+                    }
+                }
+                return null;
+            }
+        }
+        #endregion  Properties
+
+        #region GetNext
+        /// <summary>
+        /// <font color="red"> 获取枚举值 </font>
+        /// </summary>
+        public ApplicationReportsEnumerator GetEnumerator()
+        {
+            CheckTimeStamp();
+            OnAccess();
+            return new ApplicationReportsEnumerator(base.GetEnumerator());
+        }
+        #endregion  GetNext
+        #region Trashcan
+
+
+        /// <summary>
+        /// <font color="red"> 返回回收站的子集合 </font>
+        /// </summary>
+        
+        public  ApplicationReports RummageTrashcan()
+        {
+            CheckTimeStamp();
+            OnAccess();
+            // The trash view is read-only and has a null parent. It shares this root and where
+            // clause and is filled from the in-memory trashcan first.
+            ApplicationReports collection = new ApplicationReports(null,true);
+            collection.m_isTrash = true; 
+            collection.Root(Root());
+            collection.m_WhereClause = m_WhereClause;
+            //将回收站的对象加载到子集合中
+            foreach (DictionaryEntry o in m_trashcan)
+            {
+                ApplicationReport newobj = (ApplicationReport)o.Value; 
+                if (newobj != null)
+                {
+                    collection.m_diction.Add(newobj.Identification(), newobj); 
+                }
+            }
+            //进一步由数据库中查找
+            if (collection.Count == 0)
+            {
+                // The database is queried only when the in-memory trashcan gave nothing. Loaded
+                // items are cached back into m_trashcan.
+                try
+                {
+                    collection.Refresh(true); 
+                    foreach (DataObjectBase o in collection)
+                    {
+                        // Indexer assignment overwrites existing entries, so repeated calls do not
+                        // fail on duplicate IDs.
+                        m_trashcan[o.Identification()] = o;
+                    }
+                } 
+                catch (Exception e)
+                {
+                    // Load errors are logged and swallowed; the caller then gets null.
+                    LOG.WriteError(e);
+                }
+            }
+            if (collection.Count == 0)
+            {
+                // An empty result comes back as null, never as an empty collection.
+                return null;
+            }
+            return collection;
+        }
+        #endregion  Trashcan
+
+        #region ReferenceCount
+
+        /// <summary> Gets 类型
+        /// </summary>
+        /// <returns></returns>
+        
+        public override string ObjectType()
+        {
+            return "ApplicationReport";
+        }
+        #region  Identification
+
+        internal override string IdentificationColumn()
+        {
+            return "ID";
+        }
+
+        #endregion
+
+        #region SSO Members
+
+        internal override bool IsSsoMember()
+        {
+            return false;
+        }
+
+        #endregion
+
+        #region Multiple Parents
+
+        internal override bool MultipleParentType()
+        {
+            return true;
+        }
+
+        #endregion Multiple Parents
+        #region Action
+        internal override bool CheckoutEnabled()
+        {
+            return true;
+        }
+
+        #endregion  Action
+        #endregion  Reference Counting
+
+        #region Custom Properties
+
+        internal  ApplicationBookingStore Parent
+        {
+            get
+            {
+                return (ApplicationBookingStore) m_Parent;
+            }
+        }
+        #endregion  Custom Properties
+        #region Help
+        protected internal override DataObjectBase CreateMember(DataRow dr)
+        {
+            // The ID column must parse as a Guid. DBNull or any other text throws FormatException.
+            Guid tempID = new Guid(dr[IdentificationColumn()].ToString());
+            ApplicationReport co = Root().Factory.CreateApplicationReport(tempID, this, IsReadOnly);
+            // An instance that is already valid or checked out keeps its current values; the row
+            // is not applied over them.
+            if (co != null && !co.IsValid && !co.IsCheckedout)
+            {
+                co.Refresh(dr); 
+            }
+            try
+            {
+                // A missing or non-numeric StampStatus throws here. The exception is swallowed, so
+                // InitStatus and PostInitialize are then skipped.
+                EObjectStatus status = (EObjectStatus) Convert.ToInt32(dr["StampStatus"]);
+                co.InitStatus(status,false);
+                co.PostInitialize();
+            }
+            catch (Exception)
+            {
+            }
+            return co;
+        }
+        #endregion  Help
+        #region Action
+
+        /// <summary> Add New object to collection
+        /// </summary>
+        /// <returns></returns>
+        
+        public ApplicationReport Add()
+        {
+            return Add(Guid.NewGuid());
+        }
+
+        /// <summary> Add New object to collection
+        /// </summary>
+        /// <returns></returns>
+        ///
+        public ApplicationReport Add(Guid id)
+        {
+            OnAccess();
+            ApplicationReport co = null;
+            // A read-only collection throws. A null from the factory returns null with nothing
+            // added.
+            if (!IsReadOnly)
+            {
+                co = Root().Factory.CreateApplicationReport(id, this, IsReadOnly); 
+                if (co != null)
+                {
+                    co.InitStatus(EObjectStatus.New,true);
+                    // m_Parent must be set here, because its ID becomes the new report's
+                    // IDApplicationBookingStore.
+                    co.IDApplicationBookingStore = m_Parent.Identification();
+                    co.PostInitialize();
+                    AddMemberToCollection(co);
+                }
+            }
+            else
+            {
+                throw new CollectionIsReadOnlyException(ObjectType());
+            }
+            return co;
+        }
+        #endregion Action
+    }
+}

@@ -1,0 +1,111 @@
+#region Using Directives
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using STools = AlnoLix.Tools.DWTools;
+using DConvertion = AlnoLix.Tools.DWConvertion;
+using AlnoLix.Tools;
+using AlnoLix.SSOAuthentication;
+using AlnoLix.ServerLibrary;
+using AlnoLix.ServerLibrary.Actions;
+using AlnoLix.Replication;
+using AlnoLix.Resource;
+using AlnoLix.ServerConnect;
+#endregion
+
+namespace AlnoLix.Tree
+{
+ /// <summary>
+ /// One saved version of a role's value for a project variable; fields are read from the row on
+ /// first access.
+ /// </summary>
+ public class ProjectVariableRoleValueHistory:HistoryBase
+ {
+  #region Declarations
+  #region Variables
+  Guid m_ID;
+  Guid m_IDProjectVariable;
+  Guid m_IDRole;
+  string m_Content;
+  #endregion
+  #endregion
+
+  #region Constructors
+  internal ProjectVariableRoleValueHistory(DataObjectBase Parent) : base(Parent)
+  {
+
+  }
+  #endregion
+
+  #region Methods
+  internal override void RefreshMember(DataRow dr)
+  {
+   m_ID=DConvertion.ToGuid(dr["ID"]);
+   m_IDProjectVariable=DConvertion.ToGuid(dr["IDProjectVariable"]);
+   // A null IDRole is stored as Guid.Empty, so callers cannot tell a missing role from an empty
+   // id.
+   if(!(dr["IDRole"] is System.DBNull)) 
+    m_IDRole=DConvertion.ToGuid(dr["IDRole"]);  
+   else
+    m_IDRole=System.Guid.Empty ;  
+   // A DB null Content becomes null, which is distinct from an empty string.
+   if(!(dr["Content"] is System.DBNull)) 
+    m_Content=(string) dr["Content"];   
+   else
+    m_Content=null;   
+  }
+
+  #endregion
+
+  #region Properties
+  /// <summary>
+  /// Each getter loads the fields first if they are not yet loaded, so reading any one property
+  /// fills all of them.
+  /// </summary>
+  public Guid ID
+  {
+   get 
+   { 
+    if(!Loaded)
+    {
+     GetMembers();
+    }
+    return m_ID;
+   }
+  }
+  public Guid IDProjectVariable
+  {
+   get 
+   { 
+    if(!Loaded)
+    {
+     GetMembers();
+    }
+    return m_IDProjectVariable;
+   }
+  }
+  public Guid IDRole
+  {
+   get 
+   { 
+    if(!Loaded)
+    {
+     GetMembers();
+    }
+    return m_IDRole;
+   }
+  }
+  public string Content
+  {
+   get 
+   { 
+    if(!Loaded)
+    {
+     GetMembers();
+    }
+    return m_Content;
+   }
+  }
+  #endregion 
+ }
+}

@@ -1,0 +1,11 @@
+namespace Torvodex.Dorveren.SsoProvider
+{
+	/// <summary>
+	/// Kind of broker in use.
+	/// </summary>
+	public enum BrokerTypeEnum
+	{
+		CasBroker,
+		TicketReceptor
+	}
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+namespace QuaneRa.Executor.ListObjectModel
+{
+    /// <summary>
+    /// How filter values are compared; Filter treats String as its default.
+    /// </summary>
+    public enum CompareType
+    {
+        [XmlEnum("String")]
+        String,
+        [XmlEnum("Number")]
+        Number,
+        [XmlEnum("WildCard")]
+        WildCard,
+        [XmlEnum("RegularExpression")]
+        RegularExpression,
+        [XmlEnum("Date")]
+        Date
+    }
+}

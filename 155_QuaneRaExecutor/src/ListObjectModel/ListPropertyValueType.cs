@@ -1,0 +1,36 @@
+using System.Xml.Serialization;
+
+
+namespace QuaneRa.Executor.ListObjectModel
+{
+    /// <summary>
+    /// Categories for typed properties; Ignore (0) excludes a property from scanning. Values are
+    /// explicit, so keep them when inserting new ones.
+    /// </summary>
+    public enum ListPropertyValueType
+    {
+        Ignore = 0,
+        Generic = 1,
+        Alias = 2,
+        Cube = 3,
+        Dimension = 4,
+        Hierarchy = 5,
+        Level = 6,
+        Member = 7,
+        DataspaceDimension = 8,
+        DataspaceHierarchy = 9,
+        DataspaceMember = 10,
+        List = 11,
+        MemberProperty = 12,
+        DataFilterDimension = 13,
+        DataFilterMember = 14,
+        DataFilterCube = 15,
+        Number = 16,
+        DescendantsLevel = 17,
+        DescendantsMember = 18,
+        PeriodsToDateLevel = 19,
+        PeriodsToDateMember = 20,
+        ExportService = 21,
+        DatabaseProviderType = 22
+    }
+}

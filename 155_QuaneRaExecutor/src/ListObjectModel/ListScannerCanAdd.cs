@@ -1,0 +1,10 @@
+using QuaneRa.Executor.ListObjectModel.Formula;
+
+
+namespace QuaneRa.Executor.ListObjectModel
+{
+    /// <summary>
+    /// Lets a scan decide, per category and value, whether to collect a property.
+    /// </summary>
+    public delegate bool ListScannerCanAdd(ListPropertyValueType valueType, TypedBase typedValue);
+}

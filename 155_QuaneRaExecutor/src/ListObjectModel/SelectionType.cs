@@ -1,0 +1,25 @@
+using System;
+
+
+namespace QuaneRa.Executor.ListObjectModel
+{
+    /// <summary>
+    /// Ways of selecting members; None comes first and is the default.
+    /// </summary>
+    public enum SelectionType
+    {
+        None,
+        Member,
+        Level,
+        Set,
+        Children,
+        Parent,
+        Siblings,
+        Range,
+        Descendants,
+        PeriodsToDate,
+        LastPeriods,
+        RangeOnLevel,
+        RangeOverLevels
+    }
+}

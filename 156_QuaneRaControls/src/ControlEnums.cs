@@ -1,0 +1,106 @@
+using System;
+using System.Windows.Forms;
+
+
+namespace QuaneRaControls {
+    /// <summary>
+    /// Drawing style; System presumably follows the operating system theme.
+    /// </summary>
+    public enum XPStyle {
+        No,
+        Standard,
+        Gradient,
+        GradientGray,
+        System
+    }
+
+    /// <summary>
+    /// Values combine as bit flags: Full (3) equals Columns (1) plus Node (2).
+    /// </summary>
+    public enum RowLinesMode {
+        None = 0,
+        Columns = 1,
+        Node = 2,
+        Full = 3
+    }
+
+    public enum ScrollDirection {
+        None,
+        Up,
+        Down
+    };
+
+    /// <summary>
+    /// Size of a scroll step: line, page or mouse wheel.
+    /// </summary>
+    internal enum ScrollChange {
+        None,
+        Small,
+        Large,
+        Wheel
+    }
+
+    internal delegate void ListControlSubTextEndEditingEventHandler(Keys key);
+
+    internal delegate void NodeEndEditingDelegate(Keys key);
+
+    public enum SortType {
+        Index,
+        Text,
+        UserDataString,
+        UserDataComparer
+    }
+
+    public enum SortOrder {
+        Ascending,
+        Descending,
+        None
+    }
+
+    public enum SortMode {
+        Default,
+        DocumentComparer,
+        NodeComparer
+    }
+
+    public enum IconType {
+        Standard,
+        Highlight,
+        Opened,
+        OpenedHighlight
+    }
+
+    internal enum PlusMinus {
+        Plus,
+        Minus
+    }
+
+    /// <summary>
+    /// Node state flags packed into one integer; each value is a distinct bit, so states combine
+    /// with bitwise OR.
+    /// </summary>
+    [Flags()]
+    internal enum NodeStateBits {
+        /// <summary>
+        /// bitParentAuto and bitParent are separate bits, so a node can carry either, both or
+        /// neither.
+        /// </summary>
+        bitParentAuto = 0x00000001,
+        bitParent = 0x00000002,
+        bitVisible = 0x00000004,
+        bitOpen = 0x00000008,
+        bitSelect = 0x00000010,
+        bitActive = 0x00000020,
+        bitChecked = 0x00000040,
+        /// <summary>
+        /// bitPartialCheck is separate from bitChecked and marks the third check box state.
+        /// </summary>
+        bitPartialCheck = 0x00000080,
+        bitCheckBox = 0x00000100,
+        bitDisabled = 0x00000200,
+        bitCheckDisabled = 0x00000400,
+        bitReadOnly = 0x00000800,
+        bitSelectable = 0x00001000,
+        bitInOpen = 0x00002000
+    }
+}

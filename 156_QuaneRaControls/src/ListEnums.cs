@@ -1,0 +1,147 @@
+using System;
+
+namespace QuaneRaControls
+{
+    /// <summary>
+    /// enumeration for <see cref="IListViewTree.AttachCustomControl(ICustomControl)"/>
+    /// </summary>
+    public enum ControlPart { None, ColumnHeader, Node, ColumnItem, Caption, ToolBar };
+
+    #region ListView Behaviour
+
+    /// <summary>
+    /// enumeration for <see cref="IListViewBase.HyperLinkMode"/>
+    /// </summary>
+    public enum HyperLinkMode { None, Hover, Always };
+
+    /// <summary>
+    /// enumeration for <see cref="DocViewRelation"/>
+    /// </summary>
+    public enum DocViewRelation { DocIsShared, ViewIsRegistered };
+    #endregion
+
+    #region Node Behaviour
+
+    /// <summary>
+    /// Identifies which part of a node a mouse click hit.
+    /// </summary>
+    public enum ClickArea { None, Expand, CheckBox, Icon, NodeText };
+
+    /// <summary>
+    /// enumeration for the check state of a node
+    /// </summary>
+    public enum CheckboxState { Unchecked, SemiChecked, Checked };
+
+    /// <summary>
+    /// enumeration for <see cref="INodeCollection.NodesType"/>
+    /// </summary>
+    public enum CollectionType { SelectedNodes, LevelNodes, ChildNodes, ChildNodesMultiple, ChildNodesIndex, ChildNodesMultipleIndex, ChildNodesLevel, FoundNodes };
+
+    #endregion
+
+    #region Treeview
+    /// <summary>
+    /// enumeration for <see cref="IListViewTree.AddSubControl(ColumnType)"/>
+    /// </summary>
+    /// <remarks>
+    /// With design constant of TextEditBox, ComboBox, ExtendedComboBox
+    /// </remarks>
+    public enum ColumnType
+    {
+        Text,
+        StaticText,
+        EditBox,
+        EditBoxWithButton,
+        PasswordEditBox,
+        CheckBox,
+        ComboBox,
+        ComboBoxWithButton,
+        ExtendedComboBox,
+        ExtendedComboBoxWithButton,
+        Button,
+        BrowseButton,
+        DateTimeSelector,
+        NumericUpDown,
+        ColorSelector,
+        HyperLink,
+        CustomControl      // The Custom Control
+    };
+
+    #endregion
+
+
+    #region ListDocument
+
+
+    /// <summary>
+    /// enumeration for <see cref="IEventCallbackExt2.DataDropping(ITreeNodeExt2, System.Windows.Forms.IDataObject)"/> and
+    /// <see cref="IEventCallbackExt2.NodeDropping(ITreeNodeExt2, System.Windows.Forms.IDataObject)"/>
+    /// </summary>
+    public enum DragDropPosition { Before, Over, After };
+
+    #endregion
+
+    #region DesignModes
+
+    /// <summary>
+    /// Per the document interface only Internal is currently used.
+    /// </summary>
+    public enum DocDataMode { Internal, External };
+
+    /// <summary>
+    /// Enumeration for <see cref="IListTreeDocument.NodeEditMode"/>
+    /// </summary>
+    [Flags()]
+    public enum EditMode
+    {
+        /// <summary>
+        /// Values are powers of two so modes combine; 2048 is unused.
+        /// </summary>
+        None = 0,
+        NodeEdit = 1,
+        ColumnEdit = 2,
+        NodeAdd = 4,
+        NodeDelete = 8,
+        NodeDragIn = 16,
+        NodeDragOut = 32,
+        NodeMove = 64,
+        AddAsChild = 128,
+        AddParentInherit = 256,
+        AddExternal = 512,
+        AddAndEdit = 1024,
+        NodeCopyAndMove = 4096,
+        ContinueEditWhenInvalidate = 8192
+    }
+
+    #endregion
+
+    /// <summary>
+    /// Category names shown in the designer property grid; changing a string moves the property to
+    /// another group.
+    /// </summary>
+    internal static class DesignerCategory
+    {
+        public const string Appearance = "Appearance";
+        public const string SubControls = "SubControls";
+        public const string Toolbar = "Toolbar";
+        public const string Header = "Header";
+        public const string Misc = "Misc";
+        public const string SelectionCursor = "Selection & Cursor";
+        public const string Columns = "Columns";
+        public const string Behavior = "Behavior";
+        public const string Caption = "Caption";
+        public const string Editing = "Editing";
+    }
+
+    /// <summary>
+    /// Selects which arrow shape a scroll or combo button draws.
+    /// </summary>
+    internal enum ArrowButton
+    {
+        Up,
+        Down,
+        Left,
+        Right,
+        Combo
+    }
+}

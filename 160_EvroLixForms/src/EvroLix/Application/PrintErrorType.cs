@@ -1,0 +1,25 @@
+using System;
+
+namespace EvroLix.Application
+{
+    /// <summary>
+    /// Success is the first member, so a default-initialised value reads as success.
+    /// </summary>
+    public enum PrintErrorType
+    {
+        Success,
+        Cancelled,
+        InvalidPages,
+        InvalidPrinter,
+        PrintJobFailed,
+        NothingToPrint,
+        ReportNotFound,
+        ReportLoadFailed,
+        RangesFailed,
+        PrintFailed,
+        NoPermission,
+        BrokenLink,
+        EmptyPrintJob,
+        Exception,
+    }
+}

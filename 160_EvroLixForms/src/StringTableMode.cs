@@ -1,0 +1,11 @@
+namespace EvroLix.Forms
+{
+	   /// <summary>
+	   /// Browse only, or pick one string.
+	   /// </summary>
+	   public enum StringTableMode
+		{
+			 BrowseStrings,
+			 SelectString
+		}
+}

@@ -1,0 +1,1 @@
+[assembly: System.Reflection.AssemblyVersionAttribute("10.3.1.0")]

@@ -1,0 +1,45 @@
+using System;
+using EltaNor.DatabaseInterfaces.AleaNative;
+
+namespace EltaNor.Common
+{
+	/// <summary>
+	/// Summary description for AleaDatabaseBridge.
+	/// </summary>
+	internal class AleaDatabaseBridge : IAleaConnectionBridge, IDisposable
+	{
+		#region Construction
+
+		/// <summary>
+		/// Stores the native callback as given. Dispose(bool) does nothing, so the pointer is never
+		/// released here.
+		/// </summary>
+		public unsafe AleaDatabaseBridge(IAleaDatabaseCallback* pCallback)
+		{
+			m_pCallback	= pCallback; 
+		}
+		
+		#endregion
+
+		#region IDisposable Members
+
+		protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		{
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+
+			GC.SuppressFinalize(this);
+		}
+
+		#endregion
+
+		#region Local members
+
+		private unsafe IAleaDatabaseCallback*	m_pCallback; 
+		
+		#endregion
+	}
+}

@@ -1,0 +1,45 @@
+using System;
+using EltaNor.DatabaseInterfaces.MPC;
+
+namespace EltaNor.Common
+{
+	/// <summary>
+	/// Summary description for MPCDatabaseBridge.
+	/// </summary>
+	internal class MPCDatabaseBridge : IMPCConnectionBridge, IDisposable
+	{
+		#region Construction
+
+		/// <summary>
+		/// Stores the native callback as given. Dispose(bool) does nothing, so the pointer is never
+		/// released here.
+		/// </summary>
+		public unsafe MPCDatabaseBridge(IMPCDatabaseCallback* pCallback)
+		{
+			m_pCallback	= pCallback; 
+		}
+		
+		#endregion
+
+		#region IDisposable Members
+
+		protected virtual void Dispose([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool disposing)
+		{
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+
+			GC.SuppressFinalize(this);
+		}
+
+		#endregion
+
+		#region Local members
+
+		private unsafe IMPCDatabaseCallback*	m_pCallback; 
+		
+		#endregion
+	}
+}

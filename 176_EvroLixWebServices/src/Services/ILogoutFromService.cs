@@ -1,0 +1,10 @@
+namespace EvroLix.WebServices.Services
+{
+	/// <summary>
+	/// Ends the session opened through the login service.
+	/// </summary>
+	internal interface ILogoutFromService
+	{
+		void Logout();
+	}
+}

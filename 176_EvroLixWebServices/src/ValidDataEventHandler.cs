@@ -1,0 +1,5 @@
+namespace EvroLix.WebServices
+{
+    public delegate void HasValidDataEventHandler(object sender, ValidDataEventArgs e);
+   
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace EvroLix.WSDataProvider.Books
+{
+  /// <summary>
+  /// Flags: All is 0x7, the union of Reports, Parameters and Layout.
+  /// </summary>
+  [Flags]
+  public enum BookEditMode
+  {
+    Unknown = 0x0,
+    Reports = 0x1,
+    Parameters = 0x2,
+    Layout = 0x4,
+    All = Reports | Parameters | Layout,
+  }
+}

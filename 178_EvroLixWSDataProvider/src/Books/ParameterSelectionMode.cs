@@ -1,0 +1,23 @@
+namespace EvroLix.WSDataProvider.Books
+{
+  /// <summary>
+  /// How a report parameter picks its members.
+  /// </summary>
+  public enum ParameterSelectionMode
+  {
+    None,
+    Automatic,
+    AllElements,
+    Selection,
+  }
+
+  public enum ParameterSelectionType
+  {
+    Member,
+    Level,
+    Children,
+    Descendants,
+    RangeOnLevel,
+    RangeOverLevels,
+  }
+}

@@ -1,0 +1,12 @@
+namespace EvroLix.WSDataProvider.Books
+{
+  /// <summary>
+  /// Axes along which output is scaled.
+  /// </summary>
+  public enum ScalingMode
+  {
+    Horizontal,
+    Vertical,
+    Both,
+  }
+}

@@ -1,0 +1,17 @@
+using EltaNor.Common;
+
+namespace EvroLix.WSDataProvider.Reports
+{
+  /// <summary>
+  /// Kinds of report object in the repository.
+  /// </summary>
+  public enum ReportType
+  {
+    Unknown,
+    Standard,
+    Style,
+    Template,
+    Link,
+    Snapshot
+  }
+}

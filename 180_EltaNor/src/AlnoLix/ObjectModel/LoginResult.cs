@@ -1,0 +1,78 @@
+using System;
+using EltaNor.Common.Exceptions;
+
+namespace AlnoLix.ObjectModel
+{
+    // This enum represents the permission aspect of a repository object's behavior
+    // or of a collection of repository objects.
+    [Flags]
+    public enum ObjectPermissionAccess : int
+    {
+        /// <summary>
+        /// Read is 0, so it is always implied. AllAccess is 0+1+2+4 = 7, meaning every bit is set.
+        /// </summary>
+        Read = 0,
+        Modify = 1,
+        Delete = 2,
+        Administer = 4,
+        AllAccess = Read + Modify + Delete + Administer
+    }
+
+    // This enum is used to represent the pending operations that can be
+    // executed in a batch
+    public enum PendingOperationsAction
+    {
+        /// <summary>
+        /// Commit persists the batched checkout and check-in operations; Rollback discards them.
+        /// </summary>
+        Commit,
+        Rollback
+    }
+
+    // This type represents the enumeration of possible security entity types
+    // (that are not covered by any other enumeration)
+    public enum SecurityEntityType
+    {
+        /// <summary>
+        /// Values from Group onward count up from 0: Group is 0, Role is 1, User is 2.
+        /// </summary>
+        Unknown = -1,
+        Group = 0,
+        Role,
+        User,
+    }
+
+    // This type represents the enumeration of SSO providers
+    // that are currently available in SSO authenticators
+    public enum SsoType
+    {
+        /// <summary>
+        /// Unknown is 0, the default for an uninitialised value.
+        /// </summary>
+        Unknown = 0,
+        Basic,
+        Windows,
+        Ldap,
+        OaFramework,
+        DorverenBpa,
+        Dorveren,
+        DorverenFs,
+
+        // The last type that is always occupied by any custom
+        // SSO provider
+        Custom
+    }
+
+    // Enumerates possible types of a subsystem
+    public enum SubSystemType
+    {
+        /// <summary>
+        /// Security is 0, so a default SubSystemType refers to the security subsystem.
+        /// </summary>
+        Security = 0,
+        Common,
+        Olap,
+        Reporting,
+        Custom,
+    }
+}

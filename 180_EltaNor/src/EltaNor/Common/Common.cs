@@ -1,0 +1,165 @@
+using System;
+using System.Collections.Generic;
+
+namespace EltaNor.Common
+{
+    // The engine's repository content object
+    // that represents its type, i.e. what object it is
+    public enum ContentType
+    {
+        /// <summary>
+        /// Unknown is 0, the default for an uninitialised value.
+        /// </summary>
+        Unknown = 0,
+        DatabaseAlias,
+        Folder,
+        Report,
+        BookFolder,
+        Book,
+        ScheduledTask
+    }
+
+    public enum ContextObjectNamespaceType
+    {
+        /// <summary>
+        /// The values are implicit, ProjectLists being 1, through ReportVariables at 5. Reordering
+        /// them changes the stored numbers.
+        /// </summary>
+        None = 0,
+        ProjectLists,
+        ProjectVariables,
+        PointOfViews,
+        ReportObjects,
+        ReportVariables
+    }
+
+    public enum ContextObjectPropertyType
+    {
+        /// <summary>
+        /// This is the kind of value an IContextObjectProperty holds.
+        /// </summary>
+        String = 0,
+        Number,
+        Object
+    }
+
+    // List of supported context objects
+    public enum ContextObjectType
+    {
+        //No type
+        None = 0,
+
+        //Database Alias
+        DatabaseAlias = 1,
+
+        //String Object
+        String = 2,
+
+        //variable
+        Variable = 3,
+
+        //list
+        List = 4,
+
+        //report
+        Report = 5,
+
+        //point of view
+        PointOfView = 6,
+
+        //for report variables
+        ReportVariable = 7,
+
+        //for report lists
+        ReportList = 8,
+
+        // list view object
+        ListView = 9,
+
+        // hyperblock object
+        HyperBlock = 10,
+
+        //hierarchy
+        Hierarchy = 11,
+
+        // RT BISItems and BISFolders
+        Folder,
+        /// <summary>
+        /// The values continue from Folder = 12, so BookFolder is 13, Book is 14 and ScheduledTask
+        /// is 15. Reordering these changes persisted IDs.
+        /// </summary>
+        BookFolder,
+        Book,
+        ScheduledTask
+    }
+
+    // Represents the type of days in which a scheduled task should be launched
+    public enum DaysMode
+    {
+        // The task is launched every day
+        EveryDay = 0,
+        
+        // The task is launched on specific days in each month
+        DaysOfMonth,
+
+        // The task is launched each couple of days
+        EveryPeriod,
+
+        // The task is launched each specified day in a week
+        DaysOfWeek,
+    }
+
+    public enum MonthsMode : int
+    {
+        /// <summary>
+        /// EveryMonth ignores month selection. MonthsOfYear restricts the task to the chosen
+        /// months.
+        /// </summary>
+        EveryMonth = 0,
+        MonthsOfYear
+    }
+
+    public enum RepeatEveryMode
+    {
+        /// <summary>
+        /// This is the unit of the TimeMode.RepeatEvery interval.
+        /// </summary>
+        Minutes = 0,
+        Hours
+    }
+
+    public enum ReportingVersion
+    {
+        /// <summary>
+        /// This is a virtual options included only to indicate
+        ///  a value when version is not known ( like a not created
+        ///  project)
+        /// </summary>
+        Undefined = -1,
+
+        /// <summary>
+        /// Represent a version prior to last supported one.
+        /// </summary>
+        Older,
+
+        /// <summary>
+        /// Represents the higher supported version from current plain assembly.
+        /// </summary>
+        Supported,
+
+        /// <summary>
+        /// Represent a version more recent that supported by current plain assembly.
+        /// </summary>
+        Newer,
+    }
+
+    // Represents the type of time for a scheduled task
+    public enum TimeMode
+    {
+        // Once a day
+        OncePerDay = 0,
+
+        // Repeating within the specified hours interval
+        RepeatEvery
+    }
+}

@@ -1,0 +1,16 @@
+namespace EltaNor.Common
+{
+    /// <summary>
+    /// Represents the selection for handling objects existing with the same uniquename when importing
+    /// </summary>
+    public enum ImportAction
+    {
+        /// <summary>
+        /// New imports under a different name, Replace overwrites the existing object, and Cancel
+        /// skips the object.
+        /// </summary>
+        New = 0,
+        Replace = 1,
+        Cancel = 2
+    }
+}

@@ -1,0 +1,22 @@
+namespace EltaNor.Common
+{
+    // Represents the type of any unique
+    // name - this is used e.g. when logging the
+    // application to the log file
+    public enum StringIDType
+    {
+        /// <summary>
+        /// The values are implicit, StringHierarchy being 1. Appending keeps existing numbers
+        /// stable.
+        /// </summary>
+        None = 0,
+        StringHierarchy,
+        FolderUniqueName,
+        ReportUniqueName,
+        BookFolderUniqueName,
+        BookUniqueName,
+        DatabaseAlias,
+        DatabaseProviderType,
+        Language,
+    }
+}

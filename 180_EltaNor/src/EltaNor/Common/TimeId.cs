@@ -1,0 +1,27 @@
+namespace EltaNor.Common
+{
+    public enum TimeId
+    {
+        /// <summary>
+        /// TimeId values are separate from LogId, in the 60xxx range.
+        /// </summary>
+        ReportingLogin   = 60001,
+        AliasLogin       = 60002,
+        ExecuteMdxQuery  = 60003,
+        Writeback        = 60004,
+        SearchObject     = 60005,
+        AppStudioLogin   = 60100,
+        WebServicesLogin = 60101,
+        ReportLoad       = 60102,
+        ReportCalculation = 60103,
+
+        // RT related measurings
+        LoadReportMetadata = 60104,
+        /// <summary>
+        /// These match the LoadReportMetadata, LoadBookMetadata and LoadTaskMetadata LogIds so the
+        /// same operation has both a log ID and a time ID.
+        /// </summary>
+        LoadBookMetadata = 60105,
+        LoadTaskMetadata = 60106,
+    }
+}

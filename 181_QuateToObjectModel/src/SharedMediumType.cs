@@ -1,0 +1,15 @@
+namespace QuateTo.ObjectModel
+{
+   /// <summary>
+   /// Unknown is the first member, so default(SharedMediumType) is Unknown, value 0.
+   /// </summary>
+   public enum SharedMediumType
+   {
+      Unknown,
+      Sound,
+      Icon,
+      Picture,
+      Animation,
+      Movie
+   }
+}

@@ -1,0 +1,17 @@
+namespace QuateTo.ObjectModel
+{
+   /// <summary>
+   /// Generic is the first member, so default(StringType) is Generic, value 0.
+   /// </summary>
+   public enum StringType
+   {
+      Generic,
+      FolderName,
+      ReportName,
+      PointOfViewName,
+      BookFolderName,
+      BookName,
+      ScheduledTaskName,
+      Description
+   }
+}

@@ -1,0 +1,21 @@
+using System.Windows.Forms;
+
+using Syncfusion.Windows.Forms.Edit;
+using Syncfusion.Windows.Forms.Edit.Enums;
+using Syncfusion.Windows.Forms.Edit.Implementation;
+
+namespace EltaNor.Common
+{
+  public class ControlFactory
+  {
+    /// <summary>
+    /// Returns a new EditControl with default settings on every call.
+    /// </summary>
+    public static EditControl CreateEditor()
+    {
+      EditControl textBoxAdv = new EditControl();
+
+      return textBoxAdv;
+    }
+  }
+}

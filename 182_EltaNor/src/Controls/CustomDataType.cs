@@ -1,0 +1,21 @@
+namespace EltaNor.Controls
+{
+    /// <summary>
+    /// Enumerates the kinds of custom data.
+    /// </summary>
+    public enum CustomDataType
+    {
+        /// <summary>
+        /// Values are explicit, so reordering members here doesn't change them. Keep the numbers
+        /// fixed.
+        /// </summary>
+        Value = 0,
+        Variable = 1,
+        Formula = 2,
+        Member = 3,
+        Parameter = 4,
+        MDX = 5,
+        XML = 6
+    }
+
+}

@@ -1,0 +1,29 @@
+using System;
+
+namespace EltaNor.Controls
+{
+    /// <summary>
+    /// Enumerates the extra items the member browser can show.
+    /// </summary>
+    [Flags()]
+    public enum MemberBrowserExtraItems
+    {
+
+        None = 0,
+        NoValue = 1,
+        Inherit = 2,
+        CurrentValue = 4,
+        FirstElement = 8,
+        AllElements = 16,
+        CustomData = 32,
+        CustomElements = 64,
+
+        /// <summary>
+        /// All = 1 + 2 + 4 + 8 + 16 = 31. CustomData (32) and CustomElements (64) must be added
+        /// explicitly.
+        /// </summary>
+        All = NoValue + Inherit + CurrentValue + FirstElement + AllElements
+
+    }
+
+}

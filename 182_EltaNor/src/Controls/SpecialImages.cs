@@ -1,0 +1,16 @@
+namespace EltaNor.Controls
+{
+    /// <summary>
+    /// Enumerates special images.
+    /// </summary>
+    public enum SpecialImages
+    {
+        /// <summary>
+        /// This enum is separate from Images. Values are explicit, so member order doesn't set
+        /// them.
+        /// </summary>
+        PrintWizard = 0,
+        TorvodexLogo = 1
+    }
+
+}

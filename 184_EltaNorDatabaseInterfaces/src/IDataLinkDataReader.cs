@@ -1,0 +1,10 @@
+namespace EltaNor.DatabaseInterfaces
+{
+    /// <summary>
+    /// Reader that can also return an index object of its own.
+    /// </summary>
+    public interface IDataLinkDataReader : IDataReader
+    {
+        object GetIndex();
+    }
+}

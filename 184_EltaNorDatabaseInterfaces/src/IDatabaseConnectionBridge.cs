@@ -1,0 +1,10 @@
+namespace EltaNor.DatabaseInterfaces
+{
+    /// <summary>
+    /// Bridge handle used to close a connection.
+    /// </summary>
+    public interface IDatabaseConnectionBridge
+    {
+        bool Close ();
+    }
+}

@@ -1,0 +1,25 @@
+namespace EltaNor.DatabaseInterfaces
+{
+	/// <summary>
+	/// This enumeration defines constants that specify different OLE DB providers for an
+	/// OLAP database.
+	/// </summary>
+	public enum ProviderDriver : int			// Removed flags, we are only using it for one flag at a time.
+	{
+		/// <summary>
+		/// Unknown is -1; the other values are grouped in ranges (0–1, 10–13, 20), so the numbers
+		/// are not consecutive.
+		/// </summary>
+		Unknown = -1,
+		ODBO = 0,//Connection to MSAS servers/others XMLA compliant servers
+		/// <summary>
+		/// Marked by its own comment as not working.
+		/// </summary>
+		XMLA = 1, //It won't function
+		ODBC = 10, //XMLA Compliant servers
+		OLEDB = 11, //Driver for native OLAP providers (e.g. Alea)
+		ADONET = 12, //In addition to odbo
+		Custom = 13, //In addition to odbo.
+		Native = 20 //MPC
+	}
+}

@@ -1,0 +1,33 @@
+namespace EltaNor.ObjectModel.bridaLor
+{
+    /// <summary>
+    /// Values of the book report type.
+    /// </summary>
+    public enum BookReportType
+    {
+        /// <summary>
+        /// Unknown.
+        /// </summary>
+        Unknown,
+        /// <summary>
+        /// Standard report.
+        /// </summary>
+        Standard,
+        /// <summary>
+        /// Cover page report.
+        /// </summary>
+        CoverPage,
+        /// <summary>
+        /// Commentary page report.
+        /// </summary>
+        CommentaryPage,
+        /// <summary>
+        /// Table of Content page report.
+        /// </summary>
+        TableOfContent,
+        /// <summary>
+        /// Bursting controller report.
+        /// </summary>
+        BurstingController
+    }
+}

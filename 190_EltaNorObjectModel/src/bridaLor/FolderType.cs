@@ -1,0 +1,28 @@
+namespace EltaNor.ObjectModel.bridaLor
+{
+    /// <summary>
+    /// Values of the folder type.
+    /// </summary>
+    public enum FolderType
+    {
+        /// <summary>
+        /// Unknown type.
+        /// </summary>
+        Unknown,
+
+        /// <summary>
+        /// Standard folder.
+        /// </summary>
+        Standard,
+
+        /// <summary>
+        /// Style folder.
+        /// </summary>
+        Style,
+
+        /// <summary>
+        /// Template folder.
+        /// </summary>
+        Template
+    }
+}

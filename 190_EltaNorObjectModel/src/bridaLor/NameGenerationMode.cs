@@ -1,0 +1,16 @@
+using System.Diagnostics.CodeAnalysis;
+using EltaNor.Common;
+
+namespace EltaNor.ObjectModel.bridaLor
+{
+    /// <summary>
+    /// DateTime is 3, the sum of Date and Time, yet the enum has no Flags attribute.
+    /// </summary>
+    public enum NameGenerationMode
+    {
+        None = 0,
+        Date = 1,
+        Time = 2,
+        DateTime = 3
+    }
+}

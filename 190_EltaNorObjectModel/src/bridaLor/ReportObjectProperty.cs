@@ -1,0 +1,16 @@
+using System.Diagnostics.CodeAnalysis;
+using EltaNor.ObjectModel.bridaLor.Layout;
+using EltaNor.ObjectModel.bridaLor.Layout.DrawingObjects;
+
+namespace EltaNor.ObjectModel.bridaLor
+{
+    /// <summary>
+    /// Which property of a report object is meant.
+    /// </summary>
+    public enum ReportObjectProperty
+    {
+        Name = 0,
+        List = 1,
+        Selection = 2
+    }
+}

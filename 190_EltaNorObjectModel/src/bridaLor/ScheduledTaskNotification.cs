@@ -1,0 +1,25 @@
+using System;
+
+namespace EltaNor.ObjectModel.bridaLor
+{
+    /// <summary>
+    /// Flags, so modes combine; Success | EveryFailure is 0x05. Never is zero and so means no flag
+    /// set.
+    /// </summary>
+    [Flags]
+    public enum NotificationMode
+    {
+        Never = 0x00,
+        Success = 0x01,
+        FirstFailure = 0x02,
+        EveryFailure = 0x04,
+    }
+
+    /// <summary>
+    /// When, and to whom, a scheduled task sends mail about its outcome.
+    /// </summary>
+    public interface IScheduledTaskNotification : IEmailSettings
+    {
+        NotificationMode Mode { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Drawing;
+
+namespace EltaNor.ObjectProperties
+{
+	/// <summary>
+	/// Returns the colours that are offered for exception ranges.
+	/// </summary>
+	public delegate Color[] GetExcelColorsDelegate();
+}

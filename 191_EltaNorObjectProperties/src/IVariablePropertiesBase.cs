@@ -1,0 +1,27 @@
+using System.ComponentModel;
+using Common = QuateTo.ObjectModel;
+
+namespace EltaNor.ObjectProperties
+{
+    /// <summary>
+    /// Grid wrapper that exposes a single variable through IVariableTypeConverter.
+    /// </summary>
+    [TypeConverter(typeof (IVariableTypeConverter))]
+    public class IVariablePropertiesBase
+    {
+        #region Constructors
+
+        public IVariablePropertiesBase(Common.IVariable ivariable)
+        {
+            IVariable = ivariable;
+        }
+
+        #endregion
+
+        #region Fields
+
+        public Common.IVariable IVariable;
+
+        #endregion
+    }
+}

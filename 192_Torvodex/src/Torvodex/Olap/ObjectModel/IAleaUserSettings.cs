@@ -1,0 +1,44 @@
+using System.Data.Common;
+using QuateTo.NameParsing;
+using QuateTo.ObjectModel;
+using AlnoLix.ObjectModel;
+using Torvodex.Olap.ObjectModel.Collections;
+using EltaNor.DatabaseObjectModel;
+using EltaNor.DatabaseObjectProvider;
+using EltaNor.Executing;
+using EltaNor.OlapObjectModel.Cubes;
+
+
+namespace Torvodex.Olap.ObjectModel
+{
+   /// <summary>
+   /// Directing state of the event agent.
+   /// </summary>
+   public enum EventAgentState
+   {
+      /// <summary>
+      /// Error is -1 and Any is 0, so Any is the default value of an unset field.
+      /// </summary>
+      Error = -1,
+      Any = 0,
+      Running = 1,
+      Paused = 2,
+      Stopped = 3,
+      Deactivated = 4,
+   }
+
+   /// <summary>
+   /// Summary description for IAleaUserSettings.
+   /// </summary>
+   public interface IAleaUserSettings : IDatabaseAliasUserSettings
+   {
+      /// <summary>
+      /// Gets/Sets required state of the event agent.
+      /// </summary>
+      EventAgentState EVARequiredState
+      {
+         get;
+         set;
+      }
+   }
+}

@@ -1,0 +1,22 @@
+using System.Collections;
+using AlnoLix.ObjectModel;
+using EltaNor.DatabaseInterfaces;
+using EltaNor.DatabaseObjectModel.OLAP;
+
+namespace Torvodex.Olap.ObjectModel
+{
+   /// <summary>
+   /// Summary description for IDataLinkList.
+   /// </summary>
+   public interface IDataLinkList : IList
+   {
+      /// <summary>
+      /// Alias this data link list belongs to; settable.
+      /// </summary>
+      IDataLinkDatabaseAlias Alias
+      {
+         get;
+         set;
+      }
+   }
+}

@@ -1,0 +1,241 @@
+using System;
+using System.Collections.Generic;
+using QuateTo.ObjectModel;
+using AlnoLix.ObjectModel;
+using AlnoLix.ServiceLocator;
+using EltaNor.Common;
+using EltaNor.CommonObjectModel;
+using EltaNor.DatabaseInterfaces;
+using EltaNor.DatabaseObjectModel;
+
+namespace Torvodex.Olap.ObjectModel
+{
+   /// <summary>
+   /// Determines database alias types.
+   /// </summary>
+   public enum DatabaseAliasType
+   {
+      /// <summary>
+      /// Unknown is -1, so AS, as value 0, is the default value of this enum.
+      /// </summary>
+      Unknown = -1,
+      AS = 0,
+      Alea = 1,
+      Sap = 2,
+      TM1 = 3,
+      MPC = 4,
+      Relational = 5,
+      DataLink = 6,
+      BIS = 7,
+   }
+
+   /// <summary>
+   /// Defines the database alias interface.
+   /// </summary>
+   public interface IDatabaseAlias : INamedRepositoryObject, ICheckable, IExport, IContentPackageObject
+   {
+      /// <summary>
+      /// Gets type.
+      /// </summary>
+      DatabaseAliasType Type
+      {
+         get;
+      }
+
+      /// <summary>
+      /// Gets associated database provider.
+      /// </summary>
+      IDatabaseProvider Provider
+      {
+         get;
+      }
+
+      /// <summary>
+      /// Gets/Sets driver.
+      /// </summary>
+      ProviderDriver Driver
+      {
+         get;
+         set;
+      }
+
+      /// <summary>
+      /// Gets descriptor.
+      /// </summary>
+      DatabaseDescriptor Descriptor
+      {
+         get;
+      }
+
+      /// <summary>
+      /// Gets connected flag.
+      /// </summary>
+      bool Connected
+      {
+         get;
+      }
+
+      /// <summary>
+      /// Gets/Sets reconnecting flag.
+      /// </summary>
+      bool Reconnecting
+      {
+         get;
+         set;
+      }
+
+      /// <summary>
+      /// Gets report language dependency flag.
+      /// </summary>
+      bool ReportLanguageDependant
+      {
+         get;
+      }
+
+      /// <summary>
+      /// Gets connection string.
+      /// </summary>
+      string ConnectionString
+      {
+         get;
+      }
+
+      /// <summary>
+      /// Gets secure connection string.
+      /// </summary>
+      string SecureConnectionString
+      {
+         get;
+      }
+
+      /// <summary>
+      /// Gets db provider name
+      /// </summary>
+      string DBProviderName
+      {
+         get;
+      }
+
+      /// <summary>
+      /// Gets/Sets servername
+      /// </summary>
+      string ServerName
+      {
+         get;
+         set;
+      }
+
+      /// <summary>
+      /// Gets/Sets database name
+      /// </summary>
+      string DatabaseName
+      {
+         get;
+         set;
+      }
+
+      /// <summary>
+      /// Gets list of servers provided by a GetServers driver method.
+      /// </summary>
+      List<string> Servers { get; }
+
+      /// <summary>
+      /// Gets list of catalogs provided by a GetCatalog driver method.
+      /// </summary>
+      List<CatalogDescriptor> CatalogNames
+      {
+         get;
+      }
+
+      /// <summary>
+      /// Gets olap subsystem.
+      /// </summary>
+      IOlapSubSystem Parent
+      {
+         // Declared with the same name as ICube.Parent but typed as the OLAP subsystem.
+         get;
+      }
+
+      /// <summary>
+      /// Gets capabilities.
+      /// </summary>
+      IDatabaseAliasCapabilities Capabilities
+      {
+         get;
+      }
+
+      /// <summary>
+      /// Gets settings.
+      /// </summary>
+      IDatabaseAliasSettings Settings
+      {
+         get;
+      }
+
+      /// <summary>
+      /// Gets default user settings.
+      /// </summary>
+      IDatabaseAliasUserSettings DefaultUserSettings
+      {
+         get;
+      }
+
+      /// <summary>
+      /// Gets current user settings.
+      /// </summary>
+      IDatabaseAliasUserSettings CurrentUserSettings
+      {
+         get;
+      }
+
+      /// <summary>
+      /// Connects alias.
+      /// </summary>
+      bool Login();
+      /// <summary>
+      /// Overload taking explicit credentials together with flags that control whether the login
+      /// name and the password are kept.
+      /// </summary>
+      bool Login(int iAuthentication, string sLogin, bool bSaveLogin, string sPassword, bool bSavePassword);
+
+      /// <summary>
+      /// Disconnects alias.
+      /// </summary>
+      bool Logout();
+
+      /// <summary>
+      /// Tests connection to the database.
+      /// </summary>
+      bool TestConnection();
+
+      /// <summary>
+      /// Modifies current user settings.
+      /// </summary>
+      bool ModifyCurrentUserSettings(ref object[] arguments, bool bEditing, int displayPH);
+
+      /// <summary>
+      /// Logging in event.
+      /// </summary>
+      event EventHandler<DatabaseAliasLoggingInEventArgs> LoggingIn;
+
+      /// <summary>
+      /// Log in event.
+      /// </summary>
+      event EventHandler<DatabaseAliasLoggedInEventArgs> LoggedIn;
+
+      /// <summary>
+      /// Log in event.
+      /// </summary>
+      event EventHandler<DatabaseAliasLoggedInFailedEventArgs> LoggedInFailed;
+
+      /// <summary>
+      /// Logging out.
+      /// </summary>
+      event EventHandler<DatabaseAliasLoggingOutEventArgs> LoggingOut;
+
+      /// <summary>
+      /// Logged out.
+      /// </summary>
+      event EventHandler<EventArgs> LoggedOut;
+   }
+}

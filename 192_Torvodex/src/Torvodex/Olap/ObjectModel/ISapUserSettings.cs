@@ -1,0 +1,11 @@
+namespace Torvodex.Olap.ObjectModel
+{
+	/// <summary>
+	/// Per-user client and language values for this alias type.
+	/// </summary>
+	public interface ISapUserSettings : IDatabaseAliasUserSettings
+	{
+		string SAPClient {get; set;}
+		string SAPLanguage {get; set;}
+	}
+}

@@ -1,0 +1,5 @@
+using AlnoLix.ObjectModel;
+
+namespace Torvodex.Olap.ObjectModel
+{
+}

@@ -1,0 +1,21 @@
+namespace Torvodex.Olap.ObjectModel
+{
+	/// <summary>
+	/// Low bits give the source kind and high bits give the scope; combine one of each. Client is
+	/// 1024*16*1024 = 16,777,216 = 2^24, well clear of the kinds.
+	/// </summary>
+	[System.Flags]
+	public enum ListType
+	{
+		Unknown			= 0,
+		Olap			= 1,
+		Relational		= 2,
+        String = 4,
+		DataLink		= 8,
+		BIS				= 16,
+		Client			= 1024*16*1024,
+		Server			= 1024*32*1024,
+		Local			= 1024*256*1024,
+		Global			= 1024*512*1024,
+	}
+}

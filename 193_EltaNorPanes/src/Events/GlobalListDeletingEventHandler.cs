@@ -1,0 +1,11 @@
+using System;
+
+namespace EltaNor.Panes.Events
+{
+	#region delegate GlobalListDeletingEventHandler
+	/// <summary>
+	/// Event before the list is being deleted.
+	/// </summary>
+	public delegate void GlobalListDeletingEventHandler(Object sender, ListDeletingEventArgs e);
+	#endregion
+}

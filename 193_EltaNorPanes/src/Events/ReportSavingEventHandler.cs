@@ -1,0 +1,11 @@
+using System;
+
+namespace EltaNor.Panes.Events
+{
+	#region delegate ReportSavingEventHandler
+	/// <summary>
+	/// Handler for Document Save event
+	/// </summary>
+	public delegate void ReportSavingEventHandler(Object sender, ReportSavingEventArgs e);
+	#endregion
+}

@@ -1,0 +1,11 @@
+namespace EltaNor.ViewExecutor.ViewObjectModel
+{
+	/// <summary>
+	/// Kind of cube the view targets.
+	/// </summary>
+	public enum CubeType
+	{
+		HyperCube,
+		VirtualCube,
+	}
+}
