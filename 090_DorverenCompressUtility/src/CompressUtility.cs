@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using SharpCompress.Archive;
+using SharpCompress.Archives;
 
 namespace Dorveren.Compress.Utility
 {
@@ -28,18 +28,18 @@ namespace Dorveren.Compress.Utility
                 {
                     if (!entry.IsDirectory)
                     {
-                        Console.WriteLine(entry.FilePath);
-                        string targetPath = Path.GetFullPath(Path.Combine(baseDir, entry.FilePath));
+                        Console.WriteLine(entry.Key);
+                        string targetPath = Path.GetFullPath(Path.Combine(baseDir, entry.Key));
                         // Reject entries whose resolved path escapes the target folder, such as
                         // "..\x.dll"; the trailing separator added above keeps a sibling like
                         // "C:\ws2" from matching "C:\ws".
                         if (!targetPath.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase))
                         {
-                            throw new InvalidOperationException("Archive entry lies outside the target folder: " + entry.FilePath);
+                            throw new InvalidOperationException("Archive entry lies outside the target folder: " + entry.Key);
                         }
                         // The entry is written relative to toDir with its inner path kept,
                         // replacing any existing file.
-                        entry.WriteToDirectory(toDir, SharpCompress.Common.ExtractOptions.ExtractFullPath | SharpCompress.Common.ExtractOptions.Overwrite);
+                        entry.WriteToDirectory(toDir, new SharpCompress.Common.ExtractionOptions { ExtractFullPath = true, Overwrite = true });
                     }
                 }
                 result = true;
