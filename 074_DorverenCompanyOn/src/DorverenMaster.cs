@@ -136,7 +136,7 @@ namespace Dorveren.CompanyOn
             }
             catch(Exception ex)
             {
-                Logger.LogToOperations(ex, DorverenCore.EventId.Verbose, EventSeverity.Error, Constants.DorverenCompanyOnLoggingAreaCategory);
+                Logger.LogToOperations(ex, 0, EventSeverity.Error, Constants.DorverenCompanyOnLoggingAreaCategory);
             }
             return status;
         }

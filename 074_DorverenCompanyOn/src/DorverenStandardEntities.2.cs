@@ -1,6 +1,6 @@
 namespace Dorveren.CompanyOn
 {
-    public class DorverenStandardEntities
+    public partial class DorverenStandardEntities
     {
         public struct DorverenStandardEntityTypes
         {

@@ -4,12 +4,7 @@ using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint;
 using System.Security.Principal;
 using System.Web.Security;
-using Dorveren.CompanyOn.Consts;
-using Dorveren.CompanyOn.Log;
-using Dorveren.CompanyOn.Repository;
 using Microsoft.Practices.ServiceLocation;
-using Dorveren.CompanyOn.Classes;
-using Dorveren.CompanyOn.Exceptions;
 
 namespace Dorveren.CompanyOn
 {

@@ -244,7 +244,7 @@ namespace Dorveren.CompanyOn.Core
         {
             var appInfo = ApplicationDrillbackUtil.GetApplicationInfo("{" + siteGuid + "}");
 
-            if (appInfo.FavoritesMethod == FavoriteContextMethod.JavascriptMessage)
+            if (appInfo.FavoritesMethod == FavoritesMethod.JavascriptMessage)
             {
                 urlBuilder.QueryString.Add("favoriteContext", Utilities.EscapeDataString(favoriteContext));
             }

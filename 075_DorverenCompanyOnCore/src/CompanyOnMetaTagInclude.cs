@@ -9,7 +9,6 @@ using System.Xml.Linq;
 using System.ComponentModel;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Publishing;
 using System.ServiceModel.Description;
 using System.ServiceModel.Configuration;
 

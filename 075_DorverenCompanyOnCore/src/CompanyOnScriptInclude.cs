@@ -13,7 +13,6 @@ using Dorveren.CompanyOn.Core.Impl.Common;
 using System.Web;
 using System.Web.Script.Serialization;
 using Microsoft.SharePoint.WebPartPages;
-using Dorveren.CompanyOn.Core.Impl.Common.FineData;
 
 namespace Dorveren.CompanyOn.Core
 {

@@ -2,7 +2,6 @@ using System;
 using System.Web.UI.WebControls;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
-using Microsoft.SharePoint.Workflow;
 using System.Runtime.Serialization.Json;
 using Microsoft.SharePoint.Navigation;
 using Microsoft.SharePoint.Utilities;

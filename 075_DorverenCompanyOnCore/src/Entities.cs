@@ -110,8 +110,8 @@ namespace Dorveren.CompanyOn.Core
             }
             catch (Exception operationException)
             {
-                Logger.LogToOperations(operationException, Message: "Error occured while populating the Dorveren Application Specific Entity Types",
-                    EventID: 0, Category: EventSeverity.Error, AreaName: Constants.DorverenCompanyOnLoggingAreaCategory);
+                Logger.LogToOperations(operationException, "Error occured while populating the Dorveren Application Specific Entity Types",
+                    0, EventSeverity.Error, Constants.DorverenCompanyOnLoggingAreaCategory);
             }
 
             return lstApplicationEntityTypes;
@@ -186,8 +186,8 @@ namespace Dorveren.CompanyOn.Core
             }
             catch (Exception standardEntityException)
             {
-                Logger.LogToOperations(standardEntityException, Message: "Error Fetching the Standard Entity Types", EventID: 0,
-                    Category: EventSeverity.Error, AreaName: Constants.DorverenCompanyOnLoggingAreaCategory);
+                Logger.LogToOperations(standardEntityException, "Error Fetching the Standard Entity Types", 0,
+                    EventSeverity.Error, Constants.DorverenCompanyOnLoggingAreaCategory);
             }
 
             return lstStandardTypes;
@@ -425,8 +425,8 @@ namespace Dorveren.CompanyOn.Core
                 }
                 catch (Exception operationException)
                 {
-                    Logger.LogToOperations(operationException, Message: "Error occured while fetching the entities information",
-                            EventID: 0, Category: EventSeverity.Error, AreaName: Constants.DorverenCompanyOnLoggingAreaCategory);              
+                    Logger.LogToOperations(operationException, "Error occured while fetching the entities information",
+                            0, EventSeverity.Error, Constants.DorverenCompanyOnLoggingAreaCategory);              
                 }
             }
 
@@ -477,8 +477,8 @@ namespace Dorveren.CompanyOn.Core
             }
             catch (Exception operationException)
             {
-                Logger.LogToOperations(operationException, Message: "Error occured while fetching the entities information",
-                    EventID: 0, Category: EventSeverity.Error, AreaName: Constants.DorverenCompanyOnLoggingAreaCategory);
+                Logger.LogToOperations(operationException, "Error occured while fetching the entities information",
+                    0, EventSeverity.Error, Constants.DorverenCompanyOnLoggingAreaCategory);
             }
             return entitiesInformation;
         }

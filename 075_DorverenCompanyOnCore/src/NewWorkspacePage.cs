@@ -17,8 +17,6 @@ namespace Dorveren.CompanyOn.Core
     using Microsoft.SharePoint.Utilities;
     using Microsoft.SharePoint.WebControls;
     using Microsoft.SharePoint.WebPartPages;
-    using Microsoft.SharePoint.WebPartPages.Communication;
-    using Microsoft.SharePoint.Workflow;
     using Dorveren.CompanyOn.Core.Util;
     using WebPart = System.Web.UI.WebControls.WebParts.WebPart;
 

@@ -10,7 +10,6 @@ using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Dorveren.CompanyOn.Core;
 using Dorveren.CompanyOn.Core.Impl;
-using Dorveren.CompanyOn.Workspace;
 
 namespace Dorveren.CompanyOn.Core
 {

@@ -7,6 +7,14 @@ namespace Dorveren.CompanyOn.Core
     {
         SPFarm,
         SPWebApplication,
-        SPSite
+        SPSite,
+        // The same levels under the names the feature receivers use.
+        wssAdmin = SPFarm,
+        Farm = SPFarm,
+        webApplication = SPWebApplication,
+        webApp = SPWebApplication,
+        webLevel = SPSite,
+        Site = SPSite,
+        SiteCollection = SPSite
     };
 }
