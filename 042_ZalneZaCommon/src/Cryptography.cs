@@ -3,8 +3,6 @@ using System.Collections.Concurrent;
 using System.Reflection;
 using System.Web.Security;
 using ZalneZa.Common.Exceptions;
-using ZalneZa.Common.Logging.Contracts;
-using ZalneZa.Common.Logging;
 using ZalneZa.Common.Validation;
 
 namespace ZalneZa.Common

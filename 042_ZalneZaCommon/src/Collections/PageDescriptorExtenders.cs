@@ -25,7 +25,7 @@ namespace ZalneZa.Common.Collections
 		{
 			// Sorting by property only when the descriptor gives an order and a name; otherwise
 			// the items themselves are compared.
-			if (descriptor != null && descriptor.SortOrder != SortOrder.Unspecified && !string.IsNullOrEmpty(descriptor.SortProperty))
+			if (descriptor != null && descriptor.SortOrder != SortOrder.None && !string.IsNullOrEmpty(descriptor.SortProperty))
 			{
 				// Looks the name up on the static type T, so properties only on derived runtime
 				// types are not found.
@@ -91,7 +91,7 @@ namespace ZalneZa.Common.Collections
 
 			// Validation and skip are computed first, so an invalid descriptor fails before the
 			// sort check.
-			if (pageDescriptor.SortOrder != SortOrder.Unspecified)
+			if (pageDescriptor.SortOrder != SortOrder.None)
 			{
 				// Due to the fact we are working with IQueryable generated from Linq-to-XML queries, composite selectors(Table, InfoLine, FieldName) - 
 				// it is not supported to apply OrderBy upon IQueryable<T> where T is not Primitive
@@ -148,7 +148,7 @@ namespace ZalneZa.Common.Collections
 				}
 			}
 
-			if (descriptor.SortOrder != SortOrder.Unspecified)
+			if (descriptor.SortOrder != SortOrder.None)
 			{
 				if (orderProperyProvider != null)
 				{

@@ -1,6 +1,9 @@
 using System.Collections.Generic;
 using System.Data;
 using ZalneZa.Common.Database;
+using ZalneZa.Common.Database.Commands;
+using ZalneZa.Common.Database.Common;
+using ZalneZa.Common.Database.Connection;
 using ZalneZa.Common.Validation;
 
 namespace ZalneZa.Common.Database

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Runtime.Serialization;
 using ZalneZa.Common.Annotations;
 
 
@@ -10,22 +11,23 @@ namespace ZalneZa.Common.Database
     /// Specifies the database server types supported by the system.
     /// </summary>
     [Dictionary("DatabaseServerType")]
+    [DataContract]
     public enum ProviderType
     {
         /// <summary>
         /// Microsoft SQL Server
         /// </summary>
-        [Description("MS SQL", "DatabaseProviderType"), CaptionItem] SqlServer = 1,
+        [Description("MS SQL", "DatabaseProviderType"), CaptionItem, EnumMember] SqlServer = 1,
 
         /// <summary>
         /// Oracle Database Server
         /// </summary>
-        [Description("Oracle", "DatabaseProviderType"), CaptionItem] Oracle,
+        [Description("Oracle", "DatabaseProviderType"), CaptionItem, EnumMember] Oracle,
 
         /// <summary>
         /// PostgreSQL Server
         /// </summary>
-        [Description("PostgreSQL", "DatabaseProviderType"), CaptionItem] PostgreSql
+        [Description("PostgreSQL", "DatabaseProviderType"), CaptionItem, EnumMember] PostgreSql
     }
 
 

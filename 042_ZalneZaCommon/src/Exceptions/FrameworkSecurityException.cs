@@ -11,22 +11,22 @@ namespace ZalneZa.Common.Exceptions
     public sealed class FrameworkSecurityException : CommonException
     {
         public FrameworkSecurityException(Type type, String message)
-            : base(type, (Int32)EventId.FrameworkSecurityFailure, message)
+            : base(type, (Int32)ErrorIdentifierList.FrameworkSecurityFailure, message)
         {
         }
         
         public FrameworkSecurityException(Type type, String message, params Object[] args)
-            : base(type, (Int32)EventId.FrameworkSecurityFailure, message, args)
+            : base(type, (Int32)ErrorIdentifierList.FrameworkSecurityFailure, message, args)
         {
         }
         
         public FrameworkSecurityException(Type type, Exception inner, String message)
-            : base(type, (Int32)EventId.FrameworkSecurityFailure, inner, message)
+            : base(type, (Int32)ErrorIdentifierList.FrameworkSecurityFailure, inner, message)
         {
         }
 
         public FrameworkSecurityException(Type type, Exception inner, String message, params Object[] args)
-            : base(type, (Int32)EventId.FrameworkSecurityFailure, inner, message, args)
+            : base(type, (Int32)ErrorIdentifierList.FrameworkSecurityFailure, inner, message, args)
         {
         }
 

@@ -15,7 +15,7 @@ namespace ZalneZa.Common.Exceptions
         /// Placeholder {0} takes the local version and {1} the version the request came with.
         /// </summary>
         public InfrastructureVersionException(Int32 version)
-            : base(typeof(Infrastructure), (Int32)EventId.FrameworkVersionMismatch, "Framework version mismatch. Current framework version is {0} while the incomming request was issued by framework of version {1}.", Infrastructure.Version, version)
+            : base(typeof(Infrastructure), (Int32)ErrorIdentifierList.FrameworkVersionMismatch, "Framework version mismatch. Current framework version is {0} while the incomming request was issued by framework of version {1}.", Infrastructure.Version, version)
         {
         }
 

@@ -36,5 +36,13 @@ namespace ZalneZa.Common.Extenders
                 }
             }
         }
+
+        /// <summary>
+        /// An empty sequence in place of null, so the result can be enumerated safely.
+        /// </summary>
+        public static IEnumerable<T> EmptyIfNull<T>(this IEnumerable<T> source)
+        {
+            return source ?? System.Linq.Enumerable.Empty<T>();
+        }
     }
 }

@@ -45,7 +45,7 @@ namespace ZalneZa.Common.Security
 		{
 			// Name is put into the resource key, so renaming a system requires renaming its
 			// Authentication_{Name}_Name resource too.
-			get { return Strings.ResourceManager.GetString("Authentication_{0}_Name", Name); }
+			get { return Strings.ResourceManager.GetString(string.Format("Authentication_{0}_Name", Name)); }
 		}
 
 		/// <summary>
@@ -53,7 +53,7 @@ namespace ZalneZa.Common.Security
 		/// </summary>
 		public string Description
 		{
-			get { return Strings.ResourceManager.GetString("Authentication_{0}_Description", Name); }
+			get { return Strings.ResourceManager.GetString(string.Format("Authentication_{0}_Description", Name)); }
 		}
 
 		[DataMember]

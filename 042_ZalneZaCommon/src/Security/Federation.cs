@@ -45,7 +45,7 @@ namespace ZalneZa.Common.Security
 
          Thread.CurrentPrincipal =
             new ClaimsPrincipal(
-               new ClaimsIdentity(claims.Select(c => new Claim(c.Claim.Type, c.Value)), FederationType));
+               new ClaimsIdentity(claims.Select(c => new System.Security.Claims.Claim(c.Claim.Type, c.Value)), FederationType));
 
          // Disposing puts back the principal captured above, so nested scopes must be disposed
          // innermost first or a stale principal returns.

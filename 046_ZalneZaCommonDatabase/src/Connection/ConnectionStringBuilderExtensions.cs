@@ -1,5 +1,4 @@
 using ZalneZa.Common.Database.Common;
-using ZalneZa.Common.Sql;
 using ZalneZa.Common.Validation;
 using System;
 using System.Data.Odbc;
@@ -32,19 +31,19 @@ namespace ZalneZa.Common.Database.Connection
 			{
 				switch (connectionString.DataSourceType)
 				{
-					case DataSourceType.OleDbDataSource:
+					case DataSourceType.OleDb:
 						using (OleDbConnection connection = new OleDbConnection(connectionString.GetFull()))
 						{
 							connection.Open();
 							return true;
 						}
-					case DataSourceType.OdbcDataSource:
+					case DataSourceType.Odbc:
 						using (OdbcConnection connection = new OdbcConnection(connectionString.GetFull()))
 						{
 							connection.Open();
 							return true;
 						}
-					case DataSourceType.SqlDataSource:
+					case DataSourceType.Ado:
 						var databaseManager = CommonDatabase.GetDatabaseManager(connectionString);
 						// A connection test must fail fast, so it does not start the timed
 						// recovery procedure.
@@ -132,7 +131,7 @@ namespace ZalneZa.Common.Database.Connection
 			builder = builder.DeepCopy();
 			// The database is switched to the system database rather than cleared, so the
 			// connection still has a database to open.
-			builder.Database = DatabaseConstants.GetSystemDatabaseName(ProviderType.Postgre);
+			builder.Database = DatabaseConstants.GetSystemDatabaseName(ProviderType.PostgreSql);
 
 			return builder;
 		}
@@ -153,13 +152,13 @@ namespace ZalneZa.Common.Database.Connection
 
 			switch (builder.ProviderType)
 			{
-				case ProviderType.MSSQL:
+				case ProviderType.SqlServer:
 					// The database name is left out so that only the server is tested, not whether
 					// that database exists.
 					return (builder as ISqlConnectionStringBuilder).WithoutInitialCatalog().TryConnection(throwException);
-				case ProviderType.ODBC:
+				case ProviderType.Oracle:
 					return builder.TryConnection(throwException);
-				case ProviderType.Postgre:
+				case ProviderType.PostgreSql:
 					return (builder as IPostgreConnectionStringBuilder).WithoutDatabase().TryConnection(throwException);
 				default:
 					throw new ArgumentOutOfRangeException();

@@ -463,7 +463,7 @@ namespace ZalneZa.Common.Database.Querying {
 		    {
                 // Oracle gets INSERT ALL ... SELECT * FROM DUAL because it lacks multi-row VALUES
                 // lists. Other providers get one INSERT with comma-separated row tuples.
-                bool isOracle = context.DatabaseAccessFactory.ProviderType == ProviderType.OracleODP;
+                bool isOracle = context.DatabaseAccessFactory.ProviderType == ProviderType.Oracle;
 
                 // The column list comes only from the first row's keys. Every row must have the
                 // same keys in the same enumeration order, or values land in the wrong columns.

@@ -19,7 +19,7 @@ namespace ZalneZa.Common.Database.SqlServer
             Database = database;
             // A new database defaults to CreateNew, which throws if the database already exists.
             CreationMode = DatabaseCreationMode.CreateNew;
-            Collation = SqlServerDatabaseCollation.Default;
+            Collation = SqlServerDatabaseCollation.ServerDefault;
         }
 
         /// <summary>

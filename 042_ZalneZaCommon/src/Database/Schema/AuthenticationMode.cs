@@ -12,5 +12,7 @@ namespace ZalneZa.Common.Database.Schema
 		Basic,
 		[EnumMember]
 		Windows,
+		[EnumMember]
+		RunAsCurrentUser,
 	}
 }

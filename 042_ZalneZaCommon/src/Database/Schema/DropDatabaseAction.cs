@@ -15,6 +15,8 @@ namespace ZalneZa.Common.Database.Schema
 		[EnumMember]
 		DropDatabase = 1,
 		[EnumMember]
-		DropSchemaUser = 2
+		DropSchemaUser = 2,
+		[EnumMember]
+		DropTablespace = 4
 	}
 }

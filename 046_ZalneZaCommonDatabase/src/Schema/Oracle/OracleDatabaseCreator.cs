@@ -55,7 +55,7 @@ namespace ZalneZa.Common.Database.Schema.Oracle
                 ValidateSetDefaultTablespace(GetSystemManager(), schemaUserSpecified, tablespaceDefined);
             }
 
-            if (Descriptor.Actions.HasFlag(CreateDatabaseAction.InitializeSchema))
+            if (Descriptor.Actions.HasFlag(CreateDatabaseAction.CreateDatabaseSchema))
             {
                 ValidateSchemaInitializer();
             }
@@ -86,7 +86,7 @@ namespace ZalneZa.Common.Database.Schema.Oracle
                 ExecuteSetDefaultTablespace();
             }
 
-            if (Descriptor.Actions.HasFlag(CreateDatabaseAction.InitializeSchema))
+            if (Descriptor.Actions.HasFlag(CreateDatabaseAction.CreateDatabaseSchema))
             {
                 ExecuteCreateDatabaseSchema();
             }

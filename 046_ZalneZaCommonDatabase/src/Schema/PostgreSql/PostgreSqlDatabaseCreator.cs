@@ -37,7 +37,7 @@ namespace ZalneZa.Common.Database.Schema.PostgreSql
                 ValidateSetDatabaseOwner(GetSystemManager(), ownerSpecified, databaseDefined);
             }
 
-            if (Descriptor.Actions.HasFlag(CreateDatabaseAction.InitializeSchema))
+            if (Descriptor.Actions.HasFlag(CreateDatabaseAction.CreateDatabaseSchema))
             {
                 ValidateSchemaInitializer();
             }
@@ -68,7 +68,7 @@ namespace ZalneZa.Common.Database.Schema.PostgreSql
                 ExecuteSetDatabaseOwner();
             }
 
-            if (Descriptor.Actions.HasFlag(CreateDatabaseAction.InitializeSchema))
+            if (Descriptor.Actions.HasFlag(CreateDatabaseAction.CreateDatabaseSchema))
             {
                 ExecuteCreateDatabaseSchema();
             }

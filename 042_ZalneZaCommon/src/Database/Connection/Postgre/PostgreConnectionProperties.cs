@@ -13,7 +13,7 @@ namespace ZalneZa.Common.Database.Connection.Postgre
 		{
 			Provider = includeProvider ? Prop("Provider") : Unsupported;
 			// Defaults to "localhost" and also accepts "Server" and "HOST".
-			DataSource = Prop("localhost", "Server", "HOST");
+			DataSource = Prop((object)"localhost", "Server", "HOST");
 			MaxPoolSize = Prop(100, "MaxPoolSize");
 			MinPoolSize = Prop(0, "MinPoolSize");
 			Pooling = Prop(true, "Pooling");
@@ -29,7 +29,8 @@ namespace ZalneZa.Common.Database.Connection.Postgre
 			CommandTimeout = Prop(0, "CommandTimeout");
 			ApplicationName = Prop("ApplicationName");
 			// Has no default, unlike Sslmode, so an absent SSL key gives no value of its own.
-			Ssl = Prop("SSL");
+			// Npgsql (ADO) has no SSL key; there Sslmode alone says whether SSL is used.
+			Ssl = includeProvider ? Prop("SSL") : Unsupported;
 			SslMode = Prop(PostgreSqlSslMode.Disable, "Sslmode");
 		}
 

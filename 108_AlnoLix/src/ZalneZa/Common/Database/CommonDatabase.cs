@@ -5,17 +5,21 @@ namespace ZalneZa.Common.Database
     using System.Data.Common;
     using System.Reflection;
 
-    using ZalneZa.Common.Exceptions;
+    using ZalneZa.Common.Database.Common;
+    using ZalneZa.Common.Database.Connection;
+    using ZalneZa.Common.Database.Exceptions;
     using ZalneZa.Common.Utils;
 
     /// <summary>
-    /// Creates provider-specific managers and connection-string builders through loaders that load
-    /// the SQL Server and Oracle assemblies by name at run time.
+    /// Creates provider-specific managers through loaders that load the SQL Server, Oracle and
+    /// PostgreSQL assemblies by name at run time; the connection-string builders are those of
+    /// ConnectionStrings.
     /// </summary>
     public static class CommonDatabase
     {
         public const string SqlServerVersion = "10.00.1600.22";
         public const string OracleServerVersion = "10.1.0.2";
+        public const string PostgreSqlServerVersion = "9.0";
 
         /// <summary>
         /// The provider assemblies are resolved by name, so this assembly has no compile-time
@@ -23,18 +27,21 @@ namespace ZalneZa.Common.Database
         /// </summary>
         private static readonly AssemblyLoader SqlProviderLoader = new AssemblyLoader("ZalneZa.Database.SqlServer", true, null);
         private static readonly AssemblyLoader OracleProviderLoader = new AssemblyLoader("ZalneZa.Database.Oracle", true, null);
+        private static readonly AssemblyLoader PostgreSqlProviderLoader = new AssemblyLoader("ZalneZa.Database.PostgreSql", true, null);
 
         /// <summary>
         /// Minimum server version per provider; other values throw ArgumentOutOfRangeException.
         /// </summary>
-        public static string GetMinimumSupportedServerVersion(ProviderType providerType)
+        public static Version GetMinimumSupportedServerVersion(ProviderType providerType)
         {
             switch (providerType)
             {
                 case ProviderType.SqlServer:
-                    return SqlServerVersion;
+                    return new Version(SqlServerVersion);
                 case ProviderType.Oracle:
-                    return OracleServerVersion;
+                    return new Version(OracleServerVersion);
+                case ProviderType.PostgreSql:
+                    return new Version(PostgreSqlServerVersion);
                 default:
                     throw new ArgumentOutOfRangeException("providerType");
             }
@@ -73,6 +80,17 @@ namespace ZalneZa.Common.Database
             return OracleProviderLoader.CreateObjectByType<IOracleManager>(connection);
         }
 
+        // POSTGRESQL
+        public static IPostgreSqlManager GetPostgreSqlManager(string connectionString)
+        {
+            return PostgreSqlProviderLoader.CreateObjectByType<IPostgreSqlManager>(connectionString);
+        }
+
+        public static IPostgreSqlManager GetPostgreSqlManager(DbConnection connection)
+        {
+            return PostgreSqlProviderLoader.CreateObjectByType<IPostgreSqlManager>(connection);
+        }
+
         public static IDatabaseManager GetDatabaseManager(DbConnection connection, ProviderType providerType)
         {
             switch (providerType)
@@ -81,6 +99,8 @@ namespace ZalneZa.Common.Database
                     return GetSqlServerManager(connection);
                 case ProviderType.Oracle:
                     return GetOracleManager(connection);
+                case ProviderType.PostgreSql:
+                    return GetPostgreSqlManager(connection);
                 default:
                     throw new ArgumentOutOfRangeException("providerType");
             }
@@ -98,6 +118,8 @@ namespace ZalneZa.Common.Database
                     return GetSqlServerManager((ISqlConnectionStringBuilder)connectionStringBuilder);
                 case ProviderType.Oracle:
                     return GetOracleManager((IOracleConnectionStringBuilder)connectionStringBuilder);
+                case ProviderType.PostgreSql:
+                    return GetPostgreSqlManager(connectionStringBuilder.GetFull());
                 default:
                     throw new ArgumentOutOfRangeException("connectionStringBuilder.ProviderType");
             }
@@ -111,6 +133,8 @@ namespace ZalneZa.Common.Database
                     return GetSqlServerManager(connectionString);
                 case ProviderType.Oracle:
                     return GetOracleManager(connectionString);
+                case ProviderType.PostgreSql:
+                    return GetPostgreSqlManager(connectionString);
                 default:
                     throw new ArgumentOutOfRangeException("providerType");
             }
@@ -118,15 +142,7 @@ namespace ZalneZa.Common.Database
 
         public static IConnectionStringBuilder GetConnectionStringBuilder(string connectionString, ProviderType type)
         {
-            switch (type)
-            {
-                case ProviderType.SqlServer:
-                    return GetSqlConnectionStringBuilder(connectionString);
-                case ProviderType.Oracle:
-                    return GetOracleConnectionStringBuilder(connectionString);
-                default:
-                    throw new ArgumentOutOfRangeException("type");
-            }
+            return ConnectionStrings.GetConnectionStringBuilder(type, connectionString);
         }
 
         public static IOracleManager GetOracleManager(IOracleConnectionStringBuilder connectionString)
@@ -136,12 +152,20 @@ namespace ZalneZa.Common.Database
 
         public static ISqlConnectionStringBuilder GetSqlConnectionStringBuilder(string connectionString = null)
         {
-            return SqlProviderLoader.CreateObjectByType<ISqlConnectionStringBuilder>(connectionString);
+            return ConnectionStrings.GetSqlConnectionStringBuilder(connectionString);
         }
 
         public static IOracleConnectionStringBuilder GetOracleConnectionStringBuilder(string connectionString = null)
         {
-            return OracleProviderLoader.CreateObjectByType<IOracleConnectionStringBuilder>(connectionString);
+            return ConnectionStrings.GetOracleConnectionStringBuilder(connectionString);
+        }
+
+        /// <summary>
+        /// Whether the name fits the provider's longest object name.
+        /// </summary>
+        public static bool IsDatabaseObjectNameLengthValid(string name, ProviderType providerType)
+        {
+            return name == null || name.Length <= DatabaseConstants.GetMaxDatabaseObjectNameLength(providerType);
         }
 
         public static IEnumerable<ISqlServerDataSource> LocalSqlServers
@@ -214,11 +238,13 @@ namespace ZalneZa.Common.Database
                     // SQL Server is reported as available without any probe.
                     return true;
                 case ProviderType.Oracle:
+                case ProviderType.PostgreSql:
                     try
                     {
-                        // Oracle availability is probed by instantiating the tester class; the
+                        // Availability is probed by instantiating the driver's tester class; the
                         // created object is discarded, and any exception means unavailable.
-                        OracleProviderLoader.CreateObjectByClassName<object>("DataAccessTester");
+                        var loader = (provider == ProviderType.Oracle) ? OracleProviderLoader : PostgreSqlProviderLoader;
+                        loader.CreateObjectByClassName<object>("DataAccessTester");
                         return true;
                     }
                     catch (Exception ex)

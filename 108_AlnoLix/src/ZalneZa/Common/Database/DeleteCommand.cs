@@ -1,24 +1,25 @@
 using System.Text;
+using ZalneZa.Common.Database.Common;
+using ZalneZa.Common.Database.Connection;
+using ZalneZa.Common.Database.Querying;
 
 #pragma warning disable 1591
 
-namespace ZalneZa.Common.Database
+namespace ZalneZa.Common.Database.Commands
 {
 	/// <summary>
 	/// Builds "DELETE FROM &lt;Table&gt;" plus an optional WHERE. With Where left null, every row
 	/// in the table is deleted.
 	/// </summary>
-	public abstract class DeleteCommand
+	public abstract class DeleteCommand : CommandBase, ICommandExecutor
 	{
-		private readonly IDatabaseAccessFactory _databaseAccessFactory;
-        
 		public Query Where { get; set; }
         
 		protected string Table { get; private set; }
         
 		protected DeleteCommand(string tableName, IDatabaseAccessFactory databaseAccessFactory)
+			: base(databaseAccessFactory, databaseAccessFactory.DatabaseGlobals)
 		{
-			_databaseAccessFactory = databaseAccessFactory;
 			Table = tableName;
 		}
         
@@ -29,10 +30,7 @@ namespace ZalneZa.Common.Database
 		public void Execute(string connectionString)
 		{
 			// The command is disposed once it has run.
-			using (DatabaseCommand command = _databaseAccessFactory.CreateCommand(connectionString, ConvertToString(), System.Data.CommandType.Text))
-			{
-				ExecuteInternal(command);
-			}
+			ExecuteNonQuery(connectionString, null, System.Data.CommandType.Text);
 		}
         
 		/// <summary>
@@ -41,33 +39,14 @@ namespace ZalneZa.Common.Database
 		/// <param name="connector">Connector to use when executing the command.</param>
 		public void Execute(DatabaseConnector connector)
 		{
-			using (DatabaseCommand command = connector.CreateCommand(ConvertToString(), System.Data.CommandType.Text))
-			{
-				ExecuteInternal(command);
-			}
-		}
-
-		/// <summary>
-		/// The caller owns and must dispose the returned command. Parameters of Where are not
-		/// exported into it here.
-		/// </summary>
-		public DatabaseCommand ConvertToDbCommand(string connectionString)
-		{
-			DatabaseCommand command = _databaseAccessFactory.CreateCommand(connectionString, ConvertToString(), System.Data.CommandType.Text);
-			return command;
-		}
-
-		public DatabaseCommand ConvertToDbCommand(DatabaseConnector connector)
-		{
-			DatabaseCommand command = connector.CreateCommand(ConvertToString(), System.Data.CommandType.Text);
-			return command;
+			ExecuteNonQuery(connector, null, System.Data.CommandType.Text);
 		}
         
 		/// <summary>
 		/// Table is inserted verbatim. Table "ORDERS" gives "DELETE FROM ORDERS WHERE " followed by
 		/// the translated Where.
 		/// </summary>
-		protected virtual string ConvertToString()
+		protected override string GetQuery(ExecutionContext context)
 		{
 			StringBuilder builder = new StringBuilder();
 			builder.Append("DELETE FROM ");
@@ -75,7 +54,7 @@ namespace ZalneZa.Common.Database
 			if (Where != null)
 			{
 				builder.Append(" WHERE ");
-				builder.Append(ConvertWhere());
+				builder.Append(ConvertWhere(context));
 			}
 
 			return builder.ToString();
@@ -86,33 +65,13 @@ namespace ZalneZa.Common.Database
 			return Table;
 		}
         
-		protected virtual string ConvertWhere()
-		{
-			return QueryTranslator.Translate(Where);
-		}
-        
 		/// <summary>
-		/// Returns the SQL text only; parameter values are not included.
+		/// The Where parameters are registered on the context that builds the text, so the
+		/// placeholders and parameters always match.
 		/// </summary>
-		public override string ToString()
+		protected virtual string ConvertWhere(ExecutionContext context)
 		{
-			return ConvertToString();
-		}
-        
-		protected abstract QueryTranslator QueryTranslator { get; }
-        
-		/// <summary>
-		/// Parameters come from Where at execution time. Where must be the same object used to
-		/// build the text, or the placeholders and parameters will not match.
-		/// </summary>
-		private void ExecuteInternal(DatabaseCommand command)
-		{
-			if (Where != null)
-			{
-				Where.ExportParametersInto(command.Parameters);
-			}
-            
-			command.ExecuteNonQuery();
+			return Where.Build(context);
 		}
 	}
 }

@@ -1,19 +1,18 @@
-namespace ZalneZa.Common.Database
+namespace ZalneZa.Common.Database.Commands
 {
 	using System;
 	using System.Collections.Generic;
 	using System.Data;
+	using System.Linq;
+	using ZalneZa.Common.Database.Common;
+	using ZalneZa.Common.Database.Connection;
 
-	public abstract class InsertCommand
+	public abstract class InsertCommand : CommandBase, ICommandExecutor
 	{
-		private readonly IDatabaseAccessFactory _databaseAccessFactory;
-		private readonly IDatabaseGlobals _databaseGlobals;
-
 		protected InsertCommand(IDatabaseAccessFactory databaseAccessFactory, IDatabaseGlobals databaseGlobals)
+			: base(databaseAccessFactory, databaseGlobals)
 		{
 			Parameters = new List<Tuple<ColumnName, Object>>();
-			_databaseAccessFactory = databaseAccessFactory;
-			_databaseGlobals = databaseGlobals;
 		}
 
 		public ColumnName TimestampColumn { get; set; }
@@ -27,10 +26,7 @@ namespace ZalneZa.Common.Database
 
 		public void Execute(string connectionString)
 		{
-			using (var command = _databaseAccessFactory.CreateCommand(connectionString, ConvertToString(), CommandType.Text))
-			{
-				ExecuteInternal(command);
-			}
+			ExecuteNonQuery(connectionString, null, CommandType.Text);
 		}
 
 		/// <summary>
@@ -39,33 +35,19 @@ namespace ZalneZa.Common.Database
 		/// <param name="connector"></param>
 		public void Execute(DatabaseConnector connector)
 		{
-			using (var command = connector.CreateCommand(ConvertToString(), CommandType.Text))
+			ExecuteNonQuery(connector, null, CommandType.Text);
+		}
+
+		/// <summary>
+		/// The values are registered on the context as parameters; the columns are written
+		/// without their table, which an INSERT column list does not take.
+		/// </summary>
+		protected override string GetQuery(ExecutionContext context)
+		{
+			using (new ExecutionContextForInsertOrUpdate(context))
 			{
-				ExecuteInternal(command);
+				return string.Format("INSERT INTO {0} ({1}) VALUES ({2})", ConvertTableName(), ConvertColumns(context), ConvertValues(context));
 			}
-		}
-
-		/// <summary>
-		/// The returned command has no parameters bound, and the caller owns it and must dispose
-		/// it.
-		/// </summary>
-		public DatabaseCommand ConvertToDbCommand(string connectionString)
-		{
-			return _databaseAccessFactory.CreateCommand(connectionString, ConvertToString(), CommandType.Text);
-		}
-
-		/// <summary>
-		/// Converts the current insert command to a database command having the supplied connector.
-		/// </summary>
-		/// <param name="connector"></param>
-		public DatabaseCommand ConvertToDbCommand(DatabaseConnector connector)
-		{
-			return connector.CreateCommand(ConvertToString(), CommandType.Text);
-		}
-
-		protected virtual string ConvertToString()
-		{
-			return string.Format("INSERT INTO {0} ({1}) VALUES ({2})", ConvertTableName(), ConvertColumns(), ConvertValues());
 		}
 
 		protected virtual string ConvertTableName()
@@ -75,46 +57,31 @@ namespace ZalneZa.Common.Database
 			return Parameters[0].Item1.Table;
 		}
 
-		protected virtual string ConvertColumns()
+		protected virtual string ConvertColumns(ExecutionContext context)
 		{
-			var columns = string.Join(",", Parameters.ConvertAll(p => p.Item1.ToString()));
+			var columns = string.Join(",", Parameters.ConvertAll(p => context.FormatColumn(p.Item1)));
 			if (TimestampColumn != null)
 			{
-				columns += ("," + TimestampColumn);
+				columns += ("," + context.FormatColumn(TimestampColumn));
 			}
 
 			return columns;
 		}
 
-		protected virtual string ConvertValues()
+		protected virtual string ConvertValues(ExecutionContext context)
 		{
-			// The "BI_" prefix must match the one used when binding in ExecuteInternal, or the
-			// values will not bind to these marks.
-			var values = string.Join(",", Parameters.ConvertAll(p => _databaseGlobals.AddParameterMark("BI_" + p.Item1.Column)));
+			// Each value becomes a "BI_"-prefixed parameter of the context, which marks it for the
+			// provider.
+			var values = string.Join(",", Parameters.ConvertAll(p => context.AddParameter(p.Item1, p.Item2)));
 			if (TimestampColumn != null)
 			{
 			    // The timestamp is a database-side expression rather than a bound parameter. It is
 			    // appended last here and in ConvertColumns, which keeps columns and values
 			    // aligned.
-			    values += ("," + _databaseGlobals.TimestampCommand());
+			    values += ("," + DatabaseGlobals.TimestampCommand());
 			}
 
 			return values;
-		}
-
-		public override String ToString()
-		{
-			return ConvertToString();
-		}
-
-		private void ExecuteInternal(DatabaseCommand command)
-		{
-			foreach (var parameter in Parameters)
-			{
-				command.Parameters.AddWithValue("BI_" + parameter.Item1.Column, parameter.Item2);
-			}
-
-			command.ExecuteNonQuery();
 		}
 	}
 }

@@ -3,16 +3,17 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Text;
+using ZalneZa.Common.Database.Common;
+using ZalneZa.Common.Database.Connection;
+using ZalneZa.Common.Database.Querying;
 
-namespace ZalneZa.Common.Database
+namespace ZalneZa.Common.Database.Commands
 {
     /// <summary>
     /// This class represents a T-SQL statement that can be executed.
     /// </summary>
-    public abstract class SelectCommand
+    public abstract class SelectCommand : CommandBase, ICommandSelectExecutor
     {
-        private readonly IDatabaseAccessFactory _databaseAccessFactory;
- 
         /// <summary>
         ///     Constructor.
         /// </summary>
@@ -23,6 +24,7 @@ namespace ZalneZa.Common.Database
         ///     Instance used to create command
         /// </param>
         protected SelectCommand(string sourceTable, IDatabaseAccessFactory databaseAccessFactory)
+            : base(databaseAccessFactory, databaseAccessFactory.DatabaseGlobals)
         {
             // The statement always selects from at least the constructor table, so FROM is never
             // empty; further tables and joins are only appended.
@@ -30,7 +32,6 @@ namespace ZalneZa.Common.Database
             SourceTables = new List<string>();
             Join = new List<Join>();
             SourceTables.Add(sourceTable);
-            _databaseAccessFactory = databaseAccessFactory;
         }
 
         /// <summary>
@@ -57,8 +58,6 @@ namespace ZalneZa.Common.Database
         ///     Gets list of the join's included in the T-SQL statement.        
         /// </summary>
         protected List<Join> Join { get; private set; }
-
-        protected abstract QueryTranslator QueryTranslator { get; }
 
         /// <summary>
         ///     Adds columns from the table to the T-SQL statement.
@@ -106,16 +105,9 @@ namespace ZalneZa.Common.Database
         /// <returns></returns>
         public virtual IEnumerable<T> Execute<T>(string connectionString, Func<IDataRecord, T> mappingFunction)
         {
-            var result = new List<T>();
-
             // The command is disposed as soon as all rows are read, so the returned list is fully
             // built before it leaves this method rather than being streamed.
-            using (var command = _databaseAccessFactory.CreateCommand(connectionString, ConvertToString(), CommandType.Text))
-            {
-                ExecuteInternal(command, result, mappingFunction);
-            }
-
-            return result;
+            return Execute(connectionString, mappingFunction, null, CommandType.Text);
         }
 
         /// <summary>
@@ -131,113 +123,60 @@ namespace ZalneZa.Common.Database
         /// <returns></returns>
         public virtual IEnumerable<T> Execute<T>(DatabaseConnector connector, Func<IDataRecord, T> mappingFunction)
         {
-            var result = new List<T>();
-
             // Unlike the connection-string overload, the command comes from the caller's
             // connector, so it runs inside whatever connection and transaction that connector
             // holds.
-            using (var command = connector.CreateCommand(ConvertToString(), CommandType.Text))
-            {
-                ExecuteInternal(command, result, mappingFunction);
-            }
-
-            return result;
-        }
-
-        /// <summary>
-        ///     Converts T-SQL statement into db command object.
-        /// </summary>
-        /// <param name="connectionString">
-        ///      Connection string to database, on which the command will by executed.
-        /// </param>
-        /// <returns></returns>
-        public virtual DatabaseCommand ConvertToDbCommand(string connectionString)
-        {
-            // The caller owns and must dispose the returned command; Where parameters are not
-            // exported here, only in ExecuteInternal.
-            return _databaseAccessFactory.CreateCommand(connectionString, ConvertToString(), CommandType.Text);
-        }
-
-        /// <summary>
-        ///     Converts T-SQL statement into db command object.
-        /// </summary>
-        /// <param name="connector">
-        ///      Database connector object <see cref="DatabaseConnector"/>.
-        /// </param>
-        /// <returns></returns>
-        public virtual DatabaseCommand ConvertToDbCommand(DatabaseConnector connector)
-        {
-            return connector.CreateCommand(ConvertToString(), CommandType.Text);
+            return Execute(connector, mappingFunction, null, CommandType.Text);
         }
 
         /// <summary>
         /// Converts T-SQL clause into a string
         /// </summary>
         /// <returns>A <see cref="System.String"/> that represents the full T-SQL statement.</returns>
-        protected virtual string ConvertToString()
+        protected override string GetQuery(ExecutionContext context)
         {
             var sb = new StringBuilder();
             sb.Append("SELECT ");
-            sb.Append(ConvertColumnsSection());
+            sb.Append(ConvertColumnsSection(context));
             sb.Append(" FROM ");
-            sb.Append(ConvertFromSection());
-            // OrderBy and the join list are not part of the WHERE check; only a non-null Where
-            // adds a WHERE clause.
+            sb.Append(ConvertFromSection(context));
+            // Only a non-null Where adds a WHERE clause; its parameters are registered on the
+            // context, which binds them to the command.
             if (Where != null)
             {
                 sb.Append(" WHERE ");
-                sb.Append(ConvertWhereSection());
+                sb.Append(Where.Build(context));
+            }
+            if (OrderBy != null)
+            {
+                sb.Append(" ORDER BY ");
+                sb.Append(OrderBy.PropertyName);
+                if (OrderBy.Descending)
+                {
+                    sb.Append(" DESC");
+                }
             }
             return sb.ToString();
         }
 
-        protected virtual string ConvertColumnsSection()
+        protected virtual string ConvertColumnsSection(ExecutionContext context)
         {
             // With no result columns the statement selects every column, e.g. "SELECT * FROM T".
             if (ResultColumns.Count <= 0)
             {
                 return "*";
             }            
-            return string.Join(",", ResultColumns);
+            return string.Join(",", ResultColumns.Select(context.FormatColumn));
         }
 
-        protected virtual string ConvertFromSection()
+        protected virtual string ConvertFromSection(ExecutionContext context)
         {
-            // Tables are comma separated and joins follow after a space; with no joins the section
-            // ends in a trailing space, e.g. "A,B ".
-            return string.Join(",", SourceTables) + " " + string.Join(" ", Join);
-        }
-
-        protected virtual string ConvertWhereSection()
-        {
-            // Translation depends on the subclass's QueryTranslator, so the SQL dialect is decided
-            // by the concrete command.
-            return QueryTranslator.Translate(Where);
-        }
-
-        /// <see cref="ConvertToString"/>
-        public override string ToString()
-        {
-            return ConvertToString();
-        }
-
-        private void ExecuteInternal<T>(DatabaseCommand command, List<T> result, Func<IDataRecord, T> mappingFunction)
-        {
-            // Parameters must be exported before reading starts, because the translated WHERE text
-            // refers to them by name.
-            if (Where != null)
+            // Tables are comma separated and joins follow after a space.
+            if (Join.Count == 0)
             {
-                Where.ExportParametersInto(command.Parameters);
+                return string.Join(",", SourceTables);
             }
-            command.BeginRead();
-            T item;
-            // Each row is mapped as it is read; an exception from the mapping function leaves
-            // EndRead uncalled and propagates after the command is disposed.
-            while (command.ReadNext(mappingFunction, out item))
-            {
-                result.Add(item);
-            }
-            command.EndRead();
+            return string.Join(",", SourceTables) + " " + string.Join(" ", Join.Select(j => j.GetQuery(context)));
         }
     }       
 }

@@ -1,19 +1,21 @@
-namespace ZalneZa.Common.Database
+namespace ZalneZa.Common.Database.Commands
 {
     using System;
     using System.Collections.Generic;
     using System.Data;
     using System.Data.Common;
+    using ZalneZa.Common.Database.Common;
+    using ZalneZa.Common.Database.Connection;
 
     /// <summary>
     /// Abstracts the call to a stored procedure on the database.
     /// </summary>
-    public abstract class StoredProcedureCommand
+    public abstract class StoredProcedureCommand : CommandBase
     {
         /// <summary>
-        /// The underlying database access system.
+        /// Name of the output parameter an Oracle procedure returns its ref cursor in.
         /// </summary>
-        private readonly IDatabaseAccessFactory _databaseAccessFactory;
+        protected const string OracleResultParameterName = "pResult";
 
         /// <summary>
         /// Initializes a new instance of the <see cref="StoredProcedureCommand"/> class.
@@ -21,12 +23,12 @@ namespace ZalneZa.Common.Database
         /// <param name="name">The name of the stored procedure.</param>
         /// <param name="databaseAccessFactory">The underlying database access system.</param>
         protected StoredProcedureCommand(string name, IDatabaseAccessFactory databaseAccessFactory)
+            : base(databaseAccessFactory, databaseAccessFactory.DatabaseGlobals)
         {
             Name = name;
-            // Parameters are kept here and copied onto each command at execution, so the same
-            // parameter objects are added to every command this instance runs.
-            Parameters = new List<DbParameter>();
-            _databaseAccessFactory = databaseAccessFactory;
+            // Parameters are kept in the context and copied onto each command at execution, so the
+            // same parameter objects are added to every command this instance runs.
+            Context = base.CreateDefaultContext();
         }
 
         /// <summary>
@@ -40,9 +42,9 @@ namespace ZalneZa.Common.Database
         protected string Name { get; private set; }
 
         /// <summary>
-        /// Gets the internal collection of <see cref="DbParameter"/>
+        /// Gets the context holding the parameters of the procedure.
         /// </summary>
-        protected List<DbParameter> Parameters { get; private set; }
+        protected ExecutionContext Context { get; private set; }
 
         /// <summary>
         /// Adds a parameter to be submitted to the stored procedure.
@@ -53,10 +55,18 @@ namespace ZalneZa.Common.Database
         /// <returns>The result database parameter.</returns>
         public DbParameter AddParameter(string name, Object value, ParameterDirection direction = ParameterDirection.Input)
         {
-            var parameter = _databaseAccessFactory.CreateCommandParameter(name, value);
+            DbParameter parameter;
             // Output or return parameters can be read from the returned object after execution.
-            parameter.Direction = direction;
-            Parameters.Add(parameter);
+            Context.AddParameter(name, value, out parameter, direction);
+            return parameter;
+        }
+
+        /// <summary>
+        /// Adds a parameter the caller has made for the provider.
+        /// </summary>
+        public DbParameter AddParameter(DbParameter parameter)
+        {
+            Context.AddParameter(parameter);
             return parameter;
         }
 
@@ -67,10 +77,7 @@ namespace ZalneZa.Common.Database
         public void ExecuteNonQuery(string connectionString)
         {
             // The command is disposed as soon as the call ends, whether it succeeds or throws.
-            using (var command = _databaseAccessFactory.CreateCommand(connectionString, ConvertToString(), CommandType.StoredProcedure))
-            {
-                ExecuteInternalNonQuery(command);
-            }
+            ExecuteNonQuery(connectionString, Context, CommandType.StoredProcedure);
         }
 
         /// <summary>
@@ -79,10 +86,7 @@ namespace ZalneZa.Common.Database
         /// <param name="connector">The database connector instance.</param>
         public void ExecuteNonQuery(DatabaseConnector connector)
         {
-            using (var command = connector.CreateCommand(ConvertToString(), CommandType.StoredProcedure))
-            {
-                ExecuteInternalNonQuery(command);
-            }
+            ExecuteNonQuery(connector, Context, CommandType.StoredProcedure);
         }
 
         /// <summary>
@@ -92,47 +96,26 @@ namespace ZalneZa.Common.Database
         /// <param name="connector">The database connector instance.</param>
         /// <param name="mappingFunction">Deserialize table row into T.</param>
         /// <returns>A collection of all result records.</returns>
-        public IEnumerable<T> Execute<T>(DatabaseConnector connector, Func<IDataRecord, T> mappingFunction)
+        public virtual IEnumerable<T> Execute<T>(DatabaseConnector connector, Func<IDataRecord, T> mappingFunction)
         {
-            var result = new List<T>();
-
-            using (var command = connector.CreateCommand(ConvertToString(), CommandType.StoredProcedure))
-            {
-                // All rows are read into the list before the command is disposed, so the result
-                // can be used after the connection is gone.
-                ExecuteInternal(command, result, mappingFunction);
-            }
-
-            return result;
+            // All rows are read into the list before the command is disposed, so the result
+            // can be used after the connection is gone.
+            return Execute(connector, mappingFunction, Context, CommandType.StoredProcedure);
         }
 
         /// <summary>
-        /// Converts stored procedure to DbCommand.
+        /// Executes the stored procedure and returns the result data.
         /// </summary>
-        /// <param name="connectionString">The database connection string.</param>
-        /// <returns>DbCommand instance.</returns>
-        public DatabaseCommand ConvertToDbCommand(string connectionString)
+        public virtual IEnumerable<T> Execute<T>(string connectionString, Func<IDataRecord, T> mappingFunction)
         {
-            // Uses CommandType.Text, not StoredProcedure, with the same text; the Parameters list
-            // is not attached here.
-            return _databaseAccessFactory.CreateCommand(connectionString, ConvertToString(), CommandType.Text);
-        }
-
-        /// <summary>
-        /// Converts stored procedure to DbCommand.
-        /// </summary>
-        /// <param name="connector">The database connector instance.</param>
-        /// <returns>DbCommand instance.</returns>
-        public DatabaseCommand ConvertToDbCommand(DatabaseConnector connector)
-        {
-            return connector.CreateCommand(ConvertToString(), CommandType.Text);
+            return Execute(connectionString, mappingFunction, Context, CommandType.StoredProcedure);
         }
 
         /// <summary>
         /// Converts the instance into a string with proper keyword and format
         /// </summary>
         /// <returns>The stored procedure name, prefixed with the package name if one is set.</returns>
-        protected virtual string ConvertToString()
+        protected override string GetQuery(ExecutionContext context)
         {
             // With a package set the text is Package.Name, e.g. PKG.PROC; with none it is just
             // Name.
@@ -140,56 +123,12 @@ namespace ZalneZa.Common.Database
         }
 
         /// <summary>
-        /// Returns a string that represents the current object.
+        /// Every execution without a context of its own, ConvertToDbCommand included, uses the
+        /// procedure's parameters.
         /// </summary>
-        /// <returns>A string that represents the current object.</returns>
-        public override string ToString()
+        protected override ExecutionContext CreateDefaultContext()
         {
-            return ConvertToString();
-        }
-
-        /// <summary>
-        /// Executes the stored procedure.
-        /// </summary>
-        /// <param name="command">The underlying database command.</param>
-        private void ExecuteInternalNonQuery(DatabaseCommand command)
-        {
-            // add all arguments
-            foreach (var parameter in Parameters)
-            {
-                command.Parameters.Add(parameter);
-            }
-
-            command.ExecuteNonQuery();
-        }
-
-        /// <summary>
-        /// Executes the stored procedure.
-        /// </summary>
-        /// <typeparam name="T">The kind of result data.</typeparam>
-        /// <param name="command">The underlying database command.</param>
-        /// <param name="result">Results</param>
-        /// <param name="mappingFunction">Results mapping</param>
-        private void ExecuteInternal<T>(DatabaseCommand command, List<T> result, Func<IDataRecord, T> mappingFunction)
-        {
-            // add all arguments
-            foreach (var parameter in Parameters)
-            {
-                command.Parameters.Add(parameter);
-            }
-
-            // Every row goes through mappingFunction until ReadNext returns false; EndRead is
-            // skipped if the mapping throws.
-            command.BeginRead();
-            {
-                T val;
-                while (command.ReadNext(mappingFunction, out val))
-                {
-                    result.Add(val);
-                }
-
-                command.EndRead();
-            }
+            return Context ?? base.CreateDefaultContext();
         }
     }
 }

@@ -1,31 +1,28 @@
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
+using ZalneZa.Common.Database.Common;
+using ZalneZa.Common.Database.Connection;
+using ZalneZa.Common.Database.Querying;
 
-namespace ZalneZa.Common.Database
+namespace ZalneZa.Common.Database.Commands
 {
     /// <summary>
     /// Builds and runs a parameterized UPDATE. Every SET value is bound as a parameter named "BI_"
-    /// plus its column, and the WHERE clause comes from the query translator.
+    /// plus its column, and the WHERE clause is built from the query.
     /// </summary>
-    public abstract class UpdateCommand
+    public abstract class UpdateCommand : CommandBase, ICommandExecutor
     {
         protected UpdateCommand(Query where, IDatabaseAccessFactory databaseAccessFactory, IDatabaseGlobals databaseGlobals)
+            : base(databaseAccessFactory, databaseGlobals)
         {
             Parameters = new List<System.Tuple<ColumnName, object>>();
             Where = where;
-            _databaseAccessFactory = databaseAccessFactory;
-            _databaseGlobals = databaseGlobals;
         }
-
-        private readonly IDatabaseAccessFactory _databaseAccessFactory;
-        private readonly IDatabaseGlobals _databaseGlobals;
 
         public ColumnName TimestampColumn { get; set; }
         protected Query Where { get; private set; }
         protected List<System.Tuple<ColumnName, object>> Parameters { get; private set; }
-
-        protected abstract QueryTranslator QueryTranslator { get; }
 
         public void AddParameter(ColumnName column, object value)
         {
@@ -33,44 +30,27 @@ namespace ZalneZa.Common.Database
         }
 
         /// <summary>
-        /// The SQL text is generated before parameters are bound, so names in ConvertValues and
-        /// ExecuteInternal must match.
+        /// The SET values are bound first, then the WHERE parameters, all through the context.
         /// </summary>
         public void Execute(string connectionString)
         {
-            using (var command = _databaseAccessFactory.CreateCommand(connectionString, ConvertToString(), CommandType.Text))
-            {
-                ExecuteInternal(command);
-            }
+            ExecuteNonQuery(connectionString, null, CommandType.Text);
         }
 
         public void Execute(DatabaseConnector connector)
         {
-            using (var command = connector.CreateCommand(ConvertToString(), CommandType.Text))
-            {
-                ExecuteInternal(command);
-            }
+            ExecuteNonQuery(connector, null, CommandType.Text);
         }
 
-        public DatabaseCommand ConvertToDbCommand(string connectionString)
-        {
-            return _databaseAccessFactory.CreateCommand(connectionString, ConvertToString(), CommandType.Text);
-        }
-
-        public DatabaseCommand ConvertToDbCommand(DatabaseConnector connector)
-        {
-            return connector.CreateCommand(ConvertToString(), CommandType.Text);
-        }
-
-        protected virtual string ConvertToString()
+        protected override string GetQuery(ExecutionContext context)
         {
             var sb = new StringBuilder();
             sb.Append("UPDATE ");
             sb.Append(ConvertTableName());
             sb.Append(" SET ");
-            sb.Append(ConvertValues());
+            sb.Append(ConvertValues(context));
             sb.Append(" WHERE ");
-            sb.Append(ConvertWhere());
+            sb.Append(ConvertWhere(context));
             return sb.ToString();
         }
 
@@ -81,44 +61,28 @@ namespace ZalneZa.Common.Database
             return Parameters[0].Item1.Table;
         }
 
-        protected virtual string ConvertValues()
+        protected virtual string ConvertValues(ExecutionContext context)
         {
             // For example, columns A and B give "A = <mark>BI_A,B = <mark>BI_B", with the mark
             // decided by the database globals.
-            string values = string.Join(
-                                  ",",
-                                  Parameters.ConvertAll(p => string.Format("{0} = {1}", p.Item1, _databaseGlobals.AddParameterMark("BI_" + p.Item1.Column)))
-                                  );
-            if (TimestampColumn != null)
+            using (new ExecutionContextForInsertOrUpdate(context))
             {
-                // The timestamp is set by a database expression, not a bound parameter.
-                values += string.Format(",{0}={1}", TimestampColumn, _databaseGlobals.TimestampCommand());
+                string values = string.Join(
+                                      ",",
+                                      Parameters.ConvertAll(p => string.Format("{0} = {1}", context.FormatColumn(p.Item1), context.AddParameter(p.Item1, p.Item2)))
+                                      );
+                if (TimestampColumn != null)
+                {
+                    // The timestamp is set by a database expression, not a bound parameter.
+                    values += string.Format(",{0}={1}", context.FormatColumn(TimestampColumn), DatabaseGlobals.TimestampCommand());
+                }
+                return values;
             }
-            return values;
         }
 
-        protected virtual string ConvertWhere()
+        protected virtual string ConvertWhere(ExecutionContext context)
         {
-            return QueryTranslator.Translate(Where);
-        }
-
-        public override string ToString()
-        {
-            return ConvertToString();
-        }
-
-        /// <summary>
-        /// Binds SET values first, then the WHERE parameters, into the same collection before
-        /// executing.
-        /// </summary>
-        private void ExecuteInternal(DatabaseCommand command)
-        {
-            foreach (var parameter in Parameters)
-            {
-                command.Parameters.AddWithValue("BI_" + parameter.Item1.Column, parameter.Item2);
-            }
-            Where.ExportParametersInto(command.Parameters);
-            command.ExecuteNonQuery();
+            return Where.Build(context);
         }
     }
 }

@@ -7,6 +7,15 @@ namespace ZalneZa.Common.Extenders
 	public static class UriExtender
 	{
 		/// <summary>
+		/// Null for text that is no URI.
+		/// </summary>
+		public static System.Uri SafeUri(string value)
+		{
+			System.Uri uri;
+			return System.Uri.TryCreate(value, System.UriKind.RelativeOrAbsolute, out uri) ? uri : null;
+		}
+
+		/// <summary>
 		/// Returns scheme, authority and path, dropping both the query and the fragment.
 		/// </summary>
 		public static string GetWithoutQueryString(this System.Uri uri)

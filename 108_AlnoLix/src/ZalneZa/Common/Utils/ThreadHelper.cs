@@ -1,7 +1,7 @@
 using System;
 using System.Threading;
 
-namespace ZalneZa.Common.Utils
+namespace ZalneZa.Common.Threading
 {
 /// <summary>
     /// A static class for creating initializer instances for thread-safe ensured initialization

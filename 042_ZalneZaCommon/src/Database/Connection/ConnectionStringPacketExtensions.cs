@@ -1,0 +1,13 @@
+namespace ZalneZa.Common.Database.Connection
+{
+    public static class ConnectionStringPacketExtensions
+    {
+        /// <summary>
+        /// Packs the builder into a serializable packet; ConnectionStringPacket.Unpack rebuilds it.
+        /// </summary>
+        public static ConnectionStringPacket Pack(this IConnectionStringBuilder builder)
+        {
+            return new ConnectionStringPacket(builder);
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+
+namespace ZalneZa.Common.Extenders
+{
+    public static class StringExtender
+    {
+        public static bool EqualsNoCase(this string value, string other)
+        {
+            return string.Equals(value, other, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// Parses an enumeration name or number, ignoring case; null or unknown text gives the
+        /// default value.
+        /// </summary>
+        public static T SafeParse<T>(this string value, T defaultValue) where T : struct
+        {
+            T result;
+            return Enum.TryParse(value, true, out result) ? result : defaultValue;
+        }
+
+        /// <summary>
+        /// Text that is no integer gives 0.
+        /// </summary>
+        public static int ToIntSafe(this string value)
+        {
+            int result;
+            return int.TryParse(value, out result) ? result : 0;
+        }
+
+        public static bool Contains(this string value, char[] characters)
+        {
+            return value.IndexOfAny(characters) >= 0;
+        }
+
+        /// <summary>
+        /// The text with every occurrence of the characters taken out.
+        /// </summary>
+        public static string Remove(this string value, char[] characters)
+        {
+            return string.Concat(value.Split(characters));
+        }
+
+        public static bool IsNullOrEmptyAfterTrim(this string value)
+        {
+            return string.IsNullOrWhiteSpace(value);
+        }
+
+        public static string ToCommaSeparatedList(this IEnumerable<string> values)
+        {
+            return string.Join(",", values);
+        }
+
+        /// <summary>
+        /// Each value between prefix and suffix, parted by the separator: ("'", "'", ",") gives
+        /// 'a','b'.
+        /// </summary>
+        public static string ToDecoratedList(this IEnumerable<string> values, string prefix, string suffix, string separator)
+        {
+            return string.Join(separator, System.Linq.Enumerable.Select(values, v => prefix + v + suffix));
+        }
+
+        /// <summary>
+        /// The values written one after another, parted by the separator.
+        /// </summary>
+        public static string ToList(this IEnumerable<string> values, string separator)
+        {
+            return string.Join(separator, values);
+        }
+    }
+}
