@@ -3,7 +3,6 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 
-using ZalneZa.Common.Localization;
 using ZalneZa.Common.Utils;
 using ZalneZa.Common.Validation;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Serialization;
 
-using ZalneZa.Common.Localization;
 
 namespace ZalneZa.Common.Content
 {

@@ -1,5 +1,3 @@
-using ZalneZa.Common.Logging;
-
 namespace ZalneZa.Common.Content
 {
     /// <summary>Log event IDs for the content assembly.</summary> 

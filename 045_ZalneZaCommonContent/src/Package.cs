@@ -4,7 +4,6 @@ using System.Xml.Serialization;
 
 using ZalneZa.Common.Utils;
 using ZalneZa.Common.Validation;
-using ZalneZa.Common.Localization;
 
 namespace ZalneZa.Common.Content
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using ZalneZa.Common;
-using ZalneZa.Common.Configuration;
 using ZalneZa.Common.Xml;
 using ZalneZa.Common.Validation;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ZalneZa.Common;
-using ZalneZa.Common.Configuration;
 using ZalneZa.Common.Xml;
 using ZalneZa.Common.Validation;
 

@@ -1,5 +1,4 @@
 using ZalneZa.Common;
-using ZalneZa.Common.Configuration;
 using ZalneZa.Common.Validation;
 using ZalneZa.Common.Xml;
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using ZalneZa.Common;
-using ZalneZa.Common.Configuration;
 using ZalneZa.Common.Validation;
 using ZalneZa.Common.Xml;
 using System.Linq;
