@@ -9,7 +9,6 @@ using ZalneZa.Common.Database;
 using ZalneZa.Common.Database.Commands;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Common.Database.Connection;
-using ZalneZa.Common.Database.RuntimeInformation;
 using ZalneZa.Common.Database.Script;
 using ZalneZa.Common.Database.Oracle;
 using ZalneZa.Common.Extenders;
@@ -385,12 +384,12 @@ namespace ZalneZa.Database.Oracle
 			bool doCreateTablespace = true;
 			if (DoesTablespaceExist(definition.Tablespace))
 			{
-				if (definition.CreationMode == DatabaseCreationMode.Safe)
+				if (definition.CreationMode == DatabaseCreationMode.CreateNew)
 				{
 					throw new InvalidOperationException(string.Format("Tablespace {0} already exists.", definition.Tablespace));
 				}
 
-				if(definition.CreationMode == DatabaseCreationMode.Reset)
+				if(definition.CreationMode == DatabaseCreationMode.Create)
 				{
 					DropTablespace(definition.Tablespace);
 				}
@@ -399,7 +398,7 @@ namespace ZalneZa.Database.Oracle
 					doCreateTablespace = false;
 				}
 			}
-			else if (definition.CreationMode == DatabaseCreationMode.ResetAll)
+			else if (definition.CreationMode == DatabaseCreationMode.Use)
 			{
 				throw new InvalidOperationException(string.Format("Tablespace {0} does not exist.", definition.Tablespace));
 			}
@@ -431,12 +430,12 @@ namespace ZalneZa.Database.Oracle
 			bool doCreateUser = true;
 			if (DoesUserExist(definition.UserName))
 			{
-				if (definition.CreationMode == DatabaseCreationMode.Safe)
+				if (definition.CreationMode == DatabaseCreationMode.CreateNew)
 				{
 					throw new InvalidOperationException(string.Format("User {0} already exists.", definition.UserName));
 				}
 
-				if (definition.CreationMode == DatabaseCreationMode.Reset)
+				if (definition.CreationMode == DatabaseCreationMode.Create)
 				{
 					DropUser(definition.UserName);
 					ClearAllPools();
@@ -446,7 +445,7 @@ namespace ZalneZa.Database.Oracle
 					doCreateUser = false;
 				}
 			}
-			else if (definition.CreationMode == DatabaseCreationMode.ResetAll)
+			else if (definition.CreationMode == DatabaseCreationMode.Use)
 			{
 				throw new InvalidOperationException(string.Format("User {0} does not exist.", definition.UserName));
 			}

@@ -30,7 +30,7 @@ namespace ZalneZa.Database.Oracle
         {
             get
             {
-                return ProviderType.OracleServer;
+                return ProviderType.Oracle;
             }
         }
 

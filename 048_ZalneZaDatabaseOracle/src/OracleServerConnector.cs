@@ -17,7 +17,7 @@ namespace ZalneZa.Database.Oracle
     internal sealed class OracleServerConnector : DatabaseConnector
     {
         private OracleServerConnector(OracleConnection connection, bool externalConnection, bool handleExceptions)
-            : base(connection, externalConnection, handleExceptions, ProviderType.OracleServer)
+            : base(connection, externalConnection, handleExceptions, ProviderType.Oracle)
         {
         }
 

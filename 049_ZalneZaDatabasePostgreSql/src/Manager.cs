@@ -182,12 +182,12 @@ namespace ZalneZa.Database.PostgreSql
             // not-exists branch.
             if (this.DoesRoleExists(definition.RoleName))
             {
-                if (definition.CreationMode == DatabaseCreationMode.FailIfExists)
+                if (definition.CreationMode == DatabaseCreationMode.CreateNew)
                 {
                     throw new InvalidOperationException(string.Format("Role {0} already exists.", definition.RoleName));
                 }
 
-                if (definition.CreationMode == DatabaseCreationMode.DropIfExists)
+                if (definition.CreationMode == DatabaseCreationMode.Create)
                 {
                     this.DropRole(definition.RoleName);
                     // Pools are cleared after dropping so that no pooled connection still refers
@@ -203,7 +203,7 @@ namespace ZalneZa.Database.PostgreSql
             }
             else
             {
-                if (definition.CreationMode == DatabaseCreationMode.FailIfNotExists)
+                if (definition.CreationMode == DatabaseCreationMode.Use)
                 {
                     throw new InvalidOperationException(string.Format("Role {0} does not exist.", definition.RoleName));
                 }
@@ -228,12 +228,12 @@ namespace ZalneZa.Database.PostgreSql
 
             if (this.DoesDatabaseExist(definition.Database))
             {
-                if (definition.CreationMode == DatabaseCreationMode.FailIfExists)
+                if (definition.CreationMode == DatabaseCreationMode.CreateNew)
                 {
                     throw new InvalidOperationException(string.Format("Database {0} already exists.", definition.Database));
                 }
 
-                if (definition.CreationMode == DatabaseCreationMode.DropIfExists)
+                if (definition.CreationMode == DatabaseCreationMode.Create)
                 {
                     // DropDatabase first ends other sessions on that database, since PostgreSQL
                     // refuses to drop a database that is in use.
@@ -247,7 +247,7 @@ namespace ZalneZa.Database.PostgreSql
             }
             else
             {
-                if (definition.CreationMode == DatabaseCreationMode.FailIfNotExists)
+                if (definition.CreationMode == DatabaseCreationMode.Use)
                 {
                     throw new InvalidOperationException(string.Format("Database {0} does not exist.", definition.Database));
                 }

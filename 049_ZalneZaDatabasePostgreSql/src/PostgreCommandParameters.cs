@@ -47,10 +47,10 @@ namespace ZalneZa.Database.PostgreSql
             // target columns must accept that form.
             if (value is bool)
             {
-                return _parameterCollection.Add(name, (object)(((bool)value) ? '1' : '0'));
+                return _parameterCollection.AddWithValue(name, (object)(((bool)value) ? '1' : '0'));
             }
 
-            return _parameterCollection.Add(name, value);
+            return _parameterCollection.AddWithValue(name, value);
         }
 
         public IEnumerator<DbParameter> GetEnumerator()

@@ -39,7 +39,7 @@ namespace ZalneZa.Database.PostgreSql
         {
             // Assumes only NpgsqlException reaches this method; any other DbException makes the
             // cast throw.
-            return ((NpgsqlException)exception).Code;
+            return ((NpgsqlException)exception as PostgresException)?.SqlState ?? string.Empty;
         }
 
         protected override DatabaseException CreateException(Type type, int eventId, DbException exception, string message)

@@ -1,6 +1,5 @@
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Common.Database.Commands;
-using ZalneZa.Common.Database.Validation;
 
 namespace ZalneZa.Database.PostgreSql
 {

@@ -28,7 +28,7 @@ namespace ZalneZa.Database.SqlServer
 
         public override ProviderType ProviderType
         {
-            get { return ProviderType.MicrosoftSqlServer; }
+            get { return ProviderType.SqlServer; }
         }
 
         public override DatabaseConnector CreateConnector(string connectionString, bool handleExceptions = true)

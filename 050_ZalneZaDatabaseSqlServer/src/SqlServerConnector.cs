@@ -14,7 +14,7 @@ namespace ZalneZa.Database.SqlServer
     sealed class SqlServerConnector : DatabaseConnector
     {
         SqlServerConnector(SqlConnection sqlConnection, bool externalConnection, bool handleExceptions)
-            : base(sqlConnection, externalConnection, handleExceptions, ProviderType.MicrosoftSqlServer)
+            : base(sqlConnection, externalConnection, handleExceptions, ProviderType.SqlServer)
         {
             TableHints = new System.Collections.Generic.List<TableHints>();
         }

@@ -41,5 +41,13 @@ namespace ZalneZa.Common.Extenders
             var areEqual = !left.Where((t, i) => !comparer.Equals(t, right[i])).Any();
             return areEqual;
         }
+
+        /// <summary>
+        /// The array, or null when it is null or has no elements.
+        /// </summary>
+        public static T[] NullIfEmpty<T>(this T[] array)
+        {
+            return array == null || array.Length == 0 ? null : array;
+        }
     }
 }

@@ -29,6 +29,28 @@ namespace ZalneZa.Common.Extenders
             return int.TryParse(value, out result) ? result : 0;
         }
 
+        /// <summary>
+        /// Text that is no whole number gives 0.
+        /// </summary>
+        public static long ToLongSafe(this string value)
+        {
+            long result;
+            return long.TryParse(value, out result) ? result : 0L;
+        }
+
+        public static bool IsNullOrEmpty(this string value)
+        {
+            return string.IsNullOrEmpty(value);
+        }
+
+        /// <summary>
+        /// The text ending in the character, which is appended when it is not the last one.
+        /// </summary>
+        public static string EnsureLastCharacter(this string value, char character)
+        {
+            return value.Length > 0 && value[value.Length - 1] == character ? value : value + character;
+        }
+
         public static bool Contains(this string value, char[] characters)
         {
             return value.IndexOfAny(characters) >= 0;
@@ -50,6 +72,22 @@ namespace ZalneZa.Common.Extenders
         public static string ToCommaSeparatedList(this IEnumerable<string> values)
         {
             return string.Join(",", values);
+        }
+
+        /// <summary>
+        /// Each value between prefix and suffix, parted by commas.
+        /// </summary>
+        public static string ToCommaSeparatedList(this IEnumerable<string> values, string prefix, string suffix)
+        {
+            return values.ToDecoratedList(prefix, suffix, ",");
+        }
+
+        /// <summary>
+        /// The text cut to at most maxLength characters; null stays null.
+        /// </summary>
+        public static string Cut(this string value, int maxLength)
+        {
+            return value == null || value.Length <= maxLength ? value : value.Substring(0, maxLength);
         }
 
         /// <summary>

@@ -27,6 +27,22 @@ namespace ZalneZa.Common.Service
         /// <summary>
         /// Logs to debugger output.
         /// </summary>
-        DebugOutput = 4
+        DebugOutput = 4,
+
+        /// <summary>
+        /// Hands entries to the log client's own target (the log service, or the file of a file log client);
+        /// a failure there does not reach the caller.
+        /// </summary>
+        FireAndForget = Service,
+
+        /// <summary>
+        /// Logs to debugger output.
+        /// </summary>
+        Output = DebugOutput,
+
+        /// <summary>
+        /// The default mode of a file log client: entries go to its target.
+        /// </summary>
+        Info = FireAndForget
     }
 }

@@ -47,12 +47,13 @@ namespace ZalneZa.Database.PostgreSql.Exceptions
 				sb.Append(message + "\n");
 				// One block per server error, numbered from zero, such as "Index #0", followed by
 				// code, message and routine.
-				for (int i = 0; i < pgex.Errors.Count; i++)
+				var errors = pgex is PostgresException ? new[] { (PostgresException)pgex } : new PostgresException[0];
+				for (int i = 0; i < errors.Length; i++)
 				{
-					var error = (NpgsqlError)pgex.Errors[i];
+					var error = errors[i];
 					sb.Append("Index #" + i + "\n");
-					sb.Append("ErrorCode: " + error.Code + "\n");
-					sb.Append("Message: " + error.Message + "\n");
+					sb.Append("ErrorCode: " + error.SqlState + "\n");
+					sb.Append("Message: " + error.MessageText + "\n");
 					sb.Append("Routine: " + error.Routine + "\n");
 					// Line and position are joined by a slash, as in "Source: 12/5".
 					sb.AppendFormat("Source: {0}/{1} \n", error.Line, error.Position);
