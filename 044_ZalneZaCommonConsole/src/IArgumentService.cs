@@ -1,6 +1,4 @@
 using System;
-using ZalneZa.Common.Console.Actions;
-using ZalneZa.Common.Console.Domain;
 
 namespace ZalneZa.Common.Console
 {

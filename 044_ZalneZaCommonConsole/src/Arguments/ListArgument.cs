@@ -746,6 +746,16 @@ namespace ZalneZa.Common.Console.Arguments
 
         #region Constructors
 
+        /// <summary>Ctor (universe of all values of enumeration <c>T</c>).</summary>
+        /// <param name="selection">Type of selection (single or multiple items allowed).</param>
+        /// <param name="converter">The item-converter to apply to item-universe (<c>null</c> for internal).</param>
+        /// <param name="valueSeparator">Value-separator to apply for values-list (or <c>null</c> for standard).</param>
+        protected ListArgument(SelectionType selection, IListItemConverter<T> converter = null,
+            string valueSeparator = DefaultValueSeparator)
+            : this(selection, new EnumUniverse(), converter, null, valueSeparator)
+        {
+        }
+
         /// <summary>Ctor.</summary>
         /// <param name="selection">Type of selection (single or multiple items allowed).</param>
         /// <param name="universe">The closed universe to use (not <c>null</c>).</param>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using ZalneZa.Common.Console.Arguments.Database;
+using ZalneZa.Common.Database;
 using ZalneZa.Common.Validation;
 
 namespace ZalneZa.Common.Console.Common
@@ -178,16 +179,16 @@ namespace ZalneZa.Common.Console.Common
 				         	});
 
 				// Mandatory for regular tns connection, not present elsewise
-				if (IsPresent(TnsArg.ID))
+				if (IsPresent(OracleTnsArg.ID))
 				{
-					Add(TnsArg.ID);
+					Add(OracleTnsArg.ID);
 				}
 				else
 				{
 					AddRange(new List<ArgId>
 					         	{
 					         		DbServerArg.ID,
-					         		SidArg.ID
+					         		OracleSidArg.ID
 					         	});
 				}
 			}
@@ -227,16 +228,16 @@ namespace ZalneZa.Common.Console.Common
 			public override void Oracle()
 			{
 				// Optional if not present, mandatory otherwise 
-				if (!IsPresent(TnsArg.ID))
+				if (!IsPresent(OracleTnsArg.ID))
 				{
-					Add(TnsArg.ID);
+					Add(OracleTnsArg.ID);
 				}
 				else
 				{
 					AddRange(new List<ArgId>
 					         	{
 					         		DbServerArg.ID,
-					         		SidArg.ID
+					         		OracleSidArg.ID
 					         	});
 				}
 			}

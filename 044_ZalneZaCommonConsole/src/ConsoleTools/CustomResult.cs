@@ -1,4 +1,3 @@
-using ZalneZa.Common.Console.ArgumentManager;
 using System;
 
 namespace ZalneZa.Common.Console.ConsoleTools

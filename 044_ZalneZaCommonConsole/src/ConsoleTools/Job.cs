@@ -3,7 +3,6 @@ using ZalneZa.Common.Console.ConsoleTools.Help;
 using ZalneZa.Common.Console.Help;
 using ZalneZa.Common.Console.Log;
 using ZalneZa.Common.Console.Registry;
-using ZalneZa.Common.Extension;
 using ZalneZa.Common.Validation;
 using System;
 using System.Collections.Generic;
@@ -215,8 +214,8 @@ namespace ZalneZa.Common.Console.ConsoleTools
 
 			if (!argsPassed)
 			{
-				// Check if derived job class has already reported an result
-				if (Result == null)
+				// Check if derived job class has already reported an result (the initial one is unknown)
+				if (Result == null || Result is UnknownResult)
 					Result = new FailureResult("There were problems validating arguments");
 				return;
 			}
@@ -253,8 +252,8 @@ namespace ZalneZa.Common.Console.ConsoleTools
 
 		private void FillJobArguments()
 		{
-			_mandatoryArgs = new ZalneZa.Common.Console.ConsoleTools.ArgumentCollection();
-			_optionalArgs = new ZalneZa.Common.Console.ConsoleTools.ArgumentCollection();
+			_mandatoryArgs = new ArgumentCollection();
+			_optionalArgs = new ArgumentCollection();
 
 			FillArguments(_mandatoryArgs, _optionalArgs);
 

@@ -60,7 +60,7 @@ namespace ZalneZa.Common.Console.ConsoleTools
 		{
 			// Enumeration passes straight to the registry, so every registered job is listed in
 			// the registry's own order.
-			return _jobRegistry.GetEnumerator();
+			return _jobRegistry.Jobs.GetEnumerator();
 		}
 
 		/// <inheritdoc/>

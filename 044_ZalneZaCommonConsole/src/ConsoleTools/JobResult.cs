@@ -3,7 +3,7 @@ namespace ZalneZa.Common.Console.ConsoleTools
     using System;
     using System.Diagnostics;
     using System.Text;
-    using Common.Extenders;
+    using ZalneZa.Common.Extenders;
 
     /// <summary>
     ///     Represents the result of job execution.

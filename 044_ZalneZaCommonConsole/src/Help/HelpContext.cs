@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using ZalneZa.Common.Console.ConsoleTools;
-using ZalneZa.Common.Console.Domain;
 using ZalneZa.Common.Validation;
 
 namespace ZalneZa.Common.Console.Help

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using ZalneZa.Common.Console.Arguments.Definition;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Validation;
 using DbProviderType = ZalneZa.Common.Database.ProviderType;

@@ -44,7 +44,7 @@ namespace ZalneZa.Common.Console.Arguments.Database
             base.DoBuildHelp(argdoc);
             // Help records that this flag stands in for the user and password arguments.
             argdoc.Notes.Add(
-                new TextUnit("replaces "), new TextUnits.ArgUnit(DbUserArg.ID), new TextUnit(" and "), new TextUnits.ArgUnit(DbPasswordArg.ID)
+                new TextUnit("replaces "), new Help.TextUnits.ArgUnit(DbUserArg.ID), new TextUnit(" and "), new Help.TextUnits.ArgUnit(DbPasswordArg.ID)
                 );
             // Help lists MsSql and Postgres as the providers this flag applies to.
             KnownNotes.SpecificProviderOnly(argdoc.Notes, DbProviderArg.ProviderType.MsSql, DbProviderArg.ProviderType.Postgres);

@@ -25,7 +25,7 @@ namespace ZalneZa.Common.Console.Arguments.Shared
         }
 
         public ApplicationRealmArg()
-            : base(SelectionType.Single, Universe, new Converter(), delimiter: ",")
+            : base(SelectionType.Single, Universe, new Converter(), valueSeparator: ",")
         {
         }
 

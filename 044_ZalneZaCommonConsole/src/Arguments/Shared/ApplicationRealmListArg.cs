@@ -21,7 +21,7 @@ namespace ZalneZa.Common.Console.Arguments.Shared
         }
 
         public ApplicationRealmListArg()
-            : base(SelectionType.Multi, Universe, new Converter(), delimiter: ",")
+            : base(SelectionType.Multi, Universe, new Converter(), valueSeparator: ",")
         {
         }
 

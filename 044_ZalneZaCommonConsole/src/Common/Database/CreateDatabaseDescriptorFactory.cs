@@ -278,7 +278,7 @@ namespace ZalneZa.Common.Console.Common.Database
                     this._manager = factory.GetDatabaseManager(connectionString);
                     // If the create mode argument is absent, Default is used. If it is present,
                     // its flags are combined through AsFlags.
-                    this._mode = parent.Arguments.IsPresent(parent.CreateMode) ? ((EnumArgument<DbCreateMode>)parent.Arguments.GetArgument(parent.CreateMode)).AsFlags : DbCreateMode.Default;
+                    this._mode = parent.Arguments.IsPresent(parent.CreateMode) ? ((EnumArgument<DbCreateMode>)parent.Arguments.GetArgument(parent.CreateMode)).AsFlags : DbCreateModeArgument.Default;
                 }
                 else
                 {
@@ -305,7 +305,7 @@ namespace ZalneZa.Common.Console.Common.Database
                 // existing, so UseOrCreateUser alone never creates it. Only SqlServer
                 // authentication triggers a login lookup.
                 var userExists = descr.SchemaUser == null || descr.SchemaUser.AuthenticationMode == AuthenticationMode.Windows;
-                if (descr.SchemaUser != null && descr.SchemaUser.AuthenticationMode == AuthenticationMode.SqlServer)
+                if (descr.SchemaUser != null && descr.SchemaUser.AuthenticationMode == AuthenticationMode.Basic)
                 {
                     userExists = manager.DoesLoginExists(descr.SchemaUser.UserIdentity);
                 }
@@ -328,9 +328,9 @@ namespace ZalneZa.Common.Console.Common.Database
                 // On Oracle, "database exists" means the tablespace exists.
                 var databaseExists = manager.DoesTablespaceExist(descr.Tablespace);
                 var userExists = descr.SchemaUser == null || descr.SchemaUser.AuthenticationMode == AuthenticationMode.Windows;
-                // The check compares against AuthenticationMode.SqlServer on Oracle as well. That
+                // The check compares against AuthenticationMode.Basic on Oracle as well. That
                 // is the only mode that leads to a user lookup.
-                if (descr.SchemaUser != null && descr.SchemaUser.AuthenticationMode == AuthenticationMode.SqlServer)
+                if (descr.SchemaUser != null && descr.SchemaUser.AuthenticationMode == AuthenticationMode.Basic)
                 {
                     userExists = manager.DoesUserExist(descr.SchemaUser.UserIdentity);
                 }
@@ -354,7 +354,7 @@ namespace ZalneZa.Common.Console.Common.Database
                 var userExists = descr.SchemaUser == null || descr.SchemaUser.AuthenticationMode == AuthenticationMode.Windows;
                 // For PostgreSQL the schema user maps to a role, so the lookup is done by role
                 // name.
-                if (this._descriptor.SchemaUser != null && descr.SchemaUser.AuthenticationMode == AuthenticationMode.SqlServer)
+                if (this._descriptor.SchemaUser != null && descr.SchemaUser.AuthenticationMode == AuthenticationMode.Basic)
                 {
                     userExists = manager.DoesRoleExists(descr.SchemaUser.UserIdentity);
                 }
@@ -396,19 +396,19 @@ namespace ZalneZa.Common.Console.Common.Database
                 // for schemas.
                 if (mode.HasAnyFlag(DbCreateMode.CreateNewSchema, DbCreateMode.UseOrCreateSchema))
                 {
-                    action |= CreateDatabaseAction.CreateSchema;
+                    action |= CreateDatabaseAction.CreateDatabaseSchema;
                 }
 
                 if (mode.HasAnyFlag(DbCreateMode.CreateNewUser, DbCreateMode.DropAndCreateUser))
                 {
-                    action |= CreateDatabaseAction.CreateUser;
+                    action |= CreateDatabaseAction.CreateSchemaUser;
                 }
 
                 // Example: UseOrCreateUser with a login that already exists adds nothing. With
                 // CreateNewUser the same login still gets CreateUser.
                 if (!userExists && mode.HasFlag(DbCreateMode.UseOrCreateUser))
                 {
-                    action |= CreateDatabaseAction.CreateUser;
+                    action |= CreateDatabaseAction.CreateSchemaUser;
                 }
 
                 // A mode with none of these flags gives None, meaning nothing needs to be created.

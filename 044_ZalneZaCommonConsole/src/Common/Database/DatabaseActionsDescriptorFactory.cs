@@ -1,5 +1,4 @@
 using System;
-using ZalneZa.Common.Config;
 using ZalneZa.Common.Console.Arguments;
 using ZalneZa.Common.Console.Arguments.Database;
 using ZalneZa.Common.Database.Connection;

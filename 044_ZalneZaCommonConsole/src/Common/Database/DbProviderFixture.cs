@@ -171,14 +171,14 @@ namespace ZalneZa.Common.Console.Common.Database
             {
                 // The SYSDBA user and password are mandatory and removed for any explicit provider
                 // other than Oracle.
-                mandatoryArgs.AddRange(new[] {OracleSysDbaUserArg.ID, OracleSysDbaPasswordArg.ID});
+                mandatoryArgs.AddRange(new[] {SysDbaUserArg.ID, SysDbaPasswordArg.ID});
             }
 
             public override void Adjust(IArgumentLister argumentRegistry, IArgumentCollection mandatoryArgs, IArgumentCollection optionalArgs)
             {
                 if (Provider.HasValue && (Provider != ProviderType.Oracle))
                 {
-                    mandatoryArgs.RemoveRange(new[] {OracleSysDbaUserArg.ID, OracleSysDbaPasswordArg.ID});
+                    mandatoryArgs.RemoveRange(new[] {SysDbaUserArg.ID, SysDbaPasswordArg.ID});
                 }
                 else
                 {
@@ -192,14 +192,14 @@ namespace ZalneZa.Common.Console.Common.Database
         {
             public override void Fill(IArgumentCollection mandatoryArgs, IArgumentCollection optionalArgs)
             {
-                mandatoryArgs.AddRange(new[] {OracleTablespaceUserArg.ID, OracleTablespacePasswordArg.ID});
+                mandatoryArgs.AddRange(new[] {TablespaceUserArg.ID, TablespacePasswordArg.ID});
             }
 
             public override void Adjust(IArgumentLister argumentRegistry, IArgumentCollection mandatoryArgs, IArgumentCollection optionalArgs)
             {
                 if (Provider.HasValue && (Provider != ProviderType.Oracle))
                 {
-                    mandatoryArgs.RemoveRange(new[] {OracleTablespaceUserArg.ID, OracleTablespacePasswordArg.ID});
+                    mandatoryArgs.RemoveRange(new[] {TablespaceUserArg.ID, TablespacePasswordArg.ID});
                 }
                 else
                 {
@@ -217,14 +217,14 @@ namespace ZalneZa.Common.Console.Common.Database
             {
                 // Unlike OracleTablespaceUserImpl, the generic user and password are left
                 // untouched, so both credential pairs can be required.
-                mandatoryArgs.AddRange(new[] {OracleTablespaceUserArg.ID, OracleTablespacePasswordArg.ID});
+                mandatoryArgs.AddRange(new[] {TablespaceUserArg.ID, TablespacePasswordArg.ID});
             }
 
             public override void Adjust(IArgumentLister argumentRegistry, IArgumentCollection mandatoryArgs, IArgumentCollection optionalArgs)
             {
                 if (Provider.HasValue && (Provider != ProviderType.Oracle))
                 {
-                    mandatoryArgs.RemoveRange(new[] {OracleTablespaceUserArg.ID, OracleTablespacePasswordArg.ID});
+                    mandatoryArgs.RemoveRange(new[] {TablespaceUserArg.ID, TablespacePasswordArg.ID});
                 }
             }
         }
@@ -235,7 +235,7 @@ namespace ZalneZa.Common.Console.Common.Database
             public override void Fill(IArgumentCollection mandatoryArgs, IArgumentCollection optionalArgs)
             {
                 // Mandatory unless a provider other than Oracle is explicitly chosen.
-                mandatoryArgs.Add(OracleTablespaceNameArg.ID);
+                mandatoryArgs.Add(TablespaceNameArg.ID);
             }
 
             public override void Adjust(IArgumentLister argumentRegistry, IArgumentCollection mandatoryArgs,
@@ -243,7 +243,7 @@ namespace ZalneZa.Common.Console.Common.Database
             {
                 if (Provider.HasValue && (Provider != ProviderType.Oracle))
                 {
-                    mandatoryArgs.Remove(OracleTablespaceNameArg.ID);
+                    mandatoryArgs.Remove(TablespaceNameArg.ID);
                 }
             }
         }
@@ -296,7 +296,7 @@ namespace ZalneZa.Common.Console.Common.Database
             {
                 // The init catalog replaces the plain catalog. Removing DbCatalogArg here keeps a
                 // job from requiring both.
-                mandatoryArgs.AddRange(new[] {DbInitCatalogArg.ID, OracleTablespaceNameArg.ID});
+                mandatoryArgs.AddRange(new[] {DbInitCatalogArg.ID, TablespaceNameArg.ID});
                 mandatoryArgs.Remove(DbCatalogArg.ID);
             }
 
@@ -307,7 +307,7 @@ namespace ZalneZa.Common.Console.Common.Database
                 // tablespace name and the init catalog are removed.
                 if (Provider.HasValue && (Provider != ProviderType.Oracle))
                 {
-                    mandatoryArgs.Remove(OracleTablespaceNameArg.ID);
+                    mandatoryArgs.Remove(TablespaceNameArg.ID);
                 }
                 if (Provider.HasValue && (Provider != ProviderType.SqlServer))
                 {
@@ -336,7 +336,7 @@ namespace ZalneZa.Common.Console.Common.Database
                 // must make the same choice, or Adjust would remove from the set Fill never added
                 // to.
                 IArgumentCollection argCol = _modifyMandatoryCollection ? mandatoryArgs : optionalArgs;
-                argCol.AddRange(new[] {DbCatalogArg.ID, OracleTablespaceNameArg.ID});
+                argCol.AddRange(new[] {DbCatalogArg.ID, TablespaceNameArg.ID});
             }
 
             public override void Adjust(IArgumentLister argumentRegistry, IArgumentCollection mandatoryArgs,
@@ -346,7 +346,7 @@ namespace ZalneZa.Common.Console.Common.Database
 
                 if (Provider.HasValue && (Provider != ProviderType.Oracle))
                 {
-                    argCol.Remove(OracleTablespaceNameArg.ID);
+                    argCol.Remove(TablespaceNameArg.ID);
                 }
                 // The catalog is kept for both SqlServer and PostgreSql and only removed for
                 // another explicit provider. For example, Oracle keeps the tablespace name and

@@ -3,7 +3,6 @@ namespace ZalneZa.Common.Console.ConsoleTools.Jobs
     using System.Collections.Generic;
     using Help;
     using Arguments;
-    using ZalneZa.Common.Console.Arguments.Help;
     using ZalneZa.Common.Console.Help;
     using ZalneZa.Common.Console.Help.Formatters;
     using ZalneZa.Common.Console.Help.TextUnits;

@@ -245,7 +245,7 @@ namespace ZalneZa.Common.Console.Help.Builders
                 Stackable s;
                 // A nested table is wrapped in begin and end units inside its parent scope. Only
                 // the outermost table is written through the Builder.
-                if (Parent._stack.TryPeek(out s))
+                if ((s = Parent._stack.Count > 0 ? Parent._stack.Peek() : null) != null)
                 {
                     s.Add(new TableBeginUnit(_columnCount, _showBorder));
                     s.Add(Data);
@@ -271,7 +271,7 @@ namespace ZalneZa.Common.Console.Help.Builders
             protected override void DoDispose()
             {
                 Stackable s;
-                if (Parent._stack.TryPeek(out s))
+                if ((s = Parent._stack.Count > 0 ? Parent._stack.Peek() : null) != null)
                 {
                     s.Add(new TableRowBeginUnit());
                     s.Add(Data);
@@ -297,7 +297,7 @@ namespace ZalneZa.Common.Console.Help.Builders
             protected override void DoDispose()
             {
                 Stackable s;
-                if (Parent._stack.TryPeek(out s))
+                if ((s = Parent._stack.Count > 0 ? Parent._stack.Peek() : null) != null)
                 {
                     s.Add(new TableDataBeginUnit(_colspanCount));
                     s.Add(Data);

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 #endregion
 
-namespace ZalneZa.Common.CommandLine
+namespace ZalneZa.Common.Console.ConsoleTools
 {
   /// <summary>
   /// Argument container that listsup the arguments at the constructor, when requested.
@@ -142,7 +142,7 @@ namespace ZalneZa.Common.CommandLine
     /// <summary>
     /// See <see cref="IArgumentProvider"/>.
     /// </summary>
-    public bool IsPresent(ArgId id)
+    public virtual bool IsPresent(ArgId id)
     {
       Argument argument;
       bool result = TryGetArgument(id, out argument);
@@ -272,7 +272,7 @@ namespace ZalneZa.Common.CommandLine
       /// <summary>
       /// See <see cref="IArgumentProvider"/>.
       /// </summary>
-      bool IArgumentProvider.IsPresent(ArgId id)
+      bool IArgumentLister.IsPresent(ArgId id)
       {
         return false;
       }
@@ -290,7 +290,7 @@ namespace ZalneZa.Common.CommandLine
       /// <summary>
       /// See <see cref="IArgumentProvider"/>.
       /// </summary>
-      bool IArgumentProvider.TryGetArgument(ArgId id, out Argument argument)
+      bool IArgumentLister.TryGetArgument(ArgId id, out Argument argument)
       {
         argument = null;
         return false;

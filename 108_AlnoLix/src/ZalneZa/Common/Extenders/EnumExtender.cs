@@ -25,6 +25,27 @@ namespace ZalneZa.Common.Extenders
         }
 
         /// <summary>
+        /// Has the enumeration every bit of at least one of the given flags?
+        /// </summary>
+        public static bool HasAnyFlag(this Enum enu, params Enum[] flags)
+        {
+            return flags.Any(enu.HasFlag);
+        }
+
+        /// <summary>
+        /// Is the type an enumeration? When it is not, throws if <paramref name="throwIfNot"/> is set.
+        /// </summary>
+        public static bool EnsureEnumType<TEnu>(bool throwIfNot) where TEnu : struct
+        {
+            var isEnum = typeof(TEnu).IsEnum;
+            if (!isEnum && throwIfNot)
+            {
+                throw new Exception(string.Format("Type is not enumeration: {0}", typeof(TEnu).Name));
+            }
+            return isEnum;
+        }
+
+        /// <summary>
         /// The struct constraint cannot require an enum, so this is checked at run time. Names come
         /// in declaration order, and names of aliased values are included.
         /// </summary>

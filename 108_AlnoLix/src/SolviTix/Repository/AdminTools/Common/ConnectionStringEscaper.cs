@@ -1,6 +1,6 @@
 using System;
 
-namespace SolviTix.Repository.AdminTools.Common
+namespace ZalneZa.Common.Console.Common
 {
     /// <summary>
     /// Utility class to escape connection string elements.
@@ -11,7 +11,7 @@ namespace SolviTix.Repository.AdminTools.Common
     /// (when buildingthe connection string) and the opposite should apply when scrubbing the string
     /// i.e. removing sensitive data before logging.
     /// </summary>
-    internal static class ConnectionStringEscaper
+    public static class ConnectionStringEscaper
     {
         /// <summary>
         /// Wraps values that contain quote characters or ';' in double quotes, then doubles every

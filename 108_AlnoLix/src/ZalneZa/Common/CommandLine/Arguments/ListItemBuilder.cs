@@ -1,8 +1,8 @@
 using System;
-using System.ComponentModel.DataAnnotations;
+using System.Collections.Generic;
 using System.Linq;
 
-namespace ZalneZa.Common.CommandLine.Arguments
+namespace ZalneZa.Common.Console.Arguments
 {
     public static class ListItemBuilder
     {
@@ -10,11 +10,11 @@ namespace ZalneZa.Common.CommandLine.Arguments
         /// Creates one item per enum value, named by the value's ToString. It throws for non-enum
         /// types.
         /// </summary>
-        public static IListItem<TEnum>[] FromEnum<TEnum>()
+        public static List<IListItem<TEnum>> FromEnum<TEnum>()
         {
             ListArgument<TEnum>.CheckEnumerationTypeOrThrow();
             var values = Enum.GetValues(typeof(TEnum)).Cast<TEnum>();
-            IListItem<TEnum>[] items = values.Select(value => new EnumListItem<TEnum>(value)).ToArray();
+            List<IListItem<TEnum>> items = values.Select(value => (IListItem<TEnum>)new EnumListItem<TEnum>(value)).ToList();
             return items;
         }
 

@@ -2,20 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using ZalneZa.Common.CommandLine;
+using ZalneZa.Common.Console.Registry;
 
-namespace ZalneZa.Common.ConsoleTools.Registry
+namespace ZalneZa.Common.Console.ConsoleTools.Registry
 {
     public class JobRegistry
     {
         private readonly SortedDictionary<JobId, Job> _jobs;
-        private readonly Job _defaultJob;
 
         public JobRegistry(Assembly jobsAndArguments)
         {
             _jobs = LoadJobs(jobsAndArguments);
-            // Only the first job marked default is used, taken in JobId sort order.
-            _defaultJob = _jobs.Values.FirstOrDefault( job => job.IsDefault );
         }
 
         private static SortedDictionary<JobId, Job> LoadJobs(Assembly jobsAndArguments)
@@ -23,13 +20,13 @@ namespace ZalneZa.Common.ConsoleTools.Registry
             // Every Job type must have a public parameterless constructor.
             var jobs = from type in ReflectionHelper.GetTypesOf<Job>(jobsAndArguments)
                        let instance = (Job) Activator.CreateInstance(type)
-                       orderby instance.Id descending
+                       orderby instance.Id.AsString descending
                        select new
                               {
                                   Id = instance.Id,
                                   Job = instance
                               };
-            var dickt = new SortedDictionary<JobId, Job>();
+            var dickt = new SortedDictionary<JobId, Job>(Comparer<JobId>.Create((x, y) => String.Compare(x.AsString, y.AsString, JobId.CmpIgnoreCase)));
             foreach (var job in jobs)
             {
                 // Two job types with the same Id make Add throw, so ids must be unique.
@@ -45,13 +42,13 @@ namespace ZalneZa.Common.ConsoleTools.Registry
 
         public Job GetJob(String job)
         {
-            // An empty or null name returns the default job only when one exists; otherwise lookup
-            // continues.
-            if (String.IsNullOrEmpty(job) && (_defaultJob != null))
-                return _defaultJob;
-            JobId id = new JobId(job);
-            // Returns null for an unknown name so the caller can fall back to help.
-            return _jobs.ContainsKey(id) ? _jobs[id] : null;
+            // There is no default job: an empty name finds nothing.
+            if (String.IsNullOrWhiteSpace(job))
+                return null;
+            JobId id = JobId.Create(job);
+            // A job is found by its id or by one of its alternate names; null for an unknown name so
+            // the caller can fall back to help.
+            return _jobs.ContainsKey(id) ? _jobs[id] : _jobs.Values.FirstOrDefault(j => j.IsNameMatch(job));
         }
     }
 }

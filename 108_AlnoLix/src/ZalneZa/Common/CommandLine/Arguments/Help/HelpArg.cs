@@ -1,4 +1,4 @@
-namespace ZalneZa.Common.CommandLine.Arguments.Help
+namespace ZalneZa.Common.Console.ConsoleTools.Arguments
 {
 	using System.Collections.Generic;
 

@@ -2,12 +2,12 @@
 
 using System.Linq;
 using System.Reflection;
-using ZalneZa.Common.CommandLine.Logging;
-using ZalneZa.Common.CommandLine.Registry;
+using ZalneZa.Common.Console.Log;
+using ZalneZa.Common.Console.Registry;
 
 #endregion
 
-namespace ZalneZa.Common.CommandLine.Arguments.Internal
+namespace ZalneZa.Common.Console.Arguments.Internal
 {
   /// <summary>
   /// This class is in charge of collecting the supported arguments
@@ -20,7 +20,7 @@ namespace ZalneZa.Common.CommandLine.Arguments.Internal
     /// <summary>
     /// The logger is keyed by the declaring type and shared by every registry instance.
     /// </summary>
-    private static readonly ILogger _logger = ZalneZa.Common.CommandLine.Logging.Logger.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+    private static readonly ILogger _logger = ZalneZa.Common.Console.Log.Logger.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
     #endregion
     #region Ctor

@@ -1,16 +1,16 @@
-namespace ZalneZa.Common.CommandLine.Arguments.Internal
+namespace ZalneZa.Common.Console.Arguments.Internal
 {
 	using System.Collections.Generic;
 	using System.Linq;
-	using CommandLine.Registry;
-	using Common.Collections;
+	using ZalneZa.Common.Console.Registry;
+	using ZalneZa.Common.Collections;
 
 	/// <summary>
 	/// Program argument parsing functionality.
 	/// </summary>
 	internal class ArgumentParser
 	{
-		private static readonly Logging.ILogger _logger = Logging.Logger.GetLogger(typeof(ArgumentParser));
+		private static readonly Log.ILogger _logger = Log.Logger.GetLogger(typeof(ArgumentParser));
 
 		private readonly IRegistry _registry;
 		private ReadonlyDictionary<string, RawArgument> _unknownArgs;
@@ -64,10 +64,17 @@ namespace ZalneZa.Common.CommandLine.Arguments.Internal
 					{
 						if (registeredArg.ValidateValue(rawArg))
 						{
-							// Dictionary.Add throws if the same argument appears twice; a repeated
-							// unknown name throws the same way.
-							validArgs.Add(registeredArg.Id, registeredArg);
-							registeredArg.RawArg = rawArg;
+							// A repeated argument is combined with its first occurrence (a list argument
+							// collects both values); a repeated unknown name throws in Dictionary.Add.
+							if (validArgs.ContainsKey(registeredArg.Id))
+							{
+								registeredArg.CombineValue(rawArg);
+							}
+							else
+							{
+								validArgs.Add(registeredArg.Id, registeredArg);
+								registeredArg.RawArg = rawArg;
+							}
 						}
 						else
 						{

@@ -1,4 +1,4 @@
-namespace ZalneZa.Common.CommandLine.Logging.Internal
+namespace ZalneZa.Common.Console.Log.Internal
 {
 	/// <summary>
 	/// A format string with its arguments, used to add text before or after a log message.
