@@ -19,6 +19,7 @@ using System.Xml;
 using ZalneZa.Common;
 using ZalneZa.Common.Exceptions;
 using ZalneZa.Common.Security;
+using ExceptionMarshallingBehavior = ZalneZa.Common.Services.ExceptionMarshallingBehavior;
 using ZalneZa.Common.Validation;
 using ZalneZa.Service.Common.Behaviors;
 using ZalneZa.Service.Common.Exceptions;
@@ -354,7 +355,7 @@ namespace ZalneZa.Service.Common
 				descriptor.Behaviors.Add(credentials);
 		}
 
-		public static void CreateClientCredentials(ServiceEndpoint endpoint, EndpointSecurityMode securityMode, bool stateFul)
+		public static void CreateClientCredentials(ServiceEndpoint endpoint, EndpointSecurityMode securityMode, bool stateFullContract)
 		{
 			ClientCredentials credentials = null;
 			if (securityMode == EndpointSecurityMode.Certificate)
@@ -428,14 +429,14 @@ namespace ZalneZa.Service.Common
 				});
 		}
 
-		public static void AddClientEndpointBehaviors(ServiceEndpoint endpoint, EndpointSecurityMode securityMode, bool stateFul)
+		public static void AddClientEndpointBehaviors(ServiceEndpoint endpoint, EndpointSecurityMode securityMode, bool stateFullContract)
 		{
 			// Configure endpoint behaviors.
 			if (securityMode != EndpointSecurityMode.None)
 			{
 				endpoint.Contract.ProtectionLevel = ProtectionLevel.Sign;
 			}
-			else if (stateFul)
+			else if (stateFullContract)
 			{
 				endpoint.Contract.ProtectionLevel = ProtectionLevel.None;
 			}
@@ -444,7 +445,7 @@ namespace ZalneZa.Service.Common
 				endpoint.Behaviors.Add(new ExceptionMarshallingBehavior());
 			}
 
-            if (stateFul)
+            if (stateFullContract)
 			{
 				CoerceOperationBehaviors(endpoint, securityMode, false);
 			}

@@ -5,6 +5,7 @@ namespace ZalneZa.Common.Security.Ifs
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.ServiceModel;
+    using ZalneZa.Common.Security.Iss;
     
     
     [DebuggerStepThroughAttribute()]

@@ -1,4 +1,6 @@
 namespace ZalneZa.Common.Security.Ifs {
+    using ZalneZa.Common.Security.Iss;
+
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(ConfigurationName="IFSAttributeService.IAttributeService")]
     public interface IAttributeService {

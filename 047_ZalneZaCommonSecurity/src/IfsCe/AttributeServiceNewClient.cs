@@ -5,6 +5,7 @@ namespace ZalneZa.Common.Security.IfsCe
     using System.Collections.Generic;
     using System.Diagnostics;
     using System.ServiceModel;
+    using ZalneZa.Common.Security.Iss;
 
     [DebuggerStepThrough]
     [GeneratedCode("ServiceModel", "4.0.0.0")]

@@ -1,4 +1,5 @@
 namespace ZalneZa.Common.Security.IfsCe {
+    using ZalneZa.Common.Security.Iss;
 
     /// <remarks/>
     [System.CodeDom.Compiler.GeneratedCodeAttribute("Runtime.Serialization", "4.0.0.0")]

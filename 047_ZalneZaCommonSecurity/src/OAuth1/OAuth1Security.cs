@@ -54,7 +54,7 @@ namespace ZalneZa.Common.Security.OAuth1
     {
       ArgumentValidator.IsNotNull("request", request);
 
-      ValidateRequest(GetOriginalUrl(request), (request.Method != null) ? request.Method.Method : null, (request.Headers.Authorization != null) ? request.Headers.Authorization.Parameter : null);
+      ValidateRequest(GetOriginalUrl(request), (request.Method != null) ? request.Method.Method : null, (request.Headers.Authorization != null) ? request.Headers.Authorization.ToString() : null);
     }
 
     public void ValidateRequest(IncomingWebRequestContext request)

@@ -5,7 +5,6 @@ using System.Net;
 using System.Web;
 using ZalneZa.Common.Validation;
 using Thinktecture.IdentityModel.Client;
-using ZalneZa.Common.Security.Interfaces;
 using System.Data.Common;
 
 namespace ZalneZa.Common.Security.OAuth2

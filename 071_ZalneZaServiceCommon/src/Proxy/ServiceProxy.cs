@@ -14,7 +14,7 @@ using ZalneZa.Common.Threading;
 using System.Runtime.ExceptionServices;
 
 namespace ZalneZa.Service.Common.Proxy {
-    public abstract class ServiceProxy<TContract> : EasyDispose, IApplicationContract where TContract : class, IApplicationContract {
+    public abstract class ServiceProxy<TContract> : EasyDispose, IApplicationContract, ISessionProvider where TContract : class, IApplicationContract {
         private const int AutoRecoveryInterval = 5 * 1000; // ms
         private const int PartyRetries = 20;
 
@@ -441,8 +441,7 @@ namespace ZalneZa.Service.Common.Proxy {
 
         private Dictionary<String, RemotePartyProxies> CreateProxies() {
             return Factory.GetServiceUrls(RemoteService, _contract, _useWorkers)
-                            .Select(p => p.ToUpper())
-                            .ToDictionary(v => v, v => new RemotePartyProxies(this, v));
+                            .ToDictionary(v => v.ToUpper(), v => new RemotePartyProxies(this, v));
         }
 
         /// <summary>
@@ -454,9 +453,8 @@ namespace ZalneZa.Service.Common.Proxy {
             get {
                 lock (this) {
                     if (_currentProxies == null || !_currentProxies.IsValid) {
-                        var parties = Factory.GetServiceUrls(RemoteService, _contract, _useWorkers)
-                                            .Select(p => p.ToUpper())
-                                            .ToList();
+                        var urls = Factory.GetServiceUrls(RemoteService, _contract, _useWorkers).ToList();
+                        var parties = urls.Select(p => p.ToUpper()).ToList();
 
                         var toRemove = _proxies.Keys.Except(parties).ToList();
                         foreach (var remove in toRemove) {
@@ -464,8 +462,9 @@ namespace ZalneZa.Service.Common.Proxy {
                             _proxies.Remove(remove);
                         }
 
-                        foreach (var add in parties.Except(_proxies.Keys)) {
-                            _proxies.Add(add, new RemotePartyProxies(this, add));
+                        // The key is upper-cased, the channel goes to the URL as given (paths are case-sensitive off Windows).
+                        foreach (var add in urls.Where(u => !_proxies.ContainsKey(u.ToUpper()))) {
+                            _proxies.Add(add.ToUpper(), new RemotePartyProxies(this, add));
                         }
                     }
 

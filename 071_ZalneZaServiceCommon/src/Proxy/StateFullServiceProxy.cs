@@ -1,4 +1,5 @@
 using ZalneZa.Common;
+using ZalneZa.Common.Exceptions;
 using ZalneZa.Common.Extenders;
 using ZalneZa.Common.Threading;
 using ZalneZa.Common.Validation;

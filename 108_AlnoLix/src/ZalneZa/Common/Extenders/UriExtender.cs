@@ -9,7 +9,7 @@ namespace ZalneZa.Common.Extenders
 		/// <summary>
 		/// Null for text that is no URI.
 		/// </summary>
-		public static System.Uri SafeUri(string value)
+		public static System.Uri SafeUri(this string value)
 		{
 			System.Uri uri;
 			return System.Uri.TryCreate(value, System.UriKind.RelativeOrAbsolute, out uri) ? uri : null;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.Serialization;
 
-namespace ZalneZa.Common.Ifs
+namespace ZalneZa.Common.Security.Ifs
 {
 	[DataContract(Name = "Application", Namespace = "http://schemas.datacontract.org/2004/07/TordeTix.Web.ServiceModels")]
 	[DebuggerStepThrough]

@@ -79,9 +79,9 @@ namespace ZalneZa.Common.Services
             string tenant;
             if (loader.ReadAttribute<string>("Tenant", out tenant))
             {
-                // An empty Tenant attribute maps to Tenant.None rather than a Tenant built from an
+                // An empty Tenant attribute maps to Tenant.Invalid rather than a Tenant built from an
                 // empty string; a missing attribute leaves Tenant as it was.
-                this.Tenant = string.IsNullOrEmpty(tenant) ? Common.Tenant.None : new Tenant(tenant);
+                this.Tenant = Common.Tenant.Create(tenant);
             }
             loader.UnselectElement();
 

@@ -63,6 +63,14 @@ namespace ZalneZa.Common.Utils
 			return path.Contains(":") || path.StartsWith(@"\\");
 		}
 
+		/// <summary>
+		/// A path that is either a valid absolute or a valid relative path.
+		/// </summary>
+		public static bool IsValidPath(string path)
+		{
+			return IsValidAbsolutePath(path) || IsValidRelativePath(path);
+		}
+
 		public static bool IsValidFileName(string fileName)
 		{
 			fileName = fileName != null ? fileName.Trim() : null;

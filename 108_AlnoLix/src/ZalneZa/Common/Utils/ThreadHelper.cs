@@ -1,4 +1,5 @@
 using System;
+using System.Security.Principal;
 using System.Threading;
 
 namespace ZalneZa.Common.Threading
@@ -70,6 +71,19 @@ namespace ZalneZa.Common.Threading
             }
 
             return currentValue;
+        }
+
+        /// <summary>
+        /// Runs the current thread as the default, unauthenticated principal until the result is
+        /// disposed, which puts the thread's own principal back.
+        /// </summary>
+        public static IDisposable WithDefaultPrincipal()
+        {
+            IPrincipal original = Thread.CurrentPrincipal;
+
+            Thread.CurrentPrincipal = new GenericPrincipal(new GenericIdentity(string.Empty), new string[0]);
+
+            return new EasyDispose(() => Thread.CurrentPrincipal = original);
         }
 
         /// <summary>

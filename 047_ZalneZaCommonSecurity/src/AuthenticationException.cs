@@ -1,0 +1,22 @@
+namespace ZalneZa.Common.Security
+{
+    using System;
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// A failed authentication (event id LogId.Authentication).
+    /// </summary>
+    [Serializable]
+    public class AuthenticationException : SecurityException
+    {
+        public AuthenticationException(Type type, Exception innerException, string message)
+            : base(type, LogId.Authentication, innerException, message)
+        {
+        }
+
+        protected AuthenticationException(SerializationInfo info, StreamingContext context)
+            : base(info, context)
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using ZalneZa.Common;
+
+namespace ZalneZa.Service.Common
+{
+	/// <summary>
+	/// Event ids of the framework's broken rules.
+	/// </summary>
+	public enum Error
+	{
+		Invariant = LogId.Infrastructure
+	}
+}
