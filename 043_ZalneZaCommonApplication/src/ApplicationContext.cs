@@ -213,7 +213,7 @@ namespace ZalneZa.Common.Application
             {
                 if (Log != null)
                 {
-                    Log.Error(e.Type, e.EventId, e);
+                    Log.Error(e.Type, e.EventId, e, null);
                 }
             }
             catch (Exception)

@@ -24,9 +24,9 @@ namespace ZalneZa.Log
 				if (_file != null)
 					throw new InvalidOperationException("Log file cannot be changed once set.");
 
-				// Trim strips separators at both ends, and GetFilePath adds one back. For example,
+				// TrimEnd strips trailing separators, and GetFilePath adds one back. For example,
 				// "C:\Logs\" is stored as "C:\Logs".
-				_location = value.Trim('\\', '/');
+				_location = value.TrimEnd('\\', '/');
 			}
 		}
 		public string LogFileName
