@@ -731,6 +731,18 @@ namespace ZalneZa.Repository.Resources {
             }
         }
         
+        public static string Exp_Obsolete_Oracle_Server {
+            get {
+                return ResourceManager.GetString("Exp_Obsolete_Oracle_Server", resourceCulture);
+            }
+        }
+        
+        public static string Exp_Obsolete_SQL_Server {
+            get {
+                return ResourceManager.GetString("Exp_Obsolete_SQL_Server", resourceCulture);
+            }
+        }
+        
         public static string Exp_OracleAccountLocked {
             get {
                 return ResourceManager.GetString("Exp_OracleAccountLocked", resourceCulture);

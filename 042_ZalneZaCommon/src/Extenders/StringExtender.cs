@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace ZalneZa.Common.Extenders
 {
@@ -36,6 +37,23 @@ namespace ZalneZa.Common.Extenders
         {
             long result;
             return long.TryParse(value, out result) ? result : 0L;
+        }
+
+        /// <summary>
+        /// The text of a resource string as it is shown; the resource manager has already chosen
+        /// its culture.
+        /// </summary>
+        public static string RTranslate(this string value)
+        {
+            return value;
+        }
+
+        /// <summary>
+        /// A resource string with its placeholders filled in, in the current culture.
+        /// </summary>
+        public static string RFormat(this string value, params object[] args)
+        {
+            return string.Format(CultureInfo.CurrentCulture, value.RTranslate(), args);
         }
 
         public static bool IsNullOrEmpty(this string value)

@@ -68,10 +68,10 @@ namespace ZalneZa.Common.Validation
                 throw new ArgumentException(message ?? "Argument is not valid.", name);
         }
 
-        public static void IsGreaterThan<T>(string name, T value, T limit) where T : IComparable<T>
+        public static void IsGreaterThan<T>(string name, T value, T limit, string message = null) where T : IComparable<T>
         {
             if (value.CompareTo(limit) <= 0)
-                throw new ArgumentOutOfRangeException(name, value, string.Format("Value must be greater than {0}.", limit));
+                throw new ArgumentOutOfRangeException(name, value, message ?? string.Format("Value must be greater than {0}.", limit));
         }
 
         public static void IsGreaterThanOrEqual<T>(string name, T value, T limit) where T : IComparable<T>

@@ -31,7 +31,7 @@ namespace ZalneZa.Repository.Common.Exceptions
         /// </summary>
         public RepositoryRegistrationDatabaseException(Type type, ObjectId registrationId, State state)
             : base(type,
-                state == State.DatabaseChanged ? Msg.Post_Event_Database_Connection_Changed : Msg.Post_Event_Repository_Registration_Deleted,
+                state == State.DatabaseChanged ? LogId.RepositoryRegistationDatabaseChanged : LogId.RepositoryRegistationDeleted,
                 GetMessage(state), registrationId)
         {
             RegistrationId = registrationId;

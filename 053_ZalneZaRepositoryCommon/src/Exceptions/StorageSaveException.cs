@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 
 using ZalneZa.Common;
-using ZalneZa.Common.Storage.Resources;
 
 namespace ZalneZa.Repository.Common.Exceptions
 {

@@ -2,7 +2,6 @@ using System;
 using System.Runtime.Serialization;
 
 using ZalneZa.Common;
-using ZalneZa.Common.Security.Resources;
 using ZalneZa.Repository.Resources;
 
 namespace ZalneZa.Repository.Common.Exceptions

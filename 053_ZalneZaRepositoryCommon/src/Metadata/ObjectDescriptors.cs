@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
+using static ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 namespace ZalneZa.Repository.Common.Metadata
 {

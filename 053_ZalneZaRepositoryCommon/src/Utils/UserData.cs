@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using ZalneZa.Common;
 using ZalneZa.Common.Threading;
 using ZalneZa.Common.Utils;
 

@@ -1,6 +1,5 @@
 using System;
 
-using ZalneZa.Common.Serialization;
 
 namespace ZalneZa.Repository.Common.Metadata.Administration
 {

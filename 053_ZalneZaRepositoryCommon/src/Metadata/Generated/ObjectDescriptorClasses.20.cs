@@ -9,16 +9,6 @@ namespace ZalneZa.Repository.Common.Metadata.Generated
         {
             public sealed partial class ReportingReportDependencies : ObjectDependencies
             {
-                public readonly ObjectDependencyDescriptor ReportingSlice;
-                public readonly ObjectDependencyDescriptor ReportingReportVariable;
-                public readonly ObjectDependencyDescriptor ReportingReportPrint;
-                public readonly ObjectDependencyDescriptor ReportingReportScript;
-                public readonly ObjectDependencyDescriptor ReportingReportRolePermission;
-                public readonly ObjectDependencyDescriptor ReportingReportUserPermission;
-                public readonly ObjectDependencyDescriptor ReportingReportRoleSetting;
-                public readonly ObjectDependencyDescriptor ReportingReportUserSetting;
-                public readonly ObjectDependencyDescriptor ReportingBookReportAction;
-                public readonly ObjectDependencyDescriptor ReportingBookReport;
     
                 internal ReportingReportDependencies()
                 {

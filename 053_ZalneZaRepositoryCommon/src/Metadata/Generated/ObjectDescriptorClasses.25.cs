@@ -1,6 +1,5 @@
 using System;
 using ZalneZa.Common;
-using ZalneZa.Repository.Resources.Metadata.Generated;
 
 namespace ZalneZa.Repository.Common.Metadata.Generated {
 	public static partial class ObjectDescriptorClasses{
@@ -580,6 +579,49 @@ namespace ZalneZa.Repository.Common.Metadata.Generated {
 			}
 			public VisualFrameworkUserSettingProperties Properties { get; private set; }
 			public VisualFrameworkUserSettingDependencies Dependencies { get; private set; }
+			public ProjectOrModelUserSetting BaseDescriptor { get { return ObjectDescriptors.ProjectOrModelUserSetting; } }
+
+			protected override bool Equals(ObjectDescriptor other) {
+				if(!object.ReferenceEquals(other , null) && BaseDescriptor.Id.Equals(other.Id)) return true;
+				return base.Equals(other);
+			}
+			internal override void InitializeDependencies() {
+				Dependencies = new VisualFrameworkUserSettingDependencies();
+			}
+
+			protected override ObjectDescriptor GetBaseDescriptor() {
+				return BaseDescriptor;
+			}
+
+			protected override ObjectProperties GetProperties() {
+				return Properties;
+			}
+
+			protected override ObjectDependencies GetDependencies() {
+				return Dependencies;
+			}
+			public sealed class VisualFrameworkUserSettingProperties : ObjectProperties {
+				public readonly PropertyDescriptor IDProjectOrModel;
+				public readonly PropertyDescriptor IDAuthorizationObject;
+				public readonly PropertyDescriptor IDSetting;
+				public readonly PropertyDescriptor Value;
+				public readonly PropertyDescriptor IDProjectContent;
+				public readonly PropertyDescriptor ProjectContentState;
+				public readonly PropertyDescriptor IsProjectContentProtected;
+				internal VisualFrameworkUserSettingProperties(PropertyOwnerDescriptor owner) 
+				: base (owner) {
+					this.IDProjectOrModel = RegisterProperty(new PropertyDescriptor("IDProjectOrModel" , 1 , 1 , false , 0 , true , owner));
+					this.IDAuthorizationObject = RegisterProperty(new PropertyDescriptor("IDAuthorizationObject" , 2 , 2 , true , 0 , true , owner));
+					this.IDSetting = RegisterProperty(new PropertyDescriptor("IDSetting" , 3 , 3 , false , 0 , true , owner));
+					this.Value = RegisterProperty(new PropertyDescriptor("Value" , 4 , 4 , true , 2000 , true , owner));
+					this.IDProjectContent = RegisterProperty(new PropertyDescriptor("IDProjectContent" , 5 , 5 , true , 0 , true , owner));
+					this.ProjectContentState = RegisterProperty(new PropertyDescriptor("ProjectContentState" , 6 , 6 , false , 0 , true , owner));
+					this.IsProjectContentProtected = RegisterProperty(new PropertyDescriptor("IsProjectContentProtected" , 7 , 7 , false , 0 , true , owner));
+				}
+			}
+			public sealed class VisualFrameworkUserSettingDependencies : ObjectDependencies {
+				internal VisualFrameworkUserSettingDependencies() {}
+			}
 		}
 	}
 }

@@ -980,7 +980,6 @@ namespace ZalneZa.Repository.Common.Metadata.Generated
 
             public DashboardCatalogRoleProperties Properties { get; private set; }
             public DashboardCatalogRoleDependencies Dependencies { get; private set; }
-            public ProjectOrModelRole BaseDescriptor { get { return ObjectDescriptors.ProjectOrModelRole; } }
     
             #region Equals functions
 

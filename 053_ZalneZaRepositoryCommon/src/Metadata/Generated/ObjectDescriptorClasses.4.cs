@@ -1,8 +1,5 @@
 using System;
 using System.ServiceModel;
-using ZalneZa.Repository.Common.DataContracts;
-using ZalneZa.Repository.Common.DataContracts.ProjectAndProjectModels;
-using ZalneZa.Common.Enterprise;
 using ZalneZa.Repository.Common.Metadata;
 
 

@@ -7,9 +7,7 @@
 //------------------------------------------------------------------------------
 
 using System;
-using ZalneZa.Repository.Common.Brokers;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Brokers.Generated;
 
 namespace ZalneZa.Repository.Common.Metadata.Generated
 {

@@ -1,4 +1,3 @@
-using ZalneZa.Common.Core;
 
 namespace ZalneZa.Repository.Common.Metadata.Generated
 {

@@ -1,5 +1,4 @@
 using System;
-using ZalneZa.Common.Core;
 
 namespace ZalneZa.Repository.Common.Metadata.Generated
 {

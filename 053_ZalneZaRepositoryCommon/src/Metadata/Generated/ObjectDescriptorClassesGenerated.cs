@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
-using System.ComponentModel;
 
 using System.ServiceModel;
 
@@ -73,7 +72,6 @@ namespace ZalneZa.Repository.Common.Metadata.Generated
 {
     using System;
     using System.Diagnostics.CodeAnalysis;
-    using System.ComponentModel;
 
     using System.ServiceModel;
 
@@ -201,7 +199,6 @@ namespace ZalneZa.Repository.Common.Metadata.Generated
 {
     using System;
     using System.Diagnostics.CodeAnalysis;
-    using System.ComponentModel;
 
     using System.ServiceModel;
 
@@ -300,7 +297,6 @@ namespace ZalneZa.Repository.Common.Metadata.Generated
 {
     using System;
     using System.Diagnostics.CodeAnalysis;
-    using System.ComponentModel;
 
     using System.ServiceModel;
 
@@ -461,7 +457,6 @@ namespace ZalneZa.Repository.Common.Metadata.Generated
 {
     using System;
     using System.Diagnostics.CodeAnalysis;
-    using System.ComponentModel;
 
     using System.ServiceModel;
 
@@ -651,7 +646,6 @@ namespace ZalneZa.Repository.Common.Metadata.Generated
 {
     using System;
     using System.Diagnostics.CodeAnalysis;
-    using System.ComponentModel;
 
     using System.ServiceModel;
 
@@ -753,7 +747,6 @@ namespace ZalneZa.Repository.Common.Metadata.Generated
 {
     using System;
     using System.Diagnostics.CodeAnalysis;
-    using System.ComponentModel;
 
     using System.ServiceModel;
 
@@ -846,7 +839,6 @@ namespace ZalneZa.Repository.Common.Metadata.Generated
 {
     using System;
     using System.Diagnostics.CodeAnalysis;
-    using System.ComponentModel;
 
     using System.ServiceModel;
 
