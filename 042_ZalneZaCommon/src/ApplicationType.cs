@@ -65,6 +65,16 @@ namespace ZalneZa.Common
         /// <summary>
         /// Manager
         /// </summary>
-        Manager
+        Manager,
+
+        /// <summary>
+        /// BI API service
+        /// </summary>
+        BiApi,
+
+        /// <summary>
+        /// Repository service
+        /// </summary>
+        RepositoryService
     }
 }

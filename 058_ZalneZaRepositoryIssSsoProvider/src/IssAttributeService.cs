@@ -4,6 +4,7 @@ namespace ZalneZa.Repository.IssSsoProvider {
 	using System.Linq;
 
 	using ZalneZa.Common.Security.IfsCe;
+	using ZalneZa.Common.Security.Iss;
 	using ZalneZa.Common.Validation;
 	using ZalneZa.Repository.SsoApi;
 

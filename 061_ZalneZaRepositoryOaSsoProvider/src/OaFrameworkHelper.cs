@@ -143,11 +143,11 @@ namespace ZalneZa.Repository.OaSsoProvider {
 		}
 
 		public SsoGroup ToSsoGroup(SearchResult result) {
-			return this.ToSsoMember(result, (p, u, i) => new SsoGroup(SsoProviderDefinitions.Windows, p, u, i)) as SsoGroup;
+			return this.ToSsoMember(result, (p, u, i) => new SsoGroup(SsoProviderDefinitions.OaFramework, p, u, i)) as SsoGroup;
 		}
 
 		public SsoUser ToSsoUser(SearchResult result) {
-			return this.ToSsoMember(result, (p, u, i) => new SsoUser(SsoProviderDefinitions.Windows, p, u, i)) as SsoUser;
+			return this.ToSsoMember(result, (p, u, i) => new SsoUser(SsoProviderDefinitions.OaFramework, p, u, i)) as SsoUser;
 		}
 
 		private DirectoryEntry GetRootEntry() {

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.DirectoryServices;
 using System.DirectoryServices.AccountManagement;
 using ZalneZa.Common;
 using ZalneZa.Common.Extenders;
@@ -49,6 +50,28 @@ namespace ZalneZa.Repository.WindowsSsoProvider
         public ContextOptions Connection { get; set; }
         public string AdminUser { get; set; }
         public string AdminUserPassword { get; set; }
+
+        /// <summary>
+        /// A server part for the directory paths; no setting names one, so the paths go to the domain.
+        /// </summary>
+        public string Domain { get; set; }
+
+        /// <summary>
+        /// The directory binding that the connection options ask for.
+        /// </summary>
+        public AuthenticationTypes AuthenticationType
+        {
+            get
+            {
+                var result = AuthenticationTypes.None;
+                if (Connection.HasFlag(ContextOptions.Negotiate)) result |= AuthenticationTypes.Secure;
+                if (Connection.HasFlag(ContextOptions.SecureSocketLayer)) result |= AuthenticationTypes.SecureSocketsLayer;
+                if (Connection.HasFlag(ContextOptions.Signing)) result |= AuthenticationTypes.Signing;
+                if (Connection.HasFlag(ContextOptions.Sealing)) result |= AuthenticationTypes.Sealing;
+                if (Connection.HasFlag(ContextOptions.ServerBind)) result |= AuthenticationTypes.ServerBind;
+                return result;
+            }
+        }
 
         #endregion
 

@@ -109,6 +109,14 @@ namespace ZalneZa.Common.Extenders
         }
 
         /// <summary>
+        /// The text cut to the first 1000 characters, as much of it as a log entry shows.
+        /// </summary>
+        public static string CutForLogging(this string value)
+        {
+            return value.Cut(1000);
+        }
+
+        /// <summary>
         /// Each value between prefix and suffix, parted by the separator: ("'", "'", ",") gives
         /// 'a','b'.
         /// </summary>
@@ -123,6 +131,14 @@ namespace ZalneZa.Common.Extenders
         public static string ToList(this IEnumerable<string> values, string separator)
         {
             return string.Join(separator, values);
+        }
+
+        /// <summary>
+        /// The text's UTF-16 bytes (the form key strings are kept in) as Base64.
+        /// </summary>
+        public static string ToBase64(this string value)
+        {
+            return Convert.ToBase64String(System.Text.Encoding.Unicode.GetBytes(value));
         }
     }
 }

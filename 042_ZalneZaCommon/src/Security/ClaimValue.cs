@@ -32,6 +32,11 @@ namespace ZalneZa.Common.Security
             Values = values.ToList();
         }
 
+        public ClaimValue(Claim claim, string value)
+            : this(claim, new[] { value })
+        {
+        }
+
         public Claim Claim { get; private set; }
 
         public IList<string> Values { get; private set; }

@@ -51,5 +51,16 @@ namespace ZalneZa.Common.Security
          // innermost first or a stale principal returns.
          return new EasyDispose(() => Thread.CurrentPrincipal = originalPrincipal);
       }
+
+      /// <summary>
+      /// Checks the BI token of a principal against its BI session. How a BI token is issued is
+      /// held by no part of this build, so no token can be proven: every such principal is refused.
+      /// </summary>
+      public static void ValidateBiPrincipal(IEnumerable<ClaimValue> claims)
+      {
+         ArgumentValidator.IsNotNull("claims", claims);
+
+         throw new InvalidOperationException("The BI token of the principal cannot be validated.");
+      }
    }
 }

@@ -31,6 +31,15 @@ namespace ZalneZa.Common.Database.Commands
             return parameter;
         }
 
+        /// <summary>
+        /// Adds a parameter the caller has made for the provider.
+        /// </summary>
+        public DbParameter AddParameter(DbParameter parameter)
+        {
+            _context.AddParameter(parameter);
+            return parameter;
+        }
+
         public void Execute(string connectionString)
         {
             ExecuteNonQuery(connectionString, null, CommandType.Text);

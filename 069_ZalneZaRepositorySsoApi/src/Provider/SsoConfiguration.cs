@@ -378,6 +378,15 @@ namespace ZalneZa.Repository.SsoApi.Provider
 				});
 		}
 
+		/// <summary>
+		/// Registers a configuration property; one whose value is not to be described in plain text
+		/// (noDescribe) is stored encrypted.
+		/// </summary>
+		protected void RegisterProperty(string name, Type type, Func<object> getter, Action<string> setter, bool noDescribe = false)
+		{
+			RegisterProperty(name, type, noDescribe, getter, setter);
+		}
+
 		#endregion
 
 		#region Constants

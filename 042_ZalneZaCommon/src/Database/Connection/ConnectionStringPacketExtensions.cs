@@ -9,5 +9,13 @@ namespace ZalneZa.Common.Database.Connection
         {
             return new ConnectionStringPacket(builder);
         }
+
+        /// <summary>
+        /// Clones the packet; a missing packet stays missing.
+        /// </summary>
+        public static ConnectionStringPacket TryClone(this ConnectionStringPacket packet)
+        {
+            return packet == null ? null : packet.Clone();
+        }
     }
 }

@@ -10,7 +10,6 @@ using System.Data.OleDb;
 using ZalneZa.Repository.SsoApi;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Database.Connection;
-using ZalneZa.Common.Database.Connection.StringKeywords;
 
 namespace ZalneZa.Repository.BpaSsoProvider
 {

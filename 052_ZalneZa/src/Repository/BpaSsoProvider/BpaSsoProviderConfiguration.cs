@@ -27,7 +27,7 @@ namespace ZalneZa.Repository.BpaSsoProvider
             : base(SsoProviderDefinitions.DorverenBpa)
         {
             // A provider value that cannot be parsed falls back to SQL Server.
-            RegisterProperty("DatabaseProvider", typeof(ProviderType), false, () => DatabaseProvider.ToString(), v => DatabaseProvider = v.SafeParse<ProviderType>(ProviderType.Sql));
+            RegisterProperty("DatabaseProvider", typeof(ProviderType), false, () => DatabaseProvider.ToString(), v => DatabaseProvider = v.SafeParse<ProviderType>(ProviderType.SqlServer));
             RegisterProperty("Server", typeof(String), false, () => Server, v => Server = v);
             RegisterProperty("DatabaseName", typeof(String), false, () => DatabaseName, v => DatabaseName = v);
             // The true flag is set only for the two credential properties.
@@ -79,9 +79,9 @@ namespace ZalneZa.Repository.BpaSsoProvider
             {
                 IConnectionStringBuilder builder = null;
 
-                if (DatabaseProvider == ProviderType.Sql)
+                if (DatabaseProvider == ProviderType.SqlServer)
                 {
-                    builder = DataSourceType.Zalneza.GetSqlConnectionStringBuilder();
+                    builder = ConnectionStrings.GetConnectionStringBuilder(ProviderType.SqlServer, DataSourceType.OleDb);
 
                     var connectionStringBuilder = builder as ISqlConnectionStringBuilder;
                     connectionStringBuilder.InitialCatalog = this.DatabaseName;
@@ -93,7 +93,7 @@ namespace ZalneZa.Repository.BpaSsoProvider
                 }
                 else if (DatabaseProvider == ProviderType.Oracle)
                 {
-                    builder = DataSourceType.Zalneza.GetOracleConnectionStringBuilder();
+                    builder = ConnectionStrings.GetConnectionStringBuilder(ProviderType.Oracle, DataSourceType.OleDb);
                 }
                 else
                 {
@@ -137,7 +137,7 @@ namespace ZalneZa.Repository.BpaSsoProvider
                 }
                 if (restData.Length > 1)
                 {
-                    this.DatabaseProvider = ProviderType.Sql;
+                    this.DatabaseProvider = ProviderType.SqlServer;
                     var driver = Cryptography.Decrypt(restData[1]);
                     // Any driver name other than one containing the Oracle provider is read as SQL
                     // Server.
@@ -177,7 +177,7 @@ namespace ZalneZa.Repository.BpaSsoProvider
             configBuilder.Append(Cryptography.Encrypt(Server));
             configBuilder.Append(Delimiter);
             configBuilder.Append(CodeVersion);
-            configBuilder.Append(Cryptography.Encrypt(DataSourceType.Zalneza.GetProviderDriverName(DatabaseProvider)));
+            configBuilder.Append(Cryptography.Encrypt(ConnectionStrings.GetProviderDriverName(DataSourceType.OleDb, DatabaseProvider, false)));
             configBuilder.Append(Delimiter);
             configBuilder.Append(CodeVersion);
             configBuilder.Append(Cryptography.Encrypt(DatabaseName));

@@ -6,7 +6,7 @@ namespace ZalneZa.Repository.BpaSsoProvider
     /// <summary>
     /// Entry point through which the host creates this provider.
     /// </summary>
-    internal sealed class SsoProviderFactory : BI.Repository.SsoApi.Provider.SsoProviderFactory
+    internal sealed class SsoProviderFactory : ZalneZa.Repository.SsoApi.Provider.SsoProviderFactory
     {
         public override ISsoProvider Create()
         {

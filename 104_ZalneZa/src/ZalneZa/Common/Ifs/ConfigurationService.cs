@@ -2,7 +2,7 @@ using System;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 
-namespace ZalneZa.Common.Ifs {
+namespace ZalneZa.Common.Security.Ifs {
 
     public class ConfigurationService : ConfigurationServiceClient, IDisposable {
 

@@ -4,7 +4,7 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.Diagnostics;
 
-namespace ZalneZa.Common.Ifs {
+namespace ZalneZa.Common.Security.Ifs {
 
     [GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [DebuggerStepThrough()]

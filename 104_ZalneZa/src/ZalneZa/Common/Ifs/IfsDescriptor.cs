@@ -1,4 +1,4 @@
-namespace ZalneZa.Common.Ifs
+namespace ZalneZa.Common.Security.Ifs
 {
     using System;
 

@@ -8,7 +8,7 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.Xml;
 
-namespace ZalneZa.Common.Ifs
+namespace ZalneZa.Common.Security.Ifs
 {
     /// <summary>
     /// Builds WCF clients for the identity service; the settable factories replace direct
