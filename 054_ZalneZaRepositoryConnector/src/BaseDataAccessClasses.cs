@@ -12,6 +12,8 @@ namespace ZalneZa.Repository.Connector
   using ZalneZa.Repository.Common.Metadata;
   using ZalneZa.Repository.Common.Metadata.Administration;
   using ZalneZa.Repository.Contracts.DataContracts;
+  using CompatibilityErrorType = ZalneZa.Repository.Common.Metadata.Administration.CompatibilityErrorType;
+  using ObjectDescriptor = ZalneZa.Repository.Common.Metadata.ObjectDescriptor;
 
   /// <summary>
   /// Contract for one repository connection, covering transactions, permission reads,

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using ZalneZa.Common;
-using ZalneZa.Common.Log;
 using ZalneZa.Common.Database;
 
 namespace ZalneZa.Repository.Connector

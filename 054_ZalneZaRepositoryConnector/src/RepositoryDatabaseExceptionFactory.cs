@@ -80,19 +80,19 @@ namespace ZalneZa.Repository.Connector
                     if (exceptionCode == UniqueContraintViolationExceptionCode)
                     {
                         // Check unique constrain violation.
-                        exceptionType = RepositoryDatabaseExceptionType.DuplicateRow;
+                        exceptionType = RepositoryDatabaseExceptionType.ObjectIdExisting;
                     }
                     else if (exceptionCode == ForeignKeyViolationExceptionCode)
                     {
                         // Check foreign key violation
                         var customErrors = (from i in errors where i.isCustom select (RepositoryDatabaseExceptionType)i.xml.ErrorCode).ToList();
-                        if (customErrors.Contains(RepositoryDatabaseExceptionType.CannotDeleteInfoElement_Reference))  // Info element config is deleted by the database.
+                        if (customErrors.Contains(RepositoryDatabaseExceptionType.CheckinErrorDeletedObjectHasStillReference))  // Info element config is deleted by the database.
                         {
-                            exceptionType = RepositoryDatabaseExceptionType.CannotDeleteInfoElement_Reference;
+                            exceptionType = RepositoryDatabaseExceptionType.CheckinErrorDeletedObjectHasStillReference;
                         }
                         else if (IsCheckinOperation(exception))
                         {
-                            exceptionType = RepositoryDatabaseExceptionType.CannotDeleteInfoElement_Reference;
+                            exceptionType = RepositoryDatabaseExceptionType.CheckinErrorDeletedObjectHasStillReference;
                         }
                     }
                 }

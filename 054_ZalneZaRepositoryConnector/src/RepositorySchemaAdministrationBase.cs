@@ -101,12 +101,12 @@ namespace ZalneZa.Repository.Connector
 
                 if (currentSchemaVersion == requiredSchemaVersion)
                 {
-                    throw new DatabaseSchemaUpdateException(this.GetType(), SchemaUpdateErrorType.UpdateNotRequired, currentSchemaVersion, requiredSchemaVersion);
+                    throw new DatabaseSchemaUpdateException(this.GetType(), SchemaUpdateErrorType.SameSchema, currentSchemaVersion, requiredSchemaVersion);
                 }
 
                 if (currentSchemaVersion > requiredSchemaVersion)
                 {
-                    throw new DatabaseSchemaUpdateException(this.GetType(), SchemaUpdateErrorType.UpdateNotPossible, currentSchemaVersion, requiredSchemaVersion);
+                    throw new DatabaseSchemaUpdateException(this.GetType(), SchemaUpdateErrorType.CurrentSchemaIsNewer, currentSchemaVersion, requiredSchemaVersion);
                 }
 
                 // This runs outside the try below, so a version mismatch surfaces with its own
@@ -126,7 +126,7 @@ namespace ZalneZa.Repository.Connector
                 {
                     // Every execution failure, including validation errors from ExecuteScript, is
                     // reported as ScriptExecutionFailed with the original exception kept inside.
-                    throw new DatabaseSchemaUpdateException(this.GetType(), ex, SchemaUpdateErrorType.ScriptExecutionFailed, currentSchemaVersion, requiredSchemaVersion);
+                    throw new DatabaseSchemaUpdateException(this.GetType(), ex, SchemaUpdateErrorType.UpdateFailed, currentSchemaVersion, requiredSchemaVersion);
                 }
             }
         }
@@ -369,7 +369,7 @@ namespace ZalneZa.Repository.Connector
             if (string.IsNullOrEmpty(updateVersion))
             {
                 throw new DatabaseSchemaUpdateException(this.GetType(),
-                    SchemaUpdateErrorType.CouldNotReadUpdateScriptVersion,
+                    SchemaUpdateErrorType.InvalidScriptFileVersion,
                     currentSchemaVersion,
                     requiredSchemaVersion);
             }
@@ -379,7 +379,7 @@ namespace ZalneZa.Repository.Connector
             if (!regex.IsMatch(updateVersion))
             {
                 throw new DatabaseSchemaUpdateException(this.GetType(),
-                   SchemaUpdateErrorType.CouldNotReadUpdateScriptVersion,
+                   SchemaUpdateErrorType.InvalidScriptFileVersion,
                    currentSchemaVersion,
                    requiredSchemaVersion);
             }
@@ -387,7 +387,7 @@ namespace ZalneZa.Repository.Connector
             if (requiredSchemaVersion != new DatabaseVersion(updateVersion))
             {
                 throw new DatabaseSchemaUpdateException(this.GetType(),
-                    SchemaUpdateErrorType.CouldNotReadUpdateScriptVersion,
+                    SchemaUpdateErrorType.InvalidScriptFileVersion,
                     currentSchemaVersion,
                     requiredSchemaVersion);
             }

@@ -48,12 +48,12 @@ namespace ZalneZa.Repository.Connector
             /// <summary>
             /// Default loading type
             /// </summary>
-            public static readonly DataLoadingType LoadingType = DataLoadingType.Shallow;
+            public static readonly DataLoadingType LoadingType = DataLoadingType.NotLazyOnly;
 
             /// <summary>
             /// Default return type
             /// </summary>
-            public static readonly DataReturnType ReturnType = DataReturnType.List;
+            public static readonly DataReturnType ReturnType = DataReturnType.Public;
 
             /// <summary>
             /// Defautl lazy load flag

@@ -16,7 +16,7 @@ namespace ZalneZa.Repository.Contracts
         /// </summary>
         /// <param name="repositoryId">The repository id.</param>
         /// <returns>A RepositoryRegistrationAdminInfo.</returns>
-        RepositoryRegistrationAdminInfo GetRegistration(BI.Common.ObjectId repositoryId);
+        RepositoryRegistrationAdminInfo GetRegistration(ZalneZa.Common.ObjectId repositoryId);
 
         /// <summary>
         /// Connects the repository.
@@ -29,6 +29,6 @@ namespace ZalneZa.Repository.Contracts
         /// Disconnects the repository.
         /// </summary>
         /// <param name="registrationId">The registration id.</param>
-        void DisconnectRepository(BI.Common.ObjectId registrationId);
+        void DisconnectRepository(ZalneZa.Common.ObjectId registrationId);
     }
 }

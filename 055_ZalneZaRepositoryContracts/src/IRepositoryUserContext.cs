@@ -25,7 +25,7 @@ namespace ZalneZa.Repository.Contracts
         /// <value>
         /// The current transaction.
         /// </value>
-        BI.Common.ObjectId CurrentTransaction { get; set; }
+        ZalneZa.Common.ObjectId CurrentTransaction { get; set; }
 
         /// <summary>
         /// Gets a value indicating whether this instance has user available.

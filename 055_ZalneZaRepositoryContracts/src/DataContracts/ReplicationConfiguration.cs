@@ -6,7 +6,6 @@ namespace ZalneZa.Repository.Contracts.DataContracts
 	using System.Runtime.Serialization;
 
 	using ZalneZa.Common;
-	using ZalneZa.Repository.Common;
 	using ZalneZa.Repository.Common.Metadata;
 	using ZalneZa.Repository.Common.Replication;
 
