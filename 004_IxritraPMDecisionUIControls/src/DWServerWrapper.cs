@@ -7,7 +7,6 @@ using System.Net;
 using Ixritra.PM.Diagnostics;
 using System.Data;
 using Ixritra.PM.Web.Services;
-using AuthService1.Services.Framework;
 using System.Web.Services.Protocols;
 using System.Web.Services;
 using System.Net.Sockets;

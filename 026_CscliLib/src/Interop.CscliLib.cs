@@ -330,6 +330,43 @@ namespace CscliLib {
     [ComImport()]
     public class CSCliClass : _DCSCli, CSCli, _DCSCliEvents_Event {
         
+        public virtual extern event _DCSCliEvents_ContinueRequestEventHandler ContinueRequest;
+        
+        public virtual extern event _DCSCliEvents_ResponseCompleteEventHandler ResponseComplete;
+        
+        public virtual extern event _DCSCliEvents_OpenCompleteEventHandler OpenComplete;
+        
+        public virtual extern event _DCSCliEvents_TransferCompleteEventHandler TransferComplete;
+        
+        // The control's properties; their DispIds are assigned here in this order (no type library is at hand).
+        [DispId(1)]
+        public virtual extern short SubSystem { [DispId(1)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(1)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(2)]
+        public virtual extern string ServerName { [DispId(2)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(2)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(3)]
+        public virtual extern string PipePort { [DispId(3)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(4)]
+        public virtual extern string Engine { [DispId(4)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(4)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(5)]
+        public virtual extern short LogLevel { [DispId(5)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(5)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(6)]
+        public virtual extern bool Synchronous { [DispId(6)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(6)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(7)]
+        public virtual extern string RequestBuffer { [DispId(7)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(7)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(8)]
+        public virtual extern bool RequestIsComplete { [DispId(8)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(8)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(9)]
+        public virtual extern string ResponseBuffer { [DispId(9)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(9)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+
         /// <summary>
         /// DispIds must match the control's type library. A wrong or reordered DispId calls a
         /// different method or fails at run time.
@@ -388,6 +425,35 @@ namespace CscliLib {
     [ComImport()]
     public interface _DCSCli {
         
+        // Keep these DispIds identical to those on CSCliClass.
+        [DispId(1)]
+        short SubSystem { [DispId(1)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(1)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(2)]
+        string ServerName { [DispId(2)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(2)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(3)]
+        string PipePort { [DispId(3)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(3)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(4)]
+        string Engine { [DispId(4)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(4)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(5)]
+        short LogLevel { [DispId(5)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(5)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(6)]
+        bool Synchronous { [DispId(6)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(6)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(7)]
+        string RequestBuffer { [DispId(7)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(7)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(8)]
+        bool RequestIsComplete { [DispId(8)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(8)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+        [DispId(9)]
+        string ResponseBuffer { [DispId(9)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; [DispId(9)] [MethodImplAttribute(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] set; }
+        
+
         /// <summary>
         /// Keep these DispIds identical to those on CSCliClass.
         /// </summary>

@@ -117,7 +117,7 @@ namespace Ixritra.PM.Olap
                 i++;
                 // iPowBase is 36^(iBase-1), and i counts digits. The loop stops at the first i
                 // where 36^i > value, so 36 needs i = 2.
-                iPowBase = Convert.ToInt32(Math.Pow(_validCharacterCount, iBase - 1));
+                iPowBase = Convert.ToInt32(System.Math.Pow(_validCharacterCount, iBase - 1));
 
                 // Get a new value for iBase. Record it here because it is compared
                 // below.
@@ -135,7 +135,7 @@ namespace Ixritra.PM.Olap
             {
                 // This block sets up the index for the _validCharacters as well as updating
                 // the value, so that the next digit can be evaluated, pow^j = base ^ i
-                int newIPowBase = Convert.ToInt32(Math.Pow(_validCharacterCount, j - 1));
+                int newIPowBase = Convert.ToInt32(System.Math.Pow(_validCharacterCount, j - 1));
                 // Integer division takes the current leading digit. Its range is 0 to 35 because
                 // the remaining value is below 36^j.
                 int digit = value / newIPowBase;

@@ -26,6 +26,8 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Resources;
 
 using IDbTransaction = ZalneZa.Repository.Connector.IDbTransaction;
+using CompatibilityErrorType = ZalneZa.Repository.Common.Metadata.Administration.CompatibilityErrorType;
+using ObjectDescriptor = ZalneZa.Repository.Common.Metadata.ObjectDescriptor;
 
 namespace ZalneZa.Repository.PostgreSql
 {
@@ -44,7 +46,15 @@ namespace ZalneZa.Repository.PostgreSql
         /// Inizializza una nuova istanza della classe
         /// </summary>
         public PostgreSqlConnector(string connectionString, bool keepSingleConnection, ITransactionProvider transactionProvider)
-            : base(connectionString, ProviderType.PostgreSQL, keepSingleConnection, transactionProvider)
+            : base(connectionString, ProviderType.PostgreSql, keepSingleConnection, transactionProvider)
+        {
+        }
+
+        /// <summary>
+        /// A connector without a transaction provider, as the schema administration uses it.
+        /// </summary>
+        public PostgreSqlConnector(string connectionString, bool keepSingleConnection)
+            : this(connectionString, keepSingleConnection, null)
         {
         }
 
@@ -1064,7 +1074,7 @@ namespace ZalneZa.Repository.PostgreSql
 
             // A missing table (42P01) returns the same timeout so the caller may retry with it;
             // every other code produces an exception through totThrow and a null result.
-            switch (((NpgsqlException)exception).Code)
+            switch ((exception as PostgresException)?.SqlState)
             {
                 // 42P01: UNDEFINED_TABLE, wir erkennen auch Fehler die bereits zur Reference-Zeit auftreten (v.a. im Falle von Selects)
                 case "42P01":
@@ -1332,7 +1342,7 @@ namespace ZalneZa.Repository.PostgreSql
         /// <returns></returns>
         private Exception HandleInitException(NpgsqlException ex)
         {
-            switch (ex.Code)
+            switch ((ex as PostgresException)?.SqlState ?? "")
             {
                 // Im Zuge einer Initialisierung aber noch nicht connected: Warten
                 case "":

@@ -81,7 +81,7 @@ namespace ZalneZa.Repository.PostgreSql
             }
             catch (NpgsqlException ex)
             {
-                if (ex.Code == "23505")
+                if ((ex as PostgresException)?.SqlState == "23505")
                 {
                     wasUniqueConstraintExThrown = true;
                     return 0;

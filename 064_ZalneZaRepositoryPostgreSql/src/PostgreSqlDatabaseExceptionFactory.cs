@@ -55,14 +55,16 @@ namespace ZalneZa.Repository.PostgreSql
 
         protected override bool IsCheckinOperation(DbException exception)
         {
-            var ex = (NpgsqlException)exception;
+            var ex = exception as PostgresException;
             var function = string.Empty;
+            if (ex == null) { return false; }
 
             // For a call such as "select * from si_checkin(...)" the function name is the text
             // between the prefix and the first '(', giving "si_checkin".
-            if (ex.ErrorSql.StartsWith(ErrorSqlStart, StringComparison.InvariantCultureIgnoreCase))
+            var errorSql = ex.Statement?.SQL ?? string.Empty;
+            if (errorSql.StartsWith(ErrorSqlStart, StringComparison.InvariantCultureIgnoreCase))
             {
-                var func = ex.ErrorSql;
+                var func = errorSql;
                 func = func.Substring(ErrorSqlStart.Length);
                 var p = func.IndexOf('(');
 
@@ -81,18 +83,19 @@ namespace ZalneZa.Repository.PostgreSql
 
         protected override string GetExceptionCode(DbException e)
         {
-            return (e as NpgsqlException).Code;
+            return (e as PostgresException)?.SqlState ?? string.Empty;
         }
 
         protected override IEnumerable<ErroInfo> GetErrors(DbException e)
         {
-            var ex = e as NpgsqlException;
-
-            if (ex != null)
+            // Npgsql 4 reports one server error a PostgresException; any other NpgsqlException (no
+            // connection) is one error without a code.
+            var pg = e as PostgresException;
+            if (pg != null)
             {
-                return ex.Errors.Cast<NpgsqlError>().Select(error => new ErroInfo(error.Code, error.Message, error.Routine, Convert.ToInt32(error.Line)));
+                return new[] { new ErroInfo(pg.SqlState, pg.MessageText, pg.Routine, Convert.ToInt32(pg.Line)) };
             }
-            return null;
+            return e is NpgsqlException ? new[] { new ErroInfo(string.Empty, e.Message, null, 0) } : null;
         }
 
     }

@@ -157,12 +157,12 @@ namespace Ixritra.PM.Planning
 				for (int subCounter = 0; subCounter < responseRequest.Items.Length; subCounter++)
 				{					
 					// if this is a request error -- count the misses
-					if (responseRequest.Items[subCounter] is ErrorType)
+					if (responseRequest.Items[subCounter] is Alea.ErrorType)
 					{
 						NumErrors++;
 						if (errorMessage == String.Empty)
 						{
-							ErrorType err = (ErrorType)responseRequest.Items[subCounter];
+							Alea.ErrorType err = (Alea.ErrorType)responseRequest.Items[subCounter];
 							errorMessage = "Error saving value.  ErrorID=" + err.ErrorID;
 						}
 					}

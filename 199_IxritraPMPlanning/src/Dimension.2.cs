@@ -3,6 +3,8 @@ using System.Data.OleDb;
 using System.Runtime.InteropServices;
 namespace Ixritra.PM.Planning
 {
+	// An older copy of the internal Dimension stays out of the build; the built copy stands in Dimension.cs.
+#if OLDER_DIMENSION_COPY
 	/// <summary>
 	/// Base description of a model dimension: id, type code, name, shape, backing table and column,
 	/// plus the connection and schema used to query it.
@@ -83,6 +85,8 @@ namespace Ixritra.PM.Planning
 			}
 		}
 	}
+
+#endif
 
 	//constants for the dimension types
 	public struct DimensionTypeValues

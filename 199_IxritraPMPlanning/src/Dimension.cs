@@ -49,6 +49,12 @@ namespace Ixritra.PM.Planning
 			_connection = connection;
 		}
 
+		// The system-table column names the dimension queries use.
+		protected const string MEM_ID = TableColumnName.MemberId;
+		protected const string MEM_PID = TableColumnName.MemberParentId;
+		protected const string SET_ID = TableColumnName.SetId;
+		protected const string SET_ORDER = TableColumnName.SetOrder;
+
 		#region Properties
 
 		private int _dimId;

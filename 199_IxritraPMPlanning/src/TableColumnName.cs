@@ -2,7 +2,6 @@ using Ixritra.PM.Planning.Alea;
 using System.Data.OleDb;
 using Microsoft.AnalysisServices.AdomdClient;
 using Ixritra.PM.Planning;
-using Ixritra.PM.Common;
 using System.Resources;
 
 namespace Ixritra.PM.Planning

@@ -37,7 +37,8 @@ namespace Microsoft.SharePoint.Administration
 
         public Hashtable Properties { get; } = new Hashtable();
         public SPFeatureDefinitionCollection FeatureDefinitions { get; } = new SPFeatureDefinitionCollection();
-        public List<SPSolution> Solutions { get; } = new List<SPSolution>();
+        public SPSolutionCollection Solutions { get; } = new SPSolutionCollection();
+        public SPServiceCollection Services { get; } = new SPServiceCollection();
         public List<SPWebApplication> WebApplications { get; } = new List<SPWebApplication>();
         internal List<SPSite> AllSites { get; } = new List<SPSite>();
 
@@ -64,6 +65,9 @@ namespace Microsoft.SharePoint.Administration
         public SPFarm Farm => SPFarm.Local;
         public Hashtable Properties { get; } = new Hashtable();
         public SPSiteCollection Sites { get; private set; }
+        public bool UseClaimsAuthentication { get; set; }
+        /// <summary>True for Central Administration's web application, which SPWebService.AdministrationService lists.</summary>
+        public bool IsAdministrationWebApplication { get; set; }
 
         public static SPWebApplication Lookup(Uri requestUri)
         {
@@ -88,6 +92,11 @@ namespace Microsoft.SharePoint.Administration
         private IEnumerable<SPSite> Sites => SPFarm.Local.AllSites.Where(s => s.WebApplication == webApplication);
 
         public int Count => Sites.Count();
+
+        /// <summary>The site collection at the URL, absolute or relative to the web application.</summary>
+        public SPSite this[string url] =>
+            Sites.FirstOrDefault(s => s.Url.Equals(new Uri(webApplication.Url, url).ToString().TrimEnd('/'), StringComparison.OrdinalIgnoreCase))
+            ?? throw new ArgumentException("No site collection is at " + url + ".");
 
         /// <summary>Creates a site collection at the server-relative URL, with the owner as its site administrator.</summary>
         public SPSite Add(string siteUrl, string ownerLogin, string ownerEmail)
@@ -129,5 +138,46 @@ namespace Microsoft.SharePoint.Administration
         public Guid SolutionId { get; private set; }
         public SPSolutionDeploymentState DeploymentState { get; set; }
         public List<SPWebApplication> DeployedWebApplications { get; } = new List<SPWebApplication>();
+        public Guid Id => SolutionId;
+        public bool Added { get; internal set; }
+        public bool Deployed => DeploymentState != SPSolutionDeploymentState.NotDeployed;
+        /// <summary>Deploy and retract run at once here, so no timer job is ever pending.</summary>
+        public bool JobExists => false;
+        public bool ContainsWebApplicationResource { get; set; }
+
+        /// <summary>Replaces the deployed package with the one at the path; the deployment stays as it is.</summary>
+        public void Upgrade(string wspPath)
+        {
+            if (!System.IO.File.Exists(wspPath))
+            {
+                throw new System.IO.FileNotFoundException("The solution file was not found.", wspPath);
+            }
+        }
+
+        public void Deploy(DateTime jobTime, bool globalInstallWPPackDlls, bool force)
+        {
+            DeploymentState = SPSolutionDeploymentState.GloballyDeployed;
+        }
+
+        public void Deploy(DateTime jobTime, bool globalInstallWPPackDlls, ICollection<SPWebApplication> webApplications, bool force)
+        {
+            DeployedWebApplications.AddRange(webApplications.Where(w => w != null && !DeployedWebApplications.Contains(w)));
+            DeploymentState = SPSolutionDeploymentState.WebApplicationDeployed;
+        }
+
+        public void Retract(DateTime jobTime)
+        {
+            DeployedWebApplications.Clear();
+            DeploymentState = SPSolutionDeploymentState.NotDeployed;
+        }
+
+        public void Retract(DateTime jobTime, ICollection<SPWebApplication> webApplications)
+        {
+            DeployedWebApplications.RemoveAll(webApplications.Contains);
+            if (DeployedWebApplications.Count == 0)
+            {
+                DeploymentState = SPSolutionDeploymentState.NotDeployed;
+            }
+        }
     }
 }

@@ -162,6 +162,7 @@ namespace Microsoft.SharePoint
         public SPEventReceiverDefinitionCollection EventReceivers { get; } = new SPEventReceiverDefinitionCollection();
         public bool Hidden { get; set; }
         public bool NoCrawl { get; set; }
+        public bool IsApplicationList { get; set; }
         public int ReadSecurity { get; set; } = 1;
         public int WriteSecurity { get; set; } = 1;
         public bool AllowEveryoneViewItems { get; set; }
@@ -277,6 +278,7 @@ namespace Microsoft.SharePoint
         public int ID { get; internal set; }
         public Guid UniqueId => (Guid)values["UniqueId"];
         public string Name => Title;
+        public string DisplayName => File != null ? File.Name : Title;
         public string Title => Convert.ToString(values.TryGetValue("Title", out object title) ? title : null);
         public SPFile File { get; internal set; }
         public SPFolder Folder { get; internal set; }

@@ -117,4 +117,12 @@ namespace Microsoft.SharePoint.Utilities
             return HttpUtility.HtmlEncode(keyOrValueToEncode);
         }
     }
+
+    public static class SPEncode
+    {
+        public static string HtmlEncode(string keyOrValueToEncode)
+        {
+            return HttpUtility.HtmlEncode(keyOrValueToEncode);
+        }
+    }
 }

@@ -2,6 +2,9 @@ using System.IO;
 using ZalneZa.Common.Console.Arguments.Database;
 using ZalneZa.Common.Console.ConsoleTools;
 using ZalneZa.Common.Database;
+using ZalneZa.Common.Database.Common;
+using ZalneZa.Common.Database.Connection;
+using ZalneZa.Common.Database.Schema;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -148,6 +151,34 @@ namespace ZalneZa.Common.Console.Tests
             output = Run(out result, "--job=database", "--db-server=srv");
             Assert.Equal(FailureResult.Value, result.ErrorLevel);
             Assert.Contains("Database provider not specified", output);
+        }
+    
+        [Fact]
+        public void CreateDatabaseJobMakesTheDatabaseItsOwnerAndSchemaOnPostgreSqlAndTheDropDescriptorRemovesThem()
+        {
+            var name = "zz_cdb_" + System.Guid.NewGuid().ToString("N").Substring(0, 8);
+            JobResult result;
+            var output = Run(out result, "--job=create-database", "--db-provider=postgres", "--db-server=localhost",
+                "--db-system-user-name=suite", "--db-system-user-password=suite",
+                "--db-schema-user-name=" + name, "--db-schema-user-password=Owner pw1", "--db-database-name=" + name);
+            Assert.True(SuccessResult.Value == result.ErrorLevel, output);
+
+            var builder = ConnectionStrings.GetPostgreConnectionStringBuilder();
+            builder.DataSource.Host = "localhost";
+            builder.Database = "suite";
+            builder.UserId = "suite";
+            builder.Password = "suite";
+            var manager = (IPostgreSqlManager)DatabaseAccessFactory.GetByProviderType(ProviderType.PostgreSql).GetDatabaseManager(builder.GetFull());
+            Assert.Equal(name, manager.GetDatabaseOwner(name));
+            // The schema initializer ran as the new owner, with the password it was given.
+            builder.Database = name;
+            builder.UserId = name;
+            builder.Password = "Owner pw1";
+            Assert.Contains("items", DatabaseAccessFactory.GetByProviderType(ProviderType.PostgreSql).GetDatabaseManager(builder.GetFull()).GetTables());
+
+            CreateDatabaseJob.Created.ToDropDatabaseDescriptor().ToDatabaseCleaner().Drop();
+            Assert.False(manager.DoesDatabaseExist(name));
+            Assert.False(manager.DoesRoleExists(name));
         }
     }
 }

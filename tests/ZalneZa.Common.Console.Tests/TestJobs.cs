@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using ZalneZa.Common.Console.Arguments;
 using ZalneZa.Common.Console.Common.Database;
 using ZalneZa.Common.Console.ConsoleTools;
+using ZalneZa.Common.Database.Schema;
 
 namespace ZalneZa.Common.Console.Tests
 {
@@ -108,6 +109,43 @@ namespace ZalneZa.Common.Console.Tests
 
         protected override void DoExecute()
         {
+            Result = new SuccessResult();
+        }
+    }
+
+    /// <summary> Creates a database, its owner and its schema from the job's arguments, as the repository create job does. </summary>
+    public class CreateDatabaseJob : Job
+    {
+        public static readonly JobId ID = JobId.Create("create-database");
+
+        internal static CreateDatabaseDescriptor Created;
+
+        private readonly DatabaseArgumentsAdjuster _argumentsAdjuster;
+
+        public CreateDatabaseJob()
+        {
+            _argumentsAdjuster = new DatabaseArgumentsAdjuster(this, new[] { DbProviderFixture.Shared.SchemaAndSystemUsers });
+        }
+
+        protected override void FillArguments(IArgumentCollection mandatoryArgs, IArgumentCollection optionalArgs)
+        {
+            _argumentsAdjuster.FillArguments(mandatoryArgs, optionalArgs);
+            optionalArgs.Add(Arguments.Database.DbDatabaseNameArg.ID);
+            optionalArgs.Add(Arguments.Database.DbCreateModeArg.ID);
+        }
+
+        protected override void AdjustArguments(IArgumentLister argumentRegistry, IArgumentCollection mandatoryArgs, IArgumentCollection optionalArgs)
+        {
+            _argumentsAdjuster.AdjustArguments(argumentRegistry, mandatoryArgs, optionalArgs);
+        }
+
+        protected override void DoExecute()
+        {
+            var descriptor = new CreateDatabaseDescriptorFactory(this).Execute<CreateDatabaseDescriptorFactory>().Descriptor;
+            var creator = descriptor.ToDatabaseCreator();
+            creator.SetSchemaInitializer(manager => manager.ExecuteNonQuery("create table items (id int)"));
+            creator.Create();
+            Created = descriptor;
             Result = new SuccessResult();
         }
     }

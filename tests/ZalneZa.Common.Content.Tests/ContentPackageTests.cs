@@ -34,10 +34,11 @@ namespace ZalneZa.Common.Content.Tests
             return application;
         }
 
-        private string SaveApplicationWithOlapContent()
+        private string SaveApplicationWithOlapContent(ContentIdentity identity = null)
         {
             var factory = new ContentPackageFactory();
             var application = NewApplication(factory);
+            application.Identity = identity;
             factory.CreatePackage(application, ContentPackageType.Olap).Save(File("cube.app_olap"));
             application.Packages.Add(ContentPackageType.Olap, File("cube.app_olap"));
             application.Save(File("sales.biapplication"));
@@ -104,6 +105,27 @@ namespace ZalneZa.Common.Content.Tests
             bytes[manifestStart + 20] ^= 0xFF;
             System.IO.File.WriteAllBytes(path, bytes);
             Assert.Throws<PackageManifestException>(() => new ApplicationPackage().Load(path));
+        }
+
+        [Fact]
+        public void SignedPackageIsVerifiedOnLoadAndATamperedOneRefused()
+        {
+            var identity = ContentIdentity.Create("sales-content", "Sales Ltd");
+            identity.Save(File("sales.cid"));
+            var saved = new ContentIdentity();
+            saved.Load(File("sales.cid"));
+            var path = SaveApplicationWithOlapContent(saved);
+
+            var loaded = new ApplicationPackage();
+            loaded.Load(path);
+            Assert.Equal("sales-content", loaded.Identity.Identity);
+            Assert.Equal("Sales Ltd", loaded.Identity.Issuer);
+
+            var bytes = System.IO.File.ReadAllBytes(path);
+            bytes[bytes.Length - 1] ^= 0xFF;
+            System.IO.File.WriteAllBytes(path, bytes);
+            var tampered = Assert.Throws<ContentIdentityVerificationException>(() => new ApplicationPackage().Load(path));
+            Assert.Contains("tampered", tampered.Message);
         }
 
         [Fact]

@@ -99,8 +99,8 @@ namespace ZalneZa.Database.PostgreSql.Tests
         }
 
         /// <summary>
-        /// The manager's own create and drop calls; the descriptor-driven creator and cleaner need
-        /// the left-out cryptography and are not reached here.
+        /// The manager's own create and drop calls; the descriptor-driven creator and cleaner are
+        /// run by the create-database job test in ZalneZa.Common.Console.Tests.
         /// </summary>
         [Fact]
         public void SchemaManagerCreatesOwnsAndDropsADatabase()

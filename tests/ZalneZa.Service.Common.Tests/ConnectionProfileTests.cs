@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 using ZalneZa.Common.Security;
 using ZalneZa.Service.Common.Exceptions;
@@ -47,6 +48,37 @@ namespace ZalneZa.Service.Common.Tests
             Assert.Equal("Profile with name 'PRODUCTION' already exists.", error.Message);
             Assert.Equal(1, profiles.Count);
             Assert.Equal("farm-key", profiles["production"].SecurityKeys.AccessKey);
+        }
+
+        [Fact]
+        public void SavedFarmAndCloudProfilesKeepTheirSecretsEncryptedAndLoadAgain()
+        {
+            var file = Path.GetTempFileName();
+            try
+            {
+                var farms = new FarmConnectionProfiles();
+                farms.Add(Farm("Production", new[] { new ConfigurationService("config.farm.example", 8100) }, new SecurityKeys("farm-key", "farm-secret")));
+                farms.Save(file);
+                Assert.DoesNotContain("farm-secret", File.ReadAllText(file, Encoding.Unicode));
+                var loadedFarms = new FarmConnectionProfiles();
+                loadedFarms.Load(file);
+                Assert.Equal("farm-secret", loadedFarms["Production"].SecurityKeys.SecretKey);
+                Assert.Equal(8100, loadedFarms["Production"].ConfigurationServices.Single().Port);
+
+                var clouds = new CloudConnectionProfiles();
+                clouds.Add(new CloudConnectionProfile("Cloud", "BI Client", ZalneZa.Common.Tenant.Create("ACME_PRD"), "https://gateway.example/ACME_PRD/", "client", "client-secret",
+                    "https://sso.example/as/authorization.oauth2", "https://sso.example/as/token.oauth2", "https://sso.example/as/revoke_token.oauth2", "https://localhost/callback"));
+                clouds.Save(file);
+                Assert.DoesNotContain("client-secret", File.ReadAllText(file, Encoding.Unicode));
+                var loadedClouds = new CloudConnectionProfiles();
+                loadedClouds.Load(file);
+                Assert.Equal("client-secret", loadedClouds["Cloud"].ClientSecret);
+                Assert.Equal("ACME_PRD", loadedClouds["Cloud"].Tenant.Name);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
         }
 
         private static Stream Json(string text)

@@ -203,7 +203,7 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         /// </summary>
         [System.Web.Services.Protocols.SoapHeaderAttribute("LangHeaderValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ixritra.com/webservices/GetDataset", RequestNamespace="http://ixritra.com/webservices/", ResponseNamespace="http://ixritra.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        [Ixritra.PM.Decision.UIControls.DWebService.ClientZipSoapExtensionAttribute()]
+        [Ixritra.PM.Decision.UIControls.ClientZipSoapExtensionAttribute()]
         [System.Web.Services.Protocols.SoapHeaderAttribute("CompressionHeaderValue")]
         public System.Data.DataSet GetDataset(string query, string view, string userName, string password) {
             // The password goes as a plain body element, next to query, view and userName. Only
@@ -322,7 +322,7 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         [System.Web.Services.Protocols.SoapHeaderAttribute("CompressionHeaderValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ixritra.com/webservices/UpdateDataset", RequestNamespace="http://ixritra.com/webservices/", ResponseNamespace="http://ixritra.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [System.Web.Services.Protocols.SoapHeaderAttribute("LangHeaderValue")]
-        [Ixritra.PM.Decision.UIControls.DWebService.ClientZipSoapExtensionAttribute()]
+        [Ixritra.PM.Decision.UIControls.ClientZipSoapExtensionAttribute()]
         public int UpdateDataset(System.Data.DataSet dsChanges, string view, string userName, string password) {
             // The dsChanges DataSet is serialized as XML into the request body before the
             // extension processes the stream.
@@ -378,7 +378,7 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         [System.Web.Services.Protocols.SoapHeaderAttribute("LangHeaderValue")]
         [System.Web.Services.Protocols.SoapHeaderAttribute("CompressionHeaderValue")]
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ixritra.com/webservices/UpdateDatasetWithWhere", RequestNamespace="http://ixritra.com/webservices/", ResponseNamespace="http://ixritra.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        [Ixritra.PM.Decision.UIControls.DWebService.ClientZipSoapExtensionAttribute()]
+        [Ixritra.PM.Decision.UIControls.ClientZipSoapExtensionAttribute()]
         public int UpdateDatasetWithWhere(System.Data.DataSet dsChanges, string view, string userName, string password, string whereClause) {
             // The order here is dsChanges, view, userName, password, whereClause. It has to match
             // the parameter order of this method.
@@ -524,7 +524,7 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         /// </summary>
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://ixritra.com/webservices/GetDimensionControllerDataset", RequestNamespace="http://ixritra.com/webservices/", ResponseNamespace="http://ixritra.com/webservices/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
         [System.Web.Services.Protocols.SoapHeaderAttribute("LangHeaderValue")]
-        [Ixritra.PM.Decision.UIControls.DWebService.ClientZipSoapExtensionAttribute()]
+        [Ixritra.PM.Decision.UIControls.ClientZipSoapExtensionAttribute()]
         [System.Web.Services.Protocols.SoapHeaderAttribute("CompressionHeaderValue")]
         public System.Data.DataSet GetDimensionControllerDataset(string view, string userName, string password) {
             // Only view, userName and password are sent. The query is not a parameter of this

@@ -75,11 +75,11 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         /// always passes an InvokeCompletedEventArgs here.
         /// </summary>
         private void OnEvaluateExceptionByNameOperationCompleted(object arg) {
-            if ((this.cr != null)) {
+            if ((this.EvaluateExceptionByNameCompleted != null)) {
                 // No Results are passed on because the operation returns void. Only Error,
                 // Cancelled and UserState reach the handler.
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cr(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.EvaluateExceptionByNameCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -145,11 +145,11 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         }
         
         private void OnGetExceptionsOperationCompleted(object arg) {
-            if ((this.ct != null)) {
+            if ((this.GetExceptionsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
                 // The raw Results array is handed to the event args. The DataSet cast happens
                 // there, so an unexpected type only fails when the handler reads the result.
-                this.ct(this, new GetExceptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetExceptionsCompleted(this, new GetExceptionsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -200,9 +200,9 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         }
         
         private void OnAddExceptionOperationCompleted(object arg) {
-            if ((this.cu != null)) {
+            if ((this.AddExceptionCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cu(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.AddExceptionCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -251,9 +251,9 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         }
         
         private void OnSetExceptionRangesOperationCompleted(object arg) {
-            if ((this.cv != null)) {
+            if ((this.SetExceptionRangesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cv(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.SetExceptionRangesCompleted(this, new System.ComponentModel.AsyncCompletedEventArgs(invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -306,9 +306,9 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         }
         
         private void OnFillInOffGridMemberUniqueNamesOperationCompleted(object arg) {
-            if ((this.cw != null)) {
+            if ((this.FillInOffGridMemberUniqueNamesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cw(this, new FillInOffGridMemberUniqueNamesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FillInOffGridMemberUniqueNamesCompleted(this, new FillInOffGridMemberUniqueNamesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -362,9 +362,9 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         }
         
         private void OnFillInOffGridMemberNamesOperationCompleted(object arg) {
-            if ((this.cx != null)) {
+            if ((this.FillInOffGridMemberNamesCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cx(this, new FillInOffGridMemberNamesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.FillInOffGridMemberNamesCompleted(this, new FillInOffGridMemberNamesCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -412,9 +412,9 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         }
         
         private void OnGetHandleFromUniqueNameOperationCompleted(object arg) {
-            if ((this.cy != null)) {
+            if ((this.GetHandleFromUniqueNameCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cy(this, new GetHandleFromUniqueNameCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetHandleFromUniqueNameCompleted(this, new GetHandleFromUniqueNameCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -458,9 +458,9 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         }
         
         private void OnGetUniqueNameFromHandleOperationCompleted(object arg) {
-            if ((this.cz != null)) {
+            if ((this.GetUniqueNameFromHandleCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.cz(this, new GetUniqueNameFromHandleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetUniqueNameFromHandleCompleted(this, new GetUniqueNameFromHandleCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -509,9 +509,9 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         }
         
         private void OnGetHandleFromNameOperationCompleted(object arg) {
-            if ((this.da != null)) {
+            if ((this.GetHandleFromNameCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.da(this, new GetHandleFromNameCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetHandleFromNameCompleted(this, new GetHandleFromNameCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -555,9 +555,9 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         }
         
         private void OnGetBaseMemberOperationCompleted(object arg) {
-            if ((this.db != null)) {
+            if ((this.GetBaseMemberCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.db(this, new GetBaseMemberCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetBaseMemberCompleted(this, new GetBaseMemberCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -598,9 +598,9 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         }
         
         private void OnTestCredentialsOperationCompleted(object arg) {
-            if ((this.dc != null)) {
+            if ((this.TestCredentialsCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dc(this, new TestCredentialsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.TestCredentialsCompleted(this, new TestCredentialsCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         
@@ -658,9 +658,9 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
         }
         
         private void OnGetMembersDatasetOperationCompleted(object arg) {
-            if ((this.dd != null)) {
+            if ((this.GetMembersDatasetCompleted != null)) {
                 System.Web.Services.Protocols.InvokeCompletedEventArgs invokeArgs = ((System.Web.Services.Protocols.InvokeCompletedEventArgs)(arg));
-                this.dd(this, new GetMembersDatasetCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
+                this.GetMembersDatasetCompleted(this, new GetMembersDatasetCompletedEventArgs(invokeArgs.Results, invokeArgs.Error, invokeArgs.Cancelled, invokeArgs.UserState));
             }
         }
         

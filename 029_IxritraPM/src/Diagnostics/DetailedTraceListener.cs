@@ -934,7 +934,7 @@ namespace Ixritra.PM.Diagnostics
 					switch (result)
 					{
 						case System.Windows.Forms.DialogResult.Abort:
-							Process.GetCurrentProcess().Kill();
+							System.Diagnostics.Process.GetCurrentProcess().Kill();
 							break;
 						case System.Windows.Forms.DialogResult.Retry:
 							Debugger.Break();
@@ -1216,7 +1216,7 @@ namespace Ixritra.PM.Diagnostics
 				}
 				if (_shouldWriteProcessID)
 				{
-					data.ProcessID = Process.GetCurrentProcess().Id;
+					data.ProcessID = System.Diagnostics.Process.GetCurrentProcess().Id;
 				}
 				if (_shouldWriteThreadID)
 				{

@@ -303,7 +303,7 @@ namespace Ixritra.PM.IO
             byte[] encryptedBytes = Ixritra.PM.Security.Encrypt.EncryptString(sValue);
 
 			// Base64 lets the encrypted bytes sit in a text node.
-			string base64 = Convert.ToBase64String(encryptedBytes);
+			string base64 = System.Convert.ToBase64String(encryptedBytes);
 				
 			SetValue(sName,base64);
 		}
@@ -436,7 +436,7 @@ namespace Ixritra.PM.IO
 				try
 				{
 					// we need to store it as an array of bytes
-					byte[] encryptedBytes = Convert.FromBase64String(sResult);
+					byte[] encryptedBytes = System.Convert.FromBase64String(sResult);
 					sResult = Ixritra.PM.Security.Encrypt.DecryptString(encryptedBytes);
 
 				}

@@ -210,7 +210,7 @@ namespace Ixritra.PM.Security
 			if (unencryptedString != null && unencryptedString.Length > 0)
 			{
 				byte[] encBytes = EncryptString(unencryptedString);
-				retVal = Convert.ToBase64String(encBytes);
+				retVal = System.Convert.ToBase64String(encBytes);
 			}
 
 			return retVal;
@@ -222,7 +222,7 @@ namespace Ixritra.PM.Security
 
 			if (encryptedString != null && encryptedString.Length > 0)
 			{
-				byte[] bytesToDecipher = Convert.FromBase64String(encryptedString);
+				byte[] bytesToDecipher = System.Convert.FromBase64String(encryptedString);
 				retVal = DecryptString(bytesToDecipher);
 			}
 

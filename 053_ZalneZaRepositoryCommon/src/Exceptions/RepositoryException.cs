@@ -41,6 +41,13 @@ namespace ZalneZa.Repository.Common.Exceptions
         public RepositoryException(Type type, Exception inner, string message) : base(type, 2000, inner, message) { }
 
         /// <summary>
+        /// Initializes a new instance of the <see cref="RepositoryException"/> class with the inner exception's message.
+        /// </summary>
+        /// <param name="type">Type of the class that throws the exception.</param>
+        /// <param name="inner">Inner exception.</param>
+        public RepositoryException(Type type, Exception inner) : base(type, 2000, inner, inner.Message) { }
+
+        /// <summary>
         /// Initializes a new instance of the <see cref="RepositoryException"/> class.
         /// </summary>
         /// <param name="type">Type of the class that throws the exception.</param>

@@ -41,7 +41,7 @@ namespace Ixritra.PM.Web.Services
 				if (list != null )
 				{
 					XmlNode x = list.SelectSingleNode("ex:Object",nsman);
-					byte[] tempBytes = Convert.FromBase64String(x.InnerText);
+					byte[] tempBytes = System.Convert.FromBase64String(x.InnerText);
 					string tempStr = Encoding.ASCII.GetString(tempBytes);
 					
 					#if DEBUG

@@ -174,7 +174,7 @@ namespace Ixritra.PM.Windows.Forms
         {
             // Kill ends the process at once. No FormClosing handlers or finally blocks run, and
             // ShowDialog never returns, so the DialogResult set on this button is never seen.
-            Process.GetCurrentProcess().Kill();
+            System.Diagnostics.Process.GetCurrentProcess().Kill();
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ namespace DraleDex.Migration.MediaManager
 
         /// <summary>
         /// Scales the shorter side to the profile size and centre-crops the longer side. For
-        /// example, 400x200 against 150x150 scales to 300x150, then x = 75 and the crop is 225
+        /// example, 400x200 against 150x150 scales to 300x150, then x = 75 and the crop is 150
         /// wide. Any error is swallowed, and the method always returns true.
         /// </summary>
         public static bool ResizeImage(string OriginalFile, ImageProfile profile)
@@ -125,9 +125,7 @@ namespace DraleDex.Migration.MediaManager
                 int resizeWidth = newWidth - x;
                 int resizeHeight = newHeight - y;
 
-                // The crop width is newWidth - x, so the result can be wider than the profile. In
-                // the 300 example the crop is 225, not 150.
-                Rectangle cropArea = new Rectangle(x, y, (resizeWidth > profile.Width) ? resizeWidth : profile.Width, (resizeHeight > profile.Height) ? resizeHeight : profile.Height);
+                Rectangle cropArea = new Rectangle(x, y, (resizeWidth < profile.Width) ? resizeWidth : profile.Width, (resizeHeight < profile.Height) ? resizeHeight : profile.Height);
 
                 Image imgresult = test.Clone(cropArea, test.PixelFormat);
                 image.Dispose();

@@ -1,4 +1,5 @@
 using QuateTo.Tools;
+using ZalneZa.Common.UserInterface.CrashDump;
 using System;
 using System.Collections;
 using System.Diagnostics;
@@ -31,7 +32,7 @@ namespace QuateTo.Tools
 		private string m_ContactAddress = string.Empty;
 		private string m_Fullname = string.Empty;
 		private Exception m_Exception;
-		private MiniCrashDump.CrashDumpType m_CrashDumpType;
+		private CrashDumpType m_CrashDumpType;
 		private string m_Path;
 		private string m_DumpFileNameStart;
 
@@ -48,7 +49,7 @@ namespace QuateTo.Tools
 		/// </summary>
 		/// <param name="processID"></param>
 		/// <returns></returns>
-		public bool CreateCrashDump(int processID, MiniCrashDump.CrashDumpType dumpType)
+		public bool CreateCrashDump(int processID, CrashDumpType dumpType)
 		{
 			// GetProcessById throws for an id with no running process. This catch turns that, or
 			// any failure while dumping, into a plain false.
@@ -68,7 +69,7 @@ namespace QuateTo.Tools
 		/// </summary>
 		/// <param name="process"></param>
 		/// <returns></returns>
-		public bool CreateCrashDump(Process process, MiniCrashDump.CrashDumpType dumpType)
+		public bool CreateCrashDump(Process process, CrashDumpType dumpType)
 		{
 			m_Process = process;
 			// A null process means the calling process dumps itself.
@@ -92,7 +93,7 @@ namespace QuateTo.Tools
 		/// </summary>
 		/// <param name="process"></param>
 		/// <returns></returns>
-		public bool CreateCrashDump(Process process, MiniCrashDump.CrashDumpType dumpType, Exception exception)
+		public bool CreateCrashDump(Process process, CrashDumpType dumpType, Exception exception)
 		{
 			m_Process = process;
 			// Storing the exception here makes Info list Exception.txt among the files.
@@ -113,7 +114,7 @@ namespace QuateTo.Tools
 		/// </summary>
 		/// <param name="processID"></param>
 		/// <returns></returns>
-		public bool CreateCrashDumpFile(int processID, MiniCrashDump.CrashDumpType dumpType)
+		public bool CreateCrashDumpFile(int processID, CrashDumpType dumpType)
 		{
 			try
 			{
@@ -131,7 +132,7 @@ namespace QuateTo.Tools
 		/// </summary>
 		/// <param name="process"></param>
 		/// <returns></returns>
-		public bool CreateCrashDumpFile(Process process, MiniCrashDump.CrashDumpType dumpType)
+		public bool CreateCrashDumpFile(Process process, CrashDumpType dumpType)
 		{
 			m_Process = process;
 			if (m_Process == null)
@@ -153,7 +154,7 @@ namespace QuateTo.Tools
 		/// </summary>
 		/// <param name="process"></param>
 		/// <returns></returns>
-		public bool CreateCrashDumpFile(Process process, MiniCrashDump.CrashDumpType dumpType, Exception exception)
+		public bool CreateCrashDumpFile(Process process, CrashDumpType dumpType, Exception exception)
 		{
 			m_Process = process;
 			m_Exception = exception;
@@ -469,7 +470,7 @@ namespace QuateTo.Tools
 		/// <summary>
 		/// Egenskap som returnerar enum-värde på dumpfiltyp.
 		/// </summary>
-		public MiniCrashDump.CrashDumpType CrashDumpType
+		public CrashDumpType CrashDumpType
 		{
 			get { return m_CrashDumpType; }
 		}

@@ -5,7 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Diagnostics;
 
-using QuateTo.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 namespace QuateTo.Tools
 {
     /// <summary>

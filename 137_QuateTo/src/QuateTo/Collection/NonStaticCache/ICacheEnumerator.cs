@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using QuateTo.Collection.StaticCache;
 
 namespace QuateTo.Collection.NonStaticCache
 {

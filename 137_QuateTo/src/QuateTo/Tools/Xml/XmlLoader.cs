@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Xml;
 using System.IO;
+using ZalneZa.Common;
 
 namespace QuateTo.Tools.Xml
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using QuateTo.Tools.CliTools.Attributes;
 using QuateTo.Tools.CliTools.Common;
 
 namespace QuateTo.Tools.CliTools.Arguments

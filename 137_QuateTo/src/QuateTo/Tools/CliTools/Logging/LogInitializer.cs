@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
+using QuateTo.Tools.CliTools.Arguments;
 using QuateTo.Tools.CliTools.Arguments.Logging;
 using QuateTo.Tools.CliTools.Common;
 using QuateTo.Tools.CliTools.Registry;

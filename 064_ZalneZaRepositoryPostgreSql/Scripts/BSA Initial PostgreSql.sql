@@ -1,0 +1,169 @@
+-- 1.14.1.1
+-- The repository schema on PostgreSQL, in the form the PostgreSQL connector and the connector base
+-- call it: schema version and interfaces, system settings, protocol and audit, object types and
+-- properties, users with their authorization objects, permissions and roles.
+
+create table sobjstore (name varchar(50) primary key, version varchar(50), stamp timestamp default now());
+insert into sobjstore (name, version) values ('Schema Version', '1.14.1.1');
+
+create table sversion (name varchar(20) primary key, description varchar(200), generated boolean not null default false);
+insert into sversion (name, description, generated) values ('1.14', 'Repository interface 1.14', true);
+
+create table osetting (ssoguid varchar(36) not null);
+insert into osetting (ssoguid) values (upper(gen_random_uuid()::text));
+
+create table sobjsetting (idobjsetting varchar(36) primary key, value varchar(2000));
+insert into sobjsetting (idobjsetting, value) values ('B53370CC-A2E3-4374-A93D-13ED07BAAC2C', '30');
+insert into sobjsetting (idobjsetting, value) values ('9C3B143A-2995-45E3-BE2F-EC5C3B8D26CD', '0');
+
+create table sprotocol (idprotocol varchar(36) primary key, action varchar(200), module varchar(50), "user" varchar(36), time timestamp not null default now(), status varchar(2000));
+
+create table saudit (idaudit varchar(36) primary key, type integer, application integer, "user" varchar(200), process varchar(200), time timestamp, message varchar(2000));
+
+create sequence sauditex_idauditex_seq;
+create table sauditex (idauditex bigint primary key default nextval('sauditex_idauditex_seq'),
+    machine varchar(200), ipaddress varchar(50), winuser varchar(200), repuser varchar(200), stamptime timestamp,
+    application varchar(36), process varchar(200), code integer, projectid varchar(36),
+    cust1s72 varchar(72), cust2s72 varchar(72), cust3s72 varchar(72), cust1s200 varchar(200), cust2s200 varchar(200), cust3s200 varchar(200),
+    cust1s500 varchar(500), cust2s500 varchar(500), cust3s500 varchar(500), cust1s2000 varchar(2000), cust2s2000 varchar(2000), cust3s2000 varchar(2000),
+    custtext1 text, custtext2 text);
+
+create table sobjtype (idobjtype varchar(36) primary key, name varchar(100) not null, shortname varchar(20) not null);
+create table sobjprop (idobjtype varchar(36) not null references sobjtype, name varchar(100) not null,
+    islargetext boolean not null default false, isboolean boolean not null default false, isname boolean not null default false,
+    primary key (idobjtype, name));
+
+-- Users and their authorization objects (windows accounts, groups, SSO identities).
+create table cauthobj (idauthobj varchar(36) primary key, name varchar(200) not null, idauthobjtype varchar(36));
+create table cuser (iduser varchar(36) primary key, name varchar(200) not null unique, idssotype varchar(36), idauthobj varchar(36) references cauthobj);
+create table cuserauthobj (iduser varchar(36) not null references cuser, idauthobj varchar(36) not null references cauthobj, primary key (iduser, idauthobj));
+create table cregappuser (iduser varchar(36) not null references cuser, idapp varchar(36) not null, primary key (iduser, idapp));
+
+-- Permissions, granted to authorization objects for the repository (idobject '') or for one
+-- model, report or dashboard; roles of a model, report or dashboard hold permissions and are
+-- assigned to authorization objects.
+create table cpermission (idpermission varchar(36) primary key, idpermissiontype varchar(36), name varchar(100) not null, issso boolean not null default false);
+insert into cpermission values ('9246135C-B32F-4A40-B8B3-064440312E99', 'C48801C7-21A2-4ED5-9CD5-C3DD7BF0CF1F', 'UseDesigner', false);
+insert into cpermission values ('3E4693EA-F603-4B5D-A95D-A51FE05022CD', 'C48801C7-21A2-4ED5-9CD5-C3DD7BF0CF1F', 'UseStudio', false);
+insert into cpermission values ('3234D273-283D-4BAA-ADAD-AB0D06FDF3C0', 'C48801C7-21A2-4ED5-9CD5-C3DD7BF0CF1F', 'AdministerFarm', false);
+insert into cpermission values ('F79BFBC2-D0A9-4968-81C1-72779697845E', 'C48801C7-21A2-4ED5-9CD5-C3DD7BF0CF1F', 'AdministerCOS', false);
+insert into cpermission values ('9EBB6CDB-2885-4DCE-8B88-2540B0989451', 'C48801C7-21A2-4ED5-9CD5-C3DD7BF0CF1F', 'AdministerSSOLink', false);
+insert into cpermission values ('3B9D9BC1-250F-4CE1-A6CC-39397D25B30E', 'C48801C7-21A2-4ED5-9CD5-C3DD7BF0CF1F', 'InsertProject', false);
+insert into cpermission values ('C8E8B35B-F918-4EC0-91D1-C6FD87683B62', 'C48801C7-21A2-4ED5-9CD5-C3DD7BF0CF1F', 'TotalControl', false);
+insert into cpermission values ('56B23709-63A4-4536-93BF-242FAA22B3F4', 'C48801C7-21A2-4ED5-9CD5-C3DD7BF0CF1F', 'AdministerAudit', false);
+insert into cpermission values ('C7F44F70-6686-4682-A779-25D32FECA012', 'C48801C7-21A2-4ED5-9CD5-C3DD7BF0CF1F', 'AdministerLog', false);
+insert into cpermission values ('7C8794F4-D25B-4A27-8456-90FCDF879AEF', 'C48801C7-21A2-4ED5-9CD5-C3DD7BF0CF1F', 'ViewLog', false);
+insert into cpermission values ('C02E701D-4A93-422A-B81E-8BB6A1250B50', null, 'EditPassword', true);
+insert into cpermission values ('9269B6EB-DA07-4966-8B2D-DC91AA876693', null, 'LogOnAs', true);
+insert into cpermission values ('62ABC862-6B5C-4174-8EDE-2CE541A2402E', null, 'AdministerSSO', true);
+
+create table cperm (idauthobj varchar(36) not null references cauthobj, idpermission varchar(36) not null references cpermission,
+    idobject varchar(36) not null default '', primary key (idauthobj, idpermission, idobject));
+create table crole (idrole varchar(36) primary key, idobject varchar(36) not null, name varchar(200) not null);
+create table crolepermission (idrole varchar(36) not null references crole, idpermission varchar(36) not null references cpermission, primary key (idrole, idpermission));
+create table croleauthobj (idrole varchar(36) not null references crole, idauthobj varchar(36) not null references cauthobj, primary key (idrole, idauthobj));
+
+create function get_utc_date() returns timestamp language sql as $$ select (now() at time zone 'utc')::timestamp $$;
+
+-- The authorization objects of a user, or the object itself when an authorization object is given.
+create function rf_user_authobjs(p_user varchar) returns setof varchar language sql stable as $$
+    select idauthobj from cuserauthobj where iduser = upper(p_user)
+    union select idauthobj from cauthobj where idauthobj = upper(p_user) $$;
+
+create function rf_link_authobjs(p_user varchar, p_auths varchar) returns void language sql as $$
+    insert into cuserauthobj (iduser, idauthobj)
+    select p_user, upper(trim(a)) from unnest(string_to_array(p_auths, ';')) a where trim(a) <> '' $$;
+
+create function rlf_register_user(p_user varchar, p_auths varchar, p_newid varchar, p_ssotype varchar) returns varchar language plpgsql as $$
+begin
+    insert into cuser (iduser, name, idssotype) values (upper(p_newid), p_user, nullif(upper(p_ssotype), '00000000-0000-0000-0000-000000000000'));
+    perform rf_link_authobjs(upper(p_newid), p_auths);
+    return upper(p_newid);
+end $$;
+
+create function rlf_register_sso_user(p_user varchar, p_auths varchar, p_newid varchar) returns varchar language plpgsql as $$
+begin
+    insert into cuser (iduser, name) values (upper(p_newid), p_user);
+    perform rf_link_authobjs(upper(p_newid), p_auths);
+    return upper(p_newid);
+end $$;
+
+create function rlf_register_official_user(p_user varchar, p_name varchar, p_authtype varchar, p_internaluser varchar, p_newid varchar, p_ssotype varchar, p_authtype_name varchar)
+returns varchar language plpgsql as $$
+begin
+    insert into cauthobj (idauthobj, name, idauthobjtype) values (upper(p_newid), coalesce(p_authtype_name, p_user), upper(p_authtype));
+    insert into cuser (iduser, name, idssotype, idauthobj)
+    values (upper(coalesce(nullif(p_internaluser, '00000000-0000-0000-0000-000000000000'), p_newid)), p_name, nullif(upper(p_ssotype), '00000000-0000-0000-0000-000000000000'), upper(p_newid));
+    return upper(p_newid);
+end $$;
+
+create function rlf_set_reg_app_user(p_user varchar, p_regapps varchar) returns void language sql as $$
+    insert into cregappuser (iduser, idapp)
+    select upper(p_user), upper(trim(a)) from unnest(string_to_array(p_regapps, ',')) a where trim(a) <> '' $$;
+
+create function pf_has_cos_permission(p_user varchar, p_permission varchar) returns boolean language sql stable as $$
+    select exists (select 1 from cperm where idpermission = upper(p_permission) and idobject = '' and idauthobj in (select rf_user_authobjs(p_user))) $$;
+
+create function pf_has_sso_permission(p_user varchar, p_permission varchar) returns boolean language sql stable as $$
+    select exists (select 1 from cperm p join cpermission d on d.idpermission = p.idpermission
+                   where d.issso and p.idpermission = upper(p_permission) and p.idauthobj in (select rf_user_authobjs(p_user))) $$;
+
+create function pf_has_model_permission(p_user varchar, p_model varchar, p_permission varchar) returns boolean language sql stable as $$
+    select exists (select 1 from cperm where idpermission = upper(p_permission) and idobject = upper(p_model) and idauthobj in (select rf_user_authobjs(p_user))) $$;
+
+-- Permissions of a user on the repository ('') or on one object, as (type, permission) rows.
+create function rf_list_permissions(p_user varchar, p_object varchar, p_permission_type varchar)
+returns table (idpermissiontype varchar, idpermission varchar) language sql stable as $$
+    select distinct d.idpermissiontype, d.idpermission from cperm p join cpermission d on d.idpermission = p.idpermission
+    where p.idobject = upper(p_object) and (p_permission_type is null or d.idpermissiontype = upper(p_permission_type))
+      and p.idauthobj in (select rf_user_authobjs(p_user)) $$;
+
+create function pf_list_cos_permissions(p_user varchar, p_permission_type varchar)
+returns table (idpermissiontype varchar, idpermission varchar) language sql stable as $$ select * from rf_list_permissions(p_user, '', p_permission_type) $$;
+
+create function pf_list_sso_permissions(p_user varchar)
+returns table (idpermissiontype varchar, idpermission varchar) language sql stable as $$
+    select distinct d.idpermissiontype, d.idpermission from cperm p join cpermission d on d.idpermission = p.idpermission
+    where d.issso and p.idauthobj in (select rf_user_authobjs(p_user)) $$;
+
+-- The actor is the user whose permissions are listed.
+create function pf_list_model_permissions(p_user varchar, p_actor varchar, p_model varchar, p_permission_type varchar)
+returns table (idpermissiontype varchar, idpermission varchar) language sql stable as $$ select * from rf_list_permissions(p_actor, p_model, p_permission_type) $$;
+
+create function pf_list_report_permissions(p_user varchar, p_actor varchar, p_report varchar, p_permission_type varchar)
+returns table (idpermissiontype varchar, idpermission varchar) language sql stable as $$ select * from rf_list_permissions(p_actor, p_report, p_permission_type) $$;
+
+create function pf_list_dashboard_permissions(p_user varchar, p_actor varchar, p_dashboard varchar, p_permission_type varchar)
+returns table (idpermissiontype varchar, idpermission varchar) language sql stable as $$ select * from rf_list_permissions(p_actor, p_dashboard, p_permission_type) $$;
+
+-- The permissions of a role; without what-if only while the role is assigned to the user.
+create function rf_list_role_permissions(p_user varchar, p_role varchar, p_object varchar, p_permission_type varchar, p_what_if boolean)
+returns table (idpermissiontype varchar, idpermission varchar) language sql stable as $$
+    select d.idpermissiontype, d.idpermission from crole r join crolepermission rp on rp.idrole = r.idrole join cpermission d on d.idpermission = rp.idpermission
+    where r.idrole = upper(p_role) and (p_object is null or r.idobject = upper(p_object))
+      and (p_permission_type is null or d.idpermissiontype = upper(p_permission_type))
+      and (p_what_if or exists (select 1 from croleauthobj a where a.idrole = r.idrole and a.idauthobj in (select rf_user_authobjs(p_user)))) $$;
+
+create function pf_list_model_role_permissions(p_user varchar, p_role varchar, p_permission_type varchar, p_what_if boolean)
+returns table (idpermissiontype varchar, idpermission varchar) language sql stable as $$ select * from rf_list_role_permissions(p_user, p_role, null, p_permission_type, p_what_if) $$;
+
+create function pf_list_report_role_permissions(p_user varchar, p_role varchar, p_report varchar, p_permission_type varchar, p_what_if boolean)
+returns table (idpermissiontype varchar, idpermission varchar) language sql stable as $$ select * from rf_list_role_permissions(p_user, p_role, p_report, p_permission_type, p_what_if) $$;
+
+create function pf_list_dashboard_role_permissions(p_user varchar, p_role varchar, p_dashboard varchar, p_permission_type varchar, p_what_if boolean)
+returns table (idpermissiontype varchar, idpermission varchar) language sql stable as $$ select * from rf_list_role_permissions(p_user, p_role, p_dashboard, p_permission_type, p_what_if) $$;
+
+-- The roles of a model assigned to a user or authorization object, as (model, role) rows.
+create function rf_list_model_roles(p_user varchar, p_model varchar)
+returns table (idobject varchar, idrole varchar) language sql stable as $$
+    select distinct r.idobject, r.idrole from crole r join croleauthobj a on a.idrole = r.idrole
+    where r.idobject = upper(p_model) and a.idauthobj in (select rf_user_authobjs(p_user)) $$;
+
+-- The roles holding a permission of the given type (mode 0), or every role (other modes).
+create function rf_get_role_perm_mappings(p_mode integer, p_permission_type varchar, p_user varchar)
+returns table (idrole varchar) language sql stable as $$
+    select distinct rp.idrole from crolepermission rp join cpermission d on d.idpermission = rp.idpermission
+    where p_mode <> 0 or d.idpermissiontype = upper(p_permission_type) $$;
+
+create function sf_protocol_action(p_idprotocol varchar, p_group varchar, p_module varchar, p_user varchar, p_description varchar) returns void language sql as $$
+    insert into sprotocol (idprotocol, action, module, "user", time, status) values (upper(p_idprotocol), p_group, p_module, upper(p_user), get_utc_date(), p_description) $$;

@@ -1,0 +1,62 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace QuateTo.Tools
+{
+    /// <summary>
+    /// Loads the images of <typeparamref name="T"/> from image strips embedded in ResourceAssembly as
+    /// "&lt;assembly&gt;.Images.&lt;T&gt;&lt;height&gt;.png": one strip per size (0: 16, 1: 24, 2: 32
+    /// pixels high), square images side by side, GetIndex giving the position.
+    /// </summary>
+    public abstract class ImageManager<T>
+    {
+        private static readonly int[] Heights = { 16, 24, 32 };
+        private readonly Dictionary<int, ImageList> _imageLists = new Dictionary<int, ImageList>();
+
+        protected abstract Assembly ResourceAssembly { get; }
+
+        protected abstract int GetIndex(T image);
+
+        public Image GetImage(T image)
+        {
+            return GetImage(image, 0);
+        }
+
+        public Image GetImage(T image, int size)
+        {
+            return GetImageList(size).Images[GetIndex(image)];
+        }
+
+        public ImageList GetImageList(int size)
+        {
+            ImageList imageList;
+            if (!_imageLists.TryGetValue(size, out imageList))
+            {
+                string name = string.Format("{0}.Images.{1}{2}.png", ResourceAssembly.GetName().Name, typeof(T).Name, Heights[size]);
+                Image strip = LoadImage(name);
+                imageList = new ImageList();
+                imageList.ImageSize = new Size(strip.Height, strip.Height);
+                imageList.ColorDepth = ColorDepth.Depth32Bit;
+                imageList.Images.AddStrip(strip);
+                _imageLists.Add(size, imageList);
+            }
+            return imageList;
+        }
+
+        /// <summary>
+        /// Loads an embedded image by its full manifest resource name.
+        /// </summary>
+        protected Image LoadImage(string resourceName)
+        {
+            Stream stream = ResourceAssembly.GetManifestResourceStream(resourceName);
+            if (stream == null)
+            {
+                throw new FileNotFoundException("Image resource not found.", resourceName);
+            }
+            return Image.FromStream(stream);
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Dorveren.DBConfig.Utility.Tests
+{
+    public class ProgramTests
+    {
+        /// <summary>Runs the program's Main (under Xvfb) and answers each message box it shows with OK, keeping their texts.</summary>
+        private static int RunMain(List<string> messages, params string[] args)
+        {
+            using (new System.Threading.Timer(_ => CloseMessageBoxes(messages), null, 500, 200))
+            {
+                return (int)typeof(DBScriptManager).Assembly.EntryPoint.Invoke(null, new object[] { args });
+            }
+        }
+
+        private static void CloseMessageBoxes(List<string> messages)
+        {
+            foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+            {
+                FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                lock (messages) messages.Add(form.Text + ": " + text?.GetValue(form));
+                form.BeginInvoke(new Action(form.Close));
+            }
+        }
+
+        [Fact]
+        public void TestEndsWithTheServersErrorAndExitCodeOneWhenSqlServerIsNotReachable()
+        {
+            List<string> messages = new List<string>();
+
+            int exitCode = RunMain(messages, "test", "DorverenTestDb", "localhost,1");
+
+            Assert.Equal(1, exitCode);
+            Assert.Contains(messages, m => m.StartsWith("Dorveren Workspace Installation Wizard: "));
+        }
+    }
+
+    internal static class FormCollectionExtensions
+    {
+        public static IEnumerable<Form> Cast(this FormCollection forms)
+        {
+            foreach (Form form in forms) yield return form;
+        }
+    }
+}
