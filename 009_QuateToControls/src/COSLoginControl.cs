@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
-using QuateTo.Controls.Locale;
 using QuateTo.Tools.Authentication;
 
 namespace QuateTo.Controls
@@ -367,11 +366,11 @@ namespace QuateTo.Controls
                 if (currentProvider != null && currentCredentials != null)
                 {
                     // Guid.Empty marks the basic provider added by FillCosProviderOnly and maps to
-                    // Basic; every other provider maps to SingleSignOn.
+                    // BasicAuthentication; every other provider maps to CustomAuthentication.
                     currentCredentials.SsoProviderType = currentProvider.ProviderType;
                     currentCredentials.Authentication = currentProvider.ProviderType == Guid.Empty
-                        ? AuthenticationType.Basic
-                        : AuthenticationType.SingleSignOn;
+                        ? AuthenticationType.BasicAuthentication
+                        : AuthenticationType.CustomAuthentication;
                     currentCredentials.UserName = tbName.Text;
                     currentCredentials.SavePassword = SavePassword;
                     currentCredentials.Password = tbPassword.Text;

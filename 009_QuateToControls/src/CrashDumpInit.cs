@@ -5,7 +5,7 @@ using System.Threading;
 using System.Collections;
 using System.Windows.Forms;
 using QuateTo.Tools;
-using QuateTo.Tools.MiniCrashDump;
+using ZalneZa.Common.UserInterface.CrashDump;
 using QuateTo.Controls;
 using CrashDumpSettings = QuateTo.Tools.CrashDumpSetting;
 namespace QuateTo.Controls

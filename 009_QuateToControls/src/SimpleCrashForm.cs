@@ -4,8 +4,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Drawing;
 using QuateTo.Tools;
-using QuateTo.Controls.Locale;
-using QuateTo.Tools.MiniCrashDump;
+using ZalneZa.Common.UserInterface.CrashDump;
 
 namespace QuateTo.Controls
 {
@@ -46,7 +45,7 @@ namespace QuateTo.Controls
 
                     CommonBoxResult ret = CommonBox.ShowCritical(Strings.Crashdumperror_Title,
                                             Strings.Msg_Crashdumperror,
-                                            CommonBoxButtons.RetryCancel);
+                                            CommonBoxButtons.RetryCancel, Icon);
 
                     if (ret == CommonBoxResult.Retry)
                     {

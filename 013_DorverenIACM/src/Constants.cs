@@ -73,7 +73,7 @@ namespace Dorveren.IACM
         }
 
         /// <summary>
-        /// The receiver casts these values to uint as event IDs, so renumbering them changes the
+        /// The receiver casts these values to int as event IDs, so renumbering them changes the
         /// IDs written to the logs.
         /// </summary>
         public enum IACMLoggingEvents

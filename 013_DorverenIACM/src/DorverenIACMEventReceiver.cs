@@ -107,7 +107,7 @@ namespace Dorveren.IACM
             catch (Exception)
             {
                 Logger.LogToOperations("Exception in " + Core.Constants.ApplicationsListName + " while setting up Dorveren IACM Application. No records were added or deleted.",
-                    (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticCategoryName);
+                    (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticCategoryName);
             }
         }
 
@@ -117,7 +117,7 @@ namespace Dorveren.IACM
             try
             {
                 Logger.TraceToDeveloper("Updating the List - " + Core.Constants.ApplicationsListName + " for Dorveren IACM Application",
-                    (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
+                    (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
 
                 SPList scannerAppList = currSite.RootWeb.Lists[Core.Constants.ApplicationsListName];
 
@@ -132,11 +132,11 @@ namespace Dorveren.IACM
                     if ((items == null) || (items.Count <= 0))
                     {
                         Logger.TraceToDeveloper("No existing records for lid://dorveren.iacm in " + Core.Constants.ApplicationsListName + " while setting up Dorveren IACM Application. No records were deleted.",
-                            (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
+                            (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
                     }
                     else // these entries are already there. Delete them
                     {
-                        Logger.TraceToDeveloper("Deleting " + items.Count + " records for lid://dorveren.iacm in " + Core.Constants.ApplicationsListName, (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
+                        Logger.TraceToDeveloper("Deleting " + items.Count + " records for lid://dorveren.iacm in " + Core.Constants.ApplicationsListName, (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
                         // IDs are collected first because deleting items while enumerating the
                         // query result would change the collection mid-loop.
                         List<int> delteableItemIds = new List<int>();
@@ -159,10 +159,10 @@ namespace Dorveren.IACM
 
                         // The count comes from the query result, not from the deletes that
                         // actually happened.
-                        Logger.TraceToDeveloper("Successfully deleted " + items.Count + " records for lid://dorveren.iacm in " + Core.Constants.ApplicationsListName, (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
+                        Logger.TraceToDeveloper("Successfully deleted " + items.Count + " records for lid://dorveren.iacm in " + Core.Constants.ApplicationsListName, (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
                     }
 
-                    Logger.TraceToDeveloper("Adding a record for lid://dorveren.iacm in " + Core.Constants.ApplicationsListName, (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue,
+                    Logger.TraceToDeveloper("Adding a record for lid://dorveren.iacm in " + Core.Constants.ApplicationsListName, (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue,
                         Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
 
                     // The row is added after any deletions, whether or not old rows were found.
@@ -178,19 +178,19 @@ namespace Dorveren.IACM
                     item1["App_x0020_Init_x0020_Message"] = "Implicit";
                     item1.Update();
 
-                    Logger.TraceToDeveloper("Successfully added a 1st record for lid://dorveren.iacm in " + Core.Constants.ApplicationsListName, (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue,
+                    Logger.TraceToDeveloper("Successfully added a 1st record for lid://dorveren.iacm in " + Core.Constants.ApplicationsListName, (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue,
                         Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
                 }
                 else
                 {
                     Logger.LogToOperations("Unable to find the List - " + Core.Constants.ApplicationsListName + " while setting up Dorveren IACM Application. No records were added or deleted.",
-                        (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticCategoryName);
+                        (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticCategoryName);
                 }
             }
             catch (Exception exception)
             {
                 Logger.LogToOperations(exception, "Exception while updating the List - " + Core.Constants.ApplicationsListName + " while setting up Dorveren IACM Application.",
-                    (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticCategoryName);
+                    (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticCategoryName);
             }
         }
 
@@ -202,7 +202,7 @@ namespace Dorveren.IACM
         {
             var scannerAppViewListName = Core.Constants.ApplicationViewsListName;
             Logger.TraceToDeveloper("Updating the List - " + Core.Constants.ApplicationViewsListName + " for Dorveren IACM Application",
-                (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticCategoryName);
+                (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticCategoryName);
             try
             {
                 SPList scannerAppViewsList = currSite.RootWeb.Lists[Core.Constants.ApplicationViewsListName];
@@ -210,7 +210,7 @@ namespace Dorveren.IACM
                 if (scannerAppViewsList == null)
                 {
                     Logger.LogToOperations("Unable to find the List - " + Core.Constants.ApplicationViewsListName + " while setting up Dorveren IACM Application. No records were added or deleted.",
-                        (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticCategoryName);
+                        (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticCategoryName);
                     // Returning here skips the language fallback list as well.
                     return;
                 }
@@ -223,12 +223,12 @@ namespace Dorveren.IACM
                 if ((items == null) || (items.Count <= 0))
                 {
                     Logger.TraceToDeveloper("No existing records for lid://dorveren.iacm in " + Core.Constants.ApplicationViewsListName + " while setting up Dorveren IACM Application. No records were deleted.",
-                        (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
+                        (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
                 }
                 else // these entries are already there. Delete them
                 {
                     Logger.TraceToDeveloper("Deleting " + items.Count + " records for lid://dorveren.iacm in " + Core.Constants.ApplicationViewsListName,
-                        (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
+                        (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
                     var deleteableItemIds = new List<int>();
                     foreach (SPListItem item in items)
                     {
@@ -245,10 +245,10 @@ namespace Dorveren.IACM
                         }
                     }
                     Logger.TraceToDeveloper("Successfully deleted " + items.Count + " records for lid://dorveren.iacm in " + Core.Constants.ApplicationViewsListName,
-                        (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
+                        (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
                 }
 
-                Logger.TraceToDeveloper("Adding records for lid://dorveren.iacm in " + Core.Constants.ApplicationViewsListName, (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue,
+                Logger.TraceToDeveloper("Adding records for lid://dorveren.iacm in " + Core.Constants.ApplicationViewsListName, (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue,
                     Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
 
                 // One item per static view entry, each saved on its own; a throw partway leaves
@@ -264,20 +264,20 @@ namespace Dorveren.IACM
                     item1.Update();
                 }
 
-                Logger.TraceToDeveloper("Successfully added records for lid://dorveren.iacm into " + Core.Constants.ApplicationViewsListName, (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue,
+                Logger.TraceToDeveloper("Successfully added records for lid://dorveren.iacm into " + Core.Constants.ApplicationViewsListName, (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue,
                     Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
             }
             catch (Exception)
             {
                 Logger.LogToOperations("Unable to find the List - " + Core.Constants.ApplicationViewsListName + " while setting up Dorveren IACM Application. No records were added or deleted.",
-                    (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticCategoryName);
+                    (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticCategoryName);
             }
 
             // And, now add the fallback talkbacks for this app
             try
             {
                 Logger.TraceToDeveloper("Updating the List - " + Core.Constants.ApplicationLanguageFallbackViewName + " for Dorveren IACM Application",
-                    (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
+                    (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
 
                 // Same pattern as above: query by prefix, delete by collected ID, then add the
                 // static rows.
@@ -293,12 +293,12 @@ namespace Dorveren.IACM
                     if ((items == null) || (items.Count <= 0))
                     {
                         Logger.TraceToDeveloper("No existing records for lid://dorveren.iacm in " + Core.Constants.ApplicationLanguageFallbackViewName + " while setting up Dorveren IACM Application. No records were deleted.",
-                            (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
+                            (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
                     }
                     else // these entries are already there. Delete them
                     {
                         Logger.TraceToDeveloper("Deleting " + items.Count + " records for lid://dorveren.iacm in " + Core.Constants.ApplicationLanguageFallbackViewName,
-                            (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
+                            (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
                         var deleteableItemIds = new List<int>();
                         foreach (SPListItem item in items)
                         {
@@ -315,11 +315,11 @@ namespace Dorveren.IACM
                             }
                         }
                         Logger.TraceToDeveloper("Successfully deleted " + items.Count + " records for lid://dorveren.iacm in " + Core.Constants.ApplicationLanguageFallbackViewName,
-                            (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
+                            (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
                     }
 
                     Logger.TraceToDeveloper("Adding records for lid://dorveren.iacm in " + Core.Constants.ApplicationLanguageFallbackViewName,
-                        (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
+                        (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
                     // For example, the single entry maps locale "*" to fallback "EN", which the
                     // field names suggest covers any locale.
                     foreach (var item2 in ApplicationLanguageFallbackList)
@@ -334,19 +334,19 @@ namespace Dorveren.IACM
                     }
 
                     Logger.TraceToDeveloper("Successfully added - " + ApplicationViewList.Count + " records for lid://dorveren.iacm into "
-                        + Core.Constants.ApplicationLanguageFallbackViewName, (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue,
+                        + Core.Constants.ApplicationLanguageFallbackViewName, (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue,
                         Microsoft.SharePoint.Administration.TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
                 }
                 else
                 {
                     Logger.LogToOperations("Unable to find the List - " + Core.Constants.ApplicationLanguageFallbackViewName + " while setting up Dorveren IACM Application. No records were added or deleted.",
-                        (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticAreaCategoryName);
+                        (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticAreaCategoryName);
                 }
             }
             catch (Exception exception)
             {
                 Logger.LogToOperations(exception, "Exception while updating the List - " + Core.Constants.ApplicationLanguageFallbackViewName + " while setting up Dorveren IACM Application.",
-                    (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticAreaCategoryName);
+                    (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, Microsoft.SharePoint.Administration.EventSeverity.Error, Constants.IACMDiagnosticAreaCategoryName);
             }
         }
 
@@ -431,7 +431,7 @@ namespace Dorveren.IACM
                             // The scheme is compared without regard to case, so HTTP gives false.
                             item2["Use_x0020_HTTPS"] = urlscheme.ToUpper().Equals("HTTPS") ? true : false;
                             item2.Update();
-                            Core.Logger.TraceToDeveloper("Successfully added records for " + Constants.IACMConfigurationFarmProperty + " in " + Core.Constants.ApplicationDeploymentListName, (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
+                            Core.Logger.TraceToDeveloper("Successfully added records for " + Constants.IACMConfigurationFarmProperty + " in " + Core.Constants.ApplicationDeploymentListName, (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, TraceSeverity.Medium, Constants.IACMDiagnosticAreaCategoryName);
                         }
                     }
                 }
@@ -439,7 +439,7 @@ namespace Dorveren.IACM
             catch (Exception exception)
             {
                 Core.Logger.LogToOperations(exception, "Exception while updating the List - " + Core.Constants.ApplicationDeploymentListName + " while setting up Dorveren IACM Application.",
-                    (uint)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, EventSeverity.Error, Constants.IACMDiagnosticAreaCategoryName);
+                    (int)Constants.IACMLoggingEvents.IACMSiteCollectionFeatureReceiverIssue, EventSeverity.Error, Constants.IACMDiagnosticAreaCategoryName);
             }
         }
 

@@ -77,13 +77,14 @@ namespace ZalneZa.Repository.Connector
         public abstract string ServerName { get; }
 
         /// <summary>
-        /// Opens the shared connection.
+        /// Opens the shared connection; a failure leaves as the provider raised it, for the
+        /// provider's connector to map (wrong login, unknown database, server down).
         /// </summary>
         public virtual void Init()
         {
             lock (_sync)
             {
-                Translate(() => SharedConnector);
+                var connector = SharedConnector;
             }
         }
 

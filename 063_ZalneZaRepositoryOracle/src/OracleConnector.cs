@@ -18,13 +18,14 @@ using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Administration;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Connector;
-using ZalneZa.Repository.Connector.CommandBuiling;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using Oracle.DataAccess.Client;
 using Oracle.DataAccess.Types;
 using ZalneZa.Repository.Resources;
 using IDbTransaction = ZalneZa.Repository.Connector.IDbTransaction;
+using CompatibilityErrorType = ZalneZa.Repository.Common.Metadata.Administration.CompatibilityErrorType;
+using ObjectDescriptor = ZalneZa.Repository.Common.Metadata.ObjectDescriptor;
 
 namespace ZalneZa.Repository.Oracle
 {

@@ -55,7 +55,7 @@ namespace ZalneZa.Repository.Oracle
 
 		public ProviderType Type
 		{
-			get { return ProviderType.ORACLE; }
+			get { return ProviderType.Oracle; }
 		}
 
 		#endregion

@@ -136,7 +136,7 @@ namespace ZalneZa.Repository.PostgreSql
             {
                 throw HandleInitException(psqlEx);
             }
-            catch (RepositoryDatabaseException ex)
+            catch (ZalneZa.Common.Database.Exceptions.DatabaseException ex)
             {
                 // Se la causa è di tipo a NpgsqlException allora la ritorno separatamente 
                 if (ex.InnerException is NpgsqlException)

@@ -6,12 +6,6 @@ using Dorveren.CompanyOn.Core;
 using Microsoft.SharePoint;
 using System.Runtime.InteropServices;
 using Microsoft.SharePoint.Administration;
-using Dorveren.CompanyOn.WebParts.ApplicationContainer;
-using Dorveren.CompanyOn.WebParts.Map;
-using Dorveren.CompanyOn.WebParts.Favorites;
-using Dorveren.CompanyOn.WebParts.LanguageTranslator;
-using Dorveren.CompanyOn.WebParts.CurrencyConverter;
-using Dorveren.CompanyOn.WebParts.Documentation;
 
 namespace Dorveren.CertificationManager
 {

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.Workflow;
 using Dorveren.CompanyOn.Core;
 using Microsoft.SharePoint.Administration;
 using CompanyOnConstants = Dorveren.CompanyOn.Core.Constants;

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using System.Web.UI;
 using Dorveren.CompanyOn.Core;
-using Dorveren.CompanyOn.WebParts.Map;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 

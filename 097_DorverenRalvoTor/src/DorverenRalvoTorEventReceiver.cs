@@ -6,7 +6,6 @@ namespace Dorveren.RalvoTor
     using Microsoft.SharePoint;
     using Microsoft.SharePoint.Administration;
     using Microsoft.SharePoint.Security;
-    using Microsoft.SharePoint.Workflow;
 
     /// <summary>
     /// DorverenRalvoTorEventReceiver implementation

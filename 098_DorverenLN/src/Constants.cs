@@ -8,6 +8,10 @@ namespace Dorveren.LN
     /// </summary>
     public class Constants
     {
+        /// <summary>
+        /// Id of the LN site collection feature, whose receiver is LNFeautreReceiver.
+        /// </summary>
+        public const string LNSiteCollectionFeatureGuidConstant = "21d443e9-5a26-4a8a-ba51-63d13f6bf37d";
 
         /// <summary>
         /// Feature ID for the WebFeature that adds the LN Driver to the LN site

@@ -7,7 +7,6 @@ namespace Dorveren.SmartStream
   using System.Web.UI.WebControls;
   using System.Web.UI.WebControls.WebParts;
   using Dorveren.CompanyOn.Core;
-  using Dorveren.CompanyOn.WebParts;
   using Microsoft.SharePoint;
   using Microsoft.SharePoint.Administration;
   using Microsoft.SharePoint.WebControls;

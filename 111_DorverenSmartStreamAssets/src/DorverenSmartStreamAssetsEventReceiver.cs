@@ -227,7 +227,7 @@ namespace Dorveren.SmartStreamAssets
             {
                 Logger.LogToOperations(ex,"Exception while updating the List - "
                     + Dorveren.CompanyOn.Core.Constants.ApplicationsListName
-                    + " while setting up Dorveren SmartStream Application.", Constants.SmartStreamAssetsDiagnosticCategoryName);
+                    + " while setting up Dorveren SmartStream Application.", 0, EventSeverity.Error, Constants.SmartStreamAssetsDiagnosticCategoryName);
             }
         }
 
@@ -408,7 +408,7 @@ namespace Dorveren.SmartStreamAssets
                 Logger.LogToOperations(ex, "Exception while updating the List - "
                     + Dorveren.CompanyOn.Core.Constants.ApplicationDeploymentListName
                     + " while setting up Dorveren SmartStream Assets Application."
-                    , Constants.SmartStreamAssetsDiagnosticAreaCategoryName);
+                    , 0, EventSeverity.Error, Constants.SmartStreamAssetsDiagnosticAreaCategoryName);
             }
         }
 

@@ -5,7 +5,6 @@ using System.Linq;
 using Microsoft.SharePoint;
 using System.Security.Permissions;
 using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.Workflow;
 using System.Collections.ObjectModel;
 using Microsoft.SharePoint.Administration;
 using Dorveren.CompanyOn.Core;

@@ -7,11 +7,6 @@ namespace Dorveren.XA
     using System.Collections.ObjectModel;
 
     using global::Dorveren.CompanyOn.Core;
-    using global::Dorveren.CompanyOn.WebParts.ApplicationContainer;
-    using global::Dorveren.CompanyOn.WebParts.CurrencyConverter;
-    using global::Dorveren.CompanyOn.WebParts.Favorites;
-    using global::Dorveren.CompanyOn.WebParts.LanguageTranslator;
-    using global::Dorveren.CompanyOn.WebParts.Map;
 
     using Microsoft.SharePoint;
     using Microsoft.SharePoint.Administration;

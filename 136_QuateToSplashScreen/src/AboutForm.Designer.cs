@@ -1,4 +1,5 @@
 using System.Windows.Forms;
+using ZalneZa.Common.UserInterface.Controls;
 
 namespace QuateTo.SplashScreen
 {

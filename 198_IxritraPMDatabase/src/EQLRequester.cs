@@ -111,7 +111,7 @@ namespace Ixritra.PM.Database
 				{
 					TraceFormat.Info("Prior to calling GetDWCredentials, user = " + _authUserName, "MDXEQLRequester");
 					string dbpass = string.Empty;
-					_dwServerWrapper.GetDWCredentials(_authUserName, ref _dbUserName, ref dbpass);
+					_dwServerWrapper.GetDWCredentials(_authUserName, out _dbUserName, out dbpass);
 					if (dbpass.Length > 0)
 						_dbPassword = dbpass;
 					else

@@ -137,6 +137,7 @@ namespace Ixritra.PM.Database
             Channel = 13,
             Promotion = 14,
             Organization = 15,
+            Organisation = Organization,
             BillOfMaterials = 16,
             Geography = 17,
         }

@@ -7,7 +7,7 @@ namespace Ixritra.PM.Database
     /// <summary>
     /// Base class for all Ixritra.PM.Database metadata tree objects.
     /// </summary>
-    public class MDXElement
+    public partial class MDXElement
     {
         private string _caption;
 

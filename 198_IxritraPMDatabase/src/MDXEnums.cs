@@ -22,14 +22,33 @@ namespace Ixritra.PM.Database
         LEAVES = 3,
         AFTER = 4,
         BEFORE = 5,
-        SELF_BEFORE_AFTER = 6
+        SELF_BEFORE_AFTER = 6,
+        // The names the expression evaluator and the data-source connectors use.
+        Self = SELF,
+        SelfAndAfter = SELF_AND_AFTER,
+        SelfAndBefore = SELF_AND_BEFORE,
+        Leaves = LEAVES,
+        After = AFTER,
+        Before = BEFORE,
+        SelfBeforeAfter = SELF_BEFORE_AFTER,
+        // Combined with one of the flags above: calculated members are included too.
+        INCLUDECALCULATED = 0x100
     }
 
     public enum SelectionType
     {
         All = 0,
         First = 1,
-        Last = 2
+        Last = 2,
+        // The names and selections the expression evaluator uses.
+        ALL = All,
+        FIRST = First,
+        LAST = Last,
+        FixedList = 3,
+        Index = 4,
+        Lag = 5,
+        Leaves = 6,
+        Periods = 7
     }
 
 }

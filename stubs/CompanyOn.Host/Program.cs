@@ -2,10 +2,15 @@
 // feature in the in-memory farm, creates a site collection, activates the feature there (SharePoint
 // provisions the feature's Elements.xml and runs DorverenCompanyOnReceiver), prints the lists and rows
 // that the receiver made, then adds an item that DorverenListsEventReceiver refuses and prints the refusal.
+// Each further argument names a product feature (its assembly, e.g. Dorveren.XM, or XM): the host installs it,
+// activates it after CompanyOn's and prints the rows its receiver added.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Dorveren.CompanyOn;
+using Dorveren.CompanyOn.Core;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Constants = Dorveren.CompanyOn.Core.Constants;
@@ -18,21 +23,17 @@ namespace CompanyOn.Host
 
         public static int Main(string[] args)
         {
-            SPSite site = CreateWorkspace(args.Length > 0 ? args[0] : "/sites/workspace");
+            SPSite site = CreateWorkspace(args.FirstOrDefault(a => a.StartsWith("/", StringComparison.Ordinal)) ?? "/sites/workspace");
             Console.WriteLine("Site collection " + site.Url + ": feature " + SPFarm.Local.FeatureDefinitions[new Guid(Constants.CompanyOnFeatureId)].DisplayName + " activated.");
-            foreach (SPList list in site.RootWeb.Lists.Cast<SPList>().Where(l => l.Title.StartsWith("Dorveren", StringComparison.Ordinal)))
+            PrintRows(site, new Dictionary<Guid, HashSet<int>>());
+            foreach (string product in args.Where(a => !a.StartsWith("/", StringComparison.Ordinal)))
             {
+                Guid featureId = InstallProductFeature(product);
+                Dictionary<Guid, HashSet<int>> before = site.RootWeb.Lists.Cast<SPList>().ToDictionary(l => l.ID, l => new HashSet<int>(l.Items.Cast<SPListItem>().Select(i => i.ID)));
+                site.Features.Add(featureId);
                 Console.WriteLine();
-                Console.WriteLine(list.Title + " (" + list.ItemCount + " rows)");
-                SPField[] columns = list.Fields.Cast<SPField>().Where(f => !f.Hidden).ToArray();
-                foreach (SPListItem item in list.Items.Cast<SPListItem>().Take(12))
-                {
-                    Console.WriteLine("  " + string.Join("; ", columns.Where(f => item[f.InternalName] != null).Select(f => f.Title + "=" + item[f.InternalName])));
-                }
-                if (list.ItemCount > 12)
-                {
-                    Console.WriteLine("  ... " + (list.ItemCount - 12) + " more");
-                }
+                Console.WriteLine("Site collection " + site.Url + ": feature " + SPFarm.Local.FeatureDefinitions[featureId].DisplayName + " activated.");
+                PrintRows(site, before);
             }
             Console.WriteLine();
             Console.WriteLine("Farm properties:");
@@ -58,6 +59,55 @@ namespace CompanyOn.Host
                 Console.WriteLine("Refused: a view row with logical id prefix 'dorveren.example' in " + views.Title + ": " + refusal.Message);
             }
             return 0;
+        }
+
+        /// <summary>
+        /// Prints the rows of the workspace lists that are not among the rows before (by list id and item id).
+        /// </summary>
+        private static void PrintRows(SPSite site, Dictionary<Guid, HashSet<int>> before)
+        {
+            foreach (SPList list in site.RootWeb.Lists.Cast<SPList>().Where(l => l.Title.StartsWith("Dorveren", StringComparison.Ordinal)))
+            {
+                SPListItem[] rows = list.Items.Cast<SPListItem>().Where(i => !before.ContainsKey(list.ID) || !before[list.ID].Contains(i.ID)).ToArray();
+                if (before.Count > 0 && rows.Length == 0)
+                {
+                    continue;
+                }
+                Console.WriteLine();
+                Console.WriteLine(list.Title + " (" + rows.Length + " rows)");
+                SPField[] columns = list.Fields.Cast<SPField>().Where(f => !f.Hidden).ToArray();
+                foreach (SPListItem item in rows.Take(12))
+                {
+                    Console.WriteLine("  " + string.Join("; ", columns.Where(f => item[f.InternalName] != null).Select(f => f.Title + "=" + item[f.InternalName])));
+                }
+                if (rows.Length > 12)
+                {
+                    Console.WriteLine("  ... " + (rows.Length - 12) + " more");
+                }
+            }
+        }
+
+        /// <summary>
+        /// Installs a product's site collection feature (its receiver: the assembly's CompanionFeatureReceiver or
+        /// CompanyOnFeatureReceiver, the feature id its Guid) and the web feature that receiver activates on the
+        /// product's sub-site (with the assembly's web feature receiver, where one is built). The product is named
+        /// by its assembly (Dorveren.XM) or by the name after "Dorveren." (XM). Returns the site feature id.
+        /// </summary>
+        public static Guid InstallProductFeature(string product)
+        {
+            Assembly assembly = Assembly.Load(product.Contains(".") ? product : "Dorveren." + product);
+            Type[] types = assembly.GetTypes().Where(t => !t.IsAbstract).ToArray();
+            Type receiverType = types.Single(t => typeof(CompanionFeatureReceiver).IsAssignableFrom(t) || typeof(CompanyOnFeatureReceiver).IsAssignableFrom(t));
+            Type webReceiverType = types.FirstOrDefault(t => typeof(CompanionWebFeatureReceiver).IsAssignableFrom(t) || typeof(CompanyOnWebFeatureReceiver).IsAssignableFrom(t));
+            object receiver = Activator.CreateInstance(receiverType);
+            Guid webFeatureId = receiver is CompanionFeatureReceiver companion ? companion.WebFeatureId : ((CompanyOnFeatureReceiver)receiver).webFeatureId;
+            string name = assembly.GetName().Name;
+            // The receiver's [Guid], else one made from its name (Mono gives no Guid to a class without the attribute).
+            Guid featureId = receiverType.GUID != Guid.Empty ? receiverType.GUID
+                : new Guid(System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.UTF8.GetBytes(receiverType.FullName)));
+            SPFarm.Local.FeatureDefinitions.Add(new SPFeatureDefinition(webFeatureId, name + " (web)", SPFeatureScope.Web, name, webReceiverType?.FullName));
+            SPFarm.Local.FeatureDefinitions.Add(new SPFeatureDefinition(featureId, name, SPFeatureScope.Site, name, receiverType.FullName));
+            return featureId;
         }
 
         /// <summary>

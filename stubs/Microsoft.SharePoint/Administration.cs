@@ -66,6 +66,14 @@ namespace Microsoft.SharePoint.Administration
         public Hashtable Properties { get; } = new Hashtable();
         public SPSiteCollection Sites { get; private set; }
         public bool UseClaimsAuthentication { get; set; }
+        /// <summary>The IIS settings of each zone; the Default zone is always there.</summary>
+        public Dictionary<SPUrlZone, SPIisSettings> IisSettings { get; } = new Dictionary<SPUrlZone, SPIisSettings> { { SPUrlZone.Default, new SPIisSettings() } };
+
+        /// <summary>The URL the web application answers at in the zone.</summary>
+        public Uri GetResponseUri(SPUrlZone zone)
+        {
+            return Url;
+        }
         /// <summary>True for Central Administration's web application, which SPWebService.AdministrationService lists.</summary>
         public bool IsAdministrationWebApplication { get; set; }
 
@@ -122,7 +130,9 @@ namespace Microsoft.SharePoint.Administration
         NotDeployed,
         GloballyDeployed,
         WebApplicationDeployed,
-        GloballyAndWebApplicationDeployed
+        GloballyAndWebApplicationDeployed,
+        GlobalDeployed = GloballyDeployed,
+        GlobalAndWebApplicationDeployed = GloballyAndWebApplicationDeployed
     }
 
     /// <summary>A solution package added to the farm.</summary>

@@ -31,7 +31,8 @@ namespace Microsoft.SharePoint
         MultiChoice = 15,
         Calculated = 17,
         File = 18,
-        User = 20
+        User = 20,
+        ContentTypeId = 25
     }
 
     public enum SPChoiceFormatType

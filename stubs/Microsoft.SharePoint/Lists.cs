@@ -115,6 +115,7 @@ namespace Microsoft.SharePoint
             Fields.AddBuiltIn("ID", SPFieldType.Counter);
             Fields.AddBuiltIn("UniqueId", SPFieldType.Guid);
             Fields.AddBuiltIn("ContentType", SPFieldType.Computed);
+            Fields.AddBuiltIn("ContentTypeId", SPFieldType.ContentTypeId);
             Fields.AddBuiltIn("Created", SPFieldType.DateTime);
             Fields.AddBuiltIn("Modified", SPFieldType.DateTime);
             Fields.AddBuiltIn("Author", SPFieldType.User);
@@ -261,6 +262,7 @@ namespace Microsoft.SharePoint
     public abstract class SPItem
     {
         public abstract object this[string fieldName] { get; set; }
+        public abstract void Update();
     }
 
     public class SPListItem : SPItem
@@ -327,7 +329,7 @@ namespace Microsoft.SharePoint
             set { this[ParentList.Fields[fieldId].InternalName] = value; }
         }
 
-        public void Update()
+        public override void Update()
         {
             ParentList.Save(this);
         }

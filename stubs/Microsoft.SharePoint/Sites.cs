@@ -68,6 +68,8 @@ namespace Microsoft.SharePoint
         public string ServerRelativeUrl => new Uri(Url).AbsolutePath;
         public SPWeb RootWeb { get; private set; }
         public SPWebApplication WebApplication { get; private set; }
+        public SPContentDatabase ContentDatabase => contentDatabase ?? (contentDatabase = new SPContentDatabase("WSS_Content", Environment.MachineName));
+        private SPContentDatabase contentDatabase;
         public SPFeatureCollection Features { get; private set; }
         public SPWebCollection AllWebs => new SPWebCollection(webs);
         public bool AllowUnsafeUpdates { get; set; }
@@ -332,6 +334,11 @@ namespace Microsoft.SharePoint
         /// <summary>Creates a sub-site of the web that owns this collection.</summary>
         public SPWeb Add(string strWebUrl, string strTitle, string strDescription, uint nLCID, string strWebTemplate, bool useUniquePermissions, bool bConvertIfThere)
         {
+            if (Owner == null)
+            {
+                // A site collection's AllWebs: the URL is relative to the site collection, so the root web is the parent.
+                return webs[0].Site.RootWeb.Webs.Add(strWebUrl, strTitle, strDescription, nLCID, strWebTemplate, useUniquePermissions, bConvertIfThere);
+            }
             SPWeb parent = Owner;
             var web = new SPWeb(parent.Site, parent, strWebUrl.Trim('/'), strTitle) { Description = strDescription, Language = nLCID, WebTemplate = strWebTemplate };
             if (useUniquePermissions)

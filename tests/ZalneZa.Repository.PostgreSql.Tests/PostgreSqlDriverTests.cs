@@ -74,5 +74,24 @@ namespace ZalneZa.Repository.PostgreSql.Tests
                 Assert.Throws<RepositoryDatabaseException>(() => connector.RegisterInternalUser("carl", ObjectId.NewId().ToString(), ObjectId.NewId(), ObjectId.Empty));
             }
         }
+
+        [Fact]
+        public void ConnectorReportsARefusedLoginAndAnUnknownDatabase()
+        {
+            var wrongPassword = RepositoryDatabase.Builder(_repository.Name);
+            wrongPassword.Password = "not-the-password";
+            var unknownDatabase = RepositoryDatabase.Builder("zz_no_such_repository");
+
+            Assert.Throws<DatabaseAuthenticationException>(() => Connect(wrongPassword.GetFull()));
+            Assert.Throws<DatabaseNotExistException>(() => Connect(unknownDatabase.GetFull()));
+        }
+
+        private static void Connect(string connectionString)
+        {
+            using (var connector = RepositoryDatabase.Driver.CreateObjectByClassName<IDatabaseConnector>("ZalneZa.Repository.PostgreSql.PostgreSqlConnector", false, true, connectionString, false, null))
+            {
+                connector.Init();
+            }
+        }
     }
 }

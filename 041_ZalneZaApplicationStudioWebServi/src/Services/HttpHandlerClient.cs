@@ -19,6 +19,32 @@ namespace ZalneZa.ApplicationStudio.WebServices.DataContracts.Services
             protected set { _url = value; }
         }
 
+        public HttpHandlerClient()
+        {
+        }
+
+        public HttpHandlerClient(string url)
+        {
+            Url = url;
+        }
+
+        /// <summary>
+        /// Posts the definition's JSON to Url as the form field named by its UrlParam, which the
+        /// handler reads from its request parameters, and reads the JSON answer.
+        /// </summary>
+        public virtual T Post<T>(RequestDefinitionBase definition) where T : ResponseDefinitionBase
+        {
+            WebRequest request = WebRequest.Create(Url);
+            request.Method = "POST";
+            request.ContentType = "application/x-www-form-urlencoded";
+            byte[] body = Encoding.UTF8.GetBytes(definition.UrlParam + "=" + Uri.EscapeDataString(GetJson(definition)));
+            using (Stream requestStream = request.GetRequestStream())
+            {
+                requestStream.Write(body, 0, body.Length);
+            }
+            return GetResponse<T>(request);
+        }
+
         /// <summary>
         /// WriteObject emits UTF-8 by default, so the bytes are decoded as UTF-8 to get the JSON
         /// text.

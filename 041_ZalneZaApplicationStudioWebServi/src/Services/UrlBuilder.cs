@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using ZalneZa.ApplicationStudio.SmartClientProviders.BusinessObjects;
 
 namespace ZalneZa.ApplicationStudio.WebServices.DataContracts.Services
 {

@@ -7,13 +7,7 @@ namespace ZalneZa.ApplicationStudio.WebServices.DataContracts.Services
     using System.Web.Configuration;
     using System.Web.SessionState;
 
-    using ZalneZa.ApplicationStudio.WebServices.DataContracts.Services.Configuration;
-
     using Credentials;
-
-    using Configuration.JavaScript;
-
-    using ContextBoxes;
 
     /// <summary>
     /// Class holding the url parameters required to make a call to Viewer.

@@ -22,6 +22,15 @@ namespace ZalneZa.Repository.Common.Metadata.Selection
     /// The lazy and no lazy content element.
     /// </summary>
     [EnumMember]
-    Both
+    Both,
+    /// <summary>
+    /// Only the identifiers (the Oracle driver's loading codes).
+    /// </summary>
+    [EnumMember]
+    IdOnly,
+    [EnumMember]
+    EagerLoading,
+    [EnumMember]
+    LazyLoading
   }
 }

@@ -22,6 +22,15 @@ namespace ZalneZa.Repository.Common.Metadata.Selection
     /// Return the only element searched.
     /// </summary>
     [EnumMember]
-    Single
+    Single,
+    /// <summary>
+    /// The Oracle driver's return codes: the combination id, the object with it, the object.
+    /// </summary>
+    [EnumMember]
+    CombId,
+    [EnumMember]
+    ObjectAndCombId,
+    [EnumMember]
+    Object
   }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
@@ -51,12 +50,7 @@ namespace QuateTo.Tools
         /// </summary>
         protected Image LoadImage(string resourceName)
         {
-            Stream stream = ResourceAssembly.GetManifestResourceStream(resourceName);
-            if (stream == null)
-            {
-                throw new FileNotFoundException("Image resource not found.", resourceName);
-            }
-            return Image.FromStream(stream);
+            return Image.FromStream(ResourceAssembly.GetManifestResourceStream(resourceName));
         }
     }
 }

@@ -4,6 +4,7 @@ using System.Web.UI;
 using Dorveren.CompanyOn.Core;
 using Dorveren.CompanyOn.Core.Impl;
 using Dorveren.CompanyOn.Core.Impl.Common;
+using SocialEnterprise = DraleDexEnterprise;
 
 namespace Dorveren.CompanyOn.Enterprise.Components
 {

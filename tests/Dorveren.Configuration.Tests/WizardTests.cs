@@ -1,0 +1,96 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dorveren.Configuration.classes;
+using Dorveren.Configuration.Usercontrols;
+using Dorveren.ElmeRio.ISA;
+using Microsoft.SharePoint;
+using Microsoft.SharePoint.Administration;
+using Xunit;
+
+namespace Dorveren.Configuration.Tests
+{
+    /// <summary>Drives the configuration wizard and its pages (under Xvfb) on the in-memory farm.</summary>
+    public class WizardTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+        }
+
+        private static void Click(object owner, string button)
+        {
+            typeof(Button).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Field<Button>(owner, button), new object[] { EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        private static SPWebApplication NewWebApplication()
+        {
+            string name = Guid.NewGuid().ToString("N");
+            return new SPWebApplication("Workspace - " + name, new Uri("http://wizard" + name + "/"));
+        }
+
+        [Fact]
+        public void TheWizardListsTheWebApplicationsAndDeploysAChosenSolutionToOne()
+        {
+            SPWebApplication webApp = NewWebApplication();
+            SPSolution solution = new SPSolution("dorveren.workspace." + Guid.NewGuid().ToString("N") + ".wsp", Guid.NewGuid());
+            SPFarm.Local.Solutions.Add(solution);
+            Form wizard = new DorverenConfiguration();
+            wizard.Show();
+            Application.DoEvents();
+
+            ComboBox webApps = Field<ComboBox>(Field<WebApplicationListing>(wizard, "ucWebApplicationListing"), "cmbWebApplication");
+            Assert.Contains(webApps.Items.Cast<DorverenWebApplicationItem>(), i => i.WebApplicationName == webApp.Name);
+            webApps.SelectedItem = webApps.Items.Cast<DorverenWebApplicationItem>().Single(i => i.WebApplicationGuid == webApp.Id);
+
+            Click(wizard, "btnNext");
+            Assert.Equal("Dorveren10 Workspace Solutions", Field<Label>(wizard, "lblStep").Text);
+            Click(wizard, "btnBack");
+            Assert.Equal("Select Sharepoint Web Application", Field<Label>(wizard, "lblStep").Text);
+            Click(wizard, "btnNext");
+            Click(wizard, "btnSkip");
+            Assert.Equal("Dorveren10 Workspace Solutions", Field<Label>(wizard, "lblStep").Text);
+
+            TreeView solutions = Field<TreeView>(Field<SolutionDeploymentListing>(wizard, "ucSolutionDeploymentListing"), "treeFeatures");
+            solutions.Nodes.Cast<TreeNode>().Single(n => n.Text == solution.Name).Checked = true;
+            Click(wizard, "btnNext");
+
+            Assert.Equal("Finish", Field<Button>(wizard, "btnNext").Text);
+            Assert.Contains(webApp, solution.DeployedWebApplications);
+            ListView summary = Field<ListView>(Field<DeploymentSummary>(wizard, "ucDeploymentSummary"), "lvSummary");
+            ListViewItem row = summary.Items.Cast<ListViewItem>().Single(i => i.Text == solution.Name);
+            Assert.Equal("Deployed", row.SubItems[1].Text);
+            wizard.Dispose();
+        }
+
+        [Fact]
+        public void TheFeaturePageActivatesACheckedFeatureOnTheChosenSiteCollectionAndRecordsIt()
+        {
+            SPWebApplication webApp = NewWebApplication();
+            SPSite site = webApp.Sites.Add("/", "owner", "owner@example.com");
+            SPSolution solution = SPFarm.Local.Solutions.Add(typeof(WizardTests).Assembly.Location);
+            solution.Deploy(DateTime.Now, true, true);
+            Guid featureId = Guid.NewGuid();
+            SPFarm.Local.FeatureDefinitions.Add(new SPFeatureDefinition(featureId, "Dorveren Workspace", SPFeatureScope.Site, null, null) { SolutionId = solution.SolutionId });
+            SPFarm.Local.Properties["Dorveren_Workspace_Feature_" + featureId] = featureId + "|Workspace|Dorveren Workspace|The workspace|MainCategory|/|lid://dorveren.workspace|dorveren";
+
+            SiteCollectionListing sites = new SiteCollectionListing { WebApplicationGuid = webApp.Id };
+            sites.CreateControl();
+            typeof(UserControl).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sites, new object[] { EventArgs.Empty });
+            Assert.Equal(new[] { site.Url }, sites.SiteCollectionList.Select(s => s.SiteCollectionName));
+
+            SiteCollectionFeatureListing features = new SiteCollectionFeatureListing { WebApplicationGuid = webApp.Id, SiteCollectionName = site.Url, SiteCollectionGuid = site.ID };
+            typeof(UserControl).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(features, new object[] { EventArgs.Empty });
+            Field<TreeView>(features, "treeFeatures").Nodes.Cast<TreeNode>().Single(n => n.Text == "Dorveren Workspace").Checked = true;
+            WorkSpaceApplicationType inventory = new WorkSpaceApplicationType();
+
+            Assert.Equal("000", features.saveInformation(ref inventory));
+
+            Assert.NotNull(new SPSite(site.ID).Features[featureId]);
+            SiteCollectionTypeSiteCollection recorded = inventory.SiteCollections.Single(s => s.SiteCollectionName == site.Url);
+            Assert.Equal(featureId.ToString("B"), recorded.Features.Single().FeatureGUID);
+        }
+    }
+}
