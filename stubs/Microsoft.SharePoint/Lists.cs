@@ -114,6 +114,7 @@ namespace Microsoft.SharePoint
             Fields = new SPFieldCollection();
             Fields.AddBuiltIn("ID", SPFieldType.Counter);
             Fields.AddBuiltIn("UniqueId", SPFieldType.Guid);
+            Fields.AddBuiltIn("GUID", SPFieldType.Guid);
             Fields.AddBuiltIn("ContentType", SPFieldType.Computed);
             Fields.AddBuiltIn("ContentTypeId", SPFieldType.ContentTypeId);
             Fields.AddBuiltIn("Created", SPFieldType.DateTime);
@@ -129,6 +130,7 @@ namespace Microsoft.SharePoint
             {
                 Fields.AddBuiltIn("URL", SPFieldType.URL);
                 Fields.AddBuiltIn("Comments", SPFieldType.Note);
+                Fields.GetField("Comments").Title = "Notes";
             }
             else
             {
@@ -229,6 +231,10 @@ namespace Microsoft.SharePoint
             }
             if (adding)
             {
+                if (!item.values.ContainsKey("Author") && ParentWeb.CurrentUser != null)
+                {
+                    item.values["Author"] = ParentWeb.CurrentUser.ID;
+                }
                 item.ID = item.ID == 0 ? ++lastId : item.ID;
                 lastId = Math.Max(lastId, item.ID);
                 item.values["Created"] = DateTime.Now;
@@ -273,6 +279,7 @@ namespace Microsoft.SharePoint
         {
             ParentList = list;
             values["UniqueId"] = Guid.NewGuid();
+            values["GUID"] = Guid.NewGuid();
         }
 
         public SPList ParentList { get; private set; }

@@ -9,7 +9,7 @@ using System.Xml.Linq;
 
 namespace Microsoft.SharePoint
 {
-    public class SPQuery
+    public partial class SPQuery
     {
         public string Query { get; set; }
         public string ViewFields { get; set; }
@@ -35,7 +35,7 @@ namespace Microsoft.SharePoint
                 }
                 result = ordered ?? result;
             }
-            return result;
+            return RowLimit > 0 ? result.Take((int)RowLimit) : result;
         }
 
         private static object Value(SPListItem item, string internalName)

@@ -216,6 +216,7 @@ namespace Microsoft.SharePoint
         public string LoginName { get; private set; }
         public string Notes { get; set; }
         public bool IsSiteAdmin { get; set; }
+        public SPRegionalSettings RegionalSettings { get; set; }
     }
 
     public class SPUserCollection : IEnumerable

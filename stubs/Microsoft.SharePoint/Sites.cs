@@ -164,6 +164,7 @@ namespace Microsoft.SharePoint
         public SPNavigation Navigation { get; private set; }
         public SPList SiteUserInfoList { get; private set; }
         public SPUser CurrentUser { get; set; }
+        public SPRegionalSettings RegionalSettings { get; set; } = new SPRegionalSettings();
         public SPUserCollection SiteUsers => Site.RootWeb == this ? (siteUsers = siteUsers ?? new SPUserCollection()) : Site.RootWeb.SiteUsers;
         private SPUserCollection siteUsers;
         public SPGroupCollection SiteGroups => Site.RootWeb == this ? (siteGroups = siteGroups ?? new SPGroupCollection()) : Site.RootWeb.SiteGroups;
@@ -371,7 +372,7 @@ namespace Microsoft.SharePoint
     }
 
     /// <summary>The request's context. The host that plays SharePoint's part sets Current for each request.</summary>
-    public class SPContext
+    public partial class SPContext
     {
         [ThreadStatic]
         private static SPContext current;

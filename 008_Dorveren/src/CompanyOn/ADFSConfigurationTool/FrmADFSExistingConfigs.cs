@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using Dorveren.CompanyOn.ADFSConfigurationTool.Utils;
+using Dorveren.ElmeRio.ADFSConfigurationTool.Utils;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Administration.Claims;
 

@@ -1,0 +1,64 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Dorveren.CompanyOn.ADFSConfigurationTool;
+using Microsoft.SharePoint.Administration;
+using Microsoft.SharePoint.Administration.Claims;
+using Xunit;
+
+namespace Dorveren.ElmeRio.ADFSConfigurationTool.Tests
+{
+    /// <summary>Drives the existing-configuration window (under Xvfb) on the in-memory farm's token issuers.</summary>
+    public class ExistingConfigsTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>Fills the realm of the end point dialog once it is open and presses its OK button.</summary>
+        private static void AnswerEndPointDialog(string realm)
+        {
+            foreach (FrmNewEndPoint dialog in Application.OpenForms.OfType<FrmNewEndPoint>().ToList())
+            {
+                dialog.BeginInvoke(new Action(() =>
+                {
+                    Field<TextBox>(dialog, "txtRealm").Text = realm;
+                    Field<Button>(dialog, "btnOK").PerformClick();
+                }));
+            }
+        }
+
+        [Fact]
+        public void ListsTheFarmsTokenIssuersAndAddsAnEndPointForAnOrphanApplication()
+        {
+            string issuerName = "ADFS-" + Guid.NewGuid().ToString("N");
+            SPTrustedClaimTypeInformation email = new SPTrustedClaimTypeInformation("EmailAddress", "urn:email", "urn:email");
+            SPSecurityTokenServiceManager.Local.TrustedLoginProviders.Add(issuerName, "test issuer", new Uri("https://adfs.example.com/adfs/ls/"),
+                "urn:sharepoint:default", null, email, new[] { email });
+            string host = "adfs" + Guid.NewGuid().ToString("N");
+            SPWebApplication webApp = new SPWebApplication("Claims - " + host, new Uri("https://" + host + "/")) { UseClaimsAuthentication = true };
+            webApp.IisSettings[SPUrlZone.Default].SecureBindings.Add(new SPSecureBinding());
+
+            Form window = new FrmADFSExistingConfigs("Advanced");
+            window.Show();
+            TreeView tree = Field<TreeView>(window, "trvADFSData");
+            TreeNode issuer = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == issuerName);
+            Assert.Equal("urn:email", issuer.Nodes[0].Nodes[0].Text);
+            TreeNode orphan = issuer.Nodes[2].Nodes.Cast<TreeNode>().Single(n => n.Text == webApp.Url.AbsoluteUri);
+
+            tree.SelectedNode = orphan;
+            using (new System.Threading.Timer(_ => AnswerEndPointDialog("urn:sharepoint:" + host), null, 500, 500))
+            {
+                Field<ToolStripMenuItem>(window, "addToEndPoint").PerformClick();
+            }
+
+            Assert.Equal("urn:sharepoint:" + host, SPSecurityTokenServiceManager.Local.TrustedLoginProviders[issuerName].ProviderRealms[webApp.Url]);
+            issuer = Field<TreeView>(window, "trvADFSData").Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == issuerName);
+            Assert.Equal("{[" + webApp.Url.AbsoluteUri + " , urn:sharepoint:" + host + "]}", issuer.Nodes[1].Nodes.Cast<TreeNode>().Single().Text);
+            Assert.Empty(issuer.Nodes[2].Nodes.Cast<TreeNode>().Where(n => n.Text == webApp.Url.AbsoluteUri));
+            window.Dispose();
+        }
+    }
+}
