@@ -1048,7 +1048,7 @@ namespace Ixritra.PM.Database
 		private string GetData(IOLAPRequester requester, string mdxQuery)
 		{
             Expression expression = new Expression();
-            expression.LoadExpression(mdxQuery, Expression.SyntaxTypes.EQL);
+            expression.LoadExpression(mdxQuery, Expression.SyntaxTypes.MDX);
             // Session sets and calculations persist across GetData calls on this connector, and
             // Disconnect clears them.
             string returnString = (string)expression.Evaluate(requester, _sessionSetExpressionRPNLists, _sessionCalcExpressions);
@@ -1592,7 +1592,7 @@ namespace Ixritra.PM.Database
                     bool convertFormula = false;
                     string convertedFormula = expression.OutputExpression
                         (Expression.SyntaxTypes.Excel, true,
-                         out convertFormula, Expression.SubstitutionModes.Index, ref references);
+                         out convertFormula, Expression.SubstitutionModes.MemberReferences, ref references);
                     info.ConvertedFormula = convertedFormula;
 
                     if (references != null)

@@ -373,6 +373,36 @@ namespace Ixritra.PM.Database
 			}
 		}
 
+		/// <summary>
+		/// Runs the query on the data source and returns its rows. usesView only concerns the
+		/// views of the EQL server; an XMLA source runs the query as given.
+		/// </summary>
+		public DataSet GetDWDataset( string connectionString, string query, bool usesView )
+		{
+			AdomdConnection connection = null;
+			try
+			{
+				connection = new AdomdConnection( connectionString );
+				connection.Open();
+
+				DataSet returnSet = new DataSet();
+				AdomdDataAdapter adapter = new AdomdDataAdapter( query, connection );
+				adapter.Fill( returnSet );
+
+				return returnSet;
+			}
+			finally
+			{
+				if ( connection != null )
+				{
+					if (connection.State != ConnectionState.Closed)
+						connection.Close();
+
+					connection.Dispose();
+				}
+			}
+		}
+
 		public DataTable GetMembers( string connectionString, string cube, DataTable memberSet )
 		{
 			AdomdConnection MyConnection = null;
@@ -701,7 +731,7 @@ namespace Ixritra.PM.Database
 							exp.LoadExpression(memberFormula 
 								, _formulaSyntaxType);
 						
-							memberFormula = exp.OutputExpression(Expression.SyntaxTypes.StandardFormula, false, out outputFlag, Expression.SubstitutionModes.GetOperandNames, ref expOps);
+							memberFormula = exp.OutputExpression(Expression.SyntaxTypes.Excel, false, out outputFlag, Expression.SubstitutionModes.MemberReferences, ref expOps);
 						}
 						catch(Exception x)
 						{

@@ -896,7 +896,7 @@ namespace Ixritra.PM
 			_evaluationFunctionTable[(int)Expression.SupportedOperators.UnaryMinus] = EvaluateUnaryMinus;
 			_evaluationFunctionTable[(int)Expression.SupportedOperators.Multiply] = EvaluateMultiply;
 			_evaluationFunctionTable[(int)Expression.SupportedOperators.Divide] = EvaluateDivide;
-			_evaluationFunctionTable[(int)Expression.SupportedOperators.StringConcatenate] = EvaluateStringConcat;
+			_evaluationFunctionTable[(int)Expression.SupportedOperators.StringConcat] = EvaluateStringConcat;
 			_evaluationFunctionTable[(int)Expression.SupportedOperators.Plus] = EvaluatePlus;
 			_evaluationFunctionTable[(int)Expression.SupportedOperators.Minus] = EvaluateMinus;
 			_evaluationFunctionTable[(int)Expression.SupportedOperators.Sum] = EvaluateSum;

@@ -72,7 +72,11 @@ namespace Ixritra.PM
             AleaDEPrev = 158, AleaDESibling = 159, AleaDEType = 160, AleaDEWeight = 161, AleaDimIx = 162, AleaDimNm = 163,
             AleaDimSz = 164, AleaDimTopLevel = 165, AleaGetAttr = 166, AleaIsNull = 167, AleaParent = 168, AleaSTET = 169,
             AleaTDimName = 170, AleaBaseOnly = 171, AleaConsolidatedOnly = 172, AleaDEIsDescendant = 173,
-            AleaDELeafChildrenCount = 174, AleaDEDescendantCount = 175, AleaDELeafDescendantCount = 176
+            AleaDELeafChildrenCount = 174, AleaDEDescendantCount = 175, AleaDELeafDescendantCount = 176,
+            // The SQL predicates and query clauses of the output writers' version; no parser here produces them.
+            Unknown = 177, IsNull = 178, IsNotNull = 179, IsTrue = 180, Between = 181, BetweenNonInclusive = 182, NotBetween = 183,
+            NotBetweenNonInclusive = 184, InList = 185, NotInList = 186, Like = 187, StartsWith = 188, EndsWith = 189, Includes = 190,
+            Asc = 191, Desc = 192, List = 193, Columns = 194, From = 195, Where = 196, Paging = 197, OrderBy = 198
         }
 
         //

@@ -2,7 +2,6 @@ namespace Ixritra.PM
 {
 	using System.Collections.Generic;
 
-	using Ixritra.Lang;
 
 	/// <summary>
 	/// Operator or function element that also stores its parameter elements, a goal object and a

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using Ixritra.PM.Database;
-using Ixritra.PM.Util;
 
 namespace Ixritra.PM
 {
@@ -922,7 +921,7 @@ namespace Ixritra.PM
 					if (aggType == AggregationType.Variance || aggType == AggregationType.VarianceP 
 						|| aggType == AggregationType.StdDev || aggType == AggregationType.StdDevP)
 					{
-						runningSumSquared += (decimal)Math.Pow((double)v, 2);
+						runningSumSquared += (decimal)System.Math.Pow((double)v, 2);
 					}
 					
 					if (v > max)
@@ -1007,7 +1006,7 @@ namespace Ixritra.PM
 					decimal avg = runningSum / cellCount;
 					// Population variance as mean of squares minus square of mean; e.g. values 2
 					// and 4 give (4+16)/2 - 3^2 = 1.
-					aggValue = runningSumSquared / cellCount - (decimal)Math.Pow((double)avg, 2);
+					aggValue = runningSumSquared / cellCount - (decimal)System.Math.Pow((double)avg, 2);
 
 					if (aggType == AggregationType.Variance || aggType == AggregationType.StdDev)
 					{
@@ -1019,7 +1018,7 @@ namespace Ixritra.PM
 
 					if (aggType == AggregationType.StdDev || aggType == AggregationType.StdDevP)
 					{
-						aggValue = (decimal?)Math.Sqrt((double)aggValue.Value);
+						aggValue = (decimal?)System.Math.Sqrt((double)aggValue.Value);
 					}
 				}
 			}
@@ -1145,7 +1144,7 @@ namespace Ixritra.PM
 				// Have to use a period for decimal place since this obviously ignores a 
 				// "custom" regional context
 				System.Globalization.CultureInfo c = System.Globalization.CultureInfo.InvariantCulture;
-				decimal dVal = Convert.ToDecimal(((ExpressionStringConstant)returnedResult).Value, c.NumberFormat);
+				decimal dVal = System.Convert.ToDecimal(((ExpressionStringConstant)returnedResult).Value, c.NumberFormat);
 
 				// convert it back to a number
 				ExpressionNumericConstant enc = new ExpressionNumericConstant();

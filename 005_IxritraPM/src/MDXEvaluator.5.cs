@@ -7,7 +7,6 @@ using System.Resources;
 using System.Text;
 using System.Xml;
 
-using Ixritra.MU.Common;
 using Ixritra.PM.Database;
 
 namespace Ixritra.PM

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Reflection;
 using Ixritra.PM.Database;
-using Ixritra.PM.Parser;
-using Ixritra.PM.CommonComponents;
+// The evaluator's function ids are the expression's operator ids.
+using MDXFunctions = Ixritra.PM.Expression.SupportedOperators;
 
 namespace Ixritra.PM
 {
@@ -524,7 +524,7 @@ namespace Ixritra.PM
 			_evaluationFunctionTable[(int)MDXFunctions.Axis] = new EvaluationFunction(EvaluateAxis);
 			_evaluationFunctionTable[(int)MDXFunctions.Slicer] = new EvaluationFunction(EvaluateSlicer);
 			_evaluationFunctionTable[(int)MDXFunctions.DimProp] = new EvaluationFunction(EvaluateDimProp);
-			_evaluationFunctionTable[(int)MDXFunctions.CubeName] = new EvaluationFunction(EvaluateCubeName);
+			_evaluationFunctionTable[(int)MDXFunctions.Cube] = new EvaluationFunction(EvaluateCubeName);
 			_evaluationFunctionTable[(int)MDXFunctions.IsAncestor] = new EvaluationFunction(EvaluateIsAncestor);
 			_evaluationFunctionTable[(int)MDXFunctions.IsLeaf] = new EvaluationFunction(EvaluateIsLeaf);
 			_evaluationFunctionTable[(int)MDXFunctions.IsGeneration] = new EvaluationFunction(EvaluateIsGeneration);
@@ -581,8 +581,8 @@ namespace Ixritra.PM
 			_evaluationFunctionTable[(int)MDXFunctions.Median] = new EvaluationFunction(EvaluateMedian);
 			_evaluationFunctionTable[(int)MDXFunctions.Variance] = new EvaluationFunction(EvaluateVariance);
 			_evaluationFunctionTable[(int)MDXFunctions.VarianceP] = new EvaluationFunction(EvaluateVarianceP);
-			_evaluationFunctionTable[(int)MDXFunctions.StdDev] = new EvaluationFunction(EvaluateStdDev);
-			_evaluationFunctionTable[(int)MDXFunctions.StdDevP] = new EvaluationFunction(EvaluateStdDevP);
+			_evaluationFunctionTable[(int)MDXFunctions.Stddev] = new EvaluationFunction(EvaluateStdDev);
+			_evaluationFunctionTable[(int)MDXFunctions.StddevP] = new EvaluationFunction(EvaluateStdDevP);
 			_evaluationFunctionTable[(int)MDXFunctions.Order] = new EvaluationFunction(EvaluateOrder);
 			_evaluationFunctionTable[(int)MDXFunctions.StrToMember] = new EvaluationFunction(EvaluateStrToMember);
 			_evaluationFunctionTable[(int)MDXFunctions.NameToSet] = new EvaluationFunction(EvaluateNameToSet);
@@ -616,24 +616,24 @@ namespace Ixritra.PM
 			_evaluationFunctionTable[(int)MDXFunctions.NonEmptyCrossjoin] = new EvaluationFunction(EvaluateNonEmptyCrossjoin);
 			_evaluationFunctionTable[(int)MDXFunctions.Rank] = new EvaluationFunction(EvaluateRank);
 			_evaluationFunctionTable[(int)MDXFunctions.VisualTotals] = new EvaluationFunction(EvaluateVisualTotals);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.RefSeparator] = new EvaluationFunction(EvaluateRefSeparator);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.ExpressionBlock] = new EvaluationFunction(EvaluateExpressionBlock);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.Equal] = new EvaluationFunction(EvaluateEqual);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.NotEqual] = new EvaluationFunction(EvaluateNotEqual);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.LessThan] = new EvaluationFunction(EvaluateLessThan);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.LessThanOrEqual] = new EvaluationFunction(EvaluateLessThanOrEqual);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.GreaterThan] = new EvaluationFunction(EvaluateGreaterThan);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.GreaterThanOrEqual] = new EvaluationFunction(EvaluateGreaterThanOrEqual);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.Range] = new EvaluationFunction(EvaluateRange);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.Plus] = new EvaluationFunction(EvaluatePlus);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.Minus] = new EvaluationFunction(EvaluateMinus);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.Multiply] = new EvaluationFunction(EvaluateMultiply);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.Divide] = new EvaluationFunction(EvaluateDivide);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.And] = new EvaluationFunction(EvaluateAnd);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.Or] = new EvaluationFunction(EvaluateOr);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.Xor] = new EvaluationFunction(EvaluateXor);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.UnaryNot] = new EvaluationFunction(EvaluateUnaryNot);
-			_evaluationFunctionTable[(int)ExpressionOperator.OperatorTypes.If] = new EvaluationFunction(EvaluateIif);
+			_evaluationFunctionTable[(int)MDXFunctions.RefSeparator] = new EvaluationFunction(EvaluateRefSeparator);
+			_evaluationFunctionTable[(int)MDXFunctions.ExpressionBlock] = new EvaluationFunction(EvaluateExpressionBlock);
+			_evaluationFunctionTable[(int)MDXFunctions.Equal] = new EvaluationFunction(EvaluateEqual);
+			_evaluationFunctionTable[(int)MDXFunctions.NotEqual] = new EvaluationFunction(EvaluateNotEqual);
+			_evaluationFunctionTable[(int)MDXFunctions.LessThan] = new EvaluationFunction(EvaluateLessThan);
+			_evaluationFunctionTable[(int)MDXFunctions.LessThanOrEqual] = new EvaluationFunction(EvaluateLessThanOrEqual);
+			_evaluationFunctionTable[(int)MDXFunctions.GreaterThan] = new EvaluationFunction(EvaluateGreaterThan);
+			_evaluationFunctionTable[(int)MDXFunctions.GreaterThanOrEqual] = new EvaluationFunction(EvaluateGreaterThanOrEqual);
+			_evaluationFunctionTable[(int)MDXFunctions.RangeSeparator] = new EvaluationFunction(EvaluateRange);
+			_evaluationFunctionTable[(int)MDXFunctions.Plus] = new EvaluationFunction(EvaluatePlus);
+			_evaluationFunctionTable[(int)MDXFunctions.Minus] = new EvaluationFunction(EvaluateMinus);
+			_evaluationFunctionTable[(int)MDXFunctions.Multiply] = new EvaluationFunction(EvaluateMultiply);
+			_evaluationFunctionTable[(int)MDXFunctions.Divide] = new EvaluationFunction(EvaluateDivide);
+			_evaluationFunctionTable[(int)MDXFunctions.And] = new EvaluationFunction(EvaluateAnd);
+			_evaluationFunctionTable[(int)MDXFunctions.Or] = new EvaluationFunction(EvaluateOr);
+			_evaluationFunctionTable[(int)MDXFunctions.Xor] = new EvaluationFunction(EvaluateXor);
+			_evaluationFunctionTable[(int)MDXFunctions.UnaryNot] = new EvaluationFunction(EvaluateUnaryNot);
+			_evaluationFunctionTable[(int)MDXFunctions.IfThenElse] = new EvaluationFunction(EvaluateIif);
 			_evaluationFunctionTable[(int)MDXFunctions.Abs] = new EvaluationFunction(EvaluateAbs);
 			_evaluationFunctionTable[(int)MDXFunctions.CoalesceEmpty] = new EvaluationFunction(EvaluateCoalesceEmpty);
 			_evaluationFunctionTable[(int)MDXFunctions.InStr] = new EvaluationFunction(EvaluateInStr);

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Ixritra.PM.Database;
 
-using ExpressionEngineParser;
 
 namespace Ixritra.PM
 {

@@ -1034,7 +1034,7 @@ namespace Ixritra.PM
             }
             if (result.Value != null)
             {
-                result.Value = Math.Abs((decimal)Convert.ToDecimal(result.Value));
+                result.Value = System.Math.Abs((decimal)Convert.ToDecimal(result.Value));
             }
             return result;
         }

@@ -3,7 +3,6 @@ namespace Ixritra.PM
 	using System.Collections;
 	using System.Collections.Generic;
 
-	using Ixritra.Lang;
 
 	/// <summary>
 	/// Parser for the rule script language: bang-prefixed names are variables, other bare names

@@ -39,6 +39,9 @@ namespace Ixritra.PM
         protected string OpenBlockCommentCharacters;
         protected string CloseBlockCommentCharacters;
         protected string LineCommentRegex;
+        // The line comment strings of parsers written for the string form (ParseExcel); empty means no line comments.
+        protected string OpenLineCommentCharacters;
+        protected string CloseLineCommentCharacters;
 
         internal ParseBase()
         {
@@ -237,7 +240,7 @@ namespace Ixritra.PM
                         // Invariant culture is used because IsNumber has already checked digits
                         // against the configured decimal separator. A separator other than '.'
                         // therefore still fails to convert here.
-                        newNumberConstant.Value = Convert.ToDecimal(token, info.NumberFormat);
+                        newNumberConstant.Value = System.Convert.ToDecimal(token, info.NumberFormat);
                         retVal = newNumberConstant;
                         break;
                     case ExpressionElement.ElementTypes.StringConstant:

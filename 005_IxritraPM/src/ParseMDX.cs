@@ -567,9 +567,9 @@ namespace Ixritra.PM
 
 			else if (token.Length > 1
 
-				&& token[0] == Convert.ToChar(39)
+				&& token[0] == System.Convert.ToChar(39)
 
-				&& token[token.Length - 1] == Convert.ToChar(39))
+				&& token[token.Length - 1] == System.Convert.ToChar(39))
 
 			{
 

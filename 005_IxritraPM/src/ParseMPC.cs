@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Xml.XPath;
 using Ixritra.PM.Database;
 
-using ExpressionEngineParser;
 
 namespace Ixritra.PM
 {

@@ -48,6 +48,15 @@ namespace AlnoLix.Resource {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The connection string is not correct.
+        /// </summary>
+        public static string Msg_Error_IncorrectConnectionString {
+            get {
+                return ResourceManager.GetString("Msg_Error_IncorrectConnectionString", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Unable to add language to the repository!.
         /// </summary>
         public static string Error_AddLanguage {

@@ -22,6 +22,6 @@ namespace AlnoLix.Tools
 	public class InvalidConnectionStringParameterException : DWCoreConnectionStringBuilderException
 	{
 		/// <summary>Elemente, die im ConnectionString aber nicht enthalten sein dürfen</summary>
-		public InvalidConnectionStringParameterException(string parameter) : base (1900, Resource.Exp_DWCoreConnectionStringBuilder_InvalidParameter, parameter) { }
+		public InvalidConnectionStringParameterException(string parameter) : base (1900, AlnoLix.Resource.Strings_Exceptions.Exp_DWCoreConnectionStringBuilder_InvalidParameter, parameter) { }
 	}
 }

@@ -128,6 +128,8 @@ namespace Ixritra.PM.Database
             Other = 3,
             Quantitative = 5,
             Accounts = 6,
+            // The planning schedule (account lines) dimension.
+            Schedule = Accounts,
             Customers = 7,
             Products = 8,
             Scenario = 9,

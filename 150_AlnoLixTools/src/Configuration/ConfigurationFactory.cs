@@ -1,14 +1,13 @@
+using System;
 using System.Data.Odbc;
 using System.Data.Common;
 using System.ServiceModel;
 
 using ZalneZa.Repository.SsoApi;
-using ZalneZa.Repository.SsoApi.Extensions;
-using ZalneZa.Repository.SsoApi.AuthenticationProfiles;
 
 using QuateTo.Tools;
-using QuateTo.Tools.Extenders;
-using QuateTo.Tools.Xml;
+using ZalneZa.Common.Extenders;
+using ZalneZa.Common.Xml;
 
 using AlnoLix.Tools.Log;
 using AlnoLix.LogAPI;
@@ -39,6 +38,35 @@ namespace AlnoLix.Tools.Configuration
     /// specifies that method Create should get the path of the administrator config file
     /// </summary>
     Service
+  }
+
+  /// <summary>
+  /// Creates the repository databases and registrations that a configuration takes, and holds the
+  /// oldest database server versions the repository runs on.
+  /// </summary>
+  public static class ConfigurationFactory
+  {
+    /// <summary>SQL Server 2000.</summary>
+    public static readonly Version SqlServerVersion = new Version(8, 0);
+    /// <summary>Oracle 9i.</summary>
+    public static readonly Version OracleServerVersion = new Version(9, 0);
+
+    public static IRepositoryDatabase CreateDatabase(string name, DatabaseProviderType type)
+    {
+      return new Database(name, type);
+    }
+
+    /// <summary>The connection string is stored encrypted.</summary>
+    public static IRepositoryDatabase CreateDatabase(string name, DatabaseProviderType type, string connectionString)
+    {
+      return new Database(name, type, connectionString);
+    }
+
+    /// <summary>A registration of no configuration yet: IRepositoryRegistrations.Add(registration) takes it in.</summary>
+    public static IRepositoryRegistration CreateRegistration(string name, IRepositoryDatabase database)
+    {
+      return new RepositoryRegistration(null, name, database);
+    }
   }
 
   /// <summary>

@@ -3,8 +3,7 @@ namespace AlnoLix.Tools.Configuration
 	using AlnoLix.Resource;
 	using AlnoLix.Tools.Log;
 	using QuateTo.Resources;
-	using QuateTo.Tools.Cryptography;
-	using QuateTo.Tools.Xml;
+	using ZalneZa.Common.Xml;
 	using System;
 	using System.Collections.Generic;
 	using System.IO;

@@ -1,6 +1,6 @@
 using System;
-using QuateTo.Tools.Xml;
-using QuateTo.Tools.Extenders;
+using ZalneZa.Common.Xml;
+using ZalneZa.Common.Extenders;
 
 namespace AlnoLix.Tools.Configuration
 {

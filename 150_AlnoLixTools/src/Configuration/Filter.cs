@@ -1,8 +1,7 @@
 using System;
 using AlnoLix.LogAPI;
-using QuateTo.Tools.Xml;
-using QuateTo.Tools.Extenders;
-using QuateTo.Tools.Interfaces;
+using ZalneZa.Common.Xml;
+using ZalneZa.Common.Extenders;
 
 
 namespace AlnoLix.Tools.Configuration {

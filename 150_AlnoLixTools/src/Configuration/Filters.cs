@@ -3,8 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using AlnoLix.LogAPI;
-using QuateTo.Tools.Extenders;
-using QuateTo.Tools.Xml;
+using ZalneZa.Common.Extenders;
+using ZalneZa.Common.Xml;
 
 namespace AlnoLix.Tools.Configuration {
     /// <summary>

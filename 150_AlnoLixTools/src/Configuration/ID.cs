@@ -1,6 +1,6 @@
 using System;
 using System.Text.RegularExpressions;
-using QuateTo.Tools.Xml;
+using ZalneZa.Common.Xml;
 using AlnoLix.LogAPI;
 using AlnoLix.Tools.Configuration.Exceptions.Log;
 

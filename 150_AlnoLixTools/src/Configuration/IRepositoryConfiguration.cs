@@ -1,6 +1,5 @@
 using QuateTo.Tools;
 using AlnoLix.LogAPI;
-using AlnoLix.Services.Administration;
 
 namespace AlnoLix.Tools.Configuration
 {

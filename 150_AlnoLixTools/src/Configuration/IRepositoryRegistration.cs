@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Collections.Generic;
 using AlnoLix.LogAPI;
 using QuateTo.Tools;
-using AlnoLix.Services.Administration;
 
 namespace AlnoLix.Tools.Configuration
 {

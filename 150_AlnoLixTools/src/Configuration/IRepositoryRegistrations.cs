@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System;
-using QuateTo.Tools.Extenders;
+using ZalneZa.Common.Extenders;
 
 namespace AlnoLix.Tools.Configuration
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
 
-using QuateTo.Tools.Extenders;
-using QuateTo.Tools.Xml;
+using ZalneZa.Common.Extenders;
+using ZalneZa.Common.Xml;
 
 namespace AlnoLix.Tools.Configuration
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using QuateTo.Tools.Xml;
+using ZalneZa.Common.Xml;
 
 namespace AlnoLix.Tools.Configuration
 {

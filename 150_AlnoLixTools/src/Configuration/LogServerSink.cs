@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
 
-using QuateTo.Tools.Extenders;
-using QuateTo.Tools.Xml;
+using ZalneZa.Common.Extenders;
+using ZalneZa.Common.Xml;
 using AlnoLix.LogAPI;
 using System.Runtime.Remoting.Channels.Tcp;
 using System.Runtime.Remoting.Channels;

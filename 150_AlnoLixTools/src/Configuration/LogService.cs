@@ -1,5 +1,5 @@
 using System.Xml;
-using QuateTo.Tools.Xml;
+using ZalneZa.Common.Xml;
 
 namespace AlnoLix.Tools.Configuration
 {

@@ -1,8 +1,7 @@
 namespace AlnoLix.Tools.Configuration
 {
 	using QuateTo.Tools;
-	using QuateTo.Tools.Cryptography;
-	using QuateTo.Tools.Xml;
+	using ZalneZa.Common.Xml;
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;

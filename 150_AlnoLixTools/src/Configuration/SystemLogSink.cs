@@ -1,7 +1,5 @@
-using QuateTo.Tools.Extenders;
-using QuateTo.Tools.Xml;
-using AlnoLix.Tools.Configuration.Exceptions.Log;
-using AlnoLix.Tools.Exceptions;
+using ZalneZa.Common.Extenders;
+using ZalneZa.Common.Xml;
 
 namespace AlnoLix.Tools.Configuration
 {

@@ -1,5 +1,5 @@
 using QuateTo.Tools;
-using QuateTo.Tools.Xml;
+using ZalneZa.Common.Xml;
 using AlnoLix.Resource;
 
 namespace AlnoLix.Tools.Configuration

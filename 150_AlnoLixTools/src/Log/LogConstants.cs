@@ -45,6 +45,9 @@ namespace AlnoLix.Tools.Log
     /// Logs each retry made after SQL Server picked the command as a deadlock victim.
     /// </summary>
     DeadlockRetry = 206,     // Deadlock retry serialized to SQL Server
+    REPLICATIONContent = 207,               // content replication (export, import, transfer)
+    PermissionAndSettingsReplication = 208, // replication of permissions and settings
+    STARTIMPEX = 209,                       // object export and import
 
     /// <summary>
     /// EnterFunction and LeaveFunction are meant to be written in pairs around a call.

@@ -7,7 +7,6 @@ using System.Security.Principal;
 
 using QuateTo.Tools;
 using AlnoLix.Resource;
-using Repository;
 
 namespace AlnoLix.Tools.SSO
 {

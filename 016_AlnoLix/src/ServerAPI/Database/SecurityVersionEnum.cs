@@ -13,6 +13,9 @@ namespace AlnoLix.ServerAPI.Database
         /// <summary>
         /// Create a 2.3x compatible security model.
         /// </summary>
-        Security23x
+        Security23x,
+
+        /// <summary>CAS settings that name no security version.</summary>
+        None = -1
     }
 }

@@ -20,20 +20,20 @@ namespace AlnoLix.Tools
         public DWCoreException(string message) : base(typeof(DWCoreException), 1000, message)
         {
             // Debug.WriteLine only runs in DEBUG builds. The base constructor has already run, so
-            // ID is set.
-            Debug.WriteLine(base.ID);
+            // EventId is set.
+            Debug.WriteLine(base.EventId);
         }
         public DWCoreException(string message, params object[] args) : base(typeof(DWCoreException), 1000, message, args)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
         public DWCoreException(Exception inner, string message) : base(typeof(DWCoreException), 1000, inner, message)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
         public DWCoreException(Exception inner, string message, params object[] args) : base(typeof(DWCoreException), 1000, inner, message, args)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
 
         #endregion
@@ -45,35 +45,35 @@ namespace AlnoLix.Tools
         /// </summary>
         public DWCoreException(Type type, string message) : base(type, 1000, message)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
         public DWCoreException(Type type, string message, params object[] args) : base(type, 1000, message, args)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
         public DWCoreException(Type type, Exception inner, string message) : base(type, 1000, inner, message)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
         public DWCoreException(Type type, Exception inner, string message, params object[] args) : base(type, 1000, inner, message, args)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
         public DWCoreException(Type type, int id, string message) : base(type, id, message)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
         public DWCoreException(Type type, int id, string message, params object[] args) : base(type, id, message, args)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
         public DWCoreException(Type type, int id, Exception inner, string message) : base(type, id, inner, message)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
         public DWCoreException(Type type, int id, Exception inner, string message, params object[] args) : base(type, id, inner, message, args)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
         /// <summary>
         /// Derived classes choose the code here, but the reported type is always DWCoreException,
@@ -81,22 +81,29 @@ namespace AlnoLix.Tools
         /// </summary>
         protected DWCoreException(int id, string message) : base(typeof(DWCoreException), id, message)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
         protected DWCoreException(int id, string message, params object[] args) : base(typeof(DWCoreException), id, message, args)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
         protected DWCoreException(int id, Exception inner, string message) : base(typeof(DWCoreException), id, inner, message)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
         protected DWCoreException(int id, Exception inner, string message, params object[] args) : base(typeof(DWCoreException), id, inner, message, args)
         {
-            Debug.WriteLine(base.ID);
+            Debug.WriteLine(base.EventId);
         }
 
         #endregion
+
+        /// <summary>The event id under its older name (DWCoreDatabaseException sets it).</summary>
+        public int ErrorNumber
+        {
+            get { return EventId; }
+            protected set { EventId = value; }
+        }
 
         #region constructor use only by derived classes
 

@@ -1,7 +1,6 @@
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.ServiceModel;
-using AlnoLix.Tools.ContractTypes;
 using System;
 using System.Runtime.Serialization;
 using QuateTo.Tools;

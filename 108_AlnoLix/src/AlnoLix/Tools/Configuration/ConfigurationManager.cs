@@ -133,7 +133,7 @@ namespace AlnoLix.Tools.Configuration
             // Visits every configuration of the singleton, not only this manager's.
             foreach (var iconfiguration in ((DWCoreConfiguration)DWCoreConfiguration.Singleton).Configurations)
             {
-                if ((iconfiguration.Type == ConfigurationScope.None) || (iconfiguration.Type == ConfigurationScope.Machine) ||(iconfiguration.Type == ConfigurationScope.Enterprise))
+                if ((iconfiguration.Type == ConfigurationScope.User) || (iconfiguration.Type == ConfigurationScope.Machine) ||(iconfiguration.Type == ConfigurationScope.Enterprise))
                 {
                     foreach (var link in iconfiguration.Links)
                     {

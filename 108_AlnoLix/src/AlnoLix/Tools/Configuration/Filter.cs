@@ -161,7 +161,7 @@ namespace AlnoLix.Tools.Configuration
 			loader.ReadElement<LogType>("LogType", value => LogType = value);
 			this.IDs.Load(loader);
 			// Backwards comaptibilty fallback
-			if (LogLevel == LogLevelType.Silent)
+			if (LogLevel == LogLevelType.Off)
 			{
 				LogLevel = LogLevelType.CriticalError;
 				Enabled = false;

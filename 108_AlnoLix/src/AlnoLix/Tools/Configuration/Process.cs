@@ -1,6 +1,5 @@
 using ZalneZa.Common;
 using ZalneZa.Common.Extenders;
-using ZalneZa.Common.Parsing;
 using ZalneZa.Common.Xml;
 
 namespace AlnoLix.Tools.Configuration

@@ -75,9 +75,9 @@ namespace AlnoLix.Tools.Configuration
 
         internal string SaveConfiguration(RegistrationServiceConfiguration configuration)
         {
-            string user = string.IsNullOrEmpty(configuration.AdminUserName) ? null : ZalneZa.Common.ak.Encrypt(configuration.AdminUserName);
-            string password = string.IsNullOrEmpty(configuration.AdminUserPassword) ? null : ZalneZa.Common.ak.Encrypt(configuration.AdminUserPassword);
-            string fingerprint = string.IsNullOrEmpty(configuration.CertificateFingerprint) ? null : ZalneZa.Common.ak.Encrypt(configuration.CertificateFingerprint);
+            string user = string.IsNullOrEmpty(configuration.AdminUserName) ? null : DWCryptographyInternal.Encrypt(configuration.AdminUserName);
+            string password = string.IsNullOrEmpty(configuration.AdminUserPassword) ? null : DWCryptographyInternal.Encrypt(configuration.AdminUserPassword);
+            string fingerprint = string.IsNullOrEmpty(configuration.CertificateFingerprint) ? null : DWCryptographyInternal.Encrypt(configuration.CertificateFingerprint);
             // Format is "Source;Description;user;password;fingerprint"; empty credentials become
             // empty fields. Source or Description containing ';' shift the fields on load.
             return string.Format("{0};{1};{2};{3};{4}", configuration.Source, configuration.Description, user, password, fingerprint);
@@ -91,10 +91,10 @@ namespace AlnoLix.Tools.Configuration
                 configuration.Source = values[0];
                 configuration.Description = values[1];
                 // Empty fields load as empty strings, while an empty fingerprint loads as null.
-                configuration.AdminUserName = string.IsNullOrEmpty(values[2]) ? string.Empty : ZalneZa.Common.ak.Decrypt(values[2]);
-                configuration.AdminUserPassword = string.IsNullOrEmpty(values[3]) ? string.Empty : ZalneZa.Common.ak.Decrypt(values[3]);
+                configuration.AdminUserName = string.IsNullOrEmpty(values[2]) ? string.Empty : DWCryptographyInternal.Decrypt(values[2]);
+                configuration.AdminUserPassword = string.IsNullOrEmpty(values[3]) ? string.Empty : DWCryptographyInternal.Decrypt(values[3]);
                 // Older values have only four fields; a missing fifth field means no fingerprint.
-                configuration.CertificateFingerprint = (values.Length > 4) ? (string.IsNullOrEmpty(values[4]) ? null : ZalneZa.Common.ak.Decrypt(values[4])) : null;
+                configuration.CertificateFingerprint = (values.Length > 4) ? (string.IsNullOrEmpty(values[4]) ? null : DWCryptographyInternal.Decrypt(values[4])) : null;
             }
             catch (Exception ex)
             {

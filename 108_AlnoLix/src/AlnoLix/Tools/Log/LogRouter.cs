@@ -527,13 +527,11 @@ namespace AlnoLix.Tools.Log
 				// opening files or event sources nobody logs to.
 				if (IsClientSinkUsed(config.Log.Filters, logAPI.LogType.TextFilePool))
 				{
-					string logFilePath = config.Log.Sinks.TextFileSink;
-					sinks.Add(new TextPoolSink(logFilePath));
+					sinks.Add(new TextPoolSink(config.Log.Sinks.TextFileSink));
 				}
 				if (IsClientSinkUsed(config.Log.Filters, logAPI.LogType.SystemEventLog))
 				{
-					string loggerName = config.Log.Sinks.SystemLogSink;
-					sinks.Add(new SystemSink(loggerName));
+					sinks.Add(new SystemSink(config.Log.Sinks.SystemLogSink));
 				}
 
 				if (IsClientSinkUsed(config.Log.Filters, logAPI.LogType.LogService))
@@ -543,8 +541,7 @@ namespace AlnoLix.Tools.Log
 
 				if (IsClientSinkUsed(config.Log.Filters, logAPI.LogType.Custom))
 				{
-					string addinName = config.Log.Sinks.CustomSink;
-					sinks.Add(new CustomSink(addinName));
+					sinks.Add(new CustomSink(config.Log.Sinks.CustomSink));
 				}
 
 				if (IsClientSinkUsed(config.Log.Filters, logAPI.LogType.DebugOutput))

@@ -59,8 +59,9 @@ namespace ZalneZa.Common.Utils
 				return false;
 			}
 
-			// Specific for windows file system. (':' for drive letter, '\\' for unc.)
-			return path.Contains(":") || path.StartsWith(@"\\");
+			// Specific for windows file system. (':' for drive letter, '\\' for unc.) Where '/' separates
+			// (Mono on Unix), every rooted path is absolute.
+			return path.Contains(":") || path.StartsWith(@"\\") || Path.DirectorySeparatorChar == '/';
 		}
 
 		/// <summary>

@@ -404,12 +404,12 @@ namespace ZalneZa.Repository.SqlServer
 		/// Row ids are not obtainable before an insert on this provider, so this always returns
 		/// false and leaves id unchanged.
 		/// </summary>
-		public bool GetPostRowId(string tableName, ref long id)
+		public bool GetPostRowID(string tableName, ref long id)
 		{
 			return false;
 		}
 
-		public bool GetPastRowId(ref long id)
+		public bool GetPastRowID(ref long id)
 		{
 			if (_connection == null)
 				throw new ReplicationConnectNotInitializedException();
