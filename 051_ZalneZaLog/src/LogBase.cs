@@ -12,7 +12,7 @@ namespace ZalneZa.Log
 	/// MeetsAnyLogFilter first, so filtered-out entries are never formatted. Derived logs supply
 	/// only the filter and the writer.
 	/// </summary>
-	public abstract class LogBase : ILog, ITypedServiceProvider
+	public abstract partial class LogBase : ILog, ITypedServiceProvider
 	{
 		public ILogChange LogChangeCallback { get; set; }
 
