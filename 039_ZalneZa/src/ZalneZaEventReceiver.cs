@@ -9,7 +9,6 @@ using System.Web.Security;
 using System.Web.UI;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint;
-using Microsoft.SharePoint.Workflow;
 using Microsoft.SharePoint.WebControls;
 using Microsoft.SharePoint.Utilities;
 using Dorveren.CompanyOn.Core;
@@ -46,8 +45,8 @@ namespace ZalneZa
 		/// stored in the list as written.
 		/// </summary>
 		private static readonly IList<ApplicationViewData> applicationViewList = new ReadOnlyCollection<ApplicationViewData>( new ApplicationViewData[] { 
-			new ApplicationViewData("Dorveren10 ION BI - Home", "lid://zalneza", "10.3", "Home", "{Hostname}:{Port}/{Context}/default.aspx?directLink=true&loginAuthSys=Windows&loginRepository={BIRepository}&loginProject={BIProject}&loginReportCatalog={BIReportCatalog}&useStartReport=1&showTopFrame=0&InstanceId=1"),
-			new ApplicationViewData("Dorveren10 ION BI - Metadata Request", "lid://zalneza", "10.3", "MetadataRequest", "{Hostname}:{Port}/{Context}/Handlers/1.0/MetaDataHandler.ashx")
+			new ApplicationViewData("Dorveren10 ION BI - Home", "lid://dorveren.bi", "10.3", "Home", "{Hostname}:{Port}/{Context}/default.aspx?directLink=true&loginAuthSys=Windows&loginRepository={BIRepository}&loginProject={BIProject}&loginReportCatalog={BIReportCatalog}&useStartReport=1&showTopFrame=0&InstanceId=1"),
+			new ApplicationViewData("Dorveren10 ION BI - Metadata Request", "lid://dorveren.bi", "10.3", "MetadataRequest", "{Hostname}:{Port}/{Context}/Handlers/1.0/MetaDataHandler.ashx")
 		});
 
 
@@ -74,7 +73,7 @@ namespace ZalneZa
 		/// application.
 		/// </summary>
 		private static readonly IList<ApplicationLanguageFallback> langaugeFallBackList = new ReadOnlyCollection<ApplicationLanguageFallback>( new ApplicationLanguageFallback[] { 
-			new ApplicationLanguageFallback("Dorveren10 ION BI - All Languages", "lid://zalneza", "10.3", "*", "EN"),
+			new ApplicationLanguageFallback("Dorveren10 ION BI - All Languages", "lid://dorveren.bi", "10.3", "*", "EN"),
 		});
 
 		/// <summary>

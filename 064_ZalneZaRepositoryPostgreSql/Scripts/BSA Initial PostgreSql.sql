@@ -28,6 +28,21 @@ create table sauditex (idauditex bigint primary key default nextval('sauditex_id
     cust1s500 varchar(500), cust2s500 varchar(500), cust3s500 varchar(500), cust1s2000 varchar(2000), cust2s2000 varchar(2000), cust3s2000 varchar(2000),
     custtext1 text, custtext2 text);
 
+-- What the replication reads about the repository's tables and object types: the table sets
+-- (data table and its O, H, X and Y companions, also as written) and their references, and per
+-- object type its tables, key, children, references and extended properties. The data model
+-- fills them with its types.
+create table tableinfo (name varchar(50) primary key, nameo varchar(50), nameh varchar(50), namex varchar(50), namey varchar(50),
+    namecs varchar(50), nameocs varchar(50), namehcs varchar(50), namexcs varchar(50), nameycs varchar(50));
+create table tablerelations (basetable varchar(50) not null, parenttable varchar(50) not null, basesubsys varchar(50), parentsubsys varchar(50),
+    parentfield varchar(50), linkfield varchar(50));
+create table objectinfo (idobjtype varchar(36) primary key, objname varchar(100) not null, tabname varchar(50) not null, taboname varchar(50),
+    tabxname varchar(50), tabhname varchar(50), tabyname varchar(50), fieldname varchar(50) not null, objecttype varchar(50), combtable varchar(50), combfield varchar(50));
+create table objectchildinfo (objname varchar(100) not null, childfieldname varchar(50) not null, childobjname varchar(100) not null, sortorder integer not null default 0);
+create table objectrefinfo (objname varchar(100) not null, fieldname varchar(50) not null, reffieldname varchar(50) not null, reftablename varchar(50) not null,
+    refobjname varchar(100) not null, pk varchar(1) not null default '0', isparent varchar(1) not null default '0');
+create table objectextinfo (idobjtype varchar(36) not null, objname varchar(100) not null, extpropname varchar(100) not null, extpropdescription varchar(200), extfieldname varchar(50) not null);
+
 create table sobjtype (idobjtype varchar(36) primary key, name varchar(100) not null, shortname varchar(20) not null);
 create table sobjprop (idobjtype varchar(36) not null references sobjtype, name varchar(100) not null,
     islargetext boolean not null default false, isboolean boolean not null default false, isname boolean not null default false,
@@ -35,7 +50,7 @@ create table sobjprop (idobjtype varchar(36) not null references sobjtype, name 
 
 -- Users and their authorization objects (windows accounts, groups, SSO identities).
 create table cauthobj (idauthobj varchar(36) primary key, name varchar(200) not null, idauthobjtype varchar(36));
-create table cuser (iduser varchar(36) primary key, name varchar(200) not null unique, idssotype varchar(36), idauthobj varchar(36) references cauthobj);
+create table cuser (iduser varchar(36) primary key, name varchar(200) not null unique, description varchar(200), idssotype varchar(36), idauthobj varchar(36) references cauthobj);
 create table cuserauthobj (iduser varchar(36) not null references cuser, idauthobj varchar(36) not null references cauthobj, primary key (iduser, idauthobj));
 create table cregappuser (iduser varchar(36) not null references cuser, idapp varchar(36) not null, primary key (iduser, idapp));
 
@@ -167,3 +182,62 @@ returns table (idrole varchar) language sql stable as $$
 
 create function sf_protocol_action(p_idprotocol varchar, p_group varchar, p_module varchar, p_user varchar, p_description varchar) returns void language sql as $$
     insert into sprotocol (idprotocol, action, module, "user", time, status) values (upper(p_idprotocol), p_group, p_module, upper(p_user), get_utc_date(), p_description) $$;
+
+create function sf_create_sp_version(p_version varchar) returns void language sql as $$
+    insert into sversion (name, description, generated) values (p_version, 'Repository interface ' || p_version, true)
+    on conflict (name) do update set generated = true $$;
+
+create function sf_delete_sp_version(p_version varchar) returns void language sql as $$
+    update sversion set generated = false where name = p_version $$;
+
+-- Sets every sequence of the schema past the highest key its table holds (after rows were copied in).
+create function sf_reinit_sequences() returns void language sql as $$
+    select setval('sauditex_idauditex_seq', coalesce((select max(idauditex) from sauditex), 0) + 1, false) $$;
+
+-- Booking numbers of an application booking store, by year, booking type, periods and scenario.
+create table abookingnumber (idapplicationbookingstore varchar(36) not null, year numeric not null, idapplicationbookingtype varchar(36) not null,
+    periods varchar(200) not null default '', scenario varchar(200) not null default '', value numeric not null,
+    primary key (idapplicationbookingstore, year, idapplicationbookingtype, periods, scenario));
+
+create function rdf_set_booking_number(p_idapplicationbookingstore varchar, p_year numeric, p_idapplicationbookingtype varchar, p_periods varchar, p_scenario varchar, p_value numeric)
+returns void language sql as $$
+    insert into abookingnumber values (upper(p_idapplicationbookingstore), p_year, upper(p_idapplicationbookingtype), coalesce(p_periods, ''), coalesce(p_scenario, ''), p_value)
+    on conflict (idapplicationbookingstore, year, idapplicationbookingtype, periods, scenario) do update set value = excluded.value $$;
+
+-- Counts the number on and returns it; the first number of a new key is 1.
+create function rdf_get_booking_number(p_idapplicationbookingstore varchar, p_year numeric, p_idapplicationbookingtype varchar, p_periods varchar, p_scenario varchar)
+returns integer language sql as $$
+    insert into abookingnumber values (upper(p_idapplicationbookingstore), p_year, upper(p_idapplicationbookingtype), coalesce(p_periods, ''), coalesce(p_scenario, ''), 1)
+    on conflict (idapplicationbookingstore, year, idapplicationbookingtype, periods, scenario) do update set value = abookingnumber.value + 1
+    returning value::integer $$;
+
+-- Objects marked initial (historical or released, or modified at least once) and static objects.
+create table sobjinitial (idobject varchar(36) primary key, idobjtype varchar(36) not null);
+create table sobjstatic (idobject varchar(36) primary key, idobjtype varchar(36) not null);
+
+create function rdf_change_initial_flag(p_idobject varchar, p_idobjtype varchar, p_unset boolean) returns void language plpgsql as $$
+begin
+    delete from sobjinitial where idobject = upper(p_idobject);
+    if not p_unset then
+        insert into sobjinitial (idobject, idobjtype) values (upper(p_idobject), upper(p_idobjtype));
+    end if;
+end $$;
+
+create function rdf_change_static_flag(p_idobject varchar, p_idobjtype varchar, p_unset boolean) returns void language plpgsql as $$
+begin
+    delete from sobjstatic where idobject = upper(p_idobject);
+    if not p_unset then
+        insert into sobjstatic (idobject, idobjtype) values (upper(p_idobject), upper(p_idobjtype));
+    end if;
+end $$;
+
+-- Locks the tables of the named object types until the calling transaction ends.
+create function rdf_lock_tables(p_object_types varchar) returns void language plpgsql as $$
+declare
+    t varchar;
+begin
+    for t in select distinct tabname from objectinfo
+             where upper(objname) in (select upper(trim(a)) from unnest(string_to_array(p_object_types, ',')) a) loop
+        execute format('lock table %I in share row exclusive mode', t);
+    end loop;
+end $$;

@@ -88,7 +88,7 @@ namespace ZalneZa.Repository.PostgreSql
 
         protected override IEnumerable<ErroInfo> GetErrors(DbException e)
         {
-            // Npgsql 4 reports one server error a PostgresException; any other NpgsqlException (no
+            // Npgsql 4 reports a server error as one PostgresException; any other NpgsqlException (no
             // connection) is one error without a code.
             var pg = e as PostgresException;
             if (pg != null)

@@ -1,17 +1,13 @@
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.Api;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Database.Commands;
-using ZalneZa.Common.Infrastructure;
 using ZalneZa.Common.Resources;
 using ZalneZa.Log;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Replication;
 using ZalneZa.Repository.Connector;
-using ZalneZa.Repository.Connector.Database;
-using ZalneZa.Repository.Connector.Replication;
 using ZalneZa.Repository.Resources;
 using System;
 using System.Collections;
@@ -24,7 +20,6 @@ using System.Linq;
 using System.Text;
 using System.IO;
 using System.Xml;
-using ZalneZa.Repository.Replication.Framing;
 using ZalneZa.Repository.Contracts;
 
 namespace ZalneZa.Repository.Replication
@@ -909,7 +904,7 @@ namespace ZalneZa.Repository.Replication
             try
             {
                 res = Import(importFile);
-                if (TargetConnection.Type == ProviderType.MSSQLServer)
+                if (TargetConnection.Type == ProviderType.SqlServer)
                 {
                     string sql = ReplicationTools.PermissionCacheSynchronization(TargetConnection.Type);
                     ReplicationTools.RunSQLStatement(TargetConnection, sql);

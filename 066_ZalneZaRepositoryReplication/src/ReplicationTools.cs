@@ -474,17 +474,17 @@ namespace ZalneZa.Repository.Replication
 
             if (direction == DependencyOrder.BottumUp)
             {
-                if (area == ReplicationArea.Sso)
+                if (area == ReplicationArea.SingleSignOn)
                 {
                     areaClause = " and BaseSubSys = 'SSO'";
                 }
-                else if (area == ReplicationArea.NonSso)
+                else if (area == ReplicationArea.Metadata)
                 {
                     areaClause = " and (BaseSubSys != 'SSO' or BaseSubSys is null)";
                 }
                 else
                 {
-                    if (area == ReplicationArea.SharedMedia)
+                    if (area == ReplicationArea.ProjectSharedMedia)
                     {
                         // SharedMedia gets no relational order for import. It returns an empty
                         // list, so the OCUSTOMSSO and other additions below are skipped.
@@ -499,11 +499,11 @@ namespace ZalneZa.Repository.Replication
             }
             else
             {
-                if (area == ReplicationArea.Sso)
+                if (area == ReplicationArea.SingleSignOn)
                 {
                     areaClause = " and (ParentSubSys = 'SSO' or UPPER(ParentTable) = 'OCOMBAUTHOBJ')";
                 }
-                else if (area == ReplicationArea.NonSso)
+                else if (area == ReplicationArea.Metadata)
                 {
                     areaClause = " and (ParentSubSys  != 'SSO' or ParentSubSys is null) and UPPER(ParentTable) != 'OCOMBAUTHOBJ'";
                 }
@@ -572,7 +572,7 @@ namespace ZalneZa.Repository.Replication
 
             // These fixed tables go at the end of the list after the computed order. Each is added
             // only once.
-            if (area != ReplicationArea.NonSso)
+            if (area != ReplicationArea.Metadata)
             {
                 // SSO/SHAREDMEDIA replication areas does include the 'OCUSTOMSSO' object type
                 if (!keyList.Contains("OCUSTOMSSO"))
@@ -581,7 +581,7 @@ namespace ZalneZa.Repository.Replication
                 }
             }
 
-            if (area == ReplicationArea.Sso || area == ReplicationArea.AllData)
+            if (area == ReplicationArea.SingleSignOn || area == ReplicationArea.Repository)
             {
                 // SSO/ALLDATA replication area does include the 'OSETTING' table
                 if (!keyList.Contains("OSETTING"))
@@ -590,7 +590,7 @@ namespace ZalneZa.Repository.Replication
                 }
             }
 
-            if (area == ReplicationArea.Sso || area == ReplicationArea.AllData)
+            if (area == ReplicationArea.SingleSignOn || area == ReplicationArea.Repository)
             {
                 // SSO/ALLDATA replication area does include the 'SSSOLINK' table
                 if (!keyList.Contains("SSSOLINK"))
@@ -600,7 +600,7 @@ namespace ZalneZa.Repository.Replication
             }
             
             
-            if (area == ReplicationArea.NonSso || area == ReplicationArea.AllData)
+            if (area == ReplicationArea.Metadata || area == ReplicationArea.Repository)
             {
                 // NONSSO/ALLDATA replication area does include the 'aBookingNumber' table
                 if (!keyList.Contains(ABookingNumberTab))
@@ -863,15 +863,15 @@ namespace ZalneZa.Repository.Replication
             // already have a WHERE in the join, so they append with AND.
             string where = dataBaseType == ProviderType.SqlServer ? " WHERE " : " AND ";
 
-            if (area == ReplicationArea.Sso)
+            if (area == ReplicationArea.SingleSignOn)
             {
                 where += string.Format("SU.Name = '{0}'", SSOSubSysName);
             }
-            else if (area == ReplicationArea.NonSso)
+            else if (area == ReplicationArea.Metadata)
             {
                 where += string.Format("SU.Name != '{0}'", SSOSubSysName);
             }
-            else if (area == ReplicationArea.SharedMedia)
+            else if (area == ReplicationArea.ProjectSharedMedia)
             {
                 where += string.Format("SU.Name = '{0}'", SharedMediaSubSysName);
             }

@@ -71,7 +71,7 @@ namespace Dorveren.CompanyOn.WebParts
         [LocalizedWebDescription("WebParts_CurrencyConverter_Target_Currency_Description")]
         [LocalizedWebCategoryName("WebParts_CurrencyConverter_Attribute_Category")]
         [LocalizedWebDisplayName("WebParts_CurrencyConverter_Target_Currency")]
-        [WebPartStorageAttribute(Storage.Shared)]
+        [WebPartStorage(Storage.Shared)]
         [WebBrowsable(false)]
         public string DefaultTargetCurrency
         {

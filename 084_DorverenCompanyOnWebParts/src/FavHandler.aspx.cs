@@ -1,9 +1,7 @@
 using System;
 using System.Web;
 using Microsoft.SharePoint;
-using Dorveren.CompanyOn.WebParts.UIControls;
 using Microsoft.SharePoint.WebControls;
-using Dorveren.CompanyOn.WebParts.Favorites;
 
 namespace Dorveren.CompanyOn.WebParts
 {

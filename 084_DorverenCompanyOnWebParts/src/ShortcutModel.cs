@@ -13,7 +13,7 @@ namespace Dorveren.CompanyOn.WebParts
     /// <summary>
     /// Shortcut data model
     /// </summary>
-    public class ShortcutModel
+    public partial class ShortcutModel
     {
         #region "private constant"
         /// <summary>

@@ -28,6 +28,16 @@ namespace Dorveren.CompanyOn.WebParts
 
         private const int TimeOut = 5000;
 
+        // The property points the translator at another address (a local replacement of the service).
+        private static string ServiceUrl
+        {
+            get
+            {
+                string url = Utilities.GetPropertyRecursive("Dorveren_WebParts_BingTranslator_ServiceUrl");
+                return url.Length > 0 ? url : "http://api.microsofttranslator.com/v2/Http.svc";
+            }
+        }
+
         private string[] codes;
 
         private string[] names;
@@ -284,7 +294,7 @@ namespace Dorveren.CompanyOn.WebParts
         {
             string[] codes = null;
 
-            string uri = "http://api.microsofttranslator.com/v2/Http.svc/GetLanguagesForTranslate";
+            string uri = ServiceUrl + "/GetLanguagesForTranslate";
             HttpWebRequest httpWReq = (HttpWebRequest)HttpWebRequest.Create(uri);
             httpWReq.Proxy = WebRequest.DefaultWebProxy;
             httpWReq.Proxy.Credentials = CredentialCache.DefaultCredentials;
@@ -324,7 +334,7 @@ namespace Dorveren.CompanyOn.WebParts
         private string[] GetLanguageNamesForTranslate(string authToken, string[] languageCodes)
         {
             string[] languageNames;
-            string uri = String.Format("http://api.microsofttranslator.com/v2/Http.svc/GetLanguageNames?locale={0}", System.Globalization.CultureInfo.CurrentUICulture.Name);
+            string uri = String.Format(ServiceUrl + "/GetLanguageNames?locale={0}", System.Globalization.CultureInfo.CurrentUICulture.Name);
             HttpWebRequest httpWReq = (HttpWebRequest)HttpWebRequest.Create(uri);
             httpWReq.Proxy = WebRequest.DefaultWebProxy;
             httpWReq.Proxy.Credentials = CredentialCache.DefaultCredentials;

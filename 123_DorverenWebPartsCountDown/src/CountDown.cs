@@ -12,7 +12,7 @@ namespace Dorveren.WebParts.CountDown
     using System.Web.Script.Serialization;
     using System.Web.UI.WebControls.WebParts;
     using System.Runtime.InteropServices;
-    using Dorveren.CompanyOn;
+    using Core = Dorveren.CompanyOn.Core;
 
     /// <summary>
     /// Dorveren Count Down user control

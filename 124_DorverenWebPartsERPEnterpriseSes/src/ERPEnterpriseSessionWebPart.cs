@@ -19,7 +19,7 @@ using Microsoft.SharePoint.WebPartPages;
 
 using Dorveren.CompanyOn.Core;
 using Dorveren.CompanyOn.Core.Impl.Common;
-using Dorveren.CompanyOn.Core.Impl.Security;
+using GenericWebPart = Dorveren.CompanyOn.WebParts.GenericWebPart;
 using Dorveren.CompanyOn.WebParts;
 using Core = Dorveren.CompanyOn.Core;
 

@@ -1,6 +1,7 @@
 using AlnoLix.ServerAPI.Provider;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
+using ZalneZa.Repository.SqlServer;
 
 namespace AlnoLix.Replication
 {
@@ -10,17 +11,15 @@ namespace AlnoLix.Replication
         {
             switch (providerType)
             {
-                case DatabaseProviderType.Oracle:
-                case DatabaseProviderType.OracleManaged:
+                case DatabaseProviderType.Oracle8i:
+                case DatabaseProviderType.Oracle9i:
                     // Both Oracle provider types share one connection, obtained from the Oracle
                     // loader rather than constructed here.
                     return ServerLibrary.OracleLoader.GetReplicationConnection();
-                case DatabaseProviderType.SQLServer:
+                case DatabaseProviderType.SqlServer2000:
                     // SQL Server gets a new connection instance on every call.
                     return new SqlReplicationConnect();
-                case DatabaseProviderType.ODBC:
-                    throw new UnsupportedProviderTypeException(providerType.ToString());
-                // Any value not listed, including ODBC, throws UnsupportedProviderTypeException
+                // Any value not listed, Combined included, throws UnsupportedProviderTypeException
                 // carrying the provider name.
                 default:
                     throw new UnsupportedProviderTypeException(providerType.ToString());

@@ -36,7 +36,7 @@ namespace AlnoLix.Replication
             {
                 m_ConvDir = ConversionDirection.NoConversion;
             }
-            else if (source == DatabaseProviderType.MsSqlServer)
+            else if (source == DatabaseProviderType.SqlServer2000)
             {
                 m_ConvDir = ConversionDirection.SQLToOracle;
             }
@@ -215,7 +215,7 @@ namespace AlnoLix.Replication
         {
             // SQL Server binds by name, Oracle by ":n" position; for columnPosition 0 the Oracle
             // name is ":1", so positions must match the order parameters are added.
-            string result = m_TargetType == DatabaseProviderType.MsSqlServer ? "@" + columnName :
+            string result = m_TargetType == DatabaseProviderType.SqlServer2000 ? "@" + columnName :
                 string.Format(":{0}", columnPosition + 1);
             return result;
         }

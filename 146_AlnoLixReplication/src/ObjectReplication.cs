@@ -7,7 +7,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Text;
 
-using QuateTo.Compression;
 using AlnoLix.ServerAPI.Provider;
 using AlnoLix.Tools;
 using AlnoLix.Resource;
@@ -1514,7 +1513,7 @@ namespace AlnoLix.Replication
 
                 success = this.Import();
 
-                if (this.TargetConnection.Type == DatabaseProviderType.SQLSERVER)
+                if (this.TargetConnection.Type == DatabaseProviderType.SqlServer2000)
                 {
                     string statement = ReplicationTools.PermissionCacheSynchronization(this.TargetConnection.Type);
                     ReplicationTools.RunSQLStatement(this.TargetConnection, statement);

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Xml;
 using AlnoLix.Tools;
-using QuateTo.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace AlnoLix.Replication
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.IO;
 using System.Runtime.InteropServices;
-using QuateTo.Compression;
 using AlnoLix.ServerAPI.Provider;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;

@@ -10,6 +10,10 @@ namespace AlnoLix.Replication
         /// </summary>
         ReplicateBoth, 
         /// <summary>
+        /// The name callers use for ReplicateBoth
+        /// </summary>
+        ReplicateAll = ReplicateBoth,
+        /// <summary>
         /// Replicate TORVODEX SSO server only
         /// </summary>
         ReplicateSSO,

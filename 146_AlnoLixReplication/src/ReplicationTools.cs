@@ -5,7 +5,7 @@ using System.Collections.Specialized;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
 using System.Text;
-using QuateTo.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
 using System.Xml.Serialization;
 using AlnoLix.ServerAPI.Provider;
@@ -756,7 +756,7 @@ namespace AlnoLix.Replication
 					// The first entry's extra data carries the export comment written by
 					// SaveCompressedStream as UTF-8; a file from another kind of export is
 					// rejected before its content is read.
-					string streamComment = new UTF8Encoding().GetString(entry.ExtraData);
+					string streamComment = CommentOf(entry);
 					if (streamComment != fileComment)
 					{
 						throw new InvalidImportFileException(fileComment, streamComment);
@@ -872,6 +872,24 @@ namespace AlnoLix.Replication
 		/// </summary>
 		/// <param name="entry"></param>
 		/// <returns></returns>
+		/// <summary>Tag of the zip extra data block that holds the export comment.</summary>
+		private const int CommentTag = 0x4457;
+
+		/// <summary>The comment as a tagged extra data block, the form zip entries take.</summary>
+		private static byte[] CommentExtraData(string comment)
+		{
+			ZipExtraData extra = new ZipExtraData();
+			extra.AddEntry(CommentTag, new UTF8Encoding().GetBytes(comment));
+			return extra.GetEntryData();
+		}
+
+		/// <summary>The comment of an entry's extra data; empty when it holds none.</summary>
+		private static string CommentOf(ZipEntry entry)
+		{
+			ZipExtraData extra = new ZipExtraData(entry.ExtraData);
+			return extra.Find(CommentTag) ? new UTF8Encoding().GetString(entry.ExtraData, extra.CurrentReadIndex, extra.ValueLength) : string.Empty;
+		}
+
 		public static string ReadCompressedStreamContentType(ZipEntry entry)
 		{
 			// Only a Content.xml entry whose extra data contains the ReplicateObject area name is
@@ -880,7 +898,7 @@ namespace AlnoLix.Replication
 			{
 				if(entry.ExtraData != null)
 				{
-					string extraInfo        = new UTF8Encoding().GetString(entry.ExtraData);
+					string extraInfo        = CommentOf(entry);
 					if (extraInfo.Contains(ReplicationArea.ReplicateObject.ToString()))
 					{
 						return extraInfo;
@@ -927,7 +945,7 @@ namespace AlnoLix.Replication
                 {
                     outStream.SetComment(fileComment);
                     ZipEntry entry = new ZipEntry(ContentFile);
-                    entry.ExtraData = new UTF8Encoding().GetBytes(fileComment);
+                    entry.ExtraData = CommentExtraData(fileComment);
                     outStream.PutNextEntry(entry);
                     SaveStream(info, outStream);
 
@@ -956,7 +974,7 @@ namespace AlnoLix.Replication
 				{
 					outStream.SetComment(fileComment);
 					ZipEntry entry = new ZipEntry(ContentFile);
-					entry.ExtraData = new UTF8Encoding().GetBytes(fileComment);
+					entry.ExtraData = CommentExtraData(fileComment);
 					outStream.PutNextEntry(entry);
 					SaveStream(info, outStream);
 					outStream.Finish();
@@ -978,7 +996,7 @@ namespace AlnoLix.Replication
                 {
                     outStream.SetComment(fileComment);
                     ZipEntry entry = new ZipEntry(ContentFile);
-                    entry.ExtraData = new UTF8Encoding().GetBytes(fileComment);
+                    entry.ExtraData = CommentExtraData(fileComment);
                     outStream.PutNextEntry(entry);
 
                     // Input is rewound and copied until Length bytes have been read, so the whole
@@ -1024,7 +1042,7 @@ namespace AlnoLix.Replication
 				{
 					outStream.SetComment(fileComment);
 					ZipEntry entry = new ZipEntry(ContentFile);
-					entry.ExtraData = new UTF8Encoding().GetBytes(fileComment);
+					entry.ExtraData = CommentExtraData(fileComment);
 					outStream.PutNextEntry(entry);
 
 					long inputLength = input.Length;
@@ -1064,7 +1082,7 @@ namespace AlnoLix.Replication
             // SQL Server joins with INNER JOIN and so needs WHERE before the area filter; the
             // other form already has a WHERE for the join and needs AND. For ReplicateSSO on SQL
             // Server the result ends with " WHERE SU.Name = 'SSO'".
-            string andOrWhere = dataBaseType == DatabaseProviderType.SqlServer ? " WHERE " : " AND ";
+            string andOrWhere = dataBaseType == DatabaseProviderType.SqlServer2000 ? " WHERE " : " AND ";
             switch (area)
             {
                 case ReplicationArea.ReplicateSSO:
@@ -1080,7 +1098,7 @@ namespace AlnoLix.Replication
             }
 
 			string selectObjType = string.Empty;
-			if(dataBaseType == DatabaseProviderType.SqlServer){
+			if(dataBaseType == DatabaseProviderType.SqlServer2000){
 				selectObjType =  "SELECT OT.IDObjType FROM sObjType OT INNER JOIN sSubsystem SU ON OT.IDSubsystem = SU.IDSubsystem ";
 			}else
 			{
@@ -1096,7 +1114,7 @@ namespace AlnoLix.Replication
         public static string PermissionCacheSynchronization(DatabaseProviderType dataBaseType)
         {
             string permissionCacheSynchronization = string.Empty;
-            if (dataBaseType == DatabaseProviderType.SqlServer)
+            if (dataBaseType == DatabaseProviderType.SqlServer2000)
             {
                 permissionCacheSynchronization =
 @" -- initialize the report/folder view permission cache

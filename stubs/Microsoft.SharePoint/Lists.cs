@@ -97,7 +97,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPList
+    public partial class SPList
     {
         internal readonly List<SPListItem> items = new List<SPListItem>();
         private int lastId;

@@ -4,6 +4,7 @@
 using System;
 using System.Web;
 using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace Microsoft.SharePoint
 {
@@ -57,6 +58,16 @@ namespace Microsoft.SharePoint
         }
     }
 
+    public partial class SPList
+    {
+        public bool OnQuickLaunch { get; set; }
+
+        public SPListItem AddItem()
+        {
+            return Items.Add();
+        }
+    }
+
     public partial class SPQuery
     {
         public uint RowLimit { get; set; }
@@ -90,6 +101,18 @@ namespace Microsoft.SharePoint.WebControls
             {
                 page.Items["CssRegistration:" + name] = name;
             }
+        }
+    }
+
+    /// <summary>Central Administration's web-application picker: the web application chosen, the farm's first by default.</summary>
+    public class WebApplicationSelector : WebControl
+    {
+        private Microsoft.SharePoint.Administration.SPWebApplication currentItem;
+
+        public Microsoft.SharePoint.Administration.SPWebApplication CurrentItem
+        {
+            get { return currentItem ?? System.Linq.Enumerable.FirstOrDefault(Microsoft.SharePoint.Administration.SPFarm.Local.WebApplications); }
+            set { currentItem = value; }
         }
     }
 

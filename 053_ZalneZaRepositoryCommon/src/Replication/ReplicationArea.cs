@@ -39,6 +39,31 @@ namespace ZalneZa.Repository.Common.Replication
     /// Unknown contents.
     /// </summary>
     [EnumMember]
-    Unknown
+    Unknown,
+    /// <summary>
+    /// Permissions and settings (the replication of contents).
+    /// </summary>
+    [EnumMember]
+    Content,
+    /// <summary>
+    /// Content objects with their group memberships.
+    /// </summary>
+    [EnumMember]
+    ContentObjects,
+    /// <summary>
+    /// User objects with their memberships.
+    /// </summary>
+    [EnumMember]
+    UserObjects,
+    /// <summary>
+    /// Content and user objects.
+    /// </summary>
+    [EnumMember]
+    AllObjects,
+    /// <summary>
+    /// Configuration objects, which are updated in place and never deleted first.
+    /// </summary>
+    [EnumMember]
+    ConfigurationObjects
   }
 }

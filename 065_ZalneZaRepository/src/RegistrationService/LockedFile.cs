@@ -25,6 +25,14 @@ namespace ZalneZa.Repository.RegistrationService
                 // do not close the stream
                 Flush();
             }
+
+            /// <summary>
+            /// Closes the handle: Stream.Dispose goes through the Close above, which keeps it open.
+            /// </summary>
+            public void Release()
+            {
+                base.Close();
+            }
         }
 
         private StreamWrapper _stream;
@@ -69,9 +77,9 @@ namespace ZalneZa.Repository.RegistrationService
         {
             if (_stream != null)
             {
-                // Close here only flushes; Dispose releases the handle.
+                // Close here only flushes; Release closes the handle.
                 _stream.Close();
-                _stream.Dispose();
+                _stream.Release();
                 _stream = null;
             }
         }

@@ -4,7 +4,7 @@ namespace ZalneZa.Repository.RegistrationService
     using System.Collections.Generic;
     using System.Runtime.Serialization;
     
-    using QuateTo.Tools.Xml;
+    using ZalneZa.Common.Xml;
 
     /// <summary>
     /// A full registration as it is stored in the XML file and exchanged with administrators.

@@ -6,7 +6,7 @@ namespace ZalneZa.Repository.RegistrationService
 
     using ZalneZa.Repository.Sso;
 
-    using QuateTo.Tools.Xml;
+    using ZalneZa.Common.Xml;
 
 	/// <summary>
 	/// The set of registrations keyed by name; it holds the backing file locked against writers
@@ -27,9 +27,9 @@ namespace ZalneZa.Repository.RegistrationService
 		{
 			_registrations = new Dictionary<string, RepositoryRegistration>();
 
-            // The file sits next to the executable, found through the first command-line argument,
-            // not beside the working directory.
-            string file = Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + '\\' + RegistrationsFile;
+            // The file sits next to the executable (this assembly, also under a service host such as
+            // mono-service), not beside the working directory.
+            string file = Path.GetDirectoryName(typeof(RepositoryRegistrations).Assembly.Location) + '\\' + RegistrationsFile;
             _regFile = new LockedFile(file);
 
             // A new, empty file is filled with an empty document right away, so the next start can

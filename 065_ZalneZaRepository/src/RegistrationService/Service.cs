@@ -11,7 +11,7 @@ using System.ServiceModel.Security;
 using System.Reflection;
 
 using AlnoLix;
-using QuateTo.Tools.Xml;
+using ZalneZa.Common.Xml;
 
 using ZalneZa.Repository.Sso;
 using AlnoLix.Tools.Configuration;
@@ -273,9 +273,9 @@ namespace ZalneZa.Repository.RegistrationService
             AdminUser = AdministratorUserName;
             AdminPassword = String.Empty;
 
-            // The path comes from the first command-line argument, which is the executable path,
-            // so the file sits in the program folder whatever the working directory is.
-            string config = Path.GetDirectoryName(Environment.GetCommandLineArgs()[0]) + '\\' + ConfigurationFile;
+            // The path comes from this assembly, the executable, also under a service host such as
+            // mono-service, so the file sits in the program folder whatever the working directory is.
+            string config = Path.GetDirectoryName(typeof(ServiceConfiguration).Assembly.Location) + '\\' + ConfigurationFile;
             _configFile = new LockedFile(config);
             if (_configFile.IsNew)
                 SaveInternal();

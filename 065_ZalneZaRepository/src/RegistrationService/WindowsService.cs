@@ -93,15 +93,20 @@ namespace ZalneZa.Repository.RegistrationService
                 credentials.ServiceCertificate.SetCertificate(StoreLocation.LocalMachine, StoreName.Root, X509FindType.FindBySubjectName, Configuration.ServiceCertificateName);
                 _host.Description.Behaviors.Add(credentials);
 
-                WSHttpBinding binding = new WSHttpBinding();
+                // Mono's WCF has no message security with Windows credentials, which the default
+                // binding asks for, so the registration endpoint runs without security.
+                WSHttpBinding binding = new WSHttpBinding(SecurityMode.None);
                 _host.AddServiceEndpoint(typeof(IRepositoryRegistrationService), binding, "RegistrationService");
 
                 // The configuration endpoint gets its own binding with user name credentials,
-                // which the custom validator checks; the registration endpoint keeps the default
-                // binding.
+                // which the custom validator checks. Mono's WCF has no secure conversation session
+                // and no service credential negotiation: each message carries the user name token,
+                // encrypted for the service certificate that the client holds.
                 binding = new WSHttpBinding();
                 binding.Security.Mode = SecurityMode.Message;
                 binding.Security.Message.ClientCredentialType = MessageCredentialType.UserName;
+                binding.Security.Message.EstablishSecurityContext = false;
+                binding.Security.Message.NegotiateServiceCredential = false;
                 _host.AddServiceEndpoint(typeof(IRepositoryConfigurationService), binding, "ConfigurationService");
 
                 _host.AddServiceEndpoint(typeof(IMetadataExchange), MetadataExchangeBindings.CreateMexHttpBinding(), "mex");

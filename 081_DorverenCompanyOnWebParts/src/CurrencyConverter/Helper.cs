@@ -64,7 +64,9 @@ namespace Dorveren.CompanyOn.WebParts.CurrencyConverter
 
             DataRow row = null;
 
-            string url = string.Format(CurExUrl, GetProtocol());
+            // The property points the rates feed at another address (a local replacement of the ECB feed).
+            string url = Utilities.GetPropertyRecursive("Dorveren_WebParts_CurrencyConverter_RatesUrl");
+            url = url.Length > 0 ? url : string.Format(CurExUrl, GetProtocol());
             HttpWebRequest request = (HttpWebRequest)HttpWebRequest.Create(new Uri(url));
 
             request.Proxy = HttpWebRequest.DefaultWebProxy;
@@ -109,7 +111,8 @@ namespace Dorveren.CompanyOn.WebParts.CurrencyConverter
                             var xavalueDate = element.Attribute(xnTime);
                             if (xavalueDate != null)
                             {
-                                TimeZoneInfo cetZone = TimeZoneInfo.FindSystemTimeZoneById("Central Europe Standard Time");
+                                // Under Mono on Linux the zone goes by its IANA name.
+                                TimeZoneInfo cetZone = TimeZoneInfo.FindSystemTimeZoneById(Type.GetType("Mono.Runtime") != null && Environment.OSVersion.Platform == PlatformID.Unix ? "Europe/Budapest" : "Central Europe Standard Time");
                                 // The feed date is read as Central European time and converted to
                                 // UTC; "Central Europe Standard Time" must exist on the server or
                                 // FindSystemTimeZoneById throws.

@@ -72,7 +72,7 @@ namespace Dorveren.WebParts.PackageTracker.Classes
             }
         }
         //UPS Tracking online URL
-        public static string UPSTrackingServiceUrl { get { return "https://www.ups.com/ups.app/xml/Track"; } }
+        public static string UPSTrackingServiceUrl { get { string url = Dorveren.CompanyOn.Core.Utilities.GetPropertyRecursive("Dorveren_WebParts_PackageTracker_UPSTrackingServiceUrl"); return url.Length > 0 ? url : "https://www.ups.com/ups.app/xml/Track"; } }
         #endregion
 
         #region Infrastructure Web Part Feature Keys

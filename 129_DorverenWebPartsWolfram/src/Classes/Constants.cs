@@ -99,7 +99,9 @@ namespace Dorveren.WebParts.Wolfram.Classes
         {
             get
             {
-                return @"http://api.wolframalpha.com/v2/query?format=image,plaintext&width={0}&maxwidth={1}&plotwidth={2}&input={3}&appid={4}";
+                // The property points the service at another address (a local replacement of Wolfram|Alpha).
+                string url = Dorveren.CompanyOn.Core.Utilities.GetPropertyRecursive("Dorveren_WebPart_WolframAlpha_ServiceUrl");
+                return (url.Length > 0 ? url : @"http://api.wolframalpha.com/v2/query") + "?format=image,plaintext&width={0}&maxwidth={1}&plotwidth={2}&input={3}&appid={4}";
             }
         }
 

@@ -22,6 +22,8 @@ using ZalneZa.Repository.Connector;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Resources;
 using IDbTransaction = ZalneZa.Repository.Connector.IDbTransaction;
+using CompatibilityErrorType = ZalneZa.Repository.Common.Metadata.Administration.CompatibilityErrorType;
+using ObjectDescriptor = ZalneZa.Repository.Common.Metadata.ObjectDescriptor;
 
 namespace ZalneZa.Repository.SqlServer
 {
@@ -30,7 +32,7 @@ namespace ZalneZa.Repository.SqlServer
     /// procedures and passes them to the base class to run. Some calls are built as parameterised
     /// commands and some as inline SQL text.
     /// </summary>
-    internal sealed class SqlServerConnector : DatabaseConnectorBase
+    internal sealed class SqlServerConnector : DatabaseConnectorBase, IDatabaseConnector, IDatabaseProtocol
     {
         #region Constants
 
@@ -70,7 +72,15 @@ namespace ZalneZa.Repository.SqlServer
         #region Constructors
 
         public SqlServerConnector(string connection, bool keepSingleConnection, ITransactionProvider transactionProvider)
-            : base(connection, ProviderType.NotSet, keepSingleConnection, transactionProvider)
+            : base(connection, ProviderType.SqlServer, keepSingleConnection, transactionProvider)
+        {
+        }
+
+        /// <summary>
+        /// A connector without a transaction provider, as the schema administration uses it.
+        /// </summary>
+        public SqlServerConnector(string connection, bool keepSingleConnection)
+            : this(connection, keepSingleConnection, null)
         {
         }
 
@@ -1195,7 +1205,7 @@ namespace ZalneZa.Repository.SqlServer
 
                     break;
 
-                case StoredProcedureType.Undelete:
+                case StoredProcedureType.UnDelete:
                 case StoredProcedureType.Purge:
                     sp.AddParameter(new SqlParameter("@ID", SqlDbType.Char, 36) {Direction = ParameterDirection.Input, Value = parameter.ObjectId.ToString()});
 
@@ -1205,7 +1215,7 @@ namespace ZalneZa.Repository.SqlServer
 
                     // Purge -> bUndelete = 0 (unused parameter)
                     // Undelete -> bUndelete = 1 (undelete)
-                    sp.AddParameter(new SqlParameter("@bUndelete", SqlDbType.Bit) {Direction = ParameterDirection.Input, Value = parameter.Type == StoredProcedureType.Undelete});
+                    sp.AddParameter(new SqlParameter("@bUndelete", SqlDbType.Bit) {Direction = ParameterDirection.Input, Value = parameter.Type == StoredProcedureType.UnDelete});
 
                     break;
 

@@ -8,7 +8,6 @@ using System.Linq;
 using AlnoLix.Tree;
 using EltaNor.Common;
 using SolviTix.Reporting.Scheduler;
-using AlnoLix.Tree.Logging;
 using System.ServiceModel;
 
 namespace SolviTix.Reporting.SchedulerService

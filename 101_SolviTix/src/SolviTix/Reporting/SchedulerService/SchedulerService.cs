@@ -40,9 +40,10 @@ namespace SolviTix.Reporting.SchedulerService
             this.jobManagerServiceHost = new ServiceHost(this.jobManagerService);
             this.jobManagerServiceHost.AddServiceEndpoint(
                 typeof(SolviTix.Reporting.Scheduler.IJobManager),
-                new NetNamedPipeBinding(),
-                "net.pipe://localhost/Dorveren.ApplicationStudio.Scheduler/Service");
-            // A named pipe endpoint accepts only local-machine clients, and clients must use this
+                new NetTcpBinding(),
+                "net.tcp://localhost:8736/Dorveren.ApplicationStudio.Scheduler/Service");
+            // Mono's WCF has no named-pipe client, so the endpoint is TCP on this machine (in place of
+            // net.pipe://localhost/Dorveren.ApplicationStudio.Scheduler/Service); clients must use this
             // exact address.
             this.jobManagerServiceHost.Open();
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZalneZa.Common.Ifs;
+using ZalneZa.Common.Security.Ifs;
 using Microsoft.IdentityModel.Claims;
 using System.ServiceModel.Channels;
 using System.ServiceModel;
@@ -205,7 +205,7 @@ namespace SolviTix.Repository.FsSsoProvider
         {
             if (this.Version > _version23)
             {
-                return GetUsersInNode(RoleMasterData, identity);
+                return GetUsersInNode(RoleMasterData, identity, 0);
             }
             return _emptyUsers;
         }
@@ -380,7 +380,7 @@ namespace SolviTix.Repository.FsSsoProvider
         private const string RoleMasterData = "Security Role";
         #endregion
 
-        private Dictionary<ZalneZa.Common.Ifs.ClaimType, List<string>> _claims;
+        private Dictionary<ClaimType, List<string>> _claims;
         private User _currentUser;
         private List<Node> _currentUserRoles;
     }

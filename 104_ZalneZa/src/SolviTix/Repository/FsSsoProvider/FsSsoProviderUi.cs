@@ -1,4 +1,4 @@
-using ZalneZa.Common.Ifs;
+using ZalneZa.Common.Security.Ifs;
 using ZalneZa.Repository.Sso;
 using ZalneZa.Repository.SsoApi;
 using ZalneZa.Repository.SsoProvider;

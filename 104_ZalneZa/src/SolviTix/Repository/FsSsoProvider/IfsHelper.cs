@@ -1,7 +1,7 @@
 using System.Linq;
 using ZalneZa.Repository.SsoApi;
 using ZalneZa.Repository.Sso;
-using ZalneZa.Common.Ifs;
+using ZalneZa.Common.Security.Ifs;
 
 namespace SolviTix.Repository.FsSsoProvider
 {
@@ -25,7 +25,7 @@ namespace SolviTix.Repository.FsSsoProvider
 
             // create the ifs user
             return new SsoUser(
-                SsoDefinition.DorverenFsSsoProviderType, // SSO provider type
+                SsoProviderDefinitions.DorverenFs, // SSO provider type
                 identification, // identification
                 description, // description
                 identification); // unique attribute
@@ -68,7 +68,7 @@ namespace SolviTix.Repository.FsSsoProvider
 
             // create the ifs group
             return new SsoGroup(
-                SsoDefinition.DorverenFsSsoProviderType, // SSO provider type
+                SsoProviderDefinitions.DorverenFs, // SSO provider type
                 identification, // identification
                 description, // description
                 identification); // unique attribute

@@ -6,7 +6,7 @@ namespace SolviTix.Repository.FsSsoProvider
     using System.Windows.Forms;
     using ZalneZa.Repository.SsoApi;
     using ZalneZa.Repository.SsoProvider;
-    using ZalneZa.Common.Ifs;
+    using ZalneZa.Common.Security.Ifs;
 
     internal class RegisterForm : SsoRegisterForm
     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using ZalneZa.Repository.SsoApi;
-using ZalneZa.Repository.Sso.SsoDefinition;
+using static ZalneZa.Repository.Sso.SsoDefinition;
 
 namespace ZalneZa.Repository.SsoProvider
 {

@@ -130,7 +130,7 @@ namespace ZalneZa.Repository.SsoProvider {
         /// <param name="e">The associated events arguments.</param>
         private void OnButtonHelpClick(object sender, EventArgs e)
         {
-            _providerUi.Help.ShowHelpTopic(_providerUi.Provider.GetProviderHelpTopic(SsoDefinition.ProviderHelpTopic.Register));
+            _providerUi.Help.ShowHelpTopic(SsoDefinition.GetProviderHelpTopic(_providerUi.Provider, SsoDefinition.ProviderHelpTopic.Register));
         }
         #endregion
 

@@ -276,7 +276,7 @@ namespace ZalneZa.Repository.SqlServer
 				// If Open threw, or left the connection in any state other than open, the field is
 				// reset to null. IsValid then reports false and every other member throws the
 				// not-initialized exception.
-				if ((_connection.State & ConnectionState.Open) != ConnectionState.Open) {_connection = null;}
+				if (_connection != null && (_connection.State & ConnectionState.Open) != ConnectionState.Open) {_connection = null;}
 			} 
 		}
 
@@ -292,7 +292,7 @@ namespace ZalneZa.Repository.SqlServer
 			}
 			finally
 			{
-				if ((_connection.State & ConnectionState.Open) != ConnectionState.Open) {_connection = null;}
+				if (_connection != null && (_connection.State & ConnectionState.Open) != ConnectionState.Open) {_connection = null;}
 			} 
 		}
 
