@@ -2,7 +2,6 @@ namespace AlnoLix.ServerLibrary
 {
     using AlnoLix.ServerAPI;
     using AlnoLix.ServerAPI.Administration;
-    using AlnoLix.ServerAPI.Dimensional;
     using AlnoLix.ServerAPI.Provider;
     using System;
     using System.Reflection;
