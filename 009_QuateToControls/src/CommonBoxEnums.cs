@@ -81,5 +81,8 @@ namespace QuateTo.Controls
     SortUp = 18,
     SortUpStandard = 19,
     ErrorProvider = 20,
+    /// <summary>No image; it has no place in the strips and is never drawn.</summary>
+    None = -1,
+    Blank = None,
   }
 }

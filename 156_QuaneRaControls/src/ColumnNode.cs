@@ -48,6 +48,17 @@ namespace QuaneRaControls
 
     #region IColumnNode implemantation
 
+    /// <summary>
+    /// The child columns, typed as column nodes.
+    /// </summary>
+    public new ColumnNode[] GetChilds(bool recursive)
+    {
+      var childs = new System.Collections.Generic.List<ColumnNode>();
+      foreach (INode node in base.GetChilds(recursive))
+        childs.Add((ColumnNode)node);
+      return childs.ToArray();
+    }
+
     public int Width
     {
       get { return _columnData.Width; }

@@ -11,7 +11,8 @@ namespace QuaneRaControls {
         Standard,
         Gradient,
         GradientGray,
-        System
+        System,
+        Classic = No
     }
 
     /// <summary>
@@ -43,13 +44,6 @@ namespace QuaneRaControls {
     internal delegate void ListControlSubTextEndEditingEventHandler(Keys key);
 
     internal delegate void NodeEndEditingDelegate(Keys key);
-
-    public enum SortType {
-        Index,
-        Text,
-        UserDataString,
-        UserDataComparer
-    }
 
     public enum SortOrder {
         Ascending,
@@ -101,6 +95,7 @@ namespace QuaneRaControls {
         bitCheckDisabled = 0x00000400,
         bitReadOnly = 0x00000800,
         bitSelectable = 0x00001000,
-        bitInOpen = 0x00002000
+        bitInOpen = 0x00002000,
+        bitExpanded = bitOpen
     }
 }

@@ -124,13 +124,13 @@ namespace QuaneRaControls
                         // size icon
                         if (!IsSizable || (IsLast && view.FitLastColumn))
                         {
-                            yield return CommonImages.ResizeVertRight;
+                            yield return CommonImages.SizeLock;
                         }
 
                         // sort icon
                         if (!IsSortable)
                         {
-                            yield return CommonImages.Sorted_No;
+                            yield return CommonImages.SortLock;
                         }
                     }
                 }

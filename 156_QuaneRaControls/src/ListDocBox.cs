@@ -346,10 +346,10 @@ namespace QuaneRaControls {
                 case SortOrder.Ascending:
                     // Ascending shows a down arrow and descending shows an up arrow. No order, or
                     // a different column, shows no image.
-                    image=CommonImages.ArrowDown;
+                    image=CommonImages.SortDown;
                     break;
                 case SortOrder.Descending:
-                    image=CommonImages.ArrowUp;
+                    image=CommonImages.SortUp;
                     break;
                 }
             }

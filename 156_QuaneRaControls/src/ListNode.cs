@@ -74,6 +74,17 @@ namespace QuaneRaControls
         void RemoveChild(Predicate<INode> match, bool recursive);
 
         /// <summary>
+        /// Removes the child at index; recursive also removes its descendants.
+        /// </summary>
+        void RemoveChild(int index, bool recursive);
+
+        /// <summary>
+        /// Sorts the children by the document's sort settings; forced sorts even when no change
+        /// asked for it.
+        /// </summary>
+        void SortChildNodes(bool recursive, bool forced);
+
+        /// <summary>
         /// gets all follwing childnodes.
         /// </summary>
         /// <param name="recursive">whether to retrieve all recursive nodes</param>

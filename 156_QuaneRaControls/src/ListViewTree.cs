@@ -5,11 +5,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using QuateTo.Tools;
-using QuateTo.Tools.Debug;
 using QuaneRaControls.Common;
 using QuaneRaControls.KeyMappings;
 using QuaneRaControls.Styles;
-using OperatingSystem = QuateTo.Tools.OperatingSystem;
 
 namespace QuaneRaControls
 {
@@ -19,7 +17,7 @@ namespace QuaneRaControls
     /// The ListViewTree control has features like ListView, but have some extended features like columns, sub-controls, menu and toolbar.
     /// @n In fact the design of this control is implemented for special database use cases.
     /// </summary>
-	public class ListViewTree : ListViewBox, IListViewTree
+	public class ListViewTree : ListViewBox, IListViewTree, INodeContainer
 	{
 	    private readonly InnerControls _innerControls;
 
@@ -1119,7 +1117,7 @@ namespace QuaneRaControls
 		#region Message Handler
 
 		/// <see cref="System.Windows.Forms.Control.WndProc" />
-		protected override void WndProc(ref Message msg)
+		protected override void WndProc(ref System.Windows.Forms.Message msg)
 		{
 			// While a validation handler runs, focus messages are swallowed. This prevents focus
 			// changes from starting a nested hide or commit in the middle of validation.

@@ -35,7 +35,7 @@ namespace QuaneRaControls
 	/// Collection of Node instances.
 	/// </summary>
 	[System.Diagnostics.DebuggerDisplay("Count:{Count}")]
-	internal class NodeCollection : INodeCollection
+	internal class NodeCollection : INodeCollection, IComparer
 	{
 		#region Objects and variables
 		private readonly CollectionType collType;		// parent's children only (no grandchildren), or all grandchildren

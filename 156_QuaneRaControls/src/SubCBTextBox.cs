@@ -21,8 +21,8 @@ namespace QuaneRaControls {
 		/// </summary>
 		protected override void WndProc(ref Message msg) {
 			if(!this.Visible) {
-				if(msg.Msg == WM_KEYUP || msg.Msg == WinApi.WM_CHAR) {
-					if((Int32)msg.WParam == WinApi.ENTER || (Int32)msg.WParam == WinApi.ESC) {
+				if(msg.Msg == WM_KEYUP || msg.Msg == WinApi.WM.Char) {
+					if((Int32)msg.WParam == WinApi.VK.Return || (Int32)msg.WParam == WinApi.VK.Escape) {
 						msg.Result = IntPtr.Zero;
 						return;
 					}
@@ -59,7 +59,7 @@ namespace QuaneRaControls {
 		protected override void OnHandleCreated(EventArgs e) {
 			base.OnHandleCreated(e);
 			// The margins can only be set once a window handle exists.
-			WinApi.SendMessage(this.Handle, WinApi.EM_SETMARGINS, EC_BOTHMARGINS, LeftPadding);
+			WinApi.SendMessage(this.Handle, WinApi.EM.SetMargins, EC_BOTHMARGINS, LeftPadding);
 		}
 
 		/// <summary>

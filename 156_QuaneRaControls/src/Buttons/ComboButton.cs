@@ -32,4 +32,12 @@ internal class ComboButton : AbstractButton
     {
         parent.ActiveStyle.DrawButton(g, this);
     }
+
+    public override bool OnMouseDown(Point pt)
+    {
+        if (!Contains(pt))
+            return false;
+        IsPushed = true;
+        return true;
+    }
 }

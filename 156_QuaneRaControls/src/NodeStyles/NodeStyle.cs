@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
 using QuaneRaControls.Common;
-using QuaneRaControls.Nodes;
 
 namespace QuaneRaControls.NodeStyles {
 

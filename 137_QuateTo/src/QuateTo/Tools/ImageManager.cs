@@ -29,6 +29,18 @@ namespace QuateTo.Tools
             return GetImageList(size).Images[GetIndex(image)];
         }
 
+        /// <summary>The image of the first size as an icon.</summary>
+        public Icon GetImageAsIcon(T image)
+        {
+            return Icon.FromHandle(((Bitmap)GetImage(image)).GetHicon());
+        }
+
+        /// <summary>The images of the first (smallest) size.</summary>
+        public ImageList ImageList
+        {
+            get { return GetImageList(0); }
+        }
+
         public ImageList GetImageList(int size)
         {
             ImageList imageList;

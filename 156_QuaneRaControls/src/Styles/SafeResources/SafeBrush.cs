@@ -19,7 +19,7 @@ namespace QuaneRaControls.Styles.SafeResources
     /// <param name="mutable">
     /// Whether the brush should be disposed when the <see cref="SafeResource"/> is disposed.
     /// </param>
-    public SafeBrush(T brush, bool mutable) 
+    public SafeBrush(T brush, bool mutable = false) 
       : base(brush, mutable) 
     {
     }

@@ -18,7 +18,7 @@ namespace QuaneRaControls.Styles.SafeResources
     /// <param name="mutable">
     /// Whether the font should be disposed when the <see cref="SafeResource"/> is disposed.
     /// </param>
-    public SafeFont(Font font, bool mutable) 
+    public SafeFont(Font font, bool mutable = false) 
       : base(font, mutable) 
     {
     }

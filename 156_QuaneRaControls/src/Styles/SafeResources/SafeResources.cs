@@ -16,7 +16,7 @@ namespace QuaneRaControls.Styles.SafeResources
 		/// </summary>
 		/// <param name="pen">Object to encapsulate.</param>
 		/// <param name="mutable">Object type.</param>
-		public SafePen(Pen pen, bool mutable)
+		public SafePen(Pen pen, bool mutable = false)
 			: base(pen, mutable)
 		{
 		}
@@ -94,7 +94,7 @@ namespace QuaneRaControls.Styles.SafeResources
 		/// </summary>
 		/// <param name="brush">Object to encapsulate.</param>
 		/// <param name="mutable">Object type.</param>
-		public SafeBrush(Brush brush, bool mutable)
+		public SafeBrush(Brush brush, bool mutable = false)
 			: base(brush, mutable)
 		{
 		}

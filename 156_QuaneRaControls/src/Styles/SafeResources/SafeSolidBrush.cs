@@ -9,7 +9,7 @@ namespace QuaneRaControls.Styles.SafeResources
     internal class SafeSolidBrush : SafeBrush<SolidBrush>
     {
 
-        public SafeSolidBrush(SolidBrush brush, bool mutable) : base(brush, mutable)
+        public SafeSolidBrush(SolidBrush brush, bool mutable = false) : base(brush, mutable)
         {
         }
         
