@@ -16,6 +16,10 @@ namespace EvroLix.InteropScripting
     [ComImport]
     public class ApplicationClass : IApplication, Application, IApplicationEvents_Event
     {
+        public virtual extern event IApplicationEvents_OnScriptStartEventHandler OnScriptStart;
+        public virtual extern event IApplicationEvents_OnScriptStopEventHandler OnScriptStop;
+        public virtual extern event IApplicationEvents_OnTimerEventHandler OnTimer;
+        public virtual extern event IApplicationEvents_OnReportLoadedEventHandler OnReportLoaded;
         /// <summary>
         /// DispIds are the late-bound contract used by scripts calling through IDispatch;
         /// renumbering or reusing one silently redirects existing callers to a different method.

@@ -5,6 +5,8 @@ using System.Collections;
 
 namespace EvroLix.InteropScripting
 {
+    // A repeat of the IApplicationEvents_*EventHandler delegates: the copies that build stand in EvroLix.InteropScripting.cs.
+#if REPEATED_DELEGATES
     [Serializable]
     public delegate void IApplicationEvents_OnScriptStartEventHandler();
 
@@ -16,6 +18,7 @@ namespace EvroLix.InteropScripting
 
     [Serializable]
     public delegate void IApplicationEvents_OnReportLoadedEventHandler(ReportMode mode, object report, object data);
+#endif
 
     /// <summary>
     /// One instance is created per subscribed delegate, and only one of its four delegate fields is

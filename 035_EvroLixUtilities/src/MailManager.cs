@@ -477,7 +477,7 @@ namespace EvroLix.Utilities
         {
             if (string.IsNullOrEmpty(_settings.ServerName))
             {
-                Errors.Add(Strings.Error_Email_InvalidSMTP);
+                Errors.Add(string.Format(Strings.Error_Email_InvalidSMTP, _settings.ServerName));
                 return false;
             }
 
@@ -486,7 +486,7 @@ namespace EvroLix.Utilities
             // fail there.
             if (port <= 0)
             {
-                Errors.Add(Strings.Error_Email_InvalidPort);
+                Errors.Add(string.Format(Strings.Error_Email_InvalidPort, port));
                 return false;
             }
 

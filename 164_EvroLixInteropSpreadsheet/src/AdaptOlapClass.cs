@@ -31,7 +31,7 @@ namespace EvroLix.InteropSpreadsheet
 		/// </summary>
 		[DispId(3)]
 		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
-		public extern virtual bool IsFormulaWithDBWriteback([MarshalAs(UnmanagedType.Interface)] Microsoft.Office.Interop.Excel.Range Range);
+		public extern virtual bool IsFormulaWithDBWriteback([MarshalAs(UnmanagedType.Interface)] Range Range);
 		
 		[DispId(4)]
 		public extern virtual bool IsInViewMode();
@@ -186,7 +186,7 @@ namespace EvroLix.InteropSpreadsheet
 		[DispId(43)]
 		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		[return: MarshalAs(UnmanagedType.Struct)]
-		public extern virtual System.Object GetActiveCellsFormulaParams([MarshalAs(UnmanagedType.Interface)] Microsoft.Office.Interop.Excel.Range Range);
+		public extern virtual System.Object GetActiveCellsFormulaParams([MarshalAs(UnmanagedType.Interface)] Range Range);
 
 		[DispId(44)]
 		public extern virtual void SearchPreferedCube(int pSearchPreferedCubeObject,

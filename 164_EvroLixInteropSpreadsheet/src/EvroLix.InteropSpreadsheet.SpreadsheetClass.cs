@@ -14,6 +14,62 @@ namespace EvroLix.InteropSpreadsheet
     [ComImport, ClassInterface(ClassInterfaceType.None), TypeLibType(TypeLibTypeFlags.FLicensed | TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl), Guid("5C2078FA-CCBC-4D75-8E9E-BC94F28F9EEA"), ComSourceInterfaces(typeof(IAdaptEvents))]
     public class SpreadsheetClass : IAdapt, Spreadsheet, IAdaptEvents_Event
     {
+        public virtual extern event IAdaptEvents_RecalcObjectsEventHandler RecalcObjects;
+        public virtual extern event IAdaptEvents_ChangeReportEventHandler ChangeReport;
+        public virtual extern event IAdaptEvents_OnCalcErrorEventHandler OnCalcError;
+        public virtual extern event IAdaptEvents_OnChangeObjectNameEventHandler OnChangeObjectName;
+        public virtual extern event IAdaptEvents_ObjectUndeleteEventHandler ObjectUndelete;
+        public virtual extern event IAdaptEvents_ObjectPastedEventHandler ObjectPasted;
+        public virtual extern event IAdaptEvents_StartDrillDownEventHandler StartDrillDown;
+        public virtual extern event IAdaptEvents_EndDrillDownEventHandler EndDrillDown;
+        public virtual extern event IAdaptEvents_PrePageSetupEventHandler PrePageSetup;
+        public virtual extern event IAdaptEvents_GridClickEventHandler GridClick;
+        public virtual extern event IAdaptEvents_ListObjectSelectEventHandler ListObjectSelect;
+        public virtual extern event IAdaptEvents_ListObjectDeSelectEventHandler ListObjectDeSelect;
+        public virtual extern event IAdaptEvents_ActionExecutingEventHandler ActionExecuting;
+        public virtual extern event IAdaptEvents_OnScrollEventHandler OnScroll;
+        public virtual extern event IAdaptEvents_OnPickListSelectionChangeEventHandler OnPickListSelectionChange;
+        public virtual extern event IAdaptEvents_ActionExecutedEventHandler ActionExecuted;
+        public virtual extern event IAdaptEvents_PreWriteBackEventHandler PreWriteBack;
+        public virtual extern event IAdaptEvents_PostWriteBackEventHandler PostWriteBack;
+        public virtual extern event IAdaptEvents_GetHtmlExportEventHandler GetHtmlExport;
+        public virtual extern event IAdaptEvents_BeforePrintEventHandler BeforePrint;
+        public virtual extern event IAdaptEvents_OpenDialogEventHandler OpenDialog;
+        public virtual extern event IAdaptEvents_CloseDialogEventHandler CloseDialog;
+        public virtual extern event IAdaptEvents_PrepareOpenDialogEventHandler PrepareOpenDialog;
+        public virtual extern event IAdaptEvents_ModfiedChangedEventHandler ModfiedChanged;
+        public virtual extern event IAdaptEvents_GetPdfExportEventHandler GetPdfExport;
+        public virtual extern event IAdaptEvents_JumpExecutingEventHandler JumpExecuting;
+        public virtual extern event IAdaptEvents_SuspendScriptingEventHandler SuspendScripting;
+        public virtual extern event IAdaptEvents_ClickEventHandler Click;
+        public virtual extern event IAdaptEvents_DblClickEventHandler DblClick;
+        public virtual extern event IAdaptEvents_KeyDownEventHandler KeyDown;
+        public virtual extern event IAdaptEvents_KeyUpEventHandler KeyUp;
+        public virtual extern event IAdaptEvents_MouseDownEventHandler MouseDown;
+        public virtual extern event IAdaptEvents_MouseMoveEventHandler MouseMove;
+        public virtual extern event IAdaptEvents_MouseUpEventHandler MouseUp;
+        public virtual extern event IAdaptEvents_ReadyStateChangeEventHandler ReadyStateChange;
+        public virtual extern event IAdaptEvents_CancelEditEventHandler CancelEdit;
+        public virtual extern event IAdaptEvents_StartEditEventHandler StartEdit;
+        public virtual extern event IAdaptEvents_EndEditEventHandler EndEdit;
+        public virtual extern event IAdaptEvents_SelectionChangeEventHandler SelectionChange;
+        public virtual extern event IAdaptEvents_StartRecalcEventHandler StartRecalc;
+        public virtual extern event IAdaptEvents_EndRecalcEventHandler EndRecalc;
+        public virtual extern event IAdaptEvents_DeleteEventHandler Delete;
+        public virtual extern event IAdaptEvents_PreCellChangeFromEditEventHandler PreCellChangeFromEdit;
+        public virtual extern event IAdaptEvents_PostCellChangeFromEditEventHandler PostCellChangeFromEdit;
+        public virtual extern event IAdaptEvents_WorksheetActivatedEventHandler WorksheetActivated;
+        public virtual extern event IAdaptEvents_WorksheetDeactivatedEventHandler WorksheetDeactivated;
+        public virtual extern event IAdaptEvents_StatusChangeEventHandler StatusChange;
+        public virtual extern event IAdaptEvents_ObjectDeleteEventHandler ObjectDelete;
+        public virtual extern event IAdaptEvents_ObjectCreateEventHandler ObjectCreate;
+        public virtual extern event IAdaptEvents_ObjectEventEventHandler ObjectEvent;
+        public virtual extern event IAdaptEvents_ObjectCopyEventHandler ObjectCopy;
+        public virtual extern event IAdaptEvents_ObjectLoadEventHandler ObjectLoad;
+        public virtual extern event IAdaptEvents_ObjectPropertyChangedEventHandler ObjectPropertyChanged;
+        public virtual extern event IAdaptEvents_StartPreviewEventHandler StartPreview;
+        public virtual extern event IAdaptEvents_EndPreviewEventHandler EndPreview;
+
         /// <summary>
         /// Each DispId is the dispatch number the control expects for this member. Changing one
         /// routes the call to a different native member, so keep them identical to the type

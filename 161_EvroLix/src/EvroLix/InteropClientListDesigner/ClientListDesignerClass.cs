@@ -12,6 +12,18 @@ namespace EvroLix.InteropClientListDesigner
     [ComImport, Guid("1EF904B8-160E-489F-8423-1E8507786F45"), ClassInterface(ClassInterfaceType.None), ComSourceInterfaces("EvroLix.InteropClientListDesigner._DClientListDesignerEvents\0"), TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl | TypeLibTypeFlags.FLicensed)]
     public class ClientListDesignerClass : _DClientListDesigner, ClientListDesigner, _DClientListDesignerEvents_Event
     {
+        public virtual extern event _DClientListDesignerEvents_ListChangedEventHandler ListChanged;
+        public virtual extern event _DClientListDesignerEvents_ClearErrorsEventHandler ClearErrors;
+        public virtual extern event _DClientListDesignerEvents_ShowErrorsEventHandler ShowErrors;
+        public virtual extern event _DClientListDesignerEvents_ShowQuestionCancelEventHandler ShowQuestionCancel;
+        public virtual extern event _DClientListDesignerEvents_ShowQuestionDontRepeatEventHandler ShowQuestionDontRepeat;
+        public virtual extern event _DClientListDesignerEvents_ShowMessageEventHandler ShowMessage;
+        public virtual extern event _DClientListDesignerEvents_ShowElemSelectorDialogEventHandler ShowElemSelectorDialog;
+        public virtual extern event _DClientListDesignerEvents_ShowEditFormulaDialogEventHandler ShowEditFormulaDialog;
+        public virtual extern event _DClientListDesignerEvents_GetFilterByPropertyAliasCapabilityEventHandler GetFilterByPropertyAliasCapability;
+        public virtual extern event _DClientListDesignerEvents_GetSortByPropertyAliasCapabilityEventHandler GetSortByPropertyAliasCapability;
+        public virtual extern event _DClientListDesignerEvents_GetMemberPropertyCaptionEventHandler GetMemberPropertyCaption;
+
         // Methods
         [MethodImpl(MethodImplOptions.InternalCall | MethodImplOptions.PreserveSig), DispId(2)]
         public extern virtual bool IsValidList();

@@ -202,6 +202,8 @@ namespace EvroLix.InteropComApi
     [ComImport]
     public class ConvertorClass : IConvertor, Convertor, IConvertorEvents_Event
     {
+        public virtual extern event IConvertorEvents_UpdateListXMLEventHandler UpdateListXML;
+
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(3)]
         public virtual extern bool Initialize([In] int lpManagedApplication);

@@ -13,6 +13,16 @@ namespace EvroLix.InteropPOV {
     [System.Runtime.InteropServices.ComSourceInterfacesAttribute("EvroLix.InteropPOV._DPovEvents\0")]
     [System.Runtime.InteropServices.ComImportAttribute()]
     public class PointOfViewControlClass : _DPov, PointOfViewControl, _DPovEvents_Event {
+        public virtual extern event _DPovEvents_BeginLayoutEventHandler BeginLayout;
+        public virtual extern event _DPovEvents_ClickEventHandler Click;
+        public virtual extern event _DPovEvents_DeleteDataPointEventHandler DeleteDataPoint;
+        public virtual extern event _DPovEvents_EndLayoutEventHandler EndLayout;
+        public virtual extern event _DPovEvents_MouseMoveEventHandler MouseMove;
+        public virtual extern event _DPovEvents_PasteOlapListEventHandler PasteOlapList;
+        public virtual extern event _DPovEvents_PostSelectionChangeEventHandler PostSelectionChange;
+        public virtual extern event _DPovEvents_PovSelectionChangeEventHandler PovSelectionChange;
+        public virtual extern event _DPovEvents_UpdateSizeEventHandler UpdateSize;
+
         /// <summary>
         /// The DispIds below must match those on _DPov. Both declarations bind to the same dispatch
         /// entries.
