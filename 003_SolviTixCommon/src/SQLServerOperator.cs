@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using SolviTix.Common.Utils;
 using System.Text;
 
 namespace SolviTix.Common

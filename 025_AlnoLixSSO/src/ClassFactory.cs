@@ -7,6 +7,7 @@ namespace AlnoLix.SSO
     using AlnoLix.Tools.SSO;
     using AlnoLix.Tools.SSO.Exceptions;
     using AlnoLix.ServerLibrary;
+    using AlnoLix.ServerLibrary.SSO;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -144,7 +145,7 @@ namespace AlnoLix.SSO
         }
         public void Close()
         {
-            LOG.WriteDebug(LogDWCore.SsoAuthentication, "SSOAuthentication.Close");
+            LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Close");
 
             m_IDWCoreSSO = null;
             m_CommonObjectStore = null;
@@ -195,12 +196,12 @@ namespace AlnoLix.SSO
         /// <returns></returns>
         public bool GetInternalSSOConnection(out string ConnectionString, out DatabaseProviderType ProviderType)
         {
-            LOG.WriteDebug(LogDWCore.SsoAuthentication, "SSOAuthentication.GetInternalSSOConnection");
+            LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.GetInternalSSOConnection");
 
             ConnectionString = ((IDWCoreAdmin)m_DWCoreDataObject).SSOConnectionString();
             ProviderType = ((IDWCoreAdmin)m_DWCoreDataObject).SSODatabaseType();
            
-            return (ProviderType != DatabaseProviderType.Unknown);
+            return (ProviderType != DatabaseProviderType.None);
         }
 
         /// <summary>
@@ -225,7 +226,7 @@ namespace AlnoLix.SSO
         /// <param name="password"></param>
         public bool ValidateUserNamePassword(String userName, String password)
         {
-            LOG.WriteDebug(LogDWCore.SsoAuthentication, "SSOAuthentication.ValidateUserNamePassword:" + userName);
+            LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.ValidateUserNamePassword:" + userName);
 
             using (DataTable dt = m_DWCoreDataObject.SelectObjects(Const_SsoManualUser, NameWhereClause(userName), string.Empty, false))
             {
@@ -272,9 +273,9 @@ namespace AlnoLix.SSO
         /// <returns></returns>
         public bool ValidateCustomTicket(AuthenticationTicket ticket)
         {
-            LOG.WriteDebug(LogDWCore.SsoAuthentication, "SSOAuthentication.ValidateCustomTicket");
+            LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.ValidateCustomTicket");
 
-            if (ticket.AuthenticationType == AuthenticationTypeEnum.Manual)
+            if (ticket.AuthenticationType == AuthenticationTypeEnum.UserPassword)
             {
                 throw new CustomAuthenticationException();
             }
@@ -284,8 +285,8 @@ namespace AlnoLix.SSO
             ValidityDate validity = new ValidityDate();
 
             //check user
-            if (ticket.AuthenticationType == AuthenticationTypeEnum.CustomUserCustomGroup ||
-                ticket.AuthenticationType == AuthenticationTypeEnum.CustomUserManualGroup)
+            if (ticket.AuthenticationType == AuthenticationTypeEnum.CustomUserAndGroups ||
+                ticket.AuthenticationType == AuthenticationTypeEnum.CustomUser)
             {
                 using (DataTable dt = m_DWCoreDataObject.SelectObjects(Const_SsoCustomUser, NameTypeWhereClause(ticket.Name, ticket.SsoProviderType), string.Empty, false))
                 {
@@ -386,7 +387,7 @@ namespace AlnoLix.SSO
         /// </summary>
         public void CheckLoginAsPermission()
         {
-            LOG.WriteDebug(LogDWCore.SsoAuthentication, "SSOAuthentication.CheckLoginAsPermission");
+            LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.CheckLoginAsPermission");
 
             if (!((IDWCoreSSO)m_DWCoreDataObject).HasSsoPermission(SsoPermissionType.LoginAs))
                 throw new MissingPermissionException();
@@ -397,9 +398,9 @@ namespace AlnoLix.SSO
         /// </summary>
         public void CheckAdminPermission()
         {
-            LOG.WriteDebug(LogDWCore.SsoAuthentication, "SSOAuthentication.CheckAdminPermission");
+            LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.CheckAdminPermission");
 
-            if (!((IDWCoreSSO)m_DWCoreDataObject).HasSsoPermission(SsoPermissionType.Administrator))
+            if (!((IDWCoreSSO)m_DWCoreDataObject).HasSsoPermission(SsoPermissionType.Admin))
                 throw new MissingPermissionException();
         }
 
@@ -423,7 +424,7 @@ namespace AlnoLix.SSO
                     if (dt.Rows.Count > 0)
                     {
                         loginaspassword = (string)dt.Rows[0][Const_Password];
-                        return AuthenticationTypeEnum.Manual;
+                        return AuthenticationTypeEnum.UserPassword;
                     }
                 }
             }
@@ -433,8 +434,8 @@ namespace AlnoLix.SSO
                 {
                     if (dt.Rows.Count > 0)
                     {
-                        user = new SsoUser(SsoCustomProvider.ProviderType, userNameLoginAs, null, (string)dt.Rows[0][Const_Identifier]);
-                        return AuthenticationTypeEnum.CustomUserManualGroup;
+                        user = new SsoUser(SsoProviderTypes.Definition(SsoCustomProvider.ProviderType), userNameLoginAs, null, (string)dt.Rows[0][Const_Identifier]);
+                        return AuthenticationTypeEnum.CustomUser;
                     }
                 }
             }
@@ -824,7 +825,7 @@ namespace AlnoLix.SSO
                         ids_List.Add(guid.ToString().ToUpper());
                         string IdentifierFromRepo = (String)dt.Rows[0][Const_Identifier];
                         if (User.Identifier != IdentifierFromRepo)
-                            User = new SsoUser(User.ProviderType, User.Name, User.Description, IdentifierFromRepo);
+                            User = new SsoUser(User.Provider, User.Name, User.Description, IdentifierFromRepo);
 
                         using (DataTable dtrelated = m_DWCoreDataObject.SelectObjects(Const_SsoCustomUserManualGroup, IDCustomUserWhereClause(guid.ToString()), String.Empty, false))
                         {
@@ -926,7 +927,7 @@ namespace AlnoLix.SSO
                 for (int i = 0; i < activeRows.Count; i++)
                 {
                     var customGroup = activeRows[i];
-                    objGroup[i] = new SsoGroup(SsoCustomProvider.ProviderType, (string)customGroup[Const_Name], null, (string)customGroup[Const_Identifier]);
+                    objGroup[i] = new SsoGroup(SsoProviderTypes.Definition(SsoCustomProvider.ProviderType), (string)customGroup[Const_Name], null, (string)customGroup[Const_Identifier]);
                 }
 
                 SsoCustomProvider.SetUserContext(userName, password, AdditionalParameter);

@@ -13,11 +13,9 @@ using QuateTo.Tools.Authentication;
 using ZalneZa.Repository.Sso;
 
 using AlnoLix.ServerLibrary;
+using AlnoLix.ServerLibrary.SSO;
 using AlnoLix.Tools.Configuration;
-using AlnoLix.Tools.Database;
 using ZalneZa.Repository.SsoApi;
-using com.dorveren.SecuritySSO;
-using QuateTo.Tools.Resources;
 using AlnoLix.Resource;
 using AlnoLix.Tools.Log;
 
@@ -239,7 +237,7 @@ namespace AlnoLix.SSO
 			m_CommonObjectStore = null;
 		    if (m_refClassFactory != null)
 		    {
-		        LOG.WriteDebug(LogDWCore.SSO, "SSOAuthentication.Close");
+		        LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Close");
 		        m_refClassFactory.Close();
 		        m_refClassFactory = null;
 		    }
@@ -255,7 +253,7 @@ namespace AlnoLix.SSO
 		/// </summary>
 		public ISsoProviderInformations GetSsoProviderInformations()
 		{
-			LOG.WriteDebug(LogDWCore.SSO, "SSOAuthentication.GetSsoProviderInformations");
+			LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.GetSsoProviderInformations");
 			if (m_refClassFactory != null)
 				return m_refClassFactory.SsoProviderInformations;
 
@@ -290,7 +288,7 @@ namespace AlnoLix.SSO
 		{
 			get
 			{
-				LOG.WriteDebug(LogDWCore.SSO, "SSOAuthentication.COSLoginControlProviders");
+				LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.COSLoginControlProviders");
 				COSLoginControlProviders providers = new COSLoginControlProviders();
 				providers.Add(new COSLoginControlProvider(StringResource.Singleton.GetString("Res_Basic_Authentication"), Guid.Empty, null, true, true, string.Empty, null));
 				if (m_refClassFactory != null)
@@ -355,7 +353,7 @@ namespace AlnoLix.SSO
 
 				AuthenticationTicket authenticationTicket = TicketFormatter.Deserialize(ticket);
 
-				LOG.WriteDebug(LogDWCore.SSO, "SSOAuthentication.Login with ticket user:" + authenticationTicket.Name);
+				LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Login with ticket user:" + authenticationTicket.Name);
 				if (authenticationTicket.IsExpired)
 				{
 					throw new TicketExpiredException();
@@ -363,24 +361,24 @@ namespace AlnoLix.SSO
 
 	            switch (authenticationTicket.AuthenticationType)
 				{
-                    case AuthenticationTypeEnum.Basic:
+                    case AuthenticationTypeEnum.UserPassword:
                         m_refClassFactory.ValidateUserNamePassword(authenticationTicket.Name, authenticationTicket.Password);
                         break;
-                    case AuthenticationTypeEnum.SsoProvider_User:
-                    case AuthenticationTypeEnum.SsoProvider_NoUser:
-                    case AuthenticationTypeEnum.SsoProvider_Password:
+                    case AuthenticationTypeEnum.CustomUser:
+                    case AuthenticationTypeEnum.CustomGroups:
+                    case AuthenticationTypeEnum.CustomUserAndGroups:
                         m_refClassFactory.ValidateCustomTicket(authenticationTicket);
                         break;
 				}
 
-				LOG.WriteInfo(LogDWCore.SSOLogin, "Ticket SSO login user <" + authenticationTicket.Name + "> succeded");
+				LOG.WriteInfo(LogDWCore.Login, "Ticket SSO login user <" + authenticationTicket.Name + "> succeded");
 				m_WrongTries = 0;
 			    return true;
 			}
 			catch(Exception e)
 			{
 				m_WrongTries++;
-				LOG.WriteInfo(LogDWCore.SSOLoginFailed, "SSO login via ticket failed");
+				LOG.WriteInfo(LogDWCore.BadLogin, "SSO login via ticket failed");
 				ExceptionThrower.Throw(e);
                 return false;
 			}
@@ -413,9 +411,9 @@ namespace AlnoLix.SSO
 				if (authenticationTicket == null)
 					throw new TicketNullException();
 
-				LOG.WriteDebug(LogDWCore.SSO, "SSOAuthentication.ReLogin with authentication ticket, needed provider=" + authenticationTicket.SsoProviderType.ToString().ToUpper());
+				LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.ReLogin with authentication ticket, needed provider=" + authenticationTicket.SsoProviderType.ToString().ToUpper());
 
-				if (authenticationTicket.AuthenticationType == AuthenticationTypeEnum.Basic)
+				if (authenticationTicket.AuthenticationType == AuthenticationTypeEnum.UserPassword)
 				{
 					m_bLoginPlain = false;
 					try
@@ -451,7 +449,7 @@ namespace AlnoLix.SSO
 			catch (Exception e)
 			{
 				m_WrongTries++;
-				LOG.WriteInfo(LogDWCore.SSOLoginFailed, "SSO login via authentication ticket failed");
+				LOG.WriteInfo(LogDWCore.BadLogin, "SSO login via authentication ticket failed");
 				ExceptionThrower.Throw(e);
 			}
 			return returnValue;
@@ -533,8 +531,8 @@ namespace AlnoLix.SSO
 				if (password == null)
 					throw new PasswordNullException();
 
-				LOG.WriteDebug(LogDWCore.SSO, "SSOAuthentication.Login with user:" + userName);
-				LOG.WriteInfo(LogDWCore.SSOLogin, "SSO login user <" + userName + "> with password");
+				LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Login with user:" + userName);
+				LOG.WriteInfo(LogDWCore.Login, "SSO login user <" + userName + "> with password");
 
                 ssoSetting = SsoSetting;
 
@@ -586,7 +584,7 @@ namespace AlnoLix.SSO
 				
 				returnValue = TicketFormatter.Serialize(mpAuthenticationTicket);
 
-				LOG.WriteInfo(LogDWCore.SSOLogin, "SSO login user <" + userName + "> succeeded");
+				LOG.WriteInfo(LogDWCore.Login, "SSO login user <" + userName + "> succeeded");
 
 				m_WrongTries = 0;
 			}
@@ -607,7 +605,7 @@ namespace AlnoLix.SSO
 				returnValue = string.Empty;
 				fails = true;
 				m_WrongTries++;
-				LOG.WriteInfo(LogDWCore.SSOLoginFailed, "SSO login user <" + userName + "> with password failed");
+				LOG.WriteInfo(LogDWCore.BadLogin, "SSO login user <" + userName + "> with password failed");
 				
 				throw e;
 			}
@@ -616,7 +614,7 @@ namespace AlnoLix.SSO
 				returnValue = string.Empty;
 				fails = true;
 				m_WrongTries++;
-				LOG.WriteInfo(LogDWCore.SSOLoginFailed, "SSO login user <" + userName + "> with password failed");
+				LOG.WriteInfo(LogDWCore.BadLogin, "SSO login user <" + userName + "> with password failed");
 				ExceptionThrower.Throw(e);
 			}
 			finally
@@ -668,8 +666,8 @@ namespace AlnoLix.SSO
 				if (password == null)
 					throw new PasswordNullException();
 
-				LOG.WriteDebug(LogDWCore.SSO, "SSOAuthentication.Login with user:" + userName);
-				LOG.WriteInfo(LogDWCore.SSOLogin, "SSO login user <" + userName + "> with password");
+				LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Login with user:" + userName);
+				LOG.WriteInfo(LogDWCore.Login, "SSO login user <" + userName + "> with password");
 
                 SsoSetting ssoSetting = SsoSetting;
 				SSOSecurityValidator securitySettings = new SSOSecurityValidator(ssoSetting, m_refClassFactory.GetCurrentDBTime(), Culture);
@@ -746,11 +744,11 @@ namespace AlnoLix.SSO
 			string password,
 			string[] AdditionalParameters)
 		{
-			LOG.WriteDebug(LogDWCore.SSO, "SSOAuthentication.Login with COSLoginControlProvider");
+			LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Login with COSLoginControlProvider");
 			if (SsoControlProvider == null)
 				throw new SsoProviderArgumentException();
 
-			if (SsoControlProvider.AuthenticationType == AuthenticationType.Basic)
+			if (SsoControlProvider.AuthenticationType == QuateTo.Tools.Authentication.AuthenticationType.BasicAuthentication)
 				return Login(userName, password);
 			else 
 			{
@@ -795,8 +793,8 @@ namespace AlnoLix.SSO
 				string provPass;
 				SsoUser theUser = SsoCustomProvider.GetCurrentUser(out provPass);
 
-				LOG.WriteDebug(LogDWCore.SSO, "SSOAuthentication.LoginCustom with user:" + theUser.Name);
-				LOG.WriteInfo(LogDWCore.SSOLogin, "SSO login custom user <" + theUser.Name + ">");
+				LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.LoginCustom with user:" + theUser.Name);
+				LOG.WriteInfo(LogDWCore.Login, "SSO login custom user <" + theUser.Name + ">");
 				string[] sl_result = null;
 				bool isUserDisabled;
 
@@ -828,7 +826,7 @@ namespace AlnoLix.SSO
 
 				#endregion
 
-				LOG.WriteInfo(LogDWCore.SSOLogin, "SSO login custom user <" + theUser.Name + "> succeeded");
+				LOG.WriteInfo(LogDWCore.Login, "SSO login custom user <" + theUser.Name + "> succeeded");
 				m_WrongTries = 0;
 				return returnValue;
 			}
@@ -838,11 +836,11 @@ namespace AlnoLix.SSO
 				try
 				{
 					SsoUser theUser = SsoCustomProvider.GetCurrentUser(out string provPass);
-					LOG.WriteInfo(LogDWCore.SSOLoginFailed, "SSO login custom user <" + theUser.Name + "> failed");
+					LOG.WriteInfo(LogDWCore.BadLogin, "SSO login custom user <" + theUser.Name + "> failed");
 				}
 				catch (Exception)
 				{
-					LOG.WriteInfo(LogDWCore.SSOLoginFailed, "SSO login current custom user using provider " + SsoCustomProvider.Name + " failed");
+					LOG.WriteInfo(LogDWCore.BadLogin, "SSO login current custom user using provider " + SsoCustomProvider.Name + " failed");
 				}
 				ExceptionThrower.Throw(e);
 				return String.Empty;
@@ -906,8 +904,8 @@ namespace AlnoLix.SSO
 				if (theUser == null)
 					throw new WrongUsernamePasswordException();
 
-				LOG.WriteDebug(LogDWCore.SSO, "SSOAuthentication.LoginCustom with user:" + userName);
-				LOG.WriteInfo(LogDWCore.SSOLogin, "SSO login custom user <" + userName + ">");
+				LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.LoginCustom with user:" + userName);
+				LOG.WriteInfo(LogDWCore.Login, "SSO login custom user <" + userName + ">");
 				bool isUserDisabled;
 
 				ArrayList aGroups;
@@ -937,7 +935,7 @@ namespace AlnoLix.SSO
 
 				string returnValue = TicketFormatter.Serialize(mpAuthenticationTicket);
 
-				LOG.WriteInfo(LogDWCore.SSOLogin, "SSO login custom user <" + userName + "> succeeded");
+				LOG.WriteInfo(LogDWCore.Login, "SSO login custom user <" + userName + "> succeeded");
 
 				m_WrongTries = 0;
 				return returnValue;
@@ -945,7 +943,7 @@ namespace AlnoLix.SSO
 			catch (Exception e)
 			{
 				m_WrongTries++;
-				LOG.WriteInfo(LogDWCore.SSOLoginFailed, "SSO login custom user <" + userName + "> failed");
+				LOG.WriteInfo(LogDWCore.BadLogin, "SSO login custom user <" + userName + "> failed");
 				ExceptionThrower.Throw(e);
 				return String.Empty;
 			}
@@ -972,14 +970,14 @@ namespace AlnoLix.SSO
 		{
 			if (Credentials != null)
 			{
-				LOG.WriteDebug(LogDWCore.SSO, "SSOAuthentication.Login with credentials");
+				LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Login with credentials");
 				switch (Credentials.Authentication)
 				{
-					case AuthenticationType.Basic:
-						LOG.WriteDebug(LogDWCore.SSOLogin, "User:" + Credentials.UserName);
+					case QuateTo.Tools.Authentication.AuthenticationType.BasicAuthentication:
+						LOG.WriteDebug(LogDWCore.Login, "User:" + Credentials.UserName);
 						return Login(Credentials.UserName, Credentials.Password, applicationContext);
 						
-					case AuthenticationType.ProviderAuthentication:
+					case QuateTo.Tools.Authentication.AuthenticationType.CustomAuthentication:
 						ISsoProviderInformations SsoProviderInformations = m_refClassFactory.SsoProviderInformations;
 
 						foreach (ISsoProviderInformation ssoProviderInformation in SsoProviderInformations)
@@ -988,11 +986,11 @@ namespace AlnoLix.SSO
 							{
 								if (ssoProviderInformation.NeedsUserPassword)
 								{
-									LOG.WriteDebug(LogDWCore.SSOLogin, "Provider:" + ssoProviderInformation.ExtendedInformation + "  User:" + Credentials.UserName);
+									LOG.WriteDebug(LogDWCore.Login, "Provider:" + ssoProviderInformation.ExtendedInformation + "  User:" + Credentials.UserName);
 									return LoginCustom(ssoProviderInformation, Credentials.UserName, Credentials.Password, null, applicationContext);
 								}
 
-								LOG.WriteDebug(LogDWCore.SSOLogin, "Provider:" + ssoProviderInformation.ExtendedInformation);
+								LOG.WriteDebug(LogDWCore.Login, "Provider:" + ssoProviderInformation.ExtendedInformation);
 								return LoginCustom(ssoProviderInformation, applicationContext);
 							}
 
@@ -1029,16 +1027,16 @@ namespace AlnoLix.SSO
 				if (userNameLoginAs == null)
 					throw new UserNameNullException();
 
-				LOG.WriteDebug(LogDWCore.SSO, "SSOAuthentication.LoginAs with user:" + userName);
+				LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.LoginAs with user:" + userName);
 
 				Login(userName, password);
 				m_refClassFactory.CheckLoginAsPermission();
 
-				LOG.WriteInfo(LogDWCore.SSOLoginAs, "SSO login user <" + userName + "> with password to create ticket for user <" + userNameLoginAs + ">");
+				LOG.WriteInfo(LogDWCore.LoginAs, "SSO login user <" + userName + "> with password to create ticket for user <" + userNameLoginAs + ">");
 
 				returnValue = CreateTicketForUser(SsoCustomProvider, userNameLoginAs);
 
-				LOG.WriteInfo(LogDWCore.SSOLoginAs, "SSO login user <" + userName + "> succeded with ticket for user <" + userNameLoginAs + ">");
+				LOG.WriteInfo(LogDWCore.LoginAs, "SSO login user <" + userName + "> succeded with ticket for user <" + userNameLoginAs + ">");
 
 				m_WrongTries = 0;
 			}
@@ -1046,7 +1044,7 @@ namespace AlnoLix.SSO
 			{
 				returnValue = string.Empty;
 				m_WrongTries++;
-				LOG.WriteInfo(LogDWCore.SSOLoginFailed, "SSO login user <" + userName + "> with password to create ticket for user <" + userNameLoginAs + "> failed");
+				LOG.WriteInfo(LogDWCore.BadLogin, "SSO login user <" + userName + "> with password to create ticket for user <" + userNameLoginAs + "> failed");
 				ExceptionThrower.Throw(e);
 			}
 			finally
@@ -1102,7 +1100,7 @@ namespace AlnoLix.SSO
 		
 			    switch (authType)
 				{
-					case AuthenticationTypeEnum.Basic:
+					case AuthenticationTypeEnum.UserPassword:
 						string[] authorizationObjectsCredentials = null;
 						SsoSetting ssoSetting = this.SsoSetting;
 					    SSOSecurityValidator securitySettings = new SSOSecurityValidator(SsoSetting, m_refClassFactory.GetCurrentDBTime(), Culture);
@@ -1128,7 +1126,7 @@ namespace AlnoLix.SSO
 							m_refClassFactory.RegisterInternalUser(cstrUserPasswordPrefix + UserName, authorizationObjectsCredentials);
 						break;
 
-					case AuthenticationTypeEnum.SsoProvider_User:
+					case AuthenticationTypeEnum.CustomUser:
 						string[] sl_result = null;
 
 						bool isUserDisabled;

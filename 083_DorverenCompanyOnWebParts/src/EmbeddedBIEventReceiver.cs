@@ -9,7 +9,6 @@ using Microsoft.SharePoint.Security;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Administration.Claims;
 using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.Workflow;
 using System.Linq;
 using Dorveren.CompanyOn.Core;
 

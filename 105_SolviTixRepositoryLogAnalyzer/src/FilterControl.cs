@@ -45,7 +45,7 @@ namespace SolviTix.Repository.LogAnalyzer
       _parent = parent;
 
       _document = new ListDocTree();
-      _document.NodeEditMode = EditMode.ClickToEditWithMouse;
+      _document.NodeEditMode = EditMode.ColumnEdit;
       _document.AllowSubControls = true;
       _document.GenerateColumnID = false;
 
@@ -99,7 +99,7 @@ namespace SolviTix.Repository.LogAnalyzer
 
     public void AddTextFilter(int idColumn, Func<T, FilterValue, bool> filter)
     {
-      _node.SetColumnType(idColumn, ColumnType.Edit);
+      _node.SetColumnType(idColumn, ColumnType.EditBox);
       _node.SetColumnText(idColumn, String.Empty);
 
       // Replaces the pass-all definition given to this column in the constructor.
@@ -111,7 +111,7 @@ namespace SolviTix.Repository.LogAnalyzer
       // The argument-less FilterValue is the entry meaning "no filtering" for this column.
       List<FilterValue> allValue = new List<FilterValue> { new FilterValue() };
 
-      _node.SetColumnType(idColumn, ColumnType.Combo);
+      _node.SetColumnType(idColumn, ColumnType.ComboBox);
       _node.SetComboItems(idColumn,
         values.Select(v => new FilterValue(v)).Union(allValue).ToList());
       // Starts on the no-filtering entry, matching the pass-all predicate the column already has.
@@ -122,7 +122,7 @@ namespace SolviTix.Repository.LogAnalyzer
 
     public void AddCustomFilter(int idColumn, Func<T, FilterValue, bool> filter, Func<FilterValue, FilterValue> editor)
     {
-      _node.SetColumnType(idColumn, ColumnType.ButtonSub);
+      _node.SetColumnType(idColumn, ColumnType.Button);
       _node.SetColumnText(idColumn, String.Empty);
 
       _filterDefinitions[idColumn] = new FilterDefinition(filter, editor);
@@ -187,14 +187,14 @@ namespace SolviTix.Repository.LogAnalyzer
       _filters[e.CurrentColumnID] = data => { return true; };
       switch (node.GetColumnType(e.CurrentColumnID))
       {
-        case ColumnType.Edit:
+        case ColumnType.EditBox:
           string value = node.GetColumnText(e.CurrentColumnID);
           if (!String.IsNullOrEmpty(value))
           {
             _filters[e.CurrentColumnID] = _filterDefinitions[e.CurrentColumnID].GetExecutor(new FilterValue(value));
           }
           break;
-        case ColumnType.Combo:
+        case ColumnType.ComboBox:
           FilterValue selection = node.GetComboSelectedItem(e.CurrentColumnID) as FilterValue;
           if (!selection.IsAllValue)
           {

@@ -45,7 +45,7 @@ namespace SolviTix.Repository.LogAnalyzer
                         ProcessName = m.Groups["Process"].Value,
                         LogId = int.Parse(m.Groups["Id"].Value),
                         IsEnd = m.Groups["End"].Value == "*",
-                        Time = DateTime.Parse(m.Groups["Time"].Value),
+                        Time = DateTime.ParseExact(m.Groups["Time"].Value, "dd.MM.yyyy HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture),
                         LogLevel = (LogLevelType)Enum.Parse(typeof(LogLevelType), m.Groups["Level"].Value),
                         Message = m.Groups["Message"].Value.Trim()
                     };

@@ -201,10 +201,7 @@ namespace SolviTix.Repository.LogAnalyzer
             this.ldEntries.AllowNodeEdit = true;
             this.ldEntries.AllowSubControls = true;
             this.ldEntries.DataBufferSize = -1;
-            this.ldEntries.NodeEditMode = ((QuaneRaControls.EditMode)(((((QuaneRaControls.EditMode.EditText | QuaneRaControls.EditMode.EditCombo) 
-            | QuaneRaControls.EditMode.EditButton) 
-            | QuaneRaControls.EditMode.EditDate) 
-            | QuaneRaControls.EditMode.EditBoolean)));
+            this.ldEntries.NodeEditMode = QuaneRaControls.EditMode.ColumnEdit;
             this.ldEntries.ShowChildrensOfInvisibleNode = false;
             this.ldEntries.SortingComparer = null;
             // 
@@ -271,8 +268,7 @@ namespace SolviTix.Repository.LogAnalyzer
             this.lvProcesses.Size = new System.Drawing.Size(784, 361);
             this.lvProcesses.TabIndex = 2;
             this.ldProcesses.DataBufferSize = -1;
-            this.ldProcesses.NodeEditMode = ((QuaneRaControls.EditMode)(((QuaneRaControls.EditMode.EditText | QuaneRaControls.EditMode.EditCombo) 
-            | QuaneRaControls.EditMode.EditButton)));
+            this.ldProcesses.NodeEditMode = QuaneRaControls.EditMode.ColumnEdit;
             this.ldProcesses.ShowChildrensOfInvisibleNode = false;
             this.ldProcesses.SortingComparer = null;
             // 

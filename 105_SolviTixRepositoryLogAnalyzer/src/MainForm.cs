@@ -63,7 +63,7 @@ namespace SolviTix.Repository.LogAnalyzer
             // The form's title is reused as the caption of message boxes.
             _messages = new Messages(this, Text, null);
 
-            Icon = CommonImageManager.Singleton.GetImageAsIcon(CommonImages.Computer);
+            Icon = ImageManager.Singleton.GetImageAsIcon(Images.MyComputer);
 
             itemLogLevel.CheckedChanged += (e, f) => ShowHideColum(Columns.LogLevel, itemLogLevel);
             itemComputer.CheckedChanged += (e, f) => ShowHideColum(Columns.Computer, itemComputer);
@@ -85,7 +85,7 @@ namespace SolviTix.Repository.LogAnalyzer
             ldEntries.AddDataColumn(GetAllColumn(Columns.Time));
             ldEntries.AddDataColumn(GetAllColumn(Columns.Message));
 
-            ldEntries.SortingMode = SortMode.Customized;
+            ldEntries.SortingMode = SortMode.DocumentComparer;
             ldEntries.SortingComparer = this;
 
             lvEntries.UsedDocument = ldEntries;
@@ -353,7 +353,7 @@ namespace SolviTix.Repository.LogAnalyzer
             ColumnType[] types = new ColumnType[] 
             { 
                 ColumnType.Text, ColumnType.Text, ColumnType.Text, ColumnType.Text, 
-                ColumnType.Text, ColumnType.Text, ColumnType.Text, ColumnType.TextButton
+                ColumnType.Text, ColumnType.Text, ColumnType.Text, ColumnType.EditBoxWithButton
             };
 
             string[] values = new string[8];
@@ -411,17 +411,15 @@ namespace SolviTix.Repository.LogAnalyzer
                     var child = root.AddChild(string.Empty, values, types, false, 0, entry);
                     switch (entry.LogLevel)
                     {
+                        case LogLevelType.CriticalError:
                         case LogLevelType.Error:
                             child.StandardIcon = StandardImages.Cross;
                             break;
                         case LogLevelType.Warning:
                             child.StandardIcon = StandardImages.Warning;
                             break;
-                        case LogLevelType.Information:
+                        case LogLevelType.Info:
                             child.StandardIcon = StandardImages.Information;
-                            break;
-                        case LogLevelType.Verbose:
-                            child.StandardIcon = StandardImages.Property;
                             break;
                         case LogLevelType.Debug:
                             child.StandardIcon = StandardImages.Book;

@@ -6,7 +6,6 @@ using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint.WebPartPages;
-using Microsoft.SharePoint.WebPartPages.Communication;
 
 namespace Dorveren.WebParts.AppStudioContainer
 {

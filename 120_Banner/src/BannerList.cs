@@ -21,7 +21,7 @@ using System.Data.Linq.Mapping;
 using Microsoft.SharePoint.Linq;
 
 [Microsoft.SharePoint.Linq.ContentTypeAttribute(Name="Item", Id= "0x01", List="Dorveren Banner Configuration")]
-internal class BannerList : Microsoft.SharePoint.Linq.Item {
+internal class BannerList : Item {
 	
 	public BannerList() {
 	}

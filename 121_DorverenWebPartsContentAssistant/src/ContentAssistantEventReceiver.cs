@@ -20,7 +20,7 @@ namespace Dorveren.WebParts.ContentAssistant
     /// The GUID attached to this class may be used during packaging and should not be modified.
     /// </remarks>
     [Guid("017e64d8-a409-458f-9e39-a48fe6af29fb")]
-    public class ContentAssistantEventReceiver : CompanionFeatureReceiver
+    public partial class ContentAssistantEventReceiver : CompanionFeatureReceiver
     {
         /// <summary>
         /// List of Content Assistant Libraries.

@@ -7,7 +7,7 @@ using System.Runtime.InteropServices;
 
 namespace Dorveren.WebParts.ContentAssistant
 {
-    [Guid("017e64d8-a409-458f-9e39-a48fe6af29fb")]
+    // The class's [Guid] stands on its declaration in ContentAssistantEventReceiver.cs.
     public partial class ContentAssistantEventReceiver : CompanionFeatureReceiver
     {
         private static readonly List<string> diagnosticCategories = new List<string>() { ContentConstants.ContentAssistantDiagnosticCategoryName };

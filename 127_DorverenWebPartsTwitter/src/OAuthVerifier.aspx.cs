@@ -13,10 +13,6 @@ using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.WebControls;
 using Microsoft.SharePoint.WebPartPages;
 using System.Web.UI.WebControls.WebParts;
-using Dorveren.CompanyOn.Hammock;
-using Dorveren.CompanyOn.Hammock.Authentication;
-using Dorveren.CompanyOn.Hammock.Authentication.OAuth.Twitter;
-using Dorveren.CompanyOn.Hammock.Authentication.OAuth;
 using Dorveren.CompanyOn.Core;
 
 namespace Dorveren.WebParts.Twitter

@@ -11,8 +11,6 @@ using System.Web.UI.WebControls;
 using System.ComponentModel;
 using Dorveren.CompanyOn.Core;
 using Dorveren.CompanyOn.Core.Impl.Common;
-using Dorveren.CompanyOn.Core.Model.Integration;
-using Dorveren.CompanyOn.Core.Impl.Integration;
 using System.Web.Script.Serialization;
 using System.Collections.Generic;
 using System.Collections;

@@ -1,7 +1,6 @@
 using System.Reflection;
 using System.Resources;
 using System.Windows.Forms;
-using ZalneZa.Repository.Sso;
 using AlnoLix.LogAPI;
 using AlnoLix.SsoProvider;
 

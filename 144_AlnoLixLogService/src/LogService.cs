@@ -68,7 +68,14 @@ namespace AlnoLix.Log.Service
             // 
             // m_ServiceController
             // 
-            this.m_ServiceController.ServiceName = LogServiceName;
+            try
+            {
+                this.m_ServiceController.ServiceName = LogServiceName;
+            }
+            catch (NotImplementedException)
+            {
+                // Mono's ServiceController has no service control manager to bind the name to.
+            }
         }
 
         /// <summary>

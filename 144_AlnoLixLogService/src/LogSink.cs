@@ -40,7 +40,7 @@ namespace AlnoLix.Log.Service
         /// Property declaration
         /// </summary>
         public LogType LogType
-        { get { return LogType.Log; } }
+        { get { return LogType.LogService; } }
 
         public void Write(ILogObject logObject)
         {

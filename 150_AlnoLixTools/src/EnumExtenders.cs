@@ -44,15 +44,15 @@ namespace AlnoLix.Tools
 		{
 			switch (type)
 			{
-				case AlnoLix.LogAPI.LogType.TextFile:
+				case AlnoLix.LogAPI.LogType.TextFilePool:
 					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_TextFile");
 				case AlnoLix.LogAPI.LogType.SystemEventLog:
 					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_SystemEventLog");
-				case AlnoLix.LogAPI.LogType.CustomEventLog:
+				case AlnoLix.LogAPI.LogType.Custom:
 					// Custom, Service and debug output captions use keys whose names differ from
 					// the enum member names.
 					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Log_Custom");
-				case AlnoLix.LogAPI.LogType.ServiceLog:
+				case AlnoLix.LogAPI.LogType.LogService:
 					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Log_Service");
 				case AlnoLix.LogAPI.LogType.DebugOutput:
 					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Debug_Output");

@@ -125,6 +125,34 @@ namespace AlnoLix.Tools
     AdhocXmlWrongType = 86,
 
     MissingAdministerSchedulesPermission = 87,
+
+    // The kinds of error that the tree's members (151 AlnoLix.Tree, DataObjectBase.HandleDWCoreExceptions) tell apart.
+    CheckedoutByOther = 88,
+    ChildObjectsExist = 89,
+    ELogExtended_UnavailableVersion = 90,
+    FieldIsNotAllowed = 91,
+    FieldIsRequired = 92,
+    FieldNotAllowed = 93,
+    FieldRequired = 94,
+    ObjectAlreadyExists = 95,
+    ObjectDoesNotExist = 96,
+    ObjectTypeNone = 97,
+    ObjectTypeNotAllowed = 98,
+    ObjectTypeNotUnique = 99,
+    ReferenceFieldIsNotAllowed = 100,
+    ReferenceFieldNotAllowed = 101,
+    ReferenceIsRequired = 102,
+    ReferenceTypeWrong = 103,
+    ReferencedObjectTypeIsNotAllowed = 104,
+    ReferencedObjectTypeIsNotUnique = 105,
+    ReferencedObjectTypeNone = 106,
+    ReferencedObjectTypeNotAllowed = 107,
+    ReferencedObjectTypeNotUnique = 108,
+    ReferencedObjectTypeWrong = 109,
+    StampObjectDoesNotExist = 110,
+    Undefined = 111,
+    UnkownMultipleUsers = 112,
+    WrongCatalogReference = 113,
   }
 
   //--- class DWCoreDatabaseException __________________________________________

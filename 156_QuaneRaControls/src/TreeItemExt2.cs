@@ -76,6 +76,9 @@ namespace QuaneRaControls
 			Column column = GetColumn(id);
 			column.Type = type;
 			column.Value = EmptyValue(type);
+			// A column typed on its own (not from a shared sub-control) keeps its items and settings here.
+			if (column.SubControl == null && type != ColumnType.Text)
+				column.SubControl = new SubControlData(-1, type);
 		}
 
 		public SubControlData GetSubControl(int id)

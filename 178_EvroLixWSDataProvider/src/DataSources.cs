@@ -27,7 +27,7 @@ namespace EvroLix.WSDataProvider
             private set;
         }
 
-        protected override void Load(Reporting.Common.XmlLoader loader)
+        protected override void Load(QuateTo.Tools.Xml.XmlLoader loader)
         {
             loader.ForEachChildElement(
                 delegate
@@ -43,7 +43,7 @@ namespace EvroLix.WSDataProvider
         /// No wrapper element is written here; each setting writes its own element straight under
         /// the caller's current element.
         /// </summary>
-        protected override void Save(Reporting.Common.XmlBuilder builder)
+        protected override void Save(QuateTo.Tools.Xml.XmlBuilder builder)
         {
 			foreach(DataSourceUserSettings setting in Settings)
             {

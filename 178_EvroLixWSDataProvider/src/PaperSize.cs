@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 
 using QuateTo.Tools;
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 
 namespace EvroLix.WSDataProvider
 {

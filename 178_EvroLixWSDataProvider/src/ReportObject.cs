@@ -1,4 +1,4 @@
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 using System.Runtime.Serialization;
 using System;
 namespace EvroLix.WSDataProvider

@@ -23,6 +23,10 @@ namespace CompanyOn.Host
 
         public static int Main(string[] args)
         {
+            if (args.Length > 0 && (args[0] == "webpart" || args[0] == "page"))
+            {
+                return WebPartHost.Run(args);
+            }
             SPSite site = CreateWorkspace(args.FirstOrDefault(a => a.StartsWith("/", StringComparison.Ordinal)) ?? "/sites/workspace");
             Console.WriteLine("Site collection " + site.Url + ": feature " + SPFarm.Local.FeatureDefinitions[new Guid(Constants.CompanyOnFeatureId)].DisplayName + " activated.");
             PrintRows(site, new Dictionary<Guid, HashSet<int>>());

@@ -47,7 +47,7 @@ namespace Microsoft.SharePoint.Administration
         }
     }
 
-    public class SPWebApplication
+    public partial class SPWebApplication
     {
         /// <summary>A web application of the in-memory farm, serving the given root URL.</summary>
         public SPWebApplication(string name, Uri url)

@@ -21,7 +21,7 @@ namespace Microsoft.SharePoint.Administration.Claims
         }
     }
 
-    public class SPClaim
+    public partial class SPClaim
     {
         private readonly string encoded;
 

@@ -147,7 +147,7 @@ namespace Microsoft.SharePoint
         public SPChoiceFormatType EditFormat { get; set; }
     }
 
-    public class SPFieldLookup : SPField
+    public partial class SPFieldLookup : SPField
     {
         public SPFieldLookup(SPFieldCollection fields, string fieldName) : base(fields, "Lookup", fieldName)
         {

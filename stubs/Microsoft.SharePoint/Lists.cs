@@ -81,7 +81,7 @@ namespace Microsoft.SharePoint
             {
                 throw new SPException("A list, survey, discussion board, or document library with the specified title already exists in this Web site.");
             }
-            var list = new SPList(Web, title, description, templateType);
+            var list = templateType == SPListTemplateType.DocumentLibrary ? new SPDocumentLibrary(Web, title, description, templateType) : new SPList(Web, title, description, templateType);
             lists.Add(list);
             return list.ID;
         }
@@ -271,7 +271,7 @@ namespace Microsoft.SharePoint
         public abstract void Update();
     }
 
-    public class SPListItem : SPItem
+    public partial class SPListItem : SPItem
     {
         internal readonly Dictionary<string, object> values = new Dictionary<string, object>(StringComparer.Ordinal);
 
@@ -481,7 +481,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPViewFieldCollection : IEnumerable
+    public partial class SPViewFieldCollection : IEnumerable
     {
         private readonly StringCollection names = new StringCollection();
         private readonly SPList list;
@@ -608,7 +608,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPFile
+    public partial class SPFile
     {
         private byte[] content;
         internal SPLimitedWebPartManager webPartManager;
@@ -644,6 +644,7 @@ namespace Microsoft.SharePoint
 
         public void SaveBinary(byte[] file)
         {
+            KeepVersion(content);
             content = (byte[])file.Clone();
         }
 

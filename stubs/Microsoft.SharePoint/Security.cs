@@ -141,7 +141,7 @@ namespace Microsoft.SharePoint
         public SPRoleDefinitionBindingCollection RoleDefinitionBindings { get; } = new SPRoleDefinitionBindingCollection();
     }
 
-    public class SPRoleAssignmentCollection : IEnumerable
+    public partial class SPRoleAssignmentCollection : IEnumerable
     {
         private readonly List<SPRoleAssignment> assignments = new List<SPRoleAssignment>();
 
@@ -186,11 +186,11 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public abstract class SPMember
+    public abstract partial class SPMember
     {
     }
 
-    public abstract class SPPrincipal : SPMember
+    public abstract partial class SPPrincipal : SPMember
     {
         private static int lastId;
 
@@ -204,7 +204,7 @@ namespace Microsoft.SharePoint
         public string Name { get; set; }
     }
 
-    public class SPUser : SPPrincipal
+    public partial class SPUser : SPPrincipal
     {
         /// <summary>A user of the in-memory farm; the host makes its accounts with this.</summary>
         public SPUser(string loginName, string name, bool isSiteAdmin) : base(name)
@@ -219,7 +219,7 @@ namespace Microsoft.SharePoint
         public SPRegionalSettings RegionalSettings { get; set; }
     }
 
-    public class SPUserCollection : IEnumerable
+    public partial class SPUserCollection : IEnumerable
     {
         private readonly List<SPUser> users = new List<SPUser>();
 
@@ -245,7 +245,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPGroup : SPPrincipal
+    public partial class SPGroup : SPPrincipal
     {
         internal SPGroup(string name, string description) : base(name)
         {
@@ -265,7 +265,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPGroupCollection : IEnumerable
+    public partial class SPGroupCollection : IEnumerable
     {
         private readonly List<SPGroup> groups = new List<SPGroup>();
 

@@ -13,7 +13,7 @@ using Microsoft.SharePoint.WebPartPages;
 
 namespace Microsoft.SharePoint
 {
-    public class SPSite : IDisposable
+    public partial class SPSite : IDisposable
     {
         internal List<SPWeb> webs = new List<SPWeb>();
         private readonly SPSite stored;
@@ -120,7 +120,7 @@ namespace Microsoft.SharePoint
         }
     }
 
-    public class SPWeb : IDisposable
+    public partial class SPWeb : IDisposable
     {
         internal SPWeb(SPSite site, SPWeb parent, string name, string title)
         {

@@ -44,7 +44,7 @@ namespace Microsoft.SharePoint.Administration
     }
 
     /// <summary>The web application service: the content web applications of the farm, or Central Administration's.</summary>
-    public class SPWebService
+    public partial class SPWebService
     {
         private readonly bool administration;
 
@@ -71,7 +71,7 @@ namespace Microsoft.SharePoint.Administration
     }
 
     /// <summary>The farm's services; the web application service stands under the empty name.</summary>
-    public class SPServiceCollection
+    public partial class SPServiceCollection
     {
         public T GetValue<T>(string name) where T : class
         {

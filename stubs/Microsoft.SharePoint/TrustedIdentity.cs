@@ -20,7 +20,7 @@ namespace Microsoft.SharePoint.Administration
     }
 
     /// <summary>The IIS side of a web application in one zone: its SSL bindings and the claims providers it trusts.</summary>
-    public class SPIisSettings
+    public partial class SPIisSettings
     {
         public List<SPSecureBinding> SecureBindings { get; } = new List<SPSecureBinding>();
         public List<SPAuthenticationProvider> ClaimsAuthenticationProviders { get; } = new List<SPAuthenticationProvider>();

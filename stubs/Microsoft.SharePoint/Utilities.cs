@@ -22,7 +22,7 @@ namespace Microsoft.SharePoint.Utilities
         UseSource = 8
     }
 
-    public static class SPUtility
+    public static partial class SPUtility
     {
         private static readonly Dictionary<string, Hashtable> resources = new Dictionary<string, Hashtable>();
 
@@ -110,7 +110,7 @@ namespace Microsoft.SharePoint.Utilities
         }
     }
 
-    public static class SPHttpUtility
+    public static partial class SPHttpUtility
     {
         public static string HtmlEncode(string keyOrValueToEncode)
         {

@@ -33,6 +33,12 @@ namespace Microsoft.SharePoint
     public partial class SPContext
     {
         public SPRegionalSettings RegionalSettings => Web.RegionalSettings;
+
+        /// <summary>The context of the request: the one the host set in Current.</summary>
+        public static SPContext GetContext(HttpContext context)
+        {
+            return Current;
+        }
     }
 
     /// <summary>The value of a hyperlink field, kept as "url, description".</summary>
@@ -62,10 +68,54 @@ namespace Microsoft.SharePoint
     {
         public bool OnQuickLaunch { get; set; }
 
+        public void Update(bool bFromMigration)
+        {
+            Update();
+        }
+
         public SPListItem AddItem()
         {
             return Items.Add();
         }
+    }
+
+    public partial class SPViewFieldCollection
+    {
+        public void Delete(string strField)
+        {
+            names.Remove(strField);
+        }
+    }
+
+    public partial class SPFile
+    {
+        public enum SPCheckOutType
+        {
+            Online,
+            Offline,
+            None
+        }
+
+        /// <summary>Files of the in-memory farm are never checked out.</summary>
+        public SPCheckOutType CheckOutType => SPCheckOutType.None;
+    }
+
+    public partial class SPSite
+    {
+        /// <summary>The site collection's owner: its first site administrator.</summary>
+        public SPUser Owner => System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Cast<SPUser>(RootWeb.SiteUsers), u => u.IsSiteAdmin);
+    }
+
+    public abstract partial class SPMember
+    {
+        /// <summary>The member's id: a user's or group's (SPPrincipal's own ID hides this one).</summary>
+        public int ID => (this as SPPrincipal)?.ID ?? 0;
+    }
+
+    public static class SPBuiltInContentTypeId
+    {
+        public static readonly SPContentTypeId Item = new SPContentTypeId("0x01");
+        public static readonly SPContentTypeId Document = new SPContentTypeId("0x0101");
     }
 
     public partial class SPQuery
@@ -161,5 +211,125 @@ namespace Microsoft.SharePoint.WebPartPages
     {
         public System.Web.UI.WebControls.Button OK { get; } = new System.Web.UI.WebControls.Button();
         public System.Web.UI.WebControls.Button Apply { get; } = new System.Web.UI.WebControls.Button();
+    }
+}
+
+namespace Microsoft.SharePoint.Administration
+{
+    /// <summary>A change to the web.config files of a web application, applied by the web service.</summary>
+    public class SPWebConfigModification
+    {
+        public enum SPWebConfigModificationType
+        {
+            EnsureChildNode,
+            EnsureAttribute,
+            EnsureSection
+        }
+
+        public SPWebConfigModification(string name, string xpath)
+        {
+            Name = name;
+            Path = xpath;
+        }
+
+        public string Name { get; set; }
+        public string Path { get; set; }
+        public uint Sequence { get; set; }
+        public string Owner { get; set; }
+        public SPWebConfigModificationType Type { get; set; }
+        public string Value { get; set; }
+
+        public override bool Equals(object obj)
+        {
+            var other = obj as SPWebConfigModification;
+            return other != null && other.Name == Name && other.Path == Path && other.Owner == Owner;
+        }
+
+        public override int GetHashCode()
+        {
+            return (Name + "|" + Path).GetHashCode();
+        }
+    }
+
+    public partial class SPWebApplication
+    {
+        public System.Collections.ObjectModel.Collection<SPWebConfigModification> WebConfigModifications { get; } = new System.Collections.ObjectModel.Collection<SPWebConfigModification>();
+    }
+
+    public partial class SPWebService
+    {
+        /// <summary>The in-memory farm keeps no web.config files: the modifications stay on their web applications.</summary>
+        public void ApplyWebConfigModifications()
+        {
+        }
+    }
+
+    public partial class SPServiceCollection
+    {
+        public T GetValue<T>() where T : class
+        {
+            return GetValue<T>(string.Empty);
+        }
+    }
+}
+
+namespace Microsoft.SharePoint.WebControls
+{
+    /// <summary>The keys of a picked person's or group's data.</summary>
+    public static class PeopleEditorEntityDataKey
+    {
+        public const string AccountName = "AccountName";
+        public const string PrincipalType = "PrincipalType";
+        public const string DisplayName = "DisplayName";
+        public const string Email = "Email";
+    }
+
+    /// <summary>A person or group picked in a people editor.</summary>
+    public class PickerEntity
+    {
+        public string Key { get; set; }
+        public string DisplayText { get; set; }
+        public string Description { get; set; }
+        public bool IsResolved { get; set; }
+        public string ProviderName { get; set; }
+        public Microsoft.SharePoint.Administration.Claims.SPClaim Claim { get; set; }
+        public System.Collections.Hashtable EntityData { get; } = new System.Collections.Hashtable();
+    }
+
+    /// <summary>
+    /// The people picker: the entities typed or picked, resolved against the users and groups of the
+    /// request's site collection.
+    /// </summary>
+    public class PeopleEditor : WebControl
+    {
+        public System.Collections.ArrayList Entities { get; } = new System.Collections.ArrayList();
+        public System.Collections.ArrayList ResolvedEntities => new System.Collections.ArrayList(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(System.Linq.Enumerable.Cast<PickerEntity>(Entities), e => e.IsResolved)));
+        public string SelectionSet { get; set; }
+        public bool AllowTypeIn { get; set; } = true;
+        public bool MultiSelect { get; set; } = true;
+        public bool IsValid { get; private set; } = true;
+
+        /// <summary>Resolves the entity's key as a user's login or a group's name of the site collection.</summary>
+        public PickerEntity ValidateEntity(PickerEntity needsValidation)
+        {
+            SPWeb web = SPContext.Current.Site.RootWeb;
+            SPUser user = System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Cast<SPUser>(web.SiteUsers), u => string.Equals(u.LoginName, needsValidation.Key, StringComparison.OrdinalIgnoreCase));
+            SPGroup group = user != null ? null : System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Cast<SPGroup>(web.SiteGroups), g => g.Name == needsValidation.Key);
+            needsValidation.IsResolved = user != null || group != null;
+            if (needsValidation.IsResolved)
+            {
+                needsValidation.DisplayText = user != null ? user.Name : group.Name;
+                needsValidation.EntityData[PeopleEditorEntityDataKey.AccountName] = user != null ? user.LoginName : group.Name;
+                needsValidation.EntityData[PeopleEditorEntityDataKey.PrincipalType] = user != null ? "User" : "SharePointGroup";
+            }
+            IsValid = needsValidation.IsResolved;
+            return needsValidation;
+        }
+    }
+
+    /// <summary>Content shown only for one user-interface version of the page.</summary>
+    public class UIVersionedContent : Control
+    {
+        public int UIVersion { get; set; }
     }
 }

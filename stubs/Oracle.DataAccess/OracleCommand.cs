@@ -12,6 +12,10 @@ namespace Oracle.DataAccess.Client
     {
         private readonly OracleParameterCollection _parameters = new OracleParameterCollection();
 
+        public OracleCommand() : this(null, null)
+        {
+        }
+
         public OracleCommand(string commandText, OracleConnection connection)
         {
             CommandText = commandText;

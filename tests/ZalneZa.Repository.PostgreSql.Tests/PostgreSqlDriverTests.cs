@@ -43,7 +43,7 @@ namespace ZalneZa.Repository.PostgreSql.Tests
                 Assert.Equal(SchemaUpdateErrorType.SameSchema, same.ErrorType);
 
                 // A database without the repository schema is no repository.
-                Assert.Throws<UnknownDatabaseStructureException>(() => admin.UpdateRepository(RepositoryDatabase.Builder("suite"), new DatabaseVersion(1, 13, 0, 0), version));
+                Assert.Throws<UnknownDatabaseStructureException>(() => admin.UpdateRepository(RepositoryDatabase.Builder("postgres"), new DatabaseVersion(1, 13, 0, 0), version));
             }
         }
 

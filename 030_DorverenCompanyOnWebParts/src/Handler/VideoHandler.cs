@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.Workflow;
 using Microsoft.SharePoint.Administration;
 using System.Collections;
 using System.Web.Script.Serialization;

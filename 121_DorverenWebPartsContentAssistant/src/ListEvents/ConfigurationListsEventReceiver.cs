@@ -2,7 +2,6 @@ using System;
 using Dorveren.WebParts.ContentAssistant.Classes.Core;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.Workflow;
 
 namespace Dorveren.WebParts.ContentAssistant.ListEvents
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using AlnoLix.Tools;
 using System.Runtime.InteropServices;
 
 namespace AlnoLix_ComTree60 {	

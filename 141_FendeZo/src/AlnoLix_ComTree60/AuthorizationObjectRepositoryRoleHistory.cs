@@ -5,12 +5,8 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.Common;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.Resource.Message;
-using AlnoLix.ServerLibrary.Collections;
-using AlnoLix.ServerLibrary.ConfigurationHandler;
 
 namespace AlnoLix_ComTree60
 {

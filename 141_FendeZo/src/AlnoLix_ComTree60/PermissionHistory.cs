@@ -6,11 +6,9 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.Common;
 
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.Resource.Message;
 
 namespace AlnoLix_ComTree60
 {

@@ -70,7 +70,7 @@ namespace AlnoLix_ComTree60
       {
         // Any failure while loading, including data access errors, is rethrown as COMTreeException
         // so that COM clients see a single exception type.
-        throw new AlnoLix_ComTree60.COMTreeException(ex);
+        throw new COMTreeException(ex);
       }
 
     }

@@ -6,12 +6,8 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.Common;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.Resource.Message;
-using AlnoLix.ServerLibrary.Collections;
-using AlnoLix.ServerLibrary.ConfigurationHandler;
 
 namespace AlnoLix_ComTree60
 {
@@ -612,7 +608,7 @@ namespace AlnoLix_ComTree60
                     if (newObject != null){
 						// Create status is set before the references are assigned, so the object
 						// is already in Create status when the reference setters run.
-						newObject.InitStatus(EObjectStatus.Create,true);
+						newObject.InitStatus(EObjectStatus.Inserted,true);
 
 						//set the parent referenc
 						if (m_Parent.GetType() == typeof(SsoCustomGroup))

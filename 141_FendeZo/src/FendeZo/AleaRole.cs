@@ -3,7 +3,6 @@ using System.Data;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using AlnoLix.Tools;
-using QuateTo;
 
 
 namespace FendeZo

@@ -5,7 +5,6 @@ using System.Data;
 using AlnoLix.Tools.Log;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
-using AlnoLixErrorHandling;
 using AlnoLix.ServerLibrary;
 
 namespace FendeZo 
@@ -221,7 +220,7 @@ namespace FendeZo
 
 					if (o != null)
 					{
-						o.InitStatus(EObjectStatus.COSSTATUS_NEW, true);
+						o.InitStatus(EObjectStatus.Inserted, true);
 							// This is an exact type test, so the role is linked only when the
 							// parent's runtime type is AleaRole itself.
 							if (m_Parent.GetType() == typeof(AleaRole))

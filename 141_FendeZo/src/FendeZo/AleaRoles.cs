@@ -1,5 +1,3 @@
-using FendeZo.DuwaBase;
-using FendeZo.Base;
 
 namespace FendeZo
 {
@@ -15,12 +13,12 @@ namespace FendeZo
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDual)]
     [System.ComponentModel.Description("The collection object for data type AleaRole"), 
     System.Runtime.InteropServices.Guid("082e734a-9db9-4c33-b2dc-06ebe5f4e6b3")]
-    public class AleaRoles: FendeZo.Base.DataCollectionBase
+    public class AleaRoles: FendeZo.DataCollectionBase
     {
         /// <summary>
         /// AleaRoles
         /// </summary>
-        protected internal AleaRoles(FendeZo.Base.DataObjectBase Parent, bool ReadOnly)
+        protected internal AleaRoles(FendeZo.DataObjectBase Parent, bool ReadOnly)
             : base(Parent, ReadOnly)
         {
 
@@ -295,7 +293,7 @@ namespace FendeZo
         /// <summary>
         /// CreateMember
         /// </summary>
-        protected internal override FendeZo.Base.DataObjectBase CreateMember(DataRow dr)
+        protected internal override FendeZo.DataObjectBase CreateMember(DataRow dr)
         {
             System.Guid Id = new System.Guid(dr[this.IdentificationColumn()].ToString());
             // The member is created with this collection's read-only state.
@@ -347,7 +345,7 @@ namespace FendeZo
                     AleaRole val = this.Root.Factory.CreateAleaRole(newId, this, this.IsReadOnly);
                     if (val != null)
                     {
-                        val.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.obeNew,true);
+                        val.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted,true);
                         // The type must match exactly: a parent of a type derived from Alea is not
                         // assigned to val.Alea.
                         if (base.m_Parent.GetType() == typeof(Alea))

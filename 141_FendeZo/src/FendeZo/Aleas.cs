@@ -347,7 +347,7 @@ namespace FendeZo
 						ret = Root.Factory.CreateAlea( newKey, this, IsReadOnly );
 						if ( ret != null )
 						{
-							ret.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.New,true);			
+							ret.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted,true);			
 							// The new member is tied to its project through the parent's
 							// Identification, set after InitStatus and before PostInitialize and
 							// the add.

@@ -1003,7 +1003,7 @@ namespace FendeZo
 					SsoGlobalPropertyValue newSsoGlobalPropertyValue = this.Root.Factory.CreateSsoGlobalPropertyValue(id, this, IsReadOnly);
 					if(newSsoGlobalPropertyValue != null)
 					{
-						newSsoGlobalPropertyValue.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.NEW, true); 
+						newSsoGlobalPropertyValue.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true); 
 						newSsoGlobalPropertyValue.PostInitialize();
 						AddMemberToCollection(newSsoGlobalPropertyValue);
 						temp = newSsoGlobalPropertyValue;

@@ -221,7 +221,7 @@ namespace FendeZo {
                     Guid guid = Guid.NewGuid();
                     member = this.Root.Factory.CreateAuthorizationObject(guid, this, IsReadOnly);
                     if (member != null) {
-                        member.InitStatus(EObjectStatus.ObjectStatusNew, true);
+                        member.InitStatus(EObjectStatus.Inserted, true);
                         member.PostInitialize();
                         AddMemberToCollection(member);
                     }

@@ -1,5 +1,4 @@
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerConnect.Exceptions;
 using AlnoLix.Tools;
 
 using System;

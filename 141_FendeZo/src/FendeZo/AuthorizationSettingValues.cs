@@ -296,7 +296,7 @@ namespace FendeZo
 					AuthorizationSettingValue memberResult = Root.Factory.CreateAuthorizationSettingValue(id, this, IsReadOnly);
 					if (memberResult != null)
 					{
-						memberResult.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.NewObject, true);
+						memberResult.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 						memberResult.PostInitialize();
 
 						AddMemberToCollection(memberResult);

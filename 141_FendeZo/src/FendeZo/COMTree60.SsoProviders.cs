@@ -279,7 +279,7 @@ namespace FendeZo
                         // The object is marked DEEP_CREATED and initialized before it joins the
                         // collection. If the factory returns null, Add returns null without an
                         // error.
-                        TempObj.InitStatus(EObjectStatus.DEEP_CREATED, true);
+                        TempObj.InitStatus(EObjectStatus.Inserted, true);
                         TempObj.PostInitialize();
                         AddMemberToCollection(TempObj);
                         NewObj = TempObj;

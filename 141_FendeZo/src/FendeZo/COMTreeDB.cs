@@ -353,7 +353,7 @@ namespace FendeZo
                     {
                         // The created status is set first and PostInitialize runs last, after the
                         // parent link, in the same order CreateMember uses.
-                        coo.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.EObjectCreated, true);
+                        coo.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 						// The new value is tied to the parent's Identification, whatever type the
 						// parent is.
 						coo.IDCombAuthObj = this.m_Parent.Identification();
@@ -582,7 +582,7 @@ namespace FendeZo
                     SsoCustomUserManualGroup coo = Root.Factory.CreateSsoCustomUserManualGroup(g, this, IsReadOnly);
                     if (coo != null)
                     {
-                        coo.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.EObjectCreated, true);
+                        coo.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 						// This is an exact type comparison. A parent derived from SsoCustomUser or
 						// SsoManualGroup matches neither check, and a parent of any other type
 						// leaves both links unset.
@@ -836,7 +836,7 @@ namespace FendeZo
                     SsoCustomUserRole coo = Root.Factory.CreateSsoCustomUserRole(g, this, IsReadOnly);
                     if (coo != null)
                     {
-                        coo.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.EObjectCreated, true);
+                        coo.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 						// This is an exact type comparison. A parent derived from SsoCustomUser or
 						// SsoRole matches neither check, and a parent of any other type leaves
 						// both links unset.

@@ -1,4 +1,3 @@
-using QuateTo;
 using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
@@ -23,7 +22,7 @@ namespace FendeZo
 		{}
         /// <summary>
         /// The logging below runs only for exceptions that are neither COMTreeException nor
-        /// DWException. Those two kinds return early, so they are not logged again when they are
+        /// numbered CommonException (EventId). Those two kinds return early, so they are not logged again when they are
         /// wrapped.
         /// </summary>
         public COMTreeException(string Message, Exception innerException)
@@ -31,7 +30,7 @@ namespace FendeZo
         {
             if (innerException != null)
             {
-                // The HResult is 0x82000000 plus the error number. For example, ErrorNumber 5
+                // The HResult is 0x82000000 plus the error number. For example, EventId 5
                 // gives 0x82000005. As an int this is negative, so COM treats it as a failure.
                 uint BASE_ERROR = 0x82000000;
                 HelpLink = string.Empty;
@@ -43,9 +42,9 @@ namespace FendeZo
                     HResult = ((COMTreeException)innerException).HResult2();
                     return;
                 }
-                else if (innerException is QuateTo.DWException)
+                else if (innerException is ZalneZa.Common.Exceptions.CommonException)
                 {
-                    HResult = unchecked((int)(BASE_ERROR + ((DWException)innerException).ErrorNumber));
+                    HResult = unchecked((int)(BASE_ERROR + ((ZalneZa.Common.Exceptions.CommonException)innerException).EventId));
                     return;
                 }
                 else
@@ -105,9 +104,9 @@ namespace FendeZo
                     HResult = ((COMTreeException)innerException).HResult2();
                     return;
                 }
-                else if (innerException is QuateTo.DWException)
+                else if (innerException is ZalneZa.Common.Exceptions.CommonException)
                 {
-                    HResult = unchecked((int)(BASE_ERROR + ((DWException)innerException).ErrorNumber));
+                    HResult = unchecked((int)(BASE_ERROR + ((ZalneZa.Common.Exceptions.CommonException)innerException).EventId));
                     return;
                 }
                 else

@@ -1,5 +1,4 @@
 using AlnoLix.ServerConnect;
-using AlnoLix.ComTree;
 
 namespace FendeZo
 {

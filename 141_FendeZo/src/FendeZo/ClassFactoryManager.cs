@@ -1,5 +1,4 @@
 using System;
-using AlnoLix_Tools;
 #pragma warning disable 1591
 
 namespace FendeZo
@@ -945,7 +944,7 @@ namespace FendeZo
 
         internal AuthorizationObject CreateAuthorizationObject(Guid ID, AlnoLix_Tools.DataCollectionBase Parent, bool ReadOnly)
         {
-            AlnoLix_Tools.AuthorizationObject ret = (AlnoLix_Tools.AuthorizationObject)m_Root.Cache.GetObject(ID);
+            AuthorizationObject ret = (AuthorizationObject)m_Root.Cache.GetObject(ID);
 
             if (ret == null)
             {
@@ -2018,7 +2017,7 @@ namespace FendeZo
 
         internal Alea CreateAlea(Guid ID, AlnoLix_Tools.DataCollectionBase Parent, bool ReadOnly)
         {
-            AlnoLix_Tools.Alea ret = (AlnoLix_Tools.Alea)m_Root.Cache.GetObject(ID);
+            Alea ret = (Alea)m_Root.Cache.GetObject(ID);
 
             if (ret == null)
             {
@@ -2052,7 +2051,7 @@ namespace FendeZo
 
         internal SsoRolePermission CreateSsoRolePermission(Guid ID, AlnoLix_Tools.DataCollectionBase Parent, bool ReadOnly)
         {
-            AlnoLix_Tools.SsoRolePermission ret = (AlnoLix_Tools.SsoRolePermission)m_Root.Cache.GetObject(ID);
+            SsoRolePermission ret = (SsoRolePermission)m_Root.Cache.GetObject(ID);
 
             if (ret == null)
             {

@@ -72,7 +72,7 @@ namespace FendeZo {
             // Per the documented rule, script-chosen IDs should be greater than 100000. The ID is
             // passed on unchanged and is not checked here.
             try {
-                AlnoLix.Tools.Log.LOG.WriteInfo(ID, Text);
+                AlnoLix.Tools.Log.LOG.WriteInfo((AlnoLix.Tools.Log.LogDWCore)ID, Text);
             } catch (System.Exception) {
             }
         }
@@ -85,7 +85,7 @@ namespace FendeZo {
         public void WriteDebug(int ID, string Text) {
             // Same as WriteInfo: the ID is not validated, and failures are swallowed.
             try {
-                AlnoLix.Tools.Log.LOG.WriteDebug(ID, Text);
+                AlnoLix.Tools.Log.LOG.WriteDebug((AlnoLix.Tools.Log.LogDWCore)ID, Text);
             } catch (System.Exception) {
             }
         }

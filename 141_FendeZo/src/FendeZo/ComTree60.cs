@@ -319,7 +319,7 @@ namespace FendeZo
 					{
                         // Status is set first, then the parent link and PostInitialize. The member
                         // joins the collection last, so it is only added once fully set up.
-                        member.InitStatus(EObjectStatus.SsoNew, true);
+                        member.InitStatus(EObjectStatus.Inserted, true);
 						// Exact type comparison: a parent of a derived type sets neither link, and
 						// neither does any other parent type. A null parent throws here, and the
 						// caller sees it as a COMTreeException.
@@ -786,7 +786,7 @@ namespace FendeZo
 				EObjectStatus e;
 				// Members loaded from rows always start as Unchanged here. Role permissions
 				// instead take their status from the StampStatus column.
-				e = EObjectStatus.Unchanged;
+				e = EObjectStatus.Normal;
 
                 member.InitStatus(e, false);  
                 member.PostInitialize();
@@ -821,7 +821,7 @@ namespace FendeZo
 					member = Root.Factory.CreateSsoPropertyDataType(id, this,  IsReadOnly);
 					if(member != null) 
 					{
-                        member.InitStatus(EObjectStatus.SsoNew, true);
+                        member.InitStatus(EObjectStatus.Inserted, true);
                         member.PostInitialize();
 						AddMemberToCollection(member);
 					}

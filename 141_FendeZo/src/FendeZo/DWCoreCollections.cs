@@ -6,7 +6,6 @@ using System.Data;
 using System.Collections;
 
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Sql;
 using CDW = AlnoLix;
 
 namespace FendeZo
@@ -219,7 +218,7 @@ obj.PostInitialize();
 					{
 						// The object is marked new and linked to the parent's ID before
 						// PostInitialize. Only then is it added to the collection.
-						obj.InitStatus(EObjectStatus.iNew, true);
+						obj.InitStatus(EObjectStatus.Inserted, true);
 
 
 						obj.IDCombAuthObj = m_Parent.Identification();

@@ -318,7 +318,7 @@ namespace FendeZo
                     DataServer = Root.Data;
                 }
 
-				System.Data.DataTable dt = DataServer.SelectCheckedOutObjects(this.ObjectType() , AlnoLix.ServerAPI.Database.ECheckoutType.DELETED,  m_WhereClause, false );
+				System.Data.DataTable dt = DataServer.SelectCheckedOutObjects(this.ObjectType() , AlnoLix.ServerAPI.Database.ECheckoutType.Deleted,  m_WhereClause, false );
 				
 				foreach (System.Data.DataRow dr in dt.Rows) // for each item in database
 				{
@@ -411,7 +411,7 @@ namespace FendeZo
 				if (m_isTrash)
 				{
                     newTable = DataServer.SelectCheckedOutObjects(ObjectType(),
-						AlnoLix.ServerAPI.Database.ECheckoutType.DELETED, 
+						AlnoLix.ServerAPI.Database.ECheckoutType.Deleted, 
 						m_WhereClause, false);
 				}
 				else
@@ -455,7 +455,7 @@ namespace FendeZo
 
 
 				//update deleted members to
-				newTable = DataServer.SelectCheckedOutObjects(this.ObjectType() , AlnoLix.ServerAPI.Database.ECheckoutType.DELETED, m_WhereClause, false);
+				newTable = DataServer.SelectCheckedOutObjects(this.ObjectType() , AlnoLix.ServerAPI.Database.ECheckoutType.Deleted, m_WhereClause, false);
 				
 				Guid DOTrashID;
 				foreach(DataRow dr2 in newTable.Rows)

@@ -132,10 +132,10 @@ namespace FendeZo
 		public bool IsCheckedout 
 		{
 			// Deleted counts as checked out because only a checked-out member can be deleted, and
-			// the lock stays held until check-in. DeletedAndCheckedout counts only for members
+			// the lock stays held until check-in. Inserted counts only for members
 			// that already exist in the database.
 			get{ return ( (m_Status == EObjectStatus.Checkedout) 
-				|| (m_Status == EObjectStatus.DeletedAndCheckedout && !m_new) 
+				|| (m_Status == EObjectStatus.Inserted && !m_new) 
 				|| m_Status == EObjectStatus.Deleted);}
 		}
 
@@ -163,7 +163,7 @@ namespace FendeZo
 			m_valid = false;
 			m_ReadOnly = true;
 			m_Parent = null;
-			m_Status  = EObjectStatus.NotLoaded;
+			m_Status  = EObjectStatus.Normal;
 			m_new = false;
 			m_refreshed = false;
 		}
@@ -286,7 +286,7 @@ namespace FendeZo
 			catch(DWCoreDatabaseException exc)
 			{
 				DWCoreDatabaseExceptionType excType = exc.ErrorType;
-				if (excType == DWCoreDatabaseExceptionType.MemberDoesNotExist)
+				if (excType == DWCoreDatabaseExceptionType.ObjectIdMissing)
 				{
 					RemoveInvalidMember();
 				}
@@ -370,7 +370,7 @@ namespace FendeZo
 			catch(DWCoreDatabaseException exc)
 			{
 				DWCoreDatabaseExceptionType excType = exc.ErrorType;
-				if (excType == DWCoreDatabaseExceptionType.MemberDoesNotExist)
+				if (excType == DWCoreDatabaseExceptionType.ObjectIdMissing)
 				{
 					// A missing member detaches the object from its root and marks it invalid
 					// instead of raising an error.
@@ -412,7 +412,7 @@ namespace FendeZo
 			{
 				// Without a StampStatus column the lock state is unknown, so the object is treated
 				// as not loaded and read-only.
-				m_Status = EObjectStatus.NotLoaded;
+				m_Status = EObjectStatus.Normal;
 				m_ReadOnly = true;
 			}
 			if (dr.Table.Columns.Contains("StampTime"))
@@ -455,16 +455,16 @@ namespace FendeZo
 					DWCoreDatabaseException Dexc = (DWCoreDatabaseException) exc;
 					switch(Dexc.ErrorType)
 					{
-						// NoDatabaseDriver falls through and is reported the same way as a missing
+						// ObjectIdMissingOrNotCheckedOutByUser falls through and is reported the same way as a missing
 						// member.
-						case DWCoreDatabaseExceptionType.NoDatabaseDriver:
-						case DWCoreDatabaseExceptionType.MemberDoesNotExist:
+						case DWCoreDatabaseExceptionType.ObjectIdMissingOrNotCheckedOutByUser:
+						case DWCoreDatabaseExceptionType.ObjectIdMissing:
 							string ExcMessage="Member does not exist in database.";
 							DebugTree.WriteDBException(ExcMessage,ObjectType(),Identification().ToString(),GetType().ToString(),Dexc);
 							if (throwException)
 								throw new MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), Identification());
 							break;
-						case DWCoreDatabaseExceptionType.MemberCheckedoutByAnotherUser:
+						case DWCoreDatabaseExceptionType.ObjectAlreadyCheckedOut:
 							string actor = Dexc.Actor;
 							// A null or empty actor is reported as "Unknown" so the message and
 							// the exception always name someone.
@@ -478,7 +478,7 @@ namespace FendeZo
 							if (throwException)
 								throw new CheckedOutByAnotherUserException(ObjectType(), Identification(),actor);
 							break;
-						case DWCoreDatabaseExceptionType.DeleteError:
+						case DWCoreDatabaseExceptionType.CheckinErrorDeletedObjectHasStillReference:
 							ExcMessage ="Member cannot be deleted. References to this member still exist.";
 							DebugTree.WriteDBException(ExcMessage,ObjectType(),Identification().ToString(),GetType().ToString(),Dexc);
 							if (throwException)
@@ -679,7 +679,7 @@ namespace FendeZo
 
 				// Check-in releases the lock, so the method returns true once the status has left
 				// the checked-out states.
-				m_Status = EObjectStatus.NotLoaded;
+				m_Status = EObjectStatus.Normal;
 			}
 			catch(Exception exc)
 			{
@@ -735,7 +735,7 @@ namespace FendeZo
 						Root.Cache.ObjectTypeSetTime(ObjectType());
 				}
 				
-				m_Status = EObjectStatus.NotLoaded;
+				m_Status = EObjectStatus.Normal;
 			}
 			catch(Exception exc)
 			{
@@ -787,7 +787,7 @@ namespace FendeZo
 				Data.UndoCheckout(ObjectType(), Identification().ToString().ToUpper(), false);
 				// After the undo the member is read again, which brings back the database values
 				// and drops any local changes.
-				m_Status = EObjectStatus.NotLoaded;
+				m_Status = EObjectStatus.Normal;
 				// maybe somebody has deleted the object in the meantime. ---> m_valid false.
 				Refresh(throwException);
 			}
@@ -839,7 +839,7 @@ namespace FendeZo
 				}
 
 				Data.UndoCheckout(ObjectType(), Identification().ToString().ToUpper(), true);
-				m_Status = EObjectStatus.NotLoaded;
+				m_Status = EObjectStatus.Normal;
 				// maybe somebody has deleted the object in the meantime. ---> m_valid false.
 				Refresh(throwException);
 			}

@@ -109,7 +109,7 @@ namespace FendeZo
 		{
 			// The two flags compare against one SecurityVersion value, so at most one of them is
 			// true. Both are false for any other enum value.
-			get { return (m_settings.SecurityVersion == SecurityVersionEnum.Version22x); }
+			get { return (m_settings.SecurityVersion == SecurityVersionEnum.Security22x); }
 		}
 
 		/// <summary>is MyDay 1.2 defined</summary>
@@ -117,7 +117,7 @@ namespace FendeZo
 		[Description("is MyDay 1.2 security defined")]
 		public bool IsSecurity23x
 		{
-			get { return (m_settings.SecurityVersion == SecurityVersionEnum.Version23x); }
+			get { return (m_settings.SecurityVersion == SecurityVersionEnum.Security23x); }
 		}
 
 		/// <summary>tenant key</summary>

@@ -276,7 +276,7 @@ namespace FendeZo
                         // The order is status first, then PostInitialize, then insertion into the
                         // collection, so the member is fully initialised before it becomes
                         // visible. If the factory returns null, Add returns null without throwing.
-                        tmpAuthorizationObjectType.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.NewVersion, true);
+                        tmpAuthorizationObjectType.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                         tmpAuthorizationObjectType.PostInitialize();
                         this.AddMemberToCollection(tmpAuthorizationObjectType);
                         newObj = tmpAuthorizationObjectType;
@@ -622,7 +622,7 @@ namespace FendeZo
                         // The order is status first, then PostInitialize, then insertion into the
                         // collection. If the factory returns null, Add returns null without
                         // throwing.
-                        tmpAleaRegisterredRolePermission.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.NewVersion, true);
+                        tmpAleaRegisterredRolePermission.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                         // The parent link is set only when the parent's runtime type is exactly
                         // AleaRolePermission, so a derived parent type is not linked. It must be
                         // set before PostInitialize runs.

@@ -337,7 +337,7 @@ namespace FendeZo
           {
             // New members start as cNew and are added only after PostInitialize. If the factory
             // returns null, nothing is added and null is returned.
-            _m.InitStatus(EObjectStatus.cNew, true);
+            _m.InitStatus(EObjectStatus.Inserted, true);
             _m.PostInitialize();
             AddMemberToCollection(_m);
           }

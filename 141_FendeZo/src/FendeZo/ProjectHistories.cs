@@ -4,9 +4,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.Linq;
 
-using AlnoLix_ComTree40;
-using AlnoLix_ComTree40.Exceptions;
-using AlnoLix_Tools40;
 
 using System.Runtime.InteropServices;
 

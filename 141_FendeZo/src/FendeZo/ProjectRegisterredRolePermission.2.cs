@@ -191,7 +191,7 @@ namespace FendeZo
 					}
 					catch (Exception eRefresh)
 					{
-						Log.LOG.WriteError(eRefresh, new string[0]);
+						AlnoLix.Tools.Log.LOG.WriteError(eRefresh);
 					}
 				}
 
@@ -336,7 +336,7 @@ namespace FendeZo
 					if (obj != null)
 					{
 						// Mark the new object
-						obj.InitStatus(EObjectStatus.eNew, true);
+						obj.InitStatus(EObjectStatus.Inserted, true);
 
 						// Initialize parent reference  
 						if (m_Parent.GetType() == typeof(ProjectRolePermission))

@@ -8,11 +8,8 @@ using System.Data.OleDb;
 
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.Macro;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Remote;
 using AlnoLix.Tools;
-using AlnoLix.Resource.DataTables;
 
 namespace FendeZo
 {

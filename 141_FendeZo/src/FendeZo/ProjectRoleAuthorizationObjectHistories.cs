@@ -1,15 +1,12 @@
 #region Using Directives
 
 using System;
-using Torvodex.Interface.DWConfigInfo;
 using System.Collections.Generic;
 using System.Data;
 using System.Collections;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 
-using AlnoLix_ServerLibrary60;
-using AlnoLix_Tools60;
 
 #pragma warning disable 1591
 

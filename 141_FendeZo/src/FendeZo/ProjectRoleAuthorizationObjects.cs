@@ -10,11 +10,8 @@ using System.Data.OleDb;
 
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.Macro;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Remote;
 using AlnoLix.Tools;
-using AlnoLix.Resource.DataTables;
 
 namespace FendeZo
 {
@@ -363,7 +360,7 @@ namespace FendeZo
                     obj = this.Root.Factory.CreateProjectRoleAuthorizationObject(oid, this, IsReadOnly);
                     if (obj != null)
                     {
-                        obj.InitStatus(EObjectStatus.OS_NEW, true);
+                        obj.InitStatus(EObjectStatus.Inserted, true);
                         // An exact type comparison: the role link is set only when the parent's
                         // runtime type is ProjectRole itself.
                         if (m_Parent.GetType() == typeof(ProjectRole))

@@ -311,7 +311,7 @@ public class ProjectRoles: DataCollectionBase
 			{
 				// The status is set to added before PostInitialize and before the object joins the
 				// collection.
-				obj.InitStatus(EObjectStatus.added, true);
+				obj.InitStatus(EObjectStatus.Inserted, true);
 				// The exact type is compared, so a parent of a type derived from Project does not
 				// set the Project link.
 				if (m_Parent.GetType() == typeof(Project))

@@ -290,7 +290,7 @@ namespace FendeZo
 					{	
 						// The status is set before PostInitialize, and both happen before the
 						// member joins the collection.
-						MemberObj.InitStatus(EObjectStatus.PERSISTENT_ADD , true);
+						MemberObj.InitStatus(EObjectStatus.Inserted , true);
 						MemberObj.PostInitialize();
 						this.AddMemberToCollection(MemberObj);
 						m = MemberObj;

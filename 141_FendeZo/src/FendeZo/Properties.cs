@@ -211,9 +211,9 @@ namespace FendeZo
     }
     catch (DWCoreDatabaseException ex)
     {
-        // NOTFOUND means the object has no extended properties, so it leaves the collection empty
+        // ExtendedPropertiesMissing means the object has no extended properties, so it leaves the collection empty
         // instead of failing. Every other database error is rethrown.
-        if (ex.ErrorType != DWCoreDatabaseExceptionType.NOTFOUND)
+        if (ex.ErrorType != DWCoreDatabaseExceptionType.ExtendedPropertiesMissing)
         {
             throw ex;
         }

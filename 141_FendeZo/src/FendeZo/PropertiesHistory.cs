@@ -130,7 +130,7 @@ namespace FendeZo
             {
                 // A missing model table counts as no history and leaves the collection empty; any
                 // other database error is passed on.
-                if (e.ErrorType != DWCoreDatabaseExceptionType.DWModelTableDoesNotExist)
+                if (e.ErrorType != DWCoreDatabaseExceptionType.HistoryTableMissing)
                     throw  e;
             }
             catch (Exception e)

@@ -494,7 +494,7 @@ namespace FendeZo
                     if (obj != null)
                     {
                         // set the status
-                        obj.InitStatus(EObjectStatus.NewObject, true);
+                        obj.InitStatus(EObjectStatus.Inserted, true);
                         // will initialize the reference members
                         obj.PostInitialize();
 

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerConnect;
-using AlnoLix.SSOAuthentication;
 
 namespace FendeZo
 {

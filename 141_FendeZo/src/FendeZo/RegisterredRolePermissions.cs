@@ -239,7 +239,7 @@ namespace FendeZo
 					{	
 						// The status is set before PostInitialize, and both happen before the
 						// member joins the collection.
-						MemberObj.InitStatus(EObjectStatus.PERSISTENT_ADD , true);
+						MemberObj.InitStatus(EObjectStatus.Inserted , true);
 						// True only when the parent's runtime type is exactly
 						// RepositoryRolePermission. A derived type is not linked.
 						if(!(this.m_Parent.GetType()!=typeof(RepositoryRolePermission))) MemberObj.RepositoryRolePermission=(RepositoryRolePermission)m_Parent;

@@ -434,7 +434,7 @@ namespace FendeZo
                     if (obj != null)
                     {
                         // set the status
-                        obj.InitStatus(EObjectStatus.NewObject, true);
+                        obj.InitStatus(EObjectStatus.Inserted, true);
 						// The role link is preset only when the parent's runtime type is exactly
 						// RepositoryRole. A subclass or any other parent leaves RepositoryRole for
 						// the caller to set.

@@ -193,13 +193,13 @@ namespace FendeZo
 				// data object.
 				if (m_SsoData == null && m_Data != null)
 				{
-					DatabaseProviderType sso = m_Data.SSODatabaseType();
-					// An AccessMdb SSO store shares the repository connection, so m_SsoData
+					DatabaseProviderType sso = ((IDWCoreAdmin)m_Data).SSODatabaseType();
+					// A repository without a separate SSO store (None) shares the repository connection, so m_SsoData
 					// becomes the same object as m_Data; Logout and the transaction methods depend
 					// on this to avoid closing or committing that connection twice.
-					if (sso != DatabaseProviderType.AccessMdb)
+					if (sso != DatabaseProviderType.None)
 					{
-						string SsoConn = m_Data.SSOConnectionString();
+						string SsoConn = ((IDWCoreAdmin)m_Data).SSOConnectionString();
 						DWCoreDataConnect commonConnect = new DWCoreDataConnect(SsoConn, sso);
 						m_SsoData = commonConnect.GetDataObject();
 						// The separate SSO connection logs in with the current ticket and an empty
@@ -223,12 +223,12 @@ namespace FendeZo
 		/// <summary>
 		/// The ODBC connection string
 		/// </summary>
-		internal string ConnectionString { get { return m_Data.SSOConnectionString(); } }
+		internal string ConnectionString { get { return ((IDWCoreAdmin)m_Data).SSOConnectionString(); } }
 
 		/// <summary>
 		/// The Database interface type.
 		/// </summary>
-		internal DatabaseProviderType ProviderType { get { return m_Data.SSODatabaseType(); } }
+		internal DatabaseProviderType ProviderType { get { return ((IDWCoreAdmin)m_Data).SSODatabaseType(); } }
 
 		/// ### <summary>
 		/// ### The Bool member indicated if the object is connected to the data base.
@@ -570,11 +570,11 @@ namespace FendeZo
 			switch (ProviderType)
 			{
 				case EDatabaseProviderType.SqlServer2000:
-					m_ProviderType = DatabaseProviderType.MsSqlServer;
+					m_ProviderType = DatabaseProviderType.SqlServer2000;
 					break;
 
 				case EDatabaseProviderType.Oracle9i:
-					m_ProviderType = DatabaseProviderType.Oracle;
+					m_ProviderType = DatabaseProviderType.Oracle9i;
 					break;
 
 				default:
@@ -964,14 +964,14 @@ namespace FendeZo
 		{
 			try
 			{
-				LOG.WriteDebug(LogDWCore.COM_ROOT, "Root.Logout");
+				LOG.WriteDebug(LogDWCore.Logout, "Root.Logout");
 				// The state flags are reset first, so the object reads as disconnected even if
 				// closing a connection throws.
 				m_Connected = false;
 				m_Ticket = string.Empty;
 				if (m_SsoData != null)
 				{
-					// A shared AccessMdb connection is only dereferenced here; it is closed once,
+					// A shared connection is only dereferenced here; it is closed once,
 					// through m_Data, below.
 					if (m_SsoData == m_Data)
 						// nothing to do
@@ -1054,10 +1054,10 @@ namespace FendeZo
 				if (Connected)
 				{
 					// The repository transaction is started first; a separate SSO transaction is
-					// started only when the SSO store is not the shared AccessMdb connection.
+					// started only when the SSO store is not the shared connection.
 					m_Data.BeginTransaction();
 					// we have to make sure the sso connection not has the same connection
-					if (m_Data.SSODatabaseType() != DatabaseProviderType.AccessMdb)
+					if (((IDWCoreAdmin)m_Data).SSODatabaseType() != DatabaseProviderType.None)
 						SsoData.BeginTransaction();
 				}
 			}
@@ -1079,7 +1079,7 @@ namespace FendeZo
 				if (Connected)
 				{
 					// state records how far the commit got: 0 means the repository commit threw, 1
-					// means it succeeded with a shared AccessMdb connection, and 2 means the SSO
+					// means it succeeded with a shared connection, and 2 means the SSO
 					// commit was under way.
 					int state = 0;
 					try
@@ -1087,7 +1087,7 @@ namespace FendeZo
 						m_Data.CommitTransaction();
 						state = 1;
 						// we have to make sure the sso connection not has the same connection
-						if (m_Data.SSODatabaseType() != DatabaseProviderType.AccessMdb)
+						if (((IDWCoreAdmin)m_Data).SSODatabaseType() != DatabaseProviderType.None)
 						{
 							state = 2;
 							SsoData.CommitTransaction();
@@ -1097,7 +1097,7 @@ namespace FendeZo
 					{
 						// Only when the repository commit fails is the separate SSO transaction
 						// rolled back; once the repository has committed, nothing is undone here.
-						if(state == 0 && m_Data.SSODatabaseType() != DatabaseProviderType.AccessMdb)
+						if(state == 0 && ((IDWCoreAdmin)m_Data).SSODatabaseType() != DatabaseProviderType.None)
 							SsoData.RollbackTransaction();
 						// we have to rollback and close the outter transaction
 						throw ex;
@@ -1124,7 +1124,7 @@ namespace FendeZo
 				{
 					m_Data.RollbackTransaction();
 					// we have to make sure the sso connection not has the same connection
-					if (m_Data.SSODatabaseType() != DatabaseProviderType.AccessMdb)
+					if (((IDWCoreAdmin)m_Data).SSODatabaseType() != DatabaseProviderType.None)
 						SsoData.RollbackTransaction();
 				}
 			}

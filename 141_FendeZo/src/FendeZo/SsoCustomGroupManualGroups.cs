@@ -311,7 +311,7 @@ namespace FendeZo
 						{
 							// Order: mark as New, link to the parent, run PostInitialize, then add
 							// to the collection.
-							ret.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.New,true);
+							ret.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted,true);
 							// These are exact type comparisons, so a parent of a derived type sets
 							// neither link.
 							if (m_Parent.GetType()==typeof(FendeZo.SsoCustomGroup) ) 

@@ -3,7 +3,6 @@ using System.Data;
 
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerConnect;
-using AlnoLix.SSOAuthentication;
 
 namespace FendeZo
 {

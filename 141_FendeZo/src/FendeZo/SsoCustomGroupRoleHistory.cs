@@ -2,12 +2,9 @@ using System;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Data;
-using AlnoLix.ServerAPI.API;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerAPI;
 using AlnoLix.Tools;
-using Permissions = AlnoLix.ResourceAll.Properties.Permissions;
-using Errors = AlnoLix.ResourceAll.Properties.Errors;
 
 namespace FendeZo
 {

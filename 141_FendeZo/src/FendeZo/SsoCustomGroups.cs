@@ -5,11 +5,8 @@ using System.Data;
 using System.Runtime.InteropServices;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.API;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using Permissions = AlnoLix.ResourceAll.Properties.Permissions;
-using Errors = AlnoLix.ResourceAll.Properties.Errors;
 
 namespace FendeZo
 {
@@ -316,7 +313,7 @@ namespace FendeZo
 					SsoCustomGroup member = Root.Factory.CreateSsoCustomGroup(key, this, IsReadOnly);
 					if (member != null) 
 					{
-						member.InitStatus(EObjectStatus.NEW, true);
+						member.InitStatus(EObjectStatus.Inserted, true);
 						member.PostInitialize();
 						AddMemberToCollection(member);
 						result = member;

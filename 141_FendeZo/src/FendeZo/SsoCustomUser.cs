@@ -6,7 +6,6 @@ using AlnoLix.Tools;
 using AlnoLix.Resource;
 using AlnoLix.ServerConnect;
 using AlnoLix.ServerAPI;
-using AlnoLix.ComTree;
 
 namespace FendeZo
 {
@@ -436,7 +435,7 @@ namespace FendeZo
 				OnAccess(); 
 				// A new object is built from the stored text on each read, so changing the
 				// returned object alone changes nothing; assign it back to store it.
-				AlnoLix.ComTree.ValidityDate _validity = new AlnoLix.ComTree.ValidityDate();
+				ValidityDate _validity = new ValidityDate();
 				_validity.Deserialize(m_Validity);
 				return _validity;
 			}

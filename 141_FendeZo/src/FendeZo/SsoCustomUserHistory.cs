@@ -3,12 +3,9 @@ using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Xml;
 using System.Data;
-using AlnoLix.ServerAPI.API;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerAPI;
 using AlnoLix.Tools;
-using Permissions = AlnoLix.ResourceAll.Properties.Permissions;
-using Errors = AlnoLix.ResourceAll.Properties.Errors;
 
 namespace FendeZo
 {

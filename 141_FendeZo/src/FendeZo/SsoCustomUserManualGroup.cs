@@ -1,7 +1,6 @@
 using System;
 using AlnoLix.Tools;
 using AlnoLix.ServerConnect;
-using DWcomService;
 using System.Data;
 using System.Runtime.InteropServices;
 using System.ComponentModel;

@@ -3,7 +3,6 @@ using System.Data;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using AlnoLix.Tools;
-using QuateTo.Tools.Logs;
 
 namespace FendeZo
 {
@@ -191,7 +190,7 @@ namespace FendeZo
             // Loads any value not yet read before the row array is built. Without this, a value
             // never read would go into the row as null and replace the stored one.
             if (!LazyLoaded())
-                LoadLazyProperties();
+                LoadLazyProperties(true);
             arr[dt.Columns.IndexOf(MEMBER_ID)] = m_ID;
 			arr[dt.Columns.IndexOf(MEMBER_IDSSOPROPERTYDEFINITION)] = m_IDSsoPropertyDefinition;
 			arr[dt.Columns.IndexOf(MEMBER_IDCOMBAUTHOBJ)] = m_IDCombAuthObj;
@@ -397,7 +396,7 @@ namespace FendeZo
                 try
                 {
                     // When CanChange returns false, the assignment is silently ignored.
-                    if (CanChange())
+                    if (CanChange(true))
                     {
                         if (value != null)
                         {
@@ -449,7 +448,7 @@ namespace FendeZo
             }
             set
             {
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_IDCombAuthObj = value;
                     SetChanged();
@@ -473,7 +472,7 @@ namespace FendeZo
                     // has not been lazy-loaded. LoadLazyProperties may fill all three values at
                     // once.
                     if (!m_Lazy_StringValue && !LazyLoaded())
-                        LoadLazyProperties();
+                        LoadLazyProperties(true);
                     return m_StringValue;
                 }
                 catch (Exception ex)
@@ -483,7 +482,7 @@ namespace FendeZo
             }
             set
             {
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_StringValue = value;
                     // Marking the value as loaded stops a later lazy load without refresh from
@@ -508,7 +507,7 @@ namespace FendeZo
                     OnAccess();
                     // Same lazy-load rule as StringValue.
                     if (!m_Lazy_XmlValue && !LazyLoaded())
-                        LoadLazyProperties();
+                        LoadLazyProperties(true);
                     return m_XmlValue;
                 }
                 catch (Exception ex)
@@ -518,7 +517,7 @@ namespace FendeZo
             }
             set
             {
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_XmlValue = value;
                     // Same as StringValue: the assigned XML survives a lazy load without refresh.
@@ -542,7 +541,7 @@ namespace FendeZo
                     OnAccess();
                     // Same lazy-load rule as StringValue.
                     if (!m_Lazy_BinaryValue && !LazyLoaded())
-                        LoadLazyProperties();
+                        LoadLazyProperties(true);
                     return m_BinaryValue;
                 }
                 catch (Exception ex)
@@ -552,7 +551,7 @@ namespace FendeZo
             }
             set
             {
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_BinaryValue = value;
                     // Same as StringValue: the assigned array survives a lazy load without

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using AlnoLix.Tools;
-using AlnoLix.Tools.Net;
 using FendeZo;
 
 namespace FendeZo

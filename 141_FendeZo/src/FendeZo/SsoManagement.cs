@@ -373,7 +373,7 @@ namespace FendeZo
                 if (m_Root.Data != null)
                 {
                     AlnoLix.ServerAPI.Database.IDWCoreSSO sso = (AlnoLix.ServerAPI.Database.IDWCoreSSO)m_Root.SsoData;
-                    return sso.HasSsoPermission(AlnoLix.ServerAPI.Database.SsoPermissionType.SsoAdministration);
+                    return sso.HasSsoPermission(AlnoLix.ServerAPI.Database.SsoPermissionType.Admin);
 
                 }
                 return false;

@@ -246,7 +246,7 @@ namespace FendeZo
 						if (newobj != null) {
 							// Status New is set first, just as CreateMember calls InitStatus
 							// before PostInitialize.
-							newobj.InitStatus(EObjectStatus.New, true);
+							newobj.InitStatus(EObjectStatus.Inserted, true);
 							// sets the parent id
 							newobj.IDCombAuthObj = m_Parent.Identification();
 							// call our post creation proxy

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
-using AlnoLix.ServerAPI.SSOWrapper;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI.Database;
 
@@ -224,7 +223,7 @@ namespace FendeZo
 					SsoManualGroupRole o = Root.Factory.CreateSsoManualGroupRole(NewID, this, IsReadOnly);
 					if (o != null)
 					{
-						o.InitStatus(EObjectStatus.Empty, true);
+						o.InitStatus(EObjectStatus.Inserted, true);
 						// Exact type comparison: a parent of a derived type links neither
 						// SsoManualGroup nor SsoRole.
 						if(m_Parent.GetType() == typeof(SsoManualGroup)) o.SsoManualGroup = (SsoManualGroup)m_Parent;

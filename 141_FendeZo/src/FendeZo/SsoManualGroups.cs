@@ -6,9 +6,6 @@ using System.Data.SqlClient;
 using System.Collections;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.Notification;
-using AlnoLix.ServerConnect.SCCommand;
-using AlnoLix.Tools.Net;
 
 namespace FendeZo
 {
@@ -404,7 +401,7 @@ namespace FendeZo
                     if (SsoManualGroup != null)
                     {
                         // New object are inserted but not yet committed
-                        SsoManualGroup.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.StampStatusInserted, true);
+                        SsoManualGroup.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                         // A new group is nested only when this collection belongs to another
                         // group: it stores that group's Identification as its parent. Groups added
                         // under a parent of any other type get no IDParentManualGroup assignment

@@ -6,7 +6,6 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Security;
 
 namespace FendeZo
 {
@@ -519,7 +518,7 @@ namespace FendeZo
 					{
 						// A failed trash load is logged, not thrown, so the caller simply gets
 						// null below.
-						Log.LOG.WriteError(ex);
+						AlnoLix.Tools.Log.LOG.WriteError(ex);
 					}
 				}
 				// An empty trashcan is reported as null, never as an empty collection.
@@ -657,7 +656,7 @@ namespace FendeZo
 					{
 						// The status is set to NEW before PostInitialize and before the object
 						// joins the collection, so both see it as new.
-						newObject.InitStatus(EObjectStatus.NEW, true);
+						newObject.InitStatus(EObjectStatus.Inserted, true);
 						newObject.PostInitialize();
 						AddMemberToCollection(newObject);
 						retObject = newObject;
@@ -862,7 +861,7 @@ namespace FendeZo
 					{
 						// A failed trash load is logged, not thrown, so the caller simply gets
 						// null below.
-						Log.LOG.WriteError(ex);
+						AlnoLix.Tools.Log.LOG.WriteError(ex);
 					}
 				}
 				// An empty trashcan is reported as null, never as an empty collection.
@@ -959,7 +958,7 @@ namespace FendeZo
 					{
 						// The status is set to NEW before PostInitialize and before the object
 						// joins the collection, so both see it as new.
-						newObject.InitStatus(EObjectStatus.NEW, true);
+						newObject.InitStatus(EObjectStatus.Inserted, true);
 						newObject.PostInitialize();
 						AddMemberToCollection(newObject);
 						retObject = newObject;
@@ -1020,7 +1019,7 @@ namespace FendeZo
 		{
 			try
 			{
-				AlnoLix.Tools.EnumMetaIdentificationAttribute attribute = null;
+				EnumMetaIdentificationAttribute attribute = null;
 				Type enumType = typeof(EPermissionType);
 				// GetField takes the member's name. A value with no named field, such as an
 				// undefined number, gives null here, and the exception that follows reaches the
@@ -1031,8 +1030,8 @@ namespace FendeZo
 				{
 					// Only an exact EnumMetaIdentificationAttribute counts, not a subclass. If
 					// several are present, the last one found wins.
-					if (attributes[i].GetType() == typeof(AlnoLix.Tools.EnumMetaIdentificationAttribute))
-						attribute = (AlnoLix.Tools.EnumMetaIdentificationAttribute)attributes[i];
+					if (attributes[i].GetType() == typeof(EnumMetaIdentificationAttribute))
+						attribute = (EnumMetaIdentificationAttribute)attributes[i];
 				}
 				Guid id;
 				// Without the attribute the lookup key is Guid.Empty. ItemByGuid then throws

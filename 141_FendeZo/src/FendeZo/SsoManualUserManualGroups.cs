@@ -284,7 +284,7 @@ namespace FendeZo
                     if (newObj != null)
                     {
                         // Status des neuen Objektes wird auf New gesetzt.
-                        newObj.InitStatus(EObjectStatus.eNew, true);
+                        newObj.InitStatus(EObjectStatus.Inserted, true);
                         // Exact type match, so a parent of a derived type sets neither link. The
                         // link is set before PostInitialize so that step already sees the parent.
                         // m_Parent is null on trash views, but those are read-only and throw

@@ -1,5 +1,3 @@
-using FendeZo.DuwaBase;
-using FendeZo.Base;
 
 namespace FendeZo
 {
@@ -16,7 +14,7 @@ namespace FendeZo
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.AutoDual)]
     [System.ComponentModel.Description("SsoManualUserPropertyValueHistory containing an old version of SsoManualUserPropertyValue "),
     System.Runtime.InteropServices.Guid("9c6446be-4ce7-45e5-b561-c01556247fbf")]
-    public class SsoManualUserPropertyValueHistory : FendeZo.Base.HistoryBase
+    public class SsoManualUserPropertyValueHistory : FendeZo.HistoryBase
     {
         #region Members
 
@@ -34,7 +32,7 @@ namespace FendeZo
         /// <summary>
         /// SsoManualUserPropertyValueHistory
         /// </summary>
-        internal SsoManualUserPropertyValueHistory(FendeZo.Base.Root root, FendeZo.Base.DataObjectBase Parent)
+        internal SsoManualUserPropertyValueHistory(FendeZo.Root root, FendeZo.DataObjectBase Parent)
             : base(root, Parent)
         {
         }

@@ -6,9 +6,6 @@ using System.Data.SqlClient;
 using System.Collections;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.Notification;
-using AlnoLix.ServerConnect.SCCommand;
-using AlnoLix.Tools.Net;
 namespace FendeZo
 {
     #region SsoManualUser
@@ -385,7 +382,7 @@ namespace FendeZo
                     if (SsoManualUser != null)
                     {
                         // New object are inserted but not yet committed
-                        SsoManualUser.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.StampStatusInserted, true);
+                        SsoManualUser.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 
                         // PostInitialize runs after the status is set, in the same order as in
                         // CreateMember. The member joins the collection only after both.

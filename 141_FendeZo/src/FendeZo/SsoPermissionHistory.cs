@@ -2,7 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using System.Data;
 using AlnoLix.Tools;
-using AlnoLix.ServerAPI.SSOWrapper;
 using AlnoLix.ServerAPI.Database;
 using System.ComponentModel;
 

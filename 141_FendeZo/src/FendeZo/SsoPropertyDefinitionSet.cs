@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
-using AlnoLix.Language;
 using AlnoLix.Tools; 
 using AlnoLix.ServerLibrary;
 using AlnoLix.Replication;

@@ -6,7 +6,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Data.SqlClient;
-using AlnoLix_Tools;
 
 namespace FendeZo
 {

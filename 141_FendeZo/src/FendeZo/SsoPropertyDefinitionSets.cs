@@ -345,7 +345,7 @@ namespace FendeZo
                     if (newObj != null)
                     {
                         // Status des neuen Objektes wird auf New gesetzt.
-                        newObj.InitStatus(EObjectStatus.eNew, true);
+                        newObj.InitStatus(EObjectStatus.Inserted, true);
                         #region Ereignis PostInitialize 
                         newObj.PostInitialize();
                         #endregion

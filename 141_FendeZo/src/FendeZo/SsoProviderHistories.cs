@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Runtime.InteropServices;
 using System.ComponentModel;
-using AlnoLix_ServerLibrary60;
 
 namespace FendeZo
 {

@@ -1,7 +1,6 @@
 namespace FendeZo {
     using System;
     using System.Runtime.InteropServices;
-    using AlnoLix_ServerLibrary60;
     using System.ComponentModel;
     using System.Collections;
 

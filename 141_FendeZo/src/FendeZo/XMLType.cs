@@ -6,7 +6,6 @@ using AlnoLix.Tools;
 using AlnoLix.Resource;
 using AlnoLix.ServerConnect;
 using AlnoLix.ServerAPI;
-using AlnoLix.ComTree;
 
 namespace FendeZo
 {

@@ -5,7 +5,6 @@ using System.Data;
 using AlnoLix.Tools.Log;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
-using AlnoLixErrorHandling;
 using AlnoLix.ServerLibrary;
 
 namespace FendeZo 
@@ -271,7 +270,7 @@ namespace FendeZo
 
 					if (o != null)
 					{
-						o.InitStatus(EObjectStatus.COSSTATUS_NEW, true);
+						o.InitStatus(EObjectStatus.Inserted, true);
 						o.PostInitialize();
 						AddMemberToCollection(o);
 					}

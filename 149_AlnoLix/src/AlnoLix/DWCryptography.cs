@@ -9,7 +9,7 @@ namespace AlnoLix
     /// <summary>
     /// Manager class provides methods for various type of encryptions.
     /// </summary>
-    internal static class DWCryptography
+    public static class DWCryptography
     {
         #region constants
         /// <summary>

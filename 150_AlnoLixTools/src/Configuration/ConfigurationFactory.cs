@@ -89,6 +89,10 @@ namespace AlnoLix.Tools.Configuration
     /// <summary>
     /// specifies a combination of database providers - possiblity of mixed use
     /// </summary>
-    Combined
+    Combined,
+    /// <summary>
+    /// no database (the server library's "no SSO link" value)
+    /// </summary>
+    None = -1
   }
 }

@@ -70,6 +70,11 @@ namespace AlnoLix.Tools.Log
             Write(id, LogLevelType.Debug, Format(format, args));
         }
 
+        public static void WriteDebug(LogDWCore id, string[] lines)
+        {
+            Write(id, LogLevelType.Debug, string.Join(" ", lines));
+        }
+
         private static string Format(string format, object[] args)
         {
             return args == null || args.Length == 0 ? format : string.Format(format, args);

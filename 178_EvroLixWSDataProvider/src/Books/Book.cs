@@ -1,4 +1,4 @@
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 using System;
 using System.Runtime.Serialization;
 namespace EvroLix.WSDataProvider.Books

@@ -36,7 +36,7 @@ namespace EvroLix.WSDataProvider.Books
 
         #region Implement Custom Serialization
 
-        protected override void Load(Reporting.Common.XmlLoader loader)
+        protected override void Load(QuateTo.Tools.Xml.XmlLoader loader)
         {
             base.Load(loader);
 
@@ -69,7 +69,7 @@ namespace EvroLix.WSDataProvider.Books
             }
         }
 
-        protected override void Save(Reporting.Common.XmlBuilder builder)
+        protected override void Save(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             base.Save(builder);
             

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 
 namespace EvroLix.WSDataProvider.Books
 {

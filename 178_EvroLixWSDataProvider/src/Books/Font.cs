@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Runtime.Serialization;
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 
 namespace EvroLix.WSDataProvider.Books
 {

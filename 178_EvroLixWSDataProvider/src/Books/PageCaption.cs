@@ -1,8 +1,7 @@
 using System.Runtime.Serialization;
 using System.Drawing;
 
-using QuateTo.Tools.Serializer.Json;
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 
 namespace EvroLix.WSDataProvider.Books
 {

@@ -83,7 +83,7 @@ namespace EvroLix.WSDataProvider.Books
         /// Scalar fields are read first because SelectionMode decides whether a Selections element
         /// follows.
         /// </summary>
-        internal void Load(Reporting.Common.XmlLoader loader)
+        internal void Load(QuateTo.Tools.Xml.XmlLoader loader)
         {
             loader.ReadElement<String>("UniqueName", value => { UniqueName = value; });
             loader.ReadElement<String>("Name", value => { Name = value; });
@@ -157,7 +157,7 @@ namespace EvroLix.WSDataProvider.Books
         /// Writes a complete Parameter element; Selections is written only in Selection mode, which
         /// mirrors the condition in Load.
         /// </summary>
-        internal void Save(Reporting.Common.XmlBuilder builder)
+        internal void Save(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             builder.BeginElement("Parameter");
             builder.AddElement<String>("UniqueName", this.UniqueName);

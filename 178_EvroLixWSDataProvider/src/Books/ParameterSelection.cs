@@ -1,5 +1,5 @@
 using System.Runtime.Serialization;
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 
 namespace EvroLix.WSDataProvider.Books {
     /// <summary>

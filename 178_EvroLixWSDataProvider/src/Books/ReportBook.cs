@@ -1,8 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 
-using QuateTo.Tools.Serializer.Json;
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 
 namespace EvroLix.WSDataProvider.Books
 {

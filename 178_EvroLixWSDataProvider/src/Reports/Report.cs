@@ -17,11 +17,10 @@ namespace EvroLix.WSDataProvider.Reports
         public WritebackBehavior WritebackBehavior { get; set; }
 
         /// <summary>
-        /// loader must be a QuateTo.Tools.Xml.XmlLoader, or each cast throws
-        /// InvalidCastException. Names and attribute-versus-element choices must match Save for
+        /// Names and attribute-versus-element choices must match Save for
         /// settings to survive a round trip.
         /// </summary>
-        protected override void Load(EltaNor.Common.XmlLoader loader)
+        protected override void Load(QuateTo.Tools.Xml.XmlLoader loader)
         {
             base.Load(loader);
 
@@ -32,10 +31,10 @@ namespace EvroLix.WSDataProvider.Reports
         }
 
         /// <summary>
-        /// Same cast rule as Load: Type goes out as an attribute, the other settings as child
+        /// Type goes out as an attribute, the other settings as child
         /// elements.
         /// </summary>
-        protected override void Save(EltaNor.Common.XmlBuilder builder)
+        protected override void Save(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             base.Save(builder);
 

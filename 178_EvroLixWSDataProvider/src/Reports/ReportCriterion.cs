@@ -1,7 +1,6 @@
 using System;
 
-using QuateTo.Tools.Serializer.Json;
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 
 namespace EvroLix.WSDataProvider.Reports
 {

@@ -19,7 +19,7 @@ namespace EvroLix.WSDataProvider.Reports
         /// <summary>
         /// The base report fields are read first, then the optional Variables list of unique names.
         /// </summary>
-        protected override void Load(Reporting.Common.XmlLoader loader)
+        protected override void Load(QuateTo.Tools.Xml.XmlLoader loader)
         {
             base.Load(loader);
 
@@ -37,7 +37,7 @@ namespace EvroLix.WSDataProvider.Reports
             }
         }
 
-        protected override void Save(Reporting.Common.XmlBuilder builder)
+        protected override void Save(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             base.Save(builder);
 
@@ -77,7 +77,7 @@ namespace EvroLix.WSDataProvider.Reports
         /// Every child element is read as a ReportMetadata; the order of the XML is kept in
         /// Reports.
         /// </summary>
-        protected override void Load(Reporting.Common.XmlLoader loader)
+        protected override void Load(QuateTo.Tools.Xml.XmlLoader loader)
         {
             loader.ForEachChildElement(
                 delegate
@@ -89,7 +89,7 @@ namespace EvroLix.WSDataProvider.Reports
                 });
         }
 
-        protected override void Save(Reporting.Common.XmlBuilder builder)
+        protected override void Save(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             foreach (ReportMetadata report in this.Reports)
             {

@@ -1,4 +1,4 @@
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 using System.Collections.Generic;
 using System;
 namespace EvroLix.WSDataProvider.Reports

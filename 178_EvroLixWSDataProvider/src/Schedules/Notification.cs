@@ -1,8 +1,7 @@
-using EltaNor.Common;
 using QuateTo.Tools.Xml;
 using System.Runtime.Serialization;
-using XmlLoader = EltaNor.Common.XmlLoader;
-using XmlBuilder = EltaNor.Common.XmlBuilder;
+using XmlLoader = QuateTo.Tools.Xml.XmlLoader;
+using XmlBuilder = QuateTo.Tools.Xml.XmlBuilder;
 
 namespace EvroLix.WSDataProvider.Schedules
 {

@@ -1,6 +1,6 @@
 using System.Runtime.Serialization;
 using System;
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 namespace EvroLix.WSDataProvider.Schedules
 {
     [DataContract]
@@ -97,11 +97,10 @@ namespace EvroLix.WSDataProvider.Schedules
             // LastRun and NextRun are optional on read but are always written, MinValue included.
             if (loader.SelectElement("LastRun") == true)
             {
-                // Save writes Message as a child element, but it is read here as an attribute.
                 loader.ReadAttribute<DateTime>("On", value => this.LastRun = value);
                 loader.ReadAttribute<ExecutionStatus>("Status", value => this.LastRunStatus = value);
                 loader.ReadAttribute<Double>("Duration", value => this.LastRunDuration = value);
-                loader.ReadAttribute<String>("Message", value => this.LastRunMessage = value);
+                loader.ReadElement<String>("Message", value => this.LastRunMessage = value);
                 loader.UnselectElement();
             }
 

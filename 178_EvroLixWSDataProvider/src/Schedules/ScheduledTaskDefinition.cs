@@ -1,5 +1,5 @@
 using EvroLix.WSDataProvider.Books;
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 using System.Runtime.Serialization;
 namespace EvroLix.WSDataProvider.Schedules
 {

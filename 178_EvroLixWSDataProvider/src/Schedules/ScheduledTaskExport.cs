@@ -1,7 +1,7 @@
 using System.Runtime.Serialization;
 
 using QuateTo.Tools;
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 
 namespace EvroLix.WSDataProvider.Schedules
 {

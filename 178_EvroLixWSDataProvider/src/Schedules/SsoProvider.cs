@@ -17,7 +17,7 @@ namespace EvroLix.WSDataProvider.Schedules
         /// Accepts the loader positioned either on the SsoProvider element itself or on its parent;
         /// returns null when it is on a parent that has no SsoProvider child.
         /// </summary>
-        public static SsoProvider Load(Reporting.Common.XmlLoader loader)
+        public static SsoProvider Load(QuateTo.Tools.Xml.XmlLoader loader)
         {
             SsoProvider provider = new SsoProvider();
             // The name match ignores case, so "ssoprovider" also counts as the element itself.
@@ -46,7 +46,7 @@ namespace EvroLix.WSDataProvider.Schedules
             return provider;
         }
 
-        public void Save(Reporting.Common.XmlBuilder builder)
+        public void Save(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             builder.BeginElement(this.GetType().Name);
             builder.AddAttribute<String>("Name", this.Name);
@@ -76,7 +76,7 @@ namespace EvroLix.WSDataProvider.Schedules
             private set;
         }
 
-        protected override void Load(Reporting.Common.XmlLoader loader)
+        protected override void Load(QuateTo.Tools.Xml.XmlLoader loader)
         {
             loader.ForEachChildElement(
                 delegate
@@ -87,7 +87,7 @@ namespace EvroLix.WSDataProvider.Schedules
                 });
         }
 
-        protected override void Save(Reporting.Common.XmlBuilder builder)
+        protected override void Save(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             foreach (SsoProvider provider in Providers)
             {

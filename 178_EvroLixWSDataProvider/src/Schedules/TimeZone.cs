@@ -2,8 +2,7 @@ using System;
 
 using System.Runtime.Serialization;
 
-using QuateTo.Tools.Serializer.Json;
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 
 namespace EvroLix.WSDataProvider.Schedules
 {

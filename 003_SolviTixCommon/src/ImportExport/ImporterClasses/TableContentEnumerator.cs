@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using SolviTix.Common.ExceptionClasses;
 using SolviTix.Common.ImportExport.Format;
 using SolviTix.Common.Tools;
 using Oracle.DataAccess.Client;

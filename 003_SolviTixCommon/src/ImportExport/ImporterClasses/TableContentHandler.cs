@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.Reflection;
-using SolviTix.Common.ExceptionClasses;
 using SolviTix.Common.ImportExport.Format;
 using SolviTix.Common.ImportExport.ImporterClasses;
 using SolviTix.Common.Tools;

@@ -25,19 +25,19 @@ namespace AlnoLix.ServerAPI.Database
     /// </summary>
     public enum ECheckoutType
     {
-        none = 0,
-        inserted = 1,
-        updated = 2,
-        deleted = 4,
-        checkedout = 7
+        None = 0,
+        Inserted = 1,
+        Updated = 2,
+        Deleted = 4,
+        Checkedout = 7
     }
 
     public enum EObjectStatus
     {
-        normal,
-        deleted,
-        checkedout,
-        inserted
+        Normal,
+        Deleted,
+        Checkedout,
+        Inserted
     }
 
     /// <summary>

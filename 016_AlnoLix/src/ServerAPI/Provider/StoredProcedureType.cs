@@ -27,6 +27,27 @@ namespace AlnoLix.ServerAPI.Provider
 		SelectHistoryIDs,
 		SelectHistory,
 		SelectExtendedHistory,
-		UpdateProperty
+		UpdateProperty,
+		// the SQL Server connector's object procedures (149)
+		GetObjectByID,
+		GetObjectAndChildsByID,
+		GetObjectHierarchyUpByID,
+		GetObjectHistoryByID,
+		GetObjectVersion,
+		GetObjectsByQueryDef,
+		GetIDPath,
+		GetNamePath,
+		CheckinObject,
+		CheckoutObject,
+		CopyObject,
+		CopyObjectsByQueryDef,
+		DeleteObjectSilent,
+		DeleteObjectsByQueryDef,
+		DeleteObjectsByQueryDefSilent,
+		DestroyObject,
+		DestroyObjectsByQueryDef,
+		DestroyUndoDeletedObject,
+		DestroyUndoDeletedObjectsByQueryDef,
+		UpdateObjectStampStatus
 	}
 }

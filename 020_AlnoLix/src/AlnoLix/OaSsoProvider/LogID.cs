@@ -24,5 +24,27 @@ namespace AlnoLix.OaSsoProvider {
     MemberValid = 1208,
     CurrentUser = 1209,
 
+    // ***** provider methods
+    General = 1210,
+    GetUserGroups = 1211,
+    GetGroupUsers = 1212,
+    IsValid = 1213,
+    GetCurrentUser = 1214,
+    D1203 = 1203,
+    D1204 = 1204,
+    D1205 = 1205,
+
+    // ***** provider base
+    ISPB_CONSTRUCTOR_10 = 1220,
+    ISPB_INIT_10 = 1221,
+    ISPB_INIT_20 = 1222,
+    ISPB_CLOSE_10 = 1223,
+    ISPB_ENABLESETTINGS_10 = 1224,
+    ISPB_GETGROUPIDFILTER_10 = 1225,
+    ISPB_GETUSERIDFILTER_10 = 1226,
+    ISPB_GETUSERNAMEFILTER_10 = 1227,
+    ISPB_GETALLUSERS_10 = 1228,
+    ISPB_GETALLGROUPS_10 = 1229,
+
   }
 }

@@ -48,7 +48,7 @@ namespace AlnoLix.OaSsoProvider
             }
             catch (Exception ex)
             {
-                LOG(LogID.General, LogLevelType.Trace, "DecryptUserName caught:" + ex.ToString());
+                LOG(LogID.General, LogLevelType.Debug, "DecryptUserName caught:" + ex.ToString());
                 throw (ex);
             }
         }
@@ -57,13 +57,13 @@ namespace AlnoLix.OaSsoProvider
 
         SsoGroup[] ISsoProvider.GetUserGroups(SsoUser User, SsoGroup[] RegisteredGroups)
         {
-            LOG(LogID.GetUserGroups, LogLevelType.Trace, String.Format("{0}.GetUserGroups <User object:{1}>, <RegisteredGroups object:{2}>", CLASSNAME, User, RegisteredGroups));
-            if (User != null) LOG(LogID.GetUserGroups, LogLevelType.Trace, String.Format("{0}.GetUserGroups <User:{1},{2},{3},{4}>", CLASSNAME, User.Name, User.Identifier, User.MemberType, User.ProviderType));
+            LOG(LogID.GetUserGroups, LogLevelType.Debug, String.Format("{0}.GetUserGroups <User object:{1}>, <RegisteredGroups object:{2}>", CLASSNAME, User, RegisteredGroups));
+            if (User != null) LOG(LogID.GetUserGroups, LogLevelType.Debug, String.Format("{0}.GetUserGroups <User:{1},{2},{3},{4}>", CLASSNAME, User.Name, User.Identifier, User.MemberType, User.ProviderType));
             if (RegisteredGroups != null)
             {
                 for (int i = 0; i < RegisteredGroups.Length; i++)
                 {
-                    LOG(LogID.GetUserGroups, LogLevelType.Trace, String.Format("{0}.GetUserGroups <RegisteredGroups:{1},{2},{3},{4}>", CLASSNAME, RegisteredGroups[i].Name, RegisteredGroups[i].Identifier, RegisteredGroups[i].MemberType, RegisteredGroups[i].ProviderType));
+                    LOG(LogID.GetUserGroups, LogLevelType.Debug, String.Format("{0}.GetUserGroups <RegisteredGroups:{1},{2},{3},{4}>", CLASSNAME, RegisteredGroups[i].Name, RegisteredGroups[i].Identifier, RegisteredGroups[i].MemberType, RegisteredGroups[i].ProviderType));
                 }
             }
             try
@@ -72,7 +72,7 @@ namespace AlnoLix.OaSsoProvider
                 {
                     if (User.ProviderType != ((ISsoProviderBase)this).ProviderType)
                     {
-                        LOG(LogID.GetUserGroups, LogLevelType.Fatal, String.Format("{0}.GetUserGroups: InvalidProviderTypeException <User.ProviderType:{1}>, <(this).ProviderType:{2}>", CLASSNAME, User.ProviderType, ((ISsoProviderBase)this).ProviderType));
+                        LOG(LogID.GetUserGroups, LogLevelType.CriticalError, String.Format("{0}.GetUserGroups: InvalidProviderTypeException <User.ProviderType:{1}>, <(this).ProviderType:{2}>", CLASSNAME, User.ProviderType, ((ISsoProviderBase)this).ProviderType));
                         throw new InvalidProviderTypeException(EmbeddedStringResourceManager.Singleton, "InvalidProviderTypeException", null);
                     }
 
@@ -106,7 +106,7 @@ namespace AlnoLix.OaSsoProvider
                     }
                     catch (Exception ex)
                     {
-                        LOG(LogID.GetUserGroups, LogLevelType.Trace, String.Format("{0}.GetUserGroups: handled exception <ex:{1}>", CLASSNAME, ex.ToString()));
+                        LOG(LogID.GetUserGroups, LogLevelType.Debug, String.Format("{0}.GetUserGroups: handled exception <ex:{1}>", CLASSNAME, ex.ToString()));
                     }
 
                     SsoGroup[] result = new SsoGroup[sortedResults.Count];
@@ -115,7 +115,7 @@ namespace AlnoLix.OaSsoProvider
                     {
                         SsoGroup group = (SsoGroup)d.Value;
                         result[i] = group;
-                        LOG(LogID.GetUserGroups, LogLevelType.Trace, String.Format("{0}.GetUserGroups <result:{1},{2},{3},{4}>", CLASSNAME, result[i].Name, result[i].Identifier, result[i].MemberType, result[i].ProviderType));
+                        LOG(LogID.GetUserGroups, LogLevelType.Debug, String.Format("{0}.GetUserGroups <result:{1},{2},{3},{4}>", CLASSNAME, result[i].Name, result[i].Identifier, result[i].MemberType, result[i].ProviderType));
                         i = i + 1;
                     }
                     return result;
@@ -133,18 +133,18 @@ namespace AlnoLix.OaSsoProvider
 
         SsoUser[] ISsoProvider.GetGroupUsers(SsoGroup Group, SsoUser[] RegisteredUsers)
         {
-            LOG(LogID.GetGroupUsers, LogLevelType.Trace, String.Format("{0}.GetGroupUsers <Group object:{1}>, <RegisteredUsers object:{2}>", CLASSNAME, Group, RegisteredUsers));
-            if (Group != null) LOG(LogID.GetGroupUsers, LogLevelType.Trace, String.Format("{0}.GetGroupUsers <Group:{1},{2},{3},{4}>", CLASSNAME, Group.Name, Group.Identifier, Group.MemberType, Group.ProviderType));
+            LOG(LogID.GetGroupUsers, LogLevelType.Debug, String.Format("{0}.GetGroupUsers <Group object:{1}>, <RegisteredUsers object:{2}>", CLASSNAME, Group, RegisteredUsers));
+            if (Group != null) LOG(LogID.GetGroupUsers, LogLevelType.Debug, String.Format("{0}.GetGroupUsers <Group:{1},{2},{3},{4}>", CLASSNAME, Group.Name, Group.Identifier, Group.MemberType, Group.ProviderType));
             if (RegisteredUsers != null)
             {
                 for (int i = 0; i < RegisteredUsers.Length; i++)
                 {
-                    LOG(LogID.GetGroupUsers, LogLevelType.Trace, String.Format("{0}.GetGroupUsers <RegisteredUsers:{1},{2},{3},{4}>", CLASSNAME, RegisteredUsers[i].Name, RegisteredUsers[i].Identifier, RegisteredUsers[i].MemberType, RegisteredUsers[i].ProviderType));
+                    LOG(LogID.GetGroupUsers, LogLevelType.Debug, String.Format("{0}.GetGroupUsers <RegisteredUsers:{1},{2},{3},{4}>", CLASSNAME, RegisteredUsers[i].Name, RegisteredUsers[i].Identifier, RegisteredUsers[i].MemberType, RegisteredUsers[i].ProviderType));
                 }
             }
             if (this.m_ShowUsers == false)
             {
-                LOG(LogID.GetGroupUsers, LogLevelType.Trace, String.Format("{0}.GetGroupUsers : not functional", CLASSNAME));
+                LOG(LogID.GetGroupUsers, LogLevelType.Debug, String.Format("{0}.GetGroupUsers : not functional", CLASSNAME));
                 return new SsoUser[0];
 
             }
@@ -154,7 +154,7 @@ namespace AlnoLix.OaSsoProvider
                 {
                     if (Group.ProviderType != ((ISsoProviderBase)this).ProviderType)
                     {
-                        LOG(LogID.GetGroupUsers, LogLevelType.Fatal, String.Format("{0}.GetGroupUsers: InvalidProviderTypeException <Group.ProviderType:{1}>, <(this).ProviderType:{2}>", CLASSNAME, Group.ProviderType, ((ISsoProviderBase)this).ProviderType));
+                        LOG(LogID.GetGroupUsers, LogLevelType.CriticalError, String.Format("{0}.GetGroupUsers: InvalidProviderTypeException <Group.ProviderType:{1}>, <(this).ProviderType:{2}>", CLASSNAME, Group.ProviderType, ((ISsoProviderBase)this).ProviderType));
                         throw new InvalidProviderTypeException(EmbeddedStringResourceManager.Singleton, "InvalidProviderTypeException", null);
                     }
 
@@ -188,7 +188,7 @@ namespace AlnoLix.OaSsoProvider
                     }
                     catch (Exception ex)
                     {
-                        LOG(LogID.GetGroupUsers, LogLevelType.Trace, String.Format("{0}.GetGroupUsers: handled exception <ex:{1}>", CLASSNAME, ex.ToString()));
+                        LOG(LogID.GetGroupUsers, LogLevelType.Debug, String.Format("{0}.GetGroupUsers: handled exception <ex:{1}>", CLASSNAME, ex.ToString()));
                     }
 
                     SsoUser[] result = new SsoUser[sortedResults.Count];
@@ -197,7 +197,7 @@ namespace AlnoLix.OaSsoProvider
                     {
                         SsoUser user = (SsoUser)d.Value;
                         result[i] = user;
-                        LOG(LogID.GetGroupUsers, LogLevelType.Trace, String.Format("{0}.GetGroupUsers <result:{1},{2},{3},{4}>", CLASSNAME, result[i].Name, result[i].Identifier, result[i].MemberType, result[i].ProviderType));
+                        LOG(LogID.GetGroupUsers, LogLevelType.Debug, String.Format("{0}.GetGroupUsers <result:{1},{2},{3},{4}>", CLASSNAME, result[i].Name, result[i].Identifier, result[i].MemberType, result[i].ProviderType));
                         i = i + 1;
                     }
                     return result;
@@ -215,8 +215,8 @@ namespace AlnoLix.OaSsoProvider
 
         bool ISsoProvider.IsValid(SsoMember Member)
         {
-            LOG(LogID.IsValid, LogLevelType.Trace, String.Format("{0}.IsValid <Member object:{1}>", CLASSNAME, Member));
-            if (Member != null) LOG(LogID.IsValid, LogLevelType.Trace, String.Format("{0}.IsValid <Member:{1},{2},{3},{4}>", CLASSNAME, Member.Name, Member.Identifier, Member.MemberType, Member.ProviderType));
+            LOG(LogID.IsValid, LogLevelType.Debug, String.Format("{0}.IsValid <Member object:{1}>", CLASSNAME, Member));
+            if (Member != null) LOG(LogID.IsValid, LogLevelType.Debug, String.Format("{0}.IsValid <Member:{1},{2},{3},{4}>", CLASSNAME, Member.Name, Member.Identifier, Member.MemberType, Member.ProviderType));
             bool result = false;
             if (Member != null)
             {
@@ -224,7 +224,7 @@ namespace AlnoLix.OaSsoProvider
                 {
                     if (Member.ProviderType != ((ISsoProviderBase)this).ProviderType)
                     {
-                        LOG(LogID.IsValid, LogLevelType.Fatal, String.Format("{0}.IsValid: InvalidProviderTypeException <Member.ProviderType:{1}>, <(this).ProviderType:{2}>", CLASSNAME, Member.ProviderType, ((ISsoProviderBase)this).ProviderType));
+                        LOG(LogID.IsValid, LogLevelType.CriticalError, String.Format("{0}.IsValid: InvalidProviderTypeException <Member.ProviderType:{1}>, <(this).ProviderType:{2}>", CLASSNAME, Member.ProviderType, ((ISsoProviderBase)this).ProviderType));
                         throw new InvalidProviderTypeException(EmbeddedStringResourceManager.Singleton, "InvalidProviderTypeException", null);
                     }
                     if (Member is SsoGroup)
@@ -276,7 +276,7 @@ namespace AlnoLix.OaSsoProvider
                     throw new OaSsoProviderException(EmbeddedStringResourceManager.Singleton, strErrorId, ex, astrParms);
                 }
             }
-            LOG(LogID.IsValid, LogLevelType.Trace, String.Format("{0}.IsValid <result:{1}>", CLASSNAME, result.ToString()));
+            LOG(LogID.IsValid, LogLevelType.Debug, String.Format("{0}.IsValid <result:{1}>", CLASSNAME, result.ToString()));
             return result;
         }
 
@@ -299,7 +299,7 @@ namespace AlnoLix.OaSsoProvider
                 SearchResultCollection sresultcol = GetSearchResultCollection(strFilter, m_UserAttributeList);
                 if (sresultcol.Count > 1)
                 {
-                    LOG(LogID.GetCurrentUser, LogLevelType.Fatal, String.Format("{0}.GetCurrentUser: OaSsoProviderIdentifierIsNotUniqueException <m_Username:{1}>", CLASSNAME, this.m_Username));
+                    LOG(LogID.GetCurrentUser, LogLevelType.CriticalError, String.Format("{0}.GetCurrentUser: OaSsoProviderIdentifierIsNotUniqueException <m_Username:{1}>", CLASSNAME, this.m_Username));
                     string strErrorId = "LdapSsoProvider1";
                     string[] astrParms = new string[] { this.m_Username, this.m_Username };
                     throw new OaSsoProviderIdentifierIsNotUniqueException(EmbeddedStringResourceManager.Singleton, strErrorId, astrParms);
@@ -320,11 +320,11 @@ namespace AlnoLix.OaSsoProvider
             }
             if (user != null)
             {
-                LOG(LogID.GetCurrentUser, LogLevelType.Trace, String.Format("{0}.GetCurrentUser <result:{1},{2},{3},{4}>", CLASSNAME, user.Name, user.Identifier, user.MemberType, user.ProviderType));
+                LOG(LogID.GetCurrentUser, LogLevelType.Debug, String.Format("{0}.GetCurrentUser <result:{1},{2},{3},{4}>", CLASSNAME, user.Name, user.Identifier, user.MemberType, user.ProviderType));
             }
             else
             {
-                LOG(LogID.GetCurrentUser, LogLevelType.Trace, String.Format("{0}.GetCurrentUser <no result>", CLASSNAME));
+                LOG(LogID.GetCurrentUser, LogLevelType.Debug, String.Format("{0}.GetCurrentUser <no result>", CLASSNAME));
             }
             return user;
         }

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 
 using AlnoLix.SsoProvider;
 using ZalneZa.Repository.SsoProvider;
-using ZalneZa.Repository.Sso;
 using AlnoLix.LogAPI;
 
 
@@ -85,7 +84,7 @@ namespace AlnoLix.OaSsoProvider
 			// The log call comes first so that a failure while loading the icons is still preceded
 			// by an entry.
 			LOG(LogID.ISPB_CONSTRUCTOR_10,
-				LogLevelType.DEBUG, "AlnoLix.OaSsoProvider.OaSsoProviderBase.Constructor",
+				LogLevelType.Debug, "AlnoLix.OaSsoProvider.OaSsoProviderBase.Constructor",
 				"Initialize OA SSO Provider assembly");
 
 			m_refAssembly = Assembly.GetExecutingAssembly();
@@ -127,7 +126,7 @@ namespace AlnoLix.OaSsoProvider
 			if (AdditionalParameters != null && AdditionalParameters.Length > 0)
 			{
 				m_strOaEncryptedUser = AdditionalParameters[0];
-				LOG(LogID.ISPB_INIT_10, LogLevelType.DEBUG,
+				LOG(LogID.ISPB_INIT_10, LogLevelType.Debug,
 				"ISsoProvider.Init() is called with AdditionalParameter[0]="
 				+ m_strOaEncryptedUser);
 			}
@@ -149,7 +148,7 @@ namespace AlnoLix.OaSsoProvider
 			// previous Init, or null on the first call.
 			String strMessage2 = "<m_Username:" + m_Username + ">";
 			LOG(LogID.ISPB_INIT_20,
-				LogLevelType.DEBUG, "AlnoLix.OaSsoProvider.OaSsoProviderBase.Init",
+				LogLevelType.Debug, "AlnoLix.OaSsoProvider.OaSsoProviderBase.Init",
 				strMessage,
 				strMessage2);
 
@@ -200,7 +199,7 @@ namespace AlnoLix.OaSsoProvider
 				m_rootEntry = null;
 			}
 			LOG(LogID.ISPB_CLOSE_10,
-			LogLevelType.DEBUG, "AlnoLix.OaSsoProvider.OaSsoProviderBase.Close");
+			LogLevelType.Debug, "AlnoLix.OaSsoProvider.OaSsoProviderBase.Close");
 		}
 		#endregion
 
@@ -364,7 +363,7 @@ namespace AlnoLix.OaSsoProvider
 
 							string strMessage = "<" + "m_address:" + m_address + ">";
 							LOG(LogID.ISPB_ENABLESETTINGS_10,
-							LogLevelType.DEBUG, "AlnoLix.OaSsoProvider.OaSsoProviderBase.EnableSettings",
+							LogLevelType.Debug, "AlnoLix.OaSsoProvider.OaSsoProviderBase.EnableSettings",
 							strMessage);
 						}
 						catch (Exception ex)
@@ -497,7 +496,7 @@ namespace AlnoLix.OaSsoProvider
 				+ ")))";
 
 			LOG(LogID.ISPB_GETGROUPIDFILTER_10,
-				LogLevelType.VERBOSE,
+				LogLevelType.Debug,
 				String.Format("{0}.GetGroupIdFilter: <filter:{1}>", CLASSNAME, filter));
 
 			return filter;
@@ -513,7 +512,7 @@ namespace AlnoLix.OaSsoProvider
 				+ ")))";
 
 			LOG(LogID.ISPB_GETUSERIDFILTER_10,
-				LogLevelType.VERBOSE,
+				LogLevelType.Debug,
 				String.Format("{0}.GetUserIdFilter: <filter:{1}>", CLASSNAME, filter));
 
 			return filter;
@@ -529,7 +528,7 @@ namespace AlnoLix.OaSsoProvider
 				+ ")))";
 
 			LOG(LogID.ISPB_GETUSERNAMEFILTER_10,
-				LogLevelType.VERBOSE,
+				LogLevelType.Debug,
 				String.Format("{0}.GetUserNameFilter: <filter:{1}>", CLASSNAME, filter));
 
 			return filter;
@@ -623,7 +622,7 @@ namespace AlnoLix.OaSsoProvider
 						users.Add(user);
 
 						LOG(LogID.ISPB_GETALLUSERS_10,
-						LogLevelType.VERBOSE, String.Format("{0}.GetAllUsers <result:{1},{2},{3},{4}>", CLASSNAME,
+						LogLevelType.Debug, String.Format("{0}.GetAllUsers <result:{1},{2},{3},{4}>", CLASSNAME,
 						user.Name, user.Identifier, user.MemberType, user.ProviderType));
 					}
 
@@ -665,7 +664,7 @@ namespace AlnoLix.OaSsoProvider
 						groups.Add(group);
 
 						LOG(LogID.ISPB_GETALLGROUPS_10,
-						LogLevelType.VERBOSE, String.Format("{0}.GetAllGroups <result:{1},{2},{3},{4}>", CLASSNAME,
+						LogLevelType.Debug, String.Format("{0}.GetAllGroups <result:{1},{2},{3},{4}>", CLASSNAME,
 						group.Name, group.Identifier, group.MemberType, group.ProviderType));
 					}
 
@@ -844,7 +843,7 @@ namespace AlnoLix.OaSsoProvider
 
 				// Every message is written at DEBUG with code 1201, whatever the caller's log ID
 				// or level.
-				SsoProviderLogEventArgs arg = new SsoProviderLogEventArgs(LogLevelType.DEBUG,
+				SsoProviderLogEventArgs arg = new SsoProviderLogEventArgs(LogLevelType.Debug,
 				1201, logMessage);
 
 				this.WriteSsoProviderLog(arg);

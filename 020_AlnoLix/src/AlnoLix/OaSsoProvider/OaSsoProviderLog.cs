@@ -3,7 +3,6 @@ using System.DirectoryServices;
 using System.Security.Principal;
 
 using AlnoLix.SsoProvider;
-using AlnoLix.SsoProvider.UI;
 
 namespace AlnoLix.OaSsoProvider
 {

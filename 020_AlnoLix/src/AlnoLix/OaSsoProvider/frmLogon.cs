@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using ZalneZa.Repository.Sso;
 using AlnoLix.SsoProvider;
 
 namespace AlnoLix.OaSsoProvider {

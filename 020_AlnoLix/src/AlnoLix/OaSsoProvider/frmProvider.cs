@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text;
 
-using ZalneZa.Repository.Sso;
 using AlnoLix.SsoProvider;
 
 

@@ -4,7 +4,6 @@ using Microsoft.SharePoint;
 using System.Security.Permissions;
 using Dorveren.CompanyOn.WebParts.Classes;
 using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.Workflow;
 using Microsoft.SharePoint.Administration;
 using Dorveren.CompanyOn.Core;
 using System.Linq;

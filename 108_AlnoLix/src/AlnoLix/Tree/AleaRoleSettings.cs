@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using ZalneZa.Common.Application;
-using Torvodex.Di;
-using Torvodex.Di.Tree;
 using AlnoLix;
 using AlnoLix.Tools;
-using AlnoLix.Trace;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Utility;
 
 namespace AlnoLix.Tree
 {
@@ -96,7 +92,7 @@ namespace AlnoLix.Tree
         {
             Guid id = new Guid(dr[this.IdentificationColumn()].ToString());
 
-            AleaRoleSetting member = ((DWTreeBase)(this.Root())).Factory.CreateAleaRoleSetting(id, this, this.IsReadOnly);
+            AleaRoleSetting member = this.Root().Factory.CreateAleaRoleSetting(id, this, this.IsReadOnly);
 
             // A member that is already valid or checked out keeps its in-memory state; only fresh
             // objects are filled from the row.
@@ -130,7 +126,7 @@ namespace AlnoLix.Tree
 
             if (!this.IsReadOnly)
             {
-                member = ((DWTreeBase)(this.Root())).Factory.CreateAleaRoleSetting(id, this, this.IsReadOnly);
+                member = this.Root().Factory.CreateAleaRoleSetting(id, this, this.IsReadOnly);
 
                 if (member != null)
                 {

@@ -2,6 +2,8 @@
 namespace AlnoLix.Tree {
     
     
+// ProjectDimensionAttributeHistory: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	/// <summary>
 	/// DataObject ProjectDimensionAttributeHistory (ReadOnly), Baseclass is HistoryBase.
 	/// </summary>
@@ -296,7 +298,10 @@ namespace AlnoLix.Tree {
             }
         }
     }
+#endif
     
+// ProjectConsolidationHistory: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     /// <summary>
     /// DataObject ProjectConsolidationHistory (ReadOnly), Baseclass is HistoryBase.
     /// </summary>
@@ -474,7 +479,10 @@ namespace AlnoLix.Tree {
             }
         }
     }
+#endif
 
+// ProjectCalculations: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     /// <summary>
     /// DataObjectCollection ProjectCalculations with Items of Type ProjectCalculation, Baseclass is DataCollectionBase.
     /// </summary>
@@ -702,7 +710,10 @@ namespace AlnoLix.Tree {
             return col;
         }
     }
+#endif
 
+// PermissionType: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     /// <summary>
     /// DataObject PermissionType (ReadOnly), Baseclass is DataObjectBase.
     /// </summary>
@@ -1014,7 +1025,10 @@ namespace AlnoLix.Tree {
             return tmpGuid;
         }
     }
+#endif
 
+// ModelSubcubeSteps: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     /// <summary>
     /// DataObjectCollection ModelSubcubeSteps with Items of Type ModelSubcubeStep, Baseclass is DataCollectionBase.
     /// </summary>
@@ -1135,6 +1149,7 @@ namespace AlnoLix.Tree {
             return newMember;
         }
     }
+#endif
     
     /// <summary>
     /// DataObjectCollection ModelStoredProcedures with Items of Type ModelStoredProcedure, Baseclass is DataCollectionBase.

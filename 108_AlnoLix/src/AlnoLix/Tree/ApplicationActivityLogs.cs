@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using AlnoLix.Client;
 using AlnoLix.ServerAPI.Database;
 using ZalneZa.Common.Application;
 

@@ -3,7 +3,6 @@
 using System;
 using System.Data;
 using ZalneZa.Common.Application;
-using AlnoLix.Database;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 using AlnoLix.Tree;

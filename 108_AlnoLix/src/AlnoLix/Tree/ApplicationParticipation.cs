@@ -150,6 +150,8 @@ namespace AlnoLix.Tree
 	}
 	#endregion
 	#region ApplicationParticipationChanges
+// ApplicationParticipationChanges: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	/// <summary>
 	/// This collection holds ApplicationParticipationChange objects belonging to an
 	/// ApplicationParticipation parent. Trash and creation follow the same rules as
@@ -288,5 +290,6 @@ namespace AlnoLix.Tree
 		}
 
 	}
+#endif
 	#endregion
 }

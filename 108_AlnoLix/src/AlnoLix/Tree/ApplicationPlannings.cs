@@ -5,7 +5,6 @@ using AlnoLix;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
 
-using ZalneZa.Repository.Roles;
 
 
 namespace AlnoLix.Tree 

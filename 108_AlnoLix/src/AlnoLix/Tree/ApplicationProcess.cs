@@ -5,7 +5,6 @@ using System.Data;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
 using AlnoLix.Tools;
-using AlnoLix.Tools.DataBase;
 
 namespace AlnoLix.Tree
 {

@@ -3,14 +3,11 @@ using System.ComponentModel;
 using System.Data;
 using System.Xml.Serialization;
 
-using AlnoLix.Exceptions;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.InterFaces;
-using ZalneZa.Common.Message;
 using ZalneZa.Common.Xml;
 
 namespace AlnoLix.Tree

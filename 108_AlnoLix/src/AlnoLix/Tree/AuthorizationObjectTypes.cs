@@ -7,12 +7,9 @@ namespace AlnoLix.Tree
 	using System.Xml.Serialization;
 
 	using ZalneZa.Common;
-	using ZalneZa.Data;
 	using AlnoLix.Tree;
 	using AlnoLix.ServerAPI;
-	using AlnoLix.ServerAPI.Data;
 	using AlnoLix.ServerAPI.Database;
-	using AlnoLix.ServerAPI.Security;
 	using AlnoLix.Tools;
 	using ZalneZa.Common.Application;
 

@@ -1,7 +1,6 @@
 using System.Data.Common;
 using ZalneZa.Common.Application;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Security;
 using AlnoLix.Tools;
 
 namespace AlnoLix.Tree

@@ -6,12 +6,8 @@ using ZalneZa.Common.Application;
 using ZalneZa.Common.Xml;
 
 using AlnoLix.Tools;
-using AlnoLix.Tools.DB;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Content;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.Xml;
-using AlnoLix.ServerAPI.ObjTypes;
 
 namespace AlnoLix.Tree
 {

@@ -2,12 +2,9 @@ using System;
 using System.Data;
 
 using AlnoLix.Tools;
-using AlnoLix.Tools.DB;
 
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Caching;
-using AlnoLix.ServerAPI.ObjTypes;
 
 namespace AlnoLix.Tree
 {

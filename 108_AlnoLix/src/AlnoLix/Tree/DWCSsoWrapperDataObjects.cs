@@ -5,12 +5,8 @@ namespace AlnoLix.Tree
     using ZalneZa.Repository.Sso;
     using AlnoLix;
     using AlnoLix.ServerAPI;
-    using AlnoLix.ServerAPI.Configuration;
     using AlnoLix.ServerAPI.Database;
-    using AlnoLix.ServerAPI.Management.Data;
-    using AlnoLix.ServerAPI.Management.Tasks.ExceptionAPI;
     using AlnoLix.Tools;
-    using AlnoLix.Tools.EventHandling;
     using AlnoLix.Tools.SSO;
     using System;
     using System.Collections.Generic;
@@ -18,8 +14,9 @@ namespace AlnoLix.Tree
     using System.Data;
     using System.ServiceModel;
     using System.ServiceModel.Description;
-    using System.ServiceModel.Web;
 
+// SsoCustomUserPropertyValue: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     public class SsoCustomUserPropertyValue : DataObjectBase
     {
         private ObjectId _id;
@@ -528,7 +525,10 @@ namespace AlnoLix.Tree
         }
         private bool m_Lazy_BinaryValue;
     }
+#endif
 
+// SsoCustomGroup: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     /// <summary>
     /// Group record with eager columns only; SupportLazyLoading returns false, so LoadLazy does
     /// nothing. Manual groups, roles and property values are child collections created on first
@@ -1089,6 +1089,7 @@ namespace AlnoLix.Tree
             return provider.Name;
         }
     }
+#endif
 
     public class ReportingRegisterredRolePermissions : DataCollectionBase<ReportingRegisterredRolePermission>
     {

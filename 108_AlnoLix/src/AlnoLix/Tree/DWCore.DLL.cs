@@ -388,6 +388,8 @@ namespace AlnoLix.Tree {
 			}
 		} private VisualFrameworkRoleAuthorizationObjects m_RoleAuthorizationObjects;
 	}
+// DataCollectionBase<T>: another version of the collection base; 151_AlnoLixTree's DataCollectionBase builds, with its typed front in 151_AlnoLixTree/src/DataCollectionBaseOfT.cs.
+#if ALNOLIX_TREE_108_COPY
 	/// <summary>
 	/// Abstrakte Basisklasse für Gruppierung von echten Datenobjekten
 	/// </summary>
@@ -1029,4 +1031,5 @@ namespace AlnoLix.Tree {
 
 		#endregion
 	}
+#endif
 }

@@ -5,8 +5,6 @@ using ZalneZa.Common;
 using ZalneZa.Common.Application;
 
 using AlnoLix.Tools;
-using AlnoLix.Common;
-using ZalneZa.DWCore;
 
 
 namespace AlnoLix.Tree

@@ -3,11 +3,8 @@ using System.Data;
 using System.Data.Common;
 using AlnoLix.Tools;
 using ZalneZa.Common;
-using ZalneZa.Common.SqlSchema;
-using ZalneZa.Common.ComputerInteraction;
 using ZalneZa.Common.Application;
 using ZalneZa.Common.Threading;
-using ZalneZa.Common.CodeProfiling;
 
 namespace AlnoLix.Tree
 {

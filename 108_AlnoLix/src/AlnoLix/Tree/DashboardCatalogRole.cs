@@ -2,7 +2,6 @@ using System;
 using System.Collections.Specialized;
 using System.Data;
 using AlnoLix.Tools;
-using AlnoLix.Tools.Converter;
 using ZalneZa.Common;
 
 namespace AlnoLix.Tree

@@ -2,7 +2,6 @@
 
 using System;
 using System.Data;
-using AlnoLix.Database;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 

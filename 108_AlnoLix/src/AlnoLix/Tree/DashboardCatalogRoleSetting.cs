@@ -1,6 +1,5 @@
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.ExceptionManagement.Serialization;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 using System;

@@ -3,17 +3,12 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Data;
 
-using AlnoLix.Exceptions;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
-using AlnoLix.UserTools;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.InterFaces;
-using ZalneZa.Common.Message;
 using ZalneZa.Common.Xml;
-using AlnoLix.SecurityManager;
 
 namespace AlnoLix.Tree
 {

@@ -4,12 +4,7 @@ using System.Data;
 
 using ZalneZa.Common.Application;
 
-using AlnoLix.ServerAPI.Xml;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Caching;
-using AlnoLix.ServerAPI.Content;
-using AlnoLix.Interface;
-using AlnoLix.ServerAPI.ObjTypes;
 using AlnoLix.Tools;
 namespace AlnoLix.Tree
 {
@@ -19,7 +14,7 @@ namespace AlnoLix.Tree
     /// Typed collection of dashboard catalogs belonging to a project; members are created through
     /// the root factory and keyed by their Guid identification.
     /// </summary>
-    public class DashboardCatalogs : AlnoLix.Tools.DataCollectionBase<DashboardCatalog>
+    public class DashboardCatalogs : AlnoLix.Tree.DataCollectionBase<DashboardCatalog>
     {
         #region Constructors
 

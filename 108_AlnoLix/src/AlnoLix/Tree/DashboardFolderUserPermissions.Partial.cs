@@ -3,7 +3,6 @@ using System.Resources;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.Localize;
 
 namespace AlnoLix.Tree
 {

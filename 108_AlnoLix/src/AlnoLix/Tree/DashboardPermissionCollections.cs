@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using ZalneZa.Common.Application;
-using AlnoLix.Database;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using AlnoLix.ServerAPI.MetaData;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerAPI;
@@ -11,7 +10,6 @@ using System.ServiceModel.Dispatcher;
 using System.ServiceModel.Description;
 using System.Xml.Xsl;
 using ZalneZa.Common.Application;
-using AlnoLix.Tools.LogTool;
 
 namespace AlnoLix.Tree
 {

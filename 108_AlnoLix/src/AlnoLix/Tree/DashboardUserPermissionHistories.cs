@@ -1,6 +1,5 @@
 using System.Data.Common;
 using ZalneZa.Common;
-using ZalneZa.Common.SqlSchema;
 
 namespace AlnoLix.Tree
 {

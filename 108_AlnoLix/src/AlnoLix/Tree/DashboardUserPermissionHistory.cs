@@ -6,8 +6,6 @@ namespace AlnoLix.Tree
 
 	using ZalneZa.Common;
 	using ZalneZa.Common.Application;
-	using ZalneZa.Common.Diagnostics;
-	using ZalneZa.Common.Utility;
 
 	using AlnoLix.Tools;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Specialized;
 using System.Data;
-using AlnoLix.ServerAPI.MetaData;
 using AlnoLix.Tools;
 using System.ServiceModel;
 using System.ServiceModel.Channels;

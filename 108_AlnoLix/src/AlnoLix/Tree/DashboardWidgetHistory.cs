@@ -2,19 +2,9 @@ using System;
 using System.Data;
 using System.Data.Common;
 
-using AlnoLix.DataSource;
 using AlnoLix.Tools;
-using AlnoLix.QueryDispatcher.Query;
-using AlnoLix.QueryDispatcher.Formula;
-using AlnoLix.Query.Display;
-using AlnoLix.Info.Collections;
 using ZalneZa.Common;
-using ZalneZa.Common.ComputerInteraction;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.Logging;
-using ZalneZa.Common.SqlSchema;
-using ZalneZa.Common.File;
-using ZalneZa.Common.DataSource;
 using ZalneZa.Common.Xml;
 
 

@@ -5,7 +5,6 @@ using AlnoLix.Tools;
 
 
 
-using AlnoLix.Localization;
 using AlnoLix.ServerAPI.Database;
 
 

@@ -1,9 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using AlnoLix.Tools;
-using AlnoLix.Security;
-using AlnoLix.Files;
-using ZalneZa.Common.Localize;
 
 namespace AlnoLix.Tree
 {

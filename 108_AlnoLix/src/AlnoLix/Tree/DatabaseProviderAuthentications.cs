@@ -1,5 +1,4 @@
 using System;
-using AlnoLix.Tree.Security;
 using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;

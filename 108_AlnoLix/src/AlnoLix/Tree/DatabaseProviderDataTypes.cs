@@ -8,7 +8,6 @@ using System.Xml.Serialization;
 using System.Web.Services;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.ReferenceServices;
 using ZalneZa.Common.Application;
 using AlnoLix.Tree;
 namespace AlnoLix.Tree

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.Common;
 using AlnoLix.ServerAPI.Database;
 using ZalneZa.Common;
-using AlnoLix.DataProvider;
 using AlnoLix.Tools;
 
 namespace AlnoLix.Tree

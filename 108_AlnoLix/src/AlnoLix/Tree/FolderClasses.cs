@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.Interface;
 using AlnoLix.Tools;
-using AlnoLix.Forms;
 
 namespace AlnoLix.Tree
 {
@@ -138,6 +136,8 @@ namespace AlnoLix.Tree
 //	***     at : 06.06.2012 13:20:17		       ***
 //	*************************************************************
 
+// ProjectAlias: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 public class ProjectAlias : DataObjectBase
 {
 	internal const String CLASSNAME = "ProjectAlias";
@@ -776,6 +776,7 @@ public class ProjectAlias : DataObjectBase
   }
 	#endregion
   }
+#endif
 /// <summary>
 /// <p>Object of the type <b>ModelView</b>.</p>
 /// <p>Represents the table 'ModelView'</p>
@@ -877,6 +878,8 @@ public class ProjectAlias : DataObjectBase
 //	***     at : 06.06.2012 13:20:17		       ***
 //	*************************************************************
 
+// ModelView: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 public class ModelView : DataObjectBase
 {
 	internal const String CLASSNAME = "ModelView";
@@ -1339,6 +1342,9 @@ public class ModelView : DataObjectBase
   }
 	#endregion
   }
+#endif
+// ModelUserSettings: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 /// <summary>
 /// <p>Collection of Object 'ModelUserSetting'.</p>
 /// </summary>
@@ -1481,6 +1487,7 @@ public class ModelUserSettings : DataCollectionBase<ModelUserSetting>
 	}
  
 }
+#endif
 
 /// <summary>
 /// <p>History Object for the class <b>ModelTable</b>.</p>
@@ -1495,6 +1502,8 @@ public class ModelUserSettings : DataCollectionBase<ModelUserSetting>
 //	*** Generated from table : 'ModelTable'       ***
 //	***     at : 06.06.2012 13:20:17		       ***
 //	*************************************************************
+// ModelTableHistory: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 public class ModelTableHistory : HistoryBase
 {
 	private Guid m_ID;
@@ -1587,6 +1596,7 @@ public class ModelTableHistory : HistoryBase
     }
 	}
 }
+#endif
 
 /// <summary>
 /// <p>History Collection Object for the class <b>ModelSetStep</b>.</p>
@@ -1601,6 +1611,8 @@ public class ModelTableHistory : HistoryBase
 //	*** Generated from table : 'ModelSetStep'     ***
 //	***     at : 06.06.2012 13:20:17		       ***
 //	*************************************************************
+// ModelSetStepHistories: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 public class ModelSetStepHistories : HistoryCollectionBase<ModelSetStepHistory>
 {
   protected override ModelSetStepHistory CreateHistory()
@@ -1608,6 +1620,7 @@ public class ModelSetStepHistories : HistoryCollectionBase<ModelSetStepHistory>
     return Root.Factory.CreateModelSetStepHistory(Root, Parent);
   }
 }
+#endif
 
 
 /// <summary>
@@ -1623,6 +1636,8 @@ public class ModelSetStepHistories : HistoryCollectionBase<ModelSetStepHistory>
 //	*** Generated from table : 'ModelRule'        ***
 //	***     at : 06.06.2012 13:20:17		       ***
 //	*************************************************************
+// ModelRuleHistories: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 public class ModelRuleHistories : HistoryCollectionBase<ModelRuleHistory>
 {
   protected override ModelRuleHistory CreateHistory()
@@ -1630,6 +1645,7 @@ public class ModelRuleHistories : HistoryCollectionBase<ModelRuleHistory>
     return Root.Factory.CreateModelRuleHistory(Root, Parent);
   }
 }
+#endif
 
 
 /// <summary>
@@ -1645,6 +1661,8 @@ public class ModelRuleHistories : HistoryCollectionBase<ModelRuleHistory>
 //	*** Generated from table : 'ModelRole'        ***
 //	***     at : 06.06.2012 13:20:17		       ***
 //	*************************************************************
+// ModelRoleHistories: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 public class ModelRoleHistories : HistoryCollectionBase<ModelRoleHistory>
 {
   protected override ModelRoleHistory CreateHistory()
@@ -1652,6 +1670,7 @@ public class ModelRoleHistories : HistoryCollectionBase<ModelRoleHistory>
     return Root.Factory.CreateModelRoleHistory(Root, Parent);
   }
 }
+#endif
 
 /// <summary>
 /// <p>Collection of Object 'ModelReplicationVariable'.</p>

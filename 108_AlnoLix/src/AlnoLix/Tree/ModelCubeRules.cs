@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using ZalneZa.Common.Application;
-using ZalneZaDeliveryServices.Database.Common;
 using AlnoLix.ServerAPI.Database;
 
 namespace AlnoLix.Tree

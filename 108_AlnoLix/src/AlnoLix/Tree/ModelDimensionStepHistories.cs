@@ -4,12 +4,9 @@ namespace AlnoLix.Tree
 	using System.Xml.Serialization;
 
 	using ZalneZa.Common;
-	using ZalneZa.Data;
 	using AlnoLix.Tree;
 	using AlnoLix.ServerAPI;
-	using AlnoLix.ServerAPI.Data;
 	using AlnoLix.ServerAPI.Database;
-	using AlnoLix.Msx;
 	using AlnoLix.Tools;
 
 	/// <summary>

@@ -4,7 +4,6 @@ using ZalneZa.Common;
 using ZalneZa.Common.Application;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
-using AlnoLix.Tree.Security;
 
 namespace AlnoLix.Tree
 {

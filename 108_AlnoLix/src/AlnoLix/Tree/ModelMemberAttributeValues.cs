@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using System.Data.SqlTypes;
-using ZalneZa.Common.Data;
 using ZalneZa.Common.Application;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI;

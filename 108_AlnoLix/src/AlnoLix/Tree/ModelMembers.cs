@@ -1,8 +1,5 @@
 using System;
-using AlnoLix.Globalization;
 using AlnoLix.Tools;
-using AlnoLix.ServerAPI.Database.Statements;
-using AlnoLix.ServerAPI.Database.Utility;
 
 namespace AlnoLix.Tree
 {

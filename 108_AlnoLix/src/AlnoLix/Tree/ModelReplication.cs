@@ -3,10 +3,8 @@ using System.Data;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
 using AlnoLix.Tools;
-using AlnoLix.ServerAPI.Security;
 using System.Collections.Specialized;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.Log;
 
 namespace AlnoLix.Tree {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Data;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.Tree.Interface;
 
 namespace AlnoLix.Tree
 {

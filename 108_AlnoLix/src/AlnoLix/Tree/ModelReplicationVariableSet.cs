@@ -8,7 +8,6 @@ using AlnoLix;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Tools;
 
 using AlnoLix.Tree;
 
@@ -16,6 +15,8 @@ namespace AlnoLix.Tree
 {
     // Begin class ModelReplicationVariableSet
     // DataObject
+// ModelReplicationVariableSet: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     public class ModelReplicationVariableSet : DataObjectBase
     {
         // This objecttype represents table ReplicationVariableSet
@@ -423,8 +424,11 @@ namespace AlnoLix.Tree
         }
 
     }
+#endif
     // End class ModelReplicationVariableSet
     // Begin class ModelDocumentationExcelHistories
+// ModelDocumentationExcelHistories: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     public class ModelDocumentationExcelHistories : HistoryCollectionBase<ModelDocumentationExcelHistory>
     {
         protected override ModelDocumentationExcelHistory CreateHistory()
@@ -432,10 +436,13 @@ namespace AlnoLix.Tree
             return Root.Factory.CreateModelDocumentationExcelHistory(Root, Parent);
         }
     }
+#endif
     // End class ModelDocumentationExcelHistories
 
     // Begin class ModelDocumentationExcel
     // DataObject
+// ModelDocumentationExcel: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     public class ModelDocumentationExcel : DataObjectBase
     {
         // This objecttype represents table ModelDocumentationExcel
@@ -913,9 +920,12 @@ namespace AlnoLix.Tree
         }
 
     }
+#endif
     // End class ModelDocumentationExcel
     // Begin class ModelDimensionSteps
     // DataObjectCollection
+// ModelDimensionSteps: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     public class ModelDimensionSteps : DataCollectionBase<ModelDimensionStep>
     {
         protected internal ModelDimensionSteps(DataObjectBase Parent, bool ReadOnly) : 
@@ -1060,6 +1070,7 @@ namespace AlnoLix.Tree
 
 
     }
+#endif
     // End class ModelDimensionSteps
     // Begin class ModelDimensions
     // DataObjectCollection
@@ -1235,6 +1246,8 @@ namespace AlnoLix.Tree
 
     // Begin class ModelCubeRuleHistory
     // DataObjectHistory
+// ModelCubeRuleHistory: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     public class ModelCubeRuleHistory : HistoryBase
     {
         private Guid m_ID;
@@ -1292,9 +1305,12 @@ namespace AlnoLix.Tree
         }
 
     }
+#endif
     // End class ModelCubeRuleHistory
 
     // Begin class ModelCubeHistories
+// ModelCubeHistories: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     public class ModelCubeHistories : HistoryCollectionBase<ModelCubeHistory>
     {
         protected override ModelCubeHistory CreateHistory()
@@ -1302,6 +1318,7 @@ namespace AlnoLix.Tree
             return Root.Factory.CreateModelCubeHistory(Root, Parent);
         }
     }
+#endif
     // End class ModelCubeHistories
 
 }

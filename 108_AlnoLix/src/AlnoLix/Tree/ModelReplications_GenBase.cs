@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 
-using AlnoLix.Common;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Security;
 
 namespace AlnoLix.Tree
 {

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
 using ZalneZa.Common.Security;
-using Torvodex.CrossCutting.Tools.Security;
 using AlnoLix.Tools;
-using Torvodex.CrossCutting.Management;
 using AlnoLix.ServerAPI.Database;
 
 namespace AlnoLix.Tree

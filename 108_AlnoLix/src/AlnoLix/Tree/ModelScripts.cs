@@ -1,9 +1,7 @@
 using ZalneZa.Common;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.Session;
 using AlnoLix.Tools;
-using AlnoLix.ServerAPI.Reporting;
 
 using System;
 using System.Xml.Xsl;
@@ -11,13 +9,6 @@ using System.Data;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Formatters.Binary;
 
-using AlnoLix.Tools.SecureHash;
-using AlnoLix.Tree.Wpa;
-using AlnoLix.Tree.Wpa.Project;
-using AlnoLix.Tree.Wpa.Session;
-using AlnoLix.Tree.Wpa.Synchronization.DataHandling;
-using AlnoLix.Tree.Wpa.Synchronization.FileHandling;
-using AlnoLix.Tree.Wpa.Configuration;
 
 using AlnoLix.Tree;
 

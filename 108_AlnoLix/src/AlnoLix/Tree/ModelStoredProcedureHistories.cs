@@ -1,4 +1,3 @@
-	using AlnoLix.Common;
 	namespace AlnoLix.Tree
 	{
 	/// <summary>

@@ -342,15 +342,15 @@ namespace AlnoLix.Tree
 				// stored type GUID.
 				FieldInfo[] fields = t.GetFields(BindingFlags.Public|BindingFlags.Static);
 
-				foreach(FieldInfo field in fields)
+				foreach(FieldInfo @field in fields)
 				{
 					// get the metadata
-					Object[] attributes = field.GetCustomAttributes(false);
+					Object[] attributes = @field.GetCustomAttributes(false);
 					for(int i=0;i<attributes.Length;i++)
-						if(attributes[i].GetType() == typeof(AlnoLix.Tools.EnumMetaIdentificationAttribute))
+						if(attributes[i].GetType() == typeof(AlnoLix.Tree.EnumMetaIdentificationAttribute))
 							if (m_Type.ToString().ToUpper() == ((EnumMetaIdentificationAttribute)attributes[i]).ID)
 							{
-								return (EPermissionType)field.GetValue(field);
+								return (EPermissionType)@field.GetValue(@field);
 							}
 				}
 
@@ -367,16 +367,16 @@ namespace AlnoLix.Tree
 
 				// Use Reflection for checking enum values
 				Type t = value.GetType();
-				FieldInfo field = t.GetField (value.ToString(),BindingFlags.Public|BindingFlags.Static);
+				FieldInfo @field = t.GetField (value.ToString(),BindingFlags.Public|BindingFlags.Static);
 				// A value with no named field, such as a cast integer, leaves m_Type unchanged and
 				// does not mark the object as changed.
 				if (field != null)
 				{
 					// get the metadata
 
-					Object[] attributes = field.GetCustomAttributes(false);
+					Object[] attributes = @field.GetCustomAttributes(false);
 					for(int i=0;i<attributes.Length;i++)
-						if(attributes[i].GetType() == typeof(AlnoLix.Tools.EnumMetaIdentificationAttribute))
+						if(attributes[i].GetType() == typeof(AlnoLix.Tree.EnumMetaIdentificationAttribute))
 						{
 							this.m_Type = new System.Guid (((EnumMetaIdentificationAttribute)attributes[i]).ID);
 							SetChanged();

@@ -5,7 +5,6 @@ using System.Data;
 using ZalneZa.Common.Application;
 
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Database.PowerBroker;
 using AlnoLix.Tools;
 
 namespace AlnoLix.Tree

@@ -6,12 +6,9 @@ using System.Collections.Generic;
 
 using ZalneZa.Common.Application;
 using ZalneZa.Common.Exceptions;
-using ZalneZa.Security;
-using ZalneZa.Security.DataService;
 
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.Configuration;
 using AlnoLix.ServerAPI.Database;
 
 #endregion

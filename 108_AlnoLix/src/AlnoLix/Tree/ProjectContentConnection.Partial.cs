@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Specialized;
 
-using AlnoLix.Files;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
 using ZalneZa.Common;

@@ -1,8 +1,6 @@
 namespace AlnoLix.Tree
 {
     using ZalneZa.Common.Application;
-    using AlnoLix.ModelProjectAPI;
-    using AlnoLix.SecurityAPI;
     using AlnoLix.ServerAPI.Database;
     using AlnoLix.Tools;
     using System;

@@ -1,6 +1,5 @@
 namespace AlnoLix.Tree {
 	using System;
-	using AlnoLix.Common;
 	using System.Collections.Generic;
 	using System.Data;
 	using ZalneZa.Common.Application;

@@ -5,11 +5,7 @@ using System.Xml.XPath;
 using AlnoLix;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.EventProcessing;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Data;
-using AlnoLix.ServerAPI.Core;
-using AlnoLix.ServerAPI.Environment;
 using ZalneZa.Common;
 
 namespace AlnoLix.Tree
@@ -54,7 +50,7 @@ namespace AlnoLix.Tree
                 }
                 catch (Exception ex)
                 {
-                    Application.ApplicationContext.Log.Error(this.GetType(), ex);
+                    ZalneZa.Common.Application.ApplicationContext.Log.Error(this.GetType(), ex);
                 }
             }
 

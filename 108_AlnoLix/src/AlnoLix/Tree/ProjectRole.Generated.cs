@@ -1,11 +1,9 @@
 using System;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Database.QueryModel;
 using AlnoLix.Tools;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.Exception;
 using System.Data;
 using System.Collections.Generic;
 

@@ -1,16 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using AlnoLix.Factory;
 using AlnoLix.Tree;
-using AlnoLix.Query;
-using AlnoLix.Diagnostics;
-using AlnoLix.DataPersistence;
-using AlnoLix.Helpers;
 using AlnoLix.Tools;
-using AlnoLix.License;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.Model.References.BaseReferenceClasses;
 
 namespace AlnoLix.Tree
 {  

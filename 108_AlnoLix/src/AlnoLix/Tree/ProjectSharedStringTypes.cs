@@ -3,7 +3,6 @@ using System.Data;
 
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Database.Message;
 using ZalneZa.Common.Application;
 using AlnoLix.Tools;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using AlnoLix.FilterRequestClasses;
 using AlnoLix.ServerAPI.Database;
 
 namespace AlnoLix.Tree

@@ -1,8 +1,8 @@
 namespace AlnoLix.Tree 
 {
 	using System;
+	using System.Data;
 	using AlnoLix.ServerAPI.Database;
-	using AlnoLix.ServerAPI.Security;
 	using AlnoLix.Tools;
 
 	/// <summary>ProjectVariableValues object collection.

@@ -9,8 +9,6 @@ using System.Data;
 using AlnoLix.Tools;
 
 using System.ComponentModel;
-using AlnoLix.Localization;
-using AlnoLix.Session;
 using AlnoLix.ServerAPI.Database;
 
 using ZalneZa.Common.Application;

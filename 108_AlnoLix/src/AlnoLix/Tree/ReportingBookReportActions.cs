@@ -6,8 +6,6 @@ using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 using ColInt = System.Collections.Specialized.CollectionsUtil;
-using AlnoLix.ServerAPI.QueryDom;
-using AlnoLix.ServerAPI.Navigation;
 using ZalneZa.Common.Application;
 
 namespace AlnoLix.Tree

@@ -1,18 +1,14 @@
 using System;
 using Microsoft.Win32;
 using AlnoLix.Tools;
-using AlnoLix.Client;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
 
 using ZalneZa.Common.Application;
-using Torvodex.SchemaEncryption;
 
 using ApplicationData = AlnoLix.Tree;
 using AlnoLix.Tree;
 
-using Torvodex.CBIT.Cryption;
-using ZalneZa.Common.Exception;
 
 namespace AlnoLix.Tree
 {

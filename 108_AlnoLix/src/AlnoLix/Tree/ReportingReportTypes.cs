@@ -4,8 +4,6 @@ using System.Data;
 using ZalneZa.Common.Application;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.Metadata;
-using AlnoLix.ServerAPI.MetaObject;
 
 namespace AlnoLix.Tree
 {

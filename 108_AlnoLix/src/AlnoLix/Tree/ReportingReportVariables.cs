@@ -1,6 +1,5 @@
 namespace AlnoLix.Tree
 {
-    using AlnoLix.ServerAPI.Tree;
 
     using System;
     using System.Collections.Generic;

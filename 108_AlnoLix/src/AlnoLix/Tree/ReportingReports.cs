@@ -5,10 +5,7 @@ namespace AlnoLix.Tree
 	using System.Collections.Generic;
 	using AlnoLix.Tools;
 	using ZalneZa.Common.Application;
-	using AlnoLix.Tree.Util;
 	using AlnoLix.ServerAPI.Database;
-	using AlnoLix.Tools.Collections;
-	using AlnoLix.Tools.Drawers;
 
 
 	/// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Specialized;
 using System.Data;
-using AlnoLix.Properties;
 using AlnoLix.Tree;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
-using AlnoLix.Tools.Collections;
-using TDatabase = AlnoLix.Tools.Database.Database;
 
 // ------------------------------------------------------------------------------
 namespace AlnoLix.Tree {

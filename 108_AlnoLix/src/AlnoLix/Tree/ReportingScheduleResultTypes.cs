@@ -7,7 +7,6 @@ using ZalneZa.Common.Application;
 
 namespace AlnoLix.Tree
 {
-    using Globalization=AlnoLix.ServerAPI.Localization.Globalization;
     /// <summary>
     /// Collection of report schedule result types, looked up by ID, by name (case-insensitive) or
     /// by enum key.

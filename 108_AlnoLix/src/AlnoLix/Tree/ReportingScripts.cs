@@ -5,11 +5,8 @@ namespace AlnoLix.Tree {
 	using System.Xml.Serialization;
 	using System.Web.Services;
 	using AlnoLix.Tools;
-	using AlnoLix.Tools.DWConverters.Json;
-	using AlnoLix.TreeDb;
 	using ZalneZa.Common;
 	using ZalneZa.Common.Application;
-	using ZalneZa.CoreAPI;
 
 	using AlnoLix.ServerAPI.Database;
 

@@ -2,9 +2,7 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.XmlStructures;
 using AlnoLix.Tools;
-using ZalneZa.Common.Localization;
 using ZalneZa.Common.Application;
 
 namespace AlnoLix.Tree

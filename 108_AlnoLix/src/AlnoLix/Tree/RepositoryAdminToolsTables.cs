@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using System.Data;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
-using DWArrayList = AlnoLix.Tools.DWGenericDataCollection<System.Object>;
 
 namespace AlnoLix.Tree 
 {
@@ -200,6 +199,8 @@ namespace AlnoLix.Tree
 
 	#region ApplicationPlanningUserPermission
 
+// ApplicationPlanningUserPermission: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	public class ApplicationPlanningUserPermission : DataObjectBase
 	{
 		#region Declarations
@@ -527,10 +528,13 @@ namespace AlnoLix.Tree
  
 		#endregion
 	}
+#endif
 	#endregion
 
 	#region ApplicationPlanningRole
 
+// ApplicationPlanningRole: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	public class ApplicationPlanningRole : DataObjectBase
 	{
 		#region Declarations
@@ -904,6 +908,7 @@ namespace AlnoLix.Tree
  
 		#endregion
 	}
+#endif
 	#endregion
 
 	#endregion
@@ -911,6 +916,8 @@ namespace AlnoLix.Tree
 
 	#region ApplicationPlanningActivityLogs
 
+// ApplicationPlanningActivityLogs: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	public class ApplicationPlanningActivityLogs : DataCollectionBase<ApplicationPlanningActivityLog> 
 	{ 
 		protected internal ApplicationPlanningActivityLogs(DataObjectBase Parent, bool ReadOnly) : base(Parent, ReadOnly) {}
@@ -1035,10 +1042,13 @@ namespace AlnoLix.Tree
 			return Member;
 		}
 	}
+#endif
 	#endregion
 
 	#region ApplicationBookingStoreUserPermissions
 
+// ApplicationBookingStoreUserPermissions: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	public class ApplicationBookingStoreUserPermissions : DataCollectionBase<ApplicationBookingStoreUserPermission> 
 	{ 
 		protected internal ApplicationBookingStoreUserPermissions(DataObjectBase Parent, bool ReadOnly) : base(Parent, ReadOnly) {}
@@ -1169,6 +1179,7 @@ namespace AlnoLix.Tree
 			return Member;
 		}
 	}
+#endif
 	#endregion
 	#endregion
 }

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Runtime;
 using System.Linq;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Database.Search;
-using ZalneZa.Common.Application.Exceptions;
 using AlnoLix.Tools;
 using ZalneZa.Common.Application;
 

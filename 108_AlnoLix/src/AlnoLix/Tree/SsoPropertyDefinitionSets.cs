@@ -5,7 +5,6 @@ using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
 using ZalneZa.Common.Application;
 using System.Collections.Generic;
-using ZalneZa.Common.ExceptionHandling;
 
 namespace AlnoLix.Tree
 {

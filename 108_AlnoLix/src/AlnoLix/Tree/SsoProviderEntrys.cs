@@ -197,7 +197,7 @@ namespace AlnoLix.Tree
 			}
 			else
 			{
-                throw new Exceptions.CollectionIsReadOnlyException(ObjectType());
+                throw new CollectionIsReadOnlyException(ObjectType());
 			}
             return fromDb;
 		}

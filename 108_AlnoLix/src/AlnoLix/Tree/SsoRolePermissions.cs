@@ -4,18 +4,11 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using System.Data.Common;
 using ZalneZa.Common;
-using ZalneZa.Common.Data;
-using ZalneZa.Common.Data.Interfaces;
 using ZalneZa.Common.Application;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Database.Query;
-using AlnoLix.ServerAPI.Database.Entities;
-using AlnoLix.AcCo;
 using AlnoLix.Tools;
 using System.ServiceModel;
-using AlnoLix.DWServer;
-using AlnoLix.Security;
 using AlnoLix.Tree;
 
 

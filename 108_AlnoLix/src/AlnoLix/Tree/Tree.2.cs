@@ -9,6 +9,8 @@ namespace AlnoLix.Tree
     using System.Data;
     using System.Windows.Forms;
 
+// ReportingReportVariableVar: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     public class ReportingReportVariableVar : DataObjectBase
     {
         private ObjectId _id;
@@ -539,6 +541,7 @@ namespace AlnoLix.Tree
             }
         }
     }
+#endif
 
     public class ReportingReportUserPermissions : DataCollectionBase<ReportingReportUserPermission>
     {
@@ -675,6 +678,8 @@ namespace AlnoLix.Tree
         }
     }
 
+// ReportingReportRoleSettingHistory: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     public class ReportingReportRoleSettingHistory : HistoryBase
     {
         private System.Guid m_ID;
@@ -770,6 +775,7 @@ namespace AlnoLix.Tree
             }
         }
     }
+#endif
 
     public class ReportingReportRolePermissions : DataCollectionBase<ReportingReportRolePermission>
     {
@@ -897,6 +903,8 @@ namespace AlnoLix.Tree
         }
     }
 
+// ReportingPOVHistories: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     /// <summary>
     /// Each history collection only supplies the factory call that builds one history entry for its
     /// parent.
@@ -908,7 +916,10 @@ namespace AlnoLix.Tree
             return Root.Factory.CreateReportingPOVHistory(Root, Parent);
         }
     }
+#endif
 
+// ReportingFolderRoleSetting: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     public class ReportingFolderRoleSetting : DataObjectBase
     {
         private ObjectId _id;
@@ -1320,7 +1331,10 @@ namespace AlnoLix.Tree
             }
         }
     }
+#endif
 
+// ProjectVariableValueHistories: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     public class ProjectVariableValueHistories : HistoryCollectionBase<ProjectVariableValueHistory>
     {
         protected override ProjectVariableValueHistory CreateHistory()
@@ -1328,7 +1342,10 @@ namespace AlnoLix.Tree
             return Root.Factory.CreateProjectVariableValueHistory(Root, Parent);
         }
     }
+#endif
 
+// ProjectUserSettingHistories: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     public class ProjectUserSettingHistories : HistoryCollectionBase<ProjectUserSettingHistory>
     {
         protected override ProjectUserSettingHistory CreateHistory()
@@ -1336,4 +1353,5 @@ namespace AlnoLix.Tree
             return Root.Factory.CreateProjectUserSettingHistory(Root, Parent);
         }
     }
+#endif
 }

@@ -10,6 +10,8 @@ using AlnoLix.Tools;
 
 namespace AlnoLix.Tree
 {
+// ProjectList: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	public class ProjectList : DataObjectBase
 	{
 		internal const string CLASSNAME = "ProjectList";
@@ -1147,8 +1149,11 @@ namespace AlnoLix.Tree
 
 		}
 	}
+#endif
 
 
+// ProjectConsolidationHistories: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	public class ProjectConsolidationHistories : HistoryCollectionBase<ProjectConsolidationHistory>
 	{
 		protected override ProjectConsolidationHistory CreateHistory()
@@ -1157,6 +1162,7 @@ namespace AlnoLix.Tree
 		}
 
 	}
+#endif
 
 
 	public class ModelViews : DataCollectionBase<ModelView>

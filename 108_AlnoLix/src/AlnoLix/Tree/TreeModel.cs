@@ -1,20 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using IN = Dorveren.EAI.AppServer;
 using System.Data.OleDb;
-using Dorveren.Server.StudioFileSystemAPI.Repository;
-using Dorveren.IdentityModel.Authorization;
 using System.Diagnostics;
 using ZalneZa.Common.Exceptions;
-using ZalneZa.Common.ExceptionMessages;
 using ZalneZa.Common.Application;
 using System.Security.Principal;
-using ZalneZa.Common.ConfigurationManagement;
 using ZalneZa.Common.Security;
-using Dorveren.Server.StudioFileSystemAPI.Utilities;
 using AlnoLix.ServerAPI.Database;
-using Backend = ZalneZa.Common.Connection;
 
 namespace AlnoLix.Tree { 
     //-------------------------------------------------------------------
@@ -215,6 +208,8 @@ namespace AlnoLix.Tree {
     }
 
     //-------------------------------------------------------------------
+// VisualFrameworkRegisterredRolePermissionHistory: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 /// <summary>
 /// child class of parent Tree, history for older versions of this object
 /// </summary>
@@ -262,8 +257,11 @@ public class VisualFrameworkRegisterredRolePermissionHistory : HistoryBase
           }
     }
   }
+#endif
 
     //-------------------------------------------------------------------
+// VisualFrameworkMenu: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
     /// <summary>
     /// Class that holds main menu on the MM portal
     /// </summary>
@@ -736,5 +734,6 @@ public class VisualFrameworkRegisterredRolePermissionHistory : HistoryBase
             }
     }
 }
+#endif
 
 }

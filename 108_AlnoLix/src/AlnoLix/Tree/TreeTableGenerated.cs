@@ -6,16 +6,15 @@ namespace AlnoLix.Tree
 	using System.Data;
 
 	using ZalneZa.Common.Application;
-	using ZalneZa.Common.Authorization;
 	using AlnoLix.Tools;
 	using DWConvertion = AlnoLix.Tools.DWConvertion;
-	using AlnoLix.Tree.Properties;
 	using AlnoLix.ServerAPI;
 	using AlnoLix.ServerAPI.Database;
-	using AlnoLix.ServerAPI.Exceptions;
 
 	// ==========================================
 	// History Class for Class [ModelSetStep]
+// ModelSetStepHistory: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	/// <summary>
 	/// This class represents the history class for ModelSetStep.
 	/// </summary>
@@ -159,6 +158,7 @@ namespace AlnoLix.Tree
 		}
 
 	}
+#endif
 //End of class ModelSetStepHistory
 
 
@@ -490,6 +490,8 @@ namespace AlnoLix.Tree
 
 	// ================================================
 	// History Collection Class for class [ModelSetMember]
+// ModelSetMemberHistories: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	/// <summary>
 	/// This class represents a collection of ModelSetMemberHistory objects.
 	/// </summary>
@@ -504,10 +506,13 @@ namespace AlnoLix.Tree
 
 		#endregion
 	}
+#endif
 //End of Class ModelSetMemberHistories
 
 	// ==========================================
 	// History Class for Class [ModelScript]
+// ModelScriptHistory: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	/// <summary>
 	/// This class represents the history class for ModelScript.
 	/// </summary>
@@ -607,11 +612,14 @@ namespace AlnoLix.Tree
 		}
 
 	}
+#endif
 //End of class ModelScriptHistory
 
 
 	// ==========================================
 	// DataObject Class for Class [ModelScript]
+// ModelScript: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	/// <summary>
 	/// This class represents the object for the database table ModelScript.
 	/// </summary>
@@ -1014,10 +1022,13 @@ namespace AlnoLix.Tree
 		public global::ZalneZa.Common.ObjectId Oid { get { return this._id ?? (this._id = new global::ZalneZa.Common.ObjectId(this.m_ID)); } }
 
 	}
+#endif
 //End of class ModelScript
 
 	// ================================================
 	// History Collection Class for class [ModelRoleAuthorizationObject]
+// ModelRoleAuthorizationObjectHistories: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	/// <summary>
 	/// This class represents a collection of ModelRoleAuthorizationObjectHistory objects.
 	/// </summary>
@@ -1032,10 +1043,13 @@ namespace AlnoLix.Tree
 
 		#endregion
 	}
+#endif
 //End of Class ModelRoleAuthorizationObjectHistories
 
 	// ==========================================
 	// DataObject Class for Class [ModelReplicationVariable]
+// ModelReplicationVariable: 151_AlnoLixTree's copy builds.
+#if ALNOLIX_TREE_108_COPY
 	/// <summary>
 	/// This class represents the object for the database table ModelReplicationVariable.
 	/// </summary>
@@ -1381,6 +1395,7 @@ namespace AlnoLix.Tree
 		public global::ZalneZa.Common.ObjectId Oid { get { return this._id ?? (this._id = new global::ZalneZa.Common.ObjectId(this.m_ID)); } }
 
 	}
+#endif
 //End of class ModelReplicationVariable
 
 }//end of root namespace

@@ -4,10 +4,6 @@ using System.Data;
 using System.Security.Permissions;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.Type;
-using AlnoLix.EntityFramework;
-using AlnoLix.EntityFramework.Deployment;
-using AlnoLix.ServerAPI.Data;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 

@@ -114,7 +114,7 @@ namespace AlnoLix.Tree
             {
                 // A missing or non-numeric StampStatus is swallowed, which skips status
                 // initialisation and PostInitialize.
-                DWCore.ServerAPI.Database.EObjectStatus objectStatus = (EObjectStatus)Convert.ToInt32(dr["StampStatus"]);
+                AlnoLix.ServerAPI.Database.EObjectStatus objectStatus = (EObjectStatus)Convert.ToInt32(dr["StampStatus"]);
                 member.InitStatus(objectStatus, false);
                 member.PostInitialize();
             }

@@ -5,7 +5,6 @@ using System.Data;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.Configuration;
 using AlnoLix.Tools;
 namespace AlnoLix.Tree
 {

@@ -125,7 +125,7 @@ namespace AlnoLix.Tree
             {
                 // If StampStatus is missing or not numeric, the exception is swallowed and the
                 // member is returned without status initialisation or PostInitialize.
-                DWCore.ServerAPI.Database.EObjectStatus objectStatus = (EObjectStatus)Convert.ToInt32(dr["StampStatus"]);
+                AlnoLix.ServerAPI.Database.EObjectStatus objectStatus = (EObjectStatus)Convert.ToInt32(dr["StampStatus"]);
                 member.InitStatus(objectStatus, false);
                 member.PostInitialize();
             }

@@ -4,14 +4,9 @@ namespace AlnoLix.Tree
     using System.Collections.Generic;
     using System.Data;
     using System.Windows.Forms;
-    using ZalneZa.Common.Configuration;
     using ZalneZa.Common.Application;
     using AlnoLix.ServerAPI.Database;
-    using AlnoLix.Client;
-    using AlnoLix.GUI;
-    using AlnoLix.OleDBAPI;
     using AlnoLix.Tools;
-    using Torvodex.LogicLayerConfigurator;
 
     /// <summary>
     /// Collection of status-bar item types, loaded from rows keyed by the ID column and built

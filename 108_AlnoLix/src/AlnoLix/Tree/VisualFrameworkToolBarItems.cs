@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using ZalneZa.Common.Application;
-using AlnoLix.Database;
 using AlnoLix.ServerAPI.Database;
 
 #endregion

@@ -4,12 +4,7 @@ using System.Data;
 
 using ZalneZa.Common.Application;
 
-using AlnoLix.ServerAPI.Xml;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Caching;
-using AlnoLix.ServerAPI.Content;
-using AlnoLix.Interface;
-using AlnoLix.ServerAPI.ObjTypes;
 using AlnoLix.Tools;
 namespace AlnoLix.Tree
 {
@@ -19,7 +14,7 @@ namespace AlnoLix.Tree
     /// Typed collection of user settings for a visual framework; its ObjectType is
     /// "ProjectOrModelUserSetting", not the class name.
     /// </summary>
-    public class VisualFrameworkUserSettings : AlnoLix.Tools.DataCollectionBase<VisualFrameworkUserSetting>
+    public class VisualFrameworkUserSettings : AlnoLix.Tree.DataCollectionBase<VisualFrameworkUserSetting>
     {
         #region Constructors
 

@@ -53,12 +53,12 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
 
                         string uploadSuccessMessage = "Successfully deleted the '" + documentUrl + "' document.";
                         sMessage = ContentUtilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_DeleteDocument_SuccessMessage", 
-                                            ContentConstants.ContentAssistantResource, uploadSuccessMessage, new object[] { documentUrl });
+                                            ContentConstants.ContentAssistantResourceFile, uploadSuccessMessage, new object[] { documentUrl });
                     }
                     else
                     {
                         sMessage = ContentUtilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_DeleteDocument_Error", 
-                                        ContentConstants.ContentAssistantResource, "Cannot Delete File");
+                                        ContentConstants.ContentAssistantResourceFile, "Cannot Delete File");
                     }
                     // Both the success and the not-authorized paths return a message, so callers
                     // must inspect the text to tell them apart.
@@ -71,7 +71,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
                 // text instead of being rethrown.
                 string documentDeleteErrorMessage = "Error occurred while deleting the document '" + documentUrl + "'. System Message - " + exception.Message;
                 string documentDeleteErrorLocalizedMessage = ContentUtilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_DeleteDocument_Error",
-                        ContentConstants.ContentAssistantResource, documentDeleteErrorMessage, new object[] { documentUrl, exception.Message });
+                        ContentConstants.ContentAssistantResourceFile, documentDeleteErrorMessage, new object[] { documentUrl, exception.Message });
                 
                 ContentLogger.LogToOperations(exception, documentDeleteErrorLocalizedMessage);
                 return documentDeleteErrorLocalizedMessage;

@@ -58,7 +58,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
             {
                 string getKeywordsErrorMessage = "Error occurred while getting the Keywords for '" + documentUrl + "' document. System Message - " + exception.Message;
                 string getKeywordsErrorLocalizedMessage = ContentUtilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_GetDocumentKeywords_Error",
-                        ContentConstants.ContentAssistantResource, getKeywordsErrorMessage, new object[] { documentUrl, exception.Message });
+                        ContentConstants.ContentAssistantResourceFile, getKeywordsErrorMessage, new object[] { documentUrl, exception.Message });
                 
                 ContentLogger.LogToOperations(exception, getKeywordsErrorLocalizedMessage);
                 // Every failure is logged and rethrown as CompanyOnException, carrying the
@@ -106,7 +106,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
 
                         string editOperationSuccessMessage = "Successfully updated the keywords metadata for the '" + documentUrl + "' document.";
                         string editKeywordsSucessMessage = ContentUtilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_EditKeywordsMetadata_SuccessMessage",
-                                ContentConstants.ContentAssistantResource, editOperationSuccessMessage, new object[] { documentUrl } );
+                                ContentConstants.ContentAssistantResourceFile, editOperationSuccessMessage, new object[] { documentUrl } );
                         return editKeywordsSucessMessage;
                     }
                     else
@@ -127,7 +127,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
                 {                                                        
                     string editOperationErrorMessage = "Error occurred while updating keywords metadata for the '" + documentUrl + "' document. System Message - " + exception.Message;
                     string editKeywordsErrorMessage = ContentUtilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_EditKeywordsMetadata_Error",
-                            ContentConstants.ContentAssistantResource, editOperationErrorMessage, new object[] { documentUrl, exception.Message } );
+                            ContentConstants.ContentAssistantResourceFile, editOperationErrorMessage, new object[] { documentUrl, exception.Message } );
 
                     ContentLogger.LogToOperations(exception, editKeywordsErrorMessage);
                     throw new CompanyOnException(editKeywordsErrorMessage, exception, "$Resources:WebParts_ContentAssistant_EditKeywordsMetadata_Error",

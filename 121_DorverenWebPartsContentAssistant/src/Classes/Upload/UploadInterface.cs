@@ -64,7 +64,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
                         string documentLibraryUrl = spWeb.Url + "/" + uploadLocation;
                         string uploadOperationMessage = "You are not authorized to upload the file to '" + documentLibraryUrl + "' document library. Please contact your System Administrator.";
                         string uploadOperationLocalizedMessage = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                                                        "WebParts_ContentAssistant_UploadFileError_NotAuthorized", ContentConstants.ContentAssistantResource, 
+                                                        "WebParts_ContentAssistant_UploadFileError_NotAuthorized", ContentConstants.ContentAssistantResourceFile, 
                                                 uploadOperationMessage, new object[] { documentLibraryUrl });
                         // This exception is caught below and turned into an error result, so the
                         // caller never sees it thrown.
@@ -78,7 +78,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
             {
                 string uploadFileErrorMessage = "Error occurred while uploading the file(s). System Message - " + exception.Message;
                 string uploadFileErrorLocalizedMessage = Utilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_UploadFileError", 
-                            ContentConstants.ContentAssistantResource, uploadFileErrorMessage, new object[] { exception.Message });
+                            ContentConstants.ContentAssistantResourceFile, uploadFileErrorMessage, new object[] { exception.Message });
 
                 ContentLogger.LogToOperations(exception, uploadFileErrorLocalizedMessage);
                 string uploadErrorPrefix = ContentConstants.ErrorPrefix + uploadFileErrorLocalizedMessage;
@@ -141,7 +141,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
 
                 string uploadSuccessMessage = "Successfully uploaded the file(s) to '" + uploadLocation + "' document library.";
                 string uploadSuccessLocalizedMessage = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                        "WebParts_ContentAssistant_UploadFileSuccessful", ContentConstants.ContentAssistantResource, uploadSuccessMessage, new object[] { uploadLocation });
+                        "WebParts_ContentAssistant_UploadFileSuccessful", ContentConstants.ContentAssistantResourceFile, uploadSuccessMessage, new object[] { uploadLocation });
 
                 UploadResult uploadResult = new UploadResult(uploadSuccessLocalizedMessage, uploadLocation, name, documentUrl, true);
 

@@ -31,7 +31,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
             {
                 string missingProfileIdErrorMessage = "The Profile ID must be set in the Content Assistant editor part before uploading the file.";
                 string missingProfileIdErrorLocalMessage = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                        "WebParts_ContentAssistant_UploadFileError_ProfileIdNotSet", ContentConstants.ContentAssistantResource, missingProfileIdErrorMessage);
+                        "WebParts_ContentAssistant_UploadFileError_ProfileIdNotSet", ContentConstants.ContentAssistantResourceFile, missingProfileIdErrorMessage);
                 throw new Exception(missingProfileIdErrorLocalMessage);
             }
 
@@ -42,7 +42,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
             {
                 string emptyProfileListMessage = "There is no entry for the '" + profileId + "' profile Id in the Content Management Profiles list. Please contact your System Administrator.";
                 string emptyProfileListLocalMessage = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                        "WebParts_ContentAssistant_UploadFileError_NoProfileIdEntry", ContentConstants.ContentAssistantResource, emptyProfileListMessage, new object[] { profileId });
+                        "WebParts_ContentAssistant_UploadFileError_NoProfileIdEntry", ContentConstants.ContentAssistantResourceFile, emptyProfileListMessage, new object[] { profileId });
                 throw new Exception(emptyProfileListLocalMessage);
             }            
 
@@ -63,7 +63,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
             {
                 string missingContextualEntityDataMessage = "The Dorveren business context is empty. Needs the dorveren business context data for uploading the file.";
                 string missingContextualEntityDataLocalMessage = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                        "WebParts_ContentAssistant_UploadFileError_NoDorverenBusinessContext", ContentConstants.ContentAssistantResource, missingContextualEntityDataMessage);
+                        "WebParts_ContentAssistant_UploadFileError_NoDorverenBusinessContext", ContentConstants.ContentAssistantResourceFile, missingContextualEntityDataMessage);
                 throw new Exception(missingContextualEntityDataLocalMessage);
             }
 
@@ -114,7 +114,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
             {
                 string noMatchingDocLibMessage = "No matching document library entry found in the Profiles list to upload the document for the Dorveren business context. Please contact your system administrator.";
                 string noMatchingDocLibLocalMessage = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                        "WebParts_ContentAssistant_UploadFileError_NoMatchingDocumentLibrary", ContentConstants.ContentAssistantResource, noMatchingDocLibMessage);
+                        "WebParts_ContentAssistant_UploadFileError_NoMatchingDocumentLibrary", ContentConstants.ContentAssistantResourceFile, noMatchingDocLibMessage);
 
                 throw new Exception(noMatchingDocLibLocalMessage);
             }
@@ -130,7 +130,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
             {
                 string missingDocumentLibraryMessage = "The upload document library '" + documentLibraryUrl + "' does not exists in the Dorveren Content Assistant site. Please contact your system administrator.";
                 string missingDocumentLibraryLocalMessage = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                        "WebParts_ContentAssistant_UploadFileError_DocumentLibraryDoesNotExist", ContentConstants.ContentAssistantResource, missingDocumentLibraryMessage, new object[] { documentLibraryUrl });
+                        "WebParts_ContentAssistant_UploadFileError_DocumentLibraryDoesNotExist", ContentConstants.ContentAssistantResourceFile, missingDocumentLibraryMessage, new object[] { documentLibraryUrl });
                 throw new Exception(missingDocumentLibraryLocalMessage);
             }
             
@@ -142,7 +142,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
             {
                 string unauthorizedUploadMessage = "You are not authorized to upload the file to '" + documentLibraryUrl + "' document library. Please contact your System Administrator.";
                 string unauthorizedUploadLocalMessage = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                        "WebParts_ContentAssistant_UploadFileError_NotAuthorized", ContentConstants.ContentAssistantResource, unauthorizedUploadMessage, new object[] { documentLibraryUrl });
+                        "WebParts_ContentAssistant_UploadFileError_NotAuthorized", ContentConstants.ContentAssistantResourceFile, unauthorizedUploadMessage, new object[] { documentLibraryUrl });
 
                 throw new Exception(unauthorizedUploadLocalMessage);
             }
@@ -212,7 +212,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
                                 string overwriteFilesString = string.Join(", ", overwriteFilesList.ToArray());
                                 string unAuthorizedOverwriteMessage = "You have only create permissions. You are not authorized to overwrite existing file(s) '" + overwriteFilesString + "' to '" + documentLibraryUrl + "' document library.";
                                 string unAuthorizedOverwriteLocalMessage = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                                        "WebParts_ContentAssistant_UploadFileError_UploadingExistingFilesDenied", ContentConstants.ContentAssistantResource, unAuthorizedOverwriteMessage, new object[] { overwriteFilesString, documentLibraryUrl });
+                                        "WebParts_ContentAssistant_UploadFileError_UploadingExistingFilesDenied", ContentConstants.ContentAssistantResourceFile, unAuthorizedOverwriteMessage, new object[] { overwriteFilesString, documentLibraryUrl });
 
                                 throw new Exception(unAuthorizedOverwriteLocalMessage);
                             }
@@ -226,7 +226,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
                                 string newFilesString = string.Join(", ", newFilesList.ToArray());
                                 string unAuthorizedNewMessage = "You have only update permissions. You are not authorized to upload new file(s) '" + newFilesString + "' to '" + documentLibraryUrl + "' document library.";
                                 string unAuthorizedNewLocalMessage = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                                        "WebParts_ContentAssistant_UploadFileError_UploadingNewFilesDenied", ContentConstants.ContentAssistantResource, unAuthorizedNewMessage, new object[] { newFilesString, documentLibraryUrl });
+                                        "WebParts_ContentAssistant_UploadFileError_UploadingNewFilesDenied", ContentConstants.ContentAssistantResourceFile, unAuthorizedNewMessage, new object[] { newFilesString, documentLibraryUrl });
                                 throw new Exception(unAuthorizedNewLocalMessage);
                             }
 
@@ -243,7 +243,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
                     {
                         string unauthorizedUploadMessage = "You are not authorized to upload the file to '" + documentLibraryUrl + "' document library. Please contact your System Administrator.";
                         string unauthorizedUploadLocalMessage = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                                "WebParts_ContentAssistant_UploadFileError_NotAuthorized", ContentConstants.ContentAssistantResource,
+                                "WebParts_ContentAssistant_UploadFileError_NotAuthorized", ContentConstants.ContentAssistantResourceFile,
                                 unauthorizedUploadMessage, new object[] { documentLibraryUrl });
 
                         throw new Exception(unauthorizedUploadLocalMessage);
@@ -254,7 +254,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
             {                
                 string uploadFileErrorMessage = "Error occurred while uploading the file(s). System Message - " + exception.Message;
                 string uploadFileErrorLocalizedMessage = Utilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_UploadFileError",
-                        ContentConstants.ContentAssistantResource, uploadFileErrorMessage, new object[] { exception.Message });
+                        ContentConstants.ContentAssistantResourceFile, uploadFileErrorMessage, new object[] { exception.Message });
 
                 ContentLogger.LogToOperations(exception, uploadFileErrorLocalizedMessage);
                 return ContentConstants.ErrorPrefix + uploadFileErrorLocalizedMessage;
@@ -275,7 +275,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
             {
                 string invalidKeywordsJsonMessage = "The Json format is invalid for the Content Assistant keywords.";
                 string invalidKeywordsJsonLocalMessage = ContentUtilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_EditKeywordsJsonFormat_Error",
-                        ContentConstants.ContentAssistantResource, invalidKeywordsJsonMessage);
+                        ContentConstants.ContentAssistantResourceFile, invalidKeywordsJsonMessage);
                 ContentLogger.LogToOperations(invalidKeywordsJsonLocalMessage);
                 throw new Exception(invalidKeywordsJsonLocalMessage);
             }
@@ -310,11 +310,11 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
                 string invalidFilesString = string.Join(", ", invalidFileNameList.ToArray());      
                 string fileArraySizeCheckMessage = "The '" + invalidFilesString + "' file(s) being uploaded exceeds the maximum file size of " + maxFileSize + " MB.";
                 string fileArraySizeCheckLocalMessage = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                        "WebParts_ContentAssistant_UploadFileError_ExceedsMaxFileSize", ContentConstants.ContentAssistantResource, fileArraySizeCheckMessage, new object[] { invalidFilesString, maxFileSize });
+                        "WebParts_ContentAssistant_UploadFileError_ExceedsMaxFileSize", ContentConstants.ContentAssistantResourceFile, fileArraySizeCheckMessage, new object[] { invalidFilesString, maxFileSize });
 
                 string uploadFileErrorMessage = "Error occurred while uploading the file(s). System Message - " + fileArraySizeCheckLocalMessage;
                 string uploadFileErrorLocalizedMessage = Utilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_UploadFileError",
-                        ContentConstants.ContentAssistantResource, uploadFileErrorMessage, new object[] { fileArraySizeCheckLocalMessage });
+                        ContentConstants.ContentAssistantResourceFile, uploadFileErrorMessage, new object[] { fileArraySizeCheckLocalMessage });
                 // The error goes back as a prefixed string rather than an exception, matching the
                 // tri-state result of CheckFilesExists.
                 return ContentConstants.ErrorPrefix + uploadFileErrorLocalizedMessage;
@@ -363,7 +363,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
                 string existingFilesString = string.Join(", ", existingFilesList.ToArray());
                 string existsMessage = "The '" + existingFilesString + "' file(s) already exists in the '" + uploadLocation + "' document library. Would you like to overwrite?";
                 string existsLocalMessage = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                        "WebParts_ContentAssistant_UploadFile_ConfirmFilesOverwrite", ContentConstants.ContentAssistantResource, existsMessage, new object[] { existingFilesString, uploadLocation });
+                        "WebParts_ContentAssistant_UploadFile_ConfirmFilesOverwrite", ContentConstants.ContentAssistantResourceFile, existsMessage, new object[] { existingFilesString, uploadLocation });
 
                 return existsLocalMessage;
             }
@@ -394,7 +394,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
                                                         "Please rename the file(s) and try again. Common invalid characters include the following: " 
                                                         + invalidChars;
                         string invalidCharactersMessageLocal = Utilities.GetLocalizedStringWithDefault("$Resources:Dorveren.ContentAssistant," +
-                            "WebParts_ContentAssistant_UploadFileError_InvalidFileNameCharacters", ContentConstants.ContentAssistantResource, invalidCharactersMessage, new object[] { invalidChars });
+                            "WebParts_ContentAssistant_UploadFileError_InvalidFileNameCharacters", ContentConstants.ContentAssistantResourceFile, invalidCharactersMessage, new object[] { invalidChars });
                         throw new Exception(invalidCharactersMessageLocal);
                     }
                 }

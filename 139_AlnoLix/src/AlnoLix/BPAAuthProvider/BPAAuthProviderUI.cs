@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
-using ZalneZa.Repository.Sso;
 using AlnoLix.LogAPI;
 using AlnoLix.SsoProvider;
 
@@ -169,7 +168,7 @@ namespace AlnoLix.BPAAuthProvider
             // A new resource manager is built on each call, for the requested culture.
             EmbeddedStringResourceManager resourceManager = new EmbeddedStringResourceManager(EmbeddedStringResourceManager.RESOURCENAME, Culture);
             String result = resourceManager.GetString("ID_PROVIDER_DETAILEDNAME");
-            LOG(LogID.SSOPROVIDERBPA_GET, LogLevelType.INFO, String.Format("{0}.GetProviderDetailedName <result:{1}>", CLASSNAME, result));
+            LOG(LogID.SSOPROVIDERBPA_GET, LogLevelType.Info, String.Format("{0}.GetProviderDetailedName <result:{1}>", CLASSNAME, result));
             return result;
         }
 
@@ -179,7 +178,7 @@ namespace AlnoLix.BPAAuthProvider
         {
             EmbeddedStringResourceManager resourceManager = new EmbeddedStringResourceManager(EmbeddedStringResourceManager.RESOURCENAME, Culture);
             String result = resourceManager.GetString("ID_PROVIDER_DESCRIPTION");
-            LOG(LogID.SSOPROVIDERBPA_GET, LogLevelType.INFO, String.Format("{0}.GetProviderDescription <result:{1}>", CLASSNAME, result));
+            LOG(LogID.SSOPROVIDERBPA_GET, LogLevelType.Info, String.Format("{0}.GetProviderDescription <result:{1}>", CLASSNAME, result));
             return result;
         }
 
@@ -191,7 +190,7 @@ namespace AlnoLix.BPAAuthProvider
 
         DialogResult ISsoProviderUI.ShowSettingsDialog(string Culture, ISsoProviderHelp providerHelp, out string ParametersOut)
         {
-            LOG(LogID.SSOPROVIDERBPA_INIT, LogLevelType.INFO, String.Format("{0}.ShowSettingsDialog ", CLASSNAME));
+            LOG(LogID.SSOPROVIDERBPA_INIT, LogLevelType.Info, String.Format("{0}.ShowSettingsDialog ", CLASSNAME));
             DialogResult result;
             try
             {
@@ -206,7 +205,7 @@ namespace AlnoLix.BPAAuthProvider
                     this.m_Parameter = settingForm.Parameter;
                     ParametersOut = this.m_Parameter;
                 }
-                LOG(LogID.SSOPROVIDERBPA_RESULT, LogLevelType.INFO, String.Format("{0}.ShowSettingsDialog <result:{1}>", CLASSNAME, dialogResult.ToString()));
+                LOG(LogID.SSOPROVIDERBPA_RESULT, LogLevelType.Info, String.Format("{0}.ShowSettingsDialog <result:{1}>", CLASSNAME, dialogResult.ToString()));
                 result = dialogResult;
             }
             catch (Exception exception)
@@ -234,12 +233,12 @@ namespace AlnoLix.BPAAuthProvider
             while (knownIndex < KnownMembers.Length)
             {
                 hasKnownMembers = true;
-                LOG(LogID.SSOPROVIDERBPA_INIT, LogLevelType.INFO, String.Format("{0}.ShowAddDialog <param1:{1},{2},{3},{4}>", CLASSNAME, KnownMembers[knownIndex].Name, KnownMembers[knownIndex].Identifier, KnownMembers[knownIndex].MemberType, KnownMembers[knownIndex].ProviderType));
+                LOG(LogID.SSOPROVIDERBPA_INIT, LogLevelType.Info, String.Format("{0}.ShowAddDialog <param1:{1},{2},{3},{4}>", CLASSNAME, KnownMembers[knownIndex].Name, KnownMembers[knownIndex].Identifier, KnownMembers[knownIndex].MemberType, KnownMembers[knownIndex].ProviderType));
                 knownIndex++;
             }
             if (hasKnownMembers == false)
             {
-                LOG(LogID.SSOPROVIDERBPA_INIT, LogLevelType.INFO, String.Format("{0}.ShowAddDialog <no param>", CLASSNAME));
+                LOG(LogID.SSOPROVIDERBPA_INIT, LogLevelType.Info, String.Format("{0}.ShowAddDialog <no param>", CLASSNAME));
             }
             DialogResult result;
             try
@@ -258,13 +257,13 @@ namespace AlnoLix.BPAAuthProvider
                     this.m_Parameter = providerForm.Parameter;
                     ParametersOut = this.m_Parameter;
                 }
-                LOG(LogID.SSOPROVIDERBPA_RESULT, LogLevelType.INFO, String.Format("{0}.ShowAddDialog <result:{1}>", CLASSNAME, dialogResult.ToString()));
+                LOG(LogID.SSOPROVIDERBPA_RESULT, LogLevelType.Info, String.Format("{0}.ShowAddDialog <result:{1}>", CLASSNAME, dialogResult.ToString()));
                 if (NewMembers != null)
                 {
                     int newIndex = 0;
                     while (newIndex < NewMembers.Length)
                     {
-                        LOG(LogID.SSOPROVIDERBPA_RESULT, LogLevelType.INFO, String.Format("{0}.ShowAddDialog <result:{1},{2},{3},{4}>", CLASSNAME, NewMembers[newIndex].Name, NewMembers[newIndex].Identifier, NewMembers[newIndex].MemberType, NewMembers[newIndex].ProviderType));
+                        LOG(LogID.SSOPROVIDERBPA_RESULT, LogLevelType.Info, String.Format("{0}.ShowAddDialog <result:{1},{2},{3},{4}>", CLASSNAME, NewMembers[newIndex].Name, NewMembers[newIndex].Identifier, NewMembers[newIndex].MemberType, NewMembers[newIndex].ProviderType));
                         newIndex++;
                     }
                 }
@@ -313,7 +312,7 @@ namespace AlnoLix.BPAAuthProvider
         {
             // The full assembly display name: name, version, culture and public key token.
             String result = GetType().Assembly.FullName;
-            LOG(LogID.SSOPROVIDERBPA_GET, LogLevelType.INFO, String.Format("{0}.GetProviderInformation <result:{1}>", CLASSNAME, result));
+            LOG(LogID.SSOPROVIDERBPA_GET, LogLevelType.Info, String.Format("{0}.GetProviderInformation <result:{1}>", CLASSNAME, result));
             return result;
         }
 
@@ -331,7 +330,7 @@ namespace AlnoLix.BPAAuthProvider
                 }
             }
             String result = EmbeddedStringResourceManager.Singleton.GetString("NoCompany");
-            LOG(LogID.SSOPROVIDERBPA_GET, LogLevelType.INFO, String.Format("{0}.GetProviderCompany <result:{1}>", CLASSNAME, result));
+            LOG(LogID.SSOPROVIDERBPA_GET, LogLevelType.Info, String.Format("{0}.GetProviderCompany <result:{1}>", CLASSNAME, result));
             return result;
         }
 
@@ -339,7 +338,7 @@ namespace AlnoLix.BPAAuthProvider
         {
             // Four-part major.minor.build.revision form.
             String result = GetType().Assembly.GetName().Version.ToString();
-            LOG(LogID.SSOPROVIDERBPA_GET, LogLevelType.INFO, String.Format("{0}.GetProviderVersion <result:{1}>", CLASSNAME, result));
+            LOG(LogID.SSOPROVIDERBPA_GET, LogLevelType.Info, String.Format("{0}.GetProviderVersion <result:{1}>", CLASSNAME, result));
             return result;
         }
 

@@ -158,16 +158,16 @@ namespace AlnoLix.BPAAuthProvider
 			// Field order here must match the indices read in Decrypt: server, provider, database,
 			// user, password, ShowUsers.
 			Parameter =  VERSIONHEADER + 
-				Cryptography.Encrypt(m_Server) +
+				DWCryptography.Encrypt(m_Server) +
 				SEPERATOR + 
-				Cryptography.Encrypt(m_Provider) +
+				DWCryptography.Encrypt(m_Provider) +
 				SEPERATOR + 
-				Cryptography.Encrypt(m_DBName) +
+				DWCryptography.Encrypt(m_DBName) +
 				SEPERATOR + 
-				Cryptography.Encrypt(m_Username) +
+				DWCryptography.Encrypt(m_Username) +
 				SEPERATOR + 
-				Cryptography.Encrypt(m_Password) + 
-				SEPERATOR + Cryptography.Encrypt(ShowUsers.ToString());
+				DWCryptography.Encrypt(m_Password) + 
+				SEPERATOR + DWCryptography.Encrypt(ShowUsers.ToString());
                 // encrptyShowUsers flag
 			return Parameter;
 		}
@@ -184,25 +184,25 @@ namespace AlnoLix.BPAAuthProvider
 				param = p.Split(new string[] {SEPERATOR}, StringSplitOptions.None);
 
 				if (param.Length > 0)
-					m_Server = Cryptography.Decrypt(param[0]);
+					m_Server = DWCryptography.Decrypt(param[0]);
 
 				if (param.Length > 1)
-					m_Provider = Cryptography.Decrypt(param[1]);
+					m_Provider = DWCryptography.Decrypt(param[1]);
 
 				if (param.Length > 2)
-					m_DBName = Cryptography.Decrypt(param[2]);
+					m_DBName = DWCryptography.Decrypt(param[2]);
 
 				if (param.Length > 3)
-					m_Username = Cryptography.Decrypt(param[3]);
+					m_Username = DWCryptography.Decrypt(param[3]);
 
 				if (param.Length > 4)						
-					m_Password = Cryptography.Decrypt(param[4]);
+					m_Password = DWCryptography.Decrypt(param[4]);
 			}
 
 			// A string without either header leaves param null; this check then throws for such
 			// input unless it starts with CD02.
 			if(Param.StartsWith(VERSIONHEADER) && param.Length > 5)						
-				m_ShowUsers = Convert.ToBoolean(Cryptography.Decrypt(param[5]));
+				m_ShowUsers = Convert.ToBoolean(DWCryptography.Decrypt(param[5]));
 
 		}
 

@@ -242,13 +242,13 @@ namespace AlnoLix.LdapSsoProvider
             }
 
             Log.Singleton.WriteDebug(LogId.UserGroups, "{0}.GetUserGroups <User:{1},{2},{3},{4}>",
-                ClassName, user.Name, user.Identifier, user.MemberType, user.ProviderType);
+                ClassName, user.Name, user.Identifier, user.MemberType, user.ProviderType());
 
             try
             {
-                if (user.ProviderType != _providerType)
+                if (user.ProviderType() != _providerType)
                 {
-                    Log.Singleton.WriteError(LogId.UserGroups, "{0}.GetUserGroups: InvalidProviderTypeException <User.ProviderType:{1}>, <(this).ProviderType:{2}>", ClassName, user.ProviderType, _providerType);
+                    Log.Singleton.WriteError(LogId.UserGroups, "{0}.GetUserGroups: InvalidProviderTypeException <User.ProviderType:{1}>, <(this).ProviderType:{2}>", ClassName, user.ProviderType(), _providerType);
                     throw new SsoProviderException("InvalidProviderTypeException");
                 }
 
@@ -322,7 +322,7 @@ namespace AlnoLix.LdapSsoProvider
             if (group != null)
             {
                 Log.Singleton.WriteDebug(LogId.FilterredUsers, "{0}.GetGroupUsers <Group:{1},{2},{3},{4}>", 
-                    ClassName, group.Name, group.Identifier, group.MemberType, group.ProviderType);
+                    ClassName, group.Name, group.Identifier, group.MemberType, group.ProviderType());
             }
 
             if (!_configuration.ShowUsersOfGroup)
@@ -338,9 +338,9 @@ namespace AlnoLix.LdapSsoProvider
 
             try
             {
-                if (group.ProviderType != _providerType)
+                if (group.ProviderType() != _providerType)
                 {
-                    Log.Singleton.WriteError(LogId.FilterredUsers, "{0}.GetGroupUsers: InvalidProviderTypeException <Group.ProviderType:{1}>, <(this).ProviderType:{2}>", ClassName, group.ProviderType, _providerType);
+                    Log.Singleton.WriteError(LogId.FilterredUsers, "{0}.GetGroupUsers: InvalidProviderTypeException <Group.ProviderType:{1}>, <(this).ProviderType:{2}>", ClassName, group.ProviderType(), _providerType);
                     throw new SsoProviderException("InvalidProviderTypeException");
                 }
 
@@ -376,7 +376,7 @@ namespace AlnoLix.LdapSsoProvider
                             {
                                 matches.Add(str, user);
                                 Log.Singleton.WriteDebug(LogId.FilterredUsers, "{0}.GetGroupUsers <result:{1},{2},{3},{4}>", 
-                                    ClassName, user.Name, user.Identifier, user.MemberType, user.ProviderType);
+                                    ClassName, user.Name, user.Identifier, user.MemberType, user.ProviderType());
                                 break;
                             }
                         }
@@ -422,11 +422,11 @@ namespace AlnoLix.LdapSsoProvider
 
                 if (type == SsoMemberType.User)
                 {
-                    member = new SsoUser(_providerType, name, desc, id);
+                    member = new SsoUser(SsoMemberProvider.Definition(_providerType), name, desc, id);
                 }
                 else
                 {
-                    member = new SsoGroup(_providerType, name, desc, id);
+                    member = new SsoGroup(SsoMemberProvider.Definition(_providerType), name, desc, id);
                 }
             }
 
@@ -661,7 +661,7 @@ namespace AlnoLix.LdapSsoProvider
                 var desc = GetDescriptionString(sr, attributes.Description);
                 var id = GetIdString(sr, attributes.Id);
                 var oo = CreateSsoMember<T>(_providerType, name, desc, id);
-                Log.Singleton.WriteDebug(LogId.FilterredUsers, "{0}.ILdapSearch.SearchMembers <result:{1},{2},{3},{4}>", ClassName, oo.Name, oo.Identifier, oo.MemberType, oo.ProviderType);
+                Log.Singleton.WriteDebug(LogId.FilterredUsers, "{0}.ILdapSearch.SearchMembers <result:{1},{2},{3},{4}>", ClassName, oo.Name, oo.Identifier, oo.MemberType, oo.ProviderType());
                 members.Add(oo);
             }
         }
@@ -789,7 +789,7 @@ namespace AlnoLix.LdapSsoProvider
                         var result = CreateSsoMember<T>(_providerType, name, desc, id);
                         all.Add(result);
                         Log.Singleton.WriteDebug(LogId.FilterredUsers, "{0}.GetAll <result:{1},{2},{3},{4}>",
-                            ClassName, result.Name, result.Identifier, result.MemberType, result.ProviderType);
+                            ClassName, result.Name, result.Identifier, result.MemberType, result.ProviderType());
                     }
                 }
             }

@@ -106,7 +106,7 @@ namespace AlnoLix.LdapSsoProvider
                 string name = LdapHelper.GetDescriptionString(result[0], LdapHelper.MemberAttributes.CreateUserAttributes(Configuration).Description);
                 string identifier = LdapHelper.GetIdString(result[0], LdapHelper.MemberAttributes.CreateUserAttributes(Configuration).Id);
 
-                return new ZalneZa.Repository.SsoApi.SsoUser(ProviderType, UserName, name, identifier);
+                return new ZalneZa.Repository.SsoApi.SsoUser(SsoMemberProvider.Definition(ProviderType), UserName, name, identifier);
             }
             catch (System.Runtime.InteropServices.ExternalException eex)
             {

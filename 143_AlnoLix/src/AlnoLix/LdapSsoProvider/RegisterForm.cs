@@ -84,7 +84,7 @@ namespace AlnoLix.LdapSsoProvider
         {
             get
             {
-                return Member.MemberType == SsoMemberType.SsoGroup;
+                return Member.MemberType == SsoMemberType.Group;
             }
         } 
 

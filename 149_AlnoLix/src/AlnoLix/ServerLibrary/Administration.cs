@@ -65,8 +65,8 @@ namespace AlnoLix.ServerLibrary
 
             switch (ProviderType)
             {
-                case DatabaseProviderType.Oracle:
-                case DatabaseProviderType.MultiDbProvider8:
+                case DatabaseProviderType.Oracle9i:
+                case DatabaseProviderType.Oracle8i:
                     try
                     {
                         adm = OracleLoader.GetDatabaseAdmin();
@@ -90,7 +90,7 @@ namespace AlnoLix.ServerLibrary
                     }
                     break;
 
-                case DatabaseProviderType.SqlServer:
+                case DatabaseProviderType.SqlServer2000:
                     if (ConnectionStringBuilder != null)
                     {
                         adm = new SqlServerAdministration(ConnectionStringBuilder);
@@ -102,7 +102,7 @@ namespace AlnoLix.ServerLibrary
                     adm.Init(Culture);
                     break;
 
-                case DatabaseProviderType.OLEDB:
+                case DatabaseProviderType.Combined:
                     break;
 
             }

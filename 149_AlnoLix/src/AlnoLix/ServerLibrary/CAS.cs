@@ -143,7 +143,7 @@ namespace AlnoLix.ServerLibrary
   
 		internal void TestBrokerConnection()
 		{
-			if (m_Settings.BrokerType == BrokerTypeEnum.BSA)
+			if (m_Settings.BrokerType == BrokerTypeEnum.CasBroker)
 			{
 				TestReceptorConnection();
 			}
@@ -583,7 +583,7 @@ namespace AlnoLix.ServerLibrary
             {
                 if (GetLogonTicket() == true)
                 {
-                    if (m_Settings.SecurityVersion == SecurityVersionEnum.SSO20)
+                    if (m_Settings.SecurityVersion == SecurityVersionEnum.Security22x)
                     {
                         if (GetTGT(username, password, tenant) == true)
                         {
@@ -606,7 +606,7 @@ namespace AlnoLix.ServerLibrary
                         }
                     }
                     
-                    if (m_Settings.SecurityVersion == SecurityVersionEnum.SSO22)
+                    if (m_Settings.SecurityVersion == SecurityVersionEnum.Security23x)
                     {
                         if (GetTGT(username, password) == true)
                         {
@@ -845,11 +845,11 @@ namespace AlnoLix.ServerLibrary
             {
                 string url = string.Empty;
 
-                if (m_Settings.SecurityVersion == SecurityVersionEnum.SSO22)
+                if (m_Settings.SecurityVersion == SecurityVersionEnum.Security23x)
                 {
                     url = m_Settings.CasApplicationAddress + "/proxyValidate?ticket={0}&service={1}&pgtUrl={2}/" + TICKETRECEPTOR + "/save";
                 }
-                if (m_Settings.SecurityVersion == SecurityVersionEnum.SSO20)
+                if (m_Settings.SecurityVersion == SecurityVersionEnum.Security22x)
                 {
                     url = m_Settings.CasApplicationAddress + @"/proxyValidate?ticket={0}&service={1}&pgtUrl={2}/" + m_Settings.CasSecurityApplicationName + @"/authentication?command=SaveProxyGrantingTicket";
                 }
@@ -896,14 +896,14 @@ namespace AlnoLix.ServerLibrary
             bool f = false;
             try
             {
-                if (m_Settings.SecurityVersion == SecurityVersionEnum.SSO20)
+                if (m_Settings.SecurityVersion == SecurityVersionEnum.Security22x)
                 {
                     m_PGT = string.Empty;
                     SecurityService securityApi = new SecurityService(m_Settings);
                     m_PGT = securityApi.GetProxyGrantingTicket(m_PGTIOU);
                     f = m_PGT.Length > 0;
                 }
-                if (m_Settings.SecurityVersion == SecurityVersionEnum.SSO22)
+                if (m_Settings.SecurityVersion == SecurityVersionEnum.Security23x)
                 {
                     string url = string.Empty;
                     

@@ -5,7 +5,6 @@ using System.Data;
 
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using QuateTo.Tools.Serializing;
 using ZalneZa.Repository.SsoApi;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;

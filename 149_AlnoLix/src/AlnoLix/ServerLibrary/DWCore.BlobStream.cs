@@ -45,11 +45,11 @@ namespace AlnoLix.ServerLibrary
 
             switch (this.m_BlobAccess)
             {
-                case BlobAccess.IN:
+                case BlobAccess.Write:
                     m_Buffer = null;
                     m_BufferOffset = 0;
                     break;
-                case BlobAccess.OUT:
+                case BlobAccess.Read:
                     m_Buffer = new byte[BlobStream.MAX_CHUNK_SIZE];
                     m_BufferOffset = 0;
                     break;
@@ -58,7 +58,7 @@ namespace AlnoLix.ServerLibrary
 
         public override bool CanRead
         {
-            get { return this.m_BlobAccess == BlobAccess.IN; }
+            get { return this.m_BlobAccess == BlobAccess.Write; }
         }
 
         public override bool CanSeek
@@ -73,7 +73,7 @@ namespace AlnoLix.ServerLibrary
 
         public override bool CanWrite
         {
-            get { return m_BlobAccess == BlobAccess.OUT; }
+            get { return m_BlobAccess == BlobAccess.Read; }
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace AlnoLix.ServerLibrary
         {
             get
             {
-                if (m_BlobAccess == BlobAccess.OUT)
+                if (m_BlobAccess == BlobAccess.Read)
                     return m_Offset + this.m_BufferOffset;
                 else
                     return this.m_IDatabaseLOB.GetReadLength();
@@ -134,7 +134,7 @@ namespace AlnoLix.ServerLibrary
             }
             else
             {
-                if (this.m_BlobAccess == BlobAccess.OUT)
+                if (this.m_BlobAccess == BlobAccess.Read)
                 {
                     if (this.m_BufferOffset > 0)
                     {
@@ -175,7 +175,7 @@ namespace AlnoLix.ServerLibrary
                 {
                     throw new ArgumentException("buffer is too short");
                 }
-                else if (this.m_BlobAccess != BlobAccess.IN)
+                else if (this.m_BlobAccess != BlobAccess.Write)
                 {
                     throw new NotSupportedException();
                 }
@@ -255,7 +255,7 @@ namespace AlnoLix.ServerLibrary
 
         public override int ReadByte()
         {
-            if (m_BlobAccess != BlobAccess.IN)
+            if (m_BlobAccess != BlobAccess.Write)
             {
                 throw new NotSupportedException();
             }
@@ -337,7 +337,7 @@ namespace AlnoLix.ServerLibrary
                 {
                     throw new ArgumentException("buffer is not long enough");
                 }
-                else if (this.m_BlobAccess != BlobAccess.OUT)
+                else if (this.m_BlobAccess != BlobAccess.Read)
                 {
                     throw new NotSupportedException();
                 }
@@ -394,7 +394,7 @@ namespace AlnoLix.ServerLibrary
             }
             else
             {
-                if (m_BlobAccess != BlobAccess.OUT)
+                if (m_BlobAccess != BlobAccess.Read)
                 {
                     throw new NotSupportedException();
                 }

@@ -198,7 +198,7 @@ namespace AlnoLix.ServerLibrary
                 // Shows the error to the user, then continues with a best-effort parse instead of
                 // failing.
                 CommonBox.ShowWarning(StringResource.Singleton.GetString("Err_ErrorTitle"),
-                    sMsg,iae);
+                    sMsg,iae,(System.Drawing.Icon)null);
 
                 // Try to initialize intelligent
                 _ConnStrBuilder.Clear();
@@ -431,7 +431,7 @@ namespace AlnoLix.ServerLibrary
         public override object GetDatabase(string name, string description, bool primary, bool activated)
         {
             // Builds the repository entry with the password included.
-            IRepositoryDatabase repoDb = ConfigurationFactory.CreateDatabase(name, DatabaseProviderType.SqlServerDatabase, this.ToString(true));
+            IRepositoryDatabase repoDb = ConfigurationFactory.CreateDatabase(name, DatabaseProviderType.SqlServer2000, this.ToString(true));
             repoDb.Description = description;
             return repoDb;
         }

@@ -1195,7 +1195,7 @@ public class DWCoreCopyData
 						}
 					}
 					{
-						foreach (DataRow targetRow in COSCopyData.GetDataTable(eCopyObjectNames).Rows)
+						foreach (DataRow targetRow in COSCopyData.GetDataTable(eCopyObjectNames, string.Empty).Rows)
 						{
 							string targetID = targetRow["ID"].ToString();
 							string targetIdentity = targetRow["Identity"].ToString();
@@ -1482,7 +1482,7 @@ public class DWCoreCopyData
 					throw new DWCoreCopyDataToDesignerSourceDataNoFoundException(eCopyObjectNames.ToString());
 				}
 				sourceTable = SourceData.SSOCopyData.Data[eCopyObjectNames];
-				targetTable = SSOCopyData.GetDataTable(eCopyObjectNames);
+				targetTable = SSOCopyData.GetDataTable(eCopyObjectNames, string.Empty);
 			}
 			else if (CurrentTransferSection == TransferSection.COS)
 			{
@@ -1491,7 +1491,7 @@ public class DWCoreCopyData
 					throw new DWCoreCopyDataToDesignerSourceDataNoFoundException(eCopyObjectNames.ToString());
 				}
 				sourceTable = SourceData.COSCopyData.Data[eCopyObjectNames];
-				targetTable = COSCopyData.GetDataTable(eCopyObjectNames);
+				targetTable = COSCopyData.GetDataTable(eCopyObjectNames, string.Empty);
 			}
 			else if (CurrentTransferSection == TransferSection.APM)
 			{
@@ -2056,7 +2056,7 @@ public class DWCoreCopyData
 								{
 									logMessage = "Replace Operation -> Insert " + eCopyObjectNames.ToString() + "\n ID " + objectID.ToUpperInvariant();
 								}
-								LOG.WriteInfo(LogDWCore.TransferSsoDataRowInsertedInTarget, logMessage);
+								LOG.WriteInfo(LogDWCore.TransferCOSData, logMessage);
 								m_DWCoreDataObject.Checkin(eCopyObjectNames.ToString(), objectID.ToUpperInvariant(), false, string.Empty);
 							}
 						}
@@ -2086,7 +2086,7 @@ public class DWCoreCopyData
 							m_DWCoreDataObject.Checkout(eCopyObjectNames.ToString(), objectGuid.ToString().ToUpperInvariant(), false, false);
 							checkedOut = true;
 							bool changed = false;
-							using DataTable objectTable = m_DWCoreDataObject.SelectObject(eCopyObjectNames.ToString(), objectGuid.ToString(), oWithChilds: true);
+							using DataTable objectTable = m_DWCoreDataObject.SelectObject(eCopyObjectNames.ToString(), objectGuid.ToString(), WithLazyProperties: true);
 							{
 								for (int l = 0; l < objectTable.Columns.Count; l++)
 								{
@@ -2318,7 +2318,7 @@ public class DWCoreCopyData
 									m_DWCoreDataObject.Update(eCopyObjectNames.ToString(), objectGuid.ToString(), objectTable);
 									string logMessage = string.Empty;
 									logMessage = ((m_TransferOperation != TransferOperation.Replace) ? ("Copy Operation -> Update " + eCopyObjectNames.ToString() + "\n ID " + objectGuid.ToString().ToUpperInvariant()) : ("Replace Operation -> Update " + eCopyObjectNames.ToString() + "\n ID " + objectGuid.ToString().ToUpperInvariant()));
-									LOG.WriteInfo(LogDWCore.TransferSsoDataRowInsertedInTarget, logMessage);
+									LOG.WriteInfo(LogDWCore.TransferCOSData, logMessage);
 								}
 							}
 						}
@@ -2504,9 +2504,9 @@ public class DWCoreCopyData
 							{
 								m_DWCoreDataObject.Checkout(eCopyObjectNames.ToString(), deleteID.ToUpperInvariant(), true, false);
 								checkedOut = true;
-								m_DWCoreDataObject.Delete(eCopyObjectNames.ToString(), deleteID.ToUpperInvariant(), oWithChilds: true);
+								m_DWCoreDataObject.Delete(eCopyObjectNames.ToString(), deleteID.ToUpperInvariant(), Recursive: true);
 								string logMessage = "Copy Operation -> Delete " + originalObjectName.ToString() + "\n ID " + deleteID.ToUpperInvariant();
-								LOG.WriteInfo(LogDWCore.TransferSsoDataRowInsertedInTarget, logMessage);
+								LOG.WriteInfo(LogDWCore.TransferCOSData, logMessage);
 							}
 							catch (DWCoreDeleteAdminPermissionException)
 							{
@@ -2544,9 +2544,9 @@ public class DWCoreCopyData
 					{
 						m_DWCoreDataObject.Checkout(eCopyObjectNames.ToString(), objectGuid.ToString().ToUpperInvariant(), true, false);
 						checkedOut = true;
-						m_DWCoreDataObject.Delete(eCopyObjectNames.ToString(), objectGuid.ToString().ToUpperInvariant(), oWithChilds: true);
+						m_DWCoreDataObject.Delete(eCopyObjectNames.ToString(), objectGuid.ToString().ToUpperInvariant(), Recursive: true);
 						string logMessage = "Replace Operation -> Delete " + eCopyObjectNames.ToString() + "\n ID " + objectGuid.ToString().ToUpperInvariant();
-						LOG.WriteInfo(LogDWCore.TransferSsoDataRowInsertedInTarget, logMessage);
+						LOG.WriteInfo(LogDWCore.TransferCOSData, logMessage);
 					}
 					catch (DWCoreDeleteAdminPermissionException)
 					{
@@ -2636,7 +2636,7 @@ public class DWCoreCopyData
 					dataTable.Rows.Add(dataRow);
 					m_DWCoreDataObject.Insert(CopyObjectNames.Alea.ToString(), dataTable);
 					string logMessage = "Copy Operation -> Insert " + CopyObjectNames.Alea.ToString() + "\n ID " + newAleaID;
-					LOG.WriteInfo(LogDWCore.TransferSsoDataRowInsertedInTarget, logMessage);
+					LOG.WriteInfo(LogDWCore.TransferCOSData, logMessage);
 					m_DWCoreDataObject.Checkin(CopyObjectNames.Alea.ToString(), newAleaID.ToUpper(), false, string.Empty);
 				}
 				AleaID = newAleaID;

@@ -66,7 +66,7 @@ namespace AlnoLix.ServerLibrary {
 
             this.m_UseConnectionString = false;
 
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "init DWCoreDataObject");
+            LOG.WriteDebug(LogDWCore.Debug, "init DWCoreDataObject");
         }
 
         public DWCoreDataObjectBase(string ConnectionString, DatabaseProviderType ProviderType)
@@ -82,7 +82,7 @@ namespace AlnoLix.ServerLibrary {
             this.m_ConnectionString = Plain(ConnectionString);
             this.m_ProviderType = ProviderType;
 
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "init DWCoreDataObject");
+            LOG.WriteDebug(LogDWCore.Debug, "init DWCoreDataObject");
         }
 
         #endregion Konstruktor(en)
@@ -195,7 +195,7 @@ namespace AlnoLix.ServerLibrary {
         bool AlnoLix.ServerAPI.Database.IDWCoreSSO.LoginSso(
             string RepositoryName, string Culture, bool allowUpdateDatabase)
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreSSO.LoginSso:" + RepositoryName);
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreSSO.LoginSso:" + RepositoryName);
 
             // Initialization runs only on the first login. Every error except an unsupported
             // database version is reported as a missing repository.
@@ -204,9 +204,9 @@ namespace AlnoLix.ServerLibrary {
                 try
                 {
                     if (this.m_UseConnectionString)
-                        this.Initialize(this.m_ConnectionString, this.m_ProviderType, EInititializeType.msoType_SSO, allowUpdateDatabase);
+                        this.Initialize(this.m_ConnectionString, this.m_ProviderType, EInititializeType.SsoReadOnly, allowUpdateDatabase);
                     else
-                        this.Initialize(RepositoryName, EInititializeType.msoType_SSO, allowUpdateDatabase);
+                        this.Initialize(RepositoryName, EInititializeType.SsoReadOnly, allowUpdateDatabase);
                 }
                 catch (Exception exc)
                 {
@@ -253,11 +253,11 @@ namespace AlnoLix.ServerLibrary {
         {
             if (CommonObjectStore != null)
             {
-                LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreSSO.LoginSso:" + CommonObjectStore.Name);
+                LOG.WriteDebug(LogDWCore.Debug, "IDWCoreSSO.LoginSso:" + CommonObjectStore.Name);
             }
             else
             {
-                LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreSSO.LoginSso:-not defined-");
+                LOG.WriteDebug(LogDWCore.Debug, "IDWCoreSSO.LoginSso:-not defined-");
             }
 
             if (!this.Connected)
@@ -265,9 +265,9 @@ namespace AlnoLix.ServerLibrary {
                 try
                 {
                     if (this.m_UseConnectionString)
-                        this.Initialize(this.m_ConnectionString, this.m_ProviderType, EInititializeType.msoType_SSO, allowUpdateDatabase);
+                        this.Initialize(this.m_ConnectionString, this.m_ProviderType, EInititializeType.SsoReadOnly, allowUpdateDatabase);
                     else
-                        this.Initialize(CommonObjectStore, EInititializeType.msoType_SSO, allowUpdateDatabase);
+                        this.Initialize(CommonObjectStore, EInititializeType.SsoReadOnly, allowUpdateDatabase);
                 }
                 catch (Exception exc)
                 {
@@ -311,16 +311,16 @@ namespace AlnoLix.ServerLibrary {
 
         bool AlnoLix.ServerAPI.Database.IDWCoreSSO.LoginSso(string RepositoryName, string UserName, string[] AuthobjIDs, string Culture, bool allowUpdateDatabase)
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreSSO.LoginSso:" + RepositoryName + ":" + UserName);
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreSSO.LoginSso:" + RepositoryName + ":" + UserName);
 
             // Unlike the culture-only overloads, initialization errors here propagate to the
             // caller unwrapped.
             if (!this.Connected)
             {
                 if (this.m_UseConnectionString)
-                    this.Initialize(this.m_ConnectionString, this.m_ProviderType, EInititializeType.msoType_SSO, allowUpdateDatabase);
+                    this.Initialize(this.m_ConnectionString, this.m_ProviderType, EInititializeType.SsoReadOnly, allowUpdateDatabase);
                 else
-                    this.Initialize(RepositoryName, EInititializeType.msoType_SSO, allowUpdateDatabase);
+                    this.Initialize(RepositoryName, EInititializeType.SsoReadOnly, allowUpdateDatabase);
             }
 
             return this.LoginSsoHelper(UserName, AuthobjIDs, Culture);
@@ -330,26 +330,26 @@ namespace AlnoLix.ServerLibrary {
         {
             if (CommonObjectStore != null)
             {
-                LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreSSO.LoginSso:" + CommonObjectStore.Name + ":" + UserName);
+                LOG.WriteDebug(LogDWCore.Debug, "IDWCoreSSO.LoginSso:" + CommonObjectStore.Name + ":" + UserName);
             }
             else
             {
-                LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreSSO.LoginSso:-not defined-:" + UserName);
+                LOG.WriteDebug(LogDWCore.Debug, "IDWCoreSSO.LoginSso:-not defined-:" + UserName);
             }
 
             if (!this.Connected)
             {
                 if (this.m_UseConnectionString)
-                    this.Initialize(this.m_ConnectionString, this.m_ProviderType, EInititializeType.msoType_SSO, allowUpdateDatabase);
+                    this.Initialize(this.m_ConnectionString, this.m_ProviderType, EInititializeType.SsoReadOnly, allowUpdateDatabase);
                 else
-                    this.Initialize(CommonObjectStore, EInititializeType.msoType_SSO, allowUpdateDatabase);
+                    this.Initialize(CommonObjectStore, EInititializeType.SsoReadOnly, allowUpdateDatabase);
             }
             return this.LoginSsoHelper(UserName, AuthobjIDs, Culture);
         }
 
         System.Data.DataTable AlnoLix.ServerAPI.Database.IDWCoreSSO.GetSsoPermissions()
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreSSO.GetSsoPermissions");
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreSSO.GetSsoPermissions");
 
             if (this.CheckState())
                 return this.m_DBConnections.CallSsoPermissionstoDataTable();
@@ -362,7 +362,7 @@ namespace AlnoLix.ServerLibrary {
             if (PermissionID == null || PermissionID.Length <= 0)
                 throw new DWCoreEmptyArgumentException("PermissionID");
 
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreSSO.HasSsoPermission:" + PermissionID);
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreSSO.HasSsoPermission:" + PermissionID);
 
             if (this.CheckState())
                 return this.m_DBConnections.CallHasSsoPermission(PermissionID);
@@ -372,19 +372,19 @@ namespace AlnoLix.ServerLibrary {
 
         bool AlnoLix.ServerAPI.Database.IDWCoreSSO.HasSsoPermission(AlnoLix.ServerAPI.Database.SsoPermissionType Permission)
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreSSO.HasSsoPermission:" + Permission.ToString());
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreSSO.HasSsoPermission:" + Permission.ToString());
 
             // Each permission type maps to a fixed permission id. Unmapped enum values return
             // false without querying.
             switch (Permission)
             {
-                case SsoPermissionType.SsoAdministration:
+                case SsoPermissionType.Admin:
                     return (((IDWCoreSSO)this).HasSsoPermission("62ABC862-6B5C-4174-8EDE-2CE541A2402E"));
 
-                case SsoPermissionType.UserPasswordChange:
+                case SsoPermissionType.Password:
                     return (((IDWCoreSSO)this).HasSsoPermission("9269B6EB-DA07-4966-8B2D-DC91AA876693"));
 
-                case SsoPermissionType.UserLogout:
+                case SsoPermissionType.LoginAs:
                     return (((IDWCoreSSO)this).HasSsoPermission("C02E701D-4A93-422A-B81E-8BB6A1250B50"));
 
                 default:
@@ -445,7 +445,7 @@ namespace AlnoLix.ServerLibrary {
             {
                 // Every setter requires SsoAdministration and writes only when the value differs
                 // from the stored one. Each update affects all rows of oSetting.
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     long val = ((IDWCoreSSO)this).SsoTimeoutMinutes;
 
@@ -485,7 +485,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     string val = ((IDWCoreSSO)this).SsoName;
 
@@ -528,7 +528,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     string val = ((IDWCoreSSO)this).SsoDescription;
 
@@ -570,7 +570,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     long val = ((IDWCoreSSO)this).MinimumPasswordLength;
 
@@ -612,7 +612,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     int val = ((IDWCoreSSO)this).MaximumPasswordLength;
 
@@ -654,7 +654,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     int val = ((IDWCoreSSO)this).MaximumBadLoginAttemps;
 
@@ -696,7 +696,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     int val = ((IDWCoreSSO)this).MaximumPasswordLifetime;
 
@@ -738,7 +738,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     int val = ((IDWCoreSSO)this).MaximumPasswordHistorySize;
 
@@ -780,7 +780,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     bool val = ((IDWCoreSSO)this).UseCaseSensitivePassword;
 
@@ -823,7 +823,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     int val = ((IDWCoreSSO)this).MaximumNumberOfRepeatedCharacters;
 
@@ -865,7 +865,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     bool val = ((IDWCoreSSO)this).RequestLowerCharInPassword;
 
@@ -907,7 +907,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     bool val = ((IDWCoreSSO)this).RequestUpperCharInPassword;
 
@@ -949,7 +949,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     bool val = ((IDWCoreSSO)this).RequestNumberInPassword;
 
@@ -991,7 +991,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     bool val = ((IDWCoreSSO)this).RequestSpeacialCharInPassword;
 
@@ -1033,7 +1033,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     bool val = ((IDWCoreSSO)this).AllowNameAsPassword;
 
@@ -1075,7 +1075,7 @@ namespace AlnoLix.ServerLibrary {
 
             set
             {
-                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.SsoAdministration))
+                if (((IDWCoreSSO)this).HasSsoPermission(SsoPermissionType.Admin))
                 {
                     bool val = ((IDWCoreSSO)this).DisablePasswordPolicy;
 
@@ -1111,7 +1111,7 @@ namespace AlnoLix.ServerLibrary {
                 string sqlSP = GenerateSPName(EnumSelectSPCode.SelectWhere, sObjType);
 
                 SPParameter sparams = new SPParameter();
-                sparams.Type = StoredProcedureType.selectWhere;
+                sparams.Type = StoredProcedureType.SelectWhere;
                 // Single quotes in the name are doubled because the name is inlined into the where
                 // clause.
                 sparams.WhereClause = "Name='" + (Username ?? string.Empty).Replace("'", "''") + "'";
@@ -1165,14 +1165,14 @@ namespace AlnoLix.ServerLibrary {
         /// </summary>
         bool AlnoLix.ServerAPI.Database.IDWCoreAdmin.LoginSso(string RepositoryName, string Culture)
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreAdmin.LoginSso:" + RepositoryName);
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreAdmin.LoginSso:" + RepositoryName);
 
             if (!this.Connected)
             {
                 if (this.m_UseConnectionString)
-                    this.Initialize(this.m_ConnectionString, this.m_ProviderType, EInititializeType.msoType_Admin, true);
+                    this.Initialize(this.m_ConnectionString, this.m_ProviderType, EInititializeType.AdminReadOnly, true);
                 else
-                    this.Initialize(RepositoryName, EInititializeType.msoType_Admin, true);
+                    this.Initialize(RepositoryName, EInititializeType.AdminReadOnly, true);
             }
 
             this.m_Culture = Culture;
@@ -1185,7 +1185,7 @@ namespace AlnoLix.ServerLibrary {
         /// </summary>
         string AlnoLix.ServerAPI.Database.IDWCoreAdmin.SSOConnectionString()
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreAdmin.SSOConnectionString");
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreAdmin.SSOConnectionString");
 
             string ConnectionString;
             string sql = "select Connectionstring from sSsoLink #NOLOCKHINT#";
@@ -1228,7 +1228,7 @@ namespace AlnoLix.ServerLibrary {
         /// </summary>
         DatabaseProviderType AlnoLix.ServerAPI.Database.IDWCoreAdmin.SSODatabaseType()
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreAdmin.SSODatabaseType (get)");
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreAdmin.SSODatabaseType (get)");
 
             object result = null;
             string sql = "select IDDBType from sSsoLink #NOLOCKHINT#";
@@ -1248,20 +1248,20 @@ namespace AlnoLix.ServerLibrary {
                 switch (result.ToString().ToUpper())
                 {
                     case "F1C68944-CC04-4BD3-9050-32030C241ED3":
-                        return DatabaseProviderType.MsSql;
+                        return DatabaseProviderType.SqlServer2000;
 
                     case "82296779-AB93-4AC7-991C-05B061FA0A2E":
-                        return DatabaseProviderType.Oracle;
+                        return DatabaseProviderType.Oracle9i;
 
                     case "3FD895CD-3B9E-4BE5-B91A-724EC110C8C3":
-                        return DatabaseProviderType.ODBC;
+                        return DatabaseProviderType.Combined;
                 }
 
-                return DatabaseProviderType.NONE;
+                return DatabaseProviderType.None;
             }
             else
             {
-                return DatabaseProviderType.NONE;
+                return DatabaseProviderType.None;
             }
         }
 
@@ -1270,7 +1270,7 @@ namespace AlnoLix.ServerLibrary {
         /// </summary>
         void AlnoLix.ServerAPI.Database.IDWCoreAdmin.SSOConnectionString(string ConnectionString, DatabaseProviderType Type, bool isSsoLinkAdmin)
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreAdmin.SSOConnectionString (set)");
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreAdmin.SSOConnectionString (set)");
 
             // The caller's isSsoLinkAdmin flag bypasses the permission check entirely.
             if (isSsoLinkAdmin || HasPermission("9EBB6CDB-2885-4DCE-8B88-2540B0989451"))
@@ -1302,22 +1302,22 @@ namespace AlnoLix.ServerLibrary {
 
                 switch (Type)
                 {
-                    case DatabaseProviderType.MsSql:
+                    case DatabaseProviderType.SqlServer2000:
                         sIDDBType = "F1C68944-CC04-4BD3-9050-32030C241ED3";
 
                         break;
 
-                    case DatabaseProviderType.Oracle:
+                    case DatabaseProviderType.Oracle9i:
                         sIDDBType = "82296779-AB93-4AC7-991C-05B061FA0A2E";
 
                         break;
 
-                    case DatabaseProviderType.ODBC:
+                    case DatabaseProviderType.Combined:
                         sIDDBType = "3FD895CD-3B9E-4BE5-B91A-724EC110C8C3";
 
                         break;
 
-                    case DatabaseProviderType.NONE:
+                    case DatabaseProviderType.None:
                         sIDDBType = string.Empty;
 
                         break;
@@ -1482,7 +1482,7 @@ namespace AlnoLix.ServerLibrary {
         {
             DatabaseConnections connection = this.m_DBConnections;
             DatabaseProviderType databaseType = ((IDWCoreAdmin)this).SSODatabaseType();
-            if (databaseType != DatabaseProviderType.NONE)
+            if (databaseType != DatabaseProviderType.None)
             {
                 string ConnectionString = ((IDWCoreAdmin)this).SSOConnectionString();
                 DatabaseConnections connections = new DatabaseConnections(connection.UserName);
@@ -1539,7 +1539,7 @@ namespace AlnoLix.ServerLibrary {
         /// </summary>
         public void BeginTransaction()
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreTransaction.BeginTransaction");
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreTransaction.BeginTransaction");
 
             if (this.CheckState())
                 Connections.BeginTransaction();
@@ -1562,7 +1562,7 @@ namespace AlnoLix.ServerLibrary {
                 }
             }
 
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreTransaction.BeginTransaction: ", sb.ToString());
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreTransaction.BeginTransaction: ", sb.ToString());
 
             if (this.CheckState())
                 Connections.BeginTransaction(ObjectNames);
@@ -1573,7 +1573,7 @@ namespace AlnoLix.ServerLibrary {
         /// </summary>
         public void CommitTransaction()
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreTransaction.CommitTransaction");
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreTransaction.CommitTransaction");
 
             if (this.CheckState())
                 Connections.CommitTransaction();
@@ -1584,7 +1584,7 @@ namespace AlnoLix.ServerLibrary {
         /// </summary>
         public void RollbackTransaction()
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreTransaction.RollbackTransaction");
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreTransaction.RollbackTransaction");
 
             if (this.CheckState())
                 Connections.RollbackTransaction();
@@ -1596,7 +1596,7 @@ namespace AlnoLix.ServerLibrary {
         /// <returns></returns>
         public bool InTransaction()
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreTransaction.InTransaction");
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreTransaction.InTransaction");
 
             if (this.CheckState())
                 return Connections.InTransaction();
@@ -1610,7 +1610,7 @@ namespace AlnoLix.ServerLibrary {
         /// <returns></returns>
         public bool InnerTransactionRollbacked()
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "IDWCoreTransaction.InnerTransactionRollbacked");
+            LOG.WriteDebug(LogDWCore.Debug, "IDWCoreTransaction.InnerTransactionRollbacked");
 
             if (this.CheckState())
                 return Connections.InnerTransactionRollbacked();
@@ -1633,7 +1633,7 @@ namespace AlnoLix.ServerLibrary {
         /// </summary>
         public void Close()
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "DWCoreObject.Close");
+            LOG.WriteDebug(LogDWCore.Debug, "DWCoreObject.Close");
 
             //remove my self from the list where to a shared connection can be found
             while (m_tempConnectionCache.ContainsValue(m_DBConnections))
@@ -1657,7 +1657,7 @@ namespace AlnoLix.ServerLibrary {
         /// </summary>
         public string[] ListOfRepositoryNames()
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "DWCoreObject.ListOfRepositoryNames");
+            LOG.WriteDebug(LogDWCore.Debug, "DWCoreObject.ListOfRepositoryNames");
 
             if (!this.m_UseConnectionString)
                 return AlnoLix.Tools.Configuration.DWCoreConfiguration.Singleton.GetCurrentConfiguration().Registrations.Select(cos => cos.Name).ToArray();
@@ -1708,23 +1708,23 @@ namespace AlnoLix.ServerLibrary {
             if (Ticket == null || Ticket.Length <= 0)
                 throw new DWCoreEmptyArgumentException("Ticket");
 
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "DWCoreObject.Login with ticket:" + RepositoryName + " length:" + Ticket.Length);
+            LOG.WriteDebug(LogDWCore.Debug, "DWCoreObject.Login with ticket:" + RepositoryName + " length:" + Ticket.Length);
 
             if (!this.Connected)
             {
                 try
                 {
                     if (this.m_UseConnectionString)
-                        this.Initialize(this.m_ConnectionString, this.m_ProviderType, EInititializeType.msoType_Login, false);
+                        this.Initialize(this.m_ConnectionString, this.m_ProviderType, EInititializeType.DataReadWrite, false);
                     else
                     {
                         if (CommonObjectStore != null)
                         {
-                            this.Initialize(CommonObjectStore, EInititializeType.msoType_Login, false);
+                            this.Initialize(CommonObjectStore, EInititializeType.DataReadWrite, false);
                         }
                         else
                         {
-                            this.Initialize(RepositoryName, EInititializeType.msoType_Login, false);
+                            this.Initialize(RepositoryName, EInititializeType.DataReadWrite, false);
                         }
                     }
                 }
@@ -1763,7 +1763,7 @@ namespace AlnoLix.ServerLibrary {
                 #region Decryption
 
                 AuthenticationTicket deTicket = TicketFormatter.Deserialize(Ticket);
-                LOG.WriteInfo(LogDWCore.WRN_DW_SSO_LOGIN, "Login user <" + deTicket.Name + "> into repository <" + RepositoryName + "> with ticket");
+                LOG.WriteInfo(LogDWCore.Warning, "Login user <" + deTicket.Name + "> into repository <" + RepositoryName + "> with ticket");
 
                 #endregion Decryption
 
@@ -1774,7 +1774,7 @@ namespace AlnoLix.ServerLibrary {
                 // because Compare returning 0 satisfies ">= 0".
                 if (System.DateTime.Compare(this.GetCurrentDBTime(), deTicket.ExpirationDateTime) >= 0)
                 {
-                    LOG.WriteInfo(LogDWCore.WRN_DW_SSO_LOGIN, "Login user ticket expires: <" + deTicket.ExpirationDateTime.ToLongTimeString() + "> Current time in DB: " + this.GetCurrentDBTime().ToLongTimeString() + ">");
+                    LOG.WriteInfo(LogDWCore.Warning, "Login user ticket expires: <" + deTicket.ExpirationDateTime.ToLongTimeString() + "> Current time in DB: " + this.GetCurrentDBTime().ToLongTimeString() + ">");
 
                     m_Connected = false;
 
@@ -1792,7 +1792,7 @@ namespace AlnoLix.ServerLibrary {
                 // GetSsoLinkSsoID are skipped entirely.
                 if (!UseLocalSSO && (deTicket.SsoID.ToUpper() != GetSsoLinkSsoID().ToUpper()))
                 {
-                    LOG.WriteInfo(LogDWCore.WRN_DW_SSO_LOGIN, "Login user <" + deTicket.Name + "> recreate ticket");
+                    LOG.WriteInfo(LogDWCore.Warning, "Login user <" + deTicket.Name + "> recreate ticket");
 
                     string newSignedTicket = string.Empty;
                     if (this.m_UseConnectionString)
@@ -1885,7 +1885,7 @@ namespace AlnoLix.ServerLibrary {
 
                     this.m_DBConnections.RegisterApplicationInternalUser(deTicket.ApplicationContexts);
 
-                    LOG.WriteInfo(LogDWCore.WRN_DW_SSO_LOGIN, "Login user <" + deTicket.Name + "> into repository <" + RepositoryName + "> with ticket succeeded");
+                    LOG.WriteInfo(LogDWCore.Warning, "Login user <" + deTicket.Name + "> into repository <" + RepositoryName + "> with ticket succeeded");
 
                     AuditHelper.AddAuditEntry(this as IDWCoreAdministration, AuditType.Login, "User has been logged in to this repository.");
 
@@ -1919,7 +1919,7 @@ namespace AlnoLix.ServerLibrary {
         /// </summary>
         public System.Data.DataTable GetPermissions(string PermissionTypeID)
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "DWCoreObject.GetPermissions");
+            LOG.WriteDebug(LogDWCore.Debug, "DWCoreObject.GetPermissions");
 
             if (PermissionTypeID == null)
             {
@@ -1942,7 +1942,7 @@ namespace AlnoLix.ServerLibrary {
             if (PermissionID == null || PermissionID.Length <= 0)
                 throw new DWCoreEmptyArgumentException("PermissionID");
 
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "DWCoreObject.HasPermission:" + PermissionID);
+            LOG.WriteDebug(LogDWCore.Debug, "DWCoreObject.HasPermission:" + PermissionID);
 
             if (CheckState())
             {
@@ -1957,7 +1957,7 @@ namespace AlnoLix.ServerLibrary {
         /// </summary>
         public void RefreshObjectList()
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "DWCoreObject.RefreshObjectList:");
+            LOG.WriteDebug(LogDWCore.Debug, "DWCoreObject.RefreshObjectList:");
 
             if (this.CheckState())
                 m_Objects = m_DBConnections.RefreshObjectList(m_initType);
@@ -1968,7 +1968,7 @@ namespace AlnoLix.ServerLibrary {
         /// </summary>
         public void CheckAndRefreshObjectList()
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "DWCoreObject.CheckAndRefreshObjectList:");
+            LOG.WriteDebug(LogDWCore.Debug, "DWCoreObject.CheckAndRefreshObjectList:");
 
             // An object list that is missing or empty triggers a reload. RefreshObjectList throws
             // through CheckState when there is no connection.
@@ -2126,7 +2126,7 @@ namespace AlnoLix.ServerLibrary {
         /// </summary>
         public bool SetSharedConnection(int connectionID, string ticket)
         {
-            LOG.WriteDebug(LogDWCore.DEF_LOGGING_DEBUG_INFORMATION, "DWCoreDataObject.SetSharedConnection");
+            LOG.WriteDebug(LogDWCore.Debug, "DWCoreDataObject.SetSharedConnection");
 
             lock (m_tempConnectionCache)
             {
@@ -2215,7 +2215,7 @@ namespace AlnoLix.ServerLibrary {
                 if (this.Connected)
                     return this.m_DBConnections.DatabaseType;
 
-                return DatabaseProviderType.NONE;
+                return DatabaseProviderType.None;
             }
         }
 

@@ -261,7 +261,7 @@ namespace AlnoLix.ServerLibrary
 					else
 					{
 						m_fastLoadIsActive = false;
-						result = m_data.SelectCheckedOutObjects(objectType, ECheckoutType.ALL, whereClause, withLazyProperties);
+						result = m_data.SelectCheckedOutObjects(objectType, ECheckoutType.Checkedout, whereClause, withLazyProperties);
 						m_fastLoadIsActive = true;
 						m_SqlDeletedList.Add(sSqlCommand, result.Copy());
 					}
@@ -420,7 +420,7 @@ namespace AlnoLix.ServerLibrary
 			log[0] = "DWCoreFastLoad.Load: ";
 			for (int i = 0; i < objectTypes.Length; i ++)
 				log[i+1] = objectTypes[i];
-			LOG.WriteDebug(LogDWCore.SQL_FASTLOAD, log);
+			LOG.WriteDebug(LogDWCore.FastLoadTableCount, log);
 
 			if (m_fastLoadIsActive == false)
 			{
@@ -440,10 +440,10 @@ namespace AlnoLix.ServerLibrary
 
 					// Call the native method
 					DataTable normalTable = m_data.SelectObjects(objectType, string.Empty, string.Empty, withLazyProperties);
-					LOG.WriteDebug(LogDWCore.SQL_FASTLOAD_DETAIL, string.Format("{0} normal records loaded on object type {1}", normalTable.Rows.Count.ToString(), objectType));
+					LOG.WriteDebug(LogDWCore.FastLoadTableCount, string.Format("{0} normal records loaded on object type {1}", normalTable.Rows.Count.ToString(), objectType));
 
-					DataTable deletedTable = m_data.SelectCheckedOutObjects(objectType, ECheckoutType.ALL, string.Empty, withLazyProperties);
-					LOG.WriteDebug(LogDWCore.SQL_FASTLOAD_DETAIL, string.Format("{0} deleted records loaded on object type {1}", deletedTable.Rows.Count.ToString(), objectType));
+					DataTable deletedTable = m_data.SelectCheckedOutObjects(objectType, ECheckoutType.Checkedout, string.Empty, withLazyProperties);
+					LOG.WriteDebug(LogDWCore.FastLoadTableCount, string.Format("{0} deleted records loaded on object type {1}", deletedTable.Rows.Count.ToString(), objectType));
 
 					// Switch on Fastloading
 					m_fastLoadIsActive = true;
@@ -466,7 +466,7 @@ namespace AlnoLix.ServerLibrary
 					}
 				}
 			}
-			LOG.WriteDebug(LogDWCore.SQL_FASTLOAD_TIMEOUT, log);
+			LOG.WriteDebug(LogDWCore.FastLoadTableNotFound, log);
 		}
 
 		/// <summary>
@@ -499,7 +499,7 @@ namespace AlnoLix.ServerLibrary
 			log[0] = "DWCoreFastLoad.LoadTable: ";
 			for (int i = 0; i < tableNames.Length; i ++)
 				log[i+1] = tableNames[i];
-			LOG.WriteDebug(LogDWCore.SQL_FASTLOAD, log);
+			LOG.WriteDebug(LogDWCore.FastLoadTableCount, log);
 
 			if (m_fastLoadIsActive == false)
 			{
@@ -519,7 +519,7 @@ namespace AlnoLix.ServerLibrary
 					// Tables loaded here are stored only in m_tableList. They get no directives or
 					// deleted table, so only GetTable serves them.
 					DataTable nativeTable = ((IDWCoreSQL)m_data).Execute(sSql);
-					LOG.WriteDebug(LogDWCore.SQL_FASTLOAD_DETAIL, string.Format("{0} normal records loaded on table {1}", nativeTable.Rows.Count.ToString(), tableName));
+					LOG.WriteDebug(LogDWCore.FastLoadTableCount, string.Format("{0} normal records loaded on table {1}", nativeTable.Rows.Count.ToString(), tableName));
 
 					// Switch on Fastloading
 					m_fastLoadIsActive = true;
@@ -538,7 +538,7 @@ namespace AlnoLix.ServerLibrary
 					}
 				}
 			}
-			LOG.WriteDebug(LogDWCore.SQL_FASTLOAD_TIMEOUT, log);
+			LOG.WriteDebug(LogDWCore.FastLoadTableNotFound, log);
 		}
 
 		/// <summary>
@@ -598,10 +598,10 @@ namespace AlnoLix.ServerLibrary
 					// Call the native method
 					DataTable normalTable = m_data.SelectObjects(t_directives.ObjectType, t_directives.WhereClause, string.Empty, t_directives.WithLazyLoadingProperties);
 					string s = string.Format("{0} normal records loaded on object type {1} with: {2}", normalTable.Rows.Count.ToString(), t_directives.ObjectType, t_directives.WhereClause); 
-					LOG.WriteDebug(LogDWCore.SQL_FASTLOAD_DETAIL, s);
-					DataTable deletedTable = m_data.SelectCheckedOutObjects(t_directives.ObjectType, ECheckoutType.ALL, t_directives.WhereClause, t_directives.WithLazyLoadingProperties);
+					LOG.WriteDebug(LogDWCore.FastLoadTableCount, s);
+					DataTable deletedTable = m_data.SelectCheckedOutObjects(t_directives.ObjectType, ECheckoutType.Checkedout, t_directives.WhereClause, t_directives.WithLazyLoadingProperties);
 					s = string.Format("{0} deleted records loaded on object type {1} with: {2}", deletedTable.Rows.Count.ToString(), t_directives.ObjectType, t_directives.WhereClause); 
-					LOG.WriteDebug(LogDWCore.SQL_FASTLOAD_DETAIL, s);
+					LOG.WriteDebug(LogDWCore.FastLoadTableCount, s);
 
 					// Switch on Fastloading
 					m_fastLoadIsActive = true;
@@ -719,10 +719,10 @@ namespace AlnoLix.ServerLibrary
 				// Call the native method
 				DataTable normalTable = m_data.SelectObjects(objectType, whereClause, string.Empty, withLazyLoadingProperties);
 				string s = string.Format("{0} normal records loaded on object type {1} with: {2}", normalTable.Rows.Count.ToString(), objectType, whereClause); 
-				LOG.WriteDebug(LogDWCore.SQL_FASTLOAD_DETAIL, s);
-				DataTable deletedTable = m_data.SelectCheckedOutObjects(objectType, ECheckoutType.ALL, whereClause, withLazyLoadingProperties);
+				LOG.WriteDebug(LogDWCore.FastLoadTableCount, s);
+				DataTable deletedTable = m_data.SelectCheckedOutObjects(objectType, ECheckoutType.Checkedout, whereClause, withLazyLoadingProperties);
 				s = string.Format("{0} deleted records loaded on object type {1} with: {2}", deletedTable.Rows.Count.ToString(), objectType, whereClause); 
-				LOG.WriteDebug(LogDWCore.SQL_FASTLOAD_DETAIL, s);
+				LOG.WriteDebug(LogDWCore.FastLoadTableCount, s);
 
 				// Switch on Fastloading
 				m_fastLoadIsActive = true;

@@ -14,7 +14,7 @@ namespace AlnoLix.ServerLibrary
         ///  Exception if FastLoad is currently not active
         /// </summary>
         public DWCoreFastLoadNotActiveException()
-            : base(DWCoreExceptionValues.FastLoadNotActive, Strings_Exceptions.Exp_FastLoadException)
+            : base(typeof(DWCoreFastLoadNotActiveException), Strings_Exceptions.Exp_FastLoadException)
         {
         }
 

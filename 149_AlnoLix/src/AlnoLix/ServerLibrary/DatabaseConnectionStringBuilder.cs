@@ -3,7 +3,6 @@ using System;
 using AlnoLix.ServerAPI;
 using AlnoLix.Tools.Configuration;
 using AlnoLix.ServerAPI.Provider;
-using AlnoLix.Tools.Collection;
 
 namespace AlnoLix.ServerLibrary
 {
@@ -35,14 +34,14 @@ namespace AlnoLix.ServerLibrary
             {
                 if (ProviderType.ToString() != string.Empty)
                 {
-                    if (ProviderType == DatabaseProviderType.MSSQLServer)
+                    if (ProviderType == DatabaseProviderType.SqlServer2000)
                     {
                         if (ConnectionString.Length > 0)
                             return new uscSQLConnectionStringBuilder(ConnectionString);
                         else
                             return new uscSQLConnectionStringBuilder();
                     }
-                    else if (ProviderType == DatabaseProviderType.OracleServer || ProviderType == DatabaseProviderType.OracleODP)
+                    else if (ProviderType == DatabaseProviderType.Oracle8i || ProviderType == DatabaseProviderType.Oracle9i)
                     {
                         // The Oracle connector is loaded through OracleLoader and must implement
                         // IImplementConnectionStringBuilderUserControl, otherwise this cast
@@ -127,14 +126,14 @@ namespace AlnoLix.ServerLibrary
             {
                 if (ProviderType.ToString() != string.Empty)
                 {
-                    if (ProviderType == DatabaseProviderType.MSSQLServer)
+                    if (ProviderType == DatabaseProviderType.SqlServer2000)
                     {
                         if (ConnectionString.Length > 0)
                             return new DWCoreSqlConnectionStringBuilder(ConnectionString);
                         else
                             return new DWCoreSqlConnectionStringBuilder();
                     }
-                    else if (ProviderType == DatabaseProviderType.OracleServer || ProviderType == DatabaseProviderType.OracleODP)
+                    else if (ProviderType == DatabaseProviderType.Oracle8i || ProviderType == DatabaseProviderType.Oracle9i)
                         return OracleLoader.GetConnectionStringBuilder(ConnectionString);
                     else
                         return null;

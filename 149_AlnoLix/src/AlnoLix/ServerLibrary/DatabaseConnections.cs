@@ -11,6 +11,7 @@ using System.Threading;
 using System.Runtime;
 using System.Data.SqlClient;
 using AlnoLix.Tools.Configuration;
+using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerAPI.Provider;
 using AlnoLix.Resource;
@@ -86,14 +87,14 @@ namespace AlnoLix.ServerLibrary
                     }
                     else if (!allowUpdateDatabase)
                     {
-                        throw new DWCoreNotSupportedDatabaseVersionException(ServerName(), DBName(), (this.DatabaseType == DatabaseProviderType.MsSqlClient ? Strings.SQLServer : Strings.Oracle), m_oldDBShemaVersion, DWCoreDefinition.DatabaseVersion.SchemaVersion);
+                        throw new DWCoreNotSupportedDatabaseVersionException(ServerName(), DBName(), (this.DatabaseType == DatabaseProviderType.SqlServer2000 ? Strings.SQLServer : Strings.Oracle), m_oldDBShemaVersion, DWCoreDefinition.DatabaseVersion.SchemaVersion);
                     }
                 }
                 else if (CheckDBShemaVersion() < 0)
                 {
                     if (!allowUpdateDatabase)
                     {
-                        throw new DWCoreNotSupportedDatabaseVersionException(ServerName(), DBName(), (this.DatabaseType == DatabaseProviderType.MsSqlClient ? Strings.SQLServer : Strings.Oracle), m_oldDBShemaVersion, DWCoreDefinition.DatabaseVersion.SchemaVersion);
+                        throw new DWCoreNotSupportedDatabaseVersionException(ServerName(), DBName(), (this.DatabaseType == DatabaseProviderType.SqlServer2000 ? Strings.SQLServer : Strings.Oracle), m_oldDBShemaVersion, DWCoreDefinition.DatabaseVersion.SchemaVersion);
                     }
                 }
                 else
@@ -113,7 +114,7 @@ namespace AlnoLix.ServerLibrary
 
         public void Init(string RepositoryName, string Culture, Boolean allowUpdateDatabase)
         {
-            Log.LOG.WriteInfo(Log.LogDWCore.EV_CfgLoad, "Configuration search for repository: " + RepositoryName);
+            LOG.WriteInfo(LogDWCore.Configuration, "Configuration search for repository: " + RepositoryName);
 
             DWCoreConfiguration dwcoreConfig = DWCoreConfiguration.Singleton;
             IRepositoryRegistration cos = dwcoreConfig.GetCurrentConfiguration().Registrations[RepositoryName];
@@ -132,7 +133,7 @@ namespace AlnoLix.ServerLibrary
         {
             if (cos != null)
             {
-                Log.LOG.WriteInfo(Log.LogDWCore.EV_CfgLoad, "Configuration <" + cos.Name + "> found");
+                LOG.WriteInfo(LogDWCore.Configuration, "Configuration <" + cos.Name + "> found");
 
                 m_Culture = Culture;
                 if (m_Culture.Length <= 0)
@@ -143,7 +144,7 @@ namespace AlnoLix.ServerLibrary
 
                 // The provider type argument is ignored here because a non-null list makes each
                 // entry's own Type win inside InitialProvider.
-                this.InitialProvider(new ArrayList { cos.Database }, DatabaseProviderType.MsSqlClient, null);
+                this.InitialProvider(new ArrayList { cos.Database }, DatabaseProviderType.SqlServer2000, null);
                 // Index 0 must exist. A DSQLClient registration leaves an empty array and this
                 // line would throw.
                 String serverInfo = m_arrConnectors[0].GetProviderInformation();
@@ -175,7 +176,7 @@ namespace AlnoLix.ServerLibrary
 
                         if (!allowUpdateDatabase && !cos.Database.IsOutOfDateAndBadLogin)
                         {
-                            throw new DWCoreNotSupportedDatabaseVersionException(ServerName(), DBName(), (DatabaseType == DatabaseProviderType.MsSqlClient ? Strings.SQLServer : Strings.Oracle), m_oldDBVersion, DWCoreDefinition.DatabaseVersion.InterfaceVersion);
+                            throw new DWCoreNotSupportedDatabaseVersionException(ServerName(), DBName(), (DatabaseType == DatabaseProviderType.SqlServer2000 ? Strings.SQLServer : Strings.Oracle), m_oldDBVersion, DWCoreDefinition.DatabaseVersion.InterfaceVersion);
                         }
                     }
 
@@ -186,7 +187,7 @@ namespace AlnoLix.ServerLibrary
                         m_ConInf = new ConnectionInformation(cos);
                         if (!allowUpdateDatabase && !cos.Database.IsOutOfDateAndBadLogin)
                         {
-                            throw new DWCoreNotSupportedDatabaseVersionException(ServerName(), DBName(), (DatabaseType == DatabaseProviderType.MsSqlClient ? Strings.SQLServer : Strings.Oracle), m_oldDBShemaVersion, DWCoreDefinition.DatabaseVersion.SchemaVersion);
+                            throw new DWCoreNotSupportedDatabaseVersionException(ServerName(), DBName(), (DatabaseType == DatabaseProviderType.SqlServer2000 ? Strings.SQLServer : Strings.Oracle), m_oldDBShemaVersion, DWCoreDefinition.DatabaseVersion.SchemaVersion);
                         }
                     }
 
@@ -239,7 +240,7 @@ namespace AlnoLix.ServerLibrary
 
                 switch (dbType)
                 {
-                    case DatabaseProviderType.DSQLClient:
+                    case DatabaseProviderType.Combined:
                     {
                         // Replacing the whole array with an empty one for DSQLClient means index i
                         // no longer exists. The null check below would then throw IndexOutOfRange
@@ -247,8 +248,8 @@ namespace AlnoLix.ServerLibrary
                         m_arrConnectors = new IDatabaseConnector[0];
                     }
                         break;
-                    case DatabaseProviderType.OracleClient:
-                    case DatabaseProviderType.OrdbClient:
+                    case DatabaseProviderType.Oracle8i:
+                    case DatabaseProviderType.Oracle9i:
                     {
                         try
                         {
@@ -271,7 +272,7 @@ namespace AlnoLix.ServerLibrary
                         }
                     }
                         break;
-                    case DatabaseProviderType.MsSqlClient:
+                    case DatabaseProviderType.SqlServer2000:
                     {
                         m_arrConnectors[i] = new SQLServerConnector(ConnectionString);
                     }
@@ -285,7 +286,7 @@ namespace AlnoLix.ServerLibrary
                     m_arrConnectors[i].Init(m_Culture);
 
                     // Daten für Debug ausgeben.
-                    if ( Log.LOG.FilterDefined )
+                    if ( LOG.FilterDefined )
                     {
                         // Diagnostic logging runs only when a log filter is defined. Its failures
                         // are swallowed so logging can never block the connection.
@@ -333,11 +334,11 @@ namespace AlnoLix.ServerLibrary
 		{
             switch ( type )
             {
-                case EInititializeType.ReadWrite:
+                case EInititializeType.DataReadWrite:
                     m_ReadOnly = false;
                     break;
-                case EInititializeType.WriteOnly:
-                case EInititializeType.ReadOnly:
+                case EInititializeType.SsoReadOnly:
+                case EInititializeType.AdminReadOnly:
                     m_ReadOnly = true;
                     break;
             }
@@ -863,7 +864,7 @@ namespace AlnoLix.ServerLibrary
             m_TransactionCount++;
             if (m_TransactionCount > 1)
             {
-                Log.LOG.WriteDebug(Log.LogDWCore.EV_DbTrans, "IDWCoreTransaction.BeginTransaction - count=" + m_TransactionCount.ToString());
+                LOG.WriteDebug(LogDWCore.TransactionDuration, "IDWCoreTransaction.BeginTransaction - count=" + m_TransactionCount.ToString());
             }
         }
 
@@ -890,7 +891,7 @@ namespace AlnoLix.ServerLibrary
 			m_TransactionCount++;
 			if ( m_TransactionCount > 1 )
 			{
-                Log.LOG.WriteDebug(Log.LogDWCore.EV_DbTrans, "IDWCoreTransaction.BeginTransaction - count=" + m_TransactionCount.ToString());
+                LOG.WriteDebug(LogDWCore.TransactionDuration, "IDWCoreTransaction.BeginTransaction - count=" + m_TransactionCount.ToString());
 			}
 		}
 
@@ -928,13 +929,13 @@ namespace AlnoLix.ServerLibrary
 						// 10:00:00 and commit at 10:00:02.5 logs 00:00:02.5000000.
 						TimeSpan time = TimeSpan.FromTicks( DateTime.Now.Ticks );
 						time = time.Subtract(TimeSpan.FromTicks(m_TransactionStart.Ticks));
-                        Log.LOG.WriteDebug(Log.LogDWCore.EV_DbDuration, "The transaction did last " + time.ToString());
+                        LOG.WriteDebug(LogDWCore.TransactionDuration, "The transaction did last " + time.ToString());
 					}
 				}
 			}
 			else
 			{
-                Log.LOG.WriteDebug(Log.LogDWCore.EV_DbTrans, "IDWCoreTransaction.CommitTransaction - count=" + m_TransactionCount.ToString());
+                LOG.WriteDebug(LogDWCore.TransactionDuration, "IDWCoreTransaction.CommitTransaction - count=" + m_TransactionCount.ToString());
 				// Inner commits after an inner rollback throw right away, but the counter has
 				// already been decremented.
 				if ( m_TransactionInnerRollbacked )
@@ -964,7 +965,7 @@ namespace AlnoLix.ServerLibrary
 
 						TimeSpan time = TimeSpan.FromTicks(DateTime.Now.Ticks);
 						time = time.Subtract(TimeSpan.FromTicks(m_TransactionStart.Ticks));
-                        Log.LOG.WriteDebug(Log.LogDWCore.EV_DbDuration, "The transaction did last " + time.ToString());
+                        LOG.WriteDebug(LogDWCore.TransactionDuration, "The transaction did last " + time.ToString());
 					}
 				}
 			}
@@ -972,7 +973,7 @@ namespace AlnoLix.ServerLibrary
 			{
 				m_TransactionInnerRollbacked = true;
 
-                Log.LOG.WriteDebug(Log.LogDWCore.EV_DbTrans, "IDWCoreTransaction.RollbackTransaction - count=" + m_TransactionCount.ToString());
+                LOG.WriteDebug(LogDWCore.TransactionDuration, "IDWCoreTransaction.RollbackTransaction - count=" + m_TransactionCount.ToString());
 			}
 		}
 
@@ -1250,7 +1251,7 @@ namespace AlnoLix.ServerLibrary
                 }
 
                 // DSQLClient doubles as the answer when there are no connectors.
-                return DatabaseProviderType.DSQLClient;
+                return DatabaseProviderType.Combined;
             }
 		}
 		#endregion
@@ -2150,7 +2151,7 @@ namespace AlnoLix.ServerLibrary
             {
                 // Only the admin-delete error is mapped to a specific exception. Other database
                 // errors are rethrown, with their stack trace reset.
-                if (ex.ErrorType == DWCoreDatabaseExceptionType.DELETE_ADMIN_EXEPTION)
+                if (ex.ErrorType == DWCoreDatabaseExceptionType.MissingAdministratorPermission)
                 {
                     throw new DWCoreDeleteAdminPermissionException(ex);
                 }
@@ -2686,12 +2687,12 @@ namespace AlnoLix.ServerLibrary
                 string resultString = result.ToString();
                 m_oldDBShemaVersion = resultString;
 
-                DWCore.Global.DatabaseVersion dbVersion = new AlnoLix.Global.DatabaseVersion(m_oldDBShemaVersion);
-                if (dbVersion == DWCore.Global.DWCoreDefinition.DatabaseVersion)
+                AlnoLix.Global.DatabaseVersion dbVersion = new AlnoLix.Global.DatabaseVersion(m_oldDBShemaVersion);
+                if (dbVersion == AlnoLix.Global.DWCoreDefinition.DatabaseVersion)
                 {
                     return 0;
                 }
-                else if (dbVersion > DWCore.Global.DWCoreDefinition.DatabaseVersion)
+                else if (dbVersion > AlnoLix.Global.DWCoreDefinition.DatabaseVersion)
                 {
                     return 1;
                 }
@@ -2708,11 +2709,11 @@ namespace AlnoLix.ServerLibrary
                 try
                 {
                     String str = String.Format("COS Version : {0}", Assembly.GetAssembly(GetType()).GetName().Version.ToString());
-                    Log.LOG.WriteInfo(Log.LogDWCore.EV_CfgLoad, str);
+                    LOG.WriteInfo(LogDWCore.Configuration, str);
 
                     // Info erzeugen mit DB Provider
                     str = String.Format("COS Database Provider : {0}", Connector.GetProviderInformation());
-                    Log.LOG.WriteInfo(Log.LogDWCore.EV_CfgLoad, str);
+                    LOG.WriteInfo(LogDWCore.Configuration, str);
 
                     // Den Versionsinhalt auslesen.
                     string sql = "select Name,Version,Stamp from sObjStore #NOLOCKHINT#";
@@ -2727,7 +2728,7 @@ namespace AlnoLix.ServerLibrary
                                 string strVersion = row["Version"].ToString();
                                 string strDate = row["Stamp"].ToString();
                                 String strLog = String.Format("COS Database Schema {0} : {1}   created {2} ", strName, strVersion, strDate);
-                                Log.LOG.WriteInfo(Log.LogDWCore.EV_CfgLoad, strLog);
+                                LOG.WriteInfo(LogDWCore.Configuration, strLog);
                             }
                         }
                     }
@@ -2754,7 +2755,7 @@ namespace AlnoLix.ServerLibrary
                                 else
                                     strStatus = "not activated";
                                 String strLog = String.Format("COS Supported Interfaces {0} - {1} - {2}", strName, strDesc, strStatus);
-                                Log.LOG.WriteInfo(Log.LogDWCore.EV_CfgLoad, strLog);
+                                LOG.WriteInfo(LogDWCore.Configuration, strLog);
                             }
                         }
                     }
@@ -2765,7 +2766,7 @@ namespace AlnoLix.ServerLibrary
                     }
 
                     // Ist der Server nicht auf AS gesetzt, dann verwendet der Server nicht die angegebene Collation!
-                    if (Connector.GetProviderType() == AlnoLix.Tools.Configuration.DatabaseProviderType.MsSqlClient)
+                    if (Connector.GetProviderType() == AlnoLix.Tools.Configuration.DatabaseProviderType.SqlServer2000)
                     {
                         sql = "select h.description ";
                         sql += "from INFORMATION_SCHEMA.DOMAINS as d, ::fn_helpcollations() as h ";
@@ -2780,7 +2781,7 @@ namespace AlnoLix.ServerLibrary
                                 {
                                     string strName = row["description"].ToString();
                                     String strLog = String.Format("COS Database Info: {0}", strName);
-                                    Log.LOG.WriteInfo(Log.LogDWCore.EV_CfgLoad, strLog);
+                                    LOG.WriteInfo(LogDWCore.Configuration, strLog);
                                 }
                             }
                         }
@@ -2803,7 +2804,7 @@ namespace AlnoLix.ServerLibrary
                                 {
                                     string strName = row["description"].ToString();
                                     String strLog = String.Format("COS Server Info: {0}", strName);
-                                    Log.LOG.WriteInfo(Log.LogDWCore.EV_CfgLoad, strLog);
+                                    LOG.WriteInfo(LogDWCore.Configuration, strLog);
                                 }
                             }
                         }
@@ -2833,12 +2834,12 @@ namespace AlnoLix.ServerLibrary
         {
             string res = string.Empty;
 
-            if (!RegexDisposable.IsMatch(versionString, "Oracle"))
+            if (!AlnoLix.Tools.RegexDisposable.IsMatch(versionString, "Oracle"))
             {
                 string[] subStr = versionString.Split(' ');
                 foreach (string str in subStr)
                 {
-                    if (RegexDisposable.IsMatch(str, "\\d.\\d\\d.\\d*"))
+                    if (AlnoLix.Tools.RegexDisposable.IsMatch(str, "\\d.\\d\\d.\\d*"))
                     {
                         res = str;
                         break;
@@ -2850,7 +2851,7 @@ namespace AlnoLix.ServerLibrary
                 string[] subStr = versionString.Split(' ');
                 foreach (string str in subStr)
                 {
-                    if (RegexDisposable.IsMatch(str, "\\d.\\d.\\d.\\d.\\d"))
+                    if (AlnoLix.Tools.RegexDisposable.IsMatch(str, "\\d.\\d.\\d.\\d.\\d"))
                     {
                         res = str;
                         break;

@@ -85,9 +85,9 @@ namespace AlnoLix.ServerLibrary
                 // The field changes before the administration call, so if that call throws,
                 // Enabled still reports the new value.
                 _enabled = value;
-                // true sends LockDatabaseInterface and false sends UnlockDatabaseInterface, keyed
+                // true sends Activate and false sends Deactivate, keyed
                 // by Interface.
-                _administration.DatabaseInterfaceAction(Interface, _enabled ? DatabaseInterfaceActionStyle.LockDatabaseInterface : DatabaseInterfaceActionStyle.UnlockDatabaseInterface);
+                _administration.DatabaseInterfaceAction(Interface, _enabled ? DatabaseInterfaceActionStyle.Activate : DatabaseInterfaceActionStyle.Deactivate);
             }//set
         }
 

@@ -90,7 +90,7 @@ namespace AlnoLix.ServerLibrary
         /// <returns>Provider als <see cref="AlnoLix.Tools.Configuration.DatabaseProviderType"/></returns>
         public AlnoLix.Tools.Configuration.DatabaseProviderType GetProviderType()
         {
-            return AlnoLix.Tools.Configuration.DatabaseProviderType.SQLServer;
+            return AlnoLix.Tools.Configuration.DatabaseProviderType.SqlServer2000;
         }
 
         /// <summary>
@@ -708,13 +708,13 @@ namespace AlnoLix.ServerLibrary
 
                 switch (type)
                 {
-                    case AlnoLix.ServerAPI.Provider.EInititializeType.All:
+                    case AlnoLix.ServerAPI.Provider.EInititializeType.DataReadWrite:
                         sql = "select sObjType.ShortName,sObjType.Name from sObjType with(NOLOCK),sVerObjType with(NOLOCK),sVersion with(NOLOCK) where (sVersion.Version='" + this.AdjustSqlString(ObjectVersion) + "') and (sVersion.IDVersion=sVerObjType.IDVersion) and (sObjType.IDObjType=sVerObjType.IDObjType) order by sObjType.Name";
                         break;
-                    case AlnoLix.ServerAPI.Provider.EInititializeType.SecurityOnly:
+                    case AlnoLix.ServerAPI.Provider.EInititializeType.SsoReadOnly:
                         sql = "select sObjType.ShortName,sObjType.Name from sObjType with(NOLOCK),sVerObjType with(NOLOCK),sVersion with(NOLOCK),sSubsystem with(NOLOCK) where (sVersion.Version='" + this.AdjustSqlString(ObjectVersion) + "') and (sVersion.IDVersion=sVerObjType.IDVersion) and (sObjType.IDObjType=sVerObjType.IDObjType) and (sObjType.IDSubsystem = sSubsystem.IDSubsystem) and (sSubsystem.Name in ('SSO','Security','Internal'))order by sObjType.Name";
                         break;
-                    case AlnoLix.ServerAPI.Provider.EInititializeType.NoObjectInfo:
+                    case AlnoLix.ServerAPI.Provider.EInititializeType.AdminReadOnly:
                         //we do not want to retrieve object info information here - returning an empty selection
                         sql = "select sObjType.ShortName,sObjType.Name from sObjType with(NOLOCK) where (1=0)";
                         break;
@@ -2794,10 +2794,10 @@ namespace AlnoLix.ServerLibrary
                 string sql = string.Empty;
                 switch (action)
                 {
-                    case AlnoLix.ServerAPI.Database.DatabaseInterfaceActionStyle.MakeVersionActive :
+                    case AlnoLix.ServerAPI.Database.DatabaseInterfaceActionStyle.Activate :
                         sql = string.Format("sfCreateSpVersion '{0}'", this.AdjustSqlString(sVersion));
                         break;
-                    case AlnoLix.ServerAPI.Database.DatabaseInterfaceActionStyle.DropSPforBase:
+                    case AlnoLix.ServerAPI.Database.DatabaseInterfaceActionStyle.Deactivate:
                         sql = string.Format("sfDeleteSpVersion '{0}'", this.AdjustSqlString(sVersion));
                         break;
                 }
@@ -3243,7 +3243,7 @@ namespace AlnoLix.ServerLibrary
                                         else
                                         {
                                             AlnoLix.Tools.Log.LOG.WriteDebug(
-                                                AlnoLix.Tools.Log.LogDWCore.DatabaseDeadlock, 
+                                                AlnoLix.Tools.Log.LogDWCore.DeadlockRetry, 
                                                  new string[] { "Deadlock, retry " + nDeadlockRetry.ToString()});
                                             try
                                             {
@@ -3696,11 +3696,11 @@ namespace AlnoLix.ServerLibrary
             string sqlStatement = this.ProtocolCommand(cmd);
             if (m_Transaction != null)
             {
-                AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnector, new string[] {
+                AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommand, new string[] {
                     "SQLServerConnector.ExecuteNonQuery:" + sqlStatement});
                 cmd.Transaction = m_Transaction;
                 cmd.ExecuteNonQuery();
-                AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnectorResult, new string[] {
+                AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommandFinished, new string[] {
                     "SQLServerConnector.ExecuteNonQuery: return" + this.ProtocolCommandRetVal(cmd) });
             }
             else
@@ -3710,10 +3710,10 @@ namespace AlnoLix.ServerLibrary
                 {
                     try
                     {
-                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnector, new string[] {
+                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommand, new string[] {
                             "SQLServerConnector.ExecuteNonQuery:" + sqlStatement});
                         cmd.ExecuteNonQuery();
-                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnectorResult, new string[] {
+                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommandFinished, new string[] {
                             "SQLServerConnector.ExecuteNonQuery: return" + this.ProtocolCommandRetVal(cmd) });
                     }
                     catch (SqlException ex)
@@ -3726,7 +3726,7 @@ namespace AlnoLix.ServerLibrary
                                 throw ex;
                             }
                             System.Threading.Thread.Sleep(DEADLOCK_DELAY_IN_MSEC);
-                            AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.DatabaseDeadlock, 
+                            AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.DeadlockRetry, 
                                 new string[] { "Deadlock, retry " + nDeadlockRetry.ToString() });
                         }
                         else
@@ -3751,17 +3751,17 @@ namespace AlnoLix.ServerLibrary
             if (m_Transaction != null)
             {
                 cmd.Transaction = m_Transaction;
-                AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnector, new string[] {
+                AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommand, new string[] {
                     "SQLServerConnector.ExecuteScalar:" + sqlStatement});
                 obj = cmd.ExecuteScalar();
                 if (obj != null)
                 {
-                    AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnectorResult, new string[] {
+                    AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommandFinished, new string[] {
                         "SQLServerConnector.ExecuteScalar: return " + obj.ToString()});
                 }
                 else
                 {
-                    AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnectorResult, new string[] {
+                    AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommandFinished, new string[] {
                         "SQLServerConnector.ExecuteScalar: return null" });
                 }
                 return obj;
@@ -3772,17 +3772,17 @@ namespace AlnoLix.ServerLibrary
             {
                 try
                 {
-                    AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnector, new string[] {
+                    AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommand, new string[] {
                         "SQLServerConnector.ExecuteScalar:" + sqlStatement});
                     obj = cmd.ExecuteScalar();
                     if (obj != null)
                     {
-                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnectorResult, new string[] {
+                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommandFinished, new string[] {
                             "SQLServerConnector.ExecuteScalar: return " + obj.ToString()});
                     }
                     else
                     {
-                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnectorResult, new string[] {
+                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommandFinished, new string[] {
                             "SQLServerConnector.ExecuteScalar: return null" });
                     }
                     return obj;
@@ -3797,7 +3797,7 @@ namespace AlnoLix.ServerLibrary
                             throw ex;
                         }
                         System.Threading.Thread.Sleep(DEADLOCK_DELAY_IN_MSEC);
-                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.DatabaseDeadlock, 
+                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.DeadlockRetry, 
                             new string[] { "Deadlock, retry " + nDeadlockRetry.ToString() });
                     }
                     else
@@ -3819,11 +3819,11 @@ namespace AlnoLix.ServerLibrary
             string sqlStatement = this.ProtocolCommand(adapter.SelectCommand);
             if (m_Transaction != null)
             {
-                AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnector, new string[] {
+                AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommand, new string[] {
                     "SQLServerConnector.Adapter.FillTable:" + sqlStatement});
                 adapter.SelectCommand.Transaction = m_Transaction;
                 adapter.Fill(table);
-                AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnectorResult, new string[] {
+                AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommandFinished, new string[] {
                     "SQLServerConnector.Adapter.FillTable: return" + this.ProtocolTable(table) });
             }
             else
@@ -3833,11 +3833,11 @@ namespace AlnoLix.ServerLibrary
                 {
                     try
                     {
-                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnector, new string[] {
+                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommand, new string[] {
                             "SQLServerConnector.Adapter.FillTable:" + sqlStatement});
                         table = new DataTable();
                         adapter.Fill(table);
-                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SQLServerConnectorResult, new string[] {
+                        AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.SqlServerCommandFinished, new string[] {
                             "SQLServerConnector.Adapter.FillTable: return" + this.ProtocolTable(table) });
                     }
                     catch (SqlException ex)
@@ -3850,7 +3850,7 @@ namespace AlnoLix.ServerLibrary
                                 throw ex;
                             }
                             System.Threading.Thread.Sleep(DEADLOCK_DELAY_IN_MSEC);
-                            AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.DatabaseDeadlock, 
+                            AlnoLix.Tools.Log.LOG.WriteDebug(AlnoLix.Tools.Log.LogDWCore.DeadlockRetry, 
                                 new string[] { "Deadlock, retry " + nDeadlockRetry.ToString() });
                             table.Dispose();
                         }

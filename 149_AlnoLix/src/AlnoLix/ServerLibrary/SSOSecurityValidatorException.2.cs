@@ -16,16 +16,16 @@ namespace AlnoLix.ServerLibrary
         /// Protected, so only derived types can create this; when no error number is given, the
         /// default 1899 is used.
         /// </summary>
-        protected SSOSecurityValidatorException(string message) : base(1899, message) { }
+        protected SSOSecurityValidatorException(string message) : base(typeof(SSOSecurityValidatorException), 1899, message) { }
 
         protected SSOSecurityValidatorException(int errorNumber, string message)
-            : base(errorNumber, message)
+            : base(typeof(SSOSecurityValidatorException), errorNumber, message)
         { }
         /// <summary>
         /// The arguments are passed to the base type with the message for formatting.
         /// </summary>
         protected SSOSecurityValidatorException(int errorNumber, string message, params object[] args)
-            : base(errorNumber, message, args)
+            : base(typeof(SSOSecurityValidatorException), errorNumber, message, args)
         { }
         #endregion
     }

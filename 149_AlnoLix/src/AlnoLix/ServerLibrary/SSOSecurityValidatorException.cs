@@ -1,5 +1,4 @@
 using System;
-using AlnoLix.ServerAPI.Exception;
 using AlnoLix.Resource;
 
 namespace AlnoLix.ServerLibrary

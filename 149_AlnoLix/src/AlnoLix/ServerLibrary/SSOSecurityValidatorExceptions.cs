@@ -1,5 +1,4 @@
 using System.Collections;
-using AlnoLix.ServerAPI.Exception;
 
 namespace AlnoLix.ServerLibrary
 {

@@ -253,7 +253,7 @@ namespace AlnoLix.ServerLibrary
                 {
                     // Something wrong is happening, display an exception
                     CommonBox.ShowWarning(StringResource.Singleton.GetString("SqlConnectionStringBuilderTitle"),
-                       ex.Message);
+                       ex.Message, (System.Drawing.Icon)null);
                 }
             }
         }

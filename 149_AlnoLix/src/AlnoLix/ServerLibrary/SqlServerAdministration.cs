@@ -422,7 +422,7 @@ namespace AlnoLix.ServerLibrary
 
         public void CreateSchema(string DBName, string SqlScriptFilename, bool CreateInExistingDB)
         {
-            LOG.WriteDebug(LogDWCore.SERVERMANAGER_STARTUP, "SqlServerAdministration.CreateSchema:" + DBName + ":" + SqlScriptFilename);
+            LOG.WriteDebug(LogDWCore.System, "SqlServerAdministration.CreateSchema:" + DBName + ":" + SqlScriptFilename);
             string sqlStatements = ReadFile(SqlScriptFilename);
             IEnumerable<string> statements = PrepareStatements(sqlStatements, DBName, CreateInExistingDB);
             ExecuteStatements(statements, true);
@@ -949,7 +949,7 @@ namespace AlnoLix.ServerLibrary
                                 ? line.Substring(0, 200)
                                 : line;
                             string errorMessage = string.Format("SqlServerAdministration.ExecuteStatements: Failed to execute statement (index:{0}):\n{1}", index, newLine);
-                            LOG.WriteDebug(LogDWCore.SERVERMANAGER_ERROR, errorMessage);
+                            LOG.WriteDebug(LogDWCore.Error, errorMessage);
                             if (throwException)
                             {
                                 throw new DWCoreDatabaseException(se);
@@ -966,7 +966,7 @@ namespace AlnoLix.ServerLibrary
                                 ? line.Substring(0, 200)
                                 : line;
                             string errorMessage = string.Format("SqlServerAdministration.ExecuteStatements: Failed to execute statement (index:{0}):\n{1}", index, newLine);
-                            LOG.WriteDebug(LogDWCore.SERVERMANAGER_ERROR, errorMessage);
+                            LOG.WriteDebug(LogDWCore.Error, errorMessage);
                             if (throwException)
                             {
                                 throw new DWCoreException(e, errorMessage);

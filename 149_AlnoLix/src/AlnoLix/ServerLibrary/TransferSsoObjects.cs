@@ -275,7 +275,7 @@ namespace AlnoLix.ServerLibrary {
 								// A failure anywhere in this refresh is caught below. The row is
 								// then matched with the values it already has.
 								ISsoProviderInformation ssop = (this._sso as ISsoProviderManager).Providers[sid];
-								SsoUser member = new SsoUser(ssop.ProviderType, null, null, identifier);
+								SsoUser member = new SsoUser(SsoProviderTypes.Definition(ssop.ProviderType), null, null, identifier);
 								member = ssop.UpdateMember(member) as SsoUser;
 								if (member != null)
 								{
@@ -397,7 +397,7 @@ namespace AlnoLix.ServerLibrary {
 							try
 							{
 								ISsoProviderInformation ssop = (this._sso as ISsoProviderManager).Providers[sid];
-								SsoGroup member = new SsoGroup(ssop.ProviderType, null, null, identifier);
+								SsoGroup member = new SsoGroup(SsoProviderTypes.Definition(ssop.ProviderType), null, null, identifier);
 								member = ssop.UpdateMember(member) as SsoGroup;
 								if (member != null)
 								{
@@ -499,7 +499,7 @@ namespace AlnoLix.ServerLibrary {
 					SortedList<string, object> sortedusers = new SortedList<string, object>();
 					foreach (SCustGroup custgrp in p.RegisterredGroups)
 					{
-						SsoGroup group = new SsoGroup(p.ProviderId, custgrp.Name, string.Empty, custgrp.Identifier);
+						SsoGroup group = new SsoGroup(SsoProviderTypes.Definition(p.ProviderId), custgrp.Name, string.Empty, custgrp.Identifier);
 						var members = ssop.GetGroupUsers(group);
 						foreach (SsoUser member in members)
 						{

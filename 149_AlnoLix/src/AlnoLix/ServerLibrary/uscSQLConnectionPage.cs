@@ -273,7 +273,7 @@ namespace AlnoLix.ServerLibrary
 			// 
 			this.cbServers.AllowEdit = true;
 			resources.ApplyResources(this.cbServers, "cbServers");
-			this.cbServers.AppearanceFallback = QuaneRaControls.XPStyle.Default;
+			this.cbServers.AppearanceFallback = QuaneRaControls.XPStyle.Standard;
 			this.cbServers.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.cbServers.DropDownSize = new System.Drawing.Size(125, 0);
 			this.cbServers.Name = "cbServers";
@@ -298,7 +298,7 @@ namespace AlnoLix.ServerLibrary
 			this.cbDatabases.AllowDrop = false;
 			this.cbDatabases.AllowEdit = true;
 			resources.ApplyResources(this.cbDatabases, "cbDatabases");
-			this.cbDatabases.AppearanceFallback = QuaneRaControls.XPStyle.Default;
+			this.cbDatabases.AppearanceFallback = QuaneRaControls.XPStyle.Standard;
 			this.cbDatabases.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 			this.cbDatabases.ConnectionString = "";
 			this.cbDatabases.DropDownSize = new System.Drawing.Size(125, 0);

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 
 namespace EvroLix.WSDataProvider.PropertyBags.Actions
 {

@@ -1,5 +1,5 @@
 using QuateTo.Tools;
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 
 namespace EvroLix.WSDataProvider.PropertyBags.ElementBrowser
 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using EltaNor.Common;
+using QuateTo.Tools.Xml;
 using QuateTo.Tools;
 
 namespace EvroLix.WSDataProvider.PropertyBags.ElementBrowser

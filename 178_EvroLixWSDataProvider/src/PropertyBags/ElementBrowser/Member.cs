@@ -30,7 +30,7 @@ namespace EvroLix.WSDataProvider.PropertyBags.ElementBrowser
         /// Identity fields are attributes and state fields are child elements; Save writes the same
         /// split, so moving a field between the two breaks round-tripping of previously saved XML.
         /// </summary>
-        protected override void Load(Reporting.Common.XmlLoader loader)
+        protected override void Load(QuateTo.Tools.Xml.XmlLoader loader)
         {
             loader.ReadAttribute<Int32>("NodeID", value => { this.NodeID = value; });
             loader.ReadAttribute<String>("UniqueName", value => { this.UniqueName = value; });
@@ -61,7 +61,7 @@ namespace EvroLix.WSDataProvider.PropertyBags.ElementBrowser
             }
         }
 
-        protected override void Save(Reporting.Common.XmlBuilder builder)
+        protected override void Save(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             builder.AddAttribute<Int32>("NodeID", this.NodeID);
             builder.AddAttribute<String>("UniqueName", this.UniqueName);

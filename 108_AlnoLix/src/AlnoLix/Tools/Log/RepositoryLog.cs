@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Security.Principal;
 using AlnoLix.Tools;
-using ZalneZa.Common.Services;
+using ZalneZa.Common.Service;
 using ZalneZa.Log;
 
 namespace AlnoLix.Tools.Log {
@@ -40,16 +40,16 @@ namespace AlnoLix.Tools.Log {
             } catch {}
         }
         
-        protected override bool MeetsAnyLogFilter(LogLevel level, EntryType entryType, int id, Type type) {
-            // Level, type and id are ignored; whether anything is logged depends only on the
+        protected override bool MeetsAnyLogFilter(LogLevel level, EntryType entryType, int id, Type type, ComponentId componentId) {
+            // Level, type, id and component are ignored; whether anything is logged depends only on the
             // router having a filter.
             return Router.FilterDefined;
 
         }
 
-        protected override void LogToService(Type type, LogLevel level, EntryType entryType, int id, int componentId, string message) {
+        protected override void LogToService(Type type, LogLevel level, EntryType entryType, int id, ComponentId componentId, string message) {
             // Only the TimeEnd entry type sets the flag; others send false.
-            Router.Write(new LogObject(_machine, ProcessName, ProcessId, _systemUser, (int)id, (entryType == EntryType.TimeEnd), Transform(level), message));
+            Router.Write(new LogObject(_machine, ZalneZa.Common.Applications.CurrentProcessName, Process.GetCurrentProcess().Id, _systemUser, (int)id, (entryType == EntryType.TimeEnd), Transform(level), message));
         }
 
         protected override void OnClosing() {

@@ -123,7 +123,7 @@ namespace AlnoLix.Tools.SSO
             m_validMinutes                                      = validMinutes;
             
             m_strRepository                                     = strRepositoryName;
-            m_SsoProviderType                                   = User.ProviderType;
+            m_SsoProviderType                                   = new Guid(User.Provider.Type.Id.ToString());
             
 			m_sProviderTicket									= sProviderTicket;
 			m_SsoProviderUserType								= SsoProviderUserType;
@@ -289,9 +289,8 @@ namespace AlnoLix.Tools.SSO
         {
             get
             {
-                // Hash11 is an extension on string whose output depends on the full identifier,
-                // prefix included.
-                return m_strIdentifier.Hash11();
+                // The hash depends on the full identifier, prefix included.
+                return DWCryptography.Hash11(m_strIdentifier);
             }
         }
 

@@ -1,6 +1,5 @@
 using AlnoLix.Global;
 using AlnoLix.Tools;
-using Params = AlnoLix.Global.OTLSStringParams;
 
 namespace AlnoLix.Tools.SSO
 {

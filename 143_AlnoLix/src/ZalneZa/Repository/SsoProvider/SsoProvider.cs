@@ -23,7 +23,7 @@ namespace ZalneZa.Repository.SsoProvider
 
             if (member != null)
             {
-                if (member.ProviderType == this.ProviderType)
+                if (member.ProviderType() == this.ProviderType)
                 {
                     try { result = IsMemberValid(member); }
                     catch (Exception ex)
@@ -37,7 +37,7 @@ namespace ZalneZa.Repository.SsoProvider
                 else
                 {
                     Log.Singleton.WriteError(LogId.MemberValid, "Invalid provider type.");
-                    throw new SsoProviderException(Strings.Exception_InvalidProviderType, member.ProviderType);
+                    throw new SsoProviderException(Strings.Exception_InvalidProviderType, member.ProviderType());
                 }
             }
 
@@ -87,7 +87,7 @@ namespace ZalneZa.Repository.SsoProvider
             }
             else if (registeredGroups != null)
             {
-                if (user.ProviderType == ProviderType)
+                if (user.ProviderType() == ProviderType)
                 {
                     if (registeredGroups.Count() == 0)
                         groups = new SsoGroup[] { };
@@ -106,7 +106,7 @@ namespace ZalneZa.Repository.SsoProvider
                 else
                 {
                     Log.Singleton.WriteError(LogId.UserGroups, "Invalid provider type.");
-                    throw new SsoProviderException(Strings.Exception_InvalidProviderType, user.ProviderType);
+                    throw new SsoProviderException(Strings.Exception_InvalidProviderType, user.ProviderType());
                 }
             }
 
@@ -127,7 +127,7 @@ namespace ZalneZa.Repository.SsoProvider
             {
                 if (group != null)
                 {
-                    if (group.ProviderType == ProviderType)
+                    if (group.ProviderType() == ProviderType)
                     {
                         try { users = GetGroupUsersInternal(group); }
                         catch (Exception ex)
@@ -139,7 +139,7 @@ namespace ZalneZa.Repository.SsoProvider
                     else
                     {
                         Log.Singleton.WriteError(LogId.FilterredUsers, "Invalid provider type.");
-                        throw new SsoProviderException(Strings.Exception_InvalidProviderType, group.ProviderType);
+                        throw new SsoProviderException(Strings.Exception_InvalidProviderType, group.ProviderType());
                     }
                 }
             }
@@ -166,7 +166,7 @@ namespace ZalneZa.Repository.SsoProvider
 
             if (member != null)
             {
-                if (member.ProviderType == ProviderType)
+                if (member.ProviderType() == ProviderType)
                 {
                     try { response = UpdateMemberInternal(member); }
                     catch (Exception ex)
@@ -177,7 +177,7 @@ namespace ZalneZa.Repository.SsoProvider
                 else
                 {
                     Log.Singleton.WriteError(LogId.UpdateMember, "Invalid provider type.");
-                    throw new SsoProviderException(Strings.Exception_InvalidProviderType, member.ProviderType);
+                    throw new SsoProviderException(Strings.Exception_InvalidProviderType, member.ProviderType());
                 }
             }
 

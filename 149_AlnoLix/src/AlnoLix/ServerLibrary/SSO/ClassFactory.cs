@@ -101,7 +101,7 @@ namespace AlnoLix.ServerLibrary.SSO
 
         public void Close()
         {
-            LOG.WriteDebug(LogDWCore.ServerLibrary, "SSOAuthentication.Close");
+            LOG.WriteDebug(LogDWCore.Info, "SSOAuthentication.Close");
             m_IDWCoreSSO = null;
             m_CommonObjectStore = null;
             if (m_DWCoreDataObject != null)
@@ -142,11 +142,11 @@ namespace AlnoLix.ServerLibrary.SSO
 
         public bool GetInternalSSOConnection(out string ConnectionString, out DatabaseProviderType ProviderType)
         {
-            LOG.WriteDebug(LogDWCore.ServerLibrary, "SSOAuthentication.GetInternalSSOConnection");
+            LOG.WriteDebug(LogDWCore.Info, "SSOAuthentication.GetInternalSSOConnection");
 			
             ConnectionString = ((IDWCoreAdmin)m_DWCoreDataObject).SSOConnectionString();
             ProviderType = ((IDWCoreAdmin)m_DWCoreDataObject).SSODatabaseType();
-            return ProviderType != DatabaseProviderType.TYPE_NONSSO;
+            return ProviderType != DatabaseProviderType.None;
         }
 
         
@@ -163,7 +163,7 @@ namespace AlnoLix.ServerLibrary.SSO
 
         public bool ValidateUserNamePassword(string userName, string password)
         {
-            LOG.WriteDebug(LogDWCore.ServerLibrary,"SSOAuthentication.ValidateUserNamePassword:" + userName);
+            LOG.WriteDebug(LogDWCore.Info,"SSOAuthentication.ValidateUserNamePassword:" + userName);
             
             using(System.Data.DataTable dt = m_DWCoreDataObject.SelectObjects(Const_SsoManualUser, NameWhereClause(userName), string.Empty, false))
 			{
@@ -211,9 +211,9 @@ namespace AlnoLix.ServerLibrary.SSO
 
         public bool ValidateCustomTicket(AuthenticationTicket ticket)
         {
-            LOG.WriteDebug(LogDWCore.ServerLibrary,"SSOAuthentication.ValidateCustomTicket");
+            LOG.WriteDebug(LogDWCore.Info,"SSOAuthentication.ValidateCustomTicket");
 
-            if (ticket.AuthenticationType == AuthenticationTypeEnum.APP )
+            if (ticket.AuthenticationType == AuthenticationTypeEnum.UserPassword )
             {
                 throw new AlnoLix.Tools.SSO.Exceptions.CustomAuthenticationException();
             }
@@ -221,8 +221,8 @@ namespace AlnoLix.ServerLibrary.SSO
             DateTime currentTime =  m_DWCoreDataObject.GetCurrentDBTime();
             ValidityDate vd = new ValidityDate();
 
-            if(ticket.AuthenticationType == AuthenticationTypeEnum.CUSTOM_USER
-                || ticket.AuthenticationType == AuthenticationTypeEnum.CUSTOM_GROUP)
+            if(ticket.AuthenticationType == AuthenticationTypeEnum.CustomUser
+                || ticket.AuthenticationType == AuthenticationTypeEnum.CustomGroups)
             {
                 using(System.Data.DataTable dt = m_DWCoreDataObject.SelectObjects(Const_SsoCustomUser, NameTypeWhereClause(ticket.Name, ticket.SsoProviderType), string.Empty, false))
                 {
@@ -316,7 +316,7 @@ namespace AlnoLix.ServerLibrary.SSO
 
         public void CheckLoginAsPermission()
         {
-            LOG.WriteDebug(LogDWCore.ServerLibrary,"SSOAuthentication.CheckLoginAsPermission");
+            LOG.WriteDebug(LogDWCore.Info,"SSOAuthentication.CheckLoginAsPermission");
 
             if (!((IDWCoreSSO)m_DWCoreDataObject).HasSsoPermission(SsoPermissionType.LoginAs))
             {
@@ -326,7 +326,7 @@ namespace AlnoLix.ServerLibrary.SSO
 
         public void CheckAdminPermission()
         {
-            LOG.WriteDebug(LogDWCore.ServerLibrary, "SSOAuthentication.CheckAdminPermission");
+            LOG.WriteDebug(LogDWCore.Info, "SSOAuthentication.CheckAdminPermission");
 
             if (!((IDWCoreSSO)m_DWCoreDataObject).HasSsoPermission(SsoPermissionType.Admin))
             {
@@ -345,7 +345,7 @@ namespace AlnoLix.ServerLibrary.SSO
                     if (dt.Rows.Count > 0)
                     {
                         loginaspassword = (string)dt.Rows[0][Const_Password];
-                        return AuthenticationTypeEnum.APP;
+                        return AuthenticationTypeEnum.UserPassword;
                     }
                 }
             }
@@ -355,8 +355,8 @@ namespace AlnoLix.ServerLibrary.SSO
                 {
                     if(dt.Rows.Count > 0)
                     {
-                        user = new SsoUser(SsoCustomProvider.ProviderType, userNameLoginAs,null, (string)dt.Rows[0][Const_Identifier]);
-                        return AuthenticationTypeEnum.CUSTOM_USER;
+                        user = new SsoUser(SsoProviderTypes.Definition(SsoCustomProvider.ProviderType), userNameLoginAs,null, (string)dt.Rows[0][Const_Identifier]);
+                        return AuthenticationTypeEnum.CustomUser;
                     }
                 }
             }
@@ -702,7 +702,7 @@ namespace AlnoLix.ServerLibrary.SSO
                         string sid = (string)dtCustomUser.Rows[0][Const_Identifier];
                         if (User.Identifier != sid)
                         {
-                            User = new SsoUser(User.ProviderType, User.Name, User.Description, sid);
+                            User = new SsoUser(User.Provider, User.Name, User.Description, sid);
                         }
 
                         using(System.Data.DataTable dt = m_DWCoreDataObject.SelectObjects(Const_SsoCustomUserManualGroup, IDCustomUserWhereClause(IdCustomUser.ToString()), string.Empty, false))
@@ -818,7 +818,7 @@ namespace AlnoLix.ServerLibrary.SSO
                 {
                     DataRow group = rows[i];
 
-                    allGroups[i] = new SsoGroup(SsoCustomProvider.ProviderType,(String)group[Const_Name],null,(string)group[Const_Identifier]);
+                    allGroups[i] = new SsoGroup(SsoProviderTypes.Definition(SsoCustomProvider.ProviderType),(String)group[Const_Name],null,(string)group[Const_Identifier]);
                 }
                 
                 

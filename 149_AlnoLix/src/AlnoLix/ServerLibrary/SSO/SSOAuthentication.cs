@@ -233,7 +233,7 @@ namespace AlnoLix.ServerLibrary.SSO
       this.m_CommonObjectStore = null;
       if (m_refClassFactory != null)
       {
-        LOG.WriteDebug(LogDW.SSO.AUTHENTICATION, "SSOAuthentication.Close");
+        LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Close");
         m_refClassFactory.Close();
         m_refClassFactory = null;
       }
@@ -250,7 +250,7 @@ namespace AlnoLix.ServerLibrary.SSO
     /// <returns>Collection of SsoProvider</returns>
     public ZalneZa.Repository.Sso.ISsoProviderInformations GetSsoProviderInformations()
     {
-      LOG.WriteDebug(LogDW.SSO.AUTHENTICATION, "SSOAuthentication.GetSsoProviderInformations");
+      LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.GetSsoProviderInformations");
 
       if (m_refClassFactory != null)
       {
@@ -285,7 +285,7 @@ namespace AlnoLix.ServerLibrary.SSO
     {
       get
       {
-        LOG.WriteDebug(LogDW.SSO.AUTHENTICATION, "SSOAuthentication.COSLoginControlProviders");
+        LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.COSLoginControlProviders");
 
         QuateTo.Tools.Authentication.COSLoginControlProviders Providers = new COSLoginControlProviders();
         //add Basic Provider
@@ -363,7 +363,7 @@ namespace AlnoLix.ServerLibrary.SSO
         GetRoleBasedPermissions();
 
         AuthenticationTicket _ticketInfo = TicketFormatter.Deserialize(ticket);
-        LOG.WriteDebug(LogDW.SSO.AUTHENTICATION, "SSOAuthentication.Login with ticket user:" + _ticketInfo.Name);
+        LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Login with ticket user:" + _ticketInfo.Name);
 
         if (_ticketInfo.IsExpired)
         {
@@ -372,26 +372,26 @@ namespace AlnoLix.ServerLibrary.SSO
 
         switch (_ticketInfo.AuthenticationType)
         {
-          case AuthenticationTypeEnum.Plain:
+          case AuthenticationTypeEnum.UserPassword:
             //user/pass through external source
             m_refClassFactory.ValidateUserNamePassword(_ticketInfo.Name, _ticketInfo.Password);
             break;
-          case AuthenticationTypeEnum.CustomSso:
-          case AuthenticationTypeEnum.CustomSsoWithUserName:
-          case AuthenticationTypeEnum.CustomSsoWithUserNameAndPassword:
+          case AuthenticationTypeEnum.CustomUser:
+          case AuthenticationTypeEnum.CustomGroups:
+          case AuthenticationTypeEnum.CustomUserAndGroups:
             //custom authentication class (Directory,...)
             m_refClassFactory.ValidateCustomTicket(_ticketInfo);
             break;
         }
 
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_USER, "Ticket SSO login user <" + _ticketInfo.Name + "> succeded");
+        LOG.WriteInfo(LogDWCore.Login, "Ticket SSO login user <" + _ticketInfo.Name + "> succeded");
         m_WrongTries = 0;
         return true;
       }
       catch (Exception exc)
       {
         m_WrongTries++;
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_BADLOGIN, "SSO login via ticket failed");
+        LOG.WriteInfo(LogDWCore.BadLogin, "SSO login via ticket failed");
         ExceptionThrower.Throw(exc);
         return false;
       }
@@ -427,9 +427,9 @@ namespace AlnoLix.ServerLibrary.SSO
           throw new TicketNullException();
         }
 
-        LOG.WriteDebug(LogDW.SSO.AUTHENTICATION, "SSOAuthentication.ReLogin with authentication ticket, needed provider=" + authenticationTicket.SsoProviderType.ToString().ToUpper());
+        LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.ReLogin with authentication ticket, needed provider=" + authenticationTicket.SsoProviderType.ToString().ToUpper());
 
-        if (authenticationTicket.AuthenticationType == AuthenticationTypeEnum.Plain)
+        if (authenticationTicket.AuthenticationType == AuthenticationTypeEnum.UserPassword)
         {
           this.m_bLoginPlain = false;
           try
@@ -469,7 +469,7 @@ namespace AlnoLix.ServerLibrary.SSO
       catch (Exception exc)
       {
         m_WrongTries++;
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_BADLOGIN, "SSO login via authentication ticket failed");
+        LOG.WriteInfo(LogDWCore.BadLogin, "SSO login via authentication ticket failed");
         ExceptionThrower.Throw(exc);
         return strReturn;
       }
@@ -547,8 +547,8 @@ namespace AlnoLix.ServerLibrary.SSO
         {
           throw new PasswordNullException();
         }
-        LOG.WriteDebug(LogDW.SSO.AUTHENTICATION, "SSOAuthentication.Login with user:" + userName);
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_USER, "SSO login user <" + userName + "> with password");
+        LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Login with user:" + userName);
+        LOG.WriteInfo(LogDWCore.Login, "SSO login user <" + userName + "> with password");
 
         //Get System  Security Settings (needed when in plain mode activated)
         ssoSettings = this.SsoSetting;
@@ -603,7 +603,7 @@ namespace AlnoLix.ServerLibrary.SSO
           m_refClassFactory.RegisterInternalUser(cstrUserPasswordPrefix + userName, userId);
         }
         strReturn = TicketFormatter.Serialize(_ticketInfo);
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_USER, "SSO login user <" + userName + "> succeeded");
+        LOG.WriteInfo(LogDWCore.Login, "SSO login user <" + userName + "> succeeded");
         m_WrongTries = 0;
       }
       catch (SSOSecurityValidatorException validatEx)
@@ -624,7 +624,7 @@ namespace AlnoLix.ServerLibrary.SSO
         strReturn = string.Empty;
         bBadLoginAttempt = true;
         m_WrongTries++;
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_BADLOGIN, "SSO login user <" + userName + "> with password failed");
+        LOG.WriteInfo(LogDWCore.BadLogin, "SSO login user <" + userName + "> with password failed");
         throw validatEx;
       }
       catch (Exception exc)
@@ -632,7 +632,7 @@ namespace AlnoLix.ServerLibrary.SSO
         strReturn = string.Empty;
         bBadLoginAttempt = true;
         m_WrongTries++;
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_BADLOGIN, "SSO login user <" + userName + "> with password failed");
+        LOG.WriteInfo(LogDWCore.BadLogin, "SSO login user <" + userName + "> with password failed");
         ExceptionThrower.Throw(exc);
       }
       finally
@@ -681,8 +681,8 @@ namespace AlnoLix.ServerLibrary.SSO
         {
           throw new PasswordNullException();
         }
-        LOG.WriteDebug(LogDW.SSO.AUTHENTICATION, "SSOAuthentication.Login with user:" + userName);
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_USER, "SSO login user <" + userName + "> with password");
+        LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Login with user:" + userName);
+        LOG.WriteInfo(LogDWCore.Login, "SSO login user <" + userName + "> with password");
 
         SsoSetting ssoSecurity = this.SsoSetting; //Get system  Security Settings
 
@@ -769,13 +769,13 @@ namespace AlnoLix.ServerLibrary.SSO
     /// <returns>The AuthenticationTicket</returns>
     public string Login(COSLoginControlProvider SsoControlProvider, string userName, string password, string[] AdditionalParameters)
     {
-      LOG.WriteDebug(LogDW.SSO.AUTHENTICATION, "SSOAuthentication.Login with COSLoginControlProvider");
+      LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Login with COSLoginControlProvider");
 
       if (SsoControlProvider == null)
       {
         throw new SsoProviderArgumentException();
       }
-      if (SsoControlProvider.AuthenticationType == AuthenticationType.Plain)
+      if (SsoControlProvider.AuthenticationType == QuateTo.Tools.Authentication.AuthenticationType.BasicAuthentication)
       {
         return Login(userName, password);
       }
@@ -824,8 +824,8 @@ namespace AlnoLix.ServerLibrary.SSO
         string strUserName;
         // Get top's informations - not trusted, but can be used as defining elements like individual user
         SsoUser topMember = SsoCustomProvider.GetCurrentUser(out strUserName);
-        LOG.WriteDebug(LogDW.SSO.AUTHENTICATION, "SSOAuthentication.LoginCustom with user:" + topMember.Name);
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_USER, "SSO login custom user <" + topMember.Name + ">");
+        LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.LoginCustom with user:" + topMember.Name);
+        LOG.WriteInfo(LogDWCore.Login, "SSO login custom user <" + topMember.Name + ">");
 
         bool bIsWinNtUser;
         CustomGroups customGroups;
@@ -865,7 +865,7 @@ namespace AlnoLix.ServerLibrary.SSO
         }
         string strReturn = TicketFormatter.Serialize(_ticketInfo);
 
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_USER, "SSO login custom user <" + topMember.Name + "> succeeded");
+        LOG.WriteInfo(LogDWCore.Login, "SSO login custom user <" + topMember.Name + "> succeeded");
         m_WrongTries = 0;
         return strReturn;
       }
@@ -876,11 +876,11 @@ namespace AlnoLix.ServerLibrary.SSO
         {
           string strTopUserName;
           SsoUser topMember = SsoCustomProvider.GetCurrentUser(out strTopUserName);
-          LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_BADLOGIN, "SSO login custom user <" + topMember.Name + "> failed");
+          LOG.WriteInfo(LogDWCore.BadLogin, "SSO login custom user <" + topMember.Name + "> failed");
         }
         catch (Exception)
         {
-          LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_BADLOGIN, "SSO login current custom user using provider " + SsoCustomProvider.Name + " failed");
+          LOG.WriteInfo(LogDWCore.BadLogin, "SSO login current custom user using provider " + SsoCustomProvider.Name + " failed");
         }
 
         ExceptionThrower.Throw(exc);
@@ -953,8 +953,8 @@ namespace AlnoLix.ServerLibrary.SSO
 
 
         //Log mode on norm User logon
-        LOG.WriteDebug(LogDW.SSO.AUTHENTICATION, "SSOAuthentication.LoginCustom with user:" + userName);
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_USER, "SSO login custom user <" + userName + ">");
+        LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.LoginCustom with user:" + userName);
+        LOG.WriteInfo(LogDWCore.Login, "SSO login custom user <" + userName + ">");
 
         bool bIsWinNtUser;
         CustomGroups customGroups;
@@ -996,14 +996,14 @@ namespace AlnoLix.ServerLibrary.SSO
         }
 
         string strReturn = TicketFormatter.Serialize(_ticketInfo);
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_USER, "SSO login custom user <" + userName + "> succeeded");
+        LOG.WriteInfo(LogDWCore.Login, "SSO login custom user <" + userName + "> succeeded");
         m_WrongTries = 0;
         return strReturn;
       }
       catch (Exception exc)
       {
         m_WrongTries++;
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_BADLOGIN, "SSO login custom user <" + userName + "> failed");
+        LOG.WriteInfo(LogDWCore.BadLogin, "SSO login custom user <" + userName + "> failed");
         ExceptionThrower.Throw(exc);
         return string.Empty;
       }
@@ -1024,13 +1024,13 @@ namespace AlnoLix.ServerLibrary.SSO
     {
       if (Credentials != null)
       {
-        LOG.WriteDebug(LogDW.SSO.AUTHENTICATION, "SSOAuthentication.Login with credentials");
+        LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Login with credentials");
         switch (Credentials.Authentication)
         {
-          case AuthenticationType.Plain:
-            LOG.WriteDebug(LogDW.SSO.AUTHENTICATION_USER, "User:" + Credentials.UserName);
+          case QuateTo.Tools.Authentication.AuthenticationType.BasicAuthentication:
+            LOG.WriteDebug(LogDWCore.Login, "User:" + Credentials.UserName);
             return Login(Credentials.UserName, Credentials.Password, applicationContext);
-          case AuthenticationType.Custom:
+          case QuateTo.Tools.Authentication.AuthenticationType.CustomAuthentication:
             ZalneZa.Repository.Sso.ISsoProviderInformations Providers = m_refClassFactory.SsoProviderInformations;
             foreach (ZalneZa.Repository.Sso.ISsoProviderInformation ProviderObject in Providers)
             {
@@ -1038,12 +1038,12 @@ namespace AlnoLix.ServerLibrary.SSO
               {
                 if (ProviderObject.NeedsUserPassword)
                 {
-                  LOG.WriteDebug(LogDW.SSO.AUTHENTICATION_USER, "Provider:" + ProviderObject.ExtendedInformation + "  User:" + Credentials.UserName);
+                  LOG.WriteDebug(LogDWCore.Login, "Provider:" + ProviderObject.ExtendedInformation + "  User:" + Credentials.UserName);
                   return LoginCustom(ProviderObject, Credentials.UserName, Credentials.Password, null, applicationContext);
                 }
                 else
                 {
-                  LOG.WriteDebug(LogDW.SSO.AUTHENTICATION_USER, "Provider:" + ProviderObject.ExtendedInformation);
+                  LOG.WriteDebug(LogDWCore.Login, "Provider:" + ProviderObject.ExtendedInformation);
                   return LoginCustom(ProviderObject, applicationContext);
                 }
               }
@@ -1086,22 +1086,22 @@ namespace AlnoLix.ServerLibrary.SSO
           throw new UserNameNullException();
         }
 
-        LOG.WriteDebug(LogDW.SSO.AUTHENTICATION, "SSOAuthentication.LoginAs with user:" + userName);
+        LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.LoginAs with user:" + userName);
 
         //Validate CurrentUser
         Login(userName, password);
 
         m_refClassFactory.CheckLoginAsPermission();
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_LOGINAS, "SSO login user <" + userName + "> with password to create ticket for user <" + userNameLoginAs + ">");
+        LOG.WriteInfo(LogDWCore.LoginAs, "SSO login user <" + userName + "> with password to create ticket for user <" + userNameLoginAs + ">");
         strReturn = CreateTicketForUser(SsoCustomProvider, userNameLoginAs);
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_LOGINAS, "SSO login user <" + userName + "> succeded with ticket for user <" + userNameLoginAs + ">");
+        LOG.WriteInfo(LogDWCore.LoginAs, "SSO login user <" + userName + "> succeded with ticket for user <" + userNameLoginAs + ">");
         m_WrongTries = 0;
         return strReturn;
       }
       catch (Exception exc)
       {
         m_WrongTries++;
-        LOG.WriteInfo(LogDW.SSO.AUTHENTICATION_BADLOGIN, "SSO login user <" + userName + "> with password to create ticket for user <" + userNameLoginAs + "> failed");
+        LOG.WriteInfo(LogDWCore.BadLogin, "SSO login user <" + userName + "> with password to create ticket for user <" + userNameLoginAs + "> failed");
         ExceptionThrower.Throw(exc);
         return string.Empty;
       }
@@ -1159,7 +1159,7 @@ namespace AlnoLix.ServerLibrary.SSO
         bool forceNewPasswordStore = false;
         switch (typeOfUser)
         {
-          case AuthenticationTypeEnum.Plain:
+          case AuthenticationTypeEnum.UserPassword:
             string[] UserIds = null;
             SSOSecurityValidator securityValidator = new SSOSecurityValidator(this.SsoSetting, m_refClassFactory.GetCurrentDBTime(), this.Culture);
 
@@ -1191,7 +1191,7 @@ namespace AlnoLix.ServerLibrary.SSO
               m_refClassFactory.RegisterInternalUser(cstrUserPasswordPrefix + UserName, UserIds);
             }
             break;
-          case AuthenticationTypeEnum.CustomSso:
+          case AuthenticationTypeEnum.CustomUser:
             bool bIsWinNtUser;
             CustomGroups customGroups;
             UserIds = null;

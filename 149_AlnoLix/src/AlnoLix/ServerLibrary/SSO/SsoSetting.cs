@@ -37,7 +37,7 @@ namespace AlnoLix.ServerLibrary.SSO
         /// default: empty name, PasswordCaseSensitive true, and zero, false or Guid.Empty
         /// elsewhere.
         /// </summary>
-        internal SsoSetting(DataTable table)
+        public SsoSetting(DataTable table)
         {
             if (table != null && table.Rows.Count == 1)
             {

@@ -2,6 +2,7 @@ namespace ZalneZa.Repository.Sso {
 	using System;
 	using AlnoLix.Tools;
 	using AlnoLix.Resource;
+	using ZalneZa.Common.Extenders;
 	
 	#region Exceptions
 	
@@ -15,43 +16,43 @@ namespace ZalneZa.Repository.Sso {
 	[global::System.Serializable]
 	public class DWCoreSsoProviderFileMissingException : DWCoreException {
 		public DWCoreSsoProviderFileMissingException(string message)
-			: base(1700, Strings_Exceptions.Exp_DWCoreSsoProviderFileMissingException, message) { }
+			: base(typeof(DWCoreSsoProviderFileMissingException), 1700, Strings_Exceptions.Exp_DWCoreSsoProviderFileMissingException, message) { }
 		
 		public DWCoreSsoProviderFileMissingException()
-			: base(1700, Strings_Exceptions.Exp_DWCoreSsoProviderFileMissingException) { }
+			: base(typeof(DWCoreSsoProviderFileMissingException), 1700, Strings_Exceptions.Exp_DWCoreSsoProviderFileMissingException) { }
 	} // class DWCoreSsoProviderFileMissingException
 	
 	
 	[global::System.Serializable]
 	public class DWCoreSsoProviderFileNotValidException : DWCoreException {
 		public DWCoreSsoProviderFileNotValidException()
-			: base(1701, Strings_Exceptions.Exp_DWCoreSsoProviderFileNotValidException) { }
+			: base(typeof(DWCoreSsoProviderFileNotValidException), 1701, Strings_Exceptions.Exp_DWCoreSsoProviderFileNotValidException) { }
 		
 		public DWCoreSsoProviderFileNotValidException(string message)
-			: base(1701, Strings_Exceptions.Exp_DWCoreSsoProviderFileNotValidException, message) { }
+			: base(typeof(DWCoreSsoProviderFileNotValidException), 1701, Strings_Exceptions.Exp_DWCoreSsoProviderFileNotValidException, message) { }
 		
 		public DWCoreSsoProviderFileNotValidException(Exception inner)
-			: base(1701, inner, Strings_Exceptions.Exp_DWCoreSsoProviderFileNotValidException) { }
+			: base(typeof(DWCoreSsoProviderFileNotValidException), 1701, inner, Strings_Exceptions.Exp_DWCoreSsoProviderFileNotValidException) { }
 	} // class DWCoreSsoProviderFileNotValidException
 	
 	
 	[global::System.Serializable]
 	public class DWCoreSsoProviderFileNotImplemented : DWCoreException {
 		public DWCoreSsoProviderFileNotImplemented()
-			: base(1702, Strings_Exceptions.Exp_DWCoreSsoProviderFileNotImplemented) { }
+			: base(typeof(DWCoreSsoProviderFileNotImplemented), 1702, Strings_Exceptions.Exp_DWCoreSsoProviderFileNotImplemented) { }
 		
 		public DWCoreSsoProviderFileNotImplemented(string message)
-			: base(1702, Strings_Exceptions.Exp_DWCoreSsoProviderFileNotImplemented, message) { }
+			: base(typeof(DWCoreSsoProviderFileNotImplemented), 1702, Strings_Exceptions.Exp_DWCoreSsoProviderFileNotImplemented, message) { }
 	} // class DWCoreSsoProviderFileNotImplemented
 	
 	
 	[global::System.Serializable]
 	public class DWCoreSsoProviderNotRegistered : DWCoreException {
 		public DWCoreSsoProviderNotRegistered()
-			: base(1703, Strings_Exceptions.Exp_DWCoreSsoProviderNotRegistered) { }
+			: base(typeof(DWCoreSsoProviderNotRegistered), 1703, Strings_Exceptions.Exp_DWCoreSsoProviderNotRegistered) { }
 		
 		public DWCoreSsoProviderNotRegistered(Exception inner)
-			: base(1703, inner, Strings_Exceptions.Exp_DWCoreSsoProviderNotRegistered) { }
+			: base(typeof(DWCoreSsoProviderNotRegistered), 1703, inner, Strings_Exceptions.Exp_DWCoreSsoProviderNotRegistered) { }
 	} // class DWCoreSsoProviderNotRegistered
 	
 	
@@ -61,20 +62,20 @@ namespace ZalneZa.Repository.Sso {
 		/// The provider name is formatted into the resource message.
 		/// </summary>
 		public DWCoreSsoProviderNotUpdated(string name)
-			: base(1704, Strings_Exceptions.Exp_DWCoreSsoProviderNotUpdated.RFormat(name)) { }
+			: base(typeof(DWCoreSsoProviderNotUpdated), 1704, Strings_Exceptions.Exp_DWCoreSsoProviderNotUpdated.RFormat(name)) { }
 		
 		public DWCoreSsoProviderNotUpdated(string name, Exception inner)
-			: base(1704, inner, Strings_Exceptions.Exp_DWCoreSsoProviderNotUpdated.RFormat(name)) { }
+			: base(typeof(DWCoreSsoProviderNotUpdated), 1704, inner, Strings_Exceptions.Exp_DWCoreSsoProviderNotUpdated.RFormat(name)) { }
 	} // class DWCoreSsoProviderNotUpdated
 	
 	
 	[global::System.Serializable]
 	public class DWCoreSsoProviderNotUnregistered : DWCoreException {
 		public DWCoreSsoProviderNotUnregistered()
-			: base(1705, Strings_Exceptions.Exp_DWCoreSsoProviderNotUnregistered) { }
+			: base(typeof(DWCoreSsoProviderNotUnregistered), 1705, Strings_Exceptions.Exp_DWCoreSsoProviderNotUnregistered) { }
 		
 		public DWCoreSsoProviderNotUnregistered(Exception inner)
-			: base(1705, inner, Strings_Exceptions.Exp_DWCoreSsoProviderNotUnregistered) { }
+			: base(typeof(DWCoreSsoProviderNotUnregistered), 1705, inner, Strings_Exceptions.Exp_DWCoreSsoProviderNotUnregistered) { }
 	} // class DWCoreSsoProviderNotUnregistered
 	
 	
@@ -85,52 +86,52 @@ namespace ZalneZa.Repository.Sso {
 		/// order.
 		/// </summary>
 		public DWCoreSsoProviderOlderVersion(string name, string version, string newVersion)
-			: base(1706, Strings_Exceptions.Exp_DWCoreSsoProviderOlderVersion.RFormat(name, version, newVersion)) { }
+			: base(typeof(DWCoreSsoProviderOlderVersion), 1706, Strings_Exceptions.Exp_DWCoreSsoProviderOlderVersion.RFormat(name, version, newVersion)) { }
 	} // class DWCoreSsoProviderOlderVersion
 	
 	
 	[global::System.Serializable]
 	public class DWCoreSsoProviderNotLoaded : DWCoreException {
 		public DWCoreSsoProviderNotLoaded()
-			: base(1707, Strings_Exceptions.Exp_DWCoreSsoProviderNotLoaded) { }
+			: base(typeof(DWCoreSsoProviderNotLoaded), 1707, Strings_Exceptions.Exp_DWCoreSsoProviderNotLoaded) { }
 		
 		public DWCoreSsoProviderNotLoaded(Exception inner)
-			: base(1707, inner, Strings_Exceptions.Exp_DWCoreSsoProviderNotLoaded) { }
+			: base(typeof(DWCoreSsoProviderNotLoaded), 1707, inner, Strings_Exceptions.Exp_DWCoreSsoProviderNotLoaded) { }
 	} // class DWCoreSsoProviderNotLoaded
 	
 	
 	[global::System.Serializable]
 	public class DWCoreDorverenCASException : DWCoreException {
 		public DWCoreDorverenCASException()
-			: base(1708, Strings_Exceptions.Exp_DWCoreSsoCASError) { }
+			: base(typeof(DWCoreDorverenCASException), 1708, Strings_Exceptions.Exp_DWCoreSsoCASError) { }
 		
 		public DWCoreDorverenCASException(Exception inner)
-			: base(1708, inner, Strings_Exceptions.Exp_DWCoreSsoCASError) { }
+			: base(typeof(DWCoreDorverenCASException), 1708, inner, Strings_Exceptions.Exp_DWCoreSsoCASError) { }
 	} // class DWCoreDorverenCASException
 	
 	
 	[global::System.Serializable]
 	public class DWCoreSsoProviderDifferentType : DWCoreException {
 		public DWCoreSsoProviderDifferentType(string name)
-			: base(1709, Strings_Exceptions.Exp_DWCoreSsoProviderDiferentType.RFormat(name)) { }
+			: base(typeof(DWCoreSsoProviderDifferentType), 1709, Strings_Exceptions.Exp_DWCoreSsoProviderDiferentType.RFormat(name)) { }
 	} // class DWCoreSsoProviderDifferentType
 	
 	[global::System.Serializable]
 	public class DWCoreSsoProviderAlreadyRegistered : DWCoreException {
 		public DWCoreSsoProviderAlreadyRegistered(string name)
-			: base(1710, Strings_Exceptions.Exp_DWCoreSsoProviderAlreadyRegistered.RFormat(name)) { }
+			: base(typeof(DWCoreSsoProviderAlreadyRegistered), 1710, Strings_Exceptions.Exp_DWCoreSsoProviderAlreadyRegistered.RFormat(name)) { }
 		
 		public DWCoreSsoProviderAlreadyRegistered(string name, Exception inner)
-			: base(1710, inner, Strings_Exceptions.Exp_DWCoreSsoProviderAlreadyRegistered.RFormat(name)) { }
+			: base(typeof(DWCoreSsoProviderAlreadyRegistered), 1710, inner, Strings_Exceptions.Exp_DWCoreSsoProviderAlreadyRegistered.RFormat(name)) { }
 	} // DWCoreSsoProviderAlreadyRegistered
 	
 	[global::System.Serializable]
 	public class DWCoreSsoProviderNotSaved : DWCoreException {
 		public DWCoreSsoProviderNotSaved(string name)
-			: base(1711, Strings_Exceptions.Exp_DWCoreSsoProviderNotSaved.RFormat(name)) { }
+			: base(typeof(DWCoreSsoProviderNotSaved), 1711, Strings_Exceptions.Exp_DWCoreSsoProviderNotSaved.RFormat(name)) { }
 		
 		public DWCoreSsoProviderNotSaved(string name, Exception inner)
-			: base(1711, inner, Strings_Exceptions.Exp_DWCoreSsoProviderNotSaved.RFormat(name)) { }
+			: base(typeof(DWCoreSsoProviderNotSaved), 1711, inner, Strings_Exceptions.Exp_DWCoreSsoProviderNotSaved.RFormat(name)) { }
 	} // DWCoreSsoProviderNotSaved
 	
 	[global::System.Serializable]
@@ -139,13 +140,13 @@ namespace ZalneZa.Repository.Sso {
 		/// Both provider names fill the resource message, first one first.
 		/// </summary>
 		public DWCoreSsoProviderRegisterDifferentTypes(string firstName, string secondName)
-			: base(1712, Strings_Exceptions.Exp_DWCoreSsoProviderRegisterDiferentType.RFormat(firstName, secondName)) { }
+			: base(typeof(DWCoreSsoProviderRegisterDifferentTypes), 1712, Strings_Exceptions.Exp_DWCoreSsoProviderRegisterDiferentType.RFormat(firstName, secondName)) { }
 	} // class DWCoreSsoProviderRegisterDifferentTypes
 	
 	[global::System.Serializable]
 	public class DWCoreSsoProviderNotValidAuthentication : DWCoreException {
 		public DWCoreSsoProviderNotValidAuthentication(Exception inner)
-			: base(1713, inner, Strings_Exceptions.Exp_DWCoreSsoProviderNotValidAuthentication) { }
+			: base(typeof(DWCoreSsoProviderNotValidAuthentication), 1713, inner, Strings_Exceptions.Exp_DWCoreSsoProviderNotValidAuthentication) { }
 	} // class DWCoreSsoProviderNotValidAuthentication
 	#endregion
 	
@@ -343,7 +344,7 @@ namespace AlnoLix.Replication {
                 if (m_Connection == null) {
                     throw new ReplicationConnectNotInitializedException();
                 }
-                return DatabaseProviderType.SqlServer;
+                return DatabaseProviderType.SqlServer2000;
             }
         }
 

@@ -9,6 +9,7 @@ using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
 using AlnoLix.Tools.SSO;
+using AlnoLix.ServerLibrary;
 
 namespace ZalneZa.Repository.Sso
 {
@@ -195,7 +196,7 @@ namespace ZalneZa.Repository.Sso
         {
             // Providers that are not loaded all show the shared unknown image; the same holds for
             // the other icon properties.
-            get { return (_providerUi == null) ? ImageManager.Singleton.GetImage(Images.unknown) : _providerUi.ProviderIconLarge; }
+            get { return (_providerUi == null) ? ImageManager.Singleton.GetImage(Images.Unknown) : _providerUi.ProviderIconLarge; }
         }
 
         /// <summary>
@@ -203,7 +204,7 @@ namespace ZalneZa.Repository.Sso
         /// </summary>
         public Image ProviderIconSmall
         {
-            get { return (_providerUi == null) ? ImageManager.Singleton.GetImage(Images.unknown) : _providerUi.ProviderIconSmall; }
+            get { return (_providerUi == null) ? ImageManager.Singleton.GetImage(Images.Unknown) : _providerUi.ProviderIconSmall; }
         }
 
         /// <summary>
@@ -211,7 +212,7 @@ namespace ZalneZa.Repository.Sso
         /// </summary>
         public Image UserIconLarge
         {
-            get { return (_providerUi == null) ? ImageManager.Singleton.GetImage(Images.unknown) : _providerUi.UserIconLarge; }
+            get { return (_providerUi == null) ? ImageManager.Singleton.GetImage(Images.Unknown) : _providerUi.UserIconLarge; }
         }
 
         /// <summary>
@@ -219,7 +220,7 @@ namespace ZalneZa.Repository.Sso
         /// </summary>
         public Image UserIconSmall
         {
-            get { return (_providerUi == null) ? ImageManager.Singleton.GetImage(Images.unknown) : _providerUi.UserIconSmall; }
+            get { return (_providerUi == null) ? ImageManager.Singleton.GetImage(Images.Unknown) : _providerUi.UserIconSmall; }
         }
 
         /// <summary>
@@ -227,7 +228,7 @@ namespace ZalneZa.Repository.Sso
         /// </summary>
         public Image GroupIconLarge
         {
-            get { return (_providerUi == null) ? ImageManager.Singleton.GetImage(Images.unknown) : _providerUi.GroupIconLarge; }
+            get { return (_providerUi == null) ? ImageManager.Singleton.GetImage(Images.Unknown) : _providerUi.GroupIconLarge; }
         }
 
         /// <summary>
@@ -235,7 +236,7 @@ namespace ZalneZa.Repository.Sso
         /// </summary>
         public Image GroupIconSmall
         {
-            get { return (_providerUi == null) ? ImageManager.Singleton.GetImage(Images.unknown) : _providerUi.GroupIconSmall; }
+            get { return (_providerUi == null) ? ImageManager.Singleton.GetImage(Images.Unknown) : _providerUi.GroupIconSmall; }
         }
 
         /// <summary>
@@ -476,7 +477,7 @@ namespace ZalneZa.Repository.Sso
 
                         // For this provider type only, the tenant name is also copied into the
                         // repository registration.
-                        if (Type == SsoDefinition.Provider.Dorveren_SaaS)
+                        if (Type == SsoDefinition.Provider.DorverenSso)
                         {
                             // get tenant
                             string pluginConfig = _providerUi.GetConfiguration(((IDWCoreAdministration)this._data.Manager.Connection).CurrentDatabaseInterface.Name);

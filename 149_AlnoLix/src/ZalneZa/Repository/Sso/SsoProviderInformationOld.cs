@@ -20,6 +20,7 @@ namespace ZalneZa.Repository.Sso
 	using IExternalHelp = Repository.SsoApi.ISsoProviderHelp;
 	using AlnoLix.Tools.SSO;
 	using AlnoLix.LogAPI;
+	using AlnoLix.ServerLibrary;
 
 	internal sealed class SsoProviderInformationOld: ISsoProviderInformation, IDisposable, ISsoProviderConfiguration
 	{
@@ -226,7 +227,7 @@ namespace ZalneZa.Repository.Sso
 			{
 				if (_providerUi == null)
 				{
-					return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.W16_sso_icon);
+					return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.Sso);
 				}
 				else
 				{
@@ -241,7 +242,7 @@ namespace ZalneZa.Repository.Sso
 			{
 				if (_providerUi == null)
 				{
-					return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.W16_sso_icon);
+					return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.Sso);
 				}
 				else
 				{
@@ -256,7 +257,7 @@ namespace ZalneZa.Repository.Sso
 			{
 				if (_providerUi == null)
 				{
-					return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.W16_sso_icon);
+					return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.Sso);
 				}
 				else
 				{
@@ -271,7 +272,7 @@ namespace ZalneZa.Repository.Sso
 			{
 				if (_providerUi == null)
 				{
-					return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.W16_sso_icon);
+					return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.Sso);
 				}
 				else
 				{
@@ -286,7 +287,7 @@ namespace ZalneZa.Repository.Sso
 			{
 				if (_providerUi == null)
 				{
-					return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.W16_sso_icon);
+					return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.Sso);
 				}
 				else
 				{
@@ -301,7 +302,7 @@ namespace ZalneZa.Repository.Sso
 			{
 				if (_providerUi == null)
 				{
-					return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.W16_sso_icon);
+					return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.Sso);
 				}
 				else
 				{
@@ -828,7 +829,7 @@ namespace ZalneZa.Repository.Sso
 		{
 			if (icon == null)
 			{
-				return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.W16_sso_icon);
+				return AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.Images.Sso);
 			}
 			else
 			{
@@ -858,7 +859,7 @@ namespace ZalneZa.Repository.Sso
 		/// </summary>
 		private ExternalGroup Convert(SsoGroup group)
 		{
-			return new ExternalGroup(group.ProviderType, group.Name, group.Description, group.Identifier);
+			return new ExternalGroup(SsoProviderTypes.Definition(group.ProviderType), group.Name, group.Description, group.Identifier);
 		}
 
 
@@ -867,7 +868,7 @@ namespace ZalneZa.Repository.Sso
 		/// </summary>
 		private ExternalUser Convert(SsoUser user)
 		{
-			return new ExternalUser(user.ProviderType, user.Name, user.Description, user.Identifier);
+			return new ExternalUser(SsoProviderTypes.Definition(user.ProviderType), user.Name, user.Description, user.Identifier);
 		}
 
 		/// <summary>
@@ -890,7 +891,7 @@ namespace ZalneZa.Repository.Sso
 		/// </summary>
 		private SsoGroup Convert(ExternalGroup group)
 		{
-			return new SsoGroup(group.ProviderType, group.Name, group.Description, group.Identifier);
+			return new SsoGroup(group.ProviderType(), group.Name, group.Description, group.Identifier);
 		}
 
 
@@ -907,7 +908,7 @@ namespace ZalneZa.Repository.Sso
 			}
 			else
 			{
-				return new SsoUser(user.ProviderType, user.Name, user.Description, user.Identifier);
+				return new SsoUser(user.ProviderType(), user.Name, user.Description, user.Identifier);
 			}
 		}
 
@@ -937,11 +938,11 @@ namespace ZalneZa.Repository.Sso
 					break;
 
 				case LogLevelType.Info:
-					LOG.WriteInfo(e.LogId, e.LogText);
+					LOG.WriteInfo((LogDWCore)e.LogId, e.LogText);
 					break;
 
 				case LogLevelType.Debug:
-					LOG.WriteDebug(e.LogId, e.LogText);
+					LOG.WriteDebug((LogDWCore)e.LogId, e.LogText);
 					break;
 			}
 		}

@@ -8,8 +8,6 @@ using AlnoLix.Global;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
-using AlnoLix.Tools.Exceptions;
-using AlnoLix.Tools.Sso;
 
 namespace ZalneZa.Repository.Sso
 {

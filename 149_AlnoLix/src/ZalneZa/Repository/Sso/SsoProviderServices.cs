@@ -6,8 +6,6 @@ using System.Reflection;
 
 using ZalneZa.Repository.SsoApi;
 
-using QuateTo.Controls.ListControl;
-using QuateTo.Controls.AdminGenericControl;
 using AlnoLix.ServerAPI.Database;
 using QuateTo.Tools;
 
@@ -55,12 +53,12 @@ namespace ZalneZa.Repository.Sso
 
         public void LogInfo(int id, string message)
         {
-            Tools.Log.LOG.WriteInfo(id, message);
+            Tools.Log.LOG.WriteInfo((AlnoLix.Tools.Log.LogDWCore)id, message);
         }
 
         public void LogDebug(int id, string message)
         {
-            Tools.Log.LOG.WriteDebug(id, message);
+            Tools.Log.LOG.WriteDebug((AlnoLix.Tools.Log.LogDWCore)id, message);
         }
         #endregion
 
@@ -402,7 +400,7 @@ namespace ZalneZa.Repository.Sso
 				// This check only writes a log line. It never stops the loading below.
 				if (assemblyName != null)
 				{
-					Tools.Log.LOG.WriteInfo(Tools.Log.LogDWCore.ApplicationDWCore, "SSO provider assembly already in Process." + assemblyName.FullName);
+					Tools.Log.LOG.WriteInfo(Tools.Log.LogDWCore.System, "SSO provider assembly already in Process." + assemblyName.FullName);
 				}
 
                 // En premier charge la librarie depuis l'image disque
@@ -413,7 +411,7 @@ namespace ZalneZa.Repository.Sso
                     _assembly = Assembly.Load(_current.AssemblyFullName);
 					if (_assembly != null && _assembly.FullName == _current.AssemblyFullName.FullName)
 					{
-						Tools.Log.LOG.WriteInfo(Tools.Log.LogDWCore.ApplicationDWCore, "SSO provider assembly loaded from GAC : " + _assembly.FullName);
+						Tools.Log.LOG.WriteInfo(Tools.Log.LogDWCore.System, "SSO provider assembly loaded from GAC : " + _assembly.FullName);
 						return;
 					}
 				}
@@ -429,7 +427,7 @@ namespace ZalneZa.Repository.Sso
 					// Si l'assembly est strictement le meme
 					if (_assembly.FullName == _current.AssemblyFullName.FullName)
 					{
-						Tools.Log.LOG.WriteInfo(Tools.Log.LogDWCore.ApplicationDWCore, "SSO provider assembly loaded from DB : " + _assembly.FullName);
+						Tools.Log.LOG.WriteInfo(Tools.Log.LogDWCore.System, "SSO provider assembly loaded from DB : " + _assembly.FullName);
 						return;
 					}
 					// Sur une architecture avec des versions differentes, on peut recevoir
@@ -437,7 +435,7 @@ namespace ZalneZa.Repository.Sso
 					// Tout depend sans doute de l'ordre de chargement, et si une version
 					// plus récente a été chargée au démarrage et jamais déchargée
 					// D'où la boucle essai répété des chargements
-					Tools.Log.LOG.WriteInfo(Tools.Log.LogDWCore.ApplicationDWCore, "Wrong SSO provider assembly loaded from DB : " + _assembly.FullName);
+					Tools.Log.LOG.WriteInfo(Tools.Log.LogDWCore.System, "Wrong SSO provider assembly loaded from DB : " + _assembly.FullName);
 				}
             }
             catch (Exception ex)

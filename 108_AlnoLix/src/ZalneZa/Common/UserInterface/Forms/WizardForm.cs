@@ -559,7 +559,7 @@ namespace ZalneZa.Common.UserInterface.Forms
       // Cancelling the application's main window ends the whole application; other wizards just
       // close through DialogResult.Cancel.
       if(System.Diagnostics.Process.GetCurrentProcess().MainWindowHandle == Handle)//main wizard window
-        Application.Exit();
+        System.Windows.Forms.Application.Exit();
     }
     private void OnButtonHelpClick(object sender, EventArgs e)
     {

@@ -16,7 +16,6 @@ namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAs
     using System.Linq;
     using System.IO.Compression;
     using global::Dorveren.WebParts.ContentAssistant.Classes.Core;
-    using global::Dorveren.WebParts.ContentAssistant.Classes.DataOperations;
     using global::Dorveren.WebParts.ContentAssistant.Classes.UserSecurity;
 
     public class LibraryPermission : LayoutsPageBase

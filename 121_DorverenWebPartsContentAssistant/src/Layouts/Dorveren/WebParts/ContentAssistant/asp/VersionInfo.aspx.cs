@@ -4,7 +4,6 @@ using Dorveren.WebParts.ContentAssistant.Classes.UserSecurity;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebControls;
 using Microsoft.SharePoint.WebPartPages;
-using Microsoft.SharePoint.WebPartPages.Communication;
 
 namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAssistant.asp
 {

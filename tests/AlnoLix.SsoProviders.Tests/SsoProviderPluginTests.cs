@@ -1,0 +1,92 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using AlnoLix.SsoProvider;
+using Xunit;
+using Definition = ZalneZa.Repository.Sso.SsoDefinition;
+
+namespace AlnoLix.SsoProviders.Tests
+{
+    public class SsoProviderPluginTests
+    {
+        // As the server library finds a plug-in's entry points: the assembly by the file name SsoDefinition gives,
+        // then the property of the assembly attribute whose name is "SsoAttribute" or "SsoAttributeUI".
+        private static object Create(string fileName, string attributeName, string propertyName)
+        {
+            var folder = Path.GetDirectoryName(typeof(SsoProviderPluginTests).Assembly.Location);
+            Assembly assembly = Assembly.LoadFile(Path.Combine(folder, fileName));
+            foreach (Attribute attribute in assembly.GetCustomAttributes(false))
+            {
+                if (attribute.ToString() == attributeName)
+                {
+                    PropertyInfo property = attribute.GetType().GetProperty(propertyName);
+                    if (property != null)
+                        return property.GetValue(attribute, null);
+                }
+            }
+            return null;
+        }
+
+        // A port on this machine that nothing listens on.
+        private static int ClosedPort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        [Fact]
+        public void EachPluginIsCreatedByItsFactoryAndReportsItsInformation()
+        {
+            // The newer LDAP provider hands out its engine and its user interface on SsoAttribute.
+            var ldap = (ZalneZa.Repository.SsoApi.ISsoProviderBase)Create(Definition.LdapSsoProvider, "SsoAttribute", "SsoProvider");
+            var ldapUi = (ZalneZa.Repository.SsoApi.ISsoProviderUi)Create(Definition.LdapSsoProvider, "SsoAttribute", "SsoProviderUi");
+            Assert.Equal(Definition.LdapSsoProviderType, ldap.ProviderType);
+            Assert.Equal(Definition.LdapSsoProviderUserType, ldapUi.ProviderUserType);
+            Assert.Equal("LDAP", ldapUi.ProviderName);
+            Assert.True(ldapUi.NeedsUserName && ldapUi.NeedsPassword);
+
+            // The others hand out ISsoProvider on SsoAttribute and ISsoProviderUI on SsoAttributeUI.
+            var plugins = new[]
+            {
+                Tuple.Create(Definition.OaFrameworkSsoProvider, Definition.OaFrameworkSsoProviderType, true),
+                Tuple.Create(Definition.DorverenBpaSsoProvider, Definition.DorverenBpaSsoProviderType, false),
+            };
+            foreach (var plugin in plugins)
+            {
+                var ui = (ISsoProviderUI)Create(plugin.Item1, "SsoAttributeUI", "ISsoProviderUI");
+                Assert.Equal(plugin.Item2, ui.ProviderType);
+                Assert.Equal(Path.GetFileNameWithoutExtension(plugin.Item1), ui.GetType().Assembly.GetName().Name);
+                Assert.False(string.IsNullOrEmpty(ui.GetProviderName("en")));
+                Assert.Equal(ui.GetType().Assembly.GetName().Version.ToString(), ui.GetProviderVersion());
+
+                var provider = (ISsoProvider)Create(plugin.Item1, "SsoAttribute", "ISsoProvider");
+                Assert.Equal(plugin.Item3, provider != null);
+                if (provider != null)
+                    Assert.Equal(plugin.Item2, provider.ProviderType);
+            }
+        }
+    
+        [Fact]
+        public void OaProviderCheckingAMemberAgainstAnAbsentDirectoryEndsInItsOwnError()
+        {
+            // The settings the provider reads (fields split by '\r'): queries and attributes, then server, root entry
+            // and port; the server is this machine on a port where no directory listens.
+            string settings = string.Join("\r", "(objectClass=ssauser)", "ssarole", "uid", "uid", "description",
+                "(objectClass=ssaroleobj)", "cn", "cn", "cn", "description", "localhost", "dc=dorveren,dc=com",
+                ClosedPort().ToString(), "true", "false", "false", "false", "false", "false", "false", "false", "false", "false");
+            var provider = (ISsoProvider)Create(Definition.OaFrameworkSsoProvider, "SsoAttribute", "ISsoProvider");
+            Assert.True(provider.Init(settings, "admin", "secret", null));
+
+            var member = new SsoUser(Definition.OaFrameworkSsoProviderType, "jdoe", "John Doe", "jdoe");
+            Exception error = Assert.ThrowsAny<Exception>(() => provider.IsValid(member));
+            Assert.True(error.GetType().FullName == "AlnoLix.OaSsoProvider.OaSsoProviderException", error.ToString());
+            Assert.NotNull(error.InnerException);
+            provider.Close();
+        }
+}
+}

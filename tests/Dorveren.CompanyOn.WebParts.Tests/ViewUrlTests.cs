@@ -1,0 +1,42 @@
+using System;
+using CompanyOn.Host;
+using Dorveren.CompanyOn.Core;
+using Microsoft.SharePoint;
+using Xunit;
+
+namespace Dorveren.CompanyOn.WebParts.Tests
+{
+    /// <summary>
+    /// The view URL that the Generic, ApplicationViewer and ERPEnterpriseSession web parts show, built from the
+    /// CompanyOn lists (their rendering needs System.Web's WebPartManager, which Mono does not have).
+    /// </summary>
+    public class ViewUrlTests
+    {
+        [Fact]
+        public void GenericWebPartBuildsTheViewUrlOfTheDeployment()
+        {
+            SPSite site = Program.CreateWorkspace("/sites/w" + Guid.NewGuid().ToString("N"));
+            WebPartHost.SignIn(site.RootWeb);
+            SPListItem view = site.RootWeb.Lists[Constants.ApplicationViewsListName].Items.Add();
+            view["Title"] = "Orders";
+            view["LogicalID_x0020_Prefix"] = "lid://dorveren.workspacebi";
+            view["ERP_x0020_Version"] = "10.3";
+            view["View_x0020_ID"] = "Orders";
+            view["URL_x0020_Template"] = "{Hostname}:{Port}/{Context}/orders";
+            view.Update();
+            SPListItem deployment = site.RootWeb.Lists[Constants.ApplicationDeploymentListName].Items.Add();
+            deployment["Title"] = "Production";
+            deployment["Logical_x0020_ID"] = "lid://dorveren.workspacebi.prod";
+            deployment["ERP_x0020_Version"] = "10.3";
+            deployment["Hostname"] = "erp.example";
+            deployment["Port"] = "8443";
+            deployment["Use_x0020_HTTPS"] = true;
+            deployment["Context"] = "app";
+            deployment.Update();
+
+            string url = Dorveren.CompanyOn.WebParts.Classes.Utilities.GetViewUrlForLogicalIdPrefix("lid://dorveren.workspacebi", "Orders");
+
+            Assert.Equal("https://erp.example:8443/app/orders?LogicalId=" + Uri.EscapeDataString("lid://dorveren.workspacebi.prod"), url);
+        }
+    }
+}

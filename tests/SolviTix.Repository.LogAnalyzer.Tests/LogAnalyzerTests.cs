@@ -1,0 +1,100 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AlnoLix.LogAPI;
+using AlnoLix.Tools.Configuration;
+using AlnoLix.Tools.Log;
+using QuaneRaControls;
+using SolviTix.Repository.LogAnalyzer;
+using Xunit;
+
+namespace SolviTix.Repository.LogAnalyzer.Tests
+{
+    public class LogAnalyzerTests : IDisposable
+    {
+        private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "loganalyzer-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            Directory.Delete(_folder, true);
+        }
+
+        private static Control Find(Control parent, Func<Control, bool> match)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (match(child))
+                    return child;
+                Control found = Find(child, match);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        [Fact]
+        public void LogFileOfTheTextSinkIsShownAndFilteredByLevel()
+        {
+            // The log file as the log service's text sink writes it.
+            Directory.CreateDirectory(_folder);
+            TextPoolSink sink = new TextPoolSink(new TextFileSink("service", _folder, 2, 1));
+            sink.Write(new LogObject("host", "designer", 12, "anna", 100, false, LogLevelType.Info, "repository opened"));
+            sink.Write(new LogObject("host", "designer", 12, "anna", 101, false, LogLevelType.Warning, "slow query"));
+            sink.Write(new LogObject("host", "designer", 12, "anna", 102, false, LogLevelType.Error, "connection lost"));
+            sink.Flush();
+            string file = Path.Combine(_folder, "service" + TextPoolSink.Const_FileExtension);
+
+            Type mainType = typeof(FilterValue).Assembly.GetType("SolviTix.Repository.LogAnalyzer.MainForm");
+            Form main = (Form)Activator.CreateInstance(mainType, true);
+            main.Show();
+            try
+            {
+                // The user picks the file in the open dialog that Analyze shows.
+                Timer answer = new Timer { Interval = 200 };
+                int ticks = 0;
+                answer.Tick += (sender, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Visible && f.Text == "Open");
+                    if (dialog == null && ++ticks > 100)
+                    {
+                        // No open dialog after 20 seconds: end whatever is shown so that the test fails instead of hanging.
+                        answer.Stop();
+                        foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
+                            other.Close();
+                    }
+                    if (dialog == null)
+                        return;
+                    answer.Stop();
+                    Find(dialog, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = file;
+                    ((Button)Find(dialog, c => c is Button && c.Text.Replace("&", "") == "Open")).PerformClick();
+                };
+                answer.Start();
+                mainType.GetMethod("OnAnalyze", Private).Invoke(main, new object[] { null, EventArgs.Empty });
+                answer.Dispose();
+
+                ListViewTree entries = (ListViewTree)mainType.GetField("lvEntries", Private).GetValue(main);
+                Assert.Equal("Log - 3 entries", entries.CaptionText);
+
+                // Choosing Error in the level column of the filter row.
+                object filterAll = mainType.GetField("_filterAll", Private).GetValue(main);
+                ITreeNodeExt2 filterRow = (ITreeNodeExt2)filterAll.GetType().GetField("_node", Private).GetValue(filterAll);
+                int levelColumn = entries.RootColumnID;
+                FilterValue error = filterRow.GetComboItems(levelColumn).Cast<FilterValue>().Single(v => v.ToString() == "Error");
+                filterRow.SetComboSelectedItem(levelColumn, error);
+                filterAll.GetType().GetMethod("OnNodeEdited", Private).Invoke(filterAll, new object[] { null, new ListControlTreeEventArgs(filterRow, levelColumn) });
+
+                Assert.Equal("Log - 1 entries", entries.CaptionText);
+                ITreeNode shown = entries.UsedDocument.RootNode.GetChilds(false).Cast<ITreeNode>().Single(n => n.Visible);
+                Assert.Equal("connection lost", (string)shown.UserData.GetType().GetProperty("Message").GetValue(shown.UserData));
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
+    }
+}
