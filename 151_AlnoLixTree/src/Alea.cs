@@ -705,8 +705,8 @@ namespace AlnoLix.Tree
 		public bool Export(string Filename)
 		{
 			Replication replication = new Replication();
-			DatabaseProviderType type = Root().Data.DatabaseType;
-			string source = Root().Data.ConnectionString;
+			AlnoLix.Tools.Configuration.DatabaseProviderType type = ((AlnoLix.ServerLibrary.DWCoreDataObjectBase)Root().Data).DatabaseType;
+			string source = ((AlnoLix.ServerLibrary.DWCoreDataObjectBase)Root().Data).ConnectionString;
 			replication.SetSourceConnection(source, type);
 			return replication.Export(CLASSNAME, m_ID, Filename);
 		}
@@ -714,8 +714,8 @@ namespace AlnoLix.Tree
 		public bool Export(bool ForceUpdate, string AdditionalComment, string Filename)
 		{
 			Replication replication = new Replication();
-			DatabaseProviderType type = Root().Data.DatabaseType;
-			string source = Root().Data.ConnectionString;
+			AlnoLix.Tools.Configuration.DatabaseProviderType type = ((AlnoLix.ServerLibrary.DWCoreDataObjectBase)Root().Data).DatabaseType;
+			string source = ((AlnoLix.ServerLibrary.DWCoreDataObjectBase)Root().Data).ConnectionString;
 			replication.SetSourceConnection(source, type);
 			// The object name goes in as m_Name directly, without OnAccess, so a member that was
 			// never loaded exports as an empty string.

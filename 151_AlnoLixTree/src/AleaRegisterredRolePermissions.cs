@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
-using AlnoLix.Tools.DataObject;
 using AlnoLix.Tools.Log;
 
 namespace AlnoLix.Tree
@@ -313,8 +312,8 @@ namespace AlnoLix.Tree
         retObject = this.Root().Factory.CreateAleaRegisterredRolePermission(id, this, IsReadOnly);
         if (retObject != null)
         {
-          //cet objet vient d'être créé, il a pour status EObjectStatus.isNew
-          retObject.InitStatus(EObjectStatus.isNew, true);
+          //cet objet vient d'être créé, il a pour status EObjectStatus.Inserted
+          retObject.InitStatus(EObjectStatus.Inserted, true);
           //a partir d'ici, on passe par l'objet lui-même pour savoir s'il a des parents
           //si c'est le cas, on peut remplir des cles etrangeres qui vont bien
           if (this.m_Parent is AleaRolePermission)

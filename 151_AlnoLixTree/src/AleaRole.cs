@@ -385,7 +385,7 @@ namespace AlnoLix.Tree
 			{
 				if (Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if (CanChange())
+				if (CanChange(true))
 				{
 					if (value != null)
 					{
@@ -419,7 +419,7 @@ namespace AlnoLix.Tree
 			{
 				if (Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if (CanChange())
+				if (CanChange(true))
 				{
 					m_Name = value;
 					SetChanged();
@@ -440,7 +440,7 @@ namespace AlnoLix.Tree
 			{
 				if (Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if (CanChange())
+				if (CanChange(true))
 				{
 					m_Description = value;
 					SetChanged();
@@ -461,7 +461,7 @@ namespace AlnoLix.Tree
 			{
 				if (Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if (CanChange())
+				if (CanChange(true))
 				{
 					m_ChildOrder = value;
 					SetChanged();

@@ -3,8 +3,6 @@ using System.Collections.Specialized;
 using System.Data;
 
 using AlnoLix.Tools;
-using AlnoLix.ServerAPI.Tree;
-using AlnoLix.ServerAPI.Security;
 
 namespace AlnoLix.Tree
 {

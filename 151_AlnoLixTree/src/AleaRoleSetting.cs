@@ -6,11 +6,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 using AlnoLix.Tools;
 using AlnoLix.Resource;
-using AlnoLix.Tidy;
 using AlnoLix.ServerConnect;
-using AlnoLix.ServerConnect.Tools;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.TORVODEXServerServiceReference;
 using AlnoLix.LogAPI;
 using AlnoLix.Tree;
 using AlnoLix.ServerLibrary;
@@ -217,7 +214,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange() == true)
+                if (CanChange(true) == true)
                 {
                     m_IDRole = value;
                     SetChanged();
@@ -294,7 +291,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange() == true)
+                if (CanChange(true) == true)
                 {
                     // A null setting, or one from a different root, throws before SetChanged,
                     // leaving the link and change state untouched.
@@ -326,7 +323,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange() == true)
+                if (CanChange(true) == true)
                 {
                     m_Value = value;
                     SetChanged();

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 
 using AlnoLix.Tools;
-using AlnoLix.ServerAPI.Security;
 using AlnoLix.ServerAPI.Database;
 
 namespace AlnoLix.Tree
@@ -152,7 +151,7 @@ namespace AlnoLix.Tree
 				}
 				catch (System.Exception ex)
 				{
-					Log.LOG.WriteError(ex, new string[0]);
+					AlnoLix.Tools.Log.LOG.WriteError(ex);
 				}
 			}
 
@@ -273,7 +272,7 @@ namespace AlnoLix.Tree
 				obj = Root().Factory.CreateAleaRole(id, this, this.IsReadOnly);
 				if (obj != null)
 				{
-					obj.InitStatus(EObjectStatus.New, true);
+					obj.InitStatus(EObjectStatus.Inserted, true);
 					// The Alea link is set only when the collection hangs under an Alea; otherwise
 					// it stays unset.
 					if (this.m_Parent is Alea)

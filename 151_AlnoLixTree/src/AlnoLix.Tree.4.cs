@@ -402,7 +402,7 @@ namespace AlnoLix.Tree
 			int oldCacheTypesCount = _cacheTypes.Count;
 			_cacheObjects.Compact();
 			_cacheTypes.Compact();
-			AlnoLix.Tools.Log.LOG.WriteInfo(AlnoLix.Tools.Log.LogDWCore.DWCORE_TREE_CACHE_COMPACT_INF, string.Format("Object cache compacted from {0} ({1}) to {2} ({3}).", oldCacheObjectsCount, oldCacheTypesCount, _cacheObjects.Count, _cacheTypes.Count));
+			AlnoLix.Tools.Log.LOG.WriteInfo(AlnoLix.Tools.Log.LogDWCore.Cache, string.Format("Object cache compacted from {0} ({1}) to {2} ({3}).", oldCacheObjectsCount, oldCacheTypesCount, _cacheObjects.Count, _cacheTypes.Count));
 		}
 
 		#endregion

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Specialized;
 using System.Data;
 using AlnoLix.Tools;
-using AlnoLix.DataHandling;
-using AlnoLix.TreeStateSynchronization;
 
 namespace AlnoLix.Tree
 {

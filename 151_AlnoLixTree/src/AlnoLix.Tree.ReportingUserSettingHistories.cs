@@ -3,16 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Collections.Generic;
 using AlnoLix.Tools;
-using AlnoLix.DataLayer;
-using AlnoLix.SSOAuthentication;
-using AlnoLix.Authentication.Library;
-using AlnoLix.DataHandling;
-using AlnoLix.TreeLoggingIntf;
-using AlnoLix.TreeStateSynchronization;
-using AlnoLix.TreeIOInterface;
-using AlnoLix.Organizations;
-using AlnoLix.ProviderInterface;
-using AlnoLix.NotificationInterface;
 
 namespace AlnoLix.Tree
 {

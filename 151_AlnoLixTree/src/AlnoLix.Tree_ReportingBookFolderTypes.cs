@@ -4,7 +4,6 @@ using System.ComponentModel;
 
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Server;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Resource;
 using AlnoLix.Replication;
@@ -298,7 +297,7 @@ namespace AlnoLix.Tree
 				{
 					// The CREATED status is set before PostInitialize runs and before the member
 					// joins the collection.
-					reportingBookFolderType.InitStatus(EObjectStatus.CREATED, true);
+					reportingBookFolderType.InitStatus(EObjectStatus.Inserted, true);
 					reportingBookFolderType.PostInitialize();
 					this.AddMemberToCollection(reportingBookFolderType);
 					member = reportingBookFolderType;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Server;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Resource;
 using AlnoLix.Replication;
@@ -217,7 +216,7 @@ namespace AlnoLix.Tree
 				VisualFrameworkRolePermission projectOrModelRolePermission = this.Root().Factory.CreateVisualFrameworkRolePermission(id, this, this.IsReadOnly);
 				if (projectOrModelRolePermission != null) 
 				{
-					projectOrModelRolePermission.InitStatus(EObjectStatus.CREATED, true);
+					projectOrModelRolePermission.InitStatus(EObjectStatus.Inserted, true);
 					// The new permission is linked to its owner only when the parent is a
 					// VisualFrameworkRole; otherwise linking is left to the caller. The link is
 					// set before PostInitialize runs.

@@ -5,7 +5,6 @@ using System.ComponentModel;
 
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Server;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Resource;
 using AlnoLix.Replication;

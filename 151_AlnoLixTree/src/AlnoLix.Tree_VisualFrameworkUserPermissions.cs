@@ -4,7 +4,6 @@ using System.ComponentModel;
 
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Server;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Resource;
 using AlnoLix.Replication;
@@ -217,7 +216,7 @@ namespace AlnoLix.Tree
 				VisualFrameworkUserPermission projectOrModelUserPermission = this.Root().Factory.CreateVisualFrameworkUserPermission(id, this, this.IsReadOnly);
 				if (projectOrModelUserPermission != null) 
 				{
-					projectOrModelUserPermission.InitStatus(EObjectStatus.CREATED, true);
+					projectOrModelUserPermission.InitStatus(EObjectStatus.Inserted, true);
 					// The new permission is linked to its owner only when the parent is a
 					// VisualFramework; otherwise linking is left to the caller. The link is set
 					// before PostInitialize runs.

@@ -12,7 +12,6 @@ namespace AlnoLix.Tree {
     using AlnoLix.ServerAPI;
     using AlnoLix.ServerConnect;
     using AlnoLix.ServerLibrary;
-    using AlnoLix.SSOAuthentication;
     using AlnoLix.Tools;
     
     /// -------------------------------------------------------------------------------

@@ -173,7 +173,7 @@ namespace AlnoLix.Tree
                 catch (System.Exception ex)
                 {
                     // A failed server load is only logged, and the method then returns null.
-                    Log.LOG.WriteError(ex);
+                    AlnoLix.Tools.Log.LOG.WriteError(ex);
                 }
             }
             if ((_returncoll.Count == 0))
@@ -263,7 +263,7 @@ namespace AlnoLix.Tree
                 ApplicationBookingAccounting _item = this.Root().Factory.CreateApplicationBookingAccounting(id, this, IsReadOnly);
                 if ((_item != null))
                 {
-                    _item.InitStatus(EObjectStatus.Added, true);
+                    _item.InitStatus(EObjectStatus.Inserted, true);
                     _item.IDApplicationBookingData = m_Parent.Identification();
                     _item.PostInitialize();
                     this.AddMemberToCollection(_item);

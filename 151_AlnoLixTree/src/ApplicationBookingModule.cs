@@ -5,7 +5,6 @@ using AlnoLix.Tools;
 using AlnoLix.ServerLibrary;
 using AlnoLix.ServerAPI;
 using AlnoLix.LogAPI;
-using AlnoLix.SSOAuthentication;
 namespace AlnoLix.Tree
 {	
 	/// <summary>

@@ -276,7 +276,7 @@ namespace AlnoLix.Tree
                 {
                     // Status is set before the store reference, so the setter acts on a member
                     // already flagged as added.
-                    aobjMeRef.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.ObjectAdded, true); //1.2 new, Update COSCollection too
+                    aobjMeRef.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true); //1.2 new, Update COSCollection too
 
                     // init parent reference
                     if (this.m_Parent is ApplicationBookingStore)

@@ -283,7 +283,7 @@ namespace AlnoLix.Tree
                     // Marked as added before the store reference is assigned, so the setter below,
                     // which goes through CanChange and SetChanged, acts on a member already
                     // flagged as new.
-                    aobjMeRef.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.ObjectAdded, true); //1.2 new, Update COSCollection too
+                    aobjMeRef.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true); //1.2 new, Update COSCollection too
 
                     // init parent reference
                     if (this.m_Parent is ApplicationBookingStore)

@@ -5,7 +5,6 @@ namespace AlnoLix.Tree
 	using System.Data;
 	using System.Runtime;
 	using AlnoLix.Tools;
-	using AlnoLix.SSOAuthentication;
 	using AlnoLix.ServerAPI;
 	using AlnoLix.ServerAPI.Database;
 
@@ -207,7 +206,7 @@ namespace AlnoLix.Tree
 				if (tmp!=null)
 				{
 					// The status is set before the parent link and PostInitialize run.
-					tmp.InitStatus(EObjectStatus.ositNew,true);
+					tmp.InitStatus(EObjectStatus.Inserted,true);
 
 					// The parent is linked only when it is a role permission. Other parent types
 					// leave it unset.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Data;
-using AlnoLix.Tools.Xml;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI.Database;
 
@@ -222,7 +221,7 @@ namespace AlnoLix.Tree
         ApplicationBookingStoreRoleAuthorizationObject newKid = Root().Factory.CreateApplicationBookingStoreRoleAuthorizationObject(id, this, IsReadOnly);
         if (newKid != null)
         {
-          newKid.InitStatus(EObjectStatus.AUTOADDED, true);
+          newKid.InitStatus(EObjectStatus.Inserted, true);
 
           // The role link is set only when the owner is an ApplicationBookingStoreRole, and it is
           // set before PostInitialize runs; under any other owner the new member starts without

@@ -5,12 +5,10 @@ using System.Data.SqlClient;
 using System.Collections.Specialized;
 using System.ComponentModel;
 using AlnoLix.Tree;
-using AlnoLix.Tools.Common;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerLibrary;
-using AlnoLix.Tools.Xsd;
 using AlnoLix.Tools;
 
 

@@ -279,7 +279,7 @@ namespace AlnoLix.Tree
                 {
                     // The member is marked New and linked to its role before PostInitialize runs,
                     // then added to the collection last.
-                    member.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.New, true);
+                    member.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                     member.IDRole = this.m_Parent.Identification();
                     member.PostInitialize();
                     this.AddMemberToCollection(member);

@@ -2,7 +2,6 @@ using System;
 using AlnoLix.Tools;
 using System.Data;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerLibrary.Tools;
 
 namespace AlnoLix.Tree
 {
@@ -136,7 +135,7 @@ namespace AlnoLix.Tree
                 }
                 catch(Exception ex)
                 {	
-                    Log.LOG.WriteError(ex, new string[0]);
+                    AlnoLix.Tools.Log.LOG.WriteError(ex);
                 }
             }
             if (col.Count == 0)
@@ -267,7 +266,7 @@ namespace AlnoLix.Tree
                 datamember = Root().Factory.CreateApplicationBookingStoreRole(id, this, IsReadOnly);
                 if (datamember != null)
                 {
-                    datamember.InitStatus(EObjectStatus.New, true);
+                    datamember.InitStatus(EObjectStatus.Inserted, true);
                     // The booking store is assigned only when the parent is an
                     // ApplicationBookingStore. This happens after the status is set to New and
                     // before PostInitialize and the add.

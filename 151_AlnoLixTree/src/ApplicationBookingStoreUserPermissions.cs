@@ -114,7 +114,7 @@ namespace AlnoLix.Tree
 				}
 				catch (Exception ex)
 				{
-					Log.LOG.WriteError(ex, new string[0]);
+					AlnoLix.Tools.Log.LOG.WriteError(ex);
 				}
 			}
 			// No trashed items gives null rather than an empty collection.
@@ -190,7 +190,7 @@ namespace AlnoLix.Tree
 				ApplicationBookingStoreUserPermission item = Root().Factory.CreateApplicationBookingStoreUserPermission(id, this, IsReadOnly);
 				if (item != null)
 				{
-					item.InitStatus(EObjectStatus.New, true);
+					item.InitStatus(EObjectStatus.Inserted, true);
 					// The store is linked only when this collection hangs under an
 					// ApplicationBookingStore, and the link is made before PostInitialize and
 					// before the item joins the collection.

@@ -280,7 +280,7 @@ namespace AlnoLix.Tree
                 {
                     // The member is marked New and linked to the parent before PostInitialize
                     // runs, then added to the collection last.
-                    member.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.New, true);
+                    member.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                     member.IDProjectOrModel = this.m_Parent.Identification();
                     member.PostInitialize();
                     this.AddMemberToCollection(member);

@@ -323,7 +323,7 @@ namespace AlnoLix.Tree
                 {
                     // The object is marked as added before the project key is set and before
                     // PostInitialize runs.
-                    obj.InitStatus(EObjectStatus.osAdded, true);
+                    obj.InitStatus(EObjectStatus.Inserted, true);
 
                     // The new store takes its project from the parent. This requires a non-null
                     // parent, which collections built with a null parent do not have.

@@ -117,7 +117,7 @@ namespace AlnoLix.Tree
 				}
 				catch (Exception ex)
 				{
-					Log.LOG.WriteError(ex, new string[0]);
+					AlnoLix.Tools.Log.LOG.WriteError(ex);
 				}
 			}
 			// An empty trash, or a refresh that logged an error, gives null rather than an empty
@@ -223,7 +223,7 @@ namespace AlnoLix.Tree
 			{
 				// Booking types always start as Released, whereas the permission collections take
 				// their status from the StampStatus column.
-				EObjectStatus status = EObjectStatus.Released;
+				EObjectStatus status = EObjectStatus.Normal;
 				item.InitStatus(status, false);
 				item.PostInitialize();
 			}
@@ -251,7 +251,7 @@ namespace AlnoLix.Tree
 				{
 					// The New status is set before PostInitialize and before the item joins the
 					// collection.
-					item.InitStatus(EObjectStatus.New, true);
+					item.InitStatus(EObjectStatus.Inserted, true);
 					item.PostInitialize();
 					AddMemberToCollection(item);
 					ret = item;

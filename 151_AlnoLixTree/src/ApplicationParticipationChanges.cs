@@ -214,7 +214,7 @@ namespace AlnoLix.Tree {
 				colledApplicationParticipationChange = Root().Factory.CreateApplicationParticipationChange(id, this, IsReadOnly);
 				if (colledApplicationParticipationChange != null)
 				{
-					colledApplicationParticipationChange.InitStatus(EObjectStatus.New, true);
+					colledApplicationParticipationChange.InitStatus(EObjectStatus.Inserted, true);
 					// The parent link comes from m_Parent, so the collection must have a parent
 					// for this to work.
 					colledApplicationParticipationChange.IDParticipation = m_Parent.Identification();

@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Data;
 using System.Data.Common;
 using AlnoLix.Tools;
-using AlnoLix.ServerAPI.Command.BusinessOperations;
 
 namespace AlnoLix.Tree {
 	/// <summary>

@@ -5,12 +5,10 @@ using System.Data.SqlClient;
 using System.Collections;
 using System.ComponentModel;
 using AlnoLix.Tree;
-using AlnoLix.Tools.Common;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerLibrary;
-using AlnoLix.Tools.Xsd;
 using AlnoLix.Tools;
 
 
@@ -210,7 +208,7 @@ namespace AlnoLix.Tree
                 {
                     // Loaded entries always start in view status; the row's stamp status is not
                     // read.
-                    EObjectStatus status = EObjectStatus.sView;
+                    EObjectStatus status = EObjectStatus.Normal;
                     res.InitStatus(status, false);
                     res.PostInitialize();
                 }
@@ -240,7 +238,7 @@ namespace AlnoLix.Tree
                 if (res != null)
                 {
 
-                    res.InitStatus(EObjectStatus.sNew, true);
+                    res.InitStatus(EObjectStatus.Inserted, true);
                         // Every writable collection needs a parent here. The trash collection has
                         // none, but it is read-only, so Add throws before reaching this line.
                         res.IDApplicationPlanning = m_Parent.Identification();

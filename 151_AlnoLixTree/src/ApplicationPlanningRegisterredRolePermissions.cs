@@ -5,12 +5,10 @@ using System.Data.SqlClient;
 using System.Collections;
 using System.ComponentModel;
 using AlnoLix.Tree;
-using AlnoLix.Tools.Common;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerLibrary;
-using AlnoLix.Tools.Xsd;
 using AlnoLix.Tools;
 
 
@@ -240,7 +238,7 @@ namespace AlnoLix.Tree
                 if (res != null)
                 {
 
-                    res.InitStatus(EObjectStatus.sNew, true);
+                    res.InitStatus(EObjectStatus.Inserted, true);
 // The parent link is set only when this collection hangs under an
 // ApplicationPlanningRolePermission; under any other parent it stays unset.
 if((m_Parent is ApplicationPlanningRolePermission))

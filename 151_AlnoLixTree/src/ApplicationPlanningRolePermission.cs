@@ -3,7 +3,6 @@ using AlnoLix.Tools;
 using System.Collections.Specialized;
 using System.Data;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerLibrary.Tools;
 
 namespace AlnoLix.Tree
 {
@@ -545,7 +544,7 @@ namespace AlnoLix.Tree
                 }
                 catch (Exception ex)
                 {
-                    Log.LOG.WriteError(ex, new string[0]);
+                    AlnoLix.Tools.Log.LOG.WriteError(ex);
                 }
             }
             if (col.Count == 0)
@@ -628,7 +627,7 @@ namespace AlnoLix.Tree
                     // The status is set to New before the role is assigned, and PostInitialize
                     // runs before the member joins the collection. The role is set only when the
                     // parent is an ApplicationPlanningRole.
-                    datamember.InitStatus(EObjectStatus.New, true);
+                    datamember.InitStatus(EObjectStatus.Inserted, true);
                     if (m_Parent is ApplicationPlanningRole)
                     {
                         datamember.ApplicationPlanningRole = (ApplicationPlanningRole)m_Parent;

@@ -256,7 +256,7 @@ namespace AlnoLix.Tree
         {
           // Flags and the role link are set before PostInitialize. The member is added to the
           // collection only after it.
-          newObj.InitStatus(ServerAPI.Database.EObjectStatus.ONLY_MEMBER_DATAOBJECTBASE | ServerAPI.Database.EObjectStatus.NEW_DATAOBJECTBASE, true);
+          newObj.InitStatus(ServerAPI.Database.EObjectStatus.Inserted, true);
           // The ApplicationPlanningRole link is set only when the parent is such a role.
           if (this.m_Parent is ApplicationPlanningRole)
             newObj.ApplicationPlanningRole = (ApplicationPlanningRole)this.m_Parent;

@@ -3,12 +3,9 @@ using System.Collections;
 using System.Data;
 
 
-using Torvodex.Database;
 using AlnoLix.Tools;
-using AlnoLix.Tools.DBUtil;
  
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.LogAPI.Log;
 
 namespace AlnoLix.Tree
 { 
@@ -139,7 +136,7 @@ namespace AlnoLix.Tree
 		        }
 		        catch (Exception e)
 		        {
-		            AlnoLix.Tools.Log.LOG.WriteError(e, new string[0]);
+		            AlnoLix.Tools.Log.LOG.WriteError(e);
 		        }
 		    }
 
@@ -275,7 +272,7 @@ namespace AlnoLix.Tree
                 ApplicationPlanningRole tmp = Root().Factory.CreateApplicationPlanningRole(id, this, IsReadOnly);
 				if (tmp != null) 
 				{
-					tmp.InitStatus(EObjectStatus.New, true);
+					tmp.InitStatus(EObjectStatus.Inserted, true);
                     // The role is linked to its planning only when the parent is an
                     // ApplicationPlanning; under any other parent the link is left unset.
                     if (m_Parent is ApplicationPlanning)

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Collections;
 
-using AlnoLix.Data;
-using AlnoLix.Log;
 namespace AlnoLix.Tree
 {
 	/// <summary>

@@ -256,7 +256,7 @@ namespace AlnoLix.Tree
         {
           // Status flags and the parent link are set before PostInitialize runs. The member joins
           // the collection only afterwards.
-          newObj.InitStatus(ServerAPI.Database.EObjectStatus.ONLY_MEMBER_DATAOBJECTBASE | ServerAPI.Database.EObjectStatus.NEW_DATAOBJECTBASE, true);
+          newObj.InitStatus(ServerAPI.Database.EObjectStatus.Inserted, true);
           // The ApplicationPlanning link is set only when this collection belongs to one;
           // otherwise it stays unset.
           if (this.m_Parent is ApplicationPlanning)

@@ -6,11 +6,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 using AlnoLix.Tools;
 using AlnoLix.Resource;
-using AlnoLix.Tidy;
 using AlnoLix.ServerConnect;
-using AlnoLix.ServerConnect.Tools;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.TORVODEXServerServiceReference;
 using AlnoLix.LogAPI;
 using AlnoLix.Tree;
 using AlnoLix.ServerLibrary;
@@ -247,7 +244,7 @@ namespace AlnoLix.Tree
                     OnAccess();
                 }
                 // When the record cannot be changed, the assignment is dropped without an error.
-                if (CanChange() == true)
+                if (CanChange(true) == true)
                 {
                     m_IDProjectOrModel = value;
                     SetChanged();
@@ -323,7 +320,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange() == true)
+                if (CanChange(true) == true)
                 {
                     // Unlike Setting, a null value or an object from another root does not throw
                     // here. Either one silently clears the link to Guid.Empty, and the record is
@@ -390,7 +387,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange() == true)
+                if (CanChange(true) == true)
                 {
                     // A null setting, or one from another root, throws before SetChanged, so the
                     // record keeps its previous link and change state.
@@ -422,7 +419,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange() == true)
+                if (CanChange(true) == true)
                 {
                     m_Value = value;
                     SetChanged();

@@ -6,10 +6,7 @@ using AlnoLix.Tools;
 using AlnoLix.LogAPI;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerLibrary;
-using Client=AlnoLix.ServerConnect.Connect;
-using AlnoLix.SSOAuthentication;
 using Tools = AlnoLix.Tools;
-using Security = AlnoLix.SSOAuthentication;
 
 namespace AlnoLix.Tree
 {
@@ -559,7 +556,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					m_IDApplicationBookingStore = value;
 
@@ -609,7 +606,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					m_Caption = value;
 
@@ -634,7 +631,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					m_Description = value;
 
@@ -659,7 +656,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					m_Year = value;
 
@@ -684,7 +681,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					m_Period = value;
 
@@ -709,7 +706,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					m_Version = value;
 
@@ -734,7 +731,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					m_Entity = value;
 
@@ -759,7 +756,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					m_ReportType = value;
 
@@ -798,7 +795,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					m_XMLReport = value;
 
@@ -855,7 +852,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					if (value != null)
 					{

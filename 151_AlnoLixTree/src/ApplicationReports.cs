@@ -3,15 +3,10 @@ using System.Collections;
 using System.Data;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Security;
-using AlnoLix.ServerAPI.Logging;
-using AlnoLix.ServerAPI.Action;
-using AlnoLix.ServerAPI.Resource;
 using AlnoLix.Resource;
 using AlnoLix.Tree;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.StopWatcher;
 #pragma warning disable 0108
 namespace AlnoLix.Tree
 {
@@ -318,7 +313,7 @@ namespace AlnoLix.Tree
                 co = Root().Factory.CreateApplicationReport(id, this, IsReadOnly); 
                 if (co != null)
                 {
-                    co.InitStatus(EObjectStatus.New,true);
+                    co.InitStatus(EObjectStatus.Inserted,true);
                     // m_Parent must be set here, because its ID becomes the new report's
                     // IDApplicationBookingStore.
                     co.IDApplicationBookingStore = m_Parent.Identification();

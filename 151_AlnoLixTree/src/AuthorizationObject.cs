@@ -408,9 +408,9 @@ public EAuthorizationObjectType AuthorizationObjectTypeEnum
         OnAccess();
         System.Type enumType = typeof(EAuthorizationObjectType);
         System.Reflection.FieldInfo[] values = enumType.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
-        foreach (System.Reflection.FieldInfo field in values)
+        foreach (System.Reflection.FieldInfo @field in values)
         {
-            object[] attributes = field.GetCustomAttributes(false);
+            object[] attributes = @field.GetCustomAttributes(false);
             for (int j = 0; j < attributes.Length; j++)
             {
                 if (attributes[j].GetType() == typeof(EnumMetaIdentificationAttribute))
@@ -423,7 +423,7 @@ public EAuthorizationObjectType AuthorizationObjectTypeEnum
                     {
                         // Passing the FieldInfo as the target is harmless because the field is
                         // static and the target is ignored.
-                        return (EAuthorizationObjectType)field.GetValue(field);
+                        return (EAuthorizationObjectType)@field.GetValue(@field);
                     }
                 }
             }

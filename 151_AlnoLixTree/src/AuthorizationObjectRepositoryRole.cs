@@ -4,7 +4,6 @@ using System.Data;
 
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.Xml;
 using AlnoLix.ServerAPI;
 
 namespace AlnoLix.Tree

@@ -248,7 +248,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_Name = value;
 					SetChanged();		
 				}
@@ -264,7 +264,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_Description = value;
 					SetChanged();		
 				}
@@ -280,7 +280,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_Enum = value;
 					SetChanged();		
 				}
@@ -296,7 +296,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_SsoType = value;
 					SetChanged();		
 				}
@@ -312,7 +312,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_Type = value;
 					SetChanged();		
 				}

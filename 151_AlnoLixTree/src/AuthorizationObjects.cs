@@ -5,7 +5,6 @@ using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.Xml;
 
 namespace AlnoLix.Tree
 {
@@ -296,7 +295,7 @@ namespace AlnoLix.Tree
         AuthorizationObject newKid = Root().Factory.CreateAuthorizationObject(id, this, IsReadOnly);
         if (newKid != null)
         {
-          newKid.InitStatus(EObjectStatus.AUTOADDED, true);
+          newKid.InitStatus(EObjectStatus.Inserted, true);
 
           newKid.PostInitialize();
 

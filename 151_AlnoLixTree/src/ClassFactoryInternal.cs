@@ -1,8 +1,6 @@
 using System.Data.SqlTypes;
 
-using AlnoLix.Log;
 using AlnoLix.Resource;
-using AlnoLix.Data;
 
 namespace AlnoLix.Tree
 {

@@ -2,9 +2,6 @@ using System;
 
 using AlnoLix.Resource;
 using AlnoLix.ServerAPI;
-using QuateTo.Tools.Data;
-using QuateTo.Tools.Misc;
-using QuateTo.Tools.Paths;
 
 namespace AlnoLix.Tree
 {

@@ -1,9 +1,4 @@
-namespace
-    Torvodex
-        .
-        DWCore
-          .
-          Tree
+namespace AlnoLix.Tree
 {
     /// <summary>
     /// This is the overridable factory for every security object. Each entity usually has four

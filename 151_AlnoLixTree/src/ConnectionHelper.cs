@@ -13,7 +13,7 @@ namespace AlnoLix.Tree
 
         private static byte[] m_bytKey = new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
         private static byte[] m_bytIV = new byte[] { 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00, 0x00 };
-        private DatabaseProviderType m_ProviderType;
+        private AlnoLix.Tools.Configuration.DatabaseProviderType m_ProviderType;
         private string m_ConnString = string.Empty;
         private bool m_UseConnString = false;
         private string m_RepoName = string.Empty;
@@ -32,7 +32,7 @@ namespace AlnoLix.Tree
             set { m_RepoName = value; }
         }
 
-        public DatabaseProviderType DatabaseType
+        public AlnoLix.Tools.Configuration.DatabaseProviderType DatabaseType
         {
             get { return m_ProviderType; }
             set { m_ProviderType = value; }
@@ -166,7 +166,7 @@ namespace AlnoLix.Tree
                                 {
                                     // read the providertype hint
                                     ushort ptype = br.ReadUInt16();
-                                    m_ProviderType = (DatabaseProviderType)ptype;
+                                    m_ProviderType = (AlnoLix.Tools.Configuration.DatabaseProviderType)ptype;
 
                                     // and the connection string
                                     len = br.ReadUInt16();

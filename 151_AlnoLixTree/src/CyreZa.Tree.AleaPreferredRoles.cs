@@ -211,7 +211,7 @@ namespace AlnoLix.Tree
 
         if ( nMem != null )
         {
-          nMem.InitStatus ( EObjectStatus.ORIGINALLY_NEW , true );
+          nMem.InitStatus ( EObjectStatus.Inserted , true );
 
           // The parent link is set only when the owner is an Alea. Under any other parent type it
           // stays unset.

@@ -165,7 +165,7 @@ namespace AlnoLix.Tree
       get
       {
         // A fresh history collection is built on every access and is not cached.
-        CyreZa.Tree.AleaRolePermissionHistories history = Root().Factory.CreateAleaRolePermissionHistories(Root(), this);
+        AlnoLix.Tree.AleaRolePermissionHistories history = Root().Factory.CreateAleaRolePermissionHistories(Root(), this);
         return history;
       }
     }
@@ -208,7 +208,7 @@ namespace AlnoLix.Tree
               throw new InconsistentMemberPropertyException( InconsistentMemberPropertyException.Property.Root,
                  ObjectType( ), Root( ).CosID, value.Root( ).CosID );
           else
-            throw new CyreZaEmptyArgumentException( "AleaRole" );
+            throw new DWCoreEmptyArgumentException( "AleaRole" );
           SetChanged( );
         }
       }
@@ -248,7 +248,7 @@ namespace AlnoLix.Tree
               throw new InconsistentMemberPropertyException( InconsistentMemberPropertyException.Property.Root,
                  ObjectType( ), Root( ).CosID, value.Root( ).CosID );
           else
-            throw new CyreZaEmptyArgumentException( "Permission" );
+            throw new DWCoreEmptyArgumentException( "Permission" );
           SetChanged( );
         }
       }

@@ -219,7 +219,7 @@ namespace AlnoLix.Tree
         {
           // The status is set before IDPartChange is assigned, and PostInitialize runs only after
           // both.
-          nMem.InitStatus ( EObjectStatus.ORIGINALLY_NEW , true );
+          nMem.InitStatus ( EObjectStatus.Inserted , true );
           nMem.IDPartChange = this.m_Parent.Identification ( );
           nMem.PostInitialize ( );
           AddMemberToCollection ( nMem );

@@ -334,7 +334,7 @@ namespace AlnoLix.Tree
                     data = this.Root().Data;
 
                 using (System.Data.DataTable dt = data.SelectCheckedOutObjects(ObjectType(), 
-                    ECheckoutType.DELETE, this.m_WhereClause, false))
+                    ECheckoutType.Deleted, this.m_WhereClause, false))
                 {
                     DataObjectBase obj;
                     foreach (System.Data.DataRow dr in dt.Rows)
@@ -393,7 +393,7 @@ namespace AlnoLix.Tree
                 // are never requested on refresh.
                 if (m_isTrash) // folder for deleted items
                     dt = data.SelectCheckedOutObjects(ObjectType(),
-                        ECheckoutType.DELETE, this.m_WhereClause, false);                
+                        ECheckoutType.Deleted, this.m_WhereClause, false);                
                 else // normal objects
                     dt = data.SelectObjects(ObjectType(), this.m_WhereClause, this.m_OrderClause, false); //no lazy data here
 
@@ -436,7 +436,7 @@ namespace AlnoLix.Tree
                 //get checkedout items
                 Guid zguid;
                 DataObjectBase obj3;
-                using (System.Data.DataTable dt2 = data.SelectCheckedOutObjects(ObjectType(), ECheckoutType.DELETE, this.m_WhereClause, false))
+                using (System.Data.DataTable dt2 = data.SelectCheckedOutObjects(ObjectType(), ECheckoutType.Deleted, this.m_WhereClause, false))
                 {
                     foreach (System.Data.DataRow dr in dt2.Rows)
                     {

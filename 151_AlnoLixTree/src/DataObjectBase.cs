@@ -390,7 +390,7 @@ namespace AlnoLix.Tree
 		{
 			// A member counts as checked out when it is locked, deleted, or committed as new but
 			// not yet checked in; by the operator rules this reads Locked || (New && !m_new).
-			if ( m_Status == EObjectStatus.Locked || m_Status == EObjectStatus.New && !m_new )
+			if ( m_Status == EObjectStatus.Checkedout || m_Status == EObjectStatus.Inserted && !m_new )
 				return true;
 			return m_Status == EObjectStatus.Deleted;
 		}
@@ -452,7 +452,7 @@ namespace AlnoLix.Tree
 			m_valid = false;
 			m_ReadOnly = true;
 			m_Parent = null;
-			m_Status = EObjectStatus.Unlocked;
+			m_Status = EObjectStatus.Normal;
 			m_new = false;
 			m_refreshed = false;
 		}
@@ -768,7 +768,7 @@ namespace AlnoLix.Tree
 			}
 			else
 			{
-              m_Status = EObjectStatus.Unlocked;
+              m_Status = EObjectStatus.Normal;
 			}
 			if ( dr.Table.Columns.Contains( "StampTime" ) )
 			{
@@ -1108,7 +1108,7 @@ namespace AlnoLix.Tree
 				dwCoreData.Checkout( ObjectType(), Identification().ToString().ToUpper(), recursive, silent );
 				// The local status is set to Locked before Refresh, which then replaces it with
 				// the StampStatus column read from the database when that column is present.
-				m_Status = EObjectStatus.Locked;
+				m_Status = EObjectStatus.Checkedout;
 				Refresh( throwException );
 			}
 			catch( Exception exc )
@@ -1249,7 +1249,7 @@ namespace AlnoLix.Tree
 					// The previous status is handed to Checkedin so derived classes can tell
 					// whether the member was new, locked or deleted.
 					EObjectStatus oldStatus = m_Status;
-					m_Status = EObjectStatus.Unlocked;
+					m_Status = EObjectStatus.Normal;
 					Checkedin( oldStatus, throwException, recursive );
 				}
 				catch( Exception exc )
@@ -1335,7 +1335,7 @@ namespace AlnoLix.Tree
 					return false;
 				}
 				dwCoreData.UndoCheckout( ObjectType(), Identification().ToString().ToUpper(), recursive );
-				m_Status = EObjectStatus.Unlocked;
+				m_Status = EObjectStatus.Normal;
 				// ObjectStatus queries the database; a member that was never committed reports
 				// DatabaseUnknown and is not refreshed, because Refresh would find no row.
 				if ( this.ObjectStatus != ObjectDatabaseStatus.DatabaseUnknown )
@@ -1705,7 +1705,7 @@ namespace AlnoLix.Tree
 			{
 				if ( !m_Parent.Undelete( Identification() ) )
 					return false;
-				m_Status = EObjectStatus.Locked;
+				m_Status = EObjectStatus.Checkedout;
 						// Set time of folders... so all folders in this object type
 						// will refresh on next access.
 						if ( MultipleParentType() )

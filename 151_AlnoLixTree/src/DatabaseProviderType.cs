@@ -6,10 +6,7 @@ using AlnoLix.Tools;
 using AlnoLix.LogAPI;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerLibrary;
-using Client=AlnoLix.ServerConnect.Connect;
-using AlnoLix.SSOAuthentication;
 using Tools = AlnoLix.Tools;
-using Security = AlnoLix.SSOAuthentication;
 
 namespace AlnoLix.Tree
 {
@@ -390,7 +387,7 @@ namespace AlnoLix.Tree
 
 				// When CanChange returns false the assignment is silently skipped and SetChanged
 				// is not called.
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					m_IDProject = value;
 
@@ -473,7 +470,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					// Null is rejected, and so is a provider from another root, because its ID
 					// would not resolve in this root's cache and lookups.
@@ -514,7 +511,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					m_Name = value;
 
@@ -539,7 +536,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					m_Caption = value;
 
@@ -564,7 +561,7 @@ namespace AlnoLix.Tree
 					OnAccess();	// what if he want to change ID of not yet created object and there is always one created.(might be changed)
 				}
 
-				if (CanChange(refreshOnAccess:true))
+				if (CanChange(true))
 				{
 					m_Description = value;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using AlnoLix.Tools;
-using AlnoLix.Base;
 
 namespace AlnoLix.Tree
 {

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 
-using QuateTo.Tools.Convert;
-using QuateTo.Tools.Data;
 
 namespace AlnoLix.Tree
 {
@@ -281,7 +279,7 @@ namespace AlnoLix.Tree
                 DatabaseProvider tmp = this.Root().Factory.CreateDatabaseProvider(id, this, IsReadOnly);
                 if (tmp != null)
                 {
-                    tmp.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.New, true);
+                    tmp.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                     tmp.PostInitialize();
                     AddMemberToCollection(tmp);
                     obj = tmp;

@@ -354,7 +354,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_IDModel = value;
 					SetChanged();		
 				}
@@ -395,7 +395,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_Name = value;
 					SetChanged();		
 				}
@@ -411,7 +411,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_Description = value;
 					SetChanged();		
 				}
@@ -427,7 +427,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_UseZeroOut = value;
 					SetChanged();		
 				}
@@ -443,7 +443,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_UseAleaProtocol = value;
 					SetChanged();		
 				}
@@ -459,7 +459,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_UseAleaTableRight = value;
 					SetChanged();		
 				}
@@ -475,7 +475,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_IsAleaDAC = value;
 					SetChanged();		
 				}
@@ -491,7 +491,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_FactFill = value;
 					SetChanged();		
 				}

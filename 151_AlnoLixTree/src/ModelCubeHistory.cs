@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using AlnoLix.ServerAPI.DataTypes;
 using AlnoLix.Tools;
 
 namespace AlnoLix.Tree
@@ -59,7 +58,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public Guid ID
 		{
 			get
@@ -75,7 +74,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public Guid IDModel
 		{
 			get
@@ -89,7 +88,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public string Name
 		{
 			get
@@ -103,7 +102,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public string Description
 		{
 			get
@@ -117,7 +116,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public bool UseZeroOut
 		{
 			get
@@ -131,7 +130,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public bool UseAleaProtocol
 		{
 			get
@@ -145,7 +144,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public bool UseAleaTableRight
 		{
 			get
@@ -159,7 +158,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public bool IsAleaDAC
 		{
 			get
@@ -173,7 +172,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public bool FactFill
 		{
 			get

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Specialized;
 using System.Data;
 using AlnoLix.Tools;
-using AlnoLix.Tools.SharePoint;
-using AlnoLix.Data;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerAPI;
 

@@ -3,8 +3,6 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Data;
 
-using QuateTo.Tools.Convert;
-using QuateTo.Tools.Data;
 
 namespace AlnoLix.Tree
 {

@@ -3,8 +3,6 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Data;
 
-using QuateTo.Tools.Convert;
-using QuateTo.Tools.Data;
 
 namespace AlnoLix.Tree
 {
@@ -298,9 +296,9 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                // Uses CanChange() with no argument. When it is false the value is dropped without
+                // Uses CanChange(true) with no argument. When it is false the value is dropped without
                 // an error, and a null is not rejected either.
-                if (CanChange())
+                if (CanChange(true))
                 {
                     if (value != null)
                     {
@@ -337,7 +335,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_StepText = value;
                     SetChanged();
@@ -358,7 +356,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_StepInt = value;
                     SetChanged();
@@ -379,7 +377,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_StepDouble = value;
                     SetChanged();
@@ -416,7 +414,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_StepDateTime = value;
                     SetChanged();
@@ -437,7 +435,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_StepBool = value;
                     SetChanged();
@@ -458,7 +456,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_StepNull = value;
                     SetChanged();

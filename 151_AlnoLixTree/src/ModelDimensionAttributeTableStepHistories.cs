@@ -167,8 +167,8 @@ namespace AlnoLix.Tree
 		/// <summary >
 		/// Get a Version back by its version number
 		/// </summary >
-		/// <param name="Version">Version number of a History<see cref="DWCore.Tree.ModelDimensionAttributeTableStepHistory" /></param>
-		/// <returns><see cref="DWCore.Tree.ModelDimensionAttributeTableStepHistory" /></returns>
+		/// <param name="Version">Version number of a History<see cref="AlnoLix.Tree.ModelDimensionAttributeTableStepHistory" /></param>
+		/// <returns><see cref="AlnoLix.Tree.ModelDimensionAttributeTableStepHistory" /></returns>
 		public ModelDimensionAttributeTableStepHistory GetHistoryByVersion(int Version)
 		{
 			ModelDimensionAttributeTableStepHistory history = null;
@@ -198,7 +198,7 @@ namespace AlnoLix.Tree
 		
 		#region Enumerator
 		/// <summary >
-		/// Enumerator for the <see cref="DWCore.Tree.ModelDimensionAttributeTableStepHistories" />.
+		/// Enumerator for the <see cref="AlnoLix.Tree.ModelDimensionAttributeTableStepHistories" />.
 		/// </summary >
 		public class ModelDimensionAttributeTableStepHistoriesEnumerator
 		{

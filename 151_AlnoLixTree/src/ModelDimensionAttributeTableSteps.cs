@@ -200,7 +200,7 @@ namespace AlnoLix.Tree
 			if (!IsReadOnly) {
 				ModelDimensionAttributeTableStep obj = Root().Factory.CreateModelDimensionAttributeTableStep(id, this, IsReadOnly);
 				if (obj != null) {
-					obj.InitStatus(EObjectStatus.NEW, true);
+					obj.InitStatus(EObjectStatus.Inserted, true);
 					// The parent id is set before PostInitialize and before the step is added.
 					obj.IDModelDimensionAttributTable = m_Parent.Identification();
 					obj.PostInitialize();

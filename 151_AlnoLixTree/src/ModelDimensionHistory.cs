@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using AlnoLix.ServerAPI.DataTypes;
 using AlnoLix.Tools;
 
 namespace AlnoLix.Tree
@@ -65,7 +64,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public Guid ID
 		{
 			get
@@ -80,7 +79,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public Guid IDModel
 		{
 			get
@@ -94,7 +93,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public Guid IDDimensionType
 		{
 			get
@@ -108,7 +107,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public string Name
 		{
 			get
@@ -122,7 +121,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public string Description
 		{
 			get
@@ -136,7 +135,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public bool FlatEntry
 		{
 			get
@@ -150,7 +149,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public bool UseOffline
 		{
 			get
@@ -164,7 +163,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public Guid IDDACCube
 		{
 			get

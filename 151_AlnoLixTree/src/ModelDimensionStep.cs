@@ -318,7 +318,7 @@ namespace AlnoLix.Tree
 		/// Get the History-Object (only from Version 2).
 		/// </summary >
 		/// <value >
-		/// <see cref="DWCore.Tree.ModelDimensionStepHistories" />
+		/// <see cref="AlnoLix.Tree.ModelDimensionStepHistories" />
 		/// </value >
 		public ModelDimensionStepHistories History
 		{

@@ -3,12 +3,9 @@ using System.Collections;
 using System.Data;
 
 
-using Torvodex.Database;
 using AlnoLix.Tools;
-using AlnoLix.Tools.DBUtil;
  
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.LogAPI.Log;
 
 namespace AlnoLix.Tree
 { 
@@ -139,7 +136,7 @@ namespace AlnoLix.Tree
 		        }
 		        catch (Exception e)
 		        {
-		            AlnoLix.Tools.Log.LOG.WriteError(e, new string[0]);
+		            AlnoLix.Tools.Log.LOG.WriteError(e);
 		        }
 		    }
 
@@ -225,7 +222,7 @@ namespace AlnoLix.Tree
                 ModelDimensionStep tmp = Root().Factory.CreateModelDimensionStep(id, this, IsReadOnly);
 				if (tmp != null) 
 				{
-					tmp.InitStatus(EObjectStatus.New, true);
+					tmp.InitStatus(EObjectStatus.Inserted, true);
                     // Requires a parent. The new step is linked to it by ID before PostInitialize
                     // and before it joins the collection.
                     tmp.IDModelDimension =  m_Parent.Identification();

@@ -339,11 +339,11 @@ namespace AlnoLix.Tree
 
 					// The type must match exactly, so an attribute derived from
 					// EnumMetaIdentificationAttribute is not matched.
-					if (attributes[i].GetType() == typeof(DWCore.Tree.EnumMetaIdentificationAttribute))
+					if (attributes[i].GetType() == typeof(AlnoLix.Tree.EnumMetaIdentificationAttribute))
 					{
 						// The constructor of Guid throws a FormatException when the attribute ID
 						// is not a valid Guid string.
-						ret = new Guid(((DWCore.Tree.EnumMetaIdentificationAttribute)attributes[i]).ID);
+						ret = new Guid(((AlnoLix.Tree.EnumMetaIdentificationAttribute)attributes[i]).ID);
 						break;
 					}
 				}

@@ -2,12 +2,8 @@ using System;
 using System.Collections;
 using System.Data;
 using AlnoLix.Tools;
-using AlnoLix.Tools.SharePoint;
-using AlnoLix.Data;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerAPI;
-using AlnoLix.MetadataAPIStructures.EntitiesStructure;
-using AlnoLix.MetadataAPIStructures;
 
 namespace AlnoLix.Tree
 {
@@ -136,7 +132,7 @@ namespace AlnoLix.Tree
 					
 				}
 				catch(Exception e){
-					Log.LOG.WriteError(e);
+					AlnoLix.Tools.Log.LOG.WriteError(e);
 				}
 			}
 			if(result.Count == 0)
@@ -276,7 +272,7 @@ namespace AlnoLix.Tree
 				newObj  = Root().Factory.CreateModelDimensionType(id, this, IsReadOnly);
                 if (newObj != null)
                 {
-                    newObj.InitStatus(EObjectStatus.StampNew, true);
+                    newObj.InitStatus(EObjectStatus.Inserted, true);
                     newObj.PostInitialize();
                     AddMemberToCollection(newObj);
                 }

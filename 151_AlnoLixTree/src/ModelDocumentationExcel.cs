@@ -112,13 +112,13 @@ namespace AlnoLix.Tree
 		{
 			// Column order must match RefreshMember and UpdateMember; IDModelSQLList is the only
 			// Guid column here that may be null.
-			return new StringCollection(new string[] { 	MEMBER_ID,
+			return new StringCollection { 	MEMBER_ID,
 													    MEMBER_IDMODEL,
 										                MEMBER_NAME,
 										                MEMBER_DESCRIPTION,
 										                MEMBER_DESTINATIONFILENAME,
 										                MEMBER_TEMPLATENAME,
-										                MEMBER_IDMODELSQLLIST	});
+										                MEMBER_IDMODELSQLLIST	};
 		}
 
 		protected internal ModelDocumentationExcel(DataCollectionBase Parent, bool ReadOnly) : base(Parent, ReadOnly) {}

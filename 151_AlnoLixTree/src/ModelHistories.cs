@@ -150,8 +150,8 @@ namespace AlnoLix.Tree
 		/// <summary >
 		/// Get a Version back by its version number
 		/// </summary >
-		/// <param name="Version">Version number of a History<see cref="DWCore.Tree.ModelHistory" /></param>
-		/// <returns><see cref="DWCore.Tree.ModelHistory" /></returns>
+		/// <param name="Version">Version number of a History<see cref="AlnoLix.Tree.ModelHistory" /></param>
+		/// <returns><see cref="AlnoLix.Tree.ModelHistory" /></returns>
 		public ModelHistory GetHistoryByVersion(int Version)
 		{
 			ModelHistory history = null;
@@ -181,7 +181,7 @@ namespace AlnoLix.Tree
 
 		#region Enumerator
 		/// <summary >
-		/// Enumerator for the <see cref="DWCore.Tree.ModelHistories" />.
+		/// Enumerator for the <see cref="AlnoLix.Tree.ModelHistories" />.
 		/// </summary >
 		public class ModelHistoriesEnumerator
 		{

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using AlnoLix.ServerAPI.DataTypes;
 using AlnoLix.Tools;
 
 namespace AlnoLix.Tree
@@ -74,7 +73,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public Guid ID
 		{
 			get
@@ -90,7 +89,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public Guid IDProject
 		{
 			get
@@ -104,7 +103,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public string Name
 		{
 			get
@@ -118,7 +117,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public string Description
 		{
 			get
@@ -132,7 +131,7 @@ namespace AlnoLix.Tree
 				/// <summary>
 		/// Gets the value from history (readonly).
 		/// </summary>
-        /// <exception cref="DWCore.Tools.DWCoreException">Thrown when history is deleted</exception>
+        /// <exception cref="AlnoLix.Tools.DWCoreException">Thrown when history is deleted</exception>
 		public Guid IDDefaultTarget
 		{
 			get

@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Data;
 
 using AlnoLix.Tools;
-using AlnoLix.DWCollection;
 
 // Generated on 7/3/2014 6:24:02 AM
 namespace AlnoLix.Tree
@@ -295,7 +294,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					m_IDModelImportExport = value;
 					SetChanged();
@@ -338,7 +337,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					m_Name = value;
 					SetChanged();
@@ -358,7 +357,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					m_Description = value;
 					SetChanged();
@@ -380,7 +379,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					// Replaces the holder object; a null assignment would make the Null check in
 					// UpdateMember fail.
@@ -402,7 +401,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					m_Width = value;
 					SetChanged();

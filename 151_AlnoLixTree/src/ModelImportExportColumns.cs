@@ -3,8 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Data.SqlClient;
 using AlnoLix.Tools;
-using AlnoLix.Tools.SharePoint;
-using AlnoLix.Data;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerAPI;
 namespace AlnoLix.Tree
@@ -138,7 +136,7 @@ namespace AlnoLix.Tree
 					
 				}
 				catch(Exception e){
-					Log.LOG.WriteError(e);
+					AlnoLix.Tools.Log.LOG.WriteError(e);
 				}
 			}
 			if(result.Count == 0)
@@ -275,7 +273,7 @@ namespace AlnoLix.Tree
 				newObj  = Root().Factory.CreateModelImportExportColumn(id, this, IsReadOnly);
                 if (newObj != null)
                 {
-                    newObj.InitStatus(EObjectStatus.StampNew, true);
+                    newObj.InitStatus(EObjectStatus.Inserted, true);
                     newObj.IDModelImportExport = m_Parent.Identification();
                     newObj.PostInitialize();
                     AddMemberToCollection(newObj);

@@ -236,7 +236,7 @@ namespace AlnoLix.Tree
 			if (!IsReadOnly) {
 				ModelImportExport obj = Root().Factory.CreateModelImportExport(id, this, IsReadOnly);
 				if (obj != null) {
-					obj.InitStatus(EObjectStatus.NEW, true);
+					obj.InitStatus(EObjectStatus.Inserted, true);
 					// The parent link is set before PostInitialize and before the member joins the
 					// collection.
 					obj.IDModelTable = m_Parent.Identification();

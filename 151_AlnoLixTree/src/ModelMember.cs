@@ -105,12 +105,12 @@ namespace AlnoLix.Tree
 		{
 			// The order of these names is the order of the columns the base class works with; keep
 			// it in step with RefreshMember and UpdateMember.
-			return new StringCollection(new string[] { 	MEMBER_ID,
+			return new StringCollection { 	MEMBER_ID,
 													    MEMBER_IDMODELDIMENSION,
 										                MEMBER_NAME,
 										                MEMBER_DESCRIPTION,
 										                MEMBER_ORDINAL,
-										                MEMBER_TYPE	});
+										                MEMBER_TYPE	};
 		}
 
 		protected internal ModelMember(DataCollectionBase Parent, bool ReadOnly) : base(Parent, ReadOnly) {}

@@ -3,8 +3,6 @@ using System.Collections.Specialized;
 using System.ComponentModel;
 using System.Data;
 
-using QuateTo.Tools.Convert;
-using QuateTo.Tools.Data;
 
 namespace AlnoLix.Tree
 {
@@ -309,9 +307,9 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                // This type calls CanChange() without an argument, unlike the link objects, which
+                // This type calls CanChange(true) without an argument, unlike the link objects, which
                 // pass true. When it returns false the assignment is silently skipped.
-                if (CanChange())
+                if (CanChange(true))
                 {
                     if (value != null)
                     {
@@ -380,9 +378,9 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                // When CanChange() is false, a null value is not rejected either, because the
+                // When CanChange(true) is false, a null value is not rejected either, because the
                 // check sits inside this block.
-                if (CanChange())
+                if (CanChange(true))
                 {
                     if (value != null)
                     {
@@ -422,7 +420,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_SequentialKey = value;
                     SetChanged();
@@ -443,7 +441,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_AttributeValueInt = value;
                     SetChanged();
@@ -464,7 +462,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_AttributeValueDouble = value;
                     SetChanged();
@@ -502,7 +500,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_AttributeValueDateTime = value;
                     SetChanged();
@@ -523,7 +521,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_AttributeValueBool = value;
                     SetChanged();
@@ -544,7 +542,7 @@ namespace AlnoLix.Tree
                 {
                     OnAccess();
                 }
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_AttributeValueText = value;
                     SetChanged();

@@ -63,7 +63,7 @@ namespace AlnoLix.Tree
         /// Init and Get a collection
         /// </summary>
         /// <param name="root">Root of the tree</param>
-        /// <param name="Parent">Any DWCore.Tree.DataObjectBase derived object that is the sender of the date</param>
+        /// <param name="Parent">Any AlnoLix.Tree.DataObjectBase derived object that is the sender of the date</param>
         public void Init(Root root, DataObjectBase Parent)
         {
             // Root is always replaced, but a null Parent keeps the earlier parent. The first Init

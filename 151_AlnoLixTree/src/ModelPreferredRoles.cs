@@ -219,7 +219,7 @@ namespace AlnoLix.Tree
 				ModelPreferredRole new_mem = Root().Factory.CreateModelPreferredRole(id, this, IsReadOnly);
 				if (new_mem != null)
 				{
-					new_mem.InitStatus(EObjectStatus.AddNew, true);
+					new_mem.InitStatus(EObjectStatus.Inserted, true);
 
 					if (m_Parent is Model) new_mem.Model = (Model)m_Parent;
 

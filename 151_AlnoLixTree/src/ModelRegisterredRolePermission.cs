@@ -2,12 +2,9 @@ using System;
 using System.Collections.Specialized;
 using System.Data;
 
-using Torvodex.Database;
 using AlnoLix.Tools;
-using AlnoLix.Tools.DBUtil;
  
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.LogAPI.Log;
 
 namespace AlnoLix.Tree
 { 

@@ -188,7 +188,7 @@ namespace AlnoLix.Tree
 				{
 					// The status is set before the parent link and PostInitialize, so both see a
 					// new object.
-					loNewObj.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.New, true);
+					loNewObj.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 					if (m_Parent is ModelRolePermission)
 					{
 						loNewObj.ModelRolePermission = (ModelRolePermission)m_Parent;

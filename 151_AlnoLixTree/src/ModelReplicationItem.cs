@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Data;
 
 using AlnoLix.Tools;
-using AlnoLix.DWCollection;
 
 // Generated on 4/29/2008 6:11:25 AM
 namespace AlnoLix.Tree
@@ -299,7 +298,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					m_IDModelReplication = value;
 					SetChanged();
@@ -420,7 +419,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					// Accepts only an object from the same root; null, or one from another root,
 					// throws before anything is changed.
@@ -456,7 +455,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					m_Name = value;
 					SetChanged();
@@ -476,7 +475,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					m_Description = value;
 					SetChanged();
@@ -496,7 +495,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					m_Ordinal = value;
 					SetChanged();
@@ -516,7 +515,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					m_Operation = value;
 					SetChanged();

@@ -5,13 +5,10 @@ namespace AlnoLix.Tree {
 
 	using AlnoLix.Tools ;
 	using AlnoLix.Tools.Log ;
-	using AlnoLix.Tools.XML ;
 	using AlnoLix.ServerAPI ;
 	using AlnoLix.ServerAPI.Database ;
-	using AlnoLix.ServerAPI.Database.DataStructure ;
 
 	using QuateTo.Tools ;
-	using QuateTo.Tools.MSQuery ;
 
 	using AlnoLix.LogAPI ;
 

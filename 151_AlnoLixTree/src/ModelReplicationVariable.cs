@@ -3,7 +3,6 @@ using System.Collections.Specialized;
 using System.Data;
 
 using AlnoLix.Tools;
-using AlnoLix.DWCollection;
 
 // Generated on 4/29/2008 7:11:25 AM
 namespace AlnoLix.Tree
@@ -294,7 +293,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					m_IDReplicationVariableSet = value;
 					SetChanged();
@@ -339,7 +338,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					m_Name = value;
 					SetChanged();
@@ -359,7 +358,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					m_Description = value;
 					SetChanged();
@@ -387,7 +386,7 @@ namespace AlnoLix.Tree
 			{
 				if(this.Root().AllowSetterToRefreshMember)
 					OnAccess();
-				if(CanChange())
+				if(CanChange(true))
 				{
 					m_Value = value;
 					//Lazy property change

@@ -1,4 +1,3 @@
-using AlnoLix.DWCollection;
 using System;
 using System.Data;
 

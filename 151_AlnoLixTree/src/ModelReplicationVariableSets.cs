@@ -424,7 +424,7 @@ namespace AlnoLix.Tree
 				{
 					// The new set is marked CheckedoutAndNew and linked to the parent model's ID
 					// before PostInitialize and before it joins the collection.
-					mrvs.InitStatus(EObjectStatus.CheckedoutAndNew, true);
+					mrvs.InitStatus(EObjectStatus.Inserted, true);
 					mrvs.IDModel = this.m_Parent.Identification();
 					mrvs.PostInitialize();
 

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections.Specialized;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.DataTypes;
 using AlnoLix.ServerLibrary;
 using AlnoLix.Tools;
 

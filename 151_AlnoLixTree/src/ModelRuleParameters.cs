@@ -186,7 +186,7 @@ namespace AlnoLix.Tree
 				ModelRuleParameter obj = this.Root().Factory.CreateModelRuleParameter(id, this, IsReadOnly);
 				if(obj != null)
 				{
-					obj.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.failed_to_load_new_object, true);
+					obj.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 					// The parent link is set before PostInitialize and before the entry joins the
 					// collection.
 					if(m_Parent is ModelRule) 

@@ -333,7 +333,7 @@ namespace AlnoLix.Tree
                 {
                     // The item is marked New, linked to the owning model's id, initialized, and
                     // only then placed in the collection.
-                    ao.InitStatus(EObjectStatus.New, true);
+                    ao.InitStatus(EObjectStatus.Inserted, true);
 
                     ao.IDModel = m_Parent.Identification();
 

@@ -352,7 +352,7 @@ namespace AlnoLix.Tree
 				{
 					// New members start as CheckedoutAndNew and take the parent model set's ID
 					// before PostInitialize. Only then are they added to the collection.
-					ms.InitStatus(EObjectStatus.CheckedoutAndNew, true);
+					ms.InitStatus(EObjectStatus.Inserted, true);
 					ms.IDModelSet = this.m_Parent.Identification();
 					ms.PostInitialize();
 

@@ -3,11 +3,8 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Specialized;
 using AlnoLix.Tools;
-using AlnoLix.Tools.Security;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Authentication;
-using AlnoLix.Language;
 namespace AlnoLix.Tree
 {
 	/// <summary>

@@ -227,7 +227,7 @@ namespace AlnoLix.Tree
                 Member = this.Root().Factory.CreateModelSubcubeStep(id, this, IsReadOnly);
                 if (Member != null) 
                 {
-                    Member.InitStatus(EObjectStatus.New, true);
+                    Member.InitStatus(EObjectStatus.Inserted, true);
                     // The new step is bound to this collection's parent subcube before
                     // PostInitialize. A collection without a parent would fail here, but trash
                     // results are read-only and throw before reaching this line.

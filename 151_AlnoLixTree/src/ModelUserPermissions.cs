@@ -6,7 +6,6 @@ using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerLibrary;
 using AlnoLix.ServerConnect;
-using AlnoLix.ServerConnect.Database;
 
 namespace AlnoLix.Tree
 {
@@ -143,7 +142,7 @@ namespace AlnoLix.Tree
                 }
                 catch (System.Exception ex)
                 {
-                    Log.LOG.WriteError(ex);
+                    AlnoLix.Tools.Log.LOG.WriteError(ex);
                 };
             }
             // An empty trashcan is reported as null, not as an empty collection.
@@ -223,7 +222,7 @@ namespace AlnoLix.Tree
                 AlnoLix.Tree.ModelUserPermission _object = Root().Factory.CreateModelUserPermission(id, this, IsReadOnly);
                 if (_object != null)
                 {
-                    _object.InitStatus(EObjectStatus.New, true);
+                    _object.InitStatus(EObjectStatus.Inserted, true);
                     // The back-reference is set only when the parent is a Model. PostInitialize
                     // runs before the object joins the collection.
                     if (m_Parent is AlnoLix.Tree.Model)

@@ -4,12 +4,9 @@ using System.Collections.Specialized;
 using System.Data;
 
 using AlnoLix.ServerLibrary;
-using AlnoLix.ServerAPI.BusinessLogic;
-using AlnoLix.ServerAPI.Network;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.Connect;
 
 namespace AlnoLix.Tree
 {

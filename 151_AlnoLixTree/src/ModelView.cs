@@ -2,8 +2,6 @@ using System;
 using System.Data.Common;
 using System.Data;
 using AlnoLix.Tools;
-using AlnoLix.ErrorHandling;
-using AlnoLix.Interfaces;
 using System.Collections;
 using System.Collections.Specialized;
 

@@ -278,8 +278,8 @@ namespace AlnoLix.Tree
             try
             {
                 // No status column is read for permission types, so a loaded member always starts
-                // as Undefined.
-                EObjectStatus status = EObjectStatus.Undefined;
+                // as Normal.
+                EObjectStatus status = EObjectStatus.Normal;
                 Member.InitStatus (status, false);
                 Member.PostInitialize();
             }
@@ -314,7 +314,7 @@ namespace AlnoLix.Tree
                 if (Member != null) 
                 {
                     // Marked New so that the row is inserted at Update time rather than now.
-                    Member.InitStatus(EObjectStatus.New, true);
+                    Member.InitStatus(EObjectStatus.Inserted, true);
                     Member.PostInitialize();
                     AddMemberToCollection( Member );
                 }

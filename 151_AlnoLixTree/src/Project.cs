@@ -1359,8 +1359,8 @@ namespace AlnoLix.Tree
 		/// <param name="Filename"></param>
 		public bool Export(string Filename)
 		{
-			AlnoLix.Replication.Replication l_Replication = new AlnoLix.Replication.Replication();
-			DatabaseProviderType dt = ((DWCoreDataObjectBase)this.Root().Data).DatabaseType;
+			AlnoLix.Tree.Replication l_Replication = new AlnoLix.Tree.Replication();
+			AlnoLix.Tools.Configuration.DatabaseProviderType dt = ((DWCoreDataObjectBase)this.Root().Data).DatabaseType;
 			string constring = ((DWCoreDataObjectBase)this.Root().Data).ConnectionString;
 
 			l_Replication.SetSourceConnection(constring, dt);
@@ -1370,8 +1370,8 @@ namespace AlnoLix.Tree
 		/// <param name="Filename"></param>
 		public bool Export(bool ForceUpdate, string AdditionalComment, string Filename)
 		{
-			AlnoLix.Replication.Replication l_Replication = new AlnoLix.Replication.Replication();
-			DatabaseProviderType dt = ((DWCoreDataObjectBase)this.Root().Data).DatabaseType;
+			AlnoLix.Tree.Replication l_Replication = new AlnoLix.Tree.Replication();
+			AlnoLix.Tools.Configuration.DatabaseProviderType dt = ((DWCoreDataObjectBase)this.Root().Data).DatabaseType;
 			string constring = ((DWCoreDataObjectBase)this.Root().Data).ConnectionString;
 
 			l_Replication.SetSourceConnection(constring, dt);
@@ -1383,8 +1383,8 @@ namespace AlnoLix.Tree
 		/// <param name="importFile"></param>
 		public bool Import(string importFile)
 		{
-			AlnoLix.Replication.Replication l_Replication = new AlnoLix.Replication.Replication();
-			DatabaseProviderType dt = ((DWCoreDataObjectBase)this.Root().Data).DatabaseType;
+			AlnoLix.Tree.Replication l_Replication = new AlnoLix.Tree.Replication();
+			AlnoLix.Tools.Configuration.DatabaseProviderType dt = ((DWCoreDataObjectBase)this.Root().Data).DatabaseType;
 			string constring = ((DWCoreDataObjectBase)this.Root().Data).ConnectionString;
 
 			l_Replication.SetTargetConnection(constring, dt);
@@ -1619,7 +1619,7 @@ namespace AlnoLix.Tree
 		{
 			// Project initialisation runs only on the check-in that creates the project, not on
 			// later updates.
-			if (status == AlnoLix.ServerAPI.Database.EObjectStatus.Created)
+			if (status == AlnoLix.ServerAPI.Database.EObjectStatus.Inserted)
 			{
 				ProjectInit pinit = new ProjectInit(this, throwException);
 				pinit.Initialize();

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Data;
 using AlnoLix.Tools;
-using AlnoLix.ErrorHandling;
 
 namespace AlnoLix.Tree
 {

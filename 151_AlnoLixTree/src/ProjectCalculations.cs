@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.ServerAPI.Authentication;
 using AlnoLix.ServerAPI.Database;
 namespace AlnoLix.Tree
 {
@@ -285,7 +284,7 @@ namespace AlnoLix.Tree
 				obj = this.Root().Factory.CreateProjectCalculation(id, this, IsReadOnly);
 				if (obj != null)
 				{
-					obj.InitStatus(EObjectStatus.EObjectStateNew, true);
+					obj.InitStatus(EObjectStatus.Inserted, true);
 					obj.IDProjectAlias = m_Parent.Identification();
 					obj.Project = ((ProjectAlias) this.m_Parent).Project;
 					obj.PostInitialize();

@@ -180,7 +180,7 @@ namespace AlnoLix.Tree
                                 {
                                         // A failed load is logged and swallowed. The caller then
                                         // sees null, as for an empty trash.
-                                        Log.LOG.WriteError(e);
+                                        AlnoLix.Tools.Log.LOG.WriteError(e);
                                 }
                         }
                         // An empty result is returned as null, never as an empty collection.
@@ -389,7 +389,7 @@ namespace AlnoLix.Tree
                                         // before PostInitialize and registration. It therefore
                                         // enters the collection already linked to its parent
                                         // project.
-                                        childobj.InitStatus(EObjectStatus.New, true);
+                                        childobj.InitStatus(EObjectStatus.Inserted, true);
 
                                         childobj.IDProject = m_Parent.Identification();
 

@@ -5,8 +5,6 @@ namespace AlnoLix.Tree {
     using AlnoLix.Tools;
     using AlnoLix.Resource;
     using AlnoLix.ServerConnect;
-    using AlnoLix.ServerAPI.V10300;
-    using AlnoLix.SSOAuthentication;
     
     
     public class ProjectConsolidation : DataObjectBase {

@@ -1,7 +1,6 @@
 using System;
-using AlnoLix.Base;
 using QuateTo.Tools.Xml;
-using AlnoLix.Log;
+using XmlBuilder = ZalneZa.Common.Xml.XmlBuilder;
 
 namespace AlnoLix.Tree
 {

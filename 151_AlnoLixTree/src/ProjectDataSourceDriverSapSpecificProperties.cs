@@ -1,6 +1,7 @@
 namespace AlnoLix.Tree
 {
     using QuateTo.Tools.Xml;
+    using XmlBuilder = ZalneZa.Common.Xml.XmlBuilder;
 
     /// <summary>
     /// SAP OLAP connection settings, kept as one "SAP" element inside the driver-specific XML.

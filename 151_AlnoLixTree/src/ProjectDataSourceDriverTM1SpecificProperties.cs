@@ -1,4 +1,5 @@
 using QuateTo.Tools.Xml;
+using XmlBuilder = ZalneZa.Common.Xml.XmlBuilder;
 
 namespace AlnoLix.Tree
 {

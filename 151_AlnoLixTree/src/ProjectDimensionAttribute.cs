@@ -682,9 +682,9 @@ namespace AlnoLix.Tree
 				System.Type myType = typeof(EProjectCacheType);
 				FieldInfo[] fields = myType.GetFields(BindingFlags.Public | BindingFlags.Static);
 
-				foreach (FieldInfo field in fields)
+				foreach (FieldInfo @field in fields)
 				{
-					object[] attribArray = field.GetCustomAttributes(false);
+					object[] attribArray = @field.GetCustomAttributes(false);
 
 					for (int i = 0; i < attribArray.Length; i++)
 					{
@@ -694,7 +694,7 @@ namespace AlnoLix.Tree
 							{
                                     // Reading a static enum field ignores the instance argument;
                                     // any object works here.
-                                    EProjectCacheType result = (EProjectCacheType) field.GetValue(field);
+                                    EProjectCacheType result = (EProjectCacheType) @field.GetValue(@field);
 								return result; 
 							}
 						}

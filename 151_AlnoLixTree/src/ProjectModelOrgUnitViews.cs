@@ -799,7 +799,7 @@ namespace AlnoLix.Tree
                     }
                 }
                 catch (System.Exception ex) {
-                    Log.LOG.WriteError(ex); }
+                    AlnoLix.Tools.Log.LOG.WriteError(ex); }
 
             }
 
@@ -979,7 +979,7 @@ namespace AlnoLix.Tree
                 {
                     // The status is set to New and PostInitialize runs before the member joins the
                     // collection.
-                    mem.InitStatus(EObjectStatus.New, true);
+                    mem.InitStatus(EObjectStatus.Inserted, true);
                     mem.PostInitialize();// at this time this object needs also to be added to the collection
                     this.AddMemberToCollection(mem);
                 }

@@ -248,7 +248,7 @@ namespace AlnoLix.Tree
 				try
 				{
 					 AlnoLix.ServerAPI.Database.EObjectStatus stampStatus = (AlnoLix.ServerAPI.Database.EObjectStatus)Convert.ToInt32(dr["StampStatus"]);
-					 member.InitStatus(stampStatus);
+					 member.InitStatus(stampStatus, false);
 					 member.PostInitialize();
 				}
 				catch (Exception) { }
@@ -278,7 +278,7 @@ namespace AlnoLix.Tree
 					 {
 						  // The status is set to Active before PostInitialize, and both happen
 						  // before the member enters the collection.
-						  repositoryroleItem.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Active, true);
+						  repositoryroleItem.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 						  repositoryroleItem.PostInitialize();
 						  this.AddMemberToCollection(repositoryroleItem);
 						  toAdd = repositoryroleItem;
@@ -512,7 +512,7 @@ namespace AlnoLix.Tree
 				try
 				{
 					 AlnoLix.ServerAPI.Database.EObjectStatus stampStatus = (AlnoLix.ServerAPI.Database.EObjectStatus)Convert.ToInt32(dr["StampStatus"]);
-					 member.InitStatus(stampStatus);
+					 member.InitStatus(stampStatus, false);
 					 member.PostInitialize();
 				}
 				catch (Exception) { }
@@ -540,7 +540,7 @@ namespace AlnoLix.Tree
 					 ReportingUserSetting reportingusersettingItem = this.Root().Factory.CreateReportingUserSetting(id, this, IsReadOnly);
 					 if (reportingusersettingItem != null)
 					 {
-						  reportingusersettingItem.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Active, true);
+						  reportingusersettingItem.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 						  // Ties the new setting to the owning project or model. It goes through
 						  // the setter, so it takes effect only when CanChange(true) allows it.
 						  reportingusersettingItem.IDProjectOrModel = this.m_Parent.Identification();

@@ -382,7 +382,7 @@ public class ProjectPreferredRole : DataObjectBase
                     }
                     else throw new InconsistentMemberPropertyException(InconsistentMemberPropertyException.Property.Root, this.ObjectType(), this.Root().CosID, value.Root().CosID);
                 }
-                else throw new DWCore.Tools.DWCoreEmptyArgumentException("Project");
+                else throw new AlnoLix.Tools.DWCoreEmptyArgumentException("Project");
                 // SetChanged is reached only after a link id was stored, because a null value or
                 // one from another root throws first. The same holds in the other two object
                 // setters.
@@ -444,7 +444,7 @@ public class ProjectPreferredRole : DataObjectBase
                     }
                     else throw new InconsistentMemberPropertyException(InconsistentMemberPropertyException.Property.Root, this.ObjectType(), this.Root().CosID, value.Root().CosID);
                 }
-                else throw new DWCore.Tools.DWCoreEmptyArgumentException("AuthorizationObject");
+                else throw new AlnoLix.Tools.DWCoreEmptyArgumentException("AuthorizationObject");
                 SetChanged();
     		}
     	}
@@ -503,7 +503,7 @@ public class ProjectPreferredRole : DataObjectBase
                     }
                     else throw new InconsistentMemberPropertyException(InconsistentMemberPropertyException.Property.Root, this.ObjectType(), this.Root().CosID, value.Root().CosID);
                 }
-                else throw new DWCore.Tools.DWCoreEmptyArgumentException("ProjectRole");
+                else throw new AlnoLix.Tools.DWCoreEmptyArgumentException("ProjectRole");
                 SetChanged();
     		}
     	}

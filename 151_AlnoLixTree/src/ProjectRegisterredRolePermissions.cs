@@ -5,11 +5,7 @@ using System.ComponentModel;
 
 using AlnoLix.ServerAPI.Database;
 
-using AlnoLix.Tools.History;
-using AlnoLix.Tools.Resource;
 
-using AlnoLix.Tree.Forms;
-using AlnoLix.Tree.Controls;
 
 namespace AlnoLix.Tree
 {
@@ -113,7 +109,7 @@ namespace AlnoLix.Tree
                     }
                 }
                 catch (Exception ex) {
-                    (Tools.Log.LOG).WriteError(ex);
+                    Tools.Log.LOG.WriteError(ex);
                 }
             }
             // Callers get null rather than an empty collection when there is no trash.
@@ -180,7 +176,7 @@ namespace AlnoLix.Tree
 			if (!IsReadOnly) {
                 ProjectRegisterredRolePermission member = Root().Factory.CreateProjectRegisterredRolePermission(id, this, IsReadOnly);
 				if (member != null) {
-					member.InitStatus(EObjectStatus.NEW, true);
+					member.InitStatus(EObjectStatus.Inserted, true);
 					// Entries can have more than one parent type, so the link is set only when the
 					// parent is a ProjectRolePermission.
 					if ((m_Parent) is ProjectRolePermission) {

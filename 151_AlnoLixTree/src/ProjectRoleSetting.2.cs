@@ -2,11 +2,9 @@ using System;
 using System.Data;
 
 using AlnoLix.Tools;
-using AlnoLix.Tools.Database;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerLibrary;
 using AlnoLix.ServerConnect;
-using AlnoLix.ServerConnect.Database;
 
 namespace AlnoLix.Tree
 {

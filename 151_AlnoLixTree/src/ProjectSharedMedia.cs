@@ -470,9 +470,9 @@ namespace AlnoLix.Tree
 				System.Type myType      = typeof(EProjectMediaType);
 				System.Reflection.FieldInfo[] fields = myType.GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
 
-				foreach(System.Reflection.FieldInfo field in fields)
+				foreach(System.Reflection.FieldInfo @field in fields)
 				{
-					object[] Attributes = field.GetCustomAttributes(false);
+					object[] Attributes = @field.GetCustomAttributes(false);
 					for(int i = 0; i < Attributes.Length; i++) 
 					{		
 						if(Attributes[i].GetType() == typeof(EnumMetaIdentificationAttribute))
@@ -481,7 +481,7 @@ namespace AlnoLix.Tree
 							{
 								// The argument is ignored for a static field; GetValue returns the
 								// enum constant.
-								EProjectMediaType enumItem = ((EProjectMediaType)	field.GetValue(field));
+								EProjectMediaType enumItem = ((EProjectMediaType)	@field.GetValue(@field));
 								return enumItem;									
 							}
 						}

@@ -182,7 +182,7 @@ namespace AlnoLix.Tree
                                 {
                                         // A failed load is logged and swallowed. The caller then
                                         // gets null, the same as for an empty trash.
-                                        Log.LOG.WriteError(e);
+                                        AlnoLix.Tools.Log.LOG.WriteError(e);
                                 }
                         }
                         // An empty result is returned as null, never as an empty collection.
@@ -311,7 +311,7 @@ namespace AlnoLix.Tree
                                         // before PostInitialize and registration. It therefore
                                         // enters the collection already linked to its parent
                                         // string.
-                                        childobj.InitStatus(EObjectStatus.New, true);
+                                        childobj.InitStatus(EObjectStatus.Inserted, true);
 
                                         childobj.IDProjectSharedString = m_Parent.Identification();
 
@@ -382,7 +382,7 @@ namespace AlnoLix.Tree
                                 // fr''x. A null culture concatenates as an empty string, so it
                                 // matches Culture = ''.
                                 string escapedCulture = Culture == null ? null : Culture.Replace("'", "''");
-                                string m_Where = WC_PREFIX + m_Columnname + " = '" + escapedCulture + "'";
+                                string m_Where = DataObjectBase.WC_PREFIX + m_Columnname + " = '" + escapedCulture + "'";
                                 projectLanguages.Init(m_Where);
 
                                 if (projectLanguages.Count > 0)

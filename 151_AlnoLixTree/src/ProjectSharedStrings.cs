@@ -308,7 +308,7 @@ namespace AlnoLix.Tree
 				ProjectSharedString  obj=Root().Factory.CreateProjectSharedString( id, idIDProjectSharedStringType, this, IsReadOnly);
 				if (obj != null)
 				{
-				    obj.InitStatus(EObjectStatus.New,true);
+				    obj.InitStatus(EObjectStatus.Inserted,true);
                     obj.ProjectSharedStringTypeID=idIDProjectSharedStringType;
                     // The new member is tied to the owning collection's parent. A collection with
                     // no parent throws NullReferenceException here.

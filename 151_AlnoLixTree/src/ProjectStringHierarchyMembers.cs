@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections;
 
-using AlnoLix.ServerLibrary.Connect;
 
 namespace AlnoLix.Tree
 {
@@ -325,7 +324,7 @@ namespace AlnoLix.Tree
                 item = this.Root().Factory.CreateProjectStringHierarchyMember(id, this, this.IsReadOnly);
                 if (item != null)
                 {
-                    item.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.cNew, true);
+                    item.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                     // When the parent is itself a member, the new item is its child. It takes the
                     // hierarchy id from the parent member and records the parent member's id.
                     // Otherwise the parent's own id is used as the hierarchy id.

@@ -3,7 +3,6 @@ using System.Data;
 using AlnoLix.Tools;
 using AlnoLix.ServerLibrary;
 using System.Drawing.Imaging;
-using AlnoLix.SSOAuthentication;
 using AlnoLix.ServerConnect;
 using AlnoLix.LogAPI;
 using AlnoLix.Replication;

@@ -3,10 +3,8 @@ using System.Collections.Specialized;
 using System.Data;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.Library;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.ServerAPI.Query;
 
 namespace AlnoLix.Tree
 { 
@@ -308,7 +306,7 @@ namespace AlnoLix.Tree
 				        if (this.Root() == value.Root())	// all tables in cache must belong to the same schema 
 				            m_IDProjectTask = value.Identification();
 				        else
-				            throw new Common.InconsistentMemberPropertyException(Common.InconsistentMemberPropertyException.Property.Root, ObjectType(), this.Root().CosID, value.Root().CosID);
+				            throw new InconsistentMemberPropertyException(InconsistentMemberPropertyException.Property.Root, ObjectType(), this.Root().CosID, value.Root().CosID);
 				    }
 				    else
 					    throw new DWCoreEmptyArgumentException("ProjectTask");
@@ -375,7 +373,7 @@ namespace AlnoLix.Tree
 				        if (this.Root() == value.Root())	// all tables in cache must belong to the same schema 
 				            m_IDAuthorizationObject = value.Identification();
 				        else
-				            throw new Common.InconsistentMemberPropertyException(Common.InconsistentMemberPropertyException.Property.Root, ObjectType(), this.Root().CosID, value.Root().CosID);
+				            throw new InconsistentMemberPropertyException(InconsistentMemberPropertyException.Property.Root, ObjectType(), this.Root().CosID, value.Root().CosID);
 				    }
 				    else
 					    throw new DWCoreEmptyArgumentException("AuthorizationObject");

@@ -1,13 +1,10 @@
 using System;
-using AlnoLix.ServerAPI.Constants;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Error;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
 using System.Collections.Generic;
 using System.Data;
 using System.Security;
-using AlnoLix.SSOAuthentication;
 
 namespace AlnoLix.Tree
 {
@@ -295,7 +292,7 @@ namespace AlnoLix.Tree
 				ProjectTask obj = Root().Factory.CreateProjectTask(id, this, IsReadOnly);
 				if( obj != null )
 				{
-					obj.InitStatus( EObjectStatus.InMemoryOnly, true );
+					obj.InitStatus( EObjectStatus.Inserted, true );
 					// This links the new task to the owning project, so the collection needs a
 					// parent. The parentless trash copy never gets here because it is read-only
 					// and throws first.

@@ -414,7 +414,7 @@ namespace AlnoLix.Tree
         {
           // Lookup order is the cache first, then a query for the single row with the upper-case
           // ID. Guid.Empty returns null without a query.
-          ServerAPI.ITreeBase obj = this.Root().Cache.GetObject(m_IDProjectOrModel);
+          ITreeBase obj = this.Root().Cache.GetObject(m_IDProjectOrModel);
           if(obj is Project)
             return (Project)obj;
 
@@ -456,7 +456,7 @@ namespace AlnoLix.Tree
         OnAccess();
         if(m_IDAuthorizationObject != Guid.Empty)
         {
-          ServerAPI.ITreeBase obj = this.Root().Cache.GetObject(m_IDAuthorizationObject);
+          ITreeBase obj = this.Root().Cache.GetObject(m_IDAuthorizationObject);
           if(obj is AuthorizationObject)
             return (AuthorizationObject)obj;
 
@@ -520,7 +520,7 @@ namespace AlnoLix.Tree
         OnAccess();
 				if(m_IDSetting != Guid.Empty)
 				{
-          ServerAPI.ITreeBase obj = this.Root().Cache.GetObject(m_IDSetting);
+          ITreeBase obj = this.Root().Cache.GetObject(m_IDSetting);
           if(obj is Setting)
             return (Setting)obj;
 

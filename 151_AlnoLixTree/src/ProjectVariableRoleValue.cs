@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Specialized;
-using AlnoLix.ServerAPI.Constants;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Error;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
 using System.Data;
 using System.Security;
-using AlnoLix.SSOAuthentication;
 
 namespace AlnoLix.Tree
 {

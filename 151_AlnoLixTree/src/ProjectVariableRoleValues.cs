@@ -321,7 +321,7 @@ namespace AlnoLix.Tree
 				dbo = this.Root().Factory.CreateProjectVariableRoleValue(id,this, IsReadOnly);
 				if (dbo!=null)
 				{
-					dbo.InitStatus(EObjectStatus.NEW, true );
+					dbo.InitStatus(EObjectStatus.Inserted, true );
           // The parent may be of another type, in which case ProjectVariable stays unset.
           if (this.m_Parent is ProjectVariable)
             dbo.ProjectVariable = (ProjectVariable)this.m_Parent;

@@ -5,7 +5,6 @@ using System.Collections.Specialized;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.ServerLibrary.Connect;
 
 namespace AlnoLix.Tree
 {

@@ -1,6 +1,5 @@
 using System;
 using AlnoLix.Tools;
-using AlnoLix.Tools.MessageBoxEx;
 using DatabaseProviderType = AlnoLix.Tools.Configuration.DatabaseProviderType;
 using AlnoLix.Replication;
 
@@ -53,12 +52,12 @@ namespace AlnoLix.Tree
 		/// Source and target are stored on the shared instance and stay in effect for every later
 		/// import or export until set again.
 		/// </summary>
-		internal void SetSourceConnection(string connString, DatabaseProviderType connType)
+		internal void SetSourceConnection(string connString, AlnoLix.Tools.Configuration.DatabaseProviderType connType)
 		{
 			this.m_objRep.SetSourceConnection(connString, connType);
 		}
 
-		internal void SetTargetConnection(string connString, DatabaseProviderType connType)
+		internal void SetTargetConnection(string connString, AlnoLix.Tools.Configuration.DatabaseProviderType connType)
 		{
 			this.m_objRep.SetTargetConnection(connString, connType);
 		}

@@ -1,6 +1,5 @@
 using System;
 using AlnoLix.Tools;
-using AlnoLix.Tools.MessageBoxEx;
 using AlnoLix.Replication;
 
 namespace AlnoLix.Tree

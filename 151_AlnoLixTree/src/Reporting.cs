@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI;
 using System.Data;
-using AlnoLix.Tree.Exceptions;
 using System.Collections.Generic;
 using AlnoLix.ServerAPI.Database;
 using System.Text;
@@ -667,11 +666,11 @@ namespace AlnoLix.Tree
 					OnAccess();
 
 					Type enumType = typeof(EReportingType);
-					foreach (System.Reflection.FieldInfo field in enumType.GetFields
+					foreach (System.Reflection.FieldInfo @field in enumType.GetFields
 								   (System.Reflection.BindingFlags.Static
 								   | System.Reflection.BindingFlags.Public))
 					{
-						object[] customattrs = field.GetCustomAttributes(false);
+						object[] customattrs = @field.GetCustomAttributes(false);
 						for (int j=0; j<customattrs.Length; j++)
 						{
 							if (customattrs[j].GetType() == typeof(EnumMetaIdentificationAttribute))
@@ -681,7 +680,7 @@ namespace AlnoLix.Tree
 								// upper case to match. When nothing matches, Unknown is returned.
 								if (m_Type.ToString().ToUpper() == (((EnumMetaIdentificationAttribute) customattrs[j]).ID))
 								{
-									return (EReportingType) field.GetValue(field);
+									return (EReportingType) @field.GetValue(@field);
 								}
 							}
 						}
@@ -692,11 +691,11 @@ namespace AlnoLix.Tree
 					if (Root().AllowSetterToRefreshMember) OnAccess();
 
 					Type enumType = value.GetType();
-					System.Reflection.FieldInfo field = enumType.GetField(value.ToString(), System.Reflection.BindingFlags.Static
+					System.Reflection.FieldInfo @field = enumType.GetField(value.ToString(), System.Reflection.BindingFlags.Static
 								   | System.Reflection.BindingFlags.Public);
-					if (field != null)
+					if (@field != null)
 					{
-						foreach (object attr2 in field.GetCustomAttributes(false))
+						foreach (object attr2 in @field.GetCustomAttributes(false))
 						{
                             if (attr2.GetType() == typeof(EnumMetaIdentificationAttribute))
                             {
@@ -743,7 +742,7 @@ namespace AlnoLix.Tree
                 }
                 // Type is mandatory, unlike XMLDefinition, so an empty reference raises an
                 // exception here instead of returning null.
-                throw new AlnoLix.Tree.Exceptions.EmptyMemberPropertyException(ObjectType(), ID, MEMBER_TYPE);
+                throw new AlnoLix.Tree.EmptyMemberPropertyException(ObjectType(), ID, MEMBER_TYPE);
             }
             set
             {

@@ -6,7 +6,6 @@ using System.Security.Permissions;
 using System.Runtime.InteropServices;
 using AlnoLix.Tools;
 using ServerAPI = AlnoLix.ServerAPI;
-using AlnoLix.Tools.Properties;
 
 
 namespace AlnoLix.Tree

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Collections.Specialized;
 
-using AlnoLix.ServerDAL;
 using AlnoLix.Tools;
 
 namespace AlnoLix.Tree

@@ -3,15 +3,10 @@ using System.Collections.Specialized;
 using System.Data;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Security;
-using AlnoLix.ServerAPI.Logging;
-using AlnoLix.ServerAPI.Action;
-using AlnoLix.ServerAPI.Resource;
 using AlnoLix.Resource;
 using AlnoLix.Tree;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.StopWatcher;
 #pragma warning disable 0108
 namespace AlnoLix.Tree
 {

@@ -296,7 +296,7 @@ namespace AlnoLix.Tree
                 obj = Root().Factory.CreateReportingBookFolderUserSetting(id, this, IsReadOnly);
                 if (obj != null)
                 {
-                    obj.InitStatus(EObjectStatus.New, true);
+                    obj.InitStatus(EObjectStatus.Inserted, true);
 
                     // The folder id comes from the parent object, so Add needs a parent.
                     // Collections built with a null parent, such as the trashcan copy, are

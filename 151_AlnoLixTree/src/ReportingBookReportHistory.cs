@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.Command.BusinessOperations;
 using AlnoLix.LogAPI;
 
 

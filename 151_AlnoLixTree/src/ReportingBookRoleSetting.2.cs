@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections.Specialized;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Entities;
 using AlnoLix.ServerLibrary;
 
 namespace AlnoLix.Tree

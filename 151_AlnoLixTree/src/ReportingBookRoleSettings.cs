@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Entities;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerLibrary;
 
@@ -164,7 +163,7 @@ namespace AlnoLix.Tree
 				{
 					// Load errors are logged only; the result is then treated as empty and null is
 					// returned.
-					Log.LOG.WriteError(e);
+					AlnoLix.Tools.Log.LOG.WriteError(e);
 				}
 			}
 
@@ -264,7 +263,7 @@ namespace AlnoLix.Tree
 				{
 					// Status becomes NEW before IDFolderReport is assigned, since that setter
 					// ignores the value whenever CanChange(true) fails.
-					t_instance.InitStatus(EObjectStatus.NEW,true);
+					t_instance.InitStatus(EObjectStatus.Inserted,true);
 					// Trash collections have a null m_Parent, but being read-only they throw
 					// before reaching this line.
 					t_instance.IDFolderReport = this.m_Parent.Identification();

@@ -9,7 +9,6 @@ using System.Collections.Specialized;
 
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.Serializable;
 
 using AlnoLix.ServerAPI.Database;
 

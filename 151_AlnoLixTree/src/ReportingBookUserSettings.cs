@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Entities;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerLibrary;
 
@@ -166,7 +165,7 @@ namespace AlnoLix.Tree
 				catch (Exception e)
 				{
 					// A failed load is logged and treated as an empty trashcan, which gives null.
-					Log.LOG.WriteError(e);
+					AlnoLix.Tools.Log.LOG.WriteError(e);
 				}
 			}
 
@@ -266,7 +265,7 @@ namespace AlnoLix.Tree
 				{
 					// NEW is set before IDFolderReport because that setter drops the value
 					// whenever CanChange(true) is false.
-					t_instance.InitStatus(EObjectStatus.NEW,true);
+					t_instance.InitStatus(EObjectStatus.Inserted,true);
 					// m_Parent is null for trash collections, but those are read-only, so this
 					// line is only reached with a real parent.
 					t_instance.IDFolderReport = this.m_Parent.Identification();

@@ -1688,7 +1688,7 @@ namespace AlnoLix.Tree
 
             DataTable dt = this.Root().Data.GetReportPermissions(
                 Identification().ToString().ToUpper(),
-                DataObjectBase.PermissionTypeID.ObjectPermission.ToString().ToUpper(),
+                PermissionTypeID.ObjectPermission.ToString().ToUpper(),
                 UserOrGroup.Identification().ToString().ToUpper(),
                 WhatIf);
 
@@ -1749,7 +1749,7 @@ namespace AlnoLix.Tree
             DataTable dt = this.Root().Data.GetReportRolePermissions(
                 Identification().ToString().ToUpper(),
                 Role.Identification().ToString().ToUpper(),
-                DataObjectBase.PermissionTypeID.ObjectPermission.ToString().ToUpper(),
+                PermissionTypeID.ObjectPermission.ToString().ToUpper(),
                 WhatIf);
 
             // Builds the same OR-joined ID clause as the user overload, with the same "0=1"

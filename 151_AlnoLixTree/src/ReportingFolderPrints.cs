@@ -4,7 +4,6 @@ using AlnoLix.Tools;
 using System.Data;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Library;
 using AlnoLix.ServerAPI;
 
 namespace AlnoLix.Tree
@@ -36,7 +35,7 @@ namespace AlnoLix.Tree
 				Object obj = m_diction[key];
 
 				if ((obj == null) && (this.Root().IndexerThrowsException == true))
-					throw new Common.MemberDoesNotExistOrIsNotAccessibleException(this.ObjectType(), key);
+					throw new MemberDoesNotExistOrIsNotAccessibleException(this.ObjectType(), key);
 
 				return (ReportingFolderPrint)obj;
 			}
@@ -160,7 +159,7 @@ namespace AlnoLix.Tree
 				}
 				catch (Exception ex)
 				{
-					Log.LOG.WriteError(ex);
+					AlnoLix.Tools.Log.LOG.WriteError(ex);
 				}
 			}
 
@@ -184,7 +183,7 @@ namespace AlnoLix.Tree
 				ReportingFolderPrint obj = Name(memberName);
 
 				if ((obj == null) && (this.Root().IndexerThrowsException == true))
-					throw new Common.MemberDoesNotExistOrIsNotAccessibleException(this.ObjectType(), memberName);
+					throw new MemberDoesNotExistOrIsNotAccessibleException(this.ObjectType(), memberName);
 
 				return obj;
 			}
@@ -313,14 +312,14 @@ namespace AlnoLix.Tree
 				{
 					// The member gets its new status and folder id and is post-initialized before
 					// it enters the collection.
-					member.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.nw, true);
+					member.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 					member.IDReportingFolder = m_Parent.Identification();
 					member.PostInitialize();
 					this.AddMemberToCollection(member);
 				}
 			}
 			else
-				throw new Common.CollectionIsReadOnlyException(ObjectType());
+				throw new CollectionIsReadOnlyException(ObjectType());
 
 			return member;
 		}

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Specialized;
 using System.Data;
 using AlnoLix.Tools;
-using AlnoLix.Tools.ExceptionHandling;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Replication;
-using Torvodex.Replication;
 
 namespace AlnoLix.Tree
 {

@@ -2,14 +2,9 @@ using System;
 using System.Collections;
 using System.Data;
 using AlnoLix.Tools;
-using AlnoLix.Tools.ExceptionHandling;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Replication;
-using AlnoLix.ServerAPI.Server;
-using AlnoLix.ServerLibrary.Replication;
-using Torvodex.Replication;
 
 namespace AlnoLix.Tree
 {
@@ -235,7 +230,7 @@ namespace AlnoLix.Tree
                 aoNew = Root().Factory.CreateReportingFolderRolePermission(id, this, IsReadOnly);
                 if (aoNew != null)
                 {
-                    aoNew.InitStatus(EObjectStatus.New, true);
+                    aoNew.InitStatus(EObjectStatus.Inserted, true);
                     // The folder is only preset when a ReportingFolder owns the collection.
                     // Otherwise it stays empty until set.
                     if (m_Parent is ReportingFolder)

@@ -2,12 +2,9 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using STools = AlnoLix.Tools.DWTools;
 using DConvertion = AlnoLix.Tools.DWConvertion;
 using AlnoLix.Tools;
-using AlnoLix.SSOAuthentication;
 using AlnoLix.ServerLibrary;
-using AlnoLix.ServerLibrary.Actions;
 using AlnoLix.Replication;
 using AlnoLix.Resource;
 using AlnoLix.ServerConnect;

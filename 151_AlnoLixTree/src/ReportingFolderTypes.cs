@@ -1,12 +1,9 @@
 using System;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Error;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
 using System.Collections.Generic;
 using System.Data;
-using AlnoLix.ServerAPI.Constants;
-using AlnoLix.SSOAuthentication;
 
 namespace AlnoLix.Tree
 {
@@ -307,7 +304,7 @@ namespace AlnoLix.Tree
 				if( obj != null )
 				{
 					// The new member exists only in memory until Update() commits it.
-					obj.InitStatus( EObjectStatus.InMemoryOnly, true );
+					obj.InitStatus( EObjectStatus.Inserted, true );
                     obj.PostInitialize();
 					AddMemberToCollection( obj );
 					retObject = obj;

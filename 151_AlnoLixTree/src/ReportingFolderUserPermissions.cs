@@ -2,14 +2,9 @@ using System;
 using System.Collections;
 using System.Data;
 using AlnoLix.Tools;
-using AlnoLix.Tools.ExceptionHandling;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Replication;
-using AlnoLix.ServerAPI.Server;
-using AlnoLix.ServerLibrary.Replication;
-using Torvodex.Replication;
 
 namespace AlnoLix.Tree
 {
@@ -239,7 +234,7 @@ namespace AlnoLix.Tree
                 aoNew = Root().Factory.CreateReportingFolderUserPermission(id, this, IsReadOnly);
                 if (aoNew != null)
                 {
-                    aoNew.InitStatus(EObjectStatus.New, true);
+                    aoNew.InitStatus(EObjectStatus.Inserted, true);
                     // Only a collection owned by a ReportingFolder presets the folder. Otherwise
                     // the folder id stays empty and the ReportingFolder getter throws until it is
                     // set.

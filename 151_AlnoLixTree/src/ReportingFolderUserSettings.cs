@@ -116,7 +116,7 @@ namespace AlnoLix.Tree
 				}
 				catch (System.Exception e)
 				{
-					Log.LOG.WriteError (e);
+					AlnoLix.Tools.Log.LOG.WriteError (e);
 				}								
 			}
 			
@@ -200,7 +200,7 @@ namespace AlnoLix.Tree
 				ReportingFolderUserSetting dob = this.Root().Factory.CreateReportingFolderUserSetting (id, this, IsReadOnly);
 				if (dob != null)
 				{
-					dob.InitStatus (EObjectStatus.New, true);
+					dob.InitStatus (EObjectStatus.Inserted, true);
 					dob.IDFolderReport = m_Parent.Identification();
 					dob.PostInitialize();
 					AddMemberToCollection(dob);

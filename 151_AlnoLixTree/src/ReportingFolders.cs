@@ -292,7 +292,7 @@ namespace AlnoLix.Tree
                 objnew = this.Root().Factory.CreateReportingFolder(id, idIDReportingFolderType, this, this.IsReadOnly);
                 if (objnew != null)
                 {
-                    objnew.InitStatus(EObjectStatus.New, true);
+                    objnew.InitStatus(EObjectStatus.Inserted, true);
                     objnew.ReportingFolderTypeID = idIDReportingFolderType;
                     // When the parent is of the same type as the new folder, the new folder
                     // becomes its child and takes the parent's IDReporting. Otherwise the parent's

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Specialized;
 using System.Data;
 using AlnoLix.Tools;
-using AlnoLix.Tools.Xml;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools.Log;
 

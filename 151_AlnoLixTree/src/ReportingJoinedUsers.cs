@@ -117,7 +117,7 @@ namespace AlnoLix.Tree
 				}
 				catch (System.Exception e)
 				{
-					Log.LOG.WriteError (e);
+					AlnoLix.Tools.Log.LOG.WriteError (e);
 				}								
 			}
 			
@@ -191,7 +191,7 @@ namespace AlnoLix.Tree
 				ReportingJoinedUser dob = this.Root().Factory.CreateReportingJoinedUser (id, this, IsReadOnly);
 				if (dob != null)
 				{
-					dob.InitStatus (EObjectStatus.New, true);
+					dob.InitStatus (EObjectStatus.Inserted, true);
 					if (m_Parent is Reporting) 
 						dob.Reporting = (Reporting) m_Parent;				
 					dob.PostInitialize();

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using AlnoLix.Exceptions;
 using AlnoLix.Tools;
 using System.IO;
 
@@ -175,7 +174,7 @@ namespace AlnoLix.Tree
         protected override void UpdateMember(System.Data.DataTable dt, ref object[] arr)
         {
             if (!LazyLoaded()) 
-                LoadLazyProperties();
+                LoadLazyProperties(true);
 
             arr[dt.Columns.IndexOf(MEMBER_ID)] = m_ID;
             arr[dt.Columns.IndexOf(MEMBER_NAME)] = m_Name;
@@ -301,7 +300,7 @@ namespace AlnoLix.Tree
                 if (this.Root().AllowSetterToRefreshMember)
                     OnAccess();
 
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_Name = value;
                     this.SetChanged();
@@ -322,7 +321,7 @@ namespace AlnoLix.Tree
                 if (this.Root().AllowSetterToRefreshMember)
                     OnAccess();
 
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_Description = value;
                     this.SetChanged();
@@ -343,7 +342,7 @@ namespace AlnoLix.Tree
                 if (this.Root().AllowSetterToRefreshMember)
                     OnAccess();
 
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_IDReporting = value;
                     this.SetChanged();
@@ -377,7 +376,7 @@ namespace AlnoLix.Tree
                 OnAccess();
                 // lazy load the property if necessary
                 if (!m_Lazy_Stream && !LazyLoaded())
-                    LoadLazyProperties();
+                    LoadLazyProperties(true);
                 
                 return m_Stream;
             }
@@ -388,7 +387,7 @@ namespace AlnoLix.Tree
                 if (this.Root().AllowSetterToRefreshMember)
                     OnAccess();
 
-                if (CanChange())
+                if (CanChange(true))
                 {
                     m_Stream = value;
                     m_Lazy_Stream = true;

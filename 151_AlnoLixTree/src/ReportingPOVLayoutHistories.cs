@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Collections;
 
-using AlnoLix.Exceptions;
 
 namespace AlnoLix.Tree
 {

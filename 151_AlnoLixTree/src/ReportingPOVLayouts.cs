@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.Xml;
 using AlnoLix.ServerAPI.Database;
 
 namespace AlnoLix.Tree
@@ -359,7 +358,7 @@ namespace AlnoLix.Tree
 				{
 					// The member is marked New and tied to the owning report's identification
 					// before PostInitialize runs. It joins the collection only after that.
-					m.InitStatus(EObjectStatus.New , true);
+					m.InitStatus(EObjectStatus.Inserted , true);
 					m.IDReporting = m_Parent.Identification();
 					m.PostInitialize();
 					AddMemberToCollection(m);

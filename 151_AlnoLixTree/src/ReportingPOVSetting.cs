@@ -1,7 +1,6 @@
 namespace AlnoLix.Tree
 {
     using AlnoLix.Tools; 
-    using AlnoLix.Server;
     using AlnoLix.ServerAPI;
     using System;
     using System.Collections.Specialized;

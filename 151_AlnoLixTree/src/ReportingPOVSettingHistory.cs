@@ -31,8 +31,8 @@ namespace AlnoLix.Tree
         /// Both IntValue fields start at IntValue.DefaultValue and are never replaced, only mutated
         /// by RefreshMember.
         /// </summary>
-        IntValue m_FormatType = new IntValue(IntValue.DefaultValue);
-        IntValue m_ListType = new IntValue(IntValue.DefaultValue);
+        IntValue m_FormatType = new IntValue(IntValue.DefaultValue, false);
+        IntValue m_ListType = new IntValue(IntValue.DefaultValue, false);
 
         internal ReportingPOVSettingHistory(DataObjectBase Parent)
             : base(Parent)

@@ -6,7 +6,6 @@ using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.SSOAuthentication;
 
 namespace AlnoLix.Tree
 {
@@ -358,7 +357,7 @@ namespace AlnoLix.Tree
 				{
 					// The new object is marked new and linked to the parent's id before
 					// PostInitialize runs and before it joins the collection.
-					newObj.InitStatus(EObjectStatus.IsNew, true);
+					newObj.InitStatus(EObjectStatus.Inserted, true);
 					newObj.IDReportingPOV = m_Parent.Identification();
 
 					// Extra initializtiona after setting up an object.

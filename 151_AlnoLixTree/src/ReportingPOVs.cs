@@ -261,7 +261,7 @@ namespace AlnoLix.Tree
 				obj=(ReportingPOV)this.Root().Factory.CreateReportingPOV(id, this, IsReadOnly);
 				if (obj!=null) {
 					// Setup the new object status
-					obj.InitStatus(EObjectStatus.New, true);
+					obj.InitStatus(EObjectStatus.Inserted, true);
 
 					// The folder link is set after the New status and before PostInitialize runs.
 					obj.IDReportingFolder=m_Parent.Identification();

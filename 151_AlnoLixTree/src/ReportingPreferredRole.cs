@@ -7,7 +7,6 @@ using QuateTo.Tools;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.SSOAuthentication;
 
 namespace AlnoLix.Tree
 {

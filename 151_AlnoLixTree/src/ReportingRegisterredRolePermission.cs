@@ -273,9 +273,9 @@ namespace AlnoLix.Tree
 		/// <para>Getter/Setter for External Association Property to/from ReportingRolePermission</para>
 		/// <para>Referential integrity is checked by the Server at Update Time</para>
 		/// </summary>
-		/// <exception cref="AlnoLix.Tools.EmptyMemberPropertyException">Raised when trying to access a parent not set</exception>
+		/// <exception cref="AlnoLix.Tree.EmptyMemberPropertyException">Raised when trying to access a parent not set</exception>
 		/// <exception cref="AlnoLix.Tools.DWCoreEmptyArgumentException">When setting the property a blank ReportingRolePermission has been passed as argument</exception>
-		/// <exception cref="AlnoLix.Tools.InconsistentMemberPropertyException">
+		/// <exception cref="AlnoLix.Tree.InconsistentMemberPropertyException">
 		///		When setting the property a ReportingRolePermission has been passed as argument that is not of the same server
 		/// </exception>
 		/// <remarks>Opening the Getter will break caching only if object (referenced) not already cached</remarks>
@@ -345,9 +345,9 @@ namespace AlnoLix.Tree
 		/// <para>Getter/Setter for External Association Property to/from RegisterredApplication</para>
 		/// <para>Referential integrity is checked by the Server at Update Time</para>
 		/// </summary>
-		/// <exception cref="AlnoLix.Tools.EmptyMemberPropertyException">Raised when trying to access a parent not set</exception>
+		/// <exception cref="AlnoLix.Tree.EmptyMemberPropertyException">Raised when trying to access a parent not set</exception>
 		/// <exception cref="AlnoLix.Tools.DWCoreEmptyArgumentException">When setting the property a blank RegisterredApplication has been passed as argument</exception>
-		/// <exception cref="AlnoLix.Tools.InconsistentMemberPropertyException">
+		/// <exception cref="AlnoLix.Tree.InconsistentMemberPropertyException">
 		///		When setting the property a RegisterredApplication has been passed as argument that is not of the same server
 		/// </exception>
 		/// <remarks>Opening the Getter will break caching only if object (referenced) not already cached</remarks>

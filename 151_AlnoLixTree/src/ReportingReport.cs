@@ -1984,7 +1984,7 @@ public class ReportingReport : DataObjectBase
 
 		Permissions cPermissions = this.Root().Factory.CreatePermissions(this,true);
 
-		DataTable dt = this.Root().Data.GetReportPermissions(Identification().ToString().ToUpper() ,AlnoLix.ServerAPI.PermissionTypeID.ObjectPermission.ToString().ToUpper(),UserOrGroup.Identification().ToString().ToUpper(),WhatIf);
+		DataTable dt = this.Root().Data.GetReportPermissions(Identification().ToString().ToUpper() ,AlnoLix.Tree.PermissionTypeID.ObjectPermission.ToString().ToUpper(),UserOrGroup.Identification().ToString().ToUpper(),WhatIf);
 
 		try
 		{
@@ -2027,7 +2027,7 @@ public class ReportingReport : DataObjectBase
 		string filter = string.Empty;
 
 		Permissions cPermissions = this.Root().Factory.CreatePermissions(this,true);
-		DataTable dt = this.Root().Data.GetReportRolePermissions(Identification().ToString().ToUpper() ,Role.Identification().ToString().ToUpper(), AlnoLix.ServerAPI.PermissionTypeID.ObjectPermission.ToString().ToUpper(),WhatIf);
+		DataTable dt = this.Root().Data.GetReportRolePermissions(Identification().ToString().ToUpper() ,Role.Identification().ToString().ToUpper(), AlnoLix.Tree.PermissionTypeID.ObjectPermission.ToString().ToUpper(),WhatIf);
 
 		try
 		{

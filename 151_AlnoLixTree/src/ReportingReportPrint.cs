@@ -329,7 +329,7 @@ namespace AlnoLix.Tree
 			get
 			{
 				// Builds a new history collection on every access.
-				ReportingReportPrintHistories h = this.Root().Factory.CreateReportingReportPrintHistories((DataObjectBase)this.Root(),this);
+				ReportingReportPrintHistories h = this.Root().Factory.CreateReportingReportPrintHistories(this.Root(),this);
 				return h;
 			}
 		}

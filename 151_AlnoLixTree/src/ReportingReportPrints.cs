@@ -260,7 +260,7 @@ namespace AlnoLix.Tree
 				ReportingReportPrint  obj=Root().Factory.CreateReportingReportPrint( id, this, IsReadOnly);
 				if (obj != null)
 				{
-				    obj.InitStatus(EObjectStatus.New,true);
+				    obj.InitStatus(EObjectStatus.Inserted,true);
                     
                         // Only a ReportingFolderPrint or ReportingReport parent is linked. Any
                         // other parent leaves both links unset.

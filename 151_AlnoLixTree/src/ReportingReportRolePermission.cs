@@ -290,9 +290,9 @@ namespace AlnoLix.Tree
 		/// <para>Getter/Setter for External Association Property to/from ReportingReport</para>
 		/// <para>Referential integrity is checked by the Server at Update Time</para>
 		/// </summary>
-		/// <exception cref="AlnoLix.Tools.EmptyMemberPropertyException">Raised when trying to access a parent not set</exception>
+		/// <exception cref="AlnoLix.Tree.EmptyMemberPropertyException">Raised when trying to access a parent not set</exception>
 		/// <exception cref="AlnoLix.Tools.DWCoreEmptyArgumentException">When setting the property a blank ReportingReport has been passed as argument</exception>
-		/// <exception cref="AlnoLix.Tools.InconsistentMemberPropertyException">
+		/// <exception cref="AlnoLix.Tree.InconsistentMemberPropertyException">
 		///		When setting the property a ReportingReport has been passed as argument that is not of the same server
 		/// </exception>
 		/// <remarks>Opening the Getter will break caching only if object (referenced) not already cached</remarks>
@@ -366,9 +366,9 @@ namespace AlnoLix.Tree
 		/// <para>Getter/Setter for External Association Property to/from ReportingRole</para>
 		/// <para>Referential integrity is checked by the Server at Update Time</para>
 		/// </summary>
-		/// <exception cref="AlnoLix.Tools.EmptyMemberPropertyException">Raised when trying to access a parent not set</exception>
+		/// <exception cref="AlnoLix.Tree.EmptyMemberPropertyException">Raised when trying to access a parent not set</exception>
 		/// <exception cref="AlnoLix.Tools.DWCoreEmptyArgumentException">When setting the property a blank ReportingRole has been passed as argument</exception>
-		/// <exception cref="AlnoLix.Tools.InconsistentMemberPropertyException">
+		/// <exception cref="AlnoLix.Tree.InconsistentMemberPropertyException">
 		///		When setting the property a ReportingRole has been passed as argument that is not of the same server
 		/// </exception>
 		/// <remarks>Opening the Getter will break caching only if object (referenced) not already cached</remarks>
@@ -434,9 +434,9 @@ namespace AlnoLix.Tree
 		/// <para>Getter/Setter for External Association Property to/from Permission</para>
 		/// <para>Referential integrity is checked by the Server at Update Time</para>
 		/// </summary>
-		/// <exception cref="AlnoLix.Tools.EmptyMemberPropertyException">Raised when trying to access a parent not set</exception>
+		/// <exception cref="AlnoLix.Tree.EmptyMemberPropertyException">Raised when trying to access a parent not set</exception>
 		/// <exception cref="AlnoLix.Tools.DWCoreEmptyArgumentException">When setting the property a blank Permission has been passed as argument</exception>
-		/// <exception cref="AlnoLix.Tools.InconsistentMemberPropertyException">
+		/// <exception cref="AlnoLix.Tree.InconsistentMemberPropertyException">
 		///		When setting the property a Permission has been passed as argument that is not of the same server
 		/// </exception>
 		/// <remarks>Opening the Getter will break caching only if object (referenced) not already cached</remarks>

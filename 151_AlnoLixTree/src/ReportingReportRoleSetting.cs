@@ -317,7 +317,7 @@ namespace AlnoLix.Tree {
 			{
 				if (m_IDFolderReport != System.Guid.Empty)				
 				{
-					AlnoLix.ServerAPI.ITreeBase o = this.Root().Cache.GetObject(m_IDFolderReport);
+					AlnoLix.Tree.ITreeBase o = this.Root().Cache.GetObject(m_IDFolderReport);
 					
 					if ((o != null) && (o is ReportingReport))
 					{
@@ -359,7 +359,7 @@ namespace AlnoLix.Tree {
 				OnAccess();
 				if (m_IDReportingRole != System.Guid.Empty)
 				{
-					AlnoLix.ServerAPI.ITreeBase o = this.Root().Cache.GetObject(m_IDReportingRole);	
+					AlnoLix.Tree.ITreeBase o = this.Root().Cache.GetObject(m_IDReportingRole);	
 					if ((o != null) && (o is ReportingRole))
 					{
 						return (ReportingRole)o;
@@ -428,7 +428,7 @@ namespace AlnoLix.Tree {
 				OnAccess();
 				if (m_IDSetting != System.Guid.Empty)
 				{
-					AlnoLix.ServerAPI.ITreeBase o = this.Root().Cache.GetObject(m_IDSetting);	
+					AlnoLix.Tree.ITreeBase o = this.Root().Cache.GetObject(m_IDSetting);	
 					if ((o != null) && (o is Setting))
 					{
 						return (Setting)o;

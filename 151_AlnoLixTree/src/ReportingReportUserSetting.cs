@@ -5,20 +5,7 @@ using System.ComponentModel;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Events;
-using AlnoLix.ServerAPI.Tools;
-using AlnoLix.ServerAPI.Repository;
-using AlnoLix.ServerAPI.Config;
 using AlnoLix.Tools.Log;
-using AlnoLix.ServerAPI.Cache;
-using AlnoLix.ServerAPI.SSOAuthenticator;
-using AlnoLix.ServerAPI.Free;
-using AlnoLix.ServerAPI.Query;
-using AlnoLix.Tools.Exceptions;
-using AlnoLix.ServerAPI.LazyLoading;
-using AlnoLix.ServerLibrary.Common;
-using ITracking=AlnoLix.ServerAPI.Events.INotifyPropertyChanged;
-using AlnoLix.Tools.FastXML;
 
 namespace AlnoLix.Tree
 {
@@ -525,7 +512,7 @@ namespace AlnoLix.Tree
 						// A user from a different DataServer root is stored as an empty id instead
 						// of being rejected. This differs from Setting, which throws in the same
 						// case.
-						if ( Root() == (DataServer)value.Root())
+						if ( Root() == (Root)value.Root())
 							m_IDAuthorizationUser = value.Identification();
 						else
 							m_IDAuthorizationUser = Guid.Empty;
@@ -580,7 +567,7 @@ namespace AlnoLix.Tree
 					{
 						// A setting from another root is rejected with an exception naming both
 						// roots' CosID values.
-						if ( Root() == (DataServer)value.Root())
+						if ( Root() == (Root)value.Root())
 							m_IDSetting = value.Identification();
 						else
 							throw new InconsistentMemberPropertyException(InconsistentMemberPropertyException.Property.Root, ObjectType(), Root().CosID, value.Root().CosID );

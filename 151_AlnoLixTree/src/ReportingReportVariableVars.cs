@@ -182,7 +182,7 @@ namespace AlnoLix.Tree
                 m.Refresh(dr);
 
             // We set the status only if it is a stamp-able object and the member is NOT new
-            // The status cannot be set to EObjectStatus.New, as the object is already existing
+            // The status cannot be set to EObjectStatus.Inserted, as the object is already existing
             try
             {
                 // A missing or non-numeric StampStatus is swallowed, which skips both InitStatus
@@ -213,7 +213,7 @@ namespace AlnoLix.Tree
                 mbr = Root().Factory.CreateReportingReportVariableVar(id, this, IsReadOnly);
                 if (mbr != null)
                 {
-                    mbr.InitStatus(EObjectStatus.New, true);
+                    mbr.InitStatus(EObjectStatus.Inserted, true);
                     // The parent link is set only when the parent is a ReportingReportVariable,
                     // and always before PostInitialize and before the member is added.
                     if (m_Parent is ReportingReportVariable)

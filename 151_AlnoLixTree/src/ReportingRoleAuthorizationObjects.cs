@@ -134,7 +134,7 @@ namespace AlnoLix.Tree
                 {
                     // Load errors are logged and swallowed, so the caller just sees an empty
                     // result.
-                    Log.LOG.WriteError(ErrorInfo);
+                    AlnoLix.Tools.Log.LOG.WriteError(ErrorInfo);
                 }
             }
 
@@ -237,7 +237,7 @@ namespace AlnoLix.Tree
                 ReportingRoleAuthorizationObject m_r = this.Root().Factory.CreateReportingRoleAuthorizationObject(id, this, IsReadOnly);
                 if (m_r != null)
                 {
-                    m_r.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.StampStatusNew, true);
+                    m_r.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                     // The back-reference is set only when the parent is a ReportingRole; otherwise
                     // it stays unset.
                     if (m_Parent is ReportingRole)

@@ -2,10 +2,7 @@ using System;
 using System.Data;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tree.Config;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Extensions;
-using AlnoLix.Resource.Properties;
 using System.Data.Common;
 
 namespace AlnoLix.Tree
@@ -254,7 +251,7 @@ namespace AlnoLix.Tree
         ReportingRolePermission newMember = this.Root().Factory.CreateReportingRolePermission(id, this, IsReadOnly);
 				if (newMember != null)
 				{
-					newMember.InitStatus(EObjectStatus.NEW, true);
+					newMember.InitStatus(EObjectStatus.Inserted, true);
           // Under a ReportingRole parent, the new permission is linked to it after being marked
           // NEW and before PostInitialize.
           if (this.m_Parent is ReportingRole)

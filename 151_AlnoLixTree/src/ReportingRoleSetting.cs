@@ -6,9 +6,7 @@ using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Replication;
 
-using AlnoLix.Tools.Security.Authentication.Generic ;
 namespace AlnoLix.Tree
 {
 	public class ReportingRoleSetting : DataObjectBase

@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.Command.BusinessOperations;
 
 namespace AlnoLix.Tree {
 	/// <summary>

@@ -9,7 +9,6 @@ using System.Collections;
 
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.Serializable;
 
 using AlnoLix.ServerAPI.Database;
 using System.Collections.Generic;

@@ -284,7 +284,7 @@ namespace AlnoLix.Tree
         ReportingScriptEvent obj = Root().Factory.CreateReportingScriptEvent(id, this, IsReadOnly);
         if (obj != null)
         {
-          obj.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.New, true);
+          obj.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
           obj.PostInitialize();
           AddMemberToCollection(obj);
           rpls = obj;

@@ -6,13 +6,7 @@ using System.Collections;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI;
 using AlnoLix.Tools.Log;
-using AlnoLix.ServerAPI.Tools;
-using AlnoLix.Tools.FastXML;
-using AlnoLix.ServerAPI.Cache;
-using AlnoLix.Tools.Exceptions;
-using AlnoLix.ServerAPI.Query;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Repository;
 #endregion
 
 namespace AlnoLix.Tree
@@ -302,7 +296,7 @@ namespace AlnoLix.Tree
 				val = this.Root().Factory.CreateReportingScriptLanguage( id, this, IsReadOnly);
 				if ( val != null)
 				{
-					val.InitStatus( EObjectStatus.New, true);
+					val.InitStatus( EObjectStatus.Inserted, true);
 					val.PostInitialize();
 					AddMemberToCollection( val);
 				}

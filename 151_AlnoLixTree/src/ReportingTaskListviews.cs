@@ -221,7 +221,7 @@ namespace AlnoLix.Tree
 				{
 					// The member is marked INSERTED and linked to the parent report before it
 					// joins the collection.
-					obj.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.INSERTED, true);
+					obj.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 					obj.IDReportingTaskReport = m_Parent.Identification(); 
 					obj.PostInitialize();
 					AddMemberToCollection(obj);

@@ -3,8 +3,6 @@ using System.Data;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.Tree.Config;
-using AlnoLix.Resource.Properties;
 
 namespace AlnoLix.Tree
 {
@@ -331,7 +329,7 @@ namespace AlnoLix.Tree
 				if (newMember != null)
 				{
 					// Marked NEW before PostInitialize and before it joins the collection.
-					newMember.InitStatus(EObjectStatus.NEW, true);
+					newMember.InitStatus(EObjectStatus.Inserted, true);
 					newMember.PostInitialize();
 
 					//add object to collection make it a member of the collection

@@ -286,7 +286,7 @@ namespace AlnoLix.Tree
                 Reporting obj = Root().Factory.CreateReporting(id, idType, this, IsReadOnly);
 				if (obj != null)
 				{
-					obj.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.INSERTED, true);
+					obj.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 					// The type is set on the object as well as passed to the factory.
 					obj.TypeID = idType;
 					obj.IDProject = m_Parent.Identification(); 

@@ -3,7 +3,6 @@ namespace AlnoLix.Tree
     using ZalneZa.Repository.Sso;
     using QuateTo.Tools.Authentication;
     using AlnoLix.LogAPI;
-    using AlnoLix.ResourceHandling;
     using AlnoLix.SSO;
     using AlnoLix.ServerAPI.Database;
     using AlnoLix.ServerConnect;
@@ -11,7 +10,6 @@ namespace AlnoLix.Tree
     using AlnoLix.Tools;
     using AlnoLix.Tools.Configuration;
     using AlnoLix.Tools.Log;
-    using ORMapping.DataBase.Common;
     using System;
     using System.Data;
     using System.Linq;
@@ -23,7 +21,7 @@ namespace AlnoLix.Tree
         // Fields
         private ClassFactoryManager              m_FactoryManager;
         private bool                             m_UseConnString = false;
-        private DatabaseProviderType             m_ProviderType;
+        private AlnoLix.Tools.Configuration.DatabaseProviderType             m_ProviderType;
         private string                           m_ConnString = string.Empty;
         private string                           m_CosName = string.Empty;
         private bool                             m_CreateUniqueNames;
@@ -63,7 +61,7 @@ namespace AlnoLix.Tree
         /// With a connection string, every login opens this database and the repository name only
         /// selects the login overload.
         /// </summary>
-        public Root(string ConnectionString, DatabaseProviderType ProviderType)
+        public Root(string ConnectionString, AlnoLix.Tools.Configuration.DatabaseProviderType ProviderType)
         {
             this.m_ConnString = ConnectionString;
             this.m_ProviderType = ProviderType;
@@ -215,16 +213,16 @@ namespace AlnoLix.Tree
             {
                 if ((this.m_SsoData == null) && (this.m_Data != null))
                 {
-                    DatabaseProviderType type = this.m_Data.SSODatabaseType();
+                    AlnoLix.Tools.Configuration.DatabaseProviderType type = ((IDWCoreAdmin)this.m_Data).SSODatabaseType();
                     // Sharing m_Data here matters: Logout closes m_SsoData only when it is a
                     // different object, so the shared connection is not closed twice.
-                    if ((type == DatabaseProviderType.None) || this.m_resetSsoDataLink)
+                    if ((type == AlnoLix.Tools.Configuration.DatabaseProviderType.None) || this.m_resetSsoDataLink)
                     {
                         this.m_SsoData = this.m_Data;
                     }
                     else
                     {
-                        string connectionString = this.m_Data.SSOConnectionString();
+                        string connectionString = ((IDWCoreAdmin)this.m_Data).SSOConnectionString();
                         DWCoreDataConnect connect1 = new DWCoreDataConnect(connectionString, type);
                         this.m_SsoData = connect1.GetDataObject();
                         // The empty first argument means the separate SSO connection authenticates
@@ -628,7 +626,7 @@ namespace AlnoLix.Tree
             }
         }
 
-        public static ISsoProviderInformations GetCustomSsoProviders(string ConnectionString, DatabaseProviderType ProviderType)
+        public static ISsoProviderInformations GetCustomSsoProviders(string ConnectionString, AlnoLix.Tools.Configuration.DatabaseProviderType ProviderType)
         {
             using (SSOAuthentication authentication = new SSOAuthentication(ConnectionString, ProviderType, false))
             {
@@ -678,13 +676,13 @@ namespace AlnoLix.Tree
             }
         }
 
-        public static COSLoginControlProviders GetCOSLoginControlProviders(string ConnectionString, DatabaseProviderType ProviderType)
+        public static COSLoginControlProviders GetCOSLoginControlProviders(string ConnectionString, AlnoLix.Tools.Configuration.DatabaseProviderType ProviderType)
         {
             return GetCOSLoginControlProviders(ConnectionString, ProviderType, false);
         }
         
         public static COSLoginControlProviders GetCOSLoginControlProviders(string ConnectionString, 
-			DatabaseProviderType ProviderType, bool resetSsoLink)
+			AlnoLix.Tools.Configuration.DatabaseProviderType ProviderType, bool resetSsoLink)
         {
             using (SSOAuthentication authentication = new SSOAuthentication(ConnectionString, ProviderType, resetSsoLink))
             {
@@ -728,7 +726,7 @@ namespace AlnoLix.Tree
                               new DWCoreDataConnect(this.m_ConnString, this.m_ProviderType) :
                                   new DWCoreDataConnect(repositoryName);
                 this.m_Data = connect.GetDataObject();
-                this.m_Data.LoginSso(repositoryName, string.Empty, false);
+                ((IDWCoreSSO)this.m_Data).LoginSso(repositoryName, string.Empty, false);
                 // SsoManagement reads through SsoData, and the SsoData getter would try a ticket
                 // login if m_SsoData were left null here.
                 this.m_SsoData = this.m_Data;
@@ -761,7 +759,7 @@ namespace AlnoLix.Tree
                               new DWCoreDataConnect(this.m_ConnString, this.m_ProviderType) :
                                   new DWCoreDataConnect(repositoryName);
                 this.m_Data = connect.GetDataObject();
-                this.m_Data.LoginSso(repositoryName, string.Empty, false);
+                ((IDWCoreSSO)this.m_Data).LoginSso(repositoryName, string.Empty, false);
                 this.m_SsoData = this.m_Data;
                 SsoSetting ssoSetting = this.SsoManagement.SsoSetting;
                 this.m_Data.Close();
@@ -936,8 +934,8 @@ namespace AlnoLix.Tree
                 } catch
                 {
                 }
-                LOG.WriteInfo(LogDWCore.Connecting1150, "Root.Logout (" +  changedObjectName + ")");
-                LOG.WriteDebug(LogDWCore.DebugThreadStart1400, "Root.Logout");
+                LOG.WriteInfo(LogDWCore.Logout, "Root.Logout (" +  changedObjectName + ")");
+                LOG.WriteDebug(LogDWCore.Debug, "Root.Logout");
                 this.m_CosName = string.Empty;
                 this.m_Connected = false;
                 this.m_Ticket = string.Empty;
@@ -1330,7 +1328,7 @@ namespace AlnoLix.Tree
             if (this.Connected)
             {
                 this.m_Data.BeginTransaction();
-                if (this.m_Data.SSODatabaseType() != DatabaseProviderType.None)
+                if (((IDWCoreAdmin)this.m_Data).SSODatabaseType() != AlnoLix.Tools.Configuration.DatabaseProviderType.None)
                 {
                     this.SsoData.BeginTransaction();
                 }
@@ -1342,7 +1340,7 @@ namespace AlnoLix.Tree
             if (this.Connected)
             {
                 this.m_Data.BeginTransaction(ObjectNames);
-                if (this.m_Data.SSODatabaseType() != DatabaseProviderType.None)
+                if (((IDWCoreAdmin)this.m_Data).SSODatabaseType() != AlnoLix.Tools.Configuration.DatabaseProviderType.None)
                 {
                     this.SsoData.BeginTransaction(ObjectNames);
                 }
@@ -1364,7 +1362,7 @@ namespace AlnoLix.Tree
                 {
                     this.m_Data.CommitTransaction();
                     num = 1;
-                    if (this.m_Data.SSODatabaseType() != DatabaseProviderType.None)
+                    if (((IDWCoreAdmin)this.m_Data).SSODatabaseType() != AlnoLix.Tools.Configuration.DatabaseProviderType.None)
                     {
                         num = 2;
                         this.SsoData.CommitTransaction();
@@ -1372,7 +1370,7 @@ namespace AlnoLix.Tree
                 }
                 catch (DWCoreInvalidOperationException exception)
                 {
-                    if ((num == 0) && (this.m_Data.SSODatabaseType() != DatabaseProviderType.None))
+                    if ((num == 0) && (((IDWCoreAdmin)this.m_Data).SSODatabaseType() != AlnoLix.Tools.Configuration.DatabaseProviderType.None))
                     {
                         this.SsoData.RollbackTransaction();
                     }
@@ -1386,7 +1384,7 @@ namespace AlnoLix.Tree
             if (this.Connected)
             {
                 this.m_Data.RollbackTransaction();
-                if (this.m_Data.SSODatabaseType() != DatabaseProviderType.None)
+                if (((IDWCoreAdmin)this.m_Data).SSODatabaseType() != AlnoLix.Tools.Configuration.DatabaseProviderType.None)
                 {
                     this.SsoData.RollbackTransaction();
                 }
@@ -1656,7 +1654,7 @@ namespace AlnoLix.Tree
         public bool Import(string importFile)
         {
             Replication repl = new Replication();
-            DatabaseProviderType type = ((DWCoreDataObject)this.Data).DatabaseType;
+            AlnoLix.Tools.Configuration.DatabaseProviderType type = ((DWCoreDataObject)this.Data).DatabaseType;
             string connString = ((DWCoreDataObject)this.Data).ConnectionString;
             repl.SetTargetConnection(connString, type);
             if (repl.Import(Guid.Empty, null, Project.ObjectName(), importFile))
@@ -1748,10 +1746,10 @@ namespace AlnoLix.Tree
                 }
                 data = new DWCoreCopyData(this.Data);
                 data.SourceData = DWCoreCopyData.DeSerialize(sImportFile);
-                data.SSOTransferOperation = TransferOperation.CopyAll;
-                data.COSTransferOperation = TransferOperation.CopyAll;
-                data.APMTransferOperation = TransferOperation.CopyAll;
-                data.ABSTransferOperation = TransferOperation.CopyAll;
+                data.SSOTransferOperation = TransferOperation.Copy;
+                data.COSTransferOperation = TransferOperation.Copy;
+                data.APMTransferOperation = TransferOperation.Copy;
+                data.ABSTransferOperation = TransferOperation.Copy;
                 data.AleaID = sAleaID;
                 data.ApplicationBookingStoreID = sApplicationBookingStoreID;
                 data.AlwaysUpdatePassword = bAlwaysUpdatePassword;
@@ -1786,10 +1784,10 @@ namespace AlnoLix.Tree
                 }
                 data = new DWCoreCopyData(this.Data);
                 data.SourceData = DWCoreCopyData.DeSerialize(sImportFile);
-                data.SSOTransferOperation = TransferOperation.ReplaceAll;
-                data.COSTransferOperation = TransferOperation.ReplaceAll;
-                data.APMTransferOperation = TransferOperation.ReplaceAll;
-                data.ABSTransferOperation = TransferOperation.ReplaceAll;
+                data.SSOTransferOperation = TransferOperation.Replace;
+                data.COSTransferOperation = TransferOperation.Replace;
+                data.APMTransferOperation = TransferOperation.Replace;
+                data.ABSTransferOperation = TransferOperation.Replace;
                 data.AleaID = sAleaID;
                 data.ApplicationBookingStoreID = sApplicationBookingStoreID;
                 data.AlwaysUpdatePassword = bAlwaysUpdatePassword;

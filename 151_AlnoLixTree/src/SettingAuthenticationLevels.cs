@@ -3,8 +3,6 @@ using System.Data;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.Tree.Config;
-using AlnoLix.Resource.Properties;
 
 namespace AlnoLix.Tree
 {
@@ -344,7 +342,7 @@ namespace AlnoLix.Tree
 				{
 					// Status is set to NEW before PostInitialize and before the member joins the
 					// collection.
-					newMember.InitStatus(EObjectStatus.NEW, true);
+					newMember.InitStatus(EObjectStatus.Inserted, true);
 					newMember.PostInitialize();
 
 					//add object to collection make it a member of the collection

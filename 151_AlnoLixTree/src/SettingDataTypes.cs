@@ -5,7 +5,6 @@ using System.Data;
 
 
 using AlnoLix.Tools.Log;
-using AlnoLix.ServerAPI.Tools;
 using AlnoLix.ServerAPI.Database;
 
 namespace AlnoLix.Tree
@@ -267,7 +266,7 @@ namespace AlnoLix.Tree
                 SettingDataType createdObj = Root().Factory.CreateSettingDataType(id, this, IsReadOnly);
                 if (createdObj != null)
                 {
-                    createdObj.InitStatus(EObjectStatus.DirtyNew, true);
+                    createdObj.InitStatus(EObjectStatus.Inserted, true);
                     createdObj.PostInitialize();
                     AddMemberToCollection(createdObj);
                     NewObj = createdObj;

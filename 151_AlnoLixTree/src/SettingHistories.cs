@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Data;
+using AlnoLix.Tools;
 using AlnoLix.Tree;
 using AlnoLix.ServerConnect;
 using QuateTo.Tools;
@@ -427,7 +428,7 @@ namespace AlnoLix.Tree
         /// Starts at the default value, not null. RefreshMember sets it to null when the stored
         /// column is DBNull.
         /// </summary>
-        private QuateTo.Tools.DoubleValue m_ChildOrder = new QuateTo.Tools.DoubleValue(QuateTo.Tools.DoubleValue.DefaultValue, false);
+        private AlnoLix.Tree.DoubleValue m_ChildOrder = new AlnoLix.Tree.DoubleValue(AlnoLix.Tree.DoubleValue.DefaultValue, false);
 
         internal ReportingRoleHistory(DataObjectBase Parent)
             : base(Parent)
@@ -523,7 +524,7 @@ namespace AlnoLix.Tree
         /// <summary>
         /// Order of child in connection to other childs with the same parent.
         /// </summary>
-        public QuateTo.Tools.DoubleValue ChildOrder
+        public AlnoLix.Tree.DoubleValue ChildOrder
         {
             get
             {

@@ -292,7 +292,7 @@ namespace AlnoLix.Tree
   				SettingType ro = Root().Factory.CreateSettingType(id ,this,IsReadOnly);
    				if(ro != null)
    				{
-					ro.InitStatus(ServerAPI.Database.EObjectStatus.CREATED,true);
+					ro.InitStatus(ServerAPI.Database.EObjectStatus.Inserted,true);
    			
 					// No parent link is set on a new setting type, unlike a new group property
 					// value.

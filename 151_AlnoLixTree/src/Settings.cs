@@ -121,7 +121,7 @@ namespace AlnoLix.Tree
                 }
                 catch (Exception e)
                 {
-                    Log.LOG.WriteError(e);
+                    AlnoLix.Tools.Log.LOG.WriteError(e);
                 }
             }
             if (values.Count == 0)
@@ -239,7 +239,7 @@ namespace AlnoLix.Tree
                 Setting member = Root().Factory.CreateSetting(id, this, IsReadOnly);
                 if (member != null)
                 {
-                    member.InitStatus(EObjectStatus.EOS_NEW, true);
+                    member.InitStatus(EObjectStatus.Inserted, true);
                     // IDParentSetting is set only when the parent has exactly the member's runtime
                     // type. A subclass does not match, and under another parent type the link
                     // stays unset.

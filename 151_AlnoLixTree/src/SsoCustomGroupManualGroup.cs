@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.ReplicationNS.Replication;
 
 namespace AlnoLix.Tree
 {

@@ -176,7 +176,7 @@ namespace AlnoLix.Tree
                 m.Refresh(dr);
 
             // We set the status only if it is a stamp-able object and the member is NOT new
-            // The status cannot be set to EObjectStatus.New, as the object is already existing
+            // The status cannot be set to EObjectStatus.Inserted, as the object is already existing
             try
             {
                 // If StampStatus is missing or not numeric, the exception is swallowed: the status
@@ -211,7 +211,7 @@ namespace AlnoLix.Tree
                     // Both parent checks run, and the link matching the parent's type is set
                     // before PostInitialize. The member joins the collection only after that. A
                     // null from the factory returns null and nothing is added.
-                    mbr.InitStatus(EObjectStatus.New, true);
+                    mbr.InitStatus(EObjectStatus.Inserted, true);
                     if (m_Parent is SsoCustomGroup)
                         mbr.SsoCustomGroup = (SsoCustomGroup)m_Parent;
                     if (m_Parent is SsoManualGroup)

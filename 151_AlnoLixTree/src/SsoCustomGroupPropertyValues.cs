@@ -239,7 +239,7 @@ namespace AlnoLix.Tree
   				SsoCustomGroupPropertyValue ro = Root().Factory.CreateSsoCustomGroupPropertyValue(id ,this,IsReadOnly);
    				if(ro != null)
    				{
-					ro.InitStatus(ServerAPI.Database.EObjectStatus.CREATED,true);
+					ro.InitStatus(ServerAPI.Database.EObjectStatus.Inserted,true);
    			
 					// Links the new value to the owning group. Collections without a parent, such
 					// as the trash view, are read-only and throw before reaching this line.

@@ -5,8 +5,6 @@ using System.Runtime.InteropServices;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI;
 using AlnoLix.LogAPI;
-using AlnoLix.LogAPI.Stamping;
-using AlnoLix.ServerAPIAdapter;
 using QuateTo.Tools;
 
 namespace AlnoLix.Tree

@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.ReplicationNS.Replication;
 
 namespace AlnoLix.Tree
 {
@@ -154,7 +153,7 @@ namespace AlnoLix.Tree
 				}
 				catch( Exception ex )
 				{
-					LOG.WriteError( ex, new string[ 0 ] );
+					LOG.WriteError(ex);
 				}
 			}
 
@@ -244,7 +243,7 @@ namespace AlnoLix.Tree
 					// The status is set before the parent reference, and PostInitialize runs once
 					// the reference is in place. Only the reference that matches the parent type
 					// is filled; the other one stays unset.
-					ret.InitStatus( AlnoLix.ServerAPI.Database.EObjectStatus.OS_CLEAR_NEW, true );
+					ret.InitStatus( AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true );
 					if( m_Parent is SsoCustomGroup )
 						ret.SsoCustomGroup = ( SsoCustomGroup ) m_Parent;
 					if( m_Parent is SsoRole )

@@ -373,7 +373,7 @@ namespace AlnoLix.Tree
 				{
 					// The status is set to New and post-initialised before the member joins the
 					// collection.
-					obj.InitStatus(EObjectStatus.New,true);
+					obj.InitStatus(EObjectStatus.Inserted,true);
 					obj.PostInitialize();
 					AddMemberToCollection(obj);
 					item = obj;

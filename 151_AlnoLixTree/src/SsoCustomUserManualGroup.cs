@@ -1,12 +1,9 @@
 using System.Collections.Specialized;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.Interfaces;
-using AlnoLix.LogAPI.Interfaces;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Resource;
 using System.Data;
-using AlnoLix.SSOAuthentication;
 
 namespace AlnoLix.Tree
 {

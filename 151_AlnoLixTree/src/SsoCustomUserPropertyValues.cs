@@ -123,7 +123,7 @@ namespace AlnoLix.Tree
                 }
                 catch (Exception e)
                 {
-                    Log.LOG.WriteError(e);
+                    AlnoLix.Tools.Log.LOG.WriteError(e);
                 }
             }
             if (values.Count == 0)
@@ -195,7 +195,7 @@ namespace AlnoLix.Tree
                 SsoCustomUserPropertyValue member = Root().Factory.CreateSsoCustomUserPropertyValue(id, this, IsReadOnly);
                 if (member != null)
                 {
-                    member.InitStatus(EObjectStatus.EOS_NEW, true);
+                    member.InitStatus(EObjectStatus.Inserted, true);
                     // Links the new value to the owning user, so m_Parent must be set here. A
                     // trash collection has no parent, but it is read-only and throws first.
                     member.IDCombAuthObj = m_Parent.Identification();

@@ -96,7 +96,7 @@ namespace AlnoLix.Tree {
                 }
                 catch (Exception ex) {
                     // Refresh failures are logged and the trash is then treated as empty.
-                    AlnoLix.Tools.Log.LOG.WriteError(ex, new string[0]);
+                    AlnoLix.Tools.Log.LOG.WriteError(ex);
                 }
             }
             if (ssoCustomUsers1.Count == 0) {
@@ -220,7 +220,7 @@ namespace AlnoLix.Tree {
             if (!IsReadOnly) {
                 SsoCustomUser ssoCustomUser = Root().Factory.CreateSsoCustomUser(id, this, IsReadOnly);
                 if (ssoCustomUser != null) {
-                    ssoCustomUser.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.IsNew, true);
+                    ssoCustomUser.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                     ssoCustomUser.PostInitialize();
                     AddMemberToCollection((DataObjectBase)ssoCustomUser);
                     obj = ssoCustomUser;

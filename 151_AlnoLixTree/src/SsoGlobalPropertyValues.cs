@@ -259,7 +259,7 @@ namespace AlnoLix.Tree
                 obj = Root().Factory.CreateSsoGlobalPropertyValue(id, this, IsReadOnly);
                 if (obj != null)
                 {
-                    obj.InitStatus(EObjectStatus.New, true);
+                    obj.InitStatus(EObjectStatus.Inserted, true);
                     obj.PostInitialize();
 
                     // add member to the collection

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.Tree.SSOImplementations;
 using ZalneZa.Repository.Sso;
 
 namespace AlnoLix.Tree
@@ -75,10 +74,10 @@ namespace AlnoLix.Tree
         [Obsolete("Use ChangePassword(string OldPassword, string NewPassword) instead.")]
         public bool ChangePassword(string NewPassword)
         {
-            // Needs the EditPassword permission and a signed-in manual user; otherwise it returns
+            // Needs the Password permission and a signed-in manual user; otherwise it returns
             // false with no change made.
             bool bChanged = false;
-            if (m_Root.SsoData.HasSsoPermission(SsoPermissionType.EditPassword))
+            if (((IDWCoreSSO)m_Root.SsoData).HasSsoPermission(SsoPermissionType.Password))
             {
                 // Check credential
                 AuthorizationObject ao = m_Root.User();
@@ -181,14 +180,14 @@ namespace AlnoLix.Tree
         {
             // Without admin rights or a data connection this returns null and registers nothing.
             if (this.HasAdminRight() && m_Root.Data != null)
-                return m_Root.SsoData.RegisterSsoProvider(paths);
+                return ((ISsoProviderManager)m_Root.SsoData).RegisterSsoProvider(paths);
             return null;
         }
 
         public ISsoProviderInformation RegisterSsoProvider(string path, string driverName)
         {
             if (this.HasAdminRight() && m_Root.Data != null)
-                return m_Root.SsoData.RegisterSsoProvider(path, driverName);
+                return ((ISsoProviderManager)m_Root.SsoData).RegisterSsoProvider(path, driverName);
             return null;
         }
 
@@ -201,7 +200,7 @@ namespace AlnoLix.Tree
             // Does nothing when the caller is not an admin or there is no data connection; no
             // error is raised.
             if (this.HasAdminRight() && m_Root.Data != null)
-                m_Root.SsoData.EnsureSsoProviderDbConsistency(provider);
+                ((ISsoProviderManager)m_Root.SsoData).EnsureSsoProviderDbConsistency(provider);
         }
 
         /// <summary>
@@ -212,7 +211,7 @@ namespace AlnoLix.Tree
         public void UpdateSsoProvider(ISsoProviderInformation provider, string path)
         {
             if (this.HasAdminRight() && m_Root.Data != null)
-                m_Root.SsoData.UpdateSsoProvider(provider, path);
+                ((ISsoProviderManager)m_Root.SsoData).UpdateSsoProvider(provider, path);
         }
 
         /// <summary>
@@ -222,7 +221,7 @@ namespace AlnoLix.Tree
         public void UnregisterSsoProvider(ISsoProviderInformation provider)
         {
             if (this.HasAdminRight() && m_Root.Data != null)
-                m_Root.SsoData.UnregisterSsoProvider(provider);
+                ((ISsoProviderManager)m_Root.SsoData).UnregisterSsoProvider(provider);
         }
 
         /// <summary>
@@ -234,7 +233,7 @@ namespace AlnoLix.Tree
             {
                 // Null when there is no data connection.
                 if (m_Root.Data != null)
-                    return (ISsoProviderInformations)m_Root.SsoData.Providers;
+                    return (ISsoProviderInformations)((ISsoProviderManager)m_Root.SsoData).Providers;
                 return null;
             }
         }
@@ -247,7 +246,7 @@ namespace AlnoLix.Tree
             get
             {
                 if (m_Root.Data != null)
-                    return (IEnumerable<ISsoProviderVersion>)m_Root.SsoData.Versions;
+                    return (IEnumerable<ISsoProviderVersion>)((ISsoProviderManager)m_Root.SsoData).Versions;
                 return null;
             }
         }
@@ -263,7 +262,7 @@ namespace AlnoLix.Tree
         public bool HasAdminRight()
         {
             // False when there is no data connection, so SsoData is never asked without one.
-            return m_Root.Data != null && m_Root.SsoData.HasSsoPermission(SsoPermissionType.Admin);
+            return m_Root.Data != null && ((IDWCoreSSO)m_Root.SsoData).HasSsoPermission(SsoPermissionType.Admin);
         }
 
         /// <summary>
@@ -272,7 +271,7 @@ namespace AlnoLix.Tree
         /// <returns></returns>
         public bool HasEditPasswordRight()
         {
-            return m_Root.Data != null && m_Root.SsoData.HasSsoPermission(SsoPermissionType.EditPassword);
+            return m_Root.Data != null && ((IDWCoreSSO)m_Root.SsoData).HasSsoPermission(SsoPermissionType.Password);
         }
 
         /// <summary>
@@ -438,7 +437,7 @@ namespace AlnoLix.Tree
                 return false;
             // The permission's ID is upper-cased before the check, the same form used for history
             // lookups.
-            return m_Root.SsoData.HasSsoPermission(Source.Identification().ToString().ToUpper());
+            return ((IDWCoreSSO)m_Root.SsoData).HasSsoPermission(Source.Identification().ToString().ToUpper());
         }
     }
 }

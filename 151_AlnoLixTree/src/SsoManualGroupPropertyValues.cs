@@ -5,14 +5,10 @@ using System.ComponentModel;
 
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.DWCause;
 using System.Collections.Generic;
-using AlnoLix.ServerLibrary.DWMessage;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.XmlReader;
 using System.Collections.Generic;
-using AlnoLix.Replication.CoreReplicationLib;
 using AlnoLix.Resource;
 using System.Xml.Serialization;
 
@@ -296,7 +292,7 @@ namespace AlnoLix.Tree
 				SsoManualGroupPropertyValue newmember = Root().Factory.CreateSsoManualGroupPropertyValue(id, this, this.IsReadOnly);
 				if (newmember != null)
 				{
-					newmember.InitStatus(EObjectStatus.NEW, true);
+					newmember.InitStatus(EObjectStatus.Inserted, true);
 					// The new value is bound to the owning group through IDCombAuthObj before
 					// PostInitialize and before it enters the collection. m_Parent must therefore
 					// be set. Parentless trash collections are read-only and never reach this

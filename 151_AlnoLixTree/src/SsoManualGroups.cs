@@ -151,7 +151,7 @@ namespace AlnoLix.Tree
 						m_trashcan[sfm.Identification()] = sfm;
 					}
 				} catch(Exception e) { // catch any error to avoid exception in UI...
-					Log.LOG.WriteError(e);
+					AlnoLix.Tools.Log.LOG.WriteError(e);
 				}
 			}
 			if(sfms.Count == 0) {
@@ -308,7 +308,7 @@ namespace AlnoLix.Tree
 			if(!(IsReadOnly)) {
 				o = Root().Factory.CreateSsoManualGroup(id, this, IsReadOnly);
 				if(o != null) {
-					o.InitStatus(EObjectStatus.New, true); // saved with ID...
+					o.InitStatus(EObjectStatus.Inserted, true); // saved with ID...
 					if ((m_Parent) != null && (o.GetType() == m_Parent.GetType())) {
 						o.IDParentManualGroup = m_Parent.Identification();
 					}

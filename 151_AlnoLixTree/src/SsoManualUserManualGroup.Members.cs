@@ -7,7 +7,6 @@ using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Replication;
 namespace AlnoLix.Tree
 {
 	public class SsoManualUserManualGroups : DataCollectionBase
@@ -180,7 +179,7 @@ namespace AlnoLix.Tree
 				SsoManualUserManualGroup newMem =  this.Root().Factory.CreateSsoManualUserManualGroup(id,  this, IsReadOnly ) ;
 				if ( newMem != null )
 				{
-					newMem.InitStatus(EObjectStatus.New,  true ) ;
+					newMem.InitStatus(EObjectStatus.Inserted,  true ) ;
 					// The collection may hang under either end of the link, so the new member is
 					// tied to whichever one owns it.
 					if ( m_Parent is SsoManualUser )

@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections.Specialized;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.sys;
 using System.Runtime.CompilerServices;
 using AlnoLix.Tools.Log;
 

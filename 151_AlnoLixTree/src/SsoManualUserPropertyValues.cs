@@ -235,7 +235,7 @@ namespace AlnoLix.Tree
                                         // before PostInitialize and before it joins the
                                         // collection. This needs a parent; m_Parent is
                                         // dereferenced here.
-                                        tmpinstance.InitStatus(EObjectStatus.NEW,true);
+                                        tmpinstance.InitStatus(EObjectStatus.Inserted,true);
 
                                         tmpinstance.IDCombAuthObj = m_Parent.Identification();
                                         tmpinstance.PostInitialize();

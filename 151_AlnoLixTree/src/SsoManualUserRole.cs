@@ -8,13 +8,8 @@ using AlnoLix.Resource;
 using AlnoLix.ServerAPI;
 using AlnoLix.Tools.Log;
 using System.ComponentModel.Design.Serialization;
-using AlnoLix.Tools.XmlReader;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.DWCause;
 using System.Data.Common;
-using AlnoLix.Replication.CoreReplicationLib;
-using AlnoLix.ServerAPI.XmlStruct;
-using AlnoLix.ServerLibrary.DWMessage;
 using System.Xml.Serialization;
 
 // COS.Generated Class

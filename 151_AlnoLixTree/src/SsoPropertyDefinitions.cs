@@ -5,14 +5,10 @@ using System.ComponentModel;
 
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.DWCause;
 using System.Collections.Generic;
-using AlnoLix.ServerLibrary.DWMessage;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.XmlReader;
 using System.Collections.Generic;
-using AlnoLix.Replication.CoreReplicationLib;
 using AlnoLix.Resource;
 using System.Xml.Serialization;
 
@@ -358,7 +354,7 @@ namespace AlnoLix.Tree
 				{
 					// The member is marked NEW and linked to the parent set before PostInitialize
 					// runs and before it enters the collection.
-					newmember.InitStatus(EObjectStatus.NEW, true);
+					newmember.InitStatus(EObjectStatus.Inserted, true);
 					// m_Parent is required here. Collections built with a null parent in
 					// RummageTrashcan are read-only and never reach this line.
 					newmember.IDSsoPropertyDefinitionSet = this.m_Parent.Identification();

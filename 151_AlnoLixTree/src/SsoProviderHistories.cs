@@ -1,4 +1,3 @@
-using AlnoLix.Client;
 using System;
 using System.Collections;
 using System.Collections.Generic;

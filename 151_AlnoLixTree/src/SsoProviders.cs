@@ -1,7 +1,4 @@
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.DataHandling;
-using AlnoLix.ServerAPI.Server;
-using AlnoLix.ServerLibrary.ServerProperties;
 
 namespace AlnoLix.Tree
 {
@@ -252,7 +249,7 @@ public class SsoProviders : DataCollectionBase
 			{
 				SsoProvider a = Root().Factory.CreateSsoProvider(id, this, IsReadOnly); 
 				if (a!=null) { 
-					a.InitStatus(EObjectStatus.IsUnModified, true);
+					a.InitStatus(EObjectStatus.Inserted, true);
 					a.PostInitialize();
 					// AddMemberToCollection also adds the guid-access entry for the object
 					AddMemberToCollection(a);

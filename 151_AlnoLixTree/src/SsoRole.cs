@@ -3,7 +3,6 @@ namespace AlnoLix.Tree
     using System;
     using System.Data;
     using AlnoLix.ServerAPI;
-    using AlnoLix.ServerAPI.Localization;
     using AlnoLix.Tools;
     using QuateTo.Tools;
     using System.Data.SqlClient;

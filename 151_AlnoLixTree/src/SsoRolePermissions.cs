@@ -223,7 +223,7 @@ using System;using System.Collections;using System.Data;using AlnoLix.ServerAPI;
                 var newssorolepermission = Root().Factory.CreateSsoRolePermission(id, this, IsReadOnly);
                 if (newssorolepermission != null)
                 {
-                    newssorolepermission.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.New, true);
+                    newssorolepermission.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                     // Only the side that matches the parent's type is linked. With any other
                     // parent, neither link is set here.
                     if (m_Parent is SsoPermission)

@@ -95,7 +95,7 @@ namespace AlnoLix.Tree {
                 }
                 catch (Exception ex) {
                     // Exceptions here are logged and swallowed.
-                    AlnoLix.Tools.Log.LOG.WriteError(ex, new string[0]);
+                    AlnoLix.Tools.Log.LOG.WriteError(ex);
                 }
             }
             if (ssoRoles1.Count == 0) {
@@ -192,7 +192,7 @@ namespace AlnoLix.Tree {
             if (!IsReadOnly) {
                 SsoRole ssoRole = Root().Factory.CreateSsoRole(id, this, IsReadOnly);
                 if (ssoRole != null) {
-                    ssoRole.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.IsNew, true);
+                    ssoRole.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                     ssoRole.PostInitialize();
                     AddMemberToCollection((DataObjectBase)ssoRole);
                     obj = ssoRole;

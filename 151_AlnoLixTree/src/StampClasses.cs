@@ -202,7 +202,7 @@ namespace AlnoLix.Tree {
 		/// Starts as the library default, not flagged as set, until RefreshMember fills it from a
 		/// row.
 		/// </summary>
-		private AlnoLix.Tools.DoubleValue m_ChildOrder = new AlnoLix.Tools.DoubleValue(AlnoLix.Tools.DoubleValue.DefaultValue, false);
+		private AlnoLix.Tree.DoubleValue m_ChildOrder = new AlnoLix.Tree.DoubleValue(AlnoLix.Tree.DoubleValue.DefaultValue, false);
 
 		internal AleaRoleHistory( DataObjectBase Parent) : base(Parent) {}
 		internal override void RefreshMember(DataRow dr) {
@@ -248,7 +248,7 @@ namespace AlnoLix.Tree {
 			return m_Description; 
 			}
 		}
-		public AlnoLix.Tools.DoubleValue ChildOrder { 
+		public AlnoLix.Tree.DoubleValue ChildOrder { 
 			get { 
 			if ( !Loaded) { GetMembers(); }
 			return m_ChildOrder; 

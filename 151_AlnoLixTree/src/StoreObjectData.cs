@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 
-using ZalneZa.Sso.ResourceAPI;
-using ZalneZa.Server.ObjectAPI;
 using ZalneZa.Repository.Sso;
 
 namespace AlnoLix.Tree
@@ -27,7 +25,7 @@ namespace AlnoLix.Tree
         public StoreObjectData()
         { }
 
-        public bool Store(AlnoLix.ServerAPI.Root root,string rolename, ObjectDatas objectDatas, bool replace)
+        public bool Store(AlnoLix.Tree.Root root,string rolename, ObjectDatas objectDatas, bool replace)
         {
             bool bRet = false;
             m_Replace = replace;
@@ -145,7 +143,7 @@ namespace AlnoLix.Tree
         }
 
         //Merge DorverenRole
-        private void MergeDorverenRole(AlnoLix.ServerAPI.Root root)
+        private void MergeDorverenRole(AlnoLix.Tree.Root root)
         {
 
             // Resets the cursor so the walk always starts at the first imported object.
@@ -197,7 +195,7 @@ namespace AlnoLix.Tree
         /// type ID, or creates it when the AuthorizationObjectType child arrives. The loop runs
         /// while objects are deeper than this node.
         /// </summary>
-        private void MergeAuthorizationObject(AlnoLix.ServerAPI.Root root)
+        private void MergeAuthorizationObject(AlnoLix.Tree.Root root)
         {
             AuthorizationObject auth = null;
             AuthorizationObject dataauth = (AuthorizationObject)GetCurrentDataObj();
@@ -291,7 +289,7 @@ namespace AlnoLix.Tree
         /// The type is matched by SsoType and is created from the imported type when no local type
         /// has that SsoType.
         /// </summary>
-        private AuthorizationObject CreateAuth(AlnoLix.ServerAPI.Root root, AuthorizationObject authdata, AuthorizationObjectType dataauthtype)
+        private AuthorizationObject CreateAuth(AlnoLix.Tree.Root root, AuthorizationObject authdata, AuthorizationObjectType dataauthtype)
         {
             AuthorizationObject auth = null;
             for (int i = 0; i < root.AuthorizationObjects.Count; i++)
@@ -442,7 +440,7 @@ namespace AlnoLix.Tree
         /// missing project leaves project null and nothing is assigned under it. The walk still
         /// consumes the subtree.
         /// </summary>
-        private void MergeProject(AlnoLix.ServerAPI.Root root, AuthorizationObject auth)
+        private void MergeProject(AlnoLix.Tree.Root root, AuthorizationObject auth)
         {
             Project project = null;
             Project dataproject = (Project)GetCurrentDataObj();
@@ -700,7 +698,7 @@ namespace AlnoLix.Tree
         /// Merges an Alea subtree. The Alea is matched by name within the project and never
         /// created. It has no nested merges, so the cursor always advances.
         /// </summary>
-        private void MergeAlea(AlnoLix.ServerAPI.Root root, Project project, AuthorizationObject auth)
+        private void MergeAlea(AlnoLix.Tree.Root root, Project project, AuthorizationObject auth)
         {
             Alea alea = null;
             Alea dataalea = (Alea)GetCurrentDataObj();
@@ -863,7 +861,7 @@ namespace AlnoLix.Tree
         /// Merges a Reporting subtree. Data-source settings here are stored against the reporting
         /// role, not against the authorization object.
         /// </summary>
-        private void MergeReporting(AlnoLix.ServerAPI.Root root, Project project, AuthorizationObject auth)
+        private void MergeReporting(AlnoLix.Tree.Root root, Project project, AuthorizationObject auth)
         {
             Reporting cat = null;
             Reporting datacat = (Reporting)GetCurrentDataObj();
@@ -1150,7 +1148,7 @@ namespace AlnoLix.Tree
         /// Walks a folder subtree only to keep the cursor in step. Nested folders recurse, and
         /// reports are consumed without being stored.
         /// </summary>
-        private void MergeReportingFolder(AlnoLix.ServerAPI.Root root, Reporting cat, AuthorizationObject auth)
+        private void MergeReportingFolder(AlnoLix.Tree.Root root, Reporting cat, AuthorizationObject auth)
         {
             ReportingFolder dataDir = (ReportingFolder)GetCurrentDataObj();
             int level = GetCurrentLevel();
@@ -1204,7 +1202,7 @@ namespace AlnoLix.Tree
         /// Merges a booking store subtree with the same role and permission rules as Alea. The
         /// store is matched by name and never created.
         /// </summary>
-        private void MergeApplicationBookingStore(AlnoLix.ServerAPI.Root root, Project project, AuthorizationObject auth)
+        private void MergeApplicationBookingStore(AlnoLix.Tree.Root root, Project project, AuthorizationObject auth)
         {
             ApplicationBookingStore store = null;
             ApplicationBookingStore datastore = (ApplicationBookingStore)GetCurrentDataObj();
@@ -1359,7 +1357,7 @@ namespace AlnoLix.Tree
         /// Merges a planning subtree with the same rules. The planning is matched by name and never
         /// created.
         /// </summary>
-        private void MergeApplicationPlanning(AlnoLix.ServerAPI.Root root, Project project, AuthorizationObject auth)
+        private void MergeApplicationPlanning(AlnoLix.Tree.Root root, Project project, AuthorizationObject auth)
         {
             ApplicationPlanning planning = null;
             ApplicationPlanning dataplanning = (ApplicationPlanning)GetCurrentDataObj();
@@ -1514,7 +1512,7 @@ namespace AlnoLix.Tree
         /// Merges a visual framework subtree with the same rules. The framework is matched by name
         /// and never created.
         /// </summary>
-        private void MergeVisualFramework(AlnoLix.ServerAPI.Root root, Project project, AuthorizationObject auth)
+        private void MergeVisualFramework(AlnoLix.Tree.Root root, Project project, AuthorizationObject auth)
         {
             VisualFramework vf = null;
             VisualFramework datavf = (VisualFramework)GetCurrentDataObj();
@@ -1669,7 +1667,7 @@ namespace AlnoLix.Tree
         /// import. After a creation the authentication objects are transferred to authorization,
         /// and a failure there does not stop the import.
         /// </summary>
-        private void MergeCustomGroup(AlnoLix.ServerAPI.Root root)
+        private void MergeCustomGroup(AlnoLix.Tree.Root root)
         {
             SsoCustomGroup group = null;
             SsoCustomGroup datagroup = (SsoCustomGroup)GetCurrentDataObj();
@@ -1842,7 +1840,7 @@ namespace AlnoLix.Tree
         /// Undoes SetSuperAdmin. It deletes the user's link, every permission of the temporary
         /// role, and then the role itself. It does nothing when no temporary role was created.
         /// </summary>
-        private void RemoveSuperRight(AlnoLix.ServerAPI.Root root)
+        private void RemoveSuperRight(AlnoLix.Tree.Root root)
         {
             if (root != null && m_RepositoryRole != null)
             {
@@ -1879,7 +1877,7 @@ namespace AlnoLix.Tree
         /// that role, and keeps the role in m_RepositoryRole so RemoveSuperRight can delete it
         /// afterwards.
         /// </summary>
-        private bool SetSuperAdmin(AlnoLix.ServerAPI.Root root)
+        private bool SetSuperAdmin(AlnoLix.Tree.Root root)
         {
             bool bSetSuper = false;
 
@@ -1928,7 +1926,7 @@ namespace AlnoLix.Tree
         /// Clears the role's SSO group and its repository assignments, then the assignments in
         /// every project.
         /// </summary>
-        private bool CleanUpRole(AlnoLix.ServerAPI.Root root)
+        private bool CleanUpRole(AlnoLix.Tree.Root root)
         {
             bool bRet = false;
 
@@ -1942,7 +1940,7 @@ namespace AlnoLix.Tree
             return bRet;
         }
 
-        private void CleanUpSSO(AlnoLix.ServerAPI.Root root)
+        private void CleanUpSSO(AlnoLix.Tree.Root root)
         {
             SsoCustomGroup group = root.SsoManagement.GetRegisterredDorverenRole(m_RoleDescription);
             if (group != null)
@@ -1965,7 +1963,7 @@ namespace AlnoLix.Tree
         /// The role named after the imported role is deleted with all its children. For every other
         /// repository role, only this authorization object's link is removed.
         /// </summary>
-        private void CleanUpRepository(AlnoLix.ServerAPI.Root root)
+        private void CleanUpRepository(AlnoLix.Tree.Root root)
         {
             if (m_AuthorizationObject != null)
             {
@@ -2005,7 +2003,7 @@ namespace AlnoLix.Tree
             }
         }
 
-        private void CleanUpProject(AlnoLix.ServerAPI.Root root, Project project)
+        private void CleanUpProject(AlnoLix.Tree.Root root, Project project)
         {
             if (m_AuthorizationObject != null)
             {
@@ -2113,7 +2111,7 @@ namespace AlnoLix.Tree
         /// Applies the same rule to Alea roles: the own role is deleted, and other roles lose only
         /// the link.
         /// </summary>
-        private void CleanUpAlea(AlnoLix.ServerAPI.Root root, Alea alea)
+        private void CleanUpAlea(AlnoLix.Tree.Root root, Alea alea)
         {
             if (m_AuthorizationObject != null)
             {
@@ -2154,7 +2152,7 @@ namespace AlnoLix.Tree
         /// Applies the same role rule, then removes this object's user settings and, recursively,
         /// its folder and report permissions.
         /// </summary>
-        private void CleanUpReporting(AlnoLix.ServerAPI.Root root, Reporting cat)
+        private void CleanUpReporting(AlnoLix.Tree.Root root, Reporting cat)
         {
             if (m_AuthorizationObject != null)
             {
@@ -2211,7 +2209,7 @@ namespace AlnoLix.Tree
             }
         }
 
-        private void CleanUpApplicationBookingStore(AlnoLix.ServerAPI.Root root, ApplicationBookingStore store)
+        private void CleanUpApplicationBookingStore(AlnoLix.Tree.Root root, ApplicationBookingStore store)
         {
             if (m_AuthorizationObject != null)
             {
@@ -2264,7 +2262,7 @@ namespace AlnoLix.Tree
             }
         }
 
-        private void CleanUpApplicationPlanning(AlnoLix.ServerAPI.Root root, ApplicationPlanning planning)
+        private void CleanUpApplicationPlanning(AlnoLix.Tree.Root root, ApplicationPlanning planning)
         {
             if (m_AuthorizationObject != null)
             {
@@ -2317,7 +2315,7 @@ namespace AlnoLix.Tree
             }
         }
 
-        private void CleanUpVisualFramework(AlnoLix.ServerAPI.Root root, VisualFramework vf)
+        private void CleanUpVisualFramework(AlnoLix.Tree.Root root, VisualFramework vf)
         {
             if (m_AuthorizationObject != null)
             {
@@ -2372,7 +2370,7 @@ namespace AlnoLix.Tree
 
 
         //Nettoyage sur reporting
-        private void CleanUpFolder(AlnoLix.ServerAPI.Root root, ReportingFolder folder)
+        private void CleanUpFolder(AlnoLix.Tree.Root root, ReportingFolder folder)
         {
             if (m_AuthorizationObject != null)
             {
@@ -2405,7 +2403,7 @@ namespace AlnoLix.Tree
             }
         }
 
-        private void CleanUpReport(AlnoLix.ServerAPI.Root root, ReportingReport report)
+        private void CleanUpReport(AlnoLix.Tree.Root root, ReportingReport report)
         {
             if (m_AuthorizationObject != null)
             {

@@ -3,10 +3,7 @@ using System.Collections.Specialized;
 using System.Data;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using AlnoLix.Tree.Config;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Extensions;
-using AlnoLix.Resource.Properties;
 using System.Data.Common;
 
 namespace AlnoLix.Tree
@@ -262,7 +259,7 @@ namespace AlnoLix.Tree
         ReportingUserPermission newMember = this.Root().Factory.CreateReportingUserPermission(id, this, IsReadOnly);
 				if (newMember != null)
 				{
-					newMember.InitStatus(EObjectStatus.NEW, true);
+					newMember.InitStatus(EObjectStatus.Inserted, true);
           // Under a Reporting parent, the new permission is linked to it after being marked NEW
           // and before PostInitialize. The Reporting setter demands the same root and flags the
           // change.

@@ -1,9 +1,7 @@
 using System;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.ServerAPI.Security;
 using AlnoLix.Tools;
-using AlnoLix.Client;
 using Resources = AlnoLix.Resource.Strings;
 using System.Collections.Specialized;
 using System.Data;

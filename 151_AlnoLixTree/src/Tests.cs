@@ -9,9 +9,9 @@ namespace AlnoLix.Tree
 	/// <summary>
 	/// Holds Test members, addressable by Guid key, by position or by name.
 	/// </summary>
-	public class Tests : AlnoLix.Tools.DataCollectionBase
+	public class Tests : AlnoLix.Tree.DataCollectionBase
 	{
-		protected internal Tests(AlnoLix.Tools.DataObjectBase Parent, bool ReadOnly)
+		protected internal Tests(AlnoLix.Tree.DataObjectBase Parent, bool ReadOnly)
 			: base(Parent, ReadOnly)
 		{
 		}
@@ -31,7 +31,7 @@ namespace AlnoLix.Tree
 				object o = m_diction[key];
 				// A missing key returns null, unless the root's IndexerThrowsException is set.
 				if (o == null && Root().IndexerThrowsException)
-					throw new AlnoLix.Tools.MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), key);
+					throw new AlnoLix.Tree.MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), key);
 
 				return (Test) o;
 			}
@@ -66,7 +66,7 @@ namespace AlnoLix.Tree
 					{
 						foreach (DictionaryEntry dict in m_diction)
 						{
-							AlnoLix.Tools.DataObjectBase _dataobject = (AlnoLix.Tools.DataObjectBase)dict.Value;
+							AlnoLix.Tree.DataObjectBase _dataobject = (AlnoLix.Tree.DataObjectBase)dict.Value;
 							if (!m_orderlist.ContainsValue(_dataobject.Identification()))
 								m_orderlist.Add(m_orderlist.Count, _dataobject.Identification());
 						}
@@ -118,7 +118,7 @@ namespace AlnoLix.Tree
 				try
 				{
 					_collection.Refresh(true);
-					foreach (AlnoLix.Tools.DataObjectBase _dataobject in _collection)
+					foreach (AlnoLix.Tree.DataObjectBase _dataobject in _collection)
 						m_trashcan[_dataobject.Identification()] = _dataobject;
 				}
 				catch (System.Exception ex)
@@ -149,7 +149,7 @@ namespace AlnoLix.Tree
 				// A name lookup that finds nothing throws only when IndexerThrowsException is set;
 				// a null name behaves as not found.
 				if (_result == null && Root().IndexerThrowsException)
-					throw new AlnoLix.Tools.MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), memberName);
+					throw new AlnoLix.Tree.MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), memberName);
 
 				return _result;
 			}
@@ -220,7 +220,7 @@ namespace AlnoLix.Tree
 				// A status conversion or PostInitialize failure is discarded, and the object is
 				// still returned.
 				AlnoLix.ServerAPI.Database.EObjectStatus objectstatus = (AlnoLix.ServerAPI.Database.EObjectStatus)System.Convert.ToInt32(dr["StampStatus"]);
-				_object.InitStatus(objectstatus);
+				_object.InitStatus(objectstatus, false);
 				_object.PostInitialize();
 			}
 			catch (System.Exception)
@@ -253,14 +253,14 @@ namespace AlnoLix.Tree
 				if (_object != null)
 				{
 					// Unlike menu items, a new Test receives no ID from the parent.
-					_object.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.ADDED, true);
+					_object.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 					_object.PostInitialize();
 					AddMemberToCollection(_object);
 					_added = _object;
 				}
 			}
 			else
-				throw new AlnoLix.Tools.CollectionIsReadOnlyException(ObjectType());
+				throw new AlnoLix.Tree.CollectionIsReadOnlyException(ObjectType());
 			return _added;
 		}
 

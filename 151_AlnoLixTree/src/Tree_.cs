@@ -534,7 +534,7 @@ namespace AlnoLix.Tree
 				{
 					// The status is set to New before PostInitialize and before the member joins
 					// the collection, so both already see it as new.
-					NewObject.InitStatus(EObjectStatus.New, true);
+					NewObject.InitStatus(EObjectStatus.Inserted, true);
 				NewObject.PostInitialize();
 				base.AddMemberToCollection(NewObject);
 				NewMember = NewObject;
@@ -1000,7 +1000,7 @@ namespace AlnoLix.Tree
 						id,this,IsReadOnly);
 			if (NewObject != null)
 				{
-					NewObject.InitStatus(EObjectStatus.New, true);
+					NewObject.InitStatus(EObjectStatus.Inserted, true);
 						// The back link is set only when this collection hangs under a
 						// ProjectDataSource. Under any other parent the new setting starts without
 						// one.
@@ -1202,7 +1202,7 @@ namespace AlnoLix.Tree
 						this,IsReadOnly);
 			if (NewObject != null)
 				{
-					NewObject.InitStatus(EObjectStatus.New, true);
+					NewObject.InitStatus(EObjectStatus.Inserted, true);
 				// The new setting is tied to whatever object owns this collection. It needs a
 				// parent, because a null m_Parent throws at this line.
 				NewObject.IDProjectOrModel = m_Parent.Identification();

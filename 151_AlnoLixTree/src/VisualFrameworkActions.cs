@@ -273,7 +273,7 @@ namespace AlnoLix.Tree
                 var action = Root().Factory.CreateVisualFrameworkAction(id, this, IsReadOnly);
                 if (action != null)
                 {
-                    action.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.New, true);
+                    action.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                     // The parent link is set before PostInitialize. A collection built without a
                     // parent fails here.
                     action.IDVisualFrameworkSubSystem = m_Parent.Identification();

@@ -4,11 +4,8 @@ using System.Data;
 using AlnoLix.LogAPI;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerLibrary;
-using AlnoLix.SSOAuthentication;
 using Database = AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
-using AlnoLix.Tools.Connections;
-using AlnoLix.Tools.ValueAdded;
 
 namespace AlnoLix.Tree
 {
@@ -306,7 +303,7 @@ namespace AlnoLix.Tree
 
 				if (member != null)
 				{
-					member.InitStatus(Database.EObjectStatus.New, true);
+					member.InitStatus(Database.EObjectStatus.Inserted, true);
 
 					//set the parent                    
 					if (m_Parent is VisualFrameworkSubSystem)

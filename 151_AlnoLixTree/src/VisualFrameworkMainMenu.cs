@@ -3,11 +3,8 @@ using System.Collections.Specialized;
 using System.Data;
 
 using AlnoLix.Tools.Log;
-using AlnoLix.Tools.Serialize;
 
 using AlnoLix.Tools;
-using AlnoLix.Tools.Security;
-using AlnoLix.Tools.ThreadData;
 
 namespace AlnoLix.Tree
 {

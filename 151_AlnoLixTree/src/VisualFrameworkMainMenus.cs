@@ -9,9 +9,9 @@ namespace AlnoLix.Tree
 	/// <summary>
 	/// Holds VisualFrameworkMainMenu members keyed by Guid in m_diction.
 	/// </summary>
-	public class VisualFrameworkMainMenus : AlnoLix.Tools.DataCollectionBase
+	public class VisualFrameworkMainMenus : AlnoLix.Tree.DataCollectionBase
 	{
-		protected internal VisualFrameworkMainMenus(AlnoLix.Tools.DataObjectBase Parent, bool ReadOnly)
+		protected internal VisualFrameworkMainMenus(AlnoLix.Tree.DataObjectBase Parent, bool ReadOnly)
 			: base(Parent, ReadOnly)
 		{
 		}
@@ -31,7 +31,7 @@ namespace AlnoLix.Tree
 				object o = m_diction[key];
 				// A missing key returns null, unless the root's IndexerThrowsException is set.
 				if (o == null && Root().IndexerThrowsException)
-					throw new AlnoLix.Tools.MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), key);
+					throw new AlnoLix.Tree.MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), key);
 
 				return (VisualFrameworkMainMenu) o;
 			}
@@ -67,7 +67,7 @@ namespace AlnoLix.Tree
 					{
 						foreach (DictionaryEntry dict in m_diction)
 						{
-							AlnoLix.Tools.DataObjectBase _dataobject = (AlnoLix.Tools.DataObjectBase)dict.Value;
+							AlnoLix.Tree.DataObjectBase _dataobject = (AlnoLix.Tree.DataObjectBase)dict.Value;
 							if (!m_orderlist.ContainsValue(_dataobject.Identification()))
 								m_orderlist.Add(m_orderlist.Count, _dataobject.Identification());
 						}
@@ -119,7 +119,7 @@ namespace AlnoLix.Tree
 				try
 				{
 					_collection.Refresh(true);
-					foreach (AlnoLix.Tools.DataObjectBase _dataobject in _collection)
+					foreach (AlnoLix.Tree.DataObjectBase _dataobject in _collection)
 						m_trashcan[_dataobject.Identification()] = _dataobject;
 				}
 				catch (System.Exception ex)
@@ -176,7 +176,7 @@ namespace AlnoLix.Tree
 				// A status conversion or PostInitialize failure is discarded, and the object is
 				// still returned.
 				AlnoLix.ServerAPI.Database.EObjectStatus objectstatus = (AlnoLix.ServerAPI.Database.EObjectStatus)System.Convert.ToInt32(dr["StampStatus"]);
-				_object.InitStatus(objectstatus);
+				_object.InitStatus(objectstatus, false);
 				_object.PostInitialize();
 			}
 			catch (System.Exception)
@@ -208,7 +208,7 @@ namespace AlnoLix.Tree
 				VisualFrameworkMainMenu _object = Root().Factory.CreateVisualFrameworkMainMenu(id, this, IsReadOnly);
 				if (_object != null)
 				{
-					_object.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.ADDED, true);
+					_object.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 					// Only a VisualFramework parent is assigned; with any other parent,
 					// VisualFramework stays unset.
 					if (m_Parent is VisualFramework)
@@ -221,7 +221,7 @@ namespace AlnoLix.Tree
 				}
 			}
 			else
-				throw new AlnoLix.Tools.CollectionIsReadOnlyException(ObjectType());
+				throw new AlnoLix.Tree.CollectionIsReadOnlyException(ObjectType());
 			return _added;
 		}
 

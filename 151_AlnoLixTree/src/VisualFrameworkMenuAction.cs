@@ -73,7 +73,7 @@ MEMBER_IDVISUALFRAMEWORKMENU
 			return col;
 		}
 
-		protected internal VisualFrameworkMenuAction(AlnoLix.Tools.DataCollectionBase Parent, bool ReadOnly)
+		protected internal VisualFrameworkMenuAction(AlnoLix.Tree.DataCollectionBase Parent, bool ReadOnly)
 			: base(Parent, ReadOnly)
 		{
 		}
@@ -114,7 +114,7 @@ MEMBER_IDVISUALFRAMEWORKMENU
 		/// <summary>
 		/// Returns the type of the object, as being defined in the TableType.
 		/// </summary>
-		/// <see cref="P:AlnoLix.Tools.DataObjectBase.ObjectName"/>
+		/// <see cref="P:AlnoLix.Tree.DataObjectBase.ObjectName"/>
 		public override string ObjectType()
 		{
 			return "VisualFrameworkMenuAction";
@@ -126,7 +126,7 @@ MEMBER_IDVISUALFRAMEWORKMENU
 		/// It is used in particular when the framework makes a dictionary of classes
 		/// to support the NewObject method.
 		/// </summary>
-		/// <see cref="P:AlnoLix.Tools.DataObjectBase.ObjectType"/>
+		/// <see cref="P:AlnoLix.Tree.DataObjectBase.ObjectType"/>
 		public static new string ObjectName()
 		{
 			return "VisualFrameworkMenuAction";
@@ -307,7 +307,7 @@ MEMBER_IDVISUALFRAMEWORKMENU
 					return _properties[m_IDVisualFrameworkAction];
 				}
 				// An empty ID throws instead of returning null.
-				throw new AlnoLix.Tools.EmptyMemberPropertyException(ObjectType(), Identification(), "VisualFrameworkAction");
+				throw new AlnoLix.Tree.EmptyMemberPropertyException(ObjectType(), Identification(), "VisualFrameworkAction");
 			}
 			set
 			{
@@ -327,7 +327,7 @@ MEMBER_IDVISUALFRAMEWORKMENU
 						if (Root() == value.Root())
 							m_IDVisualFrameworkAction = value.Identification();
 						else
-							throw new AlnoLix.Tools.InconsistentMemberPropertyException(AlnoLix.Tools.InconsistentMemberPropertyException.Property.Root, ObjectType(), Root().CosID, value.Root().CosID);
+							throw new AlnoLix.Tree.InconsistentMemberPropertyException(AlnoLix.Tree.InconsistentMemberPropertyException.Property.Root, ObjectType(), Root().CosID, value.Root().CosID);
 					}
 					else
 						throw new AlnoLix.Tools.DWCoreEmptyArgumentException("VisualFrameworkAction");
@@ -372,7 +372,7 @@ MEMBER_IDVISUALFRAMEWORKMENU
 					_properties.Init(DataObjectBase.WC_PREFIX + "ID='" + m_IDVisualFrameworkMenu.ToString().ToUpper() + "'");
 					return _properties[m_IDVisualFrameworkMenu];
 				}
-				throw new AlnoLix.Tools.EmptyMemberPropertyException(ObjectType(), Identification(), "VisualFrameworkMenu");
+				throw new AlnoLix.Tree.EmptyMemberPropertyException(ObjectType(), Identification(), "VisualFrameworkMenu");
 			}
 			set
 			{
@@ -388,7 +388,7 @@ MEMBER_IDVISUALFRAMEWORKMENU
 						if (Root() == value.Root())
 							m_IDVisualFrameworkMenu = value.Identification();
 						else
-							throw new AlnoLix.Tools.InconsistentMemberPropertyException(AlnoLix.Tools.InconsistentMemberPropertyException.Property.Root, ObjectType(), Root().CosID, value.Root().CosID);
+							throw new AlnoLix.Tree.InconsistentMemberPropertyException(AlnoLix.Tree.InconsistentMemberPropertyException.Property.Root, ObjectType(), Root().CosID, value.Root().CosID);
 					}
 					else
 						throw new AlnoLix.Tools.DWCoreEmptyArgumentException("VisualFrameworkMenu");

@@ -7,9 +7,9 @@ namespace AlnoLix.Tree
 	/// Holds VisualFrameworkMenuItem members keyed by Guid in m_diction. The parent is either
 	/// another menu item or the object whose ID becomes the item's IDVisualFrameworkMenu.
 	/// </summary>
-	public class VisualFrameworkMenuItems : AlnoLix.Tools.DataCollectionBase
+	public class VisualFrameworkMenuItems : AlnoLix.Tree.DataCollectionBase
 	{
-		protected internal VisualFrameworkMenuItems(AlnoLix.Tools.DataObjectBase Parent, bool ReadOnly)
+		protected internal VisualFrameworkMenuItems(AlnoLix.Tree.DataObjectBase Parent, bool ReadOnly)
 			: base(Parent, ReadOnly)
 		{
 		}
@@ -30,7 +30,7 @@ namespace AlnoLix.Tree
 				// A missing key returns null, unless the root's IndexerThrowsException is set, in
 				// which case it throws.
 				if (o == null && Root().IndexerThrowsException)
-					throw new AlnoLix.Tools.MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), key);
+					throw new AlnoLix.Tree.MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), key);
 
 				return (VisualFrameworkMenuItem) o;
 			}
@@ -66,7 +66,7 @@ namespace AlnoLix.Tree
 					{
 						foreach (System.Collections.DictionaryEntry dict in m_diction)
 						{
-							AlnoLix.Tools.DataObjectBase _dataobject = (AlnoLix.Tools.DataObjectBase)dict.Value;
+							AlnoLix.Tree.DataObjectBase _dataobject = (AlnoLix.Tree.DataObjectBase)dict.Value;
 							if (!m_orderlist.ContainsValue(_dataobject.Identification()))
 								m_orderlist.Add(m_orderlist.Count, _dataobject.Identification());
 						}
@@ -119,7 +119,7 @@ namespace AlnoLix.Tree
 				try
 				{
 					_collection.Refresh(true);
-					foreach (AlnoLix.Tools.DataObjectBase _dataobject in _collection)
+					foreach (AlnoLix.Tree.DataObjectBase _dataobject in _collection)
 						m_trashcan[_dataobject.Identification()] = _dataobject;
 				}
 				catch (System.Exception ex)
@@ -157,7 +157,7 @@ namespace AlnoLix.Tree
 			return true;
 		}
 
-		internal AlnoLix.Tools.DataObjectBase Parent
+		internal AlnoLix.Tree.DataObjectBase Parent
 		{
 			get
 			{
@@ -186,7 +186,7 @@ namespace AlnoLix.Tree
 				// StampStatus is read as an int and cast to EObjectStatus. Any exception from this
 				// step or from PostInitialize is discarded, and the object is still returned.
 				AlnoLix.ServerAPI.Database.EObjectStatus objectstatus = (AlnoLix.ServerAPI.Database.EObjectStatus)System.Convert.ToInt32(dr["StampStatus"]);
-				_object.InitStatus(objectstatus);
+				_object.InitStatus(objectstatus, false);
 				_object.PostInitialize();
 			}
 			catch (System.Exception)
@@ -219,7 +219,7 @@ namespace AlnoLix.Tree
 				VisualFrameworkMenuItem _object = Root().Factory.CreateVisualFrameworkMenuItem(id, this, IsReadOnly);
 				if (_object != null)
 				{
-					_object.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.ADDED, true);
+					_object.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
 					// A menu-item parent passes on its own menu ID and becomes IDParentMenuItem.
 					// Any other parent's ID is used as the menu ID, and IDParentMenuItem is left
 					// unset.
@@ -232,7 +232,7 @@ namespace AlnoLix.Tree
 				}
 			}
 			else
-				throw new AlnoLix.Tools.CollectionIsReadOnlyException(ObjectType());
+				throw new AlnoLix.Tree.CollectionIsReadOnlyException(ObjectType());
 			return _added;
 		}
 

@@ -172,7 +172,7 @@ namespace AlnoLix.Tree {
                     if (file is VisualFrameworkRolePermission) {
                         return (VisualFrameworkRolePermission)file;
                     }
-                    VisualFrameworkRolePermissions permissions = Root().Factory.CreateVisualFrameworkRolePermissions((DataCollectionBase)null, IsReadOnly);
+                    VisualFrameworkRolePermissions permissions = Root().Factory.CreateVisualFrameworkRolePermissions((DataObjectBase)null, IsReadOnly);
                     permissions.Init(DataObjectBase.WC_PREFIX + "ID='" + m_IDRolePerm.ToString().ToUpper() + "'");
                     return permissions[m_IDRolePerm];
                 }
@@ -225,7 +225,7 @@ namespace AlnoLix.Tree {
                     if (file is RegisterredApplication) {
                         return (RegisterredApplication)file;
                     }
-                    RegisterredApplications applications = Root().Factory.CreateRegisterredApplications((DataCollectionBase)null, IsReadOnly);
+                    RegisterredApplications applications = Root().Factory.CreateRegisterredApplications((DataObjectBase)null, IsReadOnly);
                     applications.Init(DataObjectBase.WC_PREFIX + "ID='" + m_IDRegisterredApplication.ToString().ToUpper() + "'");
                     return applications[m_IDRegisterredApplication];
                 }

@@ -166,7 +166,7 @@ namespace AlnoLix.Tree
             }
         }
 
-        public DWCore.Tree.VisualFrameworkRegisterredRolePermissionHistory this[DateTime Index]
+        public AlnoLix.Tree.VisualFrameworkRegisterredRolePermissionHistory this[DateTime Index]
         {
             get
             {
@@ -198,7 +198,7 @@ namespace AlnoLix.Tree
         /// <summary>
         /// Linear search by StampVersion; returns null when it is absent.
         /// </summary>
-        public DWCore.Tree.VisualFrameworkRegisterredRolePermissionHistory GetHistoryByVersion(int Version)
+        public AlnoLix.Tree.VisualFrameworkRegisterredRolePermissionHistory GetHistoryByVersion(int Version)
         {
             VisualFrameworkRegisterredRolePermissionHistory HistoryToReturn = null;
             VisualFrameworkRegisterredRolePermissionHistoriesEnumerator iter = GetEnumerator();

@@ -7,9 +7,7 @@ using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerConnect;
 using AlnoLix.ServerLibrary;
-using AlnoLix.SSOAuthentication;
 using AlnoLix.Tools;
-using AlnoLix.Tools.Connections;
 using AlnoLix.Tree;
 
 namespace AlnoLix.Tree

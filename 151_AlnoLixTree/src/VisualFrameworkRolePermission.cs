@@ -422,7 +422,7 @@ namespace AlnoLix.Tree
 				if(ret == null && Root().IndexerThrowsException)
 				{
 					
-					throw new AlnoLix.Tools.MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), key);
+					throw new AlnoLix.Tree.MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), key);
 				}
 				return ret;
 			}
@@ -538,7 +538,7 @@ namespace AlnoLix.Tree
 				{
                     // Server errors are logged and swallowed, so a failed lookup looks the same as
                     // an empty trashcan.
-                    LOG.WriteError(ex, new string[0]);
+                    LOG.WriteError(ex);
 				}
 			}
 			// Callers get null, never an empty collection.
@@ -654,7 +654,7 @@ namespace AlnoLix.Tree
 				{
 					// The member is marked New before it is linked to its parent and
 					// post-initialized, and only then added to the collection.
-					coll.InitStatus(EObjectStatus.New, true) ;
+					coll.InitStatus(EObjectStatus.Inserted, true) ;
                     // Parents of other types are allowed, since MultipleParentType is true. For
                     // those the back-link is left unset.
                     if (this.m_Parent is VisualFrameworkRolePermission)
@@ -668,7 +668,7 @@ namespace AlnoLix.Tree
 			{
                 // Adding to a read-only collection always throws. A null from the factory makes
                 // this method return null instead.
-                throw new AlnoLix.Tools.CollectionIsReadOnlyException(ObjectType());
+                throw new AlnoLix.Tree.CollectionIsReadOnlyException(ObjectType());
 			}
 			
 			return ret;

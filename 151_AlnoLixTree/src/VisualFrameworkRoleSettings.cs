@@ -95,7 +95,7 @@ namespace AlnoLix.Tree {
                 }
                 catch (Exception ex) {
                     // Load errors are only logged, and the result then counts as empty.
-                    AlnoLix.Tools.Log.LOG.WriteError(ex, new string[0]);
+                    AlnoLix.Tools.Log.LOG.WriteError(ex);
                 }
             }
             // An empty trash is reported as null rather than as an empty collection.
@@ -155,7 +155,7 @@ namespace AlnoLix.Tree {
             if (!IsReadOnly) {
                 VisualFrameworkRoleSetting frameworkRoleSetting = Root().Factory.CreateVisualFrameworkRoleSetting(id, this, IsReadOnly);
                 if (frameworkRoleSetting != null) {
-                    frameworkRoleSetting.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.IsNew, true);
+                    frameworkRoleSetting.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                     // Links the new setting to the owning role's id, so this collection needs a
                     // parent.
                     frameworkRoleSetting.IDRole = m_Parent.Identification();

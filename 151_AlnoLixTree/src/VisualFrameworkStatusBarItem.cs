@@ -375,9 +375,9 @@ namespace AlnoLix.Tree
 						// The enum field is matched by comparing the upper-cased Guid text with
 						// the attribute ID, so the ID stored in each attribute must be upper-case
 						// Guid text or no field ever matches and Unknown is returned.
-						if (attrs[i].GetType() == typeof(QuateTo.Tools.EnumMetaIdentificationAttribute)==true)
+						if (attrs[i].GetType() == typeof(AlnoLix.Tree.EnumMetaIdentificationAttribute)==true)
 						{
-							if (m_IDStatuBarItemType.ToString().ToUpper() == ((QuateTo.Tools.EnumMetaIdentificationAttribute)attrs[i]).ID)
+							if (m_IDStatuBarItemType.ToString().ToUpper() == ((AlnoLix.Tree.EnumMetaIdentificationAttribute)attrs[i]).ID)
 							{
 								EVisualFrameworkStatusBarItemType value = (EVisualFrameworkStatusBarItemType)fi.GetValue(fi);
 								return value;
@@ -407,12 +407,12 @@ namespace AlnoLix.Tree
 					object[] attrs = fi.GetCustomAttributes(false);
 					for(int i=0; i < attrs.Length; i++)
 					{
-						if (attrs[i].GetType() == typeof(QuateTo.Tools.EnumMetaIdentificationAttribute)==true)
+						if (attrs[i].GetType() == typeof(AlnoLix.Tree.EnumMetaIdentificationAttribute)==true)
 						{
 							// Every matching attribute on the field overwrites the type ID, so the
 							// last such attribute wins; this setter skips CanChange, unlike the
 							// other setters.
-							m_IDStatuBarItemType = new System.Guid(((QuateTo.Tools.EnumMetaIdentificationAttribute)attrs[i]).ID);
+							m_IDStatuBarItemType = new System.Guid(((AlnoLix.Tree.EnumMetaIdentificationAttribute)attrs[i]).ID);
 							SetChanged();
 						}
 					}

@@ -166,7 +166,7 @@ namespace AlnoLix.Tree
             }
         }
 
-        public DWCore.Tree.VisualFrameworkStatusBarItemActionHistory this[DateTime Index]
+        public AlnoLix.Tree.VisualFrameworkStatusBarItemActionHistory this[DateTime Index]
         {
             get
             {
@@ -198,7 +198,7 @@ namespace AlnoLix.Tree
         /// <summary>
         /// Linear search by StampVersion; returns null when it is absent.
         /// </summary>
-        public DWCore.Tree.VisualFrameworkStatusBarItemActionHistory GetHistoryByVersion(int Version)
+        public AlnoLix.Tree.VisualFrameworkStatusBarItemActionHistory GetHistoryByVersion(int Version)
         {
             VisualFrameworkStatusBarItemActionHistory HistoryToReturn = null;
             VisualFrameworkStatusBarItemActionHistoriesEnumerator iter = GetEnumerator();

@@ -232,12 +232,12 @@ namespace AlnoLix.Tree
         /// <summary>
         /// Parent
         /// </summary>
-        public new DWCore.Tree.VisualFrameworkStatusBarItemTypes Parent
+        public new AlnoLix.Tree.VisualFrameworkStatusBarItemTypes Parent
         {
             get
             {
                 OnAccess();
-                return (DWCore.Tree.VisualFrameworkStatusBarItemTypes)(m_Parent);
+                return (AlnoLix.Tree.VisualFrameworkStatusBarItemTypes)(m_Parent);
             }
         }
 

@@ -301,7 +301,7 @@ namespace AlnoLix.Tree
                 {
                     // The item is marked New and given its parent's id before PostInitialize and
                     // before it joins the collection. This requires a parent.
-                    ao.InitStatus(EObjectStatus.New, true);
+                    ao.InitStatus(EObjectStatus.Inserted, true);
                     ao.IDVisualFramework = m_Parent.Identification();
                     ao.PostInitialize();
                     this.AddMemberToCollection(ao);

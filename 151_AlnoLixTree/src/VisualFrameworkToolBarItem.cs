@@ -5,7 +5,6 @@ using System.Collections.Specialized;
 using AlnoLix.Tools;
 using AlnoLix.ServerLibrary;
 using QuateTo.Tools;
-using AlnoLix.SSOAuthentication;
 using AlnoLix.Resource;
 
 namespace AlnoLix.Tree

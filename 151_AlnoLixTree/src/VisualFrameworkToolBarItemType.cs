@@ -232,12 +232,12 @@ namespace AlnoLix.Tree
         /// <summary>
         /// Parent
         /// </summary>
-        public new DWCore.Tree.VisualFrameworkToolBarItemTypes Parent
+        public new AlnoLix.Tree.VisualFrameworkToolBarItemTypes Parent
         {
             get
             {
                 OnAccess();
-                return (DWCore.Tree.VisualFrameworkToolBarItemTypes)(m_Parent);
+                return (AlnoLix.Tree.VisualFrameworkToolBarItemTypes)(m_Parent);
             }
         }
 

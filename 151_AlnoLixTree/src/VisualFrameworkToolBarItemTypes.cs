@@ -282,7 +282,7 @@ namespace AlnoLix.Tree
 			// inherited classes must call the function from outside
 			try
 			{
-				EObjectStatus status = EObjectStatus.VALID;
+				EObjectStatus status = EObjectStatus.Normal;
 				ret.InitStatus(status, false);
 				ret.PostInitialize();
 			}
@@ -315,7 +315,7 @@ namespace AlnoLix.Tree
 				{
 
 					// Members added here start in NEW status.
-					mstw.InitStatus(EObjectStatus.NEW, true);
+					mstw.InitStatus(EObjectStatus.Inserted, true);
 					mstw.PostInitialize();
 					this.AddMemberToCollection(mstw);
 

@@ -180,7 +180,7 @@ namespace AlnoLix.Tree
 				VisualFrameworkTreeNodeAction ao = Root().Factory.CreateVisualFrameworkTreeNodeAction(id, this,IsReadOnly);
 				if (ao != null)
 				{
-					ao.InitStatus(EObjectStatus.New, true);
+					ao.InitStatus(EObjectStatus.Inserted, true);
 					if (m_Parent is VisualFrameworkTreeNode)
 						ao.VisualFrameworkTreeNode = (VisualFrameworkTreeNode)m_Parent;
                     ao.PostInitialize();

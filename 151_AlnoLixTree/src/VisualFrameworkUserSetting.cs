@@ -7,7 +7,7 @@ namespace AlnoLix.Tree
 {
 	/// <summary>
 	/// Record of one user's value for a Setting on a project or model, optionally tied to an
-	/// AuthorizationObject. Setters only take effect while CanChange() allows it.
+	/// AuthorizationObject. Setters only take effect while CanChange(true) allows it.
 	/// </summary>
 	public class VisualFrameworkUserSetting : DataObjectBase 
 	{
@@ -120,9 +120,9 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				// When CanChange() is false the assignment is silently dropped and the object is
+				// When CanChange(true) is false the assignment is silently dropped and the object is
 				// not marked as changed.
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_IDProjectOrModel = value;
 					SetChanged();
 				}
@@ -159,7 +159,7 @@ namespace AlnoLix.Tree
 			get {
 				return m_IDAuthorizationObject;
 			}
-			// Internal setters bypass CanChange() and SetChanged(), so values set here are not
+			// Internal setters bypass CanChange(true) and SetChanged(), so values set here are not
 			// marked as changed.
 			internal set {
 				m_IDAuthorizationObject = value;
@@ -190,7 +190,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					// A null object, or one from a different root, clears the link to Guid.Empty
 					// rather than throwing.
 					if (value != null) {
@@ -243,7 +243,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					// Unlike AuthorizationObject, a null value or one from another root throws and
 					// leaves the current ID untouched.
 					if (value!=null) {
@@ -271,7 +271,7 @@ namespace AlnoLix.Tree
 				if (Root().AllowSetterToRefreshMember) {
 					OnAccess();
 				}
-				if (CanChange()) {
+				if (CanChange(true)) {
 					m_Value = value;
 					SetChanged();
 				}

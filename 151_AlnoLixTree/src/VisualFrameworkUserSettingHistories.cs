@@ -166,7 +166,7 @@ namespace AlnoLix.Tree
             }
         }
 
-        public DWCore.Tree.VisualFrameworkUserSettingHistory this[DateTime Index]
+        public AlnoLix.Tree.VisualFrameworkUserSettingHistory this[DateTime Index]
         {
             get
             {
@@ -198,7 +198,7 @@ namespace AlnoLix.Tree
         /// <summary>
         /// Linear search by StampVersion; returns null when it is absent.
         /// </summary>
-        public DWCore.Tree.VisualFrameworkUserSettingHistory GetHistoryByVersion(int Version)
+        public AlnoLix.Tree.VisualFrameworkUserSettingHistory GetHistoryByVersion(int Version)
         {
             VisualFrameworkUserSettingHistory HistoryToReturn = null;
             VisualFrameworkUserSettingHistoriesEnumerator iter = GetEnumerator();

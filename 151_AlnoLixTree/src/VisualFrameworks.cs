@@ -105,7 +105,7 @@ namespace AlnoLix.Tree {
                 catch (Exception ex) {
                     // A failed load is logged rather than thrown, and the result is then treated
                     // as empty.
-                    AlnoLix.Tools.Log.LOG.WriteError(ex, new string[0]);
+                    AlnoLix.Tools.Log.LOG.WriteError(ex);
                 }
             }
             // Callers get null, never an empty collection, when the trash holds nothing.
@@ -208,7 +208,7 @@ namespace AlnoLix.Tree {
             if (!IsReadOnly) {
                 VisualFramework visualFramework = Root().Factory.CreateVisualFramework(id, this, IsReadOnly);
                 if (visualFramework != null) {
-                    visualFramework.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.IsNew, true);
+                    visualFramework.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                     // The new member takes its project id from the owning parent, so the
                     // collection must have one.
                     visualFramework.IDProject = m_Parent.Identification();

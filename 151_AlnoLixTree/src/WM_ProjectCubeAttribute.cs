@@ -5,11 +5,7 @@ using AlnoLix.Tools;
 using AlnoLix.LogAPI;
 using AlnoLix.ServerLibrary;
 using QuateTo.Tools;
-using Torvodex.ES.DWShared;
-using AlnoLix.Tree.ReportView;
-using AlnoLix.Tree.ReportTreeResult;
 #if !SILVERLIGHT	// exclude for SL applications
-using AlnoLix.Properties;
 #endif
 
 namespace AlnoLix.Tree {
@@ -250,7 +246,7 @@ namespace AlnoLix.Tree {
 
 		public ProjectCubeAttributeHistories History {
 			get {
-				ProjectCubeAttributeHistories ret = Root().Factory.CreateProjectCubeAttributeHistories(Root() as DataObjectBase, this);
+				ProjectCubeAttributeHistories ret = Root().Factory.CreateProjectCubeAttributeHistories(Root(), this);
 				return ret;
 			}
 		}

@@ -31,7 +31,7 @@ namespace AlnoLix.Tree.VFPump
         /// <param name="text"></param>
         public void WriteLine(string text)
         {
-            LOG.WriteInfo(LogDWCore.VFPUMP, VFHEADER, text);
+            LOG.WriteInfo(LogDWCore.VFPump, VFHEADER, text);
         }
         /// <summary>
         /// Updates log with info and error message.
@@ -39,7 +39,7 @@ namespace AlnoLix.Tree.VFPump
         /// <param name="text"></param>
         public void WriteErrorLine(string text)
         {
-            LOG.WriteInfo(LogDWCore.VFPUMP, VFHEADER, text);
+            LOG.WriteInfo(LogDWCore.VFPump, VFHEADER, text);
             LOG.WriteError(text);
         }
         /// <summary>
@@ -48,7 +48,7 @@ namespace AlnoLix.Tree.VFPump
         /// <param name="exc"></param>
         public void WriteErrorLine(Exception exc)
         {
-            LOG.WriteInfo(LogDWCore.VFPUMP, VFHEADER);
+            LOG.WriteInfo(LogDWCore.VFPump, VFHEADER);
             LOG.WriteCriticalError(exc);
         }
         /// <summary>
@@ -58,7 +58,7 @@ namespace AlnoLix.Tree.VFPump
         /// <param name="exc"></param>
         public void WriteErrorLine(string text, Exception exc)
         {
-            LOG.WriteInfo(LogDWCore.VFPUMP, VFHEADER, text);
+            LOG.WriteInfo(LogDWCore.VFPump, VFHEADER, text);
             LOG.WriteCriticalError(exc);
         }
 

@@ -2,7 +2,6 @@ using System.Linq;
 using System.Xml;
 using System.Data.SqlClient;
 using AlnoLix.Tools;
-using AlnoLix.Tools.MessageBoxEx;
 
 namespace AlnoLix.Tree.VFPump
 {

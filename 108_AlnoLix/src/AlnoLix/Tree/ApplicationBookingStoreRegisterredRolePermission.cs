@@ -54,7 +54,7 @@ namespace AlnoLix.Tree
 		/// <summary>
 		/// Constructeur of ApplicationBookingStoreRegisterredRolePermission
 		/// </summary>
-		protected internal ApplicationBookingStoreRegisterredRolePermission(DataCollectionBase<ApplicationBookingStoreRegisterredRolePermission> Parent,bool ReadOnly)
+		protected internal ApplicationBookingStoreRegisterredRolePermission(DataCollectionBase Parent,bool ReadOnly)
 			: base(Parent, ReadOnly)
 		{ 
 		}

@@ -72,7 +72,7 @@ namespace AlnoLix.Tree {
 
 		// constructor
 		protected internal VisualFrameworkRole(
-			AlnoLix.Tree.DataCollectionBase<VisualFrameworkRole> Parent,
+			AlnoLix.Tree.DataCollectionBase Parent,
 			bool ReadOnly)
 			: base(Parent, ReadOnly) {
 		}

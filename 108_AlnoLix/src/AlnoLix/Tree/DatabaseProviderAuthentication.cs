@@ -51,7 +51,7 @@ namespace AlnoLix.Tree
                                             MEMBER_IDDATABASEAUTHENTICATIONTYPE, };
 		}
 
-		protected internal DatabaseProviderAuthentication(DataCollectionBase<DatabaseProviderAuthentication> Parent, bool ReadOnly)
+		protected internal DatabaseProviderAuthentication(DataCollectionBase Parent, bool ReadOnly)
 			: base(Parent, ReadOnly)
 		{
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 using ZalneZa.Common.Application;
 

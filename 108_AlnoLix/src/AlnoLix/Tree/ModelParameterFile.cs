@@ -109,7 +109,7 @@ namespace AlnoLix.Tree
       /// therefore returns "" for an unloaded object.
       /// </summary>
       private string m_Name = "";
-      protected internal ModelParameterFile(DataCollectionBase<ModelParameterFile> Parent, bool ReadOnly) : base(Parent, ReadOnly)
+      protected internal ModelParameterFile(DataCollectionBase Parent, bool ReadOnly) : base(Parent, ReadOnly)
       {
       }
 #endregion //Constructors
@@ -342,10 +342,10 @@ namespace AlnoLix.Tree
                this.m_IDModel = value;
                
                // Change Parent if model was changed
-               if (this.Model != null && !this.Parent.Equals(this.Model.ModelParameterFiles))
+               if (this.Model != null && !this.m_Parent.Equals(this.Model.ModelParameterFiles))
                {
                   ApplicationContext.Log.Debug(this.GetType(), 101, "ModelParameterFile {0} is changing Parent to {1}", this.Identification(), this.Model.Identification());
-                  this.Parent = this.Model.ModelParameterFiles;
+                  this.m_Parent = this.Model.ModelParameterFiles;
                }
                // SetChanged runs only after a successful CanChange. On a read-only object the
                // assignment is silently ignored.

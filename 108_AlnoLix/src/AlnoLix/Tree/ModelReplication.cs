@@ -103,7 +103,7 @@ namespace AlnoLix.Tree {
         /// <summary>
         /// Class constructor
         /// </summary>
-        protected internal ModelReplication(DataCollectionBase<ModelReplication> Parent, bool ReadOnly) : base(Parent, ReadOnly)
+        protected internal ModelReplication(DataCollectionBase Parent, bool ReadOnly) : base(Parent, ReadOnly)
         { }
 
         /// <summary>
@@ -351,14 +351,14 @@ namespace AlnoLix.Tree {
                 // current data.
                 if (this.Root().AllowSetterToRefreshMember)
                     OnAccess();
-                if (CanChange()) {
+                if (CanChange(true)) {
                     m_IDModel = value;
                     // Reparents only when the new model resolves and this object is not already in
                     // its collection; if the model is not found, the ID still changes but the
                     // parent stays.
-                    if (this.Model != null && !this.Parent.Equals(this.Model.ModelReplications)) {
+                    if (this.Model != null && !this.m_Parent.Equals(this.Model.ModelReplications)) {
                         ApplicationContext.Log.Debug(GetType(), 101, "ModelReplication {0} is changing Parent to {1}", Identification(), Model.Identification());
-                        Parent = Model.ModelReplications;
+                        m_Parent = Model.ModelReplications;
                     }
                     // Marks the object changed even when the parent is left unchanged.
                     SetChanged();
@@ -399,7 +399,7 @@ namespace AlnoLix.Tree {
             set {
                 if (this.Root().AllowSetterToRefreshMember)
                     OnAccess();
-                if (CanChange()) {
+                if (CanChange(true)) {
                     m_Name = value;
                     SetChanged();
                 }
@@ -417,7 +417,7 @@ namespace AlnoLix.Tree {
             set {
                 if (this.Root().AllowSetterToRefreshMember)
                     OnAccess();
-                if (CanChange()) {
+                if (CanChange(true)) {
                     m_Description = value;
                     SetChanged();
                 }
@@ -435,7 +435,7 @@ namespace AlnoLix.Tree {
             set {
                 if (this.Root().AllowSetterToRefreshMember)
                     OnAccess();
-                if (CanChange()) {
+                if (CanChange(true)) {
                     m_UseExternalFile = value;
                     SetChanged();
                 }
@@ -453,7 +453,7 @@ namespace AlnoLix.Tree {
             set {
                 if (this.Root().AllowSetterToRefreshMember)
                     OnAccess();
-                if (CanChange()) {
+                if (CanChange(true)) {
                     m_ExternalFilename = value;
                     SetChanged();
                 }
@@ -503,7 +503,7 @@ namespace AlnoLix.Tree {
             set {
                 if (this.Root().AllowSetterToRefreshMember)
                     OnAccess();
-                if (CanChange()) {
+                if (CanChange(true)) {
                     if (value != null) {
                         if (this.Root() == value.Root())
                             m_IDLastReplicationVariableSet = value.Identification();
@@ -528,7 +528,7 @@ namespace AlnoLix.Tree {
             set {
                 if (this.Root().AllowSetterToRefreshMember)
                     OnAccess();
-                if (CanChange()) {
+                if (CanChange(true)) {
                     m_LastVariableInit = value;
                     SetChanged();
                 }
@@ -546,7 +546,7 @@ namespace AlnoLix.Tree {
             set {
                 if (this.Root().AllowSetterToRefreshMember)
                     OnAccess();
-                if (CanChange()) {
+                if (CanChange(true)) {
                     m_LastParmeterFilename = value;
                     SetChanged();
                 }

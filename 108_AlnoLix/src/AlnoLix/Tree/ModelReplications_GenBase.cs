@@ -56,7 +56,7 @@ namespace AlnoLix.Tree
 				{
 					// Refresh failures are logged and swallowed; the caller then gets null as if
 					// the trash were empty.
-					modelreplicationTrash.Refresh(expand: true);
+					modelreplicationTrash.Refresh(true);
 					foreach (ModelReplication modelreplication in modelreplicationTrash)
 					{
 						// Refreshed objects are cached in the trashcan so the next call does not
@@ -178,7 +178,7 @@ namespace AlnoLix.Tree
 				{
 					// Set ObjectStatus from Database
 					EObjectStatus objectState = (EObjectStatus)Convert.ToInt32(dr["StampStatus"]);
-					modelreplication.InitStatus(objectState, IgnoreObjectstatusConflict: false);
+					modelreplication.InitStatus(objectState, false);
 					modelreplication.PostInitialize();
 				}
 				catch (Exception) { }
@@ -208,7 +208,7 @@ namespace AlnoLix.Tree
 				{
 					// Status is set to Inserted before IDModel is assigned, so the setter treats
 					// the object as new.
-					modelreplication.InitStatus(EObjectStatus.Inserted, IgnoreObjectstatusConflict: true);
+					modelreplication.InitStatus(EObjectStatus.Inserted, true);
 
 					// Links the new replication to the owning model; ParentObject must therefore
 					// be set.

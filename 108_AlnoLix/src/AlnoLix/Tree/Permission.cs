@@ -129,7 +129,7 @@ namespace AlnoLix.Tree
 		/// <summary>
 		/// Creates a Permission within the given collection
 		/// </summary>
-		protected internal Permission(DataCollectionBase<Permission> Parent, bool ReadOnly)
+		protected internal Permission(DataCollectionBase Parent, bool ReadOnly)
 			: base(Parent, ReadOnly)
 		{}
 
@@ -370,7 +370,7 @@ namespace AlnoLix.Tree
 				FieldInfo @field = t.GetField (value.ToString(),BindingFlags.Public|BindingFlags.Static);
 				// A value with no named field, such as a cast integer, leaves m_Type unchanged and
 				// does not mark the object as changed.
-				if (field != null)
+				if (@field != null)
 				{
 					// get the metadata
 

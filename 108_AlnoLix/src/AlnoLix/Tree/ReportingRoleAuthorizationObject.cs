@@ -49,7 +49,7 @@ namespace AlnoLix.Tree
         }
       
         // create constructor
-        protected internal ReportingRoleAuthorizationObject(DataCollectionBase<ReportingRoleAuthorizationObject> Parent, bool ReadOnly)
+        protected internal ReportingRoleAuthorizationObject(DataCollectionBase Parent, bool ReadOnly)
             : base(Parent, ReadOnly)
         {
         }

@@ -35,6 +35,12 @@ namespace ZalneZa.Repository.Sso
             Register
         }
 
+        // How the Windows provider reads the domain: the default of its Access parameter.
+        public enum AccessType
+        {
+            ADSDb
+        }
+
         #region Sso Providers
         //Basic Provider
         public static Guid BasicSsoProviderType = Guid.Empty;
