@@ -1,3 +1,4 @@
+extern alias ServerLibrary;
 using System;
 
 /// <summary>
@@ -6,7 +7,7 @@ using System;
 [AttributeUsage(AttributeTargets.Assembly)]
 public class SsoAttribute : Attribute
 {
-    public ZalneZa.Repository.SsoApi.ISsoProvider SsoProvider
+    public ServerLibrary::ZalneZa.Repository.SsoApi.ISsoProvider SsoProvider
     {
         get
         {

@@ -108,7 +108,9 @@ namespace CompanyOn.Host
 
             public void Dispose()
             {
-                application.Unload();
+                // Unloaded here, before the next site starts: ASP.NET's own unload runs later on a pool thread and,
+                // under Mono, aborts the thread that has meanwhile gone on into the next site.
+                AppDomain.Unload(application.Domain);
                 Directory.Delete(root, true);
             }
         }
@@ -162,10 +164,7 @@ namespace CompanyOn.Host
                 item.Update();
             }
 
-            public void Unload()
-            {
-                HttpRuntime.UnloadAppDomain();
-            }
+            public AppDomain Domain => AppDomain.CurrentDomain;
 
             public override object InitializeLifetimeService()
             {

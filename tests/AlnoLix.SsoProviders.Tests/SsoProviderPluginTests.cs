@@ -29,6 +29,21 @@ namespace AlnoLix.SsoProviders.Tests
             return null;
         }
 
+        // The provider engine as the loader takes it: SsoAttribute's ISsoProvider, else an exported class that implements it.
+        private static ISsoProvider CreateProvider(string fileName)
+        {
+            var provider = (ISsoProvider)Create(fileName, "SsoAttribute", "ISsoProvider");
+            if (provider != null)
+                return provider;
+            var folder = Path.GetDirectoryName(typeof(SsoProviderPluginTests).Assembly.Location);
+            foreach (Type type in Assembly.LoadFile(Path.Combine(folder, fileName)).GetExportedTypes())
+            {
+                if (type.IsClass && !type.IsAbstract && typeof(ISsoProvider).IsAssignableFrom(type))
+                    provider = (ISsoProvider)Activator.CreateInstance(type);
+            }
+            return provider;
+        }
+
         // A port on this machine that nothing listens on.
         private static int ClosedPort()
         {
@@ -49,12 +64,15 @@ namespace AlnoLix.SsoProviders.Tests
             Assert.Equal(Definition.LdapSsoProviderUserType, ldapUi.ProviderUserType);
             Assert.Equal("LDAP", ldapUi.ProviderName);
             Assert.True(ldapUi.NeedsUserName && ldapUi.NeedsPassword);
+            Assert.False(string.IsNullOrEmpty(ldapUi.ProviderDescription));
 
             // The others hand out ISsoProvider on SsoAttribute and ISsoProviderUI on SsoAttributeUI.
             var plugins = new[]
             {
                 Tuple.Create(Definition.OaFrameworkSsoProvider, Definition.OaFrameworkSsoProviderType, true),
                 Tuple.Create(Definition.DorverenBpaSsoProvider, Definition.DorverenBpaSsoProviderType, false),
+                Tuple.Create(Definition.DorverenSsoProvider, Definition.DorverenSsoProviderType, true),
+                Tuple.Create(Definition.WindowsSsoProvider, Definition.WindowsSsoProviderType, true),
             };
             foreach (var plugin in plugins)
             {
@@ -62,24 +80,26 @@ namespace AlnoLix.SsoProviders.Tests
                 Assert.Equal(plugin.Item2, ui.ProviderType);
                 Assert.Equal(Path.GetFileNameWithoutExtension(plugin.Item1), ui.GetType().Assembly.GetName().Name);
                 Assert.False(string.IsNullOrEmpty(ui.GetProviderName("en")));
+                Assert.False(string.IsNullOrEmpty(ui.GetProviderDescription("en")));
                 Assert.Equal(ui.GetType().Assembly.GetName().Version.ToString(), ui.GetProviderVersion());
 
-                var provider = (ISsoProvider)Create(plugin.Item1, "SsoAttribute", "ISsoProvider");
+                ISsoProvider provider = CreateProvider(plugin.Item1);
                 Assert.Equal(plugin.Item3, provider != null);
                 if (provider != null)
                     Assert.Equal(plugin.Item2, provider.ProviderType);
             }
         }
-    
+
         [Fact]
         public void OaProviderCheckingAMemberAgainstAnAbsentDirectoryEndsInItsOwnError()
         {
             // The settings the provider reads (fields split by '\r'): queries and attributes, then server, root entry
-            // and port; the server is this machine on a port where no directory listens.
+            // and port; the server is this machine on a port where no directory listens. Under Mono the directory
+            // search fails before connecting (its System.DirectoryServices does not implement it): the same error path.
             string settings = string.Join("\r", "(objectClass=ssauser)", "ssarole", "uid", "uid", "description",
                 "(objectClass=ssaroleobj)", "cn", "cn", "cn", "description", "localhost", "dc=dorveren,dc=com",
                 ClosedPort().ToString(), "true", "false", "false", "false", "false", "false", "false", "false", "false", "false");
-            var provider = (ISsoProvider)Create(Definition.OaFrameworkSsoProvider, "SsoAttribute", "ISsoProvider");
+            ISsoProvider provider = CreateProvider(Definition.OaFrameworkSsoProvider);
             Assert.True(provider.Init(settings, "admin", "secret", null));
 
             var member = new SsoUser(Definition.OaFrameworkSsoProviderType, "jdoe", "John Doe", "jdoe");
@@ -88,5 +108,5 @@ namespace AlnoLix.SsoProviders.Tests
             Assert.NotNull(error.InnerException);
             provider.Close();
         }
-}
+    }
 }

@@ -1,5 +1,4 @@
 using System;
-using ZalneZa.Repository.Sso;
 using AlnoLix.LogAPI;
 using AlnoLix.SsoProvider;
 
@@ -62,7 +61,7 @@ namespace AlnoLix.WindowsSsoProvider
 			// write trace
 			LOG(
 				LogID.CreateSsoProviderObject,
-				LogLevelType.LOG_DATADUMPLEVEL,
+				LogLevelType.Debug,
 				CLASSNAME + ".ctor");
 
 			// create StringResourceManager
@@ -133,7 +132,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// write trace
 				LOG(
 					LogID.CreateSsoProviderObject,
-					LogLevelType.LOG_INFO,
+					LogLevelType.Info,
 					CLASSNAME + ".Init <no param>"
 				);
 			}
@@ -142,7 +141,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// write trace
 				LOG(
 					LogID.CreateSsoProviderObject,
-					LogLevelType.LOG_INFO,
+					LogLevelType.Info,
 					CLASSNAME + ".Init",
 					paramstr,
 					usernamestr,
@@ -167,7 +166,7 @@ namespace AlnoLix.WindowsSsoProvider
 			// write trace
 			LOG(
 				LogID.DestroySsoProviderObject,
-				LogLevelType.LOG_INFO,
+				LogLevelType.Info,
 				CLASSNAME + ".Close"
 			);
 		}
@@ -185,7 +184,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// write trace
 				LOG(
 					LogID.GetUserGroups,
-					LogLevelType.LOG_DATADUMPLEVEL,
+					LogLevelType.Debug,
 					CLASSNAME + ".GetUserGroups <param1:" + User.Name + ","
 						+ User.Identifier + ","
 						+ User.MemberType.ToString() + ","
@@ -201,7 +200,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// write trace
 				LOG(
 					LogID.GetUserGroups,
-					LogLevelType.LOG_DATADUMPLEVEL,
+					LogLevelType.Debug,
 					CLASSNAME + ".GetUserGroups <param2:" + RegisteredGroups[i].Name + ","
 						+ RegisteredGroups[i].Identifier + ","
 						+ RegisteredGroups[i].MemberType.ToString() + ","
@@ -215,7 +214,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// write trace
 				LOG(
 					LogID.GetUserGroups,
-					LogLevelType.LOG_DATADUMPLEVEL,
+					LogLevelType.Debug,
 					CLASSNAME + ".GetUserGroups <no param2>"
 				);
 			}
@@ -353,7 +352,7 @@ namespace AlnoLix.WindowsSsoProvider
 							// write trace
 							LOG(
 								LogID.GetUserGroups,
-								LogLevelType.LOG_DATADUMPLEVEL,
+								LogLevelType.Debug,
 								CLASSNAME + ".GetUserGroups <result:" + resultgroups[j].Name + ","
 									+ resultgroups[j].Identifier + ","
 									+ resultgroups[j].MemberType.ToString() + ","
@@ -366,7 +365,7 @@ namespace AlnoLix.WindowsSsoProvider
 						// write trace
 						LOG(
 							LogID.GetUserGroups,
-							LogLevelType.LOG_DATADUMPLEVEL,
+							LogLevelType.Debug,
 							CLASSNAME + ".GetUserGroups <result: - no group found - >"
 						);
 					}
@@ -391,7 +390,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// write trace
 				LOG(
 					LogID.GetGroupUsers,
-					LogLevelType.LOG_DATADUMPLEVEL,
+					LogLevelType.Debug,
 					CLASSNAME + ".GetGroupUsers <param1:" + Group.Name + ","
 						+ Group.Identifier + ","
 						+ Group.MemberType.ToString() + ","
@@ -407,7 +406,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// write trace
 				LOG(
 					LogID.GetGroupUsers,
-					LogLevelType.LOG_DATADUMPLEVEL,
+					LogLevelType.Debug,
 					CLASSNAME + ".GetGroupUsers <param2:" + RegisteredUsers[i].Name + ","
 						+ RegisteredUsers[i].Identifier + ","
 						+ RegisteredUsers[i].MemberType.ToString() + ","
@@ -421,7 +420,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// write trace
 				LOG(
 					LogID.GetGroupUsers,
-					LogLevelType.LOG_DATADUMPLEVEL,
+					LogLevelType.Debug,
 					CLASSNAME + ".GetGroupUsers <no param>"
 				);
 			}
@@ -431,7 +430,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// write trace
 				LOG(
 					LogID.GetGroupUsers,
-					LogLevelType.LOG_DATADUMPLEVEL,
+					LogLevelType.Debug,
 					CLASSNAME + ".GetGroupUsers : not functional"
 				);
 
@@ -506,7 +505,7 @@ namespace AlnoLix.WindowsSsoProvider
 							// write trace
 							LOG(
 								LogID.GetGroupUsers,
-								LogLevelType.LOG_DATADUMPLEVEL,
+								LogLevelType.Debug,
 								CLASSNAME + ".GetGroupUsers <result:" + result[j].Name + ","
 									+ result[j].Identifier + ","
 									+ result[j].MemberType.ToString() + ","
@@ -519,7 +518,7 @@ namespace AlnoLix.WindowsSsoProvider
 						// write trace
 						LOG(
 							LogID.GetGroupUsers,
-							LogLevelType.LOG_DATADUMPLEVEL,
+							LogLevelType.Debug,
 							CLASSNAME + ".GetGroupUsers <result: - no user found - >"
 						);
 					}
@@ -544,7 +543,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// write trace
 				LOG(
 					LogID.IsValid,
-					LogLevelType.LOG_DATADUMPLEVEL,
+					LogLevelType.Debug,
 					CLASSNAME + ".IsValid <param1:" + Member.Name + ","
 						+ Member.Identifier + ","
 						+ Member.MemberType.ToString() + ","
@@ -558,7 +557,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// write trace
 				LOG(
 					LogID.IsValid,
-					LogLevelType.LOG_DATADUMPLEVEL,
+					LogLevelType.Debug,
 					CLASSNAME + ".IsValid <no param>"
 				);
 			}
@@ -639,7 +638,7 @@ namespace AlnoLix.WindowsSsoProvider
 			// write trace
 			LOG(
 				LogID.IsValid,
-				LogLevelType.LOG_DATADUMPLEVEL,
+				LogLevelType.Debug,
 				CLASSNAME + ".IsValid <result:" + theResult.ToString() + ">"
 			);
 
@@ -651,7 +650,7 @@ namespace AlnoLix.WindowsSsoProvider
 			// write trace
 			LOG(
 				LogID.GetCurrentUser,
-				LogLevelType.LOG_DATADUMPLEVEL,
+				LogLevelType.Debug,
 				CLASSNAME + ".GetCurrentUser <no param>"
 			);
 
@@ -702,7 +701,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// write trace
 				LOG(
 					LogID.GetCurrentUser,
-					LogLevelType.LOG_DATADUMPLEVEL,
+					LogLevelType.Debug,
 					CLASSNAME + ".GetCurrentUser <result:" + theResult.Name + ","
 						+ theResult.Identifier + ","
 						+ theResult.MemberType.ToString() + ","
@@ -716,7 +715,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// write trace
 				LOG(
 					LogID.GetCurrentUser,
-					LogLevelType.LOG_DATADUMPLEVEL,
+					LogLevelType.Debug,
 					CLASSNAME + ".GetCurrentUser <no result>"
 				);
 			}
@@ -795,7 +794,7 @@ namespace AlnoLix.WindowsSsoProvider
 				// create event args
 				SsoProviderLogEventArgs arg =
 					new SsoProviderLogEventArgs(
-					LogLevelType.LOG_INFO, (int) logId, TheText);
+					LogLevelType.Info, (int) logId, TheText);
 
 				// fire log event
 				WriteSsoProviderLog(arg);

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Drawing;
 using System.Resources;
 
-using ZalneZa.Repository.Sso;
 using ZalneZa.Repository.SsoProvider;
 
 using AlnoLix.SsoProvider;
@@ -68,7 +67,7 @@ namespace AlnoLix.WindowsSsoProvider
         //=========================
         public WindowsSsoProviderUI()
         {
-            LOG(LogID.LOG_UI__INIT, LogLevelType.LOGLEVEL_TRACE, CLASSNAME + ".ctor");
+            LOG(LogID.LOG_UI__INIT, LogLevelType.Debug, CLASSNAME + ".ctor");
 
             m_refAssembly = System.Reflection.Assembly.GetExecutingAssembly();
             // Created with an empty culture and used only to list the supported cultures. Names
@@ -152,11 +151,11 @@ namespace AlnoLix.WindowsSsoProvider
 
             if (hasConnectData == false)
             {
-                LOG(LogID.LOG_UI__INIT, LogLevelType.LOGLEVEL_INFO, string.Format("{0}.Init <no param>", CLASSNAME));
+                LOG(LogID.LOG_UI__INIT, LogLevelType.Info, string.Format("{0}.Init <no param>", CLASSNAME));
             }
             else
             {
-                LOG(LogID.LOG_UI__INIT, LogLevelType.LOGLEVEL_INFO, "AlnoLix.WindowsSsoProvider.WindowsSsoProviderUI.Init", connectParmParameter, connectParmUserName, connectParmPassword);
+                LOG(LogID.LOG_UI__INIT, LogLevelType.Info, "AlnoLix.WindowsSsoProvider.WindowsSsoProviderUI.Init", connectParmParameter, connectParmUserName, connectParmPassword);
             }
 
             m_Parameter = Parameters;
@@ -174,7 +173,7 @@ namespace AlnoLix.WindowsSsoProvider
         // interface ISsoProviderBase
         void ISsoProviderBase.Close()
         {
-            LOG(LogID.LOG_UI__CLOSE, LogLevelType.LOGLEVEL_INFO, "AlnoLix.WindowsSsoProvider.WindowsSsoProviderUI.Close");
+            LOG(LogID.LOG_UI__CLOSE, LogLevelType.Info, "AlnoLix.WindowsSsoProvider.WindowsSsoProviderUI.Close");
         }
         #endregion
 
@@ -259,7 +258,7 @@ namespace AlnoLix.WindowsSsoProvider
                 = new EmbeddedStringResourceManager(EmbeddedStringResourceManager.RESOURCENAME, Culture);
 
             string value = ResourceManager.GetString("ID_PROVIDER_DETAILEDNAME");
-            LOG(LogID.LOG_UI__GETNAME, LogLevelType.LOGLEVEL_TRACE, CLASSNAME + ".GetProviderDetailedName <result:" + value + ">");
+            LOG(LogID.LOG_UI__GETNAME, LogLevelType.Debug, CLASSNAME + ".GetProviderDetailedName <result:" + value + ">");
             return value;
         }
 
@@ -270,7 +269,7 @@ namespace AlnoLix.WindowsSsoProvider
                 = new EmbeddedStringResourceManager(EmbeddedStringResourceManager.RESOURCENAME, Culture);
 
             string value = ResourceManager.GetString("ID_PROVIDER_DESCRIPTION");
-            LOG(LogID.LOG_UI__GETNAME, LogLevelType.LOGLEVEL_TRACE, CLASSNAME + ".GetProviderDescription <result:" + value + ">");
+            LOG(LogID.LOG_UI__GETNAME, LogLevelType.Debug, CLASSNAME + ".GetProviderDescription <result:" + value + ">");
             return value;
         }
 
@@ -278,7 +277,7 @@ namespace AlnoLix.WindowsSsoProvider
         // interface ISsoProviderUI
         DialogResult ISsoProviderUI.ShowSettingsDialog(string Culture, ISsoProviderHelp providerHelp, out string ParametersOut)
         {
-            LOG(LogID.LOG_UI__SHOWDIALOG, LogLevelType.LOGLEVEL_TRACE, CLASSNAME + ".ShowSettingsDialog ");
+            LOG(LogID.LOG_UI__SHOWDIALOG, LogLevelType.Debug, CLASSNAME + ".ShowSettingsDialog ");
             try
             {
                 ParametersOut = null;
@@ -293,7 +292,7 @@ namespace AlnoLix.WindowsSsoProvider
                     ParametersOut = m_Parameter;
                 }
 
-                LOG(LogID.LOG_UI__SHOWDIALOGRESULT, LogLevelType.LOGLEVEL_TRACE, CLASSNAME + ".ShowSettingsDialog <result:" + result.ToString() + ">");
+                LOG(LogID.LOG_UI__SHOWDIALOGRESULT, LogLevelType.Debug, CLASSNAME + ".ShowSettingsDialog <result:" + result.ToString() + ">");
 
                 return result;
             }
@@ -315,11 +314,11 @@ namespace AlnoLix.WindowsSsoProvider
             for (int i = 0; i < KnownMembers.Length; i++)
             {
                 hasParams = true;
-                LOG(LogID.LOG_UI__SHOWDIALOG, LogLevelType.LOGLEVEL_TRACE, string.Format("{0}.ShowAddDialog <param1:{1},{2},{3},{4}>", CLASSNAME, KnownMembers[i].Name, KnownMembers[i].Identifier, KnownMembers[i].MemberType, KnownMembers[i].ProviderType));
+                LOG(LogID.LOG_UI__SHOWDIALOG, LogLevelType.Debug, string.Format("{0}.ShowAddDialog <param1:{1},{2},{3},{4}>", CLASSNAME, KnownMembers[i].Name, KnownMembers[i].Identifier, KnownMembers[i].MemberType, KnownMembers[i].ProviderType));
             }
             if (hasParams == false)
             {
-                LOG(LogID.LOG_UI__SHOWDIALOG, LogLevelType.LOGLEVEL_TRACE, CLASSNAME + ".ShowAddDialog <no param>");
+                LOG(LogID.LOG_UI__SHOWDIALOG, LogLevelType.Debug, CLASSNAME + ".ShowAddDialog <no param>");
             }
             try
             {
@@ -336,12 +335,12 @@ namespace AlnoLix.WindowsSsoProvider
                     m_Parameter = ProviderDialog.Parameter;
                     ParametersOut = m_Parameter;
                 }
-                LOG(LogID.LOG_UI__SHOWDIALOGRESULT, LogLevelType.LOGLEVEL_TRACE, CLASSNAME + ".ShowAddDialog <result:" + result.ToString() + ">");
+                LOG(LogID.LOG_UI__SHOWDIALOGRESULT, LogLevelType.Debug, CLASSNAME + ".ShowAddDialog <result:" + result.ToString() + ">");
                 if (NewMembers != null)
                 {
                     for (int i = 0; i < NewMembers.Length; i++)
                     {
-                        LOG(LogID.LOG_UI__SHOWDIALOGRESULT, LogLevelType.LOGLEVEL_TRACE, string.Format("{0}.ShowAddDialog <result:{1},{2},{3},{4}>", CLASSNAME, NewMembers[i].Name, NewMembers[i].Identifier, NewMembers[i].MemberType, NewMembers[i].ProviderType));
+                        LOG(LogID.LOG_UI__SHOWDIALOGRESULT, LogLevelType.Debug, string.Format("{0}.ShowAddDialog <result:{1},{2},{3},{4}>", CLASSNAME, NewMembers[i].Name, NewMembers[i].Identifier, NewMembers[i].MemberType, NewMembers[i].ProviderType));
                     }
                 }
                 return result;
@@ -386,7 +385,7 @@ namespace AlnoLix.WindowsSsoProvider
         string ISsoProviderUI.GetProviderInformation()
         {
             string value = this.GetType().Assembly.FullName;
-            LOG(LogID.LOG_UI__GETNAME, LogLevelType.LOGLEVEL_TRACE, CLASSNAME + ".GetProviderInformation <result:" + value + ">");
+            LOG(LogID.LOG_UI__GETNAME, LogLevelType.Debug, CLASSNAME + ".GetProviderInformation <result:" + value + ">");
             return value;
         }
 
@@ -408,7 +407,7 @@ namespace AlnoLix.WindowsSsoProvider
             }
 
             string value = EmbeddedStringResourceManager.Singleton.GetString("NoCompany");
-            LOG(LogID.LOG_UI__GETNAME, LogLevelType.LOGLEVEL_TRACE, CLASSNAME + ".GetProviderCompany <result:" + value + ">");
+            LOG(LogID.LOG_UI__GETNAME, LogLevelType.Debug, CLASSNAME + ".GetProviderCompany <result:" + value + ">");
             return value;
         }
 
@@ -416,7 +415,7 @@ namespace AlnoLix.WindowsSsoProvider
         string ISsoProviderUI.GetProviderVersion()
         {
             string value = this.GetType().Assembly.GetName().Version.ToString();
-            LOG(LogID.LOG_UI__GETNAME, LogLevelType.LOGLEVEL_TRACE, CLASSNAME + ".GetProviderVersion <result:" + value + ">");
+            LOG(LogID.LOG_UI__GETNAME, LogLevelType.Debug, CLASSNAME + ".GetProviderVersion <result:" + value + ">");
             return value;
         }
 
@@ -485,7 +484,7 @@ namespace AlnoLix.WindowsSsoProvider
 
                 // Any failure in building or writing the entry, such as a null first text, drops
                 // the entry without notice.
-                SsoProviderLogEventArgs args = new SsoProviderLogEventArgs(LogLevelType.LOGLEVEL_INFO, (int)logId, outText);
+                SsoProviderLogEventArgs args = new SsoProviderLogEventArgs(LogLevelType.Info, (int)logId, outText);
                 WriteSsoProviderLog(args);
             }
             catch (Exception)
@@ -681,11 +680,11 @@ namespace AlnoLix.WindowsSsoProvider
             // Always writes the CD02 layout, with each field encrypted on its own and joined by
             // SEPERATOR. A string read as CD01 is saved back as CD02.
             string result = VERSIONHEADER +
-                Cryptography.Encrypt(m_Name) + SEPERATOR +
-                Cryptography.Encrypt(m_Password) + SEPERATOR +
-                Cryptography.Encrypt(m_Access) + SEPERATOR +
-                Cryptography.Encrypt(m_Domain) + SEPERATOR +
-                Cryptography.Encrypt(m_ShowUsers.ToString());
+                DWCryptography.Encrypt(m_Name) + SEPERATOR +
+                DWCryptography.Encrypt(m_Password) + SEPERATOR +
+                DWCryptography.Encrypt(m_Access) + SEPERATOR +
+                DWCryptography.Encrypt(m_Domain) + SEPERATOR +
+                DWCryptography.Encrypt(m_ShowUsers.ToString());
             return result;
         }
 
@@ -708,15 +707,15 @@ namespace AlnoLix.WindowsSsoProvider
                 strings = sTmp.Split(new string[] { SEPERATOR }, StringSplitOptions.None);
                 if (strings.Length > 0)
                 {
-                    m_Name = Cryptography.Decrypt(strings[0]);
+                    m_Name = DWCryptography.Decrypt(strings[0]);
                 }
                 if (strings.Length > 1)
                 {
-                    m_Password = Cryptography.Decrypt(strings[1]);
+                    m_Password = DWCryptography.Decrypt(strings[1]);
                 }
                 if (strings.Length > 2)
                 {
-                    m_Access = Cryptography.Decrypt(strings[2]);
+                    m_Access = DWCryptography.Decrypt(strings[2]);
                 }
                 else
                 {
@@ -726,7 +725,7 @@ namespace AlnoLix.WindowsSsoProvider
                 }
                 if (strings.Length > 3)
                 {
-                    m_Domain = Cryptography.Decrypt(strings[3]);
+                    m_Domain = DWCryptography.Decrypt(strings[3]);
                 }
                 else
                 {
@@ -738,7 +737,7 @@ namespace AlnoLix.WindowsSsoProvider
             // header check runs first, so strings is never read while still null.
             if (work.StartsWith(VERSIONHEADER) && strings.Length > 4)
             {
-                m_ShowUsers = Convert.ToBoolean(Cryptography.Decrypt(strings[4]));
+                m_ShowUsers = Convert.ToBoolean(DWCryptography.Decrypt(strings[4]));
             }
         }
     }

@@ -4,10 +4,11 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Security.Principal;
-using ZalneZa.Repository.Sso;
 using ZalneZa.Repository.SsoProvider;
 
 using Torvodex.Win32.VirtualListView;
+using QuateTo.Controls;
+using QuateTo.Tools.GUI;
 using AlnoLix.LogAPI;
 using AlnoLix.SsoProvider;
 
@@ -790,7 +791,7 @@ namespace AlnoLix.WindowsSsoProvider
 							{
 								if (item != null)
 								{
-									m_WindowsSsoProviderUI.LOG(LogID.FRAMEWORK_ExternalProblem, LogLevelType.Problem, "Problem with " + item.Text);
+									m_WindowsSsoProviderUI.LOG(LogID.FRAMEWORK_ExternalProblem, LogLevelType.Warning, "Problem with " + item.Text);
 								}
 								m_WindowsSsoProviderUI.LOG(exception);
 							}
@@ -836,7 +837,7 @@ namespace AlnoLix.WindowsSsoProvider
 								CommonBox.ShowCritical(EmbeddedStringResourceManager.Singleton.GetString("frmProvider"), EmbeddedStringResourceManager.Singleton.GetString("ErrorGettingSID"), exception, null);
 								if (item != null)
 								{
-									m_WindowsSsoProviderUI.LOG(LogID.FRAMEWORK_ExternalProblem, LogLevelType.Problem, "Problem with " + item.Text);
+									m_WindowsSsoProviderUI.LOG(LogID.FRAMEWORK_ExternalProblem, LogLevelType.Warning, "Problem with " + item.Text);
 								}
 								m_WindowsSsoProviderUI.LOG(exception);
 							}

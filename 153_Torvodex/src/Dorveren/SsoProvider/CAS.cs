@@ -769,7 +769,7 @@ namespace Torvodex.Dorveren.SsoProvider
                     {
                         string BEGIN = string.Empty;
                         string END = string.Empty;                    
-                        if (m_Settings.BrokerType == BrokerTypeEnum.CAS)
+                        if (m_Settings.BrokerType == BrokerTypeEnum.CasBroker)
                         { 
                             BEGIN = "<SolviTixBsaCas><PGT>";
                             END = "</PGT></SolviTixBsaCas>";

@@ -14,6 +14,7 @@ using SecurityObject = Torvodex.Dorveren.SsoProvider2.SecurityObject;
 using SecurityRole = Torvodex.Dorveren.SsoProvider2.Role;
 using User = Torvodex.Dorveren.SsoProvider2.User;
 using AccountingEntity = Torvodex.Dorveren.SsoProvider2.AccountingEntity;
+using Role = XMLSystem.Security3.Common.Role;
 
 #endregion
 
@@ -1032,7 +1033,7 @@ namespace Torvodex.Dorveren.SsoProvider
                         List<DorverenMember> Roles = CreateRole(rootRole);
                         matchingRoles.AddRange(Roles);
 
-                        List<SecurityObject> accountingEntities = securityService.GetAccountingEntities(m_Settings.SecurityTenantKey);
+                        List<SecurityObject> accountingEntities = new List<SecurityObject>(securityService.GetAccountingEntities(m_Settings.SecurityTenantKey));
 
                         // An accounting entity with no description gets its display name as the
                         // description before the group is built. This changes the service object

@@ -7,7 +7,6 @@ using AlnoLix.LogAPI;
 using AlnoLix.SsoProvider;
 using Torvodex.Dorveren.SsoProvider;
 using Torvodex.Dorveren.SsoProvider2;
-using ZalneZa.Repository.Sso;
 
 // -----------------------------------------------------------------------
 namespace Torvodex.Dorveren.SsoProvider

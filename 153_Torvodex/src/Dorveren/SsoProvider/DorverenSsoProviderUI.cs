@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using AlnoLix.LogAPI;
 using AlnoLix.SsoProvider;
-using ZalneZa.Repository.Sso;
 
 // -----------------------------------------------------------------------
 namespace Torvodex.Dorveren.SsoProvider
@@ -111,7 +110,7 @@ namespace Torvodex.Dorveren.SsoProvider
                 EmbeddedStringResourceManager(
                 EmbeddedStringResourceManager.RESOURCENAME, Culture);
             string retvalue = rm.GetString(ID_PROVIDER_DETAILEDNAME);
-            LOG(LogID.ID_ProviderInformationLog, LogLevelType.DebugDetailed,
+            LOG(LogID.ID_ProviderInformationLog, LogLevelType.Debug,
                 CLASSNAME + ".GetProviderDetailedName" + " <result:" +
                 retvalue + ">");
             return (retvalue);
@@ -124,7 +123,7 @@ namespace Torvodex.Dorveren.SsoProvider
                 EmbeddedStringResourceManager(
                 EmbeddedStringResourceManager.RESOURCENAME, Culture);
             string retvalue = rm.GetString(ID_PROVIDER_DESCRIPTION);
-            LOG(LogID.ID_ProviderInformationLog, LogLevelType.DebugDetailed,
+            LOG(LogID.ID_ProviderInformationLog, LogLevelType.Debug,
                 CLASSNAME + ".GetProviderDescription" + " <result:" +
                 retvalue + ">");
             return
@@ -137,7 +136,7 @@ namespace Torvodex.Dorveren.SsoProvider
             ISsoProviderHelp providerHelp,
             out string ParametersOut)
         {
-            LOG(LogID.ID_ShowDialogLog, LogLevelType.DebugDetailed,
+            LOG(LogID.ID_ShowDialogLog, LogLevelType.Debug,
                 CLASSNAME + ".ShowSettingsDialog ");
             DialogResult retval;
             try
@@ -157,7 +156,7 @@ namespace Torvodex.Dorveren.SsoProvider
                     //and ready for saving
                     ParametersOut = m_Parameter;
                 }
-                LOG(LogID.ID_DialogResultLog, LogLevelType.DebugDetailed,
+                LOG(LogID.ID_DialogResultLog, LogLevelType.Debug,
                     CLASSNAME + ".ShowSettingsDialog" + " <result:" +
                     dlgResult.ToString() + ">");
                 retval = dlgResult;
@@ -183,7 +182,7 @@ namespace Torvodex.Dorveren.SsoProvider
             {
                 for (int i = 0; i < KnownMembers.Length; i++)
                 {
-                    LOG(LogID.ID_ShowDialogLog, LogLevelType.DebugDetailed,
+                    LOG(LogID.ID_ShowDialogLog, LogLevelType.Debug,
                         CLASSNAME + ".ShowAddDialog" +
                         " <KnownMembers:" + KnownMembers[i].Name +
                         "," + KnownMembers[i].Identifier +
@@ -211,7 +210,7 @@ namespace Torvodex.Dorveren.SsoProvider
                     //and ready for saving
                     ParametersOut = m_Parameter;
                 }
-                LOG(LogID.ID_DialogResultLog, LogLevelType.DebugDetailed,
+                LOG(LogID.ID_DialogResultLog, LogLevelType.Debug,
                     CLASSNAME + ".ShowAddDialog" + " <result:" +
                     dlgResult.ToString() + ">");
                 // NewMembers is null unless the user confirmed, so members are logged only on OK.
@@ -219,7 +218,7 @@ namespace Torvodex.Dorveren.SsoProvider
                 {
                     for (int i = 0; i < NewMembers.Length; i++)
                     {
-                        LOG(LogID.ID_DialogResultLog, LogLevelType.DebugDetailed,
+                        LOG(LogID.ID_DialogResultLog, LogLevelType.Debug,
                             CLASSNAME + ".ShowAddDialog" +
                             " <NewMembers:" + NewMembers[i].Name +
                             "," + NewMembers[i].Identifier +
@@ -272,7 +271,7 @@ namespace Torvodex.Dorveren.SsoProvider
             ISsoProviderUI.GetProviderInformation()
         {
             string retvalue = GetType().Assembly.FullName;
-            LOG(LogID.ID_ProviderInformationLog, LogLevelType.DebugDetailed,
+            LOG(LogID.ID_ProviderInformationLog, LogLevelType.Debug,
                 CLASSNAME + ".GetProviderInformation" + " <result:" +
                 retvalue + ">");
             return (retvalue);
@@ -297,7 +296,7 @@ namespace Torvodex.Dorveren.SsoProvider
             EmbeddedStringResourceManager rm =
                 EmbeddedStringResourceManager.Singleton;
             string retvalue = rm.GetString(NO_COMPANY);
-            LOG(LogID.ID_ProviderInformationLog, LogLevelType.DebugDetailed,
+            LOG(LogID.ID_ProviderInformationLog, LogLevelType.Debug,
                 CLASSNAME + ".GetProviderCompany" + " <result:" +
                 retvalue + ">");
             return (retvalue);
@@ -307,7 +306,7 @@ namespace Torvodex.Dorveren.SsoProvider
             ISsoProviderUI.GetProviderVersion()
         {
             string retvalue = GetType().Assembly.GetName().Version.ToString();
-            LOG(LogID.ID_ProviderInformationLog, LogLevelType.DebugDetailed,
+            LOG(LogID.ID_ProviderInformationLog, LogLevelType.Debug,
                 CLASSNAME + ".GetProviderVersion" + " <result:" +
                 retvalue + ">");
             return (retvalue);

@@ -6,6 +6,8 @@ namespace Torvodex.Dorveren.SsoProvider
 	public enum SecurityVersionEnum
 	{
 		Security22x,
-		Security23x
+		Security23x,
+		Security0x,
+		XMLSecurity3
 	}
 }

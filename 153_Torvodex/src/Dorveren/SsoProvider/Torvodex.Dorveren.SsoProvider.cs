@@ -28,13 +28,13 @@ namespace Torvodex.Dorveren.SsoProvider
 
         SsoGroup[] ISsoProvider.GetUserGroups(SsoUser User, SsoGroup[] RegisteredGroups)
         {
-            LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.DEBUG,
+            LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.Debug,
                 string.Format("{0}.GetUserGroups <User object:{1}>, <RegisteredGroups object:{2}>", CLASSNAME, User,
                     RegisteredGroups));
 
             if (User != null)
             {
-                LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.DEBUG,
+                LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.Debug,
                     string.Format("{0}.GetUserGroups <User:{1},{2},{3},{4}>", CLASSNAME, User.Name, User.Identifier,
                         User.MemberType, User.ProviderType));
             }
@@ -43,7 +43,7 @@ namespace Torvodex.Dorveren.SsoProvider
             {
                 for (int i = 0; i < RegisteredGroups.Length; i++)
                 {
-                    LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.DEBUG,
+                    LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.Debug,
                         string.Format("{0}.GetUserGroups <RegisteredGroups:{1},{2},{3},{4}>", CLASSNAME,
                             RegisteredGroups[i].Name, RegisteredGroups[i].Identifier, RegisteredGroups[i].MemberType,
                             RegisteredGroups[i].ProviderType));
@@ -57,7 +57,7 @@ namespace Torvodex.Dorveren.SsoProvider
                 {
                     if (User.ProviderType != ((ISsoProviderBase) this).ProviderType)
                     {
-                        LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.ERROR,
+                        LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.Error,
                             string.Format(
                                 "{0}.GetUserGroups: InvalidProviderTypeException <User.ProviderType:{1}>, <(this).ProviderType:{2}>",
                                 CLASSNAME, User.ProviderType, ((ISsoProviderBase) this).ProviderType));
@@ -199,7 +199,7 @@ namespace Torvodex.Dorveren.SsoProvider
                     }
                     catch (Exception ex)
                     {
-                        LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.DEBUG,
+                        LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.Debug,
                             string.Format("{0}.GetUserGroups: handled exception <ex:{1}>", CLASSNAME, ex.ToString()));
                     }
                     
@@ -211,7 +211,7 @@ namespace Torvodex.Dorveren.SsoProvider
                     {
                         var myGroup = ((SsoGroup) mySortedListItem.Value);
                         result[myIterationIndex] = myGroup;
-                        LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.DEBUG,
+                        LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.Debug,
                             string.Format("{0}.GetUserGroups <result:{1},{2},{3},{4}>", CLASSNAME, result[myIterationIndex].Name,
                                 result[myIterationIndex].Identifier, result[myIterationIndex].MemberType, result[myIterationIndex].ProviderType));
                         myIterationIndex++;
@@ -241,7 +241,7 @@ namespace Torvodex.Dorveren.SsoProvider
                         foreach (var myGroup in groups)
                         {
                             resultGroups[i] = myGroup;
-                            LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.DEBUG,
+                            LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.Debug,
                                 string.Format("{0}.GetUserGroups <result:{1},{2},{3},{4}>", CLASSNAME,
                                     resultGroups[i].Name,
                                     resultGroups[i].Identifier, resultGroups[i].MemberType,
@@ -262,7 +262,7 @@ namespace Torvodex.Dorveren.SsoProvider
                         {
                             var myGroup = m_Ldap.CreateGroup(role);
                             resultGroups[j] = myGroup;
-                            LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.DEBUG,
+                            LOG(LogID.DC_SSOPROVIDERBASE_TRACE, LogLevelType.Debug,
                                 string.Format("{0}.GetUserGroups <result:{1},{2},{3},{4}>", CLASSNAME,
                                     resultGroups[j].Name,
                                     resultGroups[j].Identifier, resultGroups[j].MemberType,
@@ -295,13 +295,13 @@ namespace Torvodex.Dorveren.SsoProvider
 
         SsoUser[] ISsoProvider.GetGroupUsers(SsoGroup Group, SsoUser[] RegisteredUsers)
         {
-            LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.DEBUG,
+            LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.Debug,
                 string.Format("{0}.GetGroupUsers <Group object:{1}>, <RegisteredUsers object:{2}>", CLASSNAME, Group,
                     RegisteredUsers));
 
             if (Group != null)
             {
-                LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.DEBUG,
+                LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.Debug,
                     string.Format("{0}.GetGroupUsers <Group:{1},{2},{3},{4}>", CLASSNAME, Group.Name, Group.Identifier,
                         Group.MemberType, Group.ProviderType));
             }
@@ -310,7 +310,7 @@ namespace Torvodex.Dorveren.SsoProvider
             {
                 for (int i = 0; i < RegisteredUsers.Length; i++)
                 {
-                    LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.DEBUG,
+                    LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.Debug,
                         string.Format("{0}.GetGroupUsers <RegisteredUsers:{1},{2},{3},{4}>", CLASSNAME,
                             RegisteredUsers[i].Name, RegisteredUsers[i].Identifier, RegisteredUsers[i].MemberType,
                             RegisteredUsers[i].ProviderType));
@@ -323,7 +323,7 @@ namespace Torvodex.Dorveren.SsoProvider
 
             if (!showUsers)
             {
-                LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.DEBUG,
+                LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.Debug,
                     String.Format("{0}.GetGroupUsers : not functional", CLASSNAME));
 
                 var resultGroups = new SsoUser[0];
@@ -338,7 +338,7 @@ namespace Torvodex.Dorveren.SsoProvider
                 {
                     if (Group.ProviderType != ((ISsoProviderBase) this).ProviderType)
                     {
-                        LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.ERROR,
+                        LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.Error,
                             String.Format(
                                 "{0}.GetGroupUsers: InvalidProviderTypeException <Group.ProviderType:{1}>, <(this).ProviderType:{2}>",
                                 CLASSNAME, Group.ProviderType, ((ISsoProviderBase) this).ProviderType));
@@ -371,7 +371,7 @@ namespace Torvodex.Dorveren.SsoProvider
                         }
                         catch (Exception ex)
                         {
-                            LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.DEBUG,
+                            LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.Debug,
                                 String.Format("{0}.GetGroupUsers: handled exception <ex:{1}>", CLASSNAME,
                                     ex.ToString()));
                         }
@@ -427,7 +427,7 @@ namespace Torvodex.Dorveren.SsoProvider
                         }
                         catch (Exception ex)
                         {
-                            LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.DEBUG,
+                            LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.Debug,
                                 String.Format("{0}.GetGroupUsers: handled exception <ex:{1}>", CLASSNAME,
                                     ex.ToString()));
                         }
@@ -440,7 +440,7 @@ namespace Torvodex.Dorveren.SsoProvider
                         var myUser = ((SsoUser) mySortedListItem.Value);
                         result[myIterationIndex2] = myUser;
 
-                        LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.DEBUG,
+                        LOG(LogID.MD_SSOOPROVIDER_GETGROUPUSERS, LogLevelType.Debug,
                             String.Format("{0}.GetGroupUsers <result:{1},{2},{3},{4}>", CLASSNAME, result[myIterationIndex2].Name,
                                 result[myIterationIndex2].Identifier, result[myIterationIndex2].MemberType, result[myIterationIndex2].ProviderType));
                         myIterationIndex2++;
@@ -464,12 +464,12 @@ namespace Torvodex.Dorveren.SsoProvider
 
         bool ISsoProvider.IsValid(SsoMember Member)
         {
-            LOG(LogID.MD_SSOOPROVIDER_ISVALID, LogLevelType.DEBUG,
+            LOG(LogID.MD_SSOOPROVIDER_ISVALID, LogLevelType.Debug,
                 string.Format("{0}.IsValid <Member object:{1}>", CLASSNAME, Member));
 
             if (Member != null)
             {
-                LOG(LogID.MD_SSOOPROVIDER_ISVALID, LogLevelType.DEBUG,
+                LOG(LogID.MD_SSOOPROVIDER_ISVALID, LogLevelType.Debug,
                     string.Format("{0}.IsValid <Member:{1},{2},{3},{4}>", CLASSNAME, Member.Name, Member.Identifier,
                         Member.MemberType, Member.ProviderType));
             }
@@ -483,7 +483,7 @@ namespace Torvodex.Dorveren.SsoProvider
                 {
                     if (Member.ProviderType != ((ISsoProviderBase) this).ProviderType)
                     {
-                        LOG(LogID.MD_SSOOPROVIDER_ISVALID, LogLevelType.ERROR,
+                        LOG(LogID.MD_SSOOPROVIDER_ISVALID, LogLevelType.Error,
                             String.Format(
                                 "{0}.IsValid: InvalidProviderTypeException <Member.ProviderType:{1}>, <(this).ProviderType:{2}>",
                                 CLASSNAME, Member.ProviderType, ((ISsoProviderBase) this).ProviderType));
@@ -573,7 +573,7 @@ namespace Torvodex.Dorveren.SsoProvider
                 }
             }
 
-            LOG(LogID.MD_SSOOPROVIDER_ISVALID, LogLevelType.DEBUG,
+            LOG(LogID.MD_SSOOPROVIDER_ISVALID, LogLevelType.Debug,
                 String.Format("{0}.IsValid <result:{1}>", CLASSNAME, result.ToString()));
 
             return result;
@@ -607,7 +607,7 @@ namespace Torvodex.Dorveren.SsoProvider
                     // DorverenSsoProviderException, so callers see the wrapper.
                     if (myUser.Count > 1)
                     {
-                        LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.ERROR,
+                        LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Error,
                             string.Format("{0}.GetCurrentUser: DorverenSsoProviderIdentifierIsNotUniqueException <m_Username:{1}>",
                                 CLASSNAME, m_Username));
 
@@ -619,7 +619,7 @@ namespace Torvodex.Dorveren.SsoProvider
 
                     if (myUser.Count == 0)
                     {
-                        LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.DEBUG,
+                        LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Debug,
                             string.Format("{0}.GetCurrentUser <user {1} not found in Dorveren security tenant {2}>", CLASSNAME, m_Username,
                                 m_Settings.SecurityTenantKey));
 
@@ -638,7 +638,7 @@ namespace Torvodex.Dorveren.SsoProvider
                         }
                         else
                         {
-                            LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.DEBUG,
+                            LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Debug,
                                 string.Format("{0}.GetCurrentUser <by ProxyTicket, not able to get Service Ticket>", CLASSNAME));
                             user = null;
                         }
@@ -654,7 +654,7 @@ namespace Torvodex.Dorveren.SsoProvider
                         }
                         else
                         {
-                            LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.DEBUG,
+                            LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Debug,
                                 string.Format("{0}.GetCurrentUser <by username password, not able to authenticate>", CLASSNAME));
                             user = null;
                         }
@@ -665,19 +665,19 @@ namespace Torvodex.Dorveren.SsoProvider
                 }
                 catch (Exception ex)
                 {
-                    LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.TRACE, ex.ToString());
+                    LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Debug, ex.ToString());
                     throw new DorverenSsoProviderException(EmbeddedStringResourceManager.Singleton, @"CurrentUserException",
                         ex);
                 }
                 if(user != null)  
                 {
-                    LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.DEBUG,
+                    LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Debug,
                         string.Format("{0}.GetCurrentUser <result:{1},{2},{3},{4}>", CLASSNAME, user.Name, user.Identifier,
                                 user.MemberType, user.ProviderType));
                 }
                 else
                 {
-                    LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.DEBUG,
+                    LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Debug,
                             string.Format("{0}.GetCurrentUser <no result>", CLASSNAME));
                 }               
             }
@@ -697,7 +697,7 @@ namespace Torvodex.Dorveren.SsoProvider
                     }
                     if (people.Count > 1)
                     {
-                        LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.ERROR,
+                        LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Error,
                             string.Format("{0}.GetCurrentUser: DorverenSsoProviderIdentifierIsNotUniqueException <m_Username:{1}>",
                                 CLASSNAME, m_Username));
 
@@ -708,7 +708,7 @@ namespace Torvodex.Dorveren.SsoProvider
                     }
                     if (people.Count == 0)
                     {
-                        LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.DEBUG,
+                        LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Debug,
                             string.Format("{0}.GetCurrentUser <user {1} not found in LDAP>", CLASSNAME, m_Username));
 
                         return null;
@@ -722,7 +722,7 @@ namespace Torvodex.Dorveren.SsoProvider
                         }
                         else
                         {
-                            LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.DEBUG,
+                            LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Debug,
                                 string.Format("{0}.GetCurrentUser <by ProxyTicket, not able to get Service Ticket>", CLASSNAME));
                             user = null;
                         }
@@ -736,7 +736,7 @@ namespace Torvodex.Dorveren.SsoProvider
                         }
                         else
                         {
-                            LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.DEBUG,
+                            LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Debug,
                                 string.Format("{0}.GetCurrentUser <by username password, not able to authenticate>", CLASSNAME));
                             user = null;
                         }
@@ -747,19 +747,19 @@ namespace Torvodex.Dorveren.SsoProvider
                 }
                 catch (Exception ex)
                 {
-                    LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.TRACE, ex.ToString());
+                    LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Debug, ex.ToString());
                     throw new DorverenSsoProviderException(EmbeddedStringResourceManager.Singleton, @"CurrentUserException",
                         ex);
                 }
                 if (user != null)
                 {
-                    LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.DEBUG,
+                    LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Debug,
                         string.Format("{0}.GetCurrentUser <result:{1},{2},{3},{4}>", CLASSNAME, user.Name, user.Identifier,
                                 user.MemberType, user.ProviderType));
                 }
                 else
                 {
-                    LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.DEBUG,
+                    LOG(LogID.MD_SSOOPROVIDER_SSOPROVIDER_ERR, LogLevelType.Debug,
                             string.Format("{0}.GetCurrentUser <no result>", CLASSNAME));
                 } 
             }

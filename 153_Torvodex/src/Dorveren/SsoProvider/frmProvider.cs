@@ -723,7 +723,7 @@ namespace Torvodex.Dorveren.SsoProvider
 								if (item != null)
 								{
 									m_DorverenSsoProviderUI.LOG(LogID.PROVIDER_SPECIFIC_INFORMATION, 
-										LogLevelType.ERROR,
+										LogLevelType.Error,
 										"Problem with " + item.Text);
 								}
 								m_DorverenSsoProviderUI.LOG(ex);
@@ -769,7 +769,7 @@ namespace Torvodex.Dorveren.SsoProvider
 								if (item != null)
 								{
 									m_DorverenSsoProviderUI.LOG(LogID.PROVIDER_SPECIFIC_INFORMATION, 
-										LogLevelType.ERROR,
+										LogLevelType.Error,
 										"Problem with " + item.Text);
 								}
 								m_DorverenSsoProviderUI.LOG(ex);

@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 
+using Torvodex.Dorveren.Security;
+
 namespace Torvodex.Dorveren.SsoProvider2
 {
     /// <summary>

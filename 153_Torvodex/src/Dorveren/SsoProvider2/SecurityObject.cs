@@ -1,3 +1,5 @@
+using Torvodex.Dorveren.Security;
+
 namespace Torvodex.Dorveren.SsoProvider2
 {
     /// <summary>

@@ -6,6 +6,8 @@ using System.IO;
 using System.Collections.Generic;
 using System.Text;
 
+using Torvodex.Dorveren.Security;
+
 namespace Torvodex.Dorveren.SsoProvider2
 {
 	/// <summary>

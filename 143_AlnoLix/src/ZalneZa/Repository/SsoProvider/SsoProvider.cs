@@ -1,3 +1,4 @@
+extern alias ServerLibrary;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,7 +7,7 @@ using ZalneZa.Repository.SsoApi;
 
 namespace ZalneZa.Repository.SsoProvider
 {
-    internal abstract class SsoProvider : SsoProviderBase, ISsoProvider
+    internal abstract class SsoProvider : SsoProviderBase, ServerLibrary::ZalneZa.Repository.SsoApi.ISsoProvider
     {
         protected SsoProvider(SsoDefinition.Provider providerType) : base(providerType) { }
         protected SsoProvider(Guid providerId, Guid providerGroupId, Guid providerUserId) : base(providerId, providerGroupId, providerUserId) { }
