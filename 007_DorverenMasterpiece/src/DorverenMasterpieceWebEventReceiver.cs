@@ -4,7 +4,6 @@ using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
 using Microsoft.SharePoint.Security;
 using Microsoft.SharePoint.Utilities;
-using Microsoft.SharePoint.Workflow;
 using System.Collections.Generic;
 using System.Web.UI.WebControls.WebParts;
 using Dorveren.CompanyOn.Core;

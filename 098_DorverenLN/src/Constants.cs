@@ -14,6 +14,11 @@ namespace Dorveren.LN
         public const string LNSiteCollectionFeatureGuidConstant = "21d443e9-5a26-4a8a-ba51-63d13f6bf37d";
 
         /// <summary>
+        /// Id of the LN web feature, whose receiver is LNWebFeatureReceiver.
+        /// </summary>
+        public const string LNWebFeatureGuidConstant = "1fe6da59-5a72-448b-959e-90be6b39bb37";
+
+        /// <summary>
         /// Feature ID for the WebFeature that adds the LN Driver to the LN site
         /// </summary>
         public static Guid LNWebFeatureId
@@ -22,7 +27,7 @@ namespace Dorveren.LN
             {
                 // A new Guid is parsed on every read; Guid equality compares values, so separate
                 // reads still compare equal.
-                return new Guid("1fe6da59-5a72-448b-959e-90be6b39bb37");
+                return new Guid(LNWebFeatureGuidConstant);
             }
         }
 

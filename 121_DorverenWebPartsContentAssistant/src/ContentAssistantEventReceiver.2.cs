@@ -15,10 +15,10 @@ namespace Dorveren.WebParts.ContentAssistant
     public partial class ContentAssistantEventReceiver : CompanionFeatureReceiver
     {
         /// <summary>
-        /// AddProfilesList reads this list, so it must be filled first. If it is null, the foreach
-        /// throws and the outer catch only logs the error.
+        /// The default profiles that AddProfilesList adds: each maps an entity type to a library of
+        /// DorverenContentAssistantLibraries.
         /// </summary>
-        public List<DorverenEntityMapping> DorverenEntityMappingList;
+        public List<DorverenEntityMapping> DorverenEntityMappingList = new List<DorverenEntityMapping> { new DorverenEntityMapping("Default", "*", "*", "DorverenDocument", "Documents") };
         /// <summary>
         /// A list which is used to add site collection and site level property bag Keys at the time of feature activation
         /// </summary>

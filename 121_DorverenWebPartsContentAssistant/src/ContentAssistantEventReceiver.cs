@@ -25,7 +25,7 @@ namespace Dorveren.WebParts.ContentAssistant
         /// <summary>
         /// List of Content Assistant Libraries.
         /// </summary>
-        public List<string> DorverenContentAssistantLibraries;
+        public List<string> DorverenContentAssistantLibraries = new List<string> { "Documents" };
 
 
         /// <summary>

@@ -212,7 +212,7 @@ namespace AlnoLix.ProviderODP
                 String sErrMsg = ((UICultureResourceManager)StringResource.Singleton).GetString("Msg_Error_IncorrectConnectionString");
                 LOG.WriteError(sErrMsg + " (" + e.Message + ")");
 
-                CommonBox.ShowWarning(((UICultureResourceManager)StringResource.Singleton).GetString("Err_ErrorTitle"), sErrMsg, e);
+                CommonBox.ShowWarning(((UICultureResourceManager)StringResource.Singleton).GetString("Err_ErrorTitle"), sErrMsg, e, null);
 
                 // clear all keys in the builder
                 _ConnStrBuilder.Clear();
@@ -538,7 +538,7 @@ namespace AlnoLix.ProviderODP
         {
             // The stored connection string always carries the password. The primary and activated
             // arguments are not applied to the created entry.
-            IRepositoryDatabase repDb = ConfigurationFactory.CreateDatabase(name, DatabaseProviderType.Odp, this.ToString(true));
+            IRepositoryDatabase repDb = ConfigurationFactory.CreateDatabase(name, DatabaseProviderType.Oracle9i, this.ToString(true));
 
             repDb.Description = description;
             

@@ -3,6 +3,7 @@ using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using AlnoLix.ServerAPI;
@@ -401,6 +402,24 @@ namespace AlnoLix.ProviderODP
         }
 
         /// <summary>
+        /// Gets the schemas that hold a DWCore (an sObjStore table).
+        /// </summary>
+        public string[] GetListOfDWCores()
+        {
+            DataTable table = m_Connector.RunSql("SELECT OWNER FROM ALL_TABLES WHERE TABLE_NAME='SOBJSTORE' ORDER BY OWNER");
+            return table.Rows.Cast<DataRow>().Select(row => row["OWNER"].ToString()).ToArray();
+        }
+
+        /// <summary>
+        /// Gets the list of tablespaces.
+        /// </summary>
+        public string[] GetListOfTablespaces()
+        {
+            DataTable table = m_Connector.RunSql("SELECT TABLESPACE_NAME FROM DBA_TABLESPACES ORDER BY TABLESPACE_NAME");
+            return table.Rows.Cast<DataRow>().Select(row => row["TABLESPACE_NAME"].ToString()).ToArray();
+        }
+
+        /// <summary>
         /// Gets the default tablespace.
         /// </summary>
         /// <param name="username">The username.</param>
@@ -480,7 +499,7 @@ namespace AlnoLix.ProviderODP
         /// <param name="useExistingTS">In case user try to create new schema the flag allows you use existing table space</param>
         public void CreateSchema(string SchemaScriptFilename, string UserName, string Password, string TablespaceName, bool useExistingTS = false)
         {
-            LOG.WriteDebug(LogDWCore.Administration, "OracleAdministration.CreateSchema:" + SchemaScriptFilename + ":" + UserName);
+            LOG.WriteDebug(LogDWCore.System, "OracleAdministration.CreateSchema:" + SchemaScriptFilename + ":" + UserName);
 
             //storing the param in member only, to update the connection for ConfigurationWizzard (Backup)
             if (!string.IsNullOrEmpty(Password))
@@ -515,7 +534,7 @@ namespace AlnoLix.ProviderODP
                 m_ConnectionStringBuilder = new DWCoreOracleConnectionStringBuilder(m_ConnectionString);
                 m_ConnectionStringBuilder.UserID = UserName;
                 m_ConnectionStringBuilder.Password = Password;
-                m_ConnectionStringBuilder.DBAPrivilege = OracleDBAPrivileg.NONE;
+                m_ConnectionStringBuilder.DBAPrivilege = OracleDBAPrivileg.Default;
                 m_ConnectionString = m_ConnectionStringBuilder.ToString(true);
 
                 m_Connector = new OracleOPDConnector(m_ConnectionString);
@@ -823,7 +842,7 @@ namespace AlnoLix.ProviderODP
                 {
                     try
                     {
-                        LOG.WriteDebug(LogDWCore.DatabaseStatement, "OracleAdministration.ExecuteStatements: <{0}>", stat);
+                        LOG.WriteDebug(LogDWCore.OracleCommand, "OracleAdministration.ExecuteStatements: <{0}>", stat);
                         m_Connector.RunSqlVoid(stat);
                     }
                     catch (Exception ex)
@@ -971,7 +990,7 @@ namespace AlnoLix.ProviderODP
                 }
                 else
                 {
-                    LOG.WriteDebug(LogDWCore.Database, string.Format("Unexpected result type: {0}", sqlResult.GetType().Name));
+                    LOG.WriteDebug(LogDWCore.Debug, string.Format("Unexpected result type: {0}", sqlResult.GetType().Name));
                 }
 
                 if (returnValue)

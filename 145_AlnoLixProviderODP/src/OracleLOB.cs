@@ -3,11 +3,7 @@ using System.IO;
 using System.Data;
 using System.Data.Common;
 
-using AlnoLix.ServerAPI.Logger;
-using AlnoLix.ServerAPI.Object;
-using AlnoLix.ServerAPI.Manager;
 using AlnoLix.ServerAPI.Provider;
-using AlnoLix.ServerAPI.ConnectionProvider;
 
 using Oracle.DataAccess.Client;
 using Oracle.DataAccess.Types;

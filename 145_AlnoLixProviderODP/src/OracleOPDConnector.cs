@@ -100,7 +100,7 @@ namespace AlnoLix.ProviderODP
 
         public DatabaseProviderType GetProviderType()
         {
-            return DatabaseProviderType.OracleODP;
+            return DatabaseProviderType.Oracle9i;
         }
 
         public string GetProviderInformation()
@@ -766,15 +766,15 @@ namespace AlnoLix.ProviderODP
                 string sVersion = (ObjectVersion ?? string.Empty).Replace("'", "''");
                 switch (type)
                 {
-                    case EInititializeType.Init: //default type
+                    case EInititializeType.DataReadWrite: //default type
                         sSql = "select sObjType.ShortName,sObjType.Name from sObjType,sVerObjType,sVersion where (sVersion.Version='" + sVersion + "') and (sVersion.IDVersion=sVerObjType.IDVersion) and (sObjType.IDObjType=sVerObjType.IDObjType) order by sObjType.Name";
                         break;
 
-                    case EInititializeType.InitSSO:
+                    case EInititializeType.SsoReadOnly:
                         sSql = "select sObjType.ShortName,sObjType.Name from sObjType,sVerObjType,sVersion,sSubsystem where (sVersion.Version='" + sVersion + "') and (sVersion.IDVersion=sVerObjType.IDVersion) and (sObjType.IDObjType=sVerObjType.IDObjType) and (sObjType.IDSubsystem = sSubsystem.IDSubsystem) and (sSubsystem.Name in ('SSO','Security','Internal')) order by sObjType.Name";
                         break;
 
-                    case EInititializeType.Create: //Create and Migrate
+                    case EInititializeType.AdminReadOnly: //Create and Migrate
                         // 1=0 returns no rows but keeps the same two columns, so callers get the
                         // same schema in every mode.
                         sSql = "select sObjType.ShortName,sObjType.Name from sObjType where (1=0)";
@@ -800,7 +800,7 @@ namespace AlnoLix.ProviderODP
             // exception is not wrapped.
             string pSql = Sql.Replace("#NOLOCKHINT#", NoLockHint);
 
-            LOG.WriteDebug(LogDWCore.DatabaseSqlDebug, "AlnoLix.ProviderODP.RunSql: " + pSql);
+            LOG.WriteDebug(LogDWCore.OracleCommand, "AlnoLix.ProviderODP.RunSql: " + pSql);
 
             DataTable result = new DataTable();
 
@@ -3039,12 +3039,12 @@ namespace AlnoLix.ProviderODP
                 sSql = string.Empty;
                 switch (action)
                 {
-                    case DatabaseInterfaceActionStyle.Create:
+                    case DatabaseInterfaceActionStyle.Activate:
                         // The version is quoted into an anonymous PL/SQL block, so quotes are
                         // doubled.
                         sSql = string.Format("begin sfCreateSPVersion('{0}'); end;", (sVersion ?? string.Empty).Replace("'", "''"));
                         break;
-                    case DatabaseInterfaceActionStyle.Delete:
+                    case DatabaseInterfaceActionStyle.Deactivate:
                         sSql = string.Format("begin sfDeleteSPVersion('{0}'); end;", (sVersion ?? string.Empty).Replace("'", "''"));
                         break;
                 }

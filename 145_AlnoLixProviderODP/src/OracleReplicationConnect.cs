@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using AlnoLix.ServerAPI.Provider;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
-using AlnoLix.Tools.IO;
-using AlnoLix.Resource.Lib;
 // Alias for backward compatibility with System.Data.OracleClient objects
 using OracleConnection = Oracle.DataAccess.Client.OracleConnection;
 using OracleCommand = Oracle.DataAccess.Client.OracleCommand;
@@ -185,7 +183,7 @@ namespace AlnoLix.ProviderODP
                 if (m_Connection == null)
                     throw new ReplicationConnectNotInitializedException();
 
-                return DatabaseProviderType.Oracle;
+                return DatabaseProviderType.Oracle9i;
             }
         }
 

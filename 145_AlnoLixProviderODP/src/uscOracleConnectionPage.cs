@@ -325,8 +325,8 @@ namespace AlnoLix.ProviderODP
     {
       #region Protocol
       cbxProtocol.Items.Add(new OracleNetServiceProtocol(OracleProtocol.TCP));
-      cbxProtocol.Items.Add(new OracleNetServiceProtocol(OracleProtocol.TCPs));
-      cbxProtocol.Items.Add(new OracleNetServiceProtocol(OracleProtocol.NamedPipe));
+      cbxProtocol.Items.Add(new OracleNetServiceProtocol(OracleProtocol.TCPS));
+      cbxProtocol.Items.Add(new OracleNetServiceProtocol(OracleProtocol.NMP));
       cbxProtocol.Items.Add(new OracleNetServiceProtocol(OracleProtocol.IPC));
 
       cbxProtocol.DisplayMember   = "Description";
@@ -337,9 +337,9 @@ namespace AlnoLix.ProviderODP
       #endregion
 
       #region Connection Type
-      cbxConnectionTyp.Items.Add(new OracleNetServiceConnectionType(OracleConnectionType.DEFAULT, StringResource.Singleton.GetString("OracleConnectionType_Default")));
-      cbxConnectionTyp.Items.Add(new OracleNetServiceConnectionType(OracleConnectionType.DEDICATED, StringResource.Singleton.GetString("OracleConnectionType_Dedicated")));
-      cbxConnectionTyp.Items.Add(new OracleNetServiceConnectionType(OracleConnectionType.SHARED, StringResource.Singleton.GetString("OracleConnectionType_Shared")));
+      cbxConnectionTyp.Items.Add(new OracleNetServiceConnectionType(OracleConnectionType.Default, StringResource.Singleton.GetString("OracleConnectionType_Default")));
+      cbxConnectionTyp.Items.Add(new OracleNetServiceConnectionType(OracleConnectionType.Dedicated, StringResource.Singleton.GetString("OracleConnectionType_Dedicated")));
+      cbxConnectionTyp.Items.Add(new OracleNetServiceConnectionType(OracleConnectionType.Shared, StringResource.Singleton.GetString("OracleConnectionType_Shared")));
 
       cbxConnectionTyp.DisplayMember  = "Description";
       cbxConnectionTyp.ValueMember    = "Value";
@@ -347,7 +347,7 @@ namespace AlnoLix.ProviderODP
       #endregion
 
       #region DBA Priveleges
-      cbxDBAPrivileges.Items.Add(new OracleNetServiceDBAPrivileg(OracleDBAPrivileg.NONE, StringResource.Singleton.GetString("OracleDBAPrivileg_Default")));
+      cbxDBAPrivileges.Items.Add(new OracleNetServiceDBAPrivileg(OracleDBAPrivileg.Default, StringResource.Singleton.GetString("OracleDBAPrivileg_Default")));
       cbxDBAPrivileges.Items.Add(new OracleNetServiceDBAPrivileg(OracleDBAPrivileg.SYSOPER));
       cbxDBAPrivileges.Items.Add(new OracleNetServiceDBAPrivileg(OracleDBAPrivileg.SYSDBA));
 
@@ -429,13 +429,13 @@ namespace AlnoLix.ProviderODP
           oDesc.Port                                = Convert.ToInt32(numPort.Value);
 				} break;
 
-        case OracleProtocol.TCPs:
+        case OracleProtocol.TCPS:
         {
           oDesc.Host                                = txtHost.Text;
           oDesc.Port                                = Convert.ToInt32(numPort.Value);
         } break;
    
-        case OracleProtocol.NamedPipe:
+        case OracleProtocol.NMP:
         {
           oDesc.Server                              = m_ServerText.Text;
           oDesc.Pipe                                = m_PipeText.Text;

@@ -172,9 +172,9 @@ namespace AlnoLix.ProviderODP
                 builder.PersistSecurityInfo = uscOracleOptionsPage.PersistSecInfo;
                 builder.ConnectTimeout = uscOracleOptionsPage.ConnTimeout.ToString();
                 builder.ConnectionLifetime = uscOracleOptionsPage.LifeTime.ToString();
-                // DBAPrivilege is assigned only for a privilege other than None. With None the
+                // DBAPrivilege is assigned only for a privilege other than Default. With Default the
                 // builder property is left untouched.
-                if (uscOracleConnectionPage.DBAPrivileges.Value != OracleDBAPrivileg.None)
+                if (uscOracleConnectionPage.DBAPrivileges.Value != OracleDBAPrivileg.Default)
                 {
                     builder.DBAPrivilege = uscOracleConnectionPage.DBAPrivileges.Value;
                 }

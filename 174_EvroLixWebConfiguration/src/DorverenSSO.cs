@@ -3,7 +3,6 @@ using System.Net;
 using System.Security.Cryptography.X509Certificates;
 using System.IO;
 using EvroLix.WebConfiguration.Configuration;
-using EvroLix.WebConfiguration.Backend;
 using Microsoft.Win32;
 
 

@@ -1277,7 +1277,7 @@ namespace EvroLix.WebConfiguration
         {
             using (ServerManager iis = new ServerManager())
             {
-                foreach (ApplicationPool appPool in iis.ApplicationPools)
+                foreach (Microsoft.Web.Administration.ApplicationPool appPool in iis.ApplicationPools)
                 {
                     // Pool names are compared ignoring case.
                     if (string.Compare(appPoolName, appPool.Name, true) == 0) return true;
@@ -1290,7 +1290,7 @@ namespace EvroLix.WebConfiguration
         {
             using (ServerManager iis = new ServerManager())
             {
-                ApplicationPool appPool = iis.ApplicationPools.Add(appPoolName);
+                Microsoft.Web.Administration.ApplicationPool appPool = iis.ApplicationPools.Add(appPoolName);
                 // The new pool runs classic pipeline on .NET v4.0 as LocalSystem, with the user
                 // profile loaded.
                 appPool.ManagedPipelineMode = Microsoft.Web.Administration.ManagedPipelineMode.Classic;

@@ -2,7 +2,6 @@ using System;
 
 using System.DirectoryServices;
 using System.Text.RegularExpressions;
-using EvroLix.Common.Tools;
 using System.IO;
 
 using EltaNor.WindowsSecurity;

@@ -112,7 +112,7 @@ namespace EvroLix.WebConfiguration
 				WSPropertyInfo childInfo = null;
 				// Per-path permissions only apply when the content comes from a local path. Other
 				// sources report only the content source setting.
-				if (iisapp.VirtualDirectoryContentsSource == VirtualDirectoryContentsSource.LocalPath)
+				if (iisapp.VirtualDirectoryContentsSource == VirtualDirectoryContentsSourceTypes.DirectoryLocatedOnThisComputer)
 				{
 					childInfo = iisapp.VirtualDirectoryLocalPathInfo;
 					childInfo.Parent = virtualDirectoryInfo;virtualDirectoryInfo.Children.Add(childInfo);
@@ -591,7 +591,7 @@ namespace EvroLix.WebConfiguration
 			try
 			{
 				if (iisapp == null) return;
-				if(iisapp.VirtualDirectoryContentsSource!=VirtualDirectoryContentsSource.LocalPath)return;
+				if(iisapp.VirtualDirectoryContentsSource!=VirtualDirectoryContentsSourceTypes.DirectoryLocatedOnThisComputer)return;
 				WSPropertyInfo propertyInfo = new WSPropertyInfo(Strings.Singleton.GetStringByID("WorkingFolder"),null);
 				WorkingFolder  workingFolder = new WorkingFolder(iisapp);
 				WSPropertyInfo info = null;

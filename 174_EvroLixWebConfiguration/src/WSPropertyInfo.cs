@@ -49,6 +49,9 @@ namespace EvroLix.WebConfiguration {
     /// <summary>
     /// A NoValue entry prints only its display name, which suits a heading node.
     /// </summary>
+    public WSPropertyInfo(string displayName, string displayValue, WSPropertyInfoValueType valueType) : this(displayName, displayValue, valueType, null) {
+    }
+
     public WSPropertyInfo(string displayName, WSPropertyInfo parent) {
       m_enmValueType = WSPropertyInfoValueType.NoValue;
       m_blnIsValid = true;

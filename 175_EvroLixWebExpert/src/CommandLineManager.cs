@@ -3,10 +3,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using EvroLix.WebConfiguration;
 using EvroLix.WebConfiguration.Configuration;
 using EvroLix.WebExpert.Resources;
 
 #endregion
+
+using Strings = EvroLix.WebExpert.Resources.Strings;
 
 namespace EvroLix.WebExpert
 {

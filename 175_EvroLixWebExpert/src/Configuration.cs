@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ServiceModel;
 using System.ServiceModel.Discovery;
-using QuateTo.Tools.ConsoleWindow;
 using EvroLix.WebConfiguration;
 using EvroLix.WebConfiguration.Configuration;
 

@@ -34,19 +34,25 @@ namespace EvroLix.WebExpert
 			{
 				// Errors go to the log before the console, under the same LogID as informational
 				// messages.
-				LogRouter.Singleton.Write(LogID, LogLevelType.Error, message);
+				Write(LogLevelType.Error, message);
 				System.Console.BackgroundColor = ConsoleColor.DarkRed;
 				tw = System.Console.Error;
 			}
 			else
 			{
-				LogRouter.Singleton.Write(LogID, LogLevelType.Info, message);
+				Write(LogLevelType.Info, message);
 				tw = System.Console.Out;
 			}
 			Log2Console(tw, message);
 			// Restores the background colour saved before an error turned it dark red, so later
 			// console output keeps the caller's colour.
 			System.Console.BackgroundColor = consoleBGColor;
+		}
+
+		private static void Write(LogLevelType level, string message)
+		{
+			System.Diagnostics.Process process = System.Diagnostics.Process.GetCurrentProcess();
+			LogRouter.Singleton.Write(new ILogObject[] { new LogObject(System.Environment.MachineName, process.ProcessName, process.Id, System.Environment.UserName, LogID, false, level, message) });
 		}
 
 		public static void Log2Console(TextWriter writer, string message)

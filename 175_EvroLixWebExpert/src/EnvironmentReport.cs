@@ -40,7 +40,7 @@ namespace EvroLix.WebExpert
 
 		}
 
-		private string CreateReport(ArrayList wsPropertyInfos, string reportHeader)
+		internal string CreateReport(ArrayList wsPropertyInfos, string reportHeader)
 		{
 			StringBuilder report = new StringBuilder();  
 			report.Append(reportHeader);

@@ -9,12 +9,16 @@ using AlnoLix;
 using AlnoLix.Global;
 using EvroLix.WebConfiguration;
 using Environment=System.Environment;
+#if ELTANOR_COMMON // Needs EltaNor.Common (parts 180/182, not built yet): ApplicationContext, IApplicationContext, IObjectModelRoot.
 using EltaNor.Common;
+#endif
 using EvroLix.WebConfiguration.Configuration;
 
-using Console=EvroLix.WebExpert.ConsoleRouter;
+using Console=EvroLix.WebExpert.Console;
 
 using System.Security.Principal;
+
+using Messages = EvroLix.WebConfiguration.Configuration.Messages;
 
 namespace EvroLix.WebExpert
 {
@@ -50,6 +54,7 @@ namespace EvroLix.WebExpert
 		private const string REGISTRY_VALUENAME_LOCALGROUP = "LocalGroup";
 		private const string REGISTRY_VALUENAME_PASSWORD = "Password";
 
+#if ELTANOR_COMMON // Needs EltaNor.Common (parts 180/182, not built yet): ApplicationContext, IApplicationContext, IObjectModelRoot.
 		//Context
 		static IApplicationContext context;
 		/// <summary>
@@ -71,6 +76,7 @@ namespace EvroLix.WebExpert
 		{
 			get { return context; }
 		}
+#endif
 		/// <summary>
 		///  Static property which gets a value indicating wether the current user is an Administrator or not.
 		/// </summary>
@@ -357,7 +363,7 @@ namespace EvroLix.WebExpert
 					ExecuteIIsResetCommandLine();
 				}
 			}
-			else if(iisResetMode == IIsResetMode.Required)
+			else if(iisResetMode == IIsResetMode.Yes)
 			{
 				ExecuteIIsResetCommandLine();
 			}
@@ -546,7 +552,7 @@ namespace EvroLix.WebExpert
 		{
 			// Only IIS 7 and its live server variant are checked; every other IIS version passes
 			// without any message.
-			if (IISConfiguration.IIsVersion != IIsVersions.IIsVersion7 && IISConfiguration.IIsVersion != IIsVersions.IIsVersion7xLiveServer)
+			if (IISConfiguration.IIsVersion != IIsVersions.IIs7 && IISConfiguration.IIsVersion != IIsVersions.IIs75)
 			{
 				// ok as no iis 7 installed
 				return true;
@@ -568,13 +574,13 @@ namespace EvroLix.WebExpert
 					// ok merge error and warning, since we don't want to miss some mandatory fix
 					merge = errorMessage + "\n\n" + warningMessage + "\n\n" + howInstall;
 					Console.Log2Console(merge);
-					CommonBox.ShowCritical(Resources.Strings.Cap_AboutProductName, merge);
+					CommonBox.ShowCritical(Resources.Strings.Cap_AboutProductName, merge, null);
 				}
 				else
 				{
 					// log critical message (nop warning message)
 					Console.Log2Console(errorMessage + "\n\n" + howInstall);
-					CommonBox.ShowCritical(Resources.Strings.Cap_AboutProductName, errorMessage + "\n\n" + howInstall);
+					CommonBox.ShowCritical(Resources.Strings.Cap_AboutProductName, errorMessage + "\n\n" + howInstall, null);
 				}
 				
 				//do stop
@@ -584,7 +590,7 @@ namespace EvroLix.WebExpert
 			{
 				// ok there is only warning message no other (no error)
 				Console.Log2Console(warningMessage + "\n\n" + howInstall);
-				CommonBox.ShowWarning(Resources.Strings.Cap_AboutProductName, warningMessage + "\n\n" + howInstall);
+				CommonBox.ShowWarning(Resources.Strings.Cap_AboutProductName, warningMessage + "\n\n" + howInstall, null);
 				//no opposed to error, we can continue without any  warning
 			}
 
@@ -605,7 +611,7 @@ namespace EvroLix.WebExpert
 				// but we need to go ahead, because creating a WebSite ASPNET/IIS5/x86/Win2000 including the ISAPI worker process is solvable though,
 				//because user can set app worker process per hand dcomconfig/local system.
 				Console.Log2Console(Resources.Strings.Msg_OS_Win2000NotSupported);
-				CommonBox.ShowCritical(Resources.Strings.Cap_AboutProductName, Resources.Strings.Msg_OS_Win2000NotSupported);
+				CommonBox.ShowCritical(Resources.Strings.Cap_AboutProductName, Resources.Strings.Msg_OS_Win2000NotSupported, null);
 				//NOTE: We can only inform the user, that Win2000 will not work out of the box
 				return true;
 			}
@@ -622,9 +628,9 @@ namespace EvroLix.WebExpert
 		{
 			// Returns false only when the user answers No on a 64-bit system with IIS 6 where
 			// 32-bit applications are not enabled; every other case returns true.
-			if (OSInfo.IsWindows64Bit() && IISConfiguration.IIsVersion == IIsVersions.IIsVersion6)
+			if (OSInfo.IsWindows64Bit() && IISConfiguration.IIsVersion == IIsVersions.IIs6)
 			{
-				//show message if Win64 (OSInfo.IsWindows64Bit()) and IIS6 (IISConfiguration.IIsVersion == IIsVersions.IIsVersion6)
+				//show message if Win64 (OSInfo.IsWindows64Bit()) and IIS6 (IISConfiguration.IIsVersion == IIsVersions.IIs6)
 				//but Wow64 not enabled (IIS6Application.IsWow64Enabled())
 				//since this is only a warning, the user can confirm and continue even if the message is displayed
 				if (!IIS6Application.IsWow64Enabled())
@@ -667,6 +673,7 @@ namespace EvroLix.WebExpert
 			}
 		}
 
+#if ELTANOR_COMMON // Needs EltaNor.Common (parts 180/182, not built yet): ApplicationContext, IApplicationContext, IObjectModelRoot.
 		/// <summary>
 		/// Shows the about dialog.
 		/// </summary>
@@ -708,6 +715,7 @@ namespace EvroLix.WebExpert
 		}
 
 		
+#endif
 		/// <summary>
 		/// EnsureIISUserGroupInW2wtshostConfig
 		/// </summary>

@@ -11,6 +11,8 @@ using EvroLix.WebExpert.Resources;
 using TorvodexLc = QuaneRaControls;
 
 
+using Strings = EvroLix.WebExpert.Resources.Strings;
+
 namespace EvroLix.WebExpert
 {
     //------------------------------------------------------------------------
@@ -159,7 +161,7 @@ namespace EvroLix.WebExpert
 
             // The document holds the nodes and the view only displays them. The document is
             // created first because the view's constructor takes it.
-            m_refListDocTree = new ListDocTree(DocDataMode.SimpleList, 1);
+            m_refListDocTree = new ListDocTree(DocDataMode.Internal, 1);
 
             m_refListViewTree = new ListViewTree(m_refListDocTree);
             m_refListViewTree.Dock = DockStyle.Fill;
@@ -169,7 +171,7 @@ namespace EvroLix.WebExpert
             
             m_refListViewTree.UseStandardHelpIcons = true;
             m_refListViewTree.Caption = false;
-            m_refListViewTree.Appearance = QuaneRaControls.XPStyle.Flat;
+            m_refListViewTree.Appearance = QuaneRaControls.XPStyle.Classic;
             m_refListViewTree.BorderColor = SystemColors.MenuText;
             m_refListViewTree.BorderStyle = BorderStyle.FixedSingle;
             m_refListViewTree.BackColor = SystemColors.Window;
@@ -185,7 +187,7 @@ namespace EvroLix.WebExpert
    	
 			// Unsorted keeps properties in the order WSEnvironment delivers them. The headers are
 			// also made non-sortable to match.
-			m_refListDocTree.SortingOrder = TorvodexLc.SortOrder.Unsorted;
+			m_refListDocTree.SortingOrder = TorvodexLc.SortOrder.None;
 			m_refListDocTree.AllowSubControls = true;
 
 			// initialize columns
@@ -422,7 +424,7 @@ namespace EvroLix.WebExpert
 				SetReadyDisplay();
 				Console.Log2Console(exc);
 
-				CommonBox.ShowCritical(m_strApplicationName, Strings.Msg_ReadEnvironmentPropertiesFailed, exc);
+				CommonBox.ShowCritical(m_strApplicationName, Strings.Msg_ReadEnvironmentPropertiesFailed + "\n\n" + exc.Message, null);
 			}
 		}
 
@@ -698,7 +700,7 @@ namespace EvroLix.WebExpert
 			{
 				Console.Log2Console(exc);
 
-				CommonBox.ShowCritical(m_strApplicationName, Strings.Msg_SaveReportFailed, exc);
+				CommonBox.ShowCritical(m_strApplicationName, Strings.Msg_SaveReportFailed + "\n\n" + exc.Message, null);
 			}
 		}
 
@@ -720,7 +722,7 @@ namespace EvroLix.WebExpert
 			{
 				Console.Log2Console(exc);
 
-				CommonBox.ShowCritical(m_strApplicationName, Strings.Msg_CopyReportToClipboardFailed, exc);
+				CommonBox.ShowCritical(m_strApplicationName, Strings.Msg_CopyReportToClipboardFailed + "\n\n" + exc.Message, null);
 			}
 		}
 
@@ -761,7 +763,7 @@ namespace EvroLix.WebExpert
             {
                 Console.Log2Console(exc);
 
-                CommonBox.ShowCritical(m_strApplicationName, Strings.Msg_SaveReportFailed, exc);
+                CommonBox.ShowCritical(m_strApplicationName, Strings.Msg_SaveReportFailed + "\n\n" + exc.Message, null);
             }
         }
 

@@ -63,8 +63,8 @@ namespace EvroLix.WebExpert {
    errorProviderWindows.SetError( rdoWindowsAuthentication, "" );
 
    // Other IIS versions skip the component checks and leave all four options enabled.
-   if ( IISConfiguration.IIsVersion == IIsVersions.Version_7 ||
-        IISConfiguration.IIsVersion == IIsVersions.Version_7_5 ) {
+   if ( IISConfiguration.IIsVersion == IIsVersions.IIs7 ||
+        IISConfiguration.IIsVersion == IIsVersions.IIs75 ) {
     DisableIIs7NotInstalledAuthenticationSystems();
    }
 

@@ -106,6 +106,12 @@ namespace CompanyOn.Host
                 application.AddListItem(list, fieldValues);
             }
 
+            /// <summary>Turns versioning on for a library of a web of the site (its URL relative to the site), as the library's versioning settings do.</summary>
+            public void EnableVersioning(string web, string library)
+            {
+                application.EnableVersioning(web, library);
+            }
+
             public void Dispose()
             {
                 // Unloaded here, before the next site starts: ASP.NET's own unload runs later on a pool thread and,
@@ -162,6 +168,11 @@ namespace CompanyOn.Host
                     item[value[0]] = value[1];
                 }
                 item.Update();
+            }
+
+            public void EnableVersioning(string web, string library)
+            {
+                site.OpenWeb(web).Lists[library].EnableVersioning = true;
             }
 
             public AppDomain Domain => AppDomain.CurrentDomain;

@@ -15,6 +15,10 @@ namespace Microsoft.Practices.SharePoint.Common.ServiceLocation
     public static class SharePointServiceLocator
     {
         private static readonly Dictionary<Guid, IServiceLocator> locators = new Dictionary<Guid, IServiceLocator>();
+        private static readonly Dictionary<Guid, DateTime> created = new Dictionary<Guid, DateTime>();
+
+        /// <summary>How long a site collection's locator is kept before its mappings are read anew.</summary>
+        internal static TimeSpan SiteCacheInterval = TimeSpan.FromSeconds(60);
 
         /// <summary>The farm's locator: the library's own services and the farm's mappings.</summary>
         public static IServiceLocator GetCurrent()
@@ -33,10 +37,11 @@ namespace Microsoft.Practices.SharePoint.Common.ServiceLocation
             lock (locators)
             {
                 IServiceLocator locator;
-                if (!locators.TryGetValue(siteId, out locator))
+                if (!locators.TryGetValue(siteId, out locator) || (siteId != Guid.Empty && DateTime.UtcNow - created[siteId] >= SiteCacheInterval))
                 {
                     locator = new ActivatingServiceLocator(siteId);
                     locators[siteId] = locator;
+                    created[siteId] = DateTime.UtcNow;
                 }
                 return locator;
             }
@@ -60,6 +65,9 @@ namespace Microsoft.Practices.SharePoint.Common.ServiceLocation
         void RegisterTypeMapping<TFrom, TTo>(string key) where TTo : TFrom, new();
 
         void RemoveTypeMapping<T>(string key);
+
+        /// <summary>Seconds a site collection's locator is kept before it reads its mappings anew.</summary>
+        void SetSiteCacheInterval(int interval);
     }
 
     internal class TypeMapping
@@ -105,6 +113,11 @@ namespace Microsoft.Practices.SharePoint.Common.ServiceLocation
             {
                 Current.RemoveAll(m => m.From == typeof(T) && m.Key == key);
             }
+        }
+
+        public void SetSiteCacheInterval(int interval)
+        {
+            SharePointServiceLocator.SiteCacheInterval = TimeSpan.FromSeconds(interval);
         }
     }
 

@@ -221,6 +221,10 @@ namespace Microsoft.SharePoint
         {
         }
 
+        public virtual void FeatureInstalled(SPFeatureReceiverProperties properties)
+        {
+        }
+
         public virtual void FeatureUpgrading(SPFeatureReceiverProperties properties, string upgradeActionName, IDictionary<string, string> parameters)
         {
         }

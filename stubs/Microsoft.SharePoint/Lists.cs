@@ -338,12 +338,20 @@ namespace Microsoft.SharePoint
 
         public override void Update()
         {
-            ParentList.Save(this);
+            if (!deleted)
+            {
+                ParentList.Save(this);
+            }
         }
 
+        private bool deleted;
+
+        /// <summary>Removes the item from its list, a document's item with its file; a deleted item stays deleted.</summary>
         public void Delete()
         {
             ParentList.Remove(this);
+            File?.ParentFolder.Files.Remove(File);
+            deleted = true;
         }
 
         public void BreakRoleInheritance(bool copyRoleAssignments)

@@ -36,7 +36,10 @@ namespace Microsoft.SharePoint
         /// <summary>Opens the stored site collection whose URL starts the given one.</summary>
         public SPSite(string requestUrl) : this(Find(s => requestUrl.StartsWith(s.Url, StringComparison.OrdinalIgnoreCase), requestUrl))
         {
+            this.requestUrl = requestUrl;
         }
+
+        private readonly string requestUrl;
 
         public SPSite(Guid id) : this(Find(s => s.ID == id, id.ToString()))
         {
@@ -76,15 +79,18 @@ namespace Microsoft.SharePoint
         public bool CatchAccessDeniedException { get; set; }
         public SPRoleDefinitionCollection RoleDefinitions => RootWeb.RoleDefinitions;
 
+        /// <summary>The web at the URL the site was opened with (the deepest web that URL lies in), else the root web.</summary>
         public SPWeb OpenWeb()
         {
-            return RootWeb;
+            return requestUrl == null ? RootWeb
+                : webs.Where(w => requestUrl.TrimEnd('/').Equals(w.Url, StringComparison.OrdinalIgnoreCase) || requestUrl.StartsWith(w.Url + "/", StringComparison.OrdinalIgnoreCase))
+                      .OrderByDescending(w => w.Url.Length).FirstOrDefault() ?? RootWeb;
         }
 
-        /// <summary>The web at the server-relative URL.</summary>
+        /// <summary>The web at the server-relative URL, or at the URL relative to the site collection (no leading "/").</summary>
         public SPWeb OpenWeb(string serverRelativeUrl)
         {
-            string path = serverRelativeUrl.TrimEnd('/');
+            string path = (serverRelativeUrl.StartsWith("/") ? serverRelativeUrl : ServerRelativeUrl.TrimEnd('/') + "/" + serverRelativeUrl).TrimEnd('/');
             return webs.FirstOrDefault(w => w.ServerRelativeUrl.TrimEnd('/').Equals(path, StringComparison.OrdinalIgnoreCase)) ?? throw new System.IO.FileNotFoundException(serverRelativeUrl);
         }
 
@@ -143,6 +149,10 @@ namespace Microsoft.SharePoint
                 SiteUserInfoList = Lists[Lists.Add("User Information List", "", SPListTemplateType.UserInformation)];
                 SiteUserInfoList.Hidden = true;
                 Fields.AddBuiltIn("Title", SPFieldType.Text);
+                // The built-in "Keywords" site column of the root web (a document's keywords).
+                SPField keywords = Fields.CreateNewField("Note", "Keywords");
+                keywords.Id = new Guid("b66e9b50-a28e-469b-b1a0-af0e45486874");
+                Fields.Add(keywords);
             }
         }
 
@@ -266,7 +276,8 @@ namespace Microsoft.SharePoint
 
         public SPFolder GetFolder(string strUrl)
         {
-            string path = strUrl.Trim('/');
+            // A full URL ("http://server/sites/...") stands for its server-relative path.
+            string path = (strUrl.StartsWith("http", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(new Uri(strUrl).AbsolutePath) : strUrl).Trim('/');
             string relative = ServerRelativeUrl.Trim('/');
             if (relative.Length > 0 && path.StartsWith(relative + "/", StringComparison.OrdinalIgnoreCase))
             {
@@ -280,7 +291,7 @@ namespace Microsoft.SharePoint
                     return folder;
                 }
             }
-            return new SPFolder(this, null, null, path);
+            return path.Length == 0 ? RootFolder : new SPFolder(this, null, null, path);
         }
 
         public SPFile GetFile(string strUrl)
@@ -345,6 +356,12 @@ namespace Microsoft.SharePoint
             if (useUniquePermissions)
             {
                 web.BreakRoleInheritance(false);
+            }
+            if (strWebTemplate != null && strWebTemplate.StartsWith("STS", StringComparison.OrdinalIgnoreCase))
+            {
+                // A team site comes with its home page, the welcome page that holds its web parts.
+                web.RootFolder.Files.Add("default.aspx", new byte[0], false);
+                web.RootFolder.WelcomePage = "default.aspx";
             }
             webs.Add(web);
             return web;

@@ -104,6 +104,16 @@ namespace Microsoft.Web.Administration
             return Attributes[attributeName].Value;
         }
 
+        public ConfigurationAttribute GetAttribute(string attributeName)
+        {
+            return Attributes[attributeName];
+        }
+
+        public void SetAttributeValue(string attributeName, object value)
+        {
+            this[attributeName] = value;
+        }
+
         /// <summary>This element's own collection (its add/remove/clear entries).</summary>
         public ConfigurationElementCollection GetCollection()
         {
@@ -120,6 +130,18 @@ namespace Microsoft.Web.Administration
     {
         internal ConfigurationElementCollection(XElement element) : base(element)
         {
+        }
+
+        /// <summary>A new entry, not yet in the collection (Add puts it there).</summary>
+        public ConfigurationElement CreateElement(string elementTagName)
+        {
+            return new ConfigurationElement(new XElement(elementTagName));
+        }
+
+        public ConfigurationElement Add(ConfigurationElement element)
+        {
+            Element.Add(element.Element);
+            return element;
         }
 
         public void Remove(ConfigurationElement element)
@@ -163,6 +185,8 @@ namespace Microsoft.Web.Administration
             return site;
         }
 
+        public Site this[string name] => this.FirstOrDefault(s => string.Equals(s.Name, name, StringComparison.OrdinalIgnoreCase));
+
         public new bool Remove(Site site)
         {
             site.Element.Remove();
@@ -204,9 +228,23 @@ namespace Microsoft.Web.Administration
 
     public class ApplicationCollection : List<Application>
     {
+        private readonly XElement site;
+
         internal ApplicationCollection(XElement site)
         {
+            this.site = site;
             AddRange(site.Elements("application").Select(application => new Application(application)));
+        }
+
+        /// <summary>Adds an application with its root virtual directory on the physical path.</summary>
+        public Application Add(string path, string physicalPath)
+        {
+            XElement element = new XElement("application", new XAttribute("path", path),
+                new XElement("virtualDirectory", new XAttribute("path", "/"), new XAttribute("physicalPath", physicalPath)));
+            site.Add(element);
+            Application application = new Application(element);
+            Add(application);
+            return application;
         }
 
         public new bool Remove(Application application)
@@ -229,6 +267,19 @@ namespace Microsoft.Web.Administration
             get { return (string)Element.Attribute("applicationPool"); }
             set { Element.SetAttributeValue("applicationPool", value); }
         }
+
+        public List<VirtualDirectory> VirtualDirectories => Element.Elements("virtualDirectory").Select(v => new VirtualDirectory(v)).ToList();
+    }
+
+    public class VirtualDirectory : ConfigurationElement
+    {
+        internal VirtualDirectory(XElement virtualDirectory) : base(virtualDirectory)
+        {
+        }
+
+        public string Path => (string)Element.Attribute("path");
+
+        public string PhysicalPath => (string)Element.Attribute("physicalPath");
     }
 
     public enum ManagedPipelineMode
@@ -287,6 +338,12 @@ namespace Microsoft.Web.Administration
             set { Element.SetAttributeValue("managedRuntimeVersion", value); }
         }
 
+        public bool Enable32BitAppOnWin64
+        {
+            get { return (bool?)Element.Attribute("enable32BitAppOnWin64") ?? false; }
+            set { Element.SetAttributeValue("enable32BitAppOnWin64", value.ToString().ToLowerInvariant()); }
+        }
+
         public ApplicationPoolProcessModel ProcessModel { get; private set; }
     }
 
@@ -318,6 +375,12 @@ namespace Microsoft.Web.Administration
         {
             get { return (bool?)Element.Attribute("loadUserProfile") ?? false; }
             set { Element.SetAttributeValue("loadUserProfile", value.ToString().ToLowerInvariant()); }
+        }
+
+        public TimeSpan IdleTimeout
+        {
+            get { return TimeSpan.Parse((string)Element.Attribute("idleTimeout") ?? "00:20:00"); }
+            set { Element.SetAttributeValue("idleTimeout", value.ToString()); }
         }
     }
 

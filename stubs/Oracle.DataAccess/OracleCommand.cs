@@ -186,6 +186,11 @@ namespace Oracle.DataAccess.Client
             get { return _items[index]; }
         }
 
+        public new OracleParameter this[string parameterName]
+        {
+            get { return _items[IndexOf(parameterName)]; }
+        }
+
         public OracleParameter Add(OracleParameter parameter)
         {
             _items.Add(parameter);

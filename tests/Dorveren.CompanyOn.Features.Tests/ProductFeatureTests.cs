@@ -135,6 +135,37 @@ namespace Dorveren.CompanyOn.Features.Tests
         }
 
         [Fact]
+        public void TheWebFeaturePlacesItsWebPartsInTheTwoZonesAndCreatesTheClaimBoundGroup()
+        {
+            SPSite site = Workspace("XM", out Guid featureId);
+
+            site.Features.Add(featureId);
+
+            SPWeb subSite = SubSite(site, Dorveren.XM.Constants.XMSiteURL);
+            var manager = subSite.GetLimitedWebPartManager(subSite.RootFolder.WelcomePage, System.Web.UI.WebControls.WebParts.PersonalizationScope.Shared);
+            // Each part goes in at index 0 of the page, ahead of the ones placed before it.
+            Func<string, string[]> zone = id => manager.WebParts.Cast<System.Web.UI.WebControls.WebParts.WebPart>().Where(w => manager.GetZoneID(w) == id).Select(w => w.GetType().Name).ToArray();
+            Assert.Equal(new[] { "ApplicationContainerWebPart" }, zone("g_F5B169EFAF694E6B9803C894B5EE7E3D"));
+            Assert.Equal(new[] { "CurrencyConverterWebPart", "LanguageTranslator", "FavoritesWebPart", "MapWebPart" }, zone("g_FAC7E4E2BD5C4C86B07AC3397D452BA5"));
+            SPGroup group = subSite.SiteGroups[Dorveren.XM.Constants.XMSharePointGroupName];
+            Assert.Equal(Dorveren.XM.Constants.XMClaimNote, group.Users.Cast<SPUser>().Single().Notes);
+        }
+
+        [Fact]
+        public void EnterpriseActivationRegistersTheCollaborationComponents()
+        {
+            Type receiver = typeof(DraleDexEnterprise.DraleDexEnterpriseEventReceiver);
+            SPFarm.Local.FeatureDefinitions.Add(new SPFeatureDefinition(receiver.GUID, "DraleDexEnterprise", SPFeatureScope.Site, receiver.Assembly.GetName().Name, receiver.FullName));
+            SPSite site = Program.CreateWorkspace("/sites/w" + Guid.NewGuid().ToString("N"));
+
+            site.Features.Add(receiver.GUID);
+
+            var locator = Microsoft.Practices.SharePoint.Common.ServiceLocation.SharePointServiceLocator.GetCurrent(site);
+            Assert.Equal("CollaborationShareComponent", locator.GetInstance<Dorveren.CompanyOn.Core.IEnterpriseComponent>("share").GetType().Name);
+            Assert.Equal("CollaborationMessageComponent", locator.GetInstance<Dorveren.CompanyOn.Core.IEnterpriseComponent>("message").GetType().Name);
+        }
+
+        [Fact]
         public void ActivationOnASiteWithoutCompanyOnLogsTheMissingLists()
         {
             Guid featureId = Program.InstallProductFeature("IACM");

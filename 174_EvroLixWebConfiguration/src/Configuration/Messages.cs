@@ -5,6 +5,7 @@ using EvroLix.WebConfiguration.Resources;
 
 namespace EvroLix.WebConfiguration.Configuration
 {
+	using Strings = EvroLix.WebConfiguration.Resources.Strings;
 	/// <summary>
 	/// Factory for different messages.
 	/// </summary>

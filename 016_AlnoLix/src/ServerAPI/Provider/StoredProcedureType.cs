@@ -48,6 +48,24 @@ namespace AlnoLix.ServerAPI.Provider
 		DestroyObjectsByQueryDef,
 		DestroyUndoDeletedObject,
 		DestroyUndoDeletedObjectsByQueryDef,
-		UpdateObjectStampStatus
+		UpdateObjectStampStatus,
+		// the Oracle connector's procedures (145)
+		GetObject,
+		GetObjectWithHistory,
+		GetObjectWithRollback,
+		GetObjectForDetailQuery,
+		GetObjectForPropDetailQuery,
+		DeleteHard,
+		DeleteSoft,
+		DeleteSearch,
+		DeleteSearchEx,
+		DeleteSearchParent,
+		UndeleteSearchParent,
+		DestroySearch,
+		DeleteExtended,
+		DeleteExtendedParent,
+		UndeleteExtendedParent,
+		DestroyExtended,
+		SetProperty
 	}
 }

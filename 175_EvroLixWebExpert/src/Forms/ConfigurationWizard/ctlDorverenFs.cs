@@ -7,6 +7,8 @@ using EvroLix.WebExpert.Resources;
 using System.Security.Cryptography.X509Certificates;
 using EvroLix.WebConfiguration.Security;
 
+using Strings = EvroLix.WebExpert.Resources.Strings;
+
 namespace EvroLix.WebExpert.Forms.ConfigurationWizard
 {
     public partial class ctlDorverenFs : UserControl
@@ -171,13 +173,13 @@ namespace EvroLix.WebExpert.Forms.ConfigurationWizard
                 // HTTPS is tested before HTTP. In the certificate branches below, pol supplies the
                 // issued-to name or the problem code.
                 UrlTestResult result = SecurityHelper.ValidateUrl(strUrlHttps, strDomain, out pol);
-                if ( UrlTestResult.Success != result )
+                if ( UrlTestResult.OK != result )
                 {
-                    if (UrlTestResult.ServerName == result)
+                    if (UrlTestResult.ServerOrPortOrDomainError == result)
                     {
                         errorProvider1.SetError(txtIfsServer, Strings.Msg_ServerOrPortOrDomainError);
                     }
-                    else if (result == UrlTestResult.Certificate)
+                    else if (result == UrlTestResult.ServerNameAndCertificateNameMismatch)
                     {
                         string strCert = pol.IssuedTo;
                         errorProvider1.SetError(txtIfsServer, string.Format(Strings.Msg_CertificateNameError, strCert));

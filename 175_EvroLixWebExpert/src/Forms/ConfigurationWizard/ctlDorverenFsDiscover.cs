@@ -2,7 +2,7 @@ using System;
 using System.ServiceModel.Discovery;
 using System.Threading;
 using System.Windows.Forms;
-using ZalneZa.Common.Ifs;
+using ZalneZa.Common.Security.Ifs;
 using EvroLix.WebConfiguration.Configuration;
 
 namespace EvroLix.WebExpert.Forms.ConfigurationWizard

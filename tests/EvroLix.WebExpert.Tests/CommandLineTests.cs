@@ -1,0 +1,64 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using Xunit;
+
+namespace EvroLix.WebExpert.Tests
+{
+    /// <summary>Runs EvroLix.WebExpert.exe as the README starts it, in an empty folder (no IIS here).</summary>
+    public class CommandLineTests
+    {
+        private static int Run(string arguments, out string output, out string error)
+        {
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(CommandLineTests).Assembly.Location), "EvroLix.WebExpert.exe");
+            string folder = Path.Combine(Path.GetTempPath(), "webexpert-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" " + arguments)
+                {
+                    WorkingDirectory = folder,
+                    UseShellExecute = false,
+                    RedirectStandardOutput = true,
+                    RedirectStandardError = true,
+                };
+                start.EnvironmentVariables["MONO_IOMAP"] = "all";
+                using (Process process = Process.Start(start))
+                {
+                    var stderr = process.StandardError.ReadToEndAsync();
+                    output = process.StandardOutput.ReadToEnd();
+                    Assert.True(process.WaitForExit(60000), "the tool did not end within a minute");
+                    error = stderr.Result;
+                    return process.ExitCode;
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void AutomaticModeEndsOnTheMissingWebServerAndItsAnalysis()
+        {
+            string output, error;
+            int code = Run("ConfigMode=Auto", out output, out error);
+
+            Assert.Equal(1, code);
+            // The automatic set-up stops where no IIS web site is found ...
+            Assert.Contains("Msg no web site in iis", error);
+            // ... and the environment analysis that follows reports IIS 7's administration assembly as absent.
+            Assert.Contains("MicrosoftWebManagementAssemblyNotFoundException", error);
+        }
+
+        [Fact]
+        public void UnknownConfigModeShowsTheSupportedParameters()
+        {
+            string output, error;
+            int code = Run("ConfigMode=Bogus", out output, out error);
+
+            Assert.Equal(1, code);
+            Assert.Contains("Msg supported command line parameters", error);
+        }
+    }
+}
