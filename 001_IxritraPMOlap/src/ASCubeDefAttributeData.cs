@@ -2,7 +2,6 @@ using System.Data.SqlClient;
 using Ixritra.PM.Olap;
 using Microsoft.AnalysisServices;
 using Microsoft.AnalysisServices.AdomdClient;
-using Common;
 
 namespace Ixritra.PM.Olap
 {

@@ -2,7 +2,6 @@ using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.AnalysisServices.AdomdClient;
-using CubeBuilderInterfaces;
 
 namespace Ixritra.PM.Olap
 {

@@ -5,7 +5,6 @@ using Ixritra.PM.Diagnostics;
 
 using Microsoft.AnalysisServices;
 using Microsoft.AnalysisServices.AdomdClient;
-using CubeBuilderInterfaces;
 using Ixritra.PM.Database.Generic;
 
 namespace Ixritra.PM.Olap

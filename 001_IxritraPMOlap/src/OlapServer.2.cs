@@ -8,9 +8,6 @@ using System.Diagnostics;
 using ADODB;
 using Ixritra.PM.Database.Generic;
 using Ixritra.PM.Diagnostics;
-using Ixritra.PM.Olap.Meta;
-using Ixritra.PM.Resources;
-using Ixritra.PM.Xml;
 using Microsoft.AnalysisServices;
 using Torvodex.Designer.SimpleModellerAPI;
 
@@ -29,7 +26,7 @@ namespace Ixritra.PM.Olap
       /// <param name="databaseName">Name of the database.</param>
       /// <param name="cubeDefinitionSyncOptions">The cube definition sync options.</param>
       /// <param name="cubeDefinitionSyncOperation">The cube definition Sync operation.</param>
-      public void UpdateMpcDatabase(string databaseName, CubeDefinitionSyncOption cubeDefinitionSyncOptions, CubeDefinitionSyncOperation cubeDefinitionSyncOperation)
+      public virtual void UpdateMpcDatabase(string databaseName, CubeDefinitionSyncOption cubeDefinitionSyncOptions, CubeDefinitionSyncOperation cubeDefinitionSyncOperation)
       {
          UpdateMpcDatabase(databaseName, cubeDefinitionSyncOptions, cubeDefinitionSyncOperation, false);
       }
@@ -62,7 +59,7 @@ namespace Ixritra.PM.Olap
       /// </summary>
       /// <param name="databaseName">Name of the database.</param>
       /// <param name="deleteSQLDatabase">if set to <c>true</c> [delete SQL database].</param>
-      public void DeleteMpcDatabase(string databaseName, bool deleteSQLDatabase)
+      public virtual void DeleteMpcDatabase(string databaseName, bool deleteSQLDatabase)
       {
          DeleteMpcDatabase(databaseName, deleteSQLDatabase, false);
       }
@@ -178,7 +175,7 @@ namespace Ixritra.PM.Olap
       /// </summary>
       /// <param name="databaseName">Name of the database.</param>
       /// <param name="deleteSQLTables">if set to <c>true</c> deleteSQLTables].</param>
-      public void DeleteMpcCubes(string databaseName, bool deleteSQLTables)
+      public virtual void DeleteMpcCubes(string databaseName, bool deleteSQLTables)
       {
          DeleteMpcCubes(databaseName, deleteSQLTables, false);
       }
@@ -329,7 +326,7 @@ namespace Ixritra.PM.Olap
       /// <param name="databaseName">Name of the database.</param>
       /// <param name="mpcProcessOptions">The MPC process options.</param>
       /// <param name="olapProcessOptions">The olap process options.</param>
-      public void ProcessMpcModel(string databaseName, MpcProcessOption mpcProcessOptions, OlapProcessOption olapProcessOptions)
+      public virtual void ProcessMpcModel(string databaseName, MpcProcessOption mpcProcessOptions, OlapProcessOption olapProcessOptions)
       {
          // AS2005 is reconnected first because views created earlier are not bound to the
          // database, and the database name cannot be added to the connection afterwards.
@@ -706,7 +703,7 @@ namespace Ixritra.PM.Olap
       /// <param name="cubeName">Name of the cube.</param>
       /// <param name="mpcProcessOptions">The MPC process options.</param>
       /// <param name="olapProcessOptions">The olap process options.</param>
-      public void ProcessMpcCube(string databaseName, string cubeName, MpcProcessOption mpcProcessOptions, OlapProcessOption olapProcessOptions)
+      public virtual void ProcessMpcCube(string databaseName, string cubeName, MpcProcessOption mpcProcessOptions, OlapProcessOption olapProcessOptions)
       {
          InitializeMethodCache(databaseName, databaseName);
 
@@ -827,7 +824,7 @@ namespace Ixritra.PM.Olap
       /// <param name="databaseName">Name of the database.</param>
       /// <param name="cubeName">Name of the cube.</param>
       /// <param name="enableDisableWriteback">if set to <c>true</c> [enable disable writeback].</param>
-      public void MergeWritebackTable(string databaseName, string cubeName, bool enableDisableWriteback)
+      public virtual void MergeWritebackTable(string databaseName, string cubeName, bool enableDisableWriteback)
       {
          InitializeMethodCache(databaseName, databaseName);
 
@@ -867,7 +864,7 @@ namespace Ixritra.PM.Olap
       /// </summary>
       /// <param name="databaseName">Name of the database.</param>
       /// <param name="lockType">Type of the lock.</param>
-      public void LockDatabase(string databaseName, LockType lockType)
+      public virtual void LockDatabase(string databaseName, LockType lockType)
       {
          InitializeMethodCache(databaseName, databaseName);
 
@@ -888,7 +885,7 @@ namespace Ixritra.PM.Olap
       /// Unlocks the database.
       /// </summary>
       /// <param name="databaseName">Name of the database.</param>
-      public void UnlockDatabase(string databaseName)
+      public virtual void UnlockDatabase(string databaseName)
       {
          InitializeMethodCache(databaseName, databaseName);
 
@@ -911,7 +908,7 @@ namespace Ixritra.PM.Olap
       /// <param name="databaseName">Name of the database.</param>
       /// <param name="cubeName">Name of the cube.</param>
       /// <param name="lockType">Type of the lock.</param>
-      public void LockCube(string databaseName, string cubeName, LockType lockType)
+      public virtual void LockCube(string databaseName, string cubeName, LockType lockType)
       {
          InitializeMethodCache(databaseName, databaseName);
 
@@ -933,7 +930,7 @@ namespace Ixritra.PM.Olap
       /// </summary>
       /// <param name="databaseName">Name of the database.</param>
       /// <param name="cubeName">Name of the cube.</param>
-      public void UnlockCube(string databaseName, string cubeName)
+      public virtual void UnlockCube(string databaseName, string cubeName)
       {
          InitializeMethodCache(databaseName, databaseName);
 
@@ -1003,7 +1000,7 @@ namespace Ixritra.PM.Olap
       /// <param name="databaseName">The database name.</param>
       /// <param name="dimensionName">Name of the dimension.</param>
       /// <param name="lockType">Type of the lock.</param>
-      public void LockDimension(string databaseName, string dimensionName, LockType lockType)
+      public virtual void LockDimension(string databaseName, string dimensionName, LockType lockType)
       {
          InitializeMethodCache(databaseName, databaseName);
 
@@ -1061,7 +1058,7 @@ namespace Ixritra.PM.Olap
       /// </summary>
       /// <param name="databaseName">The database name.</param>
       /// <param name="dimensionName">Name of the dimension.</param>
-      public void UnlockDimension(string databaseName, string dimensionName)
+      public virtual void UnlockDimension(string databaseName, string dimensionName)
       {
          InitializeMethodCache(databaseName, databaseName);
 
@@ -1118,7 +1115,7 @@ namespace Ixritra.PM.Olap
       /// </summary>
       /// <param name="databaseName">Name of the database.</param>
       /// <param name="cubeName">Name of the cube.</param>
-      public void EnableWriteback(string databaseName, string cubeName)
+      public virtual void EnableWriteback(string databaseName, string cubeName)
       {
          InitializeMethodCache(databaseName, databaseName);
 
@@ -1140,7 +1137,7 @@ namespace Ixritra.PM.Olap
       /// </summary>
       /// <param name="databaseName">Name of the database.</param>
       /// <param name="cubeName">Name of the cube.</param>
-      public void DisableWriteback(string databaseName, string cubeName)
+      public virtual void DisableWriteback(string databaseName, string cubeName)
       {
          InitializeMethodCache(databaseName, databaseName);
 
@@ -1163,7 +1160,7 @@ namespace Ixritra.PM.Olap
       /// <param name="databaseName">Name of the database.</param>
       /// <param name="cubeName">Name of the cube.</param>
       /// <returns></returns>
-      public bool IsWritebackEnabled(string databaseName, string cubeName)
+      public virtual bool IsWritebackEnabled(string databaseName, string cubeName)
       {
          InitializeMethodCache(databaseName, databaseName);
 

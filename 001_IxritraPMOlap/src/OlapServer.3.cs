@@ -8,11 +8,9 @@ using Microsoft.Win32.SafeHandles;
 using Microsoft.AnalysisServices;
 using Microsoft.AnalysisServices.AdomdClient;
 using Ixritra.PM;
-using Ixritra.PM.Configuration;
 using Ixritra.PM.Database;
 using Ixritra.PM.Database.Generic;
 using Ixritra.PM.Diagnostics;
-using Ixritra.PM.Utilities;
 
 namespace Ixritra.PM.Olap
 {
@@ -28,7 +26,7 @@ namespace Ixritra.PM.Olap
 		/// <summary>
 		/// Needs an open OLAP connection; ADOMD and SQL are not required.
 		/// </summary>
-		public List<DatabaseData> GetDatabases()
+		public virtual List<DatabaseData> GetDatabases()
 		{
 			ValidateConnected( true, false, false );
 
@@ -46,7 +44,7 @@ namespace Ixritra.PM.Olap
 			return databaseDataList;
 		}
 
-		public List<CubeData> GetCubes( string databaseName )
+		public virtual List<CubeData> GetCubes( string databaseName )
 		{
 			if ( string.IsNullOrEmpty( databaseName ) )
 			{
@@ -77,7 +75,7 @@ namespace Ixritra.PM.Olap
 			return cubeDataList;
 		}
 
-		public List<DimensionData> GetDimensions( string databaseName, string cubeName )
+		public virtual List<DimensionData> GetDimensions( string databaseName, string cubeName )
 		{
 			if ( string.IsNullOrEmpty( databaseName ) )
 			{
@@ -109,7 +107,7 @@ namespace Ixritra.PM.Olap
 			return dimensionDataList;
 		}
 
-		public string GetMpcDatabaseConnectString( string databaseName )
+		public virtual string GetMpcDatabaseConnectString( string databaseName )
 		{
 			// InitializeMethodCache runs before the argument check, so it is called with a null or
 			// empty name too. The GetCubes and GetDimensions methods check first.
@@ -156,7 +154,7 @@ namespace Ixritra.PM.Olap
 			((OlapTools)_olapTools).UpdateDatasource( databaseName, connectionString );
 		}
 
-		public string GetCubeConnectString( string databaseName, string cubeName )
+		public virtual string GetCubeConnectString( string databaseName, string cubeName )
 		{
 			InitializeMethodCache( databaseName, databaseName );
 
@@ -181,7 +179,7 @@ namespace Ixritra.PM.Olap
 			return sqlConnectString;
 		}
 
-		public bool CanProcessDatabase( string olapConnectString, string databaseName, IPrincipal user )
+		public virtual bool CanProcessDatabase( string olapConnectString, string databaseName, IPrincipal user )
 		{
 			InitializeMethodCache( databaseName, databaseName );
 
@@ -233,7 +231,7 @@ namespace Ixritra.PM.Olap
 			return canProcess;
 		}
 
-		public void RecreateDatasourceCube( string databaseName )
+		public virtual void RecreateDatasourceCube( string databaseName )
 		{
 			InitializeMethodCache( databaseName, databaseName );
 
@@ -306,7 +304,7 @@ namespace Ixritra.PM.Olap
 			_olapTools.ProcessCube( "Datasource", OlapProcessOption.Add );
 		}
 
-		public bool IsCubeProcessed( string databaseName, string cubeName )
+		public virtual bool IsCubeProcessed( string databaseName, string cubeName )
 		{
 			InitializeMethodCache( databaseName, databaseName );
 			
@@ -328,7 +326,7 @@ namespace Ixritra.PM.Olap
 			return isCubeProcessed;
 		}
 
-		public DateTime GetCubeLastProcessTime( string databaseName, string cubeName )
+		public virtual DateTime GetCubeLastProcessTime( string databaseName, string cubeName )
 		{
 			InitializeMethodCache( databaseName, databaseName );
 
@@ -434,7 +432,7 @@ namespace Ixritra.PM.Olap
 			}
 		}
 
-		public void ModifyStructure( string databaseName, string cubeName, string dimensionName, List<ModifyMemberData> modifyMemberList )
+		public virtual void ModifyStructure( string databaseName, string cubeName, string dimensionName, List<ModifyMemberData> modifyMemberList )
 		{
 			InitializeMethodCache( databaseName, databaseName );
 
@@ -571,7 +569,7 @@ namespace Ixritra.PM.Olap
 		/// Keys are logical names and values are table names or suffixes; the entries starting with
 		/// "_" are suffixes.
 		/// </summary>
-		public void InitializeCubeDefinitionTableNames()
+		public virtual void InitializeCubeDefinitionTableNames()
 		{
 			_cubeDefinitionTableNames.Clear();
 			_cubeDefinitionTableNames.Add( "AttributeDefs", "ATTRIBUTE_DEFS" );

@@ -5,8 +5,6 @@ using System.Data;
 
 using Ixritra.PM.Diagnostics;
 using Ixritra.PM.Database.Generic;
-using Ixritra.PM.Database.Generic.SqlClient;
-using Ixritra.PM.Database.Generic.OleDb;
 
 namespace Ixritra.PM.Olap
 {

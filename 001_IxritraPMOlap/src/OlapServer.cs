@@ -15,9 +15,6 @@ using ADODB;
 using Ixritra.PM;
 using Ixritra.PM.Database.Generic;
 using Ixritra.PM.Diagnostics;
-using Ixritra.PM.Serialization;
-using Ixritra.PM.AppSupport;
-using Ixritra.PM.Serialization.OlapServer;
 
 namespace Ixritra.PM.Olap
 {
@@ -645,7 +642,7 @@ namespace Ixritra.PM.Olap
         /// </summary>
         /// <param name="olapConnectString">Olap connect string.</param>
         /// <exception cref="ArgumentException"></exception>
-        public void OlapConnect(string olapConnectString)
+        public virtual void OlapConnect(string olapConnectString)
         {
             OlapConnect(olapConnectString, OlapServerType.AS);
         }
@@ -705,7 +702,7 @@ namespace Ixritra.PM.Olap
         /// <summary>
         /// Disconnects from an Analysis server or Alea.
         /// </summary>
-        public void OlapDisconnect()
+        public virtual void OlapDisconnect()
         {
             try
             {
@@ -745,7 +742,7 @@ namespace Ixritra.PM.Olap
         /// to optimise SQL statements.
         /// </summary>
         /// <param name="adomdConnectString">ADO MD connect string.</param>
-        public void AdomdConnect(string adomdConnectString)
+        public virtual void AdomdConnect(string adomdConnectString)
         {
             if (String.IsNullOrEmpty(adomdConnectString))
             {
@@ -786,7 +783,7 @@ namespace Ixritra.PM.Olap
         /// internally configured instance.</param>
         /// <exception cref="ArgumentException">If the connection passed in is not in the open state.</exception>
         [EditorBrowsable(EditorBrowsableState.Never)]
-        public void AdomdConnect(Microsoft.AnalysisServices.AdomdClient.AdomdConnection adomdConnection)
+        public virtual void AdomdConnect(Microsoft.AnalysisServices.AdomdClient.AdomdConnection adomdConnection)
         {
             // A null argument only drops the reference; the previous connection is not closed.
             if (adomdConnection == null)
@@ -809,7 +806,7 @@ namespace Ixritra.PM.Olap
         /// <summary>
         /// Disconnect from the server.
         /// </summary>
-        public void AdomdDisconnect()
+        public virtual void AdomdDisconnect()
         {
             try
             {
@@ -837,7 +834,7 @@ namespace Ixritra.PM.Olap
         /// Connects to a SQL database. Normally, this is where the cube definition tables are stored.
         /// </summary>
         /// <param name="sqlConnectString">SQL connect string.</param>
-        public void SqlConnect(string sqlConnectString)
+        public virtual void SqlConnect(string sqlConnectString)
         {
             // Sanitised conection string (no passwords) - used for diagnostics.
             string sanitisedConnectString = CommunicationException.RemoveConnectionStringPassword(sqlConnectString);
@@ -893,7 +890,7 @@ namespace Ixritra.PM.Olap
         /// <summary>
         /// Disconnects from the configuration database.
         /// </summary>
-        public void SqlDisconnect()
+        public virtual void SqlDisconnect()
         {
             try
             {
@@ -926,7 +923,7 @@ namespace Ixritra.PM.Olap
         /// </summary>
         /// <param name="adomdConnectString">ADOMD Connection String.</param>
         /// <returns>True if success, otherwise False.</returns>
-        public bool TestADOMDCredentials(string adomdConnectString)
+        public virtual bool TestADOMDCredentials(string adomdConnectString)
         {
             string agent = WindowsIdentity.GetCurrent().Name;
             string verbingTheNouns;
@@ -1226,7 +1223,7 @@ namespace Ixritra.PM.Olap
         /// </summary>
         /// <param name="modelName">Model name.</param>
         /// <param name="modelDescription">Model description.</param>
-        public void CreateMpcModel(string modelName, string modelDescription, string datasourceConnectString)
+        public virtual void CreateMpcModel(string modelName, string modelDescription, string datasourceConnectString)
         {
             CreateMpcModel(modelName, modelDescription, datasourceConnectString, false);
         }
@@ -1238,7 +1235,7 @@ namespace Ixritra.PM.Olap
         /// <param name="modelDescription">Model description.</param>
         /// <param name="useExistingDatabase">If true, a new model is created from the existing database id 
         /// specified.</param>
-        public void CreateMpcModel(string modelName, string modelDescription, string datasourceConnectString,
+        public virtual void CreateMpcModel(string modelName, string modelDescription, string datasourceConnectString,
             bool useExistingDatabase)
         {
             CreateMpcModel(modelName, modelDescription, datasourceConnectString, 

@@ -77,7 +77,7 @@ namespace Ixritra.PM.Olap
         /// <summary>
         /// Database object.
         /// </summary>
-        private Database _database = null;
+        private Microsoft.AnalysisServices.Database _database = null;
         /// <summary>
         /// Datasource object.
         /// </summary>
@@ -4109,7 +4109,7 @@ namespace Ixritra.PM.Olap
             ValidateServer();
 
             List<DatabaseInfo> databases = new List<DatabaseInfo>();
-            foreach (Database amoDatabase in _server.Databases)
+            foreach (Microsoft.AnalysisServices.Database amoDatabase in _server.Databases)
             {
                 DatabaseInfo database = new DatabaseInfo();
                 database.Name = amoDatabase.Name;

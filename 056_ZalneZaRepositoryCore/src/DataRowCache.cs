@@ -5,6 +5,7 @@ namespace ZalneZa.Repository.Core
     using ZalneZa.Log;
     using ZalneZa.Repository.Common;
     using ZalneZa.Repository.Contracts.DataContracts;
+    using ZalneZa.Repository.Common.Metadata.Selection;
     using Objects;
     using System;
     using System.Collections;

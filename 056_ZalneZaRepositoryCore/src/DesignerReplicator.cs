@@ -12,35 +12,16 @@ using ZalneZa.Common;
 using ZalneZa.Common.Application;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Security;
-using ZalneZa.Repository.Common.Reports;
-using ZalneZa.Repository.Common.RepositoryEntities;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Metadata.Filters;
 using ZalneZa.Repository.Common.Metadata.Administration;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.ServiceContracts;
-using ZalneZa.Repository.Core.DataAccess;
-using ZalneZa.Repository.Core.DataAccess.Api;
-using ZalneZa.Repository.Common.License;
-using ZalneZa.Repository.Core.Audit;
-using ZalneZa.Repository.Core.Core;
-using ZalneZa.Repository.Core.Core.License;
-using ZalneZa.Repository.Core.MetadataLayer;
-using ZalneZa.Repository.Core.MetadataLayer.ObjectTraits;
-using ZalneZa.Repository.Core.MetadataLayer.Selection;
-using ZalneZa.Repository.Core.MetadataLayer.Upgrade;
 using ZalneZa.Repository.Core.Objects;
-using ZalneZa.Repository.Core.Resolver;
 using ZalneZa.Repository.Core.Sso;
-using ZalneZa.Repository.Core.Provider;
-using ZalneZa.Repository.Core.Utilities;
-using ZalneZa.Repository.Core.Validation;
 using ZalneZa.Repository.Resources;
 using ZalneZa.Repository.SsoApi;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Metadata.Transport;
 
 namespace ZalneZa.Repository.Core
 {

@@ -11,16 +11,11 @@ using ZalneZa.Log;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Patterns;
 using ZalneZa.Repository.Connector;
-using ZalneZa.Repository.Connector.Parser;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Core.Caching;
-using ZalneZa.Repository.Core.Cluster;
 using ZalneZa.Repository.Core.Connection;
 using ZalneZa.Service.Common;
-using PostSharp.Patterns.Diagnostics;
 
 namespace ZalneZa.Repository.Core
 {

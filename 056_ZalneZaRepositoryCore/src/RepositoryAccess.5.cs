@@ -8,9 +8,7 @@ namespace ZalneZa.Repository.Core
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Common.Metadata.Administration;
     using ZalneZa.Repository.Contracts.DataContracts;
-    using ZalneZa.Repository.Contracts.DataContracts.Management;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Metadata.Management;
     using ZalneZa.Repository.Metadata.Objects;
     using ZalneZa.Repository.SsoApi;
     using System;

@@ -7,16 +7,12 @@ namespace ZalneZa.Repository.Core
 
   using ZalneZa.Common;
   using ZalneZa.Common.Database.Common;
-  using ZalneZa.Common.Database.Helpers;
   using ZalneZa.Common.Exceptions;
   using ZalneZa.Common.Validation;
   using ZalneZa.Repository.Common;
-  using ZalneZa.Repository.Common.Configuration;
   using ZalneZa.Repository.Common.Exceptions;
-  using ZalneZa.Repository.Common.Helpers;
   using ZalneZa.Repository.Common.Metadata;
   using ZalneZa.Repository.Common.Metadata.Administration;
-  using ZalneZa.Repository.Common.Metadata.Objects;
   using ZalneZa.Repository.Common.Metadata.Selection;
   using ZalneZa.Repository.Contracts;
   using ZalneZa.Repository.Contracts.DataContracts;

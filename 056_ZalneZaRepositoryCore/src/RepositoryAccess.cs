@@ -11,17 +11,12 @@ using ZalneZa.Common.Database;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Common.Database.Connection;
 using ZalneZa.Common.Extenders;
-using ZalneZa.Common.Instrumentation;
-using ZalneZa.Common.Info;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Constants;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Connector;
-using ZalneZa.Repository.Connector.Connection;
-using ZalneZa.Repository.Connector.Extenders;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Core.Authentication;
@@ -29,11 +24,8 @@ using ZalneZa.Repository.Core.Sso;
 using ZalneZa.Log;
 using ZalneZa.Service.Common;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Common.Native;
-using ZalneZa.Repository.SsoApi.Extension;
 using ZalneZa.Common.Utils;
 using ZalneZa.Common.Security;
-using ZalneZa.Common.Security.Authentication;
 
 namespace ZalneZa.Repository.Core
 {

@@ -22,12 +22,10 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Connector;
 using ZalneZa.Repository.Core.Connection;
-using ZalneZa.Repository.Core.Notifications;
 using ZalneZa.Repository.Core.Objects;
 using ZalneZa.Repository.Core.Sso;
 using ZalneZa.Repository.Metadata.Administration;
 using ZalneZa.Repository.Metadata.Objects;
-using ZalneZa.Repository.Metadata.Objects.PermissionID;
 using ZalneZa.Repository.SsoApi;
 
 namespace ZalneZa.Repository.Core

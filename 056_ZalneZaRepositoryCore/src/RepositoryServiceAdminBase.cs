@@ -18,8 +18,6 @@ using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Core.Connection;
 using ZalneZa.Repository.Core.Sso;
-using ZalneZa.Repository.Core.Update;
-using ZalneZa.Repository.Metadata.Objects.PermissionID;
 using ZalneZa.Repository.Resources;
 using ZalneZa.Repository.SsoApi;
 using ZalneZa.Service.Common.Proxy;

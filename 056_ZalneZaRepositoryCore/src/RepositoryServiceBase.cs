@@ -11,7 +11,6 @@ using ZalneZa.Repository.Common.Exceptions;
 
 using ZalneZa.Repository.Core.Authentication;
 using ZalneZa.Service.Common;
-using ZalneZa.Service.Common.Infrastructure;
 using ZalneZa.Service.Common.Infrastructure.DataContractFilters;
 
 namespace ZalneZa.Repository.Core

@@ -5,7 +5,6 @@ using System.IO;
 
 using ZalneZa.Common;
 using ZalneZa.Log;
-using ZalneZa.Log.Definitions;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;

@@ -12,13 +12,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Repository.Common;
 	using ZalneZa.Repository.Common.Exceptions;
 	using ZalneZa.Repository.Common.Metadata;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-	using ZalneZa.Repository.Contracts.DataContracts.Data;
 	using ZalneZa.Repository.Contracts.DataContracts;
-	using ZalneZa.Repository.Contracts.DataContracts.Objects;
-	using ZalneZa.Repository.Contracts.DataContracts.Requests;
-	using ZalneZa.Repository.Contracts.DataContracts.Responses;
-	using ZalneZa.Repository.Contracts.DataContracts.Device;
 	using ZalneZa.Repository.Metadata.Objects.Bulk;
 	using ZalneZa.Repository.Metadata.Exceptions;
 	using ZalneZa.Repository.Contracts.DataContracts.Notifications;

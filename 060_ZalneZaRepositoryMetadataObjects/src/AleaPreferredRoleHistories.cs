@@ -5,7 +5,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Common;
 	using ZalneZa.Repository.Common;
 	using ZalneZa.Repository.Common.Metadata;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 	/// <summary>
 	///	An object representing a collection of AleaPreferredRoleHistories.

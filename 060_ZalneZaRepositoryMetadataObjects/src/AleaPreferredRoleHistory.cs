@@ -6,9 +6,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Common.Validation;
 	using ZalneZa.Repository.Common;
 	using ZalneZa.Repository.Common.Metadata;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
-    using ZalneZa.Repository.Contracts.DataContracts.Data;
     using ZalneZa.Repository.Contracts.DataContracts;
 	
 	/// <summary>

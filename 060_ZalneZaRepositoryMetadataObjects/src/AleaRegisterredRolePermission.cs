@@ -9,7 +9,6 @@ using ZalneZa.Common.Content;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Cacheable;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;

@@ -2,7 +2,6 @@ using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.ServiceContracts;
 using ZalneZa.Repository.Metadata.ContentPackages;
 using ZalneZa.Repository.Metadata.Objects.Audit;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Metadata.BIF;
 using ZalneZa.Repository.Metadata.Objects.Audit;
 using ZalneZa.Repository.Sso;
 using ZalneZa.Repository.Contracts.DataContracts;

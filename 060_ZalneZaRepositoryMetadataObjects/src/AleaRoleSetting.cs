@@ -7,7 +7,6 @@ using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Packets;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Common.Exceptions;
 

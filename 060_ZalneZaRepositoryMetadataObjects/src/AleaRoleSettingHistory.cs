@@ -2,7 +2,6 @@ using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Packets;
 
 #pragma warning disable 649
 

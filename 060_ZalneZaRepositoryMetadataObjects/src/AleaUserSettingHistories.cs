@@ -4,9 +4,7 @@ using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Notifications.Events;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.OtherDataTypes;
 
 namespace ZalneZa.Repository.Metadata.Objects {
   // -------------------- AleaUserSettingHistories

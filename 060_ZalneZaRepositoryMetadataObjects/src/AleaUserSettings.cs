@@ -10,7 +10,6 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.OtherDataTypes;
 
 namespace ZalneZa.Repository.Metadata.Objects {
     // -------------------- AleaUserSettings

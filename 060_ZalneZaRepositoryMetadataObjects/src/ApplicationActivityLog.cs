@@ -7,7 +7,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Common.Metadata.Selection;
-    using ZalneZa.Repository.Contracts.Exceptions;
     using ZalneZa.Repository.Metadata.Exceptions;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Contracts.DataContracts;

@@ -1,6 +1,5 @@
 using System;
 using ZalneZa.Common.Database.Common;
-using ZalneZa.Repository.Metadata.Contracts.Objects;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Metadata.ContentPackages;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

@@ -1,8 +1,6 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Data.Interface;
-using ZalneZa.Repository.Data.Client;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

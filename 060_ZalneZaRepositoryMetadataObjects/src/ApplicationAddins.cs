@@ -6,12 +6,9 @@ namespace ZalneZa.Repository.Metadata.Objects {
     using System.Collections.Generic;
     using ZalneZa.Common;
     using ZalneZa.Common.Database.Common;
-    using ZalneZa.Common.Traits;
     using ZalneZa.Common.Validation;
-    using ZalneZa.Repository.Common.Localization;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Common.Metadata.Selection;
-    using ZalneZa.Repository.Common.Services;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Metadata.Exceptions;

@@ -1,5 +1,4 @@
 using ZalneZa.Common;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 
 namespace ZalneZa.Repository.Metadata.Objects

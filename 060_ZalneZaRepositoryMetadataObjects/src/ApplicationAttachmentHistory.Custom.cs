@@ -1,4 +1,3 @@
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;

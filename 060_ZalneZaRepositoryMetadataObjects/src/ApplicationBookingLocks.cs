@@ -2,22 +2,15 @@ namespace ZalneZa.Repository.Metadata.Objects
 {
 	using System.Collections.Generic;
 	using System.Linq;
-	using ZalneZa.Repository.Metadata.Properties;
 	using ZalneZa.Repository.Metadata;
 	using ZalneZa.Repository.Common.Metadata;
 	using ZalneZa.Repository.Contracts.DataContracts;
-	using ZalneZa.Documentation.CodeDocumentation;
 	using ZalneZa.Common.Validation;
-	using ZalneZa.Security.Metadata;
 	using ZalneZa.Common;
-	using ZalneZa.Repository.Security;
 	using ZalneZa.Common.Security;
-	using ZalneZa.Repository.Metadata.Objects.Queries;
-	using ZalneZa.Common.Expressions;
 	using ZalneZa.Repository.Metadata.Objects.Bulk;
 	using ZalneZa.Repository.Common.Metadata.Selection;
 	using ZalneZa.Log;
-	using ZalneZa.Repository.Common.Metadata.Methods;
 	using ZalneZa.Repository.Common.Metadata.Generated;
 
 	/// <summary>

@@ -1,24 +1,13 @@
 using ZalneZa.Common;
-using ZalneZa.Common.Serialization;
 using ZalneZa.Common.Validation; 
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Configuration;
-using ZalneZa.Repository.Common.Metadata.Parsing;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Resources;
-using ZalneZa.Repository.Common.Resources.Reports;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Packaging;
-using ZalneZa.Repository.Metadata.Objects.DataAccess;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Resources; 
-using ZalneZa.Service.Core.Client;
-using ZalneZa.Service.Core.DataContracts;
-using ZalneZa.Service.Core.DataContracts.History;
-using ZalneZa.Service.Core.DataContracts.Processing;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

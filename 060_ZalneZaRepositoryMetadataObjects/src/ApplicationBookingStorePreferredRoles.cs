@@ -4,20 +4,13 @@ using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation; 
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Configuration;
-using ZalneZa.Repository.Common.Metadata.Parsing;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Resources;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Packaging;
-using ZalneZa.Repository.Metadata.Objects.DataAccess;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Service.Core.Client;
-using ZalneZa.Service.Core.DataContracts;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -7,7 +7,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Common.Validation;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-	using ZalneZa.Repository.Contracts.DataContracts.SelectionSettings;
 	using ZalneZa.Repository.Common.Metadata;
 	using ZalneZa.Repository.Common.Metadata.Selection;
 	using ZalneZa.Repository.Metadata.Objects.Bulk;

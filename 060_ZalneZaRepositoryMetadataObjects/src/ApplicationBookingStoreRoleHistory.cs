@@ -2,11 +2,9 @@ namespace ZalneZa.Repository.Metadata.Objects
 {
 	using ZalneZa.Common;
 	using ZalneZa.Common.Security;
-	using ZalneZa.Common.IO;
 	using ZalneZa.Repository.Common.Metadata;
 	using ZalneZa.Repository.Common.Metadata.Selection;
 	using ZalneZa.Repository.Contracts.DataContracts;
-	using ZalneZa.Repository.Contracts.DataContracts.SelectionSettings;
 	
 	/// <summary>
 	/// Read-only history record of a role's stored fields. Every getter calls OnAccess before it

@@ -5,7 +5,6 @@ using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Packets;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;

@@ -5,29 +5,20 @@ using System.Collections.Generic;
 
 using ZalneZa.Common;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Repository.Common.Utilities;
-using ZalneZa.Repository.Contracts.Infrastructure;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 
 using ExceptionHelper = ZalneZa.Repository.Common.Exceptions.ExceptionHelper;
 
-using ZalneZa.Common.SmartLogger;
 using ZalneZa.Common.Validation;
 
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.OQL;
-using ZalneZa.Repository.Common.OQL.Filters;
-using ZalneZa.Repository.Common.Licensing;
-using ZalneZa.Repository.Common.Utilities.BatchProcessing;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Common.Metadata.ObjectProperties;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.LoadService;
 using ZalneZa.Repository.Metadata.Exceptions;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -4,18 +4,12 @@ using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Commands;
-using ZalneZa.Repository.Common.Data;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Packets;
-using ZalneZa.Repository.Contracts.Services;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.History;
-using ZalneZa.Repository.Metadata.Restrictions;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -1,7 +1,6 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Metadata.Objects.History;
 using ZalneZa.Repository.Metadata.Objects;
 
 namespace ZalneZa.Repository.Metadata.Objects

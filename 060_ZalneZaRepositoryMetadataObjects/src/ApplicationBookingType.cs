@@ -8,7 +8,6 @@ using ZalneZa.Common;
 using ZalneZa.Log;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Resources;

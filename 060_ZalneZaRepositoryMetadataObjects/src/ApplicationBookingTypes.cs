@@ -5,8 +5,6 @@ using System.Collections;
 
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectProperties;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Metadata.Exceptions;
@@ -19,7 +17,6 @@ using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Contracts.DataContracts;
 
 using PostSharp.Aspects;
-using ZalneZa.Repository.Metadata.Exceptions.Bulk;
 
 #endregion
 namespace ZalneZa.Repository.Metadata.Objects

@@ -4,18 +4,12 @@ using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Database.Common;
-using ZalneZa.Common.Database.Query;
-using ZalneZa.Common.Database.Query.Fields;
-using ZalneZa.Common.Database.Stored;
-using ZalneZa.Common.Utilities;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Search;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.ContentPackages;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Resources.Database;
 using PostSharp.Patterns.Contracts;
 
 // This class has been generated automatically. Don't modify it. Derive from it, if you do want to custom it.

@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Database.Common;
-using ZalneZa.Common.Database.Query;
-using ZalneZa.Common.Utilities;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Search;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Resources.Database;
 using PostSharp.Patterns.Contracts;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -1,10 +1,7 @@
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Common.Database.Common;
-using ZalneZa.Common.Database.Query;
-using ZalneZa.Repository.Resources.Database;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Common.Search;
 
 // This class has been generated automatically. Don't modify it. Derive from it, if you do want to custom it.
 namespace ZalneZa.Repository.Metadata.Objects

@@ -5,13 +5,9 @@ using System.Linq;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Serialization.Writers;
-using ZalneZa.Repository.Metadata.Objects.Serialization.Readers;
 using ZalneZa.Repository.Metadata.Objects.Serialization;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Common.Globalization;
 using ZalneZa.Common;
-using ZalneZa.Configuration;
 
 // ReSharper disable once CheckNamespace
 namespace ZalneZa.Repository.Metadata.Objects

@@ -2,16 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Metadata.Versioning;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Common.Globalization;
 using ZalneZa.Common;
-using ZalneZa.Configuration;
 
 // ReSharper disable once CheckNamespace
 namespace ZalneZa.Repository.Metadata.Objects

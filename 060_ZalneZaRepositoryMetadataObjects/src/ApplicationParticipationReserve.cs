@@ -1,34 +1,25 @@
 namespace ZalneZa.Repository.Metadata.Objects
 {
 	using ZalneZa.Common;
-	using ZalneZa.Common.Serialization;
 	using ZalneZa.Common.Validation;
 	using ZalneZa.Repository.Common.Metadata;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 	using ZalneZa.Repository.Common.Metadata.Selection;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-	using ZalneZa.Repository.Contracts.Filtering;
 	using ZalneZa.Repository.Metadata.Exceptions;
 	using ZalneZa.Repository.Metadata.Objects.Bulk;
 	using ZalneZa.Repository.Metadata.Objects.View;
-	using ZalneZa.Repository.Metadata.Security;
 	using PostSharp.Aspects;
-	using PostSharp.Aspects.Advices;
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;
 	using System.Linq.Expressions;
 	using ZalneZa.Repository.Resources;
-	using ZalneZa.Common.XmlNodeWrapper;
 	using Svg;
 	using System.Windows.Forms;
 	using System.Linq;
-	using ZalneZa.Resources;
-	using ZalneZa.Repository.Metadata.Validation;
 	using System.Runtime.Serialization;
 	using System.ComponentModel.DataAnnotations;
-	using ZalneZa.Common.IO;
 	using System.IO.Compression;
 
 	/// <summary>

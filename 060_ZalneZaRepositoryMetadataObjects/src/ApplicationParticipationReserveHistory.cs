@@ -2,11 +2,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 {
 	using ZalneZa.Common;
 	using ZalneZa.Repository.Common.Metadata;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-	using ZalneZa.Repository.Contracts.Querying;
-	using ZalneZa.Repository.Contracts.Querying.Functions;
-	using ZalneZa.Repository.Metadata.Objects.History;
-	using ZalneZa.Repository.Metadata.Security;
 	using PostSharp.Aspects;
 
 	/// <summary>

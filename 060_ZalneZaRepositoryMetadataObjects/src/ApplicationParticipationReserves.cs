@@ -12,17 +12,11 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Repository.Common.Exceptions;
 	using ZalneZa.Repository.Contracts;
 	using ZalneZa.Repository.Contracts.DataContracts;
-	using ZalneZa.Repository.Contracts.DataContracts.Objects;
-	using ZalneZa.Repository.Contracts.DataContracts.Requests;
-	using ZalneZa.Repository.Contracts.DataContracts.Responses;
-	using ZalneZa.Repository.Contracts.DataContracts.Data;
 	using ZalneZa.Repository.Common.Metadata;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 	using ZalneZa.Repository.Common.Metadata.Selection;
 	using ZalneZa.Repository.Metadata.Objects.Bulk;
 	using ZalneZa.Repository.Metadata.Objects.View;
 	using ZalneZa.Repository.Metadata.Exceptions;
-	using ZalneZa.Repository.Metadata.Generated.Sql;
 	using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 
 	using ZalneZa.Repository.Metadata;

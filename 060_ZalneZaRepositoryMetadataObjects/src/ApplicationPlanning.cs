@@ -2,21 +2,14 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ZalneZa.Common;
-using ZalneZa.Common.Diagnostics.Instrumentation;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Enumerators;
-using ZalneZa.Repository.Contracts.DataContracts.Filters;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.Interfaces;
-using ZalneZa.Repository.Contracts.ServiceContracts;
-using ZalneZa.Repository.Metadata.Events;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Initializer;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Service.Common.Client.Proxy;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -3,12 +3,10 @@ using System.Collections;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Contracts.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Metadata.Common.Context;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Extensions;
 using ZalneZa.Repository.Metadata.Objects.View;
 
 namespace ZalneZa.Repository.Metadata.Objects

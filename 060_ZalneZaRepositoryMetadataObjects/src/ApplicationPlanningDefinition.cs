@@ -4,7 +4,6 @@ using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Metadata.Objects.Extensions;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

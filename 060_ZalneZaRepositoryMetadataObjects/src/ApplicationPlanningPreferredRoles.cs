@@ -5,6 +5,7 @@ using System.ComponentModel.DataAnnotations;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Metadata.Exceptions;

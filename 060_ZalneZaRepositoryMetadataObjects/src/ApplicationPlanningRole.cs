@@ -3,19 +3,12 @@ using System.Collections;
 using System.ComponentModel.DataAnnotations;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.Bootstrap;
-using ZalneZa.Common.Content.Schema;
-using ZalneZa.Common.Definition;
-using ZalneZa.Common.Serialization;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Metadata.Events;
-using ZalneZa.Repository.Metadata.Objects.Internal;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Service.Core;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using ZalneZa.Common;
-using ZalneZa.Common.Serialization;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;

@@ -2,10 +2,7 @@ using System.ComponentModel.DataAnnotations;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.Serialization;
 using ZalneZa.Common;
-using ZalneZa.Common.Bootstrap;
-using ZalneZa.Common.Serialization;
 using ZalneZa.Repository.Common;
-using ZalneZa.Service.Core;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -1,13 +1,9 @@
 using System.ComponentModel.DataAnnotations;
 using System.Diagnostics.CodeAnalysis;
 using ZalneZa.Common;
-using ZalneZa.Common.Serialization;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Metadata.Events;
-using ZalneZa.Repository.Metadata.Objects.Internal;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Service.Core;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

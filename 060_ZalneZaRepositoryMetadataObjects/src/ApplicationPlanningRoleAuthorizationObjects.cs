@@ -3,20 +3,14 @@ using System.Collections;
 using System.ComponentModel.DataAnnotations;
 using System.Runtime.Serialization;
 using ZalneZa.Common;
-using ZalneZa.Common.Bootstrap;
-using ZalneZa.Common.Immutability;
-using ZalneZa.Common.Serialization;
 using ZalneZa.Common.Validation;
-using ZalneZa.Common.Wcf;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Internal;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Service.Core;
-using ZalneZa.Service.Worker;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -5,12 +5,9 @@ using Composite = ZalneZa.Repository.Contracts.CodeGeneration;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Contracts;
-using ZalneZa.Repository.Contracts.CommonObjects;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Metadata.ConstraintValidations;
 using ZalneZa.Repository.Metadata.ContentPackages;
-using ZalneZa.Repository.Metadata.Templates;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

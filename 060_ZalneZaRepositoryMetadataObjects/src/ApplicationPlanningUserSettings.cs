@@ -6,8 +6,8 @@ using Composite = ZalneZa.Repository.Contracts.CodeGeneration;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Contracts;
-using ZalneZa.Repository.Contracts.CommonObjects;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -7,14 +7,9 @@ using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Bulk;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.Exceptions;
-using ZalneZa.Repository.Contracts.Utils;
 using ZalneZa.Repository.Metadata.ContentPackages;
-using ZalneZa.Repository.Metadata.Data;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Callbacks.Common;
 using ZalneZa.Repository.Metadata.Objects.View;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Metadata.Data;
-using ZalneZa.Repository.Metadata.Objects.Callbacks.Common;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 

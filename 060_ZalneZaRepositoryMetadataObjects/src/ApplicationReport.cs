@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using ZalneZa.Common;
-using ZalneZa.Common.Helpers;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;

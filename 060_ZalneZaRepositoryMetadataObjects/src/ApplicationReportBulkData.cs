@@ -3,7 +3,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Common;
     using ZalneZa.Common.Database.Common;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Metadata.Objects.BulkOperations;
     using ZalneZa.Repository.Contracts.DataContracts;
     using System;
     using System.Collections.Generic;

@@ -3,7 +3,6 @@
 using System;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Common;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 #endregion
 

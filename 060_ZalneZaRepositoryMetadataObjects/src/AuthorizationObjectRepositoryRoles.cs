@@ -7,8 +7,6 @@ using System.Linq;
 
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectProperties;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Metadata.Exceptions;
@@ -19,8 +17,6 @@ using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Metadata.Exceptions.Bulk;
-using ZalneZa.Repository.Contracts.DataContracts.Bulk;
 
 #endregion
 namespace ZalneZa.Repository.Metadata.Objects

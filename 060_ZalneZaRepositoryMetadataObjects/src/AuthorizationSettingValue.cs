@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using ZalneZa.Common;
 
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

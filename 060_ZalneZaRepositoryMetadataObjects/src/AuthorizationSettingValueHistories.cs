@@ -1,5 +1,4 @@
 using ZalneZa.Common;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 
 namespace ZalneZa.Repository.Metadata.Objects

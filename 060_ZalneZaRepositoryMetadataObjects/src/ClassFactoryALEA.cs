@@ -3,7 +3,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
     using ZalneZa.Repository.Metadata.Objects;
 

@@ -1,13 +1,6 @@
 using ZalneZa.Common;
 using ZalneZa.Log;
-using ZalneZa.Repository.Contracts.Diagnostics;
-using ZalneZa.Repository.Metadata.Database;
-using ZalneZa.Repository.Metadata.DiagnosticInformation;
-using ZalneZa.Repository.Metadata.Metadata;
-using ZalneZa.Repository.Metadata.ProcessInformation;
-using ZalneZa.Repository.Metadata.Resource;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Service.Worker.Resource;
 using Common = ZalneZa.Service.Common;
 using Log = ZalneZa.Log;
 

@@ -3,10 +3,7 @@ using System.ServiceModel;
 using ZalneZa.Common;
 using ZalneZa.Repository;
 using ZalneZa.Repository.Common;
-using ZalneZa.Service.Core;
-using ZalneZa.Service.Worker;
 using ZalneZa.Service.Common;
-using ZalneZa.Common.IO;
 using ZalneZa.Common.Security;
 
 namespace ZalneZa.Repository.Metadata.Objects

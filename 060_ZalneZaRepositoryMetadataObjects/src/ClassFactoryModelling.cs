@@ -2,7 +2,6 @@ using System;
 
 using ZalneZa.Common;
 using ZalneZa.Log;
-using ZalneZa.Repository.Contracts.Exception;
 
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -4,16 +4,10 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Common.Security;
     using ZalneZa.Common.Application;
     using ZalneZa.Common.Resources;
-    using ZalneZa.Common.IO;
-    using ZalneZa.Common.Data;
     using ZalneZa.Service.Common;
-    using ZalneZa.Service.Core;
     using ZalneZa.Repository.Common;
     using ZalneZa.Repository.Resources;
     using ZalneZa.Repository.Contracts;
-    using ZalneZa.Repository.Common.Logging;
-    using ZalneZa.Repository.Metadata.Internal;
-    using ZalneZa.Repository.Metadata.Providers;
 
     /// <summary>
     /// Every creation step is a protected internal virtual method, so a subclass can swap the

@@ -1,8 +1,4 @@
 using ZalneZa.Common;
-using ZalneZa.Common.Metadata;
-using ZalneZa.Common.Sessioning.Common;
-using ZalneZa.Common.Sessioning.Common.Items;
-using ZalneZa.Repository.Common.Metadata.ObjectDescriptors;
 
 namespace ZalneZa.Repository.Metadata.Objects {
     /// <summary>

@@ -4,7 +4,6 @@ using ZalneZa.Common;
 using ZalneZa.Common.Collections;
 
 using ZalneZa.Repository.Contracts;
-using ZalneZa.Repository.Contracts.ConfigurationService;
 
 using ZalneZa.Repository.Metadata.Objects;
 

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
 using ZalneZa.Common;
-using ZalneZa.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.ObjectDescriptors;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Service.RepoSrvc.WorkerService;
 
 namespace ZalneZa.Repository.Metadata.Objects {
     

@@ -15,14 +15,10 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Common;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Metadata.Entities;
     using ZalneZa.Repository.Common.Metadata.Selection;
-    using ZalneZa.Repository.Common.Metadata.Settings;
     using ZalneZa.Repository.Metadata.Cache;
-    using ZalneZa.Repository.Metadata.Helpers;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
     using ZalneZa.Repository.Metadata.Objects.View;
-    using ZalneZa.Repository.Metadata.Helpers.Sorting;
 
     #endregion
 

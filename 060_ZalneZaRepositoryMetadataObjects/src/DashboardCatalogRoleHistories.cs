@@ -8,13 +8,9 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Common;
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Contracts.DataContracts;
-    using ZalneZa.Repository.Contracts.Faults;
     using ZalneZa.Repository.Common;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Metadata.Entities;
-    using ZalneZa.Repository.Common.Metadata.History;
     using ZalneZa.Repository.Metadata.Cache;
-    using ZalneZa.Repository.Metadata.Helpers.Sorting;
     using ZalneZa.Repository.Resources;
 
     #endregion

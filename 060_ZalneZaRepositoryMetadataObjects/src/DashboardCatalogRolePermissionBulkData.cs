@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.ObjectDescriptors;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 

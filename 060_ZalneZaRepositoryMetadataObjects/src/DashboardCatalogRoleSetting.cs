@@ -5,14 +5,12 @@ using System.Collections.Generic;
 
 using DescriptorClasses = ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Common;
-using ZalneZa.Repository.Metadata.Context;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.ContentPackages;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Log;
-using ZalneZa.Repository.Common.Validation;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 
 namespace ZalneZa.Repository.Metadata.Objects

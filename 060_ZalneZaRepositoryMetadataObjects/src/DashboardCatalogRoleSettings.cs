@@ -7,12 +7,10 @@ using System.Linq;
 
 using DescriptorClasses = ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Common;
-using ZalneZa.Repository.Metadata.Objects.Store;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Repository;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;

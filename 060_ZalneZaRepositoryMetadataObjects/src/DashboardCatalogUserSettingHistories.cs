@@ -5,7 +5,6 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk; 
-using ZalneZa.Repository.Metadata.Objects.Copying;
 using ZalneZa.Repository.Contracts;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -7,7 +7,6 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk; 
-using ZalneZa.Repository.Metadata.Objects.Copying;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Metadata.ContentPackages;

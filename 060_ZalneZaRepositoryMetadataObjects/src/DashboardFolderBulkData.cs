@@ -8,7 +8,6 @@ namespace ZalneZa.Repository.Metadata.Objects
    using ZalneZa.Common.Validation;
    using ZalneZa.Repository.Common;
    using ZalneZa.Repository.Common.Metadata;
-   using ZalneZa.Repository.Common.Metadata.ObjectDescriptors;
    using ZalneZa.Repository.Common.Metadata.Selection;
    using ZalneZa.Repository.Contracts.DataContracts;
    using ZalneZa.Repository.Contracts.DataContracts.Notifications;

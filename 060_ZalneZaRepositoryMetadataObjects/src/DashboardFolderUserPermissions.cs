@@ -8,18 +8,13 @@ using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.OperationContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Exceptions;
 
 using ZalneZa.Common;
-using ZalneZa.Common.IO;
-using ZalneZa.Common.Message;
-using ZalneZa.Common.Message.MessageKind;
 using ZalneZa.Common.Validation;
-using ZalneZa.Extensions;
 
 using M = ZalneZa.Repository.Messages;
 

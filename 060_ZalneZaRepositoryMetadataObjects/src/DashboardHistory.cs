@@ -5,8 +5,6 @@ using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common;
 
 using ZalneZa.Common;
-using ZalneZa.Common.Message;
-using ZalneZa.Common.Message.MessageKind;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -6,22 +6,12 @@ using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Metadata.Objects.Parameters.Infrastructure;
 using ZalneZa.Repository.Metadata;
-using ZalneZa.Repository.Metadata.Objects.Parameters;
 
 using ZalneZa.Common;
-using ZalneZa.Common.Contracts;
-using ZalneZa.Common.Contracts.Converting.Settings;
-using ZalneZa.Common.IO;
-using ZalneZa.Common.Message;
-using ZalneZa.Common.Message.MessageKind;
 using ZalneZa.Common.Content;
-using ZalneZa.Common.Security.Authorization;
 
 using ZalneZa.Repository.Resources;
-using ZalneZa.Extensions;
-using ZalneZa.Repository.Metadata.Objects.Content;
 using System.Windows.Forms;
 
 namespace ZalneZa.Repository.Metadata.Objects

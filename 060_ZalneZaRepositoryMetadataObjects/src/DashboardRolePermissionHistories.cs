@@ -1,34 +1,15 @@
 using System.Linq;
 using ZalneZa.Log;
-using ZalneZa.Service.Core;
 using ZalneZa.Common;
-using ZalneZa.Common.Paths;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.Routines;
-using ZalneZa.Repository.Common.Metadata.Generated.Routines.Parameters;
-using ZalneZa.Repository.Common.Metadata.Generated.Tables;
-using ZalneZa.Repository.Common.ServiceCommands;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Validation;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Serialization;
-using ZalneZa.Repository.Contracts.Logging;
-using ZalneZa.Repository.Contracts.ServiceInterfaces.Status;
-using ZalneZa.Repository.Diagnostics;
-using ZalneZa.Repository.Metadata.Cache.Consistency;
 using ZalneZa.Repository.Metadata.ContentPackages;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.MetadataVerification;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.TreeView;
-using ZalneZa.Repository.Metadata.Statuses;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Repository.Resources.Events;
-using ZalneZa.Repository.Resources.Utility;
-using ZalneZa.Repository.Services.Metadata;
-using PostSharp.Patterns.Model;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

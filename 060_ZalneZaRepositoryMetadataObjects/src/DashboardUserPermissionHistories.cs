@@ -1,6 +1,5 @@
 using System;
 using ZalneZa.Common;
-using ZalneZa.Common.Audit;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects;

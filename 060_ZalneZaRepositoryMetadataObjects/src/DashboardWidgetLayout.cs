@@ -6,34 +6,21 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using System.Collections.Generic;
 
 	using ZalneZa.Common;
-	using ZalneZa.Common.Extensions;
 	using ZalneZa.Common.Utils;
-	using ZalneZa.Common.IO;
-	using ZalneZa.Common.AsSerivces;
 	using ZalneZa.Common.Validation;
 	using ZalneZa.Common.Application;
-	using ZalneZa.Common.Application.Contracts;
 	
 	using ZalneZa.Repository.Common;
-	using ZalneZa.Repository.Common.Limits;
 	using ZalneZa.Repository.Common.Exceptions;
 	using ZalneZa.Repository.Common.Metadata;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 	using ZalneZa.Repository.Contracts;
 	using ZalneZa.Repository.Contracts.DataContracts;	
 	
 	using ZalneZa.Repository.Metadata;
-	using ZalneZa.Repository.Metadata.Services;
-	using ZalneZa.Repository.Metadata.Common.Services;
 	using ZalneZa.Repository.Metadata.Objects.Bulk;
 	using ZalneZa.Repository.Metadata.Exceptions;
-	using ZalneZa.Repository.Metadata.Objects.Bulk.Requests;
-	using ZalneZa.Repository.Metadata.Objects.Bulk.Contracts;
 	using ZalneZa.Repository.Metadata.ContentPackages;
-	using ZalneZa.Repository.Metadata.Objects.Bulk.Responses;
-	using ZalneZa.Repository.Metadata.Objects.Extenders;
-	using ZalneZa.Repository.Metadata.Objects.Metadata;
 
 	
 	/// <summary>

@@ -6,18 +6,14 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Common.Validation;
 
 	using ZalneZa.Repository.Common;
-	using ZalneZa.Repository.Common.Limits;
 	using ZalneZa.Repository.Common.Metadata;
 	using ZalneZa.Repository.Common.Exceptions;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 	using ZalneZa.Repository.Contracts;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	
-	using ZalneZa.Repository.Metadata.Services;
 	using ZalneZa.Repository.Metadata.Exceptions;
 	using ZalneZa.Repository.Metadata.Objects.View;
-	using ZalneZa.Repository.Metadata.Objects.Metadata;
 
 	
 	/// <summary>

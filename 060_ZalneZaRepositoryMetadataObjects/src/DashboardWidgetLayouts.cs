@@ -8,15 +8,10 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using System.Collections.Generic;
 
 	using ZalneZa.Common;
-	using ZalneZa.Common.IO;
-	using ZalneZa.Common.Extensions;
-	using ZalneZa.Common.AsSerivces;
 	using ZalneZa.Common.Validation;
 	using ZalneZa.Common.Application;
-	using ZalneZa.Common.Application.Contracts;
 
 	using ZalneZa.Repository.Common;
-	using ZalneZa.Repository.Common.Limits;
 	using ZalneZa.Repository.Common.Exceptions;
 	using ZalneZa.Repository.Common.Metadata;
 	using ZalneZa.Repository.Common.Metadata.Selection;
@@ -25,16 +20,9 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Repository.Contracts;
 	using ZalneZa.Repository.Contracts.DataContracts;	
 	
-	using ZalneZa.Repository.Metadata.Services;
-	using ZalneZa.Repository.Metadata.Common.Services;
 	using ZalneZa.Repository.Metadata.Objects.Bulk;
 	using ZalneZa.Repository.Metadata.Exceptions;
-	using ZalneZa.Repository.Metadata.Objects.Bulk.Base;
-	using ZalneZa.Repository.Metadata.Objects.Bulk.Requests;
-	using ZalneZa.Repository.Metadata.Objects.Bulk.Contracts;
 	using ZalneZa.Repository.Metadata.ContentPackages;
-	using ZalneZa.Repository.Metadata.Objects.Bulk.Responses;
-	using ZalneZa.Repository.Metadata.Objects.Metadata;
 	using ZalneZa.Repository.Metadata.Objects.View;
 	
 	/// <summary>

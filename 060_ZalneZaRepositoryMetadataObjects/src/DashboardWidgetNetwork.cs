@@ -3,7 +3,6 @@ using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using PostSharp.Aspects;
-using ZalneZa.Repository.Common.Aspects;
 
 using ZalneZa.Common;
 using ZalneZa.Repository.Contracts;

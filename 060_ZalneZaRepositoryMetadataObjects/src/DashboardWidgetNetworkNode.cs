@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using PostSharp.Aspects;
-using ZalneZa.Repository.Common.Aspects;
 
 using ZalneZa.Common;
 using ZalneZa.Repository.Contracts;

@@ -1,13 +1,9 @@
 namespace ZalneZa.Repository.Metadata.Objects
 {
 	using ZalneZa.Common;
-	using ZalneZa.Common.Cryptography;
-	using ZalneZa.Common.IO;
-	using ZalneZa.Common.Logging;
 	using ZalneZa.Common.Validation;
 	using ZalneZa.Repository.Common.Exceptions;
 	using ZalneZa.Repository.Common.Metadata;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 	using ZalneZa.Repository.Common.Metadata.Selection;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Contracts.DataContracts.Notifications;	

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Contracts.Repositories;
 using ZalneZa.Repository.Metadata.Cache;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
@@ -12,7 +11,6 @@ using System.Collections.Concurrent;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Metadata.Objects.Utils;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

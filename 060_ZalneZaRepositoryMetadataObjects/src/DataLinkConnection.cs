@@ -14,7 +14,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Common.Xml;
     using ZalneZa.Repository.Common.Exceptions;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
     using ZalneZa.Repository.Contracts;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;

@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Linq;
-using ZalneZa.Common.Database.Extensions;
 using ZalneZa.Common.Validation;
-using ZalneZa.Repository.Common.Core.Notifications;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Common.Metadata.Selection;
@@ -11,7 +9,6 @@ using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.Validators;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -4,7 +4,6 @@ using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using System.Collections.Generic;
-using ZalneZa.Repository.Metadata.Objects.Collections;
 using ZalneZa.Repository.Common.Metadata;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -5,14 +5,9 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using System.Collections.Generic;
 	using System.Diagnostics.CodeAnalysis;
 	using ZalneZa.Common;
-	using ZalneZa.Common.Caching;
 	using ZalneZa.Common.Extenders;
 	using ZalneZa.Repository.Common.Exceptions;
 	using ZalneZa.Repository.Common.Metadata;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorEnums;
-	using ZalneZa.Repository.Common.Metadata.Generated.PropertyClasses;
-	using ZalneZa.Repository.Common.Metadata.Types;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 	using ZalneZa.Repository.Metadata.Objects.Bulk;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Collections;
 using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Repository.Common.Metadata;

@@ -1,17 +1,11 @@
 using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Common.Database.Exceptions;
-using ZalneZa.Repository.Metadata.Caching;
-using ZalneZa.Repository.Metadata.Common.IO;
-using ZalneZa.Repository.Metadata.Constants;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Collections;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Common.Metadata.Generated.SystemTypeClasses;
-using ZalneZa.Log.Components;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

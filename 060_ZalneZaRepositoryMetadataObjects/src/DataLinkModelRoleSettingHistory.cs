@@ -1,14 +1,9 @@
 using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
-using ZalneZa.Repository.CachedData;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Lookups;
-using ZalneZa.Repository.Contracts.DataContracts.SpecializedRequests;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Lookups;
-using ZalneZa.Repository.Metadata.Exceptions.History;
 
 namespace ZalneZa.Repository.Metadata.Objects 
 {

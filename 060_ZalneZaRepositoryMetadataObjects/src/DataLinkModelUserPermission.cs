@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.QueryBuilders;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Utils;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Common.Database.Common;

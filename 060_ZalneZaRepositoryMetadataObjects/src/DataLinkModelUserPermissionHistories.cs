@@ -1,7 +1,5 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.QueryBuilders.Index;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -1,8 +1,6 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Contracts.Deployment;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

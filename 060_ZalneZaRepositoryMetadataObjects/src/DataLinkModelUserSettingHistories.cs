@@ -1,4 +1,3 @@
-using ZalneZa.Repository.Metadata.Objects.History;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

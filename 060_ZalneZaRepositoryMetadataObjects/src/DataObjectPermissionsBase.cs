@@ -4,7 +4,6 @@ using System.Linq;
 
 using ZalneZa.Common;
 using ZalneZa.Log;
-using ZalneZa.Log.Definitions;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;

@@ -2,17 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using ZalneZa.Common.Extensions;
 
-using ZalneZa.Repository.Common.Security.Extensions;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Search;
-using ZalneZa.Repository.Contracts.DataContracts.Sync;
 
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Resources.Sync;
-using ZalneZa.Repository.Metadata.Search;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

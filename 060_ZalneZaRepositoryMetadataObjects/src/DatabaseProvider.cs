@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
 using ZalneZa.Common;
-using ZalneZa.Common.Global;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Security;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using System.Collections;
-using ZalneZa.Repository.Common.Metadata.Generated.CollectionClasses;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

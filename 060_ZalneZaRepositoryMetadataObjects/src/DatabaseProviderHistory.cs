@@ -2,7 +2,6 @@ using System;
 using System.Xml.Serialization;
 
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Metadata.Objects.Data;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

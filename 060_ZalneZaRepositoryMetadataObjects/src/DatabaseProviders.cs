@@ -9,8 +9,6 @@ using ZalneZa.Common.Collections;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Common.CallContext;
-using ZalneZa.Repository.Metadata.Objects.Data;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -1,6 +1,5 @@
 using System;
 using ZalneZa.Common;
-using ZalneZa.Repository.Contracts.DataContracts.Security;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -5,13 +5,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using System.Diagnostics.CodeAnalysis;
 	
 	using ZalneZa.Common;
-	using ZalneZa.Common.Aspects;
-	using ZalneZa.Common.Caching;
-	using ZalneZa.Common.Utility;
 	using ZalneZa.Common.Database.Common;
-	using ZalneZa.Common.Translation;
 	using ZalneZa.Common.Validation;
-	using ZalneZa.Common.Globalization;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Common.Exceptions;
 	using ZalneZa.Repository.Common.Metadata;

@@ -7,18 +7,13 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using System.Text;
 	
 	using ZalneZa.Common;
-	using ZalneZa.Common.Aspects;
-	using ZalneZa.Common.Utility;
 	using ZalneZa.Common.Validation;
-	using ZalneZa.Common.Globalization;
 	using ZalneZa.Common.Database.Common;
-	using ZalneZa.Common.Expressions;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 	using ZalneZa.Repository.Common;
 	using ZalneZa.Repository.Common.Exceptions;
 	using ZalneZa.Repository.Common.Metadata;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 	using ZalneZa.Repository.Metadata;
 	using ZalneZa.Repository.Metadata.Exceptions;
 	using ZalneZa.Repository.Metadata.Objects.Bulk;

@@ -4,19 +4,13 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using System.Diagnostics.CodeAnalysis;
 	
 	using ZalneZa.Common;
-	using ZalneZa.Common.Aspects;
-	using ZalneZa.Common.Utility;
  	using ZalneZa.Common.Database.Common;
-	using ZalneZa.Common.Globalization;
 	using ZalneZa.Common.Validation;
-	using ZalneZa.Common.Types;
 	using ZalneZa.Common.Xml;
-	using ZalneZa.Common.Xml.Serialization;
 	using ZalneZa.Repository.Common;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Common.Exceptions;
 	using ZalneZa.Repository.Common.Metadata;
-	using ZalneZa.Repository.Common.Metadata.Container;
 	using ZalneZa.Repository.Metadata;
 	using ZalneZa.Repository.Metadata.Exceptions;
 	using ZalneZa.Repository.Resources;

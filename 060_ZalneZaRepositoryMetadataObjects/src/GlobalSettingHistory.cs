@@ -4,14 +4,9 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using System.Data;
 	using System.Diagnostics.CodeAnalysis;
 	using ZalneZa.Common;
-	using ZalneZa.Common.Aspects;
-	using ZalneZa.Common.Caching;
-	using ZalneZa.Common.Utility;
 	using ZalneZa.Common.Database.Common;
-	using ZalneZa.Common.Globalization;
 	using ZalneZa.Common.Validation;
 	using ZalneZa.Common.Xml;
-	using ZalneZa.Common.Xml.Serialization;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Common.Exceptions;
 	using ZalneZa.Repository.Common.Metadata;

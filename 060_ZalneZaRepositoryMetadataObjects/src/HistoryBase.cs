@@ -2,7 +2,6 @@ namespace ZalneZa.Repository.Metadata.Objects {
     using System;
     using System.Collections;
     using ZalneZa.Common;
-    using ZalneZa.Repository.Common.Logging;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Contracts.DataContracts;
 

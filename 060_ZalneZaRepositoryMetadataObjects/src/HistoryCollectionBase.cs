@@ -5,8 +5,6 @@ using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Data.Interface;
-using ZalneZa.Repository.Data.Client;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

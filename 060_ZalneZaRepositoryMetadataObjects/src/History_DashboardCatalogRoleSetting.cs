@@ -1,13 +1,9 @@
-using ZalneZa.Repository.Metadata.Model;
 
 
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Security;
 using ZalneZa.Common.Security;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Metadata.Objects.Cache;
-using ZalneZa.Repository.Metadata.Objects.Store;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
@@ -17,9 +13,6 @@ using ZalneZa.Repository.Metadata.ContentPackages;
 
 
 
-using ZalneZa.Repository.Metadata.Context;
-using ZalneZa.Repository.Common.Validation;
-using ZalneZa.Repository.Metadata.ClrExtension;
 using ZalneZa.Repository.Common.Exceptions;
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -4,11 +4,8 @@ using ZalneZa.Common;
 using ZalneZa.Log;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Requests;
-using ZalneZa.Repository.Contracts.DataContracts.Commands;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Metadata.ObjectCollections;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -7,7 +7,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Common.Exceptions;
     using ZalneZa.Common.Validation;
-    using ZalneZa.Common.OpenXml;
     using ZalneZa.Repository.Metadata.Exceptions;
 
     /// <summary>

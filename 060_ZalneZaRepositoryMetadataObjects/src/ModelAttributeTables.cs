@@ -8,14 +8,12 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Repository.Common;
     using ZalneZa.Repository.Contracts;
     using ZalneZa.Repository.Contracts.DataContracts;
-    using ZalneZa.Repository.Contracts.DataContracts.Selection;
+    using ZalneZa.Repository.Common.Metadata.Selection;
     using ZalneZa.Repository.Common.Exceptions;
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Metadata.Exceptions;
-    using ZalneZa.Repository.Metadata.Enumerations;
     using ZalneZa.Repository.Metadata.Objects.View;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Metadata.Resources;
     /// <summary>
     /// Collection class holding ModelAttributeTable objects.
     /// </summary>

@@ -7,11 +7,9 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Repository.
 Contracts;
     using ZalneZa.Repository.Contracts.DataContracts;
-    using ZalneZa.Repository.Contracts.DataContracts.Selection;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Common.Exceptions;
     using ZalneZa.Common.Validation;
-    using ZalneZa.Common.OpenXml;
     using ZalneZa.Repository.Metadata.Exceptions;
 
     /// <summary>

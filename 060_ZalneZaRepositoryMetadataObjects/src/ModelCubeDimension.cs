@@ -6,8 +6,8 @@ using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Log.Tools;
 using ZalneZa.Repository.Metadata.Exceptions;
 
 namespace ZalneZa.Repository.Metadata.Objects

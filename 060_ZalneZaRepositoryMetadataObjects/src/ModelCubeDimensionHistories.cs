@@ -5,7 +5,6 @@ using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Log.Tools;
 
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -8,6 +8,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Repository.Common;
 	using ZalneZa.Repository.Contracts;
 	using ZalneZa.Repository.Contracts.DataContracts;
+	using ZalneZa.Repository.Common.Metadata.Selection;
 	using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 	using ZalneZa.Repository.Metadata.Exceptions;
 	using ZalneZa.Repository.Metadata.Objects.View;

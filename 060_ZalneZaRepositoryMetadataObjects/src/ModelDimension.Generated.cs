@@ -3,10 +3,9 @@ using System.Collections;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Common.DACCube;
-using ZalneZa.Repository.Metadata.Objects.Selection;
 
 namespace  ZalneZa.Repository.Metadata.Objects
 {

@@ -3,7 +3,6 @@ using System.Collections;
 
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Execution;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata;

@@ -1,7 +1,5 @@
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Execution;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Requests;
 using ZalneZa.Repository.Metadata;
 
 namespace ZalneZa.Repository.Metadata.Objects

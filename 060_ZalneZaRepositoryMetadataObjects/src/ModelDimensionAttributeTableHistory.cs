@@ -3,10 +3,8 @@
 using System;
 
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Execution;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Requests;
 using ZalneZa.Repository.Metadata;
 
 #endregion

@@ -4,9 +4,9 @@ using System.Collections.ObjectModel;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Selection;
 using ZalneZa.Repository.Resources;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -1,11 +1,9 @@
 using System;
 
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Execution;
-using ZalneZa.Repository.Common.Linq;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Requests;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Common;

@@ -6,6 +6,7 @@ using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Resources;
 using ZalneZa.Repository.Metadata.Exceptions;

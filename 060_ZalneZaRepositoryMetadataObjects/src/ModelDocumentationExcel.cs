@@ -9,7 +9,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Common;
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Common;
-    using ZalneZa.Repository.Common.PersistentData;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Metadata;

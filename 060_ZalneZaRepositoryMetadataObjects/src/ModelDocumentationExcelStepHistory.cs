@@ -7,7 +7,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 
     using ZalneZa.Common;
     using ZalneZa.Repository.Common;
-	using ZalneZa.Repository.Common.PersistentData;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Metadata;
     

@@ -9,8 +9,8 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Common;
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Common;
-    using ZalneZa.Repository.Common.PersistentData;
     using ZalneZa.Repository.Contracts.DataContracts;
+    using ZalneZa.Repository.Common.Metadata.Selection;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Metadata.Exceptions;
     using ZalneZa.Repository.Metadata.Objects.View;

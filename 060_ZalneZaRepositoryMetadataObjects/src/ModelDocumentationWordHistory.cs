@@ -2,7 +2,6 @@
 
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Objects;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects;
 

@@ -5,14 +5,11 @@ using System.Collections;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Objects;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.View;
 using PostSharp.Aspects;
-using PostSharp.Extensibility;
-using PostSharp.Reflection;
 
 
 namespace ZalneZa.Repository.Metadata.Objects {

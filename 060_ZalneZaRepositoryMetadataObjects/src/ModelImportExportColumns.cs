@@ -16,6 +16,7 @@ using ZalneZa.Common.Database;
 using ZalneZa.Common.Content;
 using ZalneZa.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata;

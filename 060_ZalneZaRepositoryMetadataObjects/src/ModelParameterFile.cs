@@ -6,7 +6,6 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Common;
-using ZalneZa.Common.Logging;
 using ZalneZa.Common.Validation;
 
 namespace ZalneZa.Repository.Metadata.Objects

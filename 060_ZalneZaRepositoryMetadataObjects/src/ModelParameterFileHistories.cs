@@ -1,4 +1,3 @@
-using ZalneZa.Common.Logging;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Exceptions;

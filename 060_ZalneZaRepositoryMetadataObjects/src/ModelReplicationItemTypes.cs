@@ -3,10 +3,9 @@ using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.ServiceContracts;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Specialized;
 using ZalneZa.Repository.Metadata.Objects.View;
 
 namespace ZalneZa.Repository.Metadata.Objects

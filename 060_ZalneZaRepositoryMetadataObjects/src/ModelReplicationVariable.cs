@@ -6,8 +6,6 @@ using ZalneZa.Log;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.ServiceContracts;
-using ZalneZa.Repository.Metadata.Resources;
 using ZalneZa.Repository.Resources;
 
 namespace ZalneZa.Repository.Metadata.Objects

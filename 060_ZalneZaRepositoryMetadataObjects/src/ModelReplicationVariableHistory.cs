@@ -1,6 +1,5 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
-using  ZalneZa.Repository.Metadata.Resources;
 using ZalneZa.Repository.Resources;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -1,13 +1,9 @@
 using System;
 using ZalneZa.Common;
 using ZalneZa.Common.Database;
-using ZalneZa.Common.TagInfo;
 using ZalneZa.Common.Validation;
-using ZalneZa.Log.Enumerations;
-using ZalneZa.Repository.Contracts.CommonDataContracts.Client;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Metadata.DataContracts;
 using ZalneZa.Repository.Metadata.Exceptions;
 using System.Collections;
 using ZalneZa.Repository.Common;

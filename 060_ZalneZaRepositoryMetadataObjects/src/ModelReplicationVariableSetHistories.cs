@@ -1,9 +1,6 @@
 using ZalneZa.Common;
 using ZalneZa.Common.Database;
-using ZalneZa.Log.Enumerations;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Metadata.DataContracts;
-using ZalneZa.Repository.Contracts.CommonDataContracts.Client;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;

@@ -1,6 +1,5 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Metadata.DataContracts;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

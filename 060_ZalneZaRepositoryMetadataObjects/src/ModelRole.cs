@@ -6,18 +6,10 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Common;
     using ZalneZa.Repository.Common.Exceptions;
-    using ZalneZa.Repository.Common.Interfaces;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Contracts.DataContracts.Versioning;
-    using ZalneZa.Repository.Contracts.Security;
-    using ZalneZa.Repository.Contracts.Versioning;
     using ZalneZa.Repository.Metadata.ContentPackages;
-    using ZalneZa.Repository.Metadata.Caching;
-    using ZalneZa.Repository.Metadata.Data;
     using ZalneZa.Repository.Metadata.Exceptions;
-    using ZalneZa.Repository.Metadata.Objects.Resources;
-    using ZalneZa.Repository.Metadata.Validation;
     using System.Collections;
     using System.Runtime.Serialization;
     using System.ServiceModel;

@@ -4,16 +4,11 @@ namespace ZalneZa.Repository.Metadata.Objects
 {
     using ZalneZa.Common;
     using ZalneZa.Repository.Common;
-    using ZalneZa.Repository.Common.Interfaces;
     using ZalneZa.Repository.Contracts.DataContracts;
+    using ZalneZa.Repository.Common.Metadata.Selection;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Contracts.DataContracts.Versioning;
-    using ZalneZa.Repository.Metadata.Caching;
     using ZalneZa.Repository.Metadata.ContentPackages;
-    using ZalneZa.Repository.Metadata.Data;
     using ZalneZa.Repository.Metadata.Exceptions;
-    using ZalneZa.Repository.Metadata.Objects.Versioning;
-    using ZalneZa.Repository.Metadata.Validation;
     using ZalneZa.Repository.Metadata.Objects.View;
     using System;
     using System.Collections;

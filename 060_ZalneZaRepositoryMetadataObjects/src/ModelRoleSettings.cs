@@ -5,10 +5,9 @@ using System.Linq;
 using System.Collections;
 
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Collections;
-using ZalneZa.Repository.Exceptions;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Metadata.Objects.View;

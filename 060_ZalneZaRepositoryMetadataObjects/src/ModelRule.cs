@@ -6,18 +6,13 @@ using System.Data;
 using System.Collections;
 
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Exceptions;
 using ZalneZa.Repository.Contracts;
-using ZalneZa.Repository.Contracts.Cache;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Common;
-using ZalneZa.Common.Database.Linq;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Security.Attributes;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.LogicalSchema;
 using ZalneZa.Repository;
 using ZalneZa.Repository.Resources;
 

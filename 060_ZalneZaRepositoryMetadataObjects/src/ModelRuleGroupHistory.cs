@@ -2,7 +2,6 @@
 
 
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Collections;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Contracts.DataContracts;

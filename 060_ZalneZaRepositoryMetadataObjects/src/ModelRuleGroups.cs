@@ -6,10 +6,9 @@ using System.Collections;
 using System.Collections.ObjectModel;
 
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Collections;
-using ZalneZa.Repository.Exceptions;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Common;
 using ZalneZa.Common.Collections;
 using ZalneZa.Common.Validation;

@@ -4,8 +4,6 @@ using System;
 using System.Collections.ObjectModel;
 
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Collections;
-using ZalneZa.Repository.Exceptions;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Common;

@@ -5,7 +5,6 @@ using ZalneZa.Repository;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Persistence;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 

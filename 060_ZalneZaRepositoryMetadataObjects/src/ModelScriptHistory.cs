@@ -1,7 +1,6 @@
 #region
 
 using ZalneZa.Common;
-using ZalneZa.Repository.Contracts.Data;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Common;

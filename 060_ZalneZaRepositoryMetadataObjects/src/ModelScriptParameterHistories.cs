@@ -2,12 +2,9 @@
 
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Contracts.Data;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataSelection;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Selection;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Common;
 using System.Drawing.Design;

@@ -5,18 +5,12 @@ using System.Collections;
 using System.Runtime.CompilerServices;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Contracts.Data;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataSelection;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Selection;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Common;
-using ZalneZa.Common.Properties;
-using ZalneZa.Common.Application.Properties;
-using ZalneZa.Common.Validation.Properties;
-using ZalneZa.Repository.Metadata.Properties;
 using System.Drawing.Design;
 
 #endregion

@@ -4,18 +4,13 @@ using ZalneZa.Common;
 using ZalneZa.Common.Content;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Validation;
-using ZalneZa.Configuration;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.ServiceContracts;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Common;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Service.Core;
-using ZalneZa.Service.Core.Contracts;
-using ZalneZa.Service.Worker;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -5,6 +5,7 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Contracts;
     using ZalneZa.Repository.Contracts.DataContracts;
+    using ZalneZa.Repository.Common.Metadata.Selection;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Metadata.Objects.View;
     using Exceptions = ZalneZa.Repository.Metadata.Exceptions;

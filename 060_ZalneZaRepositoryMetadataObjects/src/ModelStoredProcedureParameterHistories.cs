@@ -1,4 +1,3 @@
-using ZalneZa.Repository.Common.Instrumentation;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.View;
 

@@ -4,10 +4,9 @@ using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Collection;
-using ZalneZa.Repository.Common.Instrumentation;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 
 using ZalneZa.Repository.Metadata.Exceptions;

@@ -6,21 +6,10 @@ using ZalneZa.Common.Resources;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Validation;
-using ZalneZa.Repository.Contracts.Application;
-using ZalneZa.Repository.Contracts.Common;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.PropertyChains;
-using ZalneZa.Repository.Contracts.DataContracts.SystemApplication;
-using ZalneZa.Repository.Contracts.Exceptions;
-using ZalneZa.Repository.Core.Runtime.Application;
-using ZalneZa.Repository.Core.Runtime.Management;
-using ZalneZa.Repository.DatabaseMappings;
-using ZalneZa.Repository.Management.Exceptions;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.Validation;
 using ZalneZa.Repository.Resources;
 
 namespace ZalneZa.Repository.Metadata.Objects

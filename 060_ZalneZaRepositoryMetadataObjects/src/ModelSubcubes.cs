@@ -5,28 +5,17 @@ using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Exceptions;
-using ZalneZa.Common.Json;
 using ZalneZa.Common.Resources;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts;
-using ZalneZa.Repository.Contracts.Application;
-using ZalneZa.Repository.Contracts.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Common;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.PropertyChains;
-using ZalneZa.Repository.Contracts.DataContracts.SystemApplication;
-using ZalneZa.Repository.Contracts.Exceptions;
-using ZalneZa.Repository.DatabaseMappings;
-using ZalneZa.Repository.Management;
-using ZalneZa.Repository.Management.Exceptions;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Service.Common.ServiceControl;
-using ZalneZa.Service.Common.ServiceControl.Contracts;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

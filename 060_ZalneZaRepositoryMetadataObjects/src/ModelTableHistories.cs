@@ -1,5 +1,4 @@
 using ZalneZa.Repository.Metadata.Objects;
-using ZalneZa.Repository.Management;
 using ZalneZa.Repository.Common;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -8,7 +8,6 @@ using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.ContentPackages;
-using ZalneZa.Repository.Metadata.Extensions;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

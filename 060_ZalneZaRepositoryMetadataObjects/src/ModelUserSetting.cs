@@ -2,15 +2,12 @@ using System;
 using System.Collections;
 using System.Data;
 using ZalneZa.Common;
-using ZalneZa.Common.Extensions;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Extensions;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.ContentPackages;
-using ZalneZa.Repository.Metadata.Extensions;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

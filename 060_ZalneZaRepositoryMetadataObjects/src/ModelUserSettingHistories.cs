@@ -1,7 +1,5 @@
 using ZalneZa.Common;
-using ZalneZa.Repository.Common.Contracts;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Validation;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 

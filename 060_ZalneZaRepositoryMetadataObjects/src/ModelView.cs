@@ -4,15 +4,10 @@ using System.Collections;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts;
-using ZalneZa.Repository.Contracts.ContractContext;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataTypes;
-using ZalneZa.Repository.Contracts.ServiceContracts;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.Objects.Design;
-using ZalneZa.Repository.Metadata.Workflow;
 
 using resx = ZalneZa.Repository.Resources.Messages;
 

@@ -1,6 +1,5 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Contracts.DataTypes;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -7,7 +7,6 @@ using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Content.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 
 namespace ZalneZa.Repository.Metadata.Objects

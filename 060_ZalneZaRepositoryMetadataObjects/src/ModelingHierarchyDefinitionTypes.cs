@@ -4,7 +4,7 @@ using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Content.Metadata;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Common.Validation;

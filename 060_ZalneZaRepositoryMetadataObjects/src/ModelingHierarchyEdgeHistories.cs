@@ -1,4 +1,3 @@
-using ZalneZa.Repository.Metadata.Objects.History;
 using ZalneZa.Repository.Metadata.Objects.View;
 
 namespace ZalneZa.Repository.Metadata.Objects

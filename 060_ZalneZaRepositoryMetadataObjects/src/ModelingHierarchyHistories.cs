@@ -1,6 +1,5 @@
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Metadata.Objects.History;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

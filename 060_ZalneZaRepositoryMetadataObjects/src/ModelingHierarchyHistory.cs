@@ -1,5 +1,4 @@
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Metadata.Objects.History;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

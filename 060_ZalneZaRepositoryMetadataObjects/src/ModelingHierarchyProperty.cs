@@ -3,18 +3,14 @@ using System.Collections;
 using System.ComponentModel;
 using ZalneZa.Common;
 using ZalneZa.Common.Collections;
-using ZalneZa.Common.Extensions.Collections;
 using ZalneZa.Common.Validation;
-using ZalneZa.Framework.Server;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Enums;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.ContentPackages;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Common.Extensions.Collections.Generic;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

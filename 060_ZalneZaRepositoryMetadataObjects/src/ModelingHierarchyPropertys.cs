@@ -2,14 +2,13 @@ using System;
 using System.Collections;
 using ZalneZa.Common;
 using ZalneZa.Common.Collections;
-using ZalneZa.Common.Extensions.Collections;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Common.Extensions.Collections.Generic;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

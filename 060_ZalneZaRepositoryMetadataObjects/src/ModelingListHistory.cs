@@ -1,15 +1,11 @@
 #pragma warning disable 219, 162
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Attributes;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.ServiceContracts;
-using ZalneZa.Repository.Data;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.ServiceExtensions;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

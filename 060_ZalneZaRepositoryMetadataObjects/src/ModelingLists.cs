@@ -3,16 +3,12 @@ using System;
 using System.Collections;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Attributes;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.ManyMembers;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.ServiceContracts;
-using ZalneZa.Repository.Data;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.ServiceExtensions;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -5,7 +5,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 	
 	using ZalneZa.Common;
 	using ZalneZa.Common.Database.Common;
-	using ZalneZa.Common.Types;
 	using ZalneZa.Repository.Common;
 	using ZalneZa.Repository.Common.Metadata;
 	using ZalneZa.Repository.Contracts.DataContracts;

@@ -1,15 +1,12 @@
-using ZalneZa.Repository.Common.Extensions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Generated.Resources;
 using System.Linq;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using ZalneZa.Common.Validation;
-using ZalneZa.Repository.Common.Utility;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Common;

@@ -4,21 +4,14 @@ using System.Diagnostics.CodeAnalysis;
 using System.Collections.Generic;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.ClientServices;
-using ZalneZa.Repository.Common.Query;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Security;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Common.Utils;
-using ZalneZa.Repository.Common.Traits;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Common;
-using ZalneZa.Service.Common.ServiceTools;
 using ZalneZa.Log;
-using ZalneZa.Repository.Contracts.PackageAccess;
-using ZalneZa.Repository.Contracts.CalculatedColumnService;
 #pragma warning disable 1591
 
 namespace ZalneZa.Repository.Metadata.Objects

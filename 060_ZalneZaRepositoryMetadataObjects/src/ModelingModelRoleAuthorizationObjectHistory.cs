@@ -1,15 +1,10 @@
 using System.Linq.Expressions;
 using ZalneZa.Common;
-using ZalneZa.Common.Extensions;
 using ZalneZa.Common.Validation;
 using ZalneZa.Log;
-using ZalneZa.Repository.Common.Extensions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Extensions;
-using ZalneZa.Repository.Metadata.Generated.Resources;
-using ZalneZa.Repository.Metadata.Objects.Caching;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

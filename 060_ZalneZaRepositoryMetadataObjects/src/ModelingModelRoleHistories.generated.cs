@@ -1,31 +1,21 @@
 using System.Data;
 using System.Data.SqlTypes;
 using ZalneZa.Common;
-using ZalneZa.Common.IO;
-using ZalneZa.Common.IO.Compression;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Common.Metadata.ObjectDescriptors;
-using ZalneZa.Repository.Common.Metadata.PropertyDescriptors;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Content;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.SessionData;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Security;
-using ZalneZa.Repository.Common.Metadata.Configuration;
 using ZalneZa.Repository.Metadata.ContentPackages;
-using ZalneZa.Repository.Metadata.ContentPackages.ChangeApplying;
-using ZalneZa.Repository.Metadata.Objects.Diagnostics;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

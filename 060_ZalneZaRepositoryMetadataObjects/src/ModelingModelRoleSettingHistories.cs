@@ -4,7 +4,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Metadata.Compare;
 
     /// <summary>
     /// Read-only change history of a setting; each entry is created for the collection's parent.

@@ -2,9 +2,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 {
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Common;
-    using ZalneZa.Repository.Metadata.Compare;
     using ZalneZa.Repository.Metadata.Exceptions;
-    using ZalneZa.Repository.Metadata.Objects.Validation;
 
     /// <summary>
     /// One historic snapshot of a setting. Every getter calls OnAccess before reading the raw data,

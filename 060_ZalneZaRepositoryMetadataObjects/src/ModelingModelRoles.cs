@@ -4,15 +4,11 @@ namespace ZalneZa.Repository.Metadata.Objects
     using System.Linq;
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
     using ZalneZa.Repository.Common.Metadata.Selection;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Metadata.Exceptions;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
-    using ZalneZa.Repository.Metadata.Objects.Converter;
-    using ZalneZa.Repository.Metadata.Objects.DesignTime;
-    using ZalneZa.Repository.Metadata.Objects.Validation;
     using ZalneZa.Repository.Metadata.Objects.View;
 
     /// <summary>

@@ -1,5 +1,3 @@
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectQueryInterfaces;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

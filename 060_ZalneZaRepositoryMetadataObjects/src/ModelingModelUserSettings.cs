@@ -4,21 +4,17 @@ using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Common.Collections;
 using ZalneZa.Common.Validation;
-using ZalneZa.Configuration;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Resources;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata;
-using ZalneZa.Repository.Metadata.ContentPackages.Plugins;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Repository.Metadata.Objects.Generated;
 
 namespace ZalneZa.Repository.Metadata.Objects {
 	/// <summary>

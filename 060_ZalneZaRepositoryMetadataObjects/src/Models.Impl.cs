@@ -7,8 +7,8 @@ using ZalneZa.Common.Validation;
 
 using System.Collections;
 using ZalneZa.Common;
-using ZalneZa.Repository.Common.Persistence;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 
 namespace ZalneZa.Repository.Metadata.Objects

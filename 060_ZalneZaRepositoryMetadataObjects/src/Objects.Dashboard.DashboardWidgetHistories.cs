@@ -6,7 +6,6 @@ namespace ZalneZa.Repository.Metadata.Objects {
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Contracts;
     using ZalneZa.Repository.Contracts.DataContracts;
-    using ZalneZa.Repository.Contracts.DataContracts.RemoteMethodCalls;
     using ZalneZa.Repository.Resources;
 	
     [System.CodeDom.Compiler.GeneratedCodeAttribute("RepositoryCodeGenerator", "3.11.002.00143")]

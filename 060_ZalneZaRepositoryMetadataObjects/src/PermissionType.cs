@@ -5,17 +5,11 @@ namespace ZalneZa.Repository.Metadata.Objects
     using System.Collections.Generic;
     using System.Linq;
 
-    using ZalneZa.Repository.Common.Lock;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Contracts.DataContracts;
-    using ZalneZa.Common.IO;
     using ZalneZa.Repository.Common.Metadata.Generated;
-    using ZalneZa.Repository.Metadata.Objects.Modification;
-    using ZalneZa.Common.Misc;
     using ZalneZa.Common.Security;
-    using ZalneZa.Repository.Metadata.Security;
-    using ZalneZa.Common.Logging;
     using ZalneZa.Repository.Metadata.Exceptions;
 
     #region PermissionType

@@ -1,6 +1,5 @@
 using System.Linq;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 namespace ZalneZa.Repository.Metadata.Objects
 {
 	/// <remarks/>

@@ -5,18 +5,14 @@ using System.Drawing;
 using System.IO;
 using ZalneZa.Common.Extenders;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Helpers;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Metadata.Constraints;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Storage;
-using ZalneZa.Service.Common.Extenders;
 
 #endregion
 

@@ -1,7 +1,6 @@
 using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.History;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -1,5 +1,4 @@
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 namespace ZalneZa.Repository.Metadata.Objects
 {
 	/// <remarks/>

@@ -3,8 +3,6 @@ using System.Data;
 using ZalneZa.Repository.Common;
 using Common = ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Objects;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
@@ -14,10 +12,7 @@ using ZalneZa.Repository.Metadata.ContentPackages;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Collections;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.Security;
-using ZalneZa.Repository.Metadata.Values;
 using EnumParser = ZalneZa.Configuration.RepositoryConfiguration.EnumParser;
 
 using ZalneZa.Common;

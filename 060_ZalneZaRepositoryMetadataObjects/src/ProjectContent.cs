@@ -2,17 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ZalneZa.Common;
-using ZalneZa.Common.Extensions;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Extensions;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Search;
-using ZalneZa.Repository.Contracts.DataContracts.Sync;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Resources.Sync;
-using ZalneZa.Repository.Metadata.Search;
 using ZalneZa.Common.Content;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -7,7 +7,6 @@ using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.ServiceContracts;
 using ZalneZa.Repository.Metadata.ContentPackages;
 using ZalneZa.Repository.Metadata.Objects.Audit;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

@@ -4,11 +4,8 @@ using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Logging;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Common.Metadata.PropertyGroups;
-using ZalneZa.Repository.Common.PropertyBags;
 
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;

@@ -9,23 +9,18 @@ using ZalneZa.Common.Validation;
 using ZalneZa.Log;
 
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Extensions;
-using ZalneZa.Repository.Common.Logging;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.PropertyBags;
 
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.Defines;
 
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.Resources;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -5,22 +5,14 @@ using System.ComponentModel.DataAnnotations;
 using System.Windows.Forms;
 using ZalneZa.Common;
 using ZalneZa.Common.Content;
-using ZalneZa.Common.Log;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Authorization;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.ExecutionManagement.Trace;
-using ZalneZa.Repository.Contracts.ServiceContracts;
 using ZalneZa.Repository.Metadata.ContentPackages;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Expressions;
-using ZalneZa.Repository.Metadata.Extensions;
-using ZalneZa.Repository.Metadata.Factories;
-using ZalneZa.Repository.Metadata.Infors.BI;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -4,7 +4,6 @@ using System;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Common.Database.Common;
-using ZalneZa.Common.Data.Queries;
 using ZalneZa.Common;
 
 namespace ZalneZa.Repository.Metadata.Objects {

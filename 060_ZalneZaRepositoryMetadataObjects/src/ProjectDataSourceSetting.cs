@@ -8,7 +8,6 @@ using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using System.Collections.Generic;
 using ZalneZa.Repository.Metadata.ContentPackages;
 

@@ -2,9 +2,7 @@ using System;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Common.Data.Queries;
 using ZalneZa.Common.Database;
-using ZalneZa.Repository.SystemDatabase.QueryBuilders;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Common;
 

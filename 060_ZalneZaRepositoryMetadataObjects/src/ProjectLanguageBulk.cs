@@ -7,15 +7,6 @@ using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Generated.ObjectEditors;
-using ZalneZa.Repository.Metadata.Interfaces;
-using ZalneZa.Repository.Metadata.Internal.ObjectEditors;
-using ZalneZa.Repository.Metadata.Internal.Provisioning.OlapMetadataProviders;
-using ZalneZa.Repository.Metadata.Internal.XMLAMetadata;
-using ZalneZa.Repository.Common.Metadata.Generated.PropertyDescriptorClasses;
-using ZalneZa.Repository.Metadata.Internal.Serialization;
-using ZalneZa.Repository.Metadata.Common;
-using ZalneZa.Repository.Common.Metadata.Selection.Generated.ProjectContentStateEnum;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 
 namespace ZalneZa.Repository.Metadata.Objects

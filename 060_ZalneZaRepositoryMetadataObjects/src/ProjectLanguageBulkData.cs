@@ -3,14 +3,9 @@ using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Selection.Generated.ProjectContentStateEnum;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Generated.ObjectEditors;
-using ZalneZa.Repository.Metadata.Internal.ObjectEditors;
-using ZalneZa.Repository.Metadata.Internal.Provisioning.OlapMetadataProviders;
-using ZalneZa.Repository.Metadata.Internal.XMLAMetadata;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 
 namespace ZalneZa.Repository.Metadata.Objects

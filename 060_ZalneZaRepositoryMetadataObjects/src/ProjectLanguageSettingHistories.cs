@@ -2,10 +2,8 @@ using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Common.Metadata.Selection.Generated.ProjectContentStateEnum;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Metadata.Internal.XMLAMetadata;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

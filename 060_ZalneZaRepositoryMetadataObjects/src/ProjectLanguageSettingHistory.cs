@@ -6,18 +6,7 @@ using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Generated.ObjectEditors;
-using ZalneZa.Repository.Metadata.Interfaces;
-using ZalneZa.Repository.Metadata.Internal.ObjectEditors;
-using ZalneZa.Repository.Metadata.Internal.Provisioning.OlapMetadataProviders;
-using ZalneZa.Repository.Metadata.Internal.XMLAMetadata;
-using ZalneZa.Repository.Common.Metadata.Generated.PropertyDescriptorClasses;
 using System.ComponentModel;
-using ZalneZa.Repository.Metadata.Internal.Serialization;
-using ZalneZa.Repository.Metadata.Common;
-using ZalneZa.Common.IO;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-using ZalneZa.Repository.Common.Metadata.Selection.Generated.ProjectContentStateEnum;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

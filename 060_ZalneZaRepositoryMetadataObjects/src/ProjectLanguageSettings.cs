@@ -5,14 +5,11 @@ using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Common.Metadata.Selection.Generated.ProjectContentStateEnum;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Common.Metadata.Selection.Info;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -6,22 +6,13 @@ using System.Security.Cryptography;
 using ZalneZa.Common;
 using ZalneZa.Common.Utils;
 using ZalneZa.Common.Validation;
-using ZalneZa.Repository.Common.Collections;
-using ZalneZa.Repository.Common.Data;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.IO;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Transactions;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.PropertyTransaction;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Helpers;
-using ZalneZa.Repository.Metadata.Interfaces;
-using ZalneZa.Repository.Metadata.Multilanguage;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
@@ -31,10 +22,7 @@ using Audit = ZalneZa.Repository.Metadata.Audit;
 using DataNS = ZalneZa.Repository.Metadata.Caching.DataNS;
 using Objects = ZalneZa.Repository.Metadata.Objects;
 using Repositories = ZalneZa.Repository.Metadata;
-using ZalneZa.Repository.Metadata.Objects.StructuredProperties;
 using System.Linq;
-using ZalneZa.Repository.Common.ObjectModel;
-using ZalneZa.Repository.Common.Javascript;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -1,21 +1,12 @@
 using System.Collections;
-using ZalneZa.Repository.Contracts.DataContracts.Dto;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using System.Collections.Generic;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Common.Security;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Validation;
 using ZalneZa.Common;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.InboundDtos;
-using ZalneZa.Repository.Contracts.DataContracts.OutboundDtos;
-using ZalneZa.Repository.Contracts.DataContracts.ServerDtos;
-using ZalneZa.Repository.Common.Metadata.AccessSecurityRegistry;
-using ZalneZa.Repository.Common.Metadata.LayoutSecurityRegistry;
 using ZalneZa.Repository.Metadata.Objects;
-using ZalneZa.Repository.Metadata.Objects.RuntimeLists;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Common.Exceptions;
 // custom use

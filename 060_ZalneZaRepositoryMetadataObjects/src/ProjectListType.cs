@@ -1,22 +1,13 @@
 namespace ZalneZa.Repository.Metadata.Objects {
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Metadata.Changes;
-    using ZalneZa.Repository.Metadata.Content.XmlContent.Simple.Bindings;
     using ZalneZa.Repository.Metadata.Exceptions;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
     using ZalneZa.Repository.Metadata.Objects.View;
-    using ZalneZa.Repository.Metadata.Objects.Traversal;
-    using ZalneZa.Repository.Common.Metadata.Validation.Exceptions;
     using ZalneZa.Repository.Common.Metadata.Selection;
-    using ZalneZa.Repository.Common.Metadata.Events;
-    using ZalneZa.Repository.Common.Metadata.Events.Arguments;
-    using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-    using ZalneZa.Repository.Common.Metadata.ObjectDescriptorsCallers;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Common.Validation;
     using ZalneZa.Common;
-    using DesignTime.Core;
     using System;
     using System.Security.Cryptography;
     using System.Collections;

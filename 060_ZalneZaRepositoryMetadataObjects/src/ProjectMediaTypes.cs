@@ -2,18 +2,13 @@ using System;
 using System.Collections;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
-using ZalneZa.Repository.Common.Extensions;
-using ZalneZa.Repository.Common.Generators;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Properties;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Service.Contracts.DataContracts.Reporting;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -9,15 +9,10 @@ using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Properties;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Metadata.Objects.Internal;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Common.Content.Generators;
-using ZalneZa.Repository.Common.Generators;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -1,18 +1,13 @@
 using ZalneZa.Common;
-using ZalneZa.Common.DataModel;
 using ZalneZa.Common.Security;
 
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Metadata.Common;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.Security.Access;
-using ZalneZa.Repository.Common.Metadata.Filters;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
 
-using ZalneZa.Repository.Common.Metadata.Versioning;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -2,18 +2,15 @@ using System.Collections;
 
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.DataModel;
 using ZalneZa.Common.Validation;
 
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Metadata.Common;
 using System;
 using System.Linq;
 using ZalneZa.Common.Security;
 
-using ZalneZa.Repository.Common.Metadata.Filters;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
 

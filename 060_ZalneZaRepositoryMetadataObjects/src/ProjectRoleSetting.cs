@@ -5,7 +5,6 @@ using System.Diagnostics.CodeAnalysis;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.ContentPackages;

@@ -1,7 +1,6 @@
 using System;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -5,7 +5,6 @@ using System.IO;
 using System.Threading;
 using ZalneZa.Common;
 using ZalneZa.Common.Threading;
-using ZalneZa.Repository.Common.Intefaces.MarshalByRefArgs;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Common.Metadata.Selection;
@@ -16,7 +15,6 @@ using ZalneZa.Repository.Metadata.ContentPackages;
 using Svg;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.ComponentModel;
 using System.Collections.Generic;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -4,11 +4,7 @@ using System.Collections.Generic;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Common.Internal;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Metadata.Patches.Attributes;
-using ZalneZa.Repository.Metadata.Patches.Implementation.Aspects.NotifyPropertyChanged;
-using ZalneZa.Repository.Metadata.Patches.Implementation.Aspects.UpdateObjectState;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Contracts.DataContracts;
 

@@ -3,17 +3,12 @@ using System.Collections;
 using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Common.Collections;
-using ZalneZa.Common.Configuration;
-using ZalneZa.Common.IO;
-using ZalneZa.Common.Types.Base;
-using ZalneZa.Log.Interfaces;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.DataObjects;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Common.Application;
 

@@ -7,24 +7,13 @@ using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Resources;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-using ZalneZa.Repository.Common.Search;
-using ZalneZa.Repository.Common.Search.Expressions;
-using ZalneZa.Repository.Common.Lazy;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata;
-using ZalneZa.Repository.Metadata.AccessControl;
-using ZalneZa.Repository.Metadata.Objects.Authorization.RowLevel;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.ContentPackages;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Common.Security;
-using ZalneZa.Repository.Metadata.Evaluation.Objects;
-using ZalneZa.Repository.Metadata.Localization;
-using ZalneZa.Repository.Metadata.Objects.Isolation;
-using ZalneZa.Repository.Metadata.Objects.Reflection;
-using ZalneZa.Repository.Metadata.Content;
 
 namespace ZalneZa.Repository.Metadata.Objects {
     /// <summary>

@@ -1,14 +1,10 @@
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Common.Log;
 using ZalneZa.Common;
 using ZalneZa.Common.Collections;
-using ZalneZa.Repository.Metadata.Objects.DataObjects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.ContentPackages;
-using ZalneZa.Repository.Types;
-using ZalneZa.Configuration;
 using ZalneZa.Repository.Metadata.Objects;
 
 namespace ZalneZa.Repository.Metadata.Objects

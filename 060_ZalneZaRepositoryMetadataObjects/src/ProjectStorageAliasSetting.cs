@@ -4,7 +4,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using System.Collections;
     using System.Collections.Generic;
     using ZalneZa.Common;
-    using ZalneZa.Common.Data;
     using ZalneZa.Common.Database;
     using ZalneZa.Common.Database.Connection;
     using ZalneZa.Common.Exceptions;
@@ -12,7 +11,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Common.Xml;
     using ZalneZa.Repository.Common.Exceptions;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
     using ZalneZa.Repository.Contracts;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;

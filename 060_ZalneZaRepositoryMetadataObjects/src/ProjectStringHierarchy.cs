@@ -6,14 +6,9 @@ using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Metadata.Validation;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.DataObjects;
-using ZalneZa.Repository.Metadata.Objects.Persistence;
-using ZalneZa.Repository.Types;
 using ZalneZa.Repository.Metadata.ContentPackages;
-using ZalneZa.Repository.Contracts.ServiceContracts.Responses;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

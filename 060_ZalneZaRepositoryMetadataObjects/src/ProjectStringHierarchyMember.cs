@@ -3,18 +3,10 @@ using System.Collections;
 
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Responses;
-using ZalneZa.Repository.Contracts.DataContracts.Responses.BulkLoad;
 using ZalneZa.Common;
-using ZalneZa.Common.Convertions;
-using ZalneZa.Common.Extensions;
 using ZalneZa.Common.Validation;
-using ZalneZa.Common.Tracing;
-using ZalneZa.Common.Tracing.LogAnalyzer;
-using ZalneZa.Repository.Common.Exceptions.ServiceExceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Metadata.Definitions;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

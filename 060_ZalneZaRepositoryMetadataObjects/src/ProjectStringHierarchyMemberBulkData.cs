@@ -2,12 +2,8 @@ using System;
 using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
-using ZalneZa.Common.Resource;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.ExceptionManagement;
-using ZalneZa.Repository.Contracts.ExceptionManagement.Descriptors;
-using ZalneZa.Repository.Contracts.Localization;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Resources;
 

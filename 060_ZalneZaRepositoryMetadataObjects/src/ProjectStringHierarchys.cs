@@ -11,7 +11,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Metadata.History;
     using ZalneZa.Repository.Common.Metadata.Selection;
     using ZalneZa.Repository.Metadata.Objects.View;
     using ZalneZa.Repository.Metadata.Exceptions;

@@ -4,6 +4,7 @@ using System.Linq;
 
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Common.Validation;

@@ -9,7 +9,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Common.Exceptions;
-    using ZalneZa.Repository.Common.Metadata.History;
 
     #endregion
 

@@ -5,8 +5,6 @@ namespace ZalneZa.Repository.Metadata.Objects
    using ZalneZa.Common;
    using ZalneZa.Common.Validation;
    using ZalneZa.Repository.Common.Metadata;
-   using ZalneZa.Repository.Common.Metadata.History;
-   using ZalneZa.Repository.Contracts.DataContracts.History;
 
    #endregion
 

@@ -3,10 +3,8 @@ namespace ZalneZa.Repository.Metadata.Objects
    #region Using Directives
 
    using ZalneZa.Common;
-   using ZalneZa.Common.Atomic;
    using ZalneZa.Common.Validation;
    using ZalneZa.Repository.Common.Metadata;
-   using ZalneZa.Repository.Common.Metadata.History;
 
    #endregion
 

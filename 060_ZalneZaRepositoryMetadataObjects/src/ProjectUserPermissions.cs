@@ -11,8 +11,6 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.Objects.XPaths;
-using ZalneZa.Repository.Metadata.Utilities;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -7,7 +7,6 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Filters;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Resources;
 

@@ -1,5 +1,4 @@
 using System;
-using ZalneZa.Repository.Common.Attributes;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Common;
 using ZalneZa.Repository.Metadata.Objects;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using ZalneZa.Repository.Common.Attributes;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Common.Metadata.Selection;

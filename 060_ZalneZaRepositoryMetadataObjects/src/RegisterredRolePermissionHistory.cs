@@ -1,7 +1,6 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Common.Unmanaged.Caching;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -3,12 +3,7 @@ using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Enums;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.Enums;
-using ZalneZa.Repository.Contracts.MetadataContracts;
-using ZalneZa.Repository.Contracts.MetadataContracts.Objects;
-using ZalneZa.Repository.AttributeExtensions.Metadata;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 

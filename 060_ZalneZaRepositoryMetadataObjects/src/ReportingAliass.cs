@@ -4,16 +4,12 @@ using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Notifications;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Metadata.Objects.Datasets;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Convergence;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Messages;
 using ZalneZa.Repository.Common.Exceptions;
 
 

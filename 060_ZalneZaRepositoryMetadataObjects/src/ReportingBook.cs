@@ -7,7 +7,6 @@ using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.SystemConstants;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -1,10 +1,8 @@
 using System;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Generated;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Security;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

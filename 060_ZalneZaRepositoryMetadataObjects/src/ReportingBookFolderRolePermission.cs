@@ -8,19 +8,13 @@ using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Common.Exceptions;
 using ZalneZa.Common.Validation;
-using ZalneZa.Configuration;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Communication;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.General;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.EventArguments;
-using ZalneZa.Repository.Metadata.Objects.History;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

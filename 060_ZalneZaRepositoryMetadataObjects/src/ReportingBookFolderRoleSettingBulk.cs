@@ -1,7 +1,6 @@
 #region Using Directives
 
 using ZalneZa.Common.Database.Common;
-using ZalneZa.Common.Utility.StringHelper;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

@@ -14,7 +14,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 
     using ZalneZa.Repository.Metadata.Exceptions;
-    using ZalneZa.Repository.Metadata.Objects.Selection;
     using ZalneZa.Repository.Metadata.Objects.View;
 
     #endregion

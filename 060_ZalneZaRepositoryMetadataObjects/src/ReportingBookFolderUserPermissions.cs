@@ -16,7 +16,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 
     using ZalneZa.Repository.Metadata.Exceptions;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
-    using ZalneZa.Repository.Metadata.Objects.Selection;
     using ZalneZa.Repository.Metadata.Objects.View;
 
     #endregion

@@ -6,37 +6,21 @@ using System.ComponentModel.DataAnnotations;
 using System.Data;
 
 using ZalneZa.Common;
-using ZalneZa.Common.Data;
 using ZalneZa.Log;
 using ZalneZa.Service.Common;
-using ZalneZa.Service.Core;
-using ZalneZa.Configuration;
-using ZalneZa.Common.IO;
-using ZalneZa.Service.Common.UserUtils;
 using ZalneZa.Common.Security;
-using ZalneZa.Common.Compression;
 
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Messages;
-using ZalneZa.Repository.Common.Utilities;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Filter;
-using ZalneZa.Repository.Common.Operands;
-using ZalneZa.Repository.Contracts.Service;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 
 using ZalneZa.Repository.Resources;
 
-using ZalneZa.Repository.Metadata.Objects.Actions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Utilities;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.ContentPackages;
-using ZalneZa.Repository.Metadata.Transfer;
-using ZalneZa.Repository.Metadata.Objects.Data;
-using ZalneZa.Repository.Metadata.Objects.Xml;
 
 using RUL = ZalneZa.Repository.Contracts.Utilities.Linking;
 using RULE = ZalneZa.Repository.Contracts.Utilities.LinkingExtensions;

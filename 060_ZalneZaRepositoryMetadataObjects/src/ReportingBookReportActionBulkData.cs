@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 
 using ZalneZa.Common.Database.Common;
-using ZalneZa.Common.Error;
-using ZalneZa.Common.Utility.StringHelper;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

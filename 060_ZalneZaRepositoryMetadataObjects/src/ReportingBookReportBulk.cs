@@ -3,7 +3,6 @@
 using System;
 
 using ZalneZa.Common.Database.Common;
-using ZalneZa.Common.Utility.StringHelper;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

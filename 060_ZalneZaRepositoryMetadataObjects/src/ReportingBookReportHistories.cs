@@ -1,7 +1,5 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectProperties;
-using ZalneZa.Repository.Common.Metadata.Generated.UOWProperties;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

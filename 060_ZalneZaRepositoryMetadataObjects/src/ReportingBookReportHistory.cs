@@ -1,6 +1,4 @@
 using ZalneZa.Common;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectProperties;
-using ZalneZa.Repository.Common.Metadata.Generated.UOWProperties;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Metadata.Objects;
 

@@ -1,8 +1,5 @@
 using ZalneZa.Common;
-using ZalneZa.Common.Configurator;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectProperties;
-using ZalneZa.Repository.Common.Metadata.Generated.UOWProperties;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;

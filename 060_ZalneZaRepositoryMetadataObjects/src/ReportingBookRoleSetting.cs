@@ -9,7 +9,6 @@ using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Filters.Clauses;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Exceptions;

@@ -7,12 +7,9 @@ using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 
 using ZalneZa.Common;
-using ZalneZa.Common.Logging;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Expressions;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
@@ -20,8 +17,6 @@ using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.Persistence;
-using ZalneZa.Repository.Metadata.System;
 using ZalneZa.Repository.Resources;
 using System.Collections.Generic;
 

@@ -6,7 +6,6 @@ using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;

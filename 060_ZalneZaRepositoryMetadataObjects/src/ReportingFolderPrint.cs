@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Metadata.Objects.Datasets;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

@@ -1,15 +1,11 @@
 using System;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
-using ZalneZa.Common.Collections.Extended;
 using ZalneZa.Common.Content;
-using ZalneZa.Common.IO;
-using ZalneZa.Common.Utilities;
 using ZalneZa.Common.Application;
 using ZalneZa.Log;
 using ZalneZa.Repository;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Messaging.GenericProxies;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts;
@@ -18,25 +14,15 @@ using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects;
-using ZalneZa.Repository.Metadata.Objects.Actions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Lazy;
-using ZalneZa.Repository.Metadata.Objects.Dependency;
-using ZalneZa.Repository.Metadata.Objects.Content;
-using ZalneZa.Repository.Metadata.Objects.Values.Access;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.Objects.RawDataAccess;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Repository.Metadata.Objects.Administration;
 using ZalneZa.Service.Common;
-using ZalneZa.Service.Common.ServiceInterfaces;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Contracts.DataContracts.RawData;
 using System.Collections;
 using System.Windows.Forms;
 using Svg;
 using System.IO.Compression;
-using ZalneZa.Common.Router;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

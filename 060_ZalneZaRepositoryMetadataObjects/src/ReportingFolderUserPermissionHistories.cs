@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using ZalneZa.Common;
-using ZalneZa.Common.Utilities;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
@@ -9,7 +8,6 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.RawDataAccess;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

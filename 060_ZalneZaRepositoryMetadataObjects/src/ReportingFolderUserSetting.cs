@@ -7,7 +7,6 @@ using ZalneZa.Log;
 using ZalneZa.Repository;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Messaging.GenericProxies;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts;
@@ -16,21 +15,11 @@ using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects;
-using ZalneZa.Repository.Metadata.Objects.Actions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Lazy;
-using ZalneZa.Repository.Metadata.Objects.Dependency;
-using ZalneZa.Repository.Metadata.Objects.Content;
-using ZalneZa.Repository.Metadata.Objects.Values;
-using ZalneZa.Repository.Metadata.Objects.Values.Access;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.Objects.RawDataAccess;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Common.IO;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Contracts.DataContracts.RawData;
-using ZalneZa.Common.Utilities;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -5,15 +5,11 @@ namespace ZalneZa.Repository.Metadata.Objects {
     using ZalneZa.Repository.Resources;
     using ZalneZa.Repository.Common.Exceptions;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Metadata.Configuration.Export;
     using ZalneZa.Repository.Common.Metadata.Generated;
-    using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
     using ZalneZa.Repository.Common.Metadata.Selection;
-    using ZalneZa.Repository.Common.Metadata.Selection.Filtering;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Metadata;
-    using ZalneZa.Repository.Metadata.Configuration;
     using ZalneZa.Repository.Metadata.Exceptions;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
     using ZalneZa.Repository.Metadata.Objects.View;

@@ -2,21 +2,16 @@ using System;
 using System.Collections;
 using System.Linq;
 using ZalneZa.Common;
-using ZalneZa.Common.Activity;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.MultiDirectional;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.SoapActions;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Factories;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Common;
 using ZalneZa.Repository.Metadata.Objects.View;
 
 namespace ZalneZa.Repository.Metadata.Objects

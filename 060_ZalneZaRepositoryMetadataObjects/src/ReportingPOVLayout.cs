@@ -6,19 +6,15 @@ using ZalneZa.Common.Validation;
 using ZalneZa.Log;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Metadata.Access;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.User;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Threading.Tasks;
-using ZalneZa.Repository.Metadata.Content;
-using ZalneZa.Repository.Metadata.Links;
 using ZalneZa.Service.Common;
 namespace ZalneZa.Repository.Metadata.Objects {
     /// <summary>

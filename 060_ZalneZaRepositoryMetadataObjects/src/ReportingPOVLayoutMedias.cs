@@ -9,16 +9,12 @@ using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Metadata.CollectionServices;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.User;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
-using ZalneZa.Repository.Metadata.Content;
-using ZalneZa.Repository.Metadata.Links;
 using ZalneZa.Service.Common;
 namespace ZalneZa.Repository.Metadata.Objects {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ZalneZa.Common;
-using ZalneZa.Common.Utility;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts;

@@ -6,7 +6,6 @@ using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Common.Metadata.Notifications;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -5,7 +5,6 @@ using ZalneZa.Common;
 using ZalneZa.Common.Content;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Definitions;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;

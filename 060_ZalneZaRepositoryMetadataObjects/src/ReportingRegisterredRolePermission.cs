@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Definitions;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;

@@ -1,6 +1,5 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Definitions;
 using ZalneZa.Repository.Common.Metadata.Generated;
 
 namespace ZalneZa.Repository.Metadata.Objects

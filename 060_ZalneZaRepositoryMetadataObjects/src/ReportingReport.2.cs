@@ -4,34 +4,20 @@ using System.Collections.Generic;
 using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.EventInformation;
 using ZalneZa.Common.Validation;
-using ZalneZa.Configuration;
-using ZalneZa.Configuration.Content;
-using ZalneZa.Log.Logging;
-using ZalneZa.Log.Logging.Events;
-using ZalneZa.Log.Tracing;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Packages;
-using ZalneZa.Repository.Contracts.DataServices.v2000.Notifications;
-using ZalneZa.Repository.Contracts.Exceptions;
 using ZalneZa.Repository.Metadata.Cache;
 using ZalneZa.Repository.Metadata.ContentPackages;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Data;
 using ZalneZa.Repository.Resources;
 using ZalneZa.Common.Security;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Contracts.DataContracts.Filtering;
-using ZalneZa.Repository.Contracts.DataContracts.Selection;
-using ZalneZa.Repository.Contracts.DataServices.v2000.Challenge;
-using ZalneZa.Repository.Metadata.Objects.Filtering;
 
 namespace ZalneZa.Repository.Metadata.Objects {
 /// <summary>

@@ -5,23 +5,15 @@ using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Common.Validation;
-using ZalneZa.Repository.Common.Metadata.DesignTime;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Common.Logging;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Contracts.DataContracts.Modify;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.ContentPackages;
-using ZalneZa.Repository.Metadata.Exceptions.Locking;
-using ZalneZa.Repository.Metadata.Exceptions.ContentPackages;
-using ZalneZa.Repository.Metadata.Objects.Import;
-using ZalneZa.Repository.Metadata.RepositoryDiagnostics;
 using System.Collections;
-using ZalneZa.Repository.Metadata.Exceptions.BisDesigner;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

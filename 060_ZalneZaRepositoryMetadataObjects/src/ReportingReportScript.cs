@@ -4,7 +4,6 @@ using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Log;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.ContentPackages;

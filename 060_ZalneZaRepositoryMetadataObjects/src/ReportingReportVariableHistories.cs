@@ -1,6 +1,5 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Metadata.Results;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

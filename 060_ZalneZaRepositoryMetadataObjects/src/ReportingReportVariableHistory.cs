@@ -1,16 +1,11 @@
 using System;
 using System.ComponentModel.DataAnnotations;
 using ZalneZa.Common;
-using ZalneZa.Common.Runtime.ExceptionHandling;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Session;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Service;
-using ZalneZa.Repository.Contracts.DataContracts.Security;
-using ZalneZa.Repository.Metadata.Results;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

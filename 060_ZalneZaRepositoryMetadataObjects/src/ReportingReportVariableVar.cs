@@ -5,7 +5,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Common;
     using ZalneZa.Repository.Common.Exceptions;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Metadata.Objects.Bulk;

@@ -4,28 +4,16 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Logging;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.DesignTime;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Security;
-using ZalneZa.Repository.Common.Interface;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Modify;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Common;
 using ZalneZa.Repository.Metadata.ContentPackages;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Exceptions.ContentPackages;
-using ZalneZa.Repository.Metadata.Exceptions.Locking;
-using ZalneZa.Repository.Metadata.Exceptions.BisDesigner;
-using ZalneZa.Repository.Metadata.Objects.Import;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.RepositoryDiagnostics;
-using ZalneZa.Common.Utilities.Lib;
-using ZalneZa.Common.Utilities;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

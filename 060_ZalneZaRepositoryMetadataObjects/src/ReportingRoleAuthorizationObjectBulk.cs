@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using ZalneZa.Repository.Common.Metadata;
 using static ZalneZa.Repository.Common.Metadata.ObjectDescriptors;
-using ZalneZa.Repository.Common.Metadata.Properties;
 using ZalneZa.Repository.Contracts.DataContracts;
 
 using ZalneZa.Common;

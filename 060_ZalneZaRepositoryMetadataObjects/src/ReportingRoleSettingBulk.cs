@@ -1,7 +1,6 @@
 using System;
 using ZalneZa.Repository.Common.Metadata;
 using static ZalneZa.Repository.Common.Metadata.ObjectDescriptors;
-using ZalneZa.Repository.Common.Metadata.Properties;
 using ZalneZa.Repository.Contracts.DataContracts;
 
 using ZalneZa.Common;

@@ -1,12 +1,8 @@
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.BusinessLogic;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Metadata.BusinessLogic;
-using ZalneZa.Repository.Metadata.Resources;
 using System.Collections;
 using System.Linq;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Common.Metadata.Definition;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Common.Validation;
 using System;

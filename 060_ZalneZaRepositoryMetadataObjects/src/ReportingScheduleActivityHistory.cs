@@ -1,6 +1,5 @@
 namespace ZalneZa.Repository.Metadata.Objects
 {
-    using Descriptors;
     using ZalneZa.Common;
     using ZalneZa.Repository.Common.Metadata;
     using System;

@@ -1,14 +1,9 @@
 namespace ZalneZa.Repository.Metadata.Objects
 {
     using ZalneZa.Common;
-    using ZalneZa.Common.Extensions;
-    using ZalneZa.Common.Messages.Repository;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-    using ZalneZa.Repository.Common.Metadata.Views;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Metadata.Descriptors;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
     using System;
     using System.Collections;

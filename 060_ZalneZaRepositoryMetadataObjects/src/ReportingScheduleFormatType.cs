@@ -5,13 +5,10 @@ namespace ZalneZa.Repository.Metadata.Objects
   using System.ServiceModel;
 
   using ZalneZa.Common;
-  using ZalneZa.Common.Diagnostics;
   using ZalneZa.Common.Validation;
   using ZalneZa.Common.Resources;
-  using ZalneZa.Repository.ContentManagement.Util;
   using ZalneZa.Repository.Contracts;
   using ZalneZa.Repository.Contracts.DataContracts;
-  using ZalneZa.Repository.Contracts.DataContracts.Checkin;
   using ZalneZa.Repository.Contracts.DataContracts.Notifications;
   using ZalneZa.Repository.Common.Metadata.Generated;
   using ZalneZa.Repository.Common.Metadata;

@@ -5,20 +5,16 @@ namespace ZalneZa.Repository.Metadata.Objects
   using System.ServiceModel;
 
   using ZalneZa.Common;
-  using ZalneZa.Common.Diagnostics;
   using ZalneZa.Common.Resources;
   using ZalneZa.Common.Validation;
   using ZalneZa.Repository.Common;
   using ZalneZa.Repository.Contracts;
   using ZalneZa.Repository.Contracts.DataContracts;
-  using ZalneZa.Repository.Contracts.DataContracts.Checkin;
   using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-  using ZalneZa.Repository.Contracts.MetaData;
   using ZalneZa.Repository.Common.Metadata;
   using ZalneZa.Repository.Common.Metadata.Selection;
   using ZalneZa.Repository.Metadata.Exceptions;
   using ZalneZa.Repository.Metadata.Objects.Bulk;
-  using ZalneZa.Repository.Metadata.Objects.Cache;
   using ZalneZa.Repository.Metadata.Objects.View;
   using ZalneZa.Repository.Resources;
 

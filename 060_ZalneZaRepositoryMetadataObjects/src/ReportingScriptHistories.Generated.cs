@@ -1,5 +1,4 @@
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Metadata.History;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

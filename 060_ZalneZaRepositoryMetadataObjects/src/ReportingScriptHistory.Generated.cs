@@ -2,17 +2,10 @@ using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Helpers;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.ObjectProperties;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Requests;
-using ZalneZa.Repository.Contracts.DataContracts.Requests.BulkData;
-using ZalneZa.Repository.Contracts.DataContracts.Requests.Generated.ObjectRequestClasses;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.History;
-using ZalneZa.Repository.Metadata.Notifications;
 using PostSharp.Aspects;
 
 namespace ZalneZa.Repository.Metadata.Objects

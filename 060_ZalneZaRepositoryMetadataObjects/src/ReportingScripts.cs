@@ -8,7 +8,6 @@ using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.Objects.View.Filter;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Resources;
@@ -18,8 +17,6 @@ using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Common;
 using ZalneZa.Common.Annotations;
 using ZalneZa.Common.Content;
-using ZalneZa.Common.Content.Extensions;
-using ZalneZa.Common.Reflection;
 using ZalneZa.Common.Validation;
 
 namespace ZalneZa.Repository.Metadata.Objects

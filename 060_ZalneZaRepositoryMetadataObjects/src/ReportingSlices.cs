@@ -11,13 +11,10 @@ using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Events;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.Exceptions;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.Objects.Accessors;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -5,10 +5,8 @@ using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Features;
-using ZalneZa.Repository.Contracts.DataContracts.Locking;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Versioning;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.View;
 

@@ -1,9 +1,6 @@
 using System;
 using System.Linq;
 using ZalneZa.Common;
-using ZalneZa.Common.Constants;
-using ZalneZa.Common.Logging;
-using ZalneZa.Common.Template;
 using ZalneZa.Common.Validation;
 using ZalneZa.Log;
 using ZalneZa.Repository.Contracts;
@@ -11,33 +8,15 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.ContentAccess;
-using ZalneZa.Repository.Common.Metadata.ContentAccess.Filtering;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Common.Metadata.Members;
-using ZalneZa.Repository.Common.Metadata.Models;
-using ZalneZa.Repository.Common.Metadata.Objects;
-using ZalneZa.Repository.Common.Metadata.Properties.Common;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.ContentPackages;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects;
-using ZalneZa.Repository.Metadata.Objects.Hierarchies;
-using ZalneZa.Repository.Metadata.Objects.History;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.Export;
-using ZalneZa.Repository.Metadata.Objects.Members;
-using ZalneZa.Repository.Metadata.Objects.Search;
-using ZalneZa.Repository.Metadata.Objects.Properties.Computed;
-using ZalneZa.Repository.Metadata.Objects.Properties.Data;
-using ZalneZa.Repository.Metadata.Objects.Security;
-using ZalneZa.Repository.Metadata.Objects.Users;
-using ZalneZa.Repository.Metadata.Objects.Workspace;
-using ZalneZa.Repository.Metadata.Security;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Repository.Validation;
-using ZalneZa.Resources.Common;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -4,12 +4,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 using ZalneZa.Common;
-using ZalneZa.Repository.Contracts.DataContracts_10_5_7;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Queries;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Audit;

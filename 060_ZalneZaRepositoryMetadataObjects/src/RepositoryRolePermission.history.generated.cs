@@ -1,16 +1,12 @@
 using ZalneZa.Common;
-using ZalneZa.Common.Constants;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Objects;
-using ZalneZa.Repository.Metadata.Objects.History;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Repository.Common.Metadata.Objects;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Metadata.Members;
 using ZalneZa.Repository.Common.Exceptions;
 
 namespace ZalneZa.Repository.Metadata.Objects

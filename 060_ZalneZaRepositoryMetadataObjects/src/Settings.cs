@@ -7,19 +7,14 @@ using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Queries;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Contracts;
-using ZalneZa.Common.Serialization.XmlSerialization;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Metadata.Filter;
-using ZalneZa.Repository.Common.Metadata.Filter.GeneralTests;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

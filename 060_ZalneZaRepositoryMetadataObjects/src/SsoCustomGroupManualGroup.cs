@@ -10,27 +10,18 @@ using System;
 using System.Collections;
  
 using ZalneZa.Repository.Resources; 
-using ZalneZa.Repository.Contracts.Objects;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Common.Collections;
-using ZalneZa.Repository.Common.AttributeConstants;
-using ZalneZa.Repository.Common.AttributeConstants.DataBulkLoad;
-using ZalneZa.Repository.Common.Conversion;
-using ZalneZa.Repository.Common.AttributeConstants.Security;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Common.Collections;
-using ZalneZa.Repository.Metadata.Objects.Query.Building;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using System.Collections.Generic;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Metadata.Objects.Extenders;
 using ZalneZa.Common;
 using System.Linq;
 
-using ZalneZa.Repository.Metadata.Objects.Query.Building.Extenders;
 
 
 

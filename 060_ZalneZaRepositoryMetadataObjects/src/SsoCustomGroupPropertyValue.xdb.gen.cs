@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 
-using ZalneZa.Common.Diagnostics;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Common.Exceptions;

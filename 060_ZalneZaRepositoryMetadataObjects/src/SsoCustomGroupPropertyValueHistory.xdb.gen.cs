@@ -1,6 +1,5 @@
 using System;
 
-using ZalneZa.Common.Diagnostics;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;

@@ -1,4 +1,3 @@
-using ZalneZa.Common.Diagnostics;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;

@@ -7,27 +7,17 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Common;
 	using ZalneZa.Common.Security;
 	using ZalneZa.Repository.Common;
-	using ZalneZa.Repository.Common.Content;
-	using ZalneZa.Repository.Common.Content.Action;
-    using ZalneZa.Repository.Common.Content.Ckm;
-    using ZalneZa.Repository.Common.Content.Processes;
     using ZalneZa.Repository.Common.Metadata;
 	using ZalneZa.Repository.Common.Metadata.Administration;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 	using ZalneZa.Repository.Common.Metadata.Selection;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Contracts.DataContracts.SoaHelpingClasses;
     using ZalneZa.Repository.Metadata.Administration;
 	using ZalneZa.Repository.Metadata.Exceptions;
 	using ZalneZa.Repository.Metadata.Objects.Audit;
-    using ZalneZa.Repository.Metadata.Objects.Designer;
-    using ZalneZa.Repository.Metadata.Objects.EventLog;
 	using ZalneZa.Repository.Metadata.Objects.View;
 	using ZalneZa.Repository.Metadata.Sso;
     using ZalneZa.Repository.Resources;
-    using ZalneZa.Service.Common.Password;
-	using ZalneZa.Service.Common.Session;
 
 	/// <summary>
 	/// SsoCustomUser object.

@@ -2,12 +2,9 @@ namespace ZalneZa.Repository.Metadata.Objects
 {
     using System;
     using ZalneZa.Common;
-    using ZalneZa.Common.Attributes;
     using ZalneZa.Repository.Common;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Common.Exceptions;
-    using ZalneZa.Repository.Metadata.Generated;
-    using ZalneZa.Repository.Metadata.Serialization;
 
 	/// <summary>Represents the history of a CustomUser instance</summary>
     public class SsoCustomUserHistory : HistoryBase

@@ -3,30 +3,18 @@ using System.Collections.Generic;
 
 using ZalneZa.Log;
 using ZalneZa.Common;
-using ZalneZa.Common.Configuration;
 using ZalneZa.Common.Content;
-using ZalneZa.Common.IO;
-using ZalneZa.Configuration;
 
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.IO;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Packaging;
-using ZalneZa.Repository.Common.Resources;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.BulkLoad;
 using ZalneZa.Repository.Metadata.Audit;
-using ZalneZa.Repository.Metadata.Delta;
 using ZalneZa.Repository.Metadata.Objects;
-using ZalneZa.Repository.Metadata.Objects.Association;
 using ZalneZa.Repository.Metadata.Objects.Audit;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Combustion;
-using ZalneZa.Repository.Metadata.Services;
-using ZalneZa.Repository.Metadata.Validation;
 
 namespace ZalneZa.Repository.Metadata.Objects {
 	/// <summary>

@@ -1,6 +1,5 @@
 namespace ZalneZa.Repository.Metadata.Objects
 {
-    using ZalneZa.Repository.Metadata.Generated;
 
     /// <summary>Represents a SsoCustomUserManualGroupHistory collection object used to query and create SsoCustomUserManualGroupHistory objects of the metadata repository.
 	/// <para/>Represents the history of a CustomUserManualGroup instance</summary>

@@ -1,12 +1,9 @@
 namespace ZalneZa.Repository.Metadata.Objects
 {
     using ZalneZa.Common;
-    using ZalneZa.Common.Attributes;
     using ZalneZa.Repository.Common;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Common.Exceptions;
-    using ZalneZa.Repository.Metadata.Generated;
-    using ZalneZa.Repository.Metadata.Serialization;
 
 	/// <summary>Represents the history of a CustomUserManualGroup instance</summary>
     public class SsoCustomUserManualGroupHistory : HistoryBase

@@ -5,14 +5,10 @@ namespace ZalneZa.Repository.Metadata.Objects
     using System.Collections;
     using System.Collections.Generic;
     using ZalneZa.Common;
-    using ZalneZa.Common.Attributes;
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Common.Metadata.Selection;
-    using ZalneZa.Repository.Contracts.DataContracts.Metadata;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Metadata.Generated;
-    using ZalneZa.Repository.Metadata.Serialization;
     using ZalneZa.Repository.Metadata.Objects.View;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
     using ZalneZa.Repository.Metadata.Exceptions;

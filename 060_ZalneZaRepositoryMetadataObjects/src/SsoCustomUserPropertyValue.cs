@@ -5,18 +5,12 @@ namespace ZalneZa.Repository.Metadata.Objects
     using System.Collections;
     using ZalneZa.Common;
     using ZalneZa.Common.Security;
-    using ZalneZa.Common.Attributes;
-    using ZalneZa.Common.ContentManager;
     using ZalneZa.Repository.Common;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Common.Metadata.Generated;
     using ZalneZa.Repository.Common.Exceptions;
     using ZalneZa.Repository.Contracts.DataContracts;
-    using ZalneZa.Repository.Contracts.DataContracts.Metadata;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Metadata.Generated;
-    using ZalneZa.Repository.Metadata.Serialization;
-    using ZalneZa.Repository.Metadata.Resources;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
 
     /// <summary>Represents a SsoCustomUserPropertyValue persistent object of the metadata repository.

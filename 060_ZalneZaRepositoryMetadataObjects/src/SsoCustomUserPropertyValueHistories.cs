@@ -1,6 +1,5 @@
 namespace ZalneZa.Repository.Metadata.Objects
 {
-    using ZalneZa.Repository.Metadata.Generated;
 
     /// <summary>Represents a SsoCustomUserPropertyValueHistory collection object used to query and create SsoCustomUserPropertyValueHistory objects of the metadata repository.
 	/// <para/>Represents the history of a CustomUserPropertyValue instance</summary>

@@ -5,18 +5,14 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using System.Collections;
 	using ZalneZa.Repository.Common.Metadata;
 	using ZalneZa.Repository.Common.Metadata.Administration;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 	using ZalneZa.Repository.Metadata.Administration;
 	using ZalneZa.Repository.Common.Metadata.Selection;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 	using ZalneZa.Repository.Metadata.Exceptions;
-	using ZalneZa.Repository.Common.Content;
 	using ZalneZa.Common;
 	using ZalneZa.Common.Validation;
 	using ZalneZa.Repository.Metadata.Objects.Bulk;
-	using ZalneZa.Service.Common.Password;
-	using ZalneZa.Service.Common.Session;
 
 	/// <summary>
 	/// Represents a collection of SsoCustomUser objects.

@@ -3,7 +3,6 @@ using System.Web;
 
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
-using ZalneZa.Common.Globalization;
 using ZalneZa.Common.Security;
 
 using ZalneZa.Log;
@@ -11,34 +10,14 @@ using ZalneZa.Log;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectPropertyClasses;
-using ZalneZa.Repository.Common.Metadata.Generated.Services;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Digest;
-using ZalneZa.Repository.Contracts.DataContracts.Generated.ObjectOperationsPacket;
-using ZalneZa.Repository.Contracts.DataContracts.Generated.ObjectPacket;
-using ZalneZa.Repository.Contracts.DataContracts.Iml;
-using ZalneZa.Repository.Contracts.DataContracts.Operations;
-using ZalneZa.Repository.Contracts.DataContracts.Services;
-using ZalneZa.Repository.Contracts.DataContracts.Services.ServiceBrokering;
-using ZalneZa.Repository.Contracts.DataContracts.Services.ServiceInformation;
-using ZalneZa.Repository.Contracts.DataContracts.Services.Simulation;
-using ZalneZa.Repository.Contracts.Exceptions;
-using ZalneZa.Repository.Contracts.Resources;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Simulation;
-using ZalneZa.Repository.Metadata.Objects.Simulation.Generated;
 
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Operations;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.Objects.Authorization;
 
-using ZalneZa.Repository.Metadata.Operations.Sessions;
 
-using ZalneZa.Repository.Metadata.Diagnostics;
 using MSize = System.Drawing.Size;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -5,23 +5,16 @@ using System.Collections.Generic;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Audit;
 using ZalneZa.Repository.Metadata.Sso;
 using ZalneZa.Common;
-using ZalneZa.Common.EventLogging;
 using ZalneZa.Common.Security;
-using ZalneZa.Common.Utilities.Validation;
 using ZalneZa.Common.Resources;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Configuration.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Administration;
-using ZalneZa.Repository.Common.Metadata.Logging;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-using ZalneZa.Service.Worker;
 
 
 namespace ZalneZa.Repository.Metadata.Objects

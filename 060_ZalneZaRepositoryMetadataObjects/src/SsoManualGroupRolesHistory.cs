@@ -1,10 +1,8 @@
 using ZalneZa.Common;
 using ZalneZa.Log;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.ObjectHierarchy;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 
 // ReSharper disable once CheckNamespace

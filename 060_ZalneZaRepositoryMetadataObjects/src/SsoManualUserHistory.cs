@@ -1,7 +1,5 @@
 using System;
 using ZalneZa.Common;
-using ZalneZa.Common.IO;
-using ZalneZa.Common.IO.Xml;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 namespace ZalneZa.Repository.Metadata.Objects {

@@ -1,4 +1,3 @@
-using ZalneZa.Repository.Metadata.Ado;
 
 namespace ZalneZa.Repository.Metadata.Objects {
     //-------------------------------------------------------------------------

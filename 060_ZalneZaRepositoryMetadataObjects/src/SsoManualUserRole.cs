@@ -5,10 +5,8 @@ using System.ComponentModel.DataAnnotations;
 
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Metadata.Objects.Audit;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.ProtocolActions;
 using ZalneZa.Repository.Contracts.DataContracts;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -2,10 +2,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 {
     using ZalneZa.Repository.Common;
     using ZalneZa.Common;
-    using ZalneZa.Common.Dal;
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Metadata.Auditing;
     using ZalneZa.Repository.Common.Metadata.Generated;
     using ZalneZa.Repository.Common.Metadata.Selection;
     using ZalneZa.Repository.Contracts.DataContracts;

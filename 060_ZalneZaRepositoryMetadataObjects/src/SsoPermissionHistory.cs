@@ -4,7 +4,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Common;
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Metadata.Auditing;
     using ZalneZa.Repository.Common.Metadata.Generated;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Metadata;

@@ -1,5 +1,4 @@
 using System;
-using ZalneZa.Repository.Metadata.Objects.DataOperations;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
 

@@ -5,22 +5,12 @@ namespace ZalneZa.Repository.Metadata.Objects {
 
     using ZalneZa.Common;
     using ZalneZa.Common.Collections;
-    using ZalneZa.Common.DependencyInjection;
-    using ZalneZa.Common.ExceptionManagement;
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Common.Metadata.Selection;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Contracts.DataContracts.Requests.Selection;
-    using ZalneZa.Repository.Contracts.DataContracts.Requests;
-    using ZalneZa.Repository.Contracts.DataContracts.Responses.ObjectModel;
-    using ZalneZa.Repository.Contracts.Operations;
-    using ZalneZa.Repository.Context;
-    using ZalneZa.Repository.Metadata.Cac;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
-    using ZalneZa.Repository.Metadata.Objects.Constraints;
-    using ZalneZa.Repository.Metadata.Objects.Internal;
 
     using Packet=ZalneZa.Repository.Contracts.DataContracts.ObjectPacket;
     using PacketMetadata=ZalneZa.Repository.Contracts.DataContracts.ObjectPropertiesMetadataResponse;

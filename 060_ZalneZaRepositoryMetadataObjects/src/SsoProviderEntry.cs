@@ -4,20 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-using ZalneZa.Repository.Common.Metadata.Generated.PropertyDescriptorClasses;
-using ZalneZa.Repository.Common.Metadata.Generated.PropertyDescriptorSubclasses;
-using ZalneZa.Repository.Common.Metadata.Redirectors;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Transactions;
-using ZalneZa.Repository.Metadata.DbInterface.Contracts;
-using ZalneZa.Repository.Metadata.Objects.Transactions;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Common.Metadata.Exceptions;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Metadata.Query.Interface;
-using ZalneZa.Repository.Contracts.DataContracts.Filters;
 using ZalneZa.Repository.Metadata.Sso;
 
 

@@ -1,9 +1,7 @@
 namespace ZalneZa.Repository.Metadata.Objects {
     using ZalneZa.Common;
-    using ZalneZa.Common.ExceptionManagement;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Metadata.Objects.Internal;
     using Navigation = ZalneZa.Repository.Metadata.Navigation;
 
 

@@ -8,14 +8,9 @@ namespace ZalneZa.Repository.Metadata.Objects {
     using ZalneZa.Common;
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Metadata.Cac;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Common.Metadata.Selection;
-    using ZalneZa.Repository.Metadata.Objects.Change;
-    using ZalneZa.Repository.Metadata.Objects.Validation;
-    using ZalneZa.Repository.Metadata.Objects.Internal;
     using ZalneZa.Repository.Metadata.Objects.View;
-    using ZalneZa.Repository.Metadata.Objects.ViewEngine;
     using Navigation = ZalneZa.Repository.Metadata.Navigation;
 
     /// <summary>

@@ -2,18 +2,11 @@ namespace ZalneZa.Repository.Metadata.Objects {
     using System;
     using ZalneZa.Common;
     using ZalneZa.Common.Collections;
-    using ZalneZa.Common.DependencyInjection;
-    using ZalneZa.Common.ExceptionManagement;
     using ZalneZa.Common.Validation;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Context;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using ZalneZa.Repository.Contracts.Operations;
-    using ZalneZa.Repository.Metadata.Cac;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
-    using ZalneZa.Repository.Metadata.Objects.Constraints;
-    using ZalneZa.Repository.Metadata.Objects.Internal;
 
     using Packet = ZalneZa.Repository.Contracts.DataContracts.ObjectPacket;
 

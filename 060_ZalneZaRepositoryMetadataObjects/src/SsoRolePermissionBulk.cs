@@ -4,15 +4,8 @@ using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Common.Database;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.ObjectDescriptors;
-using ZalneZa.Repository.Common.Visitor;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.MetadataManagement;
-using ZalneZa.Repository.Metadata.Models;
-using ZalneZa.Repository.Metadata.Objects.Generic;
-using ZalneZa.Repository.Metadata.Objects.Generic.Bulk;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Bulk.MultiLanguage;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

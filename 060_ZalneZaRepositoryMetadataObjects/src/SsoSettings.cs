@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using ZalneZa.Common;
-using ZalneZa.Common.Infrastructure;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
@@ -10,7 +9,6 @@ using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Resources;
-using ZalneZa.Repository.Resources.Globalization;
 using System;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -1,6 +1,5 @@
 using System;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Common;
 

@@ -1,6 +1,5 @@
 using System;
 using ZalneZa.Common.Threading;
-using ZalneZa.Repository.Resources.Globalization;
 using ZalneZa.Repository.Resources;
 
 namespace ZalneZa.Repository.Metadata.Objects

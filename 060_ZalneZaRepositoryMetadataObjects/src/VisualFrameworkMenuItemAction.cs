@@ -6,13 +6,10 @@ namespace ZalneZa.Repository.Metadata.Objects
 
     using ZalneZa.Common;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-    using ZalneZa.Repository.Common.Metadata.Organization;
     using ZalneZa.Repository.Common.Metadata.Selection;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
-    using ZalneZa.Repository.Metadata.Objects.Security;
 
     /// <summary>
     /// Data object representing one ZalneZa VisualFrameworkMenuItemAction instance.

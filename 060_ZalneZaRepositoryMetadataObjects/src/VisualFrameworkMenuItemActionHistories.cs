@@ -1,7 +1,5 @@
 namespace ZalneZa.Repository.Metadata.Objects
 {
-    using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-    using ZalneZa.Repository.Common.Metadata.Organization;
 
     /// <summary>
     /// History entries for one menu item action, each bound to the same parent object.

@@ -1,8 +1,6 @@
 namespace ZalneZa.Repository.Metadata.Objects
 {
     using ZalneZa.Common;
-    using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
-    using ZalneZa.Repository.Common.Metadata.Organization;
     using ZalneZa.Repository.Contracts.DataContracts;
 
     /// <summary>

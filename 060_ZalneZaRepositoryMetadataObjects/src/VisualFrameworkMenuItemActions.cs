@@ -12,7 +12,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Metadata.Exceptions;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
-    using ZalneZa.Repository.Metadata.Objects.Security;
     using ZalneZa.Repository.Metadata.Objects.View;
 
     /// <summary>

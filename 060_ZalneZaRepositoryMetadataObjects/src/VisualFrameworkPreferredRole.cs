@@ -7,7 +7,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 	using ZalneZa.Repository.Metadata.Objects.Bulk;
 	using ZalneZa.Repository.Metadata.Objects.Serialization;
-	using ZalneZa.Repository.Metadata.Objects.Business;
 	using ZalneZa.Common;
 	using ZalneZa.Common.Security;
 	using ZalneZa.Common.Validation;
@@ -18,7 +17,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Metadata.Exceptions;
 	using State = ZalneZa.Repository.Contracts.DataContracts.ObjectState;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 
 #pragma warning disable 1591

@@ -2,10 +2,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 {
 	using System.Security.Cryptography;
 	using ZalneZa.Repository.Common.Metadata.Selection;
-	using ZalneZa.Repository.Metadata.Objects.Caching;
 	using ZalneZa.Repository.Metadata.Objects.Serialization;
-	using ZalneZa.Repository.Metadata.Objects.Business;
-	using ZalneZa.Repository.Metadata.Objects.Validation;
 	using ZalneZa.Common;
 	using ZalneZa.Common.Security;
 	using ZalneZa.Common.Validation;
@@ -15,8 +12,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Repository.Contracts;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Metadata.Exceptions;
-	using ZalneZa.Configuration;
-	using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 
 #pragma warning disable 1591

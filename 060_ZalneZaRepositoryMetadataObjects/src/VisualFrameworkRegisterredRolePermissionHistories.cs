@@ -1,6 +1,5 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Selection;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -1,12 +1,6 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.CheckingCache;
-using ZalneZa.Repository.Common.Communication;
-using ZalneZa.Repository.Common.Converter;
-using ZalneZa.Repository.Common.DatabaseDataProvider;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.FileSystem;
-using ZalneZa.Repository.Common.Messaging;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Contracts.DataContracts;
@@ -18,7 +12,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ZalneZa.Repository.Metadata.Objects.Audit;
-using ZalneZa.Repository.Common.CalculationMode;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

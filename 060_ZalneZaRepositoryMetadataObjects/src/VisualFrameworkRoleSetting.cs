@@ -9,7 +9,6 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Metadata.ContentPackages;
 

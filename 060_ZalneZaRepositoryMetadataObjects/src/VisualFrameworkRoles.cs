@@ -4,14 +4,11 @@ using System.Collections.Generic;
 using System.Linq;
 
 using ZalneZa.Common;
-using ZalneZa.Common.Application.Objects.Period;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.MethodContracts;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

@@ -2,14 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using ZalneZa.Common;
-using ZalneZa.Common.Extensions;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Results;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 

@@ -1,22 +1,11 @@
 using ZalneZa.Common;
-using ZalneZa.Common.Serialization;
-using ZalneZa.Common.Utilities;
 using ZalneZa.Log;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.Security.DataContracts;
-using ZalneZa.Repository.Metadata.Engine;
-using ZalneZa.Repository.Metadata.Engine.Cache;
-using ZalneZa.Repository.Metadata.Engine.Factory;
 using ZalneZa.Repository.Metadata.Objects;
-using ZalneZa.Repository.Resources.Properties;
 
-using ZalneZa.Repository.Common.Metadata.PlugIn;
-using ZalneZa.Repository.Contracts.Security.DataContracts.PlugIn;
-using ZalneZa.Repository.Metadata.Objects.Link;
-using ZalneZa.Repository.Metadata.Objects.Property;
 using ZalneZa.Repository.Metadata.Objects.View;
 
 

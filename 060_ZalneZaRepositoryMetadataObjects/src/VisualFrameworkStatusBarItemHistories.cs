@@ -1,12 +1,9 @@
 using ZalneZa.Common;
 using ZalneZa.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.ServiceContracts;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Exceptions;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Common.Metadata.Generated;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -6,20 +6,12 @@ using System.Drawing.Design;
 using System.Drawing.Drawing2D;
 using System.Linq;
 using ZalneZa.Common;
-using ZalneZa.Common.Utilities;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Metadata.Objects;
 
 using ZalneZa.Log;
-using ZalneZa.Repository.Common.Metadata.PlugIn;
-using ZalneZa.Repository.Common.Security.PlugIn;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.Security.DataContracts;
-using ZalneZa.Repository.Contracts.Security.DataContracts.PlugIn;
-using ZalneZa.Repository.Metadata.Engine;
-using ZalneZa.Repository.Metadata.Objects.Link;
-using ZalneZa.Repository.Metadata.Objects.Property;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

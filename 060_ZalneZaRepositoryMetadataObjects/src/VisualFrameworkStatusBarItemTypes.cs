@@ -3,31 +3,17 @@ using System.Collections;
 using System.Collections.ObjectModel;
 using System.Linq;
 using ZalneZa.Common;
-using ZalneZa.Common.Serialization;
-using ZalneZa.Common.Utilities;
 using ZalneZa.Common.Validation;
-using ZalneZa.Configuration.Host;
 using ZalneZa.Log;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.PlugIn;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Security.PlugIn;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.Security.DataContracts;
-using ZalneZa.Repository.Contracts.Security.DataContracts.PlugIn;
-using ZalneZa.Repository.Metadata.Engine;
-using ZalneZa.Repository.Metadata.Engine.Cache;
-using ZalneZa.Repository.Metadata.Engine.Factory;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Link;
-using ZalneZa.Repository.Metadata.Objects.Property;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Resources.Properties;
-using ZalneZa.Service.Core;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

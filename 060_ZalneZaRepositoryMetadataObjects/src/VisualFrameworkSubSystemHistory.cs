@@ -1,6 +1,5 @@
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Rules;
 using PostSharp.Patterns.Recording;
 using System;
 using System.Runtime.Serialization;

@@ -6,20 +6,15 @@ using System.Collections.Concurrent;
 
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
-using ZalneZa.Repository.Common.Covariance;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Rules;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.BusinessObjects;
-using ZalneZa.Repository.Contracts.Library;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using PostSharp.Patterns.Recording;
-using ZalneZa.Repository.Common.Metadata.Loading;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -1,7 +1,6 @@
 using System;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts;

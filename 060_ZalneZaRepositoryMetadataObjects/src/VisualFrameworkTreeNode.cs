@@ -7,8 +7,6 @@ using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectProperties;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

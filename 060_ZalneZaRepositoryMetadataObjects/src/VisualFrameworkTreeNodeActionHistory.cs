@@ -1,7 +1,5 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectProperties;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using HistoryActionType = ZalneZa.Repository.Common.Metadata.HistoryAction.HistoryActionType;
 
 namespace ZalneZa.Repository.Metadata.Objects

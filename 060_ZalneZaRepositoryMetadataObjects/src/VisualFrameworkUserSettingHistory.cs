@@ -1,4 +1,3 @@
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts.DataContracts;
 using C = ZalneZa.Common;
 

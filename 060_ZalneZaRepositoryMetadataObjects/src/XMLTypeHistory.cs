@@ -1,5 +1,4 @@
 using System;
-using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 using ZalneZa.Repository.Contracts.DataContracts;
 using C = ZalneZa.Common;
 

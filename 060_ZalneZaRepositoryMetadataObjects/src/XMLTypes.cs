@@ -3,19 +3,11 @@ using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Properties;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Objects;
-using ZalneZa.Repository.Contracts.ServiceContracts;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ZalneZa.Repository.Metadata.Objects.Collections;
-using ZalneZa.Repository.Metadata.Objects.Immutable;
-using ZalneZa.Repository.Metadata.Objects.Map;
 using ZalneZa.Repository.Metadata.Objects.View;
-using ZalneZa.Repository.Metadata.Properties;
-using ZalneZa.Repository.Metadata.Validators;
 using ZalneZa.Repository.Common.Metadata.Selection;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -2,21 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.ObjectModel;
 using System.Xml.Xsl;
-using ZalneZa.Common.Utility;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.LoggingServices;
-using ZalneZa.Repository.Common.MetaData;
-using ZalneZa.Repository.Common.Validation;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Metadata.ContentPackages;
-using ZalneZa.Repository.Metadata.Objects.Common;
-using ZalneZa.Repository.Metadata.Objects.Domain;
-using ZalneZa.Repository.Metadata.Objects.Exceptions;
-using ZalneZa.Repository.Metadata.Objects.Filter;
 
 using ZalneZa.Repository.Resources;
 

@@ -8,14 +8,11 @@ namespace ZalneZa.Repository.Metadata.Objects
     using ZalneZa.Repository.Common.Metadata.Selection;
     using ZalneZa.Repository.Contracts;
     using ZalneZa.Repository.Contracts.DataContracts;
-    using ZalneZa.Repository.Contracts.DataContracts.Metadata.Updates;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Metadata.Exceptions;
     using ZalneZa.Repository.Metadata.Objects;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
-    using ZalneZa.Repository.Metadata.Objects.Checkout;
     using ZalneZa.Repository.Metadata.Objects.View;
-    using ZalneZa.Repository.Metadata.Updates;
     using System;
     using System.Collections;
     using System.Linq;

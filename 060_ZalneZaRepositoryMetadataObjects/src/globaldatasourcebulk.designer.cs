@@ -3,8 +3,6 @@ namespace ZalneZa.Repository.Metadata.Objects
     using System.Collections.Generic;
     using ZalneZa.Common;
     using ZalneZa.Common.Validation;
-    using ZalneZa.Repository.Common.Generated;
-    using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
     using ZalneZa.Repository.Contracts.DataContracts;
     using System;
     using ZalneZa.Repository.Metadata.Objects.Bulk;

@@ -1,10 +1,8 @@
 using System;
 using QuateTo.Controls;
-using QuateTo.Forms;
 using System.Collections;
 using System.Windows.Forms;
 using QuateTo.Tools;
-using QuateTo.Collections;
 using QuateTo.Resources;
 using AlnoLix.Tools;
 using System.Text;

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using AlnoLix.Tree;
 using AlnoLix.Resource;
 using AlnoLix.Tools;
-using AlnoLix.SSOAuthentication;
 using AlnoLix.ServerLibrary;
 using AlnoLix.ServerAPI.Database;
 

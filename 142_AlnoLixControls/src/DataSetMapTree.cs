@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using ZalneZa.Repository.SsoApi;
 using QuateTo.Controls;
-using QuateTo.Controls.Menus.Events;
 using AlnoLix.Resource;
 using AlnoLix.ServerLibrary;
 using AlnoLix.Tree;
-using AlnoLix.Tree.Controls;
 
 namespace AlnoLix.Controls
 {

@@ -1,4 +1,3 @@
-using QuateTo.Controls.Support;
 
 namespace AlnoLix.Controls
 {

@@ -10,7 +10,6 @@ using AlnoLix.Tools;
 using AlnoLix.ServerLibrary;
 using AlnoLix.Tree;
 using AlnoLix.ServerAPI;
-using AlnoLix.SSOAuthentication;
 
 namespace AlnoLix.Controls
 {

@@ -15,14 +15,14 @@ namespace AlnoLix.Controls
     /// One 16x16 image strip: four security-server icons, then three basic icons, then three icons
     /// (server, group, user) per SSO provider in provider order.
     /// </summary>
-    public sealed class SsoImageManager : ImageManager<SsoImages>
+    public sealed class SsoImageManager : ZalneZa.Common.UserInterface.ImageManager<SsoImages>
     {
         private Dictionary<Guid, int> providerIconIndices;
         private int indexBasic;
 
         private SsoImageManager()
         {
-            imageLists = new System.Collections.Generic.List<ImageList>();
+            ImageLists = new System.Collections.Generic.List<ImageList>();
         }
 
         public static SsoImageManager Create(Root root)
@@ -33,7 +33,7 @@ namespace AlnoLix.Controls
             allIcons.TransparentColor = Color.Transparent;
             allIcons.ImageSize = new Size(16, 16);
             SsoImageManager instance = new SsoImageManager();
-            instance.imageLists.Add(allIcons);
+            instance.ImageLists.Add(allIcons);
 
             // security server icons
             allIcons.Images.Add(ImageResource.Singleton.GetImage(Images.TabSecurityServer));
@@ -122,7 +122,7 @@ namespace AlnoLix.Controls
             // Equals 7 (Role is 6), the count of fixed icons; everything after them belongs to
             // providers and is removed and rebuilt.
             int basicCount = (int)SsoImageKind.LastOne + 1;
-            ImageList allIcons = imageLists[0];
+            ImageList allIcons = ImageLists[0];
             while (allIcons.Images.Count > basicCount)
             {
                 allIcons.Images.RemoveAt(basicCount);

@@ -1,4 +1,5 @@
 using System;
+using ZalneZa.Common.Extenders;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
@@ -112,7 +113,7 @@ namespace AlnoLix.Controls
             ImportFileBelongsToProject = (sProjID == Project.ID.ToString());
             if (!ImportFileBelongsToProject)
             {
-                if (Common.Controls.CommonBox.ShowInfo(Strings_Controls_StringsControl.Msg_ImportToElseProject.RFormat(), Common.Controls.CommonBoxButtons.OkCancel) == Common.Controls.CommonBoxResult.Cancel)
+                if (QuateTo.Controls.CommonBox.ShowInfo(Strings_Controls_StringsControl.Msg_ImportToElseProject.RFormat(), QuateTo.Controls.CommonBoxButtons.OkCancel) == QuateTo.Controls.CommonBoxResult.Cancel)
                 {
                     throw new DWCoreManageLanguagesImportWrongProjectException();
                 }

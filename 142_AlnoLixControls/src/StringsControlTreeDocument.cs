@@ -1,4 +1,5 @@
 using System;
+using ZalneZa.Common.Extenders;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -218,7 +219,7 @@ namespace AlnoLix.Controls
 					&& string.IsNullOrEmpty(newText)										// String to be edited is empty
 					&& str.ProjectSharedStringTypeEnum != EProjectSharedStringType.TEXT_NONE// Strings isn't NONE
 					&& Messages.Question(
-						StringExtensions.RTranslate(Strings_Controls_StringsControl.Question_EmptyBuiltInString)) != QuestionResult.Ok)	// user doesn't want to change it
+						StringExtender.RTranslate(Strings_Controls_StringsControl.Question_EmptyBuiltInString)) != QuestionResult.Ok)	// user doesn't want to change it
 				{
 					return false;
 				}
@@ -354,7 +355,7 @@ namespace AlnoLix.Controls
 		public AlnoLix.Tree.ProjectSharedString AddNewString(string name, string description, ProjectLanguage creatorLanguage, EProjectSharedStringType type)
 		{
 			ProjectSharedString str = ProjectSharedStrings.Add(
-				DWCore.Tree.ExtenderEProjectSharedStringType.Id(type));
+				AlnoLix.Tree.ExtenderEProjectSharedStringType.Id(type));
 			str.CreatorLanguage = creatorLanguage;
 			str.Name = name;
 			str.Description = description;

@@ -19,7 +19,6 @@ using AlnoLix.Resource;
 using AlnoLix.Tree;
 
 using AlnoLix.ServerAPI.Database;
-using AlnoLix.SSOAuthentication;
 
 using QuaneRaControls;
 

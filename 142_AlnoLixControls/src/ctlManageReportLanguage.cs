@@ -12,6 +12,7 @@ using AlnoLix.Resource;
 
 namespace AlnoLix.Controls
 {
+    using Setting = AlnoLix.Tree.Setting; // AlnoLix.Setting (016) is a namespace
     /// <summary>
     /// This class provides a report language tab.
     /// </summary>

@@ -15,6 +15,7 @@ using AlnoLix.Tree;
 
 namespace AlnoLix.Controls
 {
+    using Setting = AlnoLix.Tree.Setting; // AlnoLix.Setting (016) is a namespace
   using AlnoLix.Tools;
 
   public partial class ctlManageSettingsValueTab : UserControl

@@ -6,11 +6,9 @@ using System.Windows.Forms;
 
 using QuateTo.Tools;
 using AlnoLix.Resource;
-using AlnoLix.Server.Services;
 using AlnoLix.Tools;
 using AlnoLix.Tree;
 using QuaneRaControls;
-using QuaneRaControls.Lol;
 using SortOrder = QuaneRaControls.SortOrder;
 
 namespace AlnoLix.Controls

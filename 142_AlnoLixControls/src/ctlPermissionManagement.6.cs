@@ -8,11 +8,9 @@ using QuateTo.Resources;
 using QuateTo.Tools;
 using AlnoLix.Resource;
 using AlnoLix.ServerAPI;
-using AlnoLix.SSOAuthentication;
 using AlnoLix.Tools;
 using AlnoLix.Tree;
 using QuaneRaControls;
-using QuaneRaControls.EventArguments;
 
 
 namespace AlnoLix.Controls
@@ -27,34 +25,34 @@ namespace AlnoLix.Controls
         /// </summary>
         private void ShowSsoObjectsHelp()
         {
-            if (bn != null)
+            if (HelpClicked != null)
             {
-                bn(this, new PermissionEventArgs(PermissionControlTab.SsoObjects));
+                HelpClicked(this, new PermissionEventArgs(PermissionControlTab.SsoObjects));
             }
         }
 
         private void ShowRolesHelp()
         {
-            if (bn != null)
+            if (HelpClicked != null)
             {
-                bn(this, new PermissionEventArgs(PermissionControlTab.Roles));
+                HelpClicked(this, new PermissionEventArgs(PermissionControlTab.Roles));
             }
         }
 
         private void ShowDorverenRolesHelp()
         {
-            if (bn != null)
+            if (HelpClicked != null)
             {
-                bn(this, new PermissionEventArgs(PermissionControlTab.DorverenRoles));
+                HelpClicked(this, new PermissionEventArgs(PermissionControlTab.DorverenRoles));
             }
         }
 
 
         private void ShowPermissionsHelp()
         {
-            if (bn != null)
+            if (HelpClicked != null)
             {
-                bn(this, new PermissionEventArgs(PermissionControlTab.Permissions));
+                HelpClicked(this, new PermissionEventArgs(PermissionControlTab.Permissions));
             }
         }
 

@@ -10,10 +10,7 @@ using QuateTo.Tools;
 using Microsoft.Win32;
 using AlnoLix.Tools;
 using AlnoLix.Tree;
-using AlnoLix.PermissionManagement;
-using ZalneZa.Repository.SsoLibrary;
 using AlnoLix.Resource;
-using DomFactory = QuateTo.Tools.DomFactory;
 
 using QuaneRaControls;
 

@@ -16,8 +16,6 @@ using AlnoLix.Resource;
 using AlnoLix.Tree;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerLibrary;
-using AlnoLix.SSOAPI;
-using AlnoLix.SSOAPI.ConditionalExpression;
 #endregion
 #region DorverenThirdParty
 using ZalneZa.Repository.SsoApi;

@@ -4,9 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using ZalneZa.Repository.SsoApi;
-using AlnoLix.Authentication;
-using AlnoLix.Dialogs;
-using AlnoLix.ListControls;
 using AlnoLix.Resource;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
@@ -14,7 +11,6 @@ using AlnoLix.Tree;
 using QuaneRaControls;
 using QuateTo.Resources;
 using WinForms = global::System.Windows.Forms;
-using AlnoLix.Tools.Utilities;
 
 namespace AlnoLix.Controls
 {

@@ -4,12 +4,11 @@ using System.Windows.Forms;
 using ZalneZa.Repository.SsoApi;
 using QuateTo.Resources;
 using AlnoLix.Tools;
+using Log = AlnoLix.Tools.Log;
 using QuaneRaControls;
 using AlnoLix.Resource;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.Tools;
 using AlnoLix.ServerLibrary;
-using AlnoLix.ServerLibrary.Exceptions;
 using AlnoLix.Tree;
 
 namespace AlnoLix.Controls

@@ -8,17 +8,13 @@ using System.Windows.Forms;
 using ZalneZa.Repository.SsoApi;
 
 using QuateTo.Controls;
-using QuateTo.Controls.Statusbar;
-using QuateTo.Controls.TaskDialogs;
-using QuateTo.Security;
 using QuateTo.Tools;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerLibrary;
 using AlnoLix.Tools;
+using Log = AlnoLix.Tools.Log;
 using AlnoLix.Tree;
-using AlnoLix.Tree.Tools;
 using QuaneRaControls;
-using AlnoLix.SSOAuthentication;
 using AlnoLix.Resource;
 
 namespace AlnoLix.Controls

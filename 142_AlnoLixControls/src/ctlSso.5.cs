@@ -5,15 +5,12 @@ using System.Data;
 
 using QuateTo.Controls;
 using QuateTo.Tools;
-using AlnoLix.Parser;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerLibrary;
 using AlnoLix.Tools.Log;
 using AlnoLix.Tools;
 using AlnoLix.Tree;
 using AlnoLix.Resource;
-using AlnoLix.UMCWrapper;
-using AlnoLix.SSOAuthentication;
 using QuaneRaControls;
 using ZalneZa.Repository.SsoApi;
 

@@ -5,14 +5,12 @@ using System.Windows.Forms;
 using QuateTo.Controls;
 using QuateTo.Resources;
 using QuateTo.Tools;
-using AlnoLix.ControlsAPI;
 using AlnoLix.ServerAPI;
 using AlnoLix.Tree;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerLibrary;
 using ZalneZa.Repository.SsoApi;
-using AlnoLix.SSOAuthentication;
 using AlnoLix.Resource;
 using QuaneRaControls;
 
@@ -399,20 +397,20 @@ namespace AlnoLix.Controls
 
 		private void ShowSsoObjectsHelp()
 		{
-			if (h != null)
-				h(this, new SsoEventArgs(SsoControlTab.SsoObjects));
+			if (HelpClicked != null)
+				HelpClicked(this, new SsoEventArgs(SsoControlTab.SsoObjects));
 		}
 
 		private void ShowRolesHelp()
 		{
-			if (h != null)
-				h(this, new SsoEventArgs(SsoControlTab.SsoRoles));
+			if (HelpClicked != null)
+				HelpClicked(this, new SsoEventArgs(SsoControlTab.SsoRoles));
 		}
 
 		private void ShowGroupsHelp()
 		{
-			if (h != null)
-				h(this, new SsoEventArgs(SsoControlTab.CosGroups));
+			if (HelpClicked != null)
+				HelpClicked(this, new SsoEventArgs(SsoControlTab.CosGroups));
 		}
 
 		/// <summary>
@@ -455,8 +453,8 @@ namespace AlnoLix.Controls
 		/// </summary>
 		void ISsoProviderHelp.ShowHelpTopic(string helpTopic)
 		{
-			if (h != null)
-				h(this, new SsoEventArgs(helpTopic));
+			if (HelpClicked != null)
+				HelpClicked(this, new SsoEventArgs(helpTopic));
 		}
 
 		#endregion

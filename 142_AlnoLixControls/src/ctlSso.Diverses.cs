@@ -4,17 +4,14 @@ using ZalneZa.Repository.SsoApi;
 using System.Windows.Forms;
 using ZalneZa.Repository.Sso;
 using AlnoLix.ServerAPI;
-using QuateTo.ControlLib;
 using AlnoLix.Resource;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Log;
-using QuateTo.Utilities;
 
 using System.Linq;
 using AlnoLix.Tree;
 using QuateTo.Resources;
 using QuaneRaControls;
-using AlnoLix.Tools.Extender;
 
 namespace AlnoLix.Controls
 {

@@ -10,10 +10,8 @@ using QuateTo.Resources;
 using QuateTo.Tools;
 using QuateTo.Controls;
 using QuaneRaControls;
-using QuaneRaControls.ListCommandHandling;
 using AlnoLix.Resource;
 using AlnoLix.Tools;
-using AlnoLix.ServerAPI.SSOAdmin;
 using AlnoLix.Tree;
 using ZalneZa.Repository.SsoApi;
 
@@ -25,7 +23,10 @@ namespace AlnoLix.Controls
     /// </summary>
     public partial class ctlSso : System.Windows.Forms.UserControl, ISsoProviderHelp
     {
+        // A repeat of the delegate that ctlSso.7.cs declares (the copy that builds).
+#if REPEATED_ONBUTTONHELP
         public delegate void OnButtonHelp();
+#endif
         public event OnButtonHelp HelpClicked;
 
         /// <summary>
@@ -181,7 +182,7 @@ namespace AlnoLix.Controls
         /// <summary>
         /// State und Event Handling me control opening
         /// </summary>
-        private AlnoLix.SSOAuthentication.Helper.PersistControlState m_PersistControlState;
+        private PersistControlState m_PersistControlState;
 
         /// <summary>
         /// Remembers if just one server is configured, if the PersistControlState isn't available

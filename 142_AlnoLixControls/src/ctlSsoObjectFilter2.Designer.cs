@@ -7,7 +7,6 @@ using AlnoLix.Tools;
 using AlnoLix.Resource;
 using AlnoLix.Tree;
 using AlnoLix.ServerAPI;
-using QuateTo.EventArgs;
 using QuateTo.Resources;
 
 namespace AlnoLix.Controls

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 
 using AlnoLix.Tree;
 using QuateTo.Resources;
-using QuateTo.EventArgs;
 
 using AlnoLix.Resource;
 using AlnoLix.Tools;

@@ -6,6 +6,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
+using Process = System.Diagnostics.Process;
 using Microsoft.Win32;
 using System.Xml;
 using System.Globalization;
@@ -61,7 +62,7 @@ namespace AlnoLix.Controls
         /// Replaced by the loaded settings in LoadSettings. Every handler saves this object to
         /// m_strFileName.
         /// </summary>
-        private DWCore.Tools.WebServiceSetting settings = new WebServiceSetting();
+        private WebServiceSetting settings = new WebServiceSetting();
         /// <summary>
         /// True while Init loads, and raised again inside cboCOSName_SelectedIndexChanged. The
         /// combo, timeout and connect handlers do nothing persistent while it is set.

@@ -10,7 +10,6 @@ using System.ComponentModel;
 using QuateTo.Tools.GUI;
 
 using AlnoLix.Resource;
-using AlnoLix.Controls.SsoLibrary;
 using AlnoLix.Tools;
 #endregion
 

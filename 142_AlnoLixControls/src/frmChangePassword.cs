@@ -3,16 +3,12 @@ using System.Threading;
 using System.Windows.Forms;
 
 using QuateTo.Tools ;
-using QuateTo.Tools.Caching ;
 using QuateTo.Tools.Authentication; 
 using QuateTo.Controls;
-using QuateTo.Controls.Support ;
 using QuateTo.Resources;
-using QuateTo.Database;
 using AlnoLix.Resource;
 using AlnoLix.Tools;
 using AlnoLix.ServerLibrary;
-using AlnoLix.SSOAuthentication ;
 using AlnoLix.Tools.SSO;
 using AlnoLix.SSO ;
 

@@ -21,8 +21,6 @@ using System.Linq;
 using AlnoLix.ServerAPI.Database;
 
 using ZalneZa.Repository;
-using ZalneZa.Repository.Exceptions;
-using ZalneZa.Repository.Model;
 using ZalneZa.Repository.Sso;
 
 namespace AlnoLix.Controls

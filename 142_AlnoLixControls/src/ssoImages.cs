@@ -1,5 +1,6 @@
 namespace AlnoLix.Controls
 {
+#if REPEATED_SSOIMAGEKIND // the built SsoImageKind stands in SsoImageManager.cs
 	/// <summary>
 	/// Definition of available images on the AuthenticationTreeview
 	/// </summary>
@@ -19,7 +20,8 @@ namespace AlnoLix.Controls
 		/// Third image kind is Security user
 		/// </summary>
 		User = 2
-	}	  
+	}
+#endif	  
 
 	/// <summary>
 	/// Definition of available images on the AuthenticationTreeview

@@ -10,9 +10,7 @@ using System.Text;
 using AlnoLix.Resource;
 using AlnoLix.Global;
 using ZalneZa.Repository.Sso;
-using AlnoLix.SsoAuthentication;
 using AlnoLix.ServerLibrary;
-using AlnoLix.ServerAPI.DorverenSso;
 
 namespace AlnoLix.Controls
 {
@@ -536,7 +534,7 @@ namespace AlnoLix.Controls
                             if (htAuthTypes.ContainsKey(oProviderType))
                             {
                                 strTreeNode = StringResource.Singleton.GetStringWithReplace("ManageDBAlias_User", new string[] { oProviderInfos[nProvider].Name });
-                                customUserImageIndex = oTreeWrapper.SsoImageManager.GetImageIndex(SsoImageKind.Provider, oProviderType);
+                                customUserImageIndex = oTreeWrapper.SsoImageManager.GetImageIndex(SsoImageKind.Server, oProviderType);
                                 customUserNode = tvAuthObjects.Nodes.Add(strTreeNode, strTreeNode, customUserImageIndex);
 
                                 customUserNode.Tag = AuthenticationObjectInfoType.CustomUser;

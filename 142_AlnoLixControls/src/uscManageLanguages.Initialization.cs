@@ -1,4 +1,5 @@
 using System;
+using ZalneZa.Common.Extenders;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
@@ -19,6 +20,7 @@ using AlnoLix.ServerLibrary;
 using AlnoLix.Tools;
 using AlnoLix.Tree;
 using QuaneRaControls;
+using SortOrder = System.Windows.Forms.SortOrder;
 
 namespace AlnoLix.Controls
 {

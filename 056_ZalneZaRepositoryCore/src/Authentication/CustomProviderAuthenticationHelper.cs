@@ -11,7 +11,6 @@ using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Metadata.ObjectDescriptors;
 using ZalneZa.Repository.Core.Connection;
 using ZalneZa.Repository.Connector;
 using ZalneZa.Repository.Contracts.DataContracts;

@@ -3,7 +3,6 @@ using ZalneZa.Common;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Security;
 using ZalneZa.Log;
-using ZalneZa.Log.Messages;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Service.Common;
 

@@ -1,4 +1,3 @@
-using ZalneZa.Repository.Core.Authorization;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using System;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using ZalneZa.Repository.Core.Authorization;
-using ZalneZa.Repository.Core.Utility;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Common.Exceptions;

@@ -4,15 +4,12 @@ using System.Data;
 using System.Linq;
 using System.Reflection;
 using ZalneZa.Common;
-using ZalneZa.Common.Security.Authentication;
 using ZalneZa.Common.Validation;
 using ZalneZa.Log;
 using ZalneZa.Repository.Common.Exceptions;
-using ZalneZa.Repository.Common.Helpers;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Connector;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Core.Helpers;
 
 namespace ZalneZa.Repository.Core.Connection
 {

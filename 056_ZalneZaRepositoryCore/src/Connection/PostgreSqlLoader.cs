@@ -16,14 +16,14 @@ namespace ZalneZa.Repository.Core.Connection
         public static IDatabaseConnector GetConnector(string connectionString, bool keepSingleConnection, ITransactionProvider transactionProvider)
         {
             // Checks that the PostgreSQL provider is available before the driver type is created.
-            CommonDatabase.VerifyIsAvailable(ProviderType.Postgre);
+            CommonDatabase.VerifyIsAvailable(ProviderType.PostgreSql);
             var instance = Driver.CreateObjectByClassName<IDatabaseConnector>("ZalneZa.Repository.PostgreSql.PostgreSqlConnector", false, true, connectionString, keepSingleConnection, transactionProvider);
             return instance;
         }
 
         public static IRepositorySchemaAdministration GetRepositorySchemaAdmin()
         {
-            CommonDatabase.VerifyIsAvailable(ProviderType.Postgre);
+            CommonDatabase.VerifyIsAvailable(ProviderType.PostgreSql);
             var instance = Driver.CreateObjectByClassName<IRepositorySchemaAdministration>("ZalneZa.Repository.PostgreSql.PostgreSqlRepositorySchemaAdministration", false, true);
             return instance;
         }

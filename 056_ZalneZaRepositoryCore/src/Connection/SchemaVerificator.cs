@@ -206,7 +206,7 @@ namespace ZalneZa.Repository.Core.Connection
             {
                 return Strings_Server.Oracle;
             }
-            if (type == ProviderType.Postgre)
+            if (type == ProviderType.PostgreSql)
             {
                 return Strings_Server.PostgreSQL;
             }

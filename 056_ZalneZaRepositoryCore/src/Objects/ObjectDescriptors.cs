@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using ZalneZa.Repository.Common;
 using ZalneZa.Common.Validation;
-using ZalneZa.Repository.Resources.UI;
 using ZalneZa.Log;
 
 namespace ZalneZa.Repository.Core.Objects

@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Core.Common;
 using ZalneZa.Repository.Connector;
 using ZalneZa.Repository.Contracts;
-using ZalneZa.Common.SyncRow;
-using ZalneZa.Common.Extensions;
-using ZalneZa.Common.Localization;
 
 namespace ZalneZa.Repository.Core.Objects
 {

@@ -4,22 +4,16 @@ using System.Security.Principal;
 using ZalneZa.Common;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Security;
-using ZalneZa.Common.Log;
 using ZalneZa.Common.Validation;
 using ZalneZa.Log;
-using ZalneZa.Log.Entries;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Common.Configuration;
-using ZalneZa.Repository.Common.Resources;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Connector;
 using System.ServiceModel;
 using Initializer = ZalneZa.Repository.Metadata.Objects.Initializer;
-using ZalneZa.Repository.Core.Mapping;
-using ZalneZa.Common.CRD;
 using ZalneZa.Common.Application;
 
 namespace ZalneZa.Repository.Core.Permissions {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Security;
 using ZalneZa.Common.Validation;
-using ZalneZa.Repository.Resources.Sso;
 using SsoApi = ZalneZa.Repository.SsoApi;
 using SsoProvider = ZalneZa.Repository.SsoApi.SsoProvider;
 using SsoProviderDefinitions = ZalneZa.Repository.SsoApi.SsoProviderDefinitions;

@@ -8,7 +8,6 @@ namespace ZalneZa.Repository.Core.Sso
     using ZalneZa.Common;
     using ZalneZa.Common.Application;
     using ZalneZa.Common.Database.Common;
-    using ZalneZa.Common.Primitives;
     using ZalneZa.Common.Security;
     using ZalneZa.Common.Utils;
     using ZalneZa.Common.Validation;

@@ -11,7 +11,6 @@ namespace ZalneZa.Repository.Core.Sso
     using ZalneZa.Common.Exceptions;
     using ZalneZa.Repository.Common.Exceptions;
     using ZalneZa.Repository.Common.Metadata;
-    using ZalneZa.Repository.Common.Resources;
     using ZalneZa.Repository.Connector;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.SsoApi;

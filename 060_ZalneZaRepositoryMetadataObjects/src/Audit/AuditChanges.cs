@@ -3,11 +3,7 @@ using System.Runtime.CompilerServices;
 using ZalneZa.Common;
 using ZalneZa.Common.Security;
 using ZalneZa.Repository.Metadata.Administration;
-using ZalneZa.Repository.Metadata.Common;
-using ZalneZa.Repository.Metadata.Common.Helpers;
-using ZalneZa.Repository.Metadata.Relational;
 using ZalneZa.Repository.Metadata.Objects.Audit;
-using ZalneZa.Repository.Metadata.Security;
 using ZalneZa.Repository.Metadata.Sso;
 
 using AuditEvent = ZalneZa.Repository.Metadata.Audit.AuditEvent;

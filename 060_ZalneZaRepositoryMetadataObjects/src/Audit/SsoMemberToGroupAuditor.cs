@@ -1,4 +1,3 @@
-using ZalneZa.Repository.Audit;
 using ZalneZa.Repository.Metadata.Audit;
 using ZalneZa.Repository.Metadata.Sso;
 

@@ -5,7 +5,6 @@ using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects;
-using ZalneZa.Repository.Metadata.Objects.Collections;
 using System.Linq;
 
 namespace ZalneZa.Repository.Metadata.Objects.Bulk

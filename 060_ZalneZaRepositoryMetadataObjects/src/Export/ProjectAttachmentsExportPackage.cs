@@ -1,6 +1,5 @@
 using System.IO.Compression;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.IO;
 using ZalneZa.Repository.Metadata.Objects.Serialization;
 
 namespace ZalneZa.Repository.Metadata.Objects.Export

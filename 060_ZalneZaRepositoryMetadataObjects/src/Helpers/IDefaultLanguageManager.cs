@@ -1,5 +1,4 @@
 using ZalneZa.Log;
-using ZalneZa.Repository.Metadata.Common;
 using ZalneZa.Common.Application;
 
 namespace ZalneZa.Repository.Metadata.Objects.Helpers

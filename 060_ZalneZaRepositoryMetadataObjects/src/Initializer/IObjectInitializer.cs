@@ -6,7 +6,6 @@ using Repository = ZalneZa.Repository.Contracts.Repository;
 using Common_RepCon = ZalneZa.Repository.Contracts;
 using Common = ZalneZa.Repository.Metadata.Common;
 
-using ZalneZa.Configuration;
 using ZalneZa.Repository.Common.Metadata;
 using System.Collections.Concurrent;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

@@ -1,12 +1,8 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Metadata.Properties;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using ZalneZa.Repository.Common.Models;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Objects;
-using ZalneZa.Repository.Metadata.Objects.Collections;
 using ZalneZa.Repository.Metadata.Objects.Serialization;
 using System;
 using System.Collections.Generic;

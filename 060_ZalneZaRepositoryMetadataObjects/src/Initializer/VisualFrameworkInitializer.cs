@@ -1,6 +1,5 @@
 using System.Linq;
 using ZalneZa.Common;
-using ZalneZa.Common.SourceConfiguration;
 using ZalneZa.Repository.Contracts.DataContracts;
 
 namespace ZalneZa.Repository.Metadata.Objects.Initializer

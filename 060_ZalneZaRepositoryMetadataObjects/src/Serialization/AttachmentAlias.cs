@@ -1,8 +1,6 @@
 using ZalneZa.Common.Extenders;
-using ZalneZa.Repository.Contracts.Attributes;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Storage;
-using ZalneZa.Repository.Metadata.Storage.FileSystem;
 using ZalneZa.Repository.Resources;
 
 namespace ZalneZa.Repository.Metadata.Objects.Serialization

@@ -1,5 +1,4 @@
 using ZalneZa.Common.Extenders;
-using ZalneZa.Repository.Contracts.Attributes;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Storage;
 using ZalneZa.Repository.Resources;

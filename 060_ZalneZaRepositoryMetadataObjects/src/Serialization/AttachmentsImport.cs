@@ -7,7 +7,6 @@ using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Storage;
-using ZalneZa.Repository.Metadata.Storage.FileSystem;
 using ZalneZa.Repository.Resources;
 using System;
 using System.Collections.Generic;

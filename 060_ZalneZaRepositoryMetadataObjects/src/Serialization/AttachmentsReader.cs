@@ -2,7 +2,6 @@ using ZalneZa.Common;
 using ZalneZa.Common.Extenders;
 using ZalneZa.Common.Xml;
 using ZalneZa.Repository.Metadata.Exceptions;
-using ZalneZa.Repository.Metadata.Storage.FileSystem;
 using ZalneZa.Repository.Resources;
 using System;
 using System.Collections.Generic;

@@ -4,9 +4,7 @@ using System.Linq;
 using System.IO;
 using System.IO.Compression;
 using ZalneZa.Common;
-using ZalneZa.Common.Core;
 using ZalneZa.Common.Extenders;
-using ZalneZa.Common.IO;
 using ZalneZa.Common.Security;
 using ZalneZa.Common.Xml;
 using ZalneZa.Repository.Common;
@@ -15,7 +13,6 @@ using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Initializer;
 using ZalneZa.Repository.Metadata.Storage;
-using ZalneZa.Repository.Metadata.Storage.FileSystem;
 using ZalneZa.Repository.Resources;
 using ValidationException = ZalneZa.Repository.Metadata.Exceptions.ValidationException;
 

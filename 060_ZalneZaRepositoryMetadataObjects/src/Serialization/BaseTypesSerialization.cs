@@ -1,15 +1,11 @@
 using ZalneZa.Common.Application;
-using ZalneZa.Common.IO;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Metadata.Common;
 using ZalneZa.Repository.Metadata.Objects.Serialization;
 using Metadata = ZalneZa.Repository.Metadata.Common;
 using Common = ZalneZa.Repository.Metadata.Common;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Common;
-using ZalneZa.Repository.Metadata.Security;
 
-using ZalneZa.Repository.Metadata.ReportingCore;
 namespace ZalneZa.Repository.Metadata.Objects.Serialization
 {
 }

@@ -10,6 +10,7 @@ using AlnoLix.Tree;
 using AlnoLix.Controls;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
+using AlnoLix.ServerLibrary;
 using EltaNor.Common;
 using System.Linq;
 
@@ -128,8 +129,8 @@ namespace AlnoLix.ObjectModel
 			}
 			catch (Exception e)
 			{
-				((IMessageStack)cos.Parent.MessageStack).Add(e);
-				((IMessageStack)cos.Parent.MessageStack).Add("Cannot install security subsystem.");
+				((EltaNor.Common.IMessageStack)cos.Parent.MessageStack).Add(e);
+				((EltaNor.Common.IMessageStack)cos.Parent.MessageStack).Add("Cannot install security subsystem.");
 				throw new InvalidOperationException("Error installing security subsystem.");
 			}
 

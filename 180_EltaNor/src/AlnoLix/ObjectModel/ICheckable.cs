@@ -1,4 +1,3 @@
-using AlnoLix.SSOAuthentication;
 
 namespace AlnoLix.ObjectModel
 {

@@ -1,5 +1,4 @@
 using System;
-using AlnoLix.SSOAuthentication;
 
 namespace AlnoLix.ObjectModel
 {

@@ -26,7 +26,9 @@ namespace AlnoLix.ObjectModel
         /// Commit persists the batched checkout and check-in operations; Rollback discards them.
         /// </summary>
         Commit,
-        Rollback
+        Rollback,
+        // Checks in every object the user has modified (COSConnection.ExecutePendingOperations).
+        CheckinModified
     }
 
     // This type represents the enumeration of possible security entity types

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using EltaNor.Common;
-using EltaNor.Common.ObjectModelEnumerations;
-using EltaNor.ObjectModel.ProviderSpecific;
 
 namespace AlnoLix.ObjectModel
 {

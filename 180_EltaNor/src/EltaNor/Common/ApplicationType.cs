@@ -32,5 +32,33 @@ namespace EltaNor.Common
 
         // RT OnVision Scheduler worker application
         onVisionSchedulerService,
+        // The members the client (182), its common part (166), forms (160) and the scheduler (100, 101) use.
+        ApplicationType_OnVision,
+        ApplicationType_OnVisionStudio,
+        ApplicationType_DwReportingServices,
+        ApplicationType_MassAction,
+        ApplicationType_All,
+        Desktop,
+        Editor,
+        Excel,
+        FRAMEWORK,
+        Light,
+        MicroStrategy,
+        MT,
+        OlapStudio,
+        OlapViewer,
+        Report,
+        ReportingClient,
+        Scheduler,
+        SchedulingService,
+        Scripting,
+        SDK,
+        SelectionSearch,
+        Server,
+        Smart,
+        SmartKala,
+        Studio,
+        VBScriptTest,
+        Viewer,
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using EltaNor.Common.Extenders;
+using ZalneZa.Common.Extenders;
 
 
 namespace EltaNor.Common

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.Serialization;
+using QuateTo.Tools.Xml;
 
 namespace EltaNor.Common
 {

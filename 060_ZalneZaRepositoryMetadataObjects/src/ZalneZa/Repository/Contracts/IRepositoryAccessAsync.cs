@@ -3,13 +3,8 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Table;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataContracts.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Repository.Contracts.DataContracts.Subscriptions;
-using ZalneZa.Repository.Contracts.DataContracts.Transactions;
-using ZalneZa.Repository.Contracts.DataContracts.Transactions.Entity;
 using ZalneZa.Repository.Resources;
 using ZalneZa.Service.Common;
 

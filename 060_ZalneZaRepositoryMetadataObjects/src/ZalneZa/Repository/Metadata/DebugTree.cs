@@ -1,7 +1,5 @@
 using System;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.IO;
-using ZalneZa.Configuration;
 using ZalneZa.Log;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Metadata.Objects;

@@ -1,13 +1,10 @@
 using ZalneZa.Common;
-using ZalneZa.Common.Providers;
 using ZalneZa.Common.Security;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Common.Providers;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Audit;
 using ZalneZa.Service.Common;
-using ZalneZa.Service.Core.Infrastructure;
 using System;
 using System.Collections.Generic;
 

@@ -4,7 +4,6 @@ using System;
 using System.IO;
 using System.Linq;
 
-using ZalneZa.Repository.Common.Administration;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Replication;

@@ -1,8 +1,6 @@
 using System;
-using ZalneZa.Common.Debugging;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-using ZalneZa.Service.Core.Infrastructure;
 
 namespace ZalneZa.Repository.Metadata 
 {

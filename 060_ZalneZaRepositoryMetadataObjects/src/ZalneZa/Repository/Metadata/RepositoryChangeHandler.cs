@@ -1,6 +1,5 @@
 using System;
 using System.ServiceModel;
-using ZalneZa.Common.Tracing;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Service.Common;

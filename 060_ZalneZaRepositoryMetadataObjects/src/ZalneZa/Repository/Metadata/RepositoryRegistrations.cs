@@ -7,22 +7,17 @@ using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
 using ZalneZa.Common.Collections;
-using ZalneZa.Common.Configuration;
-using ZalneZa.Common.Common;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Database.Connection;
 using ZalneZa.Common.Database.Schema;
-using ZalneZa.Common.Globalization;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
-using ZalneZa.Repository.Common.Configuration;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Administration;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Administration;
-using ZalneZa.Repository.Metadata.Controllers;
 using ZalneZa.Repository.Resources;
 #endregion
 

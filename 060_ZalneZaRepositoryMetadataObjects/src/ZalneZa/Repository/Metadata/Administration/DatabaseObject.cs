@@ -7,7 +7,6 @@ namespace ZalneZa.Repository.Metadata.Administration
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Metadata.Administration.Objects;
 	using ZalneZa.Repository.Metadata.Objects;
-	using ZalneZa.Repository.Metadata.Workspace;
 
 	/// <summary>
 	/// Immutable snapshot of a stored object. Name, type and id are copied from the info record

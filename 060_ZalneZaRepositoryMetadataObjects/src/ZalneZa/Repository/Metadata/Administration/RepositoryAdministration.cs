@@ -5,7 +5,6 @@ using System.IO;
 using System.Reflection;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.IO;
 using ZalneZa.Common.Utils;
 using ZalneZa.Common.Validation;
 using ZalneZa.Log;

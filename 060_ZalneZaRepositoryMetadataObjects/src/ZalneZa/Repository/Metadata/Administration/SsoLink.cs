@@ -2,13 +2,11 @@ using System;
 using ZalneZa.Common;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Database.Connection;
-using ZalneZa.Common.DirectoryServicesStorage;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata.Administration;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Audit;
-using ZalneZa.Repository.Metadata.Objects.PermissionID;
 using ZalneZa.Repository.Metadata.Sso;
 
 namespace ZalneZa.Repository.Metadata.Administration
@@ -119,7 +117,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 			{
 				// An undefined link reports Sql, so callers always get a provider value.
 				if (!this.IsDefined)
-					return ProviderType.Sql;
+					return ProviderType.SqlServer;
 
 				return (this.Repository != null) ? this.Repository.Provider : _link.Connection.Provider;
 			}
@@ -232,7 +230,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 		{
 			switch (connectionString.ProviderType)
 			{
-				case ProviderType.Sql:
+				case ProviderType.SqlServer:
 					return ((ISqlConnectionStringBuilder) connectionString).DataSource.ToString();
 
 				case ProviderType.Oracle:
@@ -243,7 +241,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 						       ? oraConnectionString.DataSource.Host + "\\" + oraConnectionString.DataSource.AdvancedDescription.ServiceName
 						       : oraConnectionString.DataSource.ToString();
 
-				case ProviderType.Postgre:
+				case ProviderType.PostgreSql:
 					IPostgreConnectionStringBuilder postgreConnectionString = (IPostgreConnectionStringBuilder) connectionString;
 					return postgreConnectionString.DataSource.Host + ":" + postgreConnectionString.DataSource.Port;
 
@@ -259,14 +257,14 @@ namespace ZalneZa.Repository.Metadata.Administration
 		{
 			switch (connectionString.ProviderType)
 			{
-				case ProviderType.Sql:
+				case ProviderType.SqlServer:
 					return ((ISqlConnectionStringBuilder) connectionString).InitialCatalog;
 
 				case ProviderType.Oracle:
 					// For Oracle the user id stands in for the database name in audit entries.
 					return connectionString.UserId;
 
-				case ProviderType.Postgre:
+				case ProviderType.PostgreSql:
 					return ((IPostgreConnectionStringBuilder) connectionString).Database;
 
 				default:

@@ -1,7 +1,6 @@
 #region Using
 using System.Collections.Generic;
 using ZalneZa.Common;
-using ZalneZa.Repository.Metadata.Objects.PermissionID;
 #endregion
 
 namespace ZalneZa.Repository.Metadata.Cache

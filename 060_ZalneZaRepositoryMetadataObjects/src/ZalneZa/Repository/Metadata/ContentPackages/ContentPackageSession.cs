@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PostSharp.Patterns.Diagnostics;
 using ZalneZa.Common.Content;
 using ZalneZa.Common.Content.Import;
 using ZalneZa.Common.Extenders;

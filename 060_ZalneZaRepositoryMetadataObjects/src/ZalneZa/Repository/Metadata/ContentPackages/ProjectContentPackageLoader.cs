@@ -6,7 +6,6 @@ using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Common.Content;
 using ZalneZa.Common.Content.Import;
 using ZalneZa.Common.Extenders;
-using ZalneZa.Repository.Common.EvaluatedRole;
 using ZalneZa.Repository.Resources;
 using ZalneZa.Common.Collections;
 using ZalneZa.Common.Content.Export;

@@ -6,10 +6,8 @@ namespace ZalneZa.Repository.Metadata.Proxy
     using ZalneZa.Common.Validation;
     using ZalneZa.Common.Application;
     using ZalneZa.Common.Security;
-    using ZalneZa.Data;
     using ZalneZa.Service.Common;
     using ZalneZa.Service.Common.Proxy;
-    using ZalneZa.Repository.Common.Metadata.Structure;
     using ZalneZa.Repository.Contracts;
     using ZalneZa.Repository.Contracts.DataContracts;
 

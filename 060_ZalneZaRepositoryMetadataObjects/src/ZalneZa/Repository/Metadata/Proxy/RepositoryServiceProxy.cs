@@ -4,7 +4,6 @@ using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Common.Metadata.Administration;
 using ZalneZa.Service.Common.Proxy;
-using ZalneZa.Service.Worker.Proxy;
 using ZalneZa.Common.Database.Connection;
 using ZalneZa.Common.Database.Schema;
 using ZalneZa.Common.Security;

@@ -8,7 +8,6 @@ using ZalneZa.Common.Threading;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts;
-using ZalneZa.Repository.Contracts.DataProviders;
 using ZalneZa.Repository.Metadata.Administration;
 using ZalneZa.Repository.Metadata.Objects;
 using PostSharp.Aspects;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using ZalneZa.Common.IO.FileSystem;
 using ZalneZa.Common.Security;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Metadata.Objects;

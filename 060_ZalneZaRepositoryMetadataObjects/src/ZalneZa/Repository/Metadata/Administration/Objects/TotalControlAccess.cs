@@ -7,8 +7,6 @@ namespace ZalneZa.Repository.Metadata.Administration.Objects
 	using ZalneZa.Common.Utils;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Metadata.Objects;
-	using ZalneZa.Repository.Metadata.Objects.Criteria;
-	using ZalneZa.Repository.Metadata.Security;
 
 	/// <summary>
 	/// Grants the current user the supreme administrator roles for the lifetime of a disposable

@@ -1,6 +1,5 @@
 using System;
 using ZalneZa.Common;
-using ZalneZa.Common.IO;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Resources;

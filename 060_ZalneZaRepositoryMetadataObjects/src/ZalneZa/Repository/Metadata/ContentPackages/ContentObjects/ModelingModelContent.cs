@@ -3,12 +3,9 @@ namespace ZalneZa.Repository.Metadata.ContentPackages.ContentObjects
 	using System.Collections.Generic;
 	using System.Linq;
 	using ZalneZa.Common;
-	using ZalneZa.Common.Client;
 	using ZalneZa.Common.Extenders;
 	using ZalneZa.Repository.Common.Metadata;
-	using ZalneZa.Repository.Common.Metadata.Types;
 	using ZalneZa.Repository.Metadata.Objects;
-	using ZalneZa.Repository.Metadata.Queries;
 	using ZalneZa.Repository.Resources;
 	using ZalneZa.Common.Content;
 

@@ -3,10 +3,8 @@ using System.Linq;
 using ZalneZa.Common.Content;
 using ZalneZa.Common.Content.Import;
 using ZalneZa.Common.Extenders;
-using ZalneZa.Common.Utility;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Metadata.ContentPackages.ContentStorage;
 using ZalneZa.Repository.Metadata.Objects;
 
 namespace ZalneZa.Repository.Metadata.ContentPackages.ContentObjects

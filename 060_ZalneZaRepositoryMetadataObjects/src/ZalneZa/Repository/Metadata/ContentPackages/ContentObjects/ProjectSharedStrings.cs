@@ -3,8 +3,6 @@ using System.Linq;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Metadata.Query;
-using ZalneZa.Repository.Contracts.DataContracts.Selection;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Common.Metadata.Generated;
 

@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Common;
 using System.Collections;
-using ZalneZa.Repository.Contracts.DataContracts.Selection;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Common.Metadata.Generated;
 using ZalneZa.Repository.Common.Metadata;
-using ZalneZa.Repository.Metadata.Objects.Permissions;
 
 namespace ZalneZa.Repository.Metadata.ContentPackages.ContentObjects
 {

@@ -1,0 +1,10 @@
+namespace AlnoLix.ObjectModel
+{
+    public sealed class ProjectEventArgs : AddedEventArgs<IProject>
+    {
+        public ProjectEventArgs(IProject project)
+            : base(project)
+        {
+        }
+    }
+}

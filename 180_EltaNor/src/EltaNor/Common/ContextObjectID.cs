@@ -1,0 +1,61 @@
+using System;
+
+namespace EltaNor.Common
+{
+    /// <summary>
+    /// The key of a context object: its type and its Guid. Two IDs are equal when both match.
+    /// The text form ("Type:Guid", see ToString) is read back by the string constructor.
+    /// </summary>
+    [Serializable]
+    public class ContextObjectID : IEquatable<ContextObjectID>
+    {
+        public static readonly ContextObjectID Empty = new ContextObjectID(ContextObjectType.None, Guid.Empty);
+
+        public ContextObjectID(ContextObjectType type, Guid id)
+        {
+            Type = type;
+            ID = id;
+        }
+
+        public ContextObjectID(string value)
+        {
+            int separator = value.IndexOf(':');
+            Type = (ContextObjectType)Enum.Parse(typeof(ContextObjectType), value.Substring(0, separator));
+            ID = new Guid(value.Substring(separator + 1));
+        }
+
+        public ContextObjectType Type { get; private set; }
+
+        public Guid ID { get; private set; }
+
+        public bool Equals(ContextObjectID other)
+        {
+            return !ReferenceEquals(other, null) && Type == other.Type && ID == other.ID;
+        }
+
+        public override bool Equals(object obj)
+        {
+            return Equals(obj as ContextObjectID);
+        }
+
+        public override int GetHashCode()
+        {
+            return ID.GetHashCode() ^ (int)Type;
+        }
+
+        public static bool operator ==(ContextObjectID a, ContextObjectID b)
+        {
+            return ReferenceEquals(a, null) ? ReferenceEquals(b, null) : a.Equals(b);
+        }
+
+        public static bool operator !=(ContextObjectID a, ContextObjectID b)
+        {
+            return !(a == b);
+        }
+
+        public override string ToString()
+        {
+            return string.Format("{0}:{1}", Type, ID);
+        }
+    }
+}
