@@ -7,8 +7,8 @@ using Xunit;
 namespace Dorveren.CompanyOn.WebParts.Tests
 {
     /// <summary>
-    /// The view URL that the Generic, ApplicationViewer and ERPEnterpriseSession web parts show, built from the
-    /// CompanyOn lists (their rendering needs System.Web's WebPartManager, which Mono does not have).
+    /// The view URL that the Generic and ERPEnterpriseSession web parts show, built from the CompanyOn lists
+    /// (Generic's rendering needs System.Web's WebPartManager, which Mono does not have; ERPEnterpriseSession renders).
     /// </summary>
     public class ViewUrlTests
     {
@@ -37,6 +37,20 @@ namespace Dorveren.CompanyOn.WebParts.Tests
             string url = Dorveren.CompanyOn.WebParts.Classes.Utilities.GetViewUrlForLogicalIdPrefix("lid://dorveren.workspacebi", "Orders");
 
             Assert.Equal("https://erp.example:8443/app/orders?LogicalId=" + Uri.EscapeDataString("lid://dorveren.workspacebi.prod"), url);
+        }
+
+        [Fact]
+        public void ERPEnterpriseSessionRendersTheViewUrlWithItsSessionCode()
+        {
+            using (var site = new WebPartHost.HostedSite("ERPEnterpriseSessionWebPart"))
+            {
+                site.AddListItem(Constants.ApplicationViewsListName, "Title=Session", "LogicalID_x0020_Prefix=lid://dorveren.ln", "ERP_x0020_Version=10.7", "View_x0020_ID=Session", "URL_x0020_Template={Hostname}:{Port}/{Context}/start?wpsession={SessionCode}");
+                site.AddListItem(Constants.ApplicationDeploymentListName, "Title=LN", "Logical_x0020_ID=lid://dorveren.ln.prod", "ERP_x0020_Version=10.7", "Hostname=ln.example", "Port=8443", "Use_x0020_HTTPS=true", "Context=webui");
+
+                string html = site.Render("ERPEnterpriseSessionWebPart", "ApplicationLogicalIdPrefix=lid://dorveren.ln", "ApplicationViewName=Session", "SessionCode=tdsls4100m000");
+
+                Assert.Contains("\"iFrameSrc\":\"https://ln.example:8443/webui/start?wpsession=tdsls4100m000", html);
+            }
         }
     }
 }

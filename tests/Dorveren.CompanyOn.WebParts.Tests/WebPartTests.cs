@@ -58,6 +58,17 @@ namespace Dorveren.CompanyOn.WebParts.Tests
         }
 
         [Fact]
+        public void ContextViewerSubscribesToThePublishedMessageType()
+        {
+            using (var site = new WebPartHost.HostedSite("ContextViewerWebPart"))
+            {
+                string html = site.Render("ContextViewerWebPart", "ContextViewerPublisher=Customer");
+                Assert.Contains("class=\"dorveren-contextviewer\"", html);
+                Assert.Contains("dorveren.companyon.registerWebPart({\"messageTypeToRegister\":\"Customer\",\"webPartId\":\"ctl00\"", html);
+            }
+        }
+
+        [Fact]
         public void FavHandlerAddsListsAndDeletesAFavorite()
         {
             var serializer = new JavaScriptSerializer();
