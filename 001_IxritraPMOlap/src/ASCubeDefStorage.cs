@@ -263,7 +263,7 @@ namespace Ixritra.PM.Olap
 
             // The column type strings are the SQL Server ones, matching the T-SQL this class
             // generates.
-            ColumnType = new GenericColumnType(Ixritra.PM.DatabaseType.MsSql);
+            ColumnType = new GenericColumnType(Ixritra.PM.DatabaseType.SqlServer);
         }
 
         /// <summary>
@@ -831,7 +831,7 @@ namespace Ixritra.PM.Olap
                 if (dimensionData.Shape == OlapDimensionShape.ParentChild)
                 {
                     // Either create all the tables, or only create them for changed dimensions...
-                    if (!onlyDoChangedDimensions || (onlyDoChangedDimensions && dimensionData.DimensionChanges != DimensionState.NoChange))
+                    if (!onlyDoChangedDimensions || (onlyDoChangedDimensions && dimensionData.DimensionChanges != DimensionState.None))
                     {
                         TraceFormat.Verbose("Attempting to create the multi-level tables for dimension [" + name + "] in database [" + _databaseName + "].", "OlapServer");
                         // CreateMultiLevelTables drops and rebuilds both tables every time, so

@@ -29,7 +29,8 @@ namespace Ixritra.PM.Olap
 		Unknown    = 0,
 		AS2000     = 1,
 		AS2005     = 2,
-		Alea       = 3
+		Alea       = 3,
+		Version80  = AS2000
 	}
 
 	/// <summary>

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text;
 using System.Diagnostics;
-using ADODB;
 using Ixritra.PM.Database.Generic;
 using Ixritra.PM.Diagnostics;
 using Microsoft.AnalysisServices;

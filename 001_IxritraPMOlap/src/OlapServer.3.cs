@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using System.Security.Principal;
-using ADODB;
 using Microsoft.Win32.SafeHandles;
 using Microsoft.AnalysisServices;
 using Microsoft.AnalysisServices.AdomdClient;

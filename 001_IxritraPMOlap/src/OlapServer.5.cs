@@ -286,7 +286,7 @@ namespace Ixritra.PM.Olap
 						throw new InvalidOperationException("Expected a dimension definition to be an ASCubeDefDimensionData but it wasn't.");
 					}
 
-					if (asDimension.DimensionChanges != DimensionChanges.None)
+					if (asDimension.DimensionChanges != DimensionState.None)
 					{
 						dimensionsToBeProcessed.Add(asDimension);
 					}
@@ -710,8 +710,8 @@ namespace Ixritra.PM.Olap
 		private void MarkAllDimensionsAsProcessed()
 		{
 			string tableName = _cubeDefinitionTableNames["Dimensions"];
-			// This has no WHERE clause, so every dimension row is reset to DimensionChanges.None.
-			string sql = "UPDATE [" + tableName + "] SET [DIM_CHANGES]=" + ((int)DimensionChanges.None).ToString();
+			// This has no WHERE clause, so every dimension row is reset to DimensionState.None.
+			string sql = "UPDATE [" + tableName + "] SET [DIM_CHANGES]=" + ((int)DimensionState.None).ToString();
 
 			GenericCommand cmd = null;
 

@@ -10,9 +10,7 @@ using Ixritra.PM.Olap.Constants;
 using Ixritra.PM.Diagnostics;
 using Ixritra.PM.Database.Generic;
 
-using ADODB; // Microsoft ActiveX Data Objects 2.8 Library
 using DSO;  // Microsoft.AnalysisServices.DSO CLR Wrapper for OLAP Server Multidimensional Objects
-using TORVODEX.Designer.Api;
 using Microsoft.AnalysisServices.AdomdClient;
 
 namespace Ixritra.PM.Olap

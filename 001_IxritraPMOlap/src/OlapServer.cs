@@ -10,7 +10,6 @@ using System.Threading;
 using Microsoft.AnalysisServices;
 using Microsoft.AnalysisServices.AdomdClient;
 
-using ADODB;
 
 using Ixritra.PM;
 using Ixritra.PM.Database.Generic;
@@ -461,7 +460,7 @@ namespace Ixritra.PM.Olap
                         StatusEventArgs(_mpcCubeProcessStatusMessageID, 
                                         string.Empty, 
                                         StatusStepSeverity.Unknown, 
-                                        Ixritra.PM.StatusStepState.InProgress, 
+                                        StatusStepState.InProgress, 
                                         progressPercent, 
                                         statusMessage);
                     OnStatus(statusEventArgs);
@@ -486,7 +485,7 @@ namespace Ixritra.PM.Olap
                         StatusEventArgs(_mpcCubeProcessStatusMessageID, 
                                         string.Empty, 
                                         StatusStepSeverity.Unknown, 
-                                        Ixritra.PM.StatusStepState.InProgress, 
+                                        StatusStepState.InProgress, 
                                         -1, 
                                         statusMessage);
                     // Segment progress passes -1 instead of a percentage, because no percentage is
@@ -526,7 +525,7 @@ namespace Ixritra.PM.Olap
                         StatusEventArgs(_mpcCubeProcessStatusMessageID, 
                                         statusMessage, 
                                         StatusStepSeverity.Unknown, 
-                                        Ixritra.PM.StatusStepState.Unknown);
+                                        StatusStepState.Unknown);
                     OnStatus(statusEventArgs);
                 }
                 break;
@@ -558,7 +557,7 @@ namespace Ixritra.PM.Olap
                 statusMessage = String.Format(CubeBuilder_Localization.StatusActionError, actionName, objectTypeName, objectName, eventArgs.ErrorCode, eventArgs.Message);
             }
 
-            OnStatus(new StatusEventArgs(_mpcCubeProcessStatusMessageID, statusMessage, StatusStepSeverity.Unknown, Ixritra.PM.StatusStepState.Unknown));
+            OnStatus(new StatusEventArgs(_mpcCubeProcessStatusMessageID, statusMessage, StatusStepSeverity.Unknown, StatusStepState.Unknown));
         }
 
         private void olapTools_MPCCubeProcessAfter(object sender, ProcessAfterEventArgs eventArgs)
@@ -584,7 +583,7 @@ namespace Ixritra.PM.Olap
                 }
             }
 
-            OnStatus(new StatusEventArgs(_mpcCubeProcessStatusMessageID, statusMessage, StatusStepSeverity.Unknown, Ixritra.PM.StatusStepState.Unknown));
+            OnStatus(new StatusEventArgs(_mpcCubeProcessStatusMessageID, statusMessage, StatusStepSeverity.Unknown, StatusStepState.Unknown));
 
             // Investigate AMO trace for the event that signifies that the cube is 
             // finished processing.
@@ -619,7 +618,7 @@ namespace Ixritra.PM.Olap
                 statusMessage = String.Format(CubeBuilder_Localization.StatusStarting, actionName, objectTypeName, objectName);
             }
 
-            OnStatus(new StatusEventArgs(_mpcCubeProcessStatusMessageID, statusMessage, StatusStepSeverity.Unknown, Ixritra.PM.StatusStepState.Unknown));
+            OnStatus(new StatusEventArgs(_mpcCubeProcessStatusMessageID, statusMessage, StatusStepSeverity.Unknown, StatusStepState.Unknown));
         }
 
         #endregion
@@ -630,7 +629,7 @@ namespace Ixritra.PM.Olap
         {
             // Messages from dimension creation are re-raised under this process's own status
             // message ID.
-            OnStatus(new StatusEventArgs(_createDimensionStatusMessageID, eventArgs.Message, StatusStepSeverity.Unknown, Ixritra.PM.StatusStepState.Unknown));
+            OnStatus(new StatusEventArgs(_createDimensionStatusMessageID, eventArgs.Message, StatusStepSeverity.Unknown, StatusStepState.Unknown));
         }
 
         #endregion

@@ -525,10 +525,10 @@ namespace Ixritra.PM.Database
 					Expression ex = new Expression();
 					ex.LoadExpression(val, _formulaSyntaxType);
 					List<ExpressionElement> exElem = ex.GetExpressionElements();
-					// Only targets whose outermost element is a one-parameter GetMemberUniqueName
+					// Only targets whose outermost element is a one-parameter UniqueNameFmt (UN)
 					// operator are used. Other rule targets are skipped.
 					if (exElem[exElem.Count - 1].Type == ExpressionElement.ElementTypes.Operator
-						&& ((ExpressionOperator)exElem[exElem.Count - 1]).ID == Expression.SupportedOperators.GetMemberUniqueName
+						&& ((ExpressionOperator)exElem[exElem.Count - 1]).ID == Expression.SupportedOperators.UniqueNameFmt
 						&& ((ExpressionOperator)exElem[exElem.Count - 1]).ParameterCount == 1)
 					{
 						ExpressionElement ee = ((ExpressionOperator)exElem[exElem.Count - 1]).GetParameterObject(0);

@@ -34,7 +34,11 @@ namespace Ixritra.PM.Olap
 	/// Informational about progress that occurs during significant steps that
 	/// occur during a major client process, but which do not control progress bar views.
 	/// </summary>
-	Progress
+	Progress,
+	Succeeded,
+	Unknown,
+	Completed = Complete,
+	InProgress = Progress
   }
 
   /// <summary>
@@ -60,7 +64,10 @@ namespace Ixritra.PM.Olap
 	/// Signifies that the model or other file was incorrectly configured.
 	/// Such a files should abort their processes at this point.
 	/// </summary>
-	Error
+	Error,
+	NotApplicable,
+	Unknown,
+	Information = Info
   }
 
   /// <summary>
@@ -89,6 +96,11 @@ namespace Ixritra.PM.Olap
 	/// <param name="message">the information or error message</param>
 	/// <param name="severity">the severity of the message/event</param>
 	/// <param name="state">the state of the step with regards to messages and progress</param>
+	public StatusEventArgs(string stepName, string message)
+	  : this(stepName, message, StatusStepSeverity.Unknown, StatusStepState.Unknown)
+	{
+	}
+
 	public StatusEventArgs(string stepName,
 	  string message,
 	  StatusStepSeverity severity,

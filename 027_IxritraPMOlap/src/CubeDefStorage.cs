@@ -27,5 +27,8 @@ namespace Ixritra.PM.Olap
 	MpcAS,
 	StrategyManagement,
 	Planning,
+	Analytical, FinancialConsolidation, Perform, Metaphor, MetaphorReporting, Bpa,
+	eForecasting, Dimensional, MPCModel, DirectFromModel, Alea,
+	StrategyManager = StrategyManagement, BPA = Bpa
   }
 }

@@ -61,13 +61,17 @@ namespace Ixritra.PM.Olap
     String,
     TranslationType,
     UnaryRollups,
-    VarianceType
+    VarianceType,
+    DIM_MEMBERS = DimMembers
   }
 
   public enum AggregationType
   {
     None,
-    Sum
+    Sum,
+    SUM = Sum,
+    Weighted,
+    AddDimension
   }
 
   public enum CalculationType
@@ -75,7 +79,9 @@ namespace Ixritra.PM.Olap
     Member,
     Cell,
     NamedSet,
-    Other
+    Other,
+    CellCalculation = Cell,
+    Set = NamedSet
   }
 
   public enum CubeType
@@ -83,14 +89,18 @@ namespace Ixritra.PM.Olap
     Unknown           = 0,
     Financial         = 1,
     ExchangeRates     = 2,
-    Customer          = 3
+    Customer          = 3,
+    Nominal           = Financial,
+    Currency          = ExchangeRates,
+    Distributed       = 4
   }
 
   public enum LockType
   {
     Read    = 0,
     Write   = 1,
-    Process = 2
+    Process = 2,
+    Processing = Process
   }
 
   /// <summary>
@@ -100,33 +110,50 @@ namespace Ixritra.PM.Olap
   {
     None        = 0,
     RefreshData = (1 << 0),
-    Full        = (1 << 1)
+    Full        = (1 << 1),
+    ProcessDefault = RefreshData,
+    ProcessFull    = Full,
+    Add            = Full,
+    Update         = RefreshData
   }
 
   public enum OlapPartitionType
   {
     Data,
-    Writeback
+    Writeback,
+    Normal = Data,
+    Writeable = Writeback,
+    Future
   }
 
   public enum OlapProcessingMode
   {
     LazyAggregations = 0,
-    Regular          = 1
+    Regular          = 1,
+    Lazy             = LazyAggregations,
+    Warm             = Regular
   }
 
   public enum OlapStorageMode
   {
     Rolap  = 0,
     Molap  = 1,
-    Hybrid = 2
+    Hybrid = 2,
+    MOLAP  = Molap,
+    Multidimensional = Molap,
+    Relational = Rolap
   }
 
   public enum OlapDimensionShape
   {
     Flat        = 0,
     ParentChild = 1,
-    MultiLevel  = 2
+    MultiLevel  = 2,
+    Attribute   = 3,
+    FlattenedParentChild = 4,
+    DIMSHAPE_FLAT = Flat,
+    DIMSHAPE_PARENT_CHILD = ParentChild,
+    DIMSHAPE_MULTILEVEL = MultiLevel
   }
 
   /// <summary>
@@ -162,7 +189,18 @@ namespace Ixritra.PM.Olap
 	Measure				= 12,
 	Scenario			= 13,
 	PlanObject			= 14,
-	Variable            = 15
+	Variable            = 15,
+	Account             = 16,
+	Regular             = 17,
+	Unknown             = 18,
+	Time                = Period,
+	Rates               = ExchangeRate,
+	Organization        = OrganizationStructure,
+	DIMTYPE_PERIOD = Period, DIMTYPE_YEAR = Year, DIMTYPE_EXCHANGE_RATE = ExchangeRate, DIMTYPE_SCHEDULE = Schedule,
+	DIMTYPE_CURRENCY = Currency, DIMTYPE_ORGSTRUCT = OrganizationStructure, DIMTYPE_VERSION = Version,
+	DIMTYPE_EXCHANGE_RATE_SET = ExchangeRateSet, DIMTYPE_ACCUMULATION_METHOD = AccumulationMethod, DIMTYPE_CATEGORY = Category,
+	DIMTYPE_OTHER = Other, DIMTYPE_ADJSTATE = AdjustedState, DIMTYPE_MEASURE = Measure, DIMTYPE_SCENARIO = Scenario,
+	DIMTYPE_PLAN_OBJECT = PlanObject, DIMTYPE_VARIABLE = Variable
   }
 
   public enum OlapAction
@@ -217,7 +255,14 @@ namespace Ixritra.PM.Olap
     Error,
     WriteAggsAndIndexes,
     WriteSegment,
-    DataMiningProgress
+    DataMiningProgress,
+    CubeProcess,
+    CubeProcessBegin,
+    CubeProcessCommands,
+    FileSegmented,
+    OdcoriCounterOut,
+    OdcoriFinish,
+    OdcoriReset
   }
 
   public enum RoleEnforcementLocation
@@ -234,13 +279,16 @@ namespace Ixritra.PM.Olap
   public enum RolePermissionLevel
   {
     Read,
-    ReadWrite
+    ReadWrite,
+    ReadAccess = Read,
+    ReadWriteAccess = ReadWrite
   }
 
   public enum RoleUserType
   {
     WindowsUser,
-    WindowsGroup
+    WindowsGroup,
+    User = WindowsUser
   }
 
   public enum ReadDefinitionType
