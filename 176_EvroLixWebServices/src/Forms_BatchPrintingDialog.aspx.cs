@@ -196,7 +196,7 @@ public class Forms_BatchPrintingDialog : Page
     {
 		// Invalid is the step left behind by cancel, tidy and the finish of a scheduler run, so
 		// those states let a new wizard start.
-		if (TORVODEXSessionVariables.Instance.CurrentBookPrintWizardStep != BookPrintWizardStep.Init
+		if (TORVODEXSessionVariables.Instance.CurrentBookPrintWizardStep != BookPrintWizardStep.None
 			&& TORVODEXSessionVariables.Instance.CurrentBookPrintWizardStep != BookPrintWizardStep.Invalid)
         {
 			return true;

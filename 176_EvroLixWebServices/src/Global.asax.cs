@@ -1,7 +1,6 @@
 using System;
 using System.Globalization;
 using System.Reflection;
-using Microsoft.IdentityModel.Web;
 using EvroLix.WebServices.Services;
 using System.Security.Principal;
 using System.Web;

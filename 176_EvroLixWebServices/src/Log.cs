@@ -399,7 +399,7 @@ namespace EvroLix.WebServices
             {
                 try
                 {
-                    LogRouter.Singleton.Write(Log.GetIdentityName(), (int)logID, LogLevelType.Note, GetLocalizedMessage(logID));
+                    LogRouter.Singleton.Write(Log.GetIdentityName(), (int)logID, LogLevelType.Warning, GetLocalizedMessage(logID));
                 }
                 catch (ThreadAbortException)
                 {

@@ -220,10 +220,11 @@ namespace EvroLix.WebServices
 		SelectElement_Canccel = 509195,
 
 		/// <summary>
-		/// Highest code in use is 509198, so the next new member would take 509199.
+		/// Highest code in use is 509199, so the next new member would take 509200.
 		/// </summary>
 		ShowVersion = 509196,
 		HttpHandler = 509197,
 		Services = 509198,
+		ExceptionDebug = 509199,
 	}
 }

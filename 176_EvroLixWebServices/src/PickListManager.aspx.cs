@@ -1,4 +1,5 @@
 using System;
+using Resources;
 using System.Collections;
 using System.Drawing;
 using System.Globalization;
@@ -7,8 +8,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using ZalneZa.ApplicationStudio.WebServices.DataContracts;
-using EvroLix.WebServices.Application.Classes.Dashboard;
-using EvroLix.WebServices.Resources;
 
 namespace EvroLix.WebServices
 {

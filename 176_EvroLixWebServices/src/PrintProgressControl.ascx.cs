@@ -147,7 +147,7 @@ sDownloadPDFFile = '';
         return new ScheduledTaskPrint {
                                            Collate = false,
                                            PageMode = PageMode.Latest,
-                                           PagesMode = PrintPagesMode.AllPages
+                                           PagesMode = PrintPagesMode.All
                                        };
     }
 
@@ -157,7 +157,7 @@ sDownloadPDFFile = '';
     /// </summary>
     private ScheduledTaskExport GetScheduledTaskExport() {
         ScheduledTaskExport export = new ScheduledTaskExport {
-                                    DeliveryTarget = FileDeliveryTarget.ToDisk,
+                                    DeliveryTarget = FileDeliveryTarget.FileSystem,
                                     Destination = TORVODEXSessionVariables.Instance.CurrentTorvodexConnector.WorkingFolderPath,
                                     FilenameSuffix = NameGenerationMode.ExportName,
                                     OverwriteFiles = true,

@@ -641,23 +641,23 @@ namespace EvroLix.WebServices
         /// </summary>
         /// <param name="cosWrapper">COSWrapper object</param>
         /// <param name="projectList">List of CosProject objects</param>
-        /// <returns>List<AlnoLix.Tree.CosProject></returns>
-        private System.Collections.Generic.List<AlnoLix.Tree.CosProject> 
-            EliminateEmptyProjects(COSWrapper cosWrapper, System.Collections.Generic.List<AlnoLix.Tree.CosProject> projectList)
+        /// <returns>List<CosProject></returns>
+        private System.Collections.Generic.List<CosProject> 
+            EliminateEmptyProjects(COSWrapper cosWrapper, System.Collections.Generic.List<CosProject> projectList)
         {
-            System.Collections.Generic.List<AlnoLix.Tree.CosProject> projects = new System.Collections.Generic.List<AlnoLix.Tree.CosProject>();
+            System.Collections.Generic.List<CosProject> projects = new System.Collections.Generic.List<CosProject>();
             
-            foreach (AlnoLix.Tree.CosProject project in projectList)
+            foreach (CosProject project in projectList)
             {
-                System.Collections.Generic.List<AlnoLix.Tree.CosReportCatalog> catalogs 
+                System.Collections.Generic.List<CosReportCatalog> catalogs 
                     = cosWrapper.getCosReportCatalogsByProjectGuid(project.Name, project.Guid.ToString());
                 
                 if (catalogs != null)
                 {
                     bool hasReporting = false;
-                    foreach (AlnoLix.Tree.CosReportCatalog catalog in catalogs)
+                    foreach (CosReportCatalog catalog in catalogs)
                     {
-                        if (catalog.TypeEnum == EReportingType.Reporting)
+                        if (catalog.TypeEnum == EReportingType.ApplicationStudio)
                         {
                             hasReporting = true;
                             break;
@@ -679,12 +679,12 @@ namespace EvroLix.WebServices
         /// </summary>
         /// <param name="cosWrapper">COSWrapper object</param>
         /// <param name="projectList">List of CosProject</param>
-        private void FillProjects(COSWrapper cosWrapper, System.Collections.Generic.List<AlnoLix.Tree.CosProject> projectList)
+        private void FillProjects(COSWrapper cosWrapper, System.Collections.Generic.List<CosProject> projectList)
         {
             Log.WriteInfo(LogIDs.EnteringFillProjects);
 
             loginProjectGuid.Items.Clear();
-            System.Collections.Generic.List<AlnoLix.Tree.CosProject> projects 
+            System.Collections.Generic.List<CosProject> projects 
                 = EliminateEmptyProjects(cosWrapper, projectList);
 
             if (projects.Count == 0)
@@ -695,8 +695,8 @@ namespace EvroLix.WebServices
                 return;
             }
 
-            AlnoLix.Tree.CosProject firstProject = null;
-            foreach (AlnoLix.Tree.CosProject project in projects)
+            CosProject firstProject = null;
+            foreach (CosProject project in projects)
             {
                 if (InsertProject(project.Name))
                 {

@@ -1,14 +1,12 @@
 using System;
+using Resources;
 using System.ComponentModel;
 using System.Drawing;
 using System.Web;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Syncfusion.Web.UI.WebControls.Calendar;
-using EvroLix.WebServices.Resources;
 using EvroLix.WebServices.Application.Classes;
 using EvroLix.WSDataProvider;
-using AlnoLix.Repository.Directory;
 using AlnoLix.ServerLibrary;
 using ZalneZa.Repository.Sso;
 

@@ -93,7 +93,7 @@ namespace EvroLix.WebServices
                     {
                         // The error number sits two levels down. If that exception is not a
                         // DWException, the cast throws and the catch below keeps the general text.
-                        QuateTo.DWException exc = (QuateTo.DWException)this.InnerException.InnerException;
+                        AlnoLix.Tools.DWCoreException exc = (AlnoLix.Tools.DWCoreException)this.InnerException.InnerException;
                         if (exc == null)
                         {
                             return returnMessage;

@@ -23,7 +23,7 @@ namespace EvroLix.WebServices
             Response.Cache.SetExpires(DateTime.UtcNow.AddYears(-1));
             #endregion
 
-            EvroLix.TORVODEXConnector mc = TORVODEXSessionVariables.Instance.CurrentTorvodexConnector;
+            TORVODEXConnector mc = TORVODEXSessionVariables.Instance.CurrentTorvodexConnector;
 
             if (Request.QueryString.HasKeys())
             {

@@ -18,15 +18,11 @@ using AlnoLix.LogAPI;
 using EvroLix.WebServices.Application.Classes;
 using AlnoLix.Tree;
 using ZalneZa.ApplicationStudio.WebServices.DataContracts.Services.Credentials;
-using QuateTo.WebLibrary;
-using EvroLix.InteropWebHost.Comparison;
-using EvroLix.WebServices.Properties;
-using EvroLix.WebServices.Resources;
 using EvroLix.WebServices.Services;
 using EvroLix.WebServices.Services.Credentials;
+using ICredentialsFactory = EvroLix.WebServices.Services.Credentials.ICredentialsFactory;
 using EltaNor.WindowsSecurity;
 using EvroLix.WebServices.Application;
-using EvroLix.WebServices.Application.Classes.Resources;
 
 namespace EvroLix.WebServices
 {
@@ -750,7 +746,7 @@ namespace EvroLix.WebServices
             catch (XmlException xmlE)
             {
                 Log.WriteDebug( xmlE);
-                throw new onVision.WebServices.TORVODEXException(xmlE.ToString());
+                throw new TORVODEXException(xmlE.ToString());
             }
 
             result.Sort();
@@ -771,7 +767,7 @@ namespace EvroLix.WebServices
             catch (XmlException xmlE)
             {
                 Log.WriteDebug(xmlE);
-                throw new onVision.WebServices.TORVODEXException(xmlE.ToString());
+                throw new TORVODEXException(xmlE.ToString());
             }
             return result;
         }//getRepository
@@ -834,7 +830,7 @@ namespace EvroLix.WebServices
         {
             try
             {
-                Application.TORVODEXSessionVariables.Instance.LodReportTree.Load();
+                TORVODEXSessionVariables.Instance.LodReportTree.Load();
                 m_Xml_CurrentResult = null;
             }
             catch (Exception ex)
@@ -854,8 +850,8 @@ namespace EvroLix.WebServices
             {
                 string sRelativeHtmlFileName = string.Empty;
 
-                Application.TORVODEXSessionVariables.Instance.CellRefreshExecuted = false;
-                Application.TORVODEXSessionVariables.Instance.WriteBackBySaveDialogExecuted = false;
+                TORVODEXSessionVariables.Instance.CellRefreshExecuted = false;
+                TORVODEXSessionVariables.Instance.WriteBackBySaveDialogExecuted = false;
 
                 Commands.LoadReportCommand command = new Commands.LoadReportCommand(ReportGuid, ReportUniqueName);
                 command.InstanceId = InstanceId;
@@ -960,7 +956,7 @@ namespace EvroLix.WebServices
                 WebServices.Commands.GetDatabasesCommand command = new WebServices.Commands.GetDatabasesCommand(this.m_AuthenticationSystemGuid, this.getUserName(), this.m_ProjectName, this.m_ReportCatalogName);
                 XmlDocument cmdResult = new XmlDocument();
                 string strResult = string.Empty;
-                WebServices.Commands.CommandStatus status = WebServices.Commands.CommandStatus.Unknown;
+                WebServices.Commands.CommandStatus status = WebServices.Commands.CommandStatus.None;
 
                 command.Execute(out strResult, out status);
                 string errors = this.HandleExecuteCommandResult(command);
@@ -1107,9 +1103,9 @@ namespace EvroLix.WebServices
         /// <param name="InstanceId"></param>
         public void LogOut(string InstanceId)
         {
-            if (Application.TORVODEXSessionVariables.Instance.SecondLoginAvoided && InstanceId == null)
+            if (TORVODEXSessionVariables.Instance.SecondLoginAvoided && InstanceId == null)
             {
-                Application.TORVODEXSessionVariables.Instance.SecondLoginAvoided = false;
+                TORVODEXSessionVariables.Instance.SecondLoginAvoided = false;
                 return;
             }
 
@@ -1117,7 +1113,7 @@ namespace EvroLix.WebServices
                 TORVODEXConnector.m_strWorkingFolderPath + "/",
                 "_" + this.SessionID + "_" + InstanceId);
 
-            ArrayList arrInstances = Application.TORVODEXSessionVariables.Instance.validInstances;
+            ArrayList arrInstances = TORVODEXSessionVariables.Instance.validInstances;
             if (arrInstances.Count <= 1 || string.IsNullOrEmpty(InstanceId))
                 this.LogoutForLastInstance(arrInstances, InstanceId);
             else
@@ -1142,7 +1138,7 @@ namespace EvroLix.WebServices
         /// </summary>
         private void LogoutForLastInstance(ArrayList InstanceArray, string CurrentInstanceId)
         {
-            Application.TORVODEXSessionVariables.Instance.LodReportTree.Clear();
+            TORVODEXSessionVariables.Instance.LodReportTree.Clear();
 
             if (IsAlreadyLoggedOut())
                 return;
@@ -1179,7 +1175,7 @@ namespace EvroLix.WebServices
 
                 HttpContext.Current.Session["WindowsIdentity"] = (System.Security.Principal.WindowsIdentity)null;
 
-                Application.TORVODEXSessionVariables.Instance.Credentials = null;
+                TORVODEXSessionVariables.Instance.Credentials = null;
                 
                 MISOVWEB.EndMISOVWEB(HttpContext.Current.Session.SessionID, oWindowsIdentity);
             }
@@ -1265,16 +1261,16 @@ namespace EvroLix.WebServices
         public void SetConnectionData()
         {
             if (string.CompareOrdinal("Still unknown", this.m_Repository) == 0)
-                this.m_Repository = Application.TORVODEXSessionVariables.Instance.LoginRepository;
+                this.m_Repository = TORVODEXSessionVariables.Instance.LoginRepository;
 
             if (string.CompareOrdinal("Still unknown", this.m_ProjectName) == 0)
-                this.m_ProjectName = Application.TORVODEXSessionVariables.Instance.LoginProjectName;
+                this.m_ProjectName = TORVODEXSessionVariables.Instance.LoginProjectName;
 
             if (string.CompareOrdinal("Still unknown", this.m_ReportCatalogName) == 0)
-                this.m_ReportCatalogName = Application.TORVODEXSessionVariables.Instance.LoginReportCatalogName;
+                this.m_ReportCatalogName = TORVODEXSessionVariables.Instance.LoginReportCatalogName;
 
             if (string.CompareOrdinal("Still unknown", this.m_AuthenticationSystemGuid) == 0)
-                this.m_AuthenticationSystemGuid = Application.TORVODEXSessionVariables.Instance.LoginProviderGUID;
+                this.m_AuthenticationSystemGuid = TORVODEXSessionVariables.Instance.LoginProviderGUID;
         }
 
         public string GetKeys(HttpRequest request, string key)
@@ -2161,16 +2157,16 @@ namespace EvroLix.WebServices
 
                 if (Keys[intKeysIndex] != null && Keys.AllKeys[intKeysIndex].IndexOf("isIWB") > -1)
                 {
-                    Application.TORVODEXSessionVariables.Instance.ImmediateWriteBackExecuted = Convert.ToBoolean(Keys[intKeysIndex]);
-                    Application.TORVODEXSessionVariables.Instance.ImmediateWriteBackDirection = Convert.ToString(Keys[intKeysIndex + 1]);
-                    Application.TORVODEXSessionVariables.Instance.ImmediateWriteBackCell = Convert.ToString(Keys[intKeysIndex + 2]);
+                    TORVODEXSessionVariables.Instance.ImmediateWriteBackExecuted = Convert.ToBoolean(Keys[intKeysIndex]);
+                    TORVODEXSessionVariables.Instance.ImmediateWriteBackDirection = Convert.ToString(Keys[intKeysIndex + 1]);
+                    TORVODEXSessionVariables.Instance.ImmediateWriteBackCell = Convert.ToString(Keys[intKeysIndex + 2]);
                 }
 
                 intKeysIndex = intKeysIndex - 1;
 
                 if (Keys[intKeysIndex] != null && Keys.AllKeys[intKeysIndex].IndexOf("isHidden") > -1)
                 {
-                    Application.TORVODEXSessionVariables.Instance.WriteBackBySaveDialogExecuted = Convert.ToBoolean(Keys[intKeysIndex]);
+                    TORVODEXSessionVariables.Instance.WriteBackBySaveDialogExecuted = Convert.ToBoolean(Keys[intKeysIndex]);
                 }
 
                 for (int intKeysCounter = 0; intKeysCounter < intKeysLength; intKeysCounter++)
@@ -2178,10 +2174,10 @@ namespace EvroLix.WebServices
                     if (Keys.AllKeys[intKeysCounter].IndexOf("e_grd") > -1)
                     {
                         string kl = Keys.AllKeys[intKeysCounter].Replace("e_grd_", string.Empty);
-                        if (Application.TORVODEXSessionVariables.Instance.ImmediateWriteBackExecuted &&
-                            string.IsNullOrEmpty(Application.TORVODEXSessionVariables.Instance.ImmediateWriteBackCell))
+                        if (TORVODEXSessionVariables.Instance.ImmediateWriteBackExecuted &&
+                            string.IsNullOrEmpty(TORVODEXSessionVariables.Instance.ImmediateWriteBackCell))
                             //sets current IWB cell to the real edited cell. Please not that for multiple iwbs the record will be overwritten, because the server throws always the results of the last iwb.
-                            Application.TORVODEXSessionVariables.Instance.ImmediateWriteBackCell = kl.Substring(0, kl.IndexOf("_")) + ":" + kl.Substring(kl.IndexOf("_") + 1);
+                            TORVODEXSessionVariables.Instance.ImmediateWriteBackCell = kl.Substring(0, kl.IndexOf("_")) + ":" + kl.Substring(kl.IndexOf("_") + 1);
 
                         draft = new WebServices.Commands.WriteBackValue(
                             Convert.ToInt32(kl.Substring(0, kl.IndexOf("_"))),
@@ -2459,7 +2455,7 @@ namespace EvroLix.WebServices
             {
                 Log.WriteDebug( xmlE);
                 this.m_Xml_CurrentResult = null;
-                throw new onVision.WebServices.TORVODEXException(xmlE.ToString());
+                throw new TORVODEXException(xmlE.ToString());
             }
         }
 

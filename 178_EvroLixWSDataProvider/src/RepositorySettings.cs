@@ -5,7 +5,9 @@ namespace EvroLix.WSDataProvider
   public enum BrowserWindow
   {
     Current,
-    New
+    New,
+    ReportFrame,
+    TopWindow
   }
 
   /// <summary>
@@ -246,6 +248,7 @@ namespace EvroLix.WSDataProvider
   {
     Spreadsheet = 1,
     Form = 2,
+    ActiveBrowser = 3,
   }
 
 }

@@ -10,6 +10,11 @@ namespace EvroLix.WSDataProvider
     DecisionWare,
     Windows,
     Kerberos,
-    Http
+    Http,
+    NT,
+    LDAP,
+    Database,
+    SingleSignOn,
+    WinDomain
   }
 }

@@ -10,6 +10,10 @@ namespace EvroLix.WSDataProvider
     Running,
     Paused,
     Stopped,
-    Deactivated
+    Deactivated,
+    NotInitialized,
+    Accepting,
+    Waiting,
+    Shutdown
   }
 }

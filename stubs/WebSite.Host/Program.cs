@@ -57,7 +57,7 @@ namespace WebSite.Host
         }
     }
 
-    /// <summary>One request of the listener as ASP.NET reads and answers it; "/" stands for the folder's Default.aspx.</summary>
+    /// <summary>One request of the listener as ASP.NET reads and answers it; "/" stands for the folder's Default.aspx (or default.aspx).</summary>
     internal class ListenerWorkerRequest : HttpWorkerRequest
     {
         private readonly HttpListenerContext context;
@@ -68,9 +68,13 @@ namespace WebSite.Host
         {
             this.context = context;
             path = context.Request.Url.AbsolutePath;
-            if (path.EndsWith("/") && File.Exists(MapPath(path + "Default.aspx")))
+            foreach (string document in new[] { "Default.aspx", "default.aspx" })
             {
-                path += "Default.aspx";
+                if (path.EndsWith("/") && File.Exists(MapPath(path + document)))
+                {
+                    path += document;
+                    break;
+                }
             }
         }
 
@@ -92,6 +96,31 @@ namespace WebSite.Host
         public override string MapPath(string virtualPath) { return Path.Combine(HttpRuntime.AppDomainAppPath, virtualPath.TrimStart('/')); }
         public override string GetKnownRequestHeader(int index) { return context.Request.Headers[GetKnownRequestHeaderName(index)]; }
         public override string GetUnknownRequestHeader(string name) { return context.Request.Headers[name]; }
+
+        /// <summary>The headers with no index of their own (SOAPAction, ...), as name/value pairs.</summary>
+        public override string[][] GetUnknownRequestHeaders()
+        {
+            var headers = new System.Collections.Generic.List<string[]>();
+            foreach (string name in context.Request.Headers.AllKeys)
+            {
+                if (GetKnownRequestHeaderIndex(name) < 0)
+                {
+                    headers.Add(new[] { name, context.Request.Headers[name] });
+                }
+            }
+            return headers.ToArray();
+        }
+
+        /// <summary>The variables IIS gives each application: its metabase path and its folder.</summary>
+        public override string GetServerVariable(string name)
+        {
+            switch (name)
+            {
+                case "APPL_MD_PATH": return "/LM/W3SVC/1/ROOT" + HttpRuntime.AppDomainAppVirtualPath.TrimEnd('/');
+                case "APPL_PHYSICAL_PATH": return HttpRuntime.AppDomainAppPath;
+                default: return null;
+            }
+        }
 
         public override byte[] GetPreloadedEntityBody()
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using EvroLix.WebServices.Diagnostics;
 
 namespace EvroLix.WebServices.Commands
 {

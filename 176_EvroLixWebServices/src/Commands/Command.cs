@@ -466,6 +466,12 @@ namespace EvroLix.WebServices.Commands
 
 		}
 
+		public void Execute(out string sTextResult, out CommandStatus status)
+		{
+			Execute(out sTextResult);
+			status = Status;
+		}
+
 		public void Execute(out string sTextResult)
 		{
 			object oResult;

@@ -1,6 +1,5 @@
 using System.Security;
 using System.Text;
-using EvroLix.WebServices.Diagnostics;
 
 namespace EvroLix.WebServices.Commands
 {

@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using EvroLix.WebServices.Application.Classes;
-using EvroLix.WebServices.Application.Chops;
 using EvroLix.WSDataProvider;
 
 

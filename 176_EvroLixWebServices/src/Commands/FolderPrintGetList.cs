@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 
-using EvroLix.WSDataProvider.PropertyBags.FolderPrint;
 
 namespace EvroLix.WebServices.Commands
 {

@@ -1,4 +1,3 @@
-using EvroLix.WebServices.Diagnostics;
 
 namespace EvroLix.WebServices.Commands
 {

@@ -2,7 +2,6 @@ using System;
 using System.Security;
 using System.Text;
 
-using EvroLix.WSDataProvider.OMR;
 
 namespace EvroLix.WebServices.Commands
 {

@@ -2,7 +2,6 @@ using System.Security;
 using System.Text;
 using EvroLix.WebServices.Application;
 using EvroLix.WebServices.Application.Classes;
-using EvroLix.WebServices.Diagnostics;
 using System;
 
 namespace EvroLix.WebServices.Commands

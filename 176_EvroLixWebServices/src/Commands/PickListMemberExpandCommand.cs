@@ -3,7 +3,6 @@ using System.Text;
 
 namespace EvroLix.WebServices.Commands
 {
-    using Diagnostics;
 
 	/// <summary>
 	/// PickList Member Expand Command class

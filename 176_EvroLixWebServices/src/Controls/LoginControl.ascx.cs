@@ -8,20 +8,16 @@ using System.Web.UI.WebControls;
 using System.Drawing;
 using System.Globalization;
 using System.Resources;
-using EvroLix.WebServices.Application.Managers;
 using EvroLix.WebServices.Application.Classes;
 using AlnoLix.ServerAPI;
-using client.webhosting;
 using EvroLix.InteropWebHost;
 using EvroLix.WebServices.Services;
 using AlnoLix.Tools.SSO.Exceptions;
 using AlnoLix.ServerLibrary;
 using AlnoLix.Tools;
-using AlnoLix.Tools.Extensions;
 using AlnoLix.Tree;
 using ZalneZa.Repository.Sso;
-using Resources = EvroLix.WebServices.Resources;
-using Strings = EvroLix.WebServices.Resources.Strings;
+using Strings = global::Resources.Strings;
 namespace EvroLix.WebServices.Controls
 {
 	public class LoginControl : System.Web.UI.UserControl
@@ -1965,7 +1961,7 @@ namespace EvroLix.WebServices.Controls
 		        bool contert = false;
 		        foreach (CosReportCatalog element in reportCatalogs)
 		        {
-		            if (element.TypeEnum == EReportingType.RT_STANDARD_REPORT)
+		            if (element.TypeEnum == EReportingType.ApplicationStudio)
 		            {
 		                contert = true;
 		                break;

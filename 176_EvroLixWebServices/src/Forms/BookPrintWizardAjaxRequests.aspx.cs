@@ -628,7 +628,7 @@ namespace EvroLix.WebServices.Forms
                             break;
                         }
 
-                    case ParameterSelectionType.Descendant:
+                    case ParameterSelectionType.Descendants:
                         {
                             value += string.Format(Resources.Strings.LABEL_BOOK_PRINT_WIZARD_PARAMETER_SELECTION_DESCENDANTS_OF, ((DescendantsSelection)selection).Caption);
                             break;
@@ -691,7 +691,7 @@ namespace EvroLix.WebServices.Forms
                             break;
                         }
 
-                    case ParameterSelectionType.Descendant:
+                    case ParameterSelectionType.Descendants:
                         {
                             value += ((DescendantsSelection)selection).Caption;
                             break;

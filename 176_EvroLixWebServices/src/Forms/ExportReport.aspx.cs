@@ -66,7 +66,7 @@ namespace EvroLix.WebServices.Forms
         private string ModifyDocumentName(string DocumentName)
         {
             string strModifiedDocumentName = DocumentName;
-            EvroLix.TORVODEXConnector mc = TORVODEXSessionVariables.Instance.CurrentTorvodexConnector;
+            TORVODEXConnector mc = TORVODEXSessionVariables.Instance.CurrentTorvodexConnector;
             if (mc.BrowserType(Request.ServerVariables).StartsWith("MSIE"))
             {
                 // Encode the filename, so that we avoid problems

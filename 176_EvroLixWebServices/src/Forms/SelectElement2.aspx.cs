@@ -1,8 +1,6 @@
 using AlnoLix.Tree;
-using EvroLix.insightFramework.Classes;
 using EvroLix.WebServices.Application.Classes;
 using EvroLix.WebServices.Commands;
-using EvroLix.WebServices.ViewState.ViewStateImplementations;
 using EvroLix.WSDataProvider;
 using EvroLix.WSDataProvider.PropertyBags.ElementBrowser;
 using System;
@@ -14,7 +12,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.IO;
-using EvroLix.WebServices.State;
 using System.Web.Script.Serialization;
 using Resources;
 

@@ -3,8 +3,6 @@ using System.Web;
 using EvroLix.WebServices.Services;
 using EvroLix.WebServices.Handlers.Logon;
 using EvroLix.WebServices.Handlers.RepositoryInfo;
-using EvroLix.WebServices.Handlers.RequestFilter;
-using EvroLix.WebServices.Handlers.ResponseWriter;
 
 
 namespace EvroLix.WebServices.Handlers

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using ZalneZa.ApplicationStudio.WebServices.DataContracts.Handlers.FilterReports;
 using EvroLix.WebServices.Handlers.FilterReports;
 using EvroLix.WSDataProvider.Reports;
+using Report = EvroLix.WebServices.Handlers.FilterReports.Report;
 
 namespace EvroLix.WebServices.Services
 {

@@ -6,6 +6,7 @@ using ZalneZa.ApplicationStudio.WebServices.DataContracts.Services;
 using ZalneZa.ApplicationStudio.WebServices.DataContracts.Services.Credentials;
 
 using EvroLix.WebServices.Services.Credentials;
+using ICredentialsFactory = EvroLix.WebServices.Services.Credentials.ICredentialsFactory;
 
 namespace EvroLix.WebServices.Services
 {

@@ -3,7 +3,7 @@ using EvroLix.WebServices.Services;
 
 namespace EvroLix.WebServices.Services
 {
-    using LogIDs = EvroLix.WebServices.Diagnostics.LogIDs;
+    using LogIDs = EvroLix.WebServices.LogIDs;
 
     /// <summary>
     /// Logout from service

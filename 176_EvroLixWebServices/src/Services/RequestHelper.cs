@@ -26,7 +26,7 @@ namespace EvroLix.WebServices.Services
         /// <returns></returns>
         public string GetHostName(HttpRequest request)
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.GetHostName");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.GetHostName");
 
             return request.Url.Host;
         }
@@ -38,7 +38,7 @@ namespace EvroLix.WebServices.Services
         /// <returns></returns>
         public int GetPort(HttpRequest request)
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.GetPort");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.GetPort");
 
             return request.Url.Port;
         }
@@ -50,7 +50,7 @@ namespace EvroLix.WebServices.Services
         /// <returns></returns>
         public string GetVirtualDirectory(HttpRequest request)
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.GetVirtualDirectory");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.GetVirtualDirectory");
             // In this case just get first part of the Absolut path:
             string[] parts = request.Url.AbsolutePath.Split('/');
             return parts[1];
@@ -65,7 +65,7 @@ namespace EvroLix.WebServices.Services
         /// <returns>bool value from the query string or false, if the value is invalid or not delivered</returns>
         public bool GetBool(HttpRequest request, string key)
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.GetBool");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.GetBool");
 
             bool bResult = false;
             int iResult;
@@ -91,7 +91,7 @@ namespace EvroLix.WebServices.Services
         /// <returns>int value from the query string or 0, if the int value is invalid or not delivered</returns>
         public int GetInt(HttpRequest request, string key)
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.GetInt");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.GetInt");
 
             int iResult = 0;
             Int32.TryParse(request.QueryString.Get(key), out iResult);
@@ -107,7 +107,7 @@ namespace EvroLix.WebServices.Services
         /// <returns>string value from the query string</returns>
         public string GetString(HttpRequest request, string key)
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.GetString");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.GetString");
 
             return request.QueryString.Get(key);
         }
@@ -119,7 +119,7 @@ namespace EvroLix.WebServices.Services
         /// <returns>string value of hNumber from the post values</returns>
         public string GetHNumber(HttpRequest request)
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.GetHNumber");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.GetHNumber");
 
             IHttpContextHelper helper = ServiceLocator.Instance.GetService<IHttpContextHelper>();
             return helper.GetRequest().Form.Get(REQUEST_HNUMBER);
@@ -132,7 +132,7 @@ namespace EvroLix.WebServices.Services
         /// <returns>string value of hCulture from the post values</returns>
         public string GetHCulture(HttpRequest request)
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.GetHCulture");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.GetHCulture");
 
             IHttpContextHelper helper = ServiceLocator.Instance.GetService<IHttpContextHelper>();
             return helper.GetRequest().Form.Get(REQUEST_HCULTURE);
@@ -145,7 +145,7 @@ namespace EvroLix.WebServices.Services
         /// <returns>string value of hDate from the post values</returns>
         public string GetHDate(HttpRequest request)
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.GetHDate");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.GetHDate");
 
             IHttpContextHelper helper = ServiceLocator.Instance.GetService<IHttpContextHelper>();
             return helper.GetRequest().Form.Get(REQUEST_HDATE);
@@ -158,7 +158,7 @@ namespace EvroLix.WebServices.Services
         /// <returns>string value of hCurrency from the post values</returns>
         public string GetHCurrency(HttpRequest request)
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.GetHCurrency");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.GetHCurrency");
 
             IHttpContextHelper helper = ServiceLocator.Instance.GetService<IHttpContextHelper>();
             return helper.GetRequest().Form.Get(REQUEST_HCURRENCY);
@@ -171,7 +171,7 @@ namespace EvroLix.WebServices.Services
         /// <returns>string value of hArray from the post values</returns>
         public string GetHArray(HttpRequest request)
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.GetHArray");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.GetHArray");
 
             IHttpContextHelper helper = ServiceLocator.Instance.GetService<IHttpContextHelper>();
             return helper.GetRequest().Form.Get(REQUEST_HARRAY);
@@ -184,7 +184,7 @@ namespace EvroLix.WebServices.Services
         /// <returns>string value of timeshift from the post values</returns>
         public string GetHTimeshift(HttpRequest request)
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.GetHTimeshift");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.GetHTimeshift");
 
             IHttpContextHelper helper = ServiceLocator.Instance.GetService<IHttpContextHelper>();
             return helper.GetRequest().Form.Get(REQUEST_HTIMESHIFT);
@@ -198,7 +198,7 @@ namespace EvroLix.WebServices.Services
         /// <returns>true if parameter exists</returns> 
         public bool ContainsParam(HttpRequest request, string key)
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.ContainsParam");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.ContainsParam");
 
             string test = request.Params[key];
             if (test == null) return false;
@@ -211,7 +211,7 @@ namespace EvroLix.WebServices.Services
         /// <returns>true if jsonp callback-param exists</returns>
         public bool ContainsJSONPCallbackParam()
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.ContainsJSONPCallbackParam");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.ContainsJSONPCallbackParam");
 
             IHttpContextHelper helper = ServiceLocator.Instance.GetService<IHttpContextHelper>();
             return !(helper.GetRequest().QueryString[REQUEST_JSONP_CALLBACK] == null);
@@ -223,7 +223,7 @@ namespace EvroLix.WebServices.Services
         /// <returns>string value of jsonp callback from the post values</returns>
         public string GetJSONPCallbackParam()
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.Services, "Entered RequestHelper.GetJSONPCallbackParam");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.Services, "Entered RequestHelper.GetJSONPCallbackParam");
 
             IHttpContextHelper helper = ServiceLocator.Instance.GetService<IHttpContextHelper>();
             return helper.GetRequest().QueryString[REQUEST_JSONP_CALLBACK];

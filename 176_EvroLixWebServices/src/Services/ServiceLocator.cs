@@ -1,7 +1,7 @@
 using System;
 using System.ComponentModel.Design;
 using EvroLix.WebServices.Services.Credentials;
-using LogIDs = EvroLix.TORVODEXConstants.LogIDs;
+using LogIDs = EvroLix.WebServices.LogIDs;
 using IHttpContextHelper = ZalneZa.ApplicationStudio.WebServices.DataContracts.Services.IHttpContextHelper;
 using IHttpSession = ZalneZa.ApplicationStudio.WebServices.DataContracts.Services.IHttpSession;
 using IUrlBuilder = ZalneZa.ApplicationStudio.WebServices.DataContracts.Services.IUrlBuilder;
@@ -46,7 +46,7 @@ namespace EvroLix.WebServices.Services
                             _locator.AddService(typeof(IReportMetaDataConverter), new ReportMetaDataConverter());
                             _locator.AddService(typeof(IFSProvider), new IFSProvider());
                             _locator.AddService(typeof(ICredentialsFactory), new CredentialsFactory());
-                            _locator.AddService(typeof(IEnvironment), new Infrastructure.Environment());
+                            _locator.AddService(typeof(IEnvironment), new Environment());
                         }
                     }                   
                 }

@@ -13,5 +13,10 @@ namespace EvroLix.WSDataProvider.Books
     Parameters = 0x2,
     Layout = 0x4,
     All = Reports | Parameters | Layout,
+    Original = 0x8,
+    OriginalLayout = 0x10,
+    OriginalSettings = 0x20,
+    Script = 0x40,
+    PageSetup = 0x80,
   }
 }

@@ -9,6 +9,8 @@ namespace EvroLix.WSDataProvider.Books
     Automatic,
     AllElements,
     Selection,
+    CurrentElement,
+    Manual,
   }
 
   public enum ParameterSelectionType

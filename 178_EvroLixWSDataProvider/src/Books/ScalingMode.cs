@@ -8,5 +8,8 @@ namespace EvroLix.WSDataProvider.Books
     Horizontal,
     Vertical,
     Both,
+    FixedPercent,
+    AcrossPageWidth,
+    AcrossPageHeight,
   }
 }

@@ -8,6 +8,7 @@ namespace EvroLix.WSDataProvider.Reports
     Unknown,
     Standard,
     Style,
-    Template
+    Template,
+    Common
   }
 }

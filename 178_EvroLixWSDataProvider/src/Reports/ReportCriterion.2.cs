@@ -17,5 +17,6 @@ namespace EvroLix.WSDataProvider.Reports
   {
     And,
     Or,
+    Contains,
   }
 }

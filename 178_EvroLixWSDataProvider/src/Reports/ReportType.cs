@@ -12,6 +12,7 @@ namespace EvroLix.WSDataProvider.Reports
     Style,
     Template,
     Link,
-    Snapshot
+    Snapshot,
+    Analysis
   }
 }

@@ -11,5 +11,6 @@ namespace EvroLix.WSDataProvider.Schedules
     Date,
     Time,
     DateTime,
+    ExportName,
   }
 }

@@ -8,5 +8,6 @@ namespace EvroLix.WSDataProvider.Schedules
     All = 1,
     Even = 2,
     Odd = 3,
+    Latest = 4,
   }
 }

@@ -5,7 +5,7 @@ namespace EvroLix.WSDataProvider.Schedules
   /// </summary>
   public enum ScheduleOutputFormat
   {
-    Unknown, Html, Pdf, Xml, Excel, ExcelValue,
+    Unknown, Html, Pdf, Xml, Excel, ExcelValue, User,
   }
 
   public enum ScheduleType

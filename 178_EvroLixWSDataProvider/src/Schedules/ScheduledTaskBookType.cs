@@ -9,5 +9,7 @@ namespace EvroLix.WSDataProvider.Schedules
     GlobalBook,
     LocalBook,
     SingleReport,
+    CustomBook,
+    BurstingBook,
   }
 }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web.UI;
 
 using EvroLix.WSDataProvider.PropertyBags.ElementBrowser;
-using EvroLix.WSDataProvider.Services.ElementBrowser;
 
 namespace EvroLix.WebServices.Application.Classes
 {

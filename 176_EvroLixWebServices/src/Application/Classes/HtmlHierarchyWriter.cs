@@ -5,7 +5,6 @@ using System.Text;
 using System.Web.UI;
 
 using EvroLix.WSDataProvider.PropertyBags.ElementBrowser;
-using EvroLix.WSDataProvider.Services.ElementBrowser;
 
 namespace EvroLix.WebServices.Application.Classes
 {

@@ -6,9 +6,7 @@ using EvroLix.WebServices.Application;
 using EvroLix.WebServices.Application.Classes;
 using EvroLix.WebServices.Commands;
 using EvroLix.InteropWebHost;
-using EvroLix.WebServices.Application.Common;
 using AlnoLix.Tree;
-using EvroLix.WebServices.Application.Common.Exceptions;
 
 #region DirectLink
 namespace EvroLix.WebServices.Application.Classes
@@ -915,7 +913,7 @@ public class CosRoot
 
 			foreach (AlnoLix.Tree.Reporting refReporting in refProject.Reportings)
 			{
-				if (refReporting.TypeEnum == EReportingType.ERTPeriodicFolder)
+				if (refReporting.TypeEnum == EReportingType.ApplicationStudio)
 				{
 					refCosProject.CosReportCatalogs.Add(
 						new CosReportCatalog(refReporting));

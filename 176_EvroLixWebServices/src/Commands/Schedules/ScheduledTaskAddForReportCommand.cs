@@ -3,7 +3,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Text;
 using EvroLix.WebServices.Application.Classes;
-using EvroLix.WebServices.Misc.Tools.TimeZones;
 using EvroLix.WebServices.Services;
 using EvroLix.WSDataProvider;
 using EvroLix.WSDataProvider.Schedules;

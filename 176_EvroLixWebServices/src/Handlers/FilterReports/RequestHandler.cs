@@ -1,3 +1,4 @@
+using EvroLix.WebServices.Commands;
 using System.Collections.Generic;
 using System.Web;
 using ZalneZa.ApplicationStudio.WebServices.DataContracts.Exceptions;
@@ -10,11 +11,11 @@ using ZalneZa.ApplicationStudio.WebServices.DataContracts.Services;
 using System.Web.Script.Serialization;
 using ZalneZa.ApplicationStudio.WebServices.DataContracts.Handlers.FilterReports;
 using EvroLix.WebServices.Services;
-using Report = ZalneZa.ApplicationStudio.WebServices.DataContracts.Handlers.FilterReports.Report;
+using Report = EvroLix.WebServices.Handlers.FilterReports.Report;
 
 namespace EvroLix.WebServices.Handlers.FilterReports
 {
-    using LogIDs = EvroLix.WebServices.Diagnostics.LogIDs;
+    using LogIDs = EvroLix.WebServices.LogIDs;
 
     /// <summary>
     /// Request handler
@@ -177,18 +178,18 @@ namespace EvroLix.WebServices.Handlers.FilterReports
             {
                 foreach (var variable in definition.Criteria)
                 {
-                    // Both criterion kinds are case-insensitive; None and unknown types add
+                    // Both criterion kinds are case-insensitive; Context and unknown types add
                     // nothing, so they never narrow the result.
                     switch (variable.Type)
                     {
-                        case VariableCriterionType.Existence:
+                        case VariableCriterionType.ReportVariableExistence:
                             reportFilter.Criteria.Add(new ReportVariableExistenceCriterion
                             {
                                 VariableUniqueName = variable.VariableName,
                                 CaseSensitive = false
                             });
                             break;
-                        case VariableCriterionType.ValueWithCaseInsensitiveExactMatch:
+                        case VariableCriterionType.ReportVariableValue:
                             reportFilter.Criteria.Add(new ReportVariableValueCriterion
                             {
                                 VariableUniqueName = variable.VariableName,
@@ -196,7 +197,7 @@ namespace EvroLix.WebServices.Handlers.FilterReports
                                 CaseSensitive = false
                             });
                             break;
-                        case VariableCriterionType.None:
+                        case VariableCriterionType.Context:
                             break;
                         default:
                             break;

@@ -1,6 +1,6 @@
 namespace EvroLix.WebServices.Handlers.Logout
 {
-    using LogIDs = EvroLix.WebServices.Diagnostics.LogIDs;
+    using LogIDs = EvroLix.WebServices.LogIDs;
 
     /// <summary>
     /// Response Writer class

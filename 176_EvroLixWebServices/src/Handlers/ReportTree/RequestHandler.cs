@@ -12,7 +12,7 @@ namespace EvroLix.WebServices.Handlers.ReportTree
 
         public RequestHandler()
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.HttpHandler, "Entered ReportTree.RequestHandler.ctor");       
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.HttpHandler, "Entered ReportTree.RequestHandler.ctor");       
         }
 
         public override string RequestParameterName
@@ -22,7 +22,7 @@ namespace EvroLix.WebServices.Handlers.ReportTree
 
         public override void Execute()
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.HttpHandler, "Entered ReportTree.RequestHandler.Execute");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.HttpHandler, "Entered ReportTree.RequestHandler.Execute");
 
             var reportNodeRequestDefinition = RequestDefinition as ReportNodeRequestDefinition;
 
@@ -36,7 +36,7 @@ namespace EvroLix.WebServices.Handlers.ReportTree
 
         protected override ZalneZa.ApplicationStudio.WebServices.DataContracts.Handlers.RequestDefinitionBase Deserialize()
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.HttpHandler, "Entered ReportTree.RequestHandler.Deserialize");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.HttpHandler, "Entered ReportTree.RequestHandler.Deserialize");
 
             string requestJson = GetMetaDataRequest();
             // Deserialize the request from the POST data
@@ -55,7 +55,7 @@ namespace EvroLix.WebServices.Handlers.ReportTree
         /// </returns>
         public override IMetaDataResponseWriter GetResponseCreator()
         {
-            Log.WriteDebug(EvroLix.TORVODEXConstants.LogIDs.HttpHandler, "Entered ReportTree.RequestHandler.GetResponseCreator");
+            Log.WriteDebug(EvroLix.WebServices.LogIDs.HttpHandler, "Entered ReportTree.RequestHandler.GetResponseCreator");
 
             return _responseWriter;
         }

@@ -3,7 +3,7 @@ using ZalneZa.ApplicationStudio.WebServices.DataContracts.CosObjectModel;
 
 namespace EvroLix.WebServices.Handlers.RepositoryInfo
 {
-    using LogIDs = EvroLix.WebServices.Diagnostics.LogIDs;
+    using LogIDs = EvroLix.WebServices.LogIDs;
 
     /// <summary>
     /// Project Response Writer class

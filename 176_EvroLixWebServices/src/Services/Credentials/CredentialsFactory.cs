@@ -59,7 +59,7 @@ namespace EvroLix.WebServices.Services.Credentials
             else if (credentials is Credentials.DorverenFederationServices)
             {
                 providerGuid = SsoDefinition.DorverenFsSsoProviderType;
-                providerType = SsoDefinition.Provider.DorverenFS;
+                providerType = SsoDefinition.Provider.DorverenFs;
                 return true;
             }
 

@@ -1,5 +1,5 @@
 using System;
-using ZalneZa.Repository.Sso.SsoDefinition;
+using static ZalneZa.Repository.Sso.SsoDefinition;
 using ZalneZa.ApplicationStudio.WebServices.DataContracts.Services.Credentials;
 
 namespace EvroLix.WebServices.Services.Credentials

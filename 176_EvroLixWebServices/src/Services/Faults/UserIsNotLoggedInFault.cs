@@ -1,5 +1,5 @@
 using System.Runtime.Serialization;
-using EvroLix.WebServices.Resources;
+using Resources;
 
 namespace EvroLix.WebServices.Services.Faults
 {

@@ -3,7 +3,6 @@ using System.Web.UI;
 using System.Web.SessionState;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using EvroLix.WebServices.Document;
 using EvroLix.WebServices;
 using System.Text;
 

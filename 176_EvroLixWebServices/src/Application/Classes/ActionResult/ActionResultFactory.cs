@@ -29,7 +29,7 @@ namespace EvroLix.WebServices.Application.Classes.ActionResult
         internal ActionResult createActionResult(string actionResultXml)
         {
             // load Document from string
-            Document doc = new Document();
+            Document.Document doc = new Document.Document();
             doc.LoadFromString(actionResultXml);
 
             ActionResultType resultType = GetResultType(doc.RootElemet);

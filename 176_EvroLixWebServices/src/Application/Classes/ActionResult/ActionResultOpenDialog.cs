@@ -9,7 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 
 using EvroLix.WebServices;
 using EvroLix.WebServices.Application.Classes.Document;
-using EvroLix.WebServices.Application.Classes.Document.Xml;
 
 #endregion
 

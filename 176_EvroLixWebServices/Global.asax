@@ -1,0 +1,1 @@
+<%@ Application Inherits="EvroLix.WebServices.Global" %>

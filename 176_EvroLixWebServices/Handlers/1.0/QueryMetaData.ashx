@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" Class="EvroLix.WebServices.Handlers.QueryMetaDataHandler" %>
