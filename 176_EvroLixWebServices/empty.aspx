@@ -11,18 +11,10 @@
 <ws:ChangePassword id="ChangePasswordControl1" runat="server" />
 <ws:ChangeAliasPasswords id="ChangeAliasPasswordsControl1" runat="server" />
 <ws:SetPassword id="SetPasswordControl1" runat="server" />
-<div id="errorContainer" runat="server">
 <asp:Panel id="pnlErrorMessage" runat="server">
-<asp:Panel id="pnlErrorMessageContent" runat="server">
-<asp:Panel id="PanelCompanyLogo" runat="server" />
-<asp:Panel id="PanelBannerLeft" runat="server" />
-<asp:Panel id="PanelBannerRight" runat="server" />
-<asp:Label id="L_ProductName" runat="server" />
 <h3><asp:Label id="LabelCaption" runat="server" /></h3>
-<div id="messageDIV" runat="server"><asp:Label id="LabelErrorMessage" runat="server" /></div>
+<asp:Label id="LabelErrorMessage" runat="server" />
 </asp:Panel>
-</asp:Panel>
-</div>
 </form>
 </body>
 </html>

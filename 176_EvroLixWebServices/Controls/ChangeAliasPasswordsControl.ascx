@@ -1,8 +1,5 @@
 <%@ Control Language="C#" Inherits="EvroLix.WebServices.Controls.ChangeAliasPasswordsControl" %>
-<div id="controlContainer" runat="server"></div>
-<asp:Panel id="upperPanel" runat="server" />
 <asp:Label id="L_Repository" runat="server" />
-<div id="detailDIV" runat="server"></div>
 <asp:Table id="T_DBConnection" runat="server" />
 <asp:Label id="L_Alias" runat="server" />
 <asp:Label id="L_Connect" runat="server" />
@@ -16,8 +13,6 @@
 <asp:Button id="B_Cancel" runat="server" />
 <asp:Button id="B_Submit" runat="server" />
 <asp:Panel id="helpContainer" runat="server" />
-<div id="helpDIV" runat="server"></div>
 <asp:Label id="LabelCaption" runat="server" />
 <asp:Panel id="errorContainer" runat="server" />
-<div id="errorDIV" runat="server"></div>
 <asp:Label id="LabelMessage" runat="server" />

@@ -1,11 +1,4 @@
 <%@ Control Language="C#" Inherits="EvroLix.WebServices.Controls.LoginControl" %>
-<div id="LoginContainer" runat="server"></div>
-<asp:Panel id="PanelLoginControl" runat="server" />
-<asp:Panel id="PanelLoginControlContent" runat="server" />
-<asp:Panel id="PanelCompanyLogo" runat="server" />
-<asp:Panel id="PanelLoginControlBannerLeft" runat="server" />
-<asp:Panel id="PanelLoginControlBannerRight" runat="server" />
-<asp:Label id="L_ProductName" runat="server" />
 <asp:Label id="L_AuthenticationSystem" runat="server" />
 <asp:DropDownList id="LV_AuthenticationSystem" runat="server" AutoPostBack="true" OnSelectedIndexChanged="onAuthenticationSystemChanged" />
 <asp:Label id="L_LoginName" runat="server" />
@@ -20,6 +13,5 @@
 <asp:Label id="L_ReportCatalog" runat="server" />
 <asp:DropDownList id="LV_ReportCatalog" runat="server" AutoPostBack="true" OnSelectedIndexChanged="onReportCatalogChanged" />
 <asp:Button id="B_Submit" runat="server" OnClick="B_Submit_Click" />
-<asp:Panel id="MessageContainer" runat="server" />
 <asp:Label id="LabelCaption" runat="server" />
 <asp:Label id="LabelErrorMessage" runat="server" />

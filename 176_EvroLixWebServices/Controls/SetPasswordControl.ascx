@@ -1,17 +1,10 @@
 <%@ Control Language="C#" Inherits="EvroLix.WebServices.Controls.SetPasswordControl" %>
-<div id="controlContainer" runat="server"></div>
-<asp:Panel id="upperPanel" runat="server" />
-<asp:Panel id="upperPanelContent" runat="server" />
 <asp:Label id="L_NewPassword" runat="server" />
 <asp:TextBox id="TB_NewPassword" runat="server" TextMode="Password" />
 <asp:Label id="L_ConfirmPassword" runat="server" />
 <asp:TextBox id="TB_ConfirmPassword" runat="server" TextMode="Password" />
 <asp:Button id="B_Submit" runat="server" OnClick="B_Submit_Click" />
 <asp:Button id="B_Cancel" runat="server" OnClick="B_Cancel_Click" />
-<asp:Panel id="messageContainer" runat="server" />
-<div id="messageDIV" runat="server"></div>
 <asp:Label id="LabelCaption" runat="server" />
-<asp:Panel id="emptyContainer" runat="server" />
 <asp:Panel id="errorContainer" runat="server" />
-<div id="errorDIV" runat="server"></div>
 <asp:Label id="LabelErrorMessage" runat="server" />

@@ -391,7 +391,7 @@ namespace EvroLix.WebServices
         }
 
         /// <summary>
-        /// Writes the fixed template for logID at LogLevelType.Note.
+        /// Writes the fixed template for logID at LogLevelType.Warning.
         /// </summary>
         public static void WriteWarning(LogIDs logID)
         {
