@@ -20,6 +20,7 @@ namespace QuateTo.Controls
     SendTo = 9,
     StartMenu = 10,
     Templates = 11,
+    Document = MyDocuments,
   }
 
   /// <summary>
@@ -38,5 +39,6 @@ namespace QuateTo.Controls
     RestrictToFilesystem = 4,
     RestrictToSubfolders = 5,
     ShowTextBox = 6,
+    ShowNewFolder = 7,
   }
 }

@@ -16,6 +16,8 @@ namespace QuateTo.Controls
     YesNoCancel = 5,
     DeleteKeep = 6,
     DeleteKeepCancel = 7,
+    Continue = 8,
+    OkCancel = OKCancel,
   }
 
   /// <summary>
@@ -29,6 +31,7 @@ namespace QuateTo.Controls
     Button1 = 0,
     Button2 = 1,
     Button3 = 2,
+    First = Button1,
   }
 
   /// <summary>

@@ -62,6 +62,11 @@ namespace QuateTo.Controls
             ShowPage(WizardPage.Welcome);
         }
 
+        /// <summary>
+        /// The zip file the wizard stored, once Finish has run.
+        /// </summary>
+        public string Path { get; private set; }
+
         private void ShowPage(WizardPage page)
         {
             if (m_Page != null)
@@ -89,7 +94,7 @@ namespace QuateTo.Controls
             {
                 return;
             }
-            DumpHelper.CreateDumpZipfile(m_Page.Result, m_FilePath, m_DumpFileNameStart);
+            Path = DumpHelper.CreateDumpZipfile(m_Page.Result, m_FilePath, m_DumpFileNameStart);
             DialogResult = DialogResult.OK;
             Close();
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Convert = Ixritra.PM.Convert;
 
 namespace Dorveren.Reporting.ExpressionParser
 {
@@ -841,7 +842,7 @@ namespace Dorveren.Reporting.ExpressionParser
 			_evaluationFunctionTable[(int)Expression.SupportedOperators.UnaryMinus] = EvaluateUnaryMinus;
 			_evaluationFunctionTable[(int)Expression.SupportedOperators.Multiply] = EvaluateMultiply;
 			_evaluationFunctionTable[(int)Expression.SupportedOperators.Divide] = EvaluateDivide;
-			_evaluationFunctionTable[(int)Expression.SupportedOperators.StrConcat] = EvaluateStringConcat;
+			_evaluationFunctionTable[(int)Expression.SupportedOperators.StringConcat] = EvaluateStringConcat;
 			_evaluationFunctionTable[(int)Expression.SupportedOperators.Plus] = EvaluatePlus;
 			_evaluationFunctionTable[(int)Expression.SupportedOperators.Minus] = EvaluateMinus;
 			_evaluationFunctionTable[(int)Expression.SupportedOperators.Sum] = EvaluateSum;

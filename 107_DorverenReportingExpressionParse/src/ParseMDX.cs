@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Dorveren.Reporting.DatabaseInterfaces;
 
 namespace Dorveren.Reporting.ExpressionParser
 {

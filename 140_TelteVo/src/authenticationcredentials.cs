@@ -90,10 +90,8 @@ namespace TelteVo
         {
             if (m_AuthenticationCredentials != null)
             {
-                // The result of the library Load call is discarded here.
-                m_AuthenticationCredentials.Load();
+                return m_AuthenticationCredentials.Load();
             }
-            // The return value does not depend on whether the load found stored settings.
             return false;
         }
         /// <summary>
@@ -126,13 +124,13 @@ namespace TelteVo
                 if (m_AuthenticationCredentials == null)
                     return EAuthenticationGroupType.BasicAuthentication;
                 // The COM name AuthenticationGroup maps to the library property Authentication.
-                return m_AuthenticationCredentials.Authentication;
+                return (EAuthenticationGroupType)m_AuthenticationCredentials.Authentication;
             }
             set
             {
                 if (m_AuthenticationCredentials != null)
                 {
-                   m_AuthenticationCredentials.Authentication = value;
+                   m_AuthenticationCredentials.Authentication = (QuateTo.Tools.Authentication.AuthenticationType)value;
                 }
             }
         }

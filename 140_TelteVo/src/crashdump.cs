@@ -44,7 +44,7 @@ namespace TelteVo
             QuateTo.Tools.CrashDumpSetting cds = new QuateTo.Tools.CrashDumpSetting();
             // Metadata is assigned only after the dump itself succeeded. If CreateCrashDump
             // returns false, no zip is attempted and the caller gets null.
-            if (cds.CreateCrashDump(idProcess, dumpFileType))
+            if (cds.CreateCrashDump(idProcess, (ZalneZa.Common.UserInterface.CrashDump.CrashDumpType)dumpFileType))
             {
                 cds.ProgramName = progName;
                 cds.Title = title;
@@ -77,10 +77,10 @@ namespace TelteVo
         {
             // The wizard is modal, so ShowDialog blocks the calling thread until the user closes
             // it. COM callers need a thread that can show Windows Forms dialogs.
-            QuateTo.Controls.CrashDumpWizard cdw = new QuateTo.Controls.CrashDumpWizard(progName, idProcess, dumpFileType, title, description, path);
-            // Only a DialogResult of Abort yields the stored file path. Every other result returns
-            // null.
-            if (cdw.ShowDialog() == System.Windows.Forms.DialogResult.Abort)
+            QuateTo.Controls.CrashDumpWizard cdw = new QuateTo.Controls.CrashDumpWizard(progName, idProcess, (ZalneZa.Common.UserInterface.CrashDump.CrashDumpType)dumpFileType, title, description, path, progName);
+            // The wizard stores the dump file and closes with OK on Finish; only then is the stored
+            // file path returned. Every other result returns null.
+            if (cdw.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 return cdw.Path;
 
             return null;
@@ -97,7 +97,7 @@ namespace TelteVo
         {
             // This forwards directly to CrashDumpInit. The behaviour follows the method name
             // passed to it, not the Description text above.
-            QuateTo.Controls.CrashDumpInit.ActivateCrashDumpForUIApp(dumpType, filepath, DumpFileNameStart, ProductName);
+            QuateTo.Controls.CrashDumpInit.ActivateCrashDumpForUIApp((QuateTo.Controls.CrashDumpSize)dumpType, filepath, DumpFileNameStart, ProductName);
         }
 
         /// <summary>
@@ -113,7 +113,7 @@ namespace TelteVo
             // This forwards directly to CrashDumpInit. Per the doc comment, only the first handler
             // registration in the process takes effect, so later calls to either Activate method
             // have no effect.
-            QuateTo.Controls.CrashDumpInit.ActivateCrashDumpForServerApp( dumpType, filepath,  DumpFileNameStart,  ProductName);
+            QuateTo.Controls.CrashDumpInit.ActivateCrashDumpForServerApp((QuateTo.Controls.CrashDumpSize)dumpType, filepath,  DumpFileNameStart,  ProductName);
         }
 
     }

@@ -44,9 +44,9 @@ namespace AlnoLix.Controls
         {
             AuthenticationCredentials oAuthInfo = new AuthenticationCredentials(
                 Const_RegistryAppName, cos.UniqueName);
-            // True selects NativeEnterpriseAccount; false selects WindowsNative.
+            // True selects BasicAuthentication; false selects CustomAuthentication.
             oAuthInfo.Authentication = (userPasswordAuthentication) ? 
-                AuthenticationType.NativeEnterpriseAccount : AuthenticationType.WindowsNative;
+                AuthenticationType.BasicAuthentication : AuthenticationType.CustomAuthentication;
             oAuthInfo.SavePassword = true;
             oAuthInfo.UserName = userName;
             oAuthInfo.Password = password;

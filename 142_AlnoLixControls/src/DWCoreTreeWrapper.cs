@@ -112,10 +112,10 @@ namespace AlnoLix.Controls
             ArrayList members = new ArrayList();
             foreach (SsoCustomUser user in m_refSsoManagement.CustomUsers)
                 if (user.SSOType == providerID)
-                    members.Add(new SsoUser(providerID, user.Name, user.Description, user.Identifier));
+                    members.Add(new SsoUser(SsoProviderTypes.Definition(providerID), user.Name, user.Description, user.Identifier));
             foreach (SsoCustomGroup group in m_refSsoManagement.CustomGroups)
                 if (group.SSOType == providerID)
-                    members.Add(new SsoGroup(providerID, group.Name, group.Description, group.Identifier));
+                    members.Add(new SsoGroup(SsoProviderTypes.Definition(providerID), group.Name, group.Description, group.Identifier));
             return (SsoMember[])members.ToArray(typeof(SsoMember));
         }
 
@@ -1027,7 +1027,7 @@ namespace AlnoLix.Controls
                     m_refSsoManagement.Roles.ForceRefresh();
                     // The order checkout, delete, check-in is required by the recursive API.
                     // Skipping the checkout leaves the delete unowned.
-                    manualUser.CheckoutRecursive();
+                    manualUser.CheckoutRecursive(false);
                     manualUser.DeleteRecursive();
                     manualUser.CheckinRecursive();
                     m_refDWCoreRoot.CommitTransaction();
@@ -1039,7 +1039,7 @@ namespace AlnoLix.Controls
                     customUser.Parent.ForceRefresh();
                     m_refSsoManagement.ManualGroups.ForceRefresh();
                     m_refSsoManagement.Roles.ForceRefresh();
-                    customUser.CheckoutRecursive();
+                    customUser.CheckoutRecursive(false);
                     customUser.DeleteRecursive();
                     customUser.CheckinRecursive();
                     m_refDWCoreRoot.CommitTransaction();
@@ -1051,7 +1051,7 @@ namespace AlnoLix.Controls
                     customGroup.Parent.ForceRefresh();
                     m_refSsoManagement.ManualGroups.ForceRefresh();
                     m_refSsoManagement.Roles.ForceRefresh();
-                    customGroup.CheckoutRecursive();
+                    customGroup.CheckoutRecursive(false);
                     customGroup.DeleteRecursive();
                     customGroup.CheckinRecursive();
                     m_refDWCoreRoot.CommitTransaction();

@@ -835,8 +835,8 @@ namespace AlnoLix.Controls
                    
                     //all DatabaseAuthenticationTypes with UserName need UserName and Password. All Others doesn't need this.
                     //If this check isn't done a derbyDriver (anywhereNet) can't be registered, because of an error
-                    if (AuthenticationType.Enum == (int)DatabaseAuthenticationType.Enums.RequireUserNamePassword
-                        || AuthenticationType.Enum == (int)DatabaseAuthenticationType.Enums.WindowsNTIntegrated) 
+                    if (AuthenticationType.Enum == (int)DWCoreTree.EDatabaseAuthenticationType.Basic
+                        || AuthenticationType.Enum == (int)DWCoreTree.EDatabaseAuthenticationType.Windows) 
                     {
                         if (StoreUserName)
                         {

@@ -436,9 +436,9 @@ namespace AlnoLix.Controls {
     /// </summary>
     private IEnumerable<ProjectDataSource> SupportedDataSources() {
       if (_filter) {
-        return Reporting.Project.ProjectDataSources.Values.Cast<ProjectDataSource>().Where(ds => !unsupportedDSTypes.Contains(ds.DatabaseProviderID));
+        return Reporting.Project.ProjectDataSources.Cast<ProjectDataSource>().Where(ds => !unsupportedDSTypes.Contains(ds.DatabaseProviderID));
       }
-      return Reporting.Project.ProjectDataSources.Values.Cast<ProjectDataSource>();
+      return Reporting.Project.ProjectDataSources.Cast<ProjectDataSource>();
     }
     #endregion
   }

@@ -30,7 +30,7 @@ namespace AlnoLix.Controls
             int index = 0;
             while (index < this.m_Root.SsoManagement.CustomGroups.Count)
             {
-                if ((this.m_Root.SsoManagement.CustomGroups[index].Description == inforrole.Description) && (this.m_Root.SsoManagement.CustomGroups[index].SSOType == inforrole.ProviderType))
+                if ((this.m_Root.SsoManagement.CustomGroups[index].Description == inforrole.Description) && (this.m_Root.SsoManagement.CustomGroups[index].SSOType == inforrole.ProviderType()))
                 {
                     objectToRemove = this.m_Root.SsoManagement.CustomGroups[index];
                     // Each delete is wrapped in a recursive checkout and checkin so that children
@@ -172,7 +172,7 @@ namespace AlnoLix.Controls
                 if (this.m_Root.SsoManagement.CustomGroups[i].SSOType == providerId)
                 {
                     AlnoLix.Tree.SsoCustomGroup group = this.m_Root.SsoManagement.CustomGroups[i];
-                    SsoGroup o = new SsoGroup(providerId, group.Name, group.Description, group.Identifier);
+                    SsoGroup o = new SsoGroup(SsoProviderTypes.Definition(providerId), group.Name, group.Description, group.Identifier);
                     list.Add(o);
                 }
             }
@@ -201,7 +201,7 @@ namespace AlnoLix.Controls
                 // A custom group is matched on Description and provider type, not on Name. A group
                 // whose name changed but whose description did not is reused rather than
                 // duplicated.
-                if ((this.m_Root.SsoManagement.CustomGroups[index].Description == inforrole.Description) && (this.m_Root.SsoManagement.CustomGroups[index].SSOType == inforrole.ProviderType))
+                if ((this.m_Root.SsoManagement.CustomGroups[index].Description == inforrole.Description) && (this.m_Root.SsoManagement.CustomGroups[index].SSOType == inforrole.ProviderType()))
                 {
                     group = this.m_Root.SsoManagement.CustomGroups[index];
                     break;
@@ -214,7 +214,7 @@ namespace AlnoLix.Controls
                 group.Name = inforrole.Name;
                 group.Description = inforrole.Description;
                 group.Identifier = inforrole.Identifier;
-                group.SSOType = inforrole.ProviderType;
+                group.SSOType = inforrole.ProviderType();
                 // Checked in straight away so the group exists in the repository before the
                 // authorization object below copies its fields.
                 group.Checkin(true);

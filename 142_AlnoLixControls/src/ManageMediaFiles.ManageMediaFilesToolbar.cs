@@ -6,6 +6,7 @@ using QuateTo.Resources;
 using AlnoLix.Resource;
 using AlnoLix.Tree;
 using QuaneRaControls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
 namespace AlnoLix.Controls
 {
@@ -35,7 +36,7 @@ namespace AlnoLix.Controls
                 FilterUnknown
             }
             
-            ArrayList _toolbarItems;
+            System.Collections.Generic.List<ToolStripItem> _toolbarItems;
             
             bool _filterShowPictures;
             bool _filterShowIcons;
@@ -89,7 +90,7 @@ namespace AlnoLix.Controls
                     ButtonFilterShowUnknown = menuContainer.AddItem(StringResource.Singleton.GetString("Cap_Unknown"), Command.FilterUnknown, (int) Images.MF_Unknown, true);
                     ButtonFilterShowUnknown.ToolTipText = StringResource.Singleton.GetString("Tip_ShowHide_UnknownFiles");
 
-                    toolbarContainer.AddButton(Command.Filter, (int) Images.MF_Filter, StringResource.Singleton.GetString("Tip_ShowHide"), items);
+                    toolbarContainer.AddButton(Command.Filter, (int) Images.MF_Filter, StringResource.Singleton.GetString("Tip_ShowHide"), (ToolStripItem[])items.ToArray(typeof(ToolStripItem)));
                     toolbarContainer.AddSeparator();
 
                     ButtonRefreshMedia = toolbarContainer.AddButton(Command.Refresh, (int) Images.MF_Refresh, StringResource.Singleton.GetString("Tip_Refresh"));

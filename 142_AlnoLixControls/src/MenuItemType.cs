@@ -64,5 +64,10 @@ namespace AlnoLix.Controls
 		///  Represents a Assign Permission Condition Item
 		/// </summary>
 		PermissionConstraint = 0x800,
+		AssignGroup = 0x1000,
+		AssignObject = 0x2000,
+		AssignPerm = 0x4000,
+		AssignRole = 0x8000,
+		Constraint = 0x10000,
 	}
 }

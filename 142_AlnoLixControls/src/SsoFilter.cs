@@ -77,10 +77,10 @@ namespace AlnoLix.Controls
         public void MatchEverything()
         {
             Initialize(MatchAllNameFormat, new EAuthorizationObjectType[] {        
-                EAuthorizationObjectType.User,
+                EAuthorizationObjectType.ManualUser,
                 EAuthorizationObjectType.CustomUser,
                 EAuthorizationObjectType.CustomGroup,
-                EAuthorizationObjectType.Group
+                EAuthorizationObjectType.ManualGroup
             });
         }
 
@@ -93,7 +93,7 @@ namespace AlnoLix.Controls
             {
                 switch (m_arySsoObjectTypes[cntr])
                 {
-                    case EAuthorizationObjectType.User:
+                    case EAuthorizationObjectType.ManualUser:
                         sb.Append("User");
                         break;
                     case EAuthorizationObjectType.CustomUser:
@@ -102,7 +102,7 @@ namespace AlnoLix.Controls
                     case EAuthorizationObjectType.CustomGroup:
                         sb.Append("Custom Group");
                         break;
-                    case EAuthorizationObjectType.Group:
+                    case EAuthorizationObjectType.ManualGroup:
                         sb.Append("Group");
                         break;
                 }

@@ -58,7 +58,7 @@ namespace AlnoLix.Controls
         /// <summary>
         /// Default type of user created text.
         /// </summary>
-        private EProjectSharedStringType newStringType = EProjectSharedStringType.TEXT;
+        private EProjectSharedStringType newStringType = EProjectSharedStringType.Unknown;
         /// <summary>
         /// Current language in the control. 
         /// </summary>
@@ -589,7 +589,7 @@ namespace AlnoLix.Controls
         {
             // The string type argument is None here because the new string takes its type from
             // NewStringType.
-            this._stringsControlTreeView.OnCommand(StringsControlCommand.AddString, StringType.None);
+            this._stringsControlTreeView.OnCommand((int)StringsControlCommand.AddString, (int)StringType.None);
         }
         /// <summary>
         /// Removes the selected strings from the control and from the <see cref="Project"/>.
@@ -597,7 +597,7 @@ namespace AlnoLix.Controls
         public void RemoveString()
         {
             // The string type argument is None here. The command acts on the current selection.
-            this._stringsControlTreeView.OnCommand(StringsControlCommand.RemoveString, StringType.None);
+            this._stringsControlTreeView.OnCommand((int)StringsControlCommand.RemoveString, (int)StringType.None);
         }
         /// <summary>
         /// Enables the action.

@@ -135,7 +135,9 @@ namespace AlnoLix.Controls
 		/// <summary>
 		/// To delete a text.
 		/// </summary>
-		DeleteText = -4
+		DeleteText = -4,
+		AddString = NewText,
+		RemoveString = DeleteText,
 
 	}
 }

@@ -27,7 +27,7 @@ namespace AlnoLix.Controls
 		{
 			ShowUntranslatedTexts = true;
 			this.project = project;
-			NewStringType = AlnoLix.Tree.EProjectSharedStringType.TEXT_NONE;
+			NewStringType = AlnoLix.Tree.EProjectSharedStringType.Unknown;
 			WarnEmptyBuiltInString = true;
 		}
 
@@ -217,7 +217,7 @@ namespace AlnoLix.Controls
 				if (WarnEmptyBuiltInString													// Warn is enabled
 					&& str != null															// Edited node was text
 					&& string.IsNullOrEmpty(newText)										// String to be edited is empty
-					&& str.ProjectSharedStringTypeEnum != EProjectSharedStringType.TEXT_NONE// Strings isn't NONE
+					&& str.ProjectSharedStringTypeEnum != EProjectSharedStringType.Unknown// Strings isn't NONE
 					&& Messages.Question(
 						StringExtender.RTranslate(Strings_Controls_StringsControl.Question_EmptyBuiltInString)) != QuestionResult.Ok)	// user doesn't want to change it
 				{
@@ -246,7 +246,7 @@ namespace AlnoLix.Controls
 					// AddNewNode returns a new string, so IsNew normally holds and no checkout is
 					// needed; the test keeps the call valid for an existing string.
 					if (! str.IsCheckedout && ! str.IsNew) {
-						str.CheckoutRecursive();
+						str.CheckoutRecursive(false);
 					}
 					// Enum.Parse throws for a type name that is not an EProjectSharedStringType
 					// member, and the new string already added by AddNewNode stays in place.
@@ -770,21 +770,21 @@ namespace AlnoLix.Controls
 		{
 			switch (stringType)
 			{
-				case EProjectSharedStringType.TEXT_NONE:
+				case EProjectSharedStringType.Unknown:
 					return Strings_Controls_StringsControl.Text;
-				case EProjectSharedStringType.TEXT_FRAMEWORKSTRING:
+				case EProjectSharedStringType.VisualFrameworkString:
 					return Strings_Controls_StringsControl.VisualFrameworkString;
-				case EProjectSharedStringType.TEXT_FOLDERNAME:
+				case EProjectSharedStringType.Foldername:
 					return Strings_Controls_StringsControl.FolderName;
-				case EProjectSharedStringType.TEXT_REPORTNAME:
+				case EProjectSharedStringType.Reportname:
 					return Strings_Controls_StringsControl.ReportName;
-				case EProjectSharedStringType.TEXT_SCHEDULENAME:
+				case EProjectSharedStringType.POVname:
 					return Strings_Controls_StringsControl.PointOfView;
-				case EProjectSharedStringType.TEXT_BOOK:
+				case EProjectSharedStringType.BookName:
 					return Strings_Controls_StringsControl.BookName;
-				case EProjectSharedStringType.TEXT_BOOKFOLDERNAME:
+				case EProjectSharedStringType.BookFolderName:
 					return Strings_Controls_StringsControl.BookFolderName;
-				case EProjectSharedStringType.TEXT_OBJECTDESCRIPTION:
+				case EProjectSharedStringType.ObjectDescription:
 					return Strings_Controls_StringsControl.ObjectDescription;
 				default:
 					return Strings_Controls_StringsControl.Text;
@@ -801,25 +801,25 @@ namespace AlnoLix.Controls
 		{
 			switch (stringType)
 			{
-				case EProjectSharedStringType.TEXT_NONE:
+				case EProjectSharedStringType.Unknown:
 					return StringType.Text;
-				case EProjectSharedStringType.TEXT_FRAMEWORKSTRING:
+				case EProjectSharedStringType.VisualFrameworkString:
 					return StringType.VisualFrameworkString;
-				case EProjectSharedStringType.TEXT_FOLDERNAME:
+				case EProjectSharedStringType.Foldername:
 					return StringType.FolderName;
-				case EProjectSharedStringType.TEXT_REPORTNAME:
+				case EProjectSharedStringType.Reportname:
 					return StringType.ReportName;
-				case EProjectSharedStringType.TEXT_SCHEDULENAME:
-					// TEXT_SCHEDULENAME maps to Pov and TEXT_TEXTSCHEDULE to ScheduleName; the
+				case EProjectSharedStringType.POVname:
+					// POVname maps to Pov and ScheduleName to ScheduleName; the
 					// reverse Convert below keeps the same pairing.
 					return StringType.Pov;
-				case EProjectSharedStringType.TEXT_BOOK:
+				case EProjectSharedStringType.BookName:
 					return StringType.BookName;
-				case EProjectSharedStringType.TEXT_BOOKFOLDERNAME:
+				case EProjectSharedStringType.BookFolderName:
 					return StringType.BookFolderName;
-				case EProjectSharedStringType.TEXT_TEXTSCHEDULE:
+				case EProjectSharedStringType.ScheduleName:
 					return StringType.ScheduleName;
-				case EProjectSharedStringType.TEXT_OBJECTDESCRIPTION:
+				case EProjectSharedStringType.ObjectDescription:
 					return StringType.ObjectDescription;
 				default:
 					return StringType.Text;
@@ -840,25 +840,25 @@ namespace AlnoLix.Controls
 				// combined flag value is lossy.
 				case StringType.None:
 				case StringType.Text:
-					return EProjectSharedStringType.TEXT_NONE;
+					return EProjectSharedStringType.Unknown;
 				case StringType.FolderName:
-					return EProjectSharedStringType.TEXT_FOLDERNAME;
+					return EProjectSharedStringType.Foldername;
 				case StringType.ReportName:
-					return EProjectSharedStringType.TEXT_REPORTNAME;
+					return EProjectSharedStringType.Reportname;
 				case StringType.Pov:
-					return EProjectSharedStringType.TEXT_SCHEDULENAME;
+					return EProjectSharedStringType.POVname;
 				case StringType.VisualFrameworkString:
-					return EProjectSharedStringType.TEXT_FRAMEWORKSTRING;
+					return EProjectSharedStringType.VisualFrameworkString;
 				case StringType.BookName:
-					return EProjectSharedStringType.TEXT_BOOK;
+					return EProjectSharedStringType.BookName;
 				case StringType.BookFolderName:
-					return EProjectSharedStringType.TEXT_BOOKFOLDERNAME;
+					return EProjectSharedStringType.BookFolderName;
 				case StringType.ScheduleName:
-					return EProjectSharedStringType.TEXT_TEXTSCHEDULE;
+					return EProjectSharedStringType.ScheduleName;
 				case StringType.ObjectDescription:
-					return EProjectSharedStringType.TEXT_OBJECTDESCRIPTION;
+					return EProjectSharedStringType.ObjectDescription;
 				default:
-					return EProjectSharedStringType.TEXT_NONE;
+					return EProjectSharedStringType.Unknown;
 			}
 		}
 
@@ -894,7 +894,7 @@ namespace AlnoLix.Controls
 			// Aktivace objektu
 			if (! strValue.IsCheckedout && ! strValue.IsNew)
 			{
-				strValue.CheckoutRecursive();
+				strValue.CheckoutRecursive(false);
 			}
 
 			// Vlastní zapsání hodnoty
@@ -923,7 +923,7 @@ namespace AlnoLix.Controls
 		{
 			if (! str.IsCheckedout && ! str.IsNew)
 			{
-				str.CheckoutRecursive();
+				str.CheckoutRecursive(false);
 			}
 
 			// Vlastní zapsání hodnoty
@@ -969,7 +969,7 @@ namespace AlnoLix.Controls
 			// skips deletion and goes straight to restoring.
 			if (! str.IsCheckedout)
 			{
-				result = str.CheckoutRecursive();
+				result = str.CheckoutRecursive(false);
 			}
 
 			if (result)
@@ -988,7 +988,7 @@ namespace AlnoLix.Controls
 				// had to be checked out because of checkinRecustive call!!!
 				if (! str.IsCheckedout)
 				{
-					str.CheckoutRecursive();
+					str.CheckoutRecursive(false);
 				}
 				str.UndeleteRecursive();
 				str.CheckinRecursive();

@@ -9,6 +9,7 @@ using QuaneRaControls;
 using AlnoLix.Tools;
 using AlnoLix.Resource;
 using AlnoLix.Tree;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
 namespace AlnoLix.Controls
 {
@@ -36,7 +37,7 @@ namespace AlnoLix.Controls
         private ToolStripDropDownButton _dropDownTexts;
         private ToolStripDropDownButton _dropDownLanguages;
 
-        private ArrayList _toolbarItems;
+        private List<ToolStripItem> _toolbarItems;
         private Dictionary<StringsControlCommand, ToolStripItem> _toolStripItems;
         private ControlPart _controlPart;
         
@@ -279,7 +280,7 @@ namespace AlnoLix.Controls
                 tsItem = textMenuBuilder.AddItem(Strings_Controls_StringsControl.HideAll, StringsControlCommand.HideAllTextTypes);
                 _toolStripItems.Add(StringsControlCommand.HideAllTextTypes, tsItem);
 
-                _dropDownTexts = toolbarBuilder.AddButton(StringsControlCommand.NotSpecified, (int)Images.TiText, Strings_Controls_StringsControl.TI_Texts, textContainer);
+                _dropDownTexts = toolbarBuilder.AddButton(StringsControlCommand.NotSpecified, (int)Images.TiText, Strings_Controls_StringsControl.TI_Texts, (ToolStripItem[])textContainer.ToArray(typeof(ToolStripItem)));
                 _toolbarTextTypeSeparator = toolbarBuilder.AddSeparator();
 
                 ToolStripButton tsButton = toolbarBuilder.AddButton(StringsControlCommand.NewText, (int)Images.TiAddTranslation, Strings_Controls_StringsControl.TI_NewText);
@@ -316,7 +317,7 @@ namespace AlnoLix.Controls
                 _toolStripItems.Add(StringsControlCommand.Help, tsButton);          
                 _tooblarSearchSeparator = toolbarBuilder.AddSeparator();
 
-                _dropDownLanguages = toolbarBuilder.AddButton(StringsControlCommand.NotSpecified, (int)Images.TiLanguages, Strings_Controls_StringsControl.TI_VisibleColumns, new ArrayList());
+                _dropDownLanguages = toolbarBuilder.AddButton(StringsControlCommand.NotSpecified, (int)Images.TiLanguages, Strings_Controls_StringsControl.TI_VisibleColumns, new ToolStripItem[0]);
                 // The language dropdown is registered under ShowAllLanguages, so its visibility
                 // follows that action.
                 _toolStripItems.Add(StringsControlCommand.ShowAllLanguages, _dropDownLanguages);
@@ -467,6 +468,9 @@ namespace AlnoLix.Controls
                     case StringsControlCommand.Help:
                         OnHelp();
                     return true;
+                    case StringsControlCommand.NewText:
+                        OnNewText();
+                        return true;
                     case StringsControlCommand.DeleteText:
                         // Deleting goes through the list control, so the NodeDeleting and
                         // NodeDeleted handlers below perform the actual removal and confirmation.
@@ -1217,7 +1221,7 @@ namespace AlnoLix.Controls
 
                 // The import only reads the displayed languages. A false return means nothing is
                 // done.
-                if (stringsControlImportExport.Import(DisplayedLanguages, out dic, out originals))
+                if (stringsControlImportExport.Import(DisplayedLanguages, ref dic, ref originals))
                 {
                     // A null or empty result gives a warning and changes nothing.
                     if ((dic == null) || (dic.Count == 0))

@@ -88,70 +88,70 @@ namespace AlnoLix.Controls
                     resultString = BLANK;
                     break;
                 case ColumnHeaderType.Security:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_Security, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_Security, m_Culture);
                     break;
                 case ColumnHeaderType.Unknown:
                     resultString = string.Empty;
                     break;
                 case ColumnHeaderType.AccountDisabled:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_AccountDisabled, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_AccountDisabled, m_Culture);
                     break;
                 case ColumnHeaderType.PasswordNeverExpires:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_PasswordNeverExpires, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_PasswordNeverExpires, m_Culture);
                     break;
                 case ColumnHeaderType.UserMustChangePassword:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_UserMustChangePassword, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_UserMustChangePassword, m_Culture);
                     break;
                 case ColumnHeaderType.FailedLoginAttemps:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_FailedLoginAttemps, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_FailedLoginAttemps, m_Culture);
                     break;
                 case ColumnHeaderType.PasswordExpiration:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_PasswordExpiration, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_PasswordExpiration, m_Culture);
                     break;
                 case ColumnHeaderType.LastPasswordChange:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_LastPasswordChange, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_LastPasswordChange, m_Culture);
                     break;
                 case ColumnHeaderType.ValidStartDate:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_ValidStartDate, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_ValidStartDate, m_Culture);
                     break;
                 case ColumnHeaderType.ValidEndDate:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_ValidEndDate, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_ValidEndDate, m_Culture);
                     break;
                 case ColumnHeaderType.PasswordSetting:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_PasswordSetting, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_PasswordSetting, m_Culture);
                     break;
                 case ColumnHeaderType.MinPasswordLength:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_MinPasswordLength, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_MinPasswordLength, m_Culture);
                     break;
                 case ColumnHeaderType.MaxPasswordLength:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_MaxPasswordLength, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_MaxPasswordLength, m_Culture);
                     break;
                 case ColumnHeaderType.PasswordPeriod:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_PasswordPeriod, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_PasswordPeriod, m_Culture);
                     break;
                 case ColumnHeaderType.MaxNumberOfRepeatedChars:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_MaxNumberOfRepeatedChars, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_MaxNumberOfRepeatedChars, m_Culture);
                     break;
                 case ColumnHeaderType.MaxNumberOfPasswordHistory:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_MaxNumberOfPasswordHistory, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_MaxNumberOfPasswordHistory, m_Culture);
                     break;
                 case ColumnHeaderType.PasswordCaseSensitive:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_PasswordCaseSensitive, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_PasswordCaseSensitive, m_Culture);
                     break;
                 case ColumnHeaderType.AllowUsernameAsPassword:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_AllowUsernameAsPassword, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_AllowUsernameAsPassword, m_Culture);
                     break;
                 case ColumnHeaderType.PasswordRequiresLowerCaseChar:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_PasswordRequiresLowerCaseChar, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_PasswordRequiresLowerCaseChar, m_Culture);
                     break;
                 case ColumnHeaderType.PasswordRequiresUpperCaseChar:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_PasswordRequiresUpperCaseChar, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_PasswordRequiresUpperCaseChar, m_Culture);
                     break;
                 case ColumnHeaderType.PasswordRequiresNumberChar:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_PasswordRequiresNumberChar, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_PasswordRequiresNumberChar, m_Culture);
                     break;
                 case ColumnHeaderType.PasswordRequiresSpecialChar:
-                    resultString = StringResource.Singleton.GetString(StringResource.Cap_PasswordRequiresSpecialChar, m_Culture);
+                    resultString = StringResource.Singleton.GetString(ResourceIDs.Cap_PasswordRequiresSpecialChar, m_Culture);
                     break;
             }
             return resultString;
@@ -492,7 +492,7 @@ namespace AlnoLix.Controls
                     {
                         // The global row shows only the password rules. Its eight account columns
                         // stay empty because these values apply to single accounts.
-                        xmlBuilder.Append(CreateRowHeader(StringResource.Singleton.GetString(StringResource.Cap_GlobalSetting, m_Culture)));
+                        xmlBuilder.Append(CreateRowHeader(StringResource.Singleton.GetString(ResourceIDs.Cap_GlobalSetting, m_Culture)));
                         xmlBuilder.Append(CreateRowHeader(BLANK));
                         xmlBuilder.Append(CreateEmptyColumn()); // Account disabled
                         xmlBuilder.Append(CreateEmptyColumn()); // Password never expires
@@ -585,7 +585,7 @@ namespace AlnoLix.Controls
 
                         xmlBuilder.Append(XML_ROWSTART);
                         xmlBuilder.Append(CreateRowHeader(HtmlEncode(oUser.Name)));
-                        xmlBuilder.Append(CreateRowHeader(StringResource.Singleton.GetString(StringResource.Cap_User, m_Culture)));
+                        xmlBuilder.Append(CreateRowHeader(StringResource.Singleton.GetString(ResourceIDs.Cap_User, m_Culture)));
                         xmlBuilder.Append(CreateBooleanColumn(IsAccountDisabled(oUser, dbDate)));
                         xmlBuilder.Append(CreateBooleanColumn(oUser.PasswordLifetimeCheckDisabled));
                         xmlBuilder.Append(CreateBooleanColumn(oUser.ForcePasswordChange));
@@ -644,7 +644,7 @@ namespace AlnoLix.Controls
 
                         xmlBuilder.Append(XML_ROWSTART);
                         xmlBuilder.Append(CreateRowHeader(HtmlEncode(oGroup.Name)));
-                        xmlBuilder.Append(CreateRowHeader(StringResource.Singleton.GetString(StringResource.Cap_Group, m_Culture)));
+                        xmlBuilder.Append(CreateRowHeader(StringResource.Singleton.GetString(ResourceIDs.Cap_Group, m_Culture)));
                         // Groups have no password data. Only the disabled state and the validity
                         // dates are filled in; the other columns are kept as empty placeholders to
                         // preserve alignment.
@@ -698,7 +698,7 @@ namespace AlnoLix.Controls
                         xmlBuilder.Append(XML_ROWSTART);
                         xmlBuilder.Append(CreateRowHeader(HtmlEncode(oUser.Name)));
                         // The type cell joins the provider name and the user caption with a space.
-                        xmlBuilder.Append(CreateRowHeader(oUser.GetProviderName() + " " + StringResource.Singleton.GetString(StringResource.Cap_User, m_Culture)));
+                        xmlBuilder.Append(CreateRowHeader(oUser.GetProviderName() + " " + StringResource.Singleton.GetString(ResourceIDs.Cap_User, m_Culture)));
                         xmlBuilder.Append(CreateBooleanColumn(IsAccountDisabled(oUser, dbDate)));
                         xmlBuilder.Append(CreateEmptyColumn()); // Password never expires
                         xmlBuilder.Append(CreateEmptyColumn()); // Must change password
@@ -743,7 +743,7 @@ namespace AlnoLix.Controls
 
                         xmlBuilder.Append(XML_ROWSTART);
                         xmlBuilder.Append(CreateRowHeader(HtmlEncode(oGroup.Name)));
-                        xmlBuilder.Append(CreateRowHeader(oGroup.GetProviderName() + " " + StringResource.Singleton.GetString(StringResource.Cap_Group, m_Culture)));
+                        xmlBuilder.Append(CreateRowHeader(oGroup.GetProviderName() + " " + StringResource.Singleton.GetString(ResourceIDs.Cap_Group, m_Culture)));
                         xmlBuilder.Append(CreateBooleanColumn(IsAccountDisabled(oGroup, dbDate)));
                         xmlBuilder.Append(CreateEmptyColumn()); // Password never expires
                         xmlBuilder.Append(CreateEmptyColumn()); // Must change password

@@ -753,7 +753,7 @@ namespace AlnoLix.Controls
             // exception; several show only their messages, in a single dialog.
             if (exceptionList.Count == 1)
             {
-                CommonBox.ShowCritical(tbtnCheckin.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceCheckin"), exceptionList[0]);
+                CommonBox.ShowCritical(tbtnCheckin.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceCheckin"), exceptionList[0], null);
             }
             else if (exceptionList.Count > 1)
             {
@@ -762,7 +762,7 @@ namespace AlnoLix.Controls
                 {
                     messages[i] = exceptionList[i].Message;
                 }
-                CommonBox.ShowCritical(tbtnCheckin.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceCheckin"), messages);
+                CommonBox.ShowCritical(tbtnCheckin.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceCheckin"), messages, null);
             }
         }
 
@@ -772,7 +772,7 @@ namespace AlnoLix.Controls
             try
             {
                 DWFormsUtilities.SetClientBusy();
-                ITreeNodeCollection list = m_tdoc.GetNodes(ListDocSelector.AllNodes, 0);
+                ITreeNodeCollection list = m_tdoc.GetNodes(n => true);
                 // Uses the same per-node handling as Checkin, applied to every node returned by
                 // GetNodes instead of to the selection.
                 foreach (ITreeNode node in list)
@@ -880,7 +880,7 @@ namespace AlnoLix.Controls
 
             if (exceptionList.Count == 1)
             {
-                CommonBox.ShowCritical(tbtnUndo.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceUndoCheckout"), exceptionList[0]);
+                CommonBox.ShowCritical(tbtnUndo.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceUndoCheckout"), exceptionList[0], null);
             }
             else if (exceptionList.Count > 1)
             {
@@ -889,7 +889,7 @@ namespace AlnoLix.Controls
                 {
                     messages[i] = exceptionList[i].Message;
                 }
-                CommonBox.ShowCritical(tbtnUndo.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceUndoCheckout"), messages);
+                CommonBox.ShowCritical(tbtnUndo.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceUndoCheckout"), messages, null);
             }
         }
 

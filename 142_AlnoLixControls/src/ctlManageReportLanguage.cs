@@ -260,7 +260,7 @@ namespace AlnoLix.Controls
             catch (Exception e)
             {
                 string sTitle = this.Parent != null ? this.Parent.Text : string.Empty;
-                CommonBox.ShowCritical(sTitle, e.Message);
+                CommonBox.ShowCritical(sTitle, e.Message, (System.Drawing.Icon)null);
             }
             finally
             {
@@ -603,7 +603,7 @@ namespace AlnoLix.Controls
             }
             catch (Exception exp)
             {
-                CommonBox.ShowCritical(this.Parent.Text, exp.Message);
+                CommonBox.ShowCritical(this.Parent.Text, exp.Message, (System.Drawing.Icon)null);
             }
         }
 
@@ -638,7 +638,7 @@ namespace AlnoLix.Controls
             }
             catch (Exception exp)
             {
-                CommonBox.ShowCritical(this.Parent.Text, exp.Message);
+                CommonBox.ShowCritical(this.Parent.Text, exp.Message, (System.Drawing.Icon)null);
             }
         }
 

@@ -511,7 +511,7 @@ namespace AlnoLix.Controls
           // description.
           if (SettingRow.Value == Guid.Empty)
           {
-            ITreeNodeExt2 CategoryNode = (ITreeNodeExt2)m_refSettingsListDocTree.RootNode.AddChild(
+            ITreeNodeExt2 CategoryNode = ((ITreeNodeExt2)m_refSettingsListDocTree.RootNode).AddChild(
               SettingXML.Name(SettingRow.Key.Object, new Tree.Root().Culture), new string[] { "", "" }, new QuaneRaControls.ColumnType[] { QuaneRaControls.ColumnType.Label, QuaneRaControls.ColumnType.Label });
             CategoryNode.UserData = new Carrier<Setting>(SettingRow.Key.Name, SettingRow.Key.Object);
           }

@@ -648,7 +648,7 @@ namespace AlnoLix.Controls
 
         private ITreeNodeExt CreateUserNode(ObjectData data, ITreeNodeExt Parent)
         {
-            ITreeNodeExt node = (ITreeNodeExt)Parent.AddChild(data.UserName, data.Description, data.SSOTypeName, data.Identifier, data.ObjectTypeName, data.ObjectID);
+            ITreeNodeExt node = (ITreeNodeExt)Parent.AddChild(data.UserName, new string[] { data.Description, data.SSOTypeName, data.Identifier, data.ObjectTypeName, data.ObjectID });
             node.SetNodeIcon((int)Images.obsoleteusr);
             // UserData marks a node as a database row. DeleteAll and GUI_UpdateRecords rely on it
             // being non-null only for such nodes.
@@ -672,7 +672,7 @@ namespace AlnoLix.Controls
                     // Both checks must pass before the query runs. Otherwise the list stays empty.
                     if (
                         m_refFlatRoot.HasPermission("F79BFBC2-D0A9-4968-81C1-72779697845E") &&
-                        m_refFlatRoot.HasSsoPermission("62ABC862-6B5C-4174-8EDE-2CE541A2402E"))
+                        ((IDWCoreSSO)m_refFlatRoot).HasSsoPermission("62ABC862-6B5C-4174-8EDE-2CE541A2402E"))
                         {
                         // Three unioned result sets: custom groups, custom users and authorization
                         // objects. The literal in ObjectTypeName is later passed unchanged to

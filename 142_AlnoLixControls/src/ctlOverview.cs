@@ -220,6 +220,24 @@ namespace AlnoLix.Controls
             }
         }
 
+        /// <summary>
+        /// The security management's listing is the repository-wide one of its root.
+        /// </summary>
+        public void DisplayList(SsoManagement management)
+        {
+            if (management != null)
+            {
+                this.DisplayList(management.Root());
+            }
+        }
+
+        /// <summary>
+        /// The tables are drawn as controls, so no temporary file is left to delete.
+        /// </summary>
+        public void DeleteTempFile()
+        {
+        }
+
         public void Display(Project project, AuthorizationObject authorizationObject)
         {
             if (project != null && authorizationObject != null)

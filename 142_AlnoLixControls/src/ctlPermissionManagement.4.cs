@@ -506,7 +506,7 @@ namespace AlnoLix.Controls {
 				// Importing groups works with only one directory or database provider at a time.
 				// When both are configured the user is warned and nothing is loaded.
 				if (sqlServer != null && aad != null) {
-					CommonBox.ShowWarning(m_strCommonBoxTitleText, Strings_Controls_Sso.Error_DorverenRoles_MultipleProviders, CommonBoxButtons.OK, m_refDialogIcon);
+					CommonBox.ShowWarning(m_strCommonBoxTitleText, ZalneZa.Repository.Resources.Strings_Controls_Sso.Error_DorverenRoles_MultipleProviders, CommonBoxButtons.OK, m_refDialogIcon);
 					return;
 				}
 
@@ -524,7 +524,7 @@ namespace AlnoLix.Controls {
 						ex = ex.InnerException;
 						errors.Add(ex.Message);
 					}
-					CommonBox.ShowCritical(m_strCommonBoxTitleText, Strings_Controls_Sso.Error_ListingDorverenRoles, errors.ToArray(), CommonBoxButtons.OK, m_refDialogIcon);
+					CommonBox.ShowCritical(m_strCommonBoxTitleText, ZalneZa.Repository.Resources.Strings_Controls_Sso.Error_ListingDorverenRoles, errors.ToArray(), CommonBoxButtons.OK, m_refDialogIcon);
 				}
 
 				if (roles == null)

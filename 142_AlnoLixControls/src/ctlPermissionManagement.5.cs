@@ -225,7 +225,7 @@ namespace AlnoLix.Controls
                     Per = (selectedNodes[i] as ITreeNodeExt2).UserData as Permission;
                     // A permission node sits in a folder below the role, so the role is two levels
                     // up; this assumes every selected node is a permission node.
-                    role = ((selectedNodes[i] as ITreeNodeExt2).Parent as ITreeNodeExt2).Parent.UserData;
+                    role = (((selectedNodes[i] as ITreeNodeExt2).Parent as ITreeNodeExt2).Parent as ITreeNode).UserData;
 
                     applicationlist = m_refDWCoreObject.GetPermissionAssignedApplications(role, Per);
 
@@ -274,7 +274,7 @@ namespace AlnoLix.Controls
                 for (int i = 0; i < selectedNodes.Count; i++)
                 {
                     Per = (selectedNodes[i] as ITreeNodeExt2).UserData as Permission;
-                    role = ((selectedNodes[i] as ITreeNodeExt2).Parent as ITreeNodeExt2).Parent.UserData;
+                    role = (((selectedNodes[i] as ITreeNodeExt2).Parent as ITreeNodeExt2).Parent as ITreeNode).UserData;
                     // A false result means the change would remove the current user's last
                     // permission; the user is warned and the role is reloaded to discard the
                     // partial change.
@@ -537,7 +537,7 @@ namespace AlnoLix.Controls
                             // The children of a role node are folder nodes whose UserData is a
                             // NodeTypesEnum; the cast assumes every child holds such a value and
                             // throws otherwise.
-                            if ((NodeTypesEnum)fnode.UserData == NodeTypesEnum.Authorization)
+                            if ((NodeTypesEnum)fnode.UserData == NodeTypesEnum.AuthObjects)
                             {
                                 foreach (object unselectedAuthObject in unselectedAuthObjects)
                                 {

@@ -299,7 +299,7 @@ namespace AlnoLix.Controls
                     }
                     else if (selectedNode.UserData is NodeTypesEnum)
                     {
-                        if ((NodeTypesEnum)selectedNode.UserData == NodeTypesEnum.RepositoryRolesRoot)
+                        if ((NodeTypesEnum)selectedNode.UserData == NodeTypesEnum.Roles)
                         {
                             RootRep++;
                         }

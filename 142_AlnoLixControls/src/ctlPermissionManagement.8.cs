@@ -22,6 +22,10 @@ namespace AlnoLix.Controls
             Roles           = 1,
             DorverenRoles      = 2,
             Permissions     = 3,
+            // Tabs the admin snap-in's (138) help handlers name; the control reports none of them.
+            Select, Edit, Effective, Statistics, Ownership, AdvancedPermissions, Group, Users, Advanced,
+            AppliedPermissions, ClassicPermissions, MergeClassicPermissions, ExplicitPermissions,
+            RoleRight, RoleTargetComponent, UserGroup,
         }
 
         private enum ToolbarButtonAction

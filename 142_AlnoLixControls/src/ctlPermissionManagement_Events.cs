@@ -412,7 +412,7 @@ namespace AlnoLix.Controls {
           mode = FormMode.View;
         }
         catch (Exception ex) {
-          UIExceptionHandler.ShowMessageBox(ex);
+          UIExceptionHandler.ShowMessageBox(ex, m_refDialogIcon);
           return;
         }
       }
@@ -438,7 +438,7 @@ namespace AlnoLix.Controls {
         m_refDWCoreObject.CheckoutRole(roleNode.UserData);
       }
       catch (Exception ex) {
-        UIExceptionHandler.ShowMessageBox(ex);
+        UIExceptionHandler.ShowMessageBox(ex, m_refDialogIcon);
         return;
       }
 
@@ -496,7 +496,7 @@ namespace AlnoLix.Controls {
             RefreshNode_Role(roleNode, roleNode.UserData);
           }
           catch (Exception ex) {
-            UIExceptionHandler.ShowMessageBox(ex);
+            UIExceptionHandler.ShowMessageBox(ex, m_refDialogIcon);
             // After a failed check-in the checkout is undone with false. Cancelling the dialog
             // passes true instead.
             m_refDWCoreObject.UndoeCheckoutRole(roleNode.UserData, false);
@@ -507,7 +507,7 @@ namespace AlnoLix.Controls {
             m_refDWCoreObject.UndoeCheckoutRole(roleNode.UserData, true);
           }
           catch (Exception ex) {
-            UIExceptionHandler.ShowMessageBox(ex);
+            UIExceptionHandler.ShowMessageBox(ex, m_refDialogIcon);
           }
         }
       }
@@ -522,7 +522,7 @@ namespace AlnoLix.Controls {
             RefreshNode_Role(roleNode, roleNode.UserData);
           }
           catch (Exception ex) {
-            UIExceptionHandler.ShowMessageBox(ex);
+            UIExceptionHandler.ShowMessageBox(ex, m_refDialogIcon);
             m_refDWCoreObject.UndoeCheckoutRole(roleNode.UserData, false);
           }
         }
@@ -531,7 +531,7 @@ namespace AlnoLix.Controls {
             m_refDWCoreObject.UndoeCheckoutRole(roleNode.UserData, true);
           }
           catch (Exception ex) {
-            UIExceptionHandler.ShowMessageBox(ex);
+            UIExceptionHandler.ShowMessageBox(ex, m_refDialogIcon);
           }
         }
       }

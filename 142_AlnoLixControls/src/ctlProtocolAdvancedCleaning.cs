@@ -29,6 +29,7 @@ namespace AlnoLix.Controls
         enum ToolbarButtonAction { ExportProtocol, Refresh, Help };
         enum SortOrder { User, Object };
         enum NodeType { User, ObjectType, Object, System };
+        enum Columns { User, Module, Description, Status, ColumnCountProtocol };
 
         #region Private Member
 

@@ -165,7 +165,7 @@ namespace AlnoLix.Controls
             catch (Exception ex)
             {
                 Log.LOG.WriteError(ex);
-                this.ShowWarning(AlnoLix.Resource.Strings_Controls_Sso.Error_SynchronizationFailed, ex);
+                this.ShowWarning(ZalneZa.Repository.Resources.Strings_Controls_Sso.Error_SynchronizationFailed, ex);
             }
             finally
             {

@@ -29,7 +29,11 @@ namespace AlnoLix.Controls
             Unknown,
             SsoObjects,
             CosGroups,
-            SsoRoles
+            SsoRoles,
+            // Tabs the admin snap-in's (138) help handler names.
+            Providers,
+            DatabaseSetup,
+            AccessPrivilege
         }
 
         private enum NodeTypesEnum
@@ -37,7 +41,8 @@ namespace AlnoLix.Controls
             Members,
             Groups,
             Roles,
-            Permissions
+            Permissions,
+            ManualGroup = 0,
         }
 
         private enum ToolbarButtonAction

@@ -334,13 +334,13 @@ namespace AlnoLix.Controls
             // lblProviderTypes
             // 
             resources.ApplyResources(this.lblProviderTypes, "lblProviderTypes");
-            this.errorProvider.SetIconAlignment(this.lblProviderTypes, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("lblProviderTypes.IconAlignment"))));
+            this.errorProvider.SetIconAlignment(this.lblProviderTypes, System.Windows.Forms.ErrorIconAlignment.MiddleRight);
             this.lblProviderTypes.Name = "lblProviderTypes";
             // 
             // lblUserStatus
             // 
             resources.ApplyResources(this.lblUserStatus, "lblUserStatus");
-            this.errorProvider.SetIconAlignment(this.lblUserStatus, ((System.Windows.Forms.ErrorIconAlignment)(resources.GetObject("lblUserStatus.IconAlignment"))));
+            this.errorProvider.SetIconAlignment(this.lblUserStatus, System.Windows.Forms.ErrorIconAlignment.MiddleRight);
             this.lblUserStatus.Name = "lblUserStatus";
             // 
             // pnlContainer

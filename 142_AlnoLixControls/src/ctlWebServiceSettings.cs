@@ -258,7 +258,7 @@ namespace AlnoLix.Controls
                 nupTimeOut.Enabled = false;
             }
 
-            this.settings = DWCore.Tools.WebServiceSetting.LoadSettings(m_strFileName);
+            this.settings = WebServiceSetting.LoadSettings(m_strFileName);
 
 
             cboCultures.Items.AddRange(UILanguages.LanguageNodes.ToArray());
@@ -1042,7 +1042,7 @@ namespace AlnoLix.Controls
                     }
                 }
             }
-            catch (DWCore.ServerLibrary.SSOSecurityValidatorException lv_ssoEx)
+            catch (AlnoLix.ServerLibrary.SSOSecurityValidatorException lv_ssoEx)
             {
                 messages.Stack.Add(lv_ssoEx);
                 messages.Error(Strings_Controls.Error_ConnectRepository);

@@ -855,7 +855,7 @@ namespace AlnoLix.Controls
 		{
 			if (e.Control && e.KeyCode == Keys.A)
 			{
-				AlnoLix.Controls.SsoLibrary.ListViewUtils.SelectAll( lvwSsoObjects );
+				ListViewUtils.SelectAll( lvwSsoObjects );
 			}
 		}
 
@@ -872,7 +872,7 @@ namespace AlnoLix.Controls
 		{
 			if (e.Control && e.KeyCode == Keys.A)
 			{
-                AlnoLix.Controls.SsoLibrary.ListViewUtils.SelectAll(lvwSelectedSsoObjects);
+                ListViewUtils.SelectAll(lvwSelectedSsoObjects);
 			}
 		}
 

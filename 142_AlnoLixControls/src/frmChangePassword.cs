@@ -9,6 +9,7 @@ using QuateTo.Resources;
 using AlnoLix.Resource;
 using AlnoLix.Tools;
 using AlnoLix.ServerLibrary;
+using AlnoLix.ServerLibrary.SSO;
 using AlnoLix.Tools.SSO;
 using AlnoLix.SSO ;
 
@@ -369,7 +370,7 @@ namespace AlnoLix.Controls
             }
             catch (Exception ex)
             {
-                CommonBox.ShowCritical(this.Text, ex.Message, ex);
+                CommonBox.ShowCritical(this.Text, ex.Message, ex, null);
             }
             finally
             {

@@ -33,7 +33,7 @@ namespace AlnoLix.Controls
 
             // The overview control is built here and not by the designer, so every constructor has
             // to create it before anything is displayed.
-            this.m_Overview = new ctlOverviewHTML();
+            this.m_Overview = new ctlOverview();
             this.m_Overview.Dock = DockStyle.Fill;
 
             this.pnl_main.Controls.Add(this.m_Overview);
@@ -54,7 +54,7 @@ namespace AlnoLix.Controls
         {
             InitializeComponent();
 
-            this.m_Overview = new ctlOverviewHTML();
+            this.m_Overview = new ctlOverview();
             this.m_Overview.AuthObjectIDs = authObjectIDs;
             this.m_Overview.Dock = DockStyle.Fill;
 
@@ -77,7 +77,7 @@ namespace AlnoLix.Controls
 
             InitializeComponent();
 
-            m_Overview = new AlnoLix.Controls.ctlOverviewHTML();
+            m_Overview = new AlnoLix.Controls.ctlOverview();
             m_Overview.Dock = DockStyle.Fill;
 
             this.pnl_main.Controls.Add(m_Overview);
@@ -100,7 +100,7 @@ namespace AlnoLix.Controls
         {
             InitializeComponent();
 
-            this.m_Overview = new ctlOverviewHTML();
+            this.m_Overview = new ctlOverview();
             this.m_Overview.Dock = DockStyle.Fill;
 
             this.pnl_main.Controls.Add(this.m_Overview);
@@ -119,7 +119,7 @@ namespace AlnoLix.Controls
         {
             InitializeComponent();
 
-            this.m_Overview = new ctlOverviewHTML();
+            this.m_Overview = new ctlOverview();
             this.m_Overview.Dock = DockStyle.Fill;
             this.m_Overview.AuthObjectIDs = authObjectIDs;
             this.pnl_main.Controls.Add(this.m_Overview);
@@ -137,7 +137,7 @@ namespace AlnoLix.Controls
         {
             InitializeComponent();
 
-            m_Overview = new ctlOverviewHTML();
+            m_Overview = new ctlOverview();
             m_Overview.Dock = DockStyle.Fill;
 
             this.pnl_main.Controls.Add(m_Overview);
@@ -151,7 +151,7 @@ namespace AlnoLix.Controls
         {
             InitializeComponent();
 
-            m_Overview = new ctlOverviewHTML();
+            m_Overview = new ctlOverview();
             m_Overview.Dock = DockStyle.Fill;
             this.m_Overview.AuthObjectIDs = authObjectIDs;
             this.pnl_main.Controls.Add(m_Overview);
@@ -170,7 +170,7 @@ namespace AlnoLix.Controls
 
             InitializeComponent();
 
-            m_Overview = new ctlOverviewHTML();
+            m_Overview = new ctlOverview();
             m_Overview.Dock = DockStyle.Fill;
 
             this.pnl_main.Controls.Add(m_Overview);
@@ -189,7 +189,7 @@ namespace AlnoLix.Controls
 
             InitializeComponent();
 
-            m_Overview = new ctlOverviewHTML();
+            m_Overview = new ctlOverview();
             m_Overview.Dock = DockStyle.Fill;
 
             this.pnl_main.Controls.Add(m_Overview);
@@ -208,7 +208,7 @@ namespace AlnoLix.Controls
 
             InitializeComponent();
 
-            m_Overview = new ctlOverviewHTML();
+            m_Overview = new ctlOverview();
             m_Overview.Dock = DockStyle.Fill;
 
             this.pnl_main.Controls.Add(m_Overview);
@@ -226,7 +226,7 @@ namespace AlnoLix.Controls
 
             InitializeComponent();
 
-            m_Overview = new ctlOverviewHTML();
+            m_Overview = new ctlOverview();
             m_Overview.Dock = DockStyle.Fill;
             this.m_Overview.AuthObjectIDs = authObjectIDs;
             this.pnl_main.Controls.Add(m_Overview);
@@ -241,7 +241,7 @@ namespace AlnoLix.Controls
 
             InitializeComponent();
 
-            m_Overview = new ctlOverviewHTML();
+            m_Overview = new ctlOverview();
             m_Overview.Dock = DockStyle.Fill;
             this.m_Overview.AuthObjectIDs = authObjectIDs;
             this.pnl_main.Controls.Add(m_Overview);
@@ -256,7 +256,7 @@ namespace AlnoLix.Controls
 
 			InitializeComponent();
 
-			m_Overview = new ctlOverviewHTML();
+			m_Overview = new ctlOverview();
 			m_Overview.Dock = DockStyle.Fill;
 			this.m_Overview.AuthObjectIDs = authObjectIDs;
 			this.pnl_main.Controls.Add(m_Overview);
@@ -273,7 +273,7 @@ namespace AlnoLix.Controls
 
             InitializeComponent();
 
-            m_Overview = new ctlOverviewHTML();
+            m_Overview = new ctlOverview();
             m_Overview.Dock = DockStyle.Fill;
 
             this.pnl_main.Controls.Add(m_Overview);
@@ -288,7 +288,7 @@ namespace AlnoLix.Controls
 
             InitializeComponent();
 
-            m_Overview = new ctlOverviewHTML();
+            m_Overview = new ctlOverview();
             m_Overview.Dock = DockStyle.Fill;
             this.m_Overview.AuthObjectIDs = authObjectIDs;
             this.pnl_main.Controls.Add(m_Overview);
@@ -306,7 +306,7 @@ namespace AlnoLix.Controls
 
             InitializeComponent();
 
-            m_Overview = new ctlOverviewHTML();
+            m_Overview = new ctlOverview();
             m_Overview.Dock = DockStyle.Fill;
 
             this.pnl_main.Controls.Add(m_Overview);
@@ -321,7 +321,7 @@ namespace AlnoLix.Controls
 
             InitializeComponent();
 
-            m_Overview = new ctlOverviewHTML();
+            m_Overview = new ctlOverview();
             m_Overview.Dock = DockStyle.Fill;
             this.m_Overview.AuthObjectIDs = authObjectIDs;
             this.pnl_main.Controls.Add(m_Overview);
@@ -340,7 +340,7 @@ namespace AlnoLix.Controls
 		/// Every constructor assigns this, and the FormClosed handler uses it without a null check,
 		/// so a new constructor must create it too.
 		/// </summary>
-		private ctlOverviewHTML m_Overview;
+		private ctlOverview m_Overview;
 
         /// <summary>
         /// Places the overview with a 2 pixel inset and anchors all four sides, so it grows with
@@ -350,7 +350,7 @@ namespace AlnoLix.Controls
         private void CreateHTMLControl()
         {
 
-            m_Overview = new ctlOverviewHTML();
+            m_Overview = new ctlOverview();
             m_Overview.Dock = DockStyle.None;
             m_Overview.Top = 2;
             m_Overview.Left = 2;

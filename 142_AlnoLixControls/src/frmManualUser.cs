@@ -901,7 +901,7 @@ namespace AlnoLix.Controls
 								//at the moment we dont have a better solution
 
 								//check if the password is okay
-								SSOSecurityValidator validator = new SSOSecurityValidator(
+								AlnoLix.ServerLibrary.SSO.SSOSecurityValidator validator = new AlnoLix.ServerLibrary.SSO.SSOSecurityValidator(
 									SecuritySettings(),
 									m_refDWCoreTreeWrapper.m_refDWCoreRoot.GetDatabaseTime(),
 									System.Threading.Thread.CurrentThread.CurrentCulture.ToString());

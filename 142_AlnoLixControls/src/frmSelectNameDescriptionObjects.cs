@@ -274,7 +274,7 @@ namespace AlnoLix.Controls
             // loses earlier saved settings.
             m_PersistControlState = new PersistControlState(this.Name + lvwObjects.Name, lvwObjects, false);
             m_refListViewSorter1 = new ListViewItemSorter(0, true);
-            m_refListViewSorter2 = new AlnoLix.Tools.ListViewItemSorter(0, true);
+            m_refListViewSorter2 = new ListViewItemSorter(0, true);
 
             lvwObjects.SmallImageList = ImageManager.Singleton.ImageList;
             lvwObjects.ListViewItemSorter = m_refListViewSorter1;

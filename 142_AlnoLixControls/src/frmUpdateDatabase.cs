@@ -22,6 +22,8 @@ using AlnoLix.ServerAPI.Database;
 
 using ZalneZa.Repository;
 using ZalneZa.Repository.Sso;
+using HelpProvider = QuateTo.Controls.HelpProvider;
+using DatabaseProviderType = AlnoLix.Tools.Configuration.DatabaseProviderType;
 
 namespace AlnoLix.Controls
 {

@@ -62,7 +62,9 @@ namespace AlnoLix.Controls
 		/// <summary>
 		/// Basic Image of users
 		/// </summary>
-		BasicUser = 6
+		BasicUser = 6,
+		ApplicationAssignedImageIndex = 7,
+		ApplicationNotAssignedImageIndex = 8,
 
 	}
 }

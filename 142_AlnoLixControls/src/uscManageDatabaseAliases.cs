@@ -1210,7 +1210,7 @@ namespace AlnoLix.Controls
                 }
                 else if (tabForDataSource == frmProviderSpecificInfo.DialogTabs.Alea)
                 {
-                    if (GetAleaDataSourceDriver(oNode) == AleaDriver.OdbcDriver)
+                    if (GetAleaDataSourceDriver(oNode) == AleaDriver.ODBO)
                     {
                         DisableListViewCell(oNode, mdaColumn);
                         return;

@@ -140,6 +140,157 @@ namespace AlnoLix.Resource
         , EmptyClickable
         , LinksetClickable
         , Edit
+        , Btn_SelectObject
+        , CatalogLogon16
+        , Common_Checkin
+        , Common_Collapse
+        , Common_Data
+        , Common_Expand
+        , Common_Help
+        , Common_ModifiedObj
+        , Common_NewObj
+        , Common_Properties
+        , Common_Refresh
+        , Common_System
+        , Common_Undo
+        , Common_Users
+        , DWSystemPermissionValidSmallIcon
+        , D_GeneralImage
+        , D_LogicalColumnImage
+        , D_LogicalTableImage
+        , D_PhysicalColumnImage
+        , DesignObjects_PointOfView_vimg_standard
+        , DesignObjects_Text_vimg_standard
+        , ElementDirectoryOrArray
+        , FILTER_OFF
+        , FILTER_ON
+        , Filter_Active_Indicator
+        , Folder_vimg_folder
+        , GO_NEXT
+        , GO_PREVIOUS
+        , HelpSmall
+        , HelpTopic
+        , Hide
+        , InfoIcon
+        , Left
+        , MF_Add
+        , MF_Delete
+        , MF_Export
+        , MF_Filter
+        , MF_Icon
+        , MF_Picture
+        , MF_Refresh
+        , MF_Replace
+        , MF_Unknown
+        , Memo
+        , Move_Left
+        , Move_Right
+        , ProgramConfiguration
+        , Progress_Background
+        , Progress_PointList
+        , Report_vimg_ReportPanelEditor
+        , Right
+        , Security
+        , Security_role_48
+        , SettingsAdmin
+        , SsoUser
+        , SsoUserGroup
+        , SsoUserNoSecurityServer
+        , SystemPermissionSmallIcon
+        , TabSecurityServer
+        , TabUsersGroups
+        , TiAddTranslation
+        , TiExport
+        , TiHelp
+        , TiImport
+        , TiLanguages
+        , TiRefresh
+        , TiRefreshAll
+        , TiRemove
+        , TiSearch
+        , TiStringFolderName
+        , TiStringPointOfView
+        , TiStringReportName
+        , TiText
+        , Translate
+        , Warn
+        , check_glow
+        , help
+        , obsoleteusr
+        , refresh
+        // Named by the admin snap-in (138).
+        , AddItem
+        , AleaBW
+        , Browse
+        , Browse16
+        , Button_Load
+        , ClosedFolder
+        , ConfigurationImage
+        , Configurations
+        , ConsolidationImage
+        , DWLiveBroker_GreenEnable16x16
+        , DWLiveBroker_GreenGo16x16
+        , DWLiveBroker_RedStop16x16
+        , DataBaseTable
+        , DataSource
+        , DataSources
+        , Database
+        , DatabaseDisabled
+        , DatabaseFourByTableNormal16X16
+        , Default1
+        , DefaultAdd
+        , Deletesever
+        , DependancyLine
+        , DependancyLinkFull
+        , DotMaxAmpLeft
+        , DotMaxAmpRight
+        , Entities
+        , FileFolder
+        , Filter2
+        , Filters
+        , Folder
+        , FolderRegistrations16
+        , FolderSearch
+        , Helpfile
+        , HelpfileDisabled
+        , Helpfiles
+        , Image_IRMMC
+        , Image_OpenFile
+        , Inherit
+        , InheritIndicator
+        , Jobs
+        , Logs
+        , MEDIAFILE_16
+        , MenuItem_AddRepositoryRegistration
+        , MenuItem_EditRepositoryRegistration
+        , MenuItem_Refresh
+        , MenuItem_RemoveRepositoryRegistration
+        , NotDependant
+        , Note16x16
+        , ObjectDisabled
+        , ObjectEnabled
+        , REPORTING_ONVISION_16
+        , REPORTING_VISUALREPORT_16
+        , RemotingServer
+        , RemoveProperty
+        , RepositoryDefinition
+        , RepositoryMonitorAccount
+        , Schedule
+        , Schedules
+        , Security_Drive
+        , Server
+        , ServiceGroup
+        , Settings
+        , Stores
+        , TechProperties
+        , Utility
+        , WebServices
+        , _16X16_Filter
+        , _32X32_Filters
+        , _32X32_Filters_System_Scope
+        , _32X32_Log_Service_Filters
+        , dbalias
+        , sso
     };
 
     /// <summary>
@@ -400,8 +551,110 @@ namespace AlnoLix.Resource
         , FlagZambia
         , FlagZimbabwe
         , FlagEu
-        , FlagGeneric,
-
+        , FlagGeneric
+        // The names the culture catalogue (AlnoLix.Tools.DWCoreCultureInfos) calls the flags by.
+        , Albania = FlagAlbania
+        , Arabic = FlagSaudiArabia
+        , ArabicAlgeria = FlagAlgeria
+        , ArabicEgypt = FlagEgypt
+        , ArabicIraq = FlagIraq
+        , ArabicLibya = FlagLibya
+        , ArabicSaudiArabia = FlagSaudiArabia
+        , ArabicTunisia = FlagTunisia
+        , Argentina = FlagArgentina
+        , Armenia = FlagArmenia
+        , Australia = FlagAustralia
+        , Bahrain = FlagBahrain
+        , Belgium = FlagBelgium
+        , Belize = FlagBelize
+        , Bolivia = FlagBolivia
+        , Brazil = FlagBrazil
+        , Brunei = FlagBrunei
+        , Bulgarian = FlagBulgaria
+        , Canada = FlagCanada
+        , Chile = FlagChile
+        , China = FlagChina
+        , Colombia = FlagColombia
+        , CostaRica = FlagCostaRica
+        , Croatian = FlagCroatia
+        , Czech = FlagCzechRepublic
+        , Danish = FlagDenmark
+        , DominicanRepublic = FlagDominicanRepublic
+        , Ecuador = FlagGeneric
+        , ElSalvador = FlagElSalvador
+        , English = FlagEngland
+        , Estonia = FlagEstonia
+        , FaroeIslands = FlagFaroeIslands
+        , Finnish = FlagFinland
+        , French = FlagFrance
+        , Georgia = FlagGeorgia
+        , German = FlagGermany
+        , GermanAustria = FlagAustria
+        , GermanLiechtenstein = FlagLiechtenstein
+        , GermanLuxembourg = FlagLuxembourg
+        , GermanSwitzerland = FlagSwitzerland
+        , Greek = FlagGreece
+        , Guatemala = FlagGuatemala
+        , Honduras = FlagHonduras
+        , HongKong = FlagHongKong
+        , Hungarian = FlagHungary
+        , Icelandic = FlagIceland
+        , Indonesia = FlagIndonesia
+        , Ireland = FlagIreland
+        , Israel = FlagIsrael
+        , Italian = FlagItaly
+        , Jamaica = FlagJamaica
+        , Japanese = FlagJapan
+        , Jordan = FlagJordan
+        , Kazakistan = FlagKazakhstan
+        , Kuwait = FlagKuwait
+        , Kyrgyzstan = FlagKyrgyzstan
+        , Latvia = FlagLatvia
+        , Lebanon = FlagLebanon
+        , Lithuania = FlagLithuania
+        , Macau = FlagMacau
+        , Macedonia = FlagMacedonia
+        , Malaysia = FlagMalaysia
+        , Mexico = FlagMexico
+        , Monaco = FlagMonaco
+        , Mongolia = FlagMongolia
+        , Morocco = FlagMorocco
+        , NetherlandsNetherlands = FlagNetherlands
+        , NewZealand = FlagNewZealand
+        , Nicaragua = FlagNicaragua
+        , Norway = FlagNorway
+        , Oman = FlagOman
+        , Panama = FlagPanama
+        , Paraguay = FlagParaquay
+        , Peru = FlagPeru
+        , Philippines = FlagPhilippines
+        , Poland = FlagPoland
+        , Portugal = FlagPortugal
+        , PuertoRico = FlagPuertoRico
+        , Qatar = FlagQatar
+        , Romanian = FlagRomania
+        , Russian = FlagRussia
+        , Serbia = FlagSerbiaMontenegro
+        , Singapore = FlagSingapore
+        , Slovakia = FlagSlovakia
+        , Slovenia = FlagSlovenia
+        , SouthAfrica = FlagSouthAfrica
+        , SpanishSouth = FlagSpain
+        , Sweden = FlagSweden
+        , Syria = FlagSyria
+        , Taiwan = FlagTaiwan
+        , Thailand = FlagThailand
+        , TrinidadAndTobago = FlagTrinidadAndTobago
+        , Turkey = FlagTurkey
+        , Ukraine = FlagUkraine
+        , UnitedArabEmirates = FlagUnitedArabEmirates
+        , UnitedStates = FlagUsa
+        , Uruguay = FlagGeneric
+        , Uzbekistan = FlagUzbekistan
+        , Venezuela = FlagVenezuela
+        , VietNam = FlagVietnam
+        , Yemen = FlagYemen
+        , Zimbabwe = FlagZimbabwe
     };
 
 }

@@ -356,10 +356,26 @@ namespace AlnoLix.Tools
                 //Ignore
             }
             
-            m_DWCoreCultureInfos.Add(@"tt", new DWCoreCultureInfo(new CultureInfo(@"tt"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
-            m_DWCoreCultureInfos.Add(@"tt-ru", new DWCoreCultureInfo(new CultureInfo(@"tt-RU"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
+            //Not support on multi OS
+            try
+            {
+                m_DWCoreCultureInfos.Add(@"tt", new DWCoreCultureInfo(new CultureInfo(@"tt"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
+                m_DWCoreCultureInfos.Add(@"tt-ru", new DWCoreCultureInfo(new CultureInfo(@"tt-RU"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
+            }
+            catch(System.ArgumentException)
+            {
+                //Ignore
+            }
             m_DWCoreCultureInfos.Add(@"pa", new DWCoreCultureInfo(new CultureInfo(@"pa"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
-            m_DWCoreCultureInfos.Add(@"pa-in", new DWCoreCultureInfo(new CultureInfo(@"pa-IN"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
+            //Not support on multi OS
+            try
+            {
+                m_DWCoreCultureInfos.Add(@"pa-in", new DWCoreCultureInfo(new CultureInfo(@"pa-IN"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
+            }
+            catch(System.ArgumentException)
+            {
+                //Ignore
+            }
             m_DWCoreCultureInfos.Add(@"gu", new DWCoreCultureInfo(new CultureInfo(@"gu"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
             m_DWCoreCultureInfos.Add(@"gu-in", new DWCoreCultureInfo(new CultureInfo(@"gu-IN"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
             m_DWCoreCultureInfos.Add(@"ta", new DWCoreCultureInfo(new CultureInfo(@"ta"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
@@ -370,16 +386,32 @@ namespace AlnoLix.Tools
             m_DWCoreCultureInfos.Add(@"kn-in", new DWCoreCultureInfo(new CultureInfo(@"kn-IN"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
             m_DWCoreCultureInfos.Add(@"mr", new DWCoreCultureInfo(new CultureInfo(@"mr"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
             m_DWCoreCultureInfos.Add(@"mr-in", new DWCoreCultureInfo(new CultureInfo(@"mr-IN"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
-            m_DWCoreCultureInfos.Add(@"sa", new DWCoreCultureInfo(new CultureInfo(@"sa"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
-            m_DWCoreCultureInfos.Add(@"sa-in", new DWCoreCultureInfo(new CultureInfo(@"sa-IN"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
+            //Not support on multi OS
+            try
+            {
+                m_DWCoreCultureInfos.Add(@"sa", new DWCoreCultureInfo(new CultureInfo(@"sa"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
+                m_DWCoreCultureInfos.Add(@"sa-in", new DWCoreCultureInfo(new CultureInfo(@"sa-IN"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
+            }
+            catch(System.ArgumentException)
+            {
+                //Ignore
+            }
             m_DWCoreCultureInfos.Add(@"mn", new DWCoreCultureInfo(new CultureInfo(@"mn"), ImageManager.Singleton.GetImage(FlagsImages.Mongolia)));
             m_DWCoreCultureInfos.Add(@"mn-mn", new DWCoreCultureInfo(new CultureInfo(@"mn-MN"), ImageManager.Singleton.GetImage(FlagsImages.Mongolia)));
             m_DWCoreCultureInfos.Add(@"gl", new DWCoreCultureInfo(new CultureInfo(@"gl"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
             m_DWCoreCultureInfos.Add(@"gl-es", new DWCoreCultureInfo(new CultureInfo(@"gl-ES"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
             m_DWCoreCultureInfos.Add(@"kok", new DWCoreCultureInfo(new CultureInfo(@"kok"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
             m_DWCoreCultureInfos.Add(@"kok-in", new DWCoreCultureInfo(new CultureInfo(@"kok-IN"), ImageManager.Singleton.GetImage(FlagsImages.Arabic), false));
-            m_DWCoreCultureInfos.Add(@"syr", new DWCoreCultureInfo(new CultureInfo(@"syr"), ImageManager.Singleton.GetImage(FlagsImages.Syria), false));
-            m_DWCoreCultureInfos.Add(@"syr-sy", new DWCoreCultureInfo(new CultureInfo(@"syr-SY"), ImageManager.Singleton.GetImage(FlagsImages.Syria), false));
+            //Not support on multi OS
+            try
+            {
+                m_DWCoreCultureInfos.Add(@"syr", new DWCoreCultureInfo(new CultureInfo(@"syr"), ImageManager.Singleton.GetImage(FlagsImages.Syria), false));
+                m_DWCoreCultureInfos.Add(@"syr-sy", new DWCoreCultureInfo(new CultureInfo(@"syr-SY"), ImageManager.Singleton.GetImage(FlagsImages.Syria), false));
+            }
+            catch(System.ArgumentException)
+            {
+                //Ignore
+            }
             
             //Not support on multi OS
             try

@@ -153,6 +153,15 @@ namespace AlnoLix.Tools
     Undefined = 111,
     UnkownMultipleUsers = 112,
     WrongCatalogReference = 113,
+    CheckinFailed_AlreadyExits = 114,
+    CheckinForeignKeyViolation = 115,
+    DWCORE_ERROR_ALREADY_EXISTS = 116,
+    DWCoreRepositoryIntegrityConstraintViolation = 117,
+    DuplicateDataObjectCreated = 118,
+    HierarchyLocked = 119,
+    IdentifierAlreadyExist = 120,
+    ObjectNameAlreadyExists = 121,
+    PrimaryKeyUnique = 122,
   }
 
   //--- class DWCoreDatabaseException __________________________________________

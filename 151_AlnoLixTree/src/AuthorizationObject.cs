@@ -857,7 +857,10 @@ public AuthorizationObjectType AuthorizationObjectType
 		{
 			Unknown = 0,
 			User = 1,
-			Group = 2
+			Group = 2,
+			AuthorizationObject,
+			Basic,
+			Custom,
 		}
 		#endregion Properties
 

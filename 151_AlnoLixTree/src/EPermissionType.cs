@@ -35,5 +35,15 @@ namespace AlnoLix.Tree
 		ApplicationDataPermission,
 		[EnumMetaIdentification("8566B8CB-1951-4AED-959B-24C531CE7CD0")]
 		PlanningPermission,
+		Alea,
+		EPERM_OBJECT,
+		EPERM_ROLE_REPORTCATALOG,
+		FeaturePermission,
+		NavigateUser,
+		OlapNavigateUser,
+		PrivilegeAssignment,
+		Rootsystem,
+		VisualFramework,
+		WildCard,
 	}
 }

@@ -16,5 +16,10 @@ namespace AlnoLix.Tree
 		ApplicationStudio,
 		[EnumMetaIdentification("F6814440-7EC3-4111-86DF-7ECB5134794A")]
 		OfficePlus,
+		Excel,
+		Ext,
+		Olap,
+		TORVODEX_AG_REPORT_CATALOG,
+		Word,
 	}
 }

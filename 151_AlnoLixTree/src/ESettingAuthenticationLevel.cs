@@ -20,5 +20,7 @@ namespace AlnoLix.Tree
 		User,
 		[EnumMetaIdentification("EE1568D6-53FB-4FEB-B3C6-04951D40D753")]
 		EveryLevel,
+		Any,
+		EnterpriseOnly,
 	}
 }

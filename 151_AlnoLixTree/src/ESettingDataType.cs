@@ -21,5 +21,9 @@ namespace AlnoLix.Tree
 		Boolean,
 		[EnumMetaIdentification("401857F1-D54E-4841-A04D-EFAA02305750")]
 		Directory,
+		Bool,
+		GUID,
+		Number,
+		Separator,
 	}
 }

@@ -128,6 +128,14 @@ namespace AlnoLix.Tree
 		CustomUser = 3,
 		[EnumMetaIdentification("7DDFB027-6931-4CDF-BF87-AE5602C65B57")]
 		CustomGroup = 4,
+		CreatorUser = 5,
+		CreatorGroup = 6,
+		Person = 7,
+		Public = 8,
+		USER = 9,
+		GROUP = 10,
+		ROLE = 11,
+		CATEGORY = 12,
 	}
 	/// <summary>
 	/// Enumeration implementation according to TORVODEX SchemaData definition AleaDriver.

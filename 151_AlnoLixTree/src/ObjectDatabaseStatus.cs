@@ -22,5 +22,15 @@ namespace AlnoLix.Tree
         LocalNew,
         LocalDeleted,
 		Invalid,
+		// The states 180's DWCoreObjectUpdater (EltaNor.Common) tests.
+		NewMustSpecify,
+		CheckedoutInsert,
+		CheckedoutDelete,
+		DeletedMustSpecify,
+		Loaded,
+		CheckedOut,
+		CheckedoutHeld,
+		CheckedoutUpdated,
+		Closed,
 	}
 }

@@ -13,5 +13,6 @@ namespace AlnoLix.Tree
 		/// </summary>
 		ODBO,
 		XMLA,
+		MSAS,
 	}
 }

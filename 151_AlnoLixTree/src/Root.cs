@@ -1335,7 +1335,7 @@ namespace AlnoLix.Tree
             }
         }
         
-        public void BeginTransaction(string[] ObjectNames)
+        public void BeginTransaction(params string[] ObjectNames)
         {
             if (this.Connected)
             {

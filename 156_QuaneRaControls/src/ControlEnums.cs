@@ -12,7 +12,10 @@ namespace QuaneRaControls {
         Gradient,
         GradientGray,
         System,
-        Classic = No
+        Classic = No,
+        Default = Standard,
+        Disabled = No,
+        Native = System,
     }
 
     /// <summary>
@@ -22,7 +25,10 @@ namespace QuaneRaControls {
         None = 0,
         Columns = 1,
         Node = 2,
-        Full = 3
+        Full = 3,
+        Header = 4,
+        Rows = 8,
+        NONE = None,
     }
 
     public enum ScrollDirection {
@@ -48,13 +54,20 @@ namespace QuaneRaControls {
     public enum SortOrder {
         Ascending,
         Descending,
-        None
+        None,
+        NeutralSorted = None,
+        Sorted = Ascending,
     }
 
     public enum SortMode {
         Default,
         DocumentComparer,
-        NodeComparer
+        NodeComparer,
+        AnsiCompareMode,
+        Custom,
+        FastSorting,
+        NumericSortMode,
+        SortOnClick,
     }
 
     public enum IconType {

@@ -5,7 +5,7 @@ namespace QuaneRaControls
     /// <summary>
     /// enumeration for <see cref="IListViewTree.AttachCustomControl(ICustomControl)"/>
     /// </summary>
-    public enum ControlPart { None, ColumnHeader, Node, ColumnItem, Caption, ToolBar };
+    public enum ControlPart { None, ColumnHeader, Node, ColumnItem, Caption, ToolBar, Header, Tree };
 
     #region ListView Behaviour
 
@@ -64,7 +64,14 @@ namespace QuaneRaControls
         NumericUpDown,
         ColorSelector,
         HyperLink,
-        CustomControl      // The Custom Control
+        CustomControl,      // The Custom Control
+        ComboBoxList = ComboBox,
+        EditText = EditBox,
+        Label = StaticText,
+        Password = PasswordEditBox,
+        String = Text,
+        StringList = ComboBox,
+        TextBox = EditBox,
     };
 
     #endregion
@@ -86,7 +93,7 @@ namespace QuaneRaControls
     /// <summary>
     /// Per the document interface only Internal is currently used.
     /// </summary>
-    public enum DocDataMode { Internal, External };
+    public enum DocDataMode { Internal, External, Data = Internal, ExternalManaged = External, Fill = Internal, Free = Internal, Object = Internal, ScrollData = Internal, Static = Internal };
 
     /// <summary>
     /// Enumeration for <see cref="IListTreeDocument.NodeEditMode"/>
@@ -110,7 +117,9 @@ namespace QuaneRaControls
         AddExternal = 512,
         AddAndEdit = 1024,
         NodeCopyAndMove = 4096,
-        ContinueEditWhenInvalidate = 8192
+        ContinueEditWhenInvalidate = 8192,
+        TextBox_EscapeQuits = 16384,
+        TextBox_ModeSwitch = 32768,
     }
 
     #endregion

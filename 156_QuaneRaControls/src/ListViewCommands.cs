@@ -14,6 +14,10 @@ namespace QuaneRaControls {
         Refresh = -7,
         Help = -8,
         CutNode = -9,
-        PasteNode = -10
+        PasteNode = -10,
+        Copy = CopyNode,
+        Cut = CutNode,
+        DeleteNode = RemoveNode,
+        Paste = PasteNode,
     }
 }

@@ -70,7 +70,11 @@ namespace EltaNor.DatabaseInterfaces
 			Basic,
 			Windows,
 			DecisionWare,
-			Dorveren
+			Dorveren,
+
+			// Names the drivers (158, 189, ...) give these values.
+			SSPI = DecisionWare,
+			Pass_Through = Windows
 		}
 
         public void AddAttribute(string name, object value)

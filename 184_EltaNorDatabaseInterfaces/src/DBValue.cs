@@ -103,7 +103,7 @@ namespace EltaNor.DatabaseInterfaces
             if (sourceValue == null) return Empty;
 
             Type type = sourceValue.GetType();
-            TypeCode typeCode = Type.GetTypeCode(type);
+            TypeCode typeCode = System.Type.GetTypeCode(type);
 
             switch (typeCode)
             {

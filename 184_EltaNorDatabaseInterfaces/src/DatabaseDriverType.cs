@@ -12,6 +12,15 @@ namespace EltaNor.DatabaseInterfaces
 		NativeAlea = 5,
 		DataLink = 6,
 		MPC = 7,
-		BIS = 8
+		BIS = 8,
+
+		// Names the database object model (185) and the drivers give these values.
+		Relational,
+		MsSqlConnection,
+		Unspecified,
+		Olap,
+		Xmla = XMLA,
+		Alea = NativeAlea,
+		Mpc = MPC
 	}
 }

@@ -20,6 +20,22 @@ namespace EltaNor.DatabaseInterfaces
 		OLEDB = 11, //Driver for native OLAP providers (e.g. Alea)
 		ADONET = 12, //In addition to odbo
 		Custom = 13, //In addition to odbo.
-		Native = 20 //MPC
+		Native = 20, //MPC
+
+		// Names the database object model (185) and the drivers give these values.
+		Oracle,
+		Access2003dll,
+		Access2007dll,
+		SqlServer,
+		Alea10NativeDB,
+		Alea10NativeServer,
+		msolap,
+		Alea,
+		PalX,
+		Adomd,
+		AdoLayer,
+		DatasourceConnector,
+		Xmla = XMLA,
+		OleDB = OLEDB
 	}
 }

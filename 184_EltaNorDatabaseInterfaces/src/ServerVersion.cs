@@ -14,6 +14,24 @@ namespace EltaNor.DatabaseInterfaces {
 		Alea103,
 		Alea1031,
 		MPC10 = 30,
-		MPC102
+		MPC102,
+
+		// Names the database object model (185) and the drivers give these values.
+		BIS83,
+		BIS84,
+		Uninitialized,
+		Version4,
+		Cataia,
+		UnSet,
+		SAPBW35,
+		SAPBW4HANA,
+		SAPBW4HANAOld,
+		Geisha,
+		GeishaOld,
+		Invalid,
+		Mosel22,
+		MSAS2000 = AS2000,
+		MASA2005 = AS2005,
+		MASA2008 = AS2008
 	}
 }

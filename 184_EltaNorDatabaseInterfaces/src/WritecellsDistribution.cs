@@ -10,6 +10,14 @@ namespace EltaNor.DatabaseInterfaces
 		Weighted,
 		Absolute,
 		ExternalWeighted,
-		ExternalWeightedBasic
+		ExternalWeightedBasic,
+
+		// Names the database object model (185) and the drivers give these values.
+		Assign,
+		RelativeMixedHierarchies,
+		RelativeInPlace,
+		RelativeNoSpread,
+		PercentAllLeaf,
+		PercentAllLeafNonrecursive
 	}
 }

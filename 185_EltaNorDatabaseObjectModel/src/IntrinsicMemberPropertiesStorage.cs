@@ -60,7 +60,7 @@ namespace EltaNor.DatabaseObjectModel
 			// compares the enum's integer values, so it relies on later versions having larger
 			// values.
 			if( descriptor.Provider == ProviderType.OleDb &&
-				(int)descriptor.Version >= (int)(ProviderVersion.Microsoft2000))
+				(int)descriptor.Version >= (int)(ServerVersion.MSAS2000))
 			{
 				// ELEMENT_TYPE
 				properties.Add( new MemberProperty("ELEMENT_TYPE","Element type (OLAP server)", "Element type (OLAP server)",

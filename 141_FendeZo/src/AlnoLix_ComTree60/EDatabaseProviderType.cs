@@ -10,6 +10,8 @@ namespace AlnoLix_ComTree60
 	public enum EDatabaseProviderType
 	{
 		SqlServer2000,
-		Oracle9i
+		Oracle9i,
+		MsSql = SqlServer2000,
+		Oracle = Oracle9i,
 	}
 }

@@ -93,6 +93,10 @@ namespace AlnoLix.Tools.Configuration
     /// <summary>
     /// no database (the server library's "no SSO link" value)
     /// </summary>
-    None = -1
+    None = -1,
+    SQLServer = SqlServer2000,
+    Oracle = Oracle8i,
+    OracleODP = Oracle9i,
+    MsSql = SqlServer2000,
   }
 }

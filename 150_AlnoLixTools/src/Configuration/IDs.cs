@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using ZalneZa.Common.Xml;
 
 namespace AlnoLix.Tools.Configuration
@@ -13,6 +14,27 @@ namespace AlnoLix.Tools.Configuration
         public int Count
         {
             get { return _ids.Count; }
+        }
+
+        /// <summary>
+        /// The IDs as the log filter forms show them: each ID's DisplayValue, joined with ';'; set,
+        /// the text is split on ';' and each part parsed (empty parts are skipped).
+        /// </summary>
+        public string DisplayName
+        {
+            get { return string.Join(";", _ids.Select(id => id.DisplayValue).ToArray()); }
+            set
+            {
+                _ids.Clear();
+                foreach (string part in value.Split(';'))
+                {
+                    if (part.Trim().Length == 0)
+                        continue;
+                    int from = 0, to = 0;
+                    ID.TryParse(part.Trim(), ref from, ref to);
+                    _ids.Add(new ID(from, to));
+                }
+            }
         }
 
         public ID this[int index]

@@ -8,6 +8,9 @@ namespace EltaNor.DatabaseInterfaces.AleaNative {
 		Running,
 		Paused,
 		Stopped,
-		Deactivated
+		Deactivated,
+
+		// Names the database object model (185) and the drivers give these values.
+		Undefined
 	}
 }

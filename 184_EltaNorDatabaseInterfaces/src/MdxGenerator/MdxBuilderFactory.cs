@@ -40,7 +40,7 @@ namespace EltaNor.DatabaseInterfaces.MdxGenerator
         /// </summary>
         internal static IMdxBuilder CreateBuilder(DatabaseDescriptor dbDescriptor)
         {
-            string provider = dbDescriptor.Provider;
+            ProviderType provider = dbDescriptor.Provider;
             
             return CommonBuilder;
         }

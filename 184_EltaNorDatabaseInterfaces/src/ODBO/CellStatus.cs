@@ -9,7 +9,22 @@ namespace EltaNor.DatabaseInterfaces.ODBO
         IS_OK = 0,
         IS_NULL,
         IS_TRUNCATED,
-        IS_ERROR
+        IS_ERROR,
+
+        // Names the database object model (185) and the drivers give these values.
+        CellError = IS_ERROR,
+        CellNull = IS_NULL,
+        CellOK = IS_OK,
+        CellTruncated = IS_TRUNCATED,
+
+        // Names the drivers (158, 189, ...) give these values.
+        Empty,
+        MAS_CELL_STATUS_NA,
+        Normal = IS_OK,
+        Null = IS_NULL,
+        CELL_STATUS_VALUE = IS_OK,
+        CELL_STATUS_NULL = IS_NULL,
+        MAS_CELL_STATUS_EMPTY = Empty
     }
 #pragma warning restore 1591
 }

@@ -114,7 +114,44 @@ namespace EltaNor.DatabaseInterfaces.ODBO
         SCHEMA_SETS,
         SCHEMA_SAP_VARIABLES,
         SCHEMA_KPIS,
-        SCHEMA_XMLREQUEST
+        SCHEMA_XMLREQUEST,
+
+        // Names the database object model (185) and the drivers give these values.
+        Unknown,
+        DIMENSION_PROPERTIES,
+        LEVEL_PROPERTIES,
+        DBSchema_Dimensions = SCHEMA_DIMENSIONS,
+        OlapHierarchies = SCHEMA_HIERARCHIES,
+        OlapSets = SCHEMA_SETS,
+        Measures = SCHEMA_MEASURES,
+        Members = SCHEMA_MEMBERS,
+        Properties = SCHEMA_PROPERTIES,
+        KPIs = SCHEMA_KPIS,
+        SapVariables = SCHEMA_SAP_VARIABLES,
+        DBSchema_Catalogs = SCHEMA_CATALOGS,
+        DBSchema_Cubes = SCHEMA_CUBES,
+        MDSCHEMA_HIERARCHIES = SCHEMA_HIERARCHIES,
+        MDSCHEMA_MEMBERS = SCHEMA_MEMBERS,
+        Sets = SCHEMA_SETS,
+        Dimensions = SCHEMA_DIMENSIONS,
+        Hierachies = SCHEMA_HIERARCHIES,
+        Levels = SCHEMA_LEVELS,
+        Cubes = SCHEMA_CUBES,
+        LEVELS = SCHEMA_LEVELS,
+        Hierarchies = SCHEMA_HIERARCHIES,
+        Catalogs = SCHEMA_CATALOGS,
+
+        // Names the drivers (158, 189, ...) give these values.
+        XmlRequest = SCHEMA_XMLREQUEST,
+        MdSchemaProperties = SCHEMA_PROPERTIES,
+        MdSchemaLevels = SCHEMA_LEVELS,
+        MdSchemaCubes = SCHEMA_CUBES,
+        MdSchemaCatalogs = SCHEMA_CATALOGS,
+        MDSCHEMA_PROPERTIES = SCHEMA_PROPERTIES,
+        MDSCHEMA_CATALOGS = SCHEMA_CATALOGS,
+        MDSCHEMA_CUBES = SCHEMA_CUBES,
+        MDSCHEMA_DIMENSIONS = SCHEMA_DIMENSIONS,
+        MDSCHEMA_LEVELS = SCHEMA_LEVELS
     }
 
     /// <summary>
@@ -143,7 +180,40 @@ namespace EltaNor.DatabaseInterfaces.ODBO
         MEMBER_NAME,
         MEMBER_TYPE,
         ALEAXML,
-        XML
+        XML,
+
+        // Names the database object model (185) and the drivers give these values.
+        restrictedPropertiesMsolap,
+        restrictedPropertiesMondrian,
+        TreeOp,
+        LEVEL_CAPTION,
+        cubeName = CUBE_NAME,
+        catalogName = CATALOG_NAME,
+        memberUniqueName = MEMBER_UNIQUE_NAME,
+        dimensionUniqueName = DIMENSION_UNIQUE_NAME,
+        hierarchyUniqueName = HIERARCHY_UNIQUE_NAME,
+        memberCaption = MEMBER_CAPTION,
+        CatalogName = CATALOG_NAME,
+        CubeName = CUBE_NAME,
+        DimensionUniqueName = DIMENSION_UNIQUE_NAME,
+        HierarchyUniqueName = HIERARCHY_UNIQUE_NAME,
+        MemberCaption = MEMBER_CAPTION,
+        MemberName = MEMBER_NAME,
+        MemberUniqueName = MEMBER_UNIQUE_NAME,
+        Dimension_Unique_Name = DIMENSION_UNIQUE_NAME,
+        Hierarchy_Unique_Name = HIERARCHY_UNIQUE_NAME,
+        Level_Unique_Name = LEVEL_UNIQUE_NAME,
+        Member_Unique_Name = MEMBER_UNIQUE_NAME,
+        Cube_Name = CUBE_NAME,
+        Catalog_Name = CATALOG_NAME,
+
+        // Names the drivers (158, 189, ...) give these values.
+        PropertyName = PROPERTY_NAME,
+        LevelUniqueName = LEVEL_UNIQUE_NAME,
+        CATALOG = CATALOG_NAME,
+        CUBE = CUBE_NAME,
+        DIMENSION = DIMENSION_NAME,
+        HIERARCHY = HIERARCHY_NAME
     }
 
     /// <summary>

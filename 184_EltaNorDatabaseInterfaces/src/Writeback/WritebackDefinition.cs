@@ -8,7 +8,18 @@ namespace EltaNor.DatabaseInterfaces.Writeback
     {
         Allocate = 0,
 
-        Alter
+        Alter,
+
+        Copy,
+
+        // The names the parser, the command rules and the spreading code give the same two kinds.
+        Write = Allocate,
+        WriteBack = Allocate,
+        Overwrite = Allocate,
+        Absolute = Allocate,
+        Value = Allocate,
+        Add = Alter,
+        JustIn = Alter
     }
 
     /// <summary>
@@ -34,7 +45,44 @@ namespace EltaNor.DatabaseInterfaces.Writeback
 
         Delete,
 
-        Clear
+        Clear,
+
+        // Names the database object model (185) and the drivers give these values.
+        Proportional,
+        EqualTuples,
+        WeightedIncrement,
+        EqualIncrement,
+        BottomUp,
+        MergDim_Bottomup_DistributeAtLeafLevel,
+        NoSpread,
+        WeightedLeafCellValues,
+        WeightedTupleOwnValues,
+        WeightedPerTuple,
+        AssistedEven,
+        Copying,
+        DistributePercentagesCurrentlyStoredValues,
+        DistributePercentagesNotAllowedNull,
+        DistributePercentagesMatchingStructure,
+        Custom,
+        EvenlyUnderSourceTuple,
+        EvenlyUnderSourceTupleNotAllowedNull,
+        MatchingSourceStructure,
+        SingleValueKeepCellValues,
+        DeleteDataUnderTargetCell,
+        JustIncrease,
+        EqualLike,
+        Delta,
+        Autoadjust,
+        Template,
+        UpdateIndex,
+        SpreadByExistingValues,
+        EqualSpreading,
+        SpreadByPercentages,
+        SpreadBySourceValues,
+        Empty,
+
+        // The name the writeback command parser gives BaseValues.
+        Prior = BaseValues
     }
 
     /// <summary>
@@ -48,7 +96,19 @@ namespace EltaNor.DatabaseInterfaces.Writeback
 
         Percentage,
 
-        String
+        String,
+
+        // Names the database object model (185) and the drivers give these values.
+        S,
+        RelativePercent,
+        Value,
+        Formula,
+        Text = String,
+        Nothing = NoValue,
+
+        // The names the writeback command parser gives the numeric kinds.
+        Absolute = Numeric,
+        Percent = Percentage
     }
 }
 #pragma warning restore 1591

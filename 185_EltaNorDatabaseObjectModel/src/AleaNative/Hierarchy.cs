@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using AlnoLix.Tools.Extenders;
 using EltaNor.Common.Extenders;
 using EltaNor.DatabaseObjectModel.Olap;
 

@@ -1,9 +1,7 @@
 using System;
 using EltaNor.Common;
-using EltaNor.Common.Logging;
 using EltaNor.Common.Extenders;
 using EltaNor.DatabaseObjectModel.Olap;
-using EltaNor.DatabaseObjectModel.Profiling;
 using EltaNor.DatabaseInterfaces;
 using EltaNor.DatabaseInterfaces.ODBO;
 using EltaNor.DatabaseInterfaces.AleaNative;

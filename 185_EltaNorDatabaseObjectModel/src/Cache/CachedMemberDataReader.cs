@@ -2,7 +2,6 @@ namespace EltaNor.DatabaseObjectModel.Cache
 {
     #region Using Directives
 
-    using Dorveren.Reporting.DataProviderInterfaces;
 
     using System;
     using System.Collections.Generic;
@@ -10,7 +9,6 @@ namespace EltaNor.DatabaseObjectModel.Cache
 
     using EltaNor.Common;
     using EltaNor.DatabaseInterfaces;
-    using EltaNor.DatabaseInterfaces.Mda;
     using EltaNor.DatabaseInterfaces.ODBO;
 
     #endregion

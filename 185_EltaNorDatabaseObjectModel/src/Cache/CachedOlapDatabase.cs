@@ -5,6 +5,7 @@ namespace EltaNor.DatabaseObjectModel.Cache
 {
     using Common;
     using Common.Extenders;
+    using ZalneZa.Common.Extenders;
 
     using DatabaseInterfaces;
     using DatabaseInterfaces.ODBO;

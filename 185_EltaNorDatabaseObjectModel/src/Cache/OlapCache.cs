@@ -4,10 +4,10 @@ using System.Collections.Generic;
 using System.Data;
 using AlnoLix.Tools;
 using EltaNor.Common.Extenders;
+using ZalneZa.Common.Extenders;
 using EltaNor.DatabaseObjectModel.Olap;
 using EltaNor.Common;
 using EltaNor.Common.Resources;
-using EltaNor.DatabaseObjectModel.Resources;
 
 namespace EltaNor.DatabaseObjectModel.Cache
 {

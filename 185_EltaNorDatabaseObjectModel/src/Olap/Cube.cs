@@ -5,7 +5,6 @@ using System.Text;
 using EltaNor.Common;
 using EltaNor.DatabaseInterfaces;
 using EltaNor.DatabaseInterfaces.ODBO;
-using EltaNor.DatabaseObjectModel.DBObjects;
 using EltaNor.DatabaseObjectModel.Olap.MetadataCache;
 using AlnoLix.Tools;
 

@@ -349,7 +349,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                 // Value is written only for CellEmpty cells, with "EMPTY" standing in when that
                 // value is null. CellNull cells are written as "NULL", and every other status as
                 // "#N/A". CellStatus below keeps the real status.
-                if (cdr.GetValueStatus == EltaNor.Common.DataSetCellStatus.CellEmpty)
+                if (cdr.GetValueStatus == DataSetCellStatus.CellEmpty)
                 {
                     if (cdr.Value == null)
                     {
@@ -360,7 +360,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                         writer.WriteAttributeString("Value", cdr.Value.ToString());
                     }
                 }
-                else if (cdr.GetValueStatus == EltaNor.Common.DataSetCellStatus.CellNull)
+                else if (cdr.GetValueStatus == DataSetCellStatus.CellNull)
                 {
                     writer.WriteAttributeString("Value", "NULL");
                 }

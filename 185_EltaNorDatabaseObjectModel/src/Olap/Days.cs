@@ -206,8 +206,6 @@ namespace EltaNor.DatabaseObjectModel.AleaNative {
 
 	using EltaNor.DatabaseObjectModel.Olap;
 	using EltaNor.DatabaseObjectModel.Relational;
-	using EltaNor.DatabaseObjectModel.Relational.Module;
-	using EltaNor.DatabaseObjectModel.Relational.Data;
 
 	internal class AleaNativeDatabase : Database, IAleaNativeDatabase {
 		private IAleaNativeConnection connection;
@@ -472,7 +470,7 @@ namespace EltaNor.DatabaseObjectModel.AleaNative {
 
 		public IOlapCellDataReader GetSliceCells( String cube, List<List<string>> members, List<string> cellProperties, ref Int32 cellCount ) { return null; }
 
-		public Boolean ReadMultipleMemberGets( MemberInfo.MemberGetParams memberGetParams ) { return false; }
+		public Boolean ReadMultipleMemberGets( EltaNor.DatabaseInterfaces.MemberInfo.MemberGetParams memberGetParams ) { return false; }
 
 		public bool ReadMemberProperties( string cube, List<string> members, List<string> properties, out List<List<string>> values ) { values = null; return false; }
 

@@ -5,7 +5,6 @@ using EltaNor.DatabaseInterfaces.Writeback;
 
 namespace EltaNor.DatabaseObjectModel.Olap
 {
-    using Spreading;
 
     class DorverenXmlaSpreading : DorverenSpreading
     {

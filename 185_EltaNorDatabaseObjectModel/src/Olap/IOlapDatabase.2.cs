@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using EltaNor.DatabaseInterfaces;
+using EltaNor.Common;
 
 namespace EltaNor.DatabaseObjectModel.Olap
 {
@@ -152,8 +153,10 @@ namespace EltaNor.DatabaseObjectModel.Olap
         string GetCatalogProperty(string propertyName);
     }
 
+#if SETCAPTION_185_COPY // a repeat: the built SetCaption<T> stands in 180_EltaNor (EltaNor.Common/Delegates.cs)
     /// <summary>
     /// Callback that stores the caption found for one element.
     /// </summary>
     public delegate void SetCaption<T>(T element, string caption);
+#endif
 }

@@ -4,12 +4,10 @@ using EltaNor.Common;
 using EltaNor.Common.Extenders;
 
 using AlnoLix.Tools;
-using AlnoLix.Tools.Extenders;
 
 using EltaNor.DatabaseInterfaces;
 using EltaNor.DatabaseInterfaces.ODBO;
 
-using QuateTo.Tools.Messages;
 
 namespace EltaNor.DatabaseObjectModel.Olap
 {

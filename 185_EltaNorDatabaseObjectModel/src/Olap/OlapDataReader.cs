@@ -165,7 +165,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
         }
 
         [DebuggerStepThrough]
-        public IDataReader GetData(int i)
+        public System.Data.IDataReader GetData(int i)
         {
             throw new System.NotSupportedException();
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using EltaNor.DatabaseInterfaces;
-using EltaNor.DatabaseInterfaces.Olap;
 using EltaNor.DatabaseInterfaces.Writeback;
 using EltaNor.DatabaseInterfaces.ODBO;
 using EltaNor.Common;
@@ -479,6 +478,14 @@ namespace EltaNor.DatabaseObjectModel.Olap
             {
                 return -1;
             }
+        }
+
+        /// <summary>
+        /// The ODBO rowset is read forward only, without pages: no seeking.
+        /// </summary>
+        public bool Seek(long position)
+        {
+            throw new NotSupportedException();
         }
 
         #endregion

@@ -5,12 +5,12 @@ using System.Threading;
 
 using EltaNor.Common;
 using EltaNor.Common.Extenders;
+using ZalneZa.Common.Extenders;
 using EltaNor.DatabaseInterfaces;
 using EltaNor.DatabaseInterfaces.ODBO;
 using EltaNor.DatabaseInterfaces.Xmla;
 using EltaNor.DatabaseInterfaces.MemberInfo;
 
-using EltaNor.DatabaseObjectModel.Spreading;
 
 using EltaNor.DatabaseObjectModel.Olap.MetadataCache;
 

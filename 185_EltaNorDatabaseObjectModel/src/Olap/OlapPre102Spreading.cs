@@ -6,7 +6,6 @@ using QuateTo.Tools;
 using EltaNor.DatabaseInterfaces;
 using EltaNor.DatabaseInterfaces.Writeback;
 using System.Collections;
-using EltaNor.Common.Logging;
 
 namespace EltaNor.DatabaseObjectModel.Olap
 {

@@ -8,7 +8,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
         /// <summary>
         /// Cell status when a data set is read.
         /// </summary>
-        CellOK, CellNull, CellTruncated, CellError
+        CellOK, CellNull, CellTruncated, CellError, CellEmpty
     }
 
     /// <summary>

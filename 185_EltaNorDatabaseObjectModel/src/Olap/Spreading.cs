@@ -159,7 +159,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                 {
                     case ProviderType.Mosel:
                         // Older Mosel versions over OleDB use the pre-1.0.2 implementation.
-                        if (database.Descriptor.Version >= DatabaseVersion.Mosel22)
+                        if (database.Descriptor.Version >= ServerVersion.Mosel22)
                         {
                             return new DorverenXmlaSpreading(database);
                         }
@@ -198,7 +198,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
             {
                 try
                 {
-                    EltaNor.Common.XmlBuilder xmlBuilder = new EltaNor.Common.XmlBuilder("WritebackCommand");
+                    XmlBuilder xmlBuilder = new XmlBuilder("WritebackCommand");
                     command.SaveXml(xmlBuilder);
                     database.Root.ApplicationLog.Info(LogId.Mdx, "Command: {0}", xmlBuilder.Result);
 

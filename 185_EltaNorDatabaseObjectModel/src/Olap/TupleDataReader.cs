@@ -1,10 +1,7 @@
 using System;
 using System.Collections;
-using HiDb;
 using EltaNor.DatabaseInterfaces;
-using EltaNor.DatabaseInterfaces.ADOMD;
 using EltaNor.DatabaseInterfaces.ODBO;
-using EltaNor.DatabaseObjectModel.Olap.ADOMD;
 
 namespace EltaNor.DatabaseObjectModel.Olap
 {

@@ -29,7 +29,8 @@ namespace AlnoLix.ServerAPI.Database
         Inserted = 1,
         Updated = 2,
         Deleted = 4,
-        Checkedout = 7
+        Checkedout = 7,
+        CheckinPrivateObjects = 8,
     }
 
     public enum EObjectStatus
@@ -37,7 +38,10 @@ namespace AlnoLix.ServerAPI.Database
         Normal,
         Deleted,
         Checkedout,
-        Inserted
+        Inserted,
+        Created,
+        Modified,
+        NotExists,
     }
 
     /// <summary>

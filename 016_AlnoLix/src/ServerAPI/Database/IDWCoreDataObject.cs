@@ -10,6 +10,10 @@ namespace AlnoLix.ServerAPI.Database
     public interface IDWCoreDataObject : IDWCoreDataObjectBase, IDWCoreTransaction
 	{
 		void Checkin(string ObjectType, string ObjectID, bool Recursive, string Comment);
+		/// <summary>
+		/// Writes an administration action (who, what, which module, with which outcome) to the protocol.
+		/// </summary>
+		void ProtocolAdministrationAction(string UserName, string Action, string Module, string Status);
 		void CheckinAll(string ObjectType, string WhereClause, bool Recursive, string Comment);
 		/// <summary>
 		/// Silent is passed through so the implementation can choose not to report or raise on

@@ -1935,6 +1935,17 @@ namespace AlnoLix.ServerLibrary {
         }
 
         /// <summary>
+        /// Writes an administration action to the protocol of the connected repositories.
+        /// </summary>
+        public void ProtocolAdministrationAction(string UserName, string Action, string Module, string Status)
+        {
+            if (CheckState())
+            {
+                Connections.ProtocolAdministrationAction(UserName, Action, Module, Status);
+            }
+        }
+
+        /// <summary>
         /// Prüft ob der User die Permission ausführen darf
         /// </summary>
         public bool HasPermission(string PermissionID)

@@ -60,5 +60,15 @@ namespace EltaNor.Common
         Studio,
         VBScriptTest,
         Viewer,
+        // The members the other client parts (022, 036, 037, 040, 154, 155, 169, 175, 183, 185-193) use.
+        AdHocViewServer, Adhoc, Alea, Automation, AxlcClient, BIStankin, Bis, Cde,
+        Client, ComplexBrowser, Console, Converter, ConvertorWizard, DWServerAPI, DataServer, Decorator,
+        Designer, Diagram, DocumentDesigner, EReportingLib, EditorMode, Explorer, ExtendedEdition, FormsServer,
+        IntellectualDataManager, IntellectualDesigner, List, ListMaker, Local, MTWDW, Manage, Mapper,
+        MapperFat, MapperWeb, Miscellaneous, Mondrian, OLAP, Olap, OlapSubsystem, Plugin,
+        Portal, PrismAdHoc, PrismList, ProgressDesigner, Proxy, Query, Refresher, Report32,
+        ReportAndDictionaryEditor, ReportDesigner, ReportPortal, SWE_ApplicationDesigner, ServerApplication, ServerManager, ServerReportExplorer, SingleProject,
+        StepReporting, TORVODEXRichClient, TORVODEXSingleProcessServer, Team1C, WebApp, WebBased, WebExpert, WebPortalServer,
+        WebServer, WebServices, WebsiteDimensions, eMM, iRXDesktop, onVisionDesk,
     }
 }

@@ -16,7 +16,13 @@ namespace EltaNor.Common
         Report,
         BookFolder,
         Book,
-        ScheduledTask
+        ScheduledTask,
+        // The names the package managers (this part and 190) set and read for the values above.
+        NotSpecified = Unknown,
+        Undefined = Unknown,
+        SingleFolder = Folder,
+        SingleReport = Report,
+        CommandLineTask = ScheduledTask
     }
 
     public enum ContextObjectNamespaceType

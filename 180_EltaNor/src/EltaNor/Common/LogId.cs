@@ -71,5 +71,26 @@ namespace EltaNor.Common
         /// This value lies outside the surrounding ranges but is still unique.
         /// </summary>
         PlainApplication = 40001,
+
+        // The ids the database object model (185) logs under.
+        DatabaseObjectModel = 30500,
+        DatabaseModelException = 30501,
+        DatabaseDisconnectedError = 30502,
+        DatabaseConnectionInvalidOperation = 30503,
+        RelationalDatabaseInvalidConnectionState = 30504,
+        ObjectModel_CubeDim = 30505,
+        QueryProcessorErrors = 30506,
+        MetaDataAccessGeneralInfo = 30507,
+        Executor = 30508,
+        Mdx = 30509,
+        OlapDriver = 30510,
+        OlapCache = 30511,
+        CachedDatabaseAliasClearedInfo = 30512,
+        msgTooManyAxisDimensions = 30513,
+        Unknown = 30599,
+        e_30103 = DatabaseModel,
+
+        // The ids the drivers (189) log under.
+        MPCDriverException = MpcDriver,
     }
 }

@@ -23,5 +23,13 @@ namespace EltaNor.Common
         /// </summary>
         LoadBookMetadata = 60105,
         LoadTaskMetadata = 60106,
+
+        // The time ids the database object model (185) measures under.
+        CachedDatabaseExecuteMDX = 60200,
+        SpreadingExecute = 60201,
+        MdxExecution = ExecuteMdxQuery,
+
+        // The time ids the drivers (189) measure under.
+        MPCExecuteMDX = ExecuteMdxQuery,
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using AlnoLix.Tools.Extenders;
 using EltaNor.Common.Extenders;
 using EltaNor.DatabaseInterfaces;
 using EltaNor.DatabaseInterfaces.ODBO;

@@ -25,14 +25,33 @@ namespace ZalneZa.Repository.Sso
             DorverenBpa = 4,
             DorverenFs = 5,
 			DorverenSso = 6,
-            Custom = 7
+            Custom = 7,
+            ActiveDirectoryADSI = 8,
+            SAPApi = 9,
+            SqlServer = 10,
+            User = 11,
+            Group = 12,
+            WindowsDomain = Windows,
+            None = 13,
+            // Named by the admin snap-in (138).
+            ClientCertificate,
+            LogonTicket,
+            SAPLogonTicket,
+            SingleSignOnWithSAML
         }
 
         public enum ProviderHelpTopic
         {
             Provider,
             Settings,
-            Register
+            Register,
+            // Named by the admin snap-in (138).
+            Changeover,
+            Duration,
+            SettingsDestination,
+            SettingsGeneral,
+            SettingsTick,
+            SettingsValidity
         }
 
         // How the Windows provider reads the domain: the default of its Access parameter.

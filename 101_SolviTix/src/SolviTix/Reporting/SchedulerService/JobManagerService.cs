@@ -219,7 +219,8 @@ namespace SolviTix.Reporting.SchedulerService
                             catalogInfo.Repository,
                             provider,
                             authentication.UserName,
-                            AlnoLix.DWCryptography.Decrypt(authentication.Password));
+                            AlnoLix.DWCryptography.Decrypt(authentication.Password),
+                            null);
                     }
                 }
             }

@@ -344,6 +344,57 @@ namespace QuateTo.Tools.Xml
             return true;
         }
 
+        #region Write methods
+
+        /// <summary>
+        /// Appends an empty element named <paramref name="newName"/> to the current node; it is not selected.
+        /// </summary>
+        public bool InsertElement(string newName)
+        {
+            if (String.IsNullOrEmpty(newName))
+                return false;
+            stack.Peek().AppendChild(document.CreateElement(newName));
+            return true;
+        }
+
+        /// <summary> Renames the current node with a new name preserving its content and childs </summary>
+        public bool RenameElement(string newName)
+        {
+            XmlElement newElement = document.CreateElement(newName);
+            XmlAttributeCollection attribCollection = stack.Peek().Attributes;
+
+            while (stack.Peek().HasChildNodes)
+                newElement.AppendChild(stack.Peek().FirstChild);
+            while (attribCollection.Count > 0)
+                newElement.Attributes.Append(attribCollection[0]);
+
+            XmlNode parentNode = stack.Peek().ParentNode;
+            parentNode.InsertBefore(newElement, stack.Peek());
+            parentNode.RemoveChild(stack.Peek());
+            stack.Pop();
+
+            return SelectElement(newName);
+        }
+
+        /// <summary>
+        /// Puts a new element named <paramref name="newName"/> in the place of the current node and moves
+        /// the current node under it; the current node stays selected.
+        /// </summary>
+        public void MoveElementUnderNewElement(string newName)
+        {
+            XmlNode node = stack.Peek();
+            XmlElement newElement = document.CreateElement(newName);
+            node.ParentNode.InsertBefore(newElement, node);
+            newElement.AppendChild(node);
+        }
+
+        public void WriteElementValue(string value)
+        {
+            stack.Peek().InnerText = value;
+        }
+
+        #endregion // Write methods
+
         #region Handling of type converters
 
         /// <summary>

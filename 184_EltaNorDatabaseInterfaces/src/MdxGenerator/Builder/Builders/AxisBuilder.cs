@@ -3,7 +3,6 @@ namespace EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Builders
     using EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Axes;
     using EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Set;
     using EltaNor.DatabaseInterfaces.MdxGenerator.Interfaces;
-    using EltaNor.DatabaseInterfaces.MdxGenerator.Interfaces.DescendantModifiers;
 
     /// <summary>
     /// Creates axes and axis names for a query.

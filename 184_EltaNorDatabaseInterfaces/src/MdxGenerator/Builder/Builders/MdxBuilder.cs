@@ -50,22 +50,22 @@ namespace EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Builders
 
 		public virtual ISelect CreateSelect(IAxes axes)
 		{
-			return new EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Builders.Select(axes);
+			return new EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Select(axes);
 		}
 
 		public virtual IWith CreateWith()
 		{
-			return new EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Builders.With();
+			return new EltaNor.DatabaseInterfaces.MdxGenerator.Builder.With();
 		}
 
 		public IFrom CreateFrom(string cube)
 		{
-			return new EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Builders.From(cube);
+			return new EltaNor.DatabaseInterfaces.MdxGenerator.Builder.From(cube);
 		}
 
 		public IFrom CreateFrom(IList<string> cubes)
 		{
-			return new EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Builders.From(cubes);
+			return new EltaNor.DatabaseInterfaces.MdxGenerator.Builder.From(cubes);
 		}
 
 		/// <summary>

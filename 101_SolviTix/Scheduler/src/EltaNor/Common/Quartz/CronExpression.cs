@@ -1,6 +1,6 @@
 using System;
 
-// EltaNor.Common.Quartz stands in 180 (EltaNor.Common); until 180 builds, this class is compiled here.
+// EltaNor.Common.Quartz stands in 180 (EltaNor.Common), whose project compiles this file.
 namespace EltaNor.Common.Quartz
 {
     /// <summary>

@@ -1,0 +1,136 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using AlnoLix.Controls;
+using AlnoLix.Tree;
+using QuaneRaControls;
+using Xunit;
+
+namespace AlnoLix.Controls.Tests
+{
+    public class ControlsTests
+    {
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        /// <summary>A new project of an in-memory root (no repository), with German and English.</summary>
+        private static Project NewProject(out ProjectLanguage german, out ProjectLanguage english)
+        {
+            var root = new Root();
+            var projects = (Projects)typeof(ClassFactoryManager).GetMethod("CreateProjects", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(root.Factory, new object[] { null, false });
+            Project project = projects.Add();
+            project.Name = "Planning";
+            german = project.ProjectLanguages.Add();
+            german.Culture = "de-DE";
+            german.Name = "German";
+            english = project.ProjectLanguages.Add();
+            english.Culture = "en-US";
+            english.Name = "English";
+            return project;
+        }
+
+        private static Form Show(Control control)
+        {
+            var form = new Form { ClientSize = new System.Drawing.Size(700, 400) };
+            control.Dock = DockStyle.Fill;
+            form.Controls.Add(control);
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        /// <summary>Runs the command on the strings view and fills in its import/export dialog when it opens.</summary>
+        private static void RunWithDialog(StringsControl strings, StringsControlCommand command, Action<frmExportSharedStrings> fill)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                frmExportSharedStrings dialog = Application.OpenForms.OfType<frmExportSharedStrings>().FirstOrDefault();
+                if (dialog != null && dialog.Visible)
+                {
+                    timer.Stop();
+                    fill(dialog);
+                    Field<Button>(dialog, "btnOK").PerformClick();
+                }
+            };
+            timer.Start();
+            ((ITreeItemToolbar)strings.TreeView).OnCommand((int)command, 0);
+            timer.Stop();
+        }
+
+        [Fact]
+        public void SharedStringsExportedAsCsvAreReadBackByTheImport()
+        {
+            ProjectLanguage german, english;
+            Project project = NewProject(out german, out english);
+            var strings = new StringsControl();
+            Form form = Show(strings);
+            string folder = Path.Combine(Path.GetTempPath(), "strings" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                strings.Project = project;
+                strings.ViewMode = StringsControlViewMode.Normal;
+                strings.Fill(StringType.Text);
+                strings.AddNewString();
+                ProjectSharedString greeting = null;
+                foreach (ProjectSharedString added in project.ProjectSharedStrings)
+                    greeting = added;
+                greeting.Name = "Greeting, \"first\"";
+
+                RunWithDialog(strings, StringsControlCommand.Export, dialog =>
+                {
+                    Field<TextBox>(dialog, "txtLocation").Text = folder;
+                    foreach (ListViewItem item in Field<ListView>(dialog, "lvLanguages").Items)
+                        item.Checked = true;
+                });
+                string file = Directory.GetFiles(folder, "*.csv").Single();
+                Assert.StartsWith(project.ID.ToString() + ",", File.ReadAllText(file));
+
+                // The texts per language are looked up in the repository, which an in-memory
+                // project has not; the name column travels through the file on its own.
+                greeting.Name = "changed";
+                RunWithDialog(strings, StringsControlCommand.Import, dialog => Field<TextBox>(dialog, "txtImportLocation").Text = file);
+
+                Assert.Equal("Greeting, \"first\"", greeting.Name);
+            }
+            finally
+            {
+                form.Close();
+                Directory.Delete(folder, true);
+            }
+        }
+            /// <summary>
+        /// Without a repository the permission management opens disconnected (its tabs hidden) and the
+        /// languages control opens empty; both are drawn in a form.
+        /// </summary>
+        [Fact]
+        public void PermissionAndLanguageControlsOpenInAForm()
+        {
+            var permissions = new ctlPermissionManagement();
+            var languages = new uscManageLanguages();
+            var split = new SplitContainer();
+            split.Panel1.Controls.Add(permissions);
+            split.Panel2.Controls.Add(languages);
+            permissions.Dock = languages.Dock = DockStyle.Fill;
+            Form form = Show(split);
+            try
+            {
+                permissions.InitializeDisconnected();
+                Application.DoEvents();
+                Assert.True(permissions.Visible && languages.Visible);
+                Assert.False(Field<TabControl>(permissions, "tabMain").Visible);
+                Assert.False(languages.IsInitialized);
+            }
+            finally
+            {
+                form.Close();
+            }
+        }
+    }
+}
