@@ -893,7 +893,7 @@ namespace AlnoLix.Controls
 				// Without a tree, no listing is shown and no message appears.
 				if (this.m_refDWCoreTree != null)
 				{
-					AlnoLix.Dialogs.frmListing refFrmListing = new AlnoLix.Dialogs.frmListing(this.m_refDWCoreTree.SsoManagement);
+					frmListing refFrmListing = new frmListing(this.m_refDWCoreTree.SsoManagement);
 					refFrmListing.ShowDialog();
 				}
 			}

@@ -243,7 +243,7 @@ namespace AlnoLix.Controls
                 }
                 availableManualGroupsHastable.Add("assigned", assignedManualGroups);
                 availableManualGroupsHastable.Add("unassigned", unassignedManualGroups);
-                frmSelectNameDescriptionObjects frmSelect = new frmSelectNameDescriptionObjects(availableManualGroupsHastable, StringResource.Singleton.GetString("Sso_AssignGroupsDialog_Title"), StringResource.Singleton.GetString("Sso_AssignGroupsDialog_AvailableGroups"), StringResource.Singleton.GetString("Sso_AssignGroupsDialog_SelectedGroups"), DWCore.Resource.Images.Sso_ManualGroup);
+                frmSelectNameDescriptionObjects frmSelect = new frmSelectNameDescriptionObjects(availableManualGroupsHastable, StringResource.Singleton.GetString("Sso_AssignGroupsDialog_Title"), StringResource.Singleton.GetString("Sso_AssignGroupsDialog_AvailableGroups"), StringResource.Singleton.GetString("Sso_AssignGroupsDialog_SelectedGroups"), Images.Group);
                 frmSelect.HelpClicked += new frmSelectNameDescriptionObjects.OnButtonHelp(frmSelectNameDescriptionObjects_OnButtonHelp);
                 frmSelect.ShowSystemUsers = ShowSystemUser;
                 // On cancel, the dialog is disposed and nothing has been changed on the server or
@@ -394,7 +394,7 @@ namespace AlnoLix.Controls
                 }
                 availableRolesHastable.Add("assigned", assignedRoles);
                 availableRolesHastable.Add("unassigned", unassignedRoles);
-                frmSelectNameDescriptionObjects frmSelect = new frmSelectNameDescriptionObjects(availableRolesHastable, StringResource.Singleton.GetString("Sso_AssignRolesDialog_Title"), StringResource.Singleton.GetString("Sso_AssignRolesDialog_AvailableRoles"), StringResource.Singleton.GetString("Sso_AssignRolesDialog_SelectedRoles"), DWCore.Resource.Images.Sso_Role);
+                frmSelectNameDescriptionObjects frmSelect = new frmSelectNameDescriptionObjects(availableRolesHastable, StringResource.Singleton.GetString("Sso_AssignRolesDialog_Title"), StringResource.Singleton.GetString("Sso_AssignRolesDialog_AvailableRoles"), StringResource.Singleton.GetString("Sso_AssignRolesDialog_SelectedRoles"), Images.Role);
                 frmSelect.HelpClicked += new frmSelectNameDescriptionObjects.OnButtonHelp(frmSelectNameDescriptionObjects_OnButtonHelp);
                 frmSelect.ShowSystemUsers = ShowSystemUser;
                 if (frmSelect.ShowDialog() != DialogResult.OK)
@@ -522,7 +522,7 @@ namespace AlnoLix.Controls
                 {
                     tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);
 
-                    ITreeNodeCollection tnc = tn_FolderToSearch.GetChilds(true);
+                    ITreeNodeCollection tnc = (ITreeNodeCollection)tn_FolderToSearch.GetChilds(true);
                     foreach (ITreeNode tn in tnc)
                     {
                         if ((tn.UserData as SsoObject).ID == (memberNode.UserData as SsoObject).ID)
@@ -542,7 +542,7 @@ namespace AlnoLix.Controls
                 {
                     tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);
 
-                    ITreeNodeCollection tnc = tn_FolderToSearch.GetChilds(true);
+                    ITreeNodeCollection tnc = (ITreeNodeCollection)tn_FolderToSearch.GetChilds(true);
                     foreach (ITreeNode tn in tnc)
                     {
                         if ((tn.UserData as SsoObject).ID == (memberNode.UserData as SsoObject).ID)
@@ -615,7 +615,7 @@ namespace AlnoLix.Controls
                 if (tn_Group != null)
                 {
                     tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);
-                    tnc               = tn_FolderToSearch.GetChilds(true);
+                    tnc               = (ITreeNodeCollection)tn_FolderToSearch.GetChilds(true);
                     foreach (ITreeNode tn in tnc)
                     {
                         if ((tn.UserData as SsoObject).ID == (memberNode.UserData as SsoObject).ID)
@@ -633,7 +633,7 @@ namespace AlnoLix.Controls
                 if (tn_Group != null)
                 {
                     tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);
-                    tnc               = tn_FolderToSearch.GetChilds(true);
+                    tnc               = (ITreeNodeCollection)tn_FolderToSearch.GetChilds(true);
                     foreach (ITreeNode tn in tnc)
                     {
                         if ((tn.UserData as SsoObject).ID == (memberNode.UserData as SsoObject).ID)
@@ -657,7 +657,7 @@ namespace AlnoLix.Controls
                 return;
 
             ITreeNode tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);
-            ITreeNodeCollection tnc = tn_FolderToSearch.GetChilds(true);
+            ITreeNodeCollection tnc = (ITreeNodeCollection)tn_FolderToSearch.GetChilds(true);
             foreach (ITreeNode tn in tnc)
             {
                 if ((tn.UserData as SsoObject).ID == ssoObject.ID)
@@ -680,7 +680,7 @@ namespace AlnoLix.Controls
                 return;
 
             ITreeNode tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);
-            ITreeNodeCollection tnc = tn_FolderToSearch.GetChilds(true);
+            ITreeNodeCollection tnc = (ITreeNodeCollection)tn_FolderToSearch.GetChilds(true);
             foreach (ITreeNode tn in tnc)
             {
                 if ((tn.UserData as SsoObject).ID == ssoObject.ID)

@@ -238,7 +238,7 @@ namespace AlnoLix.Controls
 			}
 			catch(Exception ex)
 			{
-				LOG.WriteError(ex, new string[0]);
+				LOG.WriteError(ex);
 				ShowWarning(((QuateTo.Resources.UICultureResourceManager)AlnoLix.Resource.StringResource.Singleton).GetString("Sso_Msg_CosNotReachable"), ex);
 			}
             finally
@@ -382,7 +382,7 @@ namespace AlnoLix.Controls
 			}
 			catch(Exception ex)
 			{
-				LOG.WriteError(ex, new string[0]);
+				LOG.WriteError(ex);
 				ShowWarning(((QuateTo.Resources.UICultureResourceManager)AlnoLix.Resource.StringResource.Singleton).GetString("Sso_Msg_CosNotReachable"), ex);
 			}
             finally
@@ -1142,7 +1142,7 @@ namespace AlnoLix.Controls
 		private void MembersImportMenuItemClickHandler(object sender, System.EventArgs e)
 		{
 			// The import menu item's Tag holds the provider to import from.
-			Members_NewThridPartyMember((sender as QuateTo.Controls.MenuItemExtended).Tag as SsoProviderWrapper);
+			Members_NewThridPartyMember((sender as MenuItem).Tag as SsoProviderWrapper);
 		}
 
 		private void pnlMembersTreeSplitterFilter_Resize(object sender, System.EventArgs e)

@@ -106,24 +106,34 @@ namespace AlnoLix.Controls.Tests
             }
         }
             /// <summary>
-        /// Without a repository the permission management opens disconnected (its tabs hidden) and the
-        /// languages control opens empty; both are drawn in a form.
+        /// Without a repository the permission management opens disconnected (its tabs hidden), the
+        /// SSO and languages controls open empty; all are drawn in a form.
         /// </summary>
         [Fact]
-        public void PermissionAndLanguageControlsOpenInAForm()
+        public void PermissionSsoAndLanguageControlsOpenInAForm()
         {
             var permissions = new ctlPermissionManagement();
+            var sso = new ctlSso();
             var languages = new uscManageLanguages();
-            var split = new SplitContainer();
-            split.Panel1.Controls.Add(permissions);
-            split.Panel2.Controls.Add(languages);
-            permissions.Dock = languages.Dock = DockStyle.Fill;
-            Form form = Show(split);
+            var tabs = new TabControl();
+            foreach (Control control in new Control[] { permissions, sso, languages })
+            {
+                var page = new TabPage(control.GetType().Name);
+                control.Dock = DockStyle.Fill;
+                page.Controls.Add(control);
+                tabs.TabPages.Add(page);
+            }
+            Form form = Show(tabs);
             try
             {
                 permissions.InitializeDisconnected();
                 Application.DoEvents();
-                Assert.True(permissions.Visible && languages.Visible);
+                foreach (TabPage page in tabs.TabPages)
+                {
+                    tabs.SelectedTab = page;
+                    Application.DoEvents();
+                    Assert.True(page.Controls[0].Visible);
+                }
                 Assert.False(Field<TabControl>(permissions, "tabMain").Visible);
                 Assert.False(languages.IsInitialized);
             }

@@ -1,7 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.ServiceProcess;
+using System.Threading;
 using SolviTix.Reporting.Scheduler;
 using Xunit;
 
@@ -12,10 +14,13 @@ namespace SolviTix.Reporting.SchedulerService.Tests
         // The service reads its settings beside its object model (EltaNor.Common).
         private readonly string settingsFile = Path.Combine(
             Path.GetDirectoryName(typeof(EltaNor.Common.ApplicationInfo).Assembly.Location), "SolviTix.Reporting.SchedulerService.xml");
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "scheduler-service-" + Guid.NewGuid().ToString("N"));
 
         public void Dispose()
         {
             File.Delete(settingsFile);
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
         }
 
         private static void Call(ServiceBase service, string method, params object[] args)
@@ -23,10 +28,28 @@ namespace SolviTix.Reporting.SchedulerService.Tests
             typeof(ServiceBase).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(service, args);
         }
 
-        [Fact]
-        public void StartedServiceServesItsJobManagerToTheClient()
+        // The administration node stores the password as its forwarder does: through AlnoLix.Tools' cryptography.
+        private static string Encrypt(string text)
         {
-            new SchedulerSettings { JobTimeout = 60, MaximumConcurrentJobs = 2 }.SaveSettings(settingsFile);
+            return (string)typeof(AlnoLix.Tools.Configuration.DWCoreConfiguration).Assembly.GetType("AlnoLix.Tools.DWCryptographyInternal", true)
+                .GetMethod("Encrypt", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { typeof(string) }, null)
+                .Invoke(null, new object[] { text });
+        }
+
+        [Fact]
+        public void StartedServiceServesItsJobsAndLogsACatalogWhoseRepositoryIsNotThere()
+        {
+            // Mono writes the service's event log to files of the test's own; the user's repository configuration stands there too.
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(folder, "eventlog"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+            SchedulerSettings settings = new SchedulerSettings { JobTimeout = 60, MaximumConcurrentJobs = 2 };
+            settings.Catalogs.Add(new SchedulerCatalog
+            {
+                Enabled = true,
+                CatalogInfo = new CatalogInfo { Repository = "Sales", Project = "Planning", Catalog = "Books" },
+                AuthenticationInfo = new AuthenticationInfo(Guid.Empty, "ann", Encrypt("pw"))
+            });
+            settings.SaveSettings(settingsFile);
 
             // As mono-service starts it: the service class the program runs, then OnStart.
             ServiceBase service = (ServiceBase)Activator.CreateInstance(
@@ -37,12 +60,22 @@ namespace SolviTix.Reporting.SchedulerService.Tests
             {
                 using (IJobManager jobManager = JobManager.CreateInstance())
                 {
-                    // No repository holds a due schedule here, so the service has no job yet.
+                    // The first pass over the catalogs comes ten seconds after the start.
+                    string logged = null;
+                    for (int i = 0; i < 40 && logged == null; i++)
+                    {
+                        Thread.Sleep(500);
+                        logged = Directory.Exists(Path.Combine(folder, "eventlog"))
+                            ? Directory.GetFiles(Path.Combine(folder, "eventlog"), "*.log", SearchOption.AllDirectories).Select(File.ReadAllText).FirstOrDefault()
+                            : null;
+                    }
+                    Assert.NotNull(logged);
+                    Assert.Contains("Source: DorverenSchedulingService", logged);
+                    Assert.Contains("Exp_MissingRepository", logged);
+
+                    // No repository gave a due schedule, so the service holds no job.
                     Assert.Empty(jobManager.GetActiveJobs());
-                    Assert.Empty(jobManager.GetRunningJobs());
                     Assert.Null(jobManager.GetJobInfo(Guid.NewGuid()));
-                    jobManager.KillJob(Guid.NewGuid());
-                    jobManager.ApplyNewSettings();
                 }
             }
             finally

@@ -28,6 +28,7 @@ namespace SolviTix.Reporting.SchedulerService
 
         protected override void OnStart(string[] args)
         {
+            new SchedulerApplicationContext();
             this.shutdownEvent = new ManualResetEvent(false);
 
             // ServiceMain waits one full interval before it first calls Execute and touches
@@ -66,6 +67,7 @@ namespace SolviTix.Reporting.SchedulerService
 
             this.jobManagerService.Dispose();
             this.jobManagerService = null;
+            ZalneZa.Common.Application.ApplicationContext.Close();
 
             base.OnStop();
         }
