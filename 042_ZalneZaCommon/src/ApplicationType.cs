@@ -75,6 +75,10 @@ namespace ZalneZa.Common
         /// <summary>
         /// Repository service
         /// </summary>
-        RepositoryService
+        RepositoryService,
+
+        // Members the engine (056) names.
+        Daemon,
+        RepositorySSO
     }
 }

@@ -14,6 +14,11 @@ namespace ZalneZa.Common.Security
         {
         }
 
+        public AuthenticationException(Type type, string message, params object[] args)
+            : base(type, LogId.Authentication, message, args)
+        {
+        }
+
         protected AuthenticationException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {

@@ -97,6 +97,16 @@ namespace ZalneZa.Repository.Connector
     GetObjectPermissions,
     GetObjectDefinitionStatic,
     GetObjectDefinitionDynamic,
-    GetObjectDefinitionDynamicPaging
+    GetObjectDefinitionDynamicPaging,
+
+    // Other names the engine (056) gives the same values.
+    ListVersion = SelectObjectVersion,
+    ListVersionPage = SelectObjectVersionPage,
+    SelectVisibleWP = SelectVisibleObjects,
+    SelectManyManyWOP = SelectObjectForRefresh,
+    SelectSpecialManyWP = SelectObjectVersion,
+    SelectLogicalHistory = SelectHistoryIDs,
+    DeleteRecursive = Delete,
+    UndeleteRecursive = UnDelete
   }
 }

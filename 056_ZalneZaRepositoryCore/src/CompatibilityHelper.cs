@@ -135,7 +135,7 @@ namespace ZalneZa.Repository.Core
                 case ProviderType.Oracle:
                     return "select dwSoaCheck.CheckCompatibility from dual";
 
-                case ProviderType.PostgreSQL:
+                case ProviderType.PostgreSql:
                     return "select soa_check_compatibility()";
 
                 default:

@@ -4,6 +4,7 @@ namespace ZalneZa.Repository.Core
     using ZalneZa.Common.Utils;
     using ZalneZa.Log;
     using ZalneZa.Repository.Common;
+    using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Contracts.DataContracts;
     using ZalneZa.Repository.Common.Metadata.Selection;
     using Objects;
@@ -123,7 +124,7 @@ namespace ZalneZa.Repository.Core
                 return dataRow;  // Don't cache, since we only have data that cannot be linked to an object type
             }
 
-            ObjectId objectId = (ObjectId)dataRow[ObjectDescriptors.IdProperty.Index];
+            ObjectId objectId = (ObjectId)dataRow[ObjectProperties.IdProperty.Index];
             EntryKey key = new EntryKey(objectType, objectId, loadType, returnType);
             try
             {

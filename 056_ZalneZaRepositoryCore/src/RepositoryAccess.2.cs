@@ -45,7 +45,7 @@ namespace ZalneZa.Repository.Core
 
             string spName = ObjectTypes.GenerateSpName(SelectSpCode.SelectVisible, objectType);
 
-            var parameter = new SpParameter(StoredProcedureType.SelectVisibleWP, whereClause: whereClauseList[0])
+            var parameter = new SpParameter(StoredProcedureType.SelectVisibleWP, false, whereClauseList[0])
             {
                 UserId = RepositoryUserContext.UserDescriptor.Id,
                 AllPermissions = allPermissions
@@ -114,7 +114,7 @@ namespace ZalneZa.Repository.Core
             string spName = ObjectTypes.GenerateSpName(SelectSpCode.SelectForRefresh, objectType);
 
             // Deleted = false keeps deleted objects out of the refresh results.
-            var parameter = new SpParameter(StoredProcedureType.SelectManyManyWOP, whereClause: whereClause)
+            var parameter = new SpParameter(StoredProcedureType.SelectManyManyWOP, false, whereClause)
             {
                 ReturnType = returnType,
                 Deleted = false
@@ -312,7 +312,7 @@ namespace ZalneZa.Repository.Core
 
             CheckState();
 
-            List<ArrayList> spResults = null;
+            List<ObjectId> spResults = null;
             switch (permissionSource)
             {
                 case PermissionSource.Model:

@@ -9,6 +9,8 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using ZalneZa.Common;
 using ZalneZa.Common.Security;
+using AuthenticationException = ZalneZa.Common.Security.AuthenticationException;
+using SecurityException = ZalneZa.Common.Security.SecurityException;
 using ZalneZa.Common.Service;
 using ZalneZa.Common.Utils;
 using ZalneZa.Common.Validation;
@@ -25,6 +27,8 @@ using ZalneZa.Repository.Core.Connection;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Service.Common;
 using ZalneZa.Repository.Resources;
+using SsoPermission = ZalneZa.Repository.Metadata.Objects.PermissionID.SsoPermission;
+using SsoSettings = ZalneZa.Repository.Core.Authentication.SsoSettings;
 
 namespace ZalneZa.Repository.Core
 {
@@ -89,7 +93,7 @@ namespace ZalneZa.Repository.Core
 
             // UseHistory is compared as the string '1'.
             object result = this.Connector.RunSqlScalar("select count(*) from sObjType where UseHistory = '1'");
-            bool reached = Convert.ToInt32(result) > 0;
+            bool reached = System.Convert.ToInt32(result) > 0;
             return reached;
         }
 

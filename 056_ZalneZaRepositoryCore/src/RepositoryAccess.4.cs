@@ -26,7 +26,8 @@ using ZalneZa.Repository.Core.Sso;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Resources;
 using ZalneZa.Repository.SsoApi;
-using Stopwatch = ZalneZa.Common.Measure.Stopwatch;
+using SsoPermission = ZalneZa.Repository.Metadata.Objects.PermissionID.SsoPermission;
+using RepositoryPermission = ZalneZa.Repository.Metadata.Objects.PermissionID.RepositoryPermission;
 
 namespace ZalneZa.Repository.Core
 {

@@ -212,7 +212,7 @@ namespace ZalneZa.Repository.Core
                 if (item.SsoTypeId != null)
                 {
                     item.SsoTypeName = row["SsoName"].ToString();
-                    item.IsUser = Convert.ToInt32(row["ObjectType"]) == 1 ? true : false;
+                    item.IsUser = System.Convert.ToInt32(row["ObjectType"]) == 1 ? true : false;
                     item.DirectRegistration = DataConversion.ToBoolean(row["DirectRegistration"]);
                 }
 
@@ -261,7 +261,7 @@ namespace ZalneZa.Repository.Core
                         ObjectId = (ObjectId)DataConversion.ToObjectId(row["ObjectID"]),
                         SsoTypeId = DataConversion.ToObjectId(row["SSOType"]),
                         SsoTypeName = row["SsoName"].ToString(),
-                        IsUser = Convert.ToInt32(row["ObjectType"]) == 1,
+                        IsUser = System.Convert.ToInt32(row["ObjectType"]) == 1,
                         Name = row["Name"].ToString(),
                         Description = row["Description"].ToString(),
                         Identifier = row["Identifier"].ToString(),

@@ -7,7 +7,6 @@ using System.Text;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
 using ZalneZa.Common.Application.Resources;
-using ZalneZa.Common.Cryptography;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Common.Security;
 using ZalneZa.Common.Validation;

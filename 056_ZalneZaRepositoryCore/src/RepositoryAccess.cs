@@ -26,6 +26,8 @@ using ZalneZa.Service.Common;
 using ZalneZa.Repository.Resources;
 using ZalneZa.Common.Utils;
 using ZalneZa.Common.Security;
+using AuthenticationException = ZalneZa.Common.Security.AuthenticationException;
+using SecurityException = ZalneZa.Common.Security.SecurityException;
 
 namespace ZalneZa.Repository.Core
 {
@@ -44,7 +46,14 @@ namespace ZalneZa.Repository.Core
       // Keeps only addresses on interfaces that are up, in the Preferred detection state and
       // without an infinite (uint.MaxValue) preferred lifetime, joined into one comma-separated
       // string.
-      _addressesIp = NetworkInterface.GetAllNetworkInterfaces().Where((NetworkInterface ni) => ni.OperationalStatus == OperationalStatus.Up).SelectMany((NetworkInterface ni) => ni.GetIPProperties().UnicastAddresses).Where((UnicastIPAddressInformation ua) => ua.DuplicateAddressDetectionState == DuplicateAddressDetectionState.Preferred && ua.AddressPreferredLifetime != uint.MaxValue).Select((UnicastIPAddressInformation ua) => ua.Address.ToString()).ToCommaSeparatedList();
+      // Mono does not implement the detection state on Linux; the loopback address below stands in then.
+      try
+      {
+        _addressesIp = NetworkInterface.GetAllNetworkInterfaces().Where((NetworkInterface ni) => ni.OperationalStatus == OperationalStatus.Up).SelectMany((NetworkInterface ni) => ni.GetIPProperties().UnicastAddresses).Where((UnicastIPAddressInformation ua) => ua.DuplicateAddressDetectionState == DuplicateAddressDetectionState.Preferred && ua.AddressPreferredLifetime != uint.MaxValue).Select((UnicastIPAddressInformation ua) => ua.Address.ToString()).ToCommaSeparatedList();
+      }
+      catch (NotImplementedException)
+      {
+      }
       // When no address passes the filter, the loopback address is used, so this field is never
       // empty.
       if (string.IsNullOrEmpty(_addressesIp))

@@ -1,3 +1,4 @@
+using ZalneZa.Common;
 using ZalneZa.Common.Utils;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common.Metadata.Administration;

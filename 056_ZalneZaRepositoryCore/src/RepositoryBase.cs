@@ -14,6 +14,7 @@ using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Administration;
+using RepositoryMode = ZalneZa.Repository.Common.Metadata.Administration.RepositoryMode;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Connector;
 using ZalneZa.Repository.Contracts;
@@ -21,10 +22,15 @@ using ZalneZa.Repository.Core.Authentication;
 using ZalneZa.Repository.Core.Connection;
 using ZalneZa.Repository.Core.Objects;
 using ZalneZa.Repository.Core.Sso;
+using SsoProviders = ZalneZa.Repository.Core.Sso.SsoProviders;
+using SsoSettings = ZalneZa.Repository.Core.Authentication.SsoSettings;
+using SsoProvider = ZalneZa.Repository.Core.Sso.SsoProvider;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.SsoApi;
 using ZalneZa.Common.Security;
+using AuthenticationException = ZalneZa.Common.Security.AuthenticationException;
+using SecurityException = ZalneZa.Common.Security.SecurityException;
 using ZalneZa.Repository.Resources;
 using ZalneZa.Log;
 using Object=System.Object;
@@ -383,7 +389,7 @@ namespace ZalneZa.Repository.Core
         /// <returns>
         /// UserAuthentication info about the user.
         /// </returns>
-        internal UserAuthentication ValidateUser(AuthenticationTicket ticket, bool isSystemUser)
+        internal UserAuthentication ValidateUser(AuthenticationTicket ticket, bool isSystemUser = false)
         {
             if (SsoRepository == null)
             {
@@ -1077,7 +1083,7 @@ namespace ZalneZa.Repository.Core
         }
 
         public ArrayList Update(ObjectDescriptorPacket objectTypePacket, ObjectId objectId, ArrayList properties, bool updateLazyProperties,
-            bool createUniqueNames, bool parentChanged)
+            bool createUniqueNames, bool parentChanged = false)
         {
             ArgumentValidator.IsNotNull("user", RepositoryUserContext.UserDescriptor);
             ArgumentValidator.IsNotNull("objectTypeId", objectTypePacket);
@@ -1168,7 +1174,7 @@ namespace ZalneZa.Repository.Core
             return result;
         }
 
-        public ArrayList Insert(ObjectDescriptorPacket objectTypePacket, ArrayList properties, bool createUniqueNames, bool immediateCheckin)
+        public ArrayList Insert(ObjectDescriptorPacket objectTypePacket, ArrayList properties, bool createUniqueNames, bool immediateCheckin = false)
         {
             ArgumentValidator.IsNotNull("user", RepositoryUserContext.UserDescriptor);
             ArgumentValidator.IsNotNull("objectTypeId", objectTypePacket);
@@ -1244,7 +1250,7 @@ namespace ZalneZa.Repository.Core
             return result;
         }
 
-        public List<OperationResult> Checkin(ObjectDescriptorPacket objectTypePacket, ObjectId objectId, bool recursive, string comment)
+        public List<OperationResult> Checkin(ObjectDescriptorPacket objectTypePacket, ObjectId objectId, bool recursive = false, string comment = "")
         {
             ArgumentValidator.IsNotNull("userId", RepositoryUserContext.UserDescriptor);
             ArgumentValidator.IsNotNull("objectTypeId", objectTypePacket);
@@ -1259,7 +1265,7 @@ namespace ZalneZa.Repository.Core
             return result;
         }
 
-        public List<OperationResult> Checkout(ObjectDescriptorPacket objectTypePacket, ObjectId objectId, bool recursive, bool silent)
+        public List<OperationResult> Checkout(ObjectDescriptorPacket objectTypePacket, ObjectId objectId, bool recursive = false, bool silent = false)
         {
             ArgumentValidator.IsNotNull("userId", RepositoryUserContext.UserDescriptor);
             ArgumentValidator.IsNotNull("objectTypeId", objectTypePacket);

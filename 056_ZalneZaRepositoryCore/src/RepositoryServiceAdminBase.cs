@@ -10,6 +10,8 @@ using ZalneZa.Common.Database.Connection;
 using ZalneZa.Common.Database.Schema;
 using ZalneZa.Common.Extenders;
 using ZalneZa.Common.Security;
+using AuthenticationException = ZalneZa.Common.Security.AuthenticationException;
+using SecurityException = ZalneZa.Common.Security.SecurityException;
 using ZalneZa.Common.Utils;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
@@ -24,6 +26,9 @@ using ZalneZa.Service.Common.Proxy;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Administration;
+using RepositoryMode = ZalneZa.Repository.Common.Metadata.Administration.RepositoryMode;
+using CompatibilityErrorType = ZalneZa.Repository.Common.Metadata.Administration.CompatibilityErrorType;
+using RepositoryPermission = ZalneZa.Repository.Metadata.Objects.PermissionID.RepositoryPermission;
 
 namespace ZalneZa.Repository.Core
 {

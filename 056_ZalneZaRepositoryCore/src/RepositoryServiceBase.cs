@@ -4,14 +4,12 @@ using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Log;
 using ZalneZa.Common.Validation;
-using CommonResources = ZalneZa.Repository.Resources.Common.CommonResources;
 using ZalneZa.Repository.Contracts;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Common.Exceptions;
 
 using ZalneZa.Repository.Core.Authentication;
 using ZalneZa.Service.Common;
-using ZalneZa.Service.Common.Infrastructure.DataContractFilters;
 
 namespace ZalneZa.Repository.Core
 {

@@ -23,7 +23,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// A static descriptor that every property accessor and override in this class uses.
 		/// </summary>
-		public static readonly Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ApplicationAddin ObjectType = ObjectDescriptors.ApplicationAddin;
+		public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ApplicationAddin ObjectType = ObjectDescriptors.ApplicationAddin;
 
 		#region Constructors
 	
@@ -341,7 +341,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// Gets/sets the ProjectContentState.
 		/// </summary>
-		public ZalneZa.Repository.Common.Metadata.ProjectContentState ProjectContentState
+		public ZalneZa.Repository.Metadata.Objects.ProjectContentState ProjectContentState
 		{
 			get
 			{

@@ -148,7 +148,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// Gets/sets the ProjectContentState.
 		/// </summary>
-		public ZalneZa.Repository.Common.Metadata.ProjectContentState ProjectContentState
+		public ZalneZa.Repository.Metadata.Objects.ProjectContentState ProjectContentState
 		{
 			get
 			{

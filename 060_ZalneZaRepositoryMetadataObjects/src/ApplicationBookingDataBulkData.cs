@@ -23,7 +23,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         /// <param name="parentIndex">Parent index. If no parent exists use -1</param>
         /// <param name="parentGetter">Function to get Id belonging to parent object during execution</param>
-        internal ApplicationBookingDataBulkData(int parentIndex, Func<Common.ObjectId> parentGetter) : base(37, parentIndex, parentGetter)
+        internal ApplicationBookingDataBulkData(int parentIndex, Func<ZalneZa.Common.ObjectId> parentGetter) : base(37, parentIndex, parentGetter)
         {
         }
 
@@ -35,7 +35,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Type : <see cref="T:ZalneZa.Common.ObjectId"/>
         /// Description : Indicates the IDApplicationBookingStore.
         /// </value>
-        public Common.ObjectId IDApplicationBookingStore
+        public ZalneZa.Common.ObjectId IDApplicationBookingStore
         {
             // The raw slot goes through ToObjectId on read, but the setter stores the value
             // unchanged. Whatever a row loader puts in this slot must be something ToObjectId
@@ -53,7 +53,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Type : <see cref="T:ZalneZa.Common.ObjectId"/>
         /// Description : Indicates the ObjectId identifier for objects of type BookingType.
         /// </value>
-        public Common.ObjectId BookingTypeID
+        public ZalneZa.Common.ObjectId BookingTypeID
         {
             // The property is exposed as BookingTypeID but reads the descriptor's IDBookingType
             // slot. Renaming either side alone breaks the mapping.
@@ -71,7 +71,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks> 
         /// Mandatory 
         /// </remarks> 
-        public Common.ObjectId ApplicationBookingModuleID
+        public ZalneZa.Common.ObjectId ApplicationBookingModuleID
         {
             // Marked mandatory, yet InitializeDefaultValues gives it no default. It has to be set
             // explicitly before the bulk run.
@@ -340,7 +340,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Type : <see cref="Common.ObjectId"/>
         /// Description : Indicates the reference to the booking.
         /// </value>
-        public Common.ObjectId ReferenceBooking
+        public ZalneZa.Common.ObjectId ReferenceBooking
         {
             // Unlike the Id properties above, this reads the slot with a plain cast instead of
             // ToObjectId. Only values stored as ObjectId instances come back through it.
@@ -355,7 +355,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Type : <see cref="Common.ObjectId"/>
         /// Description : Indicates the reference to the predefined operation journal.
         /// </value>
-        public Common.ObjectId ReferenceOperationJournal
+        public ZalneZa.Common.ObjectId ReferenceOperationJournal
         {
             // The plain cast here has the same round-trip rule as ReferenceBooking.
             get { return (Common.ObjectId)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ReferenceOperationJournal.OrdinalIndex]; }
@@ -504,7 +504,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Type : <see cref="Common.ObjectId"/>
         /// Description : Indicates the reference to the recurring booking. Either operation journal or booking.
         /// </value>
-        public Common.ObjectId RecurringReference
+        public ZalneZa.Common.ObjectId RecurringReference
         {
             // This is read with a plain cast like the other reference fields, so the slot must
             // already hold an ObjectId.
@@ -519,7 +519,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Type : <see cref="Common.ObjectId"/>
         /// Description : Indicates the reference to the participation booking. Either operation journal or booking.
         /// </value>
-        public Common.ObjectId ParticipationReference
+        public ZalneZa.Common.ObjectId ParticipationReference
         {
             get { return (Common.ObjectId)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ParticipationReference.OrdinalIndex]; }
             set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ParticipationReference.OrdinalIndex] = value; }
@@ -541,7 +541,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Gets the object type
         /// </summary>
-        internal override Repository.Common.Metadata.ObjectDescriptor ObjectType
+        internal override ZalneZa.Repository.Common.Metadata.ObjectDescriptor ObjectType
         {
             // The bulk engine uses this descriptor to decide which object type the 37 slots belong
             // to. It must match the descriptor whose ordinals the properties use.

@@ -288,7 +288,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <value>
 		/// Gets a reference to the repository object description for the <see cref="ApplicationBookingLock"/> type.
 		/// </value>
-        public static readonly Generated.ObjectDescriptorClasses.ApplicationBookingLock ObjectType = ObjectDescriptors.ApplicationBookingLock;
+        public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ApplicationBookingLock ObjectType = ObjectDescriptors.ApplicationBookingLock;
     }
 
     #region History

@@ -13,7 +13,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </summary>
         /// <param name="parentIndex">Parent index. If no parent exists use -1</param>
         /// <param name="parentGetter">Function to get Id belonging to parent object during execution</param>
-		internal ApplicationBookingLockBulk(int parentIndex, Func<Common.ObjectId> parentGetter) : base(parentIndex, parentGetter)
+		internal ApplicationBookingLockBulk(int parentIndex, Func<ZalneZa.Common.ObjectId> parentGetter) : base(parentIndex, parentGetter)
 		{
 		}
 		
@@ -43,7 +43,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         /// <param name="parentIndex">Parent index. If no parent exists use -1</param>
         /// <param name="parentGetter">Function to get Id belonging to parent object during execution</param>
-		internal ApplicationBookingLockBulkData(int parentIndex, Func<Common.ObjectId> parentGetter) : base(7, parentIndex, parentGetter)
+		internal ApplicationBookingLockBulkData(int parentIndex, Func<ZalneZa.Common.ObjectId> parentGetter) : base(7, parentIndex, parentGetter)
 		{
 		}
 		
@@ -55,7 +55,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Type : <see cref="T:ZalneZa.Common.ObjectId"/>
         /// Description : Indicates the IDApplicationBookingStore.
         /// </value>
-        public Common.ObjectId IDApplicationBookingStore
+        public ZalneZa.Common.ObjectId IDApplicationBookingStore
         {
             // The raw slot is converted with ToObjectId on read, but the setter stores the value
             // as given.
@@ -133,7 +133,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Gets the object type
         /// </summary>
-	    internal override Repository.Common.Metadata.ObjectDescriptor ObjectType
+	    internal override ZalneZa.Repository.Common.Metadata.ObjectDescriptor ObjectType
 		{
 	        // This descriptor must match the 7 slots passed to the base constructor and the
 	        // ordinals used by the properties.

@@ -233,6 +233,6 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <value>
 		/// Gets a reference to the repository object description for the <see cref="ApplicationBookingModule"/> type.
 		/// </value>
-        public static readonly Generated.ObjectDescriptorClasses.ApplicationBookingModule ObjectType = ObjectDescriptors.ApplicationBookingModule;
+        public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ApplicationBookingModule ObjectType = ObjectDescriptors.ApplicationBookingModule;
     }
 }

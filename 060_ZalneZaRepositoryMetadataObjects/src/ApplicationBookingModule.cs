@@ -13,7 +13,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </summary>
         /// <param name="parentIndex">Parent index. If no parent exists use -1</param>
         /// <param name="parentGetter">Function to get Id belonging to parent object during execution</param>
-		internal ApplicationBookingModuleBulk(int parentIndex, Func<Common.ObjectId> parentGetter) : base(parentIndex, parentGetter)
+		internal ApplicationBookingModuleBulk(int parentIndex, Func<ZalneZa.Common.ObjectId> parentGetter) : base(parentIndex, parentGetter)
 		{
 		}
 		
@@ -41,7 +41,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         /// <param name="parentIndex">Parent index. If no parent exists use -1</param>
         /// <param name="parentGetter">Function to get Id belonging to parent object during execution</param>
-		internal ApplicationBookingModuleBulkData(int parentIndex, Func<Common.ObjectId> parentGetter) : base(4, parentIndex, parentGetter)
+		internal ApplicationBookingModuleBulkData(int parentIndex, Func<ZalneZa.Common.ObjectId> parentGetter) : base(4, parentIndex, parentGetter)
 		{
 		}
 		
@@ -84,7 +84,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Type : <see cref="T:ZalneZa.Common.ObjectId"/>
         /// Description : Indicates the IDProject.
         /// </value>
-        public Common.ObjectId IDProject
+        public ZalneZa.Common.ObjectId IDProject
         {
             // The value is read through ToObjectId, while the setter stores the raw value.
             // Anything placed in the slot must be convertible by ToObjectId.
@@ -95,7 +95,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Gets the object type
         /// </summary>
-	    internal override Repository.Common.Metadata.ObjectDescriptor ObjectType
+	    internal override ZalneZa.Repository.Common.Metadata.ObjectDescriptor ObjectType
 		{
 	        // This ties the 4 slots given to the base constructor to the module descriptor's
 	        // ordinals.

@@ -13,7 +13,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </summary>
         /// <param name="parentIndex">Parent index. If no parent exists use -1</param>
         /// <param name="parentGetter">Function to get Id belonging to parent object during execution</param>
-		internal ApplicationBookingStoreAliasBulk(int parentIndex, Func<Common.ObjectId> parentGetter) : base(parentIndex, parentGetter)
+		internal ApplicationBookingStoreAliasBulk(int parentIndex, Func<ZalneZa.Common.ObjectId> parentGetter) : base(parentIndex, parentGetter)
 		{
 		}
 		
@@ -41,7 +41,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         /// <param name="parentIndex">Parent index. If no parent exists use -1</param>
         /// <param name="parentGetter">Function to get Id belonging to parent object during execution</param>
-		internal ApplicationBookingStoreAliasBulkData(int parentIndex, Func<Common.ObjectId> parentGetter) : base(3, parentIndex, parentGetter)
+		internal ApplicationBookingStoreAliasBulkData(int parentIndex, Func<ZalneZa.Common.ObjectId> parentGetter) : base(3, parentIndex, parentGetter)
 		{
 		}
 		
@@ -53,7 +53,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Type : <see cref="T:ZalneZa.Common.ObjectId"/>
         /// Description : Indicates the ObjectId identifier for objects of type ApplicationBookingStore.
         /// </value>
-        public Common.ObjectId ApplicationBookingStoreID
+        public ZalneZa.Common.ObjectId ApplicationBookingStoreID
         {
             // The property is exposed as ApplicationBookingStoreID but reads the
             // IDApplicationBookingStore ordinal. The value is converted with ToObjectId on read.
@@ -68,7 +68,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Type : <see cref="T:ZalneZa.Common.ObjectId"/>
         /// Description : Indicates the ObjectId identifier for objects of type ProjectAlias.
         /// </value>
-        public Common.ObjectId ProjectAliasID
+        public ZalneZa.Common.ObjectId ProjectAliasID
         {
             // The property is exposed as ProjectAliasID over the IDProjectAlias ordinal. The
             // setter stores the raw value without any conversion.
@@ -79,7 +79,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Gets the object type
         /// </summary>
-	    internal override Repository.Common.Metadata.ObjectDescriptor ObjectType
+	    internal override ZalneZa.Repository.Common.Metadata.ObjectDescriptor ObjectType
 		{
 	        // This descriptor owns the 3 slots given to the base constructor. No defaults are set,
 	        // so every slot starts as the base class leaves it.

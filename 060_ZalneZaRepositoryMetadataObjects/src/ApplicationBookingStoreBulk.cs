@@ -11,7 +11,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </summary>
         /// <param name="parentIndex">Parent index. If no parent exists use -1</param>
         /// <param name="parentGetter">Function to get Id belonging to parent object during execution</param>
-		internal ApplicationBookingStoreBulk(int parentIndex, Func<Common.ObjectId> parentGetter) : base(parentIndex, parentGetter)
+		internal ApplicationBookingStoreBulk(int parentIndex, Func<ZalneZa.Common.ObjectId> parentGetter) : base(parentIndex, parentGetter)
 		{
 		}
 		

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Metadata.Objects.Audit;
-using ZalneZa.Repository.Sso;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Bulk;

@@ -8,7 +8,6 @@ using ZalneZa.Repository.Resources;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 
-using ExceptionHelper = ZalneZa.Repository.Common.Exceptions.ExceptionHelper;
 
 using ZalneZa.Common.Validation;
 

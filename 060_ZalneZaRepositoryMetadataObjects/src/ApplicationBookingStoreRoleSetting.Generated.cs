@@ -8,7 +8,6 @@ using ZalneZa.Repository.Resources;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 
-using ExceptionHelper = ZalneZa.Repository.Common.Exceptions.ExceptionHelper;
 
 using ZalneZa.Common.Validation;
 
@@ -32,7 +31,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Represents the associated object type descriptor. It includes descriptor of the object properties.
         /// </summary>
-        public static readonly Generated.ObjectDescriptorClasses.ApplicationBookingStoreRoleSetting ObjectType = ObjectDescriptors.ApplicationBookingStoreRoleSetting;
+        public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ApplicationBookingStoreRoleSetting ObjectType = ObjectDescriptors.ApplicationBookingStoreRoleSetting;
 
         #region Constructors
 

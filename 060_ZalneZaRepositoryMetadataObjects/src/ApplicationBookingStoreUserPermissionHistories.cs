@@ -3,7 +3,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 	/// <summary>
 	/// Genereted Collection class that holds ApplicationBookingStoreUserPermissionHistory objects
 	/// </summary>
-	public class ApplicationBookingStoreUserPermissionHistories : Metadata.Objects.History.HistoryCollectionBase<ApplicationBookingStoreUserPermissionHistory>
+	public class ApplicationBookingStoreUserPermissionHistories : HistoryCollectionBase<ApplicationBookingStoreUserPermissionHistory>
 	{      
 		/// <summary>
       /// Creates history object for this object

@@ -239,7 +239,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		}
 		#region static members
 
-		public static readonly Generated.ObjectDescriptorClasses.ApplicationParticipation ObjectType = ObjectDescriptors.ApplicationParticipation;
+		public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ApplicationParticipation ObjectType = ObjectDescriptors.ApplicationParticipation;
 
 		#endregion static members
 

@@ -1,6 +1,4 @@
 using ZalneZa.Common;
-using Cg = ZalneZa.Repository.Contracts.CodeGeneration;
-using Composite = ZalneZa.Repository.Contracts.CodeGeneration;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Contracts;

@@ -1,8 +1,6 @@
 using System;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
-using Cg = ZalneZa.Repository.Contracts.CodeGeneration;
-using Composite = ZalneZa.Repository.Contracts.CodeGeneration;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Contracts;

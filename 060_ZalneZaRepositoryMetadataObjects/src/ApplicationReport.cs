@@ -307,7 +307,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		}
 		#region static members
 
-		public static readonly Generated.ObjectDescriptorClasses.ApplicationReport ObjectType = ObjectDescriptors.ApplicationReport;
+		public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ApplicationReport ObjectType = ObjectDescriptors.ApplicationReport;
 
 		#endregion static members
 

@@ -1,7 +1,6 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Contracts;
-using ASC = ZalneZa.Repository.Common.AlternateStateContainer;
 namespace ZalneZa.Repository.Metadata.Objects
 {
     /// <summary>

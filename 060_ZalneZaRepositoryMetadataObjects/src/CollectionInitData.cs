@@ -3,7 +3,6 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 
 using Contracts = ZalneZa.Repository.Contracts;
-using Common = ZalneZa.Repository.Metadata.Common;
 
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;

@@ -5,7 +5,6 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 
 using Contracts = ZalneZa.Repository.Contracts;
-using Common = ZalneZa.Repository.Metadata.Common;
 using ZalneZa.Common.Security;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Metadata.Objects.Helpers;
@@ -108,6 +107,9 @@ namespace ZalneZa.Repository.Metadata.Objects
 		Normal = 0,
 		ForInvalidationQueue,
 		Reinvalidation,
+		// Members the collections' and objects' callers name.
+		Clean,
+		Full,
 	}
 
 	#endregion

@@ -805,7 +805,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// A new setting is built on each access from ProjectContent, its state and the protection
         /// flag.
         /// </summary>
-        internal override Repository.Metadata.ContentPackages.ContentObjectSetting ContentSetting
+        internal override ZalneZa.Repository.Metadata.ContentPackages.ContentObjectSetting ContentSetting
         {
             get
             {

@@ -25,7 +25,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// Static type description object
 		/// </summary>
-		public static readonly Generated.ObjectDescriptorClasses.DashboardCatalog ObjectType = ObjectDescriptors.DashboardCatalog;
+		public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.DashboardCatalog ObjectType = ObjectDescriptors.DashboardCatalog;
 
 		private DashboardCatalogPreferredRoles _collDashboardCatalogPreferredRoles;
 		private DashboardCatalogRoles _collDashboardCatalogRoles;

@@ -21,7 +21,6 @@ using ZalneZa.Repository.Metadata.Objects.View;
 
 using AuditNS = ZalneZa.Repository.Metadata.Objects.Audit;
 using Audit = ZalneZa.Repository.Metadata.Audit;
-using DataNS = ZalneZa.Repository.Metadata.Caching.DataNS;
 using Objects = ZalneZa.Repository.Metadata.Objects;
 
 namespace ZalneZa.Repository.Metadata.Objects
@@ -169,7 +168,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			RawData.Invalidate();
 		}
 
-        internal override void InvalidateCollections(bool recursive, bool keepPrivateData, ZalneZa.Repository.Metadata.Caching.InvalidationType invalidationType)
+        internal override void InvalidateCollections(bool recursive, bool keepPrivateData, InvalidationType invalidationType)
         {
             #region Object databinding for shared collections and serializable collections
 

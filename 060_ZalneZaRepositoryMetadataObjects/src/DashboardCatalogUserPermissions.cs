@@ -1,5 +1,5 @@
 using System;
-using System.Linq;using ZalneZa.Repository.Common.Metadata;using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
+using System.Linq;using ZalneZa.Repository.Common.Metadata;using static ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 namespace ZalneZa.Repository.Metadata.Objects {
 	/// <summary>
 	/// Collection of user permissions attached to a dashboard catalog. Unlike catalogs, it has no

@@ -1,5 +1,5 @@
 using System;
-using System.Linq;using ZalneZa.Repository.Common.Metadata;using ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
+using System.Linq;using ZalneZa.Repository.Common.Metadata;using static ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses;
 namespace ZalneZa.Repository.Metadata.Objects {
 	/// <summary>
 	/// Collection of dashboard catalogs under a parent object; members are found by id through the
@@ -14,7 +14,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
 		/// found. The cache is tried first for the current repository user; only on a miss is a
 		/// fresh collection created and initialised to select that single id.
 		/// </summary>
-		internal static ZalneZa.Repository.Metadata.Objects.DashboardCatalog GetOrSelect(ZalneZa.Repository.Metadata.Objects.Repository repository, ZalneZa.Common.ObjectId id, bool checkTypeConsistency = true)
+		internal static ZalneZa.Repository.Metadata.Objects.DashboardCatalog GetOrSelect(ZalneZa.Repository.Metadata.Repository repository, ZalneZa.Common.ObjectId id, bool checkTypeConsistency = true)
 		{
 				if (!ZalneZa.Common.ObjectId.IsNullOrEmpty(id)) {ZalneZa.Repository.Contracts.DataContracts.UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser(
 						repository.Registration.Id);ZalneZa.Repository.Metadata.Objects.DashboardCatalog item;if (repository.Cache.GetObjectIfVisible<ZalneZa.Repository.Metadata.Objects.DashboardCatalog>(user, id, out item, checkTypeConsistency)) {

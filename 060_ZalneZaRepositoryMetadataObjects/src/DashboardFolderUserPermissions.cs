@@ -16,7 +16,6 @@ using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
 
-using M = ZalneZa.Repository.Messages;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

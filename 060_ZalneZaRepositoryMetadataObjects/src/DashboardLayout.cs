@@ -397,11 +397,11 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// Stored as Int32 and cast both ways, so any Int32 value read back maps to an enum value
 		/// even if no name is defined for it.
 		/// </summary>
-		public ZalneZa.Repository.Metadata.Objects.Content.ProjectContentState ProjectContentState
+		public ProjectContentState ProjectContentState
 		{
 			get
 			{
-				return (ZalneZa.Repository.Metadata.Objects.Content.ProjectContentState)this.GetValue<Int32>(ObjectType.Properties.ProjectContentState);
+				return (ProjectContentState)this.GetValue<Int32>(ObjectType.Properties.ProjectContentState);
 			}
 
 			set

@@ -9,7 +9,6 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using ApplicationError = ZalneZa.Common.ErrorHandling.Error;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

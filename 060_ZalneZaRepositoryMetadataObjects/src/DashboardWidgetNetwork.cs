@@ -593,7 +593,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Object Defintion
         /// </summary>
-        public static readonly Generated.ObjectDescriptorClasses.DashboardWidgetNetwork ObjectType = ObjectDescriptors.DashboardWidgetNetwork;
+        public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.DashboardWidgetNetwork ObjectType = ObjectDescriptors.DashboardWidgetNetwork;
 
         #region Lazy Property Support
 

@@ -412,7 +412,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Object Defintion
         /// </summary>
-        public static readonly Generated.ObjectDescriptorClasses.DashboardWidgetNetworkNode ObjectType = ObjectDescriptors.DashboardWidgetNetworkNode;
+        public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.DashboardWidgetNetworkNode ObjectType = ObjectDescriptors.DashboardWidgetNetworkNode;
 
         #region Lazy Property Support
 

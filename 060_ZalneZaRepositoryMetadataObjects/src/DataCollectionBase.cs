@@ -510,6 +510,14 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         #region // SERVICE PORT INTERNAL //
 
+        /// <summary>
+        /// Gets the type of the collection's members.
+        /// </summary>
+        internal virtual ObjectDescriptor ContentTypeDescriptor
+        {
+            get { return GetObjectType(); }
+        }
+
         internal abstract ObjectDescriptor GetObjectType();
 
         internal ConcurrentDictionary<ObjectId, T> InnerCollection

@@ -19,7 +19,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// Returns null when the id is null or empty, or when the factory gives no collection;
 		/// otherwise tries the cache first, then a database select.
 		/// </summary>
-		internal static DataLinkConnection GetOrSelect(Repository.Repository repository, ObjectId id, bool checkTypeConsistency = true)
+		internal static DataLinkConnection GetOrSelect(Repository repository, ObjectId id, bool checkTypeConsistency = true)
 		{
 			if (ObjectId.IsNullOrEmpty(id) == false)
 			{

@@ -44,7 +44,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// The object property 'IDProjectOrModel'.
 		/// </summary>
-		public Common.ObjectId IDProjectOrModel
+		public ZalneZa.Common.ObjectId IDProjectOrModel
 		{
 			get
 			{
@@ -58,7 +58,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// The object property 'IDAuthorizationObject'.
 		/// </summary>
-		public Common.ObjectId IDAuthorizationObject
+		public ZalneZa.Common.ObjectId IDAuthorizationObject
 		{
 			get
 			{
@@ -70,7 +70,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// The object property 'IDRole'.
 		/// </summary>
-		public Common.ObjectId IDRole
+		public ZalneZa.Common.ObjectId IDRole
 		{
 			get
 			{
@@ -89,7 +89,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Looks in the repository cache first and selects from the database only on a miss;
         /// returns null for a null or empty id.
         /// </summary>
-        internal static DataLinkModelPreferredRole GetOrSelect(Repository repository, Common.ObjectId id, bool checkTypeConsistency = true)
+        internal static DataLinkModelPreferredRole GetOrSelect(Repository repository, ZalneZa.Common.ObjectId id, bool checkTypeConsistency = true)
         {
             if (!Common.ObjectId.IsNullOrEmpty(id))
             {
@@ -155,7 +155,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Adds a new member to collection with an user provided object identifier.
         /// </summary>
-        public DataLinkModelPreferredRole Add(Common.ObjectId id)
+        public DataLinkModelPreferredRole Add(ZalneZa.Common.ObjectId id)
         {
             // Stays null when the factory returns null or an already initialized object, so
             // callers must handle a null result.

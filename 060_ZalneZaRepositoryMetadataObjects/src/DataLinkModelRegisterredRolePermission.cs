@@ -1,4 +1,5 @@
 using System;
+using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using System.Collections;
 using System.Collections.Generic;
 using ZalneZa.Common;
@@ -171,7 +172,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Direct aceess to property DataLinkModelRolePermission.
         /// </summary>
-        public Common.ObjectId DataLinkModelRolePermissionID
+        public ZalneZa.Common.ObjectId DataLinkModelRolePermissionID
         {
             get
             {
@@ -219,7 +220,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Direct aceess to property RegisterredApplication.
         /// </summary>
-        public Common.ObjectId RegisterredApplicationID
+        public ZalneZa.Common.ObjectId RegisterredApplicationID
         {
             get
             {
@@ -268,7 +269,7 @@ namespace ZalneZa.Repository.Metadata.Objects
     /// </summary>
     public sealed class DataLinkModelRegisterredRolePermissionBulk : BulkCollection
     {
-        internal DataLinkModelRegisterredRolePermissionBulk(int parentIndex, Func<Common.ObjectId> parentGetter)
+        internal DataLinkModelRegisterredRolePermissionBulk(int parentIndex, Func<ZalneZa.Common.ObjectId> parentGetter)
             : base(parentIndex, parentGetter)
         {
         }
@@ -296,7 +297,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Three columns per row, matching InitialCapacity of the object.
         /// </summary>
-        internal DataLinkModelRegisterredRolePermissionBulkData(int parentIndex, Func<Common.ObjectId> parentGetter)
+        internal DataLinkModelRegisterredRolePermissionBulkData(int parentIndex, Func<ZalneZa.Common.ObjectId> parentGetter)
             : base(3, parentIndex, parentGetter)
         {
         }
@@ -306,7 +307,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// The DataLinkModelRegisterredRolePermission property 'DataLinkModelRolePermissionID'.
         /// </summary>
-		public Common.ObjectId DataLinkModelRolePermissionID
+		public ZalneZa.Common.ObjectId DataLinkModelRolePermissionID
 		{
 			// Values are read by the descriptor's ordinal index, so the row layout must match the
 			// descriptor.
@@ -316,7 +317,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
         /// The DataLinkModelRegisterredRolePermission property 'RegisterredApplicationID'.
         /// </summary>
-		public Common.ObjectId RegisterredApplicationID
+		public ZalneZa.Common.ObjectId RegisterredApplicationID
 		{
 			get { return DataConversion.ToObjectId(Data[ObjectDescriptors.DataLinkModelRegisterredRolePermission.Properties.IDRegisterredApplication.OrdinalIndex]); }
 			set { Data[ObjectDescriptors.DataLinkModelRegisterredRolePermission.Properties.IDRegisterredApplication.OrdinalIndex] = value; }

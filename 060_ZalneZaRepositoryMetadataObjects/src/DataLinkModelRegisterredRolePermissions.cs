@@ -43,7 +43,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// The object property 'IDRolePerm'.
 		/// </summary>
-		public Common.ObjectId IDRolePerm
+		public ZalneZa.Common.ObjectId IDRolePerm
 		{
 			get
 			{
@@ -56,7 +56,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// The object property 'IDRegisterredApplication'.
 		/// </summary>
-		public Common.ObjectId IDRegisterredApplication
+		public ZalneZa.Common.ObjectId IDRegisterredApplication
 		{
 			get
 			{
@@ -74,7 +74,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Cache lookup first, then a single-row select; null or empty ids return null.
         /// </summary>
-        internal static DataLinkModelRegisterredRolePermission GetOrSelect(Repository repository, Common.ObjectId id, bool checkTypeConsistency = true)
+        internal static DataLinkModelRegisterredRolePermission GetOrSelect(Repository repository, ZalneZa.Common.ObjectId id, bool checkTypeConsistency = true)
         {
             if (!Common.ObjectId.IsNullOrEmpty(id))
             {
@@ -136,7 +136,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Adds a new member to collection with an user provided object identifier.
         /// </summary>
-        public DataLinkModelRegisterredRolePermission Add(Common.ObjectId id)
+        public DataLinkModelRegisterredRolePermission Add(ZalneZa.Common.ObjectId id)
         {
             // Remains null when the factory yields null or an already initialized object.
             DataLinkModelRegisterredRolePermission addedMember = null;

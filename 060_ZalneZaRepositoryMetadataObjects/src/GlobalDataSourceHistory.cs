@@ -13,7 +13,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Repository.Common.Metadata.Selection;
 	using ZalneZa.Repository.Metadata;
 	using ZalneZa.Repository.Metadata.Exceptions;
-	using IORES = ZalneZa.Repository.Common.Properties.Resources;
 
 	/// <summary>
 	/// Read-only snapshot of a global data source as it stood at one point in its history; values

@@ -18,7 +18,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Repository.Metadata.Exceptions;
 	using ZalneZa.Repository.Metadata.Objects.Bulk;
 	using ZalneZa.Repository.Resources;
-	using IORES = Properties.Resources;
 	
 	/// <summary>
 	/// A global setting with no parent. It holds a name, a setting type, a data type and a string

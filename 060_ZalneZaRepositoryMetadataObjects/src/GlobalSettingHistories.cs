@@ -14,7 +14,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Repository.Metadata;
 	using ZalneZa.Repository.Metadata.Exceptions;
 	using ZalneZa.Repository.Resources;
-	using IORES = Properties.Resources;
 	
     /// <summary>
     /// The history of one global setting. Each entry is made by the repository factory for the same

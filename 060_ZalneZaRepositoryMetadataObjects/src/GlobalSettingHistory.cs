@@ -13,7 +13,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Repository.Common.Metadata.Selection;
 	using ZalneZa.Repository.Metadata;
 	using ZalneZa.Repository.Metadata.Exceptions;
-	using IORES = ZalneZa.Repository.Common.Properties.Resources;
 	
     /// <summary>
     /// A read-only past state of a global setting. It exposes the raw type ids, not resolved

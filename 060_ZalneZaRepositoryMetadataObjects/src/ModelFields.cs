@@ -9,7 +9,6 @@ using System.Collections;
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using ZalneZa.Common.Validation;
-using ValidationException = ZalneZa.Common.Validation.ValidationException;
 
 using ZalneZa.Log;
 using ZalneZa.Common.Database;
@@ -21,7 +20,6 @@ using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Resources;
-using ConfigurationLibrary = ZalneZa.Configuration.Configuration;
 using ZalneZa.Repository.Metadata.Objects;
 
 

@@ -4,7 +4,6 @@
 
 using System.Runtime.CompilerServices;
 using ZalneZa.Common.Validation;
-using ValidationException = ZalneZa.Common.Validation.ValidationException;
 
 using ZalneZa.Log;
 using ZalneZa.Common.Database;
@@ -15,7 +14,6 @@ using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Resources;
-using ConfigurationLibrary = ZalneZa.Configuration.Configuration;
 using ZalneZa.Repository.Metadata.Objects;
 
 

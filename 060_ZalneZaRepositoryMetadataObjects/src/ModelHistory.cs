@@ -4,7 +4,6 @@
 
 using System.Runtime.CompilerServices;
 using ZalneZa.Common.Validation;
-using ValidationException = ZalneZa.Common.Validation.ValidationException;
 
 using ZalneZa.Log;
 using ZalneZa.Common.Database;

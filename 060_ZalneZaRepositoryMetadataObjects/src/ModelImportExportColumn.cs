@@ -7,7 +7,6 @@ using System.Collections;
 using System.Runtime.CompilerServices;
 using System.Linq;
 using ZalneZa.Common.Validation;
-using ValidationException = ZalneZa.Common.Validation.ValidationException;
 
 using ZalneZa.Log;
 using ZalneZa.Common.Database;
@@ -18,7 +17,6 @@ using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Resources;
-using ConfigurationLibrary = ZalneZa.Configuration.Configuration;
 using ZalneZa.Repository.Metadata.Objects;
 
 

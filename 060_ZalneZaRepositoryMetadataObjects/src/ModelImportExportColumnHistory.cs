@@ -5,7 +5,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using ZalneZa.Common.Validation;
-using ValidationException = ZalneZa.Common.Validation.ValidationException;
 
 using ZalneZa.Log;
 using ZalneZa.Common.Database;

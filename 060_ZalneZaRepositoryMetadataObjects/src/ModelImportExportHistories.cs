@@ -5,7 +5,6 @@
 using System.Collections.ObjectModel;
 using System.Runtime.CompilerServices;
 using ZalneZa.Common.Validation;
-using ValidationException = ZalneZa.Common.Validation.ValidationException;
 
 using ZalneZa.Log;
 using ZalneZa.Common.Database;
@@ -15,7 +14,6 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Resources;
-using ConfigurationLibrary = ZalneZa.Configuration.Configuration;
 using ZalneZa.Repository.Metadata.Objects;
 
 

@@ -2,7 +2,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
 	/// <summary>
 	/// Specific Dynamic Collection ModelRuleParameterHistories
 	/// </summary>
-	public partial class ModelRuleParameterHistories : ZalneZa.Repository.Common.HistoryCollectionBase<ModelRuleParameterHistory>
+	public partial class ModelRuleParameterHistories : ZalneZa.Repository.Metadata.Objects.HistoryCollectionBase<ModelRuleParameterHistory>
 	{
 		protected override ModelRuleParameterHistory CreateHistory()
 		{

@@ -2,7 +2,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
     /// <summary>
     /// Specific Dynamic Collection ModelRuleParameters
     /// </summary>
-    public partial class ModelRuleParameters : ZalneZa.Repository.Common.DataCollectionBase<ModelRuleParameter>
+    public partial class ModelRuleParameters : ZalneZa.Repository.Metadata.Objects.DataCollectionBase<ModelRuleParameter>
     {
     
     }

@@ -2,7 +2,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
     /// <summary>
     /// Specific Dynamic Collection ModelRules
     /// </summary>
-    public partial class ModelRules : ZalneZa.Repository.Common.DataCollectionBase<ModelRule>
+    public partial class ModelRules : ZalneZa.Repository.Metadata.Objects.DataCollectionBase<ModelRule>
     {
     
     }

@@ -32,7 +32,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       get { return GetValue<string>( NameProperty ); } 
     }
 
-    internal override Repository.Common.ObjectDescriptor ObjectTypeDescriptor
+    internal override ZalneZa.Repository.Common.ObjectDescriptor ObjectTypeDescriptor
     {
       get
       {

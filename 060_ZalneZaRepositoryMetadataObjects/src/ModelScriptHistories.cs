@@ -2,7 +2,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
 	/// <summary>
 	/// Specific Dynamic Collection ModelScriptHistories
 	/// </summary>
-	public partial class ModelScriptHistories : ZalneZa.Repository.Common.HistoryCollectionBase<ModelScriptHistory>
+	public partial class ModelScriptHistories : ZalneZa.Repository.Metadata.Objects.HistoryCollectionBase<ModelScriptHistory>
 	{
 		protected override ModelScriptHistory CreateHistory()
 		{

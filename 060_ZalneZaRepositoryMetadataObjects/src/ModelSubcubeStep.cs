@@ -26,12 +26,12 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
         /// Gets the unique type descriptor for the object
         /// </summary>
-        internal override Repository.Common.ObjectDescriptor ObjectTypeDescriptor { get { return ObjectType; } }
+        internal override ZalneZa.Repository.Common.ObjectDescriptor ObjectTypeDescriptor { get { return ObjectType; } }
 
         /// <summary>
         /// Must list every descriptor whose Index is a slot in the raw data array.
         /// </summary>
-        internal override Repository.Common.PropertyDescriptor[] PropertyDescriptors { get { return AllDescriptors; } }
+        internal override ZalneZa.Repository.Common.PropertyDescriptor[] PropertyDescriptors { get { return AllDescriptors; } }
 
         #endregion 
 

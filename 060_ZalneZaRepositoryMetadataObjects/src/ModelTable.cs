@@ -26,12 +26,12 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
         /// Gets the unique type descriptor for the object
         /// </summary>
-        internal override Repository.Common.ObjectDescriptor ObjectTypeDescriptor { get { return ObjectType; } }
+        internal override ZalneZa.Repository.Common.ObjectDescriptor ObjectTypeDescriptor { get { return ObjectType; } }
 
         /// <summary>
         /// Slots 1 to 5 follow the descriptor list below.
         /// </summary>
-        internal override Repository.Common.PropertyDescriptor[] PropertyDescriptors { get { return AllDescriptors; } }
+        internal override ZalneZa.Repository.Common.PropertyDescriptor[] PropertyDescriptors { get { return AllDescriptors; } }
         /// <summary>
         /// Gets the identification name of the object, the value of the <see cref="NameProperty"/>
         /// </summary>

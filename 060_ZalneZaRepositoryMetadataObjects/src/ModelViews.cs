@@ -10,7 +10,6 @@ using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.View;
 
-using resx = ZalneZa.Repository.Resources.Messages;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -111,7 +111,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 		}
 
-		internal override void InvalidateCollections(bool recursive, bool keepPrivateData, ZalneZa.Repository.Common.InvalidationType invalidationType)
+		internal override void InvalidateCollections(bool recursive, bool keepPrivateData, InvalidationType invalidationType)
 		{
 
 		}

@@ -8,7 +8,6 @@ using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Resources;
-using EmbeddedResources = ZalneZa.Repository.Metadata.Generated.Resources.EmbeddedResources;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -9,9 +9,7 @@ using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Contracts.DataContracts.Notifications;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Common.Metadata.Selection;
-using EmbeddedResources = ZalneZa.Repository.Metadata.Generated.Resources.EmbeddedResources;
 
-using LinqAssistance = ZalneZa.Repository.Common.Utility.LinqAssistance;
 using File=System.IO.File;
 using Path=System.IO.Path;
 

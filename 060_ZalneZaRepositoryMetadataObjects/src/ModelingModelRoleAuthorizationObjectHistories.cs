@@ -7,7 +7,6 @@ using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Common.Validation;
 using ZalneZa.Common;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
-using EmbeddedResources = ZalneZa.Repository.Metadata.Generated.Resources.EmbeddedResources;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

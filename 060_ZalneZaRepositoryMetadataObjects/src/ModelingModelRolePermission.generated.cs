@@ -321,7 +321,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				ModelingModelRoleRegisterredRolePermissions.LoadDataFromBulk(bulkData);
 			}
 		}
-		public static readonly Generated.ObjectDescriptorClasses.ModelingModelRolePermission ObjectType = ObjectDescriptors.ModelingModelRolePermission;
+		public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ModelingModelRolePermission ObjectType = ObjectDescriptors.ModelingModelRolePermission;
 	}
 	public class ModelingModelRolePermissionHistories: HistoryCollectionBase<ModelingModelRolePermissionHistory>
 	{

@@ -215,11 +215,11 @@ namespace ZalneZa.Repository.Metadata.Objects
 				return collection;
 			}
 		}
-		public IBulkGeneralLoad<ModelingModelRolePermissions> CreateBulkLoad(DataLoadingType loadingType = 0, DataReturnType returnType = Selection.DataReturnType.OnlyDataRecords)
+		public IBulkGeneralLoad<ModelingModelRolePermissions> CreateBulkLoad(DataLoadingType loadingType = 0, DataReturnType returnType = DataReturnType.OnlyDataRecords)
 		{
 			return new ModelingModelRolePermissionsBulkLoadFactory(BulkLoadType.General,this, loadingType, returnType);
 		}
-		public IBulkCollectionLoad CreateBulkForCollectionLoading(DataLoadingType loadingType = 0, DataReturnType returnType = Selection.DataReturnType.OnlyDataRecords)
+		public IBulkCollectionLoad CreateBulkForCollectionLoading(DataLoadingType loadingType = 0, DataReturnType returnType = DataReturnType.OnlyDataRecords)
 		{
 			return new ModelingModelRolePermissionsBulkLoadFactory(BulkLoadType.ForLoading, this, loadingType, returnType);
 		}

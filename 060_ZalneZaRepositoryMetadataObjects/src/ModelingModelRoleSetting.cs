@@ -240,7 +240,7 @@ return false;
         /// Stored as an Int32 and cast to the enum. An undefined number is still cast without
         /// error.
         /// </summary>
-        public ZalneZa.Repository.Metadata.ContentPackages.ProjectContentState ProjectContentState
+        public ZalneZa.Repository.Metadata.Objects.ProjectContentState ProjectContentState
         {
             get
             {

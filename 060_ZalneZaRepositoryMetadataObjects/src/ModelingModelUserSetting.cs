@@ -1,4 +1,5 @@
 using System;
+using ZalneZa.Repository.Common.Metadata.Generated;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
@@ -147,7 +148,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             }
         }
         // relation to a project or a model
-        public ZalneZa.Repository.Metadata.ModelingModel ProjectOrModel {
+        public ZalneZa.Repository.Metadata.Objects.ModelingModel ProjectOrModel {
             get {
                 // The lookup returns null when the id is null or empty, since GetOrSelect only
                 // selects for a non-empty id.
@@ -189,7 +190,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             }
         }
 		//##[GeneratedSection("Properties|IDSetting",AllowContentEditting="True")]
-        public ZalneZa.Repository.Metadata.Setting Setting {
+        public ZalneZa.Repository.Metadata.Objects.Setting Setting {
             get {
                 ZalneZa.Common.ObjectId id = this.GetValue<ZalneZa.Common.ObjectId>(ModelingModelUserSetting.ObjectType.Properties.IDSetting);
                 // Setting is required: reading it with a null or empty id throws instead of
@@ -241,7 +242,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
         }
 
 		//##[GeneratedSection("Properties|ProjectContentState[Accessor]")]
-        public ZalneZa.Repository.Metadata.ContentPackages.ProjectContentState ProjectContentState {
+        public ZalneZa.Repository.Metadata.Objects.ProjectContentState ProjectContentState {
             get {
                 // Stored as an int and cast back, so a stored number with no matching enum member
                 // is still returned as that number.

@@ -2,7 +2,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
     /// <summary>
     /// Specific Secured Collection Models
     /// </summary>
-	public partial class Models : ZalneZa.Repository.Common.DataCollectionPermissionsBase<Model>
+	public partial class Models : ZalneZa.Repository.Metadata.Objects.DataCollectionPermissionsBase<Model>
 	{
     }
 }

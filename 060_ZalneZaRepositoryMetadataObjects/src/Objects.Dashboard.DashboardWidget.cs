@@ -506,7 +506,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
 
         #region ContentPackages
         
-        internal override Repository.Metadata.ContentPackages.ContentObjectSetting ContentSetting
+        internal override ZalneZa.Repository.Metadata.ContentPackages.ContentObjectSetting ContentSetting
 		{ 
 			get
 			{

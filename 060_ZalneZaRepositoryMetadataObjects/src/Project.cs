@@ -14,7 +14,7 @@ using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Metadata.Objects.Audit;
-using PermissionID = ZalneZa.Repository.Common.Security.PermissionID;
+using PermissionID = ZalneZa.Repository.Metadata.Objects.PermissionID;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

@@ -16,7 +16,6 @@ using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using EnumParser = ZalneZa.Configuration.RepositoryConfiguration.EnumParser;
 
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
@@ -35,7 +34,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// Returns null for a null or empty id, and also when the factory yields no collection;
 		/// callers must handle null rather than expect an exception.
 		/// </summary>
-		internal static T.ProjectCacheType GetOrSelect(T.Repository repository, ObjectId id, bool checkTypeConsistency = true)
+		internal static T.ProjectCacheType GetOrSelect(ZalneZa.Repository.Metadata.Repository repository, ObjectId id, bool checkTypeConsistency = true)
 		{
 			if (!ObjectId.IsNullOrEmpty(id))
 			{

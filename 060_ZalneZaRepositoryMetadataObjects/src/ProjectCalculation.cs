@@ -18,7 +18,6 @@ using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using EnumParser = ZalneZa.Configuration.RepositoryConfiguration.EnumParser;
 
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;

@@ -17,7 +17,6 @@ using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
-using EnumParser = ZalneZa.Configuration.RepositoryConfiguration.EnumParser;
 
 using ZalneZa.Common;
 using ZalneZa.Common.Validation;
@@ -32,7 +31,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 	/// </summary>
 	public class ProjectCalculations : DataCollectionBase<T.ProjectCalculation>
 	{
-		internal static T.ProjectCalculation GetOrSelect(T.Repository repository, ObjectId id, bool checkTypeConsistency = true)
+		internal static T.ProjectCalculation GetOrSelect(ZalneZa.Repository.Metadata.Repository repository, ObjectId id, bool checkTypeConsistency = true)
 		{
 			if (!ObjectId.IsNullOrEmpty(id))
 			{

@@ -1,4 +1,5 @@
 using System;
+using ZalneZa.Repository.Common.Metadata.Generated;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;

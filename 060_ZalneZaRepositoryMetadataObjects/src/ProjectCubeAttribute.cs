@@ -53,7 +53,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             RawData.Invalidate();
         }
 
-        internal override void InvalidateCollections(bool recursive, bool keepPrivateData, ZalneZa.Repository.Common.Metadata.InvalidationType invalidationType)
+        internal override void InvalidateCollections(bool recursive, bool keepPrivateData, InvalidationType invalidationType)
         {
             // Pas de collection
         }

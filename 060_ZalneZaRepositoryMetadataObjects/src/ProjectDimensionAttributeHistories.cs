@@ -1,4 +1,5 @@
 using System;
+using ZalneZa.Common;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;

@@ -19,7 +19,6 @@ using ZalneZa.Repository.Metadata.Objects.View;
 
 using AuditNS = ZalneZa.Repository.Metadata.Objects.Audit;
 using Audit = ZalneZa.Repository.Metadata.Audit;
-using DataNS = ZalneZa.Repository.Metadata.Caching.DataNS;
 using Objects = ZalneZa.Repository.Metadata.Objects;
 using Repositories = ZalneZa.Repository.Metadata;
 using System.Linq;

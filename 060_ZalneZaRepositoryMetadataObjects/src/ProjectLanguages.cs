@@ -22,7 +22,6 @@ using ZalneZa.Repository.Metadata.Objects.View;
 
 using AuditNS = ZalneZa.Repository.Metadata.Objects.Audit;
 using Audit = ZalneZa.Repository.Metadata.Audit;
-using DataNS = ZalneZa.Repository.Metadata.Caching.DataNS;
 using Objects = ZalneZa.Repository.Metadata.Objects;
 
 namespace ZalneZa.Repository.Metadata.Objects

@@ -260,7 +260,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 List<ArrayList> createdData = innerBulk.Execute(GetObjectType());
                 // The bulk may return rows for other parents; only the rows that belong here
                 // become members, and they are always fully loaded.
-                CreateMembers(createdData.Where(BelongsToCollection), Repository.FullLoading);
+                CreateMembers(createdData.Where(BelongsToCollection), DataLoadingType.FullLoading);
             }
             else
                 throw new CollectionIsReadOnlyException(this.GetType(), GetObjectType());
@@ -276,7 +276,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Bulk load object is either Bulk Load (returns collection) or Bulk Load Set (does not return collection).
         /// Interacting with bulk load objects is fully compatible with interacting with collections i.e. all view factory methods are available.
         /// </remarks>
-        public IBulkGeneralLoad<ProjectSharedStringValues> CreateBulkLoad(DataLoadingType loadingType = Repository.FullLoading, DataReturnType returnType = Repository.FlatData)
+        public IBulkGeneralLoad<ProjectSharedStringValues> CreateBulkLoad(DataLoadingType loadingType = DataLoadingType.FullLoading, DataReturnType returnType = DataReturnType.FlatData)
         {
             return new ProjectSharedStringValuesBulkLoadFactory(BulkLoadType.General, this, loadingType, returnType);
         }
@@ -288,7 +288,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <param name="returnType">Data return type.</param>
         /// <returns>Bulk load objects factory.</returns>
         /// <remarks>Bulk load object is either Bulk Load (returns collection) or Bulk Load Set (does not return collection).</remarks>
-        public IBulkCollectionLoad CreateBulkForCollectionLoading(DataLoadingType loadingType = Repository.FullLoading, DataReturnType returnType = Repository.FlatData)
+        public IBulkCollectionLoad CreateBulkForCollectionLoading(DataLoadingType loadingType = DataLoadingType.FullLoading, DataReturnType returnType = DataReturnType.FlatData)
         {
             return new ProjectSharedStringValuesBulkLoadFactory(BulkLoadType.ForLoading, this, loadingType, returnType);
         }

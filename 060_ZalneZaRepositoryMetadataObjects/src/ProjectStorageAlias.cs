@@ -105,7 +105,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// Only a collection that has already been loaded is invalidated. An unloaded one will read
         /// fresh data when it is first accessed.
         /// </summary>
-        internal override void InvalidateCollections(bool recursive, bool keepPrivateData, ZalneZa.Repository.Common.Metadata.Selection.InvalidationType invalidationType) {
+        internal override void InvalidateCollections(bool recursive, bool keepPrivateData, InvalidationType invalidationType) {
             if ((this._collProjectStorageAliasSettings != null)) {
                 this._collProjectStorageAliasSettings.Invalidate(recursive, keepPrivateData, invalidationType);
             }

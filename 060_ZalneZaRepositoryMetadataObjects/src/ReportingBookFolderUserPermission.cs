@@ -3,6 +3,7 @@ namespace ZalneZa.Repository.Metadata.Objects
     #region Using Directives
 
     using System.Collections;
+    using ZalneZa.Common;
     using System.Collections.Generic;
 
     using ZalneZa.Common.Validation;

@@ -22,8 +22,6 @@ using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.ContentPackages;
 
-using RUL = ZalneZa.Repository.Contracts.Utilities.Linking;
-using RULE = ZalneZa.Repository.Contracts.Utilities.LinkingExtensions;
 
 namespace ZalneZa.Repository.Metadata.Objects {
 	/// <summary>

@@ -142,7 +142,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Insert notifications are ignored on read-only views and while a refresh is pending,
         /// since the refresh will reload the members anyway.
         /// </summary>
-        internal override void OnObjectAdded(Repository.Contracts.DataContracts.Notifications.ObjectInsertedNotification notification)
+        internal override void OnObjectAdded(ZalneZa.Repository.Contracts.DataContracts.Notifications.ObjectInsertedNotification notification)
         {
             if (!IsReadOnly && !IsRefreshRequested)
             {

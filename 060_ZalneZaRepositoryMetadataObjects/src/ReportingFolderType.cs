@@ -235,6 +235,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// Static access to the object descriptor
 		/// </summary>
-		public static readonly Generated.ObjectDescriptorClasses.ReportingFolderType ObjectType = ObjectDescriptors.ReportingFolderType;
+		public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ReportingFolderType ObjectType = ObjectDescriptors.ReportingFolderType;
 	}
 }

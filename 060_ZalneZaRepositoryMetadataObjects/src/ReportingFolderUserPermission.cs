@@ -293,6 +293,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// Static access to the object descriptor
 		/// </summary>
-		public static readonly Generated.ObjectDescriptorClasses.ReportingFolderUserPermission ObjectType = ObjectDescriptors.ReportingFolderUserPermission;
+		public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ReportingFolderUserPermission ObjectType = ObjectDescriptors.ReportingFolderUserPermission;
 	}
 }

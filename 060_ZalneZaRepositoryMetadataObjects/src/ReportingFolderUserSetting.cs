@@ -296,6 +296,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// Static access to the object descriptor
 		/// </summary>
-		public static readonly Generated.ObjectDescriptorClasses.ReportingFolderUserSetting ObjectType = ObjectDescriptors.ReportingFolderUserSetting;
+		public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ReportingFolderUserSetting ObjectType = ObjectDescriptors.ReportingFolderUserSetting;
 	}
 }

@@ -24,7 +24,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 	{
 		protected internal ReportingReportRoleSetting() {}
 
-		public static readonly Generated.ObjectDescriptorClasses.ReportingReportRoleSetting ObjectType =
+		public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ReportingReportRoleSetting ObjectType =
 			ObjectDescriptors.ReportingReportRoleSetting;
 
 		public override ObjectDescriptor GetObjectType()

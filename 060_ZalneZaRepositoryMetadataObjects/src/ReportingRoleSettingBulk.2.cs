@@ -7,6 +7,7 @@ using ZalneZa.Repository.Contracts.DataContracts;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {
+#if REPEATED_BULK // a repeat of ReportingRoleSettingBulk; the built copy, with AddData, is ReportingRoleSettingBulk.cs
 	/// <summary>
 	/// Collection for role-setting rows. Unlike the other reporting collections it offers no
 	/// AddData factory, so rows are never created through this type.
@@ -17,6 +18,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 		}
 	}
+#endif
 
 	public sealed class ReportingRoleSettingBulkData : Bulk.BulkDataBase
 	{

@@ -129,7 +129,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             return result;
         }
 
-        internal override void OnObjectAdded(Repository.Contracts.DataContracts.Notifications.ObjectInsertedNotification notification)
+        internal override void OnObjectAdded(ZalneZa.Repository.Contracts.DataContracts.Notifications.ObjectInsertedNotification notification)
         {
             // Insert notifications are ignored on read-only views and while a refresh is pending,
             // since the refresh will reload members anyway.

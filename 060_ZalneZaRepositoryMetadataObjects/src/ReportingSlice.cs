@@ -52,7 +52,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             this.RawData.Invalidate();
         }
         
-        internal override void InvalidateCollections(bool recursive, bool keepPrivateData, ZalneZa.Repository.Common.Metadata.Selection.InvalidationType invalidationType) {
+        internal override void InvalidateCollections(bool recursive, bool keepPrivateData, InvalidationType invalidationType) {
         }
         
         protected override void FreeChildUnchangedLazyProperties() {

@@ -25,7 +25,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// Provides access to the object descriptor object describing the ReportingType object instance.
 		/// </summary>
-		public static readonly Generated.ObjectDescriptorClasses.ReportingType ObjectType = ObjectDescriptors.ReportingType;
+		public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ReportingType ObjectType = ObjectDescriptors.ReportingType;
 
 		/// <summary>
 		/// Initializes an object view instance that represents a new object instance always created as a new object.

@@ -26,7 +26,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// Provides access to the object descriptor object describing the ReportingUserPermission object instance.
 		/// </summary>
-		public static readonly Generated.ObjectDescriptorClasses.ReportingUserPermission ObjectType = ObjectDescriptors.ReportingUserPermission;
+		public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ReportingUserPermission ObjectType = ObjectDescriptors.ReportingUserPermission;
 
 		/// <summary>
 		/// Initializes an object view instance that represents a new object instance always created as a new object.

@@ -26,7 +26,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Descriptor whose property indexes address this object's raw data.
         /// </summary>
-        public static readonly Generated.ObjectDescriptorClasses.ReportingUserSetting ObjectType = ObjectDescriptors.ReportingUserSetting;
+        public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ReportingUserSetting ObjectType = ObjectDescriptors.ReportingUserSetting;
         
         /// <summary>
         /// Only for internal use. Use factory for new instances.

@@ -93,7 +93,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Gives or sets the content state of the object within its parent project.
         /// </summary>
-        public ZalneZa.Common.ProjectContentState ProjectContentState
+        public ZalneZa.Repository.Metadata.Objects.ProjectContentState ProjectContentState
         {
             // The enum is stored as an int and unboxed straight back to the enum. The default of 0
             // in slot 6 makes this read safe before anything is set.

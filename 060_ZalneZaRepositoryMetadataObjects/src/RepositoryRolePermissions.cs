@@ -18,7 +18,6 @@ using ZalneZa.Repository.Metadata.Objects.Bulk;
 using ZalneZa.Repository.Metadata.Objects.View;
 using PostSharp;
 using ZalneZa.Common.Security;
-using Aspects = ZalneZa.Common.Aspects;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

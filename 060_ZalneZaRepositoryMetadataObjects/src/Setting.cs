@@ -328,7 +328,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             }
 		}	
         
-        public ZalneZa.Repository.Metadata.Enumerations.ESettingType SettingTypeEnum
+        public ZalneZa.Repository.Metadata.Objects.ESettingType SettingTypeEnum
 		{
 			get
 			{ 
@@ -336,11 +336,11 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			    // A missing type id maps to Unknown instead of throwing, unlike the SettingType
 			    // property, which throws when the id is empty.
-			    return id != null ? ZalneZa.Repository.Metadata.Enumerations.Extenders.ExtenderESettingType.Convert(id) : ZalneZa.Repository.Metadata.Enumerations.ESettingType.Unknown;
+			    return id != null ? ZalneZa.Repository.Metadata.Objects.Extenders.ExtenderESettingType.Convert(id) : ZalneZa.Repository.Metadata.Objects.ESettingType.Unknown;
 			}
 		    set
 			{			    
-				this.SetValue(ObjectType.Properties.IDSettingType, ZalneZa.Repository.Metadata.Enumerations.Extenders.ExtenderESettingType.Id(value));
+				this.SetValue(ObjectType.Properties.IDSettingType, ZalneZa.Repository.Metadata.Objects.Extenders.ExtenderESettingType.Id(value));
 			}
 		}
 
@@ -373,17 +373,17 @@ namespace ZalneZa.Repository.Metadata.Objects
 			}
 		}
         
-        public ZalneZa.Repository.Metadata.Enumerations.ESettingDataType SettingDataTypeEnum
+        public ZalneZa.Repository.Metadata.Objects.ESettingDataType SettingDataTypeEnum
 		{
 			get
 			{ 
 			    ObjectId id = this.GetValue<ObjectId>(ObjectType.Properties.IDSettingDataType);
 
-			    return id != null ? ZalneZa.Repository.Metadata.Enumerations.Extenders.ExtenderESettingDataType.Convert(id) : ZalneZa.Repository.Metadata.Enumerations.ESettingDataType.Unknown;
+			    return id != null ? ZalneZa.Repository.Metadata.Objects.Extenders.ExtenderESettingDataType.Convert(id) : ZalneZa.Repository.Metadata.Objects.ESettingDataType.Unknown;
 			}
 		    set
 			{			    
-				this.SetValue(ObjectType.Properties.IDSettingDataType, ZalneZa.Repository.Metadata.Enumerations.Extenders.ExtenderESettingDataType.Id(value));
+				this.SetValue(ObjectType.Properties.IDSettingDataType, ZalneZa.Repository.Metadata.Objects.Extenders.ExtenderESettingDataType.Id(value));
 			}
 		}
 
@@ -470,17 +470,17 @@ namespace ZalneZa.Repository.Metadata.Objects
             }
         }
 
-        public ZalneZa.Repository.Metadata.Enumerations.ESettingAuthenticationLevel SettingAuthenticationLevelEnum
+        public ZalneZa.Repository.Metadata.Objects.ESettingAuthenticationLevel SettingAuthenticationLevelEnum
 		{
 			get
 			{ 
 			    ObjectId id = this.GetValue<ObjectId>(ObjectType.Properties.IDSettingAuthenticationLevel);
 
-			    return id != null ? ZalneZa.Repository.Metadata.Enumerations.Extenders.ExtenderESettingAuthenticationLevel.Convert(id) : ZalneZa.Repository.Metadata.Enumerations.ESettingAuthenticationLevel.Unknown;
+			    return id != null ? ZalneZa.Repository.Metadata.Objects.Extenders.ExtenderESettingAuthenticationLevel.Convert(id) : ZalneZa.Repository.Metadata.Objects.ESettingAuthenticationLevel.Unknown;
 			}
 		    set
 			{			    
-				this.SetValue(ObjectType.Properties.IDSettingAuthenticationLevel, ZalneZa.Repository.Metadata.Enumerations.Extenders.ExtenderESettingAuthenticationLevel.Id(value));
+				this.SetValue(ObjectType.Properties.IDSettingAuthenticationLevel, ZalneZa.Repository.Metadata.Objects.Extenders.ExtenderESettingAuthenticationLevel.Id(value));
 			}
 		}
 

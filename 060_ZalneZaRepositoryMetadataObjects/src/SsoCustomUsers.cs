@@ -1,6 +1,7 @@
 namespace ZalneZa.Repository.Metadata.Objects
 {
 	using System;
+	using ZalneZa.Repository.Metadata.Objects.View;
 	using System.Linq;
 	using System.Collections;
 	using ZalneZa.Repository.Common.Metadata;

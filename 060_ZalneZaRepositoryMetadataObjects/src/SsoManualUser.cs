@@ -321,7 +321,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
 		/// Called when child object has been added and we are to pass notification to corresponding child collection.
 		/// </summary>
 		/// <param name="notification">The notification about the added child object.</param>
-		internal override void OnChildObjectAdded(Notifications.ObjectInsertedNotification notification)
+		internal override void OnChildObjectAdded(ZalneZa.Repository.Contracts.DataContracts.Notifications.ObjectInsertedNotification notification)
 		{
 			ObjectDescriptor childObjectType = notification.ObjectTypePacket.Unwrap();
 

@@ -11,7 +11,6 @@ namespace ZalneZa.Repository.Metadata.Objects {
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Common.Metadata.Selection;
     using ZalneZa.Repository.Metadata.Objects.View;
-    using Navigation = ZalneZa.Repository.Metadata.Navigation;
 
     /// <summary>
     /// Provides access to <see cref="Navigation.SsoPropertyDefinitionSet"/> objects.  

@@ -12,8 +12,6 @@ namespace ZalneZa.Repository.Metadata.Objects {
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
 
-    using Packet=ZalneZa.Repository.Contracts.DataContracts.ObjectPacket;
-    using PacketMetadata=ZalneZa.Repository.Contracts.DataContracts.ObjectPropertiesMetadataResponse;
 
     /// <summary>
     /// Represents a full <see cref="SsoProvider"/> (data object).

@@ -2,7 +2,6 @@ namespace ZalneZa.Repository.Metadata.Objects {
     using ZalneZa.Common;
     using ZalneZa.Repository.Common.Metadata;
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
-    using Navigation = ZalneZa.Repository.Metadata.Navigation;
 
 
     /// <summary>

@@ -8,7 +8,6 @@ namespace ZalneZa.Repository.Metadata.Objects {
     using ZalneZa.Repository.Contracts.DataContracts.Notifications;
     using ZalneZa.Repository.Metadata.Objects.Bulk;
 
-    using Packet = ZalneZa.Repository.Contracts.DataContracts.ObjectPacket;
 
     /// <summary>
     /// <para>Provides access to historical data a <see cref="SsoProvider"/> has at a given time.</para>

@@ -1,5 +1,4 @@
 using System;
-using Ext = ZalneZa.Common.Objects.Extensions;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;

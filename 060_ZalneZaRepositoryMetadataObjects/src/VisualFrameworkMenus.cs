@@ -16,7 +16,6 @@ namespace ZalneZa.Repository.Metadata.Objects
 	using ZalneZa.Repository.Contracts;
 	using ZalneZa.Repository.Contracts.DataContracts;
 	using ZalneZa.Repository.Metadata.Exceptions;
-	using State = ZalneZa.Repository.Contracts.DataContracts.ObjectState;
 
 
 #pragma warning disable 1591

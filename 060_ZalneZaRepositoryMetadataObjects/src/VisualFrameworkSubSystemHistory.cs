@@ -1,4 +1,5 @@
 using ZalneZa.Common.Validation;
+using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
 using PostSharp.Patterns.Recording;
 using System;

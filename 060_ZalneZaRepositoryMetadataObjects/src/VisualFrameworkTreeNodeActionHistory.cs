@@ -1,6 +1,5 @@
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Metadata;
-using HistoryActionType = ZalneZa.Repository.Common.Metadata.HistoryAction.HistoryActionType;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {

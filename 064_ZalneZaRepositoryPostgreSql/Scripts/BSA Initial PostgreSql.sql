@@ -12,6 +12,9 @@ insert into sversion (name, description, generated) values ('1.14', 'Repository 
 create table osetting (ssoguid varchar(36) not null);
 insert into osetting (ssoguid) values (upper(gen_random_uuid()::text));
 
+-- The link to the repository that holds this repository's sign-on data (none: it holds its own).
+create table sssolink (idssolink varchar(36) primary key, iddbtype varchar(36), connectionstring varchar(2000), idrepository varchar(36));
+
 create table sobjsetting (idobjsetting varchar(36) primary key, value varchar(2000));
 insert into sobjsetting (idobjsetting, value) values ('B53370CC-A2E3-4374-A93D-13ED07BAAC2C', '30');
 insert into sobjsetting (idobjsetting, value) values ('9C3B143A-2995-45E3-BE2F-EC5C3B8D26CD', '0');

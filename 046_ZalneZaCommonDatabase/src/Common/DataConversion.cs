@@ -63,7 +63,7 @@ namespace ZalneZa.Common.Database.Common
 		/// * If a string is there, uses the value "0" to be false and "1" to be true and any other value will use use Convert.ToBoolean to convert the string to boolean.
 		/// * If not a string, uses Convert.ToBoolean(...) to convert the data value to boolean.
 		/// </summary>
-		public static bool ToBoolean(object obj)
+		public static bool ToBoolean(this object obj)
 		{
 			// Null and DBNull count as false, so a missing flag reads as unset rather than
 			// throwing.
@@ -161,7 +161,7 @@ namespace ZalneZa.Common.Database.Common
 		/// Only strings, Guids and ObjectIds are recognised. Any other type, such as an int,
 		/// returns null just as DBNull does.
 		/// </summary>
-		public static ObjectId ToObjectId(object obj)
+		public static ObjectId ToObjectId(this object obj)
 		{
 			if (obj == null || obj == DBNull.Value)
 				return null;

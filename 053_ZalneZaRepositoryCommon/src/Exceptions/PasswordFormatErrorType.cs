@@ -59,6 +59,18 @@ namespace ZalneZa.Repository.Common.Exceptions
     /// The password is below the minimum length
     /// </summary>
     [EnumMember]
-    PasswordMinimumLength
+    PasswordMinimumLength,
+
+    // Other names the engine (056) gives the same values. NoMatch is its own.
+    NameAsPassword = PasswordSameAsUserName,
+    InHistory = PasswordHistory,
+    MissingSpecialChar = StrongPasswordSpecialCharacter,
+    MissingNumber = StrongPasswordNumericCharacter,
+    MissingUpperChar = StrongPasswordUppercase,
+    MissingLowerChar = StrongPasswordLowercase,
+    RepeatedChars = TooManyRepeatedCharacters,
+    PasswordTooLarge = PasswordMaximumLength,
+    PasswordTooShort = PasswordMinimumLength,
+    NoMatch
   }
 }

@@ -330,6 +330,9 @@ namespace ZalneZa.Repository.Common.Exceptions
     /// <summary>
     /// The where clause is too long
     /// </summary>
-    WhereClauseTooLong
+    WhereClauseTooLong,
+
+    // Other names the engine (056) gives the same values.
+    ObjectCheckedOutException = ObjectAlreadyCheckedOut
   }
 }

@@ -47,6 +47,9 @@ namespace ZalneZa.Repository.Common.Metadata
     /// Catalog Application usage has occured.
     /// </summary>
     [EnumMember]
-    CatalogApplicationUsage
+    CatalogApplicationUsage,
+
+    // Other names the engine (056) gives the same values.
+    Logon = UserLogin
   }
 }

@@ -64,6 +64,10 @@ namespace ZalneZa.Repository.Common.Replication
     /// Configuration objects, which are updated in place and never deleted first.
     /// </summary>
     [EnumMember]
-    ConfigurationObjects
+    ConfigurationObjects,
+
+    // Members the engine (056) names.
+    [EnumMember] All,
+    [EnumMember] Data
   }
 }

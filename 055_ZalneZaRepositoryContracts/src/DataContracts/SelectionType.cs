@@ -59,6 +59,12 @@ namespace ZalneZa.Repository.Contracts.DataContracts
         /// Selects only authorization objects.
         /// </summary>
         [EnumMember]
-        SelectAuthorizationObjects
+        SelectAuthorizationObjects,
+
+        // Other names the engine (056) gives the same selections.
+        SelectWithPropertyCondition = SelectByProperty,
+        SelectWithCustomCondition = SelectByProperties,
+        SelectInSpecialCollection = SelectSpecial,
+        SelectInCollectionWithUserCheck = SelectAuthorizationObjects
     }
 }

@@ -40,6 +40,13 @@ namespace ZalneZa.Repository.Contracts.DataContracts
         /// Project shared string values.
         /// </summary>
         [EnumMember]
-        ProjectSharedStringValues  
+        ProjectSharedStringValues,
+
+        // Other names the engine (056) gives the same values.
+        Standard = SsoManualGroupRoles,
+        Administrative = SsoCustomGroupRoles,
+        Explicit = SsoManualUserRoles,
+        Implicit = SsoCustomUserRoles,
+        ImplicitStrongReferencesAppSecurity = ProjectSharedStringValues
     }
 }

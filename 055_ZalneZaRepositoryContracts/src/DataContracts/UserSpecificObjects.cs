@@ -85,6 +85,18 @@ namespace ZalneZa.Repository.Contracts.DataContracts
         /// The reporting variable values.
         /// </summary>
         [EnumMember]
-        ReportingVariableValues = 1024
+        ReportingVariableValues = 1024,
+
+        // Other names the engine (056) gives the same objects.
+        AuthorizationObjectRoles = RepositoryRoles,
+        ProjectOrModelRoleAuthorizationObject = Roles,
+        PreferredModelRoleAuthorizationObject = ModelPreferredRoles,
+        Project_Settings = ModelSettings,
+        Variable_Values = ProjectVariableValues,
+        QueryDataSource_Settings = ProjectAliasSettings,
+        ContentConnection_Settings = ProjectConnectionSettings,
+        ReportSecuritySetting = ReportingPermissions,
+        ReportingAccessSetting = ReportingSettings,
+        ReportingVariableValue = ReportingVariableValues
     }
 }

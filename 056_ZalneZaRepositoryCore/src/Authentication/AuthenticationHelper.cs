@@ -2,6 +2,8 @@ using ZalneZa.Common;
 using ZalneZa.Common.Collections;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Common.Security;
+using AuthenticationException = ZalneZa.Common.Security.AuthenticationException;
+using SecurityException = ZalneZa.Common.Security.SecurityException;
 using ZalneZa.Common.Validation;
 using ZalneZa.Log;
 using ZalneZa.Repository.Common.Exceptions;
@@ -278,7 +280,7 @@ namespace ZalneZa.Repository.Core.Authentication
 			var manualUsers = _ssoConnection.SelectObjects(ObjectDescriptors.SsoManualUser, NameWhereClause(ObjectDescriptors.SsoManualUser.Properties.Name.Name, userName), DataLoadingType.Basic, DataReturnType.Row);
 			if (manualUsers == null || manualUsers.Count == 0)
 			{
-				throw new Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
+				throw new ZalneZa.Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
 			}
 
 			var userRow = manualUsers[0];
@@ -317,7 +319,7 @@ namespace ZalneZa.Repository.Core.Authentication
 					{
 						if (!string.Equals(encodedPassword, dbPassword, PasswordComparisonCultureCaseSensitive))
 						{
-							throw new Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
+							throw new ZalneZa.Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
 						}
 
 						securityValidator.ValidatePasswordCaseSensitive(encryptedPassword, dbPassword, true);
@@ -326,7 +328,7 @@ namespace ZalneZa.Repository.Core.Authentication
 					{
 						if (!string.Equals(encodedPassword, dbPassword, PasswordComparisonCulture))
 						{
-							throw new Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
+							throw new ZalneZa.Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
 						}
 
 						securityValidator.ValidatePasswordCaseSensitive(encryptedPassword, dbPassword, false);
@@ -336,7 +338,7 @@ namespace ZalneZa.Repository.Core.Authentication
 				{
 					if (!string.Equals(encodedPassword, dbPassword, PasswordComparisonCulture))
 					{
-						throw new Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
+						throw new ZalneZa.Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
 					}
 				}
 
@@ -351,14 +353,14 @@ namespace ZalneZa.Repository.Core.Authentication
 				{
 					if (!string.Equals(encodedPassword, dbPassword, PasswordComparisonCulture))
 					{
-						throw new Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
+						throw new ZalneZa.Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
 					}
 				}
 				else
 				{
 					if (!string.Equals(encryptedPassword, dbPassword, PasswordComparisonCulture))
 					{
-						throw new Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
+						throw new ZalneZa.Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
 					}
 				}
 			}
@@ -504,7 +506,7 @@ namespace ZalneZa.Repository.Core.Authentication
 			{
 				if (userRow.Count == 0)
 				{
-					throw new Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
+					throw new ZalneZa.Common.Security.AuthenticationException(GetType(), Strings_Exceptions.Exp_WrongUsernamePasswordException);
 				}
 
 				culture = userRow[0][ObjectDescriptors.SsoManualUser.Properties.Culture.Index] as string;

@@ -4,10 +4,8 @@ using ZalneZa.Repository.Contracts;
 using ZalneZa.Common;
 using SsoApi = ZalneZa.Repository.SsoApi;
 using SsoInterface = ZalneZa.Repository.SsoApi.ISsoProvider;
-using SsoProvider = ZalneZa.Repository.SsoApi.SsoProvider;
 using SsoProviderDefinitions = ZalneZa.Repository.SsoApi.SsoProviderDefinitions;
 using ZalneZa.Common.Security;
-using ZalneZa.Service.Common.Infrastructure.Settings;
 
 namespace ZalneZa.Repository.Core.Authentication
 {

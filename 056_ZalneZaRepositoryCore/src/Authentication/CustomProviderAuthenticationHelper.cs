@@ -18,11 +18,8 @@ using ZalneZa.Repository.Core.Sso;
 using ZalneZa.Repository.Resources;
 using ZalneZa.Repository.SsoApi;
 using ZalneZa.Common.Security;
-using SSOCustomGroup = ZalneZa.Repository.Common.Metadata.ObjectDescriptors.SsoCustomGroup;
-using SSOManualGroup = ZalneZa.Repository.Common.Metadata.ObjectDescriptors.SsoManualGroup;
-using SSOCustomUserManualGroup = ZalneZa.Repository.Common.Metadata.ObjectDescriptors.SsoCustomUserManualGroup;
-using SSOCustomGroupManualGroup = ZalneZa.Repository.Common.Metadata.ObjectDescriptors.SsoCustomGroupManualGroup;
-using SSOCustomUser = ZalneZa.Repository.Common.Metadata.ObjectDescriptors.SsoCustomUser;
+using AuthenticationException = ZalneZa.Common.Security.AuthenticationException;
+using SecurityException = ZalneZa.Common.Security.SecurityException;
 namespace ZalneZa.Repository.Core.Authentication
 {
     internal class CustomProviderAuthenticationHelper : AuthenticationHelper
@@ -137,15 +134,15 @@ namespace ZalneZa.Repository.Core.Authentication
             allCustomGroupsOfType.Where(row =>
                                             memberCustomGroups.Any(
                                                 memberGroup =>
-                                                row.ReadString(SSOCustomGroup.Properties.Identifier.Index) ==
+                                                row.ReadString(ObjectDescriptors.SsoCustomGroup.Properties.Identifier.Index) ==
                                                 memberGroup.Identifier)).
                                       ToList();
             var existingIds = new HashList<ObjectId>();
             foreach (var arr in result)
             {
-                var name = arr.ReadString(SSOCustomGroup.Properties.Name.Index);
-                var identifier = arr.ReadString(SSOCustomGroup.Properties.Identifier.Index);
-                var original = arr.ReadString(SSOCustomGroup.Properties.Original.Index, string.Empty);
+                var name = arr.ReadString(ObjectDescriptors.SsoCustomGroup.Properties.Name.Index);
+                var identifier = arr.ReadString(ObjectDescriptors.SsoCustomGroup.Properties.Identifier.Index);
+                var original = arr.ReadString(ObjectDescriptors.SsoCustomGroup.Properties.Original.Index, string.Empty);
                 groups.Add(new CustomGroup(name, original, identifier));
                 idsList.Add(arr.ReadObjectId(ObjectProperties.IdProperty.Index));
                 existingIds.Add(arr.ReadObjectId(ObjectProperties.IdProperty.Index));
@@ -159,10 +156,10 @@ namespace ZalneZa.Repository.Core.Authentication
                 IEnumerable<ObjectId> arrtmp =
                     CopyRange(existingIds, i * MaxInClauseSize,
                               MaxInClauseSize);
-                string whereConditionHGNames = CreateSelectInFilter(SSOCustomGroupManualGroup.Properties.IDCustomGroup,
+                string whereConditionHGNames = CreateSelectInFilter(ObjectDescriptors.SsoCustomGroupManualGroup.Properties.IDCustomGroup,
                                                                     arrtmp);
                 var manualGroupIdsCusts =
-                    SsoConnection.SelectObjects(SSOCustomGroupManualGroup.Instance, whereConditionHGNames,
+                    SsoConnection.SelectObjects(ObjectDescriptors.SsoCustomGroupManualGroup, whereConditionHGNames,
                                                 DataLoadingType.List, DataReturnType.Schema);
                 // A chunk of custom groups with no linked manual groups is skipped.
                 if (manualGroupIdsCusts == null || manualGroupIdsCusts.Count == 0)
@@ -172,7 +169,7 @@ namespace ZalneZa.Repository.Core.Authentication
                 var newParentManualGroup = new HashList<ObjectId>();
                 foreach (var obj in manualGroupIdsCusts)
                 {
-                    var idManualGroup = obj.ReadObjectId(SSOCustomGroupManualGroup.Properties.IDManualGroup.Index);
+                    var idManualGroup = obj.ReadObjectId(ObjectDescriptors.SsoCustomGroupManualGroup.Properties.IDManualGroup.Index);
                     newParentManualGroup.Add(idManualGroup);
                 }
                 int parentLength = (newParentManualGroup.Count + MaxInClauseSize - 1) / MaxInClauseSize;
@@ -202,17 +199,17 @@ namespace ZalneZa.Repository.Core.Authentication
         private List<SsoGroup> GetValidCustomGroups(SsoProvider ssoCustomProvider, DateTime servertime, out List<ArrayList> allCustomGroups)
         {
             var customGroups = new List<SsoGroup>();
-            var customGroupCondition = new SelectionSettings(SSOCustomGroup.Properties.SSOType,
+            var customGroupCondition = new SelectionSettings(ObjectDescriptors.SsoCustomGroup.Properties.SSOType,
                                                              ssoCustomProvider.Id.ToString());
-            allCustomGroups = SsoConnection.SelectObjects(SSOCustomGroup.Instance, customGroupCondition, DataLoadingType.List, DataReturnType.Schema);
+            allCustomGroups = SsoConnection.SelectObjects(ObjectDescriptors.SsoCustomGroup, customGroupCondition, DataLoadingType.List, DataReturnType.Schema);
             if (allCustomGroups != null && allCustomGroups.Any())
                 foreach (ArrayList arrCustomGroup in allCustomGroups)
                 {
                     // DisabledDate and Validity
-                    if (CanUseGroup(arrCustomGroup, servertime, false, SSOCustomGroup.Properties.AccountDisabled.Index, SSOCustomGroup.Properties.Validity.Index))
+                    if (CanUseGroup(arrCustomGroup, servertime, false, ObjectDescriptors.SsoCustomGroup.Properties.AccountDisabled.Index, ObjectDescriptors.SsoCustomGroup.Properties.Validity.Index))
                     {
-                        var customGroupName = arrCustomGroup.ReadString(SSOCustomGroup.Properties.Name.Index);
-                        var customGroupIdentifier = arrCustomGroup.ReadString(SSOCustomGroup.Properties.Identifier.Index);
+                        var customGroupName = arrCustomGroup.ReadString(ObjectDescriptors.SsoCustomGroup.Properties.Name.Index);
+                        var customGroupIdentifier = arrCustomGroup.ReadString(ObjectDescriptors.SsoCustomGroup.Properties.Identifier.Index);
                         customGroups.Add(new SsoGroup(ssoCustomProvider.Definition, customGroupName, null, customGroupIdentifier));
                     }
                 }
@@ -227,8 +224,8 @@ namespace ZalneZa.Repository.Core.Authentication
         private bool ReadCustomUser(SsoProvider ssoCustomProvider, SsoAuthentication authentication, DateTime servertime, HashList<string> manualGroups, List<ObjectId> idsList, List<ObjectId> parentGroups, out SsoUser user)
         {
             user = authentication.User;
-            var customUserCondition = NameTypeWhereClause(SSOCustomUser.Properties.Identifier.Name, authentication.User.Identifier, ssoCustomProvider.Id);
-            var customUserData = SsoConnection.SelectObjects(SSOCustomUser.Instance, customUserCondition, DataLoadingType.List, DataReturnType.Schema);
+            var customUserCondition = NameTypeWhereClause(ObjectDescriptors.SsoCustomUser.Properties.Identifier.Name, authentication.User.Identifier, ssoCustomProvider.Id);
+            var customUserData = SsoConnection.SelectObjects(ObjectDescriptors.SsoCustomUser, customUserCondition, DataLoadingType.List, DataReturnType.Schema);
 
             bool customUserExists = customUserData != null && customUserData.Count > 0;
 
@@ -237,7 +234,7 @@ namespace ZalneZa.Repository.Core.Authentication
                     ArrayList arrCustomUser = customUserData[0];
 
                     // AccountDisabled
-                    bool accountDisabled = ZalneZa.Common.Database.Common.DataConversion.ToBoolean(arrCustomUser[SSOCustomUser.Properties.AccountDisabled.Index]);
+                    bool accountDisabled = ZalneZa.Common.Database.Common.DataConversion.ToBoolean(arrCustomUser[ObjectDescriptors.SsoCustomUser.Properties.AccountDisabled.Index]);
                     if (accountDisabled)
                     {
                         customUserExists = false;
@@ -245,14 +242,14 @@ namespace ZalneZa.Repository.Core.Authentication
                     else
                     {
                         // DisabledDate and Validity
-                        customUserExists = arrCustomUser.IsValidDate(SSOCustomUser.Properties.Validity.Index, servertime);
+                        customUserExists = arrCustomUser.IsValidDate(ObjectDescriptors.SsoCustomUser.Properties.Validity.Index, servertime);
                     }
 
                     if (customUserExists)
                     {
                         var idCustomUser = arrCustomUser[ObjectProperties.IdProperty.Index] as ObjectId;
                         idsList.Add(idCustomUser);
-                        var identifier = arrCustomUser[SSOCustomUser.Properties.Identifier.Index] as string;
+                        var identifier = arrCustomUser[ObjectDescriptors.SsoCustomUser.Properties.Identifier.Index] as string;
                         
                         // When the stored identifier differs, the user is rebuilt with the
                         // repository's identifier and keeps the provider's name and description.
@@ -261,7 +258,7 @@ namespace ZalneZa.Repository.Core.Authentication
                             user = new SsoUser(authentication.User.Provider, authentication.User.Name, authentication.User.Description, identifier);
                         }
                         
-                        ReadUserGroups(idCustomUser, SSOCustomUserManualGroup.Instance, SSOCustomUserManualGroup.Properties.IDCustomUser, SSOCustomUserManualGroup.Properties.IDManualGroup.Index, manualGroups, idsList, parentGroups);
+                        ReadUserGroups(idCustomUser, ObjectDescriptors.SsoCustomUserManualGroup, ObjectDescriptors.SsoCustomUserManualGroup.Properties.IDCustomUser, ObjectDescriptors.SsoCustomUserManualGroup.Properties.IDManualGroup.Index, manualGroups, idsList, parentGroups);
                     }
                 }
             return customUserExists;
@@ -278,20 +275,20 @@ namespace ZalneZa.Repository.Core.Authentication
         {
             var whereConditionHG = CreateSelectInFilter(ObjectProperties.IdProperty, arrtmp);
             var manualGroupDatas =
-                SsoConnection.SelectObjects(SSOManualGroup.Instance, whereConditionHG,
+                SsoConnection.SelectObjects(ObjectDescriptors.SsoManualGroup, whereConditionHG,
                                                DataLoadingType.List, DataReturnType.Schema);
             foreach (ArrayList arrManualGroup in manualGroupDatas)
             {
                 bool canUse = false;
-                if (!arrManualGroup.ReadBool(SSOManualGroup.Properties.AccountDisabled.Index))
+                if (!arrManualGroup.ReadBool(ObjectDescriptors.SsoManualGroup.Properties.AccountDisabled.Index))
                 {
                     // DisabledDate and Validity
-                    canUse = arrManualGroup.IsValidDate(SSOManualGroup.Properties.Validity.Index, servertime);
+                    canUse = arrManualGroup.IsValidDate(ObjectDescriptors.SsoManualGroup.Properties.Validity.Index, servertime);
                 }
                 if (canUse)
                 {
                     var manualGroupName =
-                        arrManualGroup.ReadString(SSOManualGroup.Properties.Name.Index);
+                        arrManualGroup.ReadString(ObjectDescriptors.SsoManualGroup.Properties.Name.Index);
                     if (!manualGroups.Contains(manualGroupName))
                     {
                         manualGroups.Add(manualGroupName);
@@ -299,7 +296,7 @@ namespace ZalneZa.Repository.Core.Authentication
                             arrManualGroup.ReadObjectId(ObjectProperties.IdProperty.Index));
                         var parentManualGroup =
                             arrManualGroup.ReadObjectId(
-                                SSOManualGroup.Properties.IDParentManualGroup.Index);
+                                ObjectDescriptors.SsoManualGroup.Properties.IDParentManualGroup.Index);
                         // A null parent marks the top of the chain.
                         if (parentManualGroup != null)
                         {

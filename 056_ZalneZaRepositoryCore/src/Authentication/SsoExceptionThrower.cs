@@ -2,6 +2,8 @@ using System;
 using ZalneZa.Common;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Security;
+using AuthenticationException = ZalneZa.Common.Security.AuthenticationException;
+using SecurityException = ZalneZa.Common.Security.SecurityException;
 using ZalneZa.Log;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Service.Common;

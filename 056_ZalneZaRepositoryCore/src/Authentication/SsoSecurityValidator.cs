@@ -9,6 +9,7 @@ using ZalneZa.Common;
 using ZalneZa.Common.Security;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Common;
+using RegexDisposable = System.Text.RegularExpressions.Regex;
 
 namespace ZalneZa.Repository.Core.Authentication
 {
@@ -240,7 +241,7 @@ namespace ZalneZa.Repository.Core.Authentication
         /// Add a security exception to the security exceptions colletcion.
         /// </summary>
         /// <exception cref="ArgumentNullException">If argument exception is null.</exception>
-        public void AddSecurityException(AuthenticationException exception)
+        public void AddSecurityException(Repository.Common.Exceptions.AuthenticationException exception)
         {
             ArgumentValidator.IsNotNull("exception", exception);
             _securityExceptions.Add(exception);

@@ -84,7 +84,7 @@ namespace ZalneZa.Repository.Core.Authentication
 
                         // CustomGroups
                         sw.Write((UInt16)ticket.CustomGroups.Count);
-                        foreach (var customGroup in ticket.CustomGroups)
+                        foreach (CustomGroup customGroup in ticket.CustomGroups)
                         {
                             sw.Write((UInt16)(customGroup.Name.Length * 2));
                             sw.Write(Encoding.Unicode.GetBytes(customGroup.Name));
@@ -434,14 +434,14 @@ namespace ZalneZa.Repository.Core.Authentication
                     zos.Finish();
 
                     fos.Position = 0;
-                    return Common.Cryptography.EncryptTicket(fos.ToArray());
+                    return ZalneZa.Common.Cryptography.EncryptTicket(fos.ToArray());
                 }
             }
         }
 
         private static string Encrypt0001(MemoryStream ms)
         {
-            return Common.Cryptography.EncryptTicket(ms.ToArray());
+            return ZalneZa.Common.Cryptography.EncryptTicket(ms.ToArray());
         }
 
         private static int GetVersionOfTicketEncryption(string ticket)
@@ -485,7 +485,7 @@ namespace ZalneZa.Repository.Core.Authentication
         private static MemoryStream Decrypt0000(string ticket)
         {
             MemoryStream ms = new MemoryStream();
-            byte[] all = Common.Cryptography.DecryptTicket(ticket);
+            byte[] all = ZalneZa.Common.Cryptography.DecryptTicket(ticket);
 
             using (MemoryStream fos = new MemoryStream(all))
             {
@@ -512,7 +512,7 @@ namespace ZalneZa.Repository.Core.Authentication
 
         private static MemoryStream Decrypt0001(string ticket)
         {
-            byte[] all = Common.Cryptography.DecryptTicket(ticket);
+            byte[] all = ZalneZa.Common.Cryptography.DecryptTicket(ticket);
 
             MemoryStream ms = new MemoryStream(all);
 

@@ -9,6 +9,7 @@ using ZalneZa.Log;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Connector;
+using IDbTransaction = ZalneZa.Repository.Connector.IDbTransaction;
 using ZalneZa.Repository.Contracts.DataContracts;
 
 namespace ZalneZa.Repository.Core.Connection

@@ -36,7 +36,7 @@ namespace ZalneZa.Repository.Core.Connection
                     case ProviderType.Oracle:
                         connector = OracleLoader.GetConnector(connectionString, ignoreMissingTables, transactionProvider);
                         break;
-                    case ProviderType.PostgreSQL:
+                    case ProviderType.PostgreSql:
                         connector = PostgreSqlLoader.GetConnector(connectionString, ignoreMissingTables, transactionProvider);
                         break;
                     default:
@@ -69,7 +69,7 @@ namespace ZalneZa.Repository.Core.Connection
                     return SqlServerLoader.GetRepositorySchemaAdmin();
                 case ProviderType.Oracle:
                     return OracleLoader.GetRepositorySchemaAdmin();
-                case ProviderType.PostgreSQL:
+                case ProviderType.PostgreSql:
                     return PostgreSqlLoader.GetRepositorySchemaAdmin();
                 default:
                     throw new ArgumentOutOfRangeException("connector.ProviderType");

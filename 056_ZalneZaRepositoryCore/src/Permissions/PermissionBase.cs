@@ -13,7 +13,6 @@ using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Objects;
 using ZalneZa.Repository.Connector;
 using System.ServiceModel;
-using Initializer = ZalneZa.Repository.Metadata.Objects.Initializer;
 using ZalneZa.Common.Application;
 
 namespace ZalneZa.Repository.Core.Permissions {

@@ -4,7 +4,6 @@ using ZalneZa.Common;
 using ZalneZa.Common.Security;
 using ZalneZa.Common.Validation;
 using SsoApi = ZalneZa.Repository.SsoApi;
-using SsoProvider = ZalneZa.Repository.SsoApi.SsoProvider;
 using SsoProviderDefinitions = ZalneZa.Repository.SsoApi.SsoProviderDefinitions;
 
 namespace ZalneZa.Repository.Core.Sso

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using ZalneZa.Repository.Common.Metadata;
-using Common = ZalneZa.Repository.Metadata.Common;
 using RepConData = ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Common.Metadata.Selection;
 

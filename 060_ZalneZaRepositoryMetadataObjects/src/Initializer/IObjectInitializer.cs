@@ -2,9 +2,7 @@ using System.ServiceModel;
 
 using ZalneZa.Log;
 
-using Repository = ZalneZa.Repository.Contracts.Repository;
 using Common_RepCon = ZalneZa.Repository.Contracts;
-using Common = ZalneZa.Repository.Metadata.Common;
 
 using ZalneZa.Repository.Common.Metadata;
 using System.Collections.Concurrent;

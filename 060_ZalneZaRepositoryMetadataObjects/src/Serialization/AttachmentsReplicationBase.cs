@@ -14,7 +14,6 @@ using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Repository.Metadata.Objects.Initializer;
 using ZalneZa.Repository.Metadata.Storage;
 using ZalneZa.Repository.Resources;
-using ValidationException = ZalneZa.Repository.Metadata.Exceptions.ValidationException;
 
 namespace ZalneZa.Repository.Metadata.Objects.Serialization
 {

@@ -1,8 +1,6 @@
 using ZalneZa.Common.Application;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Serialization;
-using Metadata = ZalneZa.Repository.Metadata.Common;
-using Common = ZalneZa.Repository.Metadata.Common;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Common;
 

@@ -1,6 +1,7 @@
 namespace ZalneZa.Repository.Metadata.Objects.View
 {
     using System;
+    using ZalneZa.Repository.Contracts;
     using System.Collections.Generic;
     using System.Linq;
 

@@ -44,6 +44,13 @@ namespace ZalneZa.Repository.Common.Metadata.Administration
     /// <summary>
     /// Sso settings.
     /// </summary>
-    SsoSettings
+    SsoSettings,
+
+    // Members the engine (056) names.
+    Management,
+    OtherOperation,
+    RepositoryStructure,
+    Security,
+    WriteLog
   }
 }

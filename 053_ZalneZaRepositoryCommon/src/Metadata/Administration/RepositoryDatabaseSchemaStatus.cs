@@ -32,6 +32,13 @@ namespace ZalneZa.Repository.Common.Metadata.Administration
     /// Unable to connect to database.
     /// </summary>
     [EnumMember]
-    UnableToConnect
+    UnableToConnect,
+
+    // Other names the engine (056) gives the same values.
+    Valid = CreatedAndReady,
+    NotExists = NotCreated,
+    ObsoleteVersion = OldSchema,
+    IncompatibleVersion = NewerSchema,
+    ConnectionFailure = UnableToConnect
   }
 }

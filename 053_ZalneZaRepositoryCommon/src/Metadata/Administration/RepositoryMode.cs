@@ -33,6 +33,16 @@ namespace ZalneZa.Repository.Common.Metadata.Administration
     /// SSO was in the process of being enabled.
     /// </summary>
     [EnumMember]
-    SoaInUse
+    SoaInUse,
+
+    // Other names the engine (056) gives the same values, and the modes only it names.
+    NA = Invalid,
+    NULL = Unknown,
+    NONSOA = NonSoa,
+    SOA = Soa,
+    SOASealed = SoaInUse,
+    [EnumMember] Classic,
+    [EnumMember] SsoOnly,
+    [EnumMember] Both
   }
 }

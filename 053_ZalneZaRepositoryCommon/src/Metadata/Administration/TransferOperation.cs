@@ -22,6 +22,9 @@ namespace ZalneZa.Repository.Common.Metadata.Administration
     /// Replace existing object.
     /// </summary>
     [EnumMember]
-    Replace
+    Replace,
+
+    // Another name the engine (056) gives the same operation.
+    None = Nothing
   }
 }

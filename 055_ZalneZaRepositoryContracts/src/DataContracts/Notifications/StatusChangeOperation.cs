@@ -42,6 +42,11 @@ namespace ZalneZa.Repository.Contracts.DataContracts.Notifications
         /// Object undelete operation.
         /// </summary>
         [EnumMember]
-        Undelete
+        Undelete,
+
+        // Other names the engine (056) gives the same operations.
+        CheckedOut = Checkout,
+        Deleted = Delete,
+        NotCheckedOut = Checkin
     }
 }

@@ -2,6 +2,7 @@ using ZalneZa.Common.Security;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Metadata.Sso;
+using AuthenticationException = ZalneZa.Repository.Common.Exceptions.AuthenticationException;
 
 namespace ZalneZa.Repository.Metadata
 {

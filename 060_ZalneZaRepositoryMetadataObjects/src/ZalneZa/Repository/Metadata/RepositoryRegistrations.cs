@@ -28,7 +28,7 @@ namespace ZalneZa.Repository.Metadata
     /// <summary>
     /// Represents collection of repositories registrations
     /// </summary>
-    internal class RepositoryRegistrations : ClientCollectionBase<ObjectId, RepositoryRegistration, RepositoryRegistrationAdminInfo>, IRepositoryRegistrationsEx, IDatabaseSchemaManagerProvider
+    internal class RepositoryRegistrations : ClientCollectionBase<ObjectId, RepositoryRegistration, RepositoryRegistrationAdminInfo>, IRepositoryRegistrationsEx, IRepositoryRegistrations, IDatabaseSchemaManagerProvider
     {
         #region Variables
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using ZalneZa.Common;
 
-using Common = ZalneZa.Repository.Metadata.Common;
 using Contracts = ZalneZa.Repository.Contracts;
 using Objects = ZalneZa.Repository.Metadata.Objects;
 using Security = ZalneZa.Common.Security;
@@ -20,8 +19,8 @@ namespace ZalneZa.Repository.Metadata.Administration
 		Security.AuthenticationSystem Type { get; }
 		ObjectId ProviderUserId { get; }
 		ObjectId ProviderGroupId { get; }
-		Objects.AuthorizationObjectType UserAuthorizationObjectType { get; }
-		Objects.AuthorizationObjectType GroupAuthorizationObjectType { get; }
+		ZalneZa.Repository.Metadata.Objects.AuthorizationObjectType UserAuthorizationObjectType { get; }
+		ZalneZa.Repository.Metadata.Objects.AuthorizationObjectType GroupAuthorizationObjectType { get; }
 
 		bool NeedsUserName { get; }
 		bool NeedsUserPassword { get; }

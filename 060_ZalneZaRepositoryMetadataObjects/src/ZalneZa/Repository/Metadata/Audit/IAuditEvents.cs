@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Common = ZalneZa.Repository.Metadata.Common;
 
 namespace ZalneZa.Repository.Metadata.Audit
 {

@@ -1,4 +1,5 @@
 using System;
+using ZalneZa.Common;
 using System.Collections.Generic;
 using System.Linq;
 using ZalneZa.Common.Content;

@@ -14,6 +14,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using ProjectSharedStrings = ZalneZa.Repository.Metadata.ContentPackages.ContentObjects.ProjectSharedStrings;
 
 namespace ZalneZa.Repository.Metadata.ContentPackages
 {

@@ -6,7 +6,7 @@ namespace ZalneZa.Repository.Metadata.ContentPackages
 	/// The two callbacks let a handler test a proposed new name and whether a chosen resolution is
 	/// permitted.
 	/// </summary>
-	public delegate void ResolveConflictDelegate(Contracts.ObjectImportConflict conflict, 
+	public delegate void ResolveConflictDelegate(ZalneZa.Common.Content.Import.ObjectImportConflict conflict, 
 		System.Func<string, bool> newNameValidator, 
-		System.Func<Contracts.ImportConflictResolution, bool>  checkPermission);
+		System.Func<ZalneZa.Common.Content.Import.ImportConflictResolution, bool>  checkPermission);
 }

@@ -14,7 +14,6 @@ using ZalneZa.Service.Common;
 
 using PostSharp.Aspects;
 
-using LogAspect = ZalneZa.Repository.Common.Aspects.LogAttribute;
 
 namespace ZalneZa.Repository.Metadata.Sso
 {

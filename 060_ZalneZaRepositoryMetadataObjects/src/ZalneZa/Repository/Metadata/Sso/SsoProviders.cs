@@ -12,7 +12,6 @@ using ZalneZa.Repository.Metadata.Administration;
 using ZalneZa.Repository.Metadata.Objects;
 using PostSharp.Aspects;
 
-using LogAspect = ZalneZa.Repository.Common.Aspects.LogAttribute;
 
 namespace ZalneZa.Repository.Metadata.Sso
 {

@@ -10,7 +10,6 @@ using ZalneZa.Repository.Metadata.Objects;
 
 using PostSharp.Aspects;
 
-using LogAspect = ZalneZa.Repository.Common.Aspects.LogAttribute;
 
 namespace ZalneZa.Repository.Metadata.Storage
 {

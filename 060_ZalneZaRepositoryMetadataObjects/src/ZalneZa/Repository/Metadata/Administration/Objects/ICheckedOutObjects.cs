@@ -3,11 +3,8 @@ using System.Collections.Generic;
 
 using ZalneZa.Log;
 
-using Common = ZalneZa.Repository.Metadata.Common;
 using Common_RepCon = ZalneZa.Repository.Contracts;
-using ObjectInitializer = ZalneZa.Repository.Metadata.Objects.Initializer.ObjectInitializer;
 
-using Settings = ZalneZa.Configuration.Settings;
 
 namespace ZalneZa.Repository.Metadata.Administration.Objects
 {

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using ZalneZa.Common;
 using System.Linq;
 using ZalneZa.Common.Content;
 using ZalneZa.Common.Content.Import;

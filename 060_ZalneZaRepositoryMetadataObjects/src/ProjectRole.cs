@@ -1,0 +1,386 @@
+namespace ZalneZa.Repository.Metadata.Objects
+{
+	using System;
+	using System.Collections;
+	using System.Collections.Generic;
+	using System.Diagnostics.CodeAnalysis;
+	using ZalneZa.Common;
+	using ZalneZa.Common.Extenders;
+	using ZalneZa.Repository.Common.Exceptions;
+	using ZalneZa.Repository.Common.Metadata;
+	using ZalneZa.Repository.Contracts.DataContracts;
+	using ZalneZa.Repository.Contracts.DataContracts.Notifications;
+	using ZalneZa.Repository.Metadata.Objects.Bulk;
+	using ZalneZa.Repository.Resources;
+
+	/// <summary>
+	/// A role of a project, with its authorization objects, settings and permissions.
+	/// </summary>
+	public class ProjectRole : DataObjectBase
+	{
+		#region Constructor
+
+		protected internal ProjectRole()
+		{
+		}
+
+		#endregion
+
+		#region Overridden Methods
+
+		public override string IdentificationName
+		{
+			get { return GetValue<string>(ObjectType.Properties.Name); }
+		}
+
+		public override ObjectDescriptor GetObjectType()
+		{
+			return ObjectType;
+		}
+
+		internal override int InitialCapacity
+		{
+			get { return 8; }
+		}
+
+		protected override bool MakeNameUnique
+		{
+			get { return true; }
+		}
+
+		internal override void Cleanup()
+		{
+			_collRoleAuthorizationObjects = null;
+			_collProjectRoleSettings = null;
+			_collRolePermissions = null;
+			RawData.Invalidate();
+		}
+
+		#endregion
+
+		#region IBusinessObject Methods
+
+		internal override void InvalidateCollections(bool recursive, bool keepPrivateData, InvalidationType invalidationType)
+		{
+			if (_collRoleAuthorizationObjects != null)
+				_collRoleAuthorizationObjects.Invalidate(recursive, keepPrivateData, invalidationType);
+			if (_collProjectRoleSettings != null)
+				_collProjectRoleSettings.Invalidate(recursive, keepPrivateData, invalidationType);
+			if (_collRolePermissions != null)
+				_collRolePermissions.Invalidate(recursive, keepPrivateData, invalidationType);
+		}
+
+		protected override void FreeChildUnchangedLazyProperties()
+		{
+			if (_collRoleAuthorizationObjects != null)
+				_collRoleAuthorizationObjects.UnloadLazyProperties(true);
+			if (_collProjectRoleSettings != null)
+				_collProjectRoleSettings.UnloadLazyProperties(true);
+			if (_collRolePermissions != null)
+				_collRolePermissions.UnloadLazyProperties(true);
+		}
+
+		#endregion
+
+		#region IBusinessComponent Members
+
+		internal override void OnChildObjectAdded(ObjectInsertedNotification notification)
+		{
+			ObjectDescriptor type = notification.ObjectTypePacket.Unwrap();
+			if (_collRoleAuthorizationObjects != null && type.Equals(ObjectDescriptors.ProjectRoleAuthorizationObject))
+			{
+				_collRoleAuthorizationObjects.OnObjectAdded(notification);
+				return;
+			}
+			if (_collProjectRoleSettings != null && type.Equals(ObjectDescriptors.ProjectRoleSetting))
+			{
+				_collProjectRoleSettings.OnObjectAdded(notification);
+				return;
+			}
+			if (_collRolePermissions != null && type.Equals(ObjectDescriptors.ProjectRolePermission))
+			{
+				_collRolePermissions.OnObjectAdded(notification);
+				return;
+			}
+		}
+
+		internal override void OnChildObjectsInBulkAdded(ObjectDescriptor childObjectType)
+		{
+			if (_collRoleAuthorizationObjects != null && childObjectType.Equals(ObjectDescriptors.ProjectRoleAuthorizationObject))
+			{
+				_collRoleAuthorizationObjects.Invalidate(false, true);
+				return;
+			}
+
+			if (_collProjectRoleSettings != null && childObjectType.Equals(ObjectDescriptors.ProjectRoleSetting))
+			{
+				_collProjectRoleSettings.Invalidate(false, true);
+				return;
+			}
+
+			if (_collRolePermissions != null && childObjectType.Equals(ObjectDescriptors.ProjectRolePermission))
+			{
+				_collRolePermissions.Invalidate(false, true);
+				return;
+			}
+		}
+
+		internal override bool AddChildObject(DataObjectBase dataObject, bool initializeCollection)
+		{
+			ObjectDescriptor type = dataObject.GetObjectType();
+			if (type.Equals(ObjectDescriptors.ProjectRoleAuthorizationObject))
+				return (_collRoleAuthorizationObjects != null || initializeCollection) && ProjectRoleAuthorizationObjects.Add(dataObject);
+			if (type.Equals(ObjectDescriptors.ProjectRoleSetting))
+				return (_collProjectRoleSettings != null || initializeCollection) && ProjectRoleSettings.Add(dataObject);
+			if (type.Equals(ObjectDescriptors.ProjectRolePermission))
+				return (_collRolePermissions != null || initializeCollection) && ProjectRolePermissions.Add(dataObject);
+
+			return false;
+		}
+
+		internal override bool PerformUpdate(bool recursive, bool throwException, bool immediateCheckin)
+		{
+			if (IsValid)
+			{
+				if (IsCheckedout || IsNew)
+				{
+					if (!UpdateData(throwException, immediateCheckin))
+						return false;
+				}
+
+				if ((_collRoleAuthorizationObjects != null && !_collRoleAuthorizationObjects.UpdateChilds(recursive, throwException, immediateCheckin)))
+					return false;
+
+				if (recursive && _collProjectRoleSettings != null && !_collProjectRoleSettings.UpdateChilds(recursive, throwException, immediateCheckin))
+					return false;
+
+				if ((_collRolePermissions != null && !_collRolePermissions.UpdateChilds(recursive, throwException, immediateCheckin)))
+					return false;
+			}
+
+			return true;
+		}
+
+		internal override bool IsMyParent(UserDescriptor user, DataObjectBase parentObject)
+		{
+			if (parentObject == null)
+				return true;
+			if (parentObject.Id == RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDProjectOrModel))
+				return true;
+
+			return false;
+		}
+
+		internal override void OnObjectParentChanged(UserDescriptor user)
+		{
+			ApplyParentChanges(RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDProjectOrModel));
+		}
+
+		#endregion
+
+		#region IBulkLoader Members
+
+		internal override void LoadDataFromBulk(Dictionary<ObjectDescriptor, BulkLoadData> bulkData)
+		{
+			if (bulkData.ContainsKey(ProjectRoleAuthorizationObject.ObjectType))
+				ProjectRoleAuthorizationObjects.LoadDataFromBulk(bulkData);
+			if (bulkData.ContainsKey(ProjectRoleSetting.ObjectType))
+				ProjectRoleSettings.LoadDataFromBulk(bulkData);
+			if (bulkData.ContainsKey(ProjectRolePermission.ObjectType))
+				ProjectRolePermissions.LoadDataFromBulk(bulkData);
+		}
+
+		#endregion
+
+		#region Custom initialization
+
+		internal override void InitializeDefaultValues(ArrayList data)
+		{
+			data[ObjectType.Properties.Name.Index] = string.Empty;
+			data[ObjectType.Properties.ProjectContentState.Index] = 0;
+			data[ObjectType.Properties.IsProjectContentProtected.Index] = false;
+		}
+
+		#endregion
+
+		#region Public properties
+
+		public ProjectRoleHistories History
+		{
+			get { return Repository.Factory.CreateProjectRoleHistories(Repository, this); }
+		}
+
+		public ObjectId ProjectID
+		{
+			get { return GetValue<ObjectId>(ObjectType.Properties.IDProjectOrModel); }
+			internal set { SetValue(ObjectType.Properties.IDProjectOrModel, value); }
+		}
+
+		public Project Project
+		{
+			get
+			{
+				ObjectId oid = GetValue<ObjectId>(ObjectType.Properties.IDProjectOrModel);
+				if (ObjectId.IsNullOrEmpty(oid)) throw new EmptyMemberPropertyException(GetType(), ObjectType, Id, "Project");
+				return Projects.GetOrSelect(Repository, oid);
+			}
+			set
+			{
+				ValidateObjectPropertyValue(ObjectType.Properties.IDProjectOrModel, value, "Project");
+				SetValue(ObjectType.Properties.IDProjectOrModel, value.Id);
+				OnObjectParentChanged(CurrentUser);
+			}
+		}
+
+		public string Name
+		{
+			get { return GetValue<string>(ObjectType.Properties.Name); }
+			set
+			{
+				ValidatePropertyValue(ObjectType.Properties.Name, value, "Name");
+				SetValue(ObjectType.Properties.Name, value);
+			}
+		}
+
+		public string Description
+		{
+			get { return GetValue<string>(ObjectType.Properties.Description); }
+			set
+			{
+				ValidatePropertyValue(ObjectType.Properties.Description, value, "Description");
+				SetValue(ObjectType.Properties.Description, value);
+			}
+		}
+
+		public double? ChildOrder
+		{
+			get { return GetValue<double?>(ObjectType.Properties.ChildOrder); }
+			set
+			{
+				ValidatePropertyValue(ObjectType.Properties.ChildOrder, value, "ChildOrder");
+				SetValue(ObjectType.Properties.ChildOrder, value);
+			}
+		}
+
+		public ObjectId ProjectContentID
+		{
+			get { return GetValue<ObjectId>(ObjectType.Properties.IDProjectContent); }
+			internal set { SetValue(ObjectType.Properties.IDProjectContent, value); }
+		}
+
+		public ProjectContent ProjectContent
+		{
+			get { return ProjectContents.GetOrSelect(Repository, GetValue<ObjectId>(ObjectType.Properties.IDProjectContent)); }
+			set
+			{
+				ValidateObjectPropertyValue(ObjectType.Properties.IDProjectContent, value, "ProjectContent");
+				ObjectId oid = (value != null ? value.Id : null);
+				SetValue(ObjectType.Properties.IDProjectContent, oid);
+			}
+		}
+
+		public ProjectContentState ProjectContentState
+		{
+			get { return (ProjectContentState)GetValue<int>(ObjectType.Properties.ProjectContentState); }
+			set
+			{
+				ValidatePropertyValue(ObjectType.Properties.ProjectContentState, (int)value, "ProjectContentState");
+				SetValue(ObjectType.Properties.ProjectContentState, (int)value);
+			}
+		}
+
+		public bool IsProjectContentProtected
+		{
+			get { return GetValue<bool>(ObjectType.Properties.IsProjectContentProtected); }
+			set
+			{
+				ValidatePropertyValue(ObjectType.Properties.IsProjectContentProtected, value, "IsProjectContentProtected");
+				SetValue(ObjectType.Properties.IsProjectContentProtected, value);
+			}
+		}
+
+		internal override ContentPackages.ContentObjectSetting ContentSetting
+		{
+			get { return new ContentPackages.ContentObjectSetting(ProjectContent, ProjectContentState, IsProjectContentProtected); }
+		}
+
+		public ProjectRoleAuthorizationObjects ProjectRoleAuthorizationObjects
+		{
+			get
+			{
+				return this.EnsureInitialized(ref _collRoleAuthorizationObjects, () =>
+				{
+					ProjectRoleAuthorizationObjects coll = null;
+						
+					if (Id != null)
+					{
+						coll = Repository.Factory.CreateProjectRoleAuthorizationObjects(this, false);
+						coll.IsPartiallyLoaded = IsPartiallyLoaded;
+						coll.Init(ProjectRoleAuthorizationObject.ObjectType.Properties.IDRole, Id.ToString().ToUpper());
+				}
+
+				return coll;
+				}
+				);
+			}
+		}
+
+		public ProjectRoleSettings ProjectRoleSettings
+		{
+			get
+			{
+				return this.EnsureInitialized(ref _collProjectRoleSettings, () =>
+				{
+					ProjectRoleSettings coll = null;
+						
+					if (Id != null)
+					{
+						coll = Repository.Factory.CreateProjectRoleSettings(this, false);
+						coll.IsPartiallyLoaded = IsPartiallyLoaded;
+						coll.Init(ProjectRoleSetting.ObjectType.Properties.IDRole, Id.ToString().ToUpper());
+				}
+
+				return coll;
+				}
+				);
+			}
+		}
+
+		public ProjectRolePermissions ProjectRolePermissions
+		{
+			get
+			{
+				return this.EnsureInitialized(ref _collRolePermissions, () =>
+				{
+					ProjectRolePermissions coll = null;
+						
+					if (Id != null)
+					{
+						coll = Repository.Factory.CreateProjectRolePermissions(this, false);
+						coll.IsPartiallyLoaded = IsPartiallyLoaded;
+						coll.Init(ProjectRolePermission.ObjectType.Properties.IDRole, Id.ToString().ToUpper());
+				}
+
+				return coll;
+				}
+				);
+			}
+		}
+
+		#endregion
+
+		#region Public Fields
+
+		public static readonly ZalneZa.Repository.Common.Metadata.Generated.ObjectDescriptorClasses.ProjectRole ObjectType = ObjectDescriptors.ProjectRole;
+
+		#endregion
+
+		#region Private Fields
+
+		private ProjectRoleAuthorizationObjects _collRoleAuthorizationObjects;
+		private ProjectRoleSettings _collProjectRoleSettings;
+		private ProjectRolePermissions _collRolePermissions;
+
+		#endregion
+	}
+}
