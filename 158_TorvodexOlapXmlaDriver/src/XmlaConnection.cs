@@ -1163,7 +1163,7 @@ namespace Torvodex.Olap.XmlaDriver
 							switch (reader.GetCellStatus(index))
 							{
 								case CellStatus.Normal:
-									resultProperties.AddProperty(new CellProperty(property, DBValue.FromObject(reader[index])));
+									resultProperties.AddProperty(new CellProperty(property, DBValue.FromObject(reader.GetItem(index))));
 									break;
 								case CellStatus.Null:
 									resultProperties.AddProperty(new CellProperty(property, DBValue.Null));
@@ -1310,7 +1310,7 @@ namespace Torvodex.Olap.XmlaDriver
 				        // stopper are never added to the result.
 				        while (reader.Read())
 				        {
-				            var key = (string)reader[uniqueIndex];
+				            var key = (string)reader.GetItem(uniqueIndex);
 
 				            if (string.Compare(key, stopper, true) == 0)
 				            {
@@ -1319,7 +1319,7 @@ namespace Torvodex.Olap.XmlaDriver
 				            }
 				            else
 				            {
-				                theSimpleMemberInfos.Add(new SimpleMemberInfo(key, (string)reader[captionIndex]));
+				                theSimpleMemberInfos.Add(new SimpleMemberInfo(key, (string)reader.GetItem(captionIndex)));
 				            }
 				        }
 				    }
@@ -1413,7 +1413,7 @@ namespace Torvodex.Olap.XmlaDriver
 								int tupleCount = 0;
 								while (reader.Read())
 								{
-									string memberUniqueName = (string)reader[reader.GetColumnIndex("MEMBER_UNIQUE_NAME")];
+									string memberUniqueName = (string)reader.GetItem(reader.GetColumnIndex("MEMBER_UNIQUE_NAME"));
 									CellProperties CellProperties = new CellProperties();
 									CellProperties.AddProperty(new CellProperty("MEMBER_UNIQUE_NAME", DBValue.FromObject(memberUniqueName)));
 									for (int i = 0; i < properties.Count; i++)
@@ -1423,7 +1423,7 @@ namespace Torvodex.Olap.XmlaDriver
 										// from appearing twice when the caller also lists it.
 										if (properties[i].CompareTo("MEMBER_UNIQUE_NAME") != 0)
 										{
-											object val = reader[reader.GetColumnIndex(properties[i])];
+											object val = reader.GetItem(reader.GetColumnIndex(properties[i]));
 											if (val == null)
 											{
 												val = string.Empty;

@@ -67,7 +67,7 @@ namespace Torvodex.Olap.XmlaDriver
         /// Get a data reader associated with the Cell access
         /// </summary>
         /// <returns></returns>
-        public Reporting.DatabaseInterfaces.ODBO.IOlapCellDataReader GetCellDataReader()
+        public IOlapCellDataReader GetCellDataReader()
         {
             if (m_isClosed)
             {
@@ -81,7 +81,7 @@ namespace Torvodex.Olap.XmlaDriver
         /// Gets the collection of AxisInfo configured in this dataset
         /// </summary>
         /// <returns></returns>
-        public List<Reporting.DatabaseInterfaces.AxisInfo> GetAxisInfo()
+        public List<AxisInfo> GetAxisInfo()
         {
             if (m_isClosed)
             {

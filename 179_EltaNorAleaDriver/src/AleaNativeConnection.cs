@@ -2,10 +2,13 @@ using System;
 using System.Collections.Generic;
 using Torvodex.Alea.NetAPI;
 using QuateTo.Tools;
+using QuateTo.Tools.Xml;
 using EltaNor.Common;
 using EltaNor.DatabaseInterfaces;
 using EltaNor.DatabaseInterfaces.AleaNative;
 using EltaNor.DatabaseInterfaces.ODBO;
+using AleaSchemaRows = Torvodex.Olap.XmlaDriver.XmlaSchemaRows;
+using AleaSchemaRow = Torvodex.Olap.XmlaDriver.XmlaSchemaRow;
 
 namespace EltaNor.AleaDriver
 {

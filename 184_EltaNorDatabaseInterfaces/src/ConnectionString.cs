@@ -74,7 +74,9 @@ namespace EltaNor.DatabaseInterfaces
 
 			// Names the drivers (158, 189, ...) give these values.
 			SSPI = DecisionWare,
-			Pass_Through = Windows
+			Pass_Through = Windows,
+			AleaUser = Basic,
+			AleaUserGroup = Windows
 		}
 
         public void AddAttribute(string name, object value)

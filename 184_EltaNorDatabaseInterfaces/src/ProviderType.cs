@@ -54,12 +54,33 @@ namespace EltaNor.DatabaseInterfaces
 		AnalysisServices = AS,
 
 		// Names the drivers (158, 189, ...) give these values.
-		Essbase,
+		Essbase = 34,
 		MSDASQL,
 		XmlaOneWayProvider,
 		TorvodexXMLA = Torvodex_XMLA,
 		GenericXMLA = XmlA,
 		SapBw = SAPBW,
-		MSAS = AS
+		MSAS = AS,
+
+		// Names the list executor (155) gives these values.
+		MsAnalysisServices = AS,
+		SqlServerOlap = AS,
+		AdoMD = Adomd,
+		Ssas2000 = SQLServer2000AS,
+		MsAnalysisServices8 = SQLServer2000AS,
+		Ssas2005 = SQLServer2005SSAS,
+		MsAnalysisServices9 = SQLServer2005SSAS,
+		ProviderTypeAS2005 = SQLServer2005SSAS,
+		Ssas2008 = 37,
+		MsAnalysisServices10 = Ssas2008,
+		PowerOlap = 38,
+		AnalysisManager,
+		Analysis,
+		Msxml,
+		MicrosoftOlap,
+		Excel,
+		Xml,
+		SQLServer,
+		ProviderTypeATScube
 	}
 }

@@ -32,6 +32,13 @@ namespace EltaNor.DatabaseInterfaces {
 		Mosel22,
 		MSAS2000 = AS2000,
 		MASA2005 = AS2005,
-		MASA2008 = AS2008
+		MASA2008 = AS2008,
+
+		// Names the list executor (155) gives these values.
+		Version_2000 = AS2000,
+		Version_2005 = AS2005,
+		SqlServer2005 = AS2005,
+		Version_2008 = AS2008,
+		Version_2008R2 = 3
 	}
 }

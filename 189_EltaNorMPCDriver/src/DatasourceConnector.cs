@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Reflection;
 using EltaNor.Common.Extenders;
+using ZalneZa.Common.Extenders;
 
 using EltaNor.Common;
 

@@ -9,6 +9,9 @@ using EltaNor.DatabaseInterfaces;
 using EltaNor.DatabaseInterfaces.ODBO;
 using EltaNor.DatabaseInterfaces.MPC;
 using EltaNor.Common.Exceptions;
+using MemberInfo = EltaNor.DatabaseInterfaces.MemberInfo;
+using MPCSchemaRows = Torvodex.Olap.XmlaDriver.XmlaSchemaRows;
+using MPCSchemaRow = Torvodex.Olap.XmlaDriver.XmlaSchemaRow;
 
 namespace EltaNor.MPCDriver
 {

@@ -9,12 +9,20 @@ namespace Dorveren.Reporting.DataProvider
     {
         Unknown,
         BIS83,
-        BIS84
+        BIS84,
+
+        // The versions the BIS driver (037) loads.
+        BIS11,
+        BIS20,
+        NotAvailable = Unknown
     }
 
     /// <summary>The provider's metadata service, handed out by a connection.</summary>
     public interface IMetadataService
     {
+        IExportServiceGroup RootGroup { get; }
+        IExportService FindService(string uniqueName);
+        void Close();
     }
 
     /// <summary>Paged reader over the result of an executed export service.</summary>

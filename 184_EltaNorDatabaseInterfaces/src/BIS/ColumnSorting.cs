@@ -10,7 +10,11 @@ namespace EltaNor.DatabaseInterfaces.BIS
 
         Ascending,
 
-        Descending
+        Descending,
+
+        // Names the list executor (155) gives these values.
+        Asc = Ascending,
+        Desc = Descending
     }
 #pragma warning restore 1591
 }

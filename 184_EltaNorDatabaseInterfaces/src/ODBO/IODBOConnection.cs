@@ -151,7 +151,15 @@ namespace EltaNor.DatabaseInterfaces.ODBO
         MDSCHEMA_CATALOGS = SCHEMA_CATALOGS,
         MDSCHEMA_CUBES = SCHEMA_CUBES,
         MDSCHEMA_DIMENSIONS = SCHEMA_DIMENSIONS,
-        MDSCHEMA_LEVELS = SCHEMA_LEVELS
+        MDSCHEMA_LEVELS = SCHEMA_LEVELS,
+
+        // The Alea driver (179) answers the database object model's catalog, cube, dimension,
+        // hierarchy and set requests under these names.
+        OlapSchemaServers = SCHEMA_CATALOGS,
+        OlapSchemaCubes = SCHEMA_CUBES,
+        OlapSchemaDimensions = SCHEMA_DIMENSIONS,
+        OlapSchemaLevels = SCHEMA_HIERARCHIES,
+        OlapSchemaMeasureGroups = SCHEMA_SETS
     }
 
     /// <summary>

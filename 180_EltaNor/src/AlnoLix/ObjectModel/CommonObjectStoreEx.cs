@@ -141,7 +141,9 @@ namespace AlnoLix.ObjectModel
             try
             {
                 COSConnection created = new COSConnection(this);
-                created.Root.Factory.SetClassFactoryProject(new ClassFactoryProjectEx(created));
+                // The security subsystem installs its own project factory (over 181's and this one) first.
+                if (!created.Root.Factory.IsClassFactoryProjectSet())
+                    created.Root.Factory.SetClassFactoryProject(new ClassFactoryProjectEx(created));
                 if (login(created.Root))
                     connection = created;
             }

@@ -92,7 +92,7 @@ namespace AlnoLix.ObjectModel
         /// Composition of <see cref="ObjectPermissionAccess.Modify"/>, <see cref="ObjectPermissionAccess.Delete"/>,
         /// <see cref="ObjectPermissionAccess.Administer"/>.
         /// </returns>
-        public static ObjectPermissionAccess GetChildPermissions(Project project)
+        public static ObjectPermissionAccess GetChildPermissions(this Project project)
         {
             // Read is always granted; Edit adds both Modify and Delete.
             ObjectPermissionAccess pa = ObjectPermissionAccess.Read;
@@ -113,7 +113,7 @@ namespace AlnoLix.ObjectModel
         /// <returns>
         /// Composition of <see cref="CollectionPermissionAccess.Insert"/>
         /// </returns>
-        public static CollectionPermissionAccess GetChildrenPermissions(Project project)
+        public static CollectionPermissionAccess GetChildrenPermissions(this Project project)
         {
             CollectionPermissionAccess pa = CollectionPermissionAccess.Read;
             if (project.GetInheritedPermission(PermissionID.ObjectPermission.Edit))
@@ -127,7 +127,7 @@ namespace AlnoLix.ObjectModel
         /// <param name="dob">DataObjectBase to check.</param>
         /// <returns>One of <see cref="CheckStatus"/> values.</returns>
         /// <remarks>Used to show the appropriate icon in the GUI.</remarks>
-        public static CheckStatus GetCheckStatus(DataObjectBase dob)
+        public static CheckStatus GetCheckStatus(this DataObjectBase dob)
         {
             // Stale objects are judged by database status, fresh ones by their cached flags.
             if (dob.IsOutOfDate || !dob.IsValid)
@@ -159,7 +159,7 @@ namespace AlnoLix.ObjectModel
         /// <param name="dob">DataObjectBase to check.</param>
         /// <returns>Name of the user which checkout the <paramref name="dob"/> or null</returns>
         /// <remarks>Used to show the appropriate tooltip in the GUI.</remarks>
-        public static string GetCheckOutBy(DataObjectBase dob)
+        public static string GetCheckOutBy(this DataObjectBase dob)
         {            
             return (dob.IsCheckedout || dob.IsCheckedOutByOtherPerson)?dob.NameOfPersonCheckedoutObject:null;
         }
@@ -187,7 +187,7 @@ namespace AlnoLix.ObjectModel
         /// Deletes the given <see cref="DataObjectBase"/>.
         /// </summary>
         /// <param name="dob">DataObjectBase to delete.</param>
-        public static void Delete(DataObjectBase dob, string[] objectNames)
+        public static void Delete(DataObjectBase dob, params string[] objectNames)
         {
             // Objects already marked for deletion are left alone with no transaction started.
             Root root = dob.Root();
@@ -584,7 +584,7 @@ namespace AlnoLix.ObjectModel
         /// <paramref name="dob"/> if T is dob.GetType() or <see cref="DataObjectBase"/>.
         /// Null otherwise.
         /// </returns>
-        public static T StandardServices<T>(DataObjectBase dob, Type dwType) where T : class
+        public static T StandardServices<T>(this DataObjectBase dob, Type dwType) where T : class
         {
             // Returns the object only when T is the real type or DataObjectBase itself; other base
             // types give null.

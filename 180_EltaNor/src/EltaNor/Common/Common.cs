@@ -96,7 +96,11 @@ namespace EltaNor.Common
         /// </summary>
         BookFolder,
         Book,
-        ScheduledTask
+        ScheduledTask,
+        // The names 181 uses for the same objects: its context objects are made under these and looked up under the above.
+        ProjectVariable = Variable,
+        SharedString = String,
+        ProjectSharedString = String
     }
 
     // Represents the type of days in which a scheduled task should be launched

@@ -28,6 +28,14 @@ namespace EltaNor.Common
 
         public Guid ID { get; private set; }
 
+        /// <summary>
+        /// Whether the object is a project's (global) variable rather than a report's.
+        /// </summary>
+        public bool IsGlobal
+        {
+            get { return Type == ContextObjectType.Variable; }
+        }
+
         public bool Equals(ContextObjectID other)
         {
             return !ReferenceEquals(other, null) && Type == other.Type && ID == other.ID;

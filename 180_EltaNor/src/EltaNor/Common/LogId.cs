@@ -90,7 +90,11 @@ namespace EltaNor.Common
         Unknown = 30599,
         e_30103 = DatabaseModel,
 
-        // The ids the drivers (189) log under.
+        // The ids the drivers (179, 189) log under.
         MPCDriverException = MpcDriver,
+        AleaDriverError = AleaDriver,
+
+        // The ids the list executor (155) logs under.
+        GUIExportError = ListCalculation,
     }
 }
