@@ -2,7 +2,9 @@ using System.Collections;
 using System.Windows.Forms;
 using QuateTo.Controls;
 using AlnoLix.Resource;
+using Strings = SolviTix.Reporting.SchedulerAdministration.Resources.Strings;
 using QuaneRaControls;
+using ZalneZa.Common.UserInterface.Controls;
 using SolviTix.Reporting.SchedulerAdministration.Resources;
 
 namespace SolviTix.Reporting.SchedulerAdministration
@@ -31,7 +33,7 @@ namespace SolviTix.Reporting.SchedulerAdministration
 
         #region Fields
 
-        private ArrayList _toolbarItems;
+        private System.Collections.Generic.List<ToolStripItem> _toolbarItems;
 
         private SchedulerAdministrationControl _control;
 
@@ -82,7 +84,7 @@ namespace SolviTix.Reporting.SchedulerAdministration
                     121,
                         Strings.EditCatalogRegistration).Enabled = false;
 
-                toolbarBuilder.AddButton(ListViewCommands.Delete,
+                toolbarBuilder.AddButton(ListViewCommands.DeleteNode,
                     75,
                         Strings.RemoveCatalogRegistration).Enabled = false;
             }

@@ -3,7 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using QuateTo.Controls;
 using AlnoLix.Resource;
+using Strings = SolviTix.Reporting.SchedulerAdministration.Resources.Strings;
 using QuaneRaControls;
+using ZalneZa.Common.UserInterface.Controls;
 
 namespace SolviTix.Reporting.SchedulerAdministration
 {
@@ -12,7 +14,7 @@ namespace SolviTix.Reporting.SchedulerAdministration
 	/// </summary>
     class JobsToolbar : IListViewToolbar, ITreeItemToolbar
     {
-    	private ArrayList _toolbarItems = null;
+    	private System.Collections.Generic.List<ToolStripItem> _toolbarItems = null;
 
         #region Constructors
 

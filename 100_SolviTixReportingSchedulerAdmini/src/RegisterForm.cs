@@ -11,6 +11,7 @@ using AlnoLix.ObjectModel;
 using AlnoLix.Tree;
 using AlnoLix.SSO;
 using AlnoLix.Resource;
+using Strings = SolviTix.Reporting.SchedulerAdministration.Resources.Strings;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
 
@@ -329,7 +330,7 @@ namespace SolviTix.Reporting.SchedulerAdministration
                 foreach (Reporting dwReporting in dwProject.Reportings)
                 {
                     // Only catalog reports are listed; other kinds of reporting are skipped.
-                    if (dwReporting.TypeEnum != EReportingType.CatalogReport) continue;
+                    if (dwReporting.TypeEnum != EReportingType.TORVODEX_AG_REPORT_CATALOG) continue;
 
                     project = this.ldCatalogs.RootNode.AddChild(dwReporting.Name);
                     project.ToolTip = dwReporting.Description;
@@ -423,7 +424,7 @@ namespace SolviTix.Reporting.SchedulerAdministration
 
                         // Password sign-in takes just the name and password; any other method also
                         // needs the provider entry that matches the selected provider's ID.
-                        if (authenticationProvider.AuthenticationType == AuthenticationType.PasswordBased)
+                        if (authenticationProvider.AuthenticationType == AuthenticationType.BasicAuthentication)
                         {
                             result = this._root.Login(registry, userName, password);
                         }

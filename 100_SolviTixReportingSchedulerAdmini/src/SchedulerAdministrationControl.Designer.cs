@@ -277,7 +277,7 @@ namespace SolviTix.Reporting.SchedulerAdministration
             this.ldtCatalogs.AllowSubControls = true;
             this.ldtCatalogs.ContinueEditWhenInvalidate = false;
             this.ldtCatalogs.DataBufferSize = -1;
-            this.ldtCatalogs.NodeEditMode = QuaneRaControls.EditMode.DoubleClick | QuaneRaControls.EditMode.F2;
+            this.ldtCatalogs.NodeEditMode = QuaneRaControls.EditMode.ColumnEdit;
             this.ldtCatalogs.ShowChildrensOfInvisibleNode = false;
             this.ldtCatalogs.SortingComparer = null;
             // 

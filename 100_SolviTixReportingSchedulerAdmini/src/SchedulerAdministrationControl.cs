@@ -10,6 +10,7 @@ using System.ServiceProcess;
 using QuateTo.Controls;
 using AlnoLix.Admin.SnapIn.Shared;
 using AlnoLix.Resource;
+using Strings = SolviTix.Reporting.SchedulerAdministration.Resources.Strings;
 using AlnoLix.SSO;
 using QuaneRaControls;
 

@@ -1,6 +1,5 @@
 using System;
 using Ironring.Management.MMC;
-using Ironring.Management.MMC.AttributeParameters;
 using QuateTo.Controls;
 using QuateTo.Tools;
 using AlnoLix.Controls;

@@ -9,7 +9,6 @@ using AlnoLix.Controls;
 using AlnoLix.Resource;
 using AlnoLix.Tools;
 using AlnoLix.Tree;
-using Torvodex.MMC.Tools;
 using MenuItem = Ironring.Management.MMC.MenuItem;
 using HelpProvider = QuateTo.Controls.HelpProvider;
 
@@ -124,7 +123,7 @@ namespace AlnoLix.Admin.SnapIn
               Alea alea = null;
 
               frmNameDescription frmInput = new frmNameDescription(StringResource.Singleton.GetString("Cap_New_ALEA_Management"),	//Title
-                  FormMode.CreateMode,	//Mode
+                  FormMode.Add,	//Mode
                   GetAvailableAleaNames(),	//List of existing names/						
                   SnapinEnvironment.Singleton.AleaNameMaxLength,	//Name character limit
                   SnapinEnvironment.Singleton.AleaDescriptionMaxLength,	//Description character limit

@@ -1,4 +1,5 @@
 using System;
+using ZalneZa.Common.Extenders;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
@@ -212,7 +213,7 @@ namespace AlnoLix.Admin.SnapIn
             if (wizard.Run(true) == true)
             {
                 // Delete existing DWCoreConfigurationFile if
-                if (wizard.ConfigurationData.ConfigurationType == AlnoLix.Tools.Configuration.ConfigurationScope.EnterpriseCluster
+                if (wizard.ConfigurationData.ConfigurationType == AlnoLix.Tools.Configuration.ConfigurationScope.Enterprise
                     && wizard.ConfigurationData.OverwriteConfigFiles)
                 {
                     String fullConfigurationFile = System.IO.Path.Combine(wizard.ConfigurationData.Source, DWCoreConfiguration.ConfigurationFileName);

@@ -1,4 +1,5 @@
 using System;
+using ZalneZa.Common.Extenders;
 using System.Collections;
 using System.Linq;
 using System.Windows.Forms;
@@ -264,7 +265,7 @@ namespace AlnoLix.Admin.SnapIn
             try
             {
                 DWFormsUtilities.SetClientBusy();
-                frmCosRegistration form =  new frmCosRegistration(FormMode.New, repositoryConfiguration);
+                frmCosRegistration form =  new frmCosRegistration(FormMode.Add, repositoryConfiguration);
                 if (form.ShowDialog() != DialogResult.OK)
                 {
                     return null;

@@ -193,7 +193,7 @@ namespace AlnoLix.Admin.SnapIn
                 }
                 else
                 {
-                    dlg = new frmNameDescription(StringResource.Singleton.GetString("Cap_ConsolidationProperties"), FormMode.Readonly, SnapinEnvironment.Singleton.ConsolidationNameMaxLength, SnapinEnvironment.Singleton.ConsolidationDescriptionMaxLength, null);
+                    dlg = new frmNameDescription(StringResource.Singleton.GetString("Cap_ConsolidationProperties"), FormMode.View, SnapinEnvironment.Singleton.ConsolidationNameMaxLength, SnapinEnvironment.Singleton.ConsolidationDescriptionMaxLength, null);
                     dlg.ObjectName = m_refConsolidation.Name;
                     dlg.ObjectDescription = m_refConsolidation.Description;
                     dlg.ShowDialog();

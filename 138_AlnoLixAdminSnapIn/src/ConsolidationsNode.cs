@@ -308,7 +308,7 @@ namespace AlnoLix.Admin.SnapIn
 
 		private void nodConsolidationsNode_OnContextHelpEvent( object sender, MMC.NodeEventArgs args )
 		{
-			Common.Controls.HelpProvider.Singleton.ShowHelp( Common.Controls.HelpTopics.ConsolidateData );
+			QuateTo.Controls.HelpProvider.Singleton.ShowHelp( QuateTo.Controls.HelpTopics.ConsolidateData );
 		}
 		#endregion
 	}

@@ -34,7 +34,7 @@ namespace AlnoLix.Admin.SnapIn
 				// set UI culture
                 SnapinEnvironment.Singleton.SetUICulture(SnapinEnvironment.Singleton.CurrentStoredUICulture);
 				// set help path
-                HelpProvider.Initialize(this, SnapinEnvironment.Singleton.SnapinRootFolder, SnapinEnvironment.Singleton.CurrentMainStoredUICulture);
+                HelpProvider.Initialize(null, SnapinEnvironment.Singleton.SnapinRootFolder, SnapinEnvironment.Singleton.CurrentMainStoredUICulture);
 
                 // crash dump handler
                 AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(UnhandleExceptionHandler);
@@ -118,7 +118,8 @@ namespace AlnoLix.Admin.SnapIn
             // The crash dump wizard appears only when the environment enables it.
             if (SnapinEnvironment.Singleton.ShowCrashDump)
             {
-                CrashDumpWizard dlg = new CrashDumpWizard(SnapinEnvironment.Singleton.ProductName, Process.GetCurrentProcess(), MiniCrashDump.CrashDumpType.Normal);
+                CrashDumpWizard dlg = new CrashDumpWizard(SnapinEnvironment.Singleton.ProductName, Process.GetCurrentProcess().Id, ZalneZa.Common.UserInterface.CrashDump.CrashDumpType.Mini,
+                    SnapinEnvironment.Singleton.ProductName, ex.Message, Path.GetTempPath(), SnapinEnvironment.Singleton.ProductName);
                 dlg.ShowDialog();
             }
         }

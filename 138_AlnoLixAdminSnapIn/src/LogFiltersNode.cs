@@ -157,7 +157,7 @@ namespace AlnoLix.Admin.SnapIn
         // The log-service flag takes priority over the scope when the icon is chosen.
         NodeImages.SetIcon(m_refFormNode, Images._32X32_Log_Service_Filters);
       }
-      else if (m_configurationType == ConfigurationScope.System)
+      else if (m_configurationType == ConfigurationScope.Machine)
       {
         NodeImages.SetIcon(m_refFormNode, Images._32X32_Filters_System_Scope);
       }
@@ -801,7 +801,7 @@ namespace AlnoLix.Admin.SnapIn
     /// <summary>
     /// Returns the configuration that should be used when accessing the filters.
     /// Note that whether a user or machine configuration is supplied and returned
-    /// depends upon the ConfigurationScope.System flag.
+    /// depends upon the ConfigurationScope.Machine flag.
     /// </summary>
     /// <value>
     /// The configuration whose filters should be used.
@@ -814,7 +814,7 @@ namespace AlnoLix.Admin.SnapIn
         // would then throw.
         switch(m_configurationType) 
         {
-          case (ConfigurationScope.System):
+          case (ConfigurationScope.Machine):
             return AlnoLix.Tools.Configuration.DWCoreConfiguration.Singleton.UserConfiguration;
 
           case (ConfigurationScope.User):

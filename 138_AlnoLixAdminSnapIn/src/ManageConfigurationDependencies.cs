@@ -136,7 +136,7 @@ namespace AlnoLix.Admin.SnapIn
             catch (Exception ex)
             {
                 // Errors while building are shown in a dialog instead of escaping the constructor.
-                CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, ex.Message, ex);
+                CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, ex.Message, ex, null);
             }
         }
 
@@ -285,7 +285,7 @@ namespace AlnoLix.Admin.SnapIn
                     oServiceDepLabel.Text = oServiceConfig.Name;
                     oServiceDepLabel.Tag = oServiceConfig;
                     table.AddLabel(oServiceDepLabel, cell_row, columnIndex);
-                    this.SetCosListToolTip(oServiceConfig, ConfigurationScope.WebService, oServiceDepLabel);
+                    this.SetCosListToolTip(oServiceConfig, ConfigurationScope.Service, oServiceDepLabel);
                     this.m_HeaderLables.Add(oServiceDepLabel);
 
                     //Rows
@@ -338,7 +338,7 @@ namespace AlnoLix.Admin.SnapIn
                             IRepositoryConfiguration targetConfig = (IRepositoryConfiguration)oVerticalCaption.Tag;
 
                             //Determine column depedency
-                            if(sourceConfig == targetConfig || (iRowIndex == 1 && sourceConfig.Type == ConfigurationScope.Service || sourceConfig.Type == ConfigurationScope.WebService))
+                            if(sourceConfig == targetConfig || (iRowIndex == 1 && sourceConfig.Type == ConfigurationScope.Service || sourceConfig.Type == ConfigurationScope.Service))
                             {
                                 depType = DependencyType.Impossible;
                                 oLableImage = null;
@@ -768,7 +768,7 @@ namespace AlnoLix.Admin.SnapIn
             }
             catch (Exception ex)
             {
-                CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, ex.Message, ex);
+                CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, ex.Message, ex, null);
             }
             finally
             {

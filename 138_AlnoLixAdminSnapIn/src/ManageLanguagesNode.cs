@@ -1,13 +1,13 @@
 using System;
 using Ironring.Management.MMC;
 using System.Windows.Forms;
-using Ironring.Management.MMC.ActionPane;
 using AlnoLix.Controls;
 using AlnoLix.Resource;
 using QuateTo.Resources;
 using AlnoLix.Tools;
 using AlnoLix.Tree;
 using QuateTo.Controls;
+using HelpProvider = QuateTo.Controls.HelpProvider;
 namespace AlnoLix.Admin.SnapIn
 {
 	public class ManageLanguagesNode

@@ -79,7 +79,7 @@ namespace AlnoLix.Admin.SnapIn
 
                 // The default exchange name is the common object store name and the project name
                 // joined by a hyphen.
-                frmExport dlgExportProjectShared = new frmExport(ReplicationArea.Media, m_refRepoConnection.CommonObjectStore.Name + "-" + m_refProjectNode.ProjectObject.Name, m_refRepoConnection);
+                frmExport dlgExportProjectShared = new frmExport(ReplicationArea.ReplicateMediaFiles, m_refRepoConnection.CommonObjectStore.Name + "-" + m_refProjectNode.ProjectObject.Name, m_refRepoConnection);
 				dlgExportProjectShared.SetProject(m_refProjectNode.ProjectObject);
 				dlgExportProjectShared.ShowDialog();
 			}
@@ -98,7 +98,7 @@ namespace AlnoLix.Admin.SnapIn
 			{
 				DWFormsUtilities.SetClientBusy();
 
-				frmImport dlgImportSharedMedias = new frmImport(ReplicationArea.Media, m_refRepoConnection.CommonObjectStore.Name + "-" + m_refProjectNode.ProjectObject.Name, m_refRepoConnection);
+				frmImport dlgImportSharedMedias = new frmImport(ReplicationArea.ReplicateMediaFiles, m_refRepoConnection.CommonObjectStore.Name + "-" + m_refProjectNode.ProjectObject.Name, m_refRepoConnection);
 				dlgImportSharedMedias.SetProject(m_refProjectNode.ProjectObject);
 
                 // Leaving on cancel still runs the finally block, so the list is reloaded in

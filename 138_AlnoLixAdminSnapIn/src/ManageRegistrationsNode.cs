@@ -1,4 +1,5 @@
 using System;
+using ZalneZa.Common.Extenders;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
@@ -10,7 +11,6 @@ using AlnoLix.Controls;
 using AlnoLix.Resource;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
-using AlnoLix.Tools.Common;
 using QuateTo.Controls;
 using MenuItem = Ironring.Management.MMC.MenuItem;
 
@@ -97,7 +97,7 @@ namespace AlnoLix.Admin.SnapIn
                     _formNode.AddTopMenuItem(menuItemRemove);
                     break;
 
-                case ConfigurationScope.LocalMachine:
+                case ConfigurationScope.Machine:
                     _formNode.AddTopMenuItem(menuItemProperties);
                     _formNode.AddTopMenuItem(menuItemRemove);
                     _formNode.AddTopMenuItem(MenuItem.CreateSeparator());
@@ -121,7 +121,7 @@ namespace AlnoLix.Admin.SnapIn
             // Before removing the entry from Windows registry, ask the user 
             // whether the configuration files should be deleted as well.
             QuestionResult refResult = SnapinEnvironment.Singleton.Messages.Question(QuestionButtons.YesNoCancel,
-                Resource.StringExtensions.RFormat(Strings_Snapin.Question_DeleteEnterpriseConfigurationFiles, _configuration.Source));
+                ZalneZa.Common.Extenders.StringExtender.RFormat(Strings_Snapin.Question_DeleteEnterpriseConfigurationFiles, _configuration.Source));
 
             // Yes and No both remove the registration. Only Yes also deletes the files. Cancel
             // leaves everything as it is.
@@ -129,7 +129,7 @@ namespace AlnoLix.Admin.SnapIn
             {
                 // The registration is removed before any file deletion. If deleting the files
                 // fails, the error is shown but the method still reports the removal as done.
-                DWCoreConfiguration.Singleton.RemoveConfiguration(_configuration.Type, _configuration.Name);
+                DWCoreConfiguration.Singleton.RemoveConfiguration(_configuration.Type, _configuration.Name, true);
                 flgRet = true;
 
                 if (refResult != QuestionResult.No)
@@ -146,7 +146,7 @@ namespace AlnoLix.Admin.SnapIn
                     catch (Exception ex) 
                     {
                         SnapinEnvironment.Singleton.Messages.Error(
-                            Resource.StringExtensions.RFormat(Strings_Snapin.Error_DeleteEnterpriseConfigFiles,
+                            ZalneZa.Common.Extenders.StringExtender.RFormat(Strings_Snapin.Error_DeleteEnterpriseConfigFiles,
                                                               _configuration.FullSourcePath), ex);
                     }
                 }
@@ -158,13 +158,13 @@ namespace AlnoLix.Admin.SnapIn
         private bool RemoveNonEnterpriseConfiguration()
         {
             QuestionResult refResult = SnapinEnvironment.Singleton.Messages.Question(
-                Resource.StringExtensions.RFormat(Strings_Snapin.Question_DeleteConfiguration, _configuration.Name));
+                ZalneZa.Common.Extenders.StringExtender.RFormat(Strings_Snapin.Question_DeleteConfiguration, _configuration.Name));
 
             // Any answer other than Yes, including a close without an answer, keeps the
             // configuration.
             if (refResult == QuestionResult.Yes)
             {
-                DWCoreConfiguration.Singleton.RemoveConfiguration(_configuration.Type, _configuration.Name);
+                DWCoreConfiguration.Singleton.RemoveConfiguration(_configuration.Type, _configuration.Name, true);
                 return true;
             }
 
@@ -206,7 +206,7 @@ namespace AlnoLix.Admin.SnapIn
             }
             catch (Exception ex)
             {
-                SnapinEnvironment.Singleton.Messages.Error(Resource.StringExtensions.RFormat(Strings_Snapin.Error_ChangeServiceAdminCredentials, _configuration.Source), ex);
+                SnapinEnvironment.Singleton.Messages.Error(ZalneZa.Common.Extenders.StringExtender.RFormat(Strings_Snapin.Error_ChangeServiceAdminCredentials, _configuration.Source), ex);
             }
             finally
             {
@@ -304,7 +304,7 @@ namespace AlnoLix.Admin.SnapIn
             }
             catch (Exception ex)
             {
-                SnapinEnvironment.Singleton.Messages.Error(Resource.StringExtensions.RFormat(Strings_Snapin.Error_DeleteConfiguration, _configuration.Name), ex);
+                SnapinEnvironment.Singleton.Messages.Error(ZalneZa.Common.Extenders.StringExtender.RFormat(Strings_Snapin.Error_DeleteConfiguration, _configuration.Name), ex);
             }
             finally
             {
@@ -371,7 +371,7 @@ namespace AlnoLix.Admin.SnapIn
             }
             catch (Exception ex)
             {
-                SnapinEnvironment.Singleton.Messages.Error(Resource.StringExtensions.RFormat(Strings_Snapin.Error_SaveConfiguration, _configuration.Name),
+                SnapinEnvironment.Singleton.Messages.Error(ZalneZa.Common.Extenders.StringExtender.RFormat(Strings_Snapin.Error_SaveConfiguration, _configuration.Name),
                                                            ex);
             }
             finally

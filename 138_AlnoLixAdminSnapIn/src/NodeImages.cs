@@ -21,6 +21,7 @@ namespace AlnoLix.Admin.SnapIn
       // Init must run exactly once before any SetIcon: a second run would throw ArgumentException
       // on the duplicate dictionary keys.
       BaseNode.DefaultResultPaneImages = new ImageList();
+      m_snapin = snapin;
 
       // Folder takes two tree slots, its own image plus the opened image, so every later icon sits
       // one tree index further on.
@@ -61,7 +62,11 @@ namespace AlnoLix.Admin.SnapIn
 
     public static void SetIcon(BaseNode node, Images icon)
     {
-      // Throws KeyNotFoundException for an icon that Init did not register.
+      // An icon that Init did not register is registered on its first use.
+      if (!treeIndices.ContainsKey(icon))
+      {
+        InsertIcon(m_snapin, icon);
+      }
       int treeIndex = treeIndices[icon];
       int paneIndex = paneIndices[icon];
 
@@ -117,6 +122,9 @@ namespace AlnoLix.Admin.SnapIn
       paneIndices.Add(icon, paneIconIndex);
     }
 
+
+    // the snap-in whose image lists hold the icons
+    private static DWCoreSnapin m_snapin;
 
     // maps an icon to its internal image list index
     private static Dictionary<Images, int> treeIndices = new Dictionary<Images, int>();

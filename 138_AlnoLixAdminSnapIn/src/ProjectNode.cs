@@ -390,7 +390,7 @@ namespace AlnoLix.Admin.SnapIn
 				}
 				else
 				{
-					frm = new frmNameDescription(StringResource.Singleton.GetString("Cap_ProjectProperties"), FormMode.ViewOnly,
+					frm = new frmNameDescription(StringResource.Singleton.GetString("Cap_ProjectProperties"), FormMode.View,
 					                             SnapinEnvironment.Singleton.ProjectNameMaxLength, SnapinEnvironment.Singleton.ProjectDescriptionMaxLength,
 					                             null);
 					frm.ObjectName = m_refObjectTreeProject.Name;

@@ -195,7 +195,7 @@ namespace AlnoLix.Admin.SnapIn
             {
                 Tools.DWFormsUtilities.SetClientBusy();
 
-                refForm = new frmNameDescription(StringResourceObject.GetString("Cap_NewProject"), FormMode.New, GetAvailableProjectNames(),
+                refForm = new frmNameDescription(StringResourceObject.GetString("Cap_NewProject"), FormMode.Add, GetAvailableProjectNames(),
                      SnapinEnvironment.Singleton.ProjectNameMaxLength, SnapinEnvironment.Singleton.ProjectDescriptionMaxLength);
 
                 if (refForm.ShowDialog() != DialogResult.OK)
@@ -292,7 +292,7 @@ namespace AlnoLix.Admin.SnapIn
             try
             {
                 Tools.DWFormsUtilities.SetClientBusy();
-                frmExport refForm = new frmExport(ReplicationArea.Objects, m_refRepoNode.CommonObjectStoreConfig.Name,m_refRepoNode.RepositoryConnectionManager);
+                frmExport refForm = new frmExport(ReplicationArea.ReplicateObject, m_refRepoNode.CommonObjectStoreConfig.Name,m_refRepoNode.RepositoryConnectionManager);
                 refForm.ShowDialog();
 
             }
@@ -316,7 +316,7 @@ namespace AlnoLix.Admin.SnapIn
             try
             {
                 Tools.DWFormsUtilities.SetClientBusy();
-                frmImport refForm = new frmImport(ReplicationArea.Objects, m_refRepoNode.CommonObjectStoreConfig.Name, m_refRepoNode.RepositoryConnectionManager);
+                frmImport refForm = new frmImport(ReplicationArea.ReplicateObject, m_refRepoNode.CommonObjectStoreConfig.Name, m_refRepoNode.RepositoryConnectionManager);
                 if (refForm.ShowDialog() != DialogResult.OK)
                     return;
 

@@ -77,7 +77,7 @@ namespace AlnoLix.Admin.SnapIn
 			
 			// The catalog type decides the icon: OnVision catalogs get their own, every other type
 			// gets the visual report icon.
-			CreateBaseNode(reporting.TypeEnum == EReportingType.OnVision);
+			CreateBaseNode(reporting.TypeEnum == EReportingType.ApplicationStudio);
 			
 			// The node is attached to the parent before children are added, so the child nodes
 			// land under an already placed node.
@@ -235,7 +235,7 @@ namespace AlnoLix.Admin.SnapIn
 				}
 				else
 				{
-					dlgNameDescriptionType = new frmNameDescriptionType(StringResource.Singleton.GetString("Cap_ProjectProperties"), FormMode.Display, m_refReportingsNode.RepoConnection.GetAvailableReportingTypeNames(), SnapinEnvironment.Singleton.ReportCatalogNameMaxLength, SnapinEnvironment.Singleton.ReportCatalogDescriptionMaxLength,null);
+					dlgNameDescriptionType = new frmNameDescriptionType(StringResource.Singleton.GetString("Cap_ProjectProperties"), FormMode.View, m_refReportingsNode.RepoConnection.GetAvailableReportingTypeNames(), SnapinEnvironment.Singleton.ReportCatalogNameMaxLength, SnapinEnvironment.Singleton.ReportCatalogDescriptionMaxLength,null);
 						dlgNameDescriptionType.ObjectName = m_refReporting.Name;
 						dlgNameDescriptionType.ObjectDescription = m_refReporting.Description;
 						dlgNameDescriptionType.TypeName = m_refReporting.Type.Name;

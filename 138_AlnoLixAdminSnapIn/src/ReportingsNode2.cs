@@ -109,7 +109,7 @@ namespace AlnoLix.Admin.SnapIn
 
 				try
 				{
-					frm = new frmNameDescriptionType(StringResource.Singleton.GetString("Cap_New_Report_Management"), FormMode.Create, 
+					frm = new frmNameDescriptionType(StringResource.Singleton.GetString("Cap_New_Report_Management"), FormMode.Add, 
 						GetAvailableReportingInfos(), m_refRepoConnection.GetAvailableReportingTypeNames(), 
 						SnapinEnvironment.Singleton.ReportCatalogNameMaxLength, SnapinEnvironment.Singleton.ReportCatalogDescriptionMaxLength, null);
 				}

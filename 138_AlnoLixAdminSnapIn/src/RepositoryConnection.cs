@@ -1,5 +1,6 @@
 #region using directives
 using System;
+using ZalneZa.Common.Extenders;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,6 +21,7 @@ using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
 using AlnoLix.Tools.SSO;
 using AlnoLix.Tree;
+using DatabaseProviderType = AlnoLix.Tools.Configuration.DatabaseProviderType;
 using ConfigurationFactory = AlnoLix.Tools.Configuration.ConfigurationFactory;
 
 #endregion using directives
@@ -218,13 +220,13 @@ namespace AlnoLix.Admin.SnapIn
 					    string strName = objDBAdmin.HostName + objDBAdmin.InstanceName.Substring(objDBAdmin.InstanceName.LastIndexOf('\\'));
 					    // For SQL Server the full instance name is shown as the database name;
 					    // every other provider gets the host-plus-instance form.
-					    strDBName = (DatabaseProviderType == DatabaseProviderType.SQLServer) ? objDBAdmin.InstanceName : strName;
+					    strDBName = (DatabaseProviderType == DatabaseProviderType.SqlServer2000) ? objDBAdmin.InstanceName : strName;
 
 					    // Frage: DB ist nicht auf dem letztem Stand wollen Sie updaten
 					    if (SnapinEnvironment.Singleton.Messages.Question(
 						    Strings_Snapin_Forms.Question_DBOutOfDate.RTranslate(), 
 						    strDBName, 
-						    (DatabaseProviderType == DatabaseProviderType.SQLServer) ? Strings.SQLServer : Strings.Oracle, 
+						    (DatabaseProviderType == DatabaseProviderType.SqlServer2000) ? Strings.SQLServer : Strings.Oracle, 
                             CommonObjectStore.Database.OldDBShemaVersion, 
                             DWCoreDefinition.DatabaseVersion.SchemaVersion) != QuestionResult.Yes)
 					    {
@@ -556,11 +558,11 @@ namespace AlnoLix.Admin.SnapIn
             // deleting anything.
             switch (m_refCommonObjectStore.Database.Type)
             {
-                case DatabaseProviderType.SQLServer:
+                case DatabaseProviderType.SqlServer2000:
                     {
                         db = m_refCommonObjectStore.Database;
                         builder = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(
-                            db.ConnectionString, DatabaseProviderType.SQLServer);
+                            db.ConnectionString, DatabaseProviderType.SqlServer2000);
                 		// The catalogue name is kept before the builder is pointed at master,
                 		// because a database cannot be dropped while connected to it.
                 		string strDBName = builder.InitialCatalog;
@@ -571,8 +573,7 @@ namespace AlnoLix.Admin.SnapIn
 
                         break;
                     }
-                case DatabaseProviderType.Oracle:
-                case DatabaseProviderType.Oracle11:
+                case DatabaseProviderType.Oracle9i:
                     {
                         db = m_refCommonObjectStore.Database;
 
@@ -582,7 +583,7 @@ namespace AlnoLix.Admin.SnapIn
                         if (frm.ShowDialog() == DialogResult.OK)
                         {
                             builder = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(
-                                db.ConnectionString, DatabaseProviderType.Oracle11);
+                                db.ConnectionString, DatabaseProviderType.Oracle9i);
 
                             // The original user id is saved before the builder takes the admin
                             // user, since it names the schema to delete.
@@ -665,17 +666,17 @@ namespace AlnoLix.Admin.SnapIn
             }
             catch (DWCoreServerVersionIsObsoleteException)
             {
-                if (this.DatabaseProviderType == DatabaseProviderType.SQLServer)
+                if (this.DatabaseProviderType == DatabaseProviderType.SqlServer2000)
                 {
                     // The message names both the found server version and the version in the
                     // configuration, and it can be suppressed per object store.
                     CommonBoxWithSuppressMessage.ShowInfoWithSuppressMessage(m_refCommonObjectStore.Name, SnapinEnvironment.Singleton.ProductName,
-                        Strings_Snapin_Forms.Error_ObsoleteSQLServer.RFormat(CommonObjectStore.Database.ServerVersion, ConfigurationFactory.SqlServerVersion));
+                        Strings_Snapin_Forms.Error_ObsoleteSQLServer.RFormat(CommonObjectStore.Database.ServerVersion, ConfigurationFactory.SqlServerVersion), null);
                 }
                 else
                 {
                     CommonBoxWithSuppressMessage.ShowInfoWithSuppressMessage(m_refCommonObjectStore.Name, SnapinEnvironment.Singleton.ProductName,
-                        Strings_Snapin_Forms.Error_ObsoleteOracleServer.RFormat(CommonObjectStore.Database.ServerVersion, ConfigurationFactory.OracleServerVersion));
+                        Strings_Snapin_Forms.Error_ObsoleteOracleServer.RFormat(CommonObjectStore.Database.ServerVersion, ConfigurationFactory.OracleServerVersion), null);
                 }
 
                 return false;
@@ -691,7 +692,7 @@ namespace AlnoLix.Admin.SnapIn
             foreach (ReportingType reportingType in reportingTypes)
             {
                 // Types with enum None are left out of the list.
-                if (reportingType.Enum != ReportingTypes.DataTypeEnums.None)
+                if (reportingType.Enum != (int)EReportingType.Unknown)
                 {
                     availableReportingTypeNames.Add(reportingType.Name);
                 }

@@ -1,10 +1,10 @@
 using System;
+using ZalneZa.Common.Extenders;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Text;
 using Ironring.Management.MMC;
 using AlnoLix.Resource;
-using AlnoLix.Tools.Connectivity;
 using System.Windows.Forms;
 using AlnoLix.Controls;
 using QuateTo.Controls;
@@ -624,14 +624,14 @@ namespace AlnoLix.Admin.SnapIn
                     m_refCommonObjectStoresNode.ManualConnected = true;
                 }
 
-                catch (DWCore.ServerLibrary.SSOSecurityValidatorException exVS)
+                catch (AlnoLix.ServerLibrary.SSOSecurityValidatorException exVS)
                 {
                     authenticationRegistryManager = new AuthenticationRegistryManager();
                     credentials = authenticationRegistryManager.GetAuthenticationCredentials(m_refRepoConnection.CommonObjectStore);
                     credentials.UserName = m_refRepoConnection.UserName;
                     credentials.Password = m_refRepoConnection.Password;
 
-                    using (DWCore.SSO.SSOAuthentication ssoAuthentication = new DWCore.SSO.SSOAuthentication(
+                    using (AlnoLix.SSO.SSOAuthentication ssoAuthentication = new AlnoLix.SSO.SSOAuthentication(
                                                                                                                m_refRepoConnection.CommonObjectStore, false))
                     {
 
@@ -887,7 +887,7 @@ namespace AlnoLix.Admin.SnapIn
                 DWFormsUtilities.SetClientBusy();
                 // Without a catch here, an exception raised by the dialog passes to the caller
                 // once the cursor is reset.
-                frmExport exportDualTreeLoader = new frmExport(Replication.ReplicationArea.DataTypeCustomConfigurationWithoutSecurity, m_refCommonObjectStore.Name, m_refRepoConnection);
+                frmExport exportDualTreeLoader = new frmExport(Replication.ReplicationArea.ReplicateDWCore, m_refCommonObjectStore.Name, m_refRepoConnection);
                 exportDualTreeLoader.ShowDialog();
             }
             finally
@@ -903,7 +903,7 @@ namespace AlnoLix.Admin.SnapIn
             try
             {
                 DWFormsUtilities.SetClientBusy();
-                importDualTreeLoader = new frmImport(Replication.ReplicationArea.DataTypeCustomConfigurationWithoutSecurity, m_refCommonObjectStore.Name, m_refRepoConnection);
+                importDualTreeLoader = new frmImport(Replication.ReplicationArea.ReplicateDWCore, m_refCommonObjectStore.Name, m_refRepoConnection);
                 // Stops on cancel. The reconnect below runs only after an import was confirmed.
                 if (importDualTreeLoader.ShowDialog() != DialogResult.OK)
                 {
@@ -1609,7 +1609,7 @@ namespace AlnoLix.Admin.SnapIn
         #region Onhelp
         private void nodRepo_OnContextHelpEvent(object sender, Ironring.Management.MMC.NodeEventArgs args)
         {
-            Common.Controls.HelpProvider.Singleton.ShowHelp(Common.Controls.HelpTopics.SnapinRepositoriesPermissionnsTab);
+            QuateTo.Controls.HelpProvider.Singleton.ShowHelp(QuateTo.Controls.HelpTopics.SnapinRepositoriesPermissionnsTab);
         }
 
         /// <summary>
@@ -1621,13 +1621,13 @@ namespace AlnoLix.Admin.SnapIn
             switch (e.PermissionControlTab)
             {
                 case ctlPermissionManagement.PermissionControlTab.RoleRight:
-                    Common.Controls.HelpProvider.Singleton.ShowHelp(Common.Controls.HelpTopics.SnapinPermissionsTabOperationTab);
+                    QuateTo.Controls.HelpProvider.Singleton.ShowHelp(QuateTo.Controls.HelpTopics.SnapinPermissionsTabOperationTab);
                     break;
                 case ctlPermissionManagement.PermissionControlTab.RoleTargetComponent:
-                    Common.Controls.HelpProvider.Singleton.ShowHelp(Common.Controls.HelpTopics.SnapinPermissionsTabRoleBasedAssignmentsTab);
+                    QuateTo.Controls.HelpProvider.Singleton.ShowHelp(QuateTo.Controls.HelpTopics.SnapinPermissionsTabRoleBasedAssignmentsTab);
                     break;
                 case ctlPermissionManagement.PermissionControlTab.UserGroup:
-                    Common.Controls.HelpProvider.Singleton.ShowHelp(Common.Controls.HelpTopics.SnapinPermissionsTabUserGroupTab);
+                    QuateTo.Controls.HelpProvider.Singleton.ShowHelp(QuateTo.Controls.HelpTopics.SnapinPermissionsTabUserGroupTab);
                     break;
             }
         }

@@ -172,7 +172,7 @@ namespace AlnoLix.Admin.SnapIn
                 string strCS = refSso.ConnectionString;
 
                 // open export dialog
-                var frmExport = new frmExport(AlnoLix.Replication.ReplicationArea.SingleSignOn, m_refRepositoryNode.CommonObjectStoreConfig.Name, m_refRepositoryNode.RepositoryConnectionManager);
+                var frmExport = new frmExport(AlnoLix.Replication.ReplicationArea.ReplicateSSO, m_refRepositoryNode.CommonObjectStoreConfig.Name, m_refRepositoryNode.RepositoryConnectionManager);
                 frmExport.ShowDialog();
             }
             catch (Exception e)
@@ -197,7 +197,7 @@ namespace AlnoLix.Admin.SnapIn
                 DWFormsUtilities.SetClientBusy();
 
                 // open import dialog
-                var frmImport = new frmImport(AlnoLix.Replication.ReplicationArea.SingleSignOn, m_refRepositoryNode.CommonObjectStoreConfig.Name, m_refRepositoryNode.RepositoryConnectionManager);
+                var frmImport = new frmImport(AlnoLix.Replication.ReplicationArea.ReplicateSSO, m_refRepositoryNode.CommonObjectStoreConfig.Name, m_refRepositoryNode.RepositoryConnectionManager);
                 if (frmImport.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
                     //Refresh

@@ -1,6 +1,7 @@
 using System;
 using Ironring.Management.MMC;
 using QuateTo.Controls;
+using HelpProvider = QuateTo.Controls.HelpProvider;
 using AlnoLix.Resource;
 using AlnoLix.Tools.Configuration;
 using QuateTo.Resources;

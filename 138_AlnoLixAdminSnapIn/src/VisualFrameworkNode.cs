@@ -64,7 +64,7 @@ namespace AlnoLix.Admin.SnapIn
             m_refFormNode.OnDblClickEvent += new NodeNotificationHandler(m_refFormNode_OnDblClickEvent);
             m_refFormNode.OnShowEvent += new NodeNotificationHandler(OnShowEventHandler);
             m_refFormNode.OnDeselectScopeEvent += new NodeNotificationHandler(m_refFormNode_OnDeselectScopeEvent);
-            MenuItem refMenuItemProperties = new MenuItem(StringResource.Singleton.GetString(Strings_Snapin.Mnu_Snapin_VisualFrameworkNode_Properties), string.Empty, PropertiesHandler);
+            MenuItem refMenuItemProperties = new MenuItem(StringResource.Singleton.GetString("Mnu_Snapin_VisualFrameworkNode_Properties"), string.Empty, PropertiesHandler);
             m_refFormNode.AddTopMenuItem(refMenuItemProperties);
             m_refFormNode.OnContextHelpEvent += new NodeNotificationHandler(refFormNode_OnContextHelpEvent);
 

@@ -46,7 +46,7 @@ namespace AlnoLix.Admin.SnapIn
 			this.m_refListView.AllowDrop = true;
 			this.m_refListView.AllowSubColumns = false;
 			resources.ApplyResources(this.m_refListView, "m_refListView");
-			this.m_refListView.Appearance = QuaneRaControls.XPStyle.Hide;
+			this.m_refListView.Appearance = QuaneRaControls.XPStyle.No;
 			this.m_refListView.AutoFitRow = false;
 			this.m_refListView.BackColor = System.Drawing.SystemColors.Window;
 			this.m_refListView.BorderColor = System.Drawing.SystemColors.WindowText;

@@ -14,7 +14,6 @@ using AlnoLix.Resource;
 using AlnoLix.Tools;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerLibrary;
-using Torvodex.MMCLib;
 
 namespace AlnoLix.Admin.SnapIn
 {
@@ -105,7 +104,7 @@ namespace AlnoLix.Admin.SnapIn
         private void InitializeTreeListControl()
         {
             // Create document:
-            m_refListDoc = new ListDocTree(DocDataMode.Tree, 2);
+            m_refListDoc = new ListDocTree(DocDataMode.Internal, 2);
             m_refListDoc.SortingOrder = QuaneRaControls.SortOrder.None;
             m_refListDoc.AllowSubControls = true;
 
@@ -451,7 +450,7 @@ namespace AlnoLix.Admin.SnapIn
             }
             catch (Exception x)
             {
-                CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, x.Message);
+                CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, x.Message, null);
             }
         }
 

@@ -264,7 +264,7 @@ namespace AlnoLix.Admin.SnapIn
             // Must be called after construction: until then the list has no image lists and the
             // menus show their design-time names, such as "mnuView".
             ListViewControl.SmallImageList = ImageManager.Singleton.ImageList;
-            ListViewControl.LargeImageList = ImageManager.Singleton.GetImageList(ImageSize.LargeIcon);
+            ListViewControl.LargeImageList = ImageManager.Singleton.GetImageList(2); // the 32-pixel images
 
             this.lvwResult.Parent = this;
 

@@ -5,28 +5,21 @@ using System.Data;
 using System.ServiceProcess;
 using System.Security.Principal;
 
-using MMCDataAPI;
-using Torvodex.MMCLib;
 using QuateTo.Controls;
 
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
 using AlnoLix.Tools.Log;
 using AlnoLix.LogAPI;
-using AlnoLix.LogAPI.DHS;
 using AlnoLix.Resource;
-using AlnoLix.Resource.Configuration;
 using AlnoLix.Replication;
-using AlnoLix.ConfigurationAPI;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Administration;
 using AlnoLix.ServerLibrary;
 using AlnoLix.Tree;
-using AlnoLix.Admin.Snapin.Shared;
 using QuateTo.Tools;
 
 using QuaneRaControls;
-using BL = AlnoLix.Admin.SnapIn.BaseList;
 
 namespace AlnoLix.Admin.SnapIn {
     /// <summary>

@@ -1,12 +1,12 @@
 using System.Linq;
 using System;
+using ZalneZa.Common.Extenders;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Globalization;
 using AlnoLix.Controls;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
-using AlnoLix.Tools.Database;
 using AlnoLix.Admin.SnapIn;
 using AlnoLix.Resource;
 using QuateTo.Tools;
@@ -40,8 +40,8 @@ namespace AlnoLix.Admin.SnapIn
         private ComboBox cboDatabaseType;
         private Label lblDatabaseType;
         private AlnoLix.Controls.ctlDataLink ctlPrimaryDataLink;
-        private QuateTo.Controls.SplitLabel slblPrimaryConnection;
-        private QuateTo.Controls.SplitLabel slblSecondaryConnections;
+        private AlnoLix.OaSsoProvider.SplitLabel slblPrimaryConnection;
+        private AlnoLix.OaSsoProvider.SplitLabel slblSecondaryConnections;
         private Panel pnlLoginControl;
         private ComboBox cboCulture;
         private Panel pnlDataLinkControl;
@@ -131,10 +131,10 @@ namespace AlnoLix.Admin.SnapIn
                     txtDescription.Enabled = false;
             }
 
-            slblPrimaryConnection = new SplitLabel();
+            slblPrimaryConnection = new AlnoLix.OaSsoProvider.SplitLabel();
             slblPrimaryConnection.Dock = DockStyle.Fill;
 
-            slblSecondaryConnections = new SplitLabel();
+            slblSecondaryConnections = new AlnoLix.OaSsoProvider.SplitLabel();
             slblSecondaryConnections.Dock = DockStyle.Fill;
 
             cboDatabaseType.Items.Add(Strings.SQLServer);
@@ -375,7 +375,7 @@ namespace AlnoLix.Admin.SnapIn
 
         private void Localize()
         {
-            if (m_enumFormMode == FormMode.Create)
+            if (m_enumFormMode == FormMode.Add)
                 this.Text = StringResource.Singleton.GetString("Cap_NewCommonObjectStoreRegistration");
             else
                 this.Text = StringResource.Singleton.GetString("Cap_RegistrationProperties") +
@@ -391,7 +391,7 @@ namespace AlnoLix.Admin.SnapIn
 
         private void ShowHelp()
         {
-            if (m_enumFormMode == FormMode.Create)
+            if (m_enumFormMode == FormMode.Add)
                 QuateTo.Controls.HelpProvider.Singleton.ShowHelp(HelpTopics.cosregistration_new);
             else if (m_enumFormMode == FormMode.Edit)
                 QuateTo.Controls.HelpProvider.Singleton.ShowHelp(HelpTopics.cosregistration_general);
@@ -474,13 +474,13 @@ namespace AlnoLix.Admin.SnapIn
 
         private DatabaseProviderType GetPrimaryDatabaseType()
         {
-            return (cboDatabaseType.SelectedIndex == 0) ? DatabaseProviderType.SqlServer : DatabaseProviderType.ODP;
+            return (cboDatabaseType.SelectedIndex == 0) ? DatabaseProviderType.SqlServer2000 : DatabaseProviderType.Oracle9i;
         }
 
         private void SetPrimaryDatabaseTypeCombo(DatabaseProviderType databaseType)
         {
             cboDatabaseType.SelectedIndex =
-                (databaseType == DatabaseProviderType.SqlServer) ? 0 : 1;
+                (databaseType == DatabaseProviderType.SqlServer2000) ? 0 : 1;
         }
 
         private bool ValidateForm()
@@ -504,7 +504,7 @@ namespace AlnoLix.Admin.SnapIn
                     Strings_Snapin_Forms.Error_RegistrationNameCannotBeEmpty);
             }
 
-            if (m_enumFormMode == FormMode.Create)
+            if (m_enumFormMode == FormMode.Add)
             {
                 if (DWCoreConfiguration.Singleton.GetRepositoryRegistration(txtRepositoryName.Text) != null)
                 {
@@ -551,7 +551,7 @@ namespace AlnoLix.Admin.SnapIn
             {
                 DWFormsUtilities.SetClientBusy();
 
-                if (m_enumFormMode == FormMode.Create)
+                if (m_enumFormMode == FormMode.Add)
                 {
                     IRepositoryRegistration cos = GetTestCos();
 
@@ -670,7 +670,7 @@ namespace AlnoLix.Admin.SnapIn
         {
             IRepositoryRegistration tCos =
                 ConfigurationFactory.CreateRegistration("cos",
-                ConfigurationFactory.CreateDatabase("primary", DatabaseProviderType.SqlServer));
+                ConfigurationFactory.CreateDatabase("primary", DatabaseProviderType.SqlServer2000));
 
             this.UpdateWithForm(tCos);
 
@@ -743,11 +743,11 @@ namespace AlnoLix.Admin.SnapIn
             }
             catch (Exception e)
             {
-                if (m_enumFormMode == FormMode.Create)
+                if (m_enumFormMode == FormMode.Add)
                 {
                     if (CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName,
                         Strings_Snapin_Forms.Error_CosRegistrationFailedRegisterAnway.RFormat(e.Message), e,
-                        CommonBoxButtons.YesNo, CommonBoxDefaultButton.One) == CommonBoxResult.Yes)
+                        CommonBoxButtons.YesNo, CommonBoxDefaultButton.Button1, null) == CommonBoxResult.Yes)
                     {
                         bReturn = true;
                     }
@@ -757,7 +757,7 @@ namespace AlnoLix.Admin.SnapIn
                 {
                     if (CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName,
                         Strings_Snapin_Forms.Error_CosRegistrationFailedModifyAnway.RFormat(e.Message), e,
-                        CommonBoxButtons.YesNo, CommonBoxDefaultButton.One) == CommonBoxResult.Yes)
+                        CommonBoxButtons.YesNo, CommonBoxDefaultButton.Button1, null) == CommonBoxResult.Yes)
                     {
                         bReturn = true;
                     }
@@ -771,7 +771,7 @@ namespace AlnoLix.Admin.SnapIn
         private bool ConfirmDisconnect()
         {
             if (CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName,
-                Strings_Snapin_Forms.Question_ConnectionInfoChangedWantToConnect, CommonBoxButtons.YesNo) != CommonBoxResult.Yes)
+                Strings_Snapin_Forms.Question_ConnectionInfoChangedWantToConnect, CommonBoxButtons.YesNo, null) != CommonBoxResult.Yes)
             {
                 return false;
             }
@@ -791,7 +791,7 @@ namespace AlnoLix.Admin.SnapIn
             catch (Exception e)
             {
                 if (CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName,
-                    Strings_Snapin_Forms.Question_DisconnectFailedBecauseOfErrorShowContinueAnyway.RFormat(e.Message), CommonBoxButtons.YesNo) != CommonBoxResult.Yes)
+                    Strings_Snapin_Forms.Question_DisconnectFailedBecauseOfErrorShowContinueAnyway.RFormat(e.Message), CommonBoxButtons.YesNo, null) != CommonBoxResult.Yes)
                     return false;
                 else
                     return true;
@@ -1109,7 +1109,7 @@ namespace AlnoLix.Admin.SnapIn
                     m_ctlLogin.Focus();
                     break;
                 case 2:
-                    if (m_enumFormMode == FormMode.Create)
+                    if (m_enumFormMode == FormMode.Add)
                         txtRepositoryName.Focus();
                     else
                         txtDescription.Focus();
@@ -1182,12 +1182,11 @@ namespace AlnoLix.Admin.SnapIn
         {
             switch (GetPrimaryDatabaseType())
             {
-                case DatabaseProviderType.SqlServer:
+                case DatabaseProviderType.SqlServer2000:
                     QuateTo.Controls.HelpProvider.Singleton.ShowHelp(HelpTopics.cosregistration_sqlserver);
                     break;
 
-                case DatabaseProviderType.ODP:
-                case DatabaseProviderType.OleDb:
+                case DatabaseProviderType.Oracle9i:
                     QuateTo.Controls.HelpProvider.Singleton.ShowHelp(HelpTopics.cosregistration_oracle);
                     break;
             }

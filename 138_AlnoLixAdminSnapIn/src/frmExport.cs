@@ -6,18 +6,15 @@ using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
 using QuateTo.Controls;
-using AlnoLix.Admin.Snapin.Shared;
 using AlnoLix.Controls;
-using AlnoLix.Gui;
 using AlnoLix.Resource;
 using AlnoLix.Replication;
 using AlnoLix.ServerLibrary;
-using AlnoLix.ServerLibrary.Default;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
 using AlnoLix.Tools.Log;
 using AlnoLix.Tree;
-using Resources;
+using DatabaseProviderType = AlnoLix.Tools.Configuration.DatabaseProviderType;
 using HelpProvider = QuateTo.Controls.HelpProvider;
 
 namespace AlnoLix.Admin.SnapIn
@@ -110,7 +107,7 @@ namespace AlnoLix.Admin.SnapIn
             this.ShowIcon = false;
 
             // The destination panel is brought to the front first, because it is step 0.
-            this.picPicture.Image = ImageManager.Singleton.GetImage(SpecialImages.Export);
+            this.picPicture.Image = ImageManager.Singleton.GetImage(SpecialImages.RepositoryWizard);
             this.pnlDestination.BringToFront();
             // The chosen area fixes the steps, texts, help topic and exported objects for the
             // lifetime of the form.
@@ -274,7 +271,7 @@ namespace AlnoLix.Admin.SnapIn
             try
             {
                 PermissionAndSettingsReplication settingsReplica = new PermissionAndSettingsReplication(m_refRepositoryConnection.ConnectionString,
-                                                                                                         m_refRepositoryConnection.DatabaseProviderType);
+                                                                                                         m_refRepositoryConnection.DatabaseProviderType, null, DatabaseProviderType.None);
                 try
                 {
                     // The export is refused while the source settings are not checked in. The
@@ -286,7 +283,7 @@ namespace AlnoLix.Admin.SnapIn
                 }
                 catch (SourceSettingsNotCheckedInException exc)
                 {
-                    CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, exc.Message);
+                    CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, exc.Message, null);
                     errorOccured = false;
                 }
 
@@ -328,7 +325,7 @@ namespace AlnoLix.Admin.SnapIn
                     LOG.WriteError(exc);
                 }
 
-                CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, exc.Message);
+                CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, exc.Message, null);
                 
                 // Disabled so no further step change can start while the rollback runs before the
                 // form closes.
@@ -862,10 +859,10 @@ namespace AlnoLix.Admin.SnapIn
             {
                 switch (replicationArea)
                 {
-                    case ReplicationArea.Sso: return new SSOExport(wizardForm);
-                    case ReplicationArea.Projects: return new ProjectsExport(wizardForm);
-                    case ReplicationArea.CommonObjectStore: return new CommonObjectStoreExport(wizardForm);
-                    case ReplicationArea.ProjectSharedMedias: return new ProjectSharedMediasExport(wizardForm);
+                    case ReplicationArea.ReplicateSSO: return new SSOExport(wizardForm);
+                    case ReplicationArea.ReplicateObject: return new ProjectsExport(wizardForm);
+                    case ReplicationArea.ReplicateDWCore: return new CommonObjectStoreExport(wizardForm);
+                    case ReplicationArea.ReplicateMediaFiles: return new ProjectSharedMediasExport(wizardForm);
                     // An unknown area makes the frmExport constructor throw, so no dialog is
                     // created.
                     default: throw new DWCoreException(StringResource.Singleton.GetString("Msg_Error_ReplicationArea_Invalid"));
@@ -916,7 +913,7 @@ namespace AlnoLix.Admin.SnapIn
                 SSO sso = new SSO(connection);
                 // Link details are exported only when the provider type is known. The object types
                 // below are always exported.
-                if (sso.DatabaseProvider != DatabaseProviderType.Unknown)
+                if (sso.DatabaseProvider != DatabaseProviderType.None)
                 {
                     SsoLinkDetails linkDetails = new SsoLinkDetails(sso.DatabaseProvider, 
                                                                     sso.ConnectionString);
@@ -1002,7 +999,7 @@ namespace AlnoLix.Admin.SnapIn
 
                 System.Collections.Generic.List<Guid> exportedItems = new System.Collections.Generic.List<Guid>();
                 System.Collections.Generic.List<Guid> itemsForProcessing = new System.Collections.Generic.List<Guid>();
-                foreach (Setting setting in root.Settings)
+                foreach (AlnoLix.Tree.Setting setting in root.Settings)
                 {
                     if (setting.IDParentSetting == Guid.Empty)
                     {
@@ -1020,13 +1017,13 @@ namespace AlnoLix.Admin.SnapIn
                 {
                     foreach (Guid item in itemsForProcessing)
                     {
-                        Setting settingItem = root.Settings[item];
+                        AlnoLix.Tree.Setting settingItem = root.Settings[item];
                         isExportSuccessful &= objsReplica.ExportObject(settingItem.ObjectType(), settingItem.Identification());
                         exportedItems.Add(settingItem.ID);
                     }
 
                     itemsForProcessing.Clear();
-                    foreach (Setting setting in root.Settings)
+                    foreach (AlnoLix.Tree.Setting setting in root.Settings)
                     {
                         if (!(exportedItems.Contains(setting.ID)) && exportedItems.Contains(setting.IDParentSetting))
                         {
@@ -1054,7 +1051,7 @@ namespace AlnoLix.Admin.SnapIn
             /// The same value serves as the file-name part passed to the base constructor and as
             /// the scope passed to FinishExport.
             /// </summary>
-            static readonly string SCOPE_IDENTIFIER = ReplicationBase.ScopeIdentifier(ReplicationArea.CommonObjectStore);
+            static readonly string SCOPE_IDENTIFIER = ReplicationBase.ScopeIdentifier(ReplicationArea.ReplicateDWCore);
 
             public CommonObjectStoreExport(frmExport wizardForm)
                 : base(wizardForm, SCOPE_IDENTIFIER)
@@ -1098,7 +1095,7 @@ namespace AlnoLix.Admin.SnapIn
 
         private class SSOExport : Export
         {
-            static readonly string SCOPE_IDENTIFIER = ReplicationBase.ScopeIdentifier(ReplicationArea.Sso);
+            static readonly string SCOPE_IDENTIFIER = ReplicationBase.ScopeIdentifier(ReplicationArea.ReplicateSSO);
 
             public SSOExport(frmExport wizardForm)
                 : base(wizardForm, SCOPE_IDENTIFIER)
@@ -1134,7 +1131,7 @@ namespace AlnoLix.Admin.SnapIn
 
         private class ProjectsExport : Export
         {
-            static readonly string SCOPE_IDENTIFIER = ReplicationBase.ScopeIdentifier(ReplicationArea.Projects);
+            static readonly string SCOPE_IDENTIFIER = ReplicationBase.ScopeIdentifier(ReplicationArea.ReplicateObject);
 
             public ProjectsExport(frmExport wizardForm)
                 : base(wizardForm, SCOPE_IDENTIFIER)

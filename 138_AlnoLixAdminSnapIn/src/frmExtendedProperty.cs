@@ -73,7 +73,7 @@ namespace AlnoLix.Admin.SnapIn
             foreach (ctlObjectExtendedProperty.DataType type in m_slstDataTypes.Values)
             {
                 // The None type is never offered as a choice.
-                if (type.Enum != DataTypeEnum.None)
+                if (type.Enum != (int)AlnoLix.ServerAPI.Database.ExtendedPropertyDataType.Unknown)
                 {
                     this.cboDataTypes.Items.Add(type);
                 }
@@ -371,7 +371,7 @@ namespace AlnoLix.Admin.SnapIn
                         // property is returned.
                         if ( CommonBox.ShowWarning(((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Extended_Property_Exists"),
                                                    ((UICultureResourceManager)StringResource.Singleton).GetString("Msg_Extended_Property_Exists"), 
-                                                   CommonBoxButtons.YesNo) == CommonBoxResult.No)
+                                                   CommonBoxButtons.YesNo, null) == CommonBoxResult.No)
                         {
                             txtDescription.Text = string.Empty;
                             txtName.Text = string.Empty;

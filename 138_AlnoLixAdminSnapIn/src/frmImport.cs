@@ -1,4 +1,6 @@
 using System;
+using AlnoLix.Tools.Log;
+using ZalneZa.Common.Extenders;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
@@ -10,6 +12,7 @@ using AlnoLix.Tools.Configuration;
 using AlnoLix.Replication;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tree;
+using DatabaseProviderType = AlnoLix.Tools.Configuration.DatabaseProviderType;
 using AlnoLix.Resource;
 
 namespace AlnoLix.Admin.SnapIn
@@ -50,7 +53,7 @@ namespace AlnoLix.Admin.SnapIn
         private void InitializeForm()
         {
             SetFormLayout();
-            picPicture.Image = ImageManager.Singleton.GetImage(SpecialImages.Import);
+            picPicture.Image = ImageManager.Singleton.GetImage(SpecialImages.RepositoryWizard);
             pnlSource.BringToFront();
 
             m_refImport = Import.Factory(m_enmReplicationArea, this);
@@ -533,13 +536,13 @@ namespace AlnoLix.Admin.SnapIn
             {
                 switch (replicationArea)
                 {
-                    case ReplicationArea.SSO:
+                    case ReplicationArea.ReplicateSSO:
                         return new SSOImport(wizardForm);
-                    case ReplicationArea.Projects:
+                    case ReplicationArea.ReplicateObject:
                         return new ProjectsImport(wizardForm);
-                    case ReplicationArea.CommonObjects:
+                    case ReplicationArea.ReplicateDWCore:
                         return new CommonObjectStoreImport(wizardForm);
-                    case ReplicationArea.ProjectSharedMedias:
+                    case ReplicationArea.ReplicateMediaFiles:
                         return new ProjectSharedMediasImport(wizardForm);
                     default:
                         throw new DWCoreException(StringResource.Singleton.GetString("Msg_Error_ReplicationArea_Invalid"));
@@ -627,7 +630,7 @@ namespace AlnoLix.Admin.SnapIn
                     // DWCoreException are also written to the log.
                     if (!(ex is DWCoreException))
                     {
-                        Log.LOG.WriteError(ex);
+                        LOG.WriteError(ex);
                     }
 
                     string message = ex.Message;
@@ -651,7 +654,7 @@ namespace AlnoLix.Admin.SnapIn
                     {
                         if (!(rollbackEx is DWCoreException))
                         {
-                            Log.LOG.WriteError(rollbackEx);
+                            LOG.WriteError(rollbackEx);
                         }
                     }
                 }
@@ -679,7 +682,7 @@ namespace AlnoLix.Admin.SnapIn
                 // Providers other than these two leave the link unchanged, with no message.
                 switch (m_SsoLink.Provider)
                 {
-                    case DatabaseProviderType.SqlServer:
+                    case DatabaseProviderType.SqlServer2000:
                         sso.SetSqlServerConnectionString(m_SsoLink.ConnectionString, isSsoLinkAdmin);
                         break;
                     case DatabaseProviderType.Oracle9i:
@@ -745,7 +748,7 @@ namespace AlnoLix.Admin.SnapIn
                 PermissionAndSettingsReplication permissionAndSettings = null;
                 try
                 {
-                    permissionAndSettings = new PermissionAndSettingsReplication(m_strConnectionString, m_enmDatabaseProviderType, null, DatabaseProviderType.SqlServer);
+                    permissionAndSettings = new PermissionAndSettingsReplication(m_strConnectionString, m_enmDatabaseProviderType, null, DatabaseProviderType.SqlServer2000);
 
                     try
                     {
@@ -771,7 +774,7 @@ namespace AlnoLix.Admin.SnapIn
                 {
                     if (!(ex is DWCoreException))
                     {
-                        Log.LOG.WriteError(ex);
+                        LOG.WriteError(ex);
                     }
 
                     CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message, CommonBoxButtons.OK, null);
@@ -785,7 +788,7 @@ namespace AlnoLix.Admin.SnapIn
             {
                 // The direction is reversed from the copy-out: the source is null and the target
                 // is the repository.
-                PermissionAndSettingsReplication permissionAndSettings = new PermissionAndSettingsReplication(null, DatabaseProviderType.SqlServer, m_strConnectionString, m_enmDatabaseProviderType);
+                PermissionAndSettingsReplication permissionAndSettings = new PermissionAndSettingsReplication(null, DatabaseProviderType.SqlServer2000, m_strConnectionString, m_enmDatabaseProviderType);
                 try
                 {
                     // Export left the stream positioned at its end. Import must read from the
@@ -800,7 +803,7 @@ namespace AlnoLix.Admin.SnapIn
                 {
                     if (!(ex is DWCoreException))
                     {
-                        Log.LOG.WriteError(ex);
+                        LOG.WriteError(ex);
                     }
 
                     CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message, CommonBoxButtons.OK, null);
@@ -814,7 +817,7 @@ namespace AlnoLix.Admin.SnapIn
             {
                 switch (e.ProgressType)
                 {
-                    case ProgressArea.Delete:
+                    case ProgressArea.DeleteProgress:
                         // Maximum is set before Value because ProgressBar.Value throws when it
                         // lies outside Minimum..Maximum. For example, Current 10 with the old
                         // Maximum at 0 would throw.
@@ -825,7 +828,7 @@ namespace AlnoLix.Admin.SnapIn
                         m_frmImport.StepProgress_pbarDelete.Value = e.Current;
                         break;
 
-                    case ProgressArea.Import:
+                    case ProgressArea.ImportProgress:
                         // Same order as the delete bar: the range is widened first, then the value
                         // is set.
                         if (m_frmImport.StepProgress_pbarImport.Maximum != e.Max)
@@ -857,7 +860,7 @@ namespace AlnoLix.Admin.SnapIn
                     if (replace)
                     {
                         int total = m_Project.ProjectSharedMedias.Count;
-                        TransferProgressEventArgs progress = new TransferProgressEventArgs(ProgressArea.Delete, 0, total);
+                        TransferProgressEventArgs progress = new TransferProgressEventArgs(ProgressArea.DeleteProgress, 0, total);
                         OnTransferProgress(this, progress);
 
                         // This loop ends only if deleting a media removes it from
@@ -870,7 +873,7 @@ namespace AlnoLix.Admin.SnapIn
                             media.DeleteRecursive(true);
                             media.CheckinRecursive(true);
 
-                            progress = new TransferProgressEventArgs(ProgressArea.Delete, total - m_Project.ProjectSharedMedias.Count, total);
+                            progress = new TransferProgressEventArgs(ProgressArea.DeleteProgress, total - m_Project.ProjectSharedMedias.Count, total);
                             OnTransferProgress(this, progress);
                         }
                     }
@@ -906,7 +909,7 @@ namespace AlnoLix.Admin.SnapIn
                 {
                     if (!(ex is DWCoreException))
                     {
-                        Log.LOG.WriteError(ex);
+                        LOG.WriteError(ex);
                     }
 
                     string message = ex.Message;
@@ -924,7 +927,7 @@ namespace AlnoLix.Admin.SnapIn
                     {
                         if (!(rollbackEx is DWCoreException))
                         {
-                            Log.LOG.WriteError(rollbackEx);
+                            LOG.WriteError(rollbackEx);
                         }
                     }
                 }
@@ -1007,7 +1010,7 @@ namespace AlnoLix.Admin.SnapIn
         private class CommonObjectStoreImport : Import
         {
             public CommonObjectStoreImport(frmImport wizardForm)
-                : base(wizardForm, ReplicationBase.ScopeIdentifier(ReplicationArea.CommonObjects))
+                : base(wizardForm, ReplicationBase.ScopeIdentifier(ReplicationArea.ReplicateDWCore))
             {
                 wizardForm.StepOptions2_cbReplaceDriver.Visible = true;
             }
@@ -1024,14 +1027,14 @@ namespace AlnoLix.Admin.SnapIn
 
             protected override bool ImportToDestination()
             {
-                return ImportToDestination(ReplicationArea.CommonObjects);
+                return ImportToDestination(ReplicationArea.ReplicateDWCore);
             }
         }
 
         private class SSOImport : Import
         {
             public SSOImport(frmImport wizardForm)
-                : base(wizardForm, ReplicationBase.ScopeIdentifier(ReplicationArea.SSO))
+                : base(wizardForm, ReplicationBase.ScopeIdentifier(ReplicationArea.ReplicateSSO))
             {
                 // SSO imports hide the options panel and, by overriding Execute, never preserve
                 // user settings.
@@ -1058,7 +1061,7 @@ namespace AlnoLix.Admin.SnapIn
 
             protected override bool ImportToDestination()
             {
-                return ImportToDestination(ReplicationArea.SSO);
+                return ImportToDestination(ReplicationArea.ReplicateSSO);
             }
 
             public override void Execute()
@@ -1074,7 +1077,7 @@ namespace AlnoLix.Admin.SnapIn
         private class ProjectsImport : Import
         {
             public ProjectsImport(frmImport wizardForm)
-                : base(wizardForm, ReplicationBase.ScopeIdentifier(ReplicationArea.Projects))
+                : base(wizardForm, ReplicationBase.ScopeIdentifier(ReplicationArea.ReplicateObject))
             {
                 // The checkbox is hidden, but ImportToDestination still reads it. The designer
                 // leaves it unchecked, so a replace keeps oCustomSSO.
@@ -1093,7 +1096,7 @@ namespace AlnoLix.Admin.SnapIn
 
             protected override bool ImportToDestination()
             {
-                return ImportToDestination(ReplicationArea.Projects);
+                return ImportToDestination(ReplicationArea.ReplicateObject);
             }
         }
 

@@ -98,7 +98,7 @@ namespace AlnoLix.Admin.SnapIn
                 m_htSupportedLanguages.Add(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_English"),
                                       new SupportedLanguage(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_English"),
                                                             "en",
-                                                            ImageManager.Singleton.GetImage(FlagsImages.img_007)));
+                                                            ImageManager.Singleton.GetImage(FlagsImages.FlagGreatBritain)));
                 // English is added unconditionally. Each fixed entry from here on needs its ID
                 // among the scanned folder names, matched case-sensitively.
                 if (arInstalledLanguages.Contains("de"))
@@ -106,77 +106,77 @@ namespace AlnoLix.Admin.SnapIn
                     m_htSupportedLanguages.Add(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_German"),
                                                new SupportedLanguage(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_German"),
                                                                      "de",
-                                                                     ImageManager.Singleton.GetImage(FlagsImages.img_004)));
+                                                                     ImageManager.Singleton.GetImage(FlagsImages.FlagGermany)));
                 }
                 if (arInstalledLanguages.Contains("fr"))
                 {
                     m_htSupportedLanguages.Add(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_French"),
                                           new SupportedLanguage(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_French"),
                                                                 "fr",
-                                                                ImageManager.Singleton.GetImage(FlagsImages.img_002)));
+                                                                ImageManager.Singleton.GetImage(FlagsImages.FlagFrance)));
                 }
                 if (arInstalledLanguages.Contains("zh-CHS"))
                 {
                     m_htSupportedLanguages.Add(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Chinese"),
                                           new SupportedLanguage(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Chinese"),
                                                                 "zh-CHS",
-                                                                ImageManager.Singleton.GetImage(FlagsImages.img_012)));
+                                                                ImageManager.Singleton.GetImage(FlagsImages.FlagChina)));
                 }
                 if (arInstalledLanguages.Contains("cs"))
                 {
                     m_htSupportedLanguages.Add(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Czech"),
                                           new SupportedLanguage(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Czech"),
                                                                 "cs",
-                                                                ImageManager.Singleton.GetImage(FlagsImages.img_084)));
+                                                                ImageManager.Singleton.GetImage(FlagsImages.FlagCzechRepublic)));
                 }
                 if (arInstalledLanguages.Contains("es"))
                 {
                     m_htSupportedLanguages.Add(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Spain"),
                                           new SupportedLanguage(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Spain"),
                                                                 "es",
-                                                                ImageManager.Singleton.GetImage(FlagsImages.img_194)));
+                                                                ImageManager.Singleton.GetImage(FlagsImages.FlagSpain)));
                 }
                 if (arInstalledLanguages.Contains("ja"))
                 {
                     m_htSupportedLanguages.Add(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Japan"),
                                           new SupportedLanguage(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Japan"),
                                                                 "ja",
-                                                                ImageManager.Singleton.GetImage(FlagsImages.img_105)));
+                                                                ImageManager.Singleton.GetImage(FlagsImages.FlagJapan)));
                 }
                 if (arInstalledLanguages.Contains("it"))
                 {
                     m_htSupportedLanguages.Add(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Italian"),
                                           new SupportedLanguage(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Italian"),
                                                                 "it",
-                                                                ImageManager.Singleton.GetImage(FlagsImages.img_024)));
+                                                                ImageManager.Singleton.GetImage(FlagsImages.FlagItaly)));
                 }
                 if (arInstalledLanguages.Contains("nl"))
                 {
                     m_htSupportedLanguages.Add(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Dutch"),
                                           new SupportedLanguage(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Dutch"),
                                                                 "nl",
-                                                                ImageManager.Singleton.GetImage(FlagsImages.img_085)));
+                                                                ImageManager.Singleton.GetImage(FlagsImages.FlagNetherlands)));
                 }
                 if (arInstalledLanguages.Contains("ru"))
                 {
                     m_htSupportedLanguages.Add(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Russian"),
                                           new SupportedLanguage(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Russian"),
                                                                 "ru",
-                                                                ImageManager.Singleton.GetImage(FlagsImages.img_170)));
+                                                                ImageManager.Singleton.GetImage(FlagsImages.FlagRussia)));
                 }
                 if (arInstalledLanguages.Contains("ko"))
                 {
                     m_htSupportedLanguages.Add(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Korean"),
                                           new SupportedLanguage(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_Korean"),
                                                                 "ko",
-                                                                ImageManager.Singleton.GetImage(FlagsImages.img_193)));
+                                                                ImageManager.Singleton.GetImage(FlagsImages.FlagSouthKorea)));
                 }
                 if (arInstalledLanguages.Contains("pt-BR"))
                 {
                     m_htSupportedLanguages.Add(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_PortugueseBrazil"),
                                           new SupportedLanguage(AlnoLix.Resource.StringResource.Singleton.GetString("COS_Supported_Language_PortugueseBrazil"),
                                                                 "pt-BR",
-                                                                ImageManager.Singleton.GetImage(FlagsImages.img_015)));
+                                                                ImageManager.Singleton.GetImage(FlagsImages.FlagBrazil)));
                 }
 			// add installed languages
 			foreach (System.Object objInstalledLanguage in arInstalledLanguages)
@@ -396,7 +396,7 @@ namespace AlnoLix.Admin.SnapIn
 					{
 						if(CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName,
 							StringResource.Singleton.GetString("Msg_Change_UILanguage"),
-							CommonBoxButtons.OKCancel) != CommonBoxResult.OK)
+							CommonBoxButtons.OKCancel, null) != CommonBoxResult.OK)
 						{
 							return;
 						}

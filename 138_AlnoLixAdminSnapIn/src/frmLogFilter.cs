@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using HelpProvider = QuateTo.Controls.HelpProvider;
 using AlnoLix.Controls;
 using AlnoLix.LogAPI;
 using AlnoLix.Resource;
@@ -110,8 +111,8 @@ namespace AlnoLix.Admin.SnapIn
 
       Dictionary<LogType, string> operators = new Dictionary<LogType, string>
       {
-        {LogType.File, StringResource.Singleton.GetString("Dialog_LogFilter_FilterType_TextFile")},
-        {LogType.SystemLog, StringResource.Singleton.GetString("Dialog_LogFilter_FilterType_SystemLog")},
+        {LogType.TextFilePool, StringResource.Singleton.GetString("Dialog_LogFilter_FilterType_TextFile")},
+        {LogType.SystemEventLog, StringResource.Singleton.GetString("Dialog_LogFilter_FilterType_SystemLog")},
         {LogType.Custom, StringResource.Singleton.GetString("Dialog_LogFilter_FilterType_Custom")},
         {LogType.DebugOutput, StringResource.Singleton.GetString("Dialog_LogFilter_FilterType_DebugOutput")},
       };
@@ -202,7 +203,7 @@ namespace AlnoLix.Admin.SnapIn
     /// </summary>
     private void Localize()
     {
-        if (m_enmFormMode == FormMode.Insert)
+        if (m_enmFormMode == FormMode.Add)
         this.Text = StringResource.Singleton.GetString("Cap_New_Filter");
       else
         this.Text = string.Format(StringResource.Singleton.GetString("Cap_Filter_Properties") + " - {0}", m_refFilter.Name);
@@ -225,7 +226,6 @@ namespace AlnoLix.Admin.SnapIn
                 break;
 
             case LogLevelType.Debug:
-            case LogLevelType.Trace:
                 txtIDs.Enabled = true;
                 break;
         }
@@ -240,7 +240,7 @@ namespace AlnoLix.Admin.SnapIn
       errorProvider.SetError(txtName, string.Empty);
       errorProvider.SetError(txtIDs, string.Empty);
 
-        if (m_enmFormMode == FormMode.Insert)
+        if (m_enmFormMode == FormMode.Add)
       {
         // The indexer returns null when no filter has that name; in Insert mode any match is
         // rejected.
@@ -345,7 +345,6 @@ namespace AlnoLix.Admin.SnapIn
                 break;
 
             case LogLevelType.Debug:
-            case LogLevelType.Trace:
                 m_refFilter.IDs.DisplayName = txtIDs.Text.Trim();
                 break;
         }
@@ -362,7 +361,7 @@ namespace AlnoLix.Admin.SnapIn
       {
           // Only Insert adds the filter; in Edit mode the object is already in the collection.
           // Save writes the whole configuration.
-          if (m_enmFormMode == FormMode.Insert)
+          if (m_enmFormMode == FormMode.Add)
           m_refFilters.Add(m_refFilter);
           m_refConfiguraiton.Save();
       }
@@ -384,8 +383,8 @@ namespace AlnoLix.Admin.SnapIn
       {
           DWFormsUtilities.SetClientBusy();
 
-          if (m_enmFormMode == FormMode.Insert)
-          m_refFilter = new Filter("Namne", null, LogLevelType.Error, LogType.File);
+          if (m_enmFormMode == FormMode.Add)
+          m_refFilter = new Filter("Namne", null, LogLevelType.Error, LogType.TextFilePool);
 
           if (ValidateAndSaveForm())
           {

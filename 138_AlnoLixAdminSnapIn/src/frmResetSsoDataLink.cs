@@ -3,21 +3,14 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using QuateTo.Tools.Authentication;
-using QuateTo.Tools.Dialogs;
 using AlnoLix.Controls;
 using AlnoLix.LogAPI;
 using AlnoLix.Resource;
 using AlnoLix.ServerLibrary;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
-using AlnoLix.Tools.ODPStructures;
 using AlnoLix.Tree;
 using QuateTo.Controls;
-using AlnoLix.Tools.Exceptions;
-using SnapshotExceptionText = AlnoLix.Replication.SnapshotExceptionText;
-using Snapshot = AlnoLix.Replication.Snapshot;
-using LogLevel = AlnoLix.LogAPI.LogLevel;
-using AlnoLix.SSOAuthentication;
 #endregion
  
 namespace AlnoLix.Admin.SnapIn
@@ -181,7 +174,7 @@ namespace AlnoLix.Admin.SnapIn
 			{
 				// Any exception while connecting or saving is shown to the user and reported as
 				// false, so btnSave_Click leaves the dialog open.
-				CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message, CommonBoxButtons.OK);
+				CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message, CommonBoxButtons.OK, null);
 				saved = false;
 			}
 			finally

@@ -1,4 +1,5 @@
 using System;
+using AlnoLix.Tools.Log;
 using System.Windows.Forms;
 using QuateTo.Controls;
 using AlnoLix.Resource;
@@ -69,7 +70,7 @@ namespace AlnoLix.Admin.SnapIn
 			}
 			catch (Exception e) 
 			{
-                AlnoLix.Tools.Log.LOG.WriteError(e);
+                LOG.WriteError(e);
                 throw e;
 			}
 		}
@@ -100,10 +101,10 @@ namespace AlnoLix.Admin.SnapIn
 			}
 			catch (Exception e)
 			{
-                AlnoLix.Tools.Log.LOG.WriteError(e);
+                LOG.WriteError(e);
                 throw e;
 			}
-			if (configuration.Type == AlnoLix.Tools.Configuration.ConfigurationScope.Current) m_LogType = uscFilterView.LogType.User;
+			if (configuration.Type == AlnoLix.Tools.Configuration.ConfigurationScope.User) m_LogType = uscFilterView.LogType.User;
 			if (configuration.Type == AlnoLix.Tools.Configuration.ConfigurationScope.Machine) m_LogType = uscFilterView.LogType.Computer;
 		}
 
@@ -118,7 +119,7 @@ namespace AlnoLix.Admin.SnapIn
 			}
 			catch (Exception e)
 			{
-                AlnoLix.Tools.Log.LOG.WriteError(e);
+                LOG.WriteError(e);
                 throw e;
 			}
 			

@@ -161,7 +161,7 @@ namespace AlnoLix.Admin.SnapIn
 		private void TextFile_BrowseLocation()
 		{
 			string folder = FolderBrowser.ShowFolders(StringResource.Singleton.GetString("Cap_LogProperties_BrowseFolder"),
-				BrowserFolders.ReturnOnly, BrowserStyles.ShowTextBox);
+				BrowserFolders.MyComputer, BrowserStyles.ShowTextBox);
 			if (folder != null)
                 TextFile_txtPath.Text = folder;
 		}
@@ -228,7 +228,7 @@ namespace AlnoLix.Admin.SnapIn
 				// syntax that does not exist still fails.
 				if (!Directory.Exists(TextFile_txtPath.Text))
 				{
-                    errorProvider.SetError(TextFile_btnBrowse, DWCore.Resource.Strings_Snapin_Forms.Error_FolderDoesNotExist);
+                    errorProvider.SetError(TextFile_btnBrowse, AlnoLix.Resource.Strings_Snapin_Forms.Error_FolderDoesNotExist);
 					return false;
 				}			
 				try 

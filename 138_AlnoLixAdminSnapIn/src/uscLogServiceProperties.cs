@@ -353,7 +353,7 @@ namespace AlnoLix.Admin.SnapIn
 
 		private void TextFile_BrowseLocation()
 		{
-            string strSelectedPath = FolderBrowser.ShowFolders(StringResource.Singleton.GetString("Cap_LogProperties_BrowseFolder"), BrowserFolders.LocalFolders, BrowserStyles.ShowManageFolders);
+            string strSelectedPath = FolderBrowser.ShowFolders(StringResource.Singleton.GetString("Cap_LogProperties_BrowseFolder"), BrowserFolders.MyComputer, BrowserStyles.ShowNewFolder);
             if (strSelectedPath != null)
             {
                 this.TextFile_txtPath.Text = strSelectedPath;
@@ -563,7 +563,7 @@ namespace AlnoLix.Admin.SnapIn
             }
             catch (Exception oException)
             {
-                CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, oException.Message, oException);
+                CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, oException.Message, oException, null);
                 return false;
             }
 
@@ -748,7 +748,7 @@ namespace AlnoLix.Admin.SnapIn
 				}
 				catch(Exception oException)
 				{
-					CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, oException.Message, oException);
+					CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, oException.Message, oException, null);
 				}
 				finally
 				{
@@ -776,7 +776,7 @@ namespace AlnoLix.Admin.SnapIn
 				}
 				catch(Exception oException)
 				{
-					CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, oException.Message, oException);
+					CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, oException.Message, oException, null);
 				}
 				finally
 				{
@@ -803,7 +803,7 @@ namespace AlnoLix.Admin.SnapIn
 				}
 				catch(Exception oException)
 				{
-					CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, oException.Message, oException);
+					CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, oException.Message, oException, null);
 				}
 				finally
 				{
@@ -828,7 +828,7 @@ namespace AlnoLix.Admin.SnapIn
 				}
 				catch(Exception oException)
 				{
-					CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, oException.Message, oException);
+					CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, oException.Message, oException, null);
 				}
 				finally
 				{

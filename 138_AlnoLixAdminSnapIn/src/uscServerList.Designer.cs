@@ -13,11 +13,8 @@ using AlnoLix.Controls;
 using AlnoLix.Resource;
 using QuateTo.Tools;
 using QuateTo.Controls;
-using AlnoLix.ServerAPI.Parameters.Services;
 using AlnoLix.ServerAPI;
-using AlnoLix.ServerAPI.REST.Parameters.Services;
 using AlnoLix.Tools;
-using AlnoLix.Tools.Enums;
 
 using AlnoLix.Tools.Configuration;
 
@@ -339,7 +336,7 @@ namespace AlnoLix.Admin.SnapIn
                 var l_refProperties = this.lvwServerNames.SelectedItems[0].Tag as AlnoLix.Tools.Configuration.Process;
 
 
-                FormMode l_eMode = FormMode.ChangeProperties;
+                FormMode l_eMode = FormMode.Edit;
                 frmNameDescription l_refFrame = new frmNameDescription(StringResource.Singleton.GetString("Ref_Snapin_LocalMachine_ServiceProperties"),
                     l_eMode, SnapinEnvironment.Singleton.NameMaxLength, SnapinEnvironment.Singleton.DescriptionMaxLength, (Icon)null);
                 l_refFrame.ObjectName = l_refProperties.Name;

@@ -291,6 +291,12 @@ namespace AlnoLix.Resource
         , _32X32_Log_Service_Filters
         , dbalias
         , sso
+        // Named by the scheduler administration (100).
+        , Cos
+        , World
+        , DES_StartButtonIcon16x16
+        , DES_StopButtonIcon16x16
+        , DES_ToolbarRefreshIcon16x16
     };
 
     /// <summary>

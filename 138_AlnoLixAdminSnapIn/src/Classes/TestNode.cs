@@ -1,7 +1,6 @@
 using Ironring.Management.MMC;
 using AlnoLix.Resource;
 using QuateTo.Resources;
-using AlnoLix.Tools.DBProvider;
 using QuateTo.Tools;
 using System.Windows.Forms;
 using AlnoLix.Tools;

@@ -32,7 +32,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
             InitializeComponent();
 
             // Set image
-            this.picFinish.Image = AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.SpecialImages.Finishing);
+            this.picFinish.Image = AlnoLix.Resource.ImageManager.Singleton.GetImage(AlnoLix.Resource.SpecialImages.RepositoryWizard);
             
             // Initialize BusyBar
             InitializeBusyBar();
@@ -47,8 +47,8 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
             m_BusyBar.BusyBar.AutoProgressSpeed = 254;
             m_BusyBar.BusyBar.Name = "m_BusyBar";
 
-            m_BusyBar.BusyBar.ProgressType = Common.Controls.BusyBarExt.BusyBarExtTypeConstants.PROGRESS_TYPE_AUTOCYLE;
-            m_BusyBar.BusyBar.ProgressStyle = Common.Controls.BusyBarExt.BusyBarExtStyleConstants.PROGRESS_STYLE_SEVEN;
+            m_BusyBar.BusyBar.ProgressType = QuateTo.Controls.BusyBarExt.BusyBarExtTypeConstants.PROGRESS_TYPE_AUTOCYLE;
+            m_BusyBar.BusyBar.ProgressStyle = QuateTo.Controls.BusyBarExt.BusyBarExtStyleConstants.PROGRESS_STYLE_SEVEN;
             m_BusyBar.BusyBar.ShowBorder = false;
 
             m_BusyBar.Show3DBackground = true;
@@ -201,7 +201,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
             this.lstSummary.Items.Add(string.Empty);
             switch(m_Result.DatabaseType)
             {
-                case Tools.Configuration.DatabaseProviderType.SqlServer:
+                case Tools.Configuration.DatabaseProviderType.SqlServer2000:
                     this.lstSummary.Items.Add(Resource.StringResource.Singleton.GetStringWithReplace("Wizard_Endpage_DatabaseType","Microsoft SQL Server 2000/2005"));
                     this.lstSummary.Items.Add(string.Empty);
                     // The connection definition must not be null for either database branch, or
@@ -236,8 +236,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
                     }
 					break;
                 // Both Oracle provider types share one summary, labelled just "Oracle".
-                case Tools.Configuration.DatabaseProviderType.OracleODP:
-                case Tools.Configuration.DatabaseProviderType.Oracle:
+                case Tools.Configuration.DatabaseProviderType.Oracle9i:
                     this.lstSummary.Items.Add(Resource.StringResource.Singleton.GetStringWithReplace("Wizard_Endpage_DatabaseType","Oracle"));
                     this.lstSummary.Items.Add(string.Empty);
                     this.lstSummary.Items.Add(Resource.StringResource.Singleton.GetStringWithReplace("Wizard_Endpage_ServerName",m_Result.ConnectionString.DataSource));

@@ -364,7 +364,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
 
 					m_EndPage.ShowBusyBar();			
 
-					if (m_Result.DatabaseType == DatabaseProviderType.SqlServer)
+					if (m_Result.DatabaseType == DatabaseProviderType.SqlServer2000)
 					{
 						// Runs off the UI thread so the busy bar keeps painting.
 						m_CreateDB = new System.Threading.Thread(new System.Threading.ThreadStart(Create_SqlDatabase));
@@ -396,8 +396,8 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
 				
 				// Connects to master because the target database may not exist yet.
 				conStringBuilder = GetSqlServerConnectionString(true);
-				ISqlServerAdministration sqlAdmin = (ISqlServerAdministration)Administration.DatabaseAdministration(conStringBuilder, DatabaseProviderType.SqlServer, String.Empty);
-				if (m_Result.SQLFileType == CreationName.SQLCreateFileType.SQLScript)
+				ISqlServerAdministration sqlAdmin = (ISqlServerAdministration)Administration.DatabaseAdministration(conStringBuilder, DatabaseProviderType.SqlServer2000, String.Empty);
+				if (m_Result.SQLFileType == SQLFileType.Script)
 				{
 					// The last argument is true when an existing database is chosen (DatabaseNew
 					// false).
@@ -544,7 +544,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
 		private void RegisterCOS()
 		{
 			DWCoreConnectionStringBuilderBase newConStringBuilder;
-			if (m_Result.DatabaseType == DatabaseProviderType.SqlServer)
+			if (m_Result.DatabaseType == DatabaseProviderType.SqlServer2000)
 			{
 				// Points at the new store itself, not at master or the system account.
 				newConStringBuilder = GetSqlServerConnectionString(false);

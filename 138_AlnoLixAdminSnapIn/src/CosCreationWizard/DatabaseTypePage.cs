@@ -269,7 +269,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
 		m_Result = wizardResult;
 		
 		// Every DatabaseType other than SqlServer selects Oracle.
-		if (m_Result.DatabaseType == DatabaseProviderType.SqlServer)
+		if (m_Result.DatabaseType == DatabaseProviderType.SqlServer2000)
 		{
 			//SqlServer
 			rdoSqlServer.Checked = true;
@@ -294,19 +294,19 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
 			if (this.rdoSqlServer.Checked)
 			{
 				// SqlServer
-				if (m_Result.DatabaseType != DatabaseProviderType.SqlServer || m_Result.ConnectionString == null)
+				if (m_Result.DatabaseType != DatabaseProviderType.SqlServer2000 || m_Result.ConnectionString == null)
 				{
-					m_Result.DatabaseType = DatabaseProviderType.SqlServer;
-					m_Result.ConnectionString = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(DatabaseProviderType.SqlServer);
+					m_Result.DatabaseType = DatabaseProviderType.SqlServer2000;
+					m_Result.ConnectionString = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(DatabaseProviderType.SqlServer2000);
 				}
 			}
 			else
 			{
 				// Oracle
-				if (m_Result.DatabaseType != DatabaseProviderType.Oracle || m_Result.ConnectionString == null)
+				if (m_Result.DatabaseType != DatabaseProviderType.Oracle9i || m_Result.ConnectionString == null)
 				{
-					m_Result.DatabaseType = DatabaseProviderType.Oracle;
-					m_Result.ConnectionString = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(DatabaseProviderType.Oracle);
+					m_Result.DatabaseType = DatabaseProviderType.Oracle9i;
+					m_Result.ConnectionString = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(DatabaseProviderType.Oracle9i);
 				}
 			}
 			

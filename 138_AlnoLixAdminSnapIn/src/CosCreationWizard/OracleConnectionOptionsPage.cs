@@ -100,7 +100,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
             string connectionString = m_Result.ConnectionString.ToString(true);
             // The test uses its own builder made from the result's connection string, so pressing
             // Test never changes the result.
-            DWCoreConnectionStringBuilderBase connStringBuilder = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(connectionString, DatabaseProviderType.Oracle);
+            DWCoreConnectionStringBuilderBase connStringBuilder = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(connectionString, DatabaseProviderType.Oracle9i);
 
             FillConnectionString(connStringBuilder);
 
@@ -109,7 +109,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
                 DWFormsUtilities.SetClientBusy();
                 try
                 {
-                    IOracleServerAdministration oracleInfo = (IOracleServerAdministration)Administration.DatabaseAdministration(connStringBuilder, DatabaseProviderType.Oracle, string.Empty);
+                    IOracleServerAdministration oracleInfo = (IOracleServerAdministration)Administration.DatabaseAdministration(connStringBuilder, DatabaseProviderType.Oracle9i, string.Empty);
 
                     oracleInfo.IsValidConnection(true);
                     oracleInfo.Close();
@@ -126,7 +126,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
                     if (!(err is DWCoreException))
                         LOG.WriteError(err);
 
-                    CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, string.Format(StringResource.Singleton.GetStringWithReplace("Msg_CreationWizard_BadConnectOracleServer"), connStringBuilder.DataSource), err, CommonBoxButtons.Ok);
+                    CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, string.Format(StringResource.Singleton.GetStringWithReplace("Msg_CreationWizard_BadConnectOracleServer"), connStringBuilder.DataSource), err, CommonBoxButtons.OK, null);
                     return false;
                 }
             }
@@ -145,7 +145,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
             // A failure has already been reported in its own message box.
             if (IsValidOracleConnect())
             {
-                CommonBox.ShowInfo(StringResource.Singleton.GetString("Msg_DatabaseConnectionString_ConnectionSuccessful"));  
+                CommonBox.ShowInfo(StringResource.Singleton.GetString("Msg_DatabaseConnectionString_ConnectionSuccessful"), null);  
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using AlnoLix.Resource;
 using AlnoLix.ServerAPI.Administration;
-using AlnoLix.Tools.Exceptions;
 using QuateTo.Controls;
 
 namespace AlnoLix.Admin.SnapIn.CosCreationWizard

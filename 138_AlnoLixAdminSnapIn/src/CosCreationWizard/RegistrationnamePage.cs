@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using AlnoLix.Resource;
 using AlnoLix.Tools;
 using Ironring.Management.MMC;
-using AlnoLix.Controls.Configuration;
 using AlnoLix.Tools.Configuration;
 using AlnoLix.ProviderODP;
 

@@ -5,7 +5,6 @@ using AlnoLix.ServerAPI.Administration;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
 using AlnoLix.ServerLibrary;
-using AlnoLix.Tools.Exceptions;
 using AlnoLix.Tools.Log;
 using QuateTo.Controls;
 using System.Net;
@@ -94,16 +93,16 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
 		{
 			// The test runs on a builder made from the stored string, so failed attempts leave
 			// m_Result.ConnectionString unchanged.
-			AlnoLix.ServerAPI.DWCoreConnectionStringBuilderBase connStringBuilder = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(m_Result.ConnectionString.ToString(true),  DatabaseProviderType.MsSql);
+			AlnoLix.ServerAPI.DWCoreConnectionStringBuilderBase connStringBuilder = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(m_Result.ConnectionString.ToString(true),  DatabaseProviderType.SqlServer2000);
 			try
 			{
 				Cursor.Current = Cursors.WaitCursor;
 				FillConnectionString(connStringBuilder);
 				ISqlServerAdministration sqlAdmin;
 
-				sqlAdmin = (ISqlServerAdministration)Administration.DatabaseAdministration(connStringBuilder, DatabaseProviderType.MsSql, string.Empty);
+				sqlAdmin = (ISqlServerAdministration)Administration.DatabaseAdministration(connStringBuilder, DatabaseProviderType.SqlServer2000, string.Empty);
 				sqlAdmin.IsValidConnection(true);
-				IRepositoryDatabase db = ConfigurationFactory.CreateDatabase("db", DatabaseProviderType.MsSql);
+				IRepositoryDatabase db = ConfigurationFactory.CreateDatabase("db", DatabaseProviderType.SqlServer2000);
 				db.ServerVersion = GetServerVersion(sqlAdmin.GetProviderInformation());
 				// A server version outside the supported range throws and ends up in the catch as
 				// a failed connection.
@@ -134,7 +133,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
 				m_blnSqlServerIsConnected = false;
 				CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName,
                 string.Format(StringResource.Singleton.GetStringWithReplace("Msg_CreationWizard_BadConnectSqlServer"),
-                m_Result.ConnectionString.DataSource), ex);
+                m_Result.ConnectionString.DataSource), ex, null);
 				return false;
 			}
 			finally
@@ -183,7 +182,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
 			// dialog.
 			if (IsValidSQLConnect())
 			{
-				CommonBox.ShowInfo(StringResource.Singleton.GetString("Msg_DatabaseConnectionString_ConnectionSuccessful"));
+				CommonBox.ShowInfo(StringResource.Singleton.GetString("Msg_DatabaseConnectionString_ConnectionSuccessful"), null);
 			}
 		}
 	}

@@ -274,20 +274,20 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
             ISqlServerAdministration sqlServerAdministration;
             // The test works on a builder made from the string form of the current connection
             // string and filled from the page below.
-            DWCoreConnectionStringBuilderBase existingConnStringBuilder = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(m_Result.ConnectionString.ToString(true), DatabaseProviderType.SqlServer2005);
+            DWCoreConnectionStringBuilderBase existingConnStringBuilder = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(m_Result.ConnectionString.ToString(true), DatabaseProviderType.SqlServer2000);
 
             try
             {
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
                 FillConnectionString(existingConnStringBuilder);
 
-                sqlServerAdministration = (ISqlServerAdministration) Administration.DatabaseAdministration(existingConnStringBuilder, DatabaseProviderType.SqlServer2005, string.Empty);
+                sqlServerAdministration = (ISqlServerAdministration) Administration.DatabaseAdministration(existingConnStringBuilder, DatabaseProviderType.SqlServer2000, string.Empty);
 
                 // A failure here, in the version check or in the host lookup ends in the catch
                 // block, which reports it and returns false.
                 sqlServerAdministration.IsValidConnection(true);
 
-                IRepositoryDatabase dbase = ConfigurationFactory.CreateDatabase("db", DatabaseProviderType.SqlServer2005);
+                IRepositoryDatabase dbase = ConfigurationFactory.CreateDatabase("db", DatabaseProviderType.SqlServer2000);
                 dbase.ServerVersion = GetServerVersion(sqlServerAdministration.GetProviderInformation());
                 dbase.CheckServerVersion();
 
@@ -314,7 +314,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
                     LOG.WriteError(ex);
                 }
                 m_blnSqlServerIsConnected = false;
-                CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, String.Format(StringResource.Singleton.GetStringWithReplace("Msg_CreationWizard_BadConnectSqlServer"), uscSQLConnectionPage.ServerName), ex, CommonBoxButtons.OK);
+                CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, String.Format(StringResource.Singleton.GetStringWithReplace("Msg_CreationWizard_BadConnectSqlServer"), uscSQLConnectionPage.ServerName), ex, CommonBoxButtons.OK, null);
 
                 return false;
             }
@@ -334,14 +334,14 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
         private string GetServerVersion(string versionString)
         {
             string serverVersion = string.Empty;
-            if (!RegexDisposable.IsMatch(versionString, "Oracle"))
+            if (!QuateTo.Tools.RegexDisposable.IsMatch(versionString, "Oracle"))
             {
                 string[] versionList = versionString.Split(' ');
 
                 foreach (string version in versionList)
                 {
                     //Microsoft SQL Server 2005 - 9.00.2047.00 (Intel X86)
-                    if (RegexDisposable.IsMatch(version, "\\d.\\d\\d.\\d*"))
+                    if (QuateTo.Tools.RegexDisposable.IsMatch(version, "\\d.\\d\\d.\\d*"))
                     {
                         serverVersion = version;
                         break;
@@ -353,7 +353,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
                 string[] versionList = versionString.Split(' ');
                 foreach (string version in versionList)
                 {
-                    if (RegexDisposable.IsMatch(version, "\\d.\\d.\\d.\\d.\\d"))
+                    if (QuateTo.Tools.RegexDisposable.IsMatch(version, "\\d.\\d.\\d.\\d.\\d"))
                     {
                         serverVersion = version;
                         break;
@@ -378,7 +378,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
             // here.
             if (this.IsValidSQLConnect())
             {
-                CommonBox.ShowInfo(StringResource.Singleton.GetString("Msg_DatabaseConnectionString_ConnectionSuccessful"));
+                CommonBox.ShowInfo(StringResource.Singleton.GetString("Msg_DatabaseConnectionString_ConnectionSuccessful"), null);
             }
         }
     }

@@ -1,12 +1,11 @@
 using System;
+using ZalneZa.Common.Extenders;
 using System.Windows.Forms;
 using AlnoLix.Tools.Log;
 using AlnoLix.ServerLibrary;
 using AlnoLix.ServerAPI;
 using AlnoLix.Tools.Configuration;
-using AlnoLix.ServerLibrary.ConfigurationReader;
 using AlnoLix.Tree;
-using AlnoLix.Admin.SnapIn.Wizard;
 
 using CommonBox = QuateTo.Controls.CommonBox;
 using CommonResult = QuateTo.Controls.CommonBoxResult;
@@ -65,7 +64,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
             {
                 // Any database type other than MsSqlOleDb leads back to the Oracle options page.
                 // Requires Initialize to have run, as m_Result is null before.
-                if (m_Result.DatabaseType == AlnoLix.Tools.Configuration.DatabaseProviderType.MsSqlOleDb)
+                if (m_Result.DatabaseType == AlnoLix.Tools.Configuration.DatabaseProviderType.SqlServer2000)
                 {
                     return WizardPage.SqlConnectionOptions;
                 }
@@ -152,7 +151,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
 
                     CommonResult result = CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName,
                                                                 Strings_Snapin_Forms.Error_RegistrationWizard_BadCosConnect.RFormat(),
-                                                                exc);
+                                                                exc, null);
 
                     // Ignore lets the wizard continue with a connection whose login failed; it
                     // stays in the result.

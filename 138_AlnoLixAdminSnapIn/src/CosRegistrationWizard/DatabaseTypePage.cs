@@ -257,7 +257,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
             m_Result = wizardResult;
 
             // Any provider other than SqlServer, OracleODP included, shows as the Oracle choice.
-            if (m_Result.DatabaseType==DatabaseProviderType.SqlServer)
+            if (m_Result.DatabaseType==DatabaseProviderType.SqlServer2000)
             {
                 rdoSqlServer.Checked = true;
             }
@@ -276,21 +276,21 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
                 // without changing the choice.
                 if (rdoSqlServer.Checked)
                 {
-                    if((m_Result.DatabaseType != DatabaseProviderType.SqlServer) || (m_Result.ConnectionString == null))
+                    if((m_Result.DatabaseType != DatabaseProviderType.SqlServer2000) || (m_Result.ConnectionString == null))
                     {
-                        m_Result.DatabaseType = DatabaseProviderType.SqlServer;
+                        m_Result.DatabaseType = DatabaseProviderType.SqlServer2000;
 
-                        m_Result.ConnectionString = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(DatabaseProviderType.SqlServer);
+                        m_Result.ConnectionString = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(DatabaseProviderType.SqlServer2000);
                     }
                 }
                 else
                 {
                     // An OracleODP result also fails this test when Oracle stays checked, so it is
                     // replaced by a fresh Oracle definition.
-                    if((m_Result.DatabaseType != DatabaseProviderType.Oracle) || (m_Result.ConnectionString == null))
+                    if((m_Result.DatabaseType != DatabaseProviderType.Oracle9i) || (m_Result.ConnectionString == null))
                     {
-                        m_Result.DatabaseType = DatabaseProviderType.Oracle;
-                        m_Result.ConnectionString = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(DatabaseProviderType.Oracle);
+                        m_Result.DatabaseType = DatabaseProviderType.Oracle9i;
+                        m_Result.ConnectionString = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(DatabaseProviderType.Oracle9i);
                     }
                 }
                 return m_Result;

@@ -199,7 +199,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
         private bool IsValidOracleConnect()
         {
             DWCoreConnectionStringBuilderBase l_connStringBuilder = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(m_Result.ConnectionString.ToString(true),
-                DatabaseProviderType.ODP);
+                DatabaseProviderType.Oracle9i);
             FillConnectionString(l_connStringBuilder);
             try
             {
@@ -207,7 +207,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
                 try
                 {
                     IOracleServerAdministration oracleServerAdministration = (IOracleServerAdministration)AlnoLix.ServerLibrary.Administration.DatabaseAdministration(l_connStringBuilder
-                                                    , DatabaseProviderType.ODP, string.Empty);
+                                                    , DatabaseProviderType.Oracle9i, string.Empty);
                     oracleServerAdministration.IsValidConnection(true);
 
                     oracleServerAdministration.Close();
@@ -221,7 +221,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
                     {
                         LOG.WriteError(ex);
                     }                    
-                    CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, string.Format(StringResource.Singleton.GetStringWithReplace("Msg_CreationWizard_BadConnectOracleServer"), l_connStringBuilder.DataSource), ex);
+                    CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, string.Format(StringResource.Singleton.GetStringWithReplace("Msg_CreationWizard_BadConnectOracleServer"), l_connStringBuilder.DataSource), ex, null);
                     return false;
                 }
             }
@@ -236,7 +236,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
         {
             if (IsValidOracleConnect())
             {
-                CommonBox.ShowInfo(StringResource.Singleton.GetString("Msg_DatabaseConnectionString_ConnectionSuccessful"));
+                CommonBox.ShowInfo(StringResource.Singleton.GetString("Msg_DatabaseConnectionString_ConnectionSuccessful"), null);
             }
         }
         #endregion

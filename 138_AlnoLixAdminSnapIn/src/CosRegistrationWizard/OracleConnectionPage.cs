@@ -192,7 +192,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard {
 			
 			// The test uses a builder made from the string form of the current connection string,
 			// so m_Result is not changed by testing.
-			DWCoreConnectionStringBuilderBase connStringBuilder = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(m_Result.ConnectionString.ToString(true), DatabaseProviderType.Oracle);
+			DWCoreConnectionStringBuilderBase connStringBuilder = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(m_Result.ConnectionString.ToString(true), DatabaseProviderType.Oracle9i);
 			FillConnectionString(connStringBuilder);
 			// The "*" placeholders go only into the test builder. The saved connection string
 			// keeps the empty values.
@@ -205,7 +205,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard {
 			try {
 				DWFormsUtilities.SetClientBusy();
 				// create an instance of the DatabaseAdministration class to test the Database connection
-				IOracleServerAdministration dbAdmin = (IOracleServerAdministration)AlnoLix.ServerLibrary.Administration.DatabaseAdministration(connStringBuilder, DatabaseProviderType.Oracle, string.Empty);
+				IOracleServerAdministration dbAdmin = (IOracleServerAdministration)AlnoLix.ServerLibrary.Administration.DatabaseAdministration(connStringBuilder, DatabaseProviderType.Oracle9i, string.Empty);
 				// A failed test is reported as an exception and handled by the catch below.
 				dbAdmin.IsValidConnection(true);
 				dbAdmin.Close();

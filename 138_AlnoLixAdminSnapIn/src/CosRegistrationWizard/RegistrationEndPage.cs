@@ -27,7 +27,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
         {
             // Dieser Aufruf ist für den Windows Form-Designer erforderlich.
             InitializeComponent();
-            picFinish.Image = AlnoLix.Resource.ImageManager.Singleton.GetImage(SpecialImages.DW);
+            picFinish.Image = AlnoLix.Resource.ImageManager.Singleton.GetImage(SpecialImages.RepositoryWizard);
         }
 
         /// <summary>
@@ -148,7 +148,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
             // Other database types add no database lines; only the common part below is shown.
             switch (m_Result.DatabaseType)
             {
-                case DatabaseProviderType.MicrosoftSql:
+                case DatabaseProviderType.SqlServer2000:
                     lstSummary.Items.Add(AlnoLix.Resource.StringResource.Singleton.GetStringWithReplace("Wizard_Endpage_DatabaseType", "Microsoft SQL Server 2000/2005"));
                     // Empty strings serve as blank spacer lines in the list.
                     lstSummary.Items.Add(string.Empty);
@@ -170,8 +170,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
                     break;
                 // Both Oracle providers share one summary. The user ID is always wrapped in the
                 // Wizard_Endpage_Administrator text.
-                case DatabaseProviderType.OracleOdp:
-                case DatabaseProviderType.OracleNet:
+                case DatabaseProviderType.Oracle9i:
                     lstSummary.Items.Add(AlnoLix.Resource.StringResource.Singleton.GetStringWithReplace("Wizard_Endpage_DatabaseType", "Oracle"));
                     lstSummary.Items.Add(string.Empty);
                     lstSummary.Items.Add(AlnoLix.Resource.StringResource.Singleton.GetStringWithReplace("Wizard_Endpage_ServerName", m_Result.ConnectionString.DataSource));

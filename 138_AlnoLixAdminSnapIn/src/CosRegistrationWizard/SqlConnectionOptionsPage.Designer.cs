@@ -210,7 +210,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
         {
             ISqlServerAdministration dataBaseAdministration = null;
             DWCoreConnectionStringBuilderBase l_connStringBuilder = DatabaseConnectionStringBuilder.GetDataBaseConnectionStringBuilder(m_Result.ConnectionString.ToString(true),
-                DatabaseProviderType.SQL);
+                DatabaseProviderType.SqlServer2000);
             try
             {
                 Cursor.Current = Cursors.WaitCursor;
@@ -218,11 +218,11 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
                 
                 // Verbindung prüfen
                 dataBaseAdministration = (ISqlServerAdministration)AlnoLix.ServerLibrary.Administration.DatabaseAdministration(l_connStringBuilder
-                                                    , DatabaseProviderType.SQL, string.Empty);
+                                                    , DatabaseProviderType.SqlServer2000, string.Empty);
                 dataBaseAdministration.IsValidConnection(true);
 
                 // SQL-ServerVersion prüfen
-                IRepositoryDatabase l_SQLServerObj = ConfigurationFactory.CreateDatabase("primary", DatabaseProviderType.SQL);
+                IRepositoryDatabase l_SQLServerObj = ConfigurationFactory.CreateDatabase("primary", DatabaseProviderType.SqlServer2000);
                 l_SQLServerObj.ServerVersion = GetServerVersion(dataBaseAdministration.GetProviderInformation());
                 l_SQLServerObj.CheckServerVersion();
 
@@ -250,7 +250,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
                     LOG.WriteError(ex);
                 }
                 m_blnSqlServerIsConnected = false;
-                CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, string.Format(StringResource.Singleton.GetStringWithReplace("Msg_CreationWizard_BadConnectSqlServer"), l_connStringBuilder.DataSource), ex);
+                CommonBox.ShowCritical(SnapinEnvironment.Singleton.ProductName, string.Format(StringResource.Singleton.GetStringWithReplace("Msg_CreationWizard_BadConnectSqlServer"), l_connStringBuilder.DataSource), ex, null);
                 return false;
             }
             finally
@@ -262,12 +262,12 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
         private string GetServerVersion(string versionString)
         {
             string version = string.Empty;
-            if (!RegexDisposable.IsMatch(versionString, "Oracle"))
+            if (!QuateTo.Tools.RegexDisposable.IsMatch(versionString, "Oracle"))
             {   
                 string[] properties = versionString.Split(new char[] { ' ' });
                 foreach (string property in properties)
                 {
-                    if (RegexDisposable.IsMatch(property, @"\d.\d\d.\d*"))
+                    if (QuateTo.Tools.RegexDisposable.IsMatch(property, @"\d.\d\d.\d*"))
                     {
                         version = property;
                         break;
@@ -280,7 +280,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
                 string[] properties = versionString.Split(new char[] { ' ' });
                 foreach (string property in properties)
                 {
-                    if (RegexDisposable.IsMatch(property, @"\d.\d.\d.\d.\d"))
+                    if (QuateTo.Tools.RegexDisposable.IsMatch(property, @"\d.\d.\d.\d.\d"))
                     {
                         version = property;
                         break;
@@ -296,7 +296,7 @@ namespace AlnoLix.Admin.SnapIn.CosRegistrationWizard
         {
             if (IsValidSQLConnect())
             {
-                CommonBox.ShowInfo(StringResource.Singleton.GetString("Msg_DatabaseConnectionString_ConnectionSuccessful"));
+                CommonBox.ShowInfo(StringResource.Singleton.GetString("Msg_DatabaseConnectionString_ConnectionSuccessful"), null);
             }
         }
         #endregion

@@ -61,19 +61,19 @@ namespace AlnoLix.Admin.SnapIn.Forms
         }
 
         /// <summary>
-        /// A Service scope puts one page directly in the panel and leaves _tabControl null. An
-        /// IISHost scope creates two tabs. ConfigurationPages and ResizeDialog tell the two layouts
+        /// An Enterprise scope puts one page directly in the panel and leaves _tabControl null. A
+        /// Service scope creates two tabs. ConfigurationPages and ResizeDialog tell the two layouts
         /// apart by whether _tabControl is null.
         /// </summary>
         private void InitializeTabs(ConfigurationScope configType)
         {
             switch (configType)
             {
-                case ConfigurationScope.Service:
+                case ConfigurationScope.Enterprise:
                     var configurationControl = new ConfigurationEnterpriseGeneralPage(_configuration);
                     _panelProperties.Controls.Add(configurationControl);
                     break;
-                case ConfigurationScope.IISHost:
+                case ConfigurationScope.Service:
                     _tabControl = new TabControl()
                     {
                         Dock = DockStyle.Fill

@@ -1,4 +1,5 @@
 using System;
+using ZalneZa.Common.Extenders;
 using System.Windows.Forms;
 using QuateTo.Controls;
 using AlnoLix.Resource;
@@ -80,14 +81,14 @@ namespace AlnoLix.Admin.SnapIn.Forms
             _catalogComboBox.DroppingDown += ComboCatalogDropDown;
 
             _projectComboBox.BorderStyle = WinForms.BorderStyle.Fixed3D;
-            _projectComboBox.AppearanceFallback = XPStyle.Force;
+            _projectComboBox.AppearanceFallback = XPStyle.Standard;
             _projectComboBox.AllowEdit = false;
             _projectComboBox.TreeLinesForRootItem = false;
             _projectComboBox.InitialIndent = 0;
             _projectComboBox.TabIndex = _panelProject.TabIndex;
 
             _catalogComboBox.BorderStyle = WinForms.BorderStyle.Fixed3D;
-            _catalogComboBox.AppearanceFallback = XPStyle.Force;
+            _catalogComboBox.AppearanceFallback = XPStyle.Standard;
             _catalogComboBox.AllowEdit = false;
             _catalogComboBox.TreeLinesForRootItem = false;
             _catalogComboBox.InitialIndent = 0;

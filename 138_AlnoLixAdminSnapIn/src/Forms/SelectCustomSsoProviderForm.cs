@@ -186,7 +186,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
         _versionListViewTree.Caption = false;
         _versionListViewTree.HelpIcons = false;
         _versionListViewTree.UseStandardHelpIcons = true;
-        _versionListViewTree.Appearance = XPStyle.Plain;
+        _versionListViewTree.Appearance = XPStyle.Standard;
         _versionListViewTree.BorderColor = SystemColors.MenuText;
         _versionListViewTree.BorderStyle = BorderStyle.Fixed3D;
         _versionListViewTree.BackColor = SystemColors.Window;
@@ -234,7 +234,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
     {
       _versionListViewDocument.RemoveAll();
 
-      var types = new ColumnType[] { ColumnType.Text, ColumnType.Edit };
+      var types = new ColumnType[] { ColumnType.Text, ColumnType.EditBox };
       foreach (var version in ssoManagement.Versions)
       {
         // The assembly column starts empty, so every version begins unassigned. The version is
@@ -279,12 +279,12 @@ namespace AlnoLix.Admin.SnapIn.Forms
         }
 
         var message = string.Format(Strings_Snapin_Forms.Error_WrongRuntimeVersion, assemblyPath);
-        CommonBox.ShowWarning(this.Text, message);
+        CommonBox.ShowWarning(this.Text, message, null);
       }
       else
       {
         var message = string.Format(Strings_Snapin_Forms.Error_FileNotExist, assemblyPath);
-        CommonBox.ShowWarning(this.Text, message);
+        CommonBox.ShowWarning(this.Text, message, null);
       }
       return false;
     }
@@ -327,7 +327,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
         }
         catch (Exception ex)
         {
-          CommonBox.ShowCritical(this.Text, ex.Message, ex);
+          CommonBox.ShowCritical(this.Text, ex.Message, ex, null);
         }
       }
     }
@@ -352,7 +352,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
         if (verify && !CheckCurrentRepositoryDefined())
         {
           verify = false;
-          CommonBox.ShowWarning(this.Text, Strings_Snapin_Forms.Error_CurrentProviderNotExist);
+          CommonBox.ShowWarning(this.Text, Strings_Snapin_Forms.Error_CurrentProviderNotExist, null);
         }
 
         e.Cancel = !verify;

@@ -12,10 +12,9 @@ using AlnoLix.Replication;
 using AlnoLix.Resource;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
-using AlnoLix.Tools.ConfigurationKeys;
 using AlnoLix.Tools.Log;
 using AlnoLix.Tree;
-using AlnoLix.Controls.TreeControls;
+using DatabaseProviderType = AlnoLix.Tools.Configuration.DatabaseProviderType;
 using QuateTo.Controls;
 using HelpProvider = QuateTo.Controls.HelpProvider;
 
@@ -72,7 +71,7 @@ namespace AlnoLix.Admin.SnapIn.Forms {
       InitializeComponent();
 
       m_refSourceRepositoryNode = repositoryNode;
-      m_enmReplicationArea = ReplicationArea.CommonObjectStore;
+      m_enmReplicationArea = ReplicationArea.ReplicateDWCore;
       m_refRepositoryConnection = repositoryNode.RepositoryConnectionManager;
 
       InitializeForm();
@@ -87,7 +86,7 @@ namespace AlnoLix.Admin.SnapIn.Forms {
 
       // The source repository node is the Tag of the MMC parent node.
       m_refSourceRepositoryNode = ssoNode.MMCBaseNode.ParentNode.Tag as RepositoryNode;
-      m_enmReplicationArea = ReplicationArea.SSO;
+      m_enmReplicationArea = ReplicationArea.ReplicateSSO;
       m_refRepositoryConnection = m_refSourceRepositoryNode.RepositoryConnectionManager;
 
       InitializeForm();
@@ -101,7 +100,7 @@ namespace AlnoLix.Admin.SnapIn.Forms {
       InitializeComponent();
 
       m_refSourceRepositoryNode = projectsNode.MMCNode.ParentNode.Tag as RepositoryNode;
-      m_enmReplicationArea = ReplicationArea.Project;
+      m_enmReplicationArea = ReplicationArea.ReplicateObject;
       m_refRepositoryConnection = m_refSourceRepositoryNode.RepositoryConnectionManager;
 
       InitializeForm();
@@ -116,7 +115,7 @@ namespace AlnoLix.Admin.SnapIn.Forms {
       SetFormLayout();
 
       // Load Picture
-      picPicture.Image = ImageManager.Singleton.GetImage(SpecialImages.ImageCopyWizard);
+      picPicture.Image = ImageManager.Singleton.GetImage(SpecialImages.RepositoryWizard);
 
       pnlDestination.BringToFront();
       // Set the imagelist to treeview
@@ -712,17 +711,17 @@ namespace AlnoLix.Admin.SnapIn.Forms {
       /// </summary>
       public static Copy Factory(ReplicationArea replicationArea, frmCopy wizardForm) {
         switch (replicationArea) {
-          case ReplicationArea.SSO:
+          case ReplicationArea.ReplicateSSO:
             SSOCopy ssoCopy = new SSOCopy(wizardForm);
             ssoCopy.Init(wizardForm);
             return ssoCopy;
 
-          case ReplicationArea.Project:
+          case ReplicationArea.ReplicateObject:
             ProjectsCopy projectsCopy = new ProjectsCopy(wizardForm);
             projectsCopy.Init(wizardForm);
             return projectsCopy;
 
-          case ReplicationArea.CommonObjectStore:
+          case ReplicationArea.ReplicateDWCore:
             CommonObjectStoreCopy commonObjectStoreCopy = new CommonObjectStoreCopy(wizardForm);
             commonObjectStoreCopy.Init(wizardForm);
             return commonObjectStoreCopy;
@@ -825,7 +824,7 @@ namespace AlnoLix.Admin.SnapIn.Forms {
             LOG.WriteError(ex);
           }
 
-          CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message);
+          CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message, null);
           if (contentReplication != null) {
             try {
               contentReplication.RollbackTransaction();
@@ -908,7 +907,7 @@ namespace AlnoLix.Admin.SnapIn.Forms {
             LOG.WriteError(ex);
           }
 
-          CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message);
+          CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message, null);
           if (customerPreferencesReplication != null) {
             customerPreferencesReplication.RollbackTransaction();
           }
@@ -944,7 +943,7 @@ namespace AlnoLix.Admin.SnapIn.Forms {
             LOG.WriteError(ex);
           }
 
-          CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message);
+          CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message, null);
           customerPreferencesReplication.RollbackTransaction();
           m_frmCopy.Close();
         }
@@ -971,12 +970,12 @@ namespace AlnoLix.Admin.SnapIn.Forms {
           }
         }
         catch (SourceSettingsNotCheckedInException ex) {
-          CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message);
+          CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message, null);
           m_frmCopy.Close();
           return false;
         }
         catch (TargetSettingsNotCheckedInException ex) {
-          CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message);
+          CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, ex.Message, null);
           m_frmCopy.Close();
           return false;
         }
@@ -990,7 +989,7 @@ namespace AlnoLix.Admin.SnapIn.Forms {
       /// </summary>
       protected void OnTransferProgress(object sender, TransferProgressEventArgs e) {
         switch (e.ProgressType) {
-          case ProgressArea.Target:
+          case ProgressArea.ImportProgress:
             // Maximum is raised before Value is set, because ProgressBar throws when Value exceeds
             // the current Maximum.
             if (this.m_frmCopy.StepProgress_pbarCopyProgress.Maximum != e.Max) {
@@ -1000,7 +999,7 @@ namespace AlnoLix.Admin.SnapIn.Forms {
             this.m_frmCopy.StepProgress_pbarCopyProgress.Value = e.Current;
             break;
 
-          case ProgressArea.Source:
+          case ProgressArea.ExportProgress:
             if (this.m_frmCopy.StepProgress_pbarDeleteProgress.Maximum != e.Max) {
               this.m_frmCopy.StepProgress_pbarDeleteProgress.Maximum = e.Max;
             }
@@ -1155,7 +1154,7 @@ namespace AlnoLix.Admin.SnapIn.Forms {
       }
 
       protected override bool CopyToDestination() {
-        return CopyToDestination(ReplicationArea.CommonObjectStore);
+        return CopyToDestination(ReplicationArea.ReplicateDWCore);
       }
 
       /// <summary>
@@ -1195,7 +1194,7 @@ namespace AlnoLix.Admin.SnapIn.Forms {
       }
 
       protected override bool CopyToDestination() {
-        return CopyToDestination(ReplicationArea.SSO);
+        return CopyToDestination(ReplicationArea.ReplicateSSO);
       }
 
       protected override bool HasCopyPermission(RepositoryNode repositoryNode) {
@@ -1223,7 +1222,7 @@ namespace AlnoLix.Admin.SnapIn.Forms {
       }
 
       protected override bool CopyToDestination() {
-        return CopyToDestination(ReplicationArea.Project);
+        return CopyToDestination(ReplicationArea.ReplicateObject);
       }
 
       protected override bool HasCopyPermission(RepositoryNode repositoryNode) {

@@ -5,6 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using ZalneZa.Repository.Sso;
 using QuateTo.Controls;
+using HelpProvider = QuateTo.Controls.HelpProvider;
 using AlnoLix.Resource;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
@@ -229,17 +230,16 @@ namespace AlnoLix.Admin.SnapIn.Forms
                 // Provider types not listed here leave the SSO line with only its caption.
                 switch (ssoProvider)
                 {
-                    case DatabaseProviderType.NotInitialized:
+                    case DatabaseProviderType.None:
                         description.Append(string.Format(" {0} ", StringResource.Singleton.GetString("Cap_NotSet")));
                         break;
-                    // Both Oracle provider variants get the same caption.
-                    case DatabaseProviderType.ODPNet:
-                    case DatabaseProviderType.ODPManaged:
+                    // An Oracle link gets the Oracle caption.
+                    case DatabaseProviderType.Oracle9i:
                         description.Append(string.Format(" {0} ({1})",
                                                       StringResource.Singleton.GetString("Cap_SetToOracle"),
                                                       this.GetSSOConnectionString()));
                         break;
-                    case DatabaseProviderType.SqlClient:
+                    case DatabaseProviderType.SqlServer2000:
                         description.Append(string.Format(" {0} ({1})",
                                                       StringResource.Singleton.GetString("Cap_SetToSQLServer"),
                                                       this.GetSSOConnectionString()));

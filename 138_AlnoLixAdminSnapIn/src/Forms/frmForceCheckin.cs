@@ -4,6 +4,7 @@ using System.Data;
 using System.Text;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using HelpProvider = QuateTo.Controls.HelpProvider;
 using QuateTo.Tools;
 using AlnoLix.Resource;
 using AlnoLix.Tools;

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using HelpProvider = QuateTo.Controls.HelpProvider;
 using QuateTo.Tools;
 using QuateTo.Resources;
 using AlnoLix.Resource;
@@ -334,7 +335,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
                         if (CommonBox.ShowWarning(this.Text,
                                 StringResource.Singleton.GetString
                                     ("Dialog_ManageDecisionWareSecurity_DisableSecurity"),
-                                    CommonBoxButtons.OKCancel) ==
+                                    CommonBoxButtons.OKCancel, null) ==
                                     CommonBoxResult.OK)
                         {
                             m_refSSO.DisablePasswordPolicy =
@@ -452,7 +453,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
                             if (CommonBox.ShowWarning(this.Text,
                                     StringResource.Singleton.GetString
                                         ("Dialog_ManageDecisionWareSecurity_WarningSave"),
-                                        CommonBoxButtons.OKCancel) ==
+                                        CommonBoxButtons.OKCancel, null) ==
                                         CommonBoxResult.OK)
                             {
                                 bDoUpdate = true;

@@ -10,7 +10,6 @@ using QuateTo.Tools;
 using AlnoLix.ServerAPI;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerLibrary;
-using AlnoLix.Tools.ConfigManagement;
 using AlnoLix.Tools.Log;
 using AlnoLix.Resource;
 using AlnoLix.Tools;
@@ -315,7 +314,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
 			{
 				DWFormsUtilities.SetClientBusy();
 
-				this.m_refHistoryObjectsListDocTree = new QuaneRaControls.ListDocTree(DocDataMode.Dynamic, 3);
+				this.m_refHistoryObjectsListDocTree = new QuaneRaControls.ListDocTree(DocDataMode.Internal, 3);
 				this.m_refHistoryObjectsListViewTree = new QuaneRaControls.ListViewTree(this.m_refHistoryObjectsListDocTree);
 				this.m_refHistoryObjectsListDocTree.AllowSubControls = true;
 
@@ -324,7 +323,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
 
 				this.m_refHistoryObjectsListViewTree.UseStandardHelpIcons = true;
 				this.m_refHistoryObjectsListViewTree.Caption = false;
-				this.m_refHistoryObjectsListViewTree.Appearance = XPStyle.Modern;
+				this.m_refHistoryObjectsListViewTree.Appearance = XPStyle.Gradient;
 				this.m_refHistoryObjectsListViewTree.BorderColor = System.Drawing.SystemColors.MenuText;
 				this.m_refHistoryObjectsListViewTree.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
 				this.m_refHistoryObjectsListViewTree.BackColor = System.Drawing.SystemColors.Window;
@@ -429,7 +428,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
 			{
 				// The recursion builds the prefix from the root down. For node "B" under "A",
 				// ParentName(A) returns "A|", and GetNodeName(B) returns "A|B".
-				ITreeNode lastnode = (ListControls.ITreeNode)parentnode.Parent;
+				ITreeNode lastnode = (QuaneRaControls.ITreeNode)parentnode.Parent;
 				name = this.ParentName(lastnode);
 				try
 				{
@@ -465,7 +464,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
 				{
 					name = node.Text;
 				}
-				name = this.ParentName((ListControls.ITreeNode)node.Parent) + name;
+				name = this.ParentName((QuaneRaControls.ITreeNode)node.Parent) + name;
 			}
 			return name;
 		}
@@ -545,7 +544,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
 					// numeric order: "        42" sorts before "       100", while the bare "42"
 					// would sort after "100". The monospace font keeps the padded digits aligned.
 					// Counts longer than ten digits stay unpadded.
-					ITreeNodeExt node = nodeTable.AddChild(objectHistoryInfo.Enabled.ToString(), objectHistoryInfo.Name, objectHistoryInfo.CountAll.ToString().PadLeft(10), objectHistoryInfo.CountDate.ToString().PadLeft(10));
+					ITreeNodeExt node = nodeTable.AddChild(objectHistoryInfo.Enabled.ToString(), new string[] { objectHistoryInfo.Name, objectHistoryInfo.CountAll.ToString().PadLeft(10), objectHistoryInfo.CountDate.ToString().PadLeft(10) });
 					// The object name is stored here so that GetNodeName can match nodes by name
 					// across a reload, since indices change when the list is sorted.
 					node.UserData = objectHistoryInfo.Name;
@@ -573,7 +572,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
 					StringResource.Singleton.GetString("Msg_ObjectHistory_Failed"),
 					ex,
 					CommonBoxButtons.OK
-					);
+					, null);
 			}
 			// This runs on the failure path too; names that are no longer present are simply not
 			// matched.
@@ -777,7 +776,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
 			if (CommonBox.ShowInfo(
 				StringResource.Singleton.GetString("Cap_Delete_History_Entries"),
 				string.Format(StringResource.Singleton.GetString("Msg_Delete_History_Entries"),m_dtRefreshTime),
-				CommonBoxButtons.YesNo) ==
+				CommonBoxButtons.YesNo, null) ==
 				CommonBoxResult.Yes)
 			{
 				this.DeleteHistory(m_dtRefreshTime);

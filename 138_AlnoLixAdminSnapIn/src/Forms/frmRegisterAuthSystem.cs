@@ -130,7 +130,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
                 DWFormsUtilities.SetClientBusy();
 
                 // The tree is sized with one data column per provider version.
-                m_refVersionListDocTree = new ListDocTree(DocDataMode.Node, m_SsoManagement.Versions.Count());
+                m_refVersionListDocTree = new ListDocTree(DocDataMode.Internal, m_SsoManagement.Versions.Count());
                 m_refVersionListViewTree = new ListViewTree(m_refVersionListDocTree);
             
                 m_refVersionListViewTree.Dock = DockStyle.Fill;
@@ -139,7 +139,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
                 m_refVersionListViewTree.Caption = false;
                 m_refVersionListViewTree.HelpIcons = false;
                 m_refVersionListViewTree.UseStandardHelpIcons = true;
-                m_refVersionListViewTree.Appearance = XPStyle.Flat;
+                m_refVersionListViewTree.Appearance = XPStyle.Standard;
                 m_refVersionListViewTree.BorderColor = SystemColors.MenuText;
                 m_refVersionListViewTree.BorderStyle = BorderStyle.Fixed3D;
                 m_refVersionListViewTree.BackColor = SystemColors.Window;
@@ -358,7 +358,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
                     }
                 }
 
-                foreach(ITreeNode node in m_refVersionListDocTree.GetNodes(ERelationship.Children, m_refVersionListDocTree.Count))
+                foreach(ITreeNode node in m_refVersionListDocTree.GetNodes(child => child.Parent == m_refVersionListDocTree.RootNode))
                 {
                     // Only rows that carry the list of selected version and path pairs are
                     // registered; any other row is skipped.

@@ -1,6 +1,7 @@
 #region Imports
 
 using System;
+using ZalneZa.Common.Extenders;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -38,7 +39,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
 		private System.Windows.Forms.TabPage tabpConnection;
 		private System.Windows.Forms.NumericUpDown numMinutes;
 		private System.Windows.Forms.Label lblHours;
-		private QuateTo.Controls.SplitLabel slblTicketExpiration;
+		private AlnoLix.OaSsoProvider.SplitLabel slblTicketExpiration;
 		private System.Windows.Forms.NumericUpDown numHours;
 		private System.Windows.Forms.NumericUpDown numDays;
 		private System.Windows.Forms.Label lblTicketExpirationDescription;
@@ -118,8 +119,8 @@ namespace AlnoLix.Admin.SnapIn.Forms
 		private DatabaseProviderType GetFromDatabaseTypeCombo()
 		{
 			if (string.Equals((string) this.cboDatabaseTypes.SelectedItem, Strings.SQLServer))
-				return DatabaseProviderType.SqlServer;
-			else return DatabaseProviderType.Oracle;
+				return DatabaseProviderType.SqlServer2000;
+			else return DatabaseProviderType.Oracle9i;
 		}
 
 		/// <summary>
@@ -129,12 +130,11 @@ namespace AlnoLix.Admin.SnapIn.Forms
 		{
 			switch (databaseType)
 			{
-				case DatabaseProviderType.SqlServer:
+				case DatabaseProviderType.SqlServer2000:
 				case DatabaseProviderType.Combined:
 					this.cboDatabaseTypes.SelectedItem = Strings.SQLServer;
 					break;
-				case DatabaseProviderType.OracleOptimized:
-				case DatabaseProviderType.Oracle:
+				case DatabaseProviderType.Oracle9i:
 					this.cboDatabaseTypes.SelectedItem = Strings.Oracle;
 					break;
 			}
@@ -371,11 +371,10 @@ namespace AlnoLix.Admin.SnapIn.Forms
 				{
 					switch (this.GetFromDatabaseTypeCombo())
 					{
-						case DatabaseProviderType.SqlServer:
+						case DatabaseProviderType.SqlServer2000:
 							m_refSSO.SetSqlServerConnectionString(ctlDataLink.ConnectionStringWithoutProvider, false);
 							break;
-						case DatabaseProviderType.OracleOptimized:
-						case DatabaseProviderType.Oracle:
+						case DatabaseProviderType.Oracle9i:
 							m_refSSO.SetOracle9iConnectionString(ctlDataLink.ConnectionStringWithoutProvider, false);
 							break;
 					}
@@ -601,7 +600,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
 			this.rdoLocalSso = new System.Windows.Forms.RadioButton();
 			this.lblDatabaseTypes = new System.Windows.Forms.Label();
 			this.lblDataLink = new System.Windows.Forms.Label();
-			this.slblTicketExpiration = new QuateTo.Controls.SplitLabel();
+			this.slblTicketExpiration = new AlnoLix.OaSsoProvider.SplitLabel();
 			this.m_refOpenFileDialog = new System.Windows.Forms.OpenFileDialog();
 			((System.ComponentModel.ISupportInitialize)(this.numMinutes)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.errorProvider)).BeginInit();
@@ -881,11 +880,10 @@ namespace AlnoLix.Admin.SnapIn.Forms
 			// The help topic follows the selected database type.
 			switch (this.GetFromDatabaseTypeCombo())
 			{
-				case DatabaseProviderType.SqlServer:
+				case DatabaseProviderType.SqlServer2000:
 					HelpProvider.Singleton.ShowHelp(HelpTopics.Admin_Common_CreateSsoLinkSqlServer);
 					break;
-				case DatabaseProviderType.OracleOptimized:
-				case DatabaseProviderType.Oracle:
+				case DatabaseProviderType.Oracle9i:
 					HelpProvider.Singleton.ShowHelp(HelpTopics.Admin_Common_CreateSsoLinkOracle);
 					break;
 			}

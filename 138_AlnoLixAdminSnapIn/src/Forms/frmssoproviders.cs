@@ -10,7 +10,6 @@ using QuateTo.Tools.GUI;
 using AlnoLix.Controls;
 using AlnoLix.Resource;
 using AlnoLix.ServerAPI;
-using AlnoLix.Admin.Snapin.Shared;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tools;
 
@@ -46,7 +45,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
         private System.Windows.Forms.ColumnHeader colDescription;
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.ErrorProvider errorProvider;
-        private QuateTo.Controls.SplitLabel slblTicketExpiration;
+        private AlnoLix.OaSsoProvider.SplitLabel slblTicketExpiration;
         private System.Windows.Forms.Label lblProviders;
         private System.Windows.Forms.ListView lvwProvidres;
         private System.Windows.Forms.Button btnAddProvider;
@@ -93,7 +92,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
             this.colCompany = new System.Windows.Forms.ColumnHeader();
             this.colDescription = new System.Windows.Forms.ColumnHeader();
             this.lblProviders = new System.Windows.Forms.Label();
-            this.slblTicketExpiration = new QuateTo.Controls.SplitLabel();
+            this.slblTicketExpiration = new AlnoLix.OaSsoProvider.SplitLabel();
             this.groupBox3 = new System.Windows.Forms.GroupBox();
             this.btnProperties = new System.Windows.Forms.Button();
             this.btnHelp = new System.Windows.Forms.Button();
@@ -299,7 +298,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
             return new ListViewItem()
             {
                 Tag = provider,
-                ImageIndex = imageManager.GetImageIndex(SsoImageKind.ProviderType, 
+                ImageIndex = imageManager.GetImageIndex(SsoImageKind.Server, 
                                                         provider.ProviderType),
                 Text = provider.Name,
                 SubItems = 
@@ -319,7 +318,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
         {
             foreach (ListViewItem item in lvwProvidres.Items)
             {
-                item.ImageIndex = imageManager.GetImageIndex(SsoImageKind.ProviderType,
+                item.ImageIndex = imageManager.GetImageIndex(SsoImageKind.Server,
                                                              (item.Tag as ISsoProviderInformation).ProviderType);
             }
         }
@@ -343,7 +342,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
         {
             // When the parent scope is the NT service and the user has no administration access,
             // an error is shown and nothing is changed.
-            if ( (m_refRepositoryNode.CommonObjectStoreConfig.Parent.Type == Tools.Configuration.ConfigurationScope.gubsNT_SERVICE)
+            if ( (m_refRepositoryNode.CommonObjectStoreConfig.Parent.Type == Tools.Configuration.ConfigurationScope.Service)
                    && (m_refRepositoryNode.CommonObjectStoreConfig.Parent.HasAdministrationAccess == false) )
             {
                 SnapinEnvironment.Singleton.Messages.Error(Strings_Snapin_Forms.Error_SsoProviderChange_NoAdminAccessToService
@@ -389,7 +388,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
         {
             // This is the same access rule as for registration, and it is checked before anything
             // is unregistered.
-            if ( (m_refRepositoryNode.CommonObjectStoreConfig.Parent.Type == Tools.Configuration.ConfigurationScope.gubsNT_SERVICE)
+            if ( (m_refRepositoryNode.CommonObjectStoreConfig.Parent.Type == Tools.Configuration.ConfigurationScope.Service)
                    && (m_refRepositoryNode.CommonObjectStoreConfig.Parent.HasAdministrationAccess == false) )
             {
                 SnapinEnvironment.Singleton.Messages.Error(Strings_Snapin_Forms.Error_SsoProviderChange_NoAdminAccessToService

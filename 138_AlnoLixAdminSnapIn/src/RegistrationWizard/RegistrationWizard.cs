@@ -300,7 +300,7 @@ namespace AlnoLix.Admin.SnapIn.RegistrationWizard
                 // to the log.
                 if (!(e is DWCoreException))
                 { LOG.WriteError(e); }
-                QuateTo.Controls.CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, String.Format(AlnoLix.Resource.StringResource.Singleton.GetString("Msg_Error_COS_DB_Registration_Failed"), e.Message), e, QuateTo.Controls.CommonBoxButtons.OK); 
+                QuateTo.Controls.CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName, String.Format(AlnoLix.Resource.StringResource.Singleton.GetString("Msg_Error_COS_DB_Registration_Failed"), e.Message), e, QuateTo.Controls.CommonBoxButtons.OK, null); 
             }
         }
 

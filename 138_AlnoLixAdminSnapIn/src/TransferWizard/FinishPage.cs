@@ -9,7 +9,7 @@ using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
 using AlnoLix.Tools.Log;
 using AlnoLix.Tree;
-using AlnoLix.Tree.Enums;
+using DatabaseProviderType = AlnoLix.Tools.Configuration.DatabaseProviderType;
 
 
 
@@ -384,7 +384,7 @@ namespace AlnoLix.Admin.SnapIn.TransferWizard
 						// The user confirms ID replacement before any connection is opened. Cancel
 						// aborts and closes the dialog without touching either repository.
 						if (CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName,
-							StringResource.Singleton.GetString("Msg_TransferObject_ObjID_Replaced"), CommonBoxButtons.OkCancel)==CommonBoxResult.Cancel)
+							StringResource.Singleton.GetString("Msg_TransferObject_ObjID_Replaced"), CommonBoxButtons.OkCancel, null)==CommonBoxResult.Cancel)
 						{
 							Cursor.Current = Cursors.Default;
 							// The finally block is skipped because of the early return, so the
@@ -558,7 +558,7 @@ namespace AlnoLix.Admin.SnapIn.TransferWizard
 					if (m_Result.NewID)
 					{
 						if (CommonBox.ShowWarning(SnapinEnvironment.Singleton.ProductName,
-							StringResource.Singleton.GetString("Msg_TransferObject_ObjID_Replaced"), CommonBoxButtons.OkCancel)==CommonBoxResult.Cancel)
+							StringResource.Singleton.GetString("Msg_TransferObject_ObjID_Replaced"), CommonBoxButtons.OkCancel, null)==CommonBoxResult.Cancel)
 						{
 							Cursor.Current = Cursors.Default;
 							ParentForm.DialogResult = DialogResult.Abort;

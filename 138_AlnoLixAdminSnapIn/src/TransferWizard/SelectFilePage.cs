@@ -346,7 +346,7 @@ namespace AlnoLix.Admin.SnapIn.TransferWizard
                         {
                             CommonBox.ShowWarning(StringResource.Singleton.GetString("Cap_Warning"), 
                                                   StringResource.Singleton.GetString("Msg_Error_InvalidProjectFile"), 
-                                                  CommonBoxButtons.Ok);
+                                                  CommonBoxButtons.OK, null);
                             // Thrown only to reach the general catch below, which sets the error
                             // icon after the warning box.
                             throw new Exception();

@@ -119,7 +119,7 @@ namespace AlnoLix.Admin.SnapIn.TransferWizard
 
         private void Localize()
         {
-            this.picPicture.Image = ImageManager.Singleton.GetImage(SpecialImages.DWHCenterImage);
+            this.picPicture.Image = ImageManager.Singleton.GetImage(SpecialImages.RepositoryWizard);
             this.btnNext.Text = StringResource.Singleton.GetString("Btn_Next") + " >";
             this.btnHelp.Text = StringResource.Singleton.GetString("Btn_Help");
             this.btnBack.Text = "< " + StringResource.Singleton.GetString("Btn_Back");
@@ -278,7 +278,7 @@ namespace AlnoLix.Admin.SnapIn.TransferWizard
                 {
                     QuateTo.Controls.HelpProvider.Singleton.ShowHelp(HelpTopics.WizardCOSCopy);
                 }
-                if (m_Result.TransferObjectType == TransferObjectType.SalesMart)
+                if (m_Result.TransferObjectType == TransferObjectType.Project)
                 {
                     QuateTo.Controls.HelpProvider.Singleton.ShowHelp(HelpTopics.WizardSalesMartCopy);
                 }
@@ -297,7 +297,7 @@ namespace AlnoLix.Admin.SnapIn.TransferWizard
                 {
                     QuateTo.Controls.HelpProvider.Singleton.ShowHelp(HelpTopics.WizardCOSImport);
                 }
-                if (m_Result.TransferObjectType == TransferObjectType.SalesMart)
+                if (m_Result.TransferObjectType == TransferObjectType.Project)
                 {
                     QuateTo.Controls.HelpProvider.Singleton.ShowHelp(HelpTopics.WizardSalesMartImport);
                 }
@@ -316,7 +316,7 @@ namespace AlnoLix.Admin.SnapIn.TransferWizard
                 {
                     QuateTo.Controls.HelpProvider.Singleton.ShowHelp(HelpTopics.WizardCOSExport);
                 }
-                if (m_Result.TransferObjectType == TransferObjectType.SalesMart)
+                if (m_Result.TransferObjectType == TransferObjectType.Project)
                 {
                     QuateTo.Controls.HelpProvider.Singleton.ShowHelp(HelpTopics.WizardSalesMartExport);
                 }

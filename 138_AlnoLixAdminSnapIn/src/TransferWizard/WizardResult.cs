@@ -1,6 +1,5 @@
 using System;
 using AlnoLix.Tree;
-using Torvodex.MMCLib.UI;
 using Ironring.Management.MMC;
 
 namespace AlnoLix.Admin.SnapIn.TransferWizard

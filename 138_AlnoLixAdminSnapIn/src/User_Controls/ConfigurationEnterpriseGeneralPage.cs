@@ -1,4 +1,5 @@
 using System;
+using ZalneZa.Common.Extenders;
 using System.Windows.Forms;
 using System.IO;
 using System.Linq;
@@ -363,7 +364,7 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
         #region Event Handlers
         private void ButtonBrowseFolderClick(object sender, EventArgs e)
         {
-            string sourcePath = FolderBrowser.ShowFolders(StringResource.Singleton.GetString("Cap_Specify_Folder"), BrowserFolders.None, BrowserStyles.CanCreateFolder);
+            string sourcePath = FolderBrowser.ShowFolders(StringResource.Singleton.GetString("Cap_Specify_Folder"), BrowserFolders.MyComputer, BrowserStyles.ShowNewFolder);
 
             // A cancelled dialog gives an empty result and leaves the current text unchanged.
             if (!string.IsNullOrEmpty(sourcePath))

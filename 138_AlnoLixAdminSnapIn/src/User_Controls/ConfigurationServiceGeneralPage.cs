@@ -1,11 +1,11 @@
 using System;
+using ZalneZa.Common.Extenders;
 using System.Linq;
 using System.Windows.Forms;
 using QuateTo.Controls.Forms;
 using AlnoLix.Admin.SnapIn.Forms;
 using AlnoLix.Resource;
 using AlnoLix.Tools.Configuration;
-using AlnoLix.Admin.SnapIn.Forms.ConfigurationCreateWizard;
 
 namespace AlnoLix.Admin.SnapIn.User_Controls
 {
@@ -232,7 +232,7 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
         /// </summary>
         public void Activate(bool firstTime, object previousPageData)
         {
-            _wizardData = previousPageData as WizardData;
+            _wizardData = previousPageData as Forms.ConfigurationCreateWizard.WizardData;
             if (_wizardData != null)
             {
                 _textBoxName.Text = _wizardData.Name;

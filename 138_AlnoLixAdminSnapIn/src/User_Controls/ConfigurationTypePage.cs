@@ -187,17 +187,17 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
         {
             bool changed = false;
 
-            // The Service radio selects the Enterprise scope and the Enterprise radio selects the
-            // Custom scope. The radio names do not match the scope names.
+            // The Service radio selects the Service scope and the Enterprise radio the Enterprise
+            // scope, the two that DWCoreConfiguration.AddConfiguration creates.
             if (_radioButtonService.Checked)
             {
-                changed = _wizardData.ConfigurationType != ConfigurationScope.Enterprise;
-                _wizardData.ConfigurationType = ConfigurationScope.Enterprise;
+                changed = _wizardData.ConfigurationType != ConfigurationScope.Service;
+                _wizardData.ConfigurationType = ConfigurationScope.Service;
             }
             else if (_radioButtonEnterprise.Checked)
             {
-                changed = _wizardData.ConfigurationType != ConfigurationScope.Custom;
-                _wizardData.ConfigurationType = ConfigurationScope.Custom;
+                changed = _wizardData.ConfigurationType != ConfigurationScope.Enterprise;
+                _wizardData.ConfigurationType = ConfigurationScope.Enterprise;
             }
             
             nextPageData = _wizardData;

@@ -1,8 +1,8 @@
 using System;
+using ZalneZa.Common.Extenders;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using lib = Torvodex;
 using Resource = AlnoLix.Resource;
 using Messages = AlnoLix.Resource.Strings_Snapin;
 using System.Linq;
@@ -55,8 +55,8 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
 
         private const int ColumnsCount = 4;
         
-        private lib.ListControls.ListViewTree _listViewRegistrations;
-        private lib.ListControls.ListDocTree _listDocRegistrations;
+        private QuaneRaControls.ListViewTree _listViewRegistrations;
+        private QuaneRaControls.ListDocTree _listDocRegistrations;
 
         private IRepositoryConfiguration _configuration;
         private ManageRegistrationsNode _manageRegistrationsNode;
@@ -88,7 +88,7 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
 
             // Local and User scopes have no tenant, so the Tenant column is hidden for them. This
             // must run before the first refresh fills the rows.
-            if (this._configuration.Type == ConfigurationScope.Local || this._configuration.Type == ConfigurationScope.User)
+            if (this._configuration.Type == ConfigurationScope.Machine || this._configuration.Type == ConfigurationScope.User)
             {
 
                 this._listViewRegistrations.Columns[(int)AttributeColumn.Tenant].Visible = false;
@@ -145,7 +145,7 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
             if (registration == null)
                 return;
 
-            lib.ListControls.ColumnType[] columnType;
+            QuaneRaControls.ColumnType[] columnType;
 
             // Column types line up with the column array below: Tenant, Applications,
             // Authentications, Default. For administrators, Tenant is edited inline, Applications
@@ -153,16 +153,16 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
             // default type. Other users see only plain text.
             if (_configuration.HasAdministrationAccess)
             {
-                columnType = new[] { (lib.ListControls.ColumnType)lib.ListControls.BaseColumnType.TextEdit ,
-                                              (lib.ListControls.ColumnType)lib.ListControls.BaseColumnType.TextButton,
-                                              default(lib.ListControls.ColumnType), (lib.ListControls.ColumnType)lib.ListControls.BaseColumnType.TextButton
+                columnType = new[] { QuaneRaControls.ColumnType.EditBox ,
+                                              QuaneRaControls.ColumnType.EditBoxWithButton,
+                                              default(QuaneRaControls.ColumnType), QuaneRaControls.ColumnType.EditBoxWithButton
                 };
             }
             else
             {
-                columnType = new[] {  (lib.ListControls.ColumnType)lib.ListControls.BaseColumnType.String ,
-                                              (lib.ListControls.ColumnType)lib.ListControls.BaseColumnType.String,
-                                              (lib.ListControls.ColumnType)lib.ListControls.BaseColumnType.String, (lib.ListControls.ColumnType)lib.ListControls.BaseColumnType.String
+                columnType = new[] {  QuaneRaControls.ColumnType.Text ,
+                                              QuaneRaControls.ColumnType.Text,
+                                              QuaneRaControls.ColumnType.Text, QuaneRaControls.ColumnType.Text
                 };
             }
 
@@ -175,7 +175,7 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
 
             // The registration is stored as UserData. Every handler and UpdateColumn reads it back
             // from the node.
-            lib.ListControls.ITreeNodeExt2 listNode = _listDocRegistrations.RootNode.AddChild(
+            QuaneRaControls.ITreeNodeExt2 listNode = (_listDocRegistrations.RootNode as QuaneRaControls.ITreeNodeExt2).AddChild(
                         registration.Name,
                         column,
                         columnType,
@@ -183,14 +183,14 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
                         0,   // image index
                         registration);
 
-            listNode.StandardIcon = Resource.Images.Stores;
-            listNode.HighlightIcon = Resource.Images.Stores;
+            listNode.StandardIcon = (int)Resource.Images.Stores;
+            listNode.HighlightIcon = (int)Resource.Images.Stores;
         }
         
         /// <summary>
         /// Updates a specified column if the list view
         /// </summary>
-        private void UpdateColumn(lib.ListControls.ITreeNodeExt2 node, AttributeColumn column)
+        private void UpdateColumn(QuaneRaControls.ITreeNodeExt2 node, AttributeColumn column)
         {
             
             IRepositoryRegistration registration;
@@ -246,9 +246,9 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
                 DWFormsUtilities.SetClientBusy();
                 // The document is virtual and holds ColumnsCount sub-columns; the Name text is
                 // passed to AddChild separately.
-                _listDocRegistrations = new lib.ListControls.ListDocTree(lib.ListControls.DocDataMode.Virtual, ColumnsCount);
+                _listDocRegistrations = new QuaneRaControls.ListDocTree(QuaneRaControls.DocDataMode.Internal, ColumnsCount);
 
-                _listViewRegistrations = new lib.ListControls.ListViewTree(_listDocRegistrations);
+                _listViewRegistrations = new QuaneRaControls.ListViewTree(_listDocRegistrations);
 
                 _listViewRegistrations.Dock = DockStyle.Fill;
 
@@ -258,7 +258,7 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
                 _listViewRegistrations.Caption = false;
                 _listViewRegistrations.HelpIcons = false;
                 _listViewRegistrations.UseStandardHelpIcons = true;
-                _listViewRegistrations.Appearance = lib.ListControls.XPStyle.Off;
+                _listViewRegistrations.Appearance = QuaneRaControls.XPStyle.No;
                 _listViewRegistrations.BorderColor = SystemColors.MenuText;
                 _listViewRegistrations.BorderStyle = BorderStyle.Fixed3D;
                 _listViewRegistrations.BackColor = SystemColors.Window;
@@ -281,7 +281,7 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
                 _listDocRegistrations.AllowColumnEdit = true;
 
                 // Root column 0 is the Name column, which matches AttributeColumn.Name.
-                lib.ListControls.IColumnNode columnNode = _listViewRegistrations.RootColumn[0];
+                QuaneRaControls.IColumnNode columnNode = _listViewRegistrations.RootColumn[0];
 
                 columnNode.HeaderText = Resource.Strings_Snapin.Label_Repository;
                 columnNode.Width = 200;
@@ -310,7 +310,7 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
 
                 // Rows are kept sorted by registration name in ascending order.
                 _listDocRegistrations.SortColumnID = (int)AttributeColumn.Name;
-                _listDocRegistrations.SortingOrder = lib.ListControls.SortOrder.ASCENDING;
+                _listDocRegistrations.SortingOrder = QuaneRaControls.SortOrder.Ascending;
 
                 _listViewRegistrations.ButtonSubControlClick += this.ListViewButtonClick;
                 _listViewRegistrations.NodeEdited += this.ListViewItemEdited;
@@ -334,7 +334,7 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
             _toolbar.AutoSize = true;
 
             _addButton = new ToolBarButton();
-            _addButton.ImageIndex = Resource.Images.MenuItem_AddRepositoryRegistration;
+            _addButton.ImageIndex = (int)Resource.Images.MenuItem_AddRepositoryRegistration;
             _addButton.ToolTipText = Resource.Strings_Snapin.MenuText_AddRepositoryRegistration;
             // The Tag carries the action that ToolbarButtonClick switches on.
             _addButton.Tag = ToolbarButtonAction.Add;
@@ -343,20 +343,20 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
             _addButton.Enabled = false;
 
             _deleteButton = new ToolBarButton();
-            _deleteButton.ImageIndex = Resource.Images.MenuItem_RemoveRepositoryRegistration;
+            _deleteButton.ImageIndex = (int)Resource.Images.MenuItem_RemoveRepositoryRegistration;
             _deleteButton.ToolTipText = Resource.Strings_Snapin.MenuText_RemoveRepositoryRegistration;
             _deleteButton.Tag = ToolbarButtonAction.Delete;
             _deleteButton.Enabled = false;
 
             _editButton = new ToolBarButton();
-            _editButton.ImageIndex = Resource.Images.MenuItem_EditRepositoryRegistration;
+            _editButton.ImageIndex = (int)Resource.Images.MenuItem_EditRepositoryRegistration;
             _editButton.ToolTipText = Resource.Strings_Snapin.MenuText_EditRepositoryRegistration;
             _editButton.Tag = ToolbarButtonAction.Edit;
             // Edit and Refresh stay enabled for every user.
             _editButton.Enabled = true;
 
             _refreshButton = new ToolBarButton();
-            _refreshButton.ImageIndex = Resource.Images.MenuItem_Refresh;
+            _refreshButton.ImageIndex = (int)Resource.Images.MenuItem_Refresh;
             _refreshButton.ToolTipText = Resource.Strings_Snapin.MenuText_Refresh;
             _refreshButton.Tag = ToolbarButtonAction.Refresh;
             _refreshButton.Enabled = true;
@@ -467,7 +467,7 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
                 // A registration allowed for at least as many applications as are known is shown
                 // as "<All>". For example, 5 of 5 gives "<All>", while 3 of 5 lists the three
                 // names sorted and joined with commas.
-                if (registration.Applications.Count >= lib.Common.Tools.ZalneZaApplications.Applications.Count())
+                if (registration.Applications.Count >= ZalneZa.Common.Applications.All.Count())
                 {
                     return $"<{Resource.Strings_Snapin.Label_All}>";
                 }
@@ -690,7 +690,7 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
 
                         if (_listDocRegistrations.GetSelection().Count > 0)
                         {
-                            var node = _listDocRegistrations.GetSelection()[0] as lib.ListControls.ITreeNodeExt2;
+                            var node = _listDocRegistrations.GetSelection()[0] as QuaneRaControls.ITreeNodeExt2;
                             var registration = node.UserData as IRepositoryRegistration;
 
                             switch ((ToolbarButtonAction)e.Button.Tag)
@@ -727,14 +727,14 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
         /// <summary>
         /// Handles the Edited event of the ListViewRegistrations control.
         /// </summary>
-        private void ListViewItemEdited(object sender, lib.ListControls.ListControlTreeEventArgs e)
+        private void ListViewItemEdited(object sender, QuaneRaControls.ListControlTreeEventArgs e)
         {
             var registration = e.Node.UserData as IRepositoryRegistration;
 
             // Tenant is the only column edited inline; each edit is saved straight away.
             if (e.CurrentColumnID == (int)AttributeColumn.Tenant)
             {
-                registration.Tenant = ((lib.ListControls.ITreeNodeExt2)e.Node).GetColumnText((int)AttributeColumn.Tenant);
+                registration.Tenant = ((QuaneRaControls.ITreeNodeExt2)e.Node).GetColumnText((int)AttributeColumn.Tenant);
                 _configuration.Save();
             }
 
@@ -744,7 +744,7 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
         /// <summary>
         /// Handles the Clicked event of the ListViewRegistrations control.
         /// </summary>
-        private void ListViewButtonClick(object sender, lib.ListControls.ListControlTreeEventArgs e)
+        private void ListViewButtonClick(object sender, QuaneRaControls.ListControlTreeEventArgs e)
         {
             var registration = e.Node.UserData as IRepositoryRegistration;
 
@@ -753,14 +753,14 @@ namespace AlnoLix.Admin.SnapIn.User_Controls
             if (e.CurrentColumnID == (int)AttributeColumn.Applications)
             {
                 this.EditRegistrationApplications(registration);
-                this.UpdateColumn((lib.ListControls.ITreeNodeExt2) e.Node, AttributeColumn.Applications);
+                this.UpdateColumn((QuaneRaControls.ITreeNodeExt2) e.Node, AttributeColumn.Applications);
                 
 
             }
             else if (e.CurrentColumnID == (int)AttributeColumn.Default)
             {
                 this.EditRegistrationDefault(registration);
-                this.UpdateColumn((lib.ListControls.ITreeNodeExt2)e.Node, AttributeColumn.Default);
+                this.UpdateColumn((QuaneRaControls.ITreeNodeExt2)e.Node, AttributeColumn.Default);
             }
         }
         

@@ -1,0 +1,105 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+using AlnoLix.Admin.SnapIn;
+using AlnoLix.Resource;
+using AlnoLix.Tools.Configuration;
+using Ironring.Management.MMC;
+using Microsoft.Win32;
+using SolviTix.Reporting.SchedulerAdministration;
+using MenuItem = Ironring.Management.MMC.MenuItem;
+using QuateTo.Tools;
+using Xunit;
+
+namespace AlnoLix.Admin.SnapIn.Tests
+{
+    /// <summary>
+    /// The snap-in as the console (the MMC stand-in) runs it: its scope tree, the views of its
+    /// nodes, and a registration whose repository cannot be reached. The user's configuration
+    /// lives in a folder of its own for the run.
+    /// </summary>
+    public class SnapinTests
+    {
+        private static readonly DWCoreSnapin Snapin = CreateSnapin();
+
+        private static DWCoreSnapin CreateSnapin()
+        {
+            string home = Path.Combine(Path.GetTempPath(), "snapin-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(home);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", home);
+            IRepositoryConfiguration user = DWCoreConfiguration.Singleton.UserConfiguration;
+            user.Registrations.Add("Sales", ConfigurationFactory.CreateDatabase("primary", DatabaseProviderType.SqlServer2000,
+                "Data Source=127.0.0.1,1;Initial Catalog=Sales;User ID=sa;Password=pw;Connect Timeout=2"));
+            user.Save();
+            SnapinEnvironment.Singleton.Messages.ShowMessages = false;
+            // The scheduler's extension, entered as its installer does; the entry is removed again once the
+            // utility node has read it.
+            string extensionsKey = SnapinEnvironment.Singleton.AdministrationExtensionsRegistryKey;
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(extensionsKey))
+                key.SetValue("SnapinTestsScheduler", typeof(SchedulerAdministrationNode).Assembly.Location);
+            try
+            {
+                return new DWCoreSnapin();
+            }
+            finally
+            {
+                using (RegistryKey key = Registry.LocalMachine.CreateSubKey(extensionsKey))
+                    key.DeleteValue("SnapinTestsScheduler", false);
+            }
+        }
+
+        private static BaseNode Child(BaseNode node, string name)
+        {
+            node.Expand();
+            return node.Children.Single(c => c.DisplayName == name);
+        }
+
+        [Fact]
+        public void ConsoleShowsTheNodeTreeWithTheSchedulerExtensionAndTheViews()
+        {
+            BaseNode root = Snapin.RootNode;
+            Assert.Equal(SnapinEnvironment.Singleton.ProductName, root.DisplayName);
+            BaseNode stores = Child(root, StringResource.Singleton.GetString("Cap_CommonObjectStoreRegistrations"));
+            BaseNode registration = Child(stores, "Sales");
+            Assert.Contains(registration.TopMenuItems, m => m.Name == StringResource.Singleton.GetStringWithReplace("Mnu_Snapin_RegistrationNode_Connect"));
+
+            BaseNode utility = Child(root, StringResource.Singleton.GetString("Cap_UtilityNode"));
+            BaseNode scheduler = utility.Children.First(c => c.DisplayName == new SchedulerAdministrationNode().Text);
+            Assert.Equal(typeof(SchedulerAdministrationControl), ((FormNode)scheduler).ControlType);
+
+            BaseNode sources = Child(Child(Child(root, StringResource.Singleton.GetString("Cap_UtilityNode")), Strings_Snapin.NodeText_Configurations), Strings_Snapin.NodeText_Sources);
+            Snapin.SelectScopeNode(sources);
+            ListView list = ((ctlResultListView)((FormNode)sources).UserControl).ListViewControl;
+            Assert.Contains(list.Items.Cast<ListViewItem>(), item => item.Text == "User");
+        }
+
+        [Fact]
+        public void ConnectingToAnUnreachableRepositoryReportsTheConnectError()
+        {
+            SnapinEnvironment.Singleton.MessageStack.Clear();
+            BaseNode registration = Child(Child(Snapin.RootNode, StringResource.Singleton.GetString("Cap_CommonObjectStoreRegistrations")), "Sales");
+            MenuItem connect = registration.TopMenuItems.Single(m => m.Name == StringResource.Singleton.GetStringWithReplace("Mnu_Snapin_RegistrationNode_Connect"));
+
+            // The snap-in offers its login box again with the error; the user cancels it.
+            Timer cancel = new Timer { Interval = 200 };
+            cancel.Tick += delegate
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                    dialog.DialogResult = DialogResult.Cancel;
+            };
+            cancel.Start();
+            try
+            {
+                connect.PerformClick(registration);
+            }
+            finally
+            {
+                cancel.Stop();
+            }
+
+            Assert.Contains(SnapinEnvironment.Singleton.MessageStack.Cast<IMessage>(), m => m.Level == MessageLevel.Error && m.Text == Strings_Snapin.Error_RepositoryConnect);
+        }
+    }
+}
