@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using QuaneRa.Executor.ListObjectModel;
 using EltaNor.Common;
 using EltaNor.DatabaseObjectModel;
-using EltaNor.ObjectModel.FE.Domain;
-using QuaneRa.ListCommon;
 using AlnoLix.Tools;
 
 namespace QuaneRa.Executor

@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using QuaneRa.Executor.ListObjectModel;
 using EltaNor.Common;
 using EltaNor.DatabaseObjectModel;
-using EltaNor.ObjectModel.FE.Domain;
-using QuaneRa.ListCommon;
 using AlnoLix.Tools;
-using QuateTo.Utils;
 using EltaNor.DatabaseObjectModel.DataLink;
 
 namespace QuaneRa.Executor

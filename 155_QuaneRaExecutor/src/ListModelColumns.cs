@@ -35,7 +35,7 @@ namespace QuaneRa.Executor
             get
             {
                 //if is default then return null
-                if (this.enable != null && this.enable.Type == ValueType.Constant && this.enable.Value == true)
+                if (this.enable != null && this.enable.Type == ValueType.Value && this.enable.Value == true)
                     return null;
                 else
                     return this.enable;

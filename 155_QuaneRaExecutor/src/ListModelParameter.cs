@@ -42,7 +42,7 @@ namespace QuaneRa.Executor
                 // An enabled state that is user friendly and true is the default, so it is omitted
                 // from the XML; on reading, Enable then recreates it as true.
                 if (this._enable != null &&
-                    this._enable.Type == TypedBool.GeneratorType.UserFriendly &&
+                    this._enable.Type == ListObjectModel.ValueType.Value &&
                     this._enable.Value == true)
                     return null;
 

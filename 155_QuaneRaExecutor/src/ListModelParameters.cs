@@ -34,7 +34,7 @@ namespace QuaneRa.Executor
         {
             get
             {
-                if (enable != null && enable.Type == TypedSource.Const && enable.Value) return null;
+                if (enable != null && enable.Type == ListObjectModel.ValueType.Value && enable.Value) return null;
                 return enable;
             }
             set

@@ -100,7 +100,7 @@ namespace QuaneRa.Executor
                 // Same rule as for parameters: a default true, user friendly state is not written
                 // to XML.
                 if (enable != null &&
-                    enable.Type == TypedBool.GeneratorType.UserFriendly &&
+                    enable.Type == ListObjectModel.ValueType.Value &&
                     enable.Value == true)
                     return null;
 

@@ -246,7 +246,7 @@ namespace QuateTo.ObjectModel {
 				// uses, so the warning can be logged.
 				if (rootOM == null)
 					rootOM																															= (project as IProject).Parent.Parent.Parent as IObjectModelRoot;
-				rootOM.ApplicationLog.Warning(30101, "Callback passed to common subsytem is of wrong type '{0}'.",
+				rootOM.ApplicationLog.Warning(LogId.CommonModel, "Callback passed to common subsytem is of wrong type '{0}'.",
 				                              (_callback != null) ? _callback.GetType().ToString() : "unknown");
 				callback																														= new CommonSubSystemCallback(this);
 				result																															= false;

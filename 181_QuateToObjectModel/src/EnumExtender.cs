@@ -20,27 +20,27 @@ namespace QuateTo.ObjectModel
             switch(type)
             {
                 case StringType.FolderName:
-                    return EProjectSharedStringType.FOLDERNAME;
+                    return EProjectSharedStringType.Foldername;
                 case StringType.ReportName:
-                    return EProjectSharedStringType.REPORTNAME;
+                    return EProjectSharedStringType.Reportname;
                 case StringType.PointOfViewName:
-                    return EProjectSharedStringType.POINTOFVIEWNAME;
+                    return EProjectSharedStringType.POVname;
                 case StringType.BookFolderName:
-                    return EProjectSharedStringType.BOOKFOLDERNAME;
+                    return EProjectSharedStringType.BookFolderName;
                 case StringType.BookName:
-                    return EProjectSharedStringType.BOOKNAME;
+                    return EProjectSharedStringType.BookName;
                 case StringType.ScheduledTaskName:
-                    return EProjectSharedStringType.SCHEDULEDTASKNAME;
+                    return EProjectSharedStringType.ScheduleName;
                 case StringType.Description:
-                    return EProjectSharedStringType.DESCRIPTION;
+                    return EProjectSharedStringType.ObjectDescription;
 
                 case StringType.Generic:
-                    return EProjectSharedStringType.GENERIC;
+                    return EProjectSharedStringType.Unknown;
 
                 // The fallback makes the mapping lossy: ReportingValue on the result gives
                 // Generic, not the value passed in.
                 default:
-                    return EProjectSharedStringType.GENERIC;
+                    return EProjectSharedStringType.Unknown;
             }
         }
 
@@ -54,22 +54,22 @@ namespace QuateTo.ObjectModel
             // written to the repository comes back as a different StringType.
             switch (type)
             {
-                case EProjectSharedStringType.FOLDERNAME:
+                case EProjectSharedStringType.Foldername:
                     return StringType.FolderName;
-                case EProjectSharedStringType.REPORTNAME:
+                case EProjectSharedStringType.Reportname:
                     return StringType.ReportName;
-                case EProjectSharedStringType.POINTOFVIEWNAME:
+                case EProjectSharedStringType.POVname:
                     return StringType.PointOfViewName;
-                case EProjectSharedStringType.BOOKFOLDERNAME:
+                case EProjectSharedStringType.BookFolderName:
                     return StringType.BookFolderName;
-                case EProjectSharedStringType.BOOKNAME:
+                case EProjectSharedStringType.BookName:
                     return StringType.BookName;
-                case EProjectSharedStringType.SCHEDULEDTASKNAME:
+                case EProjectSharedStringType.ScheduleName:
                     return StringType.ScheduledTaskName;
-                case EProjectSharedStringType.DESCRIPTION:
+                case EProjectSharedStringType.ObjectDescription:
                     return StringType.Description;
 
-                case EProjectSharedStringType.GENERIC:
+                case EProjectSharedStringType.Unknown:
                     return StringType.Generic;
 
                 // Unlisted tree values become Generic, the same fallback used in the other
@@ -90,22 +90,22 @@ namespace QuateTo.ObjectModel
             switch (type)
             {
                 case StringType.FolderName:
-                    return EProjectSharedStringType.FOLDERNAME.Id();
+                    return EProjectSharedStringType.Foldername.Id();
                 case StringType.ReportName:
-                    return EProjectSharedStringType.REPORTNAME.Id();
+                    return EProjectSharedStringType.Reportname.Id();
                 case StringType.PointOfViewName:
-                    return EProjectSharedStringType.POINTOFVIEWNAME.Id();
+                    return EProjectSharedStringType.POVname.Id();
                 case StringType.BookFolderName:
-                    return EProjectSharedStringType.BOOKFOLDERNAME.Id();
+                    return EProjectSharedStringType.BookFolderName.Id();
                 case StringType.BookName:
-                    return EProjectSharedStringType.BOOKNAME.Id();
+                    return EProjectSharedStringType.BookName.Id();
                 case StringType.ScheduledTaskName:
-                    return EProjectSharedStringType.SCHEDULEDTASKNAME.Id();
+                    return EProjectSharedStringType.ScheduleName.Id();
                 case StringType.Description:
-                    return EProjectSharedStringType.DESCRIPTION.Id();
+                    return EProjectSharedStringType.ObjectDescription.Id();
 
                 case StringType.Generic:
-                    return EProjectSharedStringType.GENERIC.Id();
+                    return EProjectSharedStringType.Unknown.Id();
                 // Guid.Empty is returned, not the GENERIC id.
                 default:
                     return System.Guid.Empty;
@@ -118,22 +118,22 @@ namespace QuateTo.ObjectModel
         /// <param name="type">The string type</param>
         internal static EProjectMediaType RepositoryValue(this SharedMediumType type)
         {
-            // Media types with no case, Unknown included, map to EProjectMediaType.UNKNOWN.
+            // Media types with no case, Unknown included, map to EProjectMediaType.Unknown.
             switch (type)
             {
                 case SharedMediumType.Sound:
-                    return EProjectMediaType.SOUND;
+                    return EProjectMediaType.Sound;
                 case SharedMediumType.Movie:
-                    return EProjectMediaType.MOVIE;
+                    return EProjectMediaType.Movie;
                 case SharedMediumType.Icon:
-                    return EProjectMediaType.ICON;
+                    return EProjectMediaType.Icon;
                 case SharedMediumType.Animation:
-                    return EProjectMediaType.ANIMATION;
+                    return EProjectMediaType.Animation;
                 case SharedMediumType.Picture:
-                    return EProjectMediaType.PICTURE;
+                    return EProjectMediaType.Picture;
 
                 default:
-                    return EProjectMediaType.UNKNOWN;
+                    return EProjectMediaType.Unknown;
             }
         }
 
@@ -147,15 +147,15 @@ namespace QuateTo.ObjectModel
             // give SharedMediumType.Unknown.
             switch (type)
             {
-                case EProjectMediaType.SOUND:
+                case EProjectMediaType.Sound:
                     return SharedMediumType.Sound;
-                case EProjectMediaType.MOVIE:
+                case EProjectMediaType.Movie:
                     return SharedMediumType.Movie;
-                case EProjectMediaType.ICON:
+                case EProjectMediaType.Icon:
                     return SharedMediumType.Icon;
-                case EProjectMediaType.ANIMATION:
+                case EProjectMediaType.Animation:
                     return SharedMediumType.Animation;
-                case EProjectMediaType.PICTURE:
+                case EProjectMediaType.Picture:
                     return SharedMediumType.Picture;
 
                 default:
@@ -173,15 +173,15 @@ namespace QuateTo.ObjectModel
             switch (type)
             {
                 case SharedMediumType.Sound:
-                    return EProjectMediaType.SOUND.Id();
+                    return EProjectMediaType.Sound.Id();
                 case SharedMediumType.Movie:
-                    return EProjectMediaType.MOVIE.Id();
+                    return EProjectMediaType.Movie.Id();
                 case SharedMediumType.Icon:
-                    return EProjectMediaType.ICON.Id();
+                    return EProjectMediaType.Icon.Id();
                 case SharedMediumType.Animation:
-                    return EProjectMediaType.ANIMATION.Id();
+                    return EProjectMediaType.Animation.Id();
                 case SharedMediumType.Picture:
-                    return EProjectMediaType.PICTURE.Id();
+                    return EProjectMediaType.Picture.Id();
 
                 default:
                     return System.Guid.Empty;

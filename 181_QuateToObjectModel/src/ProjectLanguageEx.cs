@@ -166,7 +166,7 @@ namespace QuateTo.ObjectModel
                 // changing the culture never leaves a stale StringID.
                 if (_stringID == null || Culture != _stringID.Name)
                 {
-                    _stringID = new StringID(StringIDType.Project, Culture);
+                    _stringID = new StringID(StringIDType.Language, Culture);
                 }
                 return _stringID;
             }
@@ -203,11 +203,11 @@ namespace QuateTo.ObjectModel
         }
         public bool CanCheckOut(CheckOutFlag flag)
         {
-            // Silent and forced checkouts are always refused. Any other flag is allowed only when
-            // nobody else holds the checkout.
-            if (flag == CheckOutFlag.SilentCheckOut)
+            // A language has no children: checkouts with children are always refused. Any other
+            // flag is allowed only when nobody else holds the checkout.
+            if (flag == CheckOutFlag.Children)
                 return false;
-            if (flag == CheckOutFlag.ForceCheckOut)
+            if (flag == CheckOutFlag.SelfAndChildren)
                 return false;
             return !this.IsCheckedOutByOtherPerson;
         }

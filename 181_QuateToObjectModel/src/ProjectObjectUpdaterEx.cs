@@ -97,7 +97,7 @@ namespace QuateTo.ObjectModel
 
         #region Paste + Copy
 
-        public IList<IVariable> Paste(EltaNor.Common.XmlLoader loader, EltaNor.Common.ContextObjectIDManager coManager, bool createNew)
+        public IList<IVariable> Paste(QuateTo.Tools.Xml.XmlLoader loader, EltaNor.Common.ContextObjectIDManager coManager, bool createNew)
         {
 
             IList<IVariable> incomingVariables = new List<IVariable>();
@@ -122,7 +122,7 @@ namespace QuateTo.ObjectModel
                     {
                         string sysName;
                         loader.ReadAttribute<string>("Name", out sysName);
-                        variable = this.FirstOrDefault(existing => existing.IsSystemVariable && string.Compare(existing.UniqueName, sysName, true) == 0);
+                        variable = ((IEnumerable<IVariable>)this).FirstOrDefault(existing => existing.IsSystemVariable && string.Compare(existing.UniqueName, sysName, true) == 0);
                     }
                     else
                     {
@@ -215,7 +215,7 @@ namespace QuateTo.ObjectModel
             return incomingVariables;
         }
 
-        public void Copy(EltaNor.Common.XmlBuilder builder)
+        public void Copy(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             builder.BeginElement("ProjectVariables");
 
@@ -234,7 +234,7 @@ namespace QuateTo.ObjectModel
         /// </summary>
         public bool ContainsUserVariable
         {
-            get { return this.Any(variable => !variable.IsSystemVariable); }
+            get { return ((IEnumerable<IVariable>)this).Any(variable => !variable.IsSystemVariable); }
         }
 
         #region IVariables Members
@@ -483,6 +483,8 @@ namespace QuateTo.ObjectModel
 
     internal class ContentPackages : ProjectContents, IContentPackages
     {
+        private Project _parent;
+
         public ContentPackages(DataObjectBase parent)
             : base(parent, false)
         {

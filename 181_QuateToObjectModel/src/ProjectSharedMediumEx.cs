@@ -180,12 +180,12 @@ namespace QuateTo.ObjectModel
 		#region IVersionObject Members
 
 		/// <summary>
-		/// Read and None never qualify. Any other flag is allowed unless another person holds the
-		/// checkout.
+		/// Checkouts with children never qualify. Any other flag is allowed unless another person
+		/// holds the checkout.
 		/// </summary>
 		public bool CanCheckOut(CheckOutFlag flag)
 		{
-			if (flag == CheckOutFlag.Read || flag == CheckOutFlag.None)
+			if (flag == CheckOutFlag.Children || flag == CheckOutFlag.SelfAndChildren)
 				return false;
 
 			if (IsCheckedOutByOtherPerson)

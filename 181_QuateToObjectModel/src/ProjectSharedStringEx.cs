@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 namespace QuateTo.ObjectModel
 {
   using System;
@@ -327,7 +328,7 @@ namespace QuateTo.ObjectModel
     public bool CanCheckOut(CheckOutFlag flag)
     {
       // Checking out with child objects is always refused, whatever the current check-out state.
-      if (flag == CheckOutFlag.WithChildObjects || flag == CheckOutFlag.AlwaysWithChildObjects)
+      if (flag == CheckOutFlag.Children || flag == CheckOutFlag.SelfAndChildren)
       {
         return false;
       }
@@ -396,15 +397,14 @@ namespace QuateTo.ObjectModel
       // The element order written here (ID, ContextObjectID, Type, Name, Description,
       // DefaultLanguage, Texts) is what Overwrite and DeserializeTexts read back; Name is written
       // as an attribute.
-      builder
-        .BeginElement("ProjectString")
-          .AddElement("ID", this.ID)
-          .AddElement("ContextObjectID", this.ContextObject.ID)
-          .AddElement("Type", this.Type)                
-          .AddAttribute("Name", this.Name)
-        .AddElement("Description", this.Description)
-        .AddElement("DefaultLanguage", this.DefaultLanguage.Culture)
-        .BeginElement("Texts");
+      builder.BeginElement("ProjectString");
+      builder.AddElement("ID", this.ID);
+      builder.AddElement("ContextObjectID", this.ContextObject.ID);
+      builder.AddElement("Type", this.Type);
+      builder.AddAttribute("Name", this.Name);
+      builder.AddElement("Description", this.Description);
+      builder.AddElement("DefaultLanguage", this.DefaultLanguage.Culture);
+      builder.BeginElement("Texts");
 
       foreach (IText value in this.Texts)
       {

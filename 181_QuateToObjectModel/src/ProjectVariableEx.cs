@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -229,12 +230,12 @@ namespace QuateTo.ObjectModel
                   List<ReportingRole> reportingRoles;
                   switch (systemType)
                   {
-                     // Only Windows and Internal groups are listed, joined by "; ", e.g. "Sales;
+                     // Only custom (provider) and manual groups are listed, joined by "; ", e.g. "Sales;
                      // Admins".
                      case SystemVariableType.Group:
                         foreach (AuthorizationObject group in Root().AuthorizationObjectsOfUser())
                         {
-                           if ((group.AuthorizationObjectTypeEnum == EAuthorizationObjectType.Windows) || (group.AuthorizationObjectTypeEnum == EAuthorizationObjectType.Internal))
+                           if ((group.AuthorizationObjectTypeEnum == EAuthorizationObjectType.CustomGroup) || (group.AuthorizationObjectTypeEnum == EAuthorizationObjectType.ManualGroup))
                            {
                               cachedValue += separator + group.Name;
                               separator = "; ";
@@ -644,8 +645,8 @@ namespace QuateTo.ObjectModel
       /// <returns><b>true</b> if the object is not checked out by another person; otherwise, <b>false</b>.</returns>
       public bool CanCheckOut(CheckOutFlag flag)
       {
-         // The flags Link and Unlink is not used for variables
-         if ((flag == CheckOutFlag.Link) || (flag == CheckOutFlag.Unlink))
+         // Checkouts with children are not used for variables
+         if ((flag == CheckOutFlag.Children) || (flag == CheckOutFlag.SelfAndChildren))
             return false;
          
          return !IsCheckedOutByOtherPerson;

@@ -131,7 +131,7 @@ namespace QuateTo.ObjectModel
 					administration.CreateExtendedProperty(
 						this.parent.ObjectType(),
 						name,
-						ExtendedPropertyDataType.xptText,
+						ExtendedPropertyDataType.String,
 						name,
 						description);
 
@@ -149,7 +149,7 @@ namespace QuateTo.ObjectModel
 					DWCoreObjectUpdater.CheckOut(parent);
 					property.Value = value;
 					DWCoreObjectUpdater.Update(parent);
-					if (status == CheckStatus.checkstatus_checkedIn)
+					if (status == CheckStatus.CheckedIn)
 						DWCoreObjectUpdater.CheckOut(parent);
 				}
 

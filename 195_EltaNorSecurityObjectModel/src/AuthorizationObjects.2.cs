@@ -10,7 +10,7 @@ namespace EltaNor.SecurityObjectModel
     {
         #region Properties (1) 
 
-        DWCore.ObjectModel.ISsoProvider SsoType { get; }
+        AlnoLix.ObjectModel.ISsoProvider SsoType { get; }
 
         #endregion Properties 
 
@@ -18,16 +18,20 @@ namespace EltaNor.SecurityObjectModel
 
         // Public Methods (4) 
 
-        IRoles GetRoles(DWCore.ObjectModel.IProject project);
+        IRoles GetRoles(AlnoLix.ObjectModel.IProject project);
 
-        IRoles GetRoles(Reporting.ObjectModel.IReportCatalog catalog);
+#if ELTANOR_OBJECTMODEL
+        IRoles GetRoles(EltaNor.ObjectModel.IReportCatalog catalog);
+#endif
 
         /// <summary>
         /// Effective roles, unlike GetRoles, return a plain sequence with no refresh or lookup.
         /// </summary>
-        IEnumerable<IRole> GetEffectiveRoles(DWCore.ObjectModel.IProject project);
+        IEnumerable<IRole> GetEffectiveRoles(AlnoLix.ObjectModel.IProject project);
 
-        IEnumerable<IRole> GetEffectiveRoles(Reporting.ObjectModel.IReportCatalog catalog);
+#if ELTANOR_OBJECTMODEL
+        IEnumerable<IRole> GetEffectiveRoles(EltaNor.ObjectModel.IReportCatalog catalog);
+#endif
 
         #endregion Methods 
     }

@@ -198,7 +198,7 @@ namespace EltaNor.SecurityObjectModel
 
         protected override bool IsMyAuthorization(AuthorizationObjectEx authorization)
         {
-            return authorization.Active && authorization.Type == DWCore.ObjectModel.SecurityEntityType.User;
+            return authorization.Active && authorization.Type == AlnoLix.ObjectModel.SecurityEntityType.User;
         }
 
         #endregion Methods 
@@ -224,7 +224,7 @@ namespace EltaNor.SecurityObjectModel
 
         protected override bool IsMyAuthorization(AuthorizationObjectEx authorization)
         {
-            return authorization.Active && authorization.Type == DWCore.ObjectModel.SecurityEntityType.Group;
+            return authorization.Active && authorization.Type == AlnoLix.ObjectModel.SecurityEntityType.Group;
         }
 
         #endregion Methods 

@@ -225,9 +225,11 @@ namespace EltaNor.SecurityObjectModel
 
         // Public Methods (15) 
 
-        IRoles GetProjectRoles(DWCore.ObjectModel.IProject project);
+        IRoles GetProjectRoles(AlnoLix.ObjectModel.IProject project);
 
+#if ELTANOR_OBJECTMODEL
         IRoles GetCatalogRoles(ObjectModel.IReportCatalog catalog);
+#endif
 
         /// <summary>
         /// Permissions that apply to a kind of object, independent of any one instance.
@@ -238,23 +240,25 @@ namespace EltaNor.SecurityObjectModel
         /// Overloads exist per object kind so callers can pass typed objects from either object
         /// model.
         /// </summary>
-        IObjectPermissions GetPermissions(DWCore.ObjectModel.IRepositoryObject repoObject);
+        IObjectPermissions GetPermissions(AlnoLix.ObjectModel.IRepositoryObject repoObject);
 
-        IObjectPermissions GetPermissions(DWCore.ObjectModel.IProject project);
+        IObjectPermissions GetPermissions(AlnoLix.ObjectModel.IProject project);
 
+#if ELTANOR_OBJECTMODEL
         IObjectPermissions GetPermissions(ObjectModel.IReportCatalog catalog);
 
-        IObjectPermissions GetPermissions(ObjectModel.onVision.IFolder folder);
+        IObjectPermissions GetPermissions(ObjectModel.bridaLor.IFolder folder);
 
         IObjectPermissions GetPermissions(ObjectModel.IFolder folder);
 
-        IObjectPermissions GetPermissions(ObjectModel.onVision.IReportBase report);
+        IObjectPermissions GetPermissions(ObjectModel.bridaLor.IReportBase report);
 
         IObjectPermissions GetPermissions(ObjectModel.IReport report);
 
-        IObjectPermissions GetPermissions(ObjectModel.onVision.IBookFolder folder);
+        IObjectPermissions GetPermissions(ObjectModel.bridaLor.IBookFolder folder);
 
-        IObjectPermissions GetPermissions(ObjectModel.onVision.IBook book);
+        IObjectPermissions GetPermissions(ObjectModel.bridaLor.IBook book);
+#endif
 
         /// <summary>
         /// Finds the repository object from which this role's permissions on repoObject are taken.

@@ -96,11 +96,11 @@ namespace EltaNor.SecurityObjectModel
             switch (type)
             {
                 case SecurityObject.Repository:
-                    if (permission.TypeEnum == EPermissionType.PERM_REPO)
+                    if (permission.TypeEnum == EPermissionType.RepositoryPermission)
                         return true;
                     break;
                 case SecurityObject.Project:
-                    if (permission.TypeEnum == EPermissionType.PERM_PROJECT)
+                    if (permission.TypeEnum == EPermissionType.ProjectPermission)
                     {
                         if (permission.ID == PermissionID.ProjectPermission.AdministerAleaComManager)
                             return false;
@@ -108,7 +108,7 @@ namespace EltaNor.SecurityObjectModel
                     }
                     break;
                 case SecurityObject.Catalog:
-                    if (permission.TypeEnum == EPermissionType.PERM_ONLINE)
+                    if (permission.TypeEnum == EPermissionType.ReportCatalogPermission)
                     {
                         if (permission.ID == PermissionID.ReportCatalogPermission.CreatePublicAdhocFolder ||
                             permission.ID == PermissionID.ReportCatalogPermission.UseAdhoc)
@@ -123,7 +123,7 @@ namespace EltaNor.SecurityObjectModel
             // NoRights is offered only on folders, reports, books and other object-level types.
             if (permission.ID == PermissionID.ObjectPermission.NoRights && (type == SecurityObject.Repository || type == SecurityObject.Project || type == SecurityObject.Catalog))
                 return false;
-            return permission.TypeEnum == EPermissionType.PERM_OBJECT;
+            return permission.TypeEnum == EPermissionType.ObjectPermission;
         }
 
         #endregion

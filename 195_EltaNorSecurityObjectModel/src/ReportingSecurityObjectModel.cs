@@ -6,12 +6,12 @@ using AlnoLix;
 using AlnoLix.Tree;
 using System.Security.Cryptography;
 using QuateTo.Tools;
-using AlnoLix.Tree.Annotations;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
-using EltaNor.Common.Tree;
 using EltaNor.CommonObjectModel;
+#if ELTANOR_OBJECTMODEL
 using EltaNor.ObjectModel;
+#endif
 
 namespace EltaNor.SecurityObjectModel
 {
@@ -20,9 +20,9 @@ namespace EltaNor.SecurityObjectModel
 	/// catalog, so it supplies RolePerms and RolePermsTrash instead of RolePermissionsData and
 	/// RolePermissionsTrash.
 	/// </summary>
-	class CatalogPermissions : ObjectPermissions<DWCore.Tree.Reporting, ReportingRolePermission, ReportingUserPermission>
+	class CatalogPermissions : ObjectPermissions<AlnoLix.Tree.Reporting, ReportingRolePermission, ReportingUserPermission>
 	{
-		public CatalogPermissions(ISecuritySubSystem security, DWCore.Tree.Reporting catalog)
+		public CatalogPermissions(ISecuritySubSystem security, AlnoLix.Tree.Reporting catalog)
 			: base(security, catalog) { }
 
 		public override SecurityObject Type
@@ -74,7 +74,7 @@ namespace EltaNor.SecurityObjectModel
 			}
 		}
 
-		protected override DWCore.Tree.Reporting Catalog
+		protected override AlnoLix.Tree.Reporting Catalog
 		{
 			// For the catalog, the owning catalog is the object itself.
 			get { return this.parent; }
@@ -216,7 +216,7 @@ namespace EltaNor.SecurityObjectModel
 			}
 		}
 
-		protected override DWCore.Tree.Reporting Catalog
+		protected override AlnoLix.Tree.Reporting Catalog
 		{
 			// A folder reaches its catalog directly through Reporting.
 			get { return this.parent.Reporting; }
@@ -323,7 +323,7 @@ namespace EltaNor.SecurityObjectModel
 			}
 		}
 
-		protected override DWCore.Tree.Reporting Catalog
+		protected override AlnoLix.Tree.Reporting Catalog
 		{
 			// A report reaches its catalog through its parent folder. This getter depends on
 			// ReportingParentFolder being set.
@@ -428,7 +428,7 @@ namespace EltaNor.SecurityObjectModel
 			}
 		}
 
-		protected override DWCore.Tree.Reporting Catalog
+		protected override AlnoLix.Tree.Reporting Catalog
 		{
 			// A book folder reaches its catalog directly through Reporting.
 			get { return this.parent.Reporting; }
@@ -531,7 +531,7 @@ namespace EltaNor.SecurityObjectModel
 			}
 		}
 
-		protected override DWCore.Tree.Reporting Catalog
+		protected override AlnoLix.Tree.Reporting Catalog
 		{
 			// A book reaches its catalog through its parent book folder. This getter depends on
 			// ReportingParentBookFolder being set.

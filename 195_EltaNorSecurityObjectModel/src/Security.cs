@@ -6,7 +6,9 @@ using QuateTo.Tools;
 using EltaNor.Common;
 using AlnoLix.Tree;
 using AlnoLix.ObjectModel;
+#if ELTANOR_OBJECTMODEL
 using EltaNor.ObjectModel;
+#endif
 using EltaNor.CommonObjectModel;
 
 namespace EltaNor.SecurityObjectModel

@@ -59,7 +59,7 @@ namespace EltaNor.SecurityObjectModel
 
         public Guid ID { get { return id; } }
 
-        public SubSystemType Type { get { return SubSystemType.PROJECT; } }
+        public SubSystemType Type { get { return SubSystemType.Security; } }
 
         public string Name { get { return "SecuritySubSystem"; } }
 
@@ -123,10 +123,12 @@ namespace EltaNor.SecurityObjectModel
             return (project as Project).ProjectRoles as IRoles;
         }
 
+#if ELTANOR_OBJECTMODEL
         public IRoles GetCatalogRoles(EltaNor.ObjectModel.IReportCatalog catalog)
         {
             return (catalog as AlnoLix.Tree.Reporting).ReportingRoles as IRoles;
         }
+#endif
 
         /// <summary>
         /// A failure is pushed onto the message stack and reported as false instead of being
@@ -206,6 +208,7 @@ namespace EltaNor.SecurityObjectModel
             // ones. An unrecognised type gives null.
             if (repoObject is IProject)
                 return GetPermissions(repoObject as IProject);
+#if ELTANOR_OBJECTMODEL
             if (repoObject is EltaNor.ObjectModel.IReportCatalog)
                 return GetPermissions(repoObject as EltaNor.ObjectModel.IReportCatalog);
             if (repoObject is EltaNor.ObjectModel.bridaLor.IFolder)
@@ -220,6 +223,7 @@ namespace EltaNor.SecurityObjectModel
                 return GetPermissions(repoObject as EltaNor.ObjectModel.bridaLor.IBookFolder);
             if (repoObject is EltaNor.ObjectModel.bridaLor.IBook)
                 return GetPermissions(repoObject as EltaNor.ObjectModel.bridaLor.IBook);
+#endif
             return null;
         }
 
@@ -231,6 +235,7 @@ namespace EltaNor.SecurityObjectModel
             return new ProjectPermissions(this, project as Project);
         }
 
+#if ELTANOR_OBJECTMODEL
         public IObjectPermissions GetPermissions(EltaNor.ObjectModel.IReportCatalog catalog)
         {
             return new CatalogPermissions(this, catalog as AlnoLix.Tree.Reporting);
@@ -266,6 +271,7 @@ namespace EltaNor.SecurityObjectModel
         {
             return new BookPermissions(this, book as ReportingBook);
         }
+#endif
 
         #endregion
 
@@ -314,6 +320,7 @@ namespace EltaNor.SecurityObjectModel
         {
             if (repoObject is IProject)
                 return null;
+#if ELTANOR_OBJECTMODEL
             if (repoObject is EltaNor.ObjectModel.IReportCatalog)
                 return null;
             if (repoObject is EltaNor.ObjectModel.bridaLor.IFolder)
@@ -345,6 +352,7 @@ namespace EltaNor.SecurityObjectModel
             }
             if (repoObject is EltaNor.ObjectModel.bridaLor.IBook)
                 return (repoObject as EltaNor.ObjectModel.bridaLor.IBook).Parent;
+#endif
             return null;
         }
 

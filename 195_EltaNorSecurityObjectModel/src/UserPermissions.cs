@@ -1,6 +1,8 @@
 #region
 
+#if ELTANOR_OBJECTMODEL
 using EltaNor.ObjectModel;
+#endif
 
 #endregion
 

@@ -55,7 +55,7 @@ namespace QuaneRa.Executor.ListObjectModel
             {
                 // A constant true equals the default, so it is not written out; read-back then
                 // yields true again.
-                if (((this.enable != null) && (((QuaneRa.Executor.ListObjectModel.ListModelValueType)this.enable.Type) == QuaneRa.Executor.ListObjectModel.ListModelValueType.Constant)) && this.enable.Value)
+                if (((this.enable != null) && (this.enable.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value)) && this.enable.Value)
                 {
                     return null;
                 }

@@ -36,7 +36,7 @@ namespace QuaneRa.Executor.ListObjectModel
             {
                 // A constant true is the default and is omitted from XML; on load an absent
                 // element leaves enable null, which Enable turns back into true.
-                if ((enable != null) && (enable.Type == ValueType.Constant) && (enable.Value == true))
+                if ((enable != null) && (enable.Type == ValueType.Value) && (enable.Value == true))
                     return null;
 
                 return enable;
@@ -58,7 +58,7 @@ namespace QuaneRa.Executor.ListObjectModel
             {
                 if (order == null)
                 {
-                    order = new TypedSortOrder(EltaNor.DatabaseInterfaces.SortOrder.ASC);
+                    order = new TypedSortOrder(SortOrder.ASC);
                 }
 
                 return order;
@@ -75,7 +75,7 @@ namespace QuaneRa.Executor.ListObjectModel
             {
                 // A constant ascending order is omitted, matching the default Order recreates when
                 // the element is absent.
-                if ((order != null) && (order.Type == ValueType.Constant) && (order.Value == EltaNor.DatabaseInterfaces.SortOrder.ASC))
+                if ((order != null) && (order.Type == ValueType.Value) && ((SortOrder)order.Value == SortOrder.ASC))
                     return null;
 
                 return order;
@@ -91,7 +91,7 @@ namespace QuaneRa.Executor.ListObjectModel
             newBISListModelSortingCriteria.columnName = columnName;
             // Only the Value is copied: a formula-typed order or enable comes out as a new object
             // built from the value alone, and a null field becomes its default first.
-            newBISListModelSortingCriteria.order = new TypedSortOrder(Order.Value);
+            newBISListModelSortingCriteria.order = new TypedSortOrder((SortOrder)Order.Value);
             newBISListModelSortingCriteria.enable = new TypedBool(Enable.Value);
 
             return newBISListModelSortingCriteria;

@@ -121,7 +121,7 @@ namespace QuaneRa.Executor.ListObjectModel
 			{
 				// Only a static sorting type of "3" or "5" counts; a dynamic type never does.
 				// Throws if Sorting or its Type was set to null.
-				if ((sorting.Type.Type == TypedType.Static) &&
+				if ((sorting.Type.Type == ValueType.Value) &&
 					((sorting.Type.Value == "3") || (sorting.Type.Value == "5")))
 					return true;
 				return false;

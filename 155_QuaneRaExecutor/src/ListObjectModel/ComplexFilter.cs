@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using QuaneRa.Executor;
-using QuaneRa.Executor.ListObjectModel.Formula;
 
 
 namespace QuaneRa.Executor.ListObjectModel
@@ -51,9 +50,9 @@ namespace QuaneRa.Executor.ListObjectModel
             {
                 if (function != null)
                 {
-                    if (function.Type == PropertyType.Value)
+                    if (function.Type == ValueType.Value)
                     {
-                        if (function.Value == LogicalOperator.None)
+                        if ((LogicalOperator)function.Value == LogicalOperator.None)
                         {
                             return null;
                         }

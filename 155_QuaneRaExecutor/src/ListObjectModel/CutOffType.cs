@@ -21,6 +21,8 @@ namespace QuaneRa.Executor.ListObjectModel
         [XmlEnum("TopSum")]
         TopSum,
         [XmlEnum("BottomSum")]
-        BottomSum
+        BottomSum,
+        [XmlEnum("Count")]
+        Count
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using QuaneRa.Executor;
-using QuaneRa.Executor.ListObjectModel.Formula;
 
 
 namespace QuaneRa.Executor.ListObjectModel
@@ -72,9 +71,9 @@ namespace QuaneRa.Executor.ListObjectModel
             {
                 if (operator1 != null)
                 {
-                    if (operator1.Type == PropertyType.Value)
+                    if (operator1.Type == ValueType.Value)
                     {
-                        if (operator1.Value == ComparisonOperator.None)
+                        if ((ComparisonOperator)operator1.Value == ComparisonOperator.None)
                         {
                             return null;
                         }
@@ -174,9 +173,9 @@ namespace QuaneRa.Executor.ListObjectModel
             {
                 if (type != null)
                 {
-                    if (type.Type == PropertyType.Value)
+                    if (type.Type == ValueType.Value)
                     {
-                        if (type.Value == CompareType.String)
+                        if ((CompareType)type.Value == CompareType.String)
                         {
                             return null;
                         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using QuaneRa.Executor;
-using QuaneRa.Executor.ListObjectModel.Formula;
 
 
 namespace QuaneRa.Executor.ListObjectModel
@@ -53,7 +52,7 @@ namespace QuaneRa.Executor.ListObjectModel
             {
                 if (enable != null)
                 {
-                    if (enable.Type == PropertyType.Value)
+                    if (enable.Type == ValueType.Value)
                     {
                         if (enable.Value == true)
                         {

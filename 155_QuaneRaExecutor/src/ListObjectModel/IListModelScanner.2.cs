@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using QuaneRa.Executor.ListObjectModel.Formula.Visitors;
-using QuaneRa.Executor.ListObjectModel.Formula;
 
 
 namespace QuaneRa.Executor.ListObjectModel

@@ -83,7 +83,7 @@ namespace QuaneRa.Executor.ListObjectModel
             {
                 foreach (TypedProperty typedProperty in _typedProperties)
                 {
-                    if (typedProperty.Property.Type == ValueType.Constant)
+                    if (typedProperty.Property.Type == ValueType.Value)
                     {
                         // The Member, DataspaceMember, DescendantsMember and PeriodsToDateMember
                         // roles all count as members.
@@ -105,7 +105,7 @@ namespace QuaneRa.Executor.ListObjectModel
             {
                 foreach (TypedProperty typedProperty in _typedProperties)
                 {
-                    if (typedProperty.Property.Type == ValueType.Constant && typedProperty.Type == ListPropertyValueType.Level)
+                    if (typedProperty.Property.Type == ValueType.Value && typedProperty.Type == ListPropertyValueType.Level)
                     {
                         yield return typedProperty.Property as TypedString;
                     }
@@ -119,7 +119,7 @@ namespace QuaneRa.Executor.ListObjectModel
             {
                 foreach (TypedProperty typedProperty in _typedProperties)
                 {
-                    if (typedProperty.Property.Type == ValueType.Constant && typedProperty.Type == ListPropertyValueType.MemberProperty)
+                    if (typedProperty.Property.Type == ValueType.Value && typedProperty.Type == ListPropertyValueType.MemberProperty)
                     {
                         yield return typedProperty.Property as TypedString;
                     }

@@ -685,7 +685,7 @@ namespace QuaneRa.Executor.ListObjectModel
 				// A static Self is the default and is left out of the XML; on read Flag then falls
 				// back to Self.
 				if ((this.flag != null) && 
-					(flag.Type == TypedType.Static) && 
+					(flag.Type == ValueType.Value) && 
 					(((DescendantsFlag)flag.Value) == DescendantsFlag.Self))
 				{
 					return null;

@@ -44,7 +44,7 @@ namespace QuaneRa.Executor.ListObjectModel
 				// A static true equals the default, so it is dropped from the XML; a dynamic value
 				// or false is written. On read the element is absent and Enable falls back to
 				// true.
-				if ((enable != null) && (enable.Type == TypedType.Static) && (enable.Value == true))
+				if ((enable != null) && (enable.Type == ValueType.Value) && (enable.Value == true))
 				{
 					return null;
 				}//if

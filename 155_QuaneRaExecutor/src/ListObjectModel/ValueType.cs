@@ -5,7 +5,6 @@ using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
 using EltaNor.DatabaseObjectModel.Olap;
-using PropertyType = EltaNor.DatabaseInterfaces.Olap.PropertyType;
 using ValueType = QuaneRa.Executor.ListObjectModel.ValueType;
 
 namespace QuaneRa.Executor.ListObjectModel
@@ -157,7 +156,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get
             {
-                if (enable != null && enable.Type == QuaneRa.Executor.ListObjectModel.ValueType.Constant && enable.Value)
+                if (enable != null && enable.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && enable.Value)
                     return null;
                 return enable;
             }
@@ -182,7 +181,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get
             {
-                if (breakHierarchy != null && breakHierarchy.Type == QuaneRa.Executor.ListObjectModel.ValueType.Constant && !breakHierarchy.Value)
+                if (breakHierarchy != null && breakHierarchy.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && !breakHierarchy.Value)
                     return null;
                 return breakHierarchy;
             }
@@ -253,7 +252,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get
             {
-                if (enable != null && enable.Type == QuaneRa.Executor.ListObjectModel.ValueType.Constant && enable.Value)
+                if (enable != null && enable.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && enable.Value)
                     return null;
                 return enable;
             }
@@ -288,7 +287,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get
             {
-                if (order != (TypedEnum)null && order.Type == QuaneRa.Executor.ListObjectModel.ValueType.Constant && (SortOrder)order.Value == SortOrder.ASC)
+                if (order != (TypedEnum)null && order.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && (SortOrder)order.Value == SortOrder.ASC)
                     return null;
                 return order;
             }
@@ -313,7 +312,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get
             {
-                if (type != (TypedEnum)null && type.Type == QuaneRa.Executor.ListObjectModel.ValueType.Constant && (DataType)type.Value == DataType.String)
+                if (type != (TypedEnum)null && type.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && (DataType)type.Value == DataType.String)
                     return null;
                 return type;
             }
@@ -435,7 +434,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get
             {
-                if (hierarchized != null && hierarchized.Type == QuaneRa.Executor.ListObjectModel.ValueType.Constant && hierarchized.Value)
+                if (hierarchized != null && hierarchized.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && hierarchized.Value)
                     return null;
                 return hierarchized;
             }
@@ -466,7 +465,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get
             {
-                if (invertHierarchy != null && invertHierarchy.Type == QuaneRa.Executor.ListObjectModel.ValueType.Constant && !invertHierarchy.Value)
+                if (invertHierarchy != null && invertHierarchy.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && !invertHierarchy.Value)
                     return null;
                 return invertHierarchy;
             }
@@ -491,7 +490,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get
             {
-                if (distinct != null && distinct.Type == QuaneRa.Executor.ListObjectModel.ValueType.Constant && distinct.Value)
+                if (distinct != null && distinct.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && distinct.Value)
                     return null;
                 return distinct;
             }
@@ -516,7 +515,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get
             {
-                if (secureForDrillDown != null && secureForDrillDown.Type == QuaneRa.Executor.ListObjectModel.ValueType.Constant && !secureForDrillDown.Value)
+                if (secureForDrillDown != null && secureForDrillDown.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && !secureForDrillDown.Value)
                     return null;
                 return secureForDrillDown;
             }
@@ -541,7 +540,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get
             {
-                if (tryToRestoreHierarchy != null && tryToRestoreHierarchy.Type == QuaneRa.Executor.ListObjectModel.ValueType.Constant && !tryToRestoreHierarchy.Value)
+                if (tryToRestoreHierarchy != null && tryToRestoreHierarchy.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && !tryToRestoreHierarchy.Value)
                     return null;
                 return tryToRestoreHierarchy;
             }

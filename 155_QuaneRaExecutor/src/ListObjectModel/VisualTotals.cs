@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
 using QuaneRa.Executor;
-using QuaneRa.Executor.ListObjectModel.Formula;
 
 
 namespace QuaneRa.Executor.ListObjectModel

@@ -12,5 +12,6 @@ namespace QuaneRa.Executor.ListToMdx
 		SimpleFilter,
 		FilterOnCrossjoin,
 		ExtendedFilter,
+		NoFilter = NotSupported,
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using EltaNor.DatabaseInterfaces;
 using QuaneRa.Executor;
@@ -9,7 +10,6 @@ using EltaNor.DatabaseObjectModel;
 using System.Xml;
 using EltaNor.DatabaseObjectModel.Olap;
 using System.Data;
-using EltaNor.DatabaseInterfaces.Cube;
 using ValueType = QuaneRa.Executor.ListObjectModel.ValueType;
 
 namespace QuaneRa.Executor.ListToMdx
@@ -58,7 +58,7 @@ namespace QuaneRa.Executor.ListToMdx
                     return mp.PropertyType;
                 }
             }
-            return MemberPropertyType.Userdefined;
+            return MemberPropertyType.UserDefined;
         }
 
         /// <summary>
@@ -160,7 +160,7 @@ namespace QuaneRa.Executor.ListToMdx
                 IEnumerable<MemberProperty> collection;
                 if (pass == 0)
                 {
-                    collection = realMemberProperties.GetMemberProperties(MemberPropertyType.Userdefined);
+                    collection = realMemberProperties.GetMemberProperties(MemberPropertyType.UserDefined);
                 }
                 else
                 {
@@ -267,7 +267,7 @@ namespace QuaneRa.Executor.ListToMdx
             // Intrinsic properties are deduplicated separately, so a name used above can be
             // emitted again here.
             addedProperties.Clear();
-            foreach (MemberProperty prop in realMemberProperties.GetMemberProperties(MemberPropertyType.Intrinsic))
+            foreach (MemberProperty prop in realMemberProperties.GetMemberProperties(MemberPropertyType.IntrinsicContextSensitive).Concat(realMemberProperties.GetMemberProperties(MemberPropertyType.IntrinsicNonContextSensitive)))
             {
                 TypedString strProp = (TypedString)prop.Value;
                 if (!addedProperties.Contains(strProp.Value))

@@ -402,10 +402,10 @@ namespace QuaneRa.Executor.ListToMdx {
             } catch(Exception) {
                 this.m_strMeasureDimension = "Measures";
             }
-            if(m_olapList.Alias == QuaneRa.Executor.ListObjectModel.ValueType.Formula || m_olapList.CubeUName == QuaneRa.Executor.ListObjectModel.ValueType.Formula ||
-               m_olapList.DimensionUName == QuaneRa.Executor.ListObjectModel.ValueType.Formula || m_olapList.HierarchyUName == QuaneRa.Executor.ListObjectModel.ValueType.Formula ||
-               m_olapList.Distinct == QuaneRa.Executor.ListObjectModel.ValueType.Formula || m_olapList.Hierarchized == QuaneRa.Executor.ListObjectModel.ValueType.Formula ||
-               m_olapList.InvertHierarchy == QuaneRa.Executor.ListObjectModel.ValueType.Formula) {
+            if(m_olapList.Alias.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula || m_olapList.CubeUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula ||
+               m_olapList.DimensionUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula || m_olapList.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula ||
+               m_olapList.Distinct.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula || m_olapList.Hierarchized.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula ||
+               m_olapList.InvertHierarchy.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula) {
                 UsesFormula = true;
             }
             //First we put the special case with 2 doublequotes

@@ -62,7 +62,12 @@ namespace EltaNor.DatabaseObjectModel.Olap
     {
         IntrinsicContextSensitive,
         IntrinsicNonContextSensitive,
-        UserDefined
+        UserDefined,
+
+        // The kinds the list model (155) gives its member properties besides these.
+        BuiltIn,
+        Dimension,
+        Calculate
     }
 
     /// <summary>

@@ -10,8 +10,21 @@ namespace EltaNor.Common
     /// </summary>
     public class LinkedDictionary<TKey, TValue> : IEnumerable<TValue>
     {
-        private readonly Dictionary<TKey, TValue> values = new Dictionary<TKey, TValue>();
+        private readonly Dictionary<TKey, TValue> values;
         private readonly List<TKey> keys = new List<TKey>();
+
+        public LinkedDictionary()
+            : this(EqualityComparer<TKey>.Default)
+        {
+        }
+
+        /// <summary>
+        /// Keys compare with the comparer given (the OLAP collections ignore case).
+        /// </summary>
+        public LinkedDictionary(IEqualityComparer<TKey> comparer)
+        {
+            values = new Dictionary<TKey, TValue>(comparer);
+        }
 
         public int Count
         {

@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using AlnoLix.ObjectModel;
+using AlnoLix.Tools;
+using AlnoLix.Tools.Configuration;
+using EltaNor.Common;
+using Xunit;
+using ZalneZa.Common;
+using ZalneZa.Log;
+using ApplicationType = EltaNor.Common.ApplicationType;
+using ZalneZaContext = ZalneZa.Common.Application.ApplicationContext;
+
+namespace EltaNor.SecurityObjectModel.Tests
+{
+    public class SecuritySubSystemTests : IDisposable
+    {
+        // The application's context derives from the root as the client's (182) does.
+        private sealed class ClientRoot : ObjectModelRoot
+        {
+            public ClientRoot(ApplicationType type)
+            {
+                Initialize(type, null, null, null);
+            }
+
+            public override object GetService(Type serviceType)
+            {
+                return null;
+            }
+        }
+
+        // The client program's application context, through which the repository configuration knows its program.
+        private sealed class ClientProgramContext : ZalneZaContext
+        {
+            public ClientProgramContext(string logFolder)
+                : base(Applications.Get(ApplicationRealm.ApplicationStudio, ZalneZa.Common.ApplicationType.Client),
+                       new FileLogClient { LogFileFolder = logFolder, Level = ZalneZa.Log.LogLevel.Error })
+            {
+            }
+
+            protected override string RegistryRootPath
+            {
+                get { return null; }
+            }
+
+            protected override ZalneZa.Common.Application.IApplicationInfo CreateApplicationInfo()
+            {
+                return new HostInfo();
+            }
+        }
+
+        // The test runner has no entry assembly of its own: the host gives its version.
+        private sealed class HostInfo : ZalneZa.Common.Application.ApplicationInfo
+        {
+            protected override Version GetVersion()
+            {
+                return typeof(HostInfo).Assembly.GetName().Version;
+            }
+        }
+
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "eltanor-security-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            ZalneZaContext.Close();
+            if (Directory.Exists(_folder))
+                Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void LogonInstallsTheSecuritySubsystemAndEndsInTheRepositorysConnectionError()
+        {
+            // The user's configuration stands in a folder of the test's own; its one store's database is not reachable.
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _folder);
+            new ClientProgramContext(_folder);
+            IRepositoryConfiguration user = DWCoreConfiguration.Singleton.UserConfiguration;
+            user.Registrations.Add("Sales", ConfigurationFactory.CreateDatabase("Sales", DatabaseProviderType.SqlServer2000,
+                "Data Source=localhost;Initial Catalog=Sales;User ID=sa;Password=pw;Connect Timeout=3"));
+            user.Save();
+
+            ObjectModelRoot root = new ClientRoot(ApplicationType.Desktop);
+            ICommonObjectStore cos = root.CommonObjectStores["SALES"];
+            COSConnectionEventArgs loggedOn = null;
+            cos.LoggedOn += (sender, e) => loggedOn = e;
+
+            Exception error = Record.Exception(() => cos.Logon("admin", "secret"));
+
+            // COSConnection loaded EltaNor.SecurityObjectModel by name and created its SecuritySubSystem (which installs
+            // its class factories on the connection's root); the logon then ended in the repository's own error.
+            Assert.DoesNotContain(root.MessageStack, m => m.Text == "Cannot install security subsystem.");
+            Assert.IsType<DWCoreMissingRepositoryException>(error);
+            Assert.NotNull(loggedOn);
+            Assert.Null(loggedOn.Connection);
+        }
+    }
+}

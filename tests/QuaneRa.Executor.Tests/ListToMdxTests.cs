@@ -1,0 +1,33 @@
+using System;
+using EltaNor.DatabaseInterfaces;
+using QuaneRa.Executor;
+using QuaneRa.Executor.ListObjectModel;
+using QuaneRa.Executor.ListToMdx;
+using Xunit;
+
+namespace QuaneRaExecutorTests
+{
+	public class ListToMdxTests
+	{
+		const string ListXml =
+			"<ServerList Version=\"6\">" +
+			"<Alias>Sales</Alias><CubeUName>Adventure Works</CubeUName>" +
+			"<DimensionUName>[Product]</DimensionUName><HierarchyUName>[Product].[Category]</HierarchyUName>" +
+			"<SimpleSet><StructureSelection><Children><MemberUName>[Product].[Category].[All]</MemberUName></Children></StructureSelection></SimpleSet>" +
+			"</ServerList>";
+
+		// 192's lists and 197's view executor take the transformer from the factory and ask it for
+		// the statement; the database is only asked for the cube's measures (none here).
+		[Fact]
+		public void ServerListDefinitionBecomesMdx()
+		{
+			ServerListModel list = (ServerListModel)ListModel.Deserialize(ListXml);
+			IListTransformer transformer = new ListExecutorFactory(null, null).GetServerListTransformer(null);
+			string mdx = transformer.GetMDXStatement(list, MdxFormat.Complete, new DatabaseDescriptor(ProviderType.AS, ServerVersion.AS2005));
+			Assert.StartsWith("With   Set [__Product.Category_selection] as   '{ {[Product].[Category].[All].Children} }'", mdx);
+			Assert.Contains("{ Distinct([__Product.Category_selection]) }", mdx);
+			Assert.Contains("{Hierarchize([__Product.Category_main])}", mdx);
+			Assert.EndsWith("Select   [__Product.Category] Dimension Properties PARENT_UNIQUE_NAME, CHILDREN_CARDINALITY, PARENT_LEVEL, MEMBER_TYPE on columns,   {} on rows From [Adventure Works]", mdx);
+		}
+	}
+}
