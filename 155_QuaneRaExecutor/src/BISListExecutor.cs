@@ -141,10 +141,10 @@ namespace QuaneRa.Executor
                     switch (criteria.Order.Value)
                     {
                         case SortOrder.ASC:
-                            cSort = ColumnSorting.Asc;
+                            cSort = ColumnSorting.Ascending;
                             break;
                         case SortOrder.DESC:
-                            cSort = ColumnSorting.Desc;
+                            cSort = ColumnSorting.Descending;
                             break;
                     }
 

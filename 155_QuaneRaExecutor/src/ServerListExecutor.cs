@@ -453,7 +453,7 @@ namespace QuaneRa.Executor
                     // Single quotes are doubled because the set is defined inside a quoted string.
                     string escapedMemberName = parameters.DrilledDownMembers[i].Replace("'", "''");
                     // check for doublequote
-                    if (Database.Descriptor.Provider == ProviderType.ProviderTypeAS2005)
+                    if (Database.Descriptor.Provider == ProviderType.SQLServer2005SSAS)
                         {
                         escapedMemberName = escapedMemberName.Replace("\"", "\"\"");
                         }
@@ -474,7 +474,7 @@ namespace QuaneRa.Executor
                 
                 // These providers get the dynamic form, where named sets are built as hidden
                 // members.
-                listTransformer.DynamicMode = Database.Descriptor.Provider == ProviderType.ProviderTypeAS2005 || Database.Descriptor.IsAlea103;
+                listTransformer.DynamicMode = Database.Descriptor.Provider == ProviderType.SQLServer2005SSAS || Database.Descriptor.IsAlea103;
                 listTransformer.Transform(serverList, calculationParameters, m_database.Descriptor);
 
                 sbMdx.Append(listTransformer.NamedSets);

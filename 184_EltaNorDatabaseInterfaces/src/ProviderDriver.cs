@@ -35,6 +35,8 @@ namespace EltaNor.DatabaseInterfaces
 		Adomd,
 		AdoLayer,
 		DatasourceConnector,
+		// The name the client's application context (182) checks.
+		Mondrian_MySql,
 		Xmla = XMLA,
 		OleDB = OLEDB
 	}

@@ -62,18 +62,9 @@ namespace EltaNor.DatabaseInterfaces
 		SapBw = SAPBW,
 		MSAS = AS,
 
-		// Names the list executor (155) gives these values.
-		MsAnalysisServices = AS,
-		SqlServerOlap = AS,
-		AdoMD = Adomd,
-		Ssas2000 = SQLServer2000AS,
-		MsAnalysisServices8 = SQLServer2000AS,
-		Ssas2005 = SQLServer2005SSAS,
-		MsAnalysisServices9 = SQLServer2005SSAS,
-		ProviderTypeAS2005 = SQLServer2005SSAS,
+		// Providers the list executor (155) tells apart besides these.
 		Ssas2008 = 37,
-		MsAnalysisServices10 = Ssas2008,
-		PowerOlap = 38,
+		PowerOlap,
 		AnalysisManager,
 		Analysis,
 		Msxml,

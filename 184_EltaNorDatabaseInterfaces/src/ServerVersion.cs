@@ -34,11 +34,7 @@ namespace EltaNor.DatabaseInterfaces {
 		MASA2005 = AS2005,
 		MASA2008 = AS2008,
 
-		// Names the list executor (155) gives these values.
-		Version_2000 = AS2000,
-		Version_2005 = AS2005,
-		SqlServer2005 = AS2005,
-		Version_2008 = AS2008,
+		// The version after AS2008 that the list executor (155) tells apart.
 		Version_2008R2 = 3
 	}
 }

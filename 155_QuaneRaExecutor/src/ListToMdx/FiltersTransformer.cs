@@ -985,7 +985,7 @@ namespace QuaneRa.Executor.ListToMdx
             // carry an operator.
             strValueOp = Operators.Transform((ComparisonOperator)otherFilter.Operator1.Value, out isNull);
 
-            if (m_listTransformer.DbDescriptor.Provider == ProviderType.SqlServerOlap)
+            if (m_listTransformer.DbDescriptor.Provider == ProviderType.AS)
             {
                 // Sql Server Analysis Server doesn't support the Contains filter in where clauses,
                 // so we use regular expression.
@@ -1198,7 +1198,7 @@ namespace QuaneRa.Executor.ListToMdx
                         if (levels != null)
                             nb = levels.Count;
 
-                        if (m_listTransformer.DbDescriptor.Provider == ProviderType.SqlServerOlap)
+                        if (m_listTransformer.DbDescriptor.Provider == ProviderType.AS)
                         {
                             // The SQL Server form wraps the condition in Iif(level check,
                             // condition, 0) so members on levels without this property yield 0;
@@ -1255,14 +1255,14 @@ namespace QuaneRa.Executor.ListToMdx
                                 strEndIIF = ")";
 
                                 // Goliath 14495
-                                if (m_listTransformer.DbDescriptor.Provider == ProviderType.SqlServerOlap)
+                                if (m_listTransformer.DbDescriptor.Provider == ProviderType.AS)
                                     strAddValueCheckToIIF = "Val(CStr(";
                                 else
                                     strAddValueCheckToIIF = "StrToValue(";
 
                                 strCheckLevel += strAddValueCheckToIIF;
 
-                                if (m_listTransformer.DbDescriptor.Provider == ProviderType.SqlServerOlap)
+                                if (m_listTransformer.DbDescriptor.Provider == ProviderType.AS)
                                     strLevelFeet += "))";
                                 else
                                     strLevelFeet += ")";
@@ -1283,7 +1283,7 @@ namespace QuaneRa.Executor.ListToMdx
                         {
                             strValueFilter = "IMISWildcardSearch!";
                         }
-                        else if (m_listTransformer.DbDescriptor.Provider == ProviderType.SqlServerOlap && m_listTransformer.DbDescriptor.IsCompatible(ServerVersion.SqlServer2005))
+                        else if (m_listTransformer.DbDescriptor.Provider == ProviderType.AS && m_listTransformer.DbDescriptor.IsCompatible(ServerVersion.AS2005))
                         {
                             strValueFilter = "TorvodexOlapYukonExtension.WildcardSearch.";
                         }
@@ -1302,7 +1302,7 @@ namespace QuaneRa.Executor.ListToMdx
                         {
                             strValueFilter = "IMISRegularExpressionEvaluator!";
                         }
-                        else if (m_listTransformer.DbDescriptor.Provider == ProviderType.SqlServerOlap && m_listTransformer.DbDescriptor.IsCompatible(ServerVersion.SqlServer2005))
+                        else if (m_listTransformer.DbDescriptor.Provider == ProviderType.AS && m_listTransformer.DbDescriptor.IsCompatible(ServerVersion.AS2005))
                         {
                             strValueFilter = "TorvodexOlapYukonExtension.RegularExpressionEvaluator.";
                         }
@@ -1326,7 +1326,7 @@ namespace QuaneRa.Executor.ListToMdx
                             // (match).
                             if (strValueOp == " <> ")
                             {
-                                if (this.m_listTransformer.DbDescriptor.Provider == ProviderType.SqlServerOlap)
+                                if (this.m_listTransformer.DbDescriptor.Provider == ProviderType.AS)
                                     strValueFilter = "Not " + strValueFilter;
                                 else if (this.m_listTransformer.DbDescriptor.Provider == ProviderType.Alea || this.m_listTransformer.DbDescriptor.Provider == ProviderType.PowerOlap)
                                     strValueFilter = "0 = " + strValueFilter;
@@ -1339,7 +1339,7 @@ namespace QuaneRa.Executor.ListToMdx
 
                             sb.Append(strValueFilter);
 
-                            if (this.m_listTransformer.DbDescriptor.Provider == ProviderType.SqlServerOlap)
+                            if (this.m_listTransformer.DbDescriptor.Provider == ProviderType.AS)
                             {
                                 sb.Append("FitsToFilter(");
                             }
@@ -1533,7 +1533,7 @@ namespace QuaneRa.Executor.ListToMdx
                     sb.Append(strEndIIF);
                 }
 
-                if (this.m_listTransformer.DbDescriptor.Provider == ProviderType.SqlServerOlap)
+                if (this.m_listTransformer.DbDescriptor.Provider == ProviderType.AS)
                 {
                     if (strCheckLevel.Length > 0)
                         sb.Append(", 0)");

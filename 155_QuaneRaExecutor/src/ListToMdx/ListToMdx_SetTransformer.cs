@@ -194,7 +194,7 @@ namespace QuaneRa.Executor.ListToMdx
                 }
                 // These providers use AllMembers, or AddCalculatedMembers when allowed, so
                 // calculated members are included too.
-                if (((this.m_listTransformer.DbDescriptor.Provider == EltaNor.DatabaseInterfaces.ProviderType.Ssas2000) || (this.m_listTransformer.DbDescriptor.Provider == EltaNor.DatabaseInterfaces.ProviderType.Ssas2005)) || (this.m_listTransformer.DbDescriptor.Provider == EltaNor.DatabaseInterfaces.ProviderType.Ssas2008))
+                if (((this.m_listTransformer.DbDescriptor.Provider == EltaNor.DatabaseInterfaces.ProviderType.SQLServer2000AS) || (this.m_listTransformer.DbDescriptor.Provider == EltaNor.DatabaseInterfaces.ProviderType.SQLServer2005SSAS)) || (this.m_listTransformer.DbDescriptor.Provider == EltaNor.DatabaseInterfaces.ProviderType.Ssas2008))
                 {
                     if ((this.m_listTransformer.DbDescriptor.Provider == EltaNor.DatabaseInterfaces.ProviderType.Ssas2008) && this.m_listTransformer.CanAddCalculatedMembers)
                     {
@@ -255,7 +255,7 @@ namespace QuaneRa.Executor.ListToMdx
                 // once in static mode; the retry cannot loop because DynamicMode is then false.
                 if (this.m_listTransformer.DynamicCalculationError)
                 {
-                    this.m_listTransformer.Root.ApplicationLog.Error(LogId.GUIExportError, "There was too long MDX statement generated in function StrToSet. Dynamic calculation was not used.");
+                    this.m_listTransformer.Root.ApplicationLog.Error(LogId.ListCalculation, "There was too long MDX statement generated in function StrToSet. Dynamic calculation was not used.");
                     this.m_listTransformer.DynamicCalculationError = false;
                     this.m_listTransformer.DynamicMode = false;
                     this.InternalTransform();

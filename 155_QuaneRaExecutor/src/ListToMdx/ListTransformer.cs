@@ -344,11 +344,11 @@ namespace QuaneRa.Executor.ListToMdx {
             this.m_DoubleQuotes = true;
         }
         public FilterFunctionSupport IsNewFilterFunctionSupported() {
-            if(this.m_descriptor.Provider != ProviderType.OleDb || !this.Database.CanExecuteOptimizedMDXFunctions() || this.m_descriptor.Version < ServerVersion.Version_2005)
+            if(this.m_descriptor.Provider != ProviderType.OleDb || !this.Database.CanExecuteOptimizedMDXFunctions() || this.m_descriptor.Version < ServerVersion.AS2005)
                 return FilterFunctionSupport.NotSupported;
-            if(this.m_descriptor.Version == ServerVersion.Version_2005)
+            if(this.m_descriptor.Version == ServerVersion.AS2005)
                 return FilterFunctionSupport.SimpleFilter;
-            if(this.m_descriptor.Version == ServerVersion.Version_2008)
+            if(this.m_descriptor.Version == ServerVersion.AS2008)
                 return FilterFunctionSupport.FilterOnCrossjoin;
             if(this.m_descriptor.Version >= ServerVersion.Version_2008R2)
                 return FilterFunctionSupport.ExtendedFilter;
@@ -385,7 +385,7 @@ namespace QuaneRa.Executor.ListToMdx {
             this.m_bIgnoreDatafilters = parameters.IgnoreDataFilters;
             this.m_parameters = parameters;
             if(this.m_descriptor.Provider == ProviderType.OleDb) {
-                if(this.m_descriptor.Version <= ServerVersion.Version_2005) {
+                if(this.m_descriptor.Version <= ServerVersion.AS2005) {
                     this.m_bMakeOneSet = true;
                     if(parameters.PickListMembers != null)
                         this.m_bMakeOneSet = false;
@@ -450,7 +450,7 @@ namespace QuaneRa.Executor.ListToMdx {
                 this.m_strValiadatedMembers = parameters.ValidatedMembers;
                 this.m_bUseSortingAtEnd = true;
             }
-            if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices || this.m_bMakeOneSet)
+            if(this.m_descriptor.Provider == ProviderType.AS || this.m_bMakeOneSet)
                 this.m_bDynamicMode = false;
             if(this.m_olapList.HierarchyUName.Value.Length > 0)
                 this.m_strPartOfSetName = ((String)this.m_olapList.HierarchyUName).Replace("[", "").Replace("]", "");
@@ -481,7 +481,7 @@ namespace QuaneRa.Executor.ListToMdx {
                 this.m_bDoNotOptimizeFilters = true;
             else
                 this.m_bDoNotOptimizeFilters = false;
-            if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices && this.m_database != null)
+            if(this.m_descriptor.Provider == ProviderType.AS && this.m_database != null)
                 this.m_canAddCalculatedMembers = this.m_database.CanAddCalculatedMembers(this.m_strCubeName);
             StringBuilder sb = new StringBuilder(4096);
             //Need to pick the Set to do the ascending
@@ -511,7 +511,7 @@ namespace QuaneRa.Executor.ListToMdx {
             //To check that we use a dictionary where we have the name of the Alias
             //the Cube, the Inner hierarchy and the CustomMDX or objectId.
             //Once we verify that there is a Session Set with a specific name we test if it's the same
-            if(this.m_descriptor.Provider == ProviderType.AdoMD || this.m_descriptor.Provider == ProviderType.OleDb) {//We can create a Session Set
+            if(this.m_descriptor.Provider == ProviderType.Adomd || this.m_descriptor.Provider == ProviderType.OleDb) {//We can create a Session Set
                 if(parameters.PickListMembers == null &&
                    this.m_olapList.SimpleSet != null &&
                    this.m_olapList.SimpleSet.CustomMDX != null &&
@@ -604,15 +604,15 @@ namespace QuaneRa.Executor.ListToMdx {
             if(this.m_descriptor.Provider == ProviderType.OleDb ||
                this.m_descriptor.Provider == ProviderType.Msxml ||
                this.m_descriptor.Provider == ProviderType.Analysis ||
-               this.m_descriptor.Provider == ProviderType.AdoMD ||
-               (this.m_descriptor.Provider == ProviderType.MsAnalysisServices && CanAddCalculatedMembers)) {
+               this.m_descriptor.Provider == ProviderType.Adomd ||
+               (this.m_descriptor.Provider == ProviderType.AS && CanAddCalculatedMembers)) {
                 bRealMeasures = true;
             }
             //If the Set is full list we query the Hierarchy, in order to retrieve all the members in a List
             if(this.m_possibleOptimization == PossibleOptimization.FullList && strRootSet.Length == 0) {
                 strRootSet = strHierarchy;
                 if(bRealMeasures) {
-                    if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices)
+                    if(this.m_descriptor.Provider == ProviderType.AS)
                         strRootSet = "AddCalculatedMembers(" + strRootSet + ")";
                     else
                         strRootSet += ".AllMembers";
@@ -686,7 +686,7 @@ namespace QuaneRa.Executor.ListToMdx {
                     sb.Append(" As   '");
                     if(this.m_olapList.Hierarchized) {
                         Boolean bNormalHierarchization = true;
-                        if(this.m_oneDescendants != null && this.m_descriptor.Provider != ProviderType.MsAnalysisServices) {
+                        if(this.m_oneDescendants != null && this.m_descriptor.Provider != ProviderType.AS) {
                             String strMemberUName = (String)this.m_oneDescendants.MemberUName;
                             if(strMemberUName != null && strMemberUName.Length > 0) {
                                 if(m_DoubleQuotes)
@@ -835,7 +835,7 @@ namespace QuaneRa.Executor.ListToMdx {
                             //AddCalculatedMembers(Level.AllMembers)
                             sb.Append("{");
                             if(bRealMeasures == true) {
-                                if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices) {
+                                if(this.m_descriptor.Provider == ProviderType.AS) {
                                     sb.Append("AddCalculatedMembers(");
                                     sb.Append(m_strFirstNamedLevel);
                                     sb.Append(")");
@@ -861,7 +861,7 @@ namespace QuaneRa.Executor.ListToMdx {
                                 sb.Append(".RootMembers");
                                 sb.Append(")");
                             } else if(bRealMeasures == true) {
-                                if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices) {
+                                if(this.m_descriptor.Provider == ProviderType.AS) {
                                     sb.Append("AddCalculatedMembers(");
                                     sb.Append(strHierarchy);
                                     sb.Append(".Levels(0).Members");
@@ -870,7 +870,7 @@ namespace QuaneRa.Executor.ListToMdx {
                                     sb.Append(strHierarchy);
                                     sb.Append(".Levels(0).AllMembers");
                                 }
-                            } else if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices) {
+                            } else if(this.m_descriptor.Provider == ProviderType.AS) {
                                 if(strLevels != null && strLevels.Count > 0) {
                                     sb.Append(strLevels[0]);
                                     sb.Append(".Members");
@@ -914,7 +914,7 @@ namespace QuaneRa.Executor.ListToMdx {
                         if(this.m_possibleOptimization != PossibleOptimization.OnlyFilterWithAnyStructureSelection) {
                             //We have better ways in Analysis Services to drill to a Concrete Level
                             if(this.m_descriptor.Provider == ProviderType.OleDb && this.Database.CanExecuteOptimizedMDXFunctions()) {
-                                if(parameters.HasCalculations == false || this.m_descriptor.Version > ServerVersion.Version_2005) {
+                                if(parameters.HasCalculations == false || this.m_descriptor.Version > ServerVersion.AS2005) {
                                     if(parameters.LevelsToExpand > 0 && this.m_bRootMembers) {
                                         sb.Append("{ ExpandLevels(");
                                         sb.Append(parameters.LevelsToExpand);
@@ -964,8 +964,8 @@ namespace QuaneRa.Executor.ListToMdx {
                                 }
                             } else {
                                 Boolean bIsDrillToALevel = false;
-                                if(this.m_descriptor.Provider == ProviderType.AdoMD) {
-                                    if(this.m_descriptor.IsCompatible(ServerVersion.Version_2000)) {
+                                if(this.m_descriptor.Provider == ProviderType.Adomd) {
+                                    if(this.m_descriptor.IsCompatible(ServerVersion.AS2000)) {
                                         if(this.m_oneDescendants != null) {
                                             //First/Levels(N).Members Optimization
                                             if(parameters.LevelsToExpand > 0 && this.m_possibleOptimization == PossibleOptimization.JustOneStructureSelection) {
@@ -1088,7 +1088,7 @@ namespace QuaneRa.Executor.ListToMdx {
                                     sb.Append(", Count(Intersect(");
                                     //Ascendants(CurrentHierarchy.CurrentMember
                                     //Need to get the levels from the Hierarchy
-                                    if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices) {
+                                    if(this.m_descriptor.Provider == ProviderType.AS) {
                                         if(strLevels == null || strHierarchy == "[Measures]") {
                                             sb.Append("{");
                                             sb.Append(strHierarchy);
@@ -1118,14 +1118,14 @@ namespace QuaneRa.Executor.ListToMdx {
                                     sb.Append(strRootSet);
                                     if(parameters.LevelsToExpand > 0 && this.m_bRootMembers) {
                                         sb.Append(")");
-                                        if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices)
+                                        if(this.m_descriptor.Provider == ProviderType.AS)
                                             sb.Append(",INCLUDEEMPTY");
                                         sb.Append(") <= ");
                                         sb.Append(parameters.LevelsToExpand);
                                         sb.Append(") }");
                                     } else {
                                         sb.Append(")");
-                                        if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices)
+                                        if(this.m_descriptor.Provider == ProviderType.AS)
                                             sb.Append(",INCLUDEEMPTY");
                                         sb.Append(") = 1) }");
                                     }
@@ -1151,7 +1151,7 @@ namespace QuaneRa.Executor.ListToMdx {
                                 sb.Append("{");
                                 if(iInc == 0) {
                                     if(bRealMeasures) {
-                                        if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices) {
+                                        if(this.m_descriptor.Provider == ProviderType.AS) {
                                             sb.Append("AddCalculatedMembers(");
                                             sb.Append(strLevels[iInc]);
                                             sb.Append(".Members");
@@ -1229,7 +1229,7 @@ namespace QuaneRa.Executor.ListToMdx {
                             sb.Append("}");
                             if(this.m_olapList.Distinct)
                                 sb.Append(")");
-                            if(this.m_descriptor.Provider != ProviderType.MsAnalysisServices && this.m_olapList.InvertHierarchy)
+                            if(this.m_descriptor.Provider != ProviderType.AS && this.m_olapList.InvertHierarchy)
                                 sb.Append(", POST");
                             sb.Append(")}");
                         }
@@ -1250,7 +1250,7 @@ namespace QuaneRa.Executor.ListToMdx {
                     this.m_listNamedSets.Add(sb.ToString());
                     sb.Length = 0;
                 }
-                if(this.m_descriptor.Provider == ProviderType.AdoMD && this.m_descriptor.IsCompatible(ServerVersion.Version_2000) && strHierarchy.ToLower().CompareTo("[measures]") != 0) {
+                if(this.m_descriptor.Provider == ProviderType.Adomd && this.m_descriptor.IsCompatible(ServerVersion.AS2000) && strHierarchy.ToLower().CompareTo("[measures]") != 0) {
                     String strDummyMemberName = (String)this.m_olapList.HierarchyUName + ".[DORVEREN_DUMMY]";
                     sb.Append("  Member ");
                     sb.Append(strDummyMemberName);
@@ -1295,7 +1295,7 @@ namespace QuaneRa.Executor.ListToMdx {
                                 sbHierarchize.Append(strTmpTotalChildrenSet);
                             sbHierarchize.Append(")");
                             if(this.m_breakHierarchy == false) {
-                                if(this.m_descriptor.Provider != ProviderType.MsAnalysisServices && this.OlapList.InvertHierarchy)
+                                if(this.m_descriptor.Provider != ProviderType.AS && this.OlapList.InvertHierarchy)
                                     sbHierarchize.Append(", POST");
                                 sbHierarchize.Append(")");
                             }
@@ -1507,7 +1507,7 @@ namespace QuaneRa.Executor.ListToMdx {
                     sb.Append("}");
                     if(this.m_olapList.Distinct)
                         sb.Append(")");
-                    if(this.m_descriptor.Provider != ProviderType.MsAnalysisServices && this.m_olapList.InvertHierarchy)
+                    if(this.m_descriptor.Provider != ProviderType.AS && this.m_olapList.InvertHierarchy)
                         sb.Append(", POST");
                     sb.Append(")}'");
                     this.m_listNamedSets.Add(sb.ToString());
@@ -1598,7 +1598,7 @@ namespace QuaneRa.Executor.ListToMdx {
                             if(this.m_olapList.Distinct)
                                 sbDrillInSet.Append(")");
                             if(this.m_breakHierarchy == false) {
-                                if(this.m_descriptor.Provider != ProviderType.MsAnalysisServices && this.OlapList.InvertHierarchy)
+                                if(this.m_descriptor.Provider != ProviderType.AS && this.OlapList.InvertHierarchy)
                                     sbDrillInSet.Append(", POST");
                                 sbDrillInSet.Append(")");
                             }
@@ -1697,7 +1697,7 @@ namespace QuaneRa.Executor.ListToMdx {
                                 if(this.m_olapList.Distinct)
                                     sbHierarchize.Append(")");
                                 if(this.m_breakHierarchy == false) {
-                                    if(this.m_descriptor.Provider != ProviderType.MsAnalysisServices && this.OlapList.InvertHierarchy)
+                                    if(this.m_descriptor.Provider != ProviderType.AS && this.OlapList.InvertHierarchy)
                                         sbHierarchize.Append(", POST");
                                     sbHierarchize.Append(")");
                                 }
@@ -1809,7 +1809,7 @@ namespace QuaneRa.Executor.ListToMdx {
                             sb.Append(strHierarchy);
                             sb.Append(".CurrentMember, ");
                             //If we use MsAnalysisServices the Level Pos is unreliable
-                            if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices || this.m_descriptor.Provider == ProviderType.Analysis) {
+                            if(this.m_descriptor.Provider == ProviderType.AS || this.m_descriptor.Provider == ProviderType.Analysis) {
                                 if(strLevels != null)
                                     sb.Append(strLevels[strLevels.Count - 1]);//The last level if we don't drill down more
                                 else {
@@ -1837,7 +1837,7 @@ namespace QuaneRa.Executor.ListToMdx {
                             sb.Append(strTmpInvisibleChildren);
                             //Is not a good solution populate all the levels so we use Count > 0 (< level number)
                             sb.Append(", Count(Intersect(");
-                            if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices) {
+                            if(this.m_descriptor.Provider == ProviderType.AS) {
                                 //We don't need to use the whole hierarchy since we call several times the Count() function    
                                 if(strLevels == null || (String)this.m_olapList.HierarchyUName == "[Measures]") {
                                     sb.Append("{");
@@ -1869,7 +1869,7 @@ namespace QuaneRa.Executor.ListToMdx {
                             sb.Append(", ");
                             sb.Append(strTmpInvisibleChildren);
                             sb.Append(")");
-                            if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices)
+                            if(this.m_descriptor.Provider == ProviderType.AS)
                                 sb.Append(",INCLUDEEMPTY");
                             sb.Append(") <= Count(Intersect(");
                             if(bDrillDownMany)
@@ -1877,7 +1877,7 @@ namespace QuaneRa.Executor.ListToMdx {
                             else
                                 sb.Append(strTmpSetAll);
                             sb.Append(", ");
-                            if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices) {
+                            if(this.m_descriptor.Provider == ProviderType.AS) {
                                 if(strLevels == null || (String)this.m_olapList.HierarchyUName == "[Measures]") {
                                     sb.Append("{");
                                     sb.Append((String)this.m_olapList.HierarchyUName);
@@ -1906,7 +1906,7 @@ namespace QuaneRa.Executor.ListToMdx {
                                 sb.Append(".CurrentMember)");
                             }
                             sb.Append(")");
-                            if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices)
+                            if(this.m_descriptor.Provider == ProviderType.AS)
                                 sb.Append(",INCLUDEEMPTY");
                             sb.Append("))' ");
                             this.m_listNamedSets.Add(sb.ToString());
@@ -1943,7 +1943,7 @@ namespace QuaneRa.Executor.ListToMdx {
                     if(bLevelsToDrillDown) {
                         this.m_strSet = "Hierarchize(Distinct({" + this.m_strSet + "," + strTmpSetName + "})";
                         this.HierarchizeUsed = true;
-                        if(this.m_descriptor.Provider != ProviderType.MsAnalysisServices && this.OlapList.InvertHierarchy)
+                        if(this.m_descriptor.Provider != ProviderType.AS && this.OlapList.InvertHierarchy)
                             this.m_strSet += ", POST";
                         this.m_strSet += ")";
                     } else
@@ -1966,7 +1966,7 @@ namespace QuaneRa.Executor.ListToMdx {
                         sb.Append(".Parent.Siblings");
                         if(bRealMeasures)
                             sb.Append(")");
-                        if(this.m_descriptor.Provider != ProviderType.MsAnalysisServices && this.OlapList.InvertHierarchy)
+                        if(this.m_descriptor.Provider != ProviderType.AS && this.OlapList.InvertHierarchy)
                             sb.Append(", POST");
                         sb.Append(")");//End Hierarchize
                         if(this.m_possibleOptimization != PossibleOptimization.FullList)
@@ -2097,7 +2097,7 @@ namespace QuaneRa.Executor.ListToMdx {
                         ++cInc;
                     }
                     //Do the last step in which we mark by Level
-                    if(this.m_descriptor.Provider != ProviderType.MsAnalysisServices && strLevels.Count > 2) {
+                    if(this.m_descriptor.Provider != ProviderType.AS && strLevels.Count > 2) {
                         cInc = 'B';
                         Int32 iCurrentLevel = strLevels.Count - 2;
                         for(Int32 iIter = 1; iIter < filtersInSets.Count; iIter++) {
@@ -2142,7 +2142,7 @@ namespace QuaneRa.Executor.ListToMdx {
                     sb.Append("}");
                     if(this.m_olapList.Distinct)
                         sb.Append(")");
-                    if(this.m_descriptor.Provider != ProviderType.MsAnalysisServices && this.m_olapList.InvertHierarchy)
+                    if(this.m_descriptor.Provider != ProviderType.AS && this.m_olapList.InvertHierarchy)
                         sb.Append(", POST");
                     sb.Append(")}'");
                     this.m_listNamedSets.Add(sb.ToString());
@@ -2231,7 +2231,7 @@ namespace QuaneRa.Executor.ListToMdx {
                         sb.Append(strChildren);
                         sb.Append(" As   '");
                         sb.Append("{Generate(Subset(Intersect(");
-                        if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices) {
+                        if(this.m_descriptor.Provider == ProviderType.AS) {
                             if(strLevels == null || (String)this.m_olapList.HierarchyUName == "[Measures]") {
                                 sb.Append("{");
                                 sb.Append(parameters.RollUpMember);
@@ -2309,12 +2309,12 @@ namespace QuaneRa.Executor.ListToMdx {
                         this.m_strSet += ")";
                         if(this.m_olapList.Distinct)
                             this.m_strSet += ")";
-                        if(this.m_descriptor.Provider != ProviderType.MsAnalysisServices && this.OlapList.InvertHierarchy)
+                        if(this.m_descriptor.Provider != ProviderType.AS && this.OlapList.InvertHierarchy)
                             this.m_strSet += ", POST";
                         this.m_strSet += ")";
                     }
                     if(bLevelsToDrillDown && bRollupMember == false) {
-                        if(this.m_descriptor.Provider != ProviderType.MsAnalysisServices && this.OlapList.InvertHierarchy)
+                        if(this.m_descriptor.Provider != ProviderType.AS && this.OlapList.InvertHierarchy)
                             this.m_strSet += "}, POST)";
                         else
                             this.m_strSet += "})";
@@ -2371,7 +2371,7 @@ namespace QuaneRa.Executor.ListToMdx {
                     sb.Append((String)this.m_olapList.HierarchyUName);
                     sb.Append(".CurrentMember, ");
                     //If we use MsAnalysisServices the Level Pos is unreliable
-                    if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices || this.m_descriptor.Provider == ProviderType.Analysis) {
+                    if(this.m_descriptor.Provider == ProviderType.AS || this.m_descriptor.Provider == ProviderType.Analysis) {
                         if(strLevels != null)
                             sb.Append(strLevels[strLevels.Count - 1]);//The last level if we don't drill down more
                         else {
@@ -2396,7 +2396,7 @@ namespace QuaneRa.Executor.ListToMdx {
                     this.m_listNamedSets.Add(sb.ToString());
                     sb.Length = 0;
                     //We don't know the duplicates (same level). So as workaround we add a tuple in the slicer
-                    if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices) {
+                    if(this.m_descriptor.Provider == ProviderType.AS) {
                         this.SapDummyMemberUniqueName = (string)this.m_olapList.HierarchyUName + ".[TORVODEX_DUMMY_SAP]";
                         sb.Append("  Member ");
                         sb.Append(this.SapDummyMemberUniqueName);
@@ -2405,7 +2405,7 @@ namespace QuaneRa.Executor.ListToMdx {
                     sb.Append("  SET ");
                     sb.Append(strTmpSetGrandChildren);
                     sb.Append(" As   'Filter(");
-                    if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices) {
+                    if(this.m_descriptor.Provider == ProviderType.AS) {
                         sb.Append("{");
                         sb.Append(strTmpSetInvisibleChildren);
                         sb.Append(",");
@@ -2415,7 +2415,7 @@ namespace QuaneRa.Executor.ListToMdx {
                     } else
                         sb.Append(strTmpSetInvisibleChildren);
                     sb.Append(", Count(Intersect(");
-                    if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices) {
+                    if(this.m_descriptor.Provider == ProviderType.AS) {
                         //We don't need to use the whole hierarchy since we call several times the Count() function
                         if(strLevels == null || (String)this.m_olapList.HierarchyUName == "[Measures]") {
                             sb.Append("{");
@@ -2448,7 +2448,7 @@ namespace QuaneRa.Executor.ListToMdx {
                     sb.Append(", ");
                     sb.Append(strTmpSetInvisibleChildren);
                     sb.Append(")");
-                    if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices)
+                    if(this.m_descriptor.Provider == ProviderType.AS)
                         sb.Append(",INCLUDEEMPTY");
                     sb.Append(") = 1)' ");
                     this.m_listNamedSets.Add(sb.ToString());
@@ -2466,7 +2466,7 @@ namespace QuaneRa.Executor.ListToMdx {
                         sb.Append("' ");
                         this.m_listNamedSets.Add(sb.ToString());
                         sb.Length = 0;
-                        if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices || this.m_descriptor.Provider == ProviderType.Msxml) {
+                        if(this.m_descriptor.Provider == ProviderType.AS || this.m_descriptor.Provider == ProviderType.Msxml) {
                             //Filter({"[USA].[CA].[San Francisco]"},Count([__FilterArtefectSet_ChildrenOfVisibleGrandParent]) > 0 Or Count(Intersect({"[USA].[CA].[Los Angeles]","[USA].[CA].[San Francisco]"},[ArtefectSetWithoutFilters])) <= 1) 
                             String strTmpHelper1 = "[__" + this.m_strPartOfSetName + "_Helper1]";
                             sb.Append("  SET ");
@@ -2553,7 +2553,7 @@ namespace QuaneRa.Executor.ListToMdx {
                             sb.Append(strTmpHelper3);
                             sb.Append("}");
                             if(bLevelsToDrillDown) {
-                                if(this.m_descriptor.Provider != ProviderType.MsAnalysisServices && this.OlapList.InvertHierarchy)
+                                if(this.m_descriptor.Provider != ProviderType.AS && this.OlapList.InvertHierarchy)
                                     sb.Append("}, POST)");
                                 else
                                     sb.Append("})");
@@ -2594,7 +2594,7 @@ namespace QuaneRa.Executor.ListToMdx {
                             sb.Append(strRootMembersSet);
                             sb.Append("\"))");
                             if(bLevelsToDrillDown) {
-                                if(this.m_descriptor.Provider != ProviderType.MsAnalysisServices && this.OlapList.InvertHierarchy)
+                                if(this.m_descriptor.Provider != ProviderType.AS && this.OlapList.InvertHierarchy)
                                     sb.Append("}, POST)");
                                 else
                                     sb.Append("})");
@@ -2636,7 +2636,7 @@ namespace QuaneRa.Executor.ListToMdx {
             if(m_bMaxNumberOfElements) {
                 bUseMaxNumberOfElements = true;
                 iMaxNumberOfElements = m_iMaxNumberOfElements;
-            } else if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices && m_bSAPMaxNumberOfElements) {
+            } else if(this.m_descriptor.Provider == ProviderType.AS && m_bSAPMaxNumberOfElements) {
                 bUseMaxNumberOfElements = true;
                 iMaxNumberOfElements = m_iSAPMaxNumberOfElements;
             }
@@ -2723,7 +2723,7 @@ namespace QuaneRa.Executor.ListToMdx {
                 this.m_strSet = "[__" + this.m_strPartOfSetName + "_DefaultMember]";
             }
             if(parameters.SearchBy != (int)ListTransformer.SearchBy.SearchBy_None) {
-                if(this.m_descriptor.Provider == ProviderType.AdoMD || this.m_descriptor.Provider == ProviderType.OleDb) {
+                if(this.m_descriptor.Provider == ProviderType.Adomd || this.m_descriptor.Provider == ProviderType.OleDb) {
                     ListTransformer.SearchBy searchBy = (ListTransformer.SearchBy)parameters.SearchBy;
                     sb.Append("  SET ");
                     sb.Append("[__");
@@ -2738,7 +2738,7 @@ namespace QuaneRa.Executor.ListToMdx {
                     //The method Properties doesn't work well if the dimension property it's a numeric property
                     if(!bNumericAttribute) {
                         if(parameters.InvertedSearch) {
-                            if(this.m_descriptor.Provider == ProviderType.AdoMD)
+                            if(this.m_descriptor.Provider == ProviderType.Adomd)
                                 sb.Append("Not ");
                             else
                                 sb.Append("0 = ");
@@ -2747,7 +2747,7 @@ namespace QuaneRa.Executor.ListToMdx {
                         //Optimize Members searching
                         if(this.m_descriptor.IsAS2000)
                             sb.Append("IMISWildcardSearch!FitsToFilter(");
-                        else if(this.m_descriptor.Provider == ProviderType.AdoMD && this.m_descriptor.IsCompatible(ServerVersion.Version_2000))
+                        else if(this.m_descriptor.Provider == ProviderType.Adomd && this.m_descriptor.IsCompatible(ServerVersion.AS2000))
                             sb.Append("TorvodexOlapYukonExtension.WildcardSearch.FitsToFilter(");
                         else if(this.m_descriptor.Provider == ProviderType.OleDb)
                             sb.Append("Wildcard(");
@@ -2843,7 +2843,7 @@ namespace QuaneRa.Executor.ListToMdx {
                 sb.Append("Intersect(");
                 //Ascendants(CurrentHierarchy.CurrentMember
                 //Need to get the levels from the Hierarchy
-                if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices) {
+                if(this.m_descriptor.Provider == ProviderType.AS) {
                     if(strLevels == null || (String)this.m_olapList.HierarchyUName == "[Measures]") {
                         sb.Append("{");
                         sb.Append((String)this.m_olapList.HierarchyUName);
@@ -2894,7 +2894,7 @@ namespace QuaneRa.Executor.ListToMdx {
                 sb.Append("Intersect(Generate(");
                 sb.Append(this.m_strPickedMembersNameForAscendants);
                 sb.Append(",{");
-                if(this.m_descriptor.Provider == ProviderType.MsAnalysisServices) {
+                if(this.m_descriptor.Provider == ProviderType.AS) {
                     if(strLevels == null || (String)this.m_olapList.HierarchyUName == "[Measures]") {
                         sb.Append("{");
                         sb.Append((String)this.m_olapList.HierarchyUName);

@@ -54,9 +54,9 @@ namespace QuaneRa.Executor.ListToMdx
             // Analysis Services 8 to 10 always include calculated members; Essbase does so only
             // when the transformer allows it, and uses AddCalculatedMembers() because it has no
             // .AllMembers.
-            if (listTransformer.DbDescriptor.Provider == ProviderType.MsAnalysisServices8 
-                || listTransformer.DbDescriptor.Provider == ProviderType.MsAnalysisServices9 
-                || listTransformer.DbDescriptor.Provider == ProviderType.MsAnalysisServices10
+            if (listTransformer.DbDescriptor.Provider == ProviderType.SQLServer2000AS 
+                || listTransformer.DbDescriptor.Provider == ProviderType.SQLServer2005SSAS 
+                || listTransformer.DbDescriptor.Provider == ProviderType.Ssas2008
                 || (listTransformer.DbDescriptor.Provider == ProviderType.Essbase && listTransformer.CanAddCalculatedMembers))
             {
                 this.bAddCalculatedMembers = true;

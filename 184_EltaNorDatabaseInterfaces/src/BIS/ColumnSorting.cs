@@ -10,11 +10,7 @@ namespace EltaNor.DatabaseInterfaces.BIS
 
         Ascending,
 
-        Descending,
-
-        // Names the list executor (155) gives these values.
-        Asc = Ascending,
-        Desc = Descending
+        Descending
     }
 #pragma warning restore 1591
 }

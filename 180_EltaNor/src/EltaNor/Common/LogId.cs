@@ -93,8 +93,5 @@ namespace EltaNor.Common
         // The ids the drivers (179, 189) log under.
         MPCDriverException = MpcDriver,
         AleaDriverError = AleaDriver,
-
-        // The ids the list executor (155) logs under.
-        GUIExportError = ListCalculation,
     }
 }
