@@ -14,7 +14,9 @@ namespace Ixritra.PM
             MPC = 1,
             MDX = 2,
             Excel = 3,
-            Alea = 4
+            Alea = 4,
+            BIS = 5,
+            WBCommand = 6
         }
         public enum SubstitutionModes
         {
@@ -76,7 +78,10 @@ namespace Ixritra.PM
             // The SQL predicates and query clauses of the output writers' version; no parser here produces them.
             Unknown = 177, IsNull = 178, IsNotNull = 179, IsTrue = 180, Between = 181, BetweenNonInclusive = 182, NotBetween = 183,
             NotBetweenNonInclusive = 184, InList = 185, NotInList = 186, Like = 187, StartsWith = 188, EndsWith = 189, Includes = 190,
-            Asc = 191, Desc = 192, List = 193, Columns = 194, From = 195, Where = 196, Paging = 197, OrderBy = 198
+            Asc = 191, Desc = 192, List = 193, Columns = 194, From = 195, Where = 196, Paging = 197, OrderBy = 198,
+            // The writeback command operators (ParseWBCommand, read by WritebackCommandParser).
+            WeightedDistribution = 199, EqualDistribution = 200, BaseValuesDistribution = 201, CopyDistribution = 202, LikeDistribution = 203,
+            Allocate = 204, Alter = 205, Reallocate = 206, NoReallocate = 207, WBTouple = 208, DataMemberWriteBack = 209, CopyFullDistribution = 210
         }
 
         //
@@ -418,6 +423,19 @@ namespace Ixritra.PM
             _operatorTable[(int) SupportedOperators.AleaBaseOnly] = new _structoperator("B:", 60, 1, true);
             _operatorTable[(int) SupportedOperators.AleaConsolidatedOnly] = new _structoperator("C:", 60, 1, true);
 
+            _operatorTable[(int) SupportedOperators.Allocate] = new _structoperator("#", 5, 2, true);
+            _operatorTable[(int) SupportedOperators.Alter] = new _structoperator("&", 5, 2, true);
+            _operatorTable[(int) SupportedOperators.WeightedDistribution] = new _structoperator("@", 10, 3, true);
+            _operatorTable[(int) SupportedOperators.EqualDistribution] = new _structoperator("=", 10, 3, true);
+            _operatorTable[(int) SupportedOperators.BaseValuesDistribution] = new _structoperator("!", 10, 3, true);
+            _operatorTable[(int) SupportedOperators.DataMemberWriteBack] = new _structoperator("^", 10, 3, true);
+            _operatorTable[(int) SupportedOperators.CopyDistribution] = new _structoperator(">", 10, 4, true);
+            _operatorTable[(int) SupportedOperators.CopyFullDistribution] = new _structoperator("CF", 10, 4, true);
+            _operatorTable[(int) SupportedOperators.LikeDistribution] = new _structoperator("~", 10, 4, false);
+            _operatorTable[(int) SupportedOperators.NoReallocate] = new _structoperator("No?", 7, 0, true);
+            _operatorTable[(int) SupportedOperators.Reallocate] = new _structoperator("?", 7, VariableParameters, true);
+            _operatorTable[(int) SupportedOperators.WBTouple] = new _structoperator("WBTouple", 90, VariableParameters, true);
+
             _variableMap = new Hashtable();
             _functionStack = new Stack<int>();
             _opStack = new Stack<ExpressionElement>();
@@ -429,6 +447,16 @@ namespace Ixritra.PM
         // Keeps track of variables encountered when loading an expression
         //
         private Hashtable _variableMap;
+
+        //
+        // The decimal separator that replaces the parser's own, for expressions saved in another culture
+        //
+        private char _overrideDecimalSeparator;
+
+        public char OverrideDecimalSeparator
+        {
+            set { _overrideDecimalSeparator = value; }
+        }
 
         //
         // The member and dimension currently being evaluated
@@ -736,9 +764,21 @@ namespace Ixritra.PM
                     parse = new ParseAlea(_currentDimension, _currentMember);
                     break;
 
+                case SyntaxTypes.BIS:
+                    parse = new ParseBIS(_currentDimension, _currentMember);
+                    break;
+
+                case SyntaxTypes.WBCommand:
+                    parse = new ParseWBCommand(_currentDimension, _currentMember);
+                    break;
+
                 default:
                     throw new ArgumentOutOfRangeException("type", type, "Value must be one of the defined SyntaxTypes.");
             }
+
+            // A zero char means no override, and the parser keeps its own separator.
+            if (_overrideDecimalSeparator != 0)
+                parse.DecimalSeparator = _overrideDecimalSeparator;
 
             _currentExpressionInputType = type;
 
@@ -1453,7 +1493,14 @@ namespace Ixritra.PM
                         break;
 
                     case ExpressionElement.ElementTypes.Operator:
-                        _lastOperatorID = HandleOperatorElement(rpnList, (ExpressionOperator) ee);
+                        SupportedOperators opID = HandleOperatorElement(rpnList, (ExpressionOperator) ee);
+
+                        // A separator right after "(" or another separator marks an empty argument
+                        // (as in a writeback command's "12.5; ; WBTouple(...)"): an unnamed variable fills it.
+                        if (_lastElementType == ExpressionElement.ElementTypes.Operator && opID == SupportedOperators.ArgSeparator &&
+                            (_lastOperatorID == SupportedOperators.ArgSeparator || _lastOperatorID == SupportedOperators.LeftParen))
+                            rpnList.Add(new ExpressionVariable { Name = "" });
+                        _lastOperatorID = opID;
                         break;
 
                     default:

@@ -1,4 +1,4 @@
-// The output writers, the Excel parser and the string constant compiled in from 107_DorverenReportingExpressionParse
+// The output writers, the Excel, BIS and writeback-command parsers and the string constant compiled in from 107_DorverenReportingExpressionParse
 // stand in namespace Dorveren.Reporting.ExpressionParser and work on this part's expression classes (namespace Ixritra.PM).
 global using Dorveren.Reporting.ExpressionParser;
 global using Expression = Ixritra.PM.Expression;

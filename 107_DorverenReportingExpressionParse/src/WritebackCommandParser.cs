@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using EltaNor.DatabaseInterfaces.Writeback;
+using Ixritra.PM;
 
 namespace Dorveren.Reporting.ExpressionParser
 {
@@ -15,16 +16,16 @@ namespace Dorveren.Reporting.ExpressionParser
     {
       try
       {
-        ExpressionParser.Expression parser = new Expression();
+        Ixritra.PM.Expression parser = new Expression();
         parser.OverrideDecimalSeparator = decimalSeparator;
-        parser.LoadExpression(commandString, ExpressionParser.Expression.SyntaxTypes.WBCommand);
-        List<ExpressionParser.ExpressionElement> rpnList = null;
+        parser.LoadExpression(commandString, Ixritra.PM.Expression.SyntaxTypes.WBCommand);
+        List<Ixritra.PM.ExpressionElement> rpnList = null;
         rpnList = parser.GetExpressionElements();
         if (rpnList != null)
         {
           command = new WritebackCommand();
 
-          ExpressionParser.ExpressionOperator op = null;
+          Ixritra.PM.ExpressionOperator op = null;
           // The last RPN element is the root operator; its parameter 0 is the distribution and
           // parameter 1 the reallocation clause. An empty list would throw here and end up in the
           // catch below.
@@ -32,34 +33,34 @@ namespace Dorveren.Reporting.ExpressionParser
 
           // Type
           command.Type = WritebackType.WriteBack;
-          Dorveren.Reporting.ExpressionParser.ExpressionOperator eWBType = op;
+          Ixritra.PM.ExpressionOperator eWBType = op;
           // Any root other than Alter keeps the WriteBack type set above.
-          if (eWBType.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.Allocate)
+          if (eWBType.ID == Ixritra.PM.Expression.SupportedOperators.Allocate)
           {
             command.Type = WritebackType.WriteBack;
           }
-          else if (eWBType.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.Alter)
+          else if (eWBType.ID == Ixritra.PM.Expression.SupportedOperators.Alter)
           {
             command.Type = WritebackType.Alter;
           }
 
           // Distribution
           command.Distribution = WritebackDistribution.Weighted;
-          Dorveren.Reporting.ExpressionParser.ExpressionOperator eWBDistribution =
-            (Dorveren.Reporting.ExpressionParser.ExpressionOperator)op.GetParameterObject(0);
-          if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.WeightedDistribution)
+          Ixritra.PM.ExpressionOperator eWBDistribution =
+            (Ixritra.PM.ExpressionOperator)op.GetParameterObject(0);
+          if (eWBDistribution.ID == Ixritra.PM.Expression.SupportedOperators.WeightedDistribution)
           {
             command.Distribution = WritebackDistribution.Weighted;
           }
-          else if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.EqualDistribution)
+          else if (eWBDistribution.ID == Ixritra.PM.Expression.SupportedOperators.EqualDistribution)
           {
             command.Distribution = WritebackDistribution.Equal;
           }
-          else if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.BaseValuesDistribution)
+          else if (eWBDistribution.ID == Ixritra.PM.Expression.SupportedOperators.BaseValuesDistribution)
           {
             command.Distribution = WritebackDistribution.Prior;
           }
-          else if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.DataMemberWriteBack)
+          else if (eWBDistribution.ID == Ixritra.PM.Expression.SupportedOperators.DataMemberWriteBack)
           {
             command.Distribution = WritebackDistribution.DataMember;
           }
@@ -67,15 +68,15 @@ namespace Dorveren.Reporting.ExpressionParser
           {
             // Every distribution not matched above falls through here and reads a source tuple,
             // even when none of these three IDs match and Distribution stays Weighted.
-            if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.CopyDistribution)
+            if (eWBDistribution.ID == Ixritra.PM.Expression.SupportedOperators.CopyDistribution)
             {
               command.Distribution = WritebackDistribution.Copy;
             }
-            else if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.LikeDistribution)
+            else if (eWBDistribution.ID == Ixritra.PM.Expression.SupportedOperators.LikeDistribution)
             {
               command.Distribution = WritebackDistribution.Like;
             }
-            else if (eWBDistribution.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.CopyFullDistribution)
+            else if (eWBDistribution.ID == Ixritra.PM.Expression.SupportedOperators.CopyFullDistribution)
             {
               command.Distribution = WritebackDistribution.CopyFull;
             }
@@ -83,14 +84,14 @@ namespace Dorveren.Reporting.ExpressionParser
             List<string> sourceTuple = new List<string>();
             // Parameter 3 of the distribution holds the source members; each of its parameters
             // must be a variable, or the cast throws and the parse fails.
-            Dorveren.Reporting.ExpressionParser.ExpressionOperator eWBSource =
-              (Dorveren.Reporting.ExpressionParser.ExpressionOperator)eWBDistribution.GetParameterObject(3);
+            Ixritra.PM.ExpressionOperator eWBSource =
+              (Ixritra.PM.ExpressionOperator)eWBDistribution.GetParameterObject(3);
             if (eWBSource.ParameterCount > 0)
             {
               for (int j = 0; j < eWBSource.ParameterCount; j++)
               {
-                Dorveren.Reporting.ExpressionParser.ExpressionVariable eSource =
-                  (Dorveren.Reporting.ExpressionParser.ExpressionVariable)
+                Ixritra.PM.ExpressionVariable eSource =
+                  (Ixritra.PM.ExpressionVariable)
                   eWBSource.GetParameterObject(j);
                 sourceTuple.Add(eSource.Name);
               }
@@ -102,15 +103,15 @@ namespace Dorveren.Reporting.ExpressionParser
           bool negativeValue = false;
           // Distribution parameters: 0 is the sign, 1 the value, 2 the percent marker, 3 the
           // source tuple.
-          Dorveren.Reporting.ExpressionParser.ExpressionVariable eWBSign =
-            (Dorveren.Reporting.ExpressionParser.ExpressionVariable)
+          Ixritra.PM.ExpressionVariable eWBSign =
+            (Ixritra.PM.ExpressionVariable)
             eWBDistribution.GetParameterObject(0);
           negativeValue = eWBSign.Name == "-";
 
           // ValueType
           bool bPercent;
-          Dorveren.Reporting.ExpressionParser.ExpressionVariable eWBPercent =
-            (Dorveren.Reporting.ExpressionParser.ExpressionVariable)
+          Ixritra.PM.ExpressionVariable eWBPercent =
+            (Ixritra.PM.ExpressionVariable)
             eWBDistribution.GetParameterObject(2);
           bPercent = eWBPercent.Name == "%";
           if (bPercent)
@@ -124,7 +125,7 @@ namespace Dorveren.Reporting.ExpressionParser
 
           // Value
           string sVal;
-          ExpressionParser.ExpressionElement valElement =
+          Ixritra.PM.ExpressionElement valElement =
             eWBDistribution.GetParameterObject(1);
           if (valElement is ExpressionVariable)
           {
@@ -157,11 +158,11 @@ namespace Dorveren.Reporting.ExpressionParser
 
           // Reallocate
           command.Reallocate = false;
-          Dorveren.Reporting.ExpressionParser.ExpressionOperator eWBReallocate =
+          Ixritra.PM.ExpressionOperator eWBReallocate =
             (ExpressionOperator)op.GetParameterObject(1);
           // ReallocateMembers is only assigned when reallocation is requested; otherwise it keeps
           // whatever WritebackCommand initialises it to.
-          if (eWBReallocate.ID == Dorveren.Reporting.ExpressionParser.Expression.SupportedOperators.Reallocate)
+          if (eWBReallocate.ID == Ixritra.PM.Expression.SupportedOperators.Reallocate)
           {
             command.Reallocate = true;
             List<string> reAllocateMembers = new List<string>();
@@ -169,8 +170,8 @@ namespace Dorveren.Reporting.ExpressionParser
             {
               for (int j = 0; j < eWBReallocate.ParameterCount; j++)
               {
-                Dorveren.Reporting.ExpressionParser.ExpressionVariable eRAVariable =
-                  (Dorveren.Reporting.ExpressionParser.ExpressionVariable)
+                Ixritra.PM.ExpressionVariable eRAVariable =
+                  (Ixritra.PM.ExpressionVariable)
                   eWBReallocate.GetParameterObject(j);
                 reAllocateMembers.Add(eRAVariable.Name);
               }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Dorveren.Reporting.ExpressionParser;
 using EltaNor.DatabaseInterfaces.Writeback;
+using Ixritra.PM;
 using Xunit;
 
 namespace ExpressionParserTests
