@@ -181,6 +181,16 @@ namespace ZalneZa.Repository.Connector
     void RunSqlVoid(string sql, bool protocolQuery, bool formatSql);
 
     /// <summary>
+    /// As RunSqlScalar; {0}, {1}, ... in sql stand for the values, which are bound as parameters.
+    /// </summary>
+    object RunSqlScalar(string sql, params object[] values);
+
+    /// <summary>
+    /// As RunSqlVoid; {0}, {1}, ... in sql stand for the values, which are bound as parameters.
+    /// </summary>
+    void RunSqlVoid(string sql, params object[] values);
+
+    /// <summary>
     /// Returns the permission ids of the given type that the user holds; an empty list means the
     /// user has none of them.
     /// </summary>

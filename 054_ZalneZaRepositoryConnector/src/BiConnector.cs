@@ -48,10 +48,6 @@ namespace ZalneZa.Repository.Connector
 
     // The kinds the storage drivers select their procedure parameters by.
     DoNothing,
-    SelectObjectsPageResultType,
-    SelectObjectsPageResultTypeFast,
-    SelectObjectsReference,
-    SelectExtendedProperties,
     GetExtendedProperties,
     ExistExtendedProperty,
     HardDelete,
@@ -62,11 +58,6 @@ namespace ZalneZa.Repository.Connector
     BaseCategoryQuery,
     BaseCategoryQueryEx,
     Select,
-    SelectCommand,
-    SelectCommandId,
-    SelectCommandJoin,
-    SelectCommandPaged,
-    SelectIdCommandEx,
     SelectChildrenObjectIds,
     SelectLazyProperties,
     SelectEditionDate,
@@ -89,15 +80,10 @@ namespace ZalneZa.Repository.Connector
     PurgeWhereUsed,
     GetObject,
     GetObjectForRevert,
-    GetObjectType,
     GetObjectUses,
     GetObjectWhereUsed,
     GetObjectVersion,
     GetObjectVersionProperty,
-    GetObjectPermissions,
-    GetObjectDefinitionStatic,
-    GetObjectDefinitionDynamic,
-    GetObjectDefinitionDynamicPaging,
 
     // Other names the engine (056) gives the same values.
     ListVersion = SelectObjectVersion,
@@ -107,6 +93,22 @@ namespace ZalneZa.Repository.Connector
     SelectSpecialManyWP = SelectObjectVersion,
     SelectLogicalHistory = SelectHistoryIDs,
     DeleteRecursive = Delete,
-    UndeleteRecursive = UnDelete
+    UndeleteRecursive = UnDelete,
+
+    // Other names the drivers give the engine's selects with a where clause.
+    SelectObjectsPageResultType = SelectObjectVersion,
+    SelectObjectsPageResultTypeFast = SelectObjectVersionPage,
+    SelectObjectsReference = SelectObjectForRefresh,
+    SelectExtendedProperties = SelectVisibleObjects,
+    SelectCommand = SelectObjectVersion,
+    SelectCommandId = SelectObjectForRefresh,
+    SelectCommandJoin = SelectWhere,
+    SelectCommandPaged = SelectObjectVersionPage,
+    SelectIdCommandEx = SelectVisibleObjects,
+    GetObjectType = SelectObjectForRefresh,
+    GetObjectPermissions = SelectVisibleObjects,
+    GetObjectDefinitionStatic = SelectObjectVersion,
+    GetObjectDefinitionDynamic = SelectWhere,
+    GetObjectDefinitionDynamicPaging = SelectObjectVersionPage
   }
 }

@@ -306,6 +306,28 @@ namespace ZalneZa.Repository.Connector
             RetrieveNoValue(CurrentTransaction, sql, protocolQuery, formatSql);
         }
 
+        public object RunSqlScalar(string sql, params object[] values)
+        {
+            return RetrieveScalar(CurrentTransaction, CreateParametrizedCommand(sql, values));
+        }
+
+        public void RunSqlVoid(string sql, params object[] values)
+        {
+            RetrieveNoValue(CurrentTransaction, CreateParametrizedCommand(sql, values));
+        }
+
+        /// <summary>
+        /// A text command whose {0}, {1}, ... become parameter marks bound to the values in order.
+        /// </summary>
+        private SimpleParameterizedCommand CreateParametrizedCommand(string sql, object[] values)
+        {
+            var marks = values.Select((value, i) => (object)_factory.DatabaseGlobals.AddParameterMark("p" + i)).ToArray();
+            var command = CreateParametrizedCommand(string.Format(sql, marks), true);
+            for (var i = 0; i < values.Length; i++)
+                command.AddParameter("p" + i, values[i]);
+            return command;
+        }
+
         protected void RunSqlVoid(IDbTransaction transaction, string sql)
         {
             RetrieveNoValue(transaction, sql);

@@ -496,7 +496,7 @@ namespace ZalneZa.Repository.Core
         {
             ArgumentValidator.IsNotNullOrEmpty("bookingStoreId", bookingStoreId);
             CheckState();
-            Connector.RunSqlVoid("delete from aBookingNumber where IDApplicationBookingStore = '" + bookingStoreId.ToString().ToUpperInvariant() + "'");
+            Connector.RunSqlVoid("delete from aBookingNumber where IDApplicationBookingStore = {0}", bookingStoreId.ToString());
         }
 
         public void ClearActivityLog(ObjectId bookingStoreId)

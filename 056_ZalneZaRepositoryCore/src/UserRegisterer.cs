@@ -47,7 +47,7 @@ namespace ZalneZa.Repository.Core
             InternalUserId = FindUser(connector, "Name", ticket.Identifier)
                 ?? connector.RegisterInternalUser(ticket.Identifier, _authorizationObjects, ObjectId.NewId(), ticket.SsoProviderType);
 
-            var official = connector.RunSqlScalar("select IDAuthObj from cUser where IDUser = '" + InternalUserId.ToString().ToUpperInvariant() + "'");
+            var official = connector.RunSqlScalar("select IDAuthObj from cUser where IDUser = {0}", InternalUserId.ToString());
             OfficialUserId = official == null || official is System.DBNull
                 ? connector.RegisterOfficialUser(ticket.Identifier, ticket.Name, ObjectId.NewId(), ticket.SsoProviderUserType, ticket.Name, ticket.SsoProviderType, InternalUserId)
                 : ObjectId.Parse(official.ToString());
@@ -68,7 +68,7 @@ namespace ZalneZa.Repository.Core
 
         private static ObjectId FindUser(IDatabaseConnector connector, string column, string value)
         {
-            var id = connector.RunSqlScalar("select IDUser from cUser where " + column + " = '" + value.Replace("'", "''") + "'");
+            var id = connector.RunSqlScalar("select IDUser from cUser where " + column + " = {0}", value);
             return id == null || id is System.DBNull ? null : ObjectId.Parse(id.ToString());
         }
     }

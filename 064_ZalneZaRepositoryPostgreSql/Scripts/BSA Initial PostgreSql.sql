@@ -45,6 +45,8 @@ create table objectchildinfo (objname varchar(100) not null, childfieldname varc
 create table objectrefinfo (objname varchar(100) not null, fieldname varchar(50) not null, reffieldname varchar(50) not null, reftablename varchar(50) not null,
     refobjname varchar(100) not null, pk varchar(1) not null default '0', isparent varchar(1) not null default '0');
 create table objectextinfo (idobjtype varchar(36) not null, objname varchar(100) not null, extpropname varchar(100) not null, extpropdescription varchar(200), extfieldname varchar(50) not null);
+create table objectuniqueinfo (idobjtype varchar(36) not null, objname varchar(100) not null, tablename varchar(50) not null, fieldname varchar(50) not null,
+    u1 varchar(1), u2 varchar(1), u3 varchar(1));
 
 create table sobjtype (idobjtype varchar(36) primary key, name varchar(100) not null, shortname varchar(20) not null);
 create table sobjprop (idobjtype varchar(36) not null references sobjtype, name varchar(100) not null,

@@ -3,6 +3,7 @@ using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
+using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Connector;
 using Xunit;
 
@@ -72,6 +73,21 @@ namespace ZalneZa.Repository.PostgreSql.Tests
                 var duplicate = Assert.Throws<RepositoryDatabaseException>(() => connector.RegisterInternalSsoUser("sso-bob", account.ToString(), ssoUser));
                 Assert.Equal(RepositoryDatabaseExceptionType.ObjectIdExisting, duplicate.ErrorType);
                 Assert.Throws<RepositoryDatabaseException>(() => connector.RegisterInternalUser("carl", ObjectId.NewId().ToString(), ObjectId.NewId(), ObjectId.Empty));
+            }
+        }
+
+        [Fact]
+        public void EngineSelectsGiveTheirWhereClauseToTheObjectTypeProcedure()
+        {
+            using (var connector = _repository.CreateConnector())
+            {
+                // A select procedure of an object type as the engine calls it (its version select, ListVersion).
+                connector.RunSqlVoid("create function t_select_version(p_querydef varchar, p_with_lazy_fields integer, p_return_type integer) " +
+                    "returns table (querydef varchar, lazy integer) language sql as $$ select p_querydef, p_with_lazy_fields $$", false, false);
+                var parameter = new SpParameter(StoredProcedureType.ListVersion, false, "Name = 'SALES'") { LoadingType = DataLoadingType.EagerLoading };
+                var row = connector.CallSpToRows("t_select_version", null, ref parameter).Single();
+                Assert.Equal("Name = 'SALES'", row[0]);
+                Assert.Equal((int)DataLoadingType.EagerLoading, Convert.ToInt32(row[1]));
             }
         }
 

@@ -62,17 +62,15 @@ namespace ZalneZa.Repository.Core.Connection
                 return;
 
             string connectionString = null;
-            var providerTypeId = (object)DBNull.Value;
+            string providerTypeId = null;
             if (_definition.Connection != null && ObjectId.IsNullOrEmpty(_definition.RepositoryId))
             {
-                connectionString = "'" + Cryptography.CodeTwoWay(_definition.Connection.ConnectionString).Replace("'", "''") + "'";
-                providerTypeId = GetProviderTypeId(_definition.Connection.Provider.ToString());
+                connectionString = Cryptography.CodeTwoWay(_definition.Connection.ConnectionString);
+                providerTypeId = GetProviderTypeId(_definition.Connection.Provider.ToString()).ToString();
             }
-            connector.RunSqlVoid(string.Format("insert into sSsoLink (IDSsoLink,IDDBType,Connectionstring,IDRepository) values ('{0}', {1}, {2}, {3})",
-                ObjectId.NewId(),
-                providerTypeId is DBNull ? "NULL" : "'" + providerTypeId + "'",
-                connectionString ?? "NULL",
-                ObjectId.IsNullOrEmpty(_definition.RepositoryId) ? "NULL" : "'" + _definition.RepositoryId + "'"));
+            connector.RunSqlVoid("insert into sSsoLink (IDSsoLink,IDDBType,Connectionstring,IDRepository) values ({0}, {1}, {2}, {3})",
+                ObjectId.NewId().ToString(), providerTypeId, connectionString,
+                ObjectId.IsNullOrEmpty(_definition.RepositoryId) ? null : _definition.RepositoryId.ToString());
         }
 
         /// <summary>
