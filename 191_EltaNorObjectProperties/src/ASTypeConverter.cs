@@ -8,7 +8,6 @@ using System.Drawing.Printing;
 using EltaNor.ObjectModel;
 using EltaNor.Controls;
 using QuateTo.Tools;
-using QuateTo.Tools.String;
 using CommonControls = QuateTo.Controls;
 using EltaNor.DatabaseObjectModel;
 using EltaNor.DatabaseInterfaces;
@@ -18,9 +17,6 @@ using AlnoLix.ObjectModel;
 using System.Collections.Generic;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.ObjectProperties.Resources;
-using EltaNor.ObjectProperties.AS;
-using QuateTo.Tools.User;
-using QuateTo.Tools.DatabaseUtil;
 
 
 namespace EltaNor.ObjectProperties {
@@ -441,11 +437,11 @@ namespace EltaNor.ObjectProperties {
                 // Unlike the other descriptors, this one reads the settings from the type
                 // converter's own DatabaseAlias and ignores the component passed in by the grid.
                 ASVersion asVersion = (typeConverter.DatabaseAlias.Settings as IASSettings).ASVersion;
-                return new EnumNodeItem<ASVersion>(asVersion, asVersion.Caption());
+                return new EltaNor.Controls.EnumNodeItem<ASVersion>(asVersion, asVersion.Caption());
             }
 
             public override void SetValue(object component, object value) {
-                (typeConverter.DatabaseAlias.Settings as IASSettings).ASVersion = (value as EnumNodeItem<ASVersion>).Value;
+                (typeConverter.DatabaseAlias.Settings as IASSettings).ASVersion = (value as EltaNor.Controls.EnumNodeItem<ASVersion>).Value;
                 // The alias is saved through IRepositoryObject here, whereas the other data source
                 // descriptors call Update on the IASDatabaseAlias taken from the component.
                 if (typeConverter.FullMode && typeConverter.AllowUpdate) {
@@ -465,13 +461,13 @@ namespace EltaNor.ObjectProperties {
         /// entries can be picked.
         /// </summary>
         private sealed class SpecificVersionConverter : TypeConverter {
-            List<EnumNodeItem<ASVersion>> values;
+            List<EltaNor.Controls.EnumNodeItem<ASVersion>> values;
 
             public SpecificVersionConverter() {
-                values = new List<EnumNodeItem<ASVersion>>();
-                values.Add(new EnumNodeItem<ASVersion>(ASVersion.Auto, ASVersion.Auto.Caption()));
-                values.Add(new EnumNodeItem<ASVersion>(ASVersion.AS2000, ASVersion.AS2000.Caption()));
-                values.Add(new EnumNodeItem<ASVersion>(ASVersion.AS2005, ASVersion.AS2005.Caption()));
+                values = new List<EltaNor.Controls.EnumNodeItem<ASVersion>>();
+                values.Add(new EltaNor.Controls.EnumNodeItem<ASVersion>(ASVersion.Unknown, ASVersion.Unknown.Caption()));
+                values.Add(new EltaNor.Controls.EnumNodeItem<ASVersion>(ASVersion.V2000, ASVersion.V2000.Caption()));
+                values.Add(new EltaNor.Controls.EnumNodeItem<ASVersion>(ASVersion.V2005, ASVersion.V2005.Caption()));
             }
 
             #region Overriden members
@@ -499,7 +495,7 @@ namespace EltaNor.ObjectProperties {
             }
 
             public override bool CanConvertTo(ITypeDescriptorContext context, Type destinationType) {
-                if (destinationType == typeof(EnumNodeItem<ASVersion>))
+                if (destinationType == typeof(EltaNor.Controls.EnumNodeItem<ASVersion>))
                     return true;
                 else
                     return base.CanConvertTo(context, destinationType);
@@ -508,8 +504,8 @@ namespace EltaNor.ObjectProperties {
             public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType) {
                 // The grid shows each version by its caption, which is the same Name that
                 // ConvertFrom matches on, so a displayed value converts back to the same item.
-                if (destinationType == typeof(string) && (value is EnumNodeItem<ASVersion>))
-                    return (value as EnumNodeItem<ASVersion>).Name;
+                if (destinationType == typeof(string) && (value is EltaNor.Controls.EnumNodeItem<ASVersion>))
+                    return (value as EltaNor.Controls.EnumNodeItem<ASVersion>).Name;
                 else
                     return base.ConvertTo(context, culture, value, destinationType);
             }

@@ -31,7 +31,7 @@ namespace EltaNor.ObjectProperties
 
 			// Null suppression is left out of the list for Hyperion providers, so those axes show
 			// zero suppression alone.
-			if ( axis.Cube.Parent.Provider.Type != Olap.ObjectModel.DatabaseAliasType.Hyperion )
+			if ( axis.Cube.Parent.Provider.Type != Torvodex.Olap.ObjectModel.DatabaseAliasType.Hyperion )
 			{
 				props.Add( new NullSuppressionPropertyDescriptor() );
 			}

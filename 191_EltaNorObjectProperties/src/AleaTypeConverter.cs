@@ -6,12 +6,10 @@ using System.Globalization;
 using EltaNor.Common;
 using EltaNor.DatabaseInterfaces;
 
-using EltaNor.ObjectProperties.ObjectModel;
 using EltaNor.ObjectProperties.Resources;
 
 using Torvodex.Olap.ObjectModel;
 
-using Scripting;
 
 namespace EltaNor.ObjectProperties
 {
@@ -138,7 +136,7 @@ namespace EltaNor.ObjectProperties
             {
                 // Read-only outside full mode and always read-only inside the application
                 // designer.
-                get { return !typeConverter.FullMode || ((IObjectModelRoot)ApplicationConnection.Parent).ApplicationInfo.Type == ApplicationType.SWE_ApplicationDesigner; }
+                get { return !typeConverter.FullMode || ((IObjectModelRoot)ObjectProperties.ApplicationConnection.Parent).ApplicationInfo.Type == ApplicationType.SWE_ApplicationDesigner; }
             }
 
             public override TypeConverter Converter

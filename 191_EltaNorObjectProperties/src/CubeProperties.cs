@@ -6,7 +6,7 @@ using System.Windows.Forms.Design;
 using AlnoLix.ObjectModel;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.ObjectModel;
-using EltaNor.ObjectModel.Common;
+using INamedObject = AlnoLix.ObjectModel.INamedObject;
 
 namespace EltaNor.ObjectProperties
 {
@@ -302,7 +302,7 @@ namespace EltaNor.ObjectProperties
 			if (cubeprop != null)
 			{
 				IDatabaseAlias alias = cubeprop.ICube.Parent;
-				if (alias.Type == Olap.ObjectModel.DatabaseAliasType.SAPVariant)
+				if (alias.Type == Torvodex.Olap.ObjectModel.DatabaseAliasType.SAPVariant)
 				{
 					specs.Add(new SapVariablesLinksPropertyDescriptor());
 				}
@@ -346,7 +346,7 @@ namespace EltaNor.ObjectProperties
 			/// serves as a button for the editor.
 			/// </summary>
 			public SapVariablesLinksPropertyDescriptor()
-				: base(typeof(Reporting.ObjectProperties.IExcelAdhocReportPropertiesBase)
+				: base(typeof(EltaNor.ObjectProperties.IExcelAdhocReportPropertiesBase)
 				, TheResources.GetString("SW_Name_SapVariablesLinks")
 				, typeof(string))
 			{ }

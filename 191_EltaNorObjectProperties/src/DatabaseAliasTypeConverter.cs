@@ -19,7 +19,7 @@ namespace EltaNor.ObjectProperties
 		public const string PasswordStarsString = "**********";
 		private Torvodex.Olap.ObjectModel.IDatabaseAlias alias;
         private bool updating;
-		internal ObjectPropertiesFlags propertyGridFlags;
+		internal ObjectProperties.ObjectPropertiesFlags propertyGridFlags;
 		public bool Updating 
         {
             get 
@@ -35,21 +35,21 @@ namespace EltaNor.ObjectProperties
         {
             get 
             {
-                return (this.propertyGridFlags & ObjectPropertiesFlags.FullMode) == ObjectPropertiesFlags.FullMode;
+                return (this.propertyGridFlags & ObjectProperties.ObjectPropertiesFlags.FullMode) == ObjectProperties.ObjectPropertiesFlags.FullMode;
             }
         }
         internal bool AllowUpdate
         {
             get 
             {
-                return (this.propertyGridFlags & ObjectPropertiesFlags.AllowUpdate) == ObjectPropertiesFlags.AllowUpdate;
+                return (this.propertyGridFlags & ObjectProperties.ObjectPropertiesFlags.AllowUpdate) == ObjectProperties.ObjectPropertiesFlags.AllowUpdate;
             }
         }
         internal bool DialogMode
         {
 			get
 			{
-				return (this.propertyGridFlags & ObjectPropertiesFlags.DialogMode) == ObjectPropertiesFlags.DialogMode;
+				return (this.propertyGridFlags & ObjectProperties.ObjectPropertiesFlags.DialogMode) == ObjectProperties.ObjectPropertiesFlags.DialogMode;
 			}
 		}
         internal ObjectModel.IDatabaseAlias DatabaseAlias 
@@ -97,7 +97,7 @@ namespace EltaNor.ObjectProperties
             }
 
             // The 'Connect' option is not offered within the OLAP subsystem application.
-            if (ApplicationConnection.Parent.ApplicationInfo.Type != ApplicationType.OlapSubsystem)
+            if (ObjectProperties.ApplicationConnection.Parent.ApplicationInfo.Type != ApplicationType.OlapSubsystem)
             {
                 propertyDescriptors.Add(new ConnectPropertyDescriptor(this));
             }
@@ -251,7 +251,7 @@ namespace EltaNor.ObjectProperties
 					((DatabaseAliasDataSourceGroupBase)component).IDatabaseAlias.Type;
                 // The provider is looked up by the alias type. If no provider is registered for
                 // that type, the fixed text "Unknown" is shown.
-                IDatabaseProvider provider = ApplicationConnection.OlapSubSystem.Providers[at];
+                IDatabaseProvider provider = ObjectProperties.ApplicationConnection.OlapSubSystem.Providers[at];
                 if (provider != null)
                 {
                     return provider.Name;
@@ -489,7 +489,7 @@ namespace EltaNor.ObjectProperties
 				if (!this.typeConverter.DialogMode)
 				{
 					// is the user sure?
-					if (ApplicationConnection.Parent.Messages.Question(TheResources.GetString("MB_Message_DBAliasRename"), 
+					if (ObjectProperties.ApplicationConnection.Parent.Messages.Question(TheResources.GetString("MB_Message_DBAliasRename"), 
 						alias.UniqueName) == QuateTo.Controls.QuestionResult.No)
 					{
 						// no, so exit
@@ -499,8 +499,8 @@ namespace EltaNor.ObjectProperties
                 
 				// Names are checked with a maximum length of 50 for the DatabaseAlias kind. When a
 				// name fails the check, the alias keeps its old name and nothing is saved.
-				if (UniqueNameValidator.IsValid(ApplicationConnection.Parent.Messages,
-					(string)value, 50, UniqueNameType.DatabaseAlias))
+				if (UniqueNameValidator.IsValid(ObjectProperties.ApplicationConnection.Parent.Messages,
+					(string)value, 50, UniqueNameType.AliasName))
 				{
 					alias.UniqueName = (string)value;
 					if (this.typeConverter.FullMode && this.typeConverter.AllowUpdate)
@@ -1157,7 +1157,7 @@ namespace EltaNor.ObjectProperties
                 if (aliasType == Torvodex.Olap.ObjectModel.DatabaseAliasType.SQLServer)
                     values.Add(new TAliasDriver("DS Connector"));
                 else if (aliasType != Torvodex.Olap.ObjectModel.DatabaseAliasType.Torvodex)
-					values.Add(new TAliasDriver(ProviderDriver.Odbo));	
+					values.Add(new TAliasDriver(ProviderDriver.ODBO));	
 
 				// Xmla is always offered, and it is always last in the list.
 				values.Add(new TAliasDriver(ProviderDriver.Xmla));	
@@ -1184,7 +1184,7 @@ namespace EltaNor.ObjectProperties
                 // without going through the conversion operator.
                 if (sValue.Equals(DSConnectorDriverName))
                 {
-                    eValue = ProviderDriver.Odbo;
+                    eValue = ProviderDriver.ODBO;
                     return;
                 }
                 else
@@ -1198,7 +1198,7 @@ namespace EltaNor.ObjectProperties
 				// names yields null.
 				if (sValue.Equals(ODBODriverName))
 				{
-					return new TAliasDriver(DatabaseInterfaces.ProviderDriver.Odbo);
+					return new TAliasDriver(DatabaseInterfaces.ProviderDriver.ODBO);
 				}
 				if (sValue.Equals(XMLADriverName))
 				{
@@ -1210,14 +1210,14 @@ namespace EltaNor.ObjectProperties
 				}
                 if (sValue.Equals(DSConnectorDriverName))
                 {
-                    return new TAliasDriver(DatabaseInterfaces.ProviderDriver.Odbo);
+                    return new TAliasDriver(DatabaseInterfaces.ProviderDriver.ODBO);
                 }
 				return null;
 			}
 			public static implicit operator string(TAliasDriver value)
 			{
 				DatabaseInterfaces.ProviderDriver edrv = (DatabaseInterfaces.ProviderDriver)value;
-				if (edrv == DatabaseInterfaces.ProviderDriver.Odbo)
+				if (edrv == DatabaseInterfaces.ProviderDriver.ODBO)
 				{
 					return ODBODriverName;
 				}

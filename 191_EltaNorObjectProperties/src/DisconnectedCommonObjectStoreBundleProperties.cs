@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
-using EltaNor.ObjectModel.Exceptions;
 
 namespace EltaNor.ObjectProperties
 {

@@ -226,7 +226,7 @@ namespace EltaNor.ObjectProperties
             // One type per column in the order of the s array; the upper bound starts as Text
             // because the default condition is not a between, and it is switched to Number only
             // when a between condition is chosen.
-            ColumnType[] columnTypes = { ColumnType.Combo, ColumnType.Combo, ColumnType.Combo, ColumnType.Number, ColumnType.Text, ColumnType.Custom };
+            ColumnType[] columnTypes = { ColumnType.ComboBox, ColumnType.ComboBox, ColumnType.ComboBox, ColumnType.NumericUpDown, ColumnType.Text, ColumnType.CustomControl };
 
             ITreeNodeExt2 childNode = ParentNode.AddChild("Test", s, columnTypes);
 
@@ -451,7 +451,7 @@ namespace EltaNor.ObjectProperties
                 #region setovanje vrednosti gornje granice
                 if(bw)
                 {
-                    childNode.SetColumnType(UPPER_BOUND_ID, ColumnType.Number);
+                    childNode.SetColumnType(UPPER_BOUND_ID, ColumnType.NumericUpDown);
                     childNode.SetColumnText(UPPER_BOUND_ID, excRng.UBound.ToString());
                 }
                 else
@@ -596,10 +596,10 @@ namespace EltaNor.ObjectProperties
                     {
                         // The type check stops the upper bound from being reset to 0 when the
                         // condition moves from between to not between, or the reverse.
-                        if (node.GetColumnType(UPPER_BOUND_ID) != ColumnType.Number)
+                        if (node.GetColumnType(UPPER_BOUND_ID) != ColumnType.NumericUpDown)
                         {
                             // prvo menjamo tip u nuber
-                            node.SetColumnType(UPPER_BOUND_ID, ColumnType.Number);
+                            node.SetColumnType(UPPER_BOUND_ID, ColumnType.NumericUpDown);
 
                             // kada se promeni celija postavljamo vrednost na nulu da bi format bio ok
                             node.SetColumnText(UPPER_BOUND_ID, "0");

@@ -7,11 +7,11 @@ using System.Windows.Forms;
 
 using EltaNor.Common;
 using EltaNor.OlapObjectModel;
-using EltaNor.ObjectModel.Hierarchies;
 using EltaNor.ViewExecutor.ViewObjectModel;
 using QuaneRa.Executor.ListObjectModel;
 using EltaNor.ObjectProperties.Resources;
 using EltaNor.Controls;
+using Color = System.Drawing.Color;
 
 
 namespace EltaNor.ObjectProperties
@@ -172,7 +172,7 @@ namespace EltaNor.ObjectProperties
 			ExceptionRange exp = new ExceptionRange();
 			exp.Measure = exceptionReporting.Measure;
 
-			exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.Unset;
+			exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.None;
 			// The upper bound is read only for the two range conditions. Bounds must be numeric
 			// text, or double.Parse throws.
 			if(exceptionReporting.Condition == Strings.CONDITION_BETWEEN)
@@ -186,20 +186,20 @@ namespace EltaNor.ObjectProperties
 				exp.UBound = double.Parse(exceptionReporting.UpperBound);
 			}
 			if(exceptionReporting.Condition == Strings.CONDITION_EQUAL)
-				exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.Equal;
+				exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.Equals;
 			if(exceptionReporting.Condition == Strings.CONDITION_NOT_EQUAL)
-				exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.NotEqual;
+				exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.NotEquals;
 			if(exceptionReporting.Condition == Strings.CONDITION_GREATER)
 				exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.GreaterThan;
 			if(exceptionReporting.Condition == Strings.CONDITION_LESS)
 				exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.LessThan;
 			if(exceptionReporting.Condition == Strings.CONDITION_GREATER_EQUAL)
-				exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.GreaterThanOrEqual;
+				exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.GreaterOrEqual;
 			if(exceptionReporting.Condition == Strings.CONDITION_LESS_EQUAL)
-				exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.LessThanOrEqual;
+				exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.LessOrEqual;
 
 			if(exceptionReporting.ValueType == Strings.VALUE_TYPE_ABSOLUTE)
-				exp.ValueType = EltaNor.ViewExecutor.ViewObjectModel.BoundaryType.Value;
+				exp.ValueType = EltaNor.ViewExecutor.ViewObjectModel.BoundaryType.Absolute;
 			if(exceptionReporting.ValueType == Strings.VALUE_TYPE_PERCENT)
 				exp.ValueType = EltaNor.ViewExecutor.ViewObjectModel.BoundaryType.Percent;
 			
@@ -390,8 +390,8 @@ namespace EltaNor.ObjectProperties
 			{
 				ExceptionRange exp = ourEnum.Current as ExceptionRange;
 				// Rules left Unset are saved as Equal.
-				if(exp.Condition == QuaneRa.Executor.ListObjectModel.ComparisonOperator.Unset)
-					exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.Equal;
+				if(exp.Condition == QuaneRa.Executor.ListObjectModel.ComparisonOperator.None)
+					exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.Equals;
 
 
 				// The display text for the current measure is stored as the literal "<current

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using AlnoLix.ObjectModel;
 using Torvodex.Olap.ObjectModel;
-using EltaNor.ObjectModel.Olap;
 
 namespace EltaNor.ObjectProperties
 {

@@ -5,7 +5,7 @@ using Torvodex.Olap.ObjectModel;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using System.Security;
-using EltaNor.ObjectModel.Exceptions;
+using INamedObject = AlnoLix.ObjectModel.INamedObject;
 
 
 namespace EltaNor.ObjectProperties
@@ -167,7 +167,7 @@ namespace EltaNor.ObjectProperties
                 // once with Update.
                 if(UniqueNameValidator.IsValid(
                     ObjectProperties.ApplicationConnection.Parent.Messages,
-                    (string)value, 50, UniqueNameType.BusinessRule))
+                    (string)value, 50, UniqueNameType.CalculationName))
                 {
                     ((INamedObject)this._type).UniqueName = ((string)value);
                     ((IRepositoryObject)this._type).Update();

@@ -7,11 +7,10 @@ using System.ComponentModel.Design;
 using System.ComponentModel;
 
 using Mdx = Torvodex.Olap.ObjectModel;
-using CommonView = EltaNor.CommonObjectModel.CommonView;
 using EltaNor.ObjectModel;
 using EltaNor.FormulaEditor;
 using EltaNor.Controls;
-using EltaNor.ObjectModel.IOEngine;
+using INamedObject = AlnoLix.ObjectModel.INamedObject;
 
 namespace EltaNor.ObjectProperties
 {
@@ -105,13 +104,13 @@ namespace EltaNor.ObjectProperties
                         if (context.PropertyDescriptor.Name.Equals(TheResources.GetString("SW_Name_MDX")))
                         {
                             customDataDialog.SetStyleMDXEditor(true);
-                            customData.Type = CustomDataType.Mdx;
+                            customData.Type = CustomDataType.MDX;
                             customData.Text = calculationProperties.ICalculation.MDXStatement;
                         }
                         else if (context.PropertyDescriptor.Name.Equals(TheResources.GetString("Name_Definition")))
                         {
                             customDataDialog.SetStyleXmlViewer();
-                            customData.Type = CustomDataType.Xml;
+                            customData.Type = CustomDataType.XML;
                             customData.Text = calculationProperties.ICalculation.Definition;
                         }
 

@@ -1,9 +1,6 @@
 using System;
 using System.ComponentModel;
-using EltaNor.ObjectProperties.Editors;
 using AlnoLix.ObjectModel;
-using Torvodex.DesignWorkbench;
-using AlnoLix.ObjectManagement;
 
 namespace EltaNor.ObjectProperties
 {

@@ -10,6 +10,7 @@ using EltaNor;
 using EltaNor.Common.Extenders;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectProperties.Common;
+using ZalneZa.Common.Extenders;
 
 
 namespace EltaNor.ObjectProperties
@@ -180,9 +181,9 @@ namespace EltaNor.ObjectProperties
                     // locked while they are open.
                     if (_type.ReportLocation == ReportLocation.AdHocLibrary)
                     {
-                        return (((int)_parent.CachedPermission & (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Change) != (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Change);
+                        return (((int)_parent.CachedPermission & (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) != (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Modify);
                     }
-                    return (_type.IsOpened || (((int)_parent.CachedPermission & (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Change) != (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Change));
+                    return (_type.IsOpened || (((int)_parent.CachedPermission & (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) != (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Modify));
                 }
             }
 
@@ -266,7 +267,7 @@ namespace EltaNor.ObjectProperties
             {
                 get
                 {
-                    return (((int)_parent.CachedPermission & (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Change) != (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Change);
+                    return (((int)_parent.CachedPermission & (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) != (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Modify);
                 }
             }
 

@@ -4,7 +4,6 @@ using System.Windows.Forms.Design;
 using AlnoLix.ObjectModel;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.ObjectModel;
-using EltaNor.ObjectModel.Common;
 
 namespace EltaNor.ObjectProperties
 {
@@ -16,9 +15,9 @@ namespace EltaNor.ObjectProperties
 		/// <summary>
 		/// The folder is qualified by namespace to pick the reporting model's IFolder type.
 		/// </summary>
-		public Reporting.ObjectModel.IFolder IFolder;
+		public EltaNor.ObjectModel.IFolder IFolder;
 
-		public IFolderPropertiesBase(Reporting.ObjectModel.IFolder ifolder)
+		public IFolderPropertiesBase(EltaNor.ObjectModel.IFolder ifolder)
 		{
 			IFolder = ifolder;
 		}

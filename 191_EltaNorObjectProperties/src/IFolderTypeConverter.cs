@@ -10,6 +10,7 @@ using EltaNor;
 using EltaNor.Common.Extenders;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectProperties.Common;
+using ZalneZa.Common.Extenders;
 
 
 namespace EltaNor.ObjectProperties
@@ -108,7 +109,7 @@ namespace EltaNor.ObjectProperties
                     }
                     // The row is editable only when every bit of the Change flag is present in the
                     // cached permission. A partial overlap still counts as read-only.
-                    return (((int)_parent.CachedPermission & (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Change) != (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Change);
+                    return (((int)_parent.CachedPermission & (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) != (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Modify);
                 }
             }
 
@@ -215,7 +216,7 @@ namespace EltaNor.ObjectProperties
                 get
                 {
                     return _type.Parent == null || _type.FolderType == FolderTypeEnum.HiddenCaptionsFolder ||
-                        (((int)_parent.CachedPermission & (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Change) != (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Change);
+                        (((int)_parent.CachedPermission & (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) != (int)AlnoLix.ObjectModel.ObjectPermissionAccess.Modify);
                 }
             }
 

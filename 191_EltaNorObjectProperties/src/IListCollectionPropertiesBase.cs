@@ -4,7 +4,6 @@ using Torvodex.Olap.ObjectModel;
 using Torvodex.Olap.ObjectModel.Events;
 using EltaNor.ObjectModel;
 using System.ComponentModel.Design;
-using EltaNor.ObjectModel.Collections;
 
 namespace EltaNor.ObjectProperties
 {

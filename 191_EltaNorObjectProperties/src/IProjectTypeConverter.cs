@@ -1,8 +1,6 @@
 using System;
 using System.ComponentModel;
-using AlnoLix.ObjectManagement.ObjectModel;
 using AlnoLix.ObjectModel;
-using Torvodex.DesignWorkbench;
 
 namespace EltaNor.ObjectProperties
 {
@@ -108,7 +106,7 @@ namespace EltaNor.ObjectProperties
             {
                 // Unlike reports, a project needs only Write permission to be edited, not a
                 // check-out.
-                get { return !(((_parent.CachedPermission & ObjectPermissionAccess.Write) == ObjectPermissionAccess.Write)); }
+                get { return !(((_parent.CachedPermission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify)); }
             }
 
             /// <summary>
@@ -177,7 +175,7 @@ namespace EltaNor.ObjectProperties
             /// </summary>
             public override bool IsReadOnly
             {
-                get { return !(((_parent.CachedPermission & ObjectPermissionAccess.Write) == ObjectPermissionAccess.Write)); }
+                get { return !(((_parent.CachedPermission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify)); }
             }
 
             /// <summary>

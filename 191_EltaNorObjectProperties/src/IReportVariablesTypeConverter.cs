@@ -10,7 +10,7 @@ namespace EltaNor.ObjectProperties
     /// </summary>
     public class IReportVariablesTypeConverter : TypeConverter
     {
-        private ReportObjectModel.onVision.IReportVariables _type;
+        private EltaNor.ObjectModel.bridaLor.IReportVariables _type;
 
          public override bool GetPropertiesSupported(ITypeDescriptorContext context) 
          {
@@ -41,10 +41,10 @@ namespace EltaNor.ObjectProperties
         private class CountPropertyDescriptor : SimplePropertyDescriptor
         {
             private IReportVariablesTypeConverter _parent;
-            private ReportObjectModel.onVision.IReportVariables _type;
+            private EltaNor.ObjectModel.bridaLor.IReportVariables _type;
 
             public CountPropertyDescriptor(IReportVariablesTypeConverter _parent,
-                ReportObjectModel.onVision.IReportVariables _type)
+                EltaNor.ObjectModel.bridaLor.IReportVariables _type)
                 : base(typeof(ReportVariablesProperties),
                      TheResources.GetString("Name_Count"), typeof(int))
             {

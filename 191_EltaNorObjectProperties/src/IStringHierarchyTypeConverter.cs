@@ -250,7 +250,7 @@ namespace EltaNor.ObjectProperties
 				// of EditDefinition. All bits of the flag must be present.
 				get
 				{
-					return _type.IsBuiltIn() || (_parent.CachedPermission & DWO.ObjectPermissionAccess.EditDefinition) != DWO.ObjectPermissionAccess.EditDefinition;
+					return _type.IsBuiltIn() || (_parent.CachedPermission & DWO.ObjectPermissionAccess.Modify) != DWO.ObjectPermissionAccess.Modify;
 				}
 			}
 
@@ -267,7 +267,7 @@ namespace EltaNor.ObjectProperties
 			public override void SetValue(object component, object value)
 			{
 				string newval = (string)value;
-				if (UniqueNameValidator.IsValid(ObjectProperties.ApplicationConnection.Parent.Messages, newval, 50, UniqueNameType.StringHierarchyNameType))
+				if (UniqueNameValidator.IsValid(ObjectProperties.ApplicationConnection.Parent.Messages, newval, 50, UniqueNameType.StringHierarchyName))
 				{
 					// DisplayName must be set before Update so that the new name is the one saved.
 					_type.DisplayName = newval;
@@ -307,7 +307,7 @@ namespace EltaNor.ObjectProperties
 				// together.
 				get
 				{
-					return _type.IsBuiltIn() || (_parent.CachedPermission & DWO.ObjectPermissionAccess.EditDefinition) != DWO.ObjectPermissionAccess.EditDefinition;
+					return _type.IsBuiltIn() || (_parent.CachedPermission & DWO.ObjectPermissionAccess.Modify) != DWO.ObjectPermissionAccess.Modify;
 				}
 			}
 

@@ -1,9 +1,7 @@
 using System;
 using System.ComponentModel;
 using AlnoLix.ObjectModel;
-using AlnoLix.ObjectManagement.ObjectModel;
 using QuateTo.ObjectModel;
-using Torvodex.DesignWorkbench;
 
 namespace EltaNor.ObjectProperties
 {

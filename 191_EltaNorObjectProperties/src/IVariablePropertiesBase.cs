@@ -11,7 +11,7 @@ namespace EltaNor.ObjectProperties
     {
         #region Constructors
 
-        public IVariablePropertiesBase(Common.IVariable ivariable)
+        public IVariablePropertiesBase(QuateTo.ObjectModel.IVariable ivariable)
         {
             IVariable = ivariable;
         }
@@ -20,7 +20,7 @@ namespace EltaNor.ObjectProperties
 
         #region Fields
 
-        public Common.IVariable IVariable;
+        public QuateTo.ObjectModel.IVariable IVariable;
 
         #endregion
     }

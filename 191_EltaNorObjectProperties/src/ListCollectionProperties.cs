@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
-using EltaNor.ObjectModel.Exceptions;
 using EltaNor.ObjectModel.Events;
 using Torvodex.Olap.ObjectModel;
 using Torvodex.Olap.ObjectModel.Events;

@@ -1,5 +1,4 @@
 using Torvodex.Olap.ObjectModel;
-using Scripting;
 using System;
 using System.ComponentModel;
 
@@ -24,7 +23,7 @@ namespace EltaNor.ObjectProperties
             // Throws a NullReferenceException when value is not IDatabaseAliasPropertiesBase.
             // Settings that are not IMPCSettings are passed on as null.
             IMPCSettings settings = (value as IDatabaseAliasPropertiesBase).IDatabaseAlias.Settings as IMPCSettings;
-            var measureDimDescriptor = new ObjectModel.PropertyDescriptor<string>(
+            var measureDimDescriptor = new EltaNor.ObjectProperties.PropertyDescriptor<string>(
                 settings,
                 "MeasureDimension",
                 !FullMode,
@@ -60,19 +59,19 @@ namespace EltaNor.ObjectProperties
         {
             private DatabaseAliasTypeConverter typeConverter;
             public DsConnectorCompatibilityPropertyDescriptor(DatabaseAliasTypeConverter typeConverter)
-                : base(typeof(IDatabaseAliasPropertiesBase), ObjectProperties.Resources.Strings.Name_DSConnectorCompatibility, typeof(bool))
+                : base(typeof(IDatabaseAliasPropertiesBase), EltaNor.ObjectProperties.Resources.Strings.Name_DSConnectorCompatibility, typeof(bool))
             {
                 this.typeConverter = typeConverter;
             }
 
             public override string Description
             {
-                get { return ObjectProperties.Resources.Strings.Description_DSConnectorCompatibility; }
+                get { return EltaNor.ObjectProperties.Resources.Strings.Description_DSConnectorCompatibility; }
             }
 
             public override string Category
             {
-                get { return ObjectProperties.Resources.Strings.Category_Advanced; }
+                get { return EltaNor.ObjectProperties.Resources.Strings.Category_Advanced; }
             }
 
             public override bool IsReadOnly

@@ -4,7 +4,6 @@ using System.Windows.Forms.Design;
 using AlnoLix.ObjectModel;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.ObjectModel;
-using EltaNor.ObjectModel.Common;
 
 namespace EltaNor.ObjectProperties
 {

@@ -18,9 +18,9 @@ namespace EltaNor.ObjectProperties
             _obj = obj;
             _attached = true;
 
-            if (_obj is Olap.ObjectModel.IRefreshable)
+            if (_obj is Torvodex.Olap.ObjectModel.IRefreshable)
             {
-                Olap.ObjectModel.IRefreshable pObj = (Olap.ObjectModel.IRefreshable)_obj;
+                Torvodex.Olap.ObjectModel.IRefreshable pObj = (Torvodex.Olap.ObjectModel.IRefreshable)_obj;
                 pObj.Refreshed += Refreshed;
             }
         }
@@ -48,9 +48,9 @@ namespace EltaNor.ObjectProperties
         public void Detach()
         {
             _attached = false;
-            if (_obj is Olap.ObjectModel.IRefreshable)
+            if (_obj is Torvodex.Olap.ObjectModel.IRefreshable)
             {
-                Olap.ObjectModel.IRefreshable pObj = (Olap.ObjectModel.IRefreshable)_obj;
+                Torvodex.Olap.ObjectModel.IRefreshable pObj = (Torvodex.Olap.ObjectModel.IRefreshable)_obj;
                 pObj.Refreshed -= Refreshed;
             }
         }

@@ -5,6 +5,11 @@ using EltaNor.ObjectModel;
 using EltaNor.DatabaseObjectModel.Olap;
 using EltaNor.DatabaseInterfaces;
 using EltaNor.ObjectProperties.Common;
+using ICube = Torvodex.Olap.ObjectModel.ICube;
+using IDimension = Torvodex.Olap.ObjectModel.IDimension;
+using IDimensions = Torvodex.Olap.ObjectModel.IDimensions;
+using IHierarchy = Torvodex.Olap.ObjectModel.IHierarchy;
+using ILevel = Torvodex.Olap.ObjectModel.ILevel;
 
 namespace EltaNor.ObjectProperties
 {
@@ -47,10 +52,10 @@ namespace EltaNor.ObjectProperties
                 switch (fullTypeName)
                 {
                     case "AlnoLix.ObjectModel.COSConnection":
-                        result = new CommonObjectStoreProperties((DWCore.ObjectModel.ICOSConnection)item);
+                        result = new CommonObjectStoreProperties((AlnoLix.ObjectModel.ICOSConnection)item);
                         break;
                     case "AlnoLix.ObjectModel.ProjectEx":
-                        result = new ProjectProperties((DWCore.ObjectModel.IProject)item);
+                        result = new ProjectProperties((AlnoLix.ObjectModel.IProject)item);
                         break;
                 }
             }
@@ -190,46 +195,46 @@ namespace EltaNor.ObjectProperties
                                 break;
                         }
                         break;
-                    case "EltaNor.ObjectModel.onVision.ReportEngineVariables":
+                    case "EltaNor.ObjectModel.bridaLor.ReportEngineVariables":
                         result = new ReportVariablesProperties((EltaNor.ObjectModel.bridaLor.IReportVariables)item);
                         break;
-                    case "EltaNor.ObjectModel.onVision.ReportEngineVariable":
+                    case "EltaNor.ObjectModel.bridaLor.ReportEngineVariable":
                         result = new ReportVariableProperties((EltaNor.ObjectModel.bridaLor.IReportVariable)item);
                         break;
-                    case "EltaNor.ObjectModel.onVision.ReportObjects":
+                    case "EltaNor.ObjectModel.bridaLor.ReportObjects":
                         result = new ReportObjectsProperties((EltaNor.ObjectModel.bridaLor.IReportObjects)item);
                         break;
-                    case "EltaNor.ObjectModel.onVision.ReportObject":
+                    case "EltaNor.ObjectModel.bridaLor.ReportObject":
                         result = new ReportObjectProperties((EltaNor.ObjectModel.bridaLor.IReportObject)item);
                         break;
-                    case "EltaNor.ObjectModel.onVision.ReportCatalog":
+                    case "EltaNor.ObjectModel.bridaLor.ReportCatalog":
                         result = new Common.ItemProperties<ReportCatalog.Root>(new EltaNor.ObjectProperties.ReportCatalog.Root((EltaNor.ObjectModel.bridaLor.IReportCatalog)item) { ApplicationConnection = appConnection });
                         break;
-                    case "EltaNor.ObjectModel.onVision.Folder":
+                    case "EltaNor.ObjectModel.bridaLor.Folder":
                         result = new Common.ItemProperties<ReportCatalog.Folder>(new EltaNor.ObjectProperties.ReportCatalog.Folder((EltaNor.ObjectModel.bridaLor.IFolder)item) { ApplicationConnection = appConnection });
                         break;
-                    case "EltaNor.ObjectModel.onVision.Report":
+                    case "EltaNor.ObjectModel.bridaLor.Report":
                         result = new Common.ItemProperties<ReportCatalog.Report>(new EltaNor.ObjectProperties.ReportCatalog.Report((EltaNor.ObjectModel.bridaLor.IReport)item) { ApplicationConnection = appConnection });
                         break;
-                    case "EltaNor.ObjectModel.onVision.ReportLink":
+                    case "EltaNor.ObjectModel.bridaLor.ReportLink":
                     // Snapshots are edited through the same ReportLink wrapper as links and must
                     // implement IReportLink.
-                    case "EltaNor.ObjectModel.onVision.ReportSnapshot":
+                    case "EltaNor.ObjectModel.bridaLor.ReportSnapshot":
                         result = new Common.ItemProperties<ReportCatalog.ReportLink>(new EltaNor.ObjectProperties.ReportCatalog.ReportLink((EltaNor.ObjectModel.bridaLor.IReportLink)item) { ApplicationConnection = appConnection });
                         break;
-                    case "EltaNor.ObjectModel.onVision.ReportStyle":
+                    case "EltaNor.ObjectModel.bridaLor.ReportStyle":
                         result = new Common.ItemProperties<ReportCatalog.ReportStyle>(new EltaNor.ObjectProperties.ReportCatalog.ReportStyle((EltaNor.ObjectModel.bridaLor.IReportStyle)item) { ApplicationConnection = appConnection });
                         break;
-                    case "EltaNor.ObjectModel.onVision.ReportTemplate":
+                    case "EltaNor.ObjectModel.bridaLor.ReportTemplate":
                         result = new Common.ItemProperties<ReportCatalog.ReportTemplate>(new EltaNor.ObjectProperties.ReportCatalog.ReportTemplate((EltaNor.ObjectModel.bridaLor.IReportTemplate)item) { ApplicationConnection = appConnection });
                         break;
-                    case "EltaNor.ObjectModel.onVision.BookFolder":
+                    case "EltaNor.ObjectModel.bridaLor.BookFolder":
                         result = new Common.ItemProperties<ReportCatalog.BookFolder>(new EltaNor.ObjectProperties.ReportCatalog.BookFolder((EltaNor.ObjectModel.bridaLor.IBookFolder)item) { ApplicationConnection = appConnection });
                         break;
-                    case "EltaNor.ObjectModel.onVision.Book":
+                    case "EltaNor.ObjectModel.bridaLor.Book":
                         result = new Common.ItemProperties<ReportCatalog.Book>(new EltaNor.ObjectProperties.ReportCatalog.Book((EltaNor.ObjectModel.bridaLor.IBook)item) { ApplicationConnection = appConnection });
                         break;
-                    case "EltaNor.ObjectModel.onVision.ScheduledTask":
+                    case "EltaNor.ObjectModel.bridaLor.ScheduledTask":
                         result = new Common.ItemProperties<ReportCatalog.ScheduledTask>(new EltaNor.ObjectProperties.ReportCatalog.ScheduledTask((EltaNor.ObjectModel.bridaLor.IScheduledTask)item) { ApplicationConnection = appConnection });
                         break;
                 }
@@ -341,19 +346,19 @@ namespace EltaNor.ObjectProperties
 			IObjectProperties result = null;
 			switch (databaseAlias.Type)
 			{
-                case DatabaseAliasType.AnalysisServices:
+                case DatabaseAliasType.AS:
 					result = new DatabaseAliasASDataSourceGroup(databaseAlias, flags);
 					break;
                 case DatabaseAliasType.Alea:
 					result = new DatabaseAliasAleaDataSourceGroup(databaseAlias, flags);
 					break;
-                case DatabaseAliasType.SAPBW:
+                case DatabaseAliasType.Sap:
 					result = new DatabaseAliasSapDataSourceGroup(databaseAlias, flags);
 					break;
                 case DatabaseAliasType.TM1:
                     result = new DatabaseAliasTM1DataSourceGroup(databaseAlias, flags);
 					break;
-                case DatabaseAliasType.MicroOLAPCube:
+                case DatabaseAliasType.MPC:
 					result = new DatabaseAliasMPCDataSourceGroup(databaseAlias, flags);
 					break;
                 case DatabaseAliasType.BIS:

@@ -560,7 +560,7 @@ namespace EltaNor.ObjectProperties
                 // The new name must pass the unique-name check for variables, with 50 as the
                 // length argument. When the check fails, the old name stays and Update is not
                 // called, so nothing is written back.
-                if (Common.UniqueNameValidator.IsValid(ObjectProperties.ApplicationConnection.Parent.Messages, (string)value, 50, UniqueNameType.Variable))
+                if (EltaNor.Common.UniqueNameValidator.IsValid(ObjectProperties.ApplicationConnection.Parent.Messages, (string)value, 50, UniqueNameType.VariableName))
                 {
                     this._type.UniqueName = (string)value;
                     // Update runs only after the new name is assigned, so the stored object gets

@@ -18,6 +18,7 @@ using System.Windows.Forms.Design;
 
 using TheResources = EltaNor.Common.Resources;
 using EltaNor.ObjectModel.bridaLor;
+using IFolder = EltaNor.ObjectModel.bridaLor.IFolder;
 using AlnoLix.ObjectModel;
 #endregion
 namespace EltaNor.ObjectProperties
@@ -116,7 +117,7 @@ namespace EltaNor.ObjectProperties
                 {
                     // Editable only when the cached permission includes Write and the folder is
                     // checked out; otherwise the grid keeps it read-only.
-                    return !(((_parent.CachedPermission & ObjectPermissionAccess.Write) == ObjectPermissionAccess.Write) && _type.CheckStatus == CheckStatus.CheckedOut);
+                    return !(((_parent.CachedPermission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify) && _type.CheckStatus == CheckStatus.CheckedOutByMe);
                 }
             }
 
@@ -168,8 +169,8 @@ namespace EltaNor.ObjectProperties
             {
                 get
                 {
-                    return !(((_parent.CachedPermission & ObjectPermissionAccess.Write) == ObjectPermissionAccess.Write)
-                             && _type.CheckStatus == CheckStatus.CheckedOut);
+                    return !(((_parent.CachedPermission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify)
+                             && _type.CheckStatus == CheckStatus.CheckedOutByMe);
                 }
             }
 

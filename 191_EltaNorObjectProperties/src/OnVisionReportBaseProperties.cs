@@ -1,10 +1,7 @@
 using System;
 using System.ComponentModel;
-using AlnoLix.ObjectManagement;
-using AlnoLix.ObjectManagement.ObjectModel;
 using AlnoLix.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
-using Torvodex.DesignWorkbench;
 
 namespace EltaNor.ObjectProperties
 {
@@ -313,7 +310,7 @@ namespace EltaNor.ObjectProperties
                 {
                     // Editable only with Write permission and while this user has the object
                     // checked out; either one missing makes it read-only.
-                    return !(((_parent.CachedPermission & ObjectPermissionAccess.Write) == ObjectPermissionAccess.Write) && (((ICheckable)_type).CheckStatus == CheckStatus.CheckedOut));
+                    return !(((_parent.CachedPermission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify) && (((ICheckable)_type).CheckStatus == CheckStatus.CheckedOutByMe));
                 }
             }
 
@@ -385,7 +382,7 @@ namespace EltaNor.ObjectProperties
                 {
                     // Uses the same rule as the name: Write permission and a check-out are both
                     // required.
-                    return !(((_parent.CachedPermission & ObjectPermissionAccess.Write) == ObjectPermissionAccess.Write) && (((ICheckable)_type).CheckStatus == CheckStatus.CheckedOut));
+                    return !(((_parent.CachedPermission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify) && (((ICheckable)_type).CheckStatus == CheckStatus.CheckedOutByMe));
                 }
             }
 

@@ -1,8 +1,6 @@
 using System.ComponentModel;
-using EltaNor.Library;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
-using AlnoLix.ObjectManagement.ObjectModel;
 
 namespace EltaNor.ObjectProperties
 {

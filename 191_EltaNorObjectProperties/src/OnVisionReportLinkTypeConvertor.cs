@@ -1,9 +1,7 @@
 using System;
 using System.ComponentModel;
-using AlnoLix.ObjectManagement.ObjectModel;
 using AlnoLix.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
-using Torvodex.DesignWorkbench;
 
 namespace EltaNor.ObjectProperties
 {

@@ -1,8 +1,6 @@
 using System.ComponentModel;
-using AlnoLix.ObjectManagement.ObjectModel;
 using AlnoLix.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
-using Torvodex.DesignWorkbench;
 
 namespace EltaNor.ObjectProperties
 {

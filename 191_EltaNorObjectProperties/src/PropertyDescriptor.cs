@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 
 using EltaNor.Common;
+using ZalneZa.Common.Utils;
 
 namespace EltaNor.ObjectProperties
 {

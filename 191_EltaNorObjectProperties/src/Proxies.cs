@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using QuateTo.Data;
-using EltaNor.DatabaseInterfaces.Olap;
 using EltaNor.DatabaseInterfaces;
 using EltaNor.ViewExecutor.ViewObjectModel;
 using EltaNor.Common;
 using Torvodex.Olap.ObjectModel;
-using EltaNor.ObjectProperties.Propcols;
 
 namespace  EltaNor.ObjectProperties
 {

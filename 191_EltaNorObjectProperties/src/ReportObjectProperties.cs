@@ -13,6 +13,7 @@ using EltaNor.Controls;
 using EltaNor.FormulaEditor;
 using Torvodex.Olap.ObjectModel;
 using QuaneRa.Executor.ListObjectModel;
+using IList = Torvodex.Olap.ObjectModel.IList;
 
 namespace EltaNor.ObjectProperties
 {
@@ -347,7 +348,7 @@ namespace EltaNor.ObjectProperties
 
                     CustomData customData = new CustomData();
                     customData.ID = "";
-                    customData.Type = CustomDataType.TypeXmlViewer;
+                    customData.Type = CustomDataType.XML;
                     customData.Text = list.Definition.InnerXml;
 
                     CustomDataCollection customDataCollection = new CustomDataCollection();

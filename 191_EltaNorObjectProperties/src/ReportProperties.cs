@@ -8,7 +8,6 @@ using System.Drawing.Design;
 using EltaNor.ObjectProperties.Common;
 using System.Windows.Forms;
 using EltaNor.Controls;
-using Torvodex.DWObjectModel;
 using EltaNor.FormulaEditor;
 using EltaNor;
 using EltaNor.OlapObjectModel;
@@ -16,6 +15,7 @@ using EltaNor.CommonObjectModel;
 using System.IO;
 using EltaNor.ViewExecutor;
 using EltaNor.Common;
+using ZalneZa.Common.Extenders;
 
 
 namespace EltaNor.ObjectProperties
@@ -441,9 +441,9 @@ namespace EltaNor.ObjectProperties
                 {
                     if (_type.ReportLocation != ReportLocation.Global)
                     {
-                        return _type.IsOpened || !((_parent.CachedPermission & ObjectPermissionAccess.Write) == ObjectPermissionAccess.Write);
+                        return _type.IsOpened || !((_parent.CachedPermission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify);
                     }
-                    return !((_parent.CachedPermission & ObjectPermissionAccess.Write) == ObjectPermissionAccess.Write);
+                    return !((_parent.CachedPermission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify);
                 }
             }
 
@@ -540,7 +540,7 @@ namespace EltaNor.ObjectProperties
                 {
                     // Description editing depends only on Write permission, not on location or
                     // open state.
-                    return !((_parent.CachedPermission & ObjectPermissionAccess.Write) == ObjectPermissionAccess.Write);
+                    return !((_parent.CachedPermission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify);
                 }
             }
 
@@ -836,7 +836,7 @@ namespace EltaNor.ObjectProperties
                             customData.ID = "";
                             // setting the style
                             dialog.SetStyleXmlViewer();
-                            customData.Type = CustomDataType.XmlViewer;
+                            customData.Type = CustomDataType.XML;
                             customData.Text = _xml;
                             CustomDataCollection _customDataCollection = new CustomDataCollection();
                             _customDataCollection.Add(customData);

@@ -186,8 +186,8 @@ namespace EltaNor.ObjectProperties
                     // Write permission is tested as a bit mask, so it holds whenever the Write bit
                     // is set, whatever other bits are present.
                     if (IsReportView || _type.IsSystemVariable ||
-                        (_parent.CachedPermission & ObjectPermissionAccess.Write) != ObjectPermissionAccess.Write ||
-                        _type.Parent.Parent.CheckStatus != CheckStatus.CheckedOut
+                        (_parent.CachedPermission & ObjectPermissionAccess.Modify) != ObjectPermissionAccess.Modify ||
+                        _type.Parent.Parent.CheckStatus != CheckStatus.CheckedOutByMe
                         )
                     {
                         return true;
@@ -206,7 +206,7 @@ namespace EltaNor.ObjectProperties
                 // The new name is kept only if the validator accepts it, with a length limit of 50
                 // and the variable naming rules. A rejected name leaves the variable unchanged and
                 // does not call Update.
-                if (UniqueNameValidator.IsValid(ObjectProperties.ApplicationConnection.Parent.Messages, (string)value, 50, UniqueNameType.Variable))
+                if (UniqueNameValidator.IsValid(ObjectProperties.ApplicationConnection.Parent.Messages, (string)value, 50, UniqueNameType.VariableName))
                 {
                     _type.UniqueName = (string)value;
                     _type.Update();
@@ -250,8 +250,8 @@ namespace EltaNor.ObjectProperties
                 get
                 {
                     if (IsReportView || 
-                        (_parent.CachedPermission & ObjectPermissionAccess.Write) != ObjectPermissionAccess.Write ||
-                        _type.Parent.Parent.CheckStatus != CheckStatus.CheckedOut
+                        (_parent.CachedPermission & ObjectPermissionAccess.Modify) != ObjectPermissionAccess.Modify ||
+                        _type.Parent.Parent.CheckStatus != CheckStatus.CheckedOutByMe
                         ) 
                     { 
                         return true; 
@@ -357,7 +357,7 @@ namespace EltaNor.ObjectProperties
                 {
                     if (IsReportView ||
                         (_type.IsSystemVariable && !_type.IsSystemUserVariable) ||
-                        !(_type.Parent.Parent.CheckStatus == CheckStatus.CheckedOut)
+                        !(_type.Parent.Parent.CheckStatus == CheckStatus.CheckedOutByMe)
                         )
                     {
                         return true;
@@ -425,7 +425,7 @@ namespace EltaNor.ObjectProperties
                 {
                     if (IsReportView || 
                         _type.IsSystemVariable || 
-                        !(_type.Parent.Parent.CheckStatus == CheckStatus.CheckedOut)
+                        !(_type.Parent.Parent.CheckStatus == CheckStatus.CheckedOutByMe)
                         )
                     {
                         return true;
@@ -624,7 +624,7 @@ namespace EltaNor.ObjectProperties
 
                         CustomData customData = new CustomData();
                         customData.ID = "";
-                        customData.Type = CustomDataType.TypeText;
+                        customData.Type = CustomDataType.Value;
                         customData.Text = (string)value;
 
                         CustomDataCollection customDataCollection = new CustomDataCollection();

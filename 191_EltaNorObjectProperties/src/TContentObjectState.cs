@@ -1,8 +1,5 @@
 using System;
-using EltaNor.ObjectProperties.Propcols;
 using System.Windows.Forms.Design;
-using EltaNor.ViewExecutor.Propcols;
-using EltaNor.DatabaseInterfaces.Olap;
 using System.Windows.Forms;
 using EltaNor.Common;
 

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Drawing.Design;
 
 using EltaNor.CommonObjectModel;
-using EltaNor.CommonObjectModel.Runtime;
 
 namespace EltaNor.ObjectProperties
 {

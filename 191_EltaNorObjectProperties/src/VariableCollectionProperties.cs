@@ -11,7 +11,7 @@ namespace EltaNor.ObjectProperties
     {
         private bool _attached;
 
-        public VariableCollectionProperties(Common.IVariables variables)
+        public VariableCollectionProperties(QuateTo.ObjectModel.IVariables variables)
             : base(variables)
         {
             IVariableCollection.Refreshed += OnEventVariableCollectionRefreshed;

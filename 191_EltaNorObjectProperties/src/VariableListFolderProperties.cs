@@ -1,8 +1,6 @@
 using System;
-using AlnoLix.ObjectManagement.ObjectModel;
 using AlnoLix.ObjectModel;
 using Torvodex.Olap.ObjectModel;
-using Torvodex.DesignWorkbench;
 
 namespace EltaNor.ObjectProperties
 {

@@ -11,7 +11,7 @@ namespace EltaNor.ObjectProperties
     {
         private bool _attached;
 
-        public VariableProperties(Common.IVariable variable)
+        public VariableProperties(QuateTo.ObjectModel.IVariable variable)
             : base(variable)
         {
             IVariable.Refreshed += OnEventVariableRefreshed;

@@ -12,12 +12,14 @@ using QuateTo.Tools;
 using AlnoLix.ObjectModel;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common.Extenders;
-using EltaNor.Common.ObjectModel;
 using EltaNor.Controls;
 using EltaNor.FormulaEditor;
 using EltaNor.ObjectModel;
 using EltaNor.ViewExecutor.ViewObjectModel;
 using View = EltaNor.ViewExecutor.ViewObjectModel.View;
+using Color = System.Drawing.Color;
+using INamedObject = AlnoLix.ObjectModel.INamedObject;
+using ZalneZa.Common.Extenders;
 #endregion
 
 namespace EltaNor.ObjectProperties
@@ -128,15 +130,15 @@ namespace EltaNor.ObjectProperties
             {
                 if (sValue.Equals(TheResources.GetString("SW_FormattingType_NoFormatting")))
                 {
-                    return new TFormattingType(FormattingType.None);
+                    return new TFormattingType(FormattingType.NoFormatting);
                 }
                 if (sValue.Equals(TheResources.GetString("SW_FormattingType_UseClientFormatting")))
                 {
-                    return new TFormattingType(FormattingType.Client);
+                    return new TFormattingType(FormattingType.UseClientFormatting);
                 }
                 if (sValue.Equals(TheResources.GetString("SW_FormattingType_UseProviderFormatting")))
                 {
-                    return new TFormattingType(FormattingType.Provider);
+                    return new TFormattingType(FormattingType.UseProviderFormatting);
                 }
                 return null;
             }
@@ -147,9 +149,9 @@ namespace EltaNor.ObjectProperties
             {
                 switch ((FormattingType)value)
                 {
-                    case FormattingType.None: return TheResources.GetString("SW_FormattingType_NoFormatting");
-                    case FormattingType.Client: return TheResources.GetString("SW_FormattingType_UseClientFormatting");
-                    case FormattingType.Provider: return TheResources.GetString("SW_FormattingType_UseProviderFormatting");
+                    case FormattingType.NoFormatting: return TheResources.GetString("SW_FormattingType_NoFormatting");
+                    case FormattingType.UseClientFormatting: return TheResources.GetString("SW_FormattingType_UseClientFormatting");
+                    case FormattingType.UseProviderFormatting: return TheResources.GetString("SW_FormattingType_UseProviderFormatting");
                     default: return "";
                 }
             }
@@ -217,9 +219,9 @@ namespace EltaNor.ObjectProperties
                 // The drop-down shows the entries in this order.
                 return new StandardValuesCollection(new ArrayList
                 {
-                    (TFormattingType)FormattingType.None,
-                    (TFormattingType)FormattingType.Client,
-                    (TFormattingType)FormattingType.Provider,
+                    (TFormattingType)FormattingType.NoFormatting,
+                    (TFormattingType)FormattingType.UseClientFormatting,
+                    (TFormattingType)FormattingType.UseProviderFormatting,
                 });
             }
         }
@@ -364,7 +366,7 @@ namespace EltaNor.ObjectProperties
             {
                 if (sValue.Equals(TheResources.GetString("SW_RankingType_NoRanking")))
                 {
-                    return new TRankingType(RankingType.None);
+                    return new TRankingType(RankingType.NoRanking);
                 }
                 if (sValue.Equals(TheResources.GetString("SW_RankingType_TopNOfRows")))
                 {
@@ -399,7 +401,7 @@ namespace EltaNor.ObjectProperties
             {
                 switch ((RankingType)value)
                 {
-                    case RankingType.None: return TheResources.GetString("SW_RankingType_NoRanking");
+                    case RankingType.NoRanking: return TheResources.GetString("SW_RankingType_NoRanking");
                     case RankingType.TopNOfRows: return TheResources.GetString("SW_RankingType_TopNOfRows");
                     case RankingType.LastNOfRows: return TheResources.GetString("SW_RankingType_LastNOfRows");
                     case RankingType.TopNOfColumns: return TheResources.GetString("SW_RankingType_TopNOfColumns");
@@ -463,7 +465,7 @@ namespace EltaNor.ObjectProperties
                 // This list is the drop-down order, with "no ranking" first.
                 return new StandardValuesCollection(new ArrayList
                 {
-                    (TRankingType)RankingType.None,
+                    (TRankingType)RankingType.NoRanking,
                     (TRankingType)RankingType.TopNOfRows,
                     (TRankingType)RankingType.LastNOfRows,
                     (TRankingType)RankingType.TopNOfColumns ,
@@ -525,7 +527,7 @@ namespace EltaNor.ObjectProperties
                             // the view's current statement as its text.
                             CustomData tempCustomData = new CustomData();
                             tempCustomData.ID = "";
-                            tempCustomData.Type = CustomDataType.MdxQuerry;
+                            tempCustomData.Type = CustomDataType.MDX;
                             tempCustomData.Text = CurrentObj.mdxStatement;
                             CustomDataCollection coll = new CustomDataCollection();
                             coll.Add(tempCustomData);
@@ -1308,7 +1310,7 @@ namespace EltaNor.ObjectProperties
                     // The name is editable only when the report lives in the repository and the
                     // cached permission has the Write bit set. Any other location, or a missing
                     // Write bit, makes it read-only.
-                    return _type.ReportLocation != ReportLocation.Repository || (_parent.CachedPermission & (ObjectPermissionAccess.Write)) != ObjectPermissionAccess.Write;
+                    return _type.ReportLocation != ReportLocation.Repository || (_parent.CachedPermission & (ObjectPermissionAccess.Modify)) != ObjectPermissionAccess.Modify;
                 }
             }
             public override object GetValue(object component) { return _type.LocalizedName; }
@@ -1423,7 +1425,7 @@ namespace EltaNor.ObjectProperties
                         baseRes = _type.ReportLocation == ReportLocation.ExcelApp;
                     // A missing Write bit makes the description read-only whatever the report type
                     // or location.
-                    return baseRes || (_parent.CachedPermission & (ObjectPermissionAccess.Write)) != ObjectPermissionAccess.Write;
+                    return baseRes || (_parent.CachedPermission & (ObjectPermissionAccess.Modify)) != ObjectPermissionAccess.Modify;
                 }
             }
             public override object GetValue(object component) { return ((INamedObject)_type).Description; }

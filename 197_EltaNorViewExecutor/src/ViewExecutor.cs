@@ -223,7 +223,7 @@ namespace EltaNor.ViewExecutor
                 if (m_sRowsAxisDefinition != null)
                     return m_sRowsAxisDefinition.ToString();
 
-                LOG.WriteInfo(500020, "IViewExecutor.RowAxisDefinition is empty");
+                LOG.WriteInfo((LogDWCore)LogId.LogAllExceptions, "IViewExecutor.RowAxisDefinition is empty");
                 return "";
             }
         }
@@ -238,7 +238,7 @@ namespace EltaNor.ViewExecutor
                 if (m_sColumnsAxisDefinition != null)
                     return m_sColumnsAxisDefinition.ToString();
 
-                LOG.WriteInfo(500020, "IViewExecutor.ColumnAxisDefinition is empty");
+                LOG.WriteInfo((LogDWCore)LogId.LogAllExceptions, "IViewExecutor.ColumnAxisDefinition is empty");
                 return "";
             }
         }
@@ -337,7 +337,7 @@ namespace EltaNor.ViewExecutor
                 m_sResultMDX += s;
             }
 
-            LOG.WriteInfo(500020, "IViewExecutor.Transform : result MDX: {0}", m_sResultMDX);
+            LOG.WriteInfo((LogDWCore)LogId.LogAllExceptions, "IViewExecutor.Transform : result MDX: {0}", m_sResultMDX);
             return m_sResultMDX;
         }
 
@@ -464,7 +464,7 @@ namespace EltaNor.ViewExecutor
 
 
             //don't generate for Instance.XML (e.g. OLE DB for OLAP)
-            if (m_dataBase.Descriptor.Provider != ProviderType.InstanceXML && m_view.ViewDefinition.ExceptionRanges.Enable && m_view.ViewDefinition.ExceptionRanges.ExceptionRange.Count > 0)
+            if (m_dataBase.Descriptor.Provider != ProviderType.Alea && m_view.ViewDefinition.ExceptionRanges.Enable && m_view.ViewDefinition.ExceptionRanges.ExceptionRange.Count > 0)
             {
                 GenerateExceptionRanges();
                 arrayList.Add(m_sExceptionRanges);
@@ -473,7 +473,7 @@ namespace EltaNor.ViewExecutor
 
             // Any result type other than plain values needs the sum members (m_sSumSubTotals)
             // declared before the scaling calculation that divides by them.
-            if (m_view.ViewDefinition.Presentation.ResultType != ResultType.ShowValues)
+            if (m_view.ViewDefinition.Presentation.ResultType != ResultType.Result)
             {
                 GeneratePresentationType();
                 arrayList.Add(m_sSumSubTotals.ToString());
@@ -483,7 +483,7 @@ namespace EltaNor.ViewExecutor
             // The stripped-member sets must come before the ranking cell calculations, because
             // GenerateRankingCondition refers to [___AxisRowsStrippedCalculatedMembers] and
             // [___AxisColumnsStrippedCalculatedMembers].
-            if (m_view.ViewDefinition.Ranking.Type != RankingType.None && m_view.ViewDefinition.Ranking.Count > 0)
+            if (m_view.ViewDefinition.Ranking.Type != RankingType.NoRanking && m_view.ViewDefinition.Ranking.Count > 0)
             {
                 m_sRanking = "";
                 GenerateRanking();
@@ -493,7 +493,7 @@ namespace EltaNor.ViewExecutor
             }
             // The "rest" calculation carries the pass-1002 value forward to pass 1005. Cells that
             // match no ranking or exception-range condition still get a value at the final pass.
-            if (m_view.ViewDefinition.Ranking.Type != RankingType.None || m_view.ViewDefinition.ExceptionRanges.Enable)
+            if (m_view.ViewDefinition.Ranking.Type != RankingType.NoRanking || m_view.ViewDefinition.ExceptionRanges.Enable)
             {
                 GeneratePresentationRest();
                 arrayList.Add(m_sPresentationRest);
@@ -792,7 +792,7 @@ namespace EltaNor.ViewExecutor
                 if (filters.NullSuppression || filters.ZeroSuppression)
                 {
                     // Nonempty command for main axis
-                    if (m_dataBase.Descriptor.Provider == ProviderType.AnalysisServices && m_dataBase.Descriptor.IsCompatible(ServerVersion.AnalysisServices2005))
+                    if (m_dataBase.Descriptor.Provider == ProviderType.AnalysisServices && m_dataBase.Descriptor.IsCompatible(ServerVersion.AS2005))
                     {
                         selectionAxis.Insert(0, "NonEmpty(");
                         if (otherAxisSet != null)
@@ -927,7 +927,7 @@ namespace EltaNor.ViewExecutor
                         if (!_bNullSuppresionBasedOnFactTable)
                         {
                             // Nonempty command for main axis
-                            if (m_dataBase.Descriptor.Provider == ProviderType.AnalysisServices && m_dataBase.Descriptor.IsCompatible(ServerVersion.AnalysisServices2005))
+                            if (m_dataBase.Descriptor.Provider == ProviderType.AnalysisServices && m_dataBase.Descriptor.IsCompatible(ServerVersion.AS2005))
                             {
                                 selectionAxis.Append("NonEmpty(Crossjoin(NonEmpty(");
                                 selectionAxis.Append(m1);
@@ -1157,7 +1157,7 @@ namespace EltaNor.ViewExecutor
                                     if (m_listTrafo.DynamicMode)
                                     {
                                         // Nonempty command for main axis
-                                        if (m_dataBase.Descriptor.Provider == ProviderType.AnalysisServices && m_dataBase.Descriptor.IsCompatible(ServerVersion.AnalysisServices2005))
+                                        if (m_dataBase.Descriptor.Provider == ProviderType.AnalysisServices && m_dataBase.Descriptor.IsCompatible(ServerVersion.AS2005))
                                         {
                                             selectionAxis.Append("NonEmpty(");
                                             if (otherAxisSet != null)
@@ -1207,7 +1207,7 @@ namespace EltaNor.ViewExecutor
                                         stripCalculatedMeasures.Append(")");
 
                                         // Nonempty command for main axis
-                                        if (m_dataBase.Descriptor.Provider == ProviderType.AnalysisServices && m_dataBase.Descriptor.IsCompatible(ServerVersion.AnalysisServices2005))
+                                        if (m_dataBase.Descriptor.Provider == ProviderType.AnalysisServices && m_dataBase.Descriptor.IsCompatible(ServerVersion.AS2005))
                                         {
                                             selectionAxis.Insert(0, "NonEmpty(");
                                             if (otherAxisSet != null)
@@ -1332,7 +1332,7 @@ namespace EltaNor.ViewExecutor
                 if (filters.NullSuppression || filters.ZeroSuppression)
                 {
                     // Nonempty command for main axis
-                    if (m_dataBase.Descriptor.Provider == ProviderType.AnalysisServices && m_dataBase.Descriptor.IsCompatible(ServerVersion.AnalysisServices2005))
+                    if (m_dataBase.Descriptor.Provider == ProviderType.AnalysisServices && m_dataBase.Descriptor.IsCompatible(ServerVersion.AS2005))
                     {
                         selectionAxis.Insert(0, "NonEmpty(");
                         if (otherAxisSet != null)
@@ -1379,7 +1379,7 @@ namespace EltaNor.ViewExecutor
             }
             else
             {
-                LOG.WriteInfo(500020, "IViewExecutor.GenerateAxis : wrong axis index");
+                LOG.WriteInfo((LogDWCore)LogId.LogAllExceptions, "IViewExecutor.GenerateAxis : wrong axis index");
                 throw (new DWCoreException("Wrong axis index"));
             }
 
@@ -1517,7 +1517,7 @@ namespace EltaNor.ViewExecutor
             }
             else
             {
-                LOG.WriteInfo(500020, "IViewExecutor.GenerateAxis : wrong axis index");
+                LOG.WriteInfo((LogDWCore)LogId.LogAllExceptions, "IViewExecutor.GenerateAxis : wrong axis index");
                 throw (new Exception());
             }
 
@@ -1549,12 +1549,12 @@ namespace EltaNor.ViewExecutor
                 // The FilterZS shortcut is used only for InstanceXML, only without
                 // multiple-selection slicers, and only for axes without client-side calculations.
                 // Anything else falls through to the generic Filter forms below.
-                if (m_dataBase.Descriptor.Provider == ProviderType.InstanceXML && !m_multipleSelectionOnSlicers)
+                if (m_dataBase.Descriptor.Provider == ProviderType.Alea && !m_multipleSelectionOnSlicers)
                 {
                     // more optimal for TORVODEX IV.X but just for axis without calculations
                     if ((axis.AxisType == AxisType.Rows && !m_hasCalculationsOnRows) || (axis.AxisType == AxisType.Columns && !m_hasCalculationsOnColumns))
                     {
-                        if (m_listTrafo.IsNewFilterFunctionSupported() == FilterFunctionSupport.NewFilter)
+                        if (m_listTrafo.IsNewFilterFunctionSupported() == FilterFunctionSupport.ExtendedFilter)
                         {
                             sAxis = "FilterZS(" + sAxis + "," + otherAxisSet + ")";
                             return;
@@ -1563,7 +1563,7 @@ namespace EltaNor.ViewExecutor
                         {
                             // the more dimensions in the other dimension the less reliable is the TORVODEX filtering function, so
                             // when there are more than  1 drill lists
-                            if ((otherAxis.DrilledLists.Count > 1 && m_listTrafo.IsNewFilterFunctionSupported() >= FilterFunctionSupport.OldFilterFiveArgs) || otherAxis.DrilledLists.Count == 1 && m_listTrafo.IsNewFilterFunctionSupported() >= FilterFunctionSupport.OldFilterStandard)
+                            if ((otherAxis.DrilledLists.Count > 1 && m_listTrafo.IsNewFilterFunctionSupported() >= FilterFunctionSupport.FilterOnCrossjoin) || otherAxis.DrilledLists.Count == 1 && m_listTrafo.IsNewFilterFunctionSupported() >= FilterFunctionSupport.SimpleFilter)
                             {
                                 sAxis = "Filter(" + sAxis + ",Count(FilterZS(" + otherAxisSet + ")) > 0)";
                                 return;
@@ -1579,7 +1579,7 @@ namespace EltaNor.ViewExecutor
                     // dimensions(0).CurrentMember <> 0)) > 0)".
                     sAxis = "Filter(" + sAxis + ",Count(Filter(" + otherAxisSet + ",dimensions(0).CurrentMember <> 0)) > 0)";
                 }
-                else if (m_dataBase.Descriptor.Provider == ProviderType.InstanceXML)
+                else if (m_dataBase.Descriptor.Provider == ProviderType.Alea)
                 {
                     // For InstanceXML with several lists on the other axis, the condition uses a
                     // tuple of the current members of every other-axis hierarchy, listed from the
@@ -1962,7 +1962,7 @@ namespace EltaNor.ViewExecutor
 
             string sDefinition = null;
 
-            if (m_view.ViewDefinition.Presentation.ResultType == ResultType.ShowValues)
+            if (m_view.ViewDefinition.Presentation.ResultType == ResultType.Result)
             {
                 sDefinition = "#,#0.00";
             }
@@ -2057,12 +2057,12 @@ namespace EltaNor.ViewExecutor
             // Only Between and None with a gradient colour type reach the gradient branch. Every
             // other operator or constant type uses the start colours.
             if (exceptionRange.ColorType == ColorType.Constant ||
-                exceptionRange.Condition == ComparisonOperator.EqualTo ||
-                exceptionRange.Condition == ComparisonOperator.GreaterThanOrEqualTo ||
+                exceptionRange.Condition == ComparisonOperator.Equals ||
+                exceptionRange.Condition == ComparisonOperator.GreaterOrEqual ||
                 exceptionRange.Condition == ComparisonOperator.GreaterThan ||
-                exceptionRange.Condition == ComparisonOperator.LessThanOrEqualTo ||
+                exceptionRange.Condition == ComparisonOperator.LessOrEqual ||
                 exceptionRange.Condition == ComparisonOperator.LessThan ||
-                exceptionRange.Condition == ComparisonOperator.NotEqualTo ||
+                exceptionRange.Condition == ComparisonOperator.NotEquals ||
                 exceptionRange.Condition == ComparisonOperator.NotBetween)
             {
                 sbColors.Append(", Back_Color='");
@@ -2094,7 +2094,7 @@ namespace EltaNor.ViewExecutor
 
             if (m_view.ViewDefinition.Formatting.Type == FormattingType.UseClientFormatting)
             {
-                if (m_view.ViewDefinition.Presentation.ResultType == ResultType.ShowValues)
+                if (m_view.ViewDefinition.Presentation.ResultType == ResultType.Result)
                 {
                     sbColors.Append(", Format_String='Standard'");
                 }
@@ -2288,22 +2288,22 @@ namespace EltaNor.ViewExecutor
                 case ComparisonOperator.NotBetween:
                     condition = condition + "'CalculationPassValue(" + measureName + ", 1003) < " + lBound + " OR CalculationPassValue(" + measureName + ", 1003) > " + uBound + "'";
                     break;
-                case ComparisonOperator.EqualTo:
+                case ComparisonOperator.Equals:
                     condition = condition + "'CalculationPassValue(" + measureName + ", 1003) = " + lBound + "'";
                     break;
-                case ComparisonOperator.GreaterThanOrEqualTo:
+                case ComparisonOperator.GreaterOrEqual:
                     condition = condition + "'CalculationPassValue(" + measureName + ", 1003) >= " + lBound + "'";
                     break;
                 case ComparisonOperator.GreaterThan:
                     condition = condition + "'CalculationPassValue(" + measureName + ", 1003) > " + lBound + "'";
                     break;
-                case ComparisonOperator.LessThanOrEqualTo:
+                case ComparisonOperator.LessOrEqual:
                     condition = condition + "'CalculationPassValue(" + measureName + ", 1003) <= " + lBound + "'";
                     break;
                 case ComparisonOperator.LessThan:
                     condition = condition + "'CalculationPassValue(" + measureName + ", 1003) < " + lBound + "'";
                     break;
-                case ComparisonOperator.NotEqualTo:
+                case ComparisonOperator.NotEquals:
                     condition = condition + "'CalculationPassValue(" + measureName + ", 1003) <> " + lBound + "'";
                     break;
                 // A range without an operator cannot form a condition and aborts generation of the
@@ -2523,7 +2523,7 @@ namespace EltaNor.ViewExecutor
                 {
                     array.Add("MEMBER_TYPE");
                 }
-                if (m_dataBase.Descriptor.Provider == ProviderType.InstanceXML)
+                if (m_dataBase.Descriptor.Provider == ProviderType.Alea)
                 {
                     if (!array.Contains("MEMBER_WEIGHT"))
                     {
@@ -2537,7 +2537,7 @@ namespace EltaNor.ViewExecutor
                         if (!array.Contains("EXPRESSION"))
                             array.Add("EXPRESSION");
                     }
-                    else if (m_dataBase.Descriptor.IsCompatible(ServerVersion.AnalysisServices2005))
+                    else if (m_dataBase.Descriptor.IsCompatible(ServerVersion.AS2005))
                     {
                         if (!array.Contains("CUSTOM_ROLLUP"))
                             array.Add("CUSTOM_ROLLUP");
@@ -2915,7 +2915,7 @@ namespace EltaNor.ViewExecutor
             }
             catch (Exception ex)
             {
-                LOG.WriteInfo(500020, "IViewExecutor: Member name {0} is not valid and has been removed from view definition; \n {1}", memberUN, ex.ToString());
+                LOG.WriteInfo((LogDWCore)LogId.LogAllExceptions, "IViewExecutor: Member name {0} is not valid and has been removed from view definition; \n {1}", memberUN, ex.ToString());
             }
             if (ds != null)
             {
@@ -2955,7 +2955,7 @@ namespace EltaNor.ViewExecutor
                     {
                         // The fact-table setting is ignored for InstanceXML and TM1. For those
                         // providers the flag always stays false.
-                        if (m_dataBase.Descriptor.Provider != ProviderType.InstanceXML && m_dataBase.Descriptor.Provider != ProviderType.TM1)
+                        if (m_dataBase.Descriptor.Provider != ProviderType.Alea && m_dataBase.Descriptor.Provider != ProviderType.TM1)
                         {
                             _bNullSuppresionBasedOnFactTable = Convert.ToBoolean(regValueTmpl);
                         }

@@ -8,6 +8,9 @@ using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.ObjectProperties.ReportCatalog;
+using Report = EltaNor.ObjectProperties.ReportCatalog.Report;
+using ReportLink = EltaNor.ObjectProperties.ReportCatalog.ReportLink;
+using ReportTemplate = EltaNor.ObjectProperties.ReportCatalog.ReportTemplate;
 
 namespace EltaNor.ObjectProperties.Common
 {
@@ -80,7 +83,7 @@ namespace EltaNor.ObjectProperties.Common
       _editorService.DropDownControl(browserControl);
 
       // Choosing a Style entry returns null, which clears the property.
-      if ((browserControl.SelectedItemsTypes & ReportingStructureMode.Style) == ReportingStructureMode.Style)
+      if ((browserControl.SelectedItemsTypes & ReportingStructureMode.StyleReport) == ReportingStructureMode.StyleReport)
       {
         return null;
       }
@@ -168,7 +171,7 @@ namespace EltaNor.ObjectProperties.Common
       // When no current value was selected, the first Style entry is selected instead.
       if (!itemSelected)
       {
-        browserControl.SelectFirstItem(ReportingStructureMode.Style);
+        browserControl.SelectFirstItem(ReportingStructureMode.StyleReport);
       }
     }
 
@@ -182,7 +185,7 @@ namespace EltaNor.ObjectProperties.Common
 
       // The drop-down closes as soon as a Style entry or exactly one report is selected, so a
       // single click makes the choice.
-      if ((browserControl.SelectedItemsTypes & ReportingStructureMode.Style) == ReportingStructureMode.Style)
+      if ((browserControl.SelectedItemsTypes & ReportingStructureMode.StyleReport) == ReportingStructureMode.StyleReport)
       {
         _editorService.CloseDropDown();
       }

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using Torvodex.Olap.Common;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using EltaNor.DatabaseInterfaces;
@@ -44,7 +43,7 @@ namespace EltaNor.ObjectProperties.Common
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
             DatabasePane.Cube xCube = ((Common.ItemProperties<DatabasePane.Cube>)(context.Instance)).Inner;
-            if (xCube.Inner.Parent.Type != DatabaseAliasType.SAPBW)
+            if (xCube.Inner.Parent.Type != DatabaseAliasType.Sap)
                 return value;
 
             if (xCube != null)

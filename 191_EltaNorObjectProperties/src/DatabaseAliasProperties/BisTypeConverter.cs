@@ -1,5 +1,3 @@
-using EltaNor.ObjectProperties.ObjectModel;
-using Scripting;
 using System;
 using System.ComponentModel;
 
@@ -28,7 +26,7 @@ namespace EltaNor.ObjectProperties.DatabaseAliasProperties
                 {
                     // Passes the alias connection state into the descriptor as its third argument,
                     // where MPCTypeConverter passes !FullMode.
-                    var portDescriptor = new ObjectModel.PropertyDescriptor<int>(
+                    var portDescriptor = new EltaNor.ObjectProperties.PropertyDescriptor<int>(
                         settings, "Port", _alias.Connected,
                         EltaNor.ObjectProperties.Resources.Strings.PortPropertyName,
                         EltaNor.ObjectProperties.Resources.Strings.PortPropertyDescription,

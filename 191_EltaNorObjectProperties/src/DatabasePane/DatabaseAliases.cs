@@ -30,17 +30,17 @@ namespace EltaNor.ObjectProperties.DatabasePane
       get { return false; }
     }
 
-    [Property(Category = Strings.Category_Advanced,
-      Name = Strings.Name_Count,
-      Description = Strings.Description_Count)]
+    [Property(Category = "Category_Advanced",
+      Name = "Name_Count",
+      Description = "Description_Count")]
     public float Count
     {
       get { return _databaseAliases.Count; }
     }
 
-    [Property(Category = Strings.Category_ClientCache,
-      Name = Strings.Name_ClientCacheEnabled,
-      Description = Strings.Description_ClientCacheEnabled)]
+    [Property(Category = "Category_ClientCache",
+      Name = "Name_ClientCacheEnabled",
+      Description = "Description_ClientCacheEnabled")]
     public bool ClientCacheEnabled
     {
       // Reads and writes a reporting-wide setting through the application connection, not a value

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.ComponentModel;
 using Torvodex.Olap.ObjectModel;
-using Torvodex.MdxParser;
-using QuateTo.Data;
 using System.Windows.Forms;
 using EltaNor.ObjectProperties.ListsProperties;
 using QuaneRa.Executor.ListObjectModel;
@@ -45,13 +43,13 @@ namespace EltaNor.ObjectProperties.ListsProperties
             {
                 lpds.Add(new ListQueryPropertyDescriptor(olw.List));
             }
-            if ((olw.List.Type & Torvodex.Olap.ObjectModel.ListType.ServerList) == Torvodex.Olap.ObjectModel.ListType.ServerList)
+            if ((olw.List.Type & Torvodex.Olap.ObjectModel.ListType.Server) == Torvodex.Olap.ObjectModel.ListType.Server)
             {
                 lpds.Add(new ListMdxPropertyDescriptor(olw));
             }
             // The content-state, version and caption descriptors call GlobalList, which throws
             // unless this flag is set, so they must stay inside this check.
-            if ((olw.List.Type & Olap.ObjectModel.ListType.ContentPackage) == Olap.ObjectModel.ListType.ContentPackage)
+            if ((olw.List.Type & Torvodex.Olap.ObjectModel.ListType.ContentPackage) == Torvodex.Olap.ObjectModel.ListType.ContentPackage)
             {
                 lpds.Add(new ContentStatePropertyDescriptor(olw.List));
                 lpds.Add(new VersionPropertyDescriptor(olw.List));
@@ -119,7 +117,7 @@ namespace EltaNor.ObjectProperties.ListsProperties
                         if (gl != null)
                         {
                             // Write permission must be fully present in the permission flags.
-                            return (gl.Permission & AlnoLix.ObjectModel.Permission.Write) == AlnoLix.ObjectModel.Permission.Write;
+                            return (gl.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) == AlnoLix.ObjectModel.ObjectPermissionAccess.Modify;
                         }
                     }
                     throw new NotSupportedException();
@@ -128,7 +126,7 @@ namespace EltaNor.ObjectProperties.ListsProperties
             /// <summary>
             /// Throws unless the list is shared and really implements IGlobalList.
             /// </summary>
-            public Olap.ObjectModel.IGlobalList GlobalList
+            public Torvodex.Olap.ObjectModel.IGlobalList GlobalList
             {
                 get
                 {
@@ -282,7 +280,7 @@ namespace EltaNor.ObjectProperties.ListsProperties
                     // The new name must pass the ContentName rules with a limit of 50 characters;
                     // an invalid name is dropped without saving, and the validator reports through
                     // the application's message service.
-                    if (EltaNor.Common.UniqueNameValidator.IsValid(ObjectProperties.ApplicationConnection.Parent.Messages, (string)value, 50, EltaNor.Common.UniqueNameType.ContentName))
+                    if (EltaNor.Common.UniqueNameValidator.IsValid(ObjectProperties.ApplicationConnection.Parent.Messages, (string)value, 50, EltaNor.Common.UniqueNameType.ListName))
                     {
                         (_list as Torvodex.Olap.ObjectModel.IGlobalList).UniqueName = (string)value;
                         (_list as Torvodex.Olap.ObjectModel.IGlobalList).Update();
@@ -366,15 +364,15 @@ namespace EltaNor.ObjectProperties.ListsProperties
                 {
                     return TheResources.GetString("Name_DataLinkList");
                 }
-                else if ((_list.Type & ListType.ServerList) == ListType.ServerList)
+                else if ((_list.Type & ListType.Server) == ListType.Server)
                 {
                     return TheResources.GetString("Name_ServerList");
                 }
-                else if ((_list.Type & ListType.ClientList) == ListType.ClientList)
+                else if ((_list.Type & ListType.Client) == ListType.Client)
                 {
                     return TheResources.GetString("Name_ClientList");
                 }
-                else if ((_list.Type & Olap.ObjectModel.ListType.Generational) == Olap.ObjectModel.ListType.Generational)
+                else if ((_list.Type & Torvodex.Olap.ObjectModel.ListType.Generational) == Torvodex.Olap.ObjectModel.ListType.Generational)
                 {
                     return EltaNor.ObjectProperties.Resources.Strings.BisListTypeName;
                 }

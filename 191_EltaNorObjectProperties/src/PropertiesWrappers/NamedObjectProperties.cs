@@ -8,9 +8,9 @@ namespace EltaNor.ObjectProperties.PropertiesWrappers
     /// DisplayName.
     /// </summary>
     [TypeConverter(typeof(NamedObjectTypeConverter))]
-    class NamedObjectProperties : ObjectProperties<Olap.ObjectModel.INamedObject>
+    class NamedObjectProperties : ObjectProperties<Torvodex.Olap.ObjectModel.INamedObject>
     {
-        public NamedObjectProperties(Olap.ObjectModel.INamedObject obj)
+        public NamedObjectProperties(Torvodex.Olap.ObjectModel.INamedObject obj)
             : base(obj)
         {
         }

@@ -87,7 +87,7 @@ namespace EltaNor.ObjectProperties.ReportCatalog
             {
                 // Editable only when the lowest permission bit is set and CheckStatus is
                 // Available.
-                return ((int)_book.Permission & 1) != 1 || (_book.CheckStatus != DWCore.ObjectModel.CheckStatus.Available);
+                return ((int)_book.Permission & 1) != 1 || (_book.CheckStatus != AlnoLix.ObjectModel.CheckStatus.Available);
             }
         }
 

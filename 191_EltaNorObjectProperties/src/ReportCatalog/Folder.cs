@@ -50,7 +50,7 @@ namespace EltaNor.ObjectProperties.ReportCatalog
         /// </summary>
         public override bool IsReadOnly
         {
-            get { return (_folder.Permission & RepositoryPermission.Write) != RepositoryPermission.Write || _folder.CheckStatus != CheckStatus.CheckedOut; }
+            get { return (_folder.Permission & ObjectPermissionAccess.Modify) != ObjectPermissionAccess.Modify || _folder.CheckStatus != CheckStatus.CheckedOutByMe; }
         }
 
 

@@ -3,6 +3,8 @@ using EltaNor.ObjectProperties.Common.TypeConverters;
 using EltaNor.ObjectProperties.Resources;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
+using IReport = EltaNor.ObjectModel.bridaLor.IReport;
+using WritebackMode = EltaNor.ObjectModel.bridaLor.WritebackMode;
 
 namespace EltaNor.ObjectProperties.ReportCatalog
 {

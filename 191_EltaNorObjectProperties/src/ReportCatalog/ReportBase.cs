@@ -4,10 +4,8 @@ using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
-using EltaNor.Common.Localization;
 using EltaNor.ObjectProperties.Common;
 using EltaNor.ObjectProperties.Common.TypeConverters;
-using EltaNor.ObjectProperties.Cube.DataProvider;
 using QuateTo.ObjectModel;
 
 namespace EltaNor.ObjectProperties.ReportCatalog
@@ -73,7 +71,7 @@ namespace EltaNor.ObjectProperties.ReportCatalog
                 // Writable only when permission bit 1 is set and the report is checked out; either
                 // check failing makes the item read-only.
                 return ((int)this.TheReport.Permission & 1) != 1 || 
-                        this.TheReport.CheckStatus != CheckStatus.CheckedOut;
+                        this.TheReport.CheckStatus != CheckStatus.CheckedOutByMe;
             }
         }
 

@@ -3,7 +3,7 @@ using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
-using EltaNor.ObjectModel.ReportDatabase;
+using IReportCatalog = EltaNor.ObjectModel.bridaLor.IReportCatalog;
 using EltaNor.ObjectProperties.Common;
 using EltaNor.ObjectProperties.Resources;
 
@@ -31,12 +31,12 @@ namespace EltaNor.ObjectProperties.ReportCatalog
     public override bool IsReadOnly
     {
       // Editable only with write permission and while the catalog is checked out.
-      get { return (_reportCatalog.Permission & Permission.Write) != Permission.Write || _reportCatalog.CheckStatus != CheckStatus.CheckedOut; }
+      get { return (_reportCatalog.Permission & ObjectPermissionAccess.Modify) != ObjectPermissionAccess.Modify || _reportCatalog.CheckStatus != CheckStatus.CheckedOutByMe; }
     }
 
-    [Property(Category = Strings.Category_General,
-      Name = Strings.Name_Name,
-      Description = Strings.Description_Name)]
+    [Property(Category = "Category_General",
+      Name = "Name_Name",
+      Description = "Description_Name")]
     public string Name
     {
       get { return _reportCatalog.UniqueName; }
@@ -53,9 +53,9 @@ namespace EltaNor.ObjectProperties.ReportCatalog
       }
     }
 
-    [Property(Category = Strings.Category_General,
-      Name = Strings.Name_Description,
-      Description = Strings.Description_Description)]
+    [Property(Category = "Category_General",
+      Name = "Name_Description",
+      Description = "Description_Description")]
     public string Description
     {
       get { return ConvertFromMultiLine(_reportCatalog.Description); }
@@ -74,9 +74,9 @@ namespace EltaNor.ObjectProperties.ReportCatalog
       }
     }
 
-    [Property(Category = Strings.Category_Advanced,
-      Name = Strings.Name_Id,
-      Description = Strings.Description_Id)]
+    [Property(Category = "Category_Advanced",
+      Name = "Name_Id",
+      Description = "Description_Id")]
     public System.Guid Id
     {
       get { return _reportCatalog.ID; }

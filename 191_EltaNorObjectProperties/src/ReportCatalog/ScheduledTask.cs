@@ -52,7 +52,7 @@ namespace EltaNor.ObjectProperties.ReportCatalog
             {
                 // The task is editable only when the Modify bit is set in its permissions.
                 return
-              !((_scheduledTask.Permission & PermissionType.Modify) == PermissionType.Modify);
+              !((_scheduledTask.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) == AlnoLix.ObjectModel.ObjectPermissionAccess.Modify);
             }
         }
 

@@ -145,9 +145,9 @@ namespace EltaNor.ViewExecutor.ViewObjectModel
 			IDimension dimension = null;
 			IHierarchy hierarchy = null;
 
-            view.isAleaAccessCube = (cube.CubeType == CubeType.AleaAccessCube) ||
-                            (cube.CubeType == CubeType.AleaPalDbCube) ||
-                            (cube.CubeType == CubeType.AleaSqlCube);
+            view.isAleaAccessCube = (cube.CubeType == EltaNor.DatabaseObjectModel.Olap.CubeType.AleaCubeAccess) ||
+                            (cube.CubeType == EltaNor.DatabaseObjectModel.Olap.CubeType.AleaDimensionAccess) ||
+                            (cube.CubeType == EltaNor.DatabaseObjectModel.Olap.CubeType.AleaMultiDimensionAccess);
             
 
 			// Iterate the axes
@@ -569,7 +569,7 @@ namespace EltaNor.ViewExecutor.ViewObjectModel
 			{
 				foreach (DrilledList drilledList in axis.DrilledLists) 
 				{
-					if (drilledList.DrilledDown != QuaneRa.Executor.ListObjectModel.DrillDownOption.None) 
+					if (drilledList.DrilledDown != DrillDownType.NoDrillDown) 
 					{
 						result = true;
 					}

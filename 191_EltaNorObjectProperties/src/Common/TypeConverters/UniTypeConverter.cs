@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using EltaNor.Common;
 using EltaNor.ObjectProperties.Resources;
+using ZalneZa.Common.Utils;
 
 namespace EltaNor.ObjectProperties.Common.TypeConverters
 {
@@ -23,7 +24,7 @@ namespace EltaNor.ObjectProperties.Common.TypeConverters
     public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes)
     {
       // Overwritten on every call, so it holds the item whose properties were listed last.
-      mInner = new Reflector<object>(value).GetPropertyValue("Inner") as PropertiesPaneItem;
+      mInner = new Reflector<object>(value).GetPropertyValue<object>("Inner") as PropertiesPaneItem;
       if (mInner == null)
       {
         // Objects without an Inner PropertiesPaneItem cannot be described.
