@@ -37,6 +37,8 @@ namespace EltaNor.DatabaseInterfaces
 		DatasourceConnector,
 		// The name the client's application context (182) checks.
 		Mondrian_MySql,
+		// Drivers 192's aliases name.
+		Kernel, OdbcDsn, LinkTable, Bfc, BIS,
 		Xmla = XMLA,
 		OleDB = OLEDB
 	}

@@ -12,24 +12,24 @@ namespace EltaNor.ObjectModel
         // ReportingBookFolders
         protected override ReportingBookFolders CreateReportingBookFolders(DataObjectBase parent, Boolean readOnly)
         {
-            return new onVision.BookFolders(parent, readOnly);
+            return new bridaLor.BookFolders(parent, readOnly);
         }
 
         protected override ReportingBookFolder CreateReportingBookFolder(DataCollectionBase parent, Guid idIDReportingBookFolderType, Boolean readOnly)
         {
-            return new onVision.BookFolder(parent, readOnly);
+            return new bridaLor.BookFolder(parent, readOnly);
         }
 
         // ReportingBooks
         protected override ReportingBooks CreateReportingBooks(DataObjectBase parent, Boolean readOnly)
         {
-            return new onVision.Books(parent, readOnly);
+            return new bridaLor.Books(parent, readOnly);
         }
 
         protected override ReportingBook CreateReportingBook(DataCollectionBase parent, Guid idIDReportingBookType, Boolean readOnly)
         {
             // The book type id is ignored, so every book becomes the same type.
-            return new onVision.Book(parent, readOnly);
+            return new bridaLor.Book(parent, readOnly);
         }
 
         // ReportingBookReports
@@ -39,35 +39,35 @@ namespace EltaNor.ObjectModel
             // book or anything else get the book collection.
             if (parent is ReportingReport)
             {
-                return new onVision.ReportBookReports(parent, readOnly);
+                return new bridaLor.ReportBookReports(parent, readOnly);
             }
             else
             {
-                return new onVision.BookReports(parent, readOnly);
+                return new bridaLor.BookReports(parent, readOnly);
             }
         }
 
         protected override ReportingBookReport CreateReportingBookReport(DataCollectionBase parent, Guid idIDReportingBookReportType, Boolean readOnly)
         {
-            return new onVision.BookReport(parent, readOnly);
+            return new bridaLor.BookReport(parent, readOnly);
         }
 
         // ReportingSchedules
         protected override ReportingSchedules CreateReportingSchedules(DataObjectBase parent, Boolean readOnly)
         {
-            return new onVision.ScheduledTasks(parent, readOnly);
+            return new bridaLor.ScheduledTasks(parent, readOnly);
         }
 
         protected override ReportingSchedule CreateReportingSchedule(DataCollectionBase parent, Boolean readOnly)
         {
-            return new onVision.ScheduledTask(parent, readOnly);
+            return new bridaLor.ScheduledTask(parent, readOnly);
         }
 
         // ReportingScheduleActivities
         protected override ReportingScheduleActivity CreateReportingScheduleActivity(DataCollectionBase parent, Boolean readOnly)
         {
             // Only single activities are built here; their collection comes from the base factory.
-            return new onVision.ScheduledTaskActivity(parent, readOnly);
+            return new bridaLor.ScheduledTaskActivity(parent, readOnly);
         }
     }
 }

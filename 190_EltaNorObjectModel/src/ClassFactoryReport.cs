@@ -51,45 +51,45 @@ namespace EltaNor.ObjectModel
         protected override ReportingScripts CreateReportingScripts(DataObjectBase parent, Boolean readOnly)
         {
             // Scripts and variables are built as the scripting model types directly.
-            return new onVision.RepositoryScripts(parent);
+            return new bridaLor.RepositoryScripts(parent);
         }
 
         protected override ReportingScript CreateReportingScript(DataCollectionBase parent, Boolean readOnly)
         {
-            return new onVision.RepositoryScript(parent);
+            return new bridaLor.RepositoryScript(parent);
         }
 
         // ReportingReportScripts
         protected override ReportingReportScripts CreateReportingReportScripts(DataObjectBase parent, Boolean readOnly)
         {
-            return new onVision.ReportScripts(parent);
+            return new bridaLor.ReportScripts(parent);
         }
 
         protected override ReportingReportScript CreateReportingReportScript(DataCollectionBase parent, Boolean readOnly)
         {
-            return new onVision.ReportScript(parent);
+            return new bridaLor.ReportScript(parent);
         }
 
         // ReportingReportVariables
         protected override ReportingReportVariables CreateReportingReportVariables(DataObjectBase parent, Boolean readOnly)
         {
-            return new onVision.ReportDefinitionVariables(parent);
+            return new bridaLor.ReportDefinitionVariables(parent);
         }
 
         protected override ReportingReportVariable CreateReportingReportVariable(DataCollectionBase parent, Boolean readOnly)
         {
-            return new onVision.ReportDefinitionVariable(parent);
+            return new bridaLor.ReportDefinitionVariable(parent);
         }
 
         // ReportingReportVariableVars
         protected override ReportingReportVariableVars CreateReportingReportVariableVars(DataObjectBase parent, Boolean readOnly)
         {
-            return new onVision.ReportingReportVariableVarsEx(parent);
+            return new bridaLor.ReportingReportVariableVarsEx(parent);
         }
 
         protected override ReportingReportVariableVar CreateReportingReportVariableVar(DataCollectionBase parent, Boolean readOnly)
         {
-            return new onVision.ReportingReportVariableVarEx(parent);
+            return new bridaLor.ReportingReportVariableVarEx(parent);
         }
     }
 }

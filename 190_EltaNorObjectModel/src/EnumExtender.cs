@@ -164,7 +164,7 @@ namespace EltaNor.ObjectModel
             switch (type)
             {
                 case ScheduleType.Export:
-                    return EReportingScheduleDeliveryType.Export;
+                    return EReportingScheduleDeliveryType.FileSystem;
                 case ScheduleType.Print:
                     return EReportingScheduleDeliveryType.Print;
                 default:
@@ -180,8 +180,8 @@ namespace EltaNor.ObjectModel
         {
             switch (type)
             {
-                case EReportingScheduleDeliveryType.Export:
-                case EReportingScheduleDeliveryType.OutlookInbox:
+                case EReportingScheduleDeliveryType.FileSystem:
+                case EReportingScheduleDeliveryType.Email:
                     return ScheduleType.Export;
                 case EReportingScheduleDeliveryType.Print:
                     return ScheduleType.Print;
@@ -203,9 +203,9 @@ namespace EltaNor.ObjectModel
                 case ScheduleOutputFormat.Pdf:
                     return EReportingScheduleFormatType.Pdf;
                 case ScheduleOutputFormat.Excel:
-                    return EReportingScheduleFormatType.Excel;
+                    return EReportingScheduleFormatType.Xls;
                 case ScheduleOutputFormat.ExcelValue:
-                    return EReportingScheduleFormatType.ExcelValue;
+                    return EReportingScheduleFormatType.XlsValue;
                 default:
                     return EReportingScheduleFormatType.Unknown;
             }
@@ -223,9 +223,9 @@ namespace EltaNor.ObjectModel
                     return ScheduleOutputFormat.Html;
                 case EReportingScheduleFormatType.Pdf:
                     return ScheduleOutputFormat.Pdf;
-                case EReportingScheduleFormatType.Excel:
+                case EReportingScheduleFormatType.Xls:
                     return ScheduleOutputFormat.Excel;
-                case EReportingScheduleFormatType.ExcelValue:
+                case EReportingScheduleFormatType.XlsValue:
                     return ScheduleOutputFormat.ExcelValue;
                 default:
                     return ScheduleOutputFormat.Unknown;
@@ -239,7 +239,7 @@ namespace EltaNor.ObjectModel
                 case BookFolderType.Standard:
                     return EReportingBookFolderType.Standard;
                 case BookFolderType.Internal:
-                    return EReportingBookFolderType.Internal;
+                    return EReportingBookFolderType.ScheduleBound;
                 default:
                     return EReportingBookFolderType.Unknown;
             }
@@ -251,7 +251,7 @@ namespace EltaNor.ObjectModel
             {
                 case EReportingBookFolderType.Standard:
                     return BookFolderType.Standard;
-                case EReportingBookFolderType.Internal:
+                case EReportingBookFolderType.ScheduleBound:
                     return BookFolderType.Internal;
                 default:
                     return BookFolderType.Unknown;
@@ -269,7 +269,7 @@ namespace EltaNor.ObjectModel
                 case BookFolderType.Standard:
                     return EReportingBookFolderType.Standard.Id();
                 case BookFolderType.Internal:
-                    return EReportingBookFolderType.Internal.Id();
+                    return EReportingBookFolderType.ScheduleBound.Id();
                 default:
                     return Guid.Empty;
             }
@@ -282,13 +282,13 @@ namespace EltaNor.ObjectModel
                 case BookReportType.Standard:
                     return EReportingBookReportType.Standard;
                 case BookReportType.CoverPage:
-                    return EReportingBookReportType.CoverPage;
+                    return EReportingBookReportType.Cover;
                 case BookReportType.CommentaryPage:
-                    return EReportingBookReportType.CommentaryPage;
+                    return EReportingBookReportType.Commentary;
                 case BookReportType.TableOfContent:
-                    return EReportingBookReportType.TableOfContent;
+                    return EReportingBookReportType.Toc;
                 case BookReportType.BurstingController:
-                    return EReportingBookReportType.BurstingController;
+                    return EReportingBookReportType.BurstControl;
                 default:
                     return EReportingBookReportType.Unknown;
             }
@@ -300,13 +300,13 @@ namespace EltaNor.ObjectModel
             {
                 case EReportingBookReportType.Standard:
                     return BookReportType.Standard;
-                case EReportingBookReportType.CoverPage:
+                case EReportingBookReportType.Cover:
                     return BookReportType.CoverPage;
-                case EReportingBookReportType.CommentaryPage:
+                case EReportingBookReportType.Commentary:
                     return BookReportType.CommentaryPage;
-                case EReportingBookReportType.TableOfContent:
+                case EReportingBookReportType.Toc:
                     return BookReportType.TableOfContent;
-                case EReportingBookReportType.BurstingController:
+                case EReportingBookReportType.BurstControl:
                     return BookReportType.BurstingController;
                 default:
                     return BookReportType.Unknown;
@@ -323,13 +323,13 @@ namespace EltaNor.ObjectModel
                 case BookReportType.Standard:
                     return EReportingBookReportType.Standard.Id();
                 case BookReportType.CoverPage:
-                    return EReportingBookReportType.CoverPage.Id();
+                    return EReportingBookReportType.Cover.Id();
                 case BookReportType.CommentaryPage:
-                    return EReportingBookReportType.CommentaryPage.Id();
+                    return EReportingBookReportType.Commentary.Id();
                 case BookReportType.TableOfContent:
-                    return EReportingBookReportType.TableOfContent.Id();
+                    return EReportingBookReportType.Toc.Id();
                 case BookReportType.BurstingController:
-                    return EReportingBookReportType.BurstingController.Id();
+                    return EReportingBookReportType.BurstControl.Id();
                 default:
                     return Guid.Empty;
             }
@@ -340,11 +340,11 @@ namespace EltaNor.ObjectModel
             switch (type)
             {
                 case FolderType.Standard:
-                    return EReportingFolderType.Standard;
+                    return EReportingFolderType.StandardFolder;
                 case FolderType.Style:
-                    return EReportingFolderType.Style;
+                    return EReportingFolderType.StyleReportFolder;
                 case FolderType.Template:
-                    return EReportingFolderType.Template;
+                    return EReportingFolderType.TemplateFolder;
                 default:
                     return EReportingFolderType.Unknown;
             }
@@ -354,11 +354,11 @@ namespace EltaNor.ObjectModel
         {
             switch (type)
             {
-                case EReportingFolderType.Standard:
+                case EReportingFolderType.StandardFolder:
                     return FolderType.Standard;
-                case EReportingFolderType.Style:
+                case EReportingFolderType.StyleReportFolder:
                     return FolderType.Style;
-                case EReportingFolderType.Template:
+                case EReportingFolderType.TemplateFolder:
                     return FolderType.Template;
                 default:
                     return FolderType.Unknown;
@@ -374,11 +374,11 @@ namespace EltaNor.ObjectModel
             switch(type)
             {
                 case FolderType.Standard:
-                    return EReportingFolderType.Standard.Id();
+                    return EReportingFolderType.StandardFolder.Id();
                 case FolderType.Style:
-                    return EReportingFolderType.Style.Id();
+                    return EReportingFolderType.StyleReportFolder.Id();
                 case FolderType.Template:
-                    return EReportingFolderType.Template.Id();
+                    return EReportingFolderType.TemplateFolder.Id();
                 case FolderType.Unknown:
                     return EReportingFolderType.Unknown.Id();
                 default:
@@ -386,61 +386,61 @@ namespace EltaNor.ObjectModel
             }
         }
 
-        internal static EReportingReportType RepositoryValue(this ReportType type)
+        internal static EReportingReportType RepositoryValue(this bridaLor.ReportType type)
         {
             switch (type)
             {
-                case ReportType.Standard:
-                    return EReportingReportType.Standard;
-                case ReportType.Link:
-                    return EReportingReportType.Link;
-                case ReportType.Snapshot:
-                    return EReportingReportType.Snapshot;
-                case ReportType.Style:
-                    return EReportingReportType.Style;
-                case ReportType.Template:
-                    return EReportingReportType.Template;
+                case bridaLor.ReportType.Standard:
+                    return EReportingReportType.onVisionReport;
+                case bridaLor.ReportType.Link:
+                    return EReportingReportType.ReportLink;
+                case bridaLor.ReportType.Snapshot:
+                    return EReportingReportType.ReportSnapshot;
+                case bridaLor.ReportType.Style:
+                    return EReportingReportType.StyleReport;
+                case bridaLor.ReportType.Template:
+                    return EReportingReportType.TemplateReport;
                 default:
                     return EReportingReportType.Unknown;
             }
         }
 
-        internal static ReportType ReportingValue(this EReportingReportType type)
+        internal static bridaLor.ReportType ReportingValue(this EReportingReportType type)
         {
             switch (type)
             {
-                case EReportingReportType.Standard:
-                    return ReportType.Standard;
-                case EReportingReportType.Link:
-                    return ReportType.Link;
-                case EReportingReportType.Snapshot:
-                    return ReportType.Snapshot;
-                case EReportingReportType.Style:
-                    return ReportType.Style;
-                case EReportingReportType.Template:
-                    return ReportType.Template;
+                case EReportingReportType.onVisionReport:
+                    return bridaLor.ReportType.Standard;
+                case EReportingReportType.ReportLink:
+                    return bridaLor.ReportType.Link;
+                case EReportingReportType.ReportSnapshot:
+                    return bridaLor.ReportType.Snapshot;
+                case EReportingReportType.StyleReport:
+                    return bridaLor.ReportType.Style;
+                case EReportingReportType.TemplateReport:
+                    return bridaLor.ReportType.Template;
                 default:
-                    return ReportType.Unknown;
+                    return bridaLor.ReportType.Unknown;
             }
         }
 
         /// <summary>
         /// Unknown and unlisted report types give Guid.Empty.
         /// </summary>
-        internal static Guid Identification(this ReportType type)
+        internal static Guid Identification(this bridaLor.ReportType type)
         {
             switch (type)
             {
-                case ReportType.Standard:
-                    return EReportingReportType.Standard.Id();
-                case ReportType.Link:
-                    return EReportingReportType.Link.Id();
-                case ReportType.Snapshot:
-                    return EReportingReportType.Snapshot.Id();
-                case ReportType.Style:
-                    return EReportingReportType.Style.Id();
-                case ReportType.Template:
-                    return EReportingReportType.Template.Id();
+                case bridaLor.ReportType.Standard:
+                    return EReportingReportType.onVisionReport.Id();
+                case bridaLor.ReportType.Link:
+                    return EReportingReportType.ReportLink.Id();
+                case bridaLor.ReportType.Snapshot:
+                    return EReportingReportType.ReportSnapshot.Id();
+                case bridaLor.ReportType.Style:
+                    return EReportingReportType.StyleReport.Id();
+                case bridaLor.ReportType.Template:
+                    return EReportingReportType.TemplateReport.Id();
                 default:
                     return Guid.Empty;
             }

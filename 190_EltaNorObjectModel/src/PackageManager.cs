@@ -105,7 +105,7 @@ namespace EltaNor.ObjectModel
       Builder.BeginElement(NameDependenciesHierarchies);
 
       IStringHierarchy hierarchy;
-      foreach (StringID item in Updater.CollectedUniqueNames.Where((StringID id) => { return id.Type == StringIDType.Hierarchy; }))
+      foreach (StringID item in Updater.CollectedUniqueNames.Where((StringID id) => { return id.Type == StringIDType.StringHierarchy; }))
       {
         hierarchy = oss.StringHierarchies[item.Name];
         if (hierarchy != null)
@@ -123,7 +123,7 @@ namespace EltaNor.ObjectModel
       foreach (ContextObjectID item in Updater.CollectedIDs.Where((ContextObjectID id) => { return id.Type == ContextObjectType.List; }).ToList())
       {
         IList objectList = oss.Lists[item.ID];
-        if (objectList != null && objectList.Type.HasFlag(ListType.OlapMetaData)) {
+        if (objectList != null && objectList.Type.HasFlag(ListType.Olap)) {
           objectList.CollectDependencies(Updater, false);
         }
       }
@@ -320,11 +320,11 @@ namespace EltaNor.ObjectModel
 
         // Without a callback the clash defaults to Insert, which adds a copy under the name the
         // callback-free object info offers.
-        ImportAction importAction = ImportAction.Insert;
+        ImportAction importAction = ImportAction.New;
 
         if (ImportCallback != null)
            importAction = ImportCallback.ImportingObject(objectInfo);
-        if (importAction == ImportAction.Overwrite)
+        if (importAction == ImportAction.Replace)
         {
           variable.Description = description;
           if (!ignoreValue) { 
@@ -333,7 +333,7 @@ namespace EltaNor.ObjectModel
           }
           variable.DefaultValue = defaultValue;
           variable.IsPersistent = persistent;
-        } else if (importAction == ImportAction.Insert)
+        } else if (importAction == ImportAction.New)
         {
           name = objectInfo.NewObjectName;
           // Clearing the reference makes the shared add block below create the variable under the
@@ -390,7 +390,7 @@ namespace EltaNor.ObjectModel
     {
       Guid ID;
       string name, description;
-      ListType type = ListType.Normal;
+      ListType type = ListType.Global;
       IList list;
       string definition;
             
@@ -414,18 +414,18 @@ namespace EltaNor.ObjectModel
             return oss.Lists[newName] == null;
         });
 
-        ImportAction importAction = ImportAction.Insert;
+        ImportAction importAction = ImportAction.New;
 
         if (ImportCallback != null)
           importAction = ImportCallback.ImportingObject(objectInfo);
 
-        if (importAction == ImportAction.Overwrite)
+        if (importAction == ImportAction.Replace)
         {
           list.Description = description;
           // The definition is deserialized here and only resolved against the new dependencies in
           // the list pass at the end of ImportDependencies.
           list.Model = QuaneRa.Executor.ListObjectModel.ListModel.Deserialize(definition);
-        } else if (importAction == ImportAction.Insert)
+        } else if (importAction == ImportAction.New)
         {
           name = objectInfo.NewObjectName;
           list = null;
@@ -470,10 +470,10 @@ namespace EltaNor.ObjectModel
       if (hierarchy != null) {
         // An existing hierarchy with the same ID, or a name already mapped, is reused without
         // prompting.
-        if (hierarchy.ID != ID && !Updater.Contains(new EltaNor.Common.StringID(StringIDType.Hierarchy, name)))
+        if (hierarchy.ID != ID && !Updater.Contains(new EltaNor.Common.StringID(StringIDType.StringHierarchy, name)))
         {
           ImportedObjectInformation objectInfo = new ImportedObjectInformation(
-            StringIDType.Hierarchy, 
+            ContextObjectType.Hierarchy, 
             name, 
             true, 
             false, 
@@ -481,21 +481,21 @@ namespace EltaNor.ObjectModel
               return oss.StringHierarchies[newName] == null;
           });
 
-          ImportAction importAction = ImportAction.Insert;
+          ImportAction importAction = ImportAction.New;
 
           if (ImportCallback != null)
             importAction = ImportCallback.ImportingObject(objectInfo);
 
-          if (importAction == ImportAction.Overwrite)
+          if (importAction == ImportAction.Replace)
           {
             // Overwrite is called with false for the existing hierarchy and with true for a newly
             // added one.
             hierarchy.Overwrite(Loader, false);
-          } else if (importAction == ImportAction.Insert)
+          } else if (importAction == ImportAction.New)
           {
             hierarchy = oss.StringHierarchies.Add(objectInfo.NewObjectName, string.Empty);
             hierarchy.Overwrite(Loader, true);
-          } else if (importAction == ImportAction.Skip) {
+          } else if (importAction == ImportAction.Cancel) {
             // We do not have to do anything. Hierarchy will be defined in main import loop
           }
         }
@@ -524,7 +524,7 @@ namespace EltaNor.ObjectModel
 
       // The key is the exported name, so references keep resolving when the hierarchy was added
       // under a new name.
-      Updater.Add(new StringID(StringIDType.Hierarchy, name), hierarchy.StringID);
+      Updater.Add(new StringID(StringIDType.StringHierarchy, name), hierarchy.StringID);
       
       return true;
     }
@@ -573,7 +573,7 @@ namespace EltaNor.ObjectModel
       {
         
         ImportedObjectInformation objectInfo = new ImportedObjectInformation(
-          StringIDType.DatabaseAlias, 
+          ContextObjectType.DatabaseAlias, 
           name, 
           true, 
           false, 
@@ -581,16 +581,16 @@ namespace EltaNor.ObjectModel
             return oss.ProviderTypes[newName] == null;
         });
 
-        ImportAction importAction = ImportAction.Insert;
+        ImportAction importAction = ImportAction.New;
 
         if (ImportCallback != null)
           importAction = ImportCallback.ImportingObject(objectInfo);
 
-        if (importAction == ImportAction.Overwrite)
+        if (importAction == ImportAction.Replace)
         {
           type.Caption = caption;
           type.Description = description;
-        } else if (importAction == ImportAction.Insert)
+        } else if (importAction == ImportAction.New)
         {
           name = objectInfo.NewObjectName;
           type = null;
@@ -604,7 +604,7 @@ namespace EltaNor.ObjectModel
       { 
         // New types are always bound to the OLAP metadata provider, whatever provider ID was
         // exported; providerID is read but not used.
-        type = oss.ProviderTypes.Add(oss.Providers[DatabaseAliasType.OlapMetaData], name, caption, description); 
+        type = oss.ProviderTypes.Add(oss.Providers[DatabaseAliasType.AS], name, caption, description); 
       }      
 
       type.Update();

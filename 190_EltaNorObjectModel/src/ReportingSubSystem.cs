@@ -12,7 +12,7 @@ namespace EltaNor.ObjectModel
 	/// <summary>
 	/// Represents the reporting subsystem.
 	/// </summary>
-	internal sealed class ReportingSubSystem : IReportingSubSystem
+	internal sealed class ReportingSubSystem : IReportingSubSystem, IContextObjects
 	{
 		/// <summary>
 		/// This fixed ID makes every instance of the subsystem equal and gives them the same hash.
@@ -118,7 +118,7 @@ namespace EltaNor.ObjectModel
 				if (this.rootOM == null)
 					this.rootOM = (this.project as IProject).Parent.Parent.Parent;
 
-				this.rootOM.ApplicationLog.Warning(LogId.InvalidCallbackForSubsystem, "Callback passed to reporting subsytem is of wrong type '{0}'.", _callback != null ? _callback.GetType().ToString() : "unknown");
+				this.rootOM.ApplicationLog.Warning(LogId.ReportingModel, "Callback passed to reporting subsytem is of wrong type '{0}'.", _callback != null ? _callback.GetType().ToString() : "unknown");
 				this.callback = new ReportingSubSystemCallback();
 				success = false;
 			}

@@ -112,10 +112,12 @@ namespace Dorveren.Reporting.DataProvider
         IDimension LookupDimension { get; }
         ILookupValues LookupValues { get; }
         IParameterValue Value { get; }
+        IExportServiceParameters Parameters { get; }
     }
 
     public interface IExportServiceParameters : IEnumerable<IExportServiceParameter>
     {
+        int Count { get; }
         IExportServiceParameter this[string uniqueName] { get; }
     }
 

@@ -31,6 +31,8 @@ namespace QuaneRa.Executor.ListObjectModel
         PeriodsToDateLevel = 19,
         PeriodsToDateMember = 20,
         ExportService = 21,
-        DatabaseProviderType = 22
+        DatabaseProviderType = 22,
+        // The list properties whose captions 192 keeps as strings.
+        FType = 23, FSType = 24, FBType = 25, Filters = 26, Pages = 27, Computes = 28
     }
 }

@@ -20,6 +20,8 @@ namespace QuaneRa.Executor.ListObjectModel
         PeriodsToDate,
         LastPeriods,
         RangeOnLevel,
-        RangeOverLevels
+        RangeOverLevels,
+        // Selections 192's SelectionCalculator names.
+        Function, Parameter
     }
 }

@@ -53,7 +53,7 @@ namespace EltaNor.ObjectModel.Internal
         #region ITreeNodeObject Members
 
         #region Fields
-        onVision.Folder realFolder;
+        bridaLor.Folder realFolder;
         IString localizedName = null;
         LinkedFoldersEx _folderCollection = null; // Handles the local project related objects of Reports 
         LinkedReportsEx _reportCollection = null; // Handles the local objects of Reports 
@@ -254,7 +254,7 @@ namespace EltaNor.ObjectModel.Internal
                 {
                     // Lazy Save! -> Add string on first set
                     var commonSubsystem = ReportCatalog.Parent.SubSystems[SubSystemType.Common] as ICommonSubSystem;
-                    var contextText = commonSubsystem.Strings.Add(StringType.StringsSharedGeneral, "FolderDescription", value);
+                    var contextText = commonSubsystem.Strings.Add(StringType.Description, "FolderDescription", value);
                     base.ProjectDescSharedString = contextText as ProjectSharedString;
                 }
                 else
@@ -284,13 +284,13 @@ namespace EltaNor.ObjectModel.Internal
         {
             get
             {
-                ObjectPermissionAccess permissions = ObjectPermissionAccess.None;
+                ObjectPermissionAccess permissions = ObjectPermissionAccess.Read;
 
                 if (FolderType == FolderTypeEnum.Local)
                 {
                     // For local folders the checked path comes from the reports properties, not
                     // from this folder's own names. A missing directory yields
-                    // ObjectPermissionAccess.None.
+                    // ObjectPermissionAccess.Read.
                     var path = ReportsProperties.GetReportsProperties.GetLocalFolderPath(false);
                     //First check if the file exists/Else return no-permissions
                     if (!Directory.Exists(path))
@@ -322,7 +322,7 @@ namespace EltaNor.ObjectModel.Internal
                             if ((fsar.FileSystemRights & FileSystemRights.Modify) == FileSystemRights.Modify)
                                 permissions |= ObjectPermissionAccess.Modify;
                             if ((fsar.FileSystemRights & FileSystemRights.ChangePermissions) == FileSystemRights.ChangePermissions)
-                                permissions |= ObjectPermissionAccess.ChangePermissions;
+                                permissions |= ObjectPermissionAccess.Administer;
                         }
                         foreach (var group in user.Groups)
                         {
@@ -333,7 +333,7 @@ namespace EltaNor.ObjectModel.Internal
                             if ((fsar.FileSystemRights & FileSystemRights.Modify) == FileSystemRights.Modify)
                                 permissions |= ObjectPermissionAccess.Modify;
                             if ((fsar.FileSystemRights & FileSystemRights.ChangePermissions) == FileSystemRights.ChangePermissions)
-                                permissions |= ObjectPermissionAccess.ChangePermissions;
+                                permissions |= ObjectPermissionAccess.Administer;
                             }
                         }
                     }
@@ -347,7 +347,7 @@ namespace EltaNor.ObjectModel.Internal
                     if (GetInheritedPermission(PermissionID.ObjectPermission.Delete))
                         permissions |= ObjectPermissionAccess.Delete;
                     if (GetInheritedPermission(PermissionID.ObjectPermission.Administer))
-                        permissions |= ObjectPermissionAccess.ChangePermissions;
+                        permissions |= ObjectPermissionAccess.Administer;
                 }
 
                 return permissions;
@@ -540,15 +540,15 @@ namespace EltaNor.ObjectModel.Internal
                 // Any base value without a mapping reads as Unknown.
                 switch (ReportingFolderTypeEnum)
                 {
-                    case EReportingFolderType.Standard:
+                    case EReportingFolderType.StandardFolder:
                         return FolderTypeEnum.Standard;
-                    case EReportingFolderType.Style:
+                    case EReportingFolderType.StyleReportFolder:
                         return FolderTypeEnum.Style;
-                    case EReportingFolderType.Template:
+                    case EReportingFolderType.TemplateFolder:
                         return FolderTypeEnum.Template;
-                    case EReportingFolderType.Local:
+                    case EReportingFolderType.PlainLocalFolder:
                         return FolderTypeEnum.Local;
-                    case EReportingFolderType.Linked:
+                    case EReportingFolderType.PlainLinkedFolder:
                         return FolderTypeEnum.Linked;
                     default:
                         return FolderTypeEnum.Unknown;
@@ -562,19 +562,19 @@ namespace EltaNor.ObjectModel.Internal
                 switch (value)
                 {
                     case FolderTypeEnum.Standard:
-                        ReportingFolderTypeEnum = EReportingFolderType.Standard;
+                        ReportingFolderTypeEnum = EReportingFolderType.StandardFolder;
                         break;
                     case FolderTypeEnum.Style:
-                        ReportingFolderTypeEnum = EReportingFolderType.Style;
+                        ReportingFolderTypeEnum = EReportingFolderType.StyleReportFolder;
                         break;
                     case FolderTypeEnum.Template:
-                        ReportingFolderTypeEnum = EReportingFolderType.Template;
+                        ReportingFolderTypeEnum = EReportingFolderType.TemplateFolder;
                         break;
                     case FolderTypeEnum.Local:
-                        ReportingFolderTypeEnum = EReportingFolderType.Local;
+                        ReportingFolderTypeEnum = EReportingFolderType.PlainLocalFolder;
                         break;
                     case FolderTypeEnum.Linked:
-                        ReportingFolderTypeEnum = EReportingFolderType.Linked;
+                        ReportingFolderTypeEnum = EReportingFolderType.PlainLinkedFolder;
                         break;
                     default:
                         ReportingFolderTypeEnum = EReportingFolderType.Unknown;
@@ -609,14 +609,14 @@ namespace EltaNor.ObjectModel.Internal
         /// <summary>
         /// Returns the underlying onVision folder, creating it on first access
         /// </summary>
-        public onVision.IFolder RealFolder
+        public bridaLor.IFolder RealFolder
         {
             get
             {
                 // The onVision wrapper is created lazily and reused. Refresh and
                 // PermissionsChanged only reach it once it exists.
                 if (realFolder == null)
-                    realFolder = new onVision.Folder(this);
+                    realFolder = new bridaLor.Folder(this);
                 return realFolder;
             }
         }
@@ -674,7 +674,7 @@ namespace EltaNor.ObjectModel.Internal
         {
             // An Unknown type is persisted as Standard.
             if (ReportingFolderTypeEnum == EReportingFolderType.Unknown)
-                ReportingFolderTypeEnum = EReportingFolderType.Standard;
+                ReportingFolderTypeEnum = EReportingFolderType.StandardFolder;
             // The folder object is written before its name and description strings. The
             // description is written only if it has been created.
             DWCoreObjectUpdater.Update(this);
@@ -683,7 +683,7 @@ namespace EltaNor.ObjectModel.Internal
                 LocalizedDescription.Update();
 
             var log = (ReportCatalog.Parent.SubSystems[SubSystemType.Reporting] as IReportingSubSystem).ApplicationLog;
-            log.Debug(ReportingSubSystem.ReportingContext, "Folder with the Name: '{0}' and Id: '{1}' updated.", UniqueName, ID);
+            log.Debug(LogId.ReportingModel, "Folder with the Name: '{0}' and Id: '{1}' updated.", UniqueName, ID);
             // Updated is raised after the log entry, once everything has been persisted.
             OnUpdated(new EventArgs());
 
@@ -703,7 +703,7 @@ namespace EltaNor.ObjectModel.Internal
                 {
                     // Deleting is raised before the child collections are disposed, so handlers
                     // can still walk the children.
-                    OnDeleting(new FolderEventArgs(this));
+                    OnDeleting(new Events.FolderEventArgs(this));
                     // Dispose on folder level
                     if (ReportingFolders != null)
                         ((FoldersEx)ReportingFolders).Dispose();
@@ -757,7 +757,7 @@ namespace EltaNor.ObjectModel.Internal
                 var folderName = UniqueName;
                 DWCoreObjectUpdater.Delete(this, deleteNear);
 
-                log.Debug(ReportingSubSystem.ReportingContext, "Folder with the Name: '{0}' and Id: '{1}' deleted.", folderName, ID);
+                log.Debug(LogId.ReportingModel, "Folder with the Name: '{0}' and Id: '{1}' deleted.", folderName, ID);
             }
             catch (DeletedMemberStillReferencedException)
             {
@@ -768,14 +768,14 @@ namespace EltaNor.ObjectModel.Internal
                 {
                     if (firstRun)
                     {
-                        log.Warning(ReportingSubSystem.ReportingContext,
+                        log.Warning(LogId.ReportingModel,
                                     "Falling back to delete and auto check-in with short transaction proclaim list");
 
                         DeleteInternal(false);
                     }
                     else
                     {
-                        log.Critical(ReportingSubSystem.ReportingContext, "Fall-back delete and auto check-in failed!");
+                        log.Critical(LogId.ReportingModel, "Fall-back delete and auto check-in failed!");
                         throw;
                     }
                 }
@@ -797,13 +797,11 @@ namespace EltaNor.ObjectModel.Internal
         {
             switch (flag)
             {
-                // This label matches only when both flags are set together. Either flag alone
-                // falls through to the default check.
-                case CheckOutFlag.explicitCheckOut | CheckOutFlag.impliciteCheckOut:
-                    return Parent.CanCheckOut(CheckOutFlag.default_);
+                case CheckOutFlag.Parent:
+                    return Parent.CanCheckOut(CheckOutFlag.Self);
                 // A recursive check-out also requires the parent to allow a default check-out.
-                case CheckOutFlag.recursiveCheckOut:
-                    return !IsCheckedOutByOtherPerson && Parent.CanCheckOut(CheckOutFlag.default_);
+                case CheckOutFlag.SelfAndParent:
+                    return !IsCheckedOutByOtherPerson && Parent.CanCheckOut(CheckOutFlag.Self);
             }
             return !IsCheckedOutByOtherPerson;
         }

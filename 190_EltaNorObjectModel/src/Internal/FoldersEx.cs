@@ -5,6 +5,8 @@ using AlnoLix.Tree;
 using EltaNor.Common;
 using EltaNor.ObjectModel.Events;
 using EltaNor.ObjectModel.bridaLor;
+// The collection implements EltaNor.ObjectModel.IFolderCollection: its event args, not bridaLor's.
+using FolderEventArgs = EltaNor.ObjectModel.Events.FolderEventArgs;
 
 namespace EltaNor.ObjectModel.Internal
 {
@@ -127,13 +129,13 @@ namespace EltaNor.ObjectModel.Internal
                 if (this.parentReportCatalog == null)
                 {
                     if ((parentFolder != null) && ((FolderEx)this.parentFolder).GetInheritedPermission((PermissionID.ObjectPermission.Edit)))
-                        result |= CollectionPermissionAccess.Add;
+                        result |= CollectionPermissionAccess.Insert;
 
                 }
                 else
                 {
                     if (((ReportingEx)this.parentReportCatalog).GetInheritedPermission((PermissionID.ObjectPermission.Edit)))
-                        result |= CollectionPermissionAccess.Add;
+                        result |= CollectionPermissionAccess.Insert;
 
                 }
 
@@ -253,10 +255,10 @@ namespace EltaNor.ObjectModel.Internal
                 EReportingFolderType id = 0;
 
                 switch (type) {
-                    case FolderTypeEnum.Standard: id = EReportingFolderType.Standard; break;
-                    case FolderTypeEnum.Template: id = EReportingFolderType.Template; break;
-                    case FolderTypeEnum.Local: id = EReportingFolderType.Local; break;
-                    case FolderTypeEnum.Linked: id = EReportingFolderType.Linked; break;
+                    case FolderTypeEnum.Standard: id = EReportingFolderType.StandardFolder; break;
+                    case FolderTypeEnum.Template: id = EReportingFolderType.TemplateFolder; break;
+                    case FolderTypeEnum.Local: id = EReportingFolderType.PlainLocalFolder; break;
+                    case FolderTypeEnum.Linked: id = EReportingFolderType.PlainLinkedFolder; break;
                     // An unknown type returns null while the transaction is still open; the catch
                     // block does not run on this path.
                     default: return null;
@@ -289,7 +291,7 @@ namespace EltaNor.ObjectModel.Internal
                 // Logging and the Added event run after the commit, so an exception here still
                 // causes a rollback call after the data is already committed.
                 EltaNor.Common.IApplicationLog log = (this.parentReportCatalog.Parent.SubSystems[SubSystemType.Reporting] as EltaNor.ObjectModel.IReportingSubSystem).ApplicationLog;
-                log.Debug(EltaNor.Common.LogId.FolderWasUpdated_30104,
+                log.Debug(EltaNor.Common.LogId.ReportingModel,
                     "Folder with the Name: '{0}' and Id: '{1}' added.",
                     inst.UniqueName, inst.ID);
 

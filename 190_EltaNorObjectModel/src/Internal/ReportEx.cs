@@ -12,7 +12,6 @@ using EltaNor.ObjectModel.bridaLor;
 using TORVODEXReportObjects = AlnoLix.Tree;
 using EltaNor.ObjectModel.Internal;
 using EltaNor.ObjectModel.Events;
-using EltaNor.ObjectModel.bridaLor.Events;
 
 namespace EltaNor.ObjectModel.Internal
 {
@@ -161,8 +160,8 @@ namespace EltaNor.ObjectModel.Internal
                 // the existing string.
                 if (this.LocalizedDescription == null)
                 {
-                    ICommonSubSystem commonSubSystem = Parent.ReportCatalog.Parent.SubSystems[SubSystemType.DataCore] as ICommonSubSystem;
-                    IString projectString = commonSubSystem.Strings.Add(StringType.ReportFolder, "FolderDescription", value);
+                    ICommonSubSystem commonSubSystem = Parent.ReportCatalog.Parent.SubSystems[SubSystemType.Common] as ICommonSubSystem;
+                    IString projectString = commonSubSystem.Strings.Add(StringType.Description, "FolderDescription", value);
                     this.ProjectDescSharedString = projectString as ProjectSharedString;
                 }
                 else
@@ -192,14 +191,14 @@ namespace EltaNor.ObjectModel.Internal
                 // Each inherited right adds one flag: Edit gives Write, Delete gives Delete,
                 // Administer gives Permission. For example, Edit plus Delete yields Write |
                 // Delete. No rights gives None.
-                ObjectPermissionAccess permissionClient = ObjectPermissionAccess.None;
+                ObjectPermissionAccess permissionClient = ObjectPermissionAccess.Read;
 
                 if (base.GetInheritedPermission(PermissionID.ObjectPermission.Edit))
-                    permissionClient |= ObjectPermissionAccess.Write;
+                    permissionClient |= ObjectPermissionAccess.Modify;
                 if (base.GetInheritedPermission(PermissionID.ObjectPermission.Delete))
                     permissionClient |= ObjectPermissionAccess.Delete;
                 if (base.GetInheritedPermission(PermissionID.ObjectPermission.Administer))
-                    permissionClient |= ObjectPermissionAccess.Permission;
+                    permissionClient |= ObjectPermissionAccess.Administer;
 
                 return permissionClient;
             }
@@ -263,31 +262,28 @@ namespace EltaNor.ObjectModel.Internal
         {
             get
             {
-                // Two stored types map to ExcelReport and two map to OnVisionBinaryReport. Any
-                // unlisted type gives Unknown.
+                // Any unlisted type gives Unknown.
                 switch (ReportingReportTypeEnum)
                 {
-                    case EReportingReportType.ExcelAdhoc:
+                    case EReportingReportType.AdHocReport:
                         return ReportType.ExcelAdhocReport;
-                    case EReportingReportType.AdvancedViewReport:
+                    case EReportingReportType.AleaViewReport:
                         return ReportType.AleaViewReport;
-                    case EReportingReportType.DataLinkReport:
+                    case EReportingReportType.DatalinkAdHocReport:
                         return ReportType.DataLinkAdHocReport;
-                    case EReportingReportType.TORVODEXAdhoc:
+                    case EReportingReportType.RelationalAdHocReport:
                         return ReportType.BISAdHocReport;
-                    case EReportingReportType.XLSMasterReport:
-                    case EReportingReportType.ExcelCompactReport:
+                    case EReportingReportType.ExcelReport:
                         return ReportType.ExcelReport;
-                    case EReportingReportType.DTSpecificationReport:
-                    case EReportingReportType.DTSpecificationSnapshotReport:
+                    case EReportingReportType.onVisionReport:
                         return ReportType.OnVisionBinaryReport;
-                    case EReportingReportType.DTLinkReport:
+                    case EReportingReportType.ReportLink:
                         return ReportType.OnVisionLink;
-                    case EReportingReportType.DTStudioReportStyle:
+                    case EReportingReportType.StyleReport:
                         return ReportType.OnVisionStyle;
-                    case EReportingReportType.DTStudioReport:
+                    case EReportingReportType.TemplateReport:
                         return ReportType.OnVisionTemplate;
-                    case EReportingReportType.DTSnapshotDynamicReport:
+                    case EReportingReportType.ReportSnapshot:
                         return ReportType.OnVisionSnapshot;
                     default:
                         return ReportType.Unknown;
@@ -302,12 +298,11 @@ namespace EltaNor.ObjectModel.Internal
                 // Covers exactly the stored types that Type maps to the Excel-family report types.
                 switch (ReportingReportTypeEnum)
                 {
-                    case EReportingReportType.ExcelAdhoc:
-                    case EReportingReportType.XLSMasterReport:
-                    case EReportingReportType.ExcelCompactReport:
-                    case EReportingReportType.AdvancedViewReport:
-                    case EReportingReportType.TORVODEXAdhoc:
-                    case EReportingReportType.DataLinkReport:
+                    case EReportingReportType.AdHocReport:
+                    case EReportingReportType.ExcelReport:
+                    case EReportingReportType.AleaViewReport:
+                    case EReportingReportType.RelationalAdHocReport:
+                    case EReportingReportType.DatalinkAdHocReport:
                         return true;
                     default:
                         return false;
@@ -323,12 +318,11 @@ namespace EltaNor.ObjectModel.Internal
                 // in both groups.
                 switch (ReportingReportTypeEnum)
                 {
-                    case EReportingReportType.DTSpecificationReport:
-                    case EReportingReportType.DTLinkReport:
-                    case EReportingReportType.DTSpecificationSnapshotReport:
-                    case EReportingReportType.DTStudioReport:
-                    case EReportingReportType.DTStudioReportStyle:
-                    case EReportingReportType.DTSnapshotDynamicReport:
+                    case EReportingReportType.onVisionReport:
+                    case EReportingReportType.ReportLink:
+                    case EReportingReportType.TemplateReport:
+                    case EReportingReportType.StyleReport:
+                    case EReportingReportType.ReportSnapshot:
                         return true;
                     default:
                         return false;
@@ -473,14 +467,14 @@ namespace EltaNor.ObjectModel.Internal
                 if (writebackMode != null)
                     writebackMode.Update();
                 IApplicationLog log = (Parent.ReportCatalog.Parent.SubSystems[SubSystemType.Reporting] as IReportingSubSystem).ApplicationLog;
-                log.Debug(LogId.Report, "Report with the Name: '{0}' and Id: '{1}' updated.", UniqueName, base.ID);
+                log.Debug(LogId.ReportingModel, "Report with the Name: '{0}' and Id: '{1}' updated.", UniqueName, base.ID);
             }
             catch (Exception exception)
             {
                 this.UndoCheckout();
 
                 IApplicationLog log = (Parent.ReportCatalog.Parent.SubSystems[SubSystemType.Reporting] as IReportingSubSystem).ApplicationLog;
-                log.Error(LogId.Report, "Report with the Name: '{0}' and Id: '{1}' failed to updated. " + exception.Message, UniqueName, base.ID);
+                log.Error(LogId.ReportingModel, "Report with the Name: '{0}' and Id: '{1}' failed to updated. " + exception.Message, UniqueName, base.ID);
                 throw exception;
             }
 
@@ -494,7 +488,7 @@ namespace EltaNor.ObjectModel.Internal
             // returned.
             if ((this.Permission & ObjectPermissionAccess.Delete) == ObjectPermissionAccess.Delete)
             {
-                this.OnDeleting(new ReportEventArgs(this));
+                this.OnDeleting(new Events.ReportEventArgs(this));
                 DeleteInternal(true);
                 this.OnDeleted(EventArgs.Empty);
             }
@@ -522,7 +516,7 @@ namespace EltaNor.ObjectModel.Internal
                 // The name is read before the delete so the log line can still use it afterwards.
                 string name = this.UniqueName;
                 DWCoreObjectUpdater.Delete(this, transaction);
-                log.Debug(LogId.Report, "Report with the Name: '{0}' and Id: '{1}' deleted.", name, base.ID);
+                log.Debug(LogId.ReportingModel, "Report with the Name: '{0}' and Id: '{1}' deleted.", name, base.ID);
             }
             catch (DeletedMemberStillReferencedException)
             {   // try again with auto-checkin enabled and a shorter transaction proclaim list
@@ -531,12 +525,12 @@ namespace EltaNor.ObjectModel.Internal
                 {
                     if (firstRun)
                     {
-                        log.Warning(LogId.Report, "Falling back to delete and auto check-in with short transaction proclaim list");
+                        log.Warning(LogId.ReportingModel, "Falling back to delete and auto check-in with short transaction proclaim list");
                         DeleteInternal(false);
                     }
                     else
                     {
-                        log.Critical(LogId.Report, "Fall-back delete and auto check-in failed!");
+                        log.Critical(LogId.ReportingModel, "Fall-back delete and auto check-in failed!");
                         throw;
                     }
                 }
@@ -551,11 +545,11 @@ namespace EltaNor.ObjectModel.Internal
             {
                 // Short-period modes depend on whether the parent folder can be locked. A short
                 // lock also requires that no other person holds the report.
-                case CheckOutFlag.CheckOutForShortPeriod:
-                    return ((ICheckable)this.Parent).CanCheckOut(CheckOutFlag.LockObject);
+                case CheckOutFlag.Parent:
+                    return ((ICheckable)this.Parent).CanCheckOut(CheckOutFlag.Self);
 
-                case CheckOutFlag.LockObjectForShortPeriod:
-                    return (!IsCheckedOutByOtherPerson) && ((ICheckable)this.Parent).CanCheckOut(CheckOutFlag.LockObject);
+                case CheckOutFlag.SelfAndParent:
+                    return (!IsCheckedOutByOtherPerson) && ((ICheckable)this.Parent).CanCheckOut(CheckOutFlag.Self);
 
                 default:
                     return (!IsCheckedOutByOtherPerson);

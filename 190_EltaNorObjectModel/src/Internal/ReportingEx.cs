@@ -57,15 +57,15 @@ namespace EltaNor.ObjectModel.Internal
 					// lacks Administer rights, Upgrade returns false and the result is
 					// UpgradeRequired.
 					if(vs.CanAutoUpgrade(Parent, ID) && Upgrade())
-						return ReportingVersion.CurrentVersion;
+						return ReportingVersion.Supported;
 					else
-						return ReportingVersion.UpgradeRequired;
+						return ReportingVersion.Older;
 				}
 				else if (UpgradeVersion > vs.SupportedCatalogVersion)
 					
-					return ReportingVersion.UpgradeResource;
+					return ReportingVersion.Newer;
 				else
-					return ReportingVersion.CurrentVersion;
+					return ReportingVersion.Supported;
 			}
 		}
 		/// <summary>
@@ -76,9 +76,9 @@ namespace EltaNor.ObjectModel.Internal
 		{
 			get
 			{
-				ObjectPermissionAccess access = ObjectPermissionAccess.None;
+				ObjectPermissionAccess access = ObjectPermissionAccess.Read;
 				if (GetInheritedPermission(PermissionID.ObjectPermission.Edit))
-					access |= ObjectPermissionAccess.Edit;
+					access |= ObjectPermissionAccess.Modify;
 				if (GetInheritedPermission(PermissionID.ObjectPermission.Delete))
 					access |= ObjectPermissionAccess.Delete;
 				if (GetInheritedPermission(PermissionID.ObjectPermission.Administer))
@@ -126,7 +126,7 @@ namespace EltaNor.ObjectModel.Internal
 
 		public IProject Parent
 		{
-			get { return parentReportings.parentProject; }
+			get { return parentReportings.parentProject as IProject; }
 		}
 		
 		#endregion
@@ -138,9 +138,9 @@ namespace EltaNor.ObjectModel.Internal
 		{
 			get 
 			{
-				if(this.TypeEnum == EReportingType.OnVision)
+				if(this.TypeEnum == EReportingType.ApplicationStudio)
 					return ReportCatalogType.EvroLix;
-				else if(this.TypeEnum == EReportingType.TORVODEX)
+				else if(this.TypeEnum == EReportingType.TORVODEX_AG_REPORT_CATALOG)
 					return ReportCatalogType.TorvodexPlain;
 				else
 					return ReportCatalogType.Unknown;
@@ -168,7 +168,7 @@ namespace EltaNor.ObjectModel.Internal
 		/// Created lazily on first access and then reused. PermissionsChanged and Refresh forward
 		/// to it only once it exists.
 		/// </summary>
-		public onVision.IReportCatalog RealReporting
+		public bridaLor.IReportCatalog RealReporting
 		{
             get
             {
@@ -227,10 +227,10 @@ namespace EltaNor.ObjectModel.Internal
 				// With this flag, the result depends only on the parent taking a check-out that
 				// includes its children. A check-out by another person on this catalog is not
 				// tested in this case.
-				case CheckOutFlag.DoNotRetrieveChildren:
-					return ((ICheckable)Parent).CanCheckOut(CheckOutFlag.IncludeChildrenInCheckOut);
-				case CheckOutFlag.DoNotRetrieveChildrenOrParentChildren:
-					return !IsCheckedOutByOtherPerson && ((ICheckable)Parent).CanCheckOut(CheckOutFlag.IncludeChildrenInCheckOut);
+				case CheckOutFlag.Parent:
+					return ((ICheckable)Parent).CanCheckOut(CheckOutFlag.Self);
+				case CheckOutFlag.SelfAndParent:
+					return !IsCheckedOutByOtherPerson && ((ICheckable)Parent).CanCheckOut(CheckOutFlag.Self);
 				default:
 					return !IsCheckedOutByOtherPerson;
 			}
@@ -296,7 +296,7 @@ namespace EltaNor.ObjectModel.Internal
 		/// </summary>
 		public bool HasBuiltInFolders()
 		{
-			if(this.TypeEnum == EReportingType.OnVision)
+			if(this.TypeEnum == EReportingType.ApplicationStudio)
 			{
 				ReportingFolders rptfs = ReportingFolders;
 				ReportingBookFolders rptbfs = ReportingBookFolders;
@@ -313,15 +313,15 @@ namespace EltaNor.ObjectModel.Internal
 				bool containsMyReports = false;
 				foreach (ReportingFolder rptf in rptfs)
 				{
-					if (rptf.ReportingFolderTypeEnum == EReportingFolderType.MyReports)
+					if (rptf.ReportingFolderTypeEnum == EReportingFolderType.TemplateFolder)
 					{
 						containsMyReports = true;
 					}
-					if (rptf.ReportingFolderTypeEnum == EReportingFolderType.AllUserReports)
+					if (rptf.ReportingFolderTypeEnum == EReportingFolderType.StyleReportFolder)
 					{
 						containsAllUser = true;
 					}
-					if (rptf.ReportingFolderTypeEnum == EReportingFolderType.AllCorporateReports)
+					if (rptf.ReportingFolderTypeEnum == EReportingFolderType.StandardFolder)
 					{
 						containsAllCorporate = true;
 					}
@@ -347,11 +347,11 @@ namespace EltaNor.ObjectModel.Internal
 				bool containsAllBookFolder = false;
 				foreach (ReportingBookFolder rptf in rptbfs)
 				{
-					if (rptf.ReportingBookFolderTypeEnum == EReportingBookFolderType.MyBookFolder)
+					if (rptf.ReportingBookFolderTypeEnum == EReportingBookFolderType.Standard)
 					{
 						containsMyBookFolder = true;
 					}
-					if (rptf.ReportingBookFolderTypeEnum == EReportingBookFolderType.AllBookFolder)
+					if (rptf.ReportingBookFolderTypeEnum == EReportingBookFolderType.ScheduleBound)
 					{
 						containsAllBookFolder = true;
 					}

@@ -60,11 +60,11 @@ namespace EltaNor.ObjectModel.Internal
         {
             get
             {
-                CollectionPermissionAccess result = CollectionPermissionAccess.None;
+                CollectionPermissionAccess result = CollectionPermissionAccess.Read;
 
                 if (parentProject.GetInheritedPermission(PermissionID.ObjectPermission.Edit))
                 {
-                    result |= CollectionPermissionAccess.Add;
+                    result |= CollectionPermissionAccess.Insert;
                 }
 
                 return result;
@@ -104,8 +104,8 @@ namespace EltaNor.ObjectModel.Internal
 
         public IReportCatalog Add(String name, String description, ReportCatalogType reportCatalogType)
         {
-            // Any type other than EvroLix becomes a MailMerge catalog.
-            ReportingEx reportingEx = (ReportingEx)base.Add(reportCatalogType == ReportCatalogType.EvroLix ? ExtenderEReportingType.Id(EReportingType.EvroLix) : ExtenderEReportingType.Id(EReportingType.MailMerge));
+            // Any type other than EvroLix becomes a plain catalog.
+            ReportingEx reportingEx = (ReportingEx)base.Add(reportCatalogType == ReportCatalogType.EvroLix ? ExtenderEReportingType.Id(EReportingType.ApplicationStudio) : ExtenderEReportingType.Id(EReportingType.TORVODEX_AG_REPORT_CATALOG));
             reportingEx.Name = name;
             reportingEx.Description = description;
             // The catalog is persisted before Added fires, so handlers see a stored catalog.

@@ -11,8 +11,11 @@ namespace EltaNor.ObjectModel.Internal
     using EltaNor.Common;
     using EltaNor.ObjectModel;
     using EltaNor.ObjectModel.Events;
-    using QuaneRa.Executor.Utils;
     using EltaNor.ObjectModel.bridaLor;
+    // The collection implements EltaNor.ObjectModel.IReportCollection: its names, not bridaLor's.
+    using IReport = EltaNor.ObjectModel.IReport;
+    using IFolder = EltaNor.ObjectModel.IFolder;
+    using ReportEventArgs = EltaNor.ObjectModel.Events.ReportEventArgs;
 
 
     internal sealed class ReportsEx : ReportingReports, IReportCollection
@@ -109,12 +112,12 @@ namespace EltaNor.ObjectModel.Internal
         {
             get
             {
-                CollectionPermissionAccess perm = DWCore.ObjectModel.CollectionPermissionAccess.None;
+                CollectionPermissionAccess perm = AlnoLix.ObjectModel.CollectionPermissionAccess.Read;
                 // Create is granted only when the folder has the Edit permission, directly or
                 // inherited. The cast requires the parent folder to be a FolderEx.
                 if (((FolderEx)this.parentFolder).GetInheritedPermission(PermissionID.ObjectPermission.Edit))
                 {
-                    perm |= DWCore.ObjectModel.CollectionPermissionAccess.Create;
+                    perm |= AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
                 }
                 return perm;
             }
@@ -203,11 +206,11 @@ namespace EltaNor.ObjectModel.Internal
             // null.
             if (this.parentFolder.FolderType == EltaNor.ObjectModel.FolderTypeEnum.Standard)
             {
-                return this.AddReportInternal(name, ext, description, before, EReportingReportType.Excel, null, null) as IExcelReport;
+                return this.AddReportInternal(name, ext, description, before, EReportingReportType.ExcelReport, null, null) as IExcelReport;
             }
             else if (this.parentFolder.FolderType == EltaNor.ObjectModel.FolderTypeEnum.Template)
             {
-                return this.AddReportInternal(name, ext, description, before, EReportingReportType.ExcelTemplate, null, null) as IExcelReport;
+                return this.AddReportInternal(name, ext, description, before, EReportingReportType.ExcelReportTemplate, null, null) as IExcelReport;
             }
             else
             {
@@ -223,11 +226,11 @@ namespace EltaNor.ObjectModel.Internal
         {
             if (this.parentFolder.FolderType == EltaNor.ObjectModel.FolderTypeEnum.Standard)
             {
-                return this.AddReportInternal(name, null, description, before, EReportingReportType.Excel, null, fileName) as IExcelReport;
+                return this.AddReportInternal(name, null, description, before, EReportingReportType.ExcelReport, null, fileName) as IExcelReport;
             }
             else if (this.parentFolder.FolderType == EltaNor.ObjectModel.FolderTypeEnum.Template)
             {
-                return this.AddReportInternal(name, null, description, before, EReportingReportType.ExcelTemplate, null, fileName) as IExcelReport;
+                return this.AddReportInternal(name, null, description, before, EReportingReportType.ExcelReportTemplate, null, fileName) as IExcelReport;
             }
             else
             {
@@ -245,7 +248,7 @@ namespace EltaNor.ObjectModel.Internal
         public IExcelReport AddAleaViewReport(string name, string description, IReport before)
         {
             // AleaView reports are added regardless of folder type.
-            return this.AddReportInternal(name, null, description, before, EReportingReportType.AleaView, null, null) as IExcelReport;
+            return this.AddReportInternal(name, null, description, before, EReportingReportType.AleaViewReport, null, null) as IExcelReport;
         }
 
         /// <summary>
@@ -253,7 +256,7 @@ namespace EltaNor.ObjectModel.Internal
         /// </summary>
         public IExcelReport AddAleaViewReport(string name, string description, IReport before, string fileName)
         {
-            return this.AddReportInternal(name, null, description, before, EReportingReportType.AleaView, null, fileName) as IExcelReport;
+            return this.AddReportInternal(name, null, description, before, EReportingReportType.AleaViewReport, null, fileName) as IExcelReport;
         }
         #endregion
 
@@ -271,7 +274,7 @@ namespace EltaNor.ObjectModel.Internal
         public IExcelAdhocReport AddExcelAdhocReport(string name, string description, IReport before)
         {
             // An empty adhoc report gets the default XML text as its definition.
-            return this.AddReportInternal(name, null, description, before, EReportingReportType.ExcelAdhoc, null, null) as IExcelAdhocReport;
+            return this.AddReportInternal(name, null, description, before, EReportingReportType.AdHocReport, null, null) as IExcelAdhocReport;
         }
 
         /// <summary>
@@ -290,7 +293,7 @@ namespace EltaNor.ObjectModel.Internal
         {
             // The given document becomes the definition of the new report.
             return this.AddReportInternal(name, null, description, before,
-              EReportingReportType.ExcelAdhoc, xmlDoc, null) as IExcelAdhocReport;
+              EReportingReportType.AdHocReport, xmlDoc, null) as IExcelAdhocReport;
         }
 
         /// <summary>
@@ -305,7 +308,7 @@ namespace EltaNor.ObjectModel.Internal
         /// <returns>An adhoc report</returns>
         public IExcelAdhocReport AddBISAdhocReport(string name, string description, IReport before)
         {
-            return this.AddReportInternal(name, null, description, before, EReportingReportType.BISAdhoc, null, null) as IExcelAdhocReport;
+            return this.AddReportInternal(name, null, description, before, EReportingReportType.RelationalAdHocReport, null, null) as IExcelAdhocReport;
         }
 
         /// <summary>
@@ -322,19 +325,19 @@ namespace EltaNor.ObjectModel.Internal
         public IExcelAdhocReport AddBISAdhocReport(string name, string description, IReport before, System.Xml.XmlDocument xmlDoc)
         {
             return this.AddReportInternal(name, null, description, before,
-              EReportingReportType.BISAdhoc, xmlDoc, null) as IExcelAdhocReport;
+              EReportingReportType.RelationalAdHocReport, xmlDoc, null) as IExcelAdhocReport;
         }
 
         public IExcelAdhocReport AddDataLinkAdhocReport(string name, string description, IReport before)
         {
-            return this.AddReportInternal(name, null, description, before, EReportingReportType.DataLinkAdhoc, null, null) as IExcelAdhocReport;
+            return this.AddReportInternal(name, null, description, before, EReportingReportType.DatalinkAdHocReport, null, null) as IExcelAdhocReport;
         }
 
         public IExcelAdhocReport
             AddDataLinkAdhocReport(string name, string description, IReport before, System.Xml.XmlDocument xmlDoc)
         {
             return this.AddReportInternal(name, null, description, before,
-              EReportingReportType.DataLinkAdhoc, xmlDoc, null) as IExcelAdhocReport;
+              EReportingReportType.DatalinkAdHocReport, xmlDoc, null) as IExcelAdhocReport;
         }
         #endregion
         #region private
@@ -368,7 +371,7 @@ namespace EltaNor.ObjectModel.Internal
                 // Path.GetExtension includes the dot, so "a.xlsm" gives 5, and a file without an
                 // extension gives 0.
                 int extensionLenth = 4;
-                if (reportType == EReportingReportType.Excel)
+                if (reportType == EReportingReportType.ExcelReport)
                 {
                     if (fileName != null)
                     {
@@ -415,15 +418,15 @@ namespace EltaNor.ObjectModel.Internal
                 // here.
                 switch (reportType)
                 {
-                    case EReportingReportType.ExcelAdhoc:
-                    case EReportingReportType.BISAdhoc:
-                    case EReportingReportType.DataLinkAdhoc:
+                    case EReportingReportType.AdHocReport:
+                    case EReportingReportType.RelationalAdHocReport:
+                    case EReportingReportType.DatalinkAdHocReport:
                         if (xmlDoc != null)
                             report.Definition = xmlDoc;
                         else
                             report.XMLReport = "</xml>";
                         break;
-                    case EReportingReportType.CustomCode:
+                    case EReportingReportType.Unknown:
                         break;
                 }
 
@@ -435,7 +438,7 @@ namespace EltaNor.ObjectModel.Internal
 
                 // Only Excel reports get an "ExcelFormat" property. The file name's extension wins
                 // over ext, and ".xls" is used when neither is given.
-                if (reportType == EReportingReportType.Excel)
+                if (reportType == EReportingReportType.ExcelReport)
                 {
                     string format = ".xls";
                     if (fileName != null)
@@ -453,7 +456,7 @@ namespace EltaNor.ObjectModel.Internal
                 }
 
                 // create new shared string value of type 'text' (StringId=2)
-                QuateTo.ObjectModel.IString newName = commonSubSystem.Strings.Add(QuateTo.ObjectModel.StringType.Text, name, name);
+                QuateTo.ObjectModel.IString newName = commonSubSystem.Strings.Add(QuateTo.ObjectModel.StringType.ReportName, name, name);
 
 
                 // The shared text string created just above becomes the report's localized name,
@@ -482,7 +485,7 @@ namespace EltaNor.ObjectModel.Internal
                 IApplicationLog _applicationLog = (this.parentFolder.ReportCatalog.Parent.SubSystems[SubSystemType.Reporting] as IReportingSubSystem).ApplicationLog;
                 // Logging happens only after a successful commit, so a logged report id is one
                 // that was stored.
-                _applicationLog.Debug(LogId.SubSystemReportsCreated, "Report with the Name: '{0}' and Id: '{1}' added.", report.UniqueName, report.ID);
+                _applicationLog.Debug(LogId.ReportingModel, "Report with the Name: '{0}' and Id: '{1}' added.", report.UniqueName, report.ID);
 
                 // Added is raised only after commit and logging; a failed addition never raises
                 // it.

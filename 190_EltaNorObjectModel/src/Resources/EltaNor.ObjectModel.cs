@@ -521,10 +521,11 @@ namespace EltaNor.ObjectModel.bridaLor {
     using QuateTo.Tools.Xml;
     using EltaNor.Common;
     using Torvodex.Olap.ObjectModel;
-    using Torvodex.Olap.ObjectModel.Expressions;
     using EltaNor.OlapObjectModel;
-    using AlnoLix.ATree;
     using AlnoLix.ServerAPI;
+    using INamedObject = AlnoLix.ObjectModel.INamedObject;
+    // The report object's list is the OLAP list, not System.Collections' one.
+    using IList = Torvodex.Olap.ObjectModel.IList;
     
     
     /// <summary>
@@ -613,7 +614,7 @@ namespace EltaNor.ObjectModel.bridaLor {
         
         /// <summary>
         ///Placeholder for an ID which identifies this object within a report. It will be assigned a
-        ///ContextObjectType.ReportObject by the report initializer. This ID packed with ContextObjectType.ReportObject
+        ///ContextObjectType.ReportList by the report initializer. This ID packed with ContextObjectType.ReportList
         ///will be what exactly its context object is in ContextObject property. See ContextObject property's
         ///comment for more details.
         ///</summary>
@@ -622,7 +623,7 @@ namespace EltaNor.ObjectModel.bridaLor {
         /// <summary>
         ///Wrapper for the report object which tranlate it from local objects (such as cross apply list) to
         ///remote objects(IList). The remote here is ISubSystem where the ISubSystem += operator is used to
-        ///overload the ISubSystem.QueryObject to handle custom identifiers (ContextObjectType.ReportObject) which identifies
+        ///overload the ISubSystem.QueryObject to handle custom identifiers (ContextObjectType.ReportList) which identifies
         ///anonynomous local objects without a remote index used for retrieving the list.
         ///</summary>
         private ReportObjectContextObject contextObject;
@@ -684,7 +685,7 @@ namespace EltaNor.ObjectModel.bridaLor {
                 // Update e-list name
                 if ((this.list != null)
                             && (this.list.Value != null)
-                            && ((this.list.Value.Type & ListType.Private) == ListType.Private)) {
+                            && ((this.list.Value.Type & ListType.Local) == ListType.Local)) {
                     ((INamedObject)(this.list.Value)).UniqueName = parent.ReportObjects.CreateLocalListName(this.uniqueName);
                 }
                 if ((this.changedHandlers != null)) {
@@ -746,7 +747,7 @@ namespace EltaNor.ObjectModel.bridaLor {
             set {
                 list.Value = value;
                 if (((this.list.Value != null) 
-                            && ((value.Type & ListType.Private) == ListType.Private))) {
+                            && ((value.Type & ListType.Local) == ListType.Local))) {
                     ((INamedObject)(this.list.Value)).UniqueName = parent.ReportObjects.CreateLocalListName(this.uniqueName);
                     if (IsPickList) {
                         list.Value.PickedMembers = this.PickedMembers;
@@ -773,7 +774,7 @@ namespace EltaNor.ObjectModel.bridaLor {
                     if (list.Value.IsDeleted) {
                         return null;
                     }
-                    if (((list.Value.Type & ListType.Private) == ListType.Private)) {
+                    if (((list.Value.Type & ListType.Local) == ListType.Local)) {
                         localListDefinition = list.Value.Definition.InnerXml;
                     }
                 }
@@ -781,7 +782,7 @@ namespace EltaNor.ObjectModel.bridaLor {
             }
             set {
                 if (((this.list.Value != null) 
-                            && ((this.list.Value.Type & ListType.Private) != ListType.Private))) {
+                            && ((this.list.Value.Type & ListType.Local) != ListType.Local))) {
                     return;
                 }
                 this.listDefinition = value;
@@ -935,7 +936,7 @@ namespace EltaNor.ObjectModel.bridaLor {
         /// <summary>
         ///Load from Xml.  The report object is not valid if no context object present.
         ///</summary>
-        public bool LoadXml(EltaNor.Common.XmlLoader loader, EltaNor.Common.ContextObjectIDManager updater) {
+        public bool LoadXml(QuateTo.Tools.Xml.XmlLoader loader, EltaNor.Common.ContextObjectIDManager updater) {
             if (!(loader.ReadElement<string>("Name", out this.uniqueName))) {
                 return false;
             }
@@ -945,7 +946,7 @@ namespace EltaNor.ObjectModel.bridaLor {
             Guid listID;
             if ((loader.ReadElement<Guid>("ListID", out listID) == true)) {
                 if ((updater != null)) {
-                    updater.Update(EltaNor.Common.ContextObjectType.OlapListObject, ref listID);
+                    updater.Update(EltaNor.Common.ContextObjectType.List, ref listID);
                 }
                 IOlapSubSystem olapsub = parent.Parent.Parent.Catalog.Parent.SubSystems[SubSystemType.Olap] as IOlapSubSystem;
                 list.Value = olapsub.Lists[listID];
@@ -978,13 +979,13 @@ namespace EltaNor.ObjectModel.bridaLor {
         /// <summary>
         ///Save to Xml format.
         ///</summary>
-        public void SaveXml(EltaNor.Common.XmlBuilder builder) {
+        public void SaveXml(QuateTo.Tools.Xml.XmlBuilder builder) {
             builder.BeginElement("ReportObject");
             builder.AddElement<string>("Name", this.uniqueName);
             builder.AddElement<string>("ObjectID", this.id.ToString());
             // Instead of saving entire list definition, just save its list identification
             if (((list.Value != null) 
-                        && ((list.Value.Type & ListType.Remote) == ListType.Remote)) == true) {
+                        && ((list.Value.Type & ListType.Server) == ListType.Server)) == true) {
                 builder.AddElement<string>("ListID", this.list.Value.ID.ToString());
             }
             else {
@@ -1097,7 +1098,7 @@ namespace EltaNor.ObjectModel.bridaLor {
             this.EmailTo = this.EmailCc = this.EmailBcc = this.Subject = emailBlankState;
         }
         
-        protected override bool Load(EltaNor.Common.XmlLoader loader) {
+        protected override bool Load(QuateTo.Tools.Xml.XmlLoader loader) {
             if (!(loader.ReadElement<NotificationMode>("Mode", delegate(NotificationMode value) {
                         this.Mode = value;
                     }))) {
@@ -1123,7 +1124,7 @@ namespace EltaNor.ObjectModel.bridaLor {
             return true;
         }
         
-        protected override void Save(EltaNor.Common.XmlBuilder builder) {
+        protected override void Save(QuateTo.Tools.Xml.XmlBuilder builder) {
             builder.AddElement("Mode", this.Mode);
             if ((this.Mode != 0)) {
                 builder.AddElement("ToEmail", this.EmailTo);
@@ -1146,7 +1147,6 @@ namespace EltaNor.ObjectModel.bridaLor.Engine {
     using System.Collections.Generic;
     using System.Collections;
     using Torvodex.Olap.ObjectModel;
-    using Torvodex.Olap.ObjectModel.Expressions;
     using EltaNor.Common;
     using EltaNor.OlapObjectModel;
     using System.Xml;

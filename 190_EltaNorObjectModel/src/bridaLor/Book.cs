@@ -6,7 +6,6 @@ using AlnoLix.Tree;
 using EltaNor.Common;
 using EltaNor.CommonObjectModel;
 using QuateTo.ObjectModel;
-using QuateTo.ObjectModel.Security;
 using QuateTo.Tools.Xml;
 
 namespace EltaNor.ObjectModel.bridaLor
@@ -71,7 +70,7 @@ namespace EltaNor.ObjectModel.bridaLor
         // refers to an old name.
         if (stringID == null || stringID.Name != UniqueName)
         {
-          stringID = new StringID(StringIDType.Book, UniqueName);
+          stringID = new StringID(StringIDType.BookUniqueName, UniqueName);
         }
         return stringID;
       }
@@ -113,9 +112,9 @@ namespace EltaNor.ObjectModel.bridaLor
       }
       set
       {
-        // Only Associated books keep their description in a shared string. Other books store it
+        // Only named (Standard) books keep their description in a shared string. Other books store it
         // directly, limited to 200 characters.
-        if (ReportingBookTypeEnum != EReportingBookType.Associated)
+        if (ReportingBookTypeEnum != EReportingBookType.Standard)
         {
           MaxValues.EnsureStringMaxLength(ref value, 200, null);
           base.Description = value;
@@ -156,9 +155,9 @@ namespace EltaNor.ObjectModel.bridaLor
         // inherited permission. PermissionsChanged and RefreshInternal clear the cache.
         if (!_permissions.HasValue)
         {
-          _permissions = ObjectPermissionAccess.Denied;
+          _permissions = ObjectPermissionAccess.Read;
           if (GetInheritedPermission(PermissionID.ObjectPermission.Edit))
-            _permissions |= ObjectPermissionAccess.Edit;
+            _permissions |= ObjectPermissionAccess.Modify;
           if (GetInheritedPermission(PermissionID.ObjectPermission.Delete))
             _permissions |= ObjectPermissionAccess.Delete;
           if (GetInheritedPermission(PermissionID.ObjectPermission.Administer))
@@ -188,7 +187,7 @@ namespace EltaNor.ObjectModel.bridaLor
         BookFolder folder = Parent as BookFolder;
         while (folder != null)
         {
-          if (folder.ObjectStatus == ObjectDatabaseStatus.New)
+          if (folder.ObjectStatus == ObjectDatabaseStatus.LocalNew)
           {
             return true;
           }
@@ -343,7 +342,7 @@ namespace EltaNor.ObjectModel.bridaLor
     public IBookReport BurstingReport
     {
       // Returns null when the book has no Bursting report.
-      get { return ReportingBookReports.Values<BookReport>().FirstOrDefault(r => r.ReportingBookReportTypeEnum == EReportingBookReportType.Bursting); }
+      get { return ReportingBookReports.Values<BookReport>().FirstOrDefault(r => r.ReportingBookReportTypeEnum == EReportingBookReportType.BurstControl); }
     }
 
     /// <summary>
@@ -573,9 +572,9 @@ namespace EltaNor.ObjectModel.bridaLor
         // "checked-out by another user" or from "unchecked-out" to "unchecked-out by another user"
         // but there is no need to check out the label - information will be updated
         // in standard way (UNCHECKED_OUT after call of method CheckOut).
-        case CheckOutFlag.TemporaryChange | CheckOutFlag.MatchForInputPort:
+        case CheckOutFlag.Parent:
           return Parent.CanCheckOut(0);
-        case CheckOutFlag.PermanentChange:
+        case CheckOutFlag.SelfAndParent:
           return !IsCheckedOutByOtherPerson && Parent.CanCheckOut(0);
         default:
           return !IsCheckedOutByOtherPerson;
@@ -670,7 +669,7 @@ namespace EltaNor.ObjectModel.bridaLor
       }
       // After the undo, a book that is not Changed gets a full refresh with its caches dropped. A
       // Changed book refreshes only its base data and reloads the parent folder's book list.
-      if (ObjectStatus != ObjectDatabaseStatus.Changed)
+      if (ObjectStatus != ObjectDatabaseStatus.DatabaseUnknown)
       {
         RefreshInternal();
       }
@@ -792,7 +791,7 @@ namespace EltaNor.ObjectModel.bridaLor
       if (books != null)
       {
         if ((reason == CollectObjectsReason.CheckIn || reason == CollectObjectsReason.UndoCheckOut) &&
-            status == CheckStatus.UndoCheckOut)
+            status == CheckStatus.CheckedOutByMe)
         {
           books.Add(this);
         }
@@ -800,7 +799,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
       // For CheckIn and UndoCheckOut, only a book whose status is UndoCheckOut contributes names
       // and descriptions. For Delete they are always collected.
-      if ((reason == CollectObjectsReason.CheckIn || reason == CollectObjectsReason.UndoCheckOut) && status != CheckStatus.UndoCheckOut)
+      if ((reason == CollectObjectsReason.CheckIn || reason == CollectObjectsReason.UndoCheckOut) && status != CheckStatus.CheckedOutByMe)
       {
         return;
       }
@@ -899,8 +898,8 @@ namespace EltaNor.ObjectModel.bridaLor
       manager.Builder.BeginElement("Book", "ID", ID);
       manager.Builder.AddAttribute("UniqueName", UniqueName);
 
-      // Name and description are exported only for Associated books, which matches the import.
-      if (ReportingBookTypeEnum == EReportingBookType.Associated)
+      // Name and description are exported only for named (Standard) books, which matches the import.
+      if (ReportingBookTypeEnum == EReportingBookType.Standard)
       {
         ObjectHelper.ExportNameAndDescription(manager, this, true);
       }
@@ -977,7 +976,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
       Guid nameID = Guid.Empty;
       Guid descID = Guid.Empty;
-      if (ReportingBookTypeEnum == EReportingBookType.Associated)
+      if (ReportingBookTypeEnum == EReportingBookType.Standard)
       {
         if (!ObjectHelper.ImportNameAndDescription(manager, this, out nameID, out descID))
         {
@@ -1054,14 +1053,14 @@ namespace EltaNor.ObjectModel.bridaLor
       if (register)
       {
         manager.Updater.Add(new ContextObjectID(ContextObjectType.Book, bookID), new ContextObjectID(ContextObjectType.Book, ID));
-        manager.Updater.Add(new StringID(StringIDType.Book, uniqueName), StringID);
+        manager.Updater.Add(new StringID(StringIDType.BookUniqueName, uniqueName), StringID);
         if (nameID != Guid.Empty)
         {
-          manager.Updater.Add(new ContextObjectID(ContextObjectType.StringValue, nameID), new ContextObjectID(ContextObjectType.StringValue, Name.ID));
+          manager.Updater.Add(new ContextObjectID(ContextObjectType.String, nameID), new ContextObjectID(ContextObjectType.String, Name.ID));
         }
         if (descID != Guid.Empty && LocalizedDescription != null)
         {
-          manager.Updater.Add(new ContextObjectID(ContextObjectType.StringValue, descID), new ContextObjectID(ContextObjectType.StringValue, LocalizedDescription.ID));
+          manager.Updater.Add(new ContextObjectID(ContextObjectType.String, descID), new ContextObjectID(ContextObjectType.String, LocalizedDescription.ID));
         }
         manager.RegisterImportedObject(this);
       }

@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 #pragma warning disable 1591
 
 using System;
@@ -29,7 +30,7 @@ namespace EltaNor.ObjectModel.bridaLor
 			set
 			{
 				// Unique names longer than 50 characters are cut to 50.
-				MaxValues.EnsureStringMaxLength(ref value, 50);
+				MaxValues.EnsureStringMaxLength(ref value, 50, null);
 
 				base.Name = value;
 			}
@@ -41,7 +42,7 @@ namespace EltaNor.ObjectModel.bridaLor
 				// Rebuilt whenever UniqueName has changed since the cached instance was made.
 				if ((stringID == null) || (stringID.Name != base.Name))
 				{
-					stringID = new StringID(StringIDType.BookFolderName, base.Name);
+					stringID = new StringID(StringIDType.BookFolderUniqueName, base.Name);
 				}
 				return stringID;
 			}
@@ -151,10 +152,10 @@ namespace EltaNor.ObjectModel.bridaLor
 				// Cached until PermissionsChanged or RefreshInternal clears it.
 				if (_permissions == null)
 				{
-					_permissions = ObjectPermissionAccess.None;
+					_permissions = ObjectPermissionAccess.Read;
 
 					if (GetInheritedPermission(PermissionID.ObjectPermission.Edit))
-						_permissions |= ObjectPermissionAccess.Write;
+						_permissions |= ObjectPermissionAccess.Modify;
 
 					if (GetInheritedPermission(PermissionID.ObjectPermission.Delete))
 						_permissions |= ObjectPermissionAccess.Delete;
@@ -174,7 +175,7 @@ namespace EltaNor.ObjectModel.bridaLor
 		{
 			get
 			{
-				ObjectPermissionAccess ret = ObjectPermissionAccess.Administer | ObjectPermissionAccess.Write | ObjectPermissionAccess.Delete;
+				ObjectPermissionAccess ret = ObjectPermissionAccess.Administer | ObjectPermissionAccess.Modify | ObjectPermissionAccess.Delete;
 
 				foreach (BookFolder subFolder in Folders)
 				{
@@ -225,7 +226,7 @@ namespace EltaNor.ObjectModel.bridaLor
 				BookFolder parent = this.Parent as BookFolder;
 				while (parent != null)
 				{
-					if (parent.ObjectStatus == ObjectDatabaseStatus.New)
+					if (parent.ObjectStatus == ObjectDatabaseStatus.LocalNew)
 						return true;
 
 					parent = parent.Parent as BookFolder;
@@ -237,7 +238,7 @@ namespace EltaNor.ObjectModel.bridaLor
 		{
 			get
 			{
-				if (ObjectStatus == ObjectDatabaseStatus.New)
+				if (ObjectStatus == ObjectDatabaseStatus.LocalNew)
 				{
 					return true;
 				}
@@ -250,7 +251,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
 				foreach (Book book in Books)
 				{
-					if (book.ObjectStatus == ObjectDatabaseStatus.New)
+					if (book.ObjectStatus == ObjectDatabaseStatus.LocalNew)
 						return true;
 				}
 
@@ -613,21 +614,21 @@ namespace EltaNor.ObjectModel.bridaLor
 		{
 			switch (flag)
 			{
-				case CheckOutFlag.None:
+				case CheckOutFlag.Self:
 					// The name string is tested too, because check-out locks it together with the
 					// folder.
 					return !IsCheckedOutByOtherPerson && !ProjectNameSharedString.IsCheckedOutByOtherPerson;
 				// Only the parent is tested here, not this folder.
-				case CheckOutFlag.CheckOutParents:
-					return (Parent == null) || (Parent as ICheckable).CanCheckOut(CheckOutFlag.None);
+				case CheckOutFlag.Parent:
+					return (Parent == null) || (Parent as ICheckable).CanCheckOut(CheckOutFlag.Self);
 				// Tests this folder and its immediate parent only.
-				case CheckOutFlag.RecursiveCheckOutParents:
-					return CanCheckOut(CheckOutFlag.None)
-						&& ((Parent == null) || (Parent as ICheckable).CanCheckOut(CheckOutFlag.None));
+				case CheckOutFlag.SelfAndParent:
+					return CanCheckOut(CheckOutFlag.Self)
+						&& ((Parent == null) || (Parent as ICheckable).CanCheckOut(CheckOutFlag.Self));
 				// Recursive tests descendants only, while RecursiveWithSelf adds this folder.
 				// Books block only when another person has them checked out.
-				case CheckOutFlag.Recursive:
-				case CheckOutFlag.RecursiveWithSelf:
+				case CheckOutFlag.Children:
+				case CheckOutFlag.SelfAndChildren:
 					foreach (BookFolder folder in Folders)
 					{
 						if (!folder.CanCheckOut(flag))
@@ -635,12 +636,12 @@ namespace EltaNor.ObjectModel.bridaLor
 					}
 					foreach (Book book in Books)
 					{
-						if (book.CheckStatus == CheckStatus.CheckedOutByOtherPerson)
+						if (book.CheckStatus == CheckStatus.CheckedOutByOther)
 							return false;
 					}
-					if (flag == CheckOutFlag.Recursive)
+					if (flag == CheckOutFlag.Children)
 						return true;
-					return CanCheckOut(CheckOutFlag.None);
+					return CanCheckOut(CheckOutFlag.Self);
 				default:
 					return false;
 			}
@@ -752,7 +753,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
 			// A Temporary folder is not reloaded itself; the list that holds it is reloaded
 			// instead, or the catalog's top-level list when there is no parent.
-			if (ObjectStatus != ObjectDatabaseStatus.Temporary)
+			if (ObjectStatus != ObjectDatabaseStatus.DatabaseUnknown)
 			{
 				RefreshInternal();
 				ReportingBookFolders.Refresh(true);
@@ -824,7 +825,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
 			if (recursive)
 			{
-				if (checkStatus == CheckStatus.CheckedOut)
+				if (checkStatus == CheckStatus.CheckedOutByMe)
 				{
 					DWCoreObjectUpdater.CheckInRecursive(this, comment);
 				}
@@ -842,7 +843,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
 				// Anything still checked out means the operation failed; returning false makes the
 				// caller roll back the transaction.
-				if ((CheckStatusRecursive & CheckStatus.CheckedOut) == CheckStatus.CheckedOut)
+				if ((CheckStatusRecursive & CheckStatus.CheckedOutByMe) == CheckStatus.CheckedOutByMe)
 					return false;
 			}
 			else
@@ -867,7 +868,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
 			if (recursive)
 			{
-				if (CheckStatus == CheckStatus.CheckedOut)
+				if (CheckStatus == CheckStatus.CheckedOutByMe)
 				{
 					DWCoreObjectUpdater.UndoCheckOutRecursive(this);
 				}
@@ -883,7 +884,7 @@ namespace EltaNor.ObjectModel.bridaLor
 					}
 				}
 
-				if ((CheckStatusRecursive & CheckStatus.CheckedOut) == CheckStatus.CheckedOut)
+				if ((CheckStatusRecursive & CheckStatus.CheckedOutByMe) == CheckStatus.CheckedOutByMe)
 					return false;
 			}
 			else
@@ -1003,7 +1004,7 @@ namespace EltaNor.ObjectModel.bridaLor
 			// Maps the package's folder ID and name key to this folder's, so references met later
 			// in the import are rewritten to point here.
 			manager.Updater.Add(new ContextObjectID(ContextObjectType.Folder, bookFolderId), new ContextObjectID(ContextObjectType.Folder, ID));
-			manager.Updater.Add(new StringID(StringIDType.BookFolderName, uniqueName), StringID);
+			manager.Updater.Add(new StringID(StringIDType.BookFolderUniqueName, uniqueName), StringID);
 
 			if (nameId != Guid.Empty)
 			{
@@ -1040,7 +1041,7 @@ namespace EltaNor.ObjectModel.bridaLor
 		{
 			// With no callback the action stays CreateNew, and the folder takes the name offered
 			// in objectInfo.
-			ImportAction action = ImportAction.CreateNew;
+			ImportAction action = ImportAction.New;
 			BookFolder folder = Catalog.FindBookFolder(info.UniqueName) as BookFolder;
 
 			if (folder != null)
@@ -1061,20 +1062,20 @@ namespace EltaNor.ObjectModel.bridaLor
 
 					// An overwrite needs the existing folder checked out; if that is refused, the
 					// import of this folder fails.
-					if (action == ImportAction.Overwrite)
+					if (action == ImportAction.Replace)
 					{
-						if (!folder.CanCheckOut(CheckOutFlag.None))
+						if (!folder.CanCheckOut(CheckOutFlag.Self))
 							return false;
 
 						if (!folder.CheckOut())
 							return false;
 					}
-					else if (action == ImportAction.CreateNew)
+					else if (action == ImportAction.New)
 					{
 						folder = null;
 						info.UniqueName = objectInfo.NewObjectName;
 					}
-					else if (action == ImportAction.Ignore)
+					else if (action == ImportAction.Cancel)
 					{
 						// Ignore reports success and leaves the existing folder untouched.
 						return true;
@@ -1100,7 +1101,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
 		private bool ImportBook(PackageManager manager, BookPackageManager.BookDescriptor info)
 		{
-			ImportAction action = ImportAction.CreateNew;
+			ImportAction action = ImportAction.New;
 			Book book = Catalog.FindBook(info.UniqueName) as Book;
 
 			if (book != null)
@@ -1117,22 +1118,22 @@ namespace EltaNor.ObjectModel.bridaLor
 					if (manager.ImportCallback != null)
 						action = manager.ImportCallback.ImportingObject(objectInfo);
 
-					if (action == ImportAction.Overwrite)
+					if (action == ImportAction.Replace)
 					{
 						// An overwrite needs the existing book checked out; if that is refused,
 						// the import of this book fails.
-						if (!book.CanCheckOut(CheckOutFlag.None))
+						if (!book.CanCheckOut(CheckOutFlag.Self))
 							return false;
 
 						if (!book.CheckOut())
 							return false;
 					}
-					else if (action == ImportAction.CreateNew)
+					else if (action == ImportAction.New)
 					{
 						book = null;
 						info.UniqueName = objectInfo.NewObjectName;
 					}
-					else if (action == ImportAction.Ignore)
+					else if (action == ImportAction.Cancel)
 					{
 						return true;
 					}
@@ -1141,13 +1142,13 @@ namespace EltaNor.ObjectModel.bridaLor
 
 			if (book == null)
 			{
-				book = (Books as Books).AddInternal("NewBook", EReportingBookType.Book);
+				book = (Books as Books).AddInternal("NewBook", EReportingBookType.Standard);
 
 				if (book == null)
 					return false;
 			}
 
-			if (!book.ImportInternal(manager, info.UniqueName, action == ImportAction.Overwrite, true))
+			if (!book.ImportInternal(manager, info.UniqueName, action == ImportAction.Replace, true))
 				return false;
 
 			return true;
@@ -1163,13 +1164,13 @@ namespace EltaNor.ObjectModel.bridaLor
 				// When this folder is checked out as a whole, the recursive check-in or undo on it
 				// covers the subtree. Descendants then get null lists, so only their shared
 				// strings are gathered and they are not handled twice.
-				bool recursive2 = !(checkStatus == CheckStatus.CheckedOut);
+				bool recursive2 = !(checkStatus == CheckStatus.CheckedOutByMe);
 
 				if (folders != null)
 				{
 					if (reason == CollectObjectsReason.CheckIn || reason == CollectObjectsReason.UndoCheckOut)
 					{
-						if (checkStatus == CheckStatus.CheckedOut)
+						if (checkStatus == CheckStatus.CheckedOutByMe)
 							folders.Add(this);
 					}
 				}
@@ -1220,7 +1221,7 @@ namespace EltaNor.ObjectModel.bridaLor
 			if (reason == CollectObjectsReason.CheckIn ||
 				reason == CollectObjectsReason.UndoCheckOut)
 			{
-				if (checkStatus != CheckStatus.CheckedOut)
+				if (checkStatus != CheckStatus.CheckedOutByMe)
 					return;
 			}
 

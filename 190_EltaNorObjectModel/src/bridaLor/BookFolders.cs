@@ -6,8 +6,6 @@ using AlnoLix.ObjectModel;
 using AlnoLix.ServerAPI;
 using AlnoLix.Tree;
 using EltaNor.Common.Exceptions;
-using EltaNor.Common.ObjectModel;
-using EltaNor.ObjectModel.bridaLor.Internal;
 
 namespace EltaNor.ObjectModel.bridaLor
 {
@@ -90,16 +88,16 @@ namespace EltaNor.ObjectModel.bridaLor
                 CollectionPermissionAccess access = 0;
                 if (parentFolder != null)
                 {
-                    if ((parentFolder.Permission & CollectionPermissionAccess.Write) == CollectionPermissionAccess.Write)
+                    if ((parentFolder.Permission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify)
                     {
-                        access |= CollectionPermissionAccess.Write;
+                        access |= CollectionPermissionAccess.Insert;
                     }
                 }
                 else
                 {
-                    if ((catalog.Permission & CollectionPermissionAccess.Write) == CollectionPermissionAccess.Write)
+                    if ((catalog.Permission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify)
                     {
-                        access |= CollectionPermissionAccess.Write;
+                        access |= CollectionPermissionAccess.Insert;
                     }
                 }
                 return access;
@@ -156,7 +154,7 @@ namespace EltaNor.ObjectModel.bridaLor
         /// <summary>
         /// Actually adds a new book folder to the folder
         /// </summary>
-        internal BookFolder AddInternal(string name, EltaNor.ObjectModel.BookFolderType type)
+        internal BookFolder AddInternal(string name, EltaNor.ObjectModel.bridaLor.BookFolderType type)
         {
             // Runs before the transaction is opened, so a nesting-limit failure leaves nothing to
             // roll back.
@@ -178,7 +176,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
 
                 QuateTo.ObjectModel.ICommonSubSystem css = catalog.Parent.SubSystems[SubSystemType.Common] as QuateTo.ObjectModel.ICommonSubSystem;
-                QuateTo.ObjectModel.IString sname = css.Strings.Add(QuateTo.ObjectModel.StringType.ObjectNames, "BookFolderName", name);
+                QuateTo.ObjectModel.IString sname = css.Strings.Add(QuateTo.ObjectModel.StringType.BookFolderName, "BookFolderName", name);
                 folder.ProjectNameSharedString = sname as ProjectSharedString;
                 // Read before the new folder is counted, so folders take zero-based positions at
                 // the end: with 3 existing folders the new one gets ChildOrder 3, assuming Count

@@ -5,16 +5,11 @@ using System.Collections;
 using System.Drawing.Printing;
 using AlnoLix.Tree;
 using AlnoLix.ObjectModel;
-using Torvodex.Olap.Core;
-using Torvodex.Olap.Core.Query;
-using Torvodex.Olap.Core.Storage;
 using Torvodex.Olap.ObjectModel;
 using QuaneRa.Executor.ListObjectModel;
 
 using EltaNor.Common;
 using EltaNor.OlapObjectModel;
-using EltaNor.ObjectModel.bridaLor.BusinessRules;
-using EltaNor.ObjectModel.bridaLor.Engine.ALEA;
 
 namespace EltaNor.ObjectModel.bridaLor
 {
@@ -135,6 +130,8 @@ namespace EltaNor.ObjectModel.bridaLor
         bool UseGlobalPageNumbering { get; set; }
     }
 
+    // The built BookReportType stands in BookReportType.cs.
+#if REPEATED_ENUMS_190
     /// <summary>
     /// NotSpecified is -1, so Default is 0 and TargetDistribution is 1; these values may be stored,
     /// so keep the order.
@@ -145,4 +142,5 @@ namespace EltaNor.ObjectModel.bridaLor
         Default,
         TargetDistribution
     }
+#endif
 }

@@ -67,7 +67,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 }
                 // Leaving BurstingController marks the action for deletion by UpdateInternal, but
                 // only if one is pending or stored.
-                if (ReportingBookReportTypeEnum == EReportingBookReportType.BurstingController
+                if (ReportingBookReportTypeEnum == EReportingBookReportType.BurstControl
                     && value != BookReportType.BurstingController)
                 {
                     if (xmlAction != null) {
@@ -84,16 +84,16 @@ namespace EltaNor.ObjectModel.bridaLor
                     ReportingBookReportTypeEnum = EReportingBookReportType.Standard;
                     break;
                 case BookReportType.CoverPage:
-                    ReportingBookReportTypeEnum = EReportingBookReportType.CoverPage;
+                    ReportingBookReportTypeEnum = EReportingBookReportType.Cover;
                     break;
                 case BookReportType.CommentaryPage:
-                    ReportingBookReportTypeEnum = EReportingBookReportType.CommentaryPage;
+                    ReportingBookReportTypeEnum = EReportingBookReportType.Commentary;
                     break;
                 case BookReportType.TableOfContent:
-                    ReportingBookReportTypeEnum = EReportingBookReportType.TOC;
+                    ReportingBookReportTypeEnum = EReportingBookReportType.Toc;
                     break;
                 case BookReportType.BurstingController:
-                    ReportingBookReportTypeEnum = EReportingBookReportType.BurstingController;
+                    ReportingBookReportTypeEnum = EReportingBookReportType.BurstControl;
                     break;
                 default:
                     break;
@@ -181,7 +181,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 // Setting needs a New or CheckedOut entry. For other types the value is ignored,
                 // and null is stored as "", which deletes the action on update.
                 switch (ObjectStatus) {
-                case ObjectDatabaseStatus.New:
+                case ObjectDatabaseStatus.LocalNew:
                 case ObjectDatabaseStatus.CheckedOut:
                     if (Type == BookReportType.BurstingController) {
                         if (value != null) {
@@ -450,7 +450,7 @@ namespace EltaNor.ObjectModel.bridaLor
             return true;
         }
         
-        public void ExportInternal(Common.PackageManager manager) {
+        public void ExportInternal(PackageManager manager) {
             manager.Builder.BeginElement("BookReport");
             manager.Builder.AddAttribute("Type", Type);
             ReportBase.PutReportToXml(manager.Builder, "Report", Report);
@@ -475,7 +475,7 @@ namespace EltaNor.ObjectModel.bridaLor
         /// <summary>
         /// Returns false without changing anything if the current node is not a BookReport.
         /// </summary>
-        public bool ImportInternal(Common.PackageManager manager) {
+        public bool ImportInternal(PackageManager manager) {
             if (string.Compare(manager.Loader.NodeName, "BookReport") != 0) {
                 return false;
             }

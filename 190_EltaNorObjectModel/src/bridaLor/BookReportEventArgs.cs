@@ -1,5 +1,4 @@
 using System;
-using EltaNor.Common.OperationsInfo;
 
 namespace EltaNor.ObjectModel.bridaLor
 {

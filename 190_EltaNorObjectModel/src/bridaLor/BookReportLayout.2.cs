@@ -3,9 +3,6 @@ using System.Drawing.Printing;
 
 using AlnoLix.Tree;
 using AlnoLix.ObjectModel;
-using Torvodex.Olap.Core;
-using Torvodex.Olap.Core.Query;
-using Torvodex.Olap.Core.Storage;
 using Torvodex.Olap.ObjectModel;
 
 using EltaNor.Common;

@@ -3,12 +3,9 @@ using System;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Common.Exceptions;
-using EltaNor.Language;
 using EltaNor.ObjectModel.Internal;
-using EltaNor.ObjectModel.Olap;
 
 using QuateTo.Tools.Xml;
-using QuaneRa.Executor.ListObjectModel.Olap;
 
 namespace EltaNor.ObjectModel.bridaLor
 {
@@ -152,9 +149,9 @@ namespace EltaNor.ObjectModel.bridaLor
 			get
 			{
 				IReportBase report = parent.Parent.Report;
-				if (ContextID.Type == ContextObjectType.ReportObject)
+				if (ContextID.Type == ContextObjectType.ReportList)
 					return report.ReportDefinitionContext.ReportObjects[ContextID] != null;
-				return ((ContextID.Type == ContextObjectType.POVItem) &&
+				return ((ContextID.Type == ContextObjectType.PointOfView) &&
 					(report.Type == ReportType.Standard) && 
 					((report as IReport).PointOfViews[ContextID.ID] != null)
 					);
@@ -220,7 +217,7 @@ namespace EltaNor.ObjectModel.bridaLor
 		/// Selection but no Selections fragment is present; the other fields are already assigned
 		/// at that point.
 		/// </summary>
-		internal bool Load(EltaNor.Common.XmlLoader loader)
+		internal bool Load(QuateTo.Tools.Xml.XmlLoader loader)
 		{
 			loader.ReadElement<ContextObjectID>("ID", value => ContextID = value);
 			loader.ReadElement<int>("Position", value => Position = value);
@@ -244,7 +241,7 @@ namespace EltaNor.ObjectModel.bridaLor
 			return true;
 		}
 
-		internal void Save(EltaNor.Common.XmlBuilder builder)
+		internal void Save(QuateTo.Tools.Xml.XmlBuilder builder)
 		{
 			builder.BeginElement("Parameter");
 			builder.AddElement<ContextObjectID>("ID", ContextID);

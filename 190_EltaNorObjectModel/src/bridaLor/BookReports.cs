@@ -4,7 +4,6 @@ using System.Linq;
 using AlnoLix.ObjectModel;
 using AlnoLix.Tree;
 using EltaNor.Common.Exceptions;
-using EltaNor.Common.OperationsInfo;
 
 namespace EltaNor.ObjectModel.bridaLor
 {
@@ -70,9 +69,9 @@ namespace EltaNor.ObjectModel.bridaLor
         {
             get
             {
-                CollectionPermissionAccess retval = CollectionPermissionAccess.None;
-                if ((parent.Permission & CollectionPermissionAccess.Create) == CollectionPermissionAccess.Create)
-                    retval |= CollectionPermissionAccess.Create;
+                CollectionPermissionAccess retval = CollectionPermissionAccess.Read;
+                if ((parent.Permission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify)
+                    retval |= CollectionPermissionAccess.Insert;
 
                 return retval;
             }
@@ -92,7 +91,7 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 Root().BeginTransaction(ReportingBookReport.ObjectName());
                 // A static book turns off automatic check-in for this add.
-                if (parent.ReportingBookTypeEnum == EReportingBookType.Static)
+                if (parent.ReportingBookTypeEnum == EReportingBookType.Standard)
                     DWCoreObjectUpdater.AutoCheckIn = false;
 
                 // While the book itself is still unsaved, the entry update is suppressed.

@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using EltaNor.Common;
 using EltaNor.ObjectModel.Resources;
 

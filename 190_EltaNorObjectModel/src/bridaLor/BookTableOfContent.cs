@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using AlnoLix.ObjectModel;
 using AlnoLix.Tree;
@@ -40,7 +41,7 @@ namespace EltaNor.ObjectModel.bridaLor
         private bool LoadXml(string xml)
         {
 
-            EltaNor.Common.XmlLoader loader = new EltaNor.Common.XmlLoader(xml, true);
+            QuateTo.Tools.Xml.XmlLoader loader = new QuateTo.Tools.Xml.XmlLoader(xml, true);
             // A root element other than BookTOC makes loading report false and changes nothing.
             if (root.Equals(loader.NodeName) == false) return false;
 
@@ -51,7 +52,7 @@ namespace EltaNor.ObjectModel.bridaLor
         private string SaveXml()
         {
 
-            EltaNor.Common.XmlBuilder builder = new EltaNor.Common.XmlBuilder(root, version);
+            QuateTo.Tools.Xml.XmlBuilder builder = new QuateTo.Tools.Xml.XmlBuilder(root, version);
             return builder.Result;
 
         }

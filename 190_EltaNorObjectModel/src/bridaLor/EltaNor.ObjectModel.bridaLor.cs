@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 namespace EltaNor.ObjectModel.bridaLor
 {
     using System;

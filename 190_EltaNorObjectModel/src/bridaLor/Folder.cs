@@ -86,7 +86,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 // matches it, for example after UniqueName is set.
                 if ((null == stringID) || (stringID.Name != folder.Name))
                 {
-                    stringID = new StringID(StringIDType.Folder, folder.Name);
+                    stringID = new StringID(StringIDType.FolderUniqueName, folder.Name);
                 }
 
                 return stringID;
@@ -149,13 +149,13 @@ namespace EltaNor.ObjectModel.bridaLor
                 switch (value)
                 {
                     case FolderType.Standard:
-                        folder.ReportingFolderTypeEnum = EReportingFolderType.Report;
+                        folder.ReportingFolderTypeEnum = EReportingFolderType.StandardFolder;
                         break;
                     case FolderType.Template:
-                        folder.ReportingFolderTypeEnum = EReportingFolderType.Template;
+                        folder.ReportingFolderTypeEnum = EReportingFolderType.TemplateFolder;
                         break;
                     case FolderType.Style:
-                        folder.ReportingFolderTypeEnum = EReportingFolderType.Style;
+                        folder.ReportingFolderTypeEnum = EReportingFolderType.StyleReportFolder;
                         break;
                     // Any other value leaves the stored folder type unchanged.
                     default: break;
@@ -245,18 +245,18 @@ namespace EltaNor.ObjectModel.bridaLor
                 // clear the cache so it is recomputed.
                 if (!_permissions.HasValue)
                 {
-                    _permissions = ObjectPermissionAccess.NONE;
+                    _permissions = ObjectPermissionAccess.Read;
                     if (folder.GetInheritedPermission(PermissionID.ObjectPermission.Edit))
                     {
-                        _permissions |= ObjectPermissionAccess.WRITE;
+                        _permissions |= ObjectPermissionAccess.Modify;
                     }
                     if (folder.GetInheritedPermission(PermissionID.ObjectPermission.Delete))
                     {
-                        _permissions |= ObjectPermissionAccess.DELETE;
+                        _permissions |= ObjectPermissionAccess.Delete;
                     }
                     if (folder.GetInheritedPermission(PermissionID.ObjectPermission.Administer))
                     {
-                        _permissions |= ObjectPermissionAccess.ADMINISTER;
+                        _permissions |= ObjectPermissionAccess.Administer;
                     }
                 }
                 return _permissions.Value;
@@ -274,7 +274,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 // (recursively) and every report in this folder grants it. Example: subfolder
                 // WRITE|DELETE and report WRITE give WRITE. A folder with no children returns all
                 // three flags.
-                ObjectPermissionAccess accumulatePermission = ObjectPermissionAccess.WRITE | ObjectPermissionAccess.DELETE | ObjectPermissionAccess.ADMINISTER;
+                ObjectPermissionAccess accumulatePermission = ObjectPermissionAccess.Modify | ObjectPermissionAccess.Delete | ObjectPermissionAccess.Administer;
                 foreach (Folder folder in Folders)
                 {
                     accumulatePermission &= folder.PermissionRecursive;
@@ -339,7 +339,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
                 while (parent != null)
                 {
-                    if (parent.folder.ObjectStatus == ObjectDatabaseStatus.New)
+                    if (parent.folder.ObjectStatus == ObjectDatabaseStatus.LocalNew)
                     {
                         return true;
                     }
@@ -357,7 +357,7 @@ namespace EltaNor.ObjectModel.bridaLor
         {
             get
             {
-                if (folder.ObjectStatus == ObjectDatabaseStatus.New)
+                if (folder.ObjectStatus == ObjectDatabaseStatus.LocalNew)
                 {
                     return true;
                 }
@@ -370,7 +370,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 }
                 foreach (ReportBase report in Reports)
                 {
-                    if (report.DWReport.ObjectStatus == ObjectDatabaseStatus.New)
+                    if (report.DWReport.ObjectStatus == ObjectDatabaseStatus.LocalNew)
                     {
                         return true;
                     }
@@ -1010,13 +1010,13 @@ namespace EltaNor.ObjectModel.bridaLor
             switch (flag)
             {
                 // None tests only this folder and its name string for a lock by another person.
-                case CheckOutFlag.None:
+                case CheckOutFlag.Self:
                     return (!folder.IsCheckedOutByOtherPerson && !folder.ProjectNameSharedString.IsCheckedOutByOtherPerson);
-                case CheckOutFlag.ChildrenOnly:
+                case CheckOutFlag.Children:
                 // ChildrenOnly is passed down unchanged, so at every level only the reports are
                 // tested. DownwardsRecursion also ends with the None test for each folder,
                 // including this one.
-                case CheckOutFlag.DownwardsRecursion:
+                case CheckOutFlag.SelfAndChildren:
                     foreach (Folder folder in Folders)
                     {
                         if (!folder.CanCheckOut(flag))
@@ -1026,27 +1026,27 @@ namespace EltaNor.ObjectModel.bridaLor
                     }
                     foreach (ReportBase report in Reports)
                     {
-                        if (report.CheckStatus == CheckStatus.CheckedOutByOtherPerson)
+                        if (report.CheckStatus == CheckStatus.CheckedOutByOther)
                         {
                             return false;
                         }
                     }
-                    if (flag != CheckOutFlag.DownwardsRecursion)
+                    if (flag != CheckOutFlag.SelfAndChildren)
                     {
                         return true;
                     }
                     else
                     {
-                        return CanCheckOut(CheckOutFlag.None);
+                        return CanCheckOut(CheckOutFlag.Self);
                     }
-                case CheckOutFlag.UpwardsRecursion:
+                case CheckOutFlag.Parent:
                     // Only the immediate parent is tested, not this folder and not further
                     // ancestors.
-                    return Parent == null || Parent.CanCheckOut(CheckOutFlag.None);
-                case CheckOutFlag.BothRecursions:
+                    return Parent == null || Parent.CanCheckOut(CheckOutFlag.Self);
+                case CheckOutFlag.SelfAndParent:
                     // This folder and its immediate parent must both be free.
-                    return CanCheckOut(CheckOutFlag.None)
-                        && (Parent == null || Parent.CanCheckOut(CheckOutFlag.None));
+                    return CanCheckOut(CheckOutFlag.Self)
+                        && (Parent == null || Parent.CanCheckOut(CheckOutFlag.Self));
                 default:
                     return false;
             }
@@ -1101,7 +1101,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 // Statuses are combined with OR, so this test is true when any object in the
                 // subtree is still not checked out. The whole recursive checkout is then rolled
                 // back.
-                if (recursive && ((CheckStatusRecursive & CheckStatus.NotCheckedOut) == CheckStatus.NotCheckedOut))
+                if (recursive && ((CheckStatusRecursive & CheckStatus.CheckedIn) == CheckStatus.CheckedIn))
                 {
                     folder.Root().RollbackTransaction();
                     return false;
@@ -1241,7 +1241,7 @@ namespace EltaNor.ObjectModel.bridaLor
             // After undoing a folder that was never saved it becomes ToDelete. The list that
             // showed it is refreshed instead: the parent's subfolders, or the catalog's top-level
             // folders when there is no parent.
-            if (folder.ObjectStatus != ObjectDatabaseStatus.ToDelete)
+            if (folder.ObjectStatus != ObjectDatabaseStatus.DatabaseUnknown)
             {
                 RefreshInternal();
                 folder.ReportingFolders.Refresh(true);
@@ -1346,7 +1346,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
             // The package's ProjectContent is stored on the folder and the state is marked Added.
             folder.ProjectContent = package.Service<ProjectContent>();
-            ContentState = ContentObjectState.Added;
+            ContentState = ContentObjectState.Valid;
 
             return true;
         }
@@ -1361,7 +1361,7 @@ namespace EltaNor.ObjectModel.bridaLor
             if (folder.ProjectContent == null) { return false; }
 
             folder.ProjectContent = null;
-            ContentState = ContentObjectState.Removed;
+            ContentState = ContentObjectState.Invalid;
 
             return true;
         }
@@ -1526,7 +1526,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 // If this folder is checked out by the current user, one recursive check-in from
                 // here covers everything. Otherwise only the topmost checked-out folders and
                 // reports gathered by CollectCheckInOutObjects are checked in, each recursively.
-                if (checkStatus == CheckStatus.CheckedOutByCurrentUser)
+                if (checkStatus == CheckStatus.CheckedOutByMe)
                 {
                     DWCoreObjectUpdater.CheckInRecursive(folder, comment);
                 }
@@ -1544,15 +1544,15 @@ namespace EltaNor.ObjectModel.bridaLor
                 // If anything below is still checked out by the current user afterwards, a warning
                 // is added per remaining folder and report and false is returned. The caller then
                 // rolls back the transaction.
-                if ((CheckStatusRecursive & CheckStatus.CheckedOutByCurrentUser) == CheckStatus.CheckedOutByCurrentUser)
+                if ((CheckStatusRecursive & CheckStatus.CheckedOutByMe) == CheckStatus.CheckedOutByMe)
                 {
                     // ToArray fixes the result before messages are added, so the enumeration is
                     // not re-run against changing state.
-                    foreach (IFolder folder in AllFolders.Where(f => f.CheckStatus == CheckStatus.CheckedOutByCurrentUser).ToArray())
+                    foreach (IFolder folder in AllFolders.Where(f => f.CheckStatus == CheckStatus.CheckedOutByMe).ToArray())
                     {
                         MessageStack.Add(Strings.Warning_FolderStillCheckedOut, folder.LocalizedName, folder.UniqueName);
                     }
-                    foreach (IReportBase report in AllReports.Where(r => r.CheckStatus == CheckStatus.CheckedOutByCurrentUser).ToArray())
+                    foreach (IReportBase report in AllReports.Where(r => ((ICheckable)r).CheckStatus == CheckStatus.CheckedOutByMe).ToArray())
                     {
                         MessageStack.Add(Strings.Warning_ReportStillCheckedOut, report.LocalizedName, report.UniqueName);
                     }
@@ -1601,7 +1601,7 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 // This mirrors CheckInInternal: one recursive undo from this folder if it is
                 // checked out by the current user, otherwise an undo per collected subtree.
-                if (CheckStatus == CheckStatus.CheckedOutByCurrentUser)
+                if (CheckStatus == CheckStatus.CheckedOutByMe)
                 {
                     DWCoreObjectUpdater.UndoCheckOutRecursive(folder);
                 }
@@ -1618,7 +1618,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 }
 
                 // If there are still any checked out objects in the folder, abort.
-                if ((CheckStatusRecursive & CheckStatus.CheckedOutByCurrentUser) == CheckStatus.CheckedOutByCurrentUser)
+                if ((CheckStatusRecursive & CheckStatus.CheckedOutByMe) == CheckStatus.CheckedOutByMe)
                 {
                     return false;
                 }
@@ -1763,7 +1763,7 @@ namespace EltaNor.ObjectModel.bridaLor
             // These mappings tie the package's IDs and names to this folder's, so references to
             // them in imported objects can be remapped.
             manager.Updater.Add(new ContextObjectID(ContextObjectType.Folder, id), new ContextObjectID(ContextObjectType.Folder, ID));
-            manager.Updater.Add(new StringID(StringIDType.Folder, uniqueName), StringID);
+            manager.Updater.Add(new StringID(StringIDType.FolderUniqueName, uniqueName), StringID);
 
             // nameID and descID stay empty unless the name and description were imported.
             if (nameID != Guid.Empty)
@@ -1806,7 +1806,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
         private bool ImportFolder(PackageManager manager, FolderManifestDescriptor info)
         {
-            ImportAction action = ImportAction.AddSimilar;
+            ImportAction action = ImportAction.New;
 
             Folder folder = Catalog.FindFolder(info.UniqueName) as Folder;
 
@@ -1827,9 +1827,9 @@ namespace EltaNor.ObjectModel.bridaLor
                     }
 
                     // We will OVERWRITE the object. Check it out.
-                    if (action == ImportAction.Overwrite)
+                    if (action == ImportAction.Replace)
                     {
-                        if (!folder.CanCheckOut(CheckOutFlag.None))
+                        if (!folder.CanCheckOut(CheckOutFlag.Self))
                         {
                             MessageStack.Add(Strings.Error_FolderPaste_CheckedOutByOtherUser, folder.LocalizedName, folder.CheckedOutBy);
                             return false;
@@ -1843,13 +1843,13 @@ namespace EltaNor.ObjectModel.bridaLor
                     }
                     // We will ADD a new object.  Since the info.UniqueName has been changed for us, we must create a new
                     // object to add to instead.
-                    else if (action == ImportAction.AddSimilar)
+                    else if (action == ImportAction.New)
                     {
                         folder = null;
                         info.UniqueName = importInformation.NewObjectName;
                     }
                     // We are IGNORING the object.  Skip it.
-                    else if (action == ImportAction.Ignore)
+                    else if (action == ImportAction.Cancel)
                     {
                         return true;
                     }
@@ -1925,7 +1925,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 }
             }
 
-            ImportAction action = ImportAction.AddSimilar;
+            ImportAction action = ImportAction.New;
 
             ReportBase report = Catalog.FindReport(info.UniqueName) as ReportBase;
 
@@ -1946,9 +1946,9 @@ namespace EltaNor.ObjectModel.bridaLor
                     }
 
                     // We will OVERWRITE the object. Check it out.
-                    if (action == ImportAction.Overwrite)
+                    if (action == ImportAction.Replace)
                     {
-                        if (!report.CanCheckOut(CheckOutFlag.None))
+                        if (!report.CanCheckOut(CheckOutFlag.Self))
                         {
                             MessageStack.Add(Strings.Error_ReportPaste_CheckedOutByOtherUser, report.LocalizedName, report.CheckedOutBy);
                             return false;
@@ -1962,13 +1962,13 @@ namespace EltaNor.ObjectModel.bridaLor
                     }
                     // We will ADD a new object.  Since the info.UniqueName has been changed for us, we must create a new
                     // object to add to instead.
-                    else if (action == ImportAction.AddSimilar)
+                    else if (action == ImportAction.New)
                     {
                         report = null;
                         info.UniqueName = importInformation.NewObjectName;
                     }
                     // We are IGNORING the object.  Skip it.
-                    else if (action == ImportAction.Ignore)
+                    else if (action == ImportAction.Cancel)
                     {
                         return true;
                     }
@@ -1991,7 +1991,7 @@ namespace EltaNor.ObjectModel.bridaLor
             }
 
             // The overwrite flag tells the report whether it replaces an existing one.
-            if (!report.ImportInternal(manager, changeType, info.UniqueName, (action == ImportAction.Overwrite)))
+            if (!report.ImportInternal(manager, changeType, info.UniqueName, (action == ImportAction.Replace)))
             {
                 return false;
             }
@@ -2036,12 +2036,12 @@ namespace EltaNor.ObjectModel.bridaLor
                 // that case descendants still add themselves to the folder and report lists. When
                 // it is checked out, null lists are passed down, because one recursive check-in
                 // from here covers the whole subtree.
-                bool CheckInRecursive = checkStatus != CheckStatus.CheckedOutByCurrentUser;
+                bool CheckInRecursive = checkStatus != CheckStatus.CheckedOutByMe;
                 if (folders != null)
                 {
                     if (reason == CollectObjectsReason.CheckIn || reason == CollectObjectsReason.UndoCheckOut)
                     {
-                        if (checkStatus == CheckStatus.CheckedOutByCurrentUser)
+                        if (checkStatus == CheckStatus.CheckedOutByMe)
                         {
                             folders.Add(this);
                         }
@@ -2082,7 +2082,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
             // For check-in and undo, this folder's own strings and background are collected only
             // if the current user has it checked out. For delete they are always collected.
-            if ((reason == CollectObjectsReason.CheckIn || reason == CollectObjectsReason.UndoCheckOut) && checkStatus != CheckStatus.CheckedOutByCurrentUser)
+            if ((reason == CollectObjectsReason.CheckIn || reason == CollectObjectsReason.UndoCheckOut) && checkStatus != CheckStatus.CheckedOutByMe)
             {
                 return;
             }

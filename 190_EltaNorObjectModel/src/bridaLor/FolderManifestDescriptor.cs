@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 
 using EltaNor.Common;

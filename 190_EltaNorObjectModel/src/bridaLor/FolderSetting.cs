@@ -66,7 +66,7 @@ namespace EltaNor.ObjectModel.bridaLor
                         // Automatic check-in is switched off during the update and switched back
                         // on both after it and in the failure path, so a failure never leaves it
                         // off.
-                        DWCore.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = false;
+                        AlnoLix.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = false;
                         setting = parent.DWFolder.ReportingFolderUserSettings.Add();
                         setting.Setting = dwSetting;
                         // A null user marks the entry as the folder-wide value rather than a
@@ -74,13 +74,13 @@ namespace EltaNor.ObjectModel.bridaLor
                         setting.AuthorizationUser = null as AuthorizationObject;
                         setting.Value = value.ToString();
                         cachedValue = value;
-                        DWCore.ObjectModel.DWCoreObjectUpdater.Update(setting);
-                        DWCore.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = true;
+                        AlnoLix.ObjectModel.DWCoreObjectUpdater.Update(setting);
+                        AlnoLix.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = true;
                         root.CommitTransaction();
                     }
                     catch(Exception)
                     {
-                        DWCore.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = true;
+                        AlnoLix.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = true;
                         root.RollbackTransaction();
                         throw;
                     }

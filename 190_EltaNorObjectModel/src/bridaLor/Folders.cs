@@ -89,19 +89,19 @@ namespace EltaNor.ObjectModel.bridaLor
 		{
 			get
 			{
-				CollectionPermissionAccess access = CollectionPermissionAccess.None;
+				CollectionPermissionAccess access = CollectionPermissionAccess.Read;
 				// A nested collection takes its read right from the parent folder; the top level
 				// takes it from the catalog. Only the Read flag is ever passed on.
 				if (this.parent != null)
 				{
 					// onVision Reporting implements only read access.
-					if ((this.parent.Permission & CollectionPermissionAccess.Read) == CollectionPermissionAccess.Read)
+					if ((this.parent.Permission & ObjectPermissionAccess.Read) == ObjectPermissionAccess.Read)
 						access |= CollectionPermissionAccess.Read;
 				}
 				else
 				{
 					// onVision Reporting implements only read access.
-					if ((this.catalog.Permission & CollectionPermissionAccess.Read) == CollectionPermissionAccess.Read)
+					if ((this.catalog.Permission & ObjectPermissionAccess.Read) == ObjectPermissionAccess.Read)
 						access |= CollectionPermissionAccess.Read;
 				}
 				return access;
@@ -125,7 +125,7 @@ namespace EltaNor.ObjectModel.bridaLor
 		{
 			// A subfolder inherits the type of its parent folder. Folders at the top level default
 			// to Custom.
-			FolderType type = this.parent != null ? this.parent.Type : FolderType.Custom;
+			FolderType type = this.parent != null ? this.parent.Type : FolderType.Standard;
 			return this.AddInternal(name, type);
 		}
 
@@ -223,13 +223,13 @@ namespace EltaNor.ObjectModel.bridaLor
 				FolderEx folderEx = this.folders.Add(type.Identification()) as FolderEx;
 				if (this.parent != null)
 					folderEx.IDReportingParentFolder = this.parent.ID;
-				folderEx.Name = "Folder";
+				((AlnoLix.Tree.ReportingFolder)folderEx).Name = "Folder";
 
 				// - in addition to be able to let onVision code find catalog name
 				// - and to find POVBackground - need to update ProjectLanguage and ProjectNameSharedString properties
 				ICommonSubSystem ss = this.catalog.Parent.SubSystems[SubSystemType.Common] as ICommonSubSystem;
 				folderEx.ProjectLanguage = ss.Language as AlnoLix.Tree.ProjectLanguage;
-				IString name2 = ss.Strings.Add(StringType.Name, "FolderName", name);
+				IString name2 = ss.Strings.Add(StringType.FolderName, "FolderName", name);
 				folderEx.ProjectNameSharedString = name2 as AlnoLix.Tree.ProjectSharedString;
 
 				// Only a direct child of a built-in folder gets a POV background.

@@ -45,15 +45,15 @@ namespace EltaNor.ObjectModel.bridaLor
                 // A point of view belongs either to a folder or to a report; the OLAP subsystem is
                 // reached through whichever parent exists.
                 if (pov.Parent.ParentFolder != null)
-                    os = pov.Parent.ParentFolder.Catalog.Parent.SubSystems[SubSystemType.OlapSubSystem] as Torvodex.Olap.ObjectModel.IOlapSubSystem;
+                    os = pov.Parent.ParentFolder.Catalog.Parent.SubSystems[SubSystemType.Olap] as Torvodex.Olap.ObjectModel.IOlapSubSystem;
                 else
-                    os = pov.Parent.ParentReport.Parent.Catalog.Parent.SubSystems[SubSystemType.OlapSubSystem] as Torvodex.Olap.ObjectModel.IOlapSubSystem;
+                    os = pov.Parent.ParentReport.Parent.Catalog.Parent.SubSystems[SubSystemType.Olap] as Torvodex.Olap.ObjectModel.IOlapSubSystem;
 
                 pov.Visible = !settingsHistory.IsHidden;
 				pov.List = os.Lists[settingsHistory.IDProjectList] as Torvodex.Olap.ObjectModel.IGlobalList;
 				pov.Selection = settingsHistory.Value;
 				// A null stored format falls back to the display name.
-				pov.Format = settingsHistory.FormatType.Null ? MemberFormat.DisplayName : (MemberFormat)settingsHistory.FormatType.Value;
+				pov.Format = settingsHistory.FormatType.Null ? MemberFormat.Index_None : (MemberFormat)settingsHistory.FormatType.Value;
 			}
 			else
 				pov.InheritSettings = true;
@@ -100,11 +100,11 @@ namespace EltaNor.ObjectModel.bridaLor
 
                 // The name version is looked up at the stamp time of whichever record is primary;
                 // failing that, the newest name version is used.
-                DWCore.ObjectModel.History ch = pov.Name.History[entry.FirstIsPrimary ? entry.First.StampTime : entry.Second.StampTime]
-					as DWCore.ObjectModel.History;
+                AlnoLix.ObjectModel.History ch = pov.Name.History[entry.FirstIsPrimary ? entry.First.StampTime : entry.Second.StampTime]
+					as AlnoLix.ObjectModel.History;
 
                 if (ch == null && pov.Name.History.Count > 0)
-                    ch = pov.Name.History[pov.Name.History.Count - 1] as DWCore.ObjectModel.History;
+                    ch = pov.Name.History[pov.Name.History.Count - 1] as AlnoLix.ObjectModel.History;
                 if (ch != null)
                     oh.Children.Add(ch);
 
@@ -315,32 +315,32 @@ namespace EltaNor.ObjectModel.bridaLor
                 History oh = new History(this);
                 System.DateTime stampTime = report.DWReport.History[i].StampTime;
                 oh.Records.Add(report.DWReport.History[i]);
-                DWCore.ObjectModel.History ch = report.Name.History[stampTime] as
-                    DWCore.ObjectModel.History;
+                AlnoLix.ObjectModel.History ch = report.Name.History[stampTime] as
+                    AlnoLix.ObjectModel.History;
 
                 // If no name version matches the stamp time, the newest one is used. That is then
                 // added without a null check, so the name is expected to have at least one
                 // version.
                 if (ch == null)
-                    ch = report.Name.History[report.Name.History.Count - 1] as DWCore.ObjectModel.History;
+                    ch = report.Name.History[report.Name.History.Count - 1] as AlnoLix.ObjectModel.History;
                 oh.Children.Add(ch);
                 var definition = report.ReportDefinitionContext;
                 foreach (IReportDefinitionVariable reportVariable in definition.ReportVariables)
                 {
                     // For each child, the version at the same stamp time is preferred; otherwise
                     // the newest, and children with no history are skipped.
-                    ch = reportVariable.History[stampTime] as DWCore.ObjectModel.History;
+                    ch = reportVariable.History[stampTime] as AlnoLix.ObjectModel.History;
                     if (ch == null)
-                        ch = reportVariable.History[reportVariable.History.Count - 1] as DWCore.ObjectModel.History;
+                        ch = reportVariable.History[reportVariable.History.Count - 1] as AlnoLix.ObjectModel.History;
                     if (ch != null)
                         oh.Children.Add(ch);
                 }
 
                 foreach (IReportScript scriptVariable in report.Scripts)
                 {
-                    ch = scriptVariable.History[stampTime] as DWCore.ObjectModel.History;
+                    ch = scriptVariable.History[stampTime] as AlnoLix.ObjectModel.History;
                     if (ch == null)
-                        ch = scriptVariable.History[scriptVariable.History.Count - 1] as DWCore.ObjectModel.History;
+                        ch = scriptVariable.History[scriptVariable.History.Count - 1] as AlnoLix.ObjectModel.History;
                     if (ch != null)
                         oh.Children.Add(ch);
                 }
@@ -350,9 +350,9 @@ namespace EltaNor.ObjectModel.bridaLor
                 {
                     foreach (IPointOfView povGlobal in simpleReport.PointOfViews)
                     {
-                        ch = povGlobal.History[stampTime] as DWCore.ObjectModel.History;
+                        ch = povGlobal.History[stampTime] as AlnoLix.ObjectModel.History;
                         if (ch == null)
-                            ch = povGlobal.History[povGlobal.History.Count - 1] as DWCore.ObjectModel.History;
+                            ch = povGlobal.History[povGlobal.History.Count - 1] as AlnoLix.ObjectModel.History;
                         if (ch != null)
                             oh.Children.Add(ch);
                     }
@@ -416,18 +416,18 @@ namespace EltaNor.ObjectModel.bridaLor
                 History oh = new History(this);
                 System.DateTime stampTime = folder.DWFolder.History[i].StampTime;
                 oh.Records.Add(folder.DWFolder.History[i]);
-                DWCore.ObjectModel.History ch = folder.Name.History[stampTime] as
-                    DWCore.ObjectModel.History;
+                AlnoLix.ObjectModel.History ch = folder.Name.History[stampTime] as
+                    AlnoLix.ObjectModel.History;
 
                 if (ch == null)
-                    ch = folder.Name.History[folder.Name.History.Count - 1] as DWCore.ObjectModel.History;
+                    ch = folder.Name.History[folder.Name.History.Count - 1] as AlnoLix.ObjectModel.History;
                 oh.Children.Add(ch);
 
                 foreach (IPointOfView povGlobal in folder.PointOfViews)
                 {
-                    ch = povGlobal.History[stampTime] as DWCore.ObjectModel.History;
+                    ch = povGlobal.History[stampTime] as AlnoLix.ObjectModel.History;
                     if (ch == null)
-                        ch = povGlobal.History[povGlobal.History.Count - 1] as DWCore.ObjectModel.History;
+                        ch = povGlobal.History[povGlobal.History.Count - 1] as AlnoLix.ObjectModel.History;
                     if (ch != null)
                         oh.Children.Add(ch);
                 }

@@ -4,7 +4,6 @@ using QuateTo.ObjectModel;
 using AlnoLix.ObjectModel;
 using AlnoLix.Tree;
 using EltaNor.Common;
-using EltaNor.Common.Tree;
 
 namespace EltaNor.ObjectModel.bridaLor
 {

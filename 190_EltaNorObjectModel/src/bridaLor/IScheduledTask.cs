@@ -8,6 +8,8 @@ using EltaNor.Common;
 
 namespace EltaNor.ObjectModel.bridaLor
 {
+    // The built ExecutionStatus stands in ExecutionStatus.cs.
+#if REPEATED_ENUMS_190
     /// <summary>
     /// State of a task, not the result of one run; Running and Terminating are passing states.
     /// </summary>
@@ -19,6 +21,7 @@ namespace EltaNor.ObjectModel.bridaLor
         Running = 3,
         Terminating = 4,
     }
+#endif
 
     /// <summary>
     /// SingleReport binds one report; GlobalBook and LocalBook bind a book shared in the repository

@@ -1,4 +1,3 @@
-using EltaNor.ObjectModel.bridaLor.Document;
 
 namespace EltaNor.ObjectModel.bridaLor
 {

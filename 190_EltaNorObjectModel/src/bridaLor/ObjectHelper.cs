@@ -31,7 +31,7 @@ namespace EltaNor.ObjectModel.bridaLor
 					DWCoreObjectUpdater.ExecuteNoCheckIn(() =>
 					{
 						ICommonSubSystem sub = project.SubSystems[SubSystemType.Common] as ICommonSubSystem;
-						IString str = sub.Strings.Add(StringType.RepositoryDescription, "Description", value);
+						IString str = sub.Strings.Add(StringType.Description, "Description", value);
 						setString(str as ProjectSharedString);
 					});
 					// Returning here keeps the string from being added a second time by the code
@@ -40,7 +40,7 @@ namespace EltaNor.ObjectModel.bridaLor
 				}
 
 				ICommonSubSystem subSystem = project.SubSystems[SubSystemType.Common] as ICommonSubSystem;
-				IString s = subSystem.Strings.Add(StringType.RepositoryDescription, "Description", value);
+				IString s = subSystem.Strings.Add(StringType.Description, "Description", value);
 				setString(s as ProjectSharedString);
 			}
 			else
@@ -54,7 +54,7 @@ namespace EltaNor.ObjectModel.bridaLor
 		/// Writes Name and Description elements, each with its string ID. A missing description is
 		/// written with Guid.Empty as its ID.
 		/// </summary>
-		public static void ExportNameAndDescription(PackageManager manager, ILocalizableRepositoryObject o, bool registerDependencies = true)
+		public static void ExportNameAndDescription(this PackageManager manager, ILocalizableRepositoryObject o, bool registerDependencies = true)
 		{
 			manager.Builder.AddElement("Name", "ID", o.LocalizedName, ((IRepositoryObject)o.Name).ID.ToString());
 			manager.Builder.AddElement("Description", "ID", o.Description, (o.LocalizedDescription == null ? Guid.Empty : ((IRepositoryObject)o.LocalizedDescription).ID).ToString());
@@ -84,7 +84,7 @@ namespace EltaNor.ObjectModel.bridaLor
 		/// missing, and then the object is left unchanged. A missing Description element still
 		/// returns true.
 		/// </summary>
-		public static bool ImportNameAndDescription(PackageManager manager, ILocalizableRepositoryObject o, out Guid idName, out Guid idDescription)
+		public static bool ImportNameAndDescription(this PackageManager manager, ILocalizableRepositoryObject o, out Guid idName, out Guid idDescription)
 		{
 			// Both IDs stay Guid.Empty when their element is missing.
 			idName = idDescription = Guid.Empty;

@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using System.Xml;
 using System.Xml.Schema;

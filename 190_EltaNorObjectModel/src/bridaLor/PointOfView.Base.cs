@@ -13,7 +13,7 @@ namespace EltaNor.ObjectModel.bridaLor
     /// </summary>
     internal abstract partial class PointOfViewBase : IPointOfView,
         ILocalizableRepositoryObject, INamedRepositoryObject, IRepositoryObject,
-        IRepositoryObjectServiceProvider, INamedObject, ILocalizableObject,
+        IRepositoryObjectServiceProvider, AlnoLix.ObjectModel.INamedObject, ILocalizableObject,
         ICheckable
     {
         #region IOnVisionTreeObject implementation
@@ -45,7 +45,7 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 // The value is passed by reference so that the text actually stored is held to at
                 // most 50 characters.
-                MaxValues.EnsureStringMaxLength( ref value, 50 );
+                MaxValues.EnsureStringMaxLength( ref value, 50, null );
                 this.pov.Name = value;
             }
         }
@@ -80,7 +80,7 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 // The description is held to at most 200 characters before it is stored, in the
                 // same way as the unique name.
-                MaxValues.EnsureStringMaxLength( ref value, 200 );
+                MaxValues.EnsureStringMaxLength( ref value, 200, null );
                 this.pov.Description = value;
             }
         }
@@ -185,18 +185,18 @@ namespace EltaNor.ObjectModel.bridaLor
         {
             get
             {
-                ObjectPermissionAccess access = ObjectPermissionAccess.None;
+                ObjectPermissionAccess access = ObjectPermissionAccess.Read;
 
                 // Access depends only on the parent collection's read flag. If the parent has
                 // ReadAccess, this object gets read, change and administrate access; if not, it
                 // gets None.
                 if( ( this.parent.Permission &
-                    ObjectPermissionAccess.ReadAccess ) == ObjectPermissionAccess.
-                        ReadAccess )
+                    CollectionPermissionAccess.Read ) == CollectionPermissionAccess.
+                        Read )
                 {
-                    access = ObjectPermissionAccess.ReadAccess |
-                        ObjectPermissionAccess.ChangeAccess |
-                        ObjectPermissionAccess.AdministrateAccess;
+                    access = ObjectPermissionAccess.Read |
+                        ObjectPermissionAccess.Modify |
+                        ObjectPermissionAccess.Administer;
                 }
 
                 return access;
@@ -304,7 +304,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 // On a point of view that is not the root, the format setter does nothing.
                 if( this.IsRootSetting )
                 {
-                    this.RootSetting.FormatType = new IntValue( ( int ) value );
+                    this.RootSetting.FormatType = new IntValue( ( int ) value, false );
                 }
             }
         }

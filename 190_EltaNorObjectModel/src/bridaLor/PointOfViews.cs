@@ -64,15 +64,15 @@ namespace EltaNor.ObjectModel.bridaLor
             }
         }
 
-        public DWCore.ObjectModel.CollectionPermissionAccess Permission
+        public AlnoLix.ObjectModel.CollectionPermissionAccess Permission
         {
             get
             {
-                DWCore.ObjectModel.CollectionPermissionAccess result = DWCore.ObjectModel.CollectionPermissionAccess.None;
+                AlnoLix.ObjectModel.CollectionPermissionAccess result = AlnoLix.ObjectModel.CollectionPermissionAccess.Read;
                 // Uses the folder field, so reading this on a report-owned collection dereferences
                 // null.
-                if (((folder.RootFolder).Permission & DWCore.ObjectModel.RepositoryObjectPermission.Create) == DWCore.ObjectModel.RepositoryObjectPermission.Create)
-                    result |= DWCore.ObjectModel.CollectionPermissionAccess.Create;
+                if (((folder.RootFolder).Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) == AlnoLix.ObjectModel.ObjectPermissionAccess.Modify)
+                    result |= AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
                 return result;
             }
         }
@@ -110,12 +110,12 @@ namespace EltaNor.ObjectModel.bridaLor
             throw new NotImplementedException("This method cannot be used for POV creation.");
         }
 
-        public IPointOfView Add(string uniqueName, string name, Olap.ObjectModel.IGlobalList list)
+        public IPointOfView Add(string uniqueName, string name, Torvodex.Olap.ObjectModel.IGlobalList list)
         {
             return AddInternal(uniqueName, name, list);
         }
 
-        public IPointOfView Add(string uniqueName, Olap.ObjectModel.IGlobalList list)
+        public IPointOfView Add(string uniqueName, Torvodex.Olap.ObjectModel.IGlobalList list)
         {
             return AddInternal(uniqueName, uniqueName, list);
         }
@@ -143,17 +143,17 @@ namespace EltaNor.ObjectModel.bridaLor
 
         #region private part
 
-        public DWCore.ObjectModel.IRepositoryObject Parent
+        public AlnoLix.ObjectModel.IRepositoryObject Parent
         {
-            get { return folder as DWCore.ObjectModel.IRepositoryObject ?? report as DWCore.ObjectModel.IRepositoryObject; }
+            get { return folder as AlnoLix.ObjectModel.IRepositoryObject ?? report as AlnoLix.ObjectModel.IRepositoryObject; }
         }
 
-        public DWCore.ObjectModel.IProject Project
+        public AlnoLix.ObjectModel.IProject Project
         {
             get
             {
                 if (folder == null)
-                    return report.Parent.Catalog.Parent as DWCore.ObjectModel.IProject;
+                    return report.Parent.Catalog.Parent as AlnoLix.ObjectModel.IProject;
 
                 return folder.Catalog.Parent;
             }
@@ -221,7 +221,7 @@ namespace EltaNor.ObjectModel.bridaLor
             get { return (folder != null ? folder.RootFolder : report.Parent.RootFolder) as Folder; }
         }
 
-        private IPointOfView AddInternal(string uniqueName, string name, Olap.ObjectModel.IGlobalList list)
+        private IPointOfView AddInternal(string uniqueName, string name, Torvodex.Olap.ObjectModel.IGlobalList list)
         {
             // Points of view can be created only on a root folder that is not built in.
             if (folder == null || !folder.IsRootFolder || folder.IsBuiltIn)
@@ -230,33 +230,33 @@ namespace EltaNor.ObjectModel.bridaLor
             try
             {
                 var root = folder.DWFolder.Root();
-                return DWCore.ObjectModel.DWCoreObjectUpdater.ExecuteInTransactionNoCheckIn<IPointOfView>(root,
+                return AlnoLix.ObjectModel.DWCoreObjectUpdater.ExecuteInTransactionNoCheckIn<IPointOfView>(root,
                     PointOfViewBase.PreclaimList,
                     () =>
                     {
                         var project = Project;
-                        var commonSubsystem = project.SubSystems[DWCore.ObjectModel.SubSystemType.Common] as QuateTo.ObjectModel.ICommonSubSystem;
+                        var commonSubsystem = project.SubSystems[AlnoLix.ObjectModel.SubSystemType.Common] as QuateTo.ObjectModel.ICommonSubSystem;
 
-                        var str = commonSubsystem.Strings.Add(QuateTo.ObjectModel.StringType.GlobalString, "PointOfView_Name", name);
+                        var str = commonSubsystem.Strings.Add(QuateTo.ObjectModel.StringType.PointOfViewName, "PointOfView_Name", name);
 
                         var pov = folder.DWFolder.ReportingPOVs.Add();
                         pov.Name = uniqueName;
-                        pov.ProjectSharedString = str as DWCore.Tree.ProjectSharedString;
+                        pov.ProjectSharedString = str as AlnoLix.Tree.ProjectSharedString;
                         // ChildOrder is set before the first save and again after the setting row
                         // is added, so it still matches the count once the setting is in place.
                         pov.ChildOrder = folder.DWFolder.ReportingPOVs.Count;
-                        DWCore.ObjectModel.DWCoreObjectUpdater.Update(pov);
+                        AlnoLix.ObjectModel.DWCoreObjectUpdater.Update(pov);
 
                         var povSetting = pov.ReportingPOVSettings.Add();
                         povSetting.ReportingTreeItem = folder.DWFolder;
-                        povSetting.ProjectList = list as DWCore.Tree.ProjectList;
+                        povSetting.ProjectList = list as AlnoLix.Tree.ProjectList;
                         // A new point of view starts on the first selection and is shown by code.
                         povSetting.Value = PointOfViewBase.FirstSelectionName;
-                        povSetting.FormatType = new DWCore.Tree.IntValue((int)Engine.ListFormatType.Code, false);
-                        DWCore.ObjectModel.DWCoreObjectUpdater.Update(povSetting);
+                        povSetting.FormatType = new AlnoLix.Tree.IntValue((int)MemberFormat.Index_None, false);
+                        AlnoLix.ObjectModel.DWCoreObjectUpdater.Update(povSetting);
 
                         pov.ChildOrder = folder.DWFolder.ReportingPOVs.Count;
-                        DWCore.ObjectModel.DWCoreObjectUpdater.Update(pov);
+                        AlnoLix.ObjectModel.DWCoreObjectUpdater.Update(pov);
 
                         PointOfViewBase result = OnAddPov(null, pov, povSetting);
 
@@ -270,11 +270,11 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 // Any failure inside the transaction is wrapped so that callers get a
                 // collection-add error naming the POV object type.
-                throw new EltaNor.Common.Exceptions.CollectionAddException(folder.Catalog.Parent.Parent.Parent.Parent, ex, DWCore.Tree.ReportingPOV.ObjectName());
+                throw new EltaNor.Common.Exceptions.CollectionAddException(folder.Catalog.Parent.Parent.Parent.Parent, ex, AlnoLix.Tree.ReportingPOV.ObjectName());
             }
         }
 
-        private PointOfViewBase OnAddPov(PointOfViewBase parent, DWCore.Tree.ReportingPOV pov, DWCore.Tree.ReportingPOVSetting setting)
+        private PointOfViewBase OnAddPov(PointOfViewBase parent, AlnoLix.Tree.ReportingPOV pov, AlnoLix.Tree.ReportingPOVSetting setting)
         {
             PointOfViewBase result;
             if (folder != null && folder.IsRootFolder)
@@ -309,12 +309,12 @@ namespace EltaNor.ObjectModel.bridaLor
             var isRootFolder = folder != null && folder.IsRootFolder;
             var parentPOVs = folder != null ? folder.Parent.PointOfViews : report.Parent.PointOfViews;
 
-            foreach (DWCore.Tree.ReportingPOV dwPov in RootFolder.DWFolder.ReportingPOVs)
+            foreach (AlnoLix.Tree.ReportingPOV dwPov in RootFolder.DWFolder.ReportingPOVs)
             {
                 PointOfViewBase pov;
                 // Picks this owner's own setting row, if any, from the settings stored for all
                 // folders and reports.
-                var setting = dwPov.ReportingPOVSettings.Values<DWCore.Tree.ReportingPOVSetting>().FirstOrDefault(s => s.ReportingTreeItemID == Parent.ID);
+                var setting = dwPov.ReportingPOVSettings.Values<AlnoLix.Tree.ReportingPOVSetting>().FirstOrDefault(s => s.ReportingTreeItemID == Parent.ID);
 
                 if (isRootFolder)
                     pov = new RootPointOfView(this, dwPov, setting);

@@ -154,7 +154,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
             // Auto check-in is turned off before the base update; this method does not turn it
             // back on.
-            DWCore.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = false;
+            AlnoLix.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = false;
 
             if (parameters != null)
                 report.XMLTemplateContext = parameters.Definition;
@@ -185,7 +185,7 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 DeleteAllPOVs();
                 string xmlCode;
-                IReportingSubSystem reportingSubsystem = (Parent.Catalog.Parent.SubSystems[DWCore.ObjectModel.SubSystemType.Reporting] as IReportingSubSystem);
+                IReportingSubSystem reportingSubsystem = (Parent.Catalog.Parent.SubSystems[AlnoLix.ObjectModel.SubSystemType.Reporting] as IReportingSubSystem);
                 // The style's XML comes from the reporting subsystem callback; if it fails, the
                 // move is refused and nothing after this point runs.
                 if (!(reportingSubsystem as ReportingSubSystem).Callback.GetXmlDefinition(this, out xmlCode))

@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
@@ -64,19 +65,19 @@ namespace EltaNor.ObjectModel.bridaLor
                 switch (value)
                 {
                     case ReportType.Standard:
-                        report.ReportingReportTypeEnum = EReportingReportType.Standard;
+                        report.ReportingReportTypeEnum = EReportingReportType.onVisionReport;
                         break;
                     case ReportType.Style:
-                        report.ReportingReportTypeEnum = EReportingReportType.Style;
+                        report.ReportingReportTypeEnum = EReportingReportType.StyleReport;
                         break;
                     case ReportType.Template:
-                        report.ReportingReportTypeEnum = EReportingReportType.Template;
+                        report.ReportingReportTypeEnum = EReportingReportType.TemplateReport;
                         break;
                     case ReportType.Link:
-                        report.ReportingReportTypeEnum = EReportingReportType.Link;
+                        report.ReportingReportTypeEnum = EReportingReportType.ReportLink;
                         break;
                     case ReportType.Snapshot:
-                        report.ReportingReportTypeEnum = EReportingReportType.Snapshot;
+                        report.ReportingReportTypeEnum = EReportingReportType.ReportSnapshot;
                         break;
                 }
             }
@@ -106,7 +107,7 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 if (this.stringID == null || this.stringID.Name != this.report.Name)
                 {
-                    this.stringID = new StringID(StringIDType.Report, report.Name);
+                    this.stringID = new StringID(StringIDType.ReportUniqueName, report.Name);
                 }
 
                 return this.stringID;
@@ -249,11 +250,11 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 if (!this._permissions.HasValue)
                 {
-                    this._permissions = ObjectPermissionAccess.None;
+                    this._permissions = ObjectPermissionAccess.Read;
 
                     if (report.GetInheritedPermission(PermissionID.ObjectPermission.Edit))
                     {
-                        this._permissions |= ObjectPermissionAccess.Edit;
+                        this._permissions |= ObjectPermissionAccess.Modify;
                     }
 
                     if (report.GetInheritedPermission(PermissionID.ObjectPermission.Delete))
@@ -283,7 +284,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 // Walks up the folder chain and reports true if any ancestor is still unsaved.
                 for (Folder parent = Parent as Folder; parent != null; parent = parent.Parent as Folder)
                 {
-                    if (parent.DWFolder.ObjectStatus == ObjectDatabaseStatus.New)
+                    if (parent.DWFolder.ObjectStatus == ObjectDatabaseStatus.LocalNew)
                     {
                         return true;
                     }
@@ -351,19 +352,19 @@ namespace EltaNor.ObjectModel.bridaLor
         public bool Refresh()
         {
             ReportType converted = ReportType.Standard;
-            if (report.ReportingReportTypeEnum == EReportingReportType.Link)
+            if (report.ReportingReportTypeEnum == EReportingReportType.ReportLink)
             {
                 converted = ReportType.Link;
             }
-            else if (report.ReportingReportTypeEnum == EReportingReportType.Snapshot)
+            else if (report.ReportingReportTypeEnum == EReportingReportType.ReportSnapshot)
             {
                 converted = ReportType.Snapshot;
             }
-            else if (report.ReportingReportTypeEnum == EReportingReportType.Style)
+            else if (report.ReportingReportTypeEnum == EReportingReportType.StyleReport)
             {
                 converted = ReportType.Style;
             }
-            else if (report.ReportingReportTypeEnum == EReportingReportType.Template)
+            else if (report.ReportingReportTypeEnum == EReportingReportType.TemplateReport)
             {
                 converted = ReportType.Template;
             }
@@ -567,8 +568,8 @@ namespace EltaNor.ObjectModel.bridaLor
                 // position has been saved.
                 if (oldParent != null)
                 {
-                    (oldParent.Reports as RepositoryObjects).Refresh();
-                    (Parent.Reports as RepositoryObjects).Refresh();
+                    (oldParent.Reports as IRepositoryObjects).Refresh();
+                    (Parent.Reports as IRepositoryObjects).Refresh();
                 }
             }
             catch
@@ -594,17 +595,17 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 case CheckOutFlag.Parent:
                 {
-                    return Parent.CanCheckOut(CheckOutFlag.None);
+                    return Parent.CanCheckOut(CheckOutFlag.Self);
                 }
 
-                case CheckOutFlag.ParentAndSelf:
+                case CheckOutFlag.SelfAndParent:
                 {
                     if (report.IsCheckedOutByOtherPerson)
                     {
                         return false;
                     }
 
-                    return Parent.CanCheckOut(CheckOutFlag.None);
+                    return Parent.CanCheckOut(CheckOutFlag.Self);
                 }
 
                 default:
@@ -717,7 +718,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
             // A report that survives the undo is fully reloaded. Otherwise only the record is
             // refreshed and the folder's list is reloaded to drop it.
-            if (report.ObjectStatus != ObjectDatabaseStatus.Deleted)
+            if (report.ObjectStatus != ObjectDatabaseStatus.DatabaseUnknown)
             {
                 DoRefresh();
             }
@@ -846,7 +847,7 @@ namespace EltaNor.ObjectModel.bridaLor
             }
 
             this.report.ProjectContent = null;
-            this.ContentState = ContentObjectState.Deleted;
+            this.ContentState = ContentObjectState.Invalid;
             return true;
         }
 
@@ -967,7 +968,7 @@ namespace EltaNor.ObjectModel.bridaLor
         protected virtual void ExportAdditional(PackageManager manager)
         {
             ReportContext c = (this.ReportDefinitionContext as ReportContext);
-            var content = report.GetFileStreamAsBlobStream(BlobAccess.DBPrimaryAndDBBackup);
+            var content = report.GetFileStreamAsBlobStream(BlobAccess.Read);
             manager.Builder.AddElement("Stream", content);
             manager.Builder.AddXmlFragment("ReportContext", c.Definition);
             c.ExportVariablesInternal(manager.Builder);
@@ -1027,7 +1028,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
             // With Forbidden, an imported type that differs from this object's Type rejects the
             // whole import.
-            if (typeChange == ReportTypeChange.Forbidden)
+            if (typeChange == ReportTypeChange.NoChange)
             {
                 if (imported_type != Type)
                 {
@@ -1128,8 +1129,8 @@ namespace EltaNor.ObjectModel.bridaLor
             // These entries map IDs and names from the exported package to this object's IDs, so
             // references to the old report can be rewritten. String mappings are added only when
             // the package carried those strings.
-            manager.Updater.Add(new ContextObjectID(ContextObjectType.ReportDefn, imported_id), new ContextObjectID(ContextObjectType.ReportDefn, this.ID));
-            manager.Updater.Add(new StringID(StringIDType.Report, imported_uniqueName), StringID);
+            manager.Updater.Add(new ContextObjectID(ContextObjectType.Report, imported_id), new ContextObjectID(ContextObjectType.Report, this.ID));
+            manager.Updater.Add(new StringID(StringIDType.ReportUniqueName, imported_uniqueName), StringID);
             if (imported_id_name != Guid.Empty)
             {
                 manager.Updater.Add(new ContextObjectID(ContextObjectType.String, imported_id_name), new ContextObjectID(ContextObjectType.String, Name.ID));
@@ -1204,7 +1205,7 @@ namespace EltaNor.ObjectModel.bridaLor
         private bool ImportScripts(XmlLoader loader, bool overwrite)
         {
             ReportScript script;
-            var type = ScriptType.Library;
+            var type = ScriptType.Undefined;
 
             if (string.Compare(loader.NodeName, "Scripts") != 0)
             {
@@ -1319,7 +1320,7 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 if (reason == CollectObjectsReason.CheckIn || reason == CollectObjectsReason.UndoCheckOut)
                 {
-                    if (status == CheckStatus.SelfCheckedOut)
+                    if (status == CheckStatus.CheckedOutByMe)
                     {
                         reports.Add(this);
                     }
@@ -1328,7 +1329,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
             if (reason == CollectObjectsReason.CheckIn || reason == CollectObjectsReason.UndoCheckOut)
             {
-                if (status != CheckStatus.SelfCheckedOut)
+                if (status != CheckStatus.CheckedOutByMe)
                 {
                     return;
                 }
@@ -1447,7 +1448,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
             foreach (IReportObject engineObject in this.ReportDefinitionContext.ReportObjects)
             {
-                if (engineObject.List != null && engineObject.List.Type.HasFlag(ListType.SystemTableOrView))
+                if (engineObject.List != null && engineObject.List.Type.HasFlag(ListType.Relational))
                 {
                     engineObject.List.CollectDependencies(collector, false);
                 }

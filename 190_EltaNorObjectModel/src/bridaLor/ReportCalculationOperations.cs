@@ -1,5 +1,7 @@
 namespace EltaNor.ObjectModel.bridaLor
 {
+    // The built ReportCalculationMode stands in ReportSettings.2.cs.
+#if REPEATED_ENUMS_190
     /// <summary>
     /// Whether a report is recalculated per its own settings or only when asked.
     /// </summary>
@@ -8,10 +10,14 @@ namespace EltaNor.ObjectModel.bridaLor
         UseSettings = 0,
         OnRequest = 1,
     }
+#endif
 
     public enum ReportCalculationArea
     {
         Full = 0,
         Visible = 1,
+        // The names 191's report properties use.
+        EachRow = Full,
+        OnlyVisible = Visible,
     }
 }

@@ -73,11 +73,11 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 if (!_permissions.HasValue)
                 {
-                    _permissions = ObjectPermissionAccess.Visible;
+                    _permissions = ObjectPermissionAccess.Read;
                     if (reporting.GetInheritedPermission(PermissionID.ObjectPermission.Edit))
                         _permissions |= ObjectPermissionAccess.Modify;
                     if (reporting.GetInheritedPermission(PermissionID.ObjectPermission.Delete))
-                        _permissions |= ObjectPermissionAccess.Remove;
+                        _permissions |= ObjectPermissionAccess.Delete;
                     if (reporting.GetInheritedPermission(PermissionID.ObjectPermission.Administer))
                         _permissions |= ObjectPermissionAccess.Administer;
                 }
@@ -404,8 +404,8 @@ namespace EltaNor.ObjectModel.bridaLor
         {
             switch (flag)
             {
-                case CheckOutFlag.Schedule:
-                case CheckOutFlag.Report:
+                case CheckOutFlag.Parent:
+                case CheckOutFlag.SelfAndParent:
                     return false;
             }
             return !reporting.IsCheckedOutByOtherPerson;
@@ -580,7 +580,7 @@ namespace EltaNor.ObjectModel.bridaLor
             }
             else
             {
-                using (var handle = Parent.Parent.Parent.Parent.ApplicationLog.Time(TimeId.ObjectModelSearchFolder,
+                using (var handle = Parent.Parent.Parent.Parent.ApplicationLog.Time(TimeId.SearchObject,
                     "Searching for folder '{0}'", guid))
                 {
                     folder = (reporting.SelectFolder(guid) as FolderEx)?.RealFolder;
@@ -614,7 +614,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
             if (folder == null)
             {
-                using (var handle = Parent.Parent.Parent.Parent.ApplicationLog.Time(TimeId.ObjectModelSearchFolder,
+                using (var handle = Parent.Parent.Parent.Parent.ApplicationLog.Time(TimeId.SearchObject,
                     "Searching for folder '{0}'", uniqueName))
                 {
                     folder = (reporting.SelectFolder(uniqueName) as FolderEx)?.RealFolder;
@@ -646,7 +646,7 @@ namespace EltaNor.ObjectModel.bridaLor
             }
             else
             {
-                using (var handle = Parent.Parent.Parent.Parent.ApplicationLog.Time(TimeId.ObjectModelSearchFolder,
+                using (var handle = Parent.Parent.Parent.Parent.ApplicationLog.Time(TimeId.SearchObject,
                     "Searching for report '{0}'", guid))
                 {
                     // need to check if report is ReportEx to skip book root report instance (there's 
@@ -688,7 +688,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
             if (report == null)
             {
-                using (var handle = Parent.Parent.Parent.Parent.ApplicationLog.Time(TimeId.ObjectModelSearchFolder,
+                using (var handle = Parent.Parent.Parent.Parent.ApplicationLog.Time(TimeId.SearchObject,
                     "Searching for report '{0}'", uniqueName))
                 {
                     var reportEx = reporting.SelectReport(uniqueName) as ReportEx;
@@ -1011,14 +1011,14 @@ namespace EltaNor.ObjectModel.bridaLor
                 var applicationLog = Parent.Parent.Parent.Parent.ApplicationLog;
                 if (firstRun)
                 {
-                    applicationLog.Warning(LogId.DatabaseTransactionFailed,
+                    applicationLog.Warning(LogId.ReportingModel,
                         "Falling back to check-in with short transaction proclaim list");
                     // Passing false makes this the last attempt: a second
                     // DeletedMemberStillReferencedException reaches the Critical log and is
                     // rethrown.
                     return CheckInInternal(false, comment);
                 }
-                applicationLog.Critical(LogId.DatabaseTransactionFailed, "Fall-back check-in failed!");
+                applicationLog.Critical(LogId.ReportingModel, "Fall-back check-in failed!");
                 throw;
             }
             catch (Exception)

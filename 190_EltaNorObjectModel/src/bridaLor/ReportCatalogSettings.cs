@@ -4,7 +4,6 @@ using QuateTo.ObjectModel;
 using AlnoLix.ObjectModel;
 using AlnoLix.Tree;
 using EltaNor.CommonObjectModel;
-using EltaNor.CommonObjectModel.Extensions;
 using Tree = AlnoLix.Tree;
 
 namespace EltaNor.ObjectModel.bridaLor
@@ -384,7 +383,7 @@ namespace EltaNor.ObjectModel.bridaLor
 		/// <summary>
 		/// Writeback behavior of OLAP cells.
 		/// </summary>
-		public Reporting.ObjectModel.onVision.WritebackBehavior WritebackBehavior
+		public EltaNor.ObjectModel.bridaLor.WritebackBehavior WritebackBehavior
 		{
 			// The stored int is cast straight to the enum, with no check that it matches a
 			// WritebackBehavior member.

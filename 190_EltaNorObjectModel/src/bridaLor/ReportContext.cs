@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -593,13 +594,13 @@ namespace EltaNor.ObjectModel.bridaLor
                 if (id.ID == this.parent.ID)
                     return this.ContextObject;
             }
-            else if (id.Type == ContextObjectType.ReportObject || id.Type == ContextObjectType.ReportObjectList)
+            else if (id.Type == ContextObjectType.ReportList || id.Type == ContextObjectType.ReportList)
 			{
                 IReportObject obj = this.ReportObjects[id];
                 if (obj != null)
 					return obj.ContextObject;
             }
-            else if (id.Type == ContextObjectType.ReportView)
+            else if (id.Type == ContextObjectType.PointOfView)
             {
                 if (parent.Type == ReportType.Standard)
                 {
@@ -625,13 +626,13 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 return this.ContextObject;
             }
-            else if (type == ContextObjectType.ReportObject || type == ContextObjectType.ReportObjectList || type == ContextObjectType.Environment)
+            else if (type == ContextObjectType.ReportList || type == ContextObjectType.ReportList || type == ContextObjectType.ReportList)
             {
                 IReportObject obj = this.ReportObjects[name];
                 if (obj != null)
                     return obj.ContextObject;
             }
-            else if (type == ContextObjectType.ReportView)
+            else if (type == ContextObjectType.PointOfView)
             {
                 if (parent.Type == ReportType.Standard)
                 {
@@ -754,14 +755,14 @@ namespace EltaNor.ObjectModel.bridaLor
                         return this.ReportVariables[newName] == null;
                     });
 
-                ImportAction action = (overwrite ? ImportAction.Overwrite : ImportAction.Save);
+                ImportAction action = (overwrite ? ImportAction.Replace : ImportAction.New);
 
                 info.NewObjectName = variable.UniqueName;
 
                 if (!overwrite && manager.ImportCallback != null)
                     action = manager.ImportCallback.ImportingObject(info);
 
-                if (action == ImportAction.Overwrite)
+                if (action == ImportAction.Replace)
                 {
                     if (currentVariables != null)
                         currentVariables.Remove(variable);
@@ -777,14 +778,14 @@ namespace EltaNor.ObjectModel.bridaLor
                     variable.DefaultValue = defaultValue;
                     variable.IsPersistent = persistent;
                 }
-                else if (action == ImportAction.Save)
+                else if (action == ImportAction.New)
 				{
                     // Save creates a new variable under the name the callback left in info. That
                     // name defaults to the existing variable's UniqueName.
                     name = info.NewObjectName;
 					variable = null;
 				}
-                else if (action == ImportAction.Ignore)
+                else if (action == ImportAction.Cancel)
 					return true;
             }
 

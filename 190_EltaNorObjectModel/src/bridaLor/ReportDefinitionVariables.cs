@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using System.Linq;
 using EltaNor.Common;
@@ -23,11 +24,11 @@ namespace EltaNor.ObjectModel.bridaLor
 
         public AlnoLix.ObjectModel.CollectionPermissionAccess Permission {
             get {
-                var access = AlnoLix.ObjectModel.CollectionPermissionAccess.None;
+                var access = AlnoLix.ObjectModel.CollectionPermissionAccess.Read;
                 // Only Read is carried over: a parent with Read and Write yields just Read, and a
                 // parent without Read yields None.
-                if ((parent.Permission & AlnoLix.ObjectModel.PermissionAccess.Read)
-                    == AlnoLix.ObjectModel.PermissionAccess.Read)
+                if ((parent.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Read)
+                    == AlnoLix.ObjectModel.ObjectPermissionAccess.Read)
                 {
                     access = access | AlnoLix.ObjectModel.CollectionPermissionAccess.Read;
                 }

@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,8 +38,8 @@ namespace EltaNor.ObjectModel.bridaLor
                 AlnoLix.ObjectModel.CollectionPermissionAccess permissions = (AlnoLix.ObjectModel.CollectionPermissionAccess)0;
 
                 // Variables are controlled by the context - inherit view only
-                if ((this._reportContext.Parent.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.ObjectView) >= AlnoLix.ObjectModel.ObjectPermissionAccess.ObjectView)
-                    permissions |= AlnoLix.ObjectModel.CollectionPermissionAccess.View;
+                if ((this._reportContext.Parent.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Read) >= AlnoLix.ObjectModel.ObjectPermissionAccess.Read)
+                    permissions |= AlnoLix.ObjectModel.CollectionPermissionAccess.Read;
 
                 return permissions;
             }

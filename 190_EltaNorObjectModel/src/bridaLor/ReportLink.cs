@@ -4,7 +4,6 @@ using EltaNor.Common;
 using EltaNor.ObjectModel.Internal;
 using EltaNor.ObjectModel.Resources;
 using EltaNor.ObjectModel.bridaLor;
-using EltaNor.ObjectModel.Common;
 using AlnoLix.ObjectModel;
 using AlnoLix.ServerAPI;
 using AlnoLix.Tree;

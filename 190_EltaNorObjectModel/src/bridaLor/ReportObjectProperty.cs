@@ -1,6 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using EltaNor.ObjectModel.bridaLor.Layout;
-using EltaNor.ObjectModel.bridaLor.Layout.DrawingObjects;
 
 namespace EltaNor.ObjectModel.bridaLor
 {

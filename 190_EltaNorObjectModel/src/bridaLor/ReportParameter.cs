@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -51,7 +52,7 @@ namespace EltaNor.ObjectModel.bridaLor
                     return;
                 // Only parameters and properties can back a report parameter; other kinds and null
                 // are ignored and the previous variable stays.
-                if (value.Type != ContextObjectType.Parameter && value.Type != ContextObjectType.Prop)
+                if (value.Type != ContextObjectType.ReportVariable && value.Type != ContextObjectType.ReportList)
                     return;
                 variable = value;
             }
@@ -297,7 +298,7 @@ namespace EltaNor.ObjectModel.bridaLor
             // When loading into another catalog the updater maps saved IDs to new ones before
             // lookup.
             if (updater != null)
-                updater.Update(ContextObjectType.CommonString, ref sid);
+                updater.Update(ContextObjectType.String, ref sid);
             name = common.Strings[sid];
 
             // 1: Type
@@ -333,7 +334,7 @@ namespace EltaNor.ObjectModel.bridaLor
             if (loader.ReadElement("Description", out sid))
             {
                 if (updater != null)
-                    updater.Update(ContextObjectType.CommonString, ref sid);
+                    updater.Update(ContextObjectType.String, ref sid);
                 description = common.Strings[sid];
             }
 

@@ -8,7 +8,6 @@ using QuateTo.ObjectModel;
 
 using EltaNor.Common;
 using EltaNor.OlapObjectModel;
-using EltaNor.ObjectModel.bridaLor.BusinessRules;
 
 namespace EltaNor.ObjectModel.bridaLor
 {

@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,7 +10,6 @@ using EltaNor.Common;
 using EltaNor.Common.Exceptions;
 using EltaNor.ObjectModel.Internal;
 
-using SIS = EltaNor.ObjectModel.Internal.StandardInterfaces;
 
 
 namespace EltaNor.ObjectModel.bridaLor

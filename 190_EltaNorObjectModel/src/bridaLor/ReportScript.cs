@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using AlnoLix.Tree;
 using AlnoLix.ObjectModel;
@@ -42,9 +43,9 @@ namespace EltaNor.ObjectModel.bridaLor
                 // Events other than the two view events read back as Undefined.
                 switch (this.ReportingScript.ReportingScriptEventEnum)
                 {
-                    case EReportingScriptEvent.ReportingDefinitionView:
+                    case EReportingScriptEvent.OpenReportDesign:
                         return ScriptType.DefinitionView;
-                    case EReportingScriptEvent.ReportingReportView:
+                    case EReportingScriptEvent.OpenReportView:
                         return ScriptType.ReportView;
                     default:
                         return ScriptType.Undefined;
@@ -57,10 +58,10 @@ namespace EltaNor.ObjectModel.bridaLor
                 switch (value)
                 {
                     case ScriptType.DefinitionView:
-                        this.ReportingScript.ReportingScriptEventEnum = EReportingScriptEvent.ReportingDefinitionView;
+                        this.ReportingScript.ReportingScriptEventEnum = EReportingScriptEvent.OpenReportDesign;
                         break;
                     case ScriptType.ReportView:
-                        this.ReportingScript.ReportingScriptEventEnum = EReportingScriptEvent.ReportingReportView;
+                        this.ReportingScript.ReportingScriptEventEnum = EReportingScriptEvent.OpenReportView;
                         break;
                 }
             }
@@ -72,11 +73,11 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 // Languages other than VBScript and JScript read back as Unknown, and setting
                 // Unknown changes nothing.
-                if (ReportingScript.ReportingScriptLanguageEnum == EReportingScriptLanguage.VBScript)
+                if (ReportingScript.ReportingScriptLanguageEnum == EReportingScriptLanguage.vbScript)
                 {
                     return ScriptLanguage.VBScript;
                 }
-                else if (ReportingScript.ReportingScriptLanguageEnum == EReportingScriptLanguage.JScript)
+                else if (ReportingScript.ReportingScriptLanguageEnum == EReportingScriptLanguage.jScript)
                 {
                     return ScriptLanguage.JScript;
                 }
@@ -86,11 +87,11 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 if (value == ScriptLanguage.VBScript)
                 {
-                    ReportingScript.ReportingScriptLanguageEnum = EReportingScriptLanguage.VBScript;
+                    ReportingScript.ReportingScriptLanguageEnum = EReportingScriptLanguage.vbScript;
                 }
                 else if (value == ScriptLanguage.JScript)
                 {
-                    ReportingScript.ReportingScriptLanguageEnum = EReportingScriptLanguage.JScript;
+                    ReportingScript.ReportingScriptLanguageEnum = EReportingScriptLanguage.jScript;
                 }
             }
         }
@@ -124,7 +125,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 // root. Without it the result is zero, meaning no access.
                 if ((parent.Parent.Catalog as ReportCatalog).DWRoot.GetInheritedPermission(PermissionID.ReportCatalogPermission.EditScript))
                 {
-                    permission |= ObjectPermissionAccess.Create | ObjectPermissionAccess.Open | ObjectPermissionAccess.Delete;
+                    permission |= ObjectPermissionAccess.Modify | ObjectPermissionAccess.Read | ObjectPermissionAccess.Delete;
                 }
                 return permission;
             }

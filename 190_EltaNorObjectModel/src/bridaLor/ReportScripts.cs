@@ -23,16 +23,16 @@ namespace EltaNor.ObjectModel.bridaLor
 
         #region IReportScripts Members
 
-        public DWCore.ObjectModel.CollectionPermissionAccess Permission
+        public AlnoLix.ObjectModel.CollectionPermissionAccess Permission
         {
             get
             {
                 // Starts with no rights; Write is added only when the catalog root grants the
                 // inherited edit-script permission.
-                DWCore.ObjectModel.CollectionPermissionAccess access = 0;
+                AlnoLix.ObjectModel.CollectionPermissionAccess access = 0;
                 if ((parent.Parent.Catalog as ReportCatalog).DWRoot.GetInheritedPermission(PermissionID.ReportCatalogPermission.EditScript))
                 {
-                    access |= DWCore.ObjectModel.CollectionPermissionAccess.Write;
+                    access |= AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
                 }
                 return access;
             }
@@ -152,7 +152,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
                 // Auto check-in stays off until the item and its script body are both updated;
                 // every exit path turns it back on.
-                DWCore.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = false;
+                AlnoLix.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = false;
 
                 ReportScript item = Add() as ReportScript;
 
@@ -166,9 +166,9 @@ namespace EltaNor.ObjectModel.bridaLor
 
                 #endregion
 
-                DWCore.ObjectModel.DWCoreObjectUpdater.Update(item);
+                AlnoLix.ObjectModel.DWCoreObjectUpdater.Update(item);
 
-                DWCore.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = true;
+                AlnoLix.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = true;
                 Root().CommitTransaction();
 
 
@@ -187,7 +187,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 // Rollback comes before restoring auto check-in so no partial objects are checked
                 // in; the original error is kept as the inner exception.
                 Root().RollbackTransaction();
-                DWCore.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = true;
+                AlnoLix.ObjectModel.DWCoreObjectUpdater.AutoCheckIn = true;
                 throw new CollectionAddException(this.parent.Parent.Catalog.Parent.Parent.Parent.Parent, e, ReportingReportScript.ObjectName());
             }
         }

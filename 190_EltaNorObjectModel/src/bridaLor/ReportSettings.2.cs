@@ -54,6 +54,8 @@ namespace EltaNor.ObjectModel.bridaLor
         #endregion
     }
 
+    // The built ReportCalculationArea stands in ReportCalculationOperations.cs.
+#if REPEATED_ENUMS_190
     /// <summary>
     /// Which reports take part in recalculation; AllReports is 0 and the order gives the stored
     /// values.
@@ -65,6 +67,7 @@ namespace EltaNor.ObjectModel.bridaLor
         ReportsAndBooks,
         ReportsWithBooks
     }
+#endif
 
     /// <summary>
     /// NotSpecified is -1, so Never is 0; keep the order, since the values may be stored.

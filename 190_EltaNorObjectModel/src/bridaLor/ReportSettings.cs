@@ -7,7 +7,6 @@ using EltaNor.Common;
 using EltaNor.ObjectModel.Internal;
 using EltaNor.OlapObjectModel;
 
-using SIS = EltaNor.ObjectModel.Internal.StandardInterfaces;
 
 namespace EltaNor.ObjectModel.bridaLor
 {
@@ -96,7 +95,7 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 // Inherited defers to the catalog-wide writeback behavior; any other value is used
                 // as is.
-                if (WritebackBehavior == WritebackBehavior.Inherited)
+                if (WritebackBehavior == WritebackBehavior.Default)
                 {
                     return _parent.Parent.Catalog.Settings.WritebackBehavior;
                 }

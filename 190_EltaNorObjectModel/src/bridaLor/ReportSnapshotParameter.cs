@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using EltaNor.Common;
 using AlnoLix.Tree;
@@ -69,7 +70,7 @@ namespace EltaNor.ObjectModel.bridaLor
         }
 
         #region Load & Save methodes
-        public bool LoadXml(EltaNor.Common.XmlLoader loader, EltaNor.Common.ContextObjectIDManager updater)
+        public bool LoadXml(QuateTo.Tools.Xml.XmlLoader loader, EltaNor.Common.ContextObjectIDManager updater)
         {
             EltaNor.Common.ContextObjectID variableId;
 
@@ -90,7 +91,7 @@ namespace EltaNor.ObjectModel.bridaLor
             return true;
         }
 
-        public void SaveXml(EltaNor.Common.XmlBuilder builder)
+        public void SaveXml(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             // With no variable held, nothing is written and the parameter leaves the saved
             // definition.

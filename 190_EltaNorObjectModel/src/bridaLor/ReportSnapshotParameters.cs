@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -6,8 +7,6 @@ using QuateTo.Tools;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Common.Exceptions;
-using EltaNor.Common.Properties;
-using EltaNor.Common.Utils;
 
 namespace EltaNor.ObjectModel.bridaLor
 {

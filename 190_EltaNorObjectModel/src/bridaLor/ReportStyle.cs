@@ -4,10 +4,9 @@ using System.Xml;
 namespace EltaNor.ObjectModel.bridaLor
 {
     using Common;
-    using DWCore.ObjectModel;
-    using DWCore.Tree;
-    using Reporting.ObjectModel;
-    using Common.Tools.Xml;
+    using AlnoLix.ObjectModel;
+    using AlnoLix.Tree;
+    using EltaNor.ObjectModel;
 
     /// <summary>
     /// A report whose type is Style; its definition is the workbook XML held in the report

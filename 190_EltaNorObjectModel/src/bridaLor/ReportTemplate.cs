@@ -3,11 +3,10 @@ using System;
 namespace EltaNor.ObjectModel.bridaLor
 {
     using Common;
-    using Common.Tools.Xml;
-    using DWCore.ObjectModel;
-    using DWCore.Tree;
-    using Reporting.ObjectModel;
-    using Reporting.ObjectModel.Internal;
+    using AlnoLix.ObjectModel;
+    using AlnoLix.Tree;
+    using EltaNor.ObjectModel;
+    using EltaNor.ObjectModel.Internal;
 
     /// <summary>
     /// A report whose type is Template, optionally linked to a style report and carrying template
@@ -147,7 +146,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 string xmlDefinition;
                 // Converting to a style asks the reporting subsystem's callback for an XML
                 // definition; if that fails the move is refused and nothing is changed.
-                var parentSubsystem = Parent.Catalog.Parent.SubSystems[SubSystemType.ReportingSubsystem]
+                var parentSubsystem = Parent.Catalog.Parent.SubSystems[SubSystemType.Reporting]
                     as IReportingSubSystem;
                 if (!(parentSubsystem as ReportingSubSystem).Callback.GetXmlDefinition(this, out xmlDefinition))
                     return false;

@@ -57,8 +57,8 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 // Only the report's Read right carries over; no other access bit is ever granted
                 // here.
-                CollectionPermissionAccess result = CollectionPermissionAccess._None;
-                if ((variable.ParentReport.Permission & AccessPermission.Read) == AccessPermission.Read)
+                CollectionPermissionAccess result = CollectionPermissionAccess.Read;
+                if ((variable.ParentReport.Permission & ObjectPermissionAccess.Read) == ObjectPermissionAccess.Read)
                     result |= CollectionPermissionAccess.Read;
                 return result;
             }

@@ -5,7 +5,6 @@ namespace EltaNor.ObjectModel.bridaLor
   using AlnoLix.ObjectModel;
   using EltaNor.Common;
   using EltaNor.Common.Exceptions;
-  using EltaNor.ObjectModel.Base;
   using EltaNor.ObjectModel.Internal;
   using EltaNor.ObjectModel.bridaLor.Engine;
   using System;
@@ -106,8 +105,8 @@ namespace EltaNor.ObjectModel.bridaLor
         // Starts with no rights; read access is granted only when the folder allows seeing
         // content.
         CollectionPermissionAccess access = (CollectionPermissionAccess)0;
-        if ((parent.Permission & (FolderPermissionAccess.SeeContentAccess)) == FolderPermissionAccess.SeeContentAccess)
-          access |= CollectionPermissionAccess.ReadAccess;
+        if ((parent.Permission & (ObjectPermissionAccess.Read)) == ObjectPermissionAccess.Read)
+          access |= CollectionPermissionAccess.Read;
   
         return access;
       }
@@ -428,7 +427,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
         // The name is stored as a project shared string in the default language, not on the report
         // row.
-        ProjectSharedString projectname = commonsubsystem.Strings.Add(StringType.One, "ReportName", name) as ProjectSharedString;
+        ProjectSharedString projectname = commonsubsystem.Strings.Add(StringType.ReportName, "ReportName", name) as ProjectSharedString;
         report.ProjectNameSharedString = projectname;
 
         report.XMLContext = ReportContext.EmptyDefinition;

@@ -109,7 +109,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
                 if (parent.DWRoot.GetInheritedPermission(PermissionID.ReportCatalogPermission.EditScript))
                 {
-                    right |= ObjectPermissionAccess.Execute | ObjectPermissionAccess.Update | ObjectPermissionAccess.Delete;
+                    right |= ObjectPermissionAccess.Read | ObjectPermissionAccess.Modify | ObjectPermissionAccess.Delete;
                 }
 
                 return right;
@@ -149,11 +149,11 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 switch (ReportingScriptEventEnum)
                 {
-                    case EReportingScriptEvent.Application:
+                    case EReportingScriptEvent.OpenReporting:
                         return ScriptType.Application;
-                    case EReportingScriptEvent.TLB:
+                    case EReportingScriptEvent.CloseReporting:
                         return ScriptType.TLBScript;
-                    case EReportingScriptEvent.UserDefined:
+                    case EReportingScriptEvent.NamedScript:
                         return ScriptType.UserDefined;
                     default:
                         return ScriptType.Undefined;
@@ -166,15 +166,15 @@ namespace EltaNor.ObjectModel.bridaLor
                 switch (value)
                 {
                     case ScriptType.Application :
-                        this.ReportingScriptEventEnum = EReportingScriptEvent.Application;
+                        this.ReportingScriptEventEnum = EReportingScriptEvent.OpenReporting;
                         break;
 
                     case ScriptType.TLBScript:
-                        this.ReportingScriptEventEnum = EReportingScriptEvent.TLB;
+                        this.ReportingScriptEventEnum = EReportingScriptEvent.CloseReporting;
                         break;
 
                     case ScriptType.UserDefined:
-                        this.ReportingScriptEventEnum = EReportingScriptEvent.UserDefined;
+                        this.ReportingScriptEventEnum = EReportingScriptEvent.NamedScript;
                         break;
                 }                  
             }
@@ -184,9 +184,9 @@ namespace EltaNor.ObjectModel.bridaLor
         {
             get 
             {
-                if (ReportingScriptLanguageEnum == EReportingScriptLanguage.VBS)
+                if (ReportingScriptLanguageEnum == EReportingScriptLanguage.vbScript)
                     return ScriptLanguage.VBScript;
-                else if (ReportingScriptLanguageEnum == EReportingScriptLanguage.JScript)
+                else if (ReportingScriptLanguageEnum == EReportingScriptLanguage.jScript)
                     return ScriptLanguage.JScript;
                 else
                     return ScriptLanguage.Unknown;                   
@@ -199,9 +199,9 @@ namespace EltaNor.ObjectModel.bridaLor
                 CheckOut();
 
                 if (value == ScriptLanguage.VBScript)
-                    ReportingScriptLanguageEnum = EReportingScriptLanguage.VBS;
+                    ReportingScriptLanguageEnum = EReportingScriptLanguage.vbScript;
                 else if (value == ScriptLanguage.JScript)
-                    ReportingScriptLanguageEnum = EReportingScriptLanguage.JScript;                
+                    ReportingScriptLanguageEnum = EReportingScriptLanguage.jScript;                
             }
         }
 
@@ -263,9 +263,9 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 if (l.ID == id)
                 {
-                    if (l.Enum == (int)EReportingScriptLanguage.JScript)
+                    if (l.Enum == (int)EReportingScriptLanguage.jScript)
                         return ScriptLanguage.JScript;
-                    else if (l.Enum == (int)EReportingScriptLanguage.VBS)
+                    else if (l.Enum == (int)EReportingScriptLanguage.vbScript)
                         return ScriptLanguage.VBScript;
                     
                 }

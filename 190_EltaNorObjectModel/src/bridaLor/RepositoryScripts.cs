@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using AlnoLix.Tree;
 using AlnoLix.ObjectModel;
 
-using EltaNor.ObjectModel.Internal.StandardInterfaces;
 using EltaNor.Common.Exceptions;
 
 namespace EltaNor.ObjectModel.bridaLor
@@ -24,7 +23,7 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 // The parent is expected to be a ReportingEx wrapping a ReportCatalog; otherwise
                 // the cast throws or leaves parent null.
-                parent = (_parent as ReportingEx).RealReporting as ReportCatalog;
+                parent = (_parent as Internal.ReportingEx).RealReporting as ReportCatalog;
             }
         }
 
@@ -36,13 +35,13 @@ namespace EltaNor.ObjectModel.bridaLor
         {
             get
             {
-                CollectionPermissionAccess result = CollectionPermissionAccess.None;
+                CollectionPermissionAccess result = CollectionPermissionAccess.Read;
 
                 // Write access comes only from the inherited EditScript permission; otherwise
                 // access is None.
                 if (parent.DWRoot.GetInheritedPermission(PermissionID.ReportCatalogPermission.EditScript))
                 {
-                    result |= CollectionPermissionAccess.Write;
+                    result |= CollectionPermissionAccess.Insert;
                 }
 
                 return result;

@@ -1,7 +1,7 @@
+using QuateTo.Tools.Xml;
 using System;
 using System.Collections.Generic;
 using EltaNor.Common;
-using EltaNor.Common.Activity;
 using EltaNor.ObjectModel.Resources;
 
 namespace EltaNor.ObjectModel.bridaLor

@@ -15,6 +15,7 @@ namespace EltaNor.ObjectModel.bridaLor
     internal class ScheduledTask
         : ReportingSchedule
         , IScheduledTask
+        , ILocalizableRepositoryObject
     {
         private ScheduledTaskNotification notification;
         private XmlSetting delivery;
@@ -76,11 +77,11 @@ namespace EltaNor.ObjectModel.bridaLor
                 ObjectPermissionAccess t = 0;
                 if (Reporting.GetInheritedPermission(PermissionID.ReportCatalogPermission.AdministerSchedules))
                 {
-                    t |= ObjectPermissionAccess.FullControl;
+                    t |= ObjectPermissionAccess.AllAccess;
                 }
-                else if (((IRepositoryObject)this).IsMine && Reporting.GetInheritedPermission(PermissionID.ReportCatalogPermission.CreateSchedule))
+                else if (((IScheduledTask)this).IsMine && Reporting.GetInheritedPermission(PermissionID.ReportCatalogPermission.CreateSchedule))
                 {
-                    t |= (ObjectPermissionAccess.Read | ObjectPermissionAccess.Write);
+                    t |= (ObjectPermissionAccess.Read | ObjectPermissionAccess.Modify);
                 }
                 return t;
             }
@@ -108,7 +109,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 // Changing the type drops both the stored and the cached delivery definition,
                 // because that definition only fits one type. Setting the same type again keeps
                 // it, unless the stored type is None.
-                if ((EReportingScheduleDeliveryType.None == ScheduleDeliveryTypeEnum) || (ScheduleDeliveryTypeEnum.ReportingValue() != value))
+                if ((EReportingScheduleDeliveryType.Unknown == ScheduleDeliveryTypeEnum) || (ScheduleDeliveryTypeEnum.ReportingValue() != value))
                 {
                     CheckOut(); ScheduleDeliveryTypeEnum = value.RepositoryValue(); XMLDelivery = null; delivery = null;
                 }
@@ -372,7 +373,7 @@ namespace EltaNor.ObjectModel.bridaLor
         {
             manager.Builder.BeginElement("ScheduledTask", "ID", ID);
             manager.ExportNameAndDescription(this, true);
-            manager.Builder.AddElement("Enabled", ((IRepositoryObject)this).IsEnabled);
+            manager.Builder.AddElement("Enabled", ((IScheduledTask)this).IsEnabled);
             manager.Builder.AddElement("LoggingMode", LoggingMode);
             manager.Builder.AddElement("Type", Type);
             manager.Builder.AddElement("OutputFormat", OutputFormat);
@@ -416,7 +417,7 @@ namespace EltaNor.ObjectModel.bridaLor
             if (!manager.Loader.ReadAttribute("ID", out id)) { return false; }
             Guid name, description;
             manager.ImportNameAndDescription(this, out name, out description);
-            manager.Loader.ReadElement("Enabled", (Boolean value) => { ((IRepositoryObject)this).IsEnabled = value; });
+            manager.Loader.ReadElement("Enabled", (Boolean value) => { ((IScheduledTask)this).IsEnabled = value; });
             manager.Loader.ReadElement("LoggingMode", (ScheduleLoggingMode value) => { LoggingMode = value; });
             // Type must be read before the Definition fragment below, because the Type setter can
             // clear XMLDelivery.
@@ -455,7 +456,7 @@ namespace EltaNor.ObjectModel.bridaLor
                     DWCoreObjectUpdater.SupressUpdate = true; Book.MakeBookLocal(); book.Book.ImportInternal(manager, null, true, false);
                     // A single report is kept as a transient book, and only LocalBook stays a
                     // local book.
-                    book.Book.ReportingBookTypeEnum = (type == ScheduledTaskBookType.LocalBook) ? EReportingBookType.LocalBook : EReportingBookType.TransientBook;
+                    book.Book.ReportingBookTypeEnum = (type == ScheduledTaskBookType.LocalBook) ? EReportingBookType.ScheduleBound : EReportingBookType.SingleReportBound;
                 }
                 finally { DWCoreObjectUpdater.SupressUpdate = previous; }
                 manager.Loader.UnselectElement();
@@ -463,9 +464,9 @@ namespace EltaNor.ObjectModel.bridaLor
             manager.Loader.UnselectElement();
             // Maps each imported ID to the ID of the matching object here, so references in the
             // package can be rewritten.
-            manager.Updater.Add(new ContextObjectID(ContextObjectType.SchedulerEntry, id), new ContextObjectID(ContextObjectType.SchedulerEntry, base.ID));
-            if (name != Guid.Empty) { manager.Updater.Add(new ContextObjectID(ContextObjectType.Node, name), new ContextObjectID(ContextObjectType.Node, ((IRepositoryObject)Name).ID)); }
-            if ((description != Guid.Empty) && (LocalizedDescription != null)) { manager.Updater.Add(new ContextObjectID(ContextObjectType.Node, description), new ContextObjectID(ContextObjectType.Node, ((IRepositoryObject)LocalizedDescription).ID)); }
+            manager.Updater.Add(new ContextObjectID(ContextObjectType.ScheduledTask, id), new ContextObjectID(ContextObjectType.ScheduledTask, base.ID));
+            if (name != Guid.Empty) { manager.Updater.Add(new ContextObjectID(ContextObjectType.String, name), new ContextObjectID(ContextObjectType.String, ((IRepositoryObject)Name).ID)); }
+            if ((description != Guid.Empty) && (LocalizedDescription != null)) { manager.Updater.Add(new ContextObjectID(ContextObjectType.String, description), new ContextObjectID(ContextObjectType.String, ((IRepositoryObject)LocalizedDescription).ID)); }
             manager.RegisterImportedObject(this);
             if (nested) { manager.Loader.UnselectElement(); }
             return true;
@@ -518,8 +519,8 @@ namespace EltaNor.ObjectModel.bridaLor
         public void RecordSuccess(DateTime start, String message) { RecordActivity(EReportingScheduleResultType.Success, start, message, null); }
         public void RecordSuccess(DateTime start, String message, ScheduleTaskActivityInformation information) { RecordActivity(EReportingScheduleResultType.Success, start, message, information.Definition); }
         public void RecordFailure(DateTime start, String message) { RecordActivity(EReportingScheduleResultType.Failed, start, message, null); }
-        public void RecordTermination(DateTime start) { RecordActivity(EReportingScheduleResultType.Canceled, start, "The task has been terminated by administrator.", null); }
-        public void RecordTermination(DateTime start, String message) { RecordActivity(EReportingScheduleResultType.Canceled, start, message, null); }
+        public void RecordTermination(DateTime start) { RecordActivity(EReportingScheduleResultType.Terminated, start, "The task has been terminated by administrator.", null); }
+        public void RecordTermination(DateTime start, String message) { RecordActivity(EReportingScheduleResultType.Terminated, start, message, null); }
         #endregion
     }
 }

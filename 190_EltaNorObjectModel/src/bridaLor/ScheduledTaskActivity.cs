@@ -26,7 +26,7 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 switch (ScheduleResultTypeEnum)
                 {
-                    case EReportingScheduleResultType.Succeed:
+                    case EReportingScheduleResultType.Success:
                         return ExecutionStatus.Success;
                     case EReportingScheduleResultType.Failed:
                         return ExecutionStatus.Failed;

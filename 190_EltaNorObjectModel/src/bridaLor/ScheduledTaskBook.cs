@@ -27,13 +27,13 @@ namespace EltaNor.ObjectModel.bridaLor
         {
           switch (task.ReportingBook.ReportingBookTypeEnum)
           {
-            case EReportingBookType.Global:
+            case EReportingBookType.Standard:
               return ScheduledTaskBookType.GlobalBook;
 
-            case EReportingBookType.Local:
+            case EReportingBookType.ScheduleBound:
               return ScheduledTaskBookType.LocalBook;
 
-            case EReportingBookType.LocalReport:
+            case EReportingBookType.SingleReportBound:
               return ScheduledTaskBookType.SingleReport;
           }
         }
@@ -204,15 +204,15 @@ namespace EltaNor.ObjectModel.bridaLor
       get
       {
         return null != task.ReportingBook &&
-          ((task.ReportingBook.ReportingBookTypeEnum == EReportingBookType.Local) ||
-          (task.ReportingBook.ReportingBookTypeEnum == EReportingBookType.LocalReport));
+          ((task.ReportingBook.ReportingBookTypeEnum == EReportingBookType.ScheduleBound) ||
+          (task.ReportingBook.ReportingBookTypeEnum == EReportingBookType.SingleReportBound));
       }
     }
 
     private BookFolder LocalBookFolder
     {
       // First throws if the catalog has no local book folder.
-      get { return task.Catalog.BookFolders.Cast<BookFolder>().First(f => (f.ReportingBookFolderTypeEnum == EReportingBookFolderType.Local)); }
+      get { return task.Catalog.BookFolders.Cast<BookFolder>().First(f => (f.ReportingBookFolderTypeEnum == EReportingBookFolderType.ScheduleBound)); }
     }
   }
 }

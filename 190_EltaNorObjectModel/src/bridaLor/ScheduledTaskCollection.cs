@@ -3,19 +3,13 @@ using System.Linq;
 using System.Collections.Generic;
 
 using AlnoLix.ObjectModel;
-using AlnoLix.ServerApi;
 using EltaNor.Common;
 using EltaNor.Common.Exceptions;
 using EltaNor.ObjectModel.Internal;
-using EltaNor.ObjectModel.Olap;
-using EltaNor.SchedulerCommon;
 
-using Torvodex.Core.ServerAPI;
 using QuateTo.ObjectModel;
-using QuateToObjectModel.Server;
 using QuateTo.Tools.Xml;
 using AlnoLix.Tree;
-using EltaNor.ObjectModel.Internal.Localization;
 
 
 
@@ -100,7 +94,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
 				if (this.catalog.DWRoot.GetInheritedPermission(PermissionID.ReportCatalogPermission.CreateSchedule))
 				{
-					permission |= CollectionPermissionAccess.Add;
+					permission |= CollectionPermissionAccess.Insert;
 				}
 
 				return permission;
@@ -240,7 +234,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
 		public IEnumerator<IScheduledTask> GetEnumerator()
 		{
-			return Values<IScheduledTask>().GetEnumerator();
+			return this.Values<IScheduledTask>().GetEnumerator();
 		}
 
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
@@ -263,7 +257,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
 				ScheduledTask task = Add() as ScheduledTask;
 				var commonSubSystem = catalog.Parent.SubSystems[SubSystemType.Common] as ICommonSubSystem;
-				var sharedString = commonSubSystem.Strings.Add(QuateTo.ObjectModel.StringType.ProjectDefault, "ScheduleName", name);
+				var sharedString = commonSubSystem.Strings.Add(QuateTo.ObjectModel.StringType.ScheduledTaskName, "ScheduleName", name);
 				task.ProjectNameSharedString = sharedString as ProjectSharedString;
 				task.ReportingBook = null;
 				task.AuthorizationObject = Root().User();

@@ -83,7 +83,7 @@ namespace EltaNor.ObjectModel.bridaLor
             AttachmentMaximumSize = -1;
         }
 
-        protected override bool Load(EltaNor.Common.XmlLoader loader)
+        protected override bool Load(QuateTo.Tools.Xml.XmlLoader loader)
         {
             // FileSettings, ExportSettings and EmailSettings are required in this order; a missing
             // one stops the load with false, leaving values already read together with defaults
@@ -163,7 +163,7 @@ namespace EltaNor.ObjectModel.bridaLor
             return true;
         }
 
-        protected override void Save(EltaNor.Common.XmlBuilder builder)
+        protected override void Save(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             builder.BeginElement("FileSettings");
             builder.AddElement("FileSuffix", FilenameSuffix);

@@ -4,14 +4,14 @@ namespace EltaNor.ObjectModel.bridaLor
 {
     internal class ScheduledTaskPackageManager : PackageManager
     {
-        public ScheduledTaskPackageManager(DWCore.ObjectModel.IProject project) :
+        public ScheduledTaskPackageManager(AlnoLix.ObjectModel.IProject project) :
             base(project)
         {
             // Both import and export use package format version 1.
             this.PackageVersion = 1;
         }
 
-        public ScheduledTaskPackageManager(DWCore.ObjectModel.IProject project, string xml, EltaNor.Common.IImportCallback callback, ReportingImportOptions option) :
+        public ScheduledTaskPackageManager(AlnoLix.ObjectModel.IProject project, string xml, EltaNor.Common.IImportCallback callback, ReportingImportOptions option) :
             base(project, xml, callback, option)
         {
             this.PackageVersion = 1;
@@ -25,7 +25,7 @@ namespace EltaNor.ObjectModel.bridaLor
             AddForExportInternal(task);
         }
 
-        protected override Common.ManifestObjectDescriptor CreateManifestDescriptor(DWCore.ObjectModel.IRepositoryObject ro)
+        protected override Common.ManifestObjectDescriptor CreateManifestDescriptor(AlnoLix.ObjectModel.IRepositoryObject ro)
         {
             if(ro is IScheduledTask)
                 return new ScheduledTaskDescriptor(ro.ID, (ro as IScheduledTask).LocalizedName);

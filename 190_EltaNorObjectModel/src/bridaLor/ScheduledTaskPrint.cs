@@ -138,7 +138,7 @@ namespace EltaNor.ObjectModel.bridaLor
             FromPage = ToPage = -1;
         }
 
-        protected override bool Load(EltaNor.Common.XmlLoader loader)
+        protected override bool Load(QuateTo.Tools.Xml.XmlLoader loader)
         {
             // Printer is the only required element; if it is missing the load fails and the
             // defaults stay in place.
@@ -174,7 +174,7 @@ namespace EltaNor.ObjectModel.bridaLor
             return true;
         }
 
-        protected override void Save(EltaNor.Common.XmlBuilder builder)
+        protected override void Save(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             builder.AddElement("Printer", Printer);
             // Relies on PaperSize and PaperSource being non-null, which LoadDefaults and Load

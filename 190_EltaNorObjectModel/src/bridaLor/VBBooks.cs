@@ -71,8 +71,8 @@ namespace EltaNor.ObjectModel.bridaLor
                 CollectionPermissionAccess access = 0;
 
                 // Right to View is always inherited from the parent folder
-                if ((this.parentFolder.Permission & CollectionPermissionAccess.View) == CollectionPermissionAccess.View)
-                    access |= CollectionPermissionAccess.View;
+                if ((this.parentFolder.Permission & ObjectPermissionAccess.Read) == ObjectPermissionAccess.Read)
+                    access |= CollectionPermissionAccess.Read;
 
                 return access;
             }
@@ -80,7 +80,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
         public IBook Add(string name)
         {
-            return AddInternal(name, EReportingBookType.Book);
+            return AddInternal(name, EReportingBookType.Standard);
         }
 
         /// <summary>
@@ -219,7 +219,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 
                 // Only named books turn off automatic check-in while they are built. The finally
                 // block sets it back to true for them, whatever the value was before the call.
-                if (type == EReportingBookType.Book)
+                if (type == EReportingBookType.Standard)
                     DWCoreObjectUpdater.AutoCheckIn = false;
 
                 // create the Book
@@ -227,11 +227,11 @@ namespace EltaNor.ObjectModel.bridaLor
                 // A named book stores a fixed internal name, and its display name lives in the
                 // shared string added below. A local book has no shared string, so its own ID is
                 // used as its name, which keeps it unique within the folder.
-                rb.Name = type == EReportingBookType.Book ? "ReportBook" : rb.ID.ToString();
+                rb.Name = type == EReportingBookType.Standard ? "ReportBook" : rb.ID.ToString();
                 // Single-report books get a different edit mode and layout mode from all other
                 // book types. Keep these two lines in step when a new book type is added.
-                rb.EditMode = type == EReportingBookType.Book_SingleReport ? 7 : 3;
-                rb.ReportLayoutMode = type == EReportingBookType.Book_SingleReport ? 1 : 2;
+                rb.EditMode = type == EReportingBookType.SingleReportBound ? 7 : 3;
+                rb.ReportLayoutMode = type == EReportingBookType.SingleReportBound ? 1 : 2;
                 rb.IsPrintable = true;
                 rb.IsSchedulable = true;
                 // Settings, page layout and table of contents start as empty definitions rather
@@ -241,11 +241,11 @@ namespace EltaNor.ObjectModel.bridaLor
                 rb.XMLToc = BookTableOfContent.EmptyDefinition;
                 // Only named books get a shared string. The name argument is ignored for local and
                 // single-report books, so null is fine for those.
-                if (type == EReportingBookType.Book)
+                if (type == EReportingBookType.Standard)
                 {
                     // create the name and the sharedstring
                     var commonSubSystem = this.parentFolder.Catalog.Parent.SubSystems[SubSystemType.Common] as ICommonSubSystem;
-                    var s = commonSubSystem.Strings.Add(StringType.NamedStringType, "BookName", name);
+                    var s = commonSubSystem.Strings.Add(StringType.BookName, "BookName", name);
                     rb.ProjectNameSharedString = s as ProjectSharedString;
                 }
                 // The update runs inside the transaction, so a failure here is rolled back along
@@ -255,7 +255,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 this.Root().CommitTransaction();
 
                 // Trigger notification
-                if (type == EReportingBookType.Book && this.Added != null)
+                if (type == EReportingBookType.Standard && this.Added != null)
                     this.Added.Invoke(this, new BookEventArgs(rb as Book));
 
                 // return the object
@@ -271,7 +271,7 @@ namespace EltaNor.ObjectModel.bridaLor
             }
             finally
             {
-                if (type == EReportingBookType.Book)
+                if (type == EReportingBookType.Standard)
                     DWCoreObjectUpdater.AutoCheckIn = true;
             }
         }
@@ -282,10 +282,10 @@ namespace EltaNor.ObjectModel.bridaLor
         /// </summary>
         private Book AddLocal(bool singleReport)
         {
-            if (!this.parentFolder.IsBuiltIn && this.parentFolder.ReportingBookFolderTypeEnum != EReportingBookFolderType.Local)
+            if (!this.parentFolder.IsBuiltIn && this.parentFolder.ReportingBookFolderTypeEnum != EReportingBookFolderType.ScheduleBound)
                 return null;
 
-            Book book = this.AddInternal(null, singleReport ? EReportingBookType.Book_SingleReport : EReportingBookType.Book_Local);
+            Book book = this.AddInternal(null, singleReport ? EReportingBookType.SingleReportBound : EReportingBookType.ScheduleBound);
 
             return book;
         }
@@ -314,7 +314,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
                     // Copy the report-level parameters.
                     foreach (IReportObject roo in report.ReportDefinitionContext.ReportObjects)
-                        if (roo.ContextObject.Type == ContextObjectType.Parameter)
+                        if (roo.ContextObject.Type == ContextObjectType.ReportVariable)
                             br.Parameters.Add(roo);
 
                     // Copy the component-level parameters

@@ -11,6 +11,8 @@ namespace AlnoLix.ObjectModel
         Children,
         SelfAndChildren,
         Parent,
-        SelfAndParent
+        SelfAndParent,
+        // The checks 192 asks CanCheckOut about.
+        CopyOnWrite, MakePublic, MassCheckIn, New, SharedRead, SharedWrite
     }
 }

@@ -16,6 +16,7 @@ namespace EltaNor.Common
         private readonly ApplicationType type;
         private readonly Assembly program;
         private readonly Version version;
+        private ZalneZa.Common.UserInterface.OemResources oemResources;
 
         public ApplicationInfo(ApplicationType _type)
         {
@@ -105,6 +106,14 @@ namespace EltaNor.Common
                 string title = Attribute<AssemblyTitleAttribute>(a => a.Title);
                 return string.IsNullOrEmpty(title) ? Name : title;
             }
+        }
+
+        /// <summary>
+        /// The OEM images and strings: the defaults, as no OEM assembly is named beside the program.
+        /// </summary>
+        public ZalneZa.Common.UserInterface.OemResources OemResources
+        {
+            get { return oemResources ?? (oemResources = new ZalneZa.Common.UserInterface.OemResources(Path, null)); }
         }
 
         public string Category

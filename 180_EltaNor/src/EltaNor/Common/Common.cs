@@ -161,6 +161,9 @@ namespace EltaNor.Common
         /// Represent a version more recent that supported by current plain assembly.
         /// </summary>
         Newer,
+
+        // The name the client's connection (182) compares with.
+        Current = Supported,
     }
 
     // Represents the type of time for a scheduled task

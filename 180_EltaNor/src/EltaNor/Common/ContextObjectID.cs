@@ -36,6 +36,22 @@ namespace EltaNor.Common
             get { return Type == ContextObjectType.Variable; }
         }
 
+        /// <summary>
+        /// The object this ID names, asked of each subsystem of the project (within the given
+        /// context when there is one); null when none holds it.
+        /// </summary>
+        public IContextObject FindContextObject(AlnoLix.ObjectModel.IProject project, IContextObject context = null)
+        {
+            foreach (AlnoLix.ObjectModel.ISubSystem subSystem in project.SubSystems)
+            {
+                IContextObjects objects = subSystem.ContextObjects;
+                IContextObject found = objects == null ? null : context == null ? objects.Find(this) : objects.Find(this, context);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
         public bool Equals(ContextObjectID other)
         {
             return !ReferenceEquals(other, null) && Type == other.Type && ID == other.ID;

@@ -90,6 +90,12 @@ namespace EltaNor.Common
         Unknown = 30599,
         e_30103 = DatabaseModel,
 
+        // The ids the client's application context (182) logs under.
+        ApplicationContext = 50700,
+        ApplicationManager = 50701,
+        UnhandledException = 50702,
+        HelpMissing = 50703,
+
         // The ids the drivers (179, 189) log under.
         MPCDriverException = MpcDriver,
         AleaDriverError = AleaDriver,

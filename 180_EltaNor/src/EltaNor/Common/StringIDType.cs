@@ -18,5 +18,7 @@ namespace EltaNor.Common
         DatabaseAlias,
         DatabaseProviderType,
         Language,
+        // The list and property captions 192 logs by name.
+        ListPropertyCaption, Caption, ItemizerCaption, Filter, Constant, ComputeList,
     }
 }

@@ -294,8 +294,8 @@ namespace EltaNor.ObjectModel.Plain.Internal
                             oPermission |= ObjectPermissionAccess.Modify;
                     // Secure is never taken from the access rules; it is copied from the parent
                     // folder.
-                    if ((this.Parent != null) && (this.Parent.Permission & ObjectPermissionAccess.Secure) == ObjectPermissionAccess.Secure)
-                        oPermission |= ObjectPermissionAccess.Secure;
+                    if ((this.Parent != null) && (this.Parent.Permission & ObjectPermissionAccess.Administer) == ObjectPermissionAccess.Administer)
+                        oPermission |= ObjectPermissionAccess.Administer;
                 }
                 return oPermission;
             }
@@ -303,7 +303,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
 
         public CheckStatus CheckStatus
         {
-            get { return CheckStatus.NotSupported; }
+            get { return CheckStatus.Error; }
         }
 
         public bool HasNewParent

@@ -88,7 +88,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
         {
             get
             {
-                CollectionPermissionAccess result = CollectionPermissionAccess.None;
+                CollectionPermissionAccess result = CollectionPermissionAccess.Read;
                 if (this._parentFolder != null)
                 {
                     string directoryPath = null;
@@ -134,13 +134,13 @@ namespace EltaNor.ObjectModel.Plain.Internal
                                             // A group deny clears Add that an earlier allow may
                                             // have set, but the loop goes on, so a later user
                                             // allow can grant it again.
-                                            result = result & (~CollectionPermissionAccess.Add);
+                                            result = result & (~CollectionPermissionAccess.Insert);
                                             break;
                                         }
                                         else if ((dirRule.FileSystemRights & FileSystemRights.AppendData) ==
                                                  FileSystemRights.AppendData)
                                         {
-                                            result = result | CollectionPermissionAccess.Add;
+                                            result = result | CollectionPermissionAccess.Insert;
                                         }
                                     }
                                 }
@@ -152,14 +152,14 @@ namespace EltaNor.ObjectModel.Plain.Internal
                             {
                                 if (dirRule.AccessControlType == AccessControlType.Deny)
                                 {
-                                    result = result & (~CollectionPermissionAccess.Add);
+                                    result = result & (~CollectionPermissionAccess.Insert);
                                     break;
                                 }
                                 else if ((dirRule.FileSystemRights & FileSystemRights.AppendData) ==
                                          FileSystemRights.AppendData)
                                 {
                                     bAllow = true;
-                                    result = result | CollectionPermissionAccess.Add;
+                                    result = result | CollectionPermissionAccess.Insert;
                                 }
                             }
                         }
@@ -215,7 +215,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
         {
             // Add rights come from the folder's Windows access rules and are checked again on each
             // call; without them null is returned instead of throwing.
-            if ((this.Permission & CollectionPermissionAccess.Add) == CollectionPermissionAccess.Add)
+            if ((this.Permission & CollectionPermissionAccess.Insert) == CollectionPermissionAccess.Insert)
             {
                 try
                 {

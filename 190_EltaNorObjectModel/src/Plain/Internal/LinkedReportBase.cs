@@ -361,7 +361,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
 						Access = Access & ~ObjectPermissionAccess.Modify;
 
 				}
-				else if ((_parentReports != null) && ((_parentReports.Permission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify))
+				else if ((_parentReports != null) && ((_parentReports.Permission & CollectionPermissionAccess.Insert) == CollectionPermissionAccess.Insert))
 				{
 					Access |= ObjectPermissionAccess.Modify;
 				}
@@ -374,7 +374,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
 		{
 			get
 			{
-				return CheckStatus.Free;
+				return CheckStatus.CheckedIn;
 			}
 		}
 
@@ -791,7 +791,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
 				{
 					// Deleting is raised before the file is removed, so handlers still see the
 					// existing file.
-					OnDeleting(new ReportEventArgs(this));
+					OnDeleting(new Events.ReportEventArgs(this));
 					File.Delete(this.FileFullPath);
 					_parentReports.RemoveReport(this);
 					OnDeleted(EventArgs.Empty);

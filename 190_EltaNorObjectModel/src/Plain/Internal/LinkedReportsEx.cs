@@ -10,10 +10,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
     using System.Security.Principal;
     using System.Xml;
 
-    using EltaNor.CommonObjectModel.Logger;
-    using EltaNor.CommonObjectModel.Plain;
     using EltaNor.ObjectModel.Events;
-    using EltaNor.ObjectModel.Plain.Util;
 
     #endregion Using directives
 
@@ -169,13 +166,13 @@ namespace EltaNor.ObjectModel.Plain.Internal
             {
                 string FolderPath = null;
 
-                DWCore.ObjectModel.CollectionPermissionAccess permission = DWCore.ObjectModel.CollectionPermissionAccess.None;
+                AlnoLix.ObjectModel.CollectionPermissionAccess permission = AlnoLix.ObjectModel.CollectionPermissionAccess.Read;
 
                 if (_parentFolder != null)
                 {
                     if (_parentFolder.FolderType == FolderTypeEnum.Local)
                     {
-                        FolderPath = ReportsProperties.GetReportsProperties.GetLocalFolderPath();
+                        FolderPath = ReportsProperties.GetReportsProperties.GetLocalFolderPath(false);
                     }
                     else if (_parentFolder.FolderType == FolderTypeEnum.Linked)
                     {
@@ -226,14 +223,14 @@ namespace EltaNor.ObjectModel.Plain.Internal
                                             // A later allow rule for the user itself can still
                                             // grant Write again.
                                             denied = true;
-                                            permission &= ~DWCore.ObjectModel.CollectionPermissionAccess.Write;
+                                            permission &= ~AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
                                             break;
                                         }
                                         else
                                         {
                                             if ((currentRule.FileSystemRights & FileSystemRights.WriteData) == FileSystemRights.WriteData)
                                             {
-                                                permission |= AlnoLix.ObjectModel.CollectionPermissionAccess.Write;
+                                                permission |= AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
                                             }
                                         }
                                     }
@@ -246,7 +243,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
                                 // result has no Write flag.
                                 if (currentRule.AccessControlType == AccessControlType.Deny)
                                 {
-                                    permission &= ~DWCore.ObjectModel.CollectionPermissionAccess.Write;
+                                    permission &= ~AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
                                     return permission;
                                 }
                                 else
@@ -255,7 +252,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
                                     {
 
                                         allowed = true;
-                                        permission |= AlnoLix.ObjectModel.CollectionPermissionAccess.Write;
+                                        permission |= AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
                                     }
                                 }
                             }
@@ -351,7 +348,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
         /// <returns>Excel report.</returns>
         public IExcelReport AddExcelReport(string name, string ext, string description, IReport before)
         {
-            return (IExcelReport)AddReportInternal(name, ext, description, before, AlnoLix.Tree.EReportingReportType.XLReport, null, null);
+            return (IExcelReport)AddReportInternal(name, ext, description, before, AlnoLix.Tree.EReportingReportType.ExcelReport, null, null);
         }
 
         /// <summary>
@@ -364,7 +361,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
         /// <returns>Excel report.</returns>
         public IExcelReport AddExcelReport(string name, string description, IReport before, string fileName)
         {
-            return (IExcelReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.XLReport, null, fileName);
+            return (IExcelReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.ExcelReport, null, fileName);
         }
 
         /// <summary>
@@ -376,7 +373,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
         /// <returns>Excel Alea Report</returns>
         public IExcelReport AddAleaViewReport(string name, string description, IReport before)
         {
-            return (IExcelReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.AleaView, null, null);
+            return (IExcelReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.AleaViewReport, null, null);
         }
 
         /// <summary>
@@ -389,7 +386,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
         /// <returns>Excel Alea report.</returns>
         public IExcelReport AddAleaViewReport(string name, string description, IReport before, string fileName)
         {
-            return (IExcelReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.AleaView, null, fileName);
+            return (IExcelReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.AleaViewReport, null, fileName);
         }
 
         /// <summary>
@@ -426,7 +423,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
         /// <returns>Excel BIS report.</returns>
         public IExcelAdhocReport AddBISAdhocReport(string name, string description, IReport before)
         {
-            return (IExcelAdhocReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.BISReport, null, null);
+            return (IExcelAdhocReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.RelationalAdHocReport, null, null);
         }
 
         /// <summary>
@@ -439,7 +436,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
         /// <returns>Excel BIS report.</returns>
         public IExcelAdhocReport AddBISAdhocReport(string name, string description, IReport before, XmlDocument xmlDoc)
         {
-            return (IExcelAdhocReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.BISReport, xmlDoc, null);
+            return (IExcelAdhocReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.RelationalAdHocReport, xmlDoc, null);
         }
 
         /// <summary>
@@ -451,7 +448,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
         /// <returns>Excel DataLink report.</returns>
         public IExcelAdhocReport AddDataLinkAdhocReport(string name, string description, IReport before)
         {
-            return (IExcelAdhocReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.BISDataLink, null, null);
+            return (IExcelAdhocReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.DatalinkAdHocReport, null, null);
         }
 
         /// <summary>
@@ -464,7 +461,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
         /// <returns>Excel DataLink report.</returns>
         public IExcelAdhocReport AddDataLinkAdhocReport(string name, string description, IReport before, XmlDocument xmlDoc)
         {
-            return (IExcelAdhocReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.BISDataLink, xmlDoc, null);
+            return (IExcelAdhocReport)AddReportInternal(name, null, description, before, AlnoLix.Tree.EReportingReportType.DatalinkAdHocReport, xmlDoc, null);
         }
 
         /// <summary>
@@ -487,7 +484,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
         {
             // Permission is recomputed from the folder ACL on every add. Without the Write flag,
             // nothing is written to disk and null is returned instead of throwing.
-            if ((Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Write) == AlnoLix.ObjectModel.CollectionPermissionAccess.Write)
+            if ((Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
             {
                 try
                 {
@@ -495,7 +492,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
                     string extension = null;
                     if (_parentFolder.FolderType == FolderTypeEnum.Local)
                     {
-                        folderPath = ReportsProperties.GetReportsProperties.GetLocalFolderPath();
+                        folderPath = ReportsProperties.GetReportsProperties.GetLocalFolderPath(false);
                     }
                     else if (_parentFolder.FolderType == FolderTypeEnum.Linked)
                     {
@@ -515,7 +512,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
                         // For spreadsheet reports, the extension of a source file wins, then an
                         // explicit ext, then ".xls". The other types always get a fixed extension,
                         // and ext is ignored.
-                        case AlnoLix.Tree.EReportingReportType.XLReport:
+                        case AlnoLix.Tree.EReportingReportType.ExcelReport:
                             extension = ".xls";
                             if (fileName != null)
                             {
@@ -533,17 +530,17 @@ namespace EltaNor.ObjectModel.Plain.Internal
                             type = ReportType.ExcelAdhocReport;
                             break;
 
-                        case AlnoLix.Tree.EReportingReportType.AleaView:
+                        case AlnoLix.Tree.EReportingReportType.AleaViewReport:
                             extension = ".alv";
                             type = ReportType.AleaViewReport;
                             break;
 
-                        case AlnoLix.Tree.EReportingReportType.BISDataLink:
+                        case AlnoLix.Tree.EReportingReportType.DatalinkAdHocReport:
                             extension = ".dar";
                             type = ReportType.DataLinkAdHocReport;
                             break;
 
-                        case AlnoLix.Tree.EReportingReportType.BISReport:
+                        case AlnoLix.Tree.EReportingReportType.RelationalAdHocReport:
                             extension = ".bar";
                             type = ReportType.BISAdHocReport;
                             break;
@@ -796,7 +793,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
             // check below returns false.
             if (_parentFolder.FolderType == FolderTypeEnum.Local)
             {
-                folderPath = ReportsProperties.GetReportsProperties.GetLocalFolderPath();
+                folderPath = ReportsProperties.GetReportsProperties.GetLocalFolderPath(false);
             }
             else if (_parentFolder.FolderType == FolderTypeEnum.Linked)
             {

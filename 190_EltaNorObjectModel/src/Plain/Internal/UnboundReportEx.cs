@@ -25,7 +25,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
     {
         #region Private Members
 
-        private ObjectPermissionAccess _permissions = ObjectPermissionAccess.None;
+        private ObjectPermissionAccess _permissions = ObjectPermissionAccess.Read;
         private bool _permissionsInitialized = false;
         private string _sReportPath = string.Empty;
 
@@ -86,7 +86,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
                 if (forceFullPermissions)
                 {
                     _permissionsInitialized = true;
-                    _permissions = ObjectPermissionAccess.Edit | ObjectPermissionAccess.Delete | ObjectPermissionAccess.FullControl;
+                    _permissions = ObjectPermissionAccess.Modify | ObjectPermissionAccess.Delete | ObjectPermissionAccess.AllAccess;
                 }
                 else
                 {
@@ -219,7 +219,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
             // Once _permissionsInitialized is set, the file system is not probed again.
             if (!_permissionsInitialized)
             {
-                ObjectPermissionAccess tmpPermissions = ObjectPermissionAccess.None;
+                ObjectPermissionAccess tmpPermissions = ObjectPermissionAccess.Read;
                 string filePath = FileFullPath;
 
                 //this means that:
@@ -281,7 +281,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
                     //<Write>
                     using (testStream = new FileStream(filePath, FileMode.Open, FileSystemRights.Modify, FileShare.Read, 8, FileOptions.None))
                     {
-                        tmpPermissions |= ObjectPermissionAccess.Edit;
+                        tmpPermissions |= ObjectPermissionAccess.Modify;
                         testStream.Close();
                     }
                     testStream = null;
@@ -289,7 +289,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
                     //<FullControl>
                     using (testStream = new FileStream(filePath, FileMode.Open, FileSystemRights.FullControl, FileShare.Read, 8, FileOptions.None))
                     {
-                        tmpPermissions |= ObjectPermissionAccess.FullControl;
+                        tmpPermissions |= ObjectPermissionAccess.AllAccess;
                         testStream.Close();
                     }
                     testStream = null;

@@ -2,11 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using AlnoLix.ObjectModel;
-using EltaNor.Common.Bitmaps;
 using EltaNor.Common.Exceptions;
-using EltaNor.Common.ObjectModel;
 using EltaNor.Common.Resources;
-using EltaNor.ObjectModel.bridaLor.Internal;
 
 namespace EltaNor.ObjectModel.bridaLor.Engine
 {

@@ -8,10 +8,6 @@ using EltaNor.DatabaseInterfaces;
 using EltaNor.DatabaseObjectModel;
 using Torvodex.Olap.ObjectModel;
 
-using Dorveren.Reporting.OlapDataProvider;
-using Dorveren.Reporting.OlapDataProvider.Listing;
-using Dorveren.Reporting.OlapDataProvider.Update;
-
 // Do not localize any of the constant strings in this file
 //LocalizableStrings.cs revision: 1.0.3
 
@@ -109,9 +105,6 @@ namespace EltaNor.OlapObjectModel
         {
           case AlnoLix.Tree.EProjectCacheType.User:
             return CacheMode.User;
-          // GroupULWR reads back as Group, and writing Group stores plain Group, so a GroupULWR
-          // value does not survive a round trip.
-          case AlnoLix.Tree.EProjectCacheType.GroupULWR:
           case AlnoLix.Tree.EProjectCacheType.Group:
             return CacheMode.Group;
           case AlnoLix.Tree.EProjectCacheType.All:
@@ -136,7 +129,7 @@ namespace EltaNor.OlapObjectModel
             ProjectCacheTypeEnum = AlnoLix.Tree.EProjectCacheType.All;
           break;
           default:
-            ProjectCacheTypeEnum = AlnoLix.Tree.EProjectCacheType.None;
+            ProjectCacheTypeEnum = AlnoLix.Tree.EProjectCacheType.Unknown;
           break;
         }
       }

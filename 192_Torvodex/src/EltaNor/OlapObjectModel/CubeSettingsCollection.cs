@@ -5,8 +5,6 @@ namespace EltaNor.OlapObjectModel
     using AlnoLix.ObjectModel;
     using AlnoLix.Tree;
     using Torvodex.Olap.ObjectModel;
-    using Dorveren.Reporting.ObjectModel;
-    using EltaNor.ObjectModel;
 
     using EventHandler_Added = System.EventHandler<CubeSettingsEventArgs>;
     using EventHandler_Refreshed = System.EventHandler<System.EventArgs>;
@@ -93,7 +91,7 @@ namespace EltaNor.OlapObjectModel
                 newCube.CubeName = cube;
                 newCube.DisplayLevel = 1;
                 newCube.IsListResultCache = false;
-                newCube.ProjectCacheTypeEnum = EProjectCacheType.Private;
+                newCube.ProjectCacheTypeEnum = EProjectCacheType.User;
                 newCube.RefreshDefinition = " ";
                 DWCoreObjectUpdater.Update(newCube);
                 Root().CommitTransaction();

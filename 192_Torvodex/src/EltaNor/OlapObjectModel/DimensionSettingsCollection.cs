@@ -4,9 +4,7 @@ namespace EltaNor.OlapObjectModel
     using System.Linq;
     using AlnoLix.Tree;
     using Torvodex.Olap.ObjectModel;
-    using Dorveren.Reporting.ObjectModel;
     using AlnoLix.ObjectModel;
-    using EltaNor.ObjectModel;
 
     /// <summary>
     /// The class represents a collection of custom dimension attributes.
@@ -133,7 +131,7 @@ namespace EltaNor.OlapObjectModel
                 // cache type.
                 newDimension.DisplayLevel = 1;
                 newDimension.IsAttributeCache = false;
-                newDimension.ProjectCacheTypeEnum = EProjectCacheType.Private;
+                newDimension.ProjectCacheTypeEnum = EProjectCacheType.User;
                 newDimension.RefreshDefinition = " ";
                 DWCoreObjectUpdater.Update(newDimension);
                 Root().CommitTransaction();

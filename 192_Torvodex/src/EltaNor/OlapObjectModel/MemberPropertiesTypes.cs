@@ -17,22 +17,22 @@ namespace EltaNor.OlapObjectModel
             // names shown here match.
             _map = new Dictionary<string, MemberPropertyType>();
 
-            _map.Add("KEY", MemberPropertyType.MDPROP_ATTRIBUTE);
-            _map.Add("ID", MemberPropertyType.MDPROP_ATTRIBUTE);
-            _map.Add("NAME", MemberPropertyType.MDPROP_ATTRIBUTE);
+            _map.Add("KEY", MemberPropertyType.IntrinsicNonContextSensitive);
+            _map.Add("ID", MemberPropertyType.IntrinsicNonContextSensitive);
+            _map.Add("NAME", MemberPropertyType.IntrinsicNonContextSensitive);
 
-            _map.Add("LEVEL_UNIQUE_NAME", MemberPropertyType.MDPROP_MEMBER);
-            _map.Add("LEVEL_NUMBER", MemberPropertyType.MDPROP_MEMBER);
-            _map.Add("MEMBER_NAME", MemberPropertyType.MDPROP_MEMBER);
-            _map.Add("MEMBER_UNIQUE_NAME", MemberPropertyType.MDPROP_MEMBER);
-            _map.Add("MEMBER_TYPE", MemberPropertyType.MDPROP_MEMBER);
-            _map.Add("MEMBER_CAPTION", MemberPropertyType.MDPROP_MEMBER);
-            _map.Add("MEMBER_KEY", MemberPropertyType.MDPROP_MEMBER);
-            _map.Add("CHILDREN_CARDINALITY", MemberPropertyType.MDPROP_MEMBER);
-            _map.Add("PARENT_LEVEL", MemberPropertyType.MDPROP_MEMBER);
-            _map.Add("PARENT_UNIQUE_NAME", MemberPropertyType.MDPROP_MEMBER);
-            _map.Add("DESCRIPTION", MemberPropertyType.MDPROP_MEMBER);
-            _map.Add("WRITABLE", MemberPropertyType.MDPROP_MEMBER);
+            _map.Add("LEVEL_UNIQUE_NAME", MemberPropertyType.IntrinsicContextSensitive);
+            _map.Add("LEVEL_NUMBER", MemberPropertyType.IntrinsicContextSensitive);
+            _map.Add("MEMBER_NAME", MemberPropertyType.IntrinsicContextSensitive);
+            _map.Add("MEMBER_UNIQUE_NAME", MemberPropertyType.IntrinsicContextSensitive);
+            _map.Add("MEMBER_TYPE", MemberPropertyType.IntrinsicContextSensitive);
+            _map.Add("MEMBER_CAPTION", MemberPropertyType.IntrinsicContextSensitive);
+            _map.Add("MEMBER_KEY", MemberPropertyType.IntrinsicContextSensitive);
+            _map.Add("CHILDREN_CARDINALITY", MemberPropertyType.IntrinsicContextSensitive);
+            _map.Add("PARENT_LEVEL", MemberPropertyType.IntrinsicContextSensitive);
+            _map.Add("PARENT_UNIQUE_NAME", MemberPropertyType.IntrinsicContextSensitive);
+            _map.Add("DESCRIPTION", MemberPropertyType.IntrinsicContextSensitive);
+            _map.Add("WRITABLE", MemberPropertyType.IntrinsicContextSensitive);
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace EltaNor.OlapObjectModel
         /// </summary>
         public static MemberPropertyType GetMemberPropertyType(this string uniqueName)
         {
-            return _map.ContainsKey(uniqueName) ? _map[uniqueName] : MemberPropertyType.USER_DEFINED;
+            return _map.ContainsKey(uniqueName) ? _map[uniqueName] : MemberPropertyType.UserDefined;
         }
     }
 }

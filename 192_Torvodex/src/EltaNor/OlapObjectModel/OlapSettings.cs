@@ -28,7 +28,7 @@ namespace EltaNor.OlapObjectModel
             {
                 // This returns null unless the alias uses an ODBO provider. Retrieve and Ensure
                 // call Find on it without a check, so outside that context they throw.
-                return ValidContext ? _parent.TheOnlyAlias.ProjectCubeAttributes : null;
+                return ValidContext ? _parent.TheOnlyAlias.ProjectCubeAttributes as ICubeSettingsCollection : null;
             }
         }
 
@@ -36,7 +36,7 @@ namespace EltaNor.OlapObjectModel
         {
             get
             {
-                return ValidContext ? _parent.TheOnlyAlias.ProjectDimensionAttributes : null;
+                return ValidContext ? _parent.TheOnlyAlias.ProjectDimensionAttributes as IDimensionSettingsCollection : null;
             }
         }
 
@@ -148,7 +148,7 @@ namespace EltaNor.OlapObjectModel
         {
             // This is true only when both the provider type and the driver are Alea 7. Other Alea
             // drivers keep per-cube dimension keys.
-            return _parent.Provider.Type == DatabaseAliasType.Alea && _parent.Driver == ProviderDriver.Alea7;
+            return _parent.Provider.Type == DatabaseAliasType.Alea && _parent.Driver == ProviderDriver.Native;
         }
 
         private static void Copy(IPureCubeSettings from, IPureCubeSettings to)

@@ -172,8 +172,8 @@ namespace EltaNor.OlapObjectModel
                     case SelectionType.Level:
                         ProcessLevel(index, reader, (selection as LevelSelection).UniqueName.Value);
                         break;
-                    case SelectionType.RangeLevel:
-                    case SelectionType.RangeMember:
+                    case SelectionType.RangeOnLevel:
+                    case SelectionType.Range:
                         if (ProcessRange(index, reader, selection as QuaneRa.Executor.ListObjectModel.RangeBase))
                         {
                             selectionsToRemove.Add(selection);
@@ -185,7 +185,7 @@ namespace EltaNor.OlapObjectModel
                         break;
                     case SelectionType.Function:
                         break;
-                    case SelectionType.Named:
+                    case SelectionType.Set:
                         break;
                     case SelectionType.Parameter:
                         break;
@@ -415,7 +415,7 @@ namespace EltaNor.OlapObjectModel
             {
                 ranges.Add(range, new System.Collections.Generic.List<IndexedUniqueName>());
                 // A level range only collects members on the level of its From member.
-                if (range.SelectionType == SelectionType.RangeLevel && !levels.ContainsKey(range))
+                if (range.SelectionType == SelectionType.RangeOnLevel && !levels.ContainsKey(range))
                 {
                     levels.Add(range, reader.LEVEL_UNIQUE_NAME);
                 }
@@ -438,13 +438,13 @@ namespace EltaNor.OlapObjectModel
             {
                 switch (range.SelectionType)
                 {
-                    case SelectionType.RangeLevel:
+                    case SelectionType.RangeOnLevel:
                         if (levels.ContainsKey(range) && string.Compare(levels[range], reader.LEVEL_UNIQUE_NAME, true) == 0)
                         {
                             ranges[range].Add(idxUniqueName);
                         }
                         break;
-                    case SelectionType.RangeMember:
+                    case SelectionType.Range:
                         ranges[range].Add(idxUniqueName);
                         break;
                 }
@@ -455,7 +455,7 @@ namespace EltaNor.OlapObjectModel
                         AddToCache(idxUName.Index, idxUName.Name);
                     }
                     ranges.Remove(range);
-                    if (range.SelectionType == SelectionType.RangeLevel)
+                    if (range.SelectionType == SelectionType.RangeOnLevel)
                     {
                         levels.Remove(range);
                     }

@@ -279,23 +279,23 @@ namespace EltaNor.OlapObjectModel
 
             ILevel literalLevel;
 
-            foreach (Selection selection in GetFilteredSelections(SelectionType.MemberSelection, SelectionType.LevelSelection, SelectionType.Descendants))
+            foreach (Selection selection in GetFilteredSelections(SelectionType.Member, SelectionType.Level, SelectionType.Descendants))
             {
                 // A member selection of the collapsed member is kept, so the member itself stays
                 // visible after its children are removed.
-                if (selection.SelectionType == SelectionType.MemberSelection && string.Compare(selection.UniqueName.Value, elementUniqueName, true) == 0)
+                if (selection.SelectionType == SelectionType.Member && string.Compare(selection.UniqueName.Value, elementUniqueName, true) == 0)
                     continue;
 
                 switch (selection.SelectionType)
                 {
-                    case SelectionType.MemberSelection:
+                    case SelectionType.Member:
                     case SelectionType.Descendants:
                         if (!elementsUniqueNamesToDelete.ContainsKey(selection.UniqueName.Value))
                             elementsUniqueNamesToDelete.Add(selection.UniqueName.Value, new List<Selection>());
                         elementsUniqueNamesToDelete[selection.UniqueName.Value].Add(selection);
                         expandableUniqueNames.Add(selection.UniqueName.Value);
                         break;
-                    case SelectionType.LevelSelection:
+                    case SelectionType.Level:
                         literalLevel = Hierarchy.Levels[selection.UniqueName.Value];
                         if (literalLevel != null)
                         {

@@ -1,5 +1,4 @@
 using System.Xml;
-using EltaNor.Library;
 
 namespace EltaNor.OlapObjectModel
 {

@@ -347,13 +347,14 @@ namespace QuateTo.Tools.Xml
         #region Write methods
 
         /// <summary>
-        /// Appends an empty element named <paramref name="newName"/> to the current node; it is not selected.
+        /// Appends an empty element named <paramref name="newName"/> to the current node and selects it;
+        /// pair a true result with one UnselectElement.
         /// </summary>
         public bool InsertElement(string newName)
         {
             if (String.IsNullOrEmpty(newName))
                 return false;
-            stack.Peek().AppendChild(document.CreateElement(newName));
+            stack.Push(stack.Peek().AppendChild(document.CreateElement(newName)));
             return true;
         }
 
@@ -391,6 +392,26 @@ namespace QuateTo.Tools.Xml
         public void WriteElementValue(string value)
         {
             stack.Peek().InnerText = value;
+        }
+
+        /// <summary>Sets (or adds) the attribute <paramref name="name"/> of the current node.</summary>
+        public void WriteAttributeValue(string name, string value)
+        {
+            XmlAttribute attribute = stack.Peek().Attributes[name] ?? stack.Peek().Attributes.Append(document.CreateAttribute(name));
+            attribute.Value = value;
+        }
+
+        /// <summary>Replaces the content of the current node with the given XML fragment.</summary>
+        public void WriteElementXml(string xml)
+        {
+            stack.Peek().InnerXml = xml;
+        }
+
+        /// <summary>Removes the current node from the document and unselects it.</summary>
+        public void RemoveElement()
+        {
+            XmlNode node = stack.Pop();
+            node.ParentNode.RemoveChild(node);
         }
 
         #endregion // Write methods

@@ -92,7 +92,7 @@ namespace EltaNor.OlapObjectModel.ClientCache
         {
             stream = null;
             var path = GetPath();
-            Log.Debug(LogId.OlapService, "Creating/Updating cache object: {0}", path);
+            Log.Debug(LogId.Cache, "Creating/Updating cache object: {0}", path);
 
             string dirNameString = Path.GetDirectoryName(path);
             if (string.IsNullOrEmpty(dirNameString))
@@ -110,7 +110,7 @@ namespace EltaNor.OlapObjectModel.ClientCache
                     // give up if it still does not exist.
                     if (Directory.Exists(dirNameString) == false)
                     {
-                        Log.Warning(LogId.OlapService, "Directory could not be created: {0}", ex.Message);
+                        Log.Warning(LogId.Cache, "Directory could not be created: {0}", ex.Message);
                         return false;
                     }
                 }
@@ -128,7 +128,7 @@ namespace EltaNor.OlapObjectModel.ClientCache
             }
             catch (Exception ex)
             {
-                Log.Warning(LogId.OlapService, "Cache object could not be created: {0}", ex.Message);
+                Log.Warning(LogId.Cache, "Cache object could not be created: {0}", ex.Message);
                 return false;
             }
 
@@ -139,7 +139,7 @@ namespace EltaNor.OlapObjectModel.ClientCache
         {
             stream = null;
             var path = GetPath();
-            Log.Debug(LogId.OlapService, "Retrieving cache object: {0}", path);
+            Log.Debug(LogId.Cache, "Retrieving cache object: {0}", path);
 
             try
             {
@@ -160,23 +160,23 @@ namespace EltaNor.OlapObjectModel.ClientCache
                         // A missing file is a plain cache miss, not a reason to retry.
                         if (File.Exists(path) == false)
                         {
-                            Log.Debug(LogId.OlapService, "Cache object does not exist.", path); 
+                            Log.Debug(LogId.Cache, "Cache object does not exist.", path); 
                             return false;
                         }
 
-                        Log.Warning(LogId.OlapService, "Error occured, will perform another attempt: {0}", ex.Message);
+                        Log.Warning(LogId.Cache, "Error occured, will perform another attempt: {0}", ex.Message);
                         Thread.Sleep(100);
                     }
                     catch (Exception ex)
                     {
-                        Log.Warning(LogId.OlapService, "Error occured: {0}", ex.Message);
+                        Log.Warning(LogId.Cache, "Error occured: {0}", ex.Message);
                         return false;
                     }
                 }
             }
             catch (PathTooLongException)
             {
-                Log.Warning(LogId.OlapService, "Path is too long.");
+                Log.Warning(LogId.Cache, "Path is too long.");
                 return false;
             }
 
@@ -217,7 +217,7 @@ namespace EltaNor.OlapObjectModel.ClientCache
                 }
                 catch (Exception)
                 {
-                    Log.Warning(LogId.OlapService, "Error while getting timestamp from '{0}'.", timestampFile);
+                    Log.Warning(LogId.Cache, "Error while getting timestamp from '{0}'.", timestampFile);
                 }
             }
 
@@ -251,7 +251,7 @@ namespace EltaNor.OlapObjectModel.ClientCache
                 }
                 catch (Exception)
                 {
-                    Log.Warning(LogId.OlapService, "Error while deleting directory '{0}'.", containingDir);
+                    Log.Warning(LogId.Cache, "Error while deleting directory '{0}'.", containingDir);
                 }
             }
 
@@ -266,7 +266,7 @@ namespace EltaNor.OlapObjectModel.ClientCache
             }
             catch (Exception)
             {
-                Log.Warning(LogId.OlapService, "Error while deleting file '{0}'.", path);
+                Log.Warning(LogId.Cache, "Error while deleting file '{0}'.", path);
             }
         }
 
@@ -315,7 +315,7 @@ namespace EltaNor.OlapObjectModel.ClientCache
             {
                 // A failed timestamp write is logged but does not fail the create or read that
                 // called it.
-                Log.Warning(LogId.OlapService, "Error updating cached object timestamp: {0}", ex.Message);
+                Log.Warning(LogId.Cache, "Error updating cached object timestamp: {0}", ex.Message);
             }
         }
 

@@ -72,7 +72,7 @@ namespace Torvodex.Olap.ObjectModel
                 // Starts with no flags set. Delete is the only right granted, and only when the
                 // inner cube reports IsWritable as Yes.
                 ObjectPermissionAccess access = (ObjectPermissionAccess)0;
-                if ((inner != null) && (inner.IsWritable == EltaNor.DatabaseObjectModel.Olap.CubeWritableState.Yes))
+                if ((inner != null) && (inner.IsWritable == EltaNor.DatabaseObjectModel.Olap.CubeWritableState.Enable))
                 {
                     access |= ObjectPermissionAccess.Delete;
                 }

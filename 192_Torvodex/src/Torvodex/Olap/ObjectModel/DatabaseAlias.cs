@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Text;
-using Dorveren.Reporting.DataProviderInterfaces;
 using QuateTo.ObjectModel;
-using QuateTo.ObjectModel.BIS;
 using QuateTo.Tools;
 using QuateTo.Tools.Xml;
 using AlnoLix;
@@ -224,8 +222,8 @@ namespace Torvodex.Olap.ObjectModel
 				new ContextObjectID(ContextObjectType.DatabaseAlias, ID));
 
 			manager.Updater.Add(
-				new StringID(StringIDType.DatabaseAliasName, oldUniqueName),
-				new StringID(StringIDType.DatabaseAliasName, UniqueName));
+				new StringID(StringIDType.DatabaseAlias, oldUniqueName),
+				new StringID(StringIDType.DatabaseAlias, UniqueName));
 
 			// Required by issue #12982.
 			manager.RegisterImportedObject(this);
@@ -345,7 +343,7 @@ namespace Torvodex.Olap.ObjectModel
 		private DatabaseAliasSettings GetSettings()
 		{
 			if (this.settings == null)
-				this.settings = new DatabaseAliasSettings(this, ObjectStatus != ObjectDatabaseStatus.Deleted);
+				this.settings = new DatabaseAliasSettings(this, ObjectStatus != ObjectDatabaseStatus.DatabaseMarkedDeletedByCurrentUser);
 			return this.settings;
 		}
 
@@ -399,7 +397,7 @@ namespace Torvodex.Olap.ObjectModel
 			if (this.currentUserSettings != null)
 				return this.currentUserSettings;
 
-			if (ObjectStatus == ObjectDatabaseStatus.Deleted)
+			if (ObjectStatus == ObjectDatabaseStatus.DatabaseMarkedDeletedByCurrentUser)
 			{
 				// Only default settings can be retrieved (remote object is not existed anymore).
 				this.currentUserSettings = new DatabaseAliasUserSettings(this, 
@@ -429,7 +427,7 @@ namespace Torvodex.Olap.ObjectModel
 			// The mode is ActiveUser only when the setting is owned by the current user.
 			this.currentUserSettings = new DatabaseAliasUserSettings(this, dataSourceSetting,
 				(dataSourceSetting.AuthorizationObject == Root().User()) ?
-				  DatabaseAliasUserSettings.SettingsMode.ActiveUser : DatabaseAliasUserSettings.SettingsMode.DefaultForAuthorizationObject);
+				  DatabaseAliasUserSettings.SettingsMode.Own : DatabaseAliasUserSettings.SettingsMode.Default);
 	
 			return this.currentUserSettings;
 		}
@@ -462,7 +460,7 @@ namespace Torvodex.Olap.ObjectModel
 				case DatabaseAliasType.Sap:
 				case DatabaseAliasType.TM1:
 				case DatabaseAliasType.MPC:
-					db = this.parent.DatabaseFactory.CreateOlapDatabase(Type, Driver, ID, UniqueName, DatabaseName);
+					db = this.parent.DatabaseFactory.CreateOlapDatabase(((DatabaseProviderEx)Provider).ProviderType, Driver, ID, UniqueName, DatabaseName);
 					break;
 
 				case DatabaseAliasType.Alea:
@@ -666,12 +664,12 @@ namespace Torvodex.Olap.ObjectModel
 			// REMARK: For testing purposes only. This block of code should be removed when official Odbc support for 
 			// Relational datasrouces is included.
 			if( this.Type == DatabaseAliasType.Relational && 
-				dbsettings.Driver == ProviderDriver.Odbc )
+				dbsettings.Driver == ProviderDriver.ODBC )
 			{
 				// The ODBC branch takes the custom string plus the user's custom properties as
 				// they stand. A masked request yields just "***".
 				connectionString = new ConnectionString(secure ? "***" : (dbsettings.CustomConnectionString + usersetting.CustomProperties));
-				connectionString.ProviderType = ProviderType.RelationalDB;
+				connectionString.ProviderType = ProviderType.Relational;
 				return;
 			}
 
@@ -814,7 +812,7 @@ namespace Torvodex.Olap.ObjectModel
 						ssoTicket = Root().Ticket;
 						if (Type == DatabaseAliasType.MPC)
 						{
-							if (this.parent.Parent.Parent.Authentication.Type == SsoType.BPA)
+							if (this.parent.Parent.Parent.Authentication.Type == SsoType.DorverenBpa)
 							{
 								AuthenticationTicket ticket = TicketFormatter.Deserialize(Root().Ticket);							
 								authenticationType = AuthenticationType.Basic;
@@ -871,7 +869,7 @@ namespace Torvodex.Olap.ObjectModel
 
 			// A LanguageIdentifier below 1 falls back to the common reporting language.
 			// ReportLanguageDependant uses the same rule.
-			int nLCID = dbsettings.LanguageIdentifier < 1 ? ((ICommonSubSystem) parent.Parent.SubSystems[SubSystemType.CommonReporting]).Language.LCID : dbsettings.LanguageIdentifier;
+			int nLCID = dbsettings.LanguageIdentifier < 1 ? ((ICommonSubSystem) parent.Parent.SubSystems[SubSystemType.Common]).Language.LCID : dbsettings.LanguageIdentifier;
 			switch (Type)
 			{
 				case DatabaseAliasType.AS:
@@ -942,7 +940,7 @@ namespace Torvodex.Olap.ObjectModel
 			}
 			else if (authenticationType == AuthenticationType.Dorveren)
 			{
-				this.connectionString.AuthenticationMode = EltaNor.DatabaseInterfaces.ConnectionString.Authentication.DorverenAuthentication;
+				this.connectionString.AuthenticationMode = EltaNor.DatabaseInterfaces.ConnectionString.Authentication.Dorveren;
 				this.connectionString.Ticket = ssoTicket;
 			}
 			else if (authenticationType == AuthenticationType.Windows || authenticationType == AuthenticationType.Kerberos)
@@ -996,7 +994,7 @@ namespace Torvodex.Olap.ObjectModel
 				// If we are using Decision Ware's core, we send initial catalog, and if integrated security is sent
 				// than we need to remove. If this is a case in strQuerySource, than we erase it from the connection 
 				// string. If this is not a case, we sending the string as is.
-				if (database.Type == DatabaseProviderType.SQLServer)
+				if (database.Type == AlnoLix.Tools.Configuration.DatabaseProviderType.SQLServer)
 				{
 					// Integrated security is cleared unless it is "SSPI", compared
 					// case-insensitively.
@@ -1010,9 +1008,9 @@ namespace Torvodex.Olap.ObjectModel
 
 				// Only SQL Server and Oracle get a provider prefix. Any other repository type, or
 				// no repository database, leaves an empty connection string.
-				if (database.Type == DatabaseProviderType.SQLServer)
+				if (database.Type == AlnoLix.Tools.Configuration.DatabaseProviderType.SQLServer)
 					this.connectionString = new ConnectionString( "Provider=SQLOLEDB;" + fullConnectionString );
-				else if( database.Type == DatabaseProviderType.Oracle || database.Type == DatabaseProviderType.OracleODBC )
+				else if( database.Type == AlnoLix.Tools.Configuration.DatabaseProviderType.Oracle || database.Type == AlnoLix.Tools.Configuration.DatabaseProviderType.OracleODP )
 					this.connectionString = new ConnectionString( "Provider=OraOLEDB.Oracle;" + fullConnectionString );
 				else
 					this.connectionString = new ConnectionString("");
@@ -1032,7 +1030,7 @@ namespace Torvodex.Olap.ObjectModel
 		/// </summary>
 		private Boolean Connect()
 		{
-			using (parent.ApplicationLog.Time(TimeId.OlapDatabaseAliasResolveConnectionString, "Connecting alias '{0}'", UniqueName))
+			using (parent.ApplicationLog.Time(TimeId.AliasLogin, "Connecting alias '{0}'", UniqueName))
 			{
 
 				try
@@ -1106,7 +1104,7 @@ namespace Torvodex.Olap.ObjectModel
 
 					try
 					{
-						using (parent.ApplicationLog.Time(TimeId.OlapDatabaseAliasResolveConnectionString, "Connecting to alias database"))
+						using (parent.ApplicationLog.Time(TimeId.AliasLogin, "Connecting to alias database"))
 						{
 							if (!this.database.Connect())
 							{
@@ -1140,7 +1138,7 @@ namespace Torvodex.Olap.ObjectModel
 					if (Type == DatabaseAliasType.Alea)
 					{
 						EventAgentState requiredState = ((IAleaUserSettings) GetCurrentUserSettings()).EVARequiredState;
-						if (requiredState != EventAgentState.None && requiredState != EventAgentState.Error)
+						if (requiredState != EventAgentState.Any && requiredState != EventAgentState.Error)
 						{
 							EventAgentState currentEvaState;
 
@@ -1148,7 +1146,7 @@ namespace Torvodex.Olap.ObjectModel
 							// drivers are treated as Error, so any required state other than None
 							// or Error rejects them.
 							if (this.GetSettings().Driver == ProviderDriver.Native)
-								currentEvaState = ((EltaNor.DatabaseObjectModel.AleaNative.IAleaNativeDatabase)this.database).EventAgentState;
+								currentEvaState = (EventAgentState)((EltaNor.DatabaseObjectModel.AleaNative.IAleaNativeDatabase)this.database).EventAgentState;
                             else
 							    currentEvaState = EventAgentState.Error;
 
@@ -1158,8 +1156,8 @@ namespace Torvodex.Olap.ObjectModel
 							// inclusive.
 							if ((((int) currentEvaState) < ((int) requiredState) && ((int) currentEvaState) >= -1) ||
 							    ((requiredState == EventAgentState.Running) &&
-							     ((((int) currentEvaState) < ((int) EventAgentState.Run)) ||
-							      (((int) currentEvaState) > ((int) EventAgentState.Start)))))
+							     ((((int) currentEvaState) < ((int) EventAgentState.Running)) ||
+							      (((int) currentEvaState) > ((int) EventAgentState.Running)))))
 							{
 								this.database.Disconnect();
 
@@ -1185,7 +1183,7 @@ namespace Torvodex.Olap.ObjectModel
 
 					if (Capabilities.HasCalculations)
 					{
-						using (parent.ApplicationLog.Time(TimeId.OlapDatabaseAliasResolveConnectionString, "Creating calculations"))
+						using (parent.ApplicationLog.Time(TimeId.AliasLogin, "Creating calculations"))
 						{
 							// Create all calculations
 							foreach (ProjectCalculationEx projcalc in ((ProjectCalculationsEx) Calculations).SortedByCreationOrder)
@@ -1269,13 +1267,13 @@ namespace Torvodex.Olap.ObjectModel
 			{
 				if (this.database != null && this.database.IsConnected)
 				{
-					this.parent.ApplicationLog.Debug(LogId.OlapKeepAlivePing, "KeepAlive executed for alias '{0}'", this.UniqueName);
+					this.parent.ApplicationLog.Debug(LogId.OlapModel, "KeepAlive executed for alias '{0}'", this.UniqueName);
 					((IOlapDatabase)this.database).KeepAlive();
 				}
 			}
 			catch (Exception x)
 			{
-				this.parent.ApplicationLog.Debug(LogId.OlapKeepAlivePing, "KeepAlive failed for alias '{0}' because: {1}", this.UniqueName, x.Message);
+				this.parent.ApplicationLog.Debug(LogId.OlapModel, "KeepAlive failed for alias '{0}' because: {1}", this.UniqueName, x.Message);
 			}
 		}
 
@@ -1439,7 +1437,7 @@ namespace Torvodex.Olap.ObjectModel
 
 		public List<String> Servers
 		{
-			get { return this.parent.DatabaseFactory.GetServers(Type); }
+			get { return this.parent.DatabaseFactory.GetServers(((DatabaseProviderEx)Provider).ProviderType); }
 		}
 
 		public List<CatalogDescriptor> CatalogNames
@@ -1507,6 +1505,11 @@ namespace Torvodex.Olap.ObjectModel
 		#endregion
 
 		#region UniqueName
+
+		public String DisplayName
+		{
+			get { return UniqueName; }
+		}
 
 		// The unique name of one and only alias.
 		public String UniqueName
@@ -1801,7 +1804,7 @@ namespace Torvodex.Olap.ObjectModel
 			if (args.Cancel)
 				return false;
 
-			parent.ApplicationLog.Info(LogId.OlapModelMethodModifier, 
+			parent.ApplicationLog.Info(LogId.OlapModel, 
 				"Alias '{0}' is disconnecting.", UniqueName);
 
 			if (!database.Disconnect())
@@ -2055,7 +2058,7 @@ namespace Torvodex.Olap.ObjectModel
 				}
 			}
 
-			if (asVersion != (int)ASVersion.Default)
+			if (asVersion != (int)ASVersion.Unknown)
 				settings.ASVersion = (ASVersion)asVersion;
 
 			// Keep live attribute for Eureka Aliases
@@ -2340,7 +2343,7 @@ namespace Torvodex.Olap.ObjectModel
 			CheckOut();
 
 			ProjectContent = package.Service<ProjectContent>();
-			ContentState = ContentObjectState.Changed;
+			ContentState = ContentObjectState.Modified;
 			return true;
 		}
 
@@ -2353,7 +2356,7 @@ namespace Torvodex.Olap.ObjectModel
 
 			ProjectContent = null;
 
-			ContentState = ContentObjectState.Removed;
+			ContentState = ContentObjectState.Invalid;
 			return true;
 		}
 

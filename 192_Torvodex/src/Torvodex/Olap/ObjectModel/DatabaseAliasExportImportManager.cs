@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 
 using EltaNor.Common;
@@ -22,7 +23,7 @@ namespace Torvodex.Olap.ObjectModel
         {
             // Only sets the content type when nothing was added yet, so it does not overwrite an
             // existing content type.
-            if (Content == ContentType.Nothing)
+            if (Content == ContentType.Unknown)
                 Content = ContentType.DatabaseAlias;
 
             AddForExportInternal(alias);

@@ -81,7 +81,7 @@ namespace Torvodex.Olap.ObjectModel
             switch (_parent.Type)
             {
                 case DatabaseAliasType.Relational:
-                    driver = ProviderDriver.RelationalOleDb;
+                    driver = ProviderDriver.OLEDB;
                     break;
                 case DatabaseAliasType.AS:
                 case DatabaseAliasType.Alea:
@@ -749,9 +749,9 @@ namespace Torvodex.Olap.ObjectModel
                 switch (this.bisVersion)
                 {
                     case BISVersion.V112:
-                        return ProviderVersion.Version112;
+                        return ProviderVersion.BIS11;
                     case BISVersion.V120:
-                        return ProviderVersion.Version120;
+                        return ProviderVersion.BIS20;
                     case BISVersion.Unknown:
                     default:
                         return ProviderVersion.Unknown;
@@ -1003,12 +1003,12 @@ namespace Torvodex.Olap.ObjectModel
         {
             switch (type)
             {
-                case AlnoLix.Tree.AleaDriver.Conet:
+                case AlnoLix.Tree.AleaDriver.Native:
                     return ProviderDriver.Native;
-                case AlnoLix.Tree.AleaDriver.Teq:
-                    return ProviderDriver.Teq;
-                case AlnoLix.Tree.AleaDriver.Redistributable:
-                    return ProviderDriver.AleaOleDb;
+                case AlnoLix.Tree.AleaDriver.XMLA:
+                    return ProviderDriver.XMLA;
+                case AlnoLix.Tree.AleaDriver.ODBO:
+                    return ProviderDriver.ODBO;
                 default:
                     return ProviderDriver.Native;
             }
@@ -1020,13 +1020,13 @@ namespace Torvodex.Olap.ObjectModel
             switch (type)
             {
                 case ProviderDriver.Native:
-                    return AlnoLix.Tree.AleaDriver.Conet;
-                case ProviderDriver.Teq:
-                    return AlnoLix.Tree.AleaDriver.Teq;
-                case ProviderDriver.AleaOleDb:
-                    return AlnoLix.Tree.AleaDriver.Redistributable;
+                    return AlnoLix.Tree.AleaDriver.Native;
+                case ProviderDriver.XMLA:
+                    return AlnoLix.Tree.AleaDriver.XMLA;
+                case ProviderDriver.ODBO:
+                    return AlnoLix.Tree.AleaDriver.ODBO;
                 default:
-                    return AlnoLix.Tree.AleaDriver.Conet;
+                    return AlnoLix.Tree.AleaDriver.Native;
             }
         }
 
@@ -1038,10 +1038,10 @@ namespace Torvodex.Olap.ObjectModel
         {
             switch (type)
             {
-                case AlnoLix.Tree.OlapDriver.Conet:
+                case AlnoLix.Tree.OlapDriver.ODBO:
                     return ProviderDriver.Native;
-                case AlnoLix.Tree.OlapDriver.Teq:
-                    return ProviderDriver.Teq;
+                case AlnoLix.Tree.OlapDriver.XMLA:
+                    return ProviderDriver.XMLA;
                 default:
                     return ProviderDriver.Native;
             }
@@ -1056,11 +1056,11 @@ namespace Torvodex.Olap.ObjectModel
             switch (type)
             {
                 case ProviderDriver.Native:
-                    return AlnoLix.Tree.OlapDriver.Conet;
-                case ProviderDriver.Teq:
-                    return AlnoLix.Tree.OlapDriver.Teq;
+                    return AlnoLix.Tree.OlapDriver.ODBO;
+                case ProviderDriver.XMLA:
+                    return AlnoLix.Tree.OlapDriver.XMLA;
                 default:
-                    return AlnoLix.Tree.OlapDriver.Conet;
+                    return AlnoLix.Tree.OlapDriver.ODBO;
             }
         }
 
@@ -1073,16 +1073,16 @@ namespace Torvodex.Olap.ObjectModel
         {
             switch (type)
             {
-                case AlnoLix.Tree.RelationalDriver.OleDbNetProvider:
-                    return ProviderDriver.RelationalNetProvider;
-                case AlnoLix.Tree.RelationalDriver.OleDb:
-                    return ProviderDriver.RelationalOleDb;
-                case AlnoLix.Tree.RelationalDriver.Odbc:
-                    return ProviderDriver.RelationalOdbc;
-                case AlnoLix.Tree.RelationalDriver.OleDbMember:
-                    return ProviderDriver.RelationalOleDbMember;
+                case AlnoLix.Tree.RelationalDriver.ADONET:
+                    return ProviderDriver.ADONET;
+                case AlnoLix.Tree.RelationalDriver.OLEDB:
+                    return ProviderDriver.OLEDB;
+                case AlnoLix.Tree.RelationalDriver.ODBC:
+                    return ProviderDriver.ODBC;
+                case AlnoLix.Tree.RelationalDriver.Custom:
+                    return ProviderDriver.Custom;
                 default:
-                    return ProviderDriver.RelationalOleDb;
+                    return ProviderDriver.OLEDB;
             }
         }
 
@@ -1094,16 +1094,16 @@ namespace Torvodex.Olap.ObjectModel
         {
             switch (type)
             {
-                case ProviderDriver.RelationalNetProvider:
-                    return AlnoLix.Tree.RelationalDriver.OleDbNetProvider;
-                case ProviderDriver.RelationalOleDb:
-                    return AlnoLix.Tree.RelationalDriver.OleDb;
-                case ProviderDriver.RelationalOdbc:
-                    return AlnoLix.Tree.RelationalDriver.Odbc;
-                case ProviderDriver.RelationalOleDbMember:
-                    return AlnoLix.Tree.RelationalDriver.OleDbMember;
+                case ProviderDriver.ADONET:
+                    return AlnoLix.Tree.RelationalDriver.ADONET;
+                case ProviderDriver.OLEDB:
+                    return AlnoLix.Tree.RelationalDriver.OLEDB;
+                case ProviderDriver.ODBC:
+                    return AlnoLix.Tree.RelationalDriver.ODBC;
+                case ProviderDriver.Custom:
+                    return AlnoLix.Tree.RelationalDriver.Custom;
                 default:
-                    return AlnoLix.Tree.RelationalDriver.OleDb;
+                    return AlnoLix.Tree.RelationalDriver.OLEDB;
             }
         }
 
@@ -1190,9 +1190,9 @@ namespace Torvodex.Olap.ObjectModel
         {
             switch (type)
             {
-                case AlnoLix.Tree.ProjectDataSourceDriverBISSpecificProperties.BISVersion.Version112:
+                case AlnoLix.Tree.ProjectDataSourceDriverBISSpecificProperties.BISVersion.V112:
                     return BISVersion.V112;
-                case AlnoLix.Tree.ProjectDataSourceDriverBISSpecificProperties.BISVersion.Version120:
+                case AlnoLix.Tree.ProjectDataSourceDriverBISSpecificProperties.BISVersion.V120:
                     return BISVersion.V120;
                 default:
                     return BISVersion.Unknown;
@@ -1209,9 +1209,9 @@ namespace Torvodex.Olap.ObjectModel
             switch (type)
             {
                 case BISVersion.V112:
-                    return AlnoLix.Tree.ProjectDataSourceDriverBISSpecificProperties.BISVersion.Version112;
+                    return AlnoLix.Tree.ProjectDataSourceDriverBISSpecificProperties.BISVersion.V112;
                 case BISVersion.V120:
-                    return AlnoLix.Tree.ProjectDataSourceDriverBISSpecificProperties.BISVersion.Version120;
+                    return AlnoLix.Tree.ProjectDataSourceDriverBISSpecificProperties.BISVersion.V120;
                 default:
                     return AlnoLix.Tree.ProjectDataSourceDriverBISSpecificProperties.BISVersion.Unknown;
             }
@@ -1225,11 +1225,11 @@ namespace Torvodex.Olap.ObjectModel
         {
             switch (type)
             {
-                case AlnoLix.Tree.ProjectDataSourceDriverASSpecificProperties.ProviderVersion.Version2000:
+                case AlnoLix.Tree.ProjectDataSourceDriverASSpecificProperties.ProviderVersion.V2000:
                     return ASVersion.V2000;
-                case AlnoLix.Tree.ProjectDataSourceDriverASSpecificProperties.ProviderVersion.Version2005:
+                case AlnoLix.Tree.ProjectDataSourceDriverASSpecificProperties.ProviderVersion.V2005:
                     return ASVersion.V2005;
-                case AlnoLix.Tree.ProjectDataSourceDriverASSpecificProperties.ProviderVersion.Version2008:
+                case AlnoLix.Tree.ProjectDataSourceDriverASSpecificProperties.ProviderVersion.V2008:
                     return ASVersion.V2008;
                 default:
                     return ASVersion.Unknown;
@@ -1245,11 +1245,11 @@ namespace Torvodex.Olap.ObjectModel
             switch (type)
             {
                 case ASVersion.V2000:
-                    return AlnoLix.Tree.ProjectDataSourceDriverASSpecificProperties.ProviderVersion.Version2000;
+                    return AlnoLix.Tree.ProjectDataSourceDriverASSpecificProperties.ProviderVersion.V2000;
                 case ASVersion.V2005:
-                    return AlnoLix.Tree.ProjectDataSourceDriverASSpecificProperties.ProviderVersion.Version2005;
+                    return AlnoLix.Tree.ProjectDataSourceDriverASSpecificProperties.ProviderVersion.V2005;
                 case ASVersion.V2008:
-                    return AlnoLix.Tree.ProjectDataSourceDriverASSpecificProperties.ProviderVersion.Version2008;
+                    return AlnoLix.Tree.ProjectDataSourceDriverASSpecificProperties.ProviderVersion.V2008;
                 default:
                     return AlnoLix.Tree.ProjectDataSourceDriverASSpecificProperties.ProviderVersion.Automatic;
             }

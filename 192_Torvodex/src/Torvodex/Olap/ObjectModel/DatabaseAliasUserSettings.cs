@@ -3,7 +3,6 @@ using AlnoLix;
 using AlnoLix.Tree;             // IMPORTANT: DataObjectBase
 using AlnoLix.ObjectModel;      // IMPORTANT: Server Library
 using QuateTo.Tools.Xml;        // IMPORTANT: SetValue
-using Dorveren.Reporting.DataProviderInterfaces;
 
 namespace Torvodex.Olap.ObjectModel
 {
@@ -91,7 +90,7 @@ namespace Torvodex.Olap.ObjectModel
       {
         // Relational aliases on the SQLNativeClient or OleDB driver count as having enough login
         // info whatever the stored credentials are.
-        if (_parent.Type == DatabaseAliasType.Relational && (((IDatabaseAlias)_parent).Driver == EltaNor.DatabaseInterfaces.ProviderDriver.SQLNativeClient || ((IDatabaseAlias)_parent).Driver == EltaNor.DatabaseInterfaces.ProviderDriver.OleDB))
+        if (_parent.Type == DatabaseAliasType.Relational && (((IDatabaseAlias)_parent).Driver == EltaNor.DatabaseInterfaces.ProviderDriver.SqlServer || ((IDatabaseAlias)_parent).Driver == EltaNor.DatabaseInterfaces.ProviderDriver.OleDB))
           // Microsoft OLE provider (SQLNativeClient or other)
           return true;
 
@@ -241,7 +240,7 @@ namespace Torvodex.Olap.ObjectModel
       set { 
         // The guard runs before the equality check, so UnknownAuthentication is rejected even when
         // it is already the current type.
-        if (value == AuthenticationType.UnknownAuthentication)
+        if (value == AuthenticationType.Unknown)
           throw new ArgumentException("Not supported authentication type.");
 
         if (_authenticationType == value)
@@ -413,7 +412,7 @@ namespace Torvodex.Olap.ObjectModel
       }
     }
 
-    public void Export(EltaNor.Common.XmlBuilder builder, string elementName)
+    public void Export(QuateTo.Tools.Xml.XmlBuilder builder, string elementName)
     {
       // A null element name falls back to "UserSettings". Import uses the same default, so both
       // sides must be changed together.
@@ -440,7 +439,7 @@ namespace Torvodex.Olap.ObjectModel
       builder.EndElement();
     }
 
-    public bool Import(EltaNor.Common.XmlLoader loader, string elementName)
+    public bool Import(QuateTo.Tools.Xml.XmlLoader loader, string elementName)
     {
       // A missing root or Authentication element returns false. By then any values read earlier
       // have already replaced the fields.

@@ -49,7 +49,7 @@ namespace Torvodex.Olap.ObjectModel
             // This hides the inherited Count so that callers using this type count only aliases
             // the application supports. That matches the indexers and the enumerator. IsSupported
             // is re-evaluated for every alias on each read.
-            get { return Values<IDatabaseAlias>().Count(alias => IsSupported(alias.Type, alias.Driver)); }
+            get { return this.Values<IDatabaseAlias>().Count(alias => IsSupported(alias.Type, alias.Driver)); }
         }
 
         /// <summary>
@@ -62,7 +62,7 @@ namespace Torvodex.Olap.ObjectModel
             // The index counts supported aliases only, so an alias's position shifts when support
             // for another alias changes. ElementAtOrDefault returns null for a negative or too
             // large index instead of throwing.
-            get { return Values<IDatabaseAlias>().Where(alias => IsSupported(alias.Type, alias.Driver)).ElementAtOrDefault(index); }
+            get { return this.Values<IDatabaseAlias>().Where(alias => IsSupported(alias.Type, alias.Driver)).ElementAtOrDefault(index); }
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace Torvodex.Olap.ObjectModel
         {
             // An alias whose type or driver is not supported is not found here, even when its ID
             // matches.
-            get { return Values<IDatabaseAlias>().FirstOrDefault(alias => IsSupported(alias.Type, alias.Driver) && alias.ID == guid); }
+            get { return this.Values<IDatabaseAlias>().FirstOrDefault(alias => IsSupported(alias.Type, alias.Driver) && alias.ID == guid); }
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace Torvodex.Olap.ObjectModel
             // The comparison ignores case and uses the current culture, so "Sales" and "SALES"
             // name the same alias. ImportAlias uses this indexer to detect name conflicts.
             // Unsupported aliases are invisible here, so they never count as a conflict.
-            get { return Values<IDatabaseAlias>().FirstOrDefault(alias => IsSupported(alias.Type, alias.Driver) && string.Compare(alias.UniqueName, name, true) == 0); }
+            get { return this.Values<IDatabaseAlias>().FirstOrDefault(alias => IsSupported(alias.Type, alias.Driver) && string.Compare(alias.UniqueName, name, true) == 0); }
         }
 
         /// <summary>
@@ -476,7 +476,7 @@ namespace Torvodex.Olap.ObjectModel
 
                 // XML holding any other content type is not imported. retVal stays null, and the
                 // method returns null after EndImport(false).
-                if(manager.Content == EltaNor.Common.ContentType.DatabaseAliases)
+                if(manager.Content == EltaNor.Common.ContentType.DatabaseAlias)
                 {
                     if (!manager.ForEachDescriptor<DatabaseAliasExportImportManager.DatabaseAliasDescriptor>(descriptor => ImportAlias(manager, descriptor)))
                         return null;
@@ -506,7 +506,7 @@ namespace Torvodex.Olap.ObjectModel
         private bool ImportAlias(ExportImportManager manager, DatabaseAliasExportImportManager.DatabaseAliasDescriptor info)
         {       
             // get import action
-            ImportAction action = ImportAction.Rename;
+            ImportAction action = ImportAction.New;
 
             // The conflict lookup goes through the name indexer: it ignores case and sees
             // supported aliases only.
@@ -530,13 +530,13 @@ namespace Torvodex.Olap.ObjectModel
                         action = manager.ImportCallback.ImportingObject(info1);
 
                     // action must be in (Rename, Overwrite, Ignore, Cancel)
-                    if (action == ImportAction.Overwrite)
+                    if (action == ImportAction.Replace)
                     {
                         // overwrite selected, the object to be imported will replace the existing project alias
                         if (!alias.Logout())
                             return false;
                     }
-                    else if (action == ImportAction.Rename)
+                    else if (action == ImportAction.New)
                     {
                         // drop exit wise so that the project alias does look like a complete new created one
                         // and only data to be imported is available
@@ -545,7 +545,7 @@ namespace Torvodex.Olap.ObjectModel
                         // use the new name.
                         info.UniqueName = info1.NewObjectName;
                     }
-                    else if (action == ImportAction.Ignore)
+                    else if (action == ImportAction.Cancel)
                     {
                         // ignore on hand of application so go to next dependency
                         // there might be other dependencies with Overwrite
@@ -572,7 +572,7 @@ namespace Torvodex.Olap.ObjectModel
             }
 
             // import all aliases data data
-            if (!alias.ImportInternal(manager, info.UniqueName, action == ImportAction.Overwrite))
+            if (!alias.ImportInternal(manager, info.UniqueName, action == ImportAction.Replace))
                 return false;
 
             // Only Overwrite lets ImportInternal replace data on an existing alias; every other
@@ -608,7 +608,7 @@ namespace Torvodex.Olap.ObjectModel
         {
             // This uses the same filter as Count and the indexers. It is evaluated lazily, so
             // support is checked while the caller enumerates.
-            return Values<IDatabaseAlias>().Where(alias => IsSupported(alias.Type, alias.Driver)).GetEnumerator();
+            return this.Values<IDatabaseAlias>().Where(alias => IsSupported(alias.Type, alias.Driver)).GetEnumerator();
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
@@ -648,7 +648,7 @@ namespace Torvodex.Olap.ObjectModel
         {
             // The OLAP subsystem is looked up again on every read. IsSupported and
             // AssureAliasSupported reach the application info and callback through it.
-            get { return (parent as IProject).SubSystems[SubSystemType.OlapModeler] as OlapSubSystem; }        
+            get { return (parent as IProject).SubSystems[SubSystemType.Olap] as OlapSubSystem; }        
         }
       
         #endregion Properties...

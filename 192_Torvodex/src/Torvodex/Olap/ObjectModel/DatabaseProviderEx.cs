@@ -84,15 +84,15 @@ namespace Torvodex.Olap.ObjectModel
                 switch (type)
                 {
                     case DatabaseAliasType.Alea: return ProviderType.Alea;
-                    case DatabaseAliasType.AS: return ProviderType.Microsoft;
+                    case DatabaseAliasType.AS: return ProviderType.AS;
                     case DatabaseAliasType.BIS: return ProviderType.BIS;
                     case DatabaseAliasType.DataLink: return ProviderType.DataLink;
                     case DatabaseAliasType.MPC: return ProviderType.MPC;
                     case DatabaseAliasType.Relational: return ProviderType.Relational;
                     case DatabaseAliasType.Sap: return ProviderType.Sap;
-                    case DatabaseAliasType.TM1: return ProviderType.InfolinkTM1;
+                    case DatabaseAliasType.TM1: return ProviderType.TM1;
                     // Any alias type outside the mapped set reports ProviderType.None.
-                    default: return ProviderType.None;
+                    default: return ProviderType.Unknown;
                 }
             }
         }

@@ -89,7 +89,7 @@ namespace Torvodex.Olap.ObjectModel
                 // yields a new StringID instead of a stale one.
                 if (_stringID == null || UniqueName != _stringID.Name)
                 {
-                    _stringID = new StringID(StringIDType.DatabaseProvider, UniqueName);
+                    _stringID = new StringID(StringIDType.DatabaseProviderType, UniqueName);
                 }
 			    return _stringID;
 			}
@@ -108,7 +108,7 @@ namespace Torvodex.Olap.ObjectModel
                 // DatabaseProviderID on every call.
                 if (_oss == null)
                 {
-                    _oss = ((IProject)Project).SubSystems[SubSystemType.OLAP] as OlapSubSystem;
+                    _oss = ((IProject)Project).SubSystems[SubSystemType.Olap] as OlapSubSystem;
                 }
                 return _oss.Providers[DatabaseProviderID];
             }

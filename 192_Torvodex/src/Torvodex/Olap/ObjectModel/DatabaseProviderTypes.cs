@@ -4,12 +4,10 @@ namespace Torvodex.Olap.ObjectModel
     using System.Collections.Generic;
     using System.Linq;
     using AlnoLix.ObjectModel;
-    using AlnoLix.Tools.Filtering;
     using AlnoLix.Tree;
     using System.ComponentModel;
     using EltaNor.Common;
     using EltaNor.Common.Exceptions;
-    using EltaNor.ObjectModel;
 
     public class DatabaseProviderTypeEventArgs : AddedEventArgs<IDatabaseProviderType>
     {
@@ -130,7 +128,7 @@ namespace Torvodex.Olap.ObjectModel
         internal OlapSubSystem Parent
         {
             // Resolves the OLAP subsystem through the parent project's subsystem table.
-            get { return ((this._parent as IProject).SubSystems[SubSystemType.OLAP] as OlapSubSystem); }
+            get { return ((this._parent as IProject).SubSystems[SubSystemType.Olap] as OlapSubSystem); }
         }
         private IDatabaseProviderType AddInternal(IDatabaseProvider provider, string name, string caption, string description)
         {

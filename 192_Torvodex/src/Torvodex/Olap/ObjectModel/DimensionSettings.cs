@@ -84,11 +84,8 @@ namespace Torvodex.Olap.ObjectModel
                     case EProjectCacheType.User:
                         return CacheMode.User;
                     case EProjectCacheType.Group:
-                    // GroupNoRefresh reads back as Group, and setting Group stores plain Group, so
-                    // the no-refresh flag is lost on a round trip.
-                    case EProjectCacheType.GroupNoRefresh:
                         return CacheMode.Group;
-                    case EProjectCacheType.AllMembers:
+                    case EProjectCacheType.All:
                         return CacheMode.All;
                     default:
                         return CacheMode.None;
@@ -106,11 +103,11 @@ namespace Torvodex.Olap.ObjectModel
                         base.ProjectCacheTypeEnum = EProjectCacheType.Group;
                         break;
                     case CacheMode.All:
-                        base.ProjectCacheTypeEnum = EProjectCacheType.AllMembers;
+                        base.ProjectCacheTypeEnum = EProjectCacheType.All;
                         break;
                     // Any mode not listed, including None, is stored as EProjectCacheType.None.
                     default:
-                        base.ProjectCacheTypeEnum = EProjectCacheType.None;
+                        base.ProjectCacheTypeEnum = EProjectCacheType.Unknown;
                         break;
                 }
             }

@@ -9,11 +9,11 @@ namespace Torvodex.Olap.ObjectModel
    {
       private DatabaseAlias alias;
       private ExportServiceGroup parent;
-      private Dorveren.Reporting.DataProvider.IExportServiceGroup group;
+      private global::Dorveren.Reporting.DataProvider.IExportServiceGroup group;
       private ExportServiceGroups groups;
       private ExportServices services;
 
-      public ExportServiceGroup(DatabaseAlias _alias, ExportServiceGroup _parent, Dorveren.Reporting.DataProvider.IExportServiceGroup _group)
+      public ExportServiceGroup(DatabaseAlias _alias, ExportServiceGroup _parent, global::Dorveren.Reporting.DataProvider.IExportServiceGroup _group)
       {
          alias = _alias;
          parent = _parent;
@@ -93,7 +93,7 @@ namespace Torvodex.Olap.ObjectModel
          {
             group.Refresh();
          }
-         catch (Dorveren.Reporting.DataProvider.ObjectDeletedException)
+         catch (global::Dorveren.Reporting.DataProvider.ObjectDeletedException)
          {
             // After this, UniqueName, DisplayName and Description dereference a null group, so
             // callers should check IsDeleted first.
@@ -110,7 +110,7 @@ namespace Torvodex.Olap.ObjectModel
 
       public event EventHandler<EventArgs> Refreshed;
 
-      public Dorveren.Reporting.DataProvider.IExportServiceGroup BISGroup
+      public global::Dorveren.Reporting.DataProvider.IExportServiceGroup BISGroup
       {
          get { return group; }
       }

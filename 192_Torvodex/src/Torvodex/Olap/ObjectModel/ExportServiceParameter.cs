@@ -11,12 +11,12 @@ namespace Torvodex.Olap.ObjectModel
   internal class ExportServiceParameter : IExportServiceParameter, INamedObject
   {
     private ExportService parent;
-    private Dorveren.Reporting.DataProvider.IExportServiceParameter parameter;
+    private global::Dorveren.Reporting.DataProvider.IExportServiceParameter parameter;
     private ParameterValue value;
     private MDMDimension dimension;
     private LookupValues lookups;
 
-    public ExportServiceParameter(ExportService _parent, Dorveren.Reporting.DataProvider.IExportServiceParameter _parameter)
+    public ExportServiceParameter(ExportService _parent, global::Dorveren.Reporting.DataProvider.IExportServiceParameter _parameter)
     {
       parent = _parent;
       parameter = _parameter;
@@ -118,11 +118,11 @@ namespace Torvodex.Olap.ObjectModel
     /// <summary>
     /// These expose the wrapped provider objects themselves, so other wrappers can reach them.
     /// </summary>
-    public Dorveren.Reporting.DataProvider.IExportServiceParameter BISParameter
+    public global::Dorveren.Reporting.DataProvider.IExportServiceParameter BISParameter
     {
       get { return parameter; }
     }
-    public Dorveren.Reporting.DataProvider.IParameterValue BISValue
+    public global::Dorveren.Reporting.DataProvider.IParameterValue BISValue
     {
       get { return parameter.Value; }
     }

@@ -67,9 +67,9 @@ namespace Torvodex.Olap.ObjectModel
                 ((IMessageStack)parent.Parent.Alias.Parent.MessageStack).Add(Strings.Error_ExportService_Invalid);
         }
 
-        private void AddParameters(Dorveren.Reporting.DataProvider.IExportServiceParameters bisParameters)
+        private void AddParameters(global::Dorveren.Reporting.DataProvider.IExportServiceParameters bisParameters)
         {
-            foreach (Dorveren.Reporting.DataProvider.IExportServiceParameter p in bisParameters)
+            foreach (global::Dorveren.Reporting.DataProvider.IExportServiceParameter p in bisParameters)
             {
                 // Nested parameters share one dictionary, so a UniqueName repeated anywhere in the
                 // tree makes Add throw.

@@ -73,7 +73,7 @@ namespace Torvodex.Olap.ObjectModel
 
             services = new List<IExportService>();
 
-            foreach (Dorveren.Reporting.DataProvider.IExportService bisService in parent.BISGroup.Services)
+            foreach (global::Dorveren.Reporting.DataProvider.IExportService bisService in parent.BISGroup.Services)
             {
                 services.Add(new ExportService(parent, bisService));
             }

@@ -185,9 +185,9 @@ namespace Torvodex.Olap.ObjectModel
 		{
 			switch (typedName.Type)
 			{
-				case ValueType.Plain:
+				case ValueType.Value:
 					return typedName.Value;
-				case ValueType.Variable:
+				case ValueType.Formula:
 					// Variables are calculated only when fixVariables is set; otherwise the name
 					// resolves to empty and is cached that way.
 					if (_fixVariables)

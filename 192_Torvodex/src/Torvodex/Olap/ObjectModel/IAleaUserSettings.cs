@@ -1,12 +1,7 @@
 using System.Data.Common;
-using QuateTo.NameParsing;
 using QuateTo.ObjectModel;
 using AlnoLix.ObjectModel;
-using Torvodex.Olap.ObjectModel.Collections;
 using EltaNor.DatabaseObjectModel;
-using EltaNor.DatabaseObjectProvider;
-using EltaNor.Executing;
-using EltaNor.OlapObjectModel.Cubes;
 
 
 namespace Torvodex.Olap.ObjectModel

@@ -1,6 +1,5 @@
-using QuateTo.NameParsing;
+using QuateTo.Tools.Xml;
 using QuateTo.ObjectModel;
-using Torvodex.Olap.Calculations.ObjectModel;
 using EltaNor.Common;
 using AlnoLix.ObjectModel;
 

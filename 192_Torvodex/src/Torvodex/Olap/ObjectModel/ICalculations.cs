@@ -1,7 +1,6 @@
+using QuateTo.Tools.Xml;
 using System.Collections.Generic;
-using QuateTo.NameParsing;
 using QuateTo.ObjectModel;
-using Torvodex.Olap.Calculations.ObjectModel;
 using EltaNor.Common;
 using AlnoLix.ObjectModel;
 

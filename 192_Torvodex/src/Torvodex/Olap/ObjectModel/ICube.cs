@@ -1,20 +1,12 @@
 using System;
 using System.Data.Common;
 using QuateTo;
-using QuateTo.NameParsing;
 using AlnoLix.ObjectModel;
-using Torvodex.Olap.ObjectModel.Collections;
 using EltaNor.CommonObjectModel;
 using EltaNor.DatabaseInterfaces;
 using EltaNor.DatabaseObjectModel;
 using EltaNor.DatabaseObjectModel.Olap;
-using EltaNor.DatabaseObjectModel.OLAP;
-using EltaNor.DatabaseObjectProvider;
-using EltaNor.DatabaseObjectProvider.Olap;
-using EltaNor.Executing;
 using EltaNor.OlapObjectModel;
-using EltaNor.OlapObjectModel.Dimensions;
-using EltaNor.OlapObjectModel.Cubes;
 
 namespace Torvodex.Olap.ObjectModel
 {

@@ -1,4 +1,3 @@
-using QuateTo.NameParsing;
 using AlnoLix.ObjectModel;
 using AlnoLix.Tools;
 using EltaNor.DatabaseInterfaces;

@@ -1,7 +1,6 @@
 using System.Collections;
 using AlnoLix.ObjectModel;
 using EltaNor.DatabaseInterfaces;
-using EltaNor.DatabaseObjectModel.OLAP;
 
 namespace Torvodex.Olap.ObjectModel
 {

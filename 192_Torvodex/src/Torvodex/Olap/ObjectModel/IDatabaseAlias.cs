@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using QuateTo.ObjectModel;
 using AlnoLix.ObjectModel;
-using AlnoLix.ServiceLocator;
 using EltaNor.Common;
 using EltaNor.CommonObjectModel;
 using EltaNor.DatabaseInterfaces;
@@ -27,6 +26,16 @@ namespace Torvodex.Olap.ObjectModel
       Relational = 5,
       DataLink = 6,
       BIS = 7,
+
+      // The names the client's application context (182) checks, from another version of this enum.
+      Undefined = Unknown,
+      OnVision = 8,
+      AndPivot = 9,
+      OleDb = 10,
+      SqlServer = 11,
+      SqlServerOnVision = 12,
+      SqlServer2000OnVision = 13,
+      Oracle = 14,
    }
 
    /// <summary>

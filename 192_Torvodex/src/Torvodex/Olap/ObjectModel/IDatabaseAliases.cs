@@ -1,10 +1,8 @@
 using System;
-using QuateTo.NameParsing;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.DatabaseInterfaces;
 using EltaNor.DatabaseObjectModel;
-using AlnoLix.ServiceLocator;
 
 namespace Torvodex.Olap.ObjectModel
 {

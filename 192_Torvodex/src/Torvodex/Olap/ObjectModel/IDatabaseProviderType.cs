@@ -1,5 +1,4 @@
 using QuateTo.ObjectModel;
-using QuateTo.ObjectModel.Data;
 using AlnoLix.ObjectModel;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;

@@ -1,4 +1,3 @@
-using QuateTo.ObjectModel.Data;
 using AlnoLix.ObjectModel;
 using Torvodex.Olap.ObjectModel;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Torvodex.Olap.ObjectModel.Collections;
 
 namespace Torvodex.Olap.ObjectModel
 {

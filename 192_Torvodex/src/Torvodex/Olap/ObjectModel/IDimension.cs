@@ -1,6 +1,5 @@
 using EltaNor.CommonObjectModel;
 using EltaNor.OlapObjectModel;
-using Torvodex.Olap.ObjectModel.Collections;
 
 namespace Torvodex.Olap.ObjectModel
 {

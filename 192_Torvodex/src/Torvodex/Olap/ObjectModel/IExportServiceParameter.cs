@@ -1,9 +1,9 @@
 using System;
-using QuateTo.NameParsing;
 using AlnoLix.ObjectModel;
 
 namespace Torvodex.Olap.ObjectModel
 {
+#if OLDER_PARAMETER_CONDITION // an older copy: the enum that builds stands in ParameterCondition.cs
    /// <summary>
    /// Determines the condition clause of exports service.
    /// </summary>
@@ -19,6 +19,7 @@ namespace Torvodex.Olap.ObjectModel
       BETWEENINCLUSIVEORIGINAL,
       LIKE
    }
+#endif
 
    /// <summary>
    /// Determines the data type of an export service parameter.

@@ -1,4 +1,6 @@
+using EltaNor.Common;
 using EltaNor.DatabaseObjectModel;
+using EltaNor.DatabaseObjectModel.Olap;
 using System.Collections.Generic;
 
 namespace Torvodex.Olap.ObjectModel
@@ -6,7 +8,9 @@ namespace Torvodex.Olap.ObjectModel
    /// <summary>
    /// Returns the unique name of an element.
    /// </summary>
+#if GETUNIQUENAME_192_COPY // a repeat: the built GetUniqueName<T> stands in 185_EltaNorDatabaseObjectModel (Olap/OlapTupleListReader.cs)
    public delegate string GetUniqueName<T>(T element);
+#endif
 
    public interface IHierarchyBase : IOlapObject, IRefreshable
    {

@@ -1,5 +1,4 @@
 using AlnoLix.ObjectModel;
-using Torvodex.Olap.ObjectModel.Collections;
 
 namespace Torvodex.Olap.ObjectModel
 {

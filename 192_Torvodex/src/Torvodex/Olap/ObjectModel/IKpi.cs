@@ -1,5 +1,4 @@
 using EltaNor.CommonObjectModel;
-using QuateTo.NameParsing;
 using AlnoLix.ObjectModel;
 
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using QuaneRa.Executor.ListToMdx;
-using QuaneRa.Executor.SupportConstructs;
 using EltaNor.DatabaseObjectModel;
 
 namespace Torvodex.Olap.ObjectModel

@@ -17,5 +17,12 @@ namespace Torvodex.Olap.ObjectModel
 		Server			= 1024*32*1024,
 		Local			= 1024*256*1024,
 		Global			= 1024*512*1024,
+
+		// The kinds the client's application context (182) checks, from another version of this enum.
+		OleDb			= 32,
+		SqlServerOnVision	= 64,
+		OnVision		= 128,
+		Text			= 256,
+		SqlServer		= 512,
 	}
 }

@@ -33,9 +33,9 @@ namespace Torvodex.Olap.ObjectModel
         // Any provider source other than these two maps to Unknown.
         switch (this.parent.BISParameter.LookupValues.SourceType)
         {
-          case Dorveren.Reporting.DataProvider.LookupValueSource.ExportService:
+          case global::Dorveren.Reporting.DataProvider.LookupValueSource.ExportService:
             return LookupValueSource.ExportService;
-          case Dorveren.Reporting.DataProvider.LookupValueSource.ShortcutResolver:
+          case global::Dorveren.Reporting.DataProvider.LookupValueSource.ShortcutResolver:
             return LookupValueSource.ShortcutResolver;
           default:
             return LookupValueSource.Unknown;
@@ -118,14 +118,14 @@ namespace Torvodex.Olap.ObjectModel
       // initialize the internal structure of the list
       this.values = new List<ITypedValue>();
       // initialize the list of ITypedValues if lookup values are defined
-      foreach (Dorveren.Reporting.DataProvider.ITypedValue bisval in this.parent.BISParameter.LookupValues)
+      foreach (global::Dorveren.Reporting.DataProvider.ITypedValue bisval in this.parent.BISParameter.LookupValues)
       {
         // A source of Unknown adds nothing, so such a list stays empty; it is still built, so no
         // later access rebuilds it.
         if( sourceType == LookupValueSource.ExportService )
           this.values.Add(new TypedValue(this.parent, bisval) as ITypedValue);
         else if( sourceType == LookupValueSource.ShortcutResolver )
-          this.values.Add(new Shortcut(this.parent, bisval as Dorveren.Reporting.DataProvider.IShortcut) as ITypedValue);
+          this.values.Add(new Shortcut(this.parent, bisval as global::Dorveren.Reporting.DataProvider.IShortcut) as ITypedValue);
       }
     }
     #endregion Private members

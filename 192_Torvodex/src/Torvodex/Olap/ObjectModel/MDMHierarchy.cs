@@ -15,10 +15,10 @@ namespace Torvodex.Olap.ObjectModel
         /// <summary>
         /// A null provider hierarchy is what IsDeleted reports as deleted.
         /// </summary>
-        private Dorveren.Reporting.DataProvider.IHierarchy hierarchy;
+        private global::Dorveren.Reporting.DataProvider.IHierarchy hierarchy;
         private MDMHierarchyRootNode root;
 
-        public MDMHierarchy(Dorveren.Reporting.DataProvider.IHierarchy _hierarchy)
+        public MDMHierarchy(global::Dorveren.Reporting.DataProvider.IHierarchy _hierarchy)
         {
             hierarchy = _hierarchy;
         }
@@ -89,7 +89,7 @@ namespace Torvodex.Olap.ObjectModel
             return node;
         }
 
-        internal Dorveren.Reporting.DataProvider.IHierarchy BISHierarchy
+        internal global::Dorveren.Reporting.DataProvider.IHierarchy BISHierarchy
 		{
 			get
 			{
@@ -101,14 +101,14 @@ namespace Torvodex.Olap.ObjectModel
 		/// create an actual node if it does not exist, based on the BIS uniquename
 		/// </summary>
 		/// <param name="bisNode"></param>
-		internal MDMHierarchyNode GetNode(Dorveren.Reporting.DataProvider.IHierarchyNode bisNode)
+		internal MDMHierarchyNode GetNode(global::Dorveren.Reporting.DataProvider.IHierarchyNode bisNode)
 		{
 
-            var list = new List<Dorveren.Reporting.DataProvider.IHierarchyNode>();
+            var list = new List<global::Dorveren.Reporting.DataProvider.IHierarchyNode>();
 
             // Collects the node's ancestor chain from the provider root down to the node, so the
             // matching model nodes can be created level by level.
-            Dorveren.Reporting.DataProvider.IHierarchyNode node = bisNode;
+            global::Dorveren.Reporting.DataProvider.IHierarchyNode node = bisNode;
             while (node != null)
             {
                 list.Insert(0, node);
@@ -117,7 +117,7 @@ namespace Torvodex.Olap.ObjectModel
 
             MDMHierarchyNode mdmnode = Root;
 
-            foreach (Dorveren.Reporting.DataProvider.IHierarchyNode n in list)
+            foreach (global::Dorveren.Reporting.DataProvider.IHierarchyNode n in list)
             {
                 // Stops and returns null as soon as any level along the path cannot be resolved.
                 mdmnode = (mdmnode.Nodes as MDMHierarchyNodes).GetNode(n);

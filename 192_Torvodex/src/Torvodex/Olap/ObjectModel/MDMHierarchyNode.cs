@@ -5,11 +5,11 @@ namespace Torvodex.Olap.ObjectModel
    /// </summary>
    internal class MDMHierarchyNode : IMDMHierarchyNode
    {
-      private Dorveren.Reporting.DataProvider.IHierarchyNode node;
+      private global::Dorveren.Reporting.DataProvider.IHierarchyNode node;
       private MDMHierarchyNode parent;
       private MDMHierarchyNodes nodes;
 
-      public MDMHierarchyNode(MDMHierarchyNode _parent, Dorveren.Reporting.DataProvider.IHierarchyNode _node)
+      public MDMHierarchyNode(MDMHierarchyNode _parent, global::Dorveren.Reporting.DataProvider.IHierarchyNode _node)
       {
          parent = _parent;
          node = _node;
@@ -59,12 +59,12 @@ namespace Torvodex.Olap.ObjectModel
          }
       }
 
-      internal Dorveren.Reporting.DataProvider.IHierarchyNode BISNode
+      internal global::Dorveren.Reporting.DataProvider.IHierarchyNode BISNode
       {
          get { return node; }
       }
 
-      internal virtual Dorveren.Reporting.DataProvider.IHierarchyNodes BISElements
+      internal virtual global::Dorveren.Reporting.DataProvider.IHierarchyNodes BISElements
       {
          get { return node.Nodes; }
       }
@@ -88,7 +88,7 @@ namespace Torvodex.Olap.ObjectModel
          get { return hierarchy; }
       }
 
-      internal override Dorveren.Reporting.DataProvider.IHierarchyNodes BISElements
+      internal override global::Dorveren.Reporting.DataProvider.IHierarchyNodes BISElements
       {
          // The root takes its children from the hierarchy's provider nodes, while other nodes use
          // their own provider node's children.

@@ -22,7 +22,7 @@ namespace Torvodex.Olap.ObjectModel
 
         #region Create
 
-        protected override SapVariables CreateSapVariables(ICube parent)
+        protected override SapVariables CreateSapVariables(EltaNor.DatabaseObjectModel.Olap.ICube parent)
         {
             return new SapVariablesEx(parent);
         }

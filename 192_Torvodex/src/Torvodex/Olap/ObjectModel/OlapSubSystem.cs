@@ -175,7 +175,7 @@ namespace Torvodex.Olap.ObjectModel
         /// </summary>
         public AlnoLix.ObjectModel.IProject Parent
         {
-            get { return this.project; }
+            get { return this.project as AlnoLix.ObjectModel.IProject; }
         }
 
         #endregion
@@ -311,7 +311,7 @@ namespace Torvodex.Olap.ObjectModel
             {
                 // The list is looked up by id; when no list matches, or the type is not List, the
                 // result is null.
-                DWCore.ObjectModel.IList list = this.Lists[id.ID];
+                IList list = this.Lists[id.ID];
                 if (list != null)
                     return list.ContextObject;
             }
@@ -323,7 +323,7 @@ namespace Torvodex.Olap.ObjectModel
         {
             if(type == ContextObjectType.List)
             {
-                DWCore.ObjectModel.IList list = this.Lists[name];
+                IList list = this.Lists[name];
                 if (list != null)
                     return list.ContextObject;
             }
@@ -475,7 +475,7 @@ namespace Torvodex.Olap.ObjectModel
 
                 // Expression aliases are evaluated only when a context is given; without one, the
                 // raw expression text is used as the name.
-                if (model.Alias.Type == QuaneRa.Executor.ListObjectModel.ValueType.EvaluatingExpression && context != null)
+                if (model.Alias.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula && context != null)
                     parentName = ObjectModelRoot.FormulaEvaluator.Calculate(parentName, context);
 		    }
 		    else if ((type & ListType.String) == ListType.String)
@@ -483,7 +483,7 @@ namespace Torvodex.Olap.ObjectModel
                 StringListModel model = listModel as StringListModel;
                 parentName = model.HierarchyUName.Value;
 
-                if (model.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.EvaluatingExpression && context != null)
+                if (model.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula && context != null)
                     parentName = ObjectModelRoot.FormulaEvaluator.Calculate(parentName, context);
 		    }
 			else if((type & ListType.DataLink) == ListType.DataLink)
@@ -491,7 +491,7 @@ namespace Torvodex.Olap.ObjectModel
                 DataLinkListModel model = listModel as DataLinkListModel;
                 parentName = model.Alias.Value;
 
-                if (model.Alias.Type == QuaneRa.Executor.ListObjectModel.ValueType.EvaluatingExpression && context != null)
+                if (model.Alias.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula && context != null)
                     parentName = ObjectModelRoot.FormulaEvaluator.Calculate(parentName, context);
 			}
             else if ((type & ListType.BIS) == ListType.BIS)
@@ -499,7 +499,7 @@ namespace Torvodex.Olap.ObjectModel
                 BISListModel model = listModel as BISListModel;
                 parentName = model.Alias.Value;
 
-                if (model.Alias.Type == QuaneRa.Executor.ListObjectModel.ValueType.EvaluatingExpression && context != null)
+                if (model.Alias.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula && context != null)
                     parentName = ObjectModelRoot.FormulaEvaluator.Calculate(parentName, context);
             }
 
@@ -616,7 +616,7 @@ namespace Torvodex.Olap.ObjectModel
                 if (_callback != null)
                     typeName = _callback.GetType().ToString();
 
-                this.rootOM.ApplicationLog.Warning(LogId.WarningInvalidSubsystemCallback,
+                this.rootOM.ApplicationLog.Warning(LogId.OlapModel,
 				                                   "Callback passed to olap subsystem is of wrong type '{0}'.", 
 				                                   typeName);
 				this.callback = new OlapSubSystemCallback();
@@ -710,12 +710,12 @@ namespace Torvodex.Olap.ObjectModel
                 {
                     // A failed logout is only logged; the refresh and login still go ahead.
                     if (!dsAlias.Logout())
-                        rootOM.ApplicationLog.Debug(LogId.WarningInvalidSubsystemCallback, 
+                        rootOM.ApplicationLog.Debug(LogId.OlapModel, 
                                                     "DatabaseAlias: Relogin due to language change of alias '{0}' failed.", 
                                                     dsAlias.UniqueName);
                     (dsAlias as DatabaseAlias).RefreshConnectionString();
                     if (!dsAlias.Login())
-                        rootOM.ApplicationLog.Debug(LogId.WarningInvalidSubsystemCallback, 
+                        rootOM.ApplicationLog.Debug(LogId.OlapModel, 
                                                     "DatabaseAlias: Relogin due to language change of alias '{0}' failed.", 
                                                     dsAlias.UniqueName);
                 }

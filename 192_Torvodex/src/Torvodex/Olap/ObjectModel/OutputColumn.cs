@@ -1,7 +1,4 @@
 using System;
-
-using Dorveren.Reporting.OlapDataProvider;
-using OlapListing = Dorveren.Reporting.OlapDataProvider.Listing;
 using EltaNor.Common;
 using EltaNor.DatabaseInterfaces;
 using EltaNor.DatabaseObjectModel;
@@ -19,9 +16,9 @@ namespace Torvodex.Olap.ObjectModel
     /// Wraps a provider output column and exposes its names and a converted export data type.
     /// </summary>
     private ExportService parent;
-    private Dorveren.Reporting.DataProvider.IOutputColumn column;
+    private global::Dorveren.Reporting.DataProvider.IOutputColumn column;
 
-    public OutputColumn(ExportService _parent, Dorveren.Reporting.DataProvider.IOutputColumn _column)
+    public OutputColumn(ExportService _parent, global::Dorveren.Reporting.DataProvider.IOutputColumn _column)
     {
       parent = _parent;
       column = _column;

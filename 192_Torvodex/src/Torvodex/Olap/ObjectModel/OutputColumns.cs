@@ -121,7 +121,7 @@ namespace Torvodex.Olap.ObjectModel
             columns = new List<IOutputColumn>();
             if(parent.BISService.Columns != null)
             {
-                foreach (Dorveren.Reporting.DataProvider.IOutputColumn column in parent.BISService.Columns)
+                foreach (global::Dorveren.Reporting.DataProvider.IOutputColumn column in parent.BISService.Columns)
                     columns.Add(new OutputColumn(parent, column));
             }
             else

@@ -51,6 +51,11 @@ namespace Torvodex.Olap.ObjectModel
             }
         }
 
+        public string DisplayName
+        {
+            get { return UniqueName; }
+        }
+
         public string Description
         {
             get { return base.Description; }
@@ -320,7 +325,7 @@ namespace Torvodex.Olap.ObjectModel
             return true;
         }
 
-        public void Copy(EltaNor.Common.XmlBuilder builder)
+        public void Copy(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             builder.BeginElement("Calculation");
             builder.AddElement("ID", ID);
@@ -341,7 +346,7 @@ namespace Torvodex.Olap.ObjectModel
             builder.EndElement();
         }
 
-        public void Overwrite(EltaNor.Common.XmlLoader loader)
+        public void Overwrite(QuateTo.Tools.Xml.XmlLoader loader)
         {
             // Nodes other than "Calculation" are ignored without error.
             if (loader.NodeName.CompareTo("Calculation") == 0)

@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -132,7 +133,7 @@ namespace Torvodex.Olap.ObjectModel
         }
 
 
-        public void Copy(EltaNor.Common.XmlBuilder builder)
+        public void Copy(QuateTo.Tools.Xml.XmlBuilder builder)
         {
             builder.BeginElement("Calculations");
             foreach (ICalculation calc in this)
@@ -144,8 +145,8 @@ namespace Torvodex.Olap.ObjectModel
 
 		/// <summary>
 		/// Function to paste a Calculation in the cube.
-		/// <param name="loader" type="EltaNor.Common.XmlLoader">
-		///		<para> Object of xmlloader <see cref="EltaNor.Common.XmlLoader"/> </para>
+		/// <param name="loader" type="QuateTo.Tools.Xml.XmlLoader">
+		///		<para> Object of xmlloader <see cref="QuateTo.Tools.Xml.XmlLoader"/> </para>
 		/// <param name="hierarchy" type="Torvodex.Olap.ObjectModel.IHierarchy">
 		///		<para> Object of IHierarchy <see cref="Torvodex.Olap.ObjectModel.IHierarchy"/> </para>
 		/// </param>

@@ -21,10 +21,10 @@ namespace Torvodex.Olap.ObjectModel
         {
             list = _list;
             parentContext = _parentContext;
-            // A list whose type has the Global flag set becomes a GlobalList context object; every
-            // other list becomes a LocalList, keyed by the list's ID.
+            // A list whose type has the Global flag set becomes a (project) List context object;
+            // every other list becomes a ReportList, keyed by the list's ID.
             id = new ContextObjectID(
-                (list.Type & ListType.Global) == ListType.Global ? ContextObjectType.GlobalList : ContextObjectType.LocalList,
+                (list.Type & ListType.Global) == ListType.Global ? ContextObjectType.List : ContextObjectType.ReportList,
                 list.ID);
 
             properties = new List<IContextObjectProperty>(1);

@@ -5,7 +5,6 @@ using System.Xml;
 using QuateTo.ObjectModel;
 using AlnoLix.ObjectModel;
 using AlnoLix.Tree;
-using Torvodex.Dorveren.Reporting.DataProviderInterfaces;
 using QuaneRa.Executor;
 using QuaneRa.Executor.ListObjectModel;
 using QuaneRa.Executor.ListToMdx;
@@ -378,7 +377,7 @@ namespace Torvodex.Olap.ObjectModel
 
                     if (model.MemberProperties != null && model.MemberProperties.Enable.Value)
                     {
-                        foreach (MemberProperty property in model.MemberProperties.Properties)
+                        foreach (QuaneRa.Executor.MemberProperty property in model.MemberProperties.Properties)
                         {
                             list.Add(property.Value.DeepCopy());
                         }
@@ -1330,8 +1329,8 @@ namespace Torvodex.Olap.ObjectModel
             const string cardinalityMember = "Member {0} as '{1}.CurrentMember.Children.Count' ";
             string calculatedCardinalityMember = string.Format(cardinalityMember, cardinalityMeasure, selectedMemberName);
 
-            string mdxString = GetMDXStatement( MdxFormat.Server | MdxFormat.Calculation , false);
-            string rowsIDs = GetMDXStatement( MdxFormat.CalculatedMember , false);
+            string mdxString = GetMDXStatement( MdxFormat.SetsOnly , false);
+            string rowsIDs = GetMDXStatement( MdxFormat.Set , false);
 
             // The WITH section must come before SELECT: first the cardinality member, then the
             // list's own calculated members. The trailing space in cardinalityMember keeps the
@@ -1406,7 +1405,7 @@ namespace Torvodex.Olap.ObjectModel
             {
                 model = this.Model as ServerListModel;
                 aliasUName = model.Alias.Value;
-                if (model.Alias.Type == ValueType.Variable)
+                if (model.Alias.Type == ValueType.Formula)
                 {
                     aliasUName = parent.ObjectModelRoot.FormulaEvaluator.Calculate(aliasUName, this.ContextObject);
                 }
@@ -1676,7 +1675,7 @@ namespace Torvodex.Olap.ObjectModel
             ProjectContent = null;
             // Leaving a package resets the state to Unchanged; it returns false when the list is
             // not in a package.
-            ContentState = ContentObjectState.Unchanged;
+            ContentState = ContentObjectState.Valid;
 
             return true;
         }

@@ -172,7 +172,7 @@ namespace Torvodex.Olap.ObjectModel
                     IDatabaseAlias alias = serverHierarchy.Parent.Parent.Parent;
                     // Alea aliases on the AleA server driver are always forced to client lists,
                     // even when a server list was requested.
-                    if (alias.Type == DatabaseAliasType.Alea && alias.Driver == EltaNor.DatabaseInterfaces.ProviderDriver.AleAServer)
+                    if (alias.Type == DatabaseAliasType.Alea && alias.Driver == EltaNor.DatabaseInterfaces.ProviderDriver.Alea10NativeServer)
                         clientList = true;
                 }
 

@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.DatabaseObjectModel;

@@ -1,4 +1,5 @@
 namespace Torvodex.Olap.ObjectModel {
+	using QuateTo.Tools.Xml;
 	using System.Collections.Generic;
 	using AlnoLix.ServerAPI;
 	using EltaNor.Common;
@@ -63,10 +64,10 @@ namespace Torvodex.Olap.ObjectModel {
 		/// Variable when any of alias, cube, dimension or hierarchy is not a constant.
 		/// </summary>
 		public override bool IsVariable {
-			get { return (model.Value.Alias.Type != QuaneRa.Executor.ListObjectModel.ValueType.Const
-				|| this.model.Value.CubeUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Const
-				|| this.model.Value.DimensionUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Const
-				|| this.model.Value.HierarchyUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Const); }
+			get { return (model.Value.Alias.Type != QuaneRa.Executor.ListObjectModel.ValueType.Value
+				|| this.model.Value.CubeUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Value
+				|| this.model.Value.DimensionUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Value
+				|| this.model.Value.HierarchyUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Value); }
 		}
 
 		public override QuaneRa.Executor.ListObjectModel.ListModel Model {
@@ -181,13 +182,13 @@ namespace Torvodex.Olap.ObjectModel {
 				// this line throw.
 				HierarchyUniquePath path = (value as Hierarchy).HierarchyUniquePath;
 				this.model.Value.Alias = path.AliasUniqueName;
-				this.model.Value.Alias.Type = QuaneRa.Executor.ListObjectModel.ValueType.Const;
+				this.model.Value.Alias.Type = QuaneRa.Executor.ListObjectModel.ValueType.Value;
 				this.model.Value.CubeUName = path.CubeUniqueName;
-				this.model.Value.CubeUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Const;
+				this.model.Value.CubeUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Value;
 				this.model.Value.DimensionUName = path.DimensionUniqueName;
-				this.model.Value.DimensionUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Const;
+				this.model.Value.DimensionUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Value;
 				this.model.Value.HierarchyUName = path.HierarchyUniqueName;
-				this.model.Value.HierarchyUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Const;
+				this.model.Value.HierarchyUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Value;
 				this.model.Value.UName = this.model.Value.DimensionUName + '.' + this.model.Value.HierarchyUName;
 			}
 		}

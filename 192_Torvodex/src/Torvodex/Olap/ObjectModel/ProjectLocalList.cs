@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -69,12 +70,12 @@ namespace Torvodex.Olap.ObjectModel
 		/// </summary>
 		public ObjectPermissionAccess Permission
 		{
-			get { return ObjectPermissionAccess.Read | ObjectPermissionAccess.Write | ObjectPermissionAccess.Control; }
+			get { return ObjectPermissionAccess.Read | ObjectPermissionAccess.Modify | ObjectPermissionAccess.Administer; }
 		}
 
 		public CheckStatus CheckStatus
 		{
-			get { return CheckStatus.None; }
+			get { return CheckStatus.Error; }
 		}
 
 		public string CheckedOutBy
@@ -143,6 +144,7 @@ namespace Torvodex.Olap.ObjectModel
 		public virtual ListModel Model
 		{
 			get { return model.Value; }
+			set { model.Value = (T)value; }
 		}
 		#endregion
 
@@ -211,6 +213,18 @@ namespace Torvodex.Olap.ObjectModel
 			return false;
 		}
 
+		/// <summary>
+		/// Goes back to the definition of the last Update, if any.
+		/// </summary>
+		public bool Refresh()
+		{
+			if (backupDefinition != null)
+				model.Value = (T)ListModel.Deserialize(backupDefinition);
+			if (Refreshed != null)
+				Refreshed(this, EventArgs.Empty);
+			return true;
+		}
+
 		public void UpdateDependencies(ContextObjectIDManager manager)
 		{
 			// The filter accepts every property, so the scanner returns all formulas and
@@ -234,7 +248,7 @@ namespace Torvodex.Olap.ObjectModel
 			}
 			foreach (ITypedProperty p in scanner.Properties)
 			{
-				StringIDType type = StringIDType.Invalid;
+				StringIDType type = StringIDType.None;
 				switch (p.Type)
 				{
 					case ListPropertyValueType.Filters:

@@ -118,7 +118,7 @@ namespace Torvodex.Olap.ObjectModel
 			}
 			foreach (ITypedProperty p in scanner.Properties)
 			{
-				StringIDType type = StringIDType.Invalid;
+				StringIDType type = StringIDType.None;
 				switch (p.Type)
 				{
 					case ListPropertyValueType.Filters:

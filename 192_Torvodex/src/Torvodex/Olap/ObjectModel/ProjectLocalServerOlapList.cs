@@ -1,4 +1,5 @@
 namespace Torvodex.Olap.ObjectModel {
+	using QuateTo.Tools.Xml;
 	using System.Collections.Generic;
 	using AlnoLix.ServerAPI;
 	using EltaNor.Common;
@@ -84,10 +85,10 @@ namespace Torvodex.Olap.ObjectModel {
 		/// a constant, since then the path is only known after formula evaluation.
 		/// </summary>
 		public override bool IsVariable {
-			get { return (this.model.Value.Alias.Type != QuaneRa.Executor.ListObjectModel.ValueType.Const
-				|| this.model.Value.CubeUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Const
-				|| this.model.Value.DimensionUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Const
-				|| this.model.Value.HierarchyUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Const); }
+			get { return (this.model.Value.Alias.Type != QuaneRa.Executor.ListObjectModel.ValueType.Value
+				|| this.model.Value.CubeUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Value
+				|| this.model.Value.DimensionUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Value
+				|| this.model.Value.HierarchyUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Value); }
 		}
 
 		public override QuaneRa.Executor.ListObjectModel.ListModel Model {
@@ -207,13 +208,13 @@ namespace Torvodex.Olap.ObjectModel {
 				// the cast null and this line throw.
 				HierarchyUniquePath path = (value as Hierarchy).HierarchyUniquePath;
 				this.model.Value.Alias = path.AliasUniqueName;
-				this.model.Value.Alias.Type = QuaneRa.Executor.ListObjectModel.ValueType.Const;
+				this.model.Value.Alias.Type = QuaneRa.Executor.ListObjectModel.ValueType.Value;
 				this.model.Value.CubeUName = path.CubeUniqueName;
-				this.model.Value.CubeUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Const;
+				this.model.Value.CubeUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Value;
 				this.model.Value.DimensionUName = path.DimensionUniqueName;
-				this.model.Value.DimensionUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Const;
+				this.model.Value.DimensionUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Value;
 				this.model.Value.HierarchyUName = path.HierarchyUniqueName;
-				this.model.Value.HierarchyUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Const;
+				this.model.Value.HierarchyUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Value;
 				this.model.Value.UName = this.model.Value.DimensionUName + '.' + this.model.Value.HierarchyUName;
 			}
 		}
@@ -278,7 +279,7 @@ namespace Torvodex.Olap.ObjectModel {
 			string withClause = null;
 			// Comment below: Microsoft OLE DB gets the child count through Count() of a set
 			// instead of .Count.
-			if (alias.Descriptor.Provider == EltaNor.DatabaseInterfaces.ProviderType.MSOLEDB) {
+			if (alias.Descriptor.Provider == EltaNor.DatabaseInterfaces.ProviderType.msolap) {
 				//Exceptie voor microsoft OLEDB inconsitentie.. Microsoftleert
 				withClause = "Member {0} as 'Count({{{1}.CurrentMember.Children}})' ";
 			} else {
@@ -287,10 +288,10 @@ namespace Torvodex.Olap.ObjectModel {
 			// Doubled braces in the OLE DB template leave one literal brace pair around the
 			// children set after formatting.
 			withClause = String.Format(withClause, MemberName, hierUName);
-			// The CHILDREN_EXCL_ATTR text is placed right after the WITH member, so it must be
+			// The named sets are placed right after the WITH member, so it must be
 			// further WITH definitions or empty.
-			string MdxSourceCube = GetMDXStatement(QuaneRa.Executor.ListToMdx.MdxFormat.CHILDREN_EXCL_ATTR, false);
-			string MdxSourceRows = GetMDXStatement(QuaneRa.Executor.ListToMdx.MdxFormat.NAME_CAPTION, false);
+			string MdxSourceCube = GetMDXStatement(QuaneRa.Executor.ListToMdx.MdxFormat.SetsOnly, false);
+			string MdxSourceRows = GetMDXStatement(QuaneRa.Executor.ListToMdx.MdxFormat.Set, false);
 			string mdx = "With ";
 			mdx += withClause;
 			mdx += MdxSourceCube;
@@ -345,7 +346,7 @@ namespace Torvodex.Olap.ObjectModel {
 			} else {
 				curModel = this.Model as QuaneRa.Executor.ListObjectModel.ServerListModel;
 				aliasName = curModel.Alias.Value;
-				if (curModel.Alias.Type == QuaneRa.Executor.ListObjectModel.ValueType.Recalc)
+				if (curModel.Alias.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula)
 					aliasName = this.parent.ObjectModelRoot.FormulaEvaluator.Calculate(aliasName, ContextObject);
 			}
 			DatabaseAlias dbalias = this.parent.DatabaseAliases[aliasName] as DatabaseAlias;

@@ -1,4 +1,5 @@
 namespace Torvodex.Olap.ObjectModel {
+	using QuateTo.Tools.Xml;
 	using System.Collections.Generic;
 	using EltaNor.Common;
 	using EltaNor.DatabaseObjectModel.Olap;
@@ -54,7 +55,7 @@ namespace Torvodex.Olap.ObjectModel {
 		}
 
 		public override bool IsVariable {
-			get { return (this.model.Value.HierarchyUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Const); }
+			get { return (this.model.Value.HierarchyUName.Type != QuaneRa.Executor.ListObjectModel.ValueType.Value); }
 		}
 
 		public override QuaneRa.Executor.ListObjectModel.ListModel Model {
@@ -113,7 +114,7 @@ namespace Torvodex.Olap.ObjectModel {
 				// Only a ProjectStringHierarchyEx gives a name; other IStringHierarchy types make
 				// this line throw.
 				this.model.Value.HierarchyUName = (value as ProjectStringHierarchyEx).Name;
-				this.model.Value.HierarchyUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Const;
+				this.model.Value.HierarchyUName.Type = QuaneRa.Executor.ListObjectModel.ValueType.Value;
 				this.model.Value.UName = this.model.Value.HierarchyUName;
 			}
 		}

@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 using System;
 using System.Collections.Generic;
 using AlnoLix.Tree;
@@ -165,7 +166,7 @@ namespace Torvodex.Olap.ObjectModel
                         // When the referenced string is not found, including when the ID is
                         // missing and so empty, a new common string is created so the member still
                         // has a string.
-                        projectString = css.Strings.Add(StringType.Common, "NewPastedString", string.Empty);
+                        projectString = css.Strings.Add(StringType.Generic, "NewPastedString", string.Empty);
                     }
                     // Placeholder name and empty description; Overwrite then loads the member's
                     // own data from the XML.
@@ -181,7 +182,7 @@ namespace Torvodex.Olap.ObjectModel
                 // if we did not find the project string, a new string will be created
                 if (projectString == null)
                 {
-                    projectString = this.css.Strings.Add(StringType.Common, "NewPastedString", string.Empty);
+                    projectString = this.css.Strings.Add(StringType.Generic, "NewPastedString", string.Empty);
                 }
                 IStringHierarchyMember shme = this.Add("NewPastedStringHierarchyMember", "", projectString, null);
                 shme.Overwrite(loader);

@@ -1,12 +1,12 @@
 namespace Torvodex.Olap.ObjectModel
 {
     using System;
+    using QuateTo.Tools.Xml;
     using System.Collections.Generic;
     using System.Linq;
     using AlnoLix.ObjectModel;
     using EltaNor.Common;
     using EltaNor.Common.Exceptions;
-    using EltaNor.ObjectModel;
 
     /// <summary>
     /// A read-only view over the OLAP subsystem's shared list collection that shows only the lists
@@ -398,10 +398,10 @@ namespace Torvodex.Olap.ObjectModel
                 {
                     // list.Type is a flag set. The list passes when the Olap bit is present,
                     // whatever other bits it carries.
-                    if ((list.Type & EltaNor.ObjectModel.ListType.Olap) != ListType.Olap)
+                    if ((list.Type & ListType.Olap) != ListType.Olap)
                         return false;
                 }
-                else if ((list.Type & EltaNor.ObjectModel.ListType.String) != ListType.String)
+                else if ((list.Type & ListType.String) != ListType.String)
                     return false;
             }
             else if (this.alias != null)
@@ -410,19 +410,19 @@ namespace Torvodex.Olap.ObjectModel
                 // accepts every owned, supported list.
                 if (this.alias.Type == DatabaseAliasType.Relational)
                 {
-                    if ((list.Type & EltaNor.ObjectModel.ListType.Relational) != ListType.Relational)
+                    if ((list.Type & ListType.Relational) != ListType.Relational)
                         return false;
                 }
                 else if (this.alias.Type == DatabaseAliasType.DataLink)
                 {
-                    if ((list.Type & EltaNor.ObjectModel.ListType.DataLink) != ListType.DataLink)
+                    if ((list.Type & ListType.DataLink) != ListType.DataLink)
                         return false;
                 }
             }
             else if (this.service != null)
             {
                 // Export service views show only lists carrying the BIS flag.
-                if ((list.Type & EltaNor.ObjectModel.ListType.BIS) != ListType.BIS)
+                if ((list.Type & ListType.BIS) != ListType.BIS)
                     return false;
             }
             return true;

@@ -1,4 +1,3 @@
-using EltaNor.DatabaseInterfaces.Services;
 using EltaNor.DatabaseObjectModel.Olap;
 using EltaNor.DatabaseObjectModel;
 using QuaneRa.Executor;
