@@ -371,7 +371,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Gets or sets the value of <see cref="Alea.Name"/>.
         /// </summary>
         /// <value>The name of the <see cref="Alea"/></value>
-        [Display(ResourceType = typeof(Resources), Name = "Alea_Name", Description = "Alea_Name_Description")]
+        [Display(ResourceType = typeof(ZalneZa.Repository.Resources.Resources), Name = "Alea_Name", Description = "Alea_Name_Description")]
         public string Name { 
             get {
                 return GetValue<string>(ObjectType.Properties.Name); 

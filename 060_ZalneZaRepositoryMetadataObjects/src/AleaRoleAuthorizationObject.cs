@@ -201,7 +201,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 ObjectId id = GetValue<ObjectId>(ObjectType.Properties.IDRole);
                 // An empty role ID throws instead of returning null.
                 if (ObjectId.IsNullOrEmpty(id))
-                    throw new Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "AleaRole");
+                    throw new ZalneZa.Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "AleaRole");
                 return AleaRoles.GetOrSelect(Repository, id, true);
             }
             set {
@@ -229,7 +229,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 ObjectId id = GetValue<ObjectId>(ObjectType.Properties.IDAuthorizationObject);
                 // An empty member ID throws instead of returning null.
                 if (ObjectId.IsNullOrEmpty(id))
-                    throw new Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "AuthorizationObject");
+                    throw new ZalneZa.Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "AuthorizationObject");
                 return AuthorizationObjects.GetOrSelect(Repository, id, true);
             }
             set {

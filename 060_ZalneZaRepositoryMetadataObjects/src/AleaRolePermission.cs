@@ -327,7 +327,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <value>The role.</value>
 		/// Table: GDP$AleaRole
 		/// Settings: TYPE_RELATION
-		public AleaRole AleaRole { get { ObjectId id = GetValue<ObjectId>(ObjectType.Properties.IDRole); if (ObjectId.IsNullOrEmpty(id)) throw new Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "AleaRole"); return AleaRoles.GetOrSelect(Repository, id); } set { ValidateObjectPropertyValue(ObjectType.Properties.IDRole, value, "IDRole"); SetValue(ObjectType.Properties.IDRole, value.Id); OnObjectParentChanged(CurrentUser); } }
+		public AleaRole AleaRole { get { ObjectId id = GetValue<ObjectId>(ObjectType.Properties.IDRole); if (ObjectId.IsNullOrEmpty(id)) throw new ZalneZa.Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "AleaRole"); return AleaRoles.GetOrSelect(Repository, id); } set { ValidateObjectPropertyValue(ObjectType.Properties.IDRole, value, "IDRole"); SetValue(ObjectType.Properties.IDRole, value.Id); OnObjectParentChanged(CurrentUser); } }
 
 		/// <summary>
 		/// Gets the permission ID.
@@ -341,7 +341,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <value>The permission.</value>
 		/// Table: GDP$PERM
 		/// Settings: TYPE_CATEGORY
-		public Permission Permission { get { ObjectId id = GetValue<ObjectId>(ObjectType.Properties.IDPermission); if (ObjectId.IsNullOrEmpty(id)) throw new Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "Permission"); return Permissions.GetOrSelect(Repository, id); } set { ValidateObjectPropertyValue(ObjectType.Properties.IDPermission, value, "Permission"); SetValue(ObjectType.Properties.IDPermission, value.Id); } }
+		public Permission Permission { get { ObjectId id = GetValue<ObjectId>(ObjectType.Properties.IDPermission); if (ObjectId.IsNullOrEmpty(id)) throw new ZalneZa.Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "Permission"); return Permissions.GetOrSelect(Repository, id); } set { ValidateObjectPropertyValue(ObjectType.Properties.IDPermission, value, "Permission"); SetValue(ObjectType.Properties.IDPermission, value.Id); } }
 
         /// <summary>
         /// ProjectContentID
@@ -393,7 +393,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// Rolepermissions
 		/// </summary>
 		/// <value>The rolepermissions.</value>
-		public AleaRegisterredRolePermissions AleaRoleRegisterredRolePermissions { get { return (EnsureInitialized(ref _collRegisterredRolePermissions, () => { AleaRegisterredRolePermissions collection = null; if (Id != null) { collection = Repository.Factory.CreateAleaRegisterredRolePermissions(this); collection.IsPartiallyLoaded = IsPartiallyLoaded; collection.Init(AleaRegisterredRolePermission.ObjectType.Properties.IDRolePerm, Id.ToString().ToUpper()); } return collection; })); } }
+		public AleaRegisterredRolePermissions AleaRoleRegisterredRolePermissions { get { return (EnsureInitialized(ref _collRegisterredRolePermissions, () => { AleaRegisterredRolePermissions collection = null; if (Id != null) { collection = Repository.Factory.CreateAleaRegisterredRolePermissions(this, false); collection.IsPartiallyLoaded = IsPartiallyLoaded; collection.Init(AleaRegisterredRolePermission.ObjectType.Properties.IDRolePerm, Id.ToString().ToUpper()); } return collection; })); } }
 		AleaRegisterredRolePermissions _collRegisterredRolePermissions;
 
 

@@ -34,12 +34,12 @@ namespace ZalneZa.Repository.Metadata.Objects
             if (!ObjectId.IsNullOrEmpty(id))
             {
                 AleaRolePermission aleaRolePermission;
-                UserDescriptor ud = Objects.RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
+                UserDescriptor ud = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
                 // Passing checkTypeConsistency as false lets the cache return the entry without
                 // checking its type against AleaRolePermission.
                 if (repository.Cache.GetObjectIfVisible<AleaRolePermission>(ud, id, out aleaRolePermission, checkTypeConsistency)) { return aleaRolePermission; }
 
-                AleaRolePermissions aleaRolePermissions = repository.Factory.CreateAleaRolePermissions();
+                AleaRolePermissions aleaRolePermissions = repository.Factory.CreateAleaRolePermissions(null, true);
                 if (aleaRolePermissions != null)
                 {
                     aleaRolePermissions.Init(id);
@@ -162,7 +162,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public AleaRolePermissions CreateFilteredView(SelectionFilter filter)
             {
                 ArgumentValidator.IsNotNull("filter", filter);
-                AleaRolePermissions filteredView = this.Collection.Repository.Factory.CreateAleaRolePermissions();
+                AleaRolePermissions filteredView = this.Collection.Repository.Factory.CreateAleaRolePermissions(null, true);
                 if (filteredView != null)
                 {
                     filteredView.Init(this.Collection);
@@ -238,7 +238,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             }
             public AleaRolePermissions LoadToCollection()
             {
-                AleaRolePermissions collection = this.Repository.Factory.CreateAleaRolePermissions();
+                AleaRolePermissions collection = this.Repository.Factory.CreateAleaRolePermissions(null, true);
                 // Loads into a new collection instead of this one. The extra true argument is
                 // passed to LoadBulkData.
                 this.LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.AleaRolePermission.PropertiesOwner, true);

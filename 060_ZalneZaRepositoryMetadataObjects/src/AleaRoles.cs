@@ -34,10 +34,10 @@ namespace ZalneZa.Repository.Metadata.Objects
             if (!ObjectId.IsNullOrEmpty(id))
             {
                 AleaRole aleaRole;
-                UserDescriptor ud = Objects.RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
+                UserDescriptor ud = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
                 if (repository.Cache.GetObjectIfVisible<AleaRole>(ud, id, out aleaRole, checkTypeConsistency)) { return aleaRole; }
 
-                AleaRoles aleaRoles = repository.Factory.CreateAleaRoles();
+                AleaRoles aleaRoles = repository.Factory.CreateAleaRoles(null, true);
                 if (aleaRoles != null)
                 {
                     aleaRoles.Init(id);
@@ -244,7 +244,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public AleaRoles CreateFilteredView(SelectionFilter filter)
             {
                 ArgumentValidator.IsNotNull("filter", filter);
-                AleaRoles filteredView = this.Collection.Repository.Factory.CreateAleaRoles();
+                AleaRoles filteredView = this.Collection.Repository.Factory.CreateAleaRoles(null, true);
                 if (filteredView != null)
                 {
                     filteredView.Init(this.Collection);
@@ -319,7 +319,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             }
             public AleaRoles LoadToCollection()
             {
-                AleaRoles collection = this.Repository.Factory.CreateAleaRoles();
+                AleaRoles collection = this.Repository.Factory.CreateAleaRoles(null, true);
                 // Loads into a new collection instead of this one. The extra true argument is
                 // passed to LoadBulkData.
                 this.LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.AleaRole.PropertiesOwner, true);

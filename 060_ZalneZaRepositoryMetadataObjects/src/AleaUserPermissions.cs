@@ -35,7 +35,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 }
 
                 // From Server
-                var collection = repository.Factory.CreateAleaUserPermissions();
+                var collection = repository.Factory.CreateAleaUserPermissions(null, true);
 
                 if(collection != null) {
                     // Init(id) restricts the collection's selection to this single id before
@@ -165,7 +165,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 // Throws for a null filter before any view is created.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var result = Collection.Repository.Factory.CreateAleaUserPermissions();
+                var result = Collection.Repository.Factory.CreateAleaUserPermissions(null, true);
 
                 if(result != null) {
                     // The view starts from the source collection's settings; the filter is added
@@ -251,7 +251,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             /// <returns>AleaUserPermissions object.</returns>
             public AleaUserPermissions LoadToCollection() {
                 // Loads into a new collection and leaves the source collection unchanged.
-                var result = Repository.Factory.CreateAleaUserPermissions();
+                var result = Repository.Factory.CreateAleaUserPermissions(null, true);
 
                 LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.AleaUserPermission.PropertiesOwner, true);
 

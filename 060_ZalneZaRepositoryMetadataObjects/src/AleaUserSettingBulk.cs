@@ -144,7 +144,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// The slot holds a boxed int, and the cast unboxes it before converting to the
 				// enum; a slot holding any other boxed type throws InvalidCastException.
-				return (ZalneZa.Repository.Common.Metadata.ProjectContentState)(int)Data[ObjectDescriptors.AleaUserSetting.Properties.ProjectContentState.OrdinalIndex];
+				return (ZalneZa.Repository.Metadata.Objects.ProjectContentState)(int)Data[ObjectDescriptors.AleaUserSetting.Properties.ProjectContentState.OrdinalIndex];
 			}
 			
 			set

@@ -32,7 +32,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 }
 
                 // From Server
-                var collection = repository.Factory.CreateAleaUserSettings();
+                var collection = repository.Factory.CreateAleaUserSettings(null, true);
 
                 if(collection != null) {
                     collection.Init(id);
@@ -152,7 +152,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 // A null filter throws before anything is created.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var result = Collection.Repository.Factory.CreateAleaUserSettings();
+                var result = Collection.Repository.Factory.CreateAleaUserSettings(null, true);
 
                 if(result != null) {
                     result.Init(Collection);
@@ -233,7 +233,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             /// <summary> Loads all the AleaUserSettings data. </summary>
             /// <returns>AleaUserSettings object.</returns>
             public AleaUserSettings LoadToCollection() {
-                var result = Repository.Factory.CreateAleaUserSettings();
+                var result = Repository.Factory.CreateAleaUserSettings(null, true);
 
                 // Fills a separate new collection and returns it.
                 LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.AleaUserSetting.PropertiesOwner, true);

@@ -37,7 +37,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 {
                     // Cache miss: a parentless collection is narrowed to the one id, and
                     // GetOnlyOne decides what a missing or duplicate row yields.
-                    ApplicationAccountPropertys collection = repository.Factory.CreateApplicationAccountPropertys(parent: null, initializeProperties: true);
+                    ApplicationAccountPropertys collection = repository.Factory.CreateApplicationAccountPropertys(null, true);
                     if (collection != null)
                     {
                         collection.Init(id);
@@ -236,7 +236,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ApplicationAccountPropertys CreateFilteredView(SelectionFilter filter)
             {
                 ArgumentValidator.IsNotNull("filter", filter);
-                var result = Collection.Repository.Factory.CreateApplicationAccountPropertys(parent: null, initializeProperties: true);
+                var result = Collection.Repository.Factory.CreateApplicationAccountPropertys(null, true);
                 if (result != null)
                 {
                     result.Init(Collection);

@@ -35,7 +35,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 }
                 else
                 {
-                    ApplicationActivityLogs collection = repository.Factory.CreateApplicationActivityLogs(parent: null, initializeProperties: true);
+                    ApplicationActivityLogs collection = repository.Factory.CreateApplicationActivityLogs(null, true);
                     if (collection != null)
                     {
                         collection.Init(id);
@@ -189,7 +189,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ApplicationActivityLogs CreateFilteredView(SelectionFilter filter)
             {
                 ArgumentValidator.IsNotNull("filter", filter);
-                var result = Collection.Repository.Factory.CreateApplicationActivityLogs(parent: null, initializeProperties: true);
+                var result = Collection.Repository.Factory.CreateApplicationActivityLogs(null, true);
                 if (result != null)
                 {
                     result.Init(Collection);
@@ -220,7 +220,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ApplicationActivityLogs LoadToCollection()
             {
                 // LoadToCollection fills a fresh parentless collection instead of the source one.
-                var retVal = this.Repository.Factory.CreateApplicationActivityLogs(parent: null, initializeProperties: true);
+                var retVal = this.Repository.Factory.CreateApplicationActivityLogs(null, true);
                 LoadBulkData(retVal.BulkLoadingCollectionAccess, Common.Metadata.ObjectDescriptors.ApplicationActivityLog.PropertiesOwner, true);
                 return retVal;
             }

@@ -345,7 +345,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 			get
 			{
-				return (ZalneZa.Repository.Common.Metadata.ProjectContentState)GetValue<Int32>(ObjectType.Properties.ProjectContentState);
+				return (ZalneZa.Repository.Metadata.Objects.ProjectContentState)GetValue<Int32>(ObjectType.Properties.ProjectContentState);
 			}
 			
 			set

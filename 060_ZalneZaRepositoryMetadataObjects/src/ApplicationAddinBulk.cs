@@ -152,7 +152,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 			get
 			{
-				return (ZalneZa.Repository.Common.Metadata.ProjectContentState)(int)Data[ObjectDescriptors.ApplicationAddin.Properties.ProjectContentState.OrdinalIndex];
+				return (ZalneZa.Repository.Metadata.Objects.ProjectContentState)(int)Data[ObjectDescriptors.ApplicationAddin.Properties.ProjectContentState.OrdinalIndex];
 			}
 			
 			set

@@ -261,7 +261,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			public ApplicationAttachments LoadToCollection()
 			{
-				var result = Repository.Factory.CreateApplicationAttachments(null, createWithoutParent: true);
+				var result = Repository.Factory.CreateApplicationAttachments(null, true);
 				LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationAttachment.PropertiesOwner, true);
 				return result;
 			}

@@ -40,10 +40,10 @@ namespace ZalneZa.Repository.Metadata.Objects
             // The raw slot goes through ToObjectId on read, but the setter stores the value
             // unchanged. Whatever a row loader puts in this slot must be something ToObjectId
             // accepts.
-            get { return Common.Database.Common.DataConversion.ToObjectId(this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.IDApplicationBookingStore.OrdinalIndex]); }
+            get { return ZalneZa.Common.Database.Common.DataConversion.ToObjectId(this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.IDApplicationBookingStore.OrdinalIndex]); }
             // Writes straight into the shared Data array by the descriptor's ordinal. The ordinal,
             // not the property name, decides which column the value lands in.
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.IDApplicationBookingStore.OrdinalIndex] = value; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.IDApplicationBookingStore.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -57,8 +57,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The property is exposed as BookingTypeID but reads the descriptor's IDBookingType
             // slot. Renaming either side alone breaks the mapping.
-            get { return Common.Database.Common.DataConversion.ToObjectId(this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.IDBookingType.OrdinalIndex]); }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.IDBookingType.OrdinalIndex] = value; }
+            get { return ZalneZa.Common.Database.Common.DataConversion.ToObjectId(this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.IDBookingType.OrdinalIndex]); }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.IDBookingType.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -75,8 +75,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Marked mandatory, yet InitializeDefaultValues gives it no default. It has to be set
             // explicitly before the bulk run.
-            get { return Common.Database.Common.DataConversion.ToObjectId(this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.IDApplicationBookingModule.OrdinalIndex]); }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.IDApplicationBookingModule.OrdinalIndex] = value; }
+            get { return ZalneZa.Common.Database.Common.DataConversion.ToObjectId(this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.IDApplicationBookingModule.OrdinalIndex]); }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.IDApplicationBookingModule.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -91,8 +91,8 @@ namespace ZalneZa.Repository.Metadata.Objects
             // This is a direct unbox, so the slot must hold a boxed int. A null or a boxed long
             // throws here. A fresh row reads 0 only if this ordinal is one of the slots the
             // default initializer fills.
-            get { return (int)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.BookingNumber.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.BookingNumber.OrdinalIndex] = value; }
+            get { return (int)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.BookingNumber.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.BookingNumber.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -106,8 +106,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Uses the same unbox rule as BookingNumber: a boxed int is required, and null throws
             // InvalidCastException or NullReferenceException.
-            get { return (int)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Year.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Year.OrdinalIndex] = value; }
+            get { return (int)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Year.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Year.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -121,8 +121,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The string cast passes null through. Whether a fresh row reads null or empty depends
             // on whether this ordinal was defaulted.
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Period.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Period.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Period.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Period.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -134,8 +134,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string Scenario
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Scenario.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Scenario.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Scenario.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Scenario.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -147,8 +147,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string Currency
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Currency.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Currency.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Currency.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Currency.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -160,8 +160,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string LevelInfo
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.LevelInfo.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.LevelInfo.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.LevelInfo.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.LevelInfo.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -173,8 +173,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string GroupInfo
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.GroupInfo.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.GroupInfo.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.GroupInfo.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.GroupInfo.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -186,8 +186,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string Category
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Category.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Category.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Category.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Category.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -199,8 +199,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string Description
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Description.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Description.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Description.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Description.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -214,8 +214,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The unbox to DateTime throws if the slot is null. The default initializer fills one
             // slot with DateTime.Now so that an untouched row has a value.
-            get { return (System.DateTime)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.BookingDate.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.BookingDate.OrdinalIndex] = value; }
+            get { return (System.DateTime)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.BookingDate.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.BookingDate.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -229,8 +229,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // A nullable cast, so a null slot reads back as null instead of throwing. Only a boxed
             // DateTime or null is accepted.
-            get { return (System.DateTime?)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelDate.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelDate.OrdinalIndex] = value; }
+            get { return (System.DateTime?)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelDate.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelDate.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -242,8 +242,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string BookingUser
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.BookingUser.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.BookingUser.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.BookingUser.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.BookingUser.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -255,8 +255,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string CancelUser
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelUser.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelUser.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelUser.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelUser.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -273,8 +273,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The bool unbox needs a boxed bool in the slot. The mandatory flags are pre-filled
             // with false by the default initializer so reads do not fail on a new row.
-            get { return (bool)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Cancelled.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Cancelled.OrdinalIndex] = value; }
+            get { return (bool)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Cancelled.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Cancelled.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -289,8 +289,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </remarks> 
         public bool AutoBooking
         {
-            get { return (bool)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.AutoBooking.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.AutoBooking.OrdinalIndex] = value; }
+            get { return (bool)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.AutoBooking.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.AutoBooking.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -302,8 +302,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string TemplateName
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.TemplateName.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.TemplateName.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.TemplateName.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.TemplateName.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -316,8 +316,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         public bool? PublicTemplate
         {
             // A nullable bool, so a null slot is allowed and means no value was given.
-            get { return (bool?)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.PublicTemplate.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.PublicTemplate.OrdinalIndex] = value; }
+            get { return (bool?)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.PublicTemplate.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.PublicTemplate.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -329,8 +329,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string Stage
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Stage.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Stage.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Stage.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Stage.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -344,8 +344,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Unlike the Id properties above, this reads the slot with a plain cast instead of
             // ToObjectId. Only values stored as ObjectId instances come back through it.
-            get { return (Common.ObjectId)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ReferenceBooking.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ReferenceBooking.OrdinalIndex] = value; }
+            get { return (ZalneZa.Common.ObjectId)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ReferenceBooking.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ReferenceBooking.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -358,8 +358,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ZalneZa.Common.ObjectId ReferenceOperationJournal
         {
             // The plain cast here has the same round-trip rule as ReferenceBooking.
-            get { return (Common.ObjectId)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ReferenceOperationJournal.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ReferenceOperationJournal.OrdinalIndex] = value; }
+            get { return (ZalneZa.Common.ObjectId)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ReferenceOperationJournal.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ReferenceOperationJournal.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -371,8 +371,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string OperationCode
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.OperationCode.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.OperationCode.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.OperationCode.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.OperationCode.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -387,8 +387,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </remarks> 
         public bool Simulation
         {
-            get { return (bool)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Simulation.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Simulation.OrdinalIndex] = value; }
+            get { return (bool)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Simulation.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.Simulation.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -400,8 +400,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string OriginalCategory
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.OriginalCategory.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.OriginalCategory.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.OriginalCategory.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.OriginalCategory.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -415,8 +415,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Null is allowed here and means no target start year. Any non-null value must be a
             // boxed int.
-            get { return (int?)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.StartYear.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.StartYear.OrdinalIndex] = value; }
+            get { return (int?)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.StartYear.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.StartYear.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -428,8 +428,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string StartPeriod
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.StartPeriod.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.StartPeriod.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.StartPeriod.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.StartPeriod.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -441,8 +441,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public int? EndYear
         {
-            get { return (int?)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.EndYear.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.EndYear.OrdinalIndex] = value; }
+            get { return (int?)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.EndYear.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.EndYear.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -454,8 +454,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string EndPeriod
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.EndPeriod.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.EndPeriod.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.EndPeriod.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.EndPeriod.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -467,8 +467,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public int? CancelYear
         {
-            get { return (int?)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelYear.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelYear.OrdinalIndex] = value; }
+            get { return (int?)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelYear.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelYear.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -480,8 +480,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string CancelPeriod
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelPeriod.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelPeriod.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelPeriod.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CancelPeriod.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -493,8 +493,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public bool? CarryForward
         {
-            get { return (bool?)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CarryForward.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CarryForward.OrdinalIndex] = value; }
+            get { return (bool?)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CarryForward.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.CarryForward.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -508,8 +508,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // This is read with a plain cast like the other reference fields, so the slot must
             // already hold an ObjectId.
-            get { return (Common.ObjectId)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.RecurringReference.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.RecurringReference.OrdinalIndex] = value; }
+            get { return (ZalneZa.Common.ObjectId)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.RecurringReference.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.RecurringReference.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -521,8 +521,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public ZalneZa.Common.ObjectId ParticipationReference
         {
-            get { return (Common.ObjectId)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ParticipationReference.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ParticipationReference.OrdinalIndex] = value; }
+            get { return (ZalneZa.Common.ObjectId)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ParticipationReference.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.ParticipationReference.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -534,8 +534,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string AuditChecksum
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.AuditChecksum.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.AuditChecksum.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.AuditChecksum.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData.Properties.AuditChecksum.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -545,7 +545,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The bulk engine uses this descriptor to decide which object type the 37 slots belong
             // to. It must match the descriptor whose ordinals the properties use.
-            get { return Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData; }
+            get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingData; }
         }
         #endregion
 

@@ -59,8 +59,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The raw slot is converted with ToObjectId on read, but the setter stores the value
             // as given.
-            get { return Common.Database.Common.DataConversion.ToObjectId(this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.IDApplicationBookingStore.OrdinalIndex]); }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.IDApplicationBookingStore.OrdinalIndex] = value; }
+            get { return ZalneZa.Common.Database.Common.DataConversion.ToObjectId(this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.IDApplicationBookingStore.OrdinalIndex]); }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.IDApplicationBookingStore.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -74,8 +74,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // This unbox needs a boxed int. The default initializer sets one slot to 0 so a fresh
             // row can be read without throwing.
-            get { return (int)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Year.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Year.OrdinalIndex] = value; }
+            get { return (int)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Year.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Year.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -87,8 +87,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string Period
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Period.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Period.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Period.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Period.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -100,8 +100,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string Scenario
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Scenario.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Scenario.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Scenario.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Scenario.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -113,8 +113,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string Company
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Company.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Company.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Company.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Company.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -126,8 +126,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string Consolidation
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Consolidation.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Consolidation.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Consolidation.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock.Properties.Consolidation.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -137,7 +137,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 	        // This descriptor must match the 7 slots passed to the base constructor and the
 	        // ordinals used by the properties.
-	        get { return Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock; }
+	        get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingLock; }
 	    }
 		#endregion
 		

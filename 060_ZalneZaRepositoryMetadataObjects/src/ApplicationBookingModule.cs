@@ -60,8 +60,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Marked mandatory, and this file gives it no default, so callers must set it before
             // the batch runs.
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule.Properties.Name.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule.Properties.Name.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule.Properties.Name.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule.Properties.Name.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -73,8 +73,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </value>
         public string Description
         {
-            get { return (string)this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule.Properties.Description.OrdinalIndex]; }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule.Properties.Description.OrdinalIndex] = value; }
+            get { return (string)this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule.Properties.Description.OrdinalIndex]; }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule.Properties.Description.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -88,8 +88,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The value is read through ToObjectId, while the setter stores the raw value.
             // Anything placed in the slot must be convertible by ToObjectId.
-            get { return Common.Database.Common.DataConversion.ToObjectId(this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule.Properties.IDProject.OrdinalIndex]); }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule.Properties.IDProject.OrdinalIndex] = value; }
+            get { return ZalneZa.Common.Database.Common.DataConversion.ToObjectId(this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule.Properties.IDProject.OrdinalIndex]); }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule.Properties.IDProject.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -99,7 +99,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 	        // This ties the 4 slots given to the base constructor to the module descriptor's
 	        // ordinals.
-	        get { return Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule; }
+	        get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingModule; }
 	    }
 		#endregion
 		

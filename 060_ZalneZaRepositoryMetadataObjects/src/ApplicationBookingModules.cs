@@ -98,7 +98,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				if (repository.Cache.GetObjectIfVisible(user, id, out candidate, checkTypeConsistency))
 					return candidate;
                 
-                var target = repository.Factory.CreateApplicationBookingModules();
+                var target = repository.Factory.CreateApplicationBookingModules(null, true);
                 if (target != null)
                 {
                     target.Init(id);
@@ -226,7 +226,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ApplicationBookingModules CreateFilteredView(SelectionFilter filter)
             {
                 ArgumentValidator.IsNotNull("filter", filter);
-                ApplicationBookingModules view = Collection.Repository.Factory.CreateApplicationBookingModules();
+                ApplicationBookingModules view = Collection.Repository.Factory.CreateApplicationBookingModules(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);
@@ -258,7 +258,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </summary>
             public ApplicationBookingModules LoadToCollection()
             {
-                ApplicationBookingModules target = Repository.Factory.CreateApplicationBookingModules();
+                ApplicationBookingModules target = Repository.Factory.CreateApplicationBookingModules(null, true);
                 LoadBulkData(target.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationBookingModule.PropertiesOwner, true);
                 return target;
             }

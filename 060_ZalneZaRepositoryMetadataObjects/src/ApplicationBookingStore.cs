@@ -168,7 +168,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             // check out.
             if (!userSetting.IsNew)
             {
-                userSetting.Checkout(ignoreCheckoutConstraints: true);
+                userSetting.Checkout(true);
             }
 
             userSetting.Value = value;
@@ -177,11 +177,11 @@ namespace ZalneZa.Repository.Metadata.Objects
             // Otherwise it is written and the row stays checked out.
             if (checkin)
             {
-                userSetting.Checkin(ignoreCheckinConstraints: true);
+                userSetting.Checkin(true);
             }
             else
             {
-                userSetting.Update(ignoreUpdateConstraints: true);
+                userSetting.Update(true);
             }
 
             // register setting change with new value
@@ -208,7 +208,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             // The collection is created with no parent, so the loaded roles are not attached to
             // this store's own Roles collection.
-            var roles = Repository.Factory.CreateApplicationBookingStoreRoles(parentObject: null, acceptDefaultOwner: true);
+            var roles = Repository.Factory.CreateApplicationBookingStoreRoles(null, true);
             if (roles != null)
             {
                 // load data, initializes the collection (prevents exception on GetItemNoLoad to be thrown)
@@ -260,7 +260,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 return null;
             }
 
-            var permissions = Repository.Factory.CreateApplicationBookingStoreUserPermissions(parentObject: null, acceptDefaultOwner: true);
+            var permissions = Repository.Factory.CreateApplicationBookingStoreUserPermissions(null, true);
             if (permissions != null)
             {
                 // load data, initializes the collection (prevents exception on GetItemNoLoad to be thrown)
@@ -491,7 +491,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks />
         public ApplicationBookingData CreateApplicationBookingData()
         {
-            var bookings = Metadata.Repository.Factory.CreateApplicationBookingDatas(parentObject: this, acceptDefaultOwner: true);
+            var bookings = Repository.Factory.CreateApplicationBookingDatas(this, true);
             // The collection is initialised with the empty id, so no existing bookings are loaded
             // just to add a new one.
             bookings.Init(ApplicationBookingData.ObjectType.Properties.IDApplicationBookingStore, ZalneZa.Common.ObjectId.Empty.ToString());
@@ -1158,7 +1158,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // acquireLock is passed as true on every read of the related project. The same applies
             // to ProjectSharedString.
-            get { return Projects.GetOrSelect(Repository, GetValue<ZalneZa.Common.ObjectId>(ObjectType.Properties.IDProject), acquireLock: true); }
+            get { return Projects.GetOrSelect(Repository, GetValue<ZalneZa.Common.ObjectId>(ObjectType.Properties.IDProject), true); }
         }
         
         /// <summary>
@@ -1181,7 +1181,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ProjectSharedString ProjectSharedString
         {
-            get { return ProjectSharedStrings.GetOrSelect(Repository, GetValue<ZalneZa.Common.ObjectId>(ObjectType.Properties.IDProjectSharedString), acquireLock: true); }
+            get { return ProjectSharedStrings.GetOrSelect(Repository, GetValue<ZalneZa.Common.ObjectId>(ObjectType.Properties.IDProjectSharedString), true); }
             set
             {
                 ValidateObjectPropertyValue(ObjectType.Properties.IDProjectSharedString, value, "ProjectSharedString");

@@ -57,8 +57,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The property is exposed as ApplicationBookingStoreID but reads the
             // IDApplicationBookingStore ordinal. The value is converted with ToObjectId on read.
-            get { return Common.Database.Common.DataConversion.ToObjectId(this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreAlias.Properties.IDApplicationBookingStore.OrdinalIndex]); }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreAlias.Properties.IDApplicationBookingStore.OrdinalIndex] = value; }
+            get { return ZalneZa.Common.Database.Common.DataConversion.ToObjectId(this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreAlias.Properties.IDApplicationBookingStore.OrdinalIndex]); }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreAlias.Properties.IDApplicationBookingStore.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -72,8 +72,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The property is exposed as ProjectAliasID over the IDProjectAlias ordinal. The
             // setter stores the raw value without any conversion.
-            get { return Common.Database.Common.DataConversion.ToObjectId(this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreAlias.Properties.IDProjectAlias.OrdinalIndex]); }
-            set { this.Data[Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreAlias.Properties.IDProjectAlias.OrdinalIndex] = value; }
+            get { return ZalneZa.Common.Database.Common.DataConversion.ToObjectId(this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreAlias.Properties.IDProjectAlias.OrdinalIndex]); }
+            set { this.Data[ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreAlias.Properties.IDProjectAlias.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -83,7 +83,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 	        // This descriptor owns the 3 slots given to the base constructor. No defaults are set,
 	        // so every slot starts as the base class leaves it.
-	        get { return Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreAlias; }
+	        get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreAlias; }
 	    }
 		#endregion
 		

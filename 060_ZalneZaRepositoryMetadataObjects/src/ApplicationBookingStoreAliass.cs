@@ -36,7 +36,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				if (repository.Cache.GetObjectIfVisible(user, id, out candidate, checkTypeConsistency))
 					return candidate;
                 
-                var target = repository.Factory.CreateApplicationBookingStoreAliass();
+                var target = repository.Factory.CreateApplicationBookingStoreAliass(null, true);
                 if (target != null)
                 {
                     target.Init(id);
@@ -169,7 +169,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ApplicationBookingStoreAliass CreateFilteredView(SelectionFilter filter)
             {
                 ArgumentValidator.IsNotNull("filter", filter);
-                ApplicationBookingStoreAliass view = Collection.Repository.Factory.CreateApplicationBookingStoreAliass();
+                ApplicationBookingStoreAliass view = Collection.Repository.Factory.CreateApplicationBookingStoreAliass(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);
@@ -197,7 +197,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ApplicationBookingStoreAliass LoadToCollection()
             {
-                ApplicationBookingStoreAliass target = Repository.Factory.CreateApplicationBookingStoreAliass();
+                ApplicationBookingStoreAliass target = Repository.Factory.CreateApplicationBookingStoreAliass(null, true);
                 LoadBulkData(target.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationBookingStoreAlias.PropertiesOwner, true);
                 return target;
             }

@@ -56,11 +56,11 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Values are stored by the descriptor's ordinal index, so this slot must match the
             // ApplicationBookingStore property layout that the base class sizes to five entries.
-            set => Data[ApplicationBookingStore.Properties.Name.OrdinalIndex] = value;
+            set => Data[ApplicationBookingStore.ObjectType.Properties.Name.OrdinalIndex] = value;
             // A direct cast is used, so the slot must hold a string or null;
             // InitializeDefaultValues fills only slot 1, and any other string slot stays at
             // whatever the base class leaves there.
-            get => (string)Data[ApplicationBookingStore.Properties.Name.OrdinalIndex];
+            get => (string)Data[ApplicationBookingStore.ObjectType.Properties.Name.OrdinalIndex];
         }
 
         /// <summary>
@@ -68,8 +68,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public string Description
         {
-            set => Data[ApplicationBookingStore.Properties.Description.OrdinalIndex] = value;
-            get => (string)Data[ApplicationBookingStore.Properties.Description.OrdinalIndex];
+            set => Data[ApplicationBookingStore.ObjectType.Properties.Description.OrdinalIndex] = value;
+            get => (string)Data[ApplicationBookingStore.ObjectType.Properties.Description.OrdinalIndex];
         }
 
         /// <summary>
@@ -77,10 +77,10 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId IDProject
         {
-            set => Data[ApplicationBookingStore.Properties.IDProject.OrdinalIndex] = value;
+            set => Data[ApplicationBookingStore.ObjectType.Properties.IDProject.OrdinalIndex] = value;
             // Read through DataConversion.ToObjectId rather than a cast, so the stored slot is
             // turned into an ObjectId by that helper.
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStore.Properties.IDProject.OrdinalIndex]);
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStore.ObjectType.Properties.IDProject.OrdinalIndex]);
         }
 
         /// <summary>
@@ -88,10 +88,10 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ProjectSharedStringID
         {
-            set => Data[ApplicationBookingStore.Properties.IDProjectSharedString.OrdinalIndex] = value;
+            set => Data[ApplicationBookingStore.ObjectType.Properties.IDProjectSharedString.OrdinalIndex] = value;
             // The property is named ProjectSharedStringID but maps to the IDProjectSharedString
             // descriptor slot.
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStore.Properties.IDProjectSharedString.OrdinalIndex]);
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStore.ObjectType.Properties.IDProjectSharedString.OrdinalIndex]);
         }
 
         #endregion
@@ -101,7 +101,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Metadata object type.
         /// </summary>
-        internal override ObjectDescriptor ObjectType => ApplicationBookingStore;
+        internal override ObjectDescriptor ObjectType => ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStore;
 
         /// <summary>
         /// Initializes default values.

@@ -70,8 +70,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Although the property is named ApplicationBookingStoreID, it reads and writes the
             // IDProjectOrModel descriptor slot.
-            set => Data[ApplicationBookingStorePreferredRole.Properties.IDProjectOrModel.OrdinalIndex] = value;
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStorePreferredRole.Properties.IDProjectOrModel.OrdinalIndex]);
+            set => Data[ApplicationBookingStorePreferredRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStorePreferredRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex]);
         }
 
         /// <summary>
@@ -79,8 +79,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId AuthorizationObjectID
         {
-            set => Data[ApplicationBookingStorePreferredRole.Properties.IDAuthorizationObject.OrdinalIndex] = value;
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStorePreferredRole.Properties.IDAuthorizationObject.OrdinalIndex]);
+            set => Data[ApplicationBookingStorePreferredRole.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStorePreferredRole.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex]);
         }
 
         /// <summary>
@@ -90,8 +90,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // This maps to the IDRole slot and holds the role that is linked to the authorization
             // object above.
-            set => Data[ApplicationBookingStorePreferredRole.Properties.IDRole.OrdinalIndex] = value;
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStorePreferredRole.Properties.IDRole.OrdinalIndex]);
+            set => Data[ApplicationBookingStorePreferredRole.ObjectType.Properties.IDRole.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStorePreferredRole.ObjectType.Properties.IDRole.OrdinalIndex]);
         }
 
         #endregion
@@ -101,7 +101,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Metadata object type.
         /// </summary>
-        internal override ObjectDescriptor ObjectType => ApplicationBookingStorePreferredRole;
+        internal override ObjectDescriptor ObjectType => ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStorePreferredRole;
 
         /// <summary>
         /// Initializes default values.

@@ -42,7 +42,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 
                 // On a cache miss, a fresh collection selects by ID and must yield exactly one
                 // item. A null factory result falls through to null.
-                var selectCollection = repository.Factory.CreateApplicationBookingStorePreferredRoles();
+                var selectCollection = repository.Factory.CreateApplicationBookingStorePreferredRoles(null, true);
                 if (selectCollection != null)
                 {
                     selectCollection.Init(id);
@@ -178,7 +178,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // Throws when filter is null.
                 ArgumentValidator.IsNotNull("filter", filter);
-                var newCollection = Collection.Repository.Factory.CreateApplicationBookingStorePreferredRoles();
+                var newCollection = Collection.Repository.Factory.CreateApplicationBookingStorePreferredRoles(null, true);
                 if (newCollection != null)
                 {
                     // The view copies the source's settings, adds the filter as text, and is
@@ -266,10 +266,10 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ApplicationBookingStorePreferredRoles LoadToCollection()
             {
-                var newCollection = Repository.Factory.CreateApplicationBookingStorePreferredRoles();
+                var newCollection = Repository.Factory.CreateApplicationBookingStorePreferredRoles(null, true);
                 // Fills a new, separate collection and commits, leaving the source collection
                 // untouched.
-                LoadBulkData(newCollection.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationBookingStorePreferredRole.PropertiesOwner, commitChanges: true);
+                LoadBulkData(newCollection.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationBookingStorePreferredRole.PropertiesOwner, true);
                 return newCollection;
             }
         }

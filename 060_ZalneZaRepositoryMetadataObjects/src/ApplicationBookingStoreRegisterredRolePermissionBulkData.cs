@@ -68,8 +68,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // This stores the IDRolePerm slot. The base class sizes the data to three entries for
             // this descriptor.
-            set => Data[ApplicationBookingStoreRegisterredRolePermission.Properties.IDRolePerm.OrdinalIndex] = value;
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRegisterredRolePermission.Properties.IDRolePerm.OrdinalIndex]);
+            set => Data[ApplicationBookingStoreRegisterredRolePermission.ObjectType.Properties.IDRolePerm.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRegisterredRolePermission.ObjectType.Properties.IDRolePerm.OrdinalIndex]);
         }
 
         /// <summary>
@@ -79,8 +79,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // This property goes through the same ObjectId conversion as the role permission
             // reference.
-            set => Data[ApplicationBookingStoreRegisterredRolePermission.Properties.IDRegisterredApplication.OrdinalIndex] = value;
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRegisterredRolePermission.Properties.IDRegisterredApplication.OrdinalIndex]);
+            set => Data[ApplicationBookingStoreRegisterredRolePermission.ObjectType.Properties.IDRegisterredApplication.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRegisterredRolePermission.ObjectType.Properties.IDRegisterredApplication.OrdinalIndex]);
         }
 
         #endregion
@@ -90,7 +90,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Metadata object type.
         /// </summary>
-        internal override ObjectDescriptor ObjectType => ApplicationBookingStoreRegisterredRolePermission;
+        internal override ObjectDescriptor ObjectType => ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreRegisterredRolePermission;
 
         /// <summary>
         /// Initializes default values.

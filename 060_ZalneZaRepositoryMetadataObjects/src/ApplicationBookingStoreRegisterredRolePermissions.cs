@@ -34,7 +34,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 					return result;
 
 				// The noCreation collection only serves this lookup and has no parent.
-				var collection = repository.Factory.CreateApplicationBookingStoreRegisterredRolePermissions(noCreation: true);
+				var collection = repository.Factory.CreateApplicationBookingStoreRegisterredRolePermissions(null, true);
 				if (collection != null)
 				{
 					collection.Init(id);
@@ -177,7 +177,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				ArgumentValidator.IsNotNull("filter", filter);
 
-				var view = Collection.Repository.Factory.CreateApplicationBookingStoreRegisterredRolePermissions(noCreation: true);
+				var view = Collection.Repository.Factory.CreateApplicationBookingStoreRegisterredRolePermissions(null, true);
 
 				if (view != null)
 				{
@@ -253,7 +253,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public ApplicationBookingStoreRegisterredRolePermissions LoadToCollection()
 			{
 				// A separate collection receives the rows, leaving the source untouched.
-				ApplicationBookingStoreRegisterredRolePermissions collection = Repository.Factory.CreateApplicationBookingStoreRegisterredRolePermissions(noCreation: true);
+				ApplicationBookingStoreRegisterredRolePermissions collection = Repository.Factory.CreateApplicationBookingStoreRegisterredRolePermissions(null, true);
 				
 				LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationBookingStoreRegisterredRolePermission.PropertiesOwner, true);
 

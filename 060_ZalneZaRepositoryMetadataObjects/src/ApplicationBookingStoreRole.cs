@@ -337,7 +337,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <value>The application booking store.</value>
 		/// Table: GDP$MODELE
 		/// Settings: TYPE_MODEL
-		public ApplicationBookingStore ApplicationBookingStore { get { ObjectId id = GetValue<ObjectId>(ObjectType.Properties.IDProjectOrModel); if (ObjectId.IsNullOrEmpty(id)) throw new Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "ApplicationBookingStore"); return ApplicationBookingStores.GetOrSelect(Repository, id); } set { ValidateObjectPropertyValue(ObjectType.Properties.IDProjectOrModel, value, "ApplicationBookingStore"); SetValue(ObjectType.Properties.IDProjectOrModel, value.Id); OnObjectParentChanged(CurrentUser); } }
+		public ApplicationBookingStore ApplicationBookingStore { get { ObjectId id = GetValue<ObjectId>(ObjectType.Properties.IDProjectOrModel); if (ObjectId.IsNullOrEmpty(id)) throw new ZalneZa.Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "ApplicationBookingStore"); return ApplicationBookingStores.GetOrSelect(Repository, id); } set { ValidateObjectPropertyValue(ObjectType.Properties.IDProjectOrModel, value, "ApplicationBookingStore"); SetValue(ObjectType.Properties.IDProjectOrModel, value.Id); OnObjectParentChanged(CurrentUser); } }
 		
 
 		/// <summary>
@@ -412,21 +412,21 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// Roleauthorizationobjects
 		/// </summary>
 		/// <value>The roleauthorizationobjects.</value>
-		public ApplicationBookingStoreRoleAuthorizationObjects ApplicationBookingStoreRoleAuthorizationObjects { get { return (EnsureInitialized(ref _collRoleAuthorizationObjects, () => { ApplicationBookingStoreRoleAuthorizationObjects collection = null; if (Id != null) { collection = Repository.Factory.CreateApplicationBookingStoreRoleAuthorizationObjects(this); collection.IsPartiallyLoaded = IsPartiallyLoaded; collection.Init(ApplicationBookingStoreRoleAuthorizationObject.ObjectType.Properties.IDRole, Id.ToString().ToUpper()); } return collection; })); } }
+		public ApplicationBookingStoreRoleAuthorizationObjects ApplicationBookingStoreRoleAuthorizationObjects { get { return (EnsureInitialized(ref _collRoleAuthorizationObjects, () => { ApplicationBookingStoreRoleAuthorizationObjects collection = null; if (Id != null) { collection = Repository.Factory.CreateApplicationBookingStoreRoleAuthorizationObjects(this, false); collection.IsPartiallyLoaded = IsPartiallyLoaded; collection.Init(ApplicationBookingStoreRoleAuthorizationObject.ObjectType.Properties.IDRole, Id.ToString().ToUpper()); } return collection; })); } }
 		ApplicationBookingStoreRoleAuthorizationObjects _collRoleAuthorizationObjects;
 
 		/// <summary>
 		/// Modelerolesettings
 		/// </summary>
 		/// <value>The modelerolesettings.</value>
-		public ApplicationBookingStoreRoleSettings ApplicationBookingStoreRoleSettings { get { return (EnsureInitialized(ref _collApplicationBookingStoreRoleSettings, () => { ApplicationBookingStoreRoleSettings collection = null; if (Id != null) { collection = Repository.Factory.CreateApplicationBookingStoreRoleSettings(this); collection.IsPartiallyLoaded = IsPartiallyLoaded; collection.Init(ApplicationBookingStoreRoleSetting.ObjectType.Properties.IDRole, Id.ToString().ToUpper()); } return collection; })); } }
+		public ApplicationBookingStoreRoleSettings ApplicationBookingStoreRoleSettings { get { return (EnsureInitialized(ref _collApplicationBookingStoreRoleSettings, () => { ApplicationBookingStoreRoleSettings collection = null; if (Id != null) { collection = Repository.Factory.CreateApplicationBookingStoreRoleSettings(this, false); collection.IsPartiallyLoaded = IsPartiallyLoaded; collection.Init(ApplicationBookingStoreRoleSetting.ObjectType.Properties.IDRole, Id.ToString().ToUpper()); } return collection; })); } }
 		ApplicationBookingStoreRoleSettings _collApplicationBookingStoreRoleSettings;
 
 		/// <summary>
 		/// Rolepermissions
 		/// </summary>
 		/// <value>The rolepermissions.</value>
-		public ApplicationBookingStoreRolePermissions ApplicationBookingStoreRolePermissions { get { return (EnsureInitialized(ref _collRolePermissions, () => { ApplicationBookingStoreRolePermissions collection = null; if (Id != null) { collection = Repository.Factory.CreateApplicationBookingStoreRolePermissions(this); collection.IsPartiallyLoaded = IsPartiallyLoaded; collection.Init(ApplicationBookingStoreRolePermission.ObjectType.Properties.IDRole, Id.ToString().ToUpper()); } return collection; })); } }
+		public ApplicationBookingStoreRolePermissions ApplicationBookingStoreRolePermissions { get { return (EnsureInitialized(ref _collRolePermissions, () => { ApplicationBookingStoreRolePermissions collection = null; if (Id != null) { collection = Repository.Factory.CreateApplicationBookingStoreRolePermissions(this, false); collection.IsPartiallyLoaded = IsPartiallyLoaded; collection.Init(ApplicationBookingStoreRolePermission.ObjectType.Properties.IDRole, Id.ToString().ToUpper()); } return collection; })); } }
 		ApplicationBookingStoreRolePermissions _collRolePermissions;
 
 

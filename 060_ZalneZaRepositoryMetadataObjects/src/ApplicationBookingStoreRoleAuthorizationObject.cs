@@ -199,7 +199,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 ObjectId id = GetValue<ObjectId>(ObjectType.Properties.IDRole);
                 // An empty role ID throws instead of returning null.
                 if (ObjectId.IsNullOrEmpty(id))
-                    throw new Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "ApplicationBookingStoreRole");
+                    throw new ZalneZa.Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "ApplicationBookingStoreRole");
                 return ApplicationBookingStoreRoles.GetOrSelect(Repository, id, true);
             }
             set {
@@ -227,7 +227,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 ObjectId id = GetValue<ObjectId>(ObjectType.Properties.IDAuthorizationObject);
                 // An empty member ID throws instead of returning null.
                 if (ObjectId.IsNullOrEmpty(id))
-                    throw new Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "AuthorizationObject");
+                    throw new ZalneZa.Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "AuthorizationObject");
                 return AuthorizationObjects.GetOrSelect(Repository, id, true);
             }
             set {

@@ -68,8 +68,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // This is stored at the descriptor's IDRole ordinal and should match the parent role
             // that supplies the getter.
-            set => Data[ApplicationBookingStoreRoleAuthorizationObject.Properties.IDRole.OrdinalIndex] = value;
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRoleAuthorizationObject.Properties.IDRole.OrdinalIndex]);
+            set => Data[ApplicationBookingStoreRoleAuthorizationObject.ObjectType.Properties.IDRole.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRoleAuthorizationObject.ObjectType.Properties.IDRole.OrdinalIndex]);
         }
 
         /// <summary>
@@ -78,8 +78,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ObjectId AuthorizationObjectID
         {
             // The authorization object is referenced by ObjectId through DataConversion.
-            set => Data[ApplicationBookingStoreRoleAuthorizationObject.Properties.IDAuthorizationObject.OrdinalIndex] = value;
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRoleAuthorizationObject.Properties.IDAuthorizationObject.OrdinalIndex]);
+            set => Data[ApplicationBookingStoreRoleAuthorizationObject.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRoleAuthorizationObject.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex]);
         }
 
         #endregion
@@ -89,7 +89,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Metadata object type.
         /// </summary>
-        internal override ObjectDescriptor ObjectType => ApplicationBookingStoreRoleAuthorizationObject;
+        internal override ObjectDescriptor ObjectType => ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreRoleAuthorizationObject;
 
         /// <summary>
         /// Initializes default values.

@@ -32,7 +32,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				if (repository.Cache.GetObjectIfVisible(user, id, out result, checkTypeConsistency))
 					return result;
 
-				var collection = repository.Factory.CreateApplicationBookingStoreRoleAuthorizationObjects(noCreation: true);
+				var collection = repository.Factory.CreateApplicationBookingStoreRoleAuthorizationObjects(null, true);
 				if (collection != null)
 				{
 					collection.Init(id);
@@ -167,7 +167,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				ArgumentValidator.IsNotNull("filter", filter);
 
-				var view = Collection.Repository.Factory.CreateApplicationBookingStoreRoleAuthorizationObjects(noCreation: true);
+				var view = Collection.Repository.Factory.CreateApplicationBookingStoreRoleAuthorizationObjects(null, true);
 
 				if (view != null)
 				{
@@ -237,7 +237,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </summary>
 			public ApplicationBookingStoreRoleAuthorizationObjects LoadToCollection()
 			{
-				ApplicationBookingStoreRoleAuthorizationObjects collection = Repository.Factory.CreateApplicationBookingStoreRoleAuthorizationObjects(noCreation: true);
+				ApplicationBookingStoreRoleAuthorizationObjects collection = Repository.Factory.CreateApplicationBookingStoreRoleAuthorizationObjects(null, true);
 				
 				LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationBookingStoreRoleAuthorizationObject.PropertiesOwner, true);
 

@@ -78,8 +78,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Although the property is named ApplicationBookingStoreID, it maps to the
             // IDProjectOrModel slot.
-            set => Data[ApplicationBookingStoreRole.Properties.IDProjectOrModel.OrdinalIndex] = value;
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRole.Properties.IDProjectOrModel.OrdinalIndex]);
+            set => Data[ApplicationBookingStoreRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex]);
         }
 
         /// <summary>
@@ -87,8 +87,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public string Name
         {
-            set => Data[ApplicationBookingStoreRole.Properties.Name.OrdinalIndex] = value;
-            get => (string)Data[ApplicationBookingStoreRole.Properties.Name.OrdinalIndex];
+            set => Data[ApplicationBookingStoreRole.ObjectType.Properties.Name.OrdinalIndex] = value;
+            get => (string)Data[ApplicationBookingStoreRole.ObjectType.Properties.Name.OrdinalIndex];
         }
 
         /// <summary>
@@ -96,8 +96,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public string Description
         {
-            set => Data[ApplicationBookingStoreRole.Properties.Description.OrdinalIndex] = value;
-            get => (string)Data[ApplicationBookingStoreRole.Properties.Description.OrdinalIndex];
+            set => Data[ApplicationBookingStoreRole.ObjectType.Properties.Description.OrdinalIndex] = value;
+            get => (string)Data[ApplicationBookingStoreRole.ObjectType.Properties.Description.OrdinalIndex];
         }
 
         /// <summary>
@@ -108,8 +108,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             // The value is a nullable double, so the slot may hold null, and a non-double value
             // would make the getter's cast fail.
-            set => Data[ApplicationBookingStoreRole.Properties.ChildOrder.OrdinalIndex] = value;
-            get => (double?)Data[ApplicationBookingStoreRole.Properties.ChildOrder.OrdinalIndex];
+            set => Data[ApplicationBookingStoreRole.ObjectType.Properties.ChildOrder.OrdinalIndex] = value;
+            get => (double?)Data[ApplicationBookingStoreRole.ObjectType.Properties.ChildOrder.OrdinalIndex];
         }
 
         /// <summary>
@@ -117,8 +117,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ProjectContentID
         {
-            set => Data[ApplicationBookingStoreRole.Properties.IDProjectContent.OrdinalIndex] = value;
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRole.Properties.IDProjectContent.OrdinalIndex]);
+            set => Data[ApplicationBookingStoreRole.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRole.ObjectType.Properties.IDProjectContent.OrdinalIndex]);
         }
 
         /// <summary>
@@ -129,8 +129,8 @@ namespace ZalneZa.Repository.Metadata.Objects
             // The enum is stored as an int, and the getter unboxes it as an int first. The slot
             // must therefore hold a boxed int, which is why the default is the int 0 and not the
             // enum value.
-            set => Data[ApplicationBookingStoreRole.Properties.ProjectContentState.OrdinalIndex] = (int)value;
-            get => (ProjectContentState)(int)Data[ApplicationBookingStoreRole.Properties.ProjectContentState.OrdinalIndex];
+            set => Data[ApplicationBookingStoreRole.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value;
+            get => (ProjectContentState)(int)Data[ApplicationBookingStoreRole.ObjectType.Properties.ProjectContentState.OrdinalIndex];
         }
 
         /// <summary>
@@ -138,10 +138,10 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public bool IsProjectContentProtected
         {
-            set => Data[ApplicationBookingStoreRole.Properties.IsProjectContentProtected.OrdinalIndex] = value;
+            set => Data[ApplicationBookingStoreRole.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value;
             // This is a direct unboxing cast, so the slot must never be null when read. Slot 7
             // defaults to false for that reason.
-            get => (bool)Data[ApplicationBookingStoreRole.Properties.IsProjectContentProtected.OrdinalIndex];
+            get => (bool)Data[ApplicationBookingStoreRole.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex];
         }
 
         #endregion
@@ -151,7 +151,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Metadata object type.
         /// </summary>
-        internal override ObjectDescriptor ObjectType => ApplicationBookingStoreRole;
+        internal override ObjectDescriptor ObjectType => ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreRole;
 
         /// <summary>
         /// Initializes default values.

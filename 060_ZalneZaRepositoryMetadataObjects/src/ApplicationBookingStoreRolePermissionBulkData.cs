@@ -72,8 +72,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ObjectId ApplicationBookingStoreRoleID
         {
             // The parent role is stored in the IDRole slot of this six-slot record.
-            set => Data[ApplicationBookingStoreRolePermission.Properties.IDRole.OrdinalIndex] = value;
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRolePermission.Properties.IDRole.OrdinalIndex]);
+            set => Data[ApplicationBookingStoreRolePermission.ObjectType.Properties.IDRole.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRolePermission.ObjectType.Properties.IDRole.OrdinalIndex]);
         }
 
         /// <summary>
@@ -81,8 +81,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId PermissionID
         {
-            set => Data[ApplicationBookingStoreRolePermission.Properties.IDPermission.OrdinalIndex] = value;
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRolePermission.Properties.IDPermission.OrdinalIndex]);
+            set => Data[ApplicationBookingStoreRolePermission.ObjectType.Properties.IDPermission.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRolePermission.ObjectType.Properties.IDPermission.OrdinalIndex]);
         }
 
         /// <summary>
@@ -90,8 +90,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ProjectContentID
         {
-            set => Data[ApplicationBookingStoreRolePermission.Properties.IDProjectContent.OrdinalIndex] = value;
-            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRolePermission.Properties.IDProjectContent.OrdinalIndex]);
+            set => Data[ApplicationBookingStoreRolePermission.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[ApplicationBookingStoreRolePermission.ObjectType.Properties.IDProjectContent.OrdinalIndex]);
         }
 
         /// <summary>
@@ -99,10 +99,10 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ProjectContentState ProjectContentState
         {
-            set => Data[ApplicationBookingStoreRolePermission.Properties.ProjectContentState.OrdinalIndex] = (int)value;
+            set => Data[ApplicationBookingStoreRolePermission.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value;
             // This unboxes as an int before converting to the enum, so the slot must contain an
             // int. The default in slot 4 is 0.
-            get => (ProjectContentState)(int)Data[ApplicationBookingStoreRolePermission.Properties.ProjectContentState.OrdinalIndex];
+            get => (ProjectContentState)(int)Data[ApplicationBookingStoreRolePermission.ObjectType.Properties.ProjectContentState.OrdinalIndex];
         }
 
         /// <summary>
@@ -110,10 +110,10 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public bool IsProjectContentProtected
         {
-            set => Data[ApplicationBookingStoreRolePermission.Properties.IsProjectContentProtected.OrdinalIndex] = value;
+            set => Data[ApplicationBookingStoreRolePermission.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value;
             // The direct bool unboxing requires a non-null value, and slot 5 defaults to false to
             // meet that.
-            get => (bool)Data[ApplicationBookingStoreRolePermission.Properties.IsProjectContentProtected.OrdinalIndex];
+            get => (bool)Data[ApplicationBookingStoreRolePermission.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex];
         }
 
         #endregion
@@ -123,7 +123,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Metadata object type.
         /// </summary>
-        internal override ObjectDescriptor ObjectType => ApplicationBookingStoreRolePermission;
+        internal override ObjectDescriptor ObjectType => ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationBookingStoreRolePermission;
 
         /// <summary>
         /// Initializes default values.

@@ -46,7 +46,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // The factory may return null, in which case the method falls through and returns
                 // null.
-                var collection = repository.Factory.CreateApplicationBookingStoreRolePermissions();
+                var collection = repository.Factory.CreateApplicationBookingStoreRolePermissions(null, true);
                 if (collection != null)
                 {
                     // Narrowing the new collection to this single id means GetOnlyOne can return
@@ -202,7 +202,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // filter's text. The view is read-only, so Add and AddMany on it throw.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                ApplicationBookingStoreRolePermissions filteredCollection = Collection.Repository.Factory.CreateApplicationBookingStoreRolePermissions();
+                ApplicationBookingStoreRolePermissions filteredCollection = Collection.Repository.Factory.CreateApplicationBookingStoreRolePermissions(null, true);
                 if (filteredCollection != null)
                 {
                     filteredCollection.Init(Collection);
@@ -310,7 +310,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </summary>
             public ApplicationBookingStoreRolePermissions LoadToCollection()
             {
-                var collection = Repository.Factory.CreateApplicationBookingStoreRolePermissions();
+                var collection = Repository.Factory.CreateApplicationBookingStoreRolePermissions(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationBookingStoreRolePermission.PropertiesOwner, true);
                 return collection;
             }

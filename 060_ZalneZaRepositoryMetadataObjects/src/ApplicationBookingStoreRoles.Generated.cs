@@ -44,7 +44,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 if (repository.Cache.GetObjectIfVisible(user, id, out member, checkTypeConsistency))
                     return member;
 
-                var collection = repository.Factory.CreateApplicationBookingStoreRoles();
+                var collection = repository.Factory.CreateApplicationBookingStoreRoles(null, true);
                 if (collection != null)
                 {
                     // Narrowing the collection to this one id lets GetOnlyOne return at most that
@@ -274,7 +274,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // The view inherits this collection's selection, adds the filter's text and
                 // becomes read-only.
-                ApplicationBookingStoreRoles filteredCollection = Collection.Repository.Factory.CreateApplicationBookingStoreRoles();
+                ApplicationBookingStoreRoles filteredCollection = Collection.Repository.Factory.CreateApplicationBookingStoreRoles(null, true);
                 if (filteredCollection != null)
                 {
                     filteredCollection.Init(Collection);
@@ -373,7 +373,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ApplicationBookingStoreRoles LoadToCollection()
             {
-                var collection = Repository.Factory.CreateApplicationBookingStoreRoles();
+                var collection = Repository.Factory.CreateApplicationBookingStoreRoles(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationBookingStoreRole.PropertiesOwner, true);
                 return collection;
             }

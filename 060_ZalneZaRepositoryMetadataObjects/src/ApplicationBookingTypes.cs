@@ -278,7 +278,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // The view is a separate top-level collection initialised from the source; the
                 // filter is stored as text and the view is made read-only.
-                ApplicationBookingTypes l_collection = Collection.Repository.Factory.CreateApplicationBookingTypes(parent: null, isTopLevelCollection: true);
+                ApplicationBookingTypes l_collection = Collection.Repository.Factory.CreateApplicationBookingTypes(null, true);
 
                 if (l_collection != null)
                 {

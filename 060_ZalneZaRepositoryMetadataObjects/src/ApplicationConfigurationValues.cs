@@ -38,7 +38,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 					return (ApplicationConfigurationValue)existingObject;
 				}
 
-				var collection = repository.Factory.CreateApplicationConfigurationValues();
+				var collection = repository.Factory.CreateApplicationConfigurationValues(null, true);
 				if(collection != null)
 				{
 					// The new collection is initialized to select only the object with this id, so
@@ -274,7 +274,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // A null filter throws here, before any collection is created.
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
 
-                var collection = Collection.Repository.Factory.CreateApplicationConfigurationValues();
+                var collection = Collection.Repository.Factory.CreateApplicationConfigurationValues(null, true);
                 if (collection != null)
                 {
                     // The view is initialized from the source collection, gets the filter appended
@@ -408,7 +408,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ApplicationConfigurationValues LoadToCollection()
             {
-                ApplicationConfigurationValues collection = this.Repository.Factory.CreateApplicationConfigurationValues();
+                ApplicationConfigurationValues collection = this.Repository.Factory.CreateApplicationConfigurationValues(null, true);
                 // The target here is a new collection from the factory, so the source collection's
                 // members are not replaced.
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ApplicationConfigurationValue.PropertiesOwner, true);

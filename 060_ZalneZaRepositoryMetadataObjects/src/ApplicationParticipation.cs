@@ -296,7 +296,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 	               return objVisible;
 	            }
 	
-	            ApplicationParticipations collObj = repository.Factory.CreateApplicationParticipations();
+	            ApplicationParticipations collObj = repository.Factory.CreateApplicationParticipations(null, true);
 	            if (collObj != null)
 	            {
 	                collObj.Init(id);
@@ -351,7 +351,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				
 					colObj.IDBookingStore = ParentObject.Id;
 					
-					AddMemberToCollection(colObj, autoLoad: true);
+					AddMemberToCollection(colObj, true);
 				}
 			}
 			else
@@ -376,7 +376,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			if (colObj != null && colObj.IsValid == false) 
 			{
 				colObj.InitObjectData(notification);
-				AddMemberToCollection(colObj, autoLoad: true);
+				AddMemberToCollection(colObj, true);
 			}
 		}
 
@@ -452,7 +452,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public ApplicationParticipations CreateFilteredView(SelectionFilter filter)
 			{
 				ArgumentValidator.IsNotNull(nameof(filter), filter);
-				var collection = Collection.Repository.Factory.CreateApplicationParticipations();
+				var collection = Collection.Repository.Factory.CreateApplicationParticipations(null, true);
 				if (collection != null)
 				{
 					collection.Init(Collection);
@@ -494,7 +494,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </summary>
 			public ApplicationParticipations LoadToCollection()
 			{
-				 var collection = this.Repository.Factory.CreateApplicationParticipations();
+				 var collection = this.Repository.Factory.CreateApplicationParticipations(null, true);
 				 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationParticipation.PropertiesOwner, true);
 				 return collection;
 			 }

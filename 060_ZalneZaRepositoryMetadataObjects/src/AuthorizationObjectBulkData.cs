@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
+using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 
@@ -29,8 +30,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
             // ObjectId slots are read through DataConversion rather than a direct cast, so the
             // stored value need not already be an ObjectId; the setter stores the ObjectId as
             // given.
-            get { return DataConversion.ToObjectId(Data[AuthorizationObject.Properties.IDAuthorizationObjectType.OrdinalIndex]); }
-            set { Data[AuthorizationObject.Properties.IDAuthorizationObjectType.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[AuthorizationObject.ObjectType.Properties.IDAuthorizationObjectType.OrdinalIndex]); }
+            set { Data[AuthorizationObject.ObjectType.Properties.IDAuthorizationObjectType.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -40,8 +41,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         public string Name {
             // A plain cast: Name is seeded with an empty string by InitializeDefaultValues, so it
             // reads as empty rather than null until assigned.
-            get { return (string)Data[AuthorizationObject.Properties.Name.OrdinalIndex]; }
-            set { Data[AuthorizationObject.Properties.Name.OrdinalIndex] = value; }
+            get { return (string)Data[AuthorizationObject.ObjectType.Properties.Name.OrdinalIndex]; }
+            set { Data[AuthorizationObject.ObjectType.Properties.Name.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -51,8 +52,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         public string Description {
             // Description gets no default, so this returns whatever the base class leaves in the
             // slot, possibly null, until it is set.
-            get { return (string)Data[AuthorizationObject.Properties.Description.OrdinalIndex]; }
-            set { Data[AuthorizationObject.Properties.Description.OrdinalIndex] = value; }
+            get { return (string)Data[AuthorizationObject.ObjectType.Properties.Description.OrdinalIndex]; }
+            set { Data[AuthorizationObject.ObjectType.Properties.Description.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -60,8 +61,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>A <see cref="string" /> that contains the value of this property.</value>
         public string Identity {
-            get { return (string)Data[AuthorizationObject.Properties.Identity.OrdinalIndex]; }
-            set { Data[AuthorizationObject.Properties.Identity.OrdinalIndex] = value; }
+            get { return (string)Data[AuthorizationObject.ObjectType.Properties.Identity.OrdinalIndex]; }
+            set { Data[AuthorizationObject.ObjectType.Properties.Identity.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -71,8 +72,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         public bool Active {
             // The unboxing cast needs a boxed bool in the slot; InitializeDefaultValues puts false
             // there so a fresh object can be read without setting it first.
-            get { return (bool)Data[AuthorizationObject.Properties.Active.OrdinalIndex]; }
-            set { Data[AuthorizationObject.Properties.Active.OrdinalIndex] = value; }
+            get { return (bool)Data[AuthorizationObject.ObjectType.Properties.Active.OrdinalIndex]; }
+            set { Data[AuthorizationObject.ObjectType.Properties.Active.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -80,8 +81,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>A <see cref="bool" /> that contains the value of this property.</value>
         public bool AddedByLogon {
-            get { return (bool)Data[AuthorizationObject.Properties.AddedByLogon.OrdinalIndex]; }
-            set { Data[AuthorizationObject.Properties.AddedByLogon.OrdinalIndex] = value; }
+            get { return (bool)Data[AuthorizationObject.ObjectType.Properties.AddedByLogon.OrdinalIndex]; }
+            set { Data[AuthorizationObject.ObjectType.Properties.AddedByLogon.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -95,14 +96,14 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         protected override void InitializeDefaultValues() {
             // Properties with default value.
-            Data[AuthorizationObject.Properties.Name.OrdinalIndex] = string.Empty;
+            Data[AuthorizationObject.ObjectType.Properties.Name.OrdinalIndex] = string.Empty;
             // Identity starts empty, matching Name, so both string columns read as empty rather
             // than null unless assigned.
-            Data[AuthorizationObject.Properties.Identity.OrdinalIndex] = string.Empty;
+            Data[AuthorizationObject.ObjectType.Properties.Identity.OrdinalIndex] = string.Empty;
             // Both flags start false; without these defaults the bool getters would need a value
             // to be set before any read.
-            Data[AuthorizationObject.Properties.Active.OrdinalIndex] = false;
-            Data[AuthorizationObject.Properties.AddedByLogon.OrdinalIndex] = false;
+            Data[AuthorizationObject.ObjectType.Properties.Active.OrdinalIndex] = false;
+            Data[AuthorizationObject.ObjectType.Properties.AddedByLogon.OrdinalIndex] = false;
         }
         
         /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
+using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 
@@ -28,8 +29,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         public ObjectId RepositoryRoleID {
             // Both ID slots are read through DataConversion, and InitializeDefaultValues sets
             // neither, so their contents on a fresh object are whatever the base class provides.
-            get { return DataConversion.ToObjectId(Data[AuthorizationObjectRepositoryRole.Properties.IDRepositoryRole.OrdinalIndex]); }
-            set { Data[AuthorizationObjectRepositoryRole.Properties.IDRepositoryRole.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[AuthorizationObjectRepositoryRole.ObjectType.Properties.IDRepositoryRole.OrdinalIndex]); }
+            set { Data[AuthorizationObjectRepositoryRole.ObjectType.Properties.IDRepositoryRole.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -39,8 +40,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         public ObjectId AuthorizationObjectID {
             // This row links a role to an authorization object; it carries only these two IDs
             // beside the base slots.
-            get { return DataConversion.ToObjectId(Data[AuthorizationObjectRepositoryRole.Properties.IDAuthorizationObject.OrdinalIndex]); }
-            set { Data[AuthorizationObjectRepositoryRole.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[AuthorizationObjectRepositoryRole.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex]); }
+            set { Data[AuthorizationObjectRepositoryRole.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
         }
         
         /// <summary>

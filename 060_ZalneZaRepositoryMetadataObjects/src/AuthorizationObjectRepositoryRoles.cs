@@ -187,7 +187,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // The filtered view is a new read-only top-level collection; the filter is added
                 // to its selection settings as text.
-                AuthorizationObjectRepositoryRoles l_collection = Collection.Repository.Factory.CreateAuthorizationObjectRepositoryRoles(parent: null, isTopLevelCollection: true);
+                AuthorizationObjectRepositoryRoles l_collection = Collection.Repository.Factory.CreateAuthorizationObjectRepositoryRoles(null, true);
 
                 if (l_collection != null)
                 {
@@ -267,7 +267,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // Load fills this collection itself, while LoadToCollection fills a new top-level
                 // collection with addToParent set.
-                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.AuthorizationObjectRepositoryRole.PropertiesOwner, addToParent: false);
+                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.AuthorizationObjectRepositoryRole.PropertiesOwner, false);
             }
 
             /// <summary>
@@ -277,7 +277,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public AuthorizationObjectRepositoryRoles LoadToCollection()
             {
                 var collection = Repository.Factory.CreateAuthorizationObjectRepositoryRoles(null, true);
-                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.AuthorizationObjectRepositoryRole.PropertiesOwner, addToParent: true);
+                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.AuthorizationObjectRepositoryRole.PropertiesOwner, true);
                 return collection;
             }
         }

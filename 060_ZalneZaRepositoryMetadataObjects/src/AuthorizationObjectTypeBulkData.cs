@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
+using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 
@@ -26,8 +27,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// <value>A <see cref="string" /> that contains the value of this property.</value>
         public string Name {
             // Name defaults to an empty string; Description has no default and may read as null.
-            get { return (string)Data[AuthorizationObjectType.Properties.Name.OrdinalIndex]; }
-            set { Data[AuthorizationObjectType.Properties.Name.OrdinalIndex] = value; }
+            get { return (string)Data[AuthorizationObjectType.ObjectType.Properties.Name.OrdinalIndex]; }
+            set { Data[AuthorizationObjectType.ObjectType.Properties.Name.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -35,8 +36,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>A <see cref="string" /> that contains the value of this property.</value>
         public string Description {
-            get { return (string)Data[AuthorizationObjectType.Properties.Description.OrdinalIndex]; }
-            set { Data[AuthorizationObjectType.Properties.Description.OrdinalIndex] = value; }
+            get { return (string)Data[AuthorizationObjectType.ObjectType.Properties.Description.OrdinalIndex]; }
+            set { Data[AuthorizationObjectType.ObjectType.Properties.Description.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -46,8 +47,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         public int Enum {
             // Enum and Type are unboxed as int, so the slot must hold a boxed int; both are seeded
             // with 0 for that reason.
-            get { return (int)Data[AuthorizationObjectType.Properties.Enum.OrdinalIndex]; }
-            set { Data[AuthorizationObjectType.Properties.Enum.OrdinalIndex] = value; }
+            get { return (int)Data[AuthorizationObjectType.ObjectType.Properties.Enum.OrdinalIndex]; }
+            set { Data[AuthorizationObjectType.ObjectType.Properties.Enum.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -58,8 +59,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
             // Unlike the other ID properties this casts directly instead of using DataConversion,
             // and no default is set, so reading it before assignment relies on what the slot
             // already holds.
-            get { return (ObjectId)Data[AuthorizationObjectType.Properties.SsoType.OrdinalIndex]; }
-            set { Data[AuthorizationObjectType.Properties.SsoType.OrdinalIndex] = value; }
+            get { return (ObjectId)Data[AuthorizationObjectType.ObjectType.Properties.SsoType.OrdinalIndex]; }
+            set { Data[AuthorizationObjectType.ObjectType.Properties.SsoType.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -67,8 +68,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>A <see cref="int" /> that contains the value of this property.</value>
         public int Type {
-            get { return (int)Data[AuthorizationObjectType.Properties.Type.OrdinalIndex]; }
-            set { Data[AuthorizationObjectType.Properties.Type.OrdinalIndex] = value; }
+            get { return (int)Data[AuthorizationObjectType.ObjectType.Properties.Type.OrdinalIndex]; }
+            set { Data[AuthorizationObjectType.ObjectType.Properties.Type.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -81,10 +82,10 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         protected override void InitializeDefaultValues() {
             // Properties with default value.
-            Data[AuthorizationObjectType.Properties.Name.OrdinalIndex] = string.Empty;
+            Data[AuthorizationObjectType.ObjectType.Properties.Name.OrdinalIndex] = string.Empty;
             // 0 is written as an int literal so the later (int) unboxing cast succeeds.
-            Data[AuthorizationObjectType.Properties.Enum.OrdinalIndex] = 0;
-            Data[AuthorizationObjectType.Properties.Type.OrdinalIndex] = 0;
+            Data[AuthorizationObjectType.ObjectType.Properties.Enum.OrdinalIndex] = 0;
+            Data[AuthorizationObjectType.ObjectType.Properties.Type.OrdinalIndex] = 0;
         }
         /// <summary>
         /// Prepares the child data.

@@ -46,7 +46,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 {
                     // A factory override may return null, in which case the method returns null
                     // rather than throwing.
-                    AuthorizationObjectTypes objects = repository.Factory.CreateAuthorizationObjectTypes();
+                    AuthorizationObjectTypes objects = repository.Factory.CreateAuthorizationObjectTypes(null, true);
                     if (objects != null)
                     {
                         // Init with a single id restricts the selection to that object; GetOnlyOne
@@ -187,7 +187,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 if (member != null && !member.IsValid)
                 {
                     member.InitNewObject();
-                    this.AddMemberToCollection(member, fromAdd: true); //this will also initialize the collection it is not initialized
+                    this.AddMemberToCollection(member, true); //this will also initialize the collection it is not initialized
                     result = member;
                 }
             }
@@ -209,7 +209,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 if (member != null && member.IsValid == false)
                 {
                     member.InitObjectData(notification);
-                    this.AddMemberToCollection(member, fromAdd: true); //this will also initialize the collection it is not initialized
+                    this.AddMemberToCollection(member, true); //this will also initialize the collection it is not initialized
                 }
             }
         }
@@ -250,7 +250,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// Throws ArgumentNullException before anything is created.
 				ArgumentValidator.IsNotNull("filter", filter, null);
-				AuthorizationObjectTypes collection = Collection.Repository.Factory.CreateAuthorizationObjectTypes();
+				AuthorizationObjectTypes collection = Collection.Repository.Factory.CreateAuthorizationObjectTypes(null, true);
 				if (collection != null)
 				{
 					// The view copies this collection's initialization and then adds the filter
@@ -363,7 +363,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// LoadToCollection leaves the originating collection untouched and returns a new
 				// one built by the factory.
-				AuthorizationObjectTypes collection = this.Repository.Factory.CreateAuthorizationObjectTypes ();
+				AuthorizationObjectTypes collection = this.Repository.Factory.CreateAuthorizationObjectTypes(null, true);
 				LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.AuthorizationObjectType.PropertiesOwner, true);
 				return collection;
 			}

@@ -255,7 +255,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // Builds a read-only top-level collection seeded from this one, with the filter
                 // stored as text.
-                AuthorizationObjects l_collection = Collection.Repository.Factory.CreateAuthorizationObjects(parent: null, isTopLevelCollection: true);
+                AuthorizationObjects l_collection = Collection.Repository.Factory.CreateAuthorizationObjects(null, true);
 
                 if (l_collection != null)
                 {
@@ -334,7 +334,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // Fills this collection, whereas LoadToCollection loads into a new top-level
                 // collection with addToParent set.
-                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.AuthorizationObject.PropertiesOwner, addToParent: false);
+                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.AuthorizationObject.PropertiesOwner, false);
             }
 
             /// <summary>
@@ -344,7 +344,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public AuthorizationObjects LoadToCollection()
             {
                 var collection = Repository.Factory.CreateAuthorizationObjects(null, true);
-                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.AuthorizationObject.PropertiesOwner, addToParent: true);
+                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.AuthorizationObject.PropertiesOwner, true);
                 return collection;
             }
         }

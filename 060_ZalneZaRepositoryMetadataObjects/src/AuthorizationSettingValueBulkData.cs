@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
+using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 
@@ -27,8 +28,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// <value>An <see cref="ObjectId" /> that contains the value of this property.</value>
         public ObjectId SettingID {
             // Neither ID has a default; DataConversion handles the conversion when they are read.
-            get { return DataConversion.ToObjectId(Data[AuthorizationSettingValue.Properties.IDSetting.OrdinalIndex]); }
-            set { Data[AuthorizationSettingValue.Properties.IDSetting.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[AuthorizationSettingValue.ObjectType.Properties.IDSetting.OrdinalIndex]); }
+            set { Data[AuthorizationSettingValue.ObjectType.Properties.IDSetting.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -36,8 +37,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>An <see cref="ObjectId" /> that contains the value of this property.</value>
         public ObjectId AuthorizationObjectID {
-            get { return DataConversion.ToObjectId(Data[AuthorizationSettingValue.Properties.IDAuthorizationObject.OrdinalIndex]); }
-            set { Data[AuthorizationSettingValue.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[AuthorizationSettingValue.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex]); }
+            set { Data[AuthorizationSettingValue.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -46,8 +47,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// <value>A <see cref="string" /> that contains the value of this property.</value>
         public string Value {
             // Value has no default, so it may read as null until set.
-            get { return (string)Data[AuthorizationSettingValue.Properties.Value.OrdinalIndex]; }
-            set { Data[AuthorizationSettingValue.Properties.Value.OrdinalIndex] = value; }
+            get { return (string)Data[AuthorizationSettingValue.ObjectType.Properties.Value.OrdinalIndex]; }
+            set { Data[AuthorizationSettingValue.ObjectType.Properties.Value.OrdinalIndex] = value; }
         }
         
         /// <summary>

@@ -44,7 +44,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 else
                 {
                     // If a factory override returns null, the lookup returns null.
-                    AuthorizationSettingValues objects = repository.Factory.CreateAuthorizationSettingValues();
+                    AuthorizationSettingValues objects = repository.Factory.CreateAuthorizationSettingValues(null, true);
                     if (objects != null)
                     {
                         objects.Init(id);
@@ -110,7 +110,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 if (member != null && !member.IsValid)
                 {
                     member.InitNewObject();
-                    this.AddMemberToCollection(member, fromAdd: true); //this will also initialize the collection it is not initialized
+                    this.AddMemberToCollection(member, true); //this will also initialize the collection it is not initialized
                     result = member;
                 }
             }
@@ -131,7 +131,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 if (member != null && member.IsValid == false)
                 {
                     member.InitObjectData(notification);
-                    this.AddMemberToCollection(member, fromAdd: true); //this will also initialize the collection it is not initialized
+                    this.AddMemberToCollection(member, true); //this will also initialize the collection it is not initialized
                 }
             }
         }
@@ -170,7 +170,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// A null filter throws before any view collection is created.
 				ArgumentValidator.IsNotNull("filter", filter, null);
-				AuthorizationSettingValues collection = Collection.Repository.Factory.CreateAuthorizationSettingValues();
+				AuthorizationSettingValues collection = Collection.Repository.Factory.CreateAuthorizationSettingValues(null, true);
 				if (collection != null)
 				{
 					// The view starts from this collection's initialization, and the custom filter
@@ -282,7 +282,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// The result goes into a new factory-built collection, leaving the source
 				// collection unchanged.
-				AuthorizationSettingValues collection = this.Repository.Factory.CreateAuthorizationSettingValues ();
+				AuthorizationSettingValues collection = this.Repository.Factory.CreateAuthorizationSettingValues(null, true);
 				LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.AuthorizationSettingValue.PropertiesOwner, true);
 				return collection;
 			}

@@ -59,6 +59,13 @@ namespace ZalneZa.Repository.Metadata.Objects {
 		/// GeneralBulk is constructed first. Reading AutomaticCheckin in the initializer then
 		/// throws NullReferenceException, and no bulk is returned.
 		/// </summary>
+		/// <summary>
+		/// The form the typed collections call; the member type does not change the general bulk.
+		/// </summary>
+		internal Bulk.GeneralBulk FromBulkCollection<T>(Bulk.BulkCollection bulkCollection) {
+			return FromBulkCollection(bulkCollection);
+		}
+
 		internal Bulk.GeneralBulk FromBulkCollection(Bulk.BulkCollection bulkCollection) {
 			// The object initializer runs after the constructor and before the next statement. So
 			// AutomaticCheckin, CheckinComment and CheckinRecursive already hold the collection's

@@ -35,13 +35,23 @@ namespace ZalneZa.Repository.Metadata.Objects
 		RecoveryMode         = (1 << 3),
 		Temporary            = (1 << 4),
 		Loaded               = (1 << 5),
-		PartiallyLoaded      = (1 << 6)
+		PartiallyLoaded      = (1 << 6),
+		KeepPrivateData      = (1 << 7)
 	}
 
 	/// <summary>
 	/// Receives the user, the affected object and the kind of change.
 	/// </summary>
 	internal delegate void CollectionChangesHandler(UserDescriptor user, DataObjectBase dataObject, CollectionChangeType changeType);
+
+	/// <summary>
+	/// A collection as the repository reaches it without its member type: the type it holds and its notification handler.
+	/// </summary>
+	internal interface IRootCollection
+	{
+		ObjectDescriptor ContentType { get; }
+		ICollectionNotificationHandler NotificationHandler { get; }
+	}
 
 	internal interface ICollectionNotificationHandler
 	{
@@ -110,6 +120,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		// Members the collections' and objects' callers name.
 		Clean,
 		Full,
+		InvalidateImmediately,
 	}
 
 	#endregion

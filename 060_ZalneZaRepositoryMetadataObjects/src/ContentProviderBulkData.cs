@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using ZalneZa.Common;
+using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 
@@ -27,8 +28,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         public ObjectId IDProvider {
             // This is a direct cast with no default, unlike the DataConversion reads in other bulk
             // data classes.
-            get { return (ObjectId)Data[ContentProvider.Properties.IDProvider.OrdinalIndex]; }
-            set { Data[ContentProvider.Properties.IDProvider.OrdinalIndex] = value; }
+            get { return (ObjectId)Data[ContentProvider.ObjectType.Properties.IDProvider.OrdinalIndex]; }
+            set { Data[ContentProvider.ObjectType.Properties.IDProvider.OrdinalIndex] = value; }
         }
         
         /// <summary>

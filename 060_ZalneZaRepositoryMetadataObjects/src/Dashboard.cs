@@ -809,7 +809,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             get
             {
-                return new Repository.Metadata.ContentPackages.ContentObjectSetting(this.ProjectContent, this.ProjectContentState, this.IsProjectContentProtected);
+                return new ZalneZa.Repository.Metadata.ContentPackages.ContentObjectSetting(this.ProjectContent, this.ProjectContentState, this.IsProjectContentProtected);
             }
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using ZalneZa.Common;
 using ZalneZa.Common.Database.Common;
+using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Contracts.DataContracts;
 using ZalneZa.Repository.Metadata.Objects.Bulk;
 
@@ -27,8 +28,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         public ObjectId IDDashboardParentFolder {
             // ID slots go through DataConversion; none of the four ID properties here has a
             // default.
-            get { return DataConversion.ToObjectId(Data[Dashboard.Properties.IDDashboardParentFolder.OrdinalIndex]); }
-            set { Data[Dashboard.Properties.IDDashboardParentFolder.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[Dashboard.ObjectType.Properties.IDDashboardParentFolder.OrdinalIndex]); }
+            set { Data[Dashboard.ObjectType.Properties.IDDashboardParentFolder.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -36,8 +37,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>A <see cref="string"/> that contains the value of this property.</value>
         public string Name {
-            get { return (string)Data[Dashboard.Properties.Name.OrdinalIndex]; }
-            set { Data[Dashboard.Properties.Name.OrdinalIndex] = value; }
+            get { return (string)Data[Dashboard.ObjectType.Properties.Name.OrdinalIndex]; }
+            set { Data[Dashboard.ObjectType.Properties.Name.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -45,8 +46,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>An <see cref="ObjectId" /> that contains the value of this property.</value>
         public ObjectId NameProjectSharedStringID {
-            get { return DataConversion.ToObjectId(Data[Dashboard.Properties.IDNameProjectSharedString.OrdinalIndex]); }
-            set { Data[Dashboard.Properties.IDNameProjectSharedString.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[Dashboard.ObjectType.Properties.IDNameProjectSharedString.OrdinalIndex]); }
+            set { Data[Dashboard.ObjectType.Properties.IDNameProjectSharedString.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -54,8 +55,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>An <see cref="ObjectId" /> that contains the value of this property.</value>
         public ObjectId DescProjectSharedStringID {
-            get { return DataConversion.ToObjectId(Data[Dashboard.Properties.IDDescProjectSharedString.OrdinalIndex]); }
-            set { Data[Dashboard.Properties.IDDescProjectSharedString.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[Dashboard.ObjectType.Properties.IDDescProjectSharedString.OrdinalIndex]); }
+            set { Data[Dashboard.ObjectType.Properties.IDDescProjectSharedString.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -65,8 +66,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         public double ChildOrder {
             // ChildOrder is seeded with 0.0, not 0, because unboxing a boxed int to double would
             // throw.
-            get { return (double)Data[Dashboard.Properties.ChildOrder.OrdinalIndex]; }
-            set { Data[Dashboard.Properties.ChildOrder.OrdinalIndex] = value; }
+            get { return (double)Data[Dashboard.ObjectType.Properties.ChildOrder.OrdinalIndex]; }
+            set { Data[Dashboard.ObjectType.Properties.ChildOrder.OrdinalIndex] = value; }
         }
 
         /// <summary> 
@@ -74,8 +75,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>A <see cref="string"/> that contains the value of this property.</value>
         public string Creator {
-            get { return (string)Data[Dashboard.Properties.Creator.OrdinalIndex]; }
-            set { Data[Dashboard.Properties.Creator.OrdinalIndex] = value; }
+            get { return (string)Data[Dashboard.ObjectType.Properties.Creator.OrdinalIndex]; }
+            set { Data[Dashboard.ObjectType.Properties.Creator.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -85,8 +86,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         public DateTime CreationTime {
             // Both timestamps default to DateTime.Now, taken once when defaults are initialised,
             // so they are local times rather than the moment of the write.
-            get { return (DateTime)Data[Dashboard.Properties.CreationTime.OrdinalIndex]; }
-            set { Data[Dashboard.Properties.CreationTime.OrdinalIndex] = value; }
+            get { return (DateTime)Data[Dashboard.ObjectType.Properties.CreationTime.OrdinalIndex]; }
+            set { Data[Dashboard.ObjectType.Properties.CreationTime.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -94,8 +95,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>A <see cref="DateTime"/> that contains the value of this property.</value>
         public DateTime LastModifiedTime {
-            get { return (DateTime)Data[Dashboard.Properties.LastModifiedTime.OrdinalIndex]; }
-            set { Data[Dashboard.Properties.LastModifiedTime.OrdinalIndex] = value; }
+            get { return (DateTime)Data[Dashboard.ObjectType.Properties.LastModifiedTime.OrdinalIndex]; }
+            set { Data[Dashboard.ObjectType.Properties.LastModifiedTime.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -103,8 +104,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>A <see cref="string"/> that contains the value of this property.</value>
         public string LastModifier {
-            get { return (string)Data[Dashboard.Properties.LastModifier.OrdinalIndex]; }
-            set { Data[Dashboard.Properties.LastModifier.OrdinalIndex] = value; }
+            get { return (string)Data[Dashboard.ObjectType.Properties.LastModifier.OrdinalIndex]; }
+            set { Data[Dashboard.ObjectType.Properties.LastModifier.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -112,8 +113,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>A <see cref="bool"/> that contains the value of this property.</value>
         public bool NetworkAutoDetection {
-            get { return (bool)Data[Dashboard.Properties.NetworkAutoDetection.OrdinalIndex]; }
-            set { Data[Dashboard.Properties.NetworkAutoDetection.OrdinalIndex] = value; }
+            get { return (bool)Data[Dashboard.ObjectType.Properties.NetworkAutoDetection.OrdinalIndex]; }
+            set { Data[Dashboard.ObjectType.Properties.NetworkAutoDetection.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -121,8 +122,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>An <see cref="ObjectId"/> that contains the value of this property.</value>
         public ObjectId ProjectContentID {
-            get { return DataConversion.ToObjectId(Data[Dashboard.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[Dashboard.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[Dashboard.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+            set { Data[Dashboard.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -132,8 +133,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         public ProjectContentState ProjectContentState {
             // The enum is stored as a boxed int and converted on both read and write, so the slot
             // never holds the enum type itself.
-            get { return (ProjectContentState)(int)Data[Dashboard.Properties.ProjectContentState.OrdinalIndex]; }
-            set { Data[Dashboard.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+            get { return (ProjectContentState)(int)Data[Dashboard.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+            set { Data[Dashboard.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
         }
 
         /// <summary>
@@ -141,8 +142,8 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         /// <value>A <see cref="Boolean"/> that contains the value of the property.</value>
         public bool IsProjectContentProtected {
-            get { return (bool)Data[Dashboard.Properties.IsProjectContentProtected.OrdinalIndex]; }
-            set { Data[Dashboard.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return (bool)Data[Dashboard.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+            set { Data[Dashboard.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -156,17 +157,17 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         protected override void InitializeDefaultValues() {
             // Properties with default value.
-            Data[Dashboard.Properties.Name.OrdinalIndex] = string.Empty;
-            Data[Dashboard.Properties.ChildOrder.OrdinalIndex] = 0.0;
-            Data[Dashboard.Properties.Creator.OrdinalIndex] = string.Empty;
+            Data[Dashboard.ObjectType.Properties.Name.OrdinalIndex] = string.Empty;
+            Data[Dashboard.ObjectType.Properties.ChildOrder.OrdinalIndex] = 0.0;
+            Data[Dashboard.ObjectType.Properties.Creator.OrdinalIndex] = string.Empty;
             // The two calls to DateTime.Now can differ slightly, so CreationTime and
             // LastModifiedTime need not be equal.
-            Data[Dashboard.Properties.CreationTime.OrdinalIndex] = DateTime.Now;
-            Data[Dashboard.Properties.LastModifiedTime.OrdinalIndex] = DateTime.Now;
-            Data[Dashboard.Properties.NetworkAutoDetection.OrdinalIndex] = false;
+            Data[Dashboard.ObjectType.Properties.CreationTime.OrdinalIndex] = DateTime.Now;
+            Data[Dashboard.ObjectType.Properties.LastModifiedTime.OrdinalIndex] = DateTime.Now;
+            Data[Dashboard.ObjectType.Properties.NetworkAutoDetection.OrdinalIndex] = false;
             // Stored as int to match the getter's (int) unboxing.
-            Data[Dashboard.Properties.ProjectContentState.OrdinalIndex] = (int)Common.ProjectContentState.Default;
-            Data[Dashboard.Properties.IsProjectContentProtected.OrdinalIndex] = false;
+            Data[Dashboard.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)ZalneZa.Repository.Metadata.Objects.ProjectContentState.Default;
+            Data[Dashboard.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = false;
         }
 
         /// <summary>

@@ -914,7 +914,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 					{
 						// Only top-level folders are loaded here: those of this catalog whose
 						// parent folder is null. Nested folders are not in this collection.
-						SelectionFilter dashboardCatalogIdFilter = new SelectionFilter(DashboardFolder.ObjectType.Properties.IDDashboardCatalog, CompareLogic.EqualTo, Id).And(new SelectionFilter(DashboardFolder.ObjectType.Properties.IDDashboardParentFolder, NullCompareLogic.Null));
+						SelectionFilter dashboardCatalogIdFilter = new SelectionFilter(DashboardFolder.ObjectType.Properties.IDDashboardCatalog, CompareLogic.Equal, Id).And(new SelectionFilter(DashboardFolder.ObjectType.Properties.IDDashboardParentFolder, NullCompareLogic.IsNull));
 						result = Repository.Factory.CreateDashboardFolders(this, false);
 						result.IsPartiallyLoaded = IsPartiallyLoaded;
 						result.Init(dashboardCatalogIdFilter);
@@ -1047,9 +1047,9 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 			// Finds the current user's stored row for this catalog and setting, with all Ids
 			// upper-cased to match the stored keys.
-			SelectionFilter filter = new SelectionFilter(DashboardCatalogUserSetting.ObjectType.Properties.IDProjectOrModel, CompareLogic.EqualTo, Id.ToString().ToUpper());
-			filter.And(DashboardCatalogUserSetting.ObjectType.Properties.IDSetting, CompareLogic.EqualTo, setting.Id.ToString().ToUpper());
-			filter.And(DashboardCatalogUserSetting.ObjectType.Properties.IDAuthorizationObject, CompareLogic.EqualTo, Metadata.User.Id.ToString().ToUpper());
+			SelectionFilter filter = new SelectionFilter(DashboardCatalogUserSetting.ObjectType.Properties.IDProjectOrModel, CompareLogic.Equal, Id.ToString().ToUpper());
+			filter.And(DashboardCatalogUserSetting.ObjectType.Properties.IDSetting, CompareLogic.Equal, setting.Id.ToString().ToUpper());
+			filter.And(DashboardCatalogUserSetting.ObjectType.Properties.IDAuthorizationObject, CompareLogic.Equal, Metadata.User.Id.ToString().ToUpper());
 			DashboardCatalogUserSettings userSettings = Repository.Factory.CreateDashboardCatalogUserSettings(this, false);
 			userSettings.Init(filter);
 			return userSettings.GetOnlyOne();

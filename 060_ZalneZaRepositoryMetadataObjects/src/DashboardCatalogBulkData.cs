@@ -49,8 +49,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// The slot holds a raw object, so the value goes through DataConversion rather
 				// than a direct cast.
-				get { return DataConversion.ToObjectId(Data[DashboardCatalog.Properties.IDProject.OrdinalIndex]); }
-				set { Data[DashboardCatalog.Properties.IDProject.OrdinalIndex] = value; }
+				get { return DataConversion.ToObjectId(Data[DashboardCatalog.ObjectType.Properties.IDProject.OrdinalIndex]); }
+				set { Data[DashboardCatalog.ObjectType.Properties.IDProject.OrdinalIndex] = value; }
 			}
            		/// <summary>
 			/// Gets the name of the Dashboard Catalog.
@@ -60,8 +60,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </value>
 			public string Name
 			{
-				get { return (string)Data[DashboardCatalog.Properties.Name.OrdinalIndex]; }
-				set { Data[DashboardCatalog.Properties.Name.OrdinalIndex] = value; }
+				get { return (string)Data[DashboardCatalog.ObjectType.Properties.Name.OrdinalIndex]; }
+				set { Data[DashboardCatalog.ObjectType.Properties.Name.OrdinalIndex] = value; }
 			}
            		/// <summary>
 			/// Gets the description.
@@ -71,8 +71,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </value>
 			public string Description
 			{
-				get { return (string)Data[DashboardCatalog.Properties.Description.OrdinalIndex]; }
-				set { Data[DashboardCatalog.Properties.Description.OrdinalIndex] = value; }
+				get { return (string)Data[DashboardCatalog.ObjectType.Properties.Description.OrdinalIndex]; }
+				set { Data[DashboardCatalog.ObjectType.Properties.Description.OrdinalIndex] = value; }
 			}
            		/// <summary>
 			/// Gets the upgrade version.
@@ -82,8 +82,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </value>
 			public int UpgradeVersion
 			{
-				get { return (int)Data[DashboardCatalog.Properties.UpgradeVersion.OrdinalIndex]; }
-				set { Data[DashboardCatalog.Properties.UpgradeVersion.OrdinalIndex] = value; }
+				get { return (int)Data[DashboardCatalog.ObjectType.Properties.UpgradeVersion.OrdinalIndex]; }
+				set { Data[DashboardCatalog.ObjectType.Properties.UpgradeVersion.OrdinalIndex] = value; }
 			}
            		/// <summary>
 			/// Gets the project content ID.
@@ -93,8 +93,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </value>
 			public ObjectId ProjectContentID
 			{
-				get { return DataConversion.ToObjectId(Data[DashboardCatalog.Properties.IDProjectContent.OrdinalIndex]); }
-				set { Data[DashboardCatalog.Properties.IDProjectContent.OrdinalIndex] = value; }
+				get { return DataConversion.ToObjectId(Data[DashboardCatalog.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+				set { Data[DashboardCatalog.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
 			}
            		/// <summary>
 			/// Gets the state of the project content.
@@ -106,10 +106,10 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// The slot stores an int, so reading it back unboxes the int straight into the
 				// enum.
-				get { return (ProjectContentState)Data[DashboardCatalog.Properties.ProjectContentState.OrdinalIndex]; }
+				get { return (ProjectContentState)Data[DashboardCatalog.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
 				// The value is stored as an int rather than the enum, so the getter's cast back
 				// stays valid.
-				set { Data[DashboardCatalog.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+				set { Data[DashboardCatalog.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
 			}
            		/// <summary>
 			/// if set to <c>true</c> [is project content protected].
@@ -121,8 +121,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// A direct cast to bool throws if the slot is null, which is why
 				// InitializeDefaultValues fills slot 7 with false.
-				get { return (bool)Data[DashboardCatalog.Properties.IsProjectContentProtected.OrdinalIndex]; }
-				set { Data[DashboardCatalog.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+				get { return (bool)Data[DashboardCatalog.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+				set { Data[DashboardCatalog.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
 			}
            #endregion
 			#endregion

@@ -40,8 +40,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 			// Holds the catalog or model Id. Because the owning collection uses parent index 1,
 			// this is the slot the parent link is expected to fill.
-			get { return DataConversion.ToObjectId(Data[DashboardCatalogPreferredRole.Properties.IDProjectOrModel.OrdinalIndex]); }
-			set { Data[DashboardCatalogPreferredRole.Properties.IDProjectOrModel.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[DashboardCatalogPreferredRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex]); }
+			set { Data[DashboardCatalogPreferredRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex] = value; }
 		}
 
 
@@ -54,8 +54,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </value>
 		public ObjectId AuthorizationObjectID
 		{
-			get { return DataConversion.ToObjectId(Data[DashboardCatalogPreferredRole.Properties.IDAuthorizationObject.OrdinalIndex]); }
-			set { Data[DashboardCatalogPreferredRole.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[DashboardCatalogPreferredRole.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex]); }
+			set { Data[DashboardCatalogPreferredRole.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
 		}
 
 
@@ -68,8 +68,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </value>
 		public ObjectId DashboardCatalogRoleID
 		{
-			get { return DataConversion.ToObjectId(Data[DashboardCatalogPreferredRole.Properties.IDRole.OrdinalIndex]); }
-			set { Data[DashboardCatalogPreferredRole.Properties.IDRole.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[DashboardCatalogPreferredRole.ObjectType.Properties.IDRole.OrdinalIndex]); }
+			set { Data[DashboardCatalogPreferredRole.ObjectType.Properties.IDRole.OrdinalIndex] = value; }
 		}
 
 		#endregion

@@ -45,7 +45,7 @@ public class DashboardCatalogPreferredRoles : DataCollectionBase<DashboardCatalo
 				return dashboardCatalogPreferredRole;
 			}
 			
-			DashboardCatalogPreferredRoles dashboardCatalogPreferredRoles = repository.Factory.CreateDashboardCatalogPreferredRoles(parent: null, initializeInternal: true);
+			DashboardCatalogPreferredRoles dashboardCatalogPreferredRoles = repository.Factory.CreateDashboardCatalogPreferredRoles(null, true);
 			if (dashboardCatalogPreferredRoles != null)
 			{
 				dashboardCatalogPreferredRoles.Init(id);
@@ -291,7 +291,7 @@ public class DashboardCatalogPreferredRoles : DataCollectionBase<DashboardCatalo
 
         public DashboardCatalogPreferredRoles LoadToCollection()
         {
-            DashboardCatalogPreferredRoles collection = this.Repository.Factory.CreateDashboardCatalogPreferredRoles(parent: null, initializeInternal: true);
+            DashboardCatalogPreferredRoles collection = this.Repository.Factory.CreateDashboardCatalogPreferredRoles(null, true);
 
             LoadBulkData(collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardCatalogPreferredRole).PropertiesOwner, true);
 

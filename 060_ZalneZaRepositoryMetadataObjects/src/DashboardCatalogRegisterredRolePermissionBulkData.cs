@@ -39,8 +39,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 			// Holds the owning role permission's Id. It is read through DataConversion because the
 			// slot is an untyped object.
-			get { return DataConversion.ToObjectId(Data[DashboardCatalogRegisterredRolePermission.Properties.IDRolePerm.OrdinalIndex]); }
-			set { Data[DashboardCatalogRegisterredRolePermission.Properties.IDRolePerm.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[DashboardCatalogRegisterredRolePermission.ObjectType.Properties.IDRolePerm.OrdinalIndex]); }
+			set { Data[DashboardCatalogRegisterredRolePermission.ObjectType.Properties.IDRolePerm.OrdinalIndex] = value; }
 		}
 
 
@@ -53,8 +53,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </value>
 		public ObjectId RegisterredApplicationID
 		{
-			get { return DataConversion.ToObjectId(Data[DashboardCatalogRegisterredRolePermission.Properties.IDRegisterredApplication.OrdinalIndex]); }
-			set { Data[DashboardCatalogRegisterredRolePermission.Properties.IDRegisterredApplication.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[DashboardCatalogRegisterredRolePermission.ObjectType.Properties.IDRegisterredApplication.OrdinalIndex]); }
+			set { Data[DashboardCatalogRegisterredRolePermission.ObjectType.Properties.IDRegisterredApplication.OrdinalIndex] = value; }
 		}
 
 		#endregion

@@ -45,7 +45,7 @@ public class DashboardCatalogRegisterredRolePermissions : DataCollectionBase<Das
 				return dashboardCatalogRegisterredRolePermission;
 			}
 			
-			DashboardCatalogRegisterredRolePermissions dashboardCatalogRegisterredRolePermissions = repository.Factory.CreateDashboardCatalogRegisterredRolePermissions(parent: null, initializeInternal: true);
+			DashboardCatalogRegisterredRolePermissions dashboardCatalogRegisterredRolePermissions = repository.Factory.CreateDashboardCatalogRegisterredRolePermissions(null, true);
 			if (dashboardCatalogRegisterredRolePermissions != null)
 			{
 				dashboardCatalogRegisterredRolePermissions.Init(id);
@@ -291,7 +291,7 @@ public class DashboardCatalogRegisterredRolePermissions : DataCollectionBase<Das
 
         public DashboardCatalogRegisterredRolePermissions LoadToCollection()
         {
-            DashboardCatalogRegisterredRolePermissions collection = this.Repository.Factory.CreateDashboardCatalogRegisterredRolePermissions(parent: null, initializeInternal: true);
+            DashboardCatalogRegisterredRolePermissions collection = this.Repository.Factory.CreateDashboardCatalogRegisterredRolePermissions(null, true);
 
             LoadBulkData(collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardCatalogRegisterredRolePermission).PropertiesOwner, true);
 

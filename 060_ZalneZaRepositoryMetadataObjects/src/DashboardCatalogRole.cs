@@ -16,7 +16,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 	/// <summary>
 	/// A role of a dashboard catalog, with its authorization objects, settings and permissions.
 	/// </summary>
-	public class DashboardCatalogRole : DataObjectBase
+	public class DashboardCatalogRole : DataObjectBase, Audit.IRoleAudit
 	{
 		#region Constructor
 
@@ -382,5 +382,30 @@ namespace ZalneZa.Repository.Metadata.Objects
 		private DashboardCatalogRolePermissions _collRolePermissions;
 
 		#endregion
+
+		#region IRoleAudit
+
+		ZalneZa.Repository.Metadata.Audit.AuditSecurityLevel Audit.IRoleAudit.SecurityLevel
+		{
+			get { return ZalneZa.Repository.Metadata.Audit.AuditSecurityLevel.DashboardCatalog; }
+		}
+
+		string Audit.IRoleAudit.SecurityContext
+		{
+			get { return DashboardCatalog.Name; }
+		}
+
+		Project Audit.IRoleAudit.Project
+		{
+			get { return DashboardCatalog.Project; }
+		}
+
+		bool Audit.IRoleAudit.CheckNameChanged(out string previousName)
+		{
+			return RawData.CheckValueChanged(ObjectType.Properties.Name, out previousName);
+		}
+
+		#endregion
+
 	}
 }

@@ -38,8 +38,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 		public ObjectId DashboardCatalogRoleID
 		{
 			// Holds the owning role's Id, read through DataConversion from the untyped slot.
-			get { return DataConversion.ToObjectId(Data[DashboardCatalogRoleAuthorizationObject.Properties.IDRole.OrdinalIndex]); }
-			set { Data[DashboardCatalogRoleAuthorizationObject.Properties.IDRole.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[DashboardCatalogRoleAuthorizationObject.ObjectType.Properties.IDRole.OrdinalIndex]); }
+			set { Data[DashboardCatalogRoleAuthorizationObject.ObjectType.Properties.IDRole.OrdinalIndex] = value; }
 		}
 
 
@@ -52,8 +52,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </value>
 		public ObjectId AuthorizationObjectID
 		{
-			get { return DataConversion.ToObjectId(Data[DashboardCatalogRoleAuthorizationObject.Properties.IDAuthorizationObject.OrdinalIndex]); }
-			set { Data[DashboardCatalogRoleAuthorizationObject.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[DashboardCatalogRoleAuthorizationObject.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex]); }
+			set { Data[DashboardCatalogRoleAuthorizationObject.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
 		}
 
 		#endregion

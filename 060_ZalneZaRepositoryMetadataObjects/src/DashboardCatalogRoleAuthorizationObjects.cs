@@ -50,7 +50,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 }
 
                 // create optimized collection and select the object
-                DashboardCatalogRoleAuthorizationObjects dashboardCatalogRoleAuthorizationObjects = repository.Factory.CreateDashboardCatalogRoleAuthorizationObjects();
+                DashboardCatalogRoleAuthorizationObjects dashboardCatalogRoleAuthorizationObjects = repository.Factory.CreateDashboardCatalogRoleAuthorizationObjects(null, true);
 
                 // The factory may return null, in which case the lookup falls through and yields
                 // null.
@@ -284,7 +284,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // The view is a new collection initialized from the source, so its members are
                 // selected separately rather than shared.
-                DashboardCatalogRoleAuthorizationObjects clone = Collection.Repository.Factory.CreateDashboardCatalogRoleAuthorizationObjects();
+                DashboardCatalogRoleAuthorizationObjects clone = Collection.Repository.Factory.CreateDashboardCatalogRoleAuthorizationObjects(null, true);
                 if (clone != null)
                 {
                     clone.Init(Collection);
@@ -338,7 +338,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // A new collection is created, so the source collection is left untouched by this
                 // load.
-                DashboardCatalogRoleAuthorizationObjects collection = Repository.Factory.CreateDashboardCatalogRoleAuthorizationObjects();
+                DashboardCatalogRoleAuthorizationObjects collection = Repository.Factory.CreateDashboardCatalogRoleAuthorizationObjects(null, true);
 
                 this.LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardCatalogRoleAuthorizationObject.PropertiesOwner, true);
                 return collection;

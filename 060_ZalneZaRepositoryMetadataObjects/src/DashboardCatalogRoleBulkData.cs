@@ -43,8 +43,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </value>
 			public ObjectId DashboardCatalogID
 			{
-				get { return DataConversion.ToObjectId(Data[DashboardCatalogRole.Properties.IDProjectOrModel.OrdinalIndex]); }
-				set { Data[DashboardCatalogRole.Properties.IDProjectOrModel.OrdinalIndex] = value; }
+				get { return DataConversion.ToObjectId(Data[DashboardCatalogRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex]); }
+				set { Data[DashboardCatalogRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex] = value; }
 			}
            		/// <summary>
 			/// Gets the name of the Dashboard Catalog Role.
@@ -54,8 +54,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </value>
 			public string Name
 			{
-				get { return (string)Data[DashboardCatalogRole.Properties.Name.OrdinalIndex]; }
-				set { Data[DashboardCatalogRole.Properties.Name.OrdinalIndex] = value; }
+				get { return (string)Data[DashboardCatalogRole.ObjectType.Properties.Name.OrdinalIndex]; }
+				set { Data[DashboardCatalogRole.ObjectType.Properties.Name.OrdinalIndex] = value; }
 			}
            		/// <summary>
 			/// Gets the description.
@@ -65,8 +65,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </value>
 			public string Description
 			{
-				get { return (string)Data[DashboardCatalogRole.Properties.Description.OrdinalIndex]; }
-				set { Data[DashboardCatalogRole.Properties.Description.OrdinalIndex] = value; }
+				get { return (string)Data[DashboardCatalogRole.ObjectType.Properties.Description.OrdinalIndex]; }
+				set { Data[DashboardCatalogRole.ObjectType.Properties.Description.OrdinalIndex] = value; }
 			}
            		/// <summary>
 			/// Gets the child order.
@@ -78,8 +78,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// This is a nullable cast, so an unset slot reads as null instead of throwing; for
 				// that reason it needs no default.
-				get { return (double?)Data[DashboardCatalogRole.Properties.ChildOrder.OrdinalIndex]; }
-				set { Data[DashboardCatalogRole.Properties.ChildOrder.OrdinalIndex] = value; }
+				get { return (double?)Data[DashboardCatalogRole.ObjectType.Properties.ChildOrder.OrdinalIndex]; }
+				set { Data[DashboardCatalogRole.ObjectType.Properties.ChildOrder.OrdinalIndex] = value; }
 			}
            		/// <summary>
 			/// Gets the project content ID.
@@ -89,8 +89,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </value>
 			public ObjectId ProjectContentID
 			{
-				get { return DataConversion.ToObjectId(Data[DashboardCatalogRole.Properties.IDProjectContent.OrdinalIndex]); }
-				set { Data[DashboardCatalogRole.Properties.IDProjectContent.OrdinalIndex] = value; }
+				get { return DataConversion.ToObjectId(Data[DashboardCatalogRole.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+				set { Data[DashboardCatalogRole.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
 			}
            		/// <summary>
 			/// Gets the state of the project content.
@@ -101,8 +101,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public ProjectContentState ProjectContentState
 			{
 				// The slot holds an int, and it is unboxed straight into the enum.
-				get { return (ProjectContentState)Data[DashboardCatalogRole.Properties.ProjectContentState.OrdinalIndex]; }
-				set { Data[DashboardCatalogRole.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+				get { return (ProjectContentState)Data[DashboardCatalogRole.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+				set { Data[DashboardCatalogRole.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
 			}
            		/// <summary>
 			/// if set to <c>true</c> [is project content protected].
@@ -113,8 +113,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public bool IsProjectContentProtected
 			{
 				// The cast would throw on a null slot, so slot 7 is defaulted to false.
-				get { return (bool)Data[DashboardCatalogRole.Properties.IsProjectContentProtected.OrdinalIndex]; }
-				set { Data[DashboardCatalogRole.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+				get { return (bool)Data[DashboardCatalogRole.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+				set { Data[DashboardCatalogRole.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
 			}
            #endregion
 			#endregion

@@ -42,8 +42,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </value>
 			public ObjectId DashboardCatalogRoleID
 			{
-				get { return DataConversion.ToObjectId(Data[DashboardCatalogRolePermission.Properties.IDRole.OrdinalIndex]); }
-				set { Data[DashboardCatalogRolePermission.Properties.IDRole.OrdinalIndex] = value; }
+				get { return DataConversion.ToObjectId(Data[DashboardCatalogRolePermission.ObjectType.Properties.IDRole.OrdinalIndex]); }
+				set { Data[DashboardCatalogRolePermission.ObjectType.Properties.IDRole.OrdinalIndex] = value; }
 			}
            		/// <summary>
 			/// Gets the ID of the Permission.
@@ -53,8 +53,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </value>
 			public ObjectId PermissionID
 			{
-				get { return DataConversion.ToObjectId(Data[DashboardCatalogRolePermission.Properties.IDPermission.OrdinalIndex]); }
-				set { Data[DashboardCatalogRolePermission.Properties.IDPermission.OrdinalIndex] = value; }
+				get { return DataConversion.ToObjectId(Data[DashboardCatalogRolePermission.ObjectType.Properties.IDPermission.OrdinalIndex]); }
+				set { Data[DashboardCatalogRolePermission.ObjectType.Properties.IDPermission.OrdinalIndex] = value; }
 			}
            		/// <summary>
 			/// Gets the project content ID.
@@ -64,8 +64,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </value>
 			public ObjectId ProjectContentID
 			{
-				get { return DataConversion.ToObjectId(Data[DashboardCatalogRolePermission.Properties.IDProjectContent.OrdinalIndex]); }
-				set { Data[DashboardCatalogRolePermission.Properties.IDProjectContent.OrdinalIndex] = value; }
+				get { return DataConversion.ToObjectId(Data[DashboardCatalogRolePermission.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+				set { Data[DashboardCatalogRolePermission.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
 			}
            		/// <summary>
 			/// Gets the state of the project content.
@@ -76,8 +76,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public ProjectContentState ProjectContentState
 			{
 				// The slot stores an int, so the cast back to the enum unboxes it directly.
-				get { return (ProjectContentState)Data[DashboardCatalogRolePermission.Properties.ProjectContentState.OrdinalIndex]; }
-				set { Data[DashboardCatalogRolePermission.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+				get { return (ProjectContentState)Data[DashboardCatalogRolePermission.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+				set { Data[DashboardCatalogRolePermission.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
 			}
            		/// <summary>
 			/// if set to <c>true</c> [is project content protected].
@@ -87,8 +87,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </value>
 			public bool IsProjectContentProtected
 			{
-				get { return (bool)Data[DashboardCatalogRolePermission.Properties.IsProjectContentProtected.OrdinalIndex]; }
-				set { Data[DashboardCatalogRolePermission.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+				get { return (bool)Data[DashboardCatalogRolePermission.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+				set { Data[DashboardCatalogRolePermission.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
 			}
            #endregion
 			#endregion

@@ -50,7 +50,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 }
 
                 // create optimized collection and select the object
-                DashboardCatalogRolePermissions dashboardCatalogRolePermissions = repository.Factory.CreateDashboardCatalogRolePermissions();
+                DashboardCatalogRolePermissions dashboardCatalogRolePermissions = repository.Factory.CreateDashboardCatalogRolePermissions(null, true);
 
                 // The factory may return null, in which case the lookup falls through and yields
                 // null.
@@ -274,7 +274,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // The view is a new collection initialized from the source, so its members are
                 // selected separately rather than shared.
-                DashboardCatalogRolePermissions clone = Collection.Repository.Factory.CreateDashboardCatalogRolePermissions();
+                DashboardCatalogRolePermissions clone = Collection.Repository.Factory.CreateDashboardCatalogRolePermissions(null, true);
                 if (clone != null)
                 {
                     clone.Init(Collection);
@@ -327,7 +327,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // A new collection is created, so the source collection is left untouched by this
                 // load.
-                DashboardCatalogRolePermissions collection = Repository.Factory.CreateDashboardCatalogRolePermissions();
+                DashboardCatalogRolePermissions collection = Repository.Factory.CreateDashboardCatalogRolePermissions(null, true);
 
                 this.LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardCatalogRolePermission.PropertiesOwner, true);
                 return collection;

@@ -38,8 +38,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </value>
 		public ObjectId IDRole
 		{
-			get { return DataConversion.ToObjectId(Data[DashboardCatalogRoleSetting.Properties.IDRole.OrdinalIndex]); }
-			set { Data[DashboardCatalogRoleSetting.Properties.IDRole.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[DashboardCatalogRoleSetting.ObjectType.Properties.IDRole.OrdinalIndex]); }
+			set { Data[DashboardCatalogRoleSetting.ObjectType.Properties.IDRole.OrdinalIndex] = value; }
 		}
 
 
@@ -52,8 +52,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </value>
 		public ObjectId SettingID
 		{
-			get { return DataConversion.ToObjectId(Data[DashboardCatalogRoleSetting.Properties.IDSetting.OrdinalIndex]); }
-			set { Data[DashboardCatalogRoleSetting.Properties.IDSetting.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[DashboardCatalogRoleSetting.ObjectType.Properties.IDSetting.OrdinalIndex]); }
+			set { Data[DashboardCatalogRoleSetting.ObjectType.Properties.IDSetting.OrdinalIndex] = value; }
 		}
 
 
@@ -67,8 +67,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 		public string Value
 		{
 			// A string cast, so an unset Value reads as null and no default is required.
-			get { return (string)Data[DashboardCatalogRoleSetting.Properties.Value.OrdinalIndex]; }
-			set { Data[DashboardCatalogRoleSetting.Properties.Value.OrdinalIndex] = value; }
+			get { return (string)Data[DashboardCatalogRoleSetting.ObjectType.Properties.Value.OrdinalIndex]; }
+			set { Data[DashboardCatalogRoleSetting.ObjectType.Properties.Value.OrdinalIndex] = value; }
 		}
 
 
@@ -81,8 +81,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </value>
 		public ObjectId ProjectContentID
 		{
-			get { return DataConversion.ToObjectId(Data[DashboardCatalogRoleSetting.Properties.IDProjectContent.OrdinalIndex]); }
-			set { Data[DashboardCatalogRoleSetting.Properties.IDProjectContent.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[DashboardCatalogRoleSetting.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+			set { Data[DashboardCatalogRoleSetting.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
 		}
 
 
@@ -95,8 +95,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </value>
 		public ProjectContentState ProjectContentState
 		{
-			get { return (ProjectContentState)Data[DashboardCatalogRoleSetting.Properties.ProjectContentState.OrdinalIndex]; }
-			set { Data[DashboardCatalogRoleSetting.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+			get { return (ProjectContentState)Data[DashboardCatalogRoleSetting.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+			set { Data[DashboardCatalogRoleSetting.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
 		}
 
 
@@ -109,8 +109,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </value>
 		public bool IsProjectContentProtected
 		{
-			get { return (bool)Data[DashboardCatalogRoleSetting.Properties.IsProjectContentProtected.OrdinalIndex]; }
-			set { Data[DashboardCatalogRoleSetting.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+			get { return (bool)Data[DashboardCatalogRoleSetting.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+			set { Data[DashboardCatalogRoleSetting.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
 		}
 
 		#endregion

@@ -32,7 +32,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             var user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
             if (repository.Cache.GetObjectIfVisible(user, id, out dashboardCatalogUserSetting, checkTypeConsistency))
                 return dashboardCatalogUserSetting;
-            var dashboardCatalogUserSettings = repository.Factory.CreateDashboardCatalogUserSettings();
+            var dashboardCatalogUserSettings = repository.Factory.CreateDashboardCatalogUserSettings(null, true);
             // The factory may return null, and so may this lookup.
             if (dashboardCatalogUserSettings == null)
                 return null;
@@ -205,7 +205,7 @@ AddMemberToCollection(dataObject, true);
 			{
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
                 
-                var view = Collection.Repository.Factory.CreateDashboardCatalogUserSettings();
+                var view = Collection.Repository.Factory.CreateDashboardCatalogUserSettings(null, true);
 				if (view != null)
 				{
                     view.Init(Collection);
@@ -237,7 +237,7 @@ AddMemberToCollection(dataObject, true);
             /// </summary>
             public DashboardCatalogUserSettings LoadToCollection()
         	{
-                DashboardCatalogUserSettings collection = Repository.Factory.CreateDashboardCatalogUserSettings();
+                DashboardCatalogUserSettings collection = Repository.Factory.CreateDashboardCatalogUserSettings(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardCatalogUserSetting.PropertiesOwner, true);
                 return collection;
         	}

@@ -237,7 +237,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </summary>
 			public override void Load()
 			{
-				this.LoadBulkData(accessBulkLoadingCollection: _collection.BulkLoadingCollectionAccess, owner: ObjectDescriptors.DashboardFolderUserPermission.PropertiesOwner, canLoadFromCollection: false);
+				this.LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardFolderUserPermission.PropertiesOwner, false);
 			}
 
 			#endregion
@@ -250,7 +250,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public DashboardFolderUserPermissions LoadToCollection()
 			{
 				DashboardFolderUserPermissions aCollection = this.Repository.Factory.CreateDashboardFolderUserPermissions(null, true);
-				this.LoadBulkData(accessBulkLoadingCollection: aCollection.BulkLoadingCollectionAccess, owner: ObjectDescriptors.DashboardFolderUserPermission.PropertiesOwner, canLoadFromCollection: true);
+				this.LoadBulkData(aCollection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardFolderUserPermission.PropertiesOwner, true);
 
 				return aCollection;
 			}

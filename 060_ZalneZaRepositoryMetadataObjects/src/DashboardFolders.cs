@@ -37,7 +37,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			else
 			{
 				// Object is not in the local cache. Perform server side selection
-				DashboardFolders objects = repository.Factory.CreateDashboardFolders();
+				DashboardFolders objects = repository.Factory.CreateDashboardFolders(null, true);
 				if (objects != null)
 				{
 					objects.Init(id);
@@ -151,7 +151,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 					// Added to the repository cache as well, so GetOrSelect finds it without a
 					// server call.
-					AddMemberToCollection(member, addObjectToRepoisitoryCache: true);
+					AddMemberToCollection(member, true);
 					result = member;
 				}
 			}
@@ -173,7 +173,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				if (member != null && !member.IsValid)
 				{
 					member.InitObjectData(notification);
-					this.AddMemberToCollection(member, addObjectToRepoisitoryCache: true);
+					this.AddMemberToCollection(member, true);
 				}
 			}
 		}
@@ -194,7 +194,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		public DashboardFolderBulk CreateBulk()
 		{
 			// -1 is passed to the bulk constructor as is; its meaning lies in DashboardFolderBulk.
-			return new DashboardFolderBulk(-1);
+			return new DashboardFolderBulk(-1, null);
 		}
 		
 		/// <summary>
@@ -243,7 +243,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				ArgumentValidator.IsNotNull("filter", filter);
 
-				DashboardFolders filteredCollection = Collection.Repository.Factory.CreateDashboardFolders();
+				DashboardFolders filteredCollection = Collection.Repository.Factory.CreateDashboardFolders(null, true);
 				if (filteredCollection != null)
 				{
 					// The filter is appended as text to the copied selection settings, and the
@@ -276,7 +276,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			public DashboardFolders LoadToCollection()
 			{
-				var collection = this.Repository.Factory.CreateDashboardFolders();
+				var collection = this.Repository.Factory.CreateDashboardFolders(null, true);
 
 				LoadBulkData(collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.DashboardFolder).PropertiesOwner, true);
 				return collection;

@@ -77,8 +77,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Read through DataConversion rather than a plain cast, because the slot may hold
             // either an ObjectId or a Reference to an item elsewhere in the same request.
-            get => DataConversion.ToObjectId(Data[DashboardLayout.Properties.IDDashboard.OrdinalIndex]);
-            set => Data[DashboardLayout.Properties.IDDashboard.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardLayout.ObjectType.Properties.IDDashboard.OrdinalIndex]);
+            set => Data[DashboardLayout.ObjectType.Properties.IDDashboard.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -92,8 +92,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // A direct cast; it yields the empty-string default until set, and null if a caller
             // stores null.
-            get => (string)Data[DashboardLayout.Properties.Type.OrdinalIndex];
-            set => Data[DashboardLayout.Properties.Type.OrdinalIndex] = value;
+            get => (string)Data[DashboardLayout.ObjectType.Properties.Type.OrdinalIndex];
+            set => Data[DashboardLayout.ObjectType.Properties.Type.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -107,8 +107,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Unboxing with (int) needs the slot to hold a boxed int; InitializeDefaultValues
             // stores (int)0 for this reason, and an empty slot would make the cast throw.
-            get => (int)Data[DashboardLayout.Properties.Width.OrdinalIndex];
-            set => Data[DashboardLayout.Properties.Width.OrdinalIndex] = value;
+            get => (int)Data[DashboardLayout.ObjectType.Properties.Width.OrdinalIndex];
+            set => Data[DashboardLayout.ObjectType.Properties.Width.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -120,8 +120,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property cannot contain an <see cref="Reference"/> object.</remarks>
         public int Height
         {
-            get => (int)Data[DashboardLayout.Properties.Height.OrdinalIndex];
-            set => Data[DashboardLayout.Properties.Height.OrdinalIndex] = value;
+            get => (int)Data[DashboardLayout.ObjectType.Properties.Height.OrdinalIndex];
+            set => Data[DashboardLayout.ObjectType.Properties.Height.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -135,8 +135,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Unboxing needs a boxed bool in the slot, which the default of false guarantees until
             // a caller sets it.
-            get => (bool)Data[DashboardLayout.Properties.ShowHeaders.OrdinalIndex];
-            set => Data[DashboardLayout.Properties.ShowHeaders.OrdinalIndex] = value;
+            get => (bool)Data[DashboardLayout.ObjectType.Properties.ShowHeaders.OrdinalIndex];
+            set => Data[DashboardLayout.ObjectType.Properties.ShowHeaders.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -148,8 +148,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property cannot contain an <see cref="Reference"/> object.</remarks>
         public bool ShowBorders
         {
-            get => (bool)Data[DashboardLayout.Properties.ShowBorders.OrdinalIndex];
-            set => Data[DashboardLayout.Properties.ShowBorders.OrdinalIndex] = value;
+            get => (bool)Data[DashboardLayout.ObjectType.Properties.ShowBorders.OrdinalIndex];
+            set => Data[DashboardLayout.ObjectType.Properties.ShowBorders.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -161,8 +161,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property cannot contain an <see cref="Reference"/> object.</remarks>
         public int WidgetSpacing
         {
-            get => (int)Data[DashboardLayout.Properties.WidgetSpacing.OrdinalIndex];
-            set => Data[DashboardLayout.Properties.WidgetSpacing.OrdinalIndex] = value;
+            get => (int)Data[DashboardLayout.ObjectType.Properties.WidgetSpacing.OrdinalIndex];
+            set => Data[DashboardLayout.ObjectType.Properties.WidgetSpacing.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -176,8 +176,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The property name differs from the descriptor member IDDashboardTheme; both getter
             // and setter address the same ordinal.
-            get => DataConversion.ToObjectId(Data[DashboardLayout.Properties.IDDashboardTheme.OrdinalIndex]);
-            set => Data[DashboardLayout.Properties.IDDashboardTheme.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardLayout.ObjectType.Properties.IDDashboardTheme.OrdinalIndex]);
+            set => Data[DashboardLayout.ObjectType.Properties.IDDashboardTheme.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -189,8 +189,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId XMLThemeDefinitionID
         {
-            get => DataConversion.ToObjectId(Data[DashboardLayout.Properties.IDXMLThemeDefinition.OrdinalIndex]);
-            set => Data[DashboardLayout.Properties.IDXMLThemeDefinition.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardLayout.ObjectType.Properties.IDXMLThemeDefinition.OrdinalIndex]);
+            set => Data[DashboardLayout.ObjectType.Properties.IDXMLThemeDefinition.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -202,8 +202,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId ProjectContentID
         {
-            get => DataConversion.ToObjectId(Data[DashboardLayout.Properties.IDProjectContent.OrdinalIndex]);
-            set => Data[DashboardLayout.Properties.IDProjectContent.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardLayout.ObjectType.Properties.IDProjectContent.OrdinalIndex]);
+            set => Data[DashboardLayout.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -217,9 +217,9 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The enum is stored as its underlying int and cast back on read, so the slot stays a
             // plain boxed int; storing the enum itself would break the (int) unbox here.
-            get => (ProjectContentState)(int)Data[DashboardLayout.Properties.ProjectContentState.OrdinalIndex];
+            get => (ProjectContentState)(int)Data[DashboardLayout.ObjectType.Properties.ProjectContentState.OrdinalIndex];
             // Cast to int before storing so the getter's (int) unbox succeeds.
-            set => Data[DashboardLayout.Properties.ProjectContentState.OrdinalIndex] = (int)value;
+            set => Data[DashboardLayout.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value;
         }
         
         /// <summary>
@@ -231,8 +231,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property cannot contain an <see cref="Reference"/> object.</remarks>
         public bool IsProjectContentProtected
         {
-            get => (bool)Data[DashboardLayout.Properties.IsProjectContentProtected.OrdinalIndex];
-            set => Data[DashboardLayout.Properties.IsProjectContentProtected.OrdinalIndex] = value;
+            get => (bool)Data[DashboardLayout.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex];
+            set => Data[DashboardLayout.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -244,8 +244,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property cannot contain an <see cref="Reference"/> object.</remarks>
         public bool ShowTitle
         {
-            get => (bool)Data[DashboardLayout.Properties.ShowTitle.OrdinalIndex];
-            set => Data[DashboardLayout.Properties.ShowTitle.OrdinalIndex] = value;
+            get => (bool)Data[DashboardLayout.ObjectType.Properties.ShowTitle.OrdinalIndex];
+            set => Data[DashboardLayout.ObjectType.Properties.ShowTitle.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -258,8 +258,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         public int? MaximumWidth
         {
             // Nullable ints get no default, so an untouched slot reads back as null rather than 0.
-            get => (int?)Data[DashboardLayout.Properties.MaximumWidth.OrdinalIndex];
-            set => Data[DashboardLayout.Properties.MaximumWidth.OrdinalIndex] = value;
+            get => (int?)Data[DashboardLayout.ObjectType.Properties.MaximumWidth.OrdinalIndex];
+            set => Data[DashboardLayout.ObjectType.Properties.MaximumWidth.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -271,8 +271,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property cannot contain an <see cref="Reference"/> object.</remarks>
         public int? MaximumHeight
         {
-            get => (int?)Data[DashboardLayout.Properties.MaximumHeight.OrdinalIndex];
-            set => Data[DashboardLayout.Properties.MaximumHeight.OrdinalIndex] = value;
+            get => (int?)Data[DashboardLayout.ObjectType.Properties.MaximumHeight.OrdinalIndex];
+            set => Data[DashboardLayout.ObjectType.Properties.MaximumHeight.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -284,8 +284,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property cannot contain an <see cref="Reference"/> object.</remarks>
         public int? PercentageWidth
         {
-            get => (int?)Data[DashboardLayout.Properties.PercentageWidth.OrdinalIndex];
-            set => Data[DashboardLayout.Properties.PercentageWidth.OrdinalIndex] = value;
+            get => (int?)Data[DashboardLayout.ObjectType.Properties.PercentageWidth.OrdinalIndex];
+            set => Data[DashboardLayout.ObjectType.Properties.PercentageWidth.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -297,8 +297,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property cannot contain an <see cref="Reference"/> object.</remarks>
         public int? PercentageHeight
         {
-            get => (int?)Data[DashboardLayout.Properties.PercentageHeight.OrdinalIndex];
-            set => Data[DashboardLayout.Properties.PercentageHeight.OrdinalIndex] = value;
+            get => (int?)Data[DashboardLayout.ObjectType.Properties.PercentageHeight.OrdinalIndex];
+            set => Data[DashboardLayout.ObjectType.Properties.PercentageHeight.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -310,8 +310,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property cannot contain an <see cref="Reference"/> object.</remarks>
         public string XMLTheme
         {
-            get => (string)Data[DashboardLayout.Properties.XMLTheme.OrdinalIndex];
-            set => Data[DashboardLayout.Properties.XMLTheme.OrdinalIndex] = value;
+            get => (string)Data[DashboardLayout.ObjectType.Properties.XMLTheme.OrdinalIndex];
+            set => Data[DashboardLayout.ObjectType.Properties.XMLTheme.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -320,7 +320,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         internal override ObjectDescriptor ObjectType
         {
-            get { return DashboardLayout; }
+            get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardLayout; }
         }
 
         /// <summary>

@@ -536,7 +536,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 					if (this.Id != null)
 					{
-						aCollection = this.Repository.Factory.CreateDashboardWidgetLayouts(parent: this, loadOnInit: false);
+						aCollection = this.Repository.Factory.CreateDashboardWidgetLayouts(this, false);
 						// The child collection takes on the partial-load state of its parent.
 						aCollection.IsPartiallyLoaded = this.IsPartiallyLoaded;
 						aCollection.Init(propertyId: DashboardWidgetLayout.ObjectType.Properties.IDDashboardLayout, value: this.Id.ToString().ToUpper());

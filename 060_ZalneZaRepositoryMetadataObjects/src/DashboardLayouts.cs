@@ -59,7 +59,7 @@ namespace ZalneZa.Repository.Metadata.Objects
           return result;
         }
 
-        DashboardLayouts collection = repository.Factory.CreateDashboardLayouts();
+        DashboardLayouts collection = repository.Factory.CreateDashboardLayouts(null, true);
 
         // The factory may return null. In that case the method falls through and returns null
         // instead of throwing.
@@ -337,7 +337,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       {
         ArgumentValidator.IsNotNull("filter", filter);
 
-        DashboardLayouts collection = Collection.Repository.Factory.CreateDashboardLayouts();
+        DashboardLayouts collection = Collection.Repository.Factory.CreateDashboardLayouts(null, true);
 
         if (collection != null)
         {
@@ -376,14 +376,14 @@ namespace ZalneZa.Repository.Metadata.Objects
       {
         // Load fills the owning collection in place. updateCollection is false here, while
         // LoadToCollection uses the default.
-        LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardLayout.PropertiesOwner, updateCollection: false);
+        LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardLayout.PropertiesOwner, false);
       }
 
       public DashboardLayouts LoadToCollection()
       {
         // LoadToCollection fills a newly created collection, so the collection this factory was
         // built from is left unchanged.
-        DashboardLayouts collection = this.Repository.Factory.CreateDashboardLayouts();
+        DashboardLayouts collection = this.Repository.Factory.CreateDashboardLayouts(null, true);
 
         LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardLayout.PropertiesOwner);
 

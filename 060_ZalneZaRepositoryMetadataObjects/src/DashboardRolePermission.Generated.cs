@@ -70,8 +70,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The public name DashboardID maps to the descriptor member IDFolderOrDashboard; the
             // slot can also hold a Reference, which DataConversion resolves on read.
-            get => DataConversion.ToObjectId(Data[DashboardRolePermission.Properties.IDFolderOrDashboard.OrdinalIndex]);
-            set => Data[DashboardRolePermission.Properties.IDFolderOrDashboard.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardRolePermission.ObjectType.Properties.IDFolderOrDashboard.OrdinalIndex]);
+            set => Data[DashboardRolePermission.ObjectType.Properties.IDFolderOrDashboard.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -85,8 +85,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // DashboardCatalogRoleID is stored under the IDModelRole ordinal; the names differ but
             // address one slot.
-            get => DataConversion.ToObjectId(Data[DashboardRolePermission.Properties.IDModelRole.OrdinalIndex]);
-            set => Data[DashboardRolePermission.Properties.IDModelRole.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardRolePermission.ObjectType.Properties.IDModelRole.OrdinalIndex]);
+            set => Data[DashboardRolePermission.ObjectType.Properties.IDModelRole.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -98,8 +98,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId PermissionID
         {
-            get => DataConversion.ToObjectId(Data[DashboardRolePermission.Properties.IDPermission.OrdinalIndex]);
-            set => Data[DashboardRolePermission.Properties.IDPermission.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardRolePermission.ObjectType.Properties.IDPermission.OrdinalIndex]);
+            set => Data[DashboardRolePermission.ObjectType.Properties.IDPermission.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -111,8 +111,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId ProjectContentID
         {
-            get => DataConversion.ToObjectId(Data[DashboardRolePermission.Properties.IDProjectContent.OrdinalIndex]);
-            set => Data[DashboardRolePermission.Properties.IDProjectContent.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardRolePermission.ObjectType.Properties.IDProjectContent.OrdinalIndex]);
+            set => Data[DashboardRolePermission.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -126,8 +126,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Stored as an int and converted back on read; the default of 0 makes an unset value
             // read as the enum member with value 0.
-            get => (ProjectContentState)(int)Data[DashboardRolePermission.Properties.ProjectContentState.OrdinalIndex];
-            set => Data[DashboardRolePermission.Properties.ProjectContentState.OrdinalIndex] = (int)value;
+            get => (ProjectContentState)(int)Data[DashboardRolePermission.ObjectType.Properties.ProjectContentState.OrdinalIndex];
+            set => Data[DashboardRolePermission.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value;
         }
         
         /// <summary>
@@ -139,13 +139,13 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property cannot contain an <see cref="Reference"/> object.</remarks>
         public bool IsProjectContentProtected
         {
-            get => (bool)Data[DashboardRolePermission.Properties.IsProjectContentProtected.OrdinalIndex];
-            set => Data[DashboardRolePermission.Properties.IsProjectContentProtected.OrdinalIndex] = value;
+            get => (bool)Data[DashboardRolePermission.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex];
+            set => Data[DashboardRolePermission.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value;
         }
         
         internal override ObjectDescriptor ObjectType
         {
-            get { return DashboardRolePermission; }
+            get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardRolePermission; }
         }
 
         /// <summary>

@@ -54,7 +54,7 @@ namespace ZalneZa.Repository.Metadata.Objects
           return result;
         }
 
-        DashboardRolePermissions collection = repository.Factory.CreateDashboardRolePermissions();
+        DashboardRolePermissions collection = repository.Factory.CreateDashboardRolePermissions(null, true);
 
         // A null collection from the factory makes this method return null.
         if (collection != null)
@@ -323,7 +323,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       {
         ArgumentValidator.IsNotNull("filter", filter);
 
-        DashboardRolePermissions collection = Collection.Repository.Factory.CreateDashboardRolePermissions();
+        DashboardRolePermissions collection = Collection.Repository.Factory.CreateDashboardRolePermissions(null, true);
 
         if (collection != null)
         {
@@ -360,12 +360,12 @@ namespace ZalneZa.Repository.Metadata.Objects
       {
         // Load fills the originating collection with updateCollection set to false.
         // LoadToCollection fills a separate new collection instead.
-        LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardRolePermission.PropertiesOwner, updateCollection: false);
+        LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardRolePermission.PropertiesOwner, false);
       }
 
       public DashboardRolePermissions LoadToCollection()
       {
-        DashboardRolePermissions collection = this.Repository.Factory.CreateDashboardRolePermissions();
+        DashboardRolePermissions collection = this.Repository.Factory.CreateDashboardRolePermissions(null, true);
 
         LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardRolePermission.PropertiesOwner);
 

@@ -69,8 +69,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Read through DataConversion because the slot may carry a Reference to an item
             // created earlier in the same request rather than a stored id.
-            get => DataConversion.ToObjectId(Data[DashboardTheme.Properties.IDDashboardCatalog.OrdinalIndex]);
-            set => Data[DashboardTheme.Properties.IDDashboardCatalog.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardTheme.ObjectType.Properties.IDDashboardCatalog.OrdinalIndex]);
+            set => Data[DashboardTheme.ObjectType.Properties.IDDashboardCatalog.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -84,8 +84,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Can point at another theme in the same bulk request through a Reference, which lets
             // a parent theme and its child theme be created together.
-            get => DataConversion.ToObjectId(Data[DashboardTheme.Properties.IDDashboardParentTheme.OrdinalIndex]);
-            set => Data[DashboardTheme.Properties.IDDashboardParentTheme.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardTheme.ObjectType.Properties.IDDashboardParentTheme.OrdinalIndex]);
+            set => Data[DashboardTheme.ObjectType.Properties.IDDashboardParentTheme.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -98,8 +98,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         public string Name
         {
             // Defaults to an empty string, so an unset name reads as empty rather than null.
-            get => (string)Data[DashboardTheme.Properties.Name.OrdinalIndex];
-            set => Data[DashboardTheme.Properties.Name.OrdinalIndex] = value;
+            get => (string)Data[DashboardTheme.ObjectType.Properties.Name.OrdinalIndex];
+            set => Data[DashboardTheme.ObjectType.Properties.Name.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -111,8 +111,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId NameProjectSharedStringID
         {
-            get => DataConversion.ToObjectId(Data[DashboardTheme.Properties.IDNameProjectSharedString.OrdinalIndex]);
-            set => Data[DashboardTheme.Properties.IDNameProjectSharedString.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardTheme.ObjectType.Properties.IDNameProjectSharedString.OrdinalIndex]);
+            set => Data[DashboardTheme.ObjectType.Properties.IDNameProjectSharedString.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -124,8 +124,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId DescProjectSharedStringID
         {
-            get => DataConversion.ToObjectId(Data[DashboardTheme.Properties.IDDescProjectSharedString.OrdinalIndex]);
-            set => Data[DashboardTheme.Properties.IDDescProjectSharedString.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardTheme.ObjectType.Properties.IDDescProjectSharedString.OrdinalIndex]);
+            set => Data[DashboardTheme.ObjectType.Properties.IDDescProjectSharedString.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -137,8 +137,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId XMLConfigurationDefinitionID
         {
-            get => DataConversion.ToObjectId(Data[DashboardTheme.Properties.IDXMLConfigurationDefinition.OrdinalIndex]);
-            set => Data[DashboardTheme.Properties.IDXMLConfigurationDefinition.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardTheme.ObjectType.Properties.IDXMLConfigurationDefinition.OrdinalIndex]);
+            set => Data[DashboardTheme.ObjectType.Properties.IDXMLConfigurationDefinition.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -150,8 +150,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId ProjectContentID
         {
-            get => DataConversion.ToObjectId(Data[DashboardTheme.Properties.IDProjectContent.OrdinalIndex]);
-            set => Data[DashboardTheme.Properties.IDProjectContent.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardTheme.ObjectType.Properties.IDProjectContent.OrdinalIndex]);
+            set => Data[DashboardTheme.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -165,8 +165,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Kept as a boxed int so the (int) unbox here succeeds; the default of 0 maps to the
             // enum member with value 0.
-            get => (ProjectContentState)(int)Data[DashboardTheme.Properties.ProjectContentState.OrdinalIndex];
-            set => Data[DashboardTheme.Properties.ProjectContentState.OrdinalIndex] = (int)value;
+            get => (ProjectContentState)(int)Data[DashboardTheme.ObjectType.Properties.ProjectContentState.OrdinalIndex];
+            set => Data[DashboardTheme.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value;
         }
         
         /// <summary>
@@ -178,8 +178,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property cannot contain an <see cref="Reference"/> object.</remarks>
         public bool IsProjectContentProtected
         {
-            get => (bool)Data[DashboardTheme.Properties.IsProjectContentProtected.OrdinalIndex];
-            set => Data[DashboardTheme.Properties.IsProjectContentProtected.OrdinalIndex] = value;
+            get => (bool)Data[DashboardTheme.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex];
+            set => Data[DashboardTheme.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -192,13 +192,13 @@ namespace ZalneZa.Repository.Metadata.Objects
         public string XMLConfiguration
         {
             // No default is set for this slot, so it reads as null until assigned.
-            get => (string)Data[DashboardTheme.Properties.XMLConfiguration.OrdinalIndex];
-            set => Data[DashboardTheme.Properties.XMLConfiguration.OrdinalIndex] = value;
+            get => (string)Data[DashboardTheme.ObjectType.Properties.XMLConfiguration.OrdinalIndex];
+            set => Data[DashboardTheme.ObjectType.Properties.XMLConfiguration.OrdinalIndex] = value;
         }
         
         internal override ObjectDescriptor ObjectType
         {
-            get { return DashboardTheme; }
+            get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardTheme; }
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 				// The collection is created without a parent, so it only serves to load this
 				// single id and is not attached to a catalog.
-				DashboardThemes dashboardThemes = repository.Factory.CreateDashboardThemes(null);
+				DashboardThemes dashboardThemes = repository.Factory.CreateDashboardThemes(null, true);
 
 				if (dashboardThemes != null)
 				{
@@ -257,7 +257,7 @@ internal override void OnObjectAdded(ObjectInsertedNotification notification)
 				// The view is a separate, parentless collection initialised from this one. The
 				// filter is stored in its string form, and the view is made read-only so that Add
 				// and AddMany on it throw.
-				DashboardThemes viewCollection = Collection.Repository.Factory.CreateDashboardThemes(null);
+				DashboardThemes viewCollection = Collection.Repository.Factory.CreateDashboardThemes(null, true);
 
                 if (viewCollection != null)
                 {
@@ -409,8 +409,8 @@ internal override void OnObjectAdded(ObjectInsertedNotification notification)
             {
                 // Loads into a newly created collection, so the collection the factory was built
                 // from is left unchanged.
-                var loadedCollection = Repository.Factory.CreateDashboardThemes(null);
-                LoadBulkData(loadedCollection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardTheme.PropertiesOwner, isNewCollection: true); // Is idempotent
+                var loadedCollection = Repository.Factory.CreateDashboardThemes(null, true);
+                LoadBulkData(loadedCollection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardTheme.PropertiesOwner, true); // Is idempotent
                 return loadedCollection;
             }
 		}

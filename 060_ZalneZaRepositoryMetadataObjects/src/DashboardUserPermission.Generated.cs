@@ -69,8 +69,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // DashboardID is stored under the IDFolderOrDashboard ordinal and may hold a Reference
             // resolved by DataConversion.
-            get => DataConversion.ToObjectId(Data[DashboardUserPermission.Properties.IDFolderOrDashboard.OrdinalIndex]);
-            set => Data[DashboardUserPermission.Properties.IDFolderOrDashboard.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardUserPermission.ObjectType.Properties.IDFolderOrDashboard.OrdinalIndex]);
+            set => Data[DashboardUserPermission.ObjectType.Properties.IDFolderOrDashboard.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -83,8 +83,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ObjectId AuthorizationObjectID
         {
             // May reference an item elsewhere in the bulk request as well as a stored id.
-            get => DataConversion.ToObjectId(Data[DashboardUserPermission.Properties.IDAuthorizationObject.OrdinalIndex]);
-            set => Data[DashboardUserPermission.Properties.IDAuthorizationObject.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardUserPermission.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex]);
+            set => Data[DashboardUserPermission.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -96,8 +96,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId PermissionID
         {
-            get => DataConversion.ToObjectId(Data[DashboardUserPermission.Properties.IDPermission.OrdinalIndex]);
-            set => Data[DashboardUserPermission.Properties.IDPermission.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardUserPermission.ObjectType.Properties.IDPermission.OrdinalIndex]);
+            set => Data[DashboardUserPermission.ObjectType.Properties.IDPermission.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -106,7 +106,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         internal override ObjectDescriptor ObjectType
         {
-            get { return DashboardUserPermission; }
+            get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardUserPermission; }
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 					return dashboarduserpermission;
 				}
 
-				DashboardUserPermissions dashboardUserPermissions = repository.Factory.CreateDashboardUserPermissions(null);
+				DashboardUserPermissions dashboardUserPermissions = repository.Factory.CreateDashboardUserPermissions(null, true);
 
 				if (dashboardUserPermissions != null)
 				{
@@ -176,7 +176,7 @@ internal override void OnObjectAdded(ObjectInsertedNotification notification)
 
 				// The filter is stored as a string on a separate parentless copy, and the copy is
 				// made read-only.
-				DashboardUserPermissions viewCollection = Collection.Repository.Factory.CreateDashboardUserPermissions(null);
+				DashboardUserPermissions viewCollection = Collection.Repository.Factory.CreateDashboardUserPermissions(null, true);
 
                 if (viewCollection != null)
                 {
@@ -325,8 +325,8 @@ internal override void OnObjectAdded(ObjectInsertedNotification notification)
 		    public DashboardUserPermissions LoadToCollection()
             {
                 // Fills a new collection and leaves the source collection as it was.
-                var loadedCollection = Repository.Factory.CreateDashboardUserPermissions(null);
-                LoadBulkData(loadedCollection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardUserPermission.PropertiesOwner, isNewCollection: true); // Is idempotent
+                var loadedCollection = Repository.Factory.CreateDashboardUserPermissions(null, true);
+                LoadBulkData(loadedCollection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardUserPermission.PropertiesOwner, true); // Is idempotent
                 return loadedCollection;
             }
 		}

@@ -75,8 +75,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Can hold a Reference so a widget can point at a dashboard created in the same
             // request.
-            get => DataConversion.ToObjectId(Data[DashboardWidget.Properties.IDDashboard.OrdinalIndex]);
-            set => Data[DashboardWidget.Properties.IDDashboard.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardWidget.ObjectType.Properties.IDDashboard.OrdinalIndex]);
+            set => Data[DashboardWidget.ObjectType.Properties.IDDashboard.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -89,8 +89,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         public string WidgetType
         {
             // Defaults to an empty string until set.
-            get => (string)Data[DashboardWidget.Properties.WidgetType.OrdinalIndex];
-            set => Data[DashboardWidget.Properties.WidgetType.OrdinalIndex] = value;
+            get => (string)Data[DashboardWidget.ObjectType.Properties.WidgetType.OrdinalIndex];
+            set => Data[DashboardWidget.ObjectType.Properties.WidgetType.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -102,8 +102,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId CaptionProjectSharedStringID
         {
-            get => DataConversion.ToObjectId(Data[DashboardWidget.Properties.IDCaptionProjectSharedString.OrdinalIndex]);
-            set => Data[DashboardWidget.Properties.IDCaptionProjectSharedString.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardWidget.ObjectType.Properties.IDCaptionProjectSharedString.OrdinalIndex]);
+            set => Data[DashboardWidget.ObjectType.Properties.IDCaptionProjectSharedString.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -115,8 +115,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId ProjectContentConnectionID
         {
-            get => DataConversion.ToObjectId(Data[DashboardWidget.Properties.IDProjectContentConnection.OrdinalIndex]);
-            set => Data[DashboardWidget.Properties.IDProjectContentConnection.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardWidget.ObjectType.Properties.IDProjectContentConnection.OrdinalIndex]);
+            set => Data[DashboardWidget.ObjectType.Properties.IDProjectContentConnection.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -128,8 +128,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId XMLConfigurationDefinitionID
         {
-            get => DataConversion.ToObjectId(Data[DashboardWidget.Properties.IDXMLConfigurationDefinition.OrdinalIndex]);
-            set => Data[DashboardWidget.Properties.IDXMLConfigurationDefinition.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardWidget.ObjectType.Properties.IDXMLConfigurationDefinition.OrdinalIndex]);
+            set => Data[DashboardWidget.ObjectType.Properties.IDXMLConfigurationDefinition.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -141,8 +141,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId DescProjectSharedStringID
         {
-            get => DataConversion.ToObjectId(Data[DashboardWidget.Properties.IDDescProjectSharedString.OrdinalIndex]);
-            set => Data[DashboardWidget.Properties.IDDescProjectSharedString.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardWidget.ObjectType.Properties.IDDescProjectSharedString.OrdinalIndex]);
+            set => Data[DashboardWidget.ObjectType.Properties.IDDescProjectSharedString.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -154,8 +154,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId XMLParametersDefinitionID
         {
-            get => DataConversion.ToObjectId(Data[DashboardWidget.Properties.IDXMLParametersDefinition.OrdinalIndex]);
-            set => Data[DashboardWidget.Properties.IDXMLParametersDefinition.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardWidget.ObjectType.Properties.IDXMLParametersDefinition.OrdinalIndex]);
+            set => Data[DashboardWidget.ObjectType.Properties.IDXMLParametersDefinition.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -167,8 +167,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property can contain an <see cref="Reference"/> object for defining parent-child relationships inside of bulk operations.</remarks>
         public ObjectId ProjectContentID
         {
-            get => DataConversion.ToObjectId(Data[DashboardWidget.Properties.IDProjectContent.OrdinalIndex]);
-            set => Data[DashboardWidget.Properties.IDProjectContent.OrdinalIndex] = value;
+            get => DataConversion.ToObjectId(Data[DashboardWidget.ObjectType.Properties.IDProjectContent.OrdinalIndex]);
+            set => Data[DashboardWidget.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -182,8 +182,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Stored as an int; the getter unboxes to int before casting to the enum, so the slot
             // must never hold the enum type itself.
-            get => (ProjectContentState)(int)Data[DashboardWidget.Properties.ProjectContentState.OrdinalIndex];
-            set => Data[DashboardWidget.Properties.ProjectContentState.OrdinalIndex] = (int)value;
+            get => (ProjectContentState)(int)Data[DashboardWidget.ObjectType.Properties.ProjectContentState.OrdinalIndex];
+            set => Data[DashboardWidget.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value;
         }
         
         /// <summary>
@@ -195,8 +195,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property cannot contain an <see cref="Reference"/> object.</remarks>
         public bool IsProjectContentProtected
         {
-            get => (bool)Data[DashboardWidget.Properties.IsProjectContentProtected.OrdinalIndex];
-            set => Data[DashboardWidget.Properties.IsProjectContentProtected.OrdinalIndex] = value;
+            get => (bool)Data[DashboardWidget.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex];
+            set => Data[DashboardWidget.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -209,8 +209,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         public string XMLConfiguration
         {
             // No default is set, so this reads as null until assigned.
-            get => (string)Data[DashboardWidget.Properties.XMLConfiguration.OrdinalIndex];
-            set => Data[DashboardWidget.Properties.XMLConfiguration.OrdinalIndex] = value;
+            get => (string)Data[DashboardWidget.ObjectType.Properties.XMLConfiguration.OrdinalIndex];
+            set => Data[DashboardWidget.ObjectType.Properties.XMLConfiguration.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -222,8 +222,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <remarks>This property cannot contain an <see cref="Reference"/> object.</remarks>
         public string XMLParameters
         {
-            get => (string)Data[DashboardWidget.Properties.XMLParameters.OrdinalIndex];
-            set => Data[DashboardWidget.Properties.XMLParameters.OrdinalIndex] = value;
+            get => (string)Data[DashboardWidget.ObjectType.Properties.XMLParameters.OrdinalIndex];
+            set => Data[DashboardWidget.ObjectType.Properties.XMLParameters.OrdinalIndex] = value;
         }
         
         /// <summary>
@@ -232,7 +232,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         internal override ObjectDescriptor ObjectType
         {
-            get { return DashboardWidget; }
+            get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardWidget; }
         }
 
         /// <summary>

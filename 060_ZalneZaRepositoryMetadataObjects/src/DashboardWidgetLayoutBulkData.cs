@@ -30,8 +30,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // ToObjectId converts whatever the slot holds, so this getter does not depend on the
             // slot holding an exact ObjectId instance.
-            get { return DataConversion.ToObjectId(Data[DashboardWidgetLayout.Properties.IDDashboardLayout.OrdinalIndex]); }
-            set { Data[DashboardWidgetLayout.Properties.IDDashboardLayout.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[DashboardWidgetLayout.ObjectType.Properties.IDDashboardLayout.OrdinalIndex]); }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.IDDashboardLayout.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -39,8 +39,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId DashboardWidgetID
         {
-            get { return DataConversion.ToObjectId(Data[DashboardWidgetLayout.Properties.IDDashboardWidget.OrdinalIndex]); }
-            set { Data[DashboardWidgetLayout.Properties.IDDashboardWidget.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[DashboardWidgetLayout.ObjectType.Properties.IDDashboardWidget.OrdinalIndex]); }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.IDDashboardWidget.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -50,8 +50,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The unboxing cast requires the slot to hold a boxed int, which
             // InitializeDefaultValues supplies; a null or other numeric type here would throw.
-            get { return (int) Data[DashboardWidgetLayout.Properties.Left.OrdinalIndex]; }
-            set { Data[DashboardWidgetLayout.Properties.Left.OrdinalIndex] = value; }
+            get { return (int) Data[DashboardWidgetLayout.ObjectType.Properties.Left.OrdinalIndex]; }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.Left.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -59,8 +59,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public int Top
         {
-            get { return (int) Data[DashboardWidgetLayout.Properties.Top.OrdinalIndex]; }
-            set { Data[DashboardWidgetLayout.Properties.Top.OrdinalIndex] = value; }
+            get { return (int) Data[DashboardWidgetLayout.ObjectType.Properties.Top.OrdinalIndex]; }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.Top.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -68,8 +68,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public int Width
         {
-            get { return (int) Data[DashboardWidgetLayout.Properties.Width.OrdinalIndex]; }
-            set { Data[DashboardWidgetLayout.Properties.Width.OrdinalIndex] = value; }
+            get { return (int) Data[DashboardWidgetLayout.ObjectType.Properties.Width.OrdinalIndex]; }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.Width.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -77,8 +77,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public int Height
         {
-            get { return (int) Data[DashboardWidgetLayout.Properties.Height.OrdinalIndex]; }
-            set { Data[DashboardWidgetLayout.Properties.Height.OrdinalIndex] = value; }
+            get { return (int) Data[DashboardWidgetLayout.ObjectType.Properties.Height.OrdinalIndex]; }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.Height.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -88,8 +88,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Unboxes to bool, so the slot must hold a boolean; the default of false covers
             // records that never set it.
-            get { return (bool) Data[DashboardWidgetLayout.Properties.FillHorizontally.OrdinalIndex]; }
-            set { Data[DashboardWidgetLayout.Properties.FillHorizontally.OrdinalIndex] = value; }
+            get { return (bool) Data[DashboardWidgetLayout.ObjectType.Properties.FillHorizontally.OrdinalIndex]; }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.FillHorizontally.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -97,66 +97,66 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public bool FillVertically
         {
-            get { return (bool) Data[DashboardWidgetLayout.Properties.FillVertically.OrdinalIndex]; }
-            set { Data[DashboardWidgetLayout.Properties.FillVertically.OrdinalIndex] = value; }
+            get { return (bool) Data[DashboardWidgetLayout.ObjectType.Properties.FillVertically.OrdinalIndex]; }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.FillVertically.OrdinalIndex] = value; }
         }
 
         public ObjectId ProjectContentID
         {
-            get { return DataConversion.ToObjectId(Data[DashboardWidgetLayout.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[DashboardWidgetLayout.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[DashboardWidgetLayout.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
         public ProjectContentState ProjectContentState
         {
             // The stored value is a boxed int rather than the enum, so it is unboxed to int first
             // and then cast; unboxing straight to the enum type from an int would fail.
-            get { return (ProjectContentState) (int) Data[DashboardWidgetLayout.Properties.ProjectContentState.OrdinalIndex]; }
+            get { return (ProjectContentState) (int) Data[DashboardWidgetLayout.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
             // Stored as int to match the getter's two-step conversion.
-            set { Data[DashboardWidgetLayout.Properties.ProjectContentState.OrdinalIndex] = (int) value; }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int) value; }
         }
 
         public bool IsProjectContentProtected
         {
-            get { return (bool) Data[DashboardWidgetLayout.Properties.IsProjectContentProtected.OrdinalIndex]; }
-            set { Data[DashboardWidgetLayout.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return (bool) Data[DashboardWidgetLayout.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
 
         public int? Margins
         {
             // Nullable cast, so an unset or null slot reads back as null instead of throwing.
-            get { return (int?) Data[DashboardWidgetLayout.Properties.Margins.OrdinalIndex]; }
-            set { Data[DashboardWidgetLayout.Properties.Margins.OrdinalIndex] = value; }
+            get { return (int?) Data[DashboardWidgetLayout.ObjectType.Properties.Margins.OrdinalIndex]; }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.Margins.OrdinalIndex] = value; }
         }
 
         public ObjectId DashboardCollapsingDirectionTypeID
         {
-            get { return DataConversion.ToObjectId(Data[DashboardWidgetLayout.Properties.IDDashboardCollapseDirection.OrdinalIndex]); }
-            set { Data[DashboardWidgetLayout.Properties.IDDashboardCollapseDirection.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[DashboardWidgetLayout.ObjectType.Properties.IDDashboardCollapseDirection.OrdinalIndex]); }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.IDDashboardCollapseDirection.OrdinalIndex] = value; }
         }
 
         public bool? Collapsed
         {
-            get { return (bool?) Data[DashboardWidgetLayout.Properties.Collapsed.OrdinalIndex]; }
-            set { Data[DashboardWidgetLayout.Properties.Collapsed.OrdinalIndex] = value; }
+            get { return (bool?) Data[DashboardWidgetLayout.ObjectType.Properties.Collapsed.OrdinalIndex]; }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.Collapsed.OrdinalIndex] = value; }
         }
 
         public bool? ShowTitle
         {
-            get { return (bool?) Data[DashboardWidgetLayout.Properties.ShowTitle.OrdinalIndex]; }
-            set { Data[DashboardWidgetLayout.Properties.ShowTitle.OrdinalIndex] = value; }
+            get { return (bool?) Data[DashboardWidgetLayout.ObjectType.Properties.ShowTitle.OrdinalIndex]; }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.ShowTitle.OrdinalIndex] = value; }
         }
         
         public string Properties
         {
-            get { return (string) Data[DashboardWidgetLayout.Properties.Properties.OrdinalIndex]; }
-            set { Data[DashboardWidgetLayout.Properties.Properties.OrdinalIndex] = value; }
+            get { return (string) Data[DashboardWidgetLayout.ObjectType.Properties.Properties.OrdinalIndex]; }
+            set { Data[DashboardWidgetLayout.ObjectType.Properties.Properties.OrdinalIndex] = value; }
         }
         #region BulkDataBase implementation
 
         internal override ObjectDescriptor ObjectType
         {
-            get { return DashboardWidgetLayout; }
+            get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardWidgetLayout; }
         }
 
         #endregion

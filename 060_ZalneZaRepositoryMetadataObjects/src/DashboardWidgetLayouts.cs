@@ -49,7 +49,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				{
 					return dashboardWidgetLayout;
 				}
-				DashboardWidgetLayouts dashboardwidgetlayouts = repository.Factory.CreateDashboardWidgetLayouts(); 
+				DashboardWidgetLayouts dashboardwidgetlayouts = repository.Factory.CreateDashboardWidgetLayouts(null, true); 
 				if(dashboardwidgetlayouts != null)
 				{
 					dashboardwidgetlayouts.Init(id);
@@ -168,7 +168,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				ArgumentValidator.IsNotNull("filter", filter);
 
-				DashboardWidgetLayouts collection = Collection.Repository.Factory.CreateDashboardWidgetLayouts();
+				DashboardWidgetLayouts collection = Collection.Repository.Factory.CreateDashboardWidgetLayouts(null, true);
 				if (collection != null)
 				{
 					collection.Init(Collection);
@@ -243,7 +243,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			public DashboardWidgetLayouts LoadToCollection()
 			{
-				DashboardWidgetLayouts collection = Repository.Factory.CreateDashboardWidgetLayouts();
+				DashboardWidgetLayouts collection = Repository.Factory.CreateDashboardWidgetLayouts(null, true);
 				LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardWidgetLayout.PropertiesOwner, true);
 				return collection;
 			}

@@ -54,8 +54,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId IDDashboard
         {
-            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetwork.Properties.IDDashboard.OrdinalIndex]); }
-            set { Data[DashboardWidgetNetwork.Properties.IDDashboard.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetwork.ObjectType.Properties.IDDashboard.OrdinalIndex]); }
+            set { Data[DashboardWidgetNetwork.ObjectType.Properties.IDDashboard.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -65,8 +65,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         public string Name
         {
             // Name is given an empty string by default, assuming slot 2 is this column.
-            get { return (string) Data[DashboardWidgetNetwork.Properties.Name.OrdinalIndex]; }
-            set { Data[DashboardWidgetNetwork.Properties.Name.OrdinalIndex] = value; }
+            get { return (string) Data[DashboardWidgetNetwork.ObjectType.Properties.Name.OrdinalIndex]; }
+            set { Data[DashboardWidgetNetwork.ObjectType.Properties.Name.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -75,8 +75,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public string ParameterValueType
         {
-            get { return (string) Data[DashboardWidgetNetwork.Properties.ParameterValueType.OrdinalIndex]; }
-            set { Data[DashboardWidgetNetwork.Properties.ParameterValueType.OrdinalIndex] = value; }
+            get { return (string) Data[DashboardWidgetNetwork.ObjectType.Properties.ParameterValueType.OrdinalIndex]; }
+            set { Data[DashboardWidgetNetwork.ObjectType.Properties.ParameterValueType.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -84,8 +84,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public string ParameterValue
         {
-            get { return (string) Data[DashboardWidgetNetwork.Properties.ParameterValue.OrdinalIndex]; }
-            set { Data[DashboardWidgetNetwork.Properties.ParameterValue.OrdinalIndex] = value; }
+            get { return (string) Data[DashboardWidgetNetwork.ObjectType.Properties.ParameterValue.OrdinalIndex]; }
+            set { Data[DashboardWidgetNetwork.ObjectType.Properties.ParameterValue.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets or sets whether the parameter value should be stored in this widget network, or
@@ -95,8 +95,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Unboxes to bool, so the slot must be set to a boolean before reading; the default is
             // false.
-            get { return (bool) Data[DashboardWidgetNetwork.Properties.StoreValue.OrdinalIndex]; }
-            set { Data[DashboardWidgetNetwork.Properties.StoreValue.OrdinalIndex] = value; }
+            get { return (bool) Data[DashboardWidgetNetwork.ObjectType.Properties.StoreValue.OrdinalIndex]; }
+            set { Data[DashboardWidgetNetwork.ObjectType.Properties.StoreValue.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Captionprojectsharedstring is reference to the dashboardwidgetnetwork caption which can be 
@@ -104,26 +104,26 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId CaptionProjectSharedStringID
         {
-            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetwork.Properties.IDCaptionProjectSharedString.OrdinalIndex]); }
-            set { Data[DashboardWidgetNetwork.Properties.IDCaptionProjectSharedString.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetwork.ObjectType.Properties.IDCaptionProjectSharedString.OrdinalIndex]); }
+            set { Data[DashboardWidgetNetwork.ObjectType.Properties.IDCaptionProjectSharedString.OrdinalIndex] = value; }
         }
 
         public ObjectId ProjectContentID
         {
-            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetwork.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[DashboardWidgetNetwork.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetwork.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+            set { Data[DashboardWidgetNetwork.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
         public ProjectContentState ProjectContentState
         {
-            get { return (ProjectContentState) (int) Data[DashboardWidgetNetwork.Properties.ProjectContentState.OrdinalIndex]; }
-            set { Data[DashboardWidgetNetwork.Properties.ProjectContentState.OrdinalIndex] = (int) value; }
+            get { return (ProjectContentState) (int) Data[DashboardWidgetNetwork.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+            set { Data[DashboardWidgetNetwork.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int) value; }
         }
 
         public bool IsProjectContentProtected
         {
-            get { return (bool) Data[DashboardWidgetNetwork.Properties.IsProjectContentProtected.OrdinalIndex]; }
-            set { Data[DashboardWidgetNetwork.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return (bool) Data[DashboardWidgetNetwork.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+            set { Data[DashboardWidgetNetwork.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -131,21 +131,21 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public bool Active
         {
-            get { return (bool) Data[DashboardWidgetNetwork.Properties.Active.OrdinalIndex]; }
-            set { Data[DashboardWidgetNetwork.Properties.Active.OrdinalIndex] = value; }
+            get { return (bool) Data[DashboardWidgetNetwork.ObjectType.Properties.Active.OrdinalIndex]; }
+            set { Data[DashboardWidgetNetwork.ObjectType.Properties.Active.OrdinalIndex] = value; }
         }
 
         public ObjectId LeadingWidgetID
         {
-            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetwork.Properties.IDLeadingWidget.OrdinalIndex]); }
-            set { Data[DashboardWidgetNetwork.Properties.IDLeadingWidget.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetwork.ObjectType.Properties.IDLeadingWidget.OrdinalIndex]); }
+            set { Data[DashboardWidgetNetwork.ObjectType.Properties.IDLeadingWidget.OrdinalIndex] = value; }
         }
 
         #region BulkDataBase implementation
 
         internal override ObjectDescriptor ObjectType
         {
-            get { return DashboardWidgetNetwork; }
+            get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardWidgetNetwork; }
         }
 
 

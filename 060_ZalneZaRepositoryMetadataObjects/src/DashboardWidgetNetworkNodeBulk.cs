@@ -57,8 +57,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         public ObjectId DashboardWidgetNetworkID
         {
-            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetworkNode.Properties.IDDashboardWidgetNetwork.OrdinalIndex]); }
-            set { Data[DashboardWidgetNetworkNode.Properties.IDDashboardWidgetNetwork.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetworkNode.ObjectType.Properties.IDDashboardWidgetNetwork.OrdinalIndex]); }
+            set { Data[DashboardWidgetNetworkNode.ObjectType.Properties.IDDashboardWidgetNetwork.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -66,8 +66,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId DashboardWidgetID
         {
-            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetworkNode.Properties.IDDashboardWidget.OrdinalIndex]); }
-            set { Data[DashboardWidgetNetworkNode.Properties.IDDashboardWidget.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetworkNode.ObjectType.Properties.IDDashboardWidget.OrdinalIndex]); }
+            set { Data[DashboardWidgetNetworkNode.ObjectType.Properties.IDDashboardWidget.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -76,8 +76,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public string ParameterName
         {
-            get { return (string) Data[DashboardWidgetNetworkNode.Properties.ParameterName.OrdinalIndex]; }
-            set { Data[DashboardWidgetNetworkNode.Properties.ParameterName.OrdinalIndex] = value; }
+            get { return (string) Data[DashboardWidgetNetworkNode.ObjectType.Properties.ParameterName.OrdinalIndex]; }
+            set { Data[DashboardWidgetNetworkNode.ObjectType.Properties.ParameterName.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -88,41 +88,41 @@ namespace ZalneZa.Repository.Metadata.Objects
         public int Orientation
         {
             // Unboxes to int; the default of 0 lies outside the documented values 1 and 2.
-            get { return (int) Data[DashboardWidgetNetworkNode.Properties.Orientation.OrdinalIndex]; }
-            set { Data[DashboardWidgetNetworkNode.Properties.Orientation.OrdinalIndex] = value; }
+            get { return (int) Data[DashboardWidgetNetworkNode.ObjectType.Properties.Orientation.OrdinalIndex]; }
+            set { Data[DashboardWidgetNetworkNode.ObjectType.Properties.Orientation.OrdinalIndex] = value; }
         }
 
         public double ChildOrder
         {
             // The slot must hold a boxed double, so an int assigned straight into Data would fail
             // to unbox here; the default uses 0.0 for that reason.
-            get { return (double) Data[DashboardWidgetNetworkNode.Properties.ChildOrder.OrdinalIndex]; }
-            set { Data[DashboardWidgetNetworkNode.Properties.ChildOrder.OrdinalIndex] = value; }
+            get { return (double) Data[DashboardWidgetNetworkNode.ObjectType.Properties.ChildOrder.OrdinalIndex]; }
+            set { Data[DashboardWidgetNetworkNode.ObjectType.Properties.ChildOrder.OrdinalIndex] = value; }
         }
 
         public ObjectId ProjectContentID
         {
-            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetworkNode.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[DashboardWidgetNetworkNode.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[DashboardWidgetNetworkNode.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+            set { Data[DashboardWidgetNetworkNode.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
         public ProjectContentState ProjectContentState
         {
-            get { return (ProjectContentState) (int) Data[DashboardWidgetNetworkNode.Properties.ProjectContentState.OrdinalIndex]; }
-            set { Data[DashboardWidgetNetworkNode.Properties.ProjectContentState.OrdinalIndex] = (int) value; }
+            get { return (ProjectContentState) (int) Data[DashboardWidgetNetworkNode.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+            set { Data[DashboardWidgetNetworkNode.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int) value; }
         }
 
         public bool IsProjectContentProtected
         {
-            get { return (bool) Data[DashboardWidgetNetworkNode.Properties.IsProjectContentProtected.OrdinalIndex]; }
-            set { Data[DashboardWidgetNetworkNode.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return (bool) Data[DashboardWidgetNetworkNode.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+            set { Data[DashboardWidgetNetworkNode.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
 
         #region BulkDataBase implementation
 
         internal override ObjectDescriptor ObjectType
         {
-            get { return DashboardWidgetNetworkNode; }
+            get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardWidgetNetworkNode; }
         }
 
 

@@ -44,7 +44,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // This is a parentless internal collection used only for the lookup; it is not
                 // attached to any owner and is left behind after the call.
-                var objectsCollection = repository.Factory.CreateDashboardWidgetNetworkNodes(parent: null, isInternalCreation: true);
+                var objectsCollection = repository.Factory.CreateDashboardWidgetNetworkNodes(null, true);
                 if (objectsCollection != null)
                 {
                     // The collection is scoped to the single id before GetOnlyOne runs, so at most
@@ -213,7 +213,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // A null filter throws before any view is created.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var viewCollection = Collection.Repository.Factory.CreateDashboardWidgetNetworkNodes(parent: null, isInternalCreation: true);
+                var viewCollection = Collection.Repository.Factory.CreateDashboardWidgetNetworkNodes(null, true);
 
                 if (viewCollection != null)
                 {

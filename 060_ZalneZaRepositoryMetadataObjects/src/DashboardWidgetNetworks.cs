@@ -43,7 +43,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return tmpMember;
 
                 // This is a throwaway, parentless collection used only to select the one id.
-                var objectsCollection = repository.Factory.CreateDashboardWidgetNetworks(parent: null, isInternalCreation: true);
+                var objectsCollection = repository.Factory.CreateDashboardWidgetNetworks(null, true);
                 if (objectsCollection != null)
                 {
                     objectsCollection.Init(id);
@@ -276,7 +276,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // A null filter throws before any view is built.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var viewCollection = Collection.Repository.Factory.CreateDashboardWidgetNetworks(parent: null, isInternalCreation: true);
+                var viewCollection = Collection.Repository.Factory.CreateDashboardWidgetNetworks(null, true);
 
                 if (viewCollection != null)
                 {

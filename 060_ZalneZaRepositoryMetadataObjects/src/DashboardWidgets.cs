@@ -43,7 +43,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return tmpMember;
 
                 // This is a parentless internal collection, used only to fetch this one id.
-                var objectsCollection = repository.Factory.CreateDashboardWidgets(parent: null, isInternalCreation: true);
+                var objectsCollection = repository.Factory.CreateDashboardWidgets(null, true);
                 if (objectsCollection != null)
                 {
                     objectsCollection.Init(id);
@@ -194,7 +194,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // A null filter throws before any view is created.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var viewCollection = Collection.Repository.Factory.CreateDashboardWidgets(parent: null, isInternalCreation: true);
+                var viewCollection = Collection.Repository.Factory.CreateDashboardWidgets(null, true);
 
                 if (viewCollection != null)
                 {

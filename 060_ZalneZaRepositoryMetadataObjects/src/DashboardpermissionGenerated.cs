@@ -29,7 +29,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(Repository.Common.Metadata.ObjectDescriptors.DashboardFolderRolePermission.Properties.IDFolderOrDashboard);
+				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardFolderRolePermission.Properties.IDFolderOrDashboard);
 			}
 			
 		}
@@ -39,7 +39,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(Repository.Common.Metadata.ObjectDescriptors.DashboardFolderRolePermission.Properties.IDModelRole);
+				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardFolderRolePermission.Properties.IDModelRole);
 			}
 			
 		}
@@ -49,7 +49,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(Repository.Common.Metadata.ObjectDescriptors.DashboardFolderRolePermission.Properties.IDPermission);
+				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardFolderRolePermission.Properties.IDPermission);
 			}
 			
 		}
@@ -59,7 +59,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(Repository.Common.Metadata.ObjectDescriptors.DashboardFolderRolePermission.Properties.IDProjectContent);
+				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardFolderRolePermission.Properties.IDProjectContent);
 			}
 			
 		}
@@ -73,7 +73,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return this.RawData.GetValue<int>(Repository.Common.Metadata.ObjectDescriptors.DashboardFolderRolePermission.Properties.ProjectContentState);
+				return this.RawData.GetValue<int>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardFolderRolePermission.Properties.ProjectContentState);
 			}
 			
 		}
@@ -83,7 +83,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return this.RawData.GetValue<bool>(Repository.Common.Metadata.ObjectDescriptors.DashboardFolderRolePermission.Properties.IsProjectContentProtected);
+				return this.RawData.GetValue<bool>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardFolderRolePermission.Properties.IsProjectContentProtected);
 			}
 			
 		}
@@ -113,7 +113,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			else
 			{
 				// Object is not in the local cache. Perform server side selection
-				DashboardFolderRolePermissions objects = repository.Factory.CreateDashboardFolderRolePermissions();
+				DashboardFolderRolePermissions objects = repository.Factory.CreateDashboardFolderRolePermissions(null, true);
 				// The factory may return null, in which case the lookup yields null instead of
 				// throwing.
 				if (objects != null)
@@ -179,7 +179,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 						member.DashboardFolder = (DashboardFolder) this.ParentObject;
 					}
 
-					AddMemberToCollection(member, addObjectToRepoisitoryCache: true);
+					AddMemberToCollection(member, true);
 					result = member;
 				}
 			}
@@ -202,7 +202,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				if (member != null && !member.IsValid)
 				{
 					member.InitObjectData(notification);
-					this.AddMemberToCollection(member, addObjectToRepoisitoryCache: true);
+					this.AddMemberToCollection(member, true);
 				}
 			}
 		}
@@ -224,7 +224,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 			// -1 is passed to the bulk constructor unchanged; its meaning is defined by
 			// DashboardFolderRolePermissionBulk.
-			return new DashboardFolderRolePermissionBulk(-1);
+			return new DashboardFolderRolePermissionBulk(-1, null);
 		}
 		
 		/// <summary>
@@ -278,7 +278,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				ArgumentValidator.IsNotNull("filter", filter);
 
-				DashboardFolderRolePermissions filteredCollection = Collection.Repository.Factory.CreateDashboardFolderRolePermissions();
+				DashboardFolderRolePermissions filteredCollection = Collection.Repository.Factory.CreateDashboardFolderRolePermissions(null, true);
 				if (filteredCollection != null)
 				{
 					// The view copies the source collection's setup, then adds the filter as a
@@ -317,7 +317,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			public DashboardFolderRolePermissions LoadToCollection()
 			{
-				var collection = this.Repository.Factory.CreateDashboardFolderRolePermissions();
+				var collection = this.Repository.Factory.CreateDashboardFolderRolePermissions(null, true);
 
 				LoadBulkData(collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.DashboardFolderRolePermission).PropertiesOwner, true);
 				return collection;

@@ -36,7 +36,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         
                 // The factory may return null; in that case the method falls through and returns
                 // null instead of throwing.
-                Dashboards collectionObject = repository.Factory.CreateDashboards();
+                Dashboards collectionObject = repository.Factory.CreateDashboards(null, true);
                 if (collectionObject != null)
                 {
                     // The temporary collection is initialised with the single id, so GetOnlyOne
@@ -252,7 +252,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var view = Collection.Repository.Factory.CreateDashboards();
+                var view = Collection.Repository.Factory.CreateDashboards(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);
@@ -342,9 +342,9 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </summary>
             public Dashboards LoadToCollection()
             {
-                var result = Repository.Factory.CreateDashboards();
+                var result = Repository.Factory.CreateDashboards(null, true);
                 LoadBulkData(result.BulkLoadingCollectionAccess,
-                    ObjectDescriptors.Dashboard.PropertiesOwner, loadToCollection: true);
+                    ObjectDescriptors.Dashboard.PropertiesOwner, true);
 
                 return result;
             }

@@ -22,7 +22,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 {
     [DebuggerTypeProxy(typeof(DataCollectionBase<>.DebuggerView))]
     [DebuggerDisplay("Type = {TypeName}, Count = {CountDebug}")]
-    public abstract class DataCollectionBase<T> : FilteredCollection<ObjectId, T>
+    public abstract class DataCollectionBase<T> : FilteredCollection<ObjectId, T>, IRootCollection
         where T : DataObjectBase
     {
         internal class DebuggerView
@@ -268,7 +268,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// the other refresh flags.
         /// </summary>
         internal void Invalidate(
-            bool recursive, bool keepPrivateData, InvalidationType invalidationType)
+            bool recursive = false, bool keepPrivateData = true, InvalidationType invalidationType = InvalidationType.Normal)
         {
             // set out-outdated status
             _status |= CollectionStatus.Outdated;
@@ -450,7 +450,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             }
         }
 
-        public void UnloadLazyProperties(bool recursive)
+        public void UnloadLazyProperties(bool recursive = false)
         {
             foreach (T item in this.Where(item => item.IsValid))
             {
@@ -604,6 +604,10 @@ namespace ZalneZa.Repository.Metadata.Objects
                 return new CollectionHandler(this);
             }
         }
+
+        ObjectDescriptor IRootCollection.ContentType { get { return ContentTypeDescriptor; } }
+
+        ICollectionNotificationHandler IRootCollection.NotificationHandler { get { return NotificationHandler; } }
 
         internal IBulkLoadingCollectionAccess BulkLoadingCollectionAccess
         {
@@ -850,7 +854,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 }
 
                 // check if we have ids to select
-                if (SelectionSettings.Type == SelectionType.ByIds
+                if (SelectionSettings.Type == SelectionType.SelectByIds
                     && (SelectionSettings.Ids == null || SelectionSettings.Ids.Count == 0))
                 {
                     // no ids to load
@@ -912,7 +916,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// row; such rows are skipped.
         /// </summary>
         internal void CreateMembers(
-            IEnumerable<ArrayList> data, DataLoadingType loadingType)
+            IEnumerable<ArrayList> data, DataLoadingType loadingType = DataLoadingType.Default)
         {
             // iterate through the database output
             if (data != null)
@@ -1220,25 +1224,25 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             switch (SelectionSettings.Type)
             {
-                case SelectionType.AllObjects:
+                case SelectionType.SelectAll:
                     return true;
                 case SelectionType.NegativeSelection:
                     return false;
-                case SelectionType.ByObjectId:
+                case SelectionType.SelectById:
                     return DataConversion.ToObjectId(
                         data[ObjectProperties.IdProperty.Index]) == SelectionSettings.Id;
-                case SelectionType.ByIds:
+                case SelectionType.SelectByIds:
                     return SelectionSettings.Ids.Contains(
                         DataConversion.ToObjectId(data[ObjectProperties.IdProperty.Index]));
                 case SelectionType.ByParentId:
                     return false;
-                case SelectionType.ByTwoProperties:
+                case SelectionType.SelectByProperties:
                     return SelectionSettings.Property.Value == data[SelectionSettings.Property.Key.Index].ToString()
                            && SelectionSettings.Property2.Value
                            == data[SelectionSettings.Property2.Key.Index].ToString();
-                case SelectionType.ByProperty:
+                case SelectionType.SelectByProperty:
                     return SelectionSettings.Property.Value == data[SelectionSettings.Property.Key.Index].ToString();
-                case SelectionType.ByAuthorizationId:
+                case SelectionType.SelectAuthorizationObjects:
                     return
                         SelectionSettings.Id == DataConversion.ToObjectId(
                             data[ObjectDescriptors.SsoManualGroupRole.Properties.IDRole.Index]);

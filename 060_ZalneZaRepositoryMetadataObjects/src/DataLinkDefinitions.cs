@@ -35,7 +35,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return cachedObject;
 
                 // Not loaded... select from service
-                DataLinkDefinitions dataLinkDefinitions = repository.Factory.CreateDataLinkDefinitions();
+                DataLinkDefinitions dataLinkDefinitions = repository.Factory.CreateDataLinkDefinitions(null, true);
 
                 if (dataLinkDefinitions != null)
                 {
@@ -188,7 +188,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public DataLinkDefinitions CreateFilteredView(SelectionFilter filter)
             {
                 ArgumentValidator.IsNotNull(nameof(filter), filter);
-                var view = Collection.Repository.Factory.CreateDataLinkDefinitions();
+                var view = Collection.Repository.Factory.CreateDataLinkDefinitions(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);
@@ -269,7 +269,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </summary>
             public DataLinkDefinitions LoadToCollection()
             {
-                var collection = Repository.Factory.CreateDataLinkDefinitions();
+                var collection = Repository.Factory.CreateDataLinkDefinitions(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkDefinition.PropertiesOwner, true);
                 return collection;
             }

@@ -51,7 +51,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// OnAccess runs before every read so the history row is loaded before its raw data
 				// is read.
 				OnAccess();
-				return RawData.GetValue<Common.ObjectId>(ObjectDescriptors.DataLinkModelPreferredRole.Properties.IDProjectOrModel);
+				return RawData.GetValue<ZalneZa.Common.ObjectId>(ObjectDescriptors.DataLinkModelPreferredRole.Properties.IDProjectOrModel);
 			}
 		}
 		
@@ -63,7 +63,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return RawData.GetValue<Common.ObjectId>(ObjectDescriptors.DataLinkModelPreferredRole.Properties.IDAuthorizationObject);
+				return RawData.GetValue<ZalneZa.Common.ObjectId>(ObjectDescriptors.DataLinkModelPreferredRole.Properties.IDAuthorizationObject);
 			}
 		}
 		
@@ -75,7 +75,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return RawData.GetValue<Common.ObjectId>(ObjectDescriptors.DataLinkModelPreferredRole.Properties.IDRole);
+				return RawData.GetValue<ZalneZa.Common.ObjectId>(ObjectDescriptors.DataLinkModelPreferredRole.Properties.IDRole);
 			}
 		}
 	}
@@ -91,7 +91,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         internal static DataLinkModelPreferredRole GetOrSelect(Repository repository, ZalneZa.Common.ObjectId id, bool checkTypeConsistency = true)
         {
-            if (!Common.ObjectId.IsNullOrEmpty(id))
+            if (!ZalneZa.Common.ObjectId.IsNullOrEmpty(id))
             {
                 DataLinkModelPreferredRole result;
                 // Visibility is checked for the repository user of this registration, so a cached
@@ -101,7 +101,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // A fresh parentless collection is used so the selected row does not join any
                 // existing collection.
-                DataLinkModelPreferredRoles collection = repository.Factory.CreateDataLinkModelPreferredRoles(parent: null, preload: true);
+                DataLinkModelPreferredRoles collection = repository.Factory.CreateDataLinkModelPreferredRoles(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -131,7 +131,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         internal override DataLinkModelPreferredRole CreateMember(ArrayList data, DataLoadingType loadingType)
         {
-            var id = new Common.ObjectId(data[ObjectProperties.IdProperty.Index].ToString());
+            var id = new ZalneZa.Common.ObjectId(data[ObjectProperties.IdProperty.Index].ToString());
 			
 			// The factory may hand back an instance that already exists, which is why the validity
 			// check follows.
@@ -149,7 +149,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public DataLinkModelPreferredRole Add()
         {
             // A new identifier is generated, so each call creates a distinct member.
-            return this.Add(Common.ObjectId.NewId());
+            return this.Add(ZalneZa.Common.ObjectId.NewId());
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                         obj.DataLinkModel = (DataLinkModel) ParentObject;
                     
                     // The member is added only after its data and parent are set.
-                    AddMemberToCollection(obj, dataSource: true);
+                    AddMemberToCollection(obj, true);
 
                     addedMember = obj;
                 }
@@ -199,7 +199,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // The notification carries the id in the same column index as loaded rows, stored
                 // as an ObjectId.
-                var id = (Common.ObjectId)notification.Data[ObjectProperties.IdProperty.Index];
+                var id = (ZalneZa.Common.ObjectId)notification.Data[ObjectProperties.IdProperty.Index];
 
                 var obj = Repository.Factory.CreateDataLinkModelPreferredRole(id);
 
@@ -208,7 +208,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 {
                     obj.InitObjectData(notification);
 
-                    AddMemberToCollection(obj, dataSource: true);
+                    AddMemberToCollection(obj, true);
                 }
             }
         }
@@ -313,7 +313,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // filter.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var view = Collection.Repository.Factory.CreateDataLinkModelPreferredRoles(parent: null, preload: true);
+                var view = Collection.Repository.Factory.CreateDataLinkModelPreferredRoles(null, true);
                 if (view != null)
                 {
                     // The view takes over the source collection's settings before the filter is
@@ -355,7 +355,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // Load fills the owning collection, while LoadToCollection sets ignoreCollection
                 // and fills a new standalone collection instead.
-                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkModelPreferredRole.PropertiesOwner, ignoreCollection: false);
+                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkModelPreferredRole.PropertiesOwner, false);
             }
 
             /// <summary>
@@ -364,8 +364,8 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// <returns>Returns the materialized rows from SQL server, using a DataLinkModelPreferredRoles collection.</returns>
             public DataLinkModelPreferredRoles LoadToCollection()
             {
-                var result = Repository.Factory.CreateDataLinkModelPreferredRoles(parent: null, preload: true);
-                LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkModelPreferredRole.PropertiesOwner, ignoreCollection: true);
+                var result = Repository.Factory.CreateDataLinkModelPreferredRoles(null, true);
+                LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkModelPreferredRole.PropertiesOwner, true);
                 return result;
             }
         }

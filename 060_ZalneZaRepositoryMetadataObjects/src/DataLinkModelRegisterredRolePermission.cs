@@ -129,7 +129,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 return true;
 
             // Parent has been provided, perform checks
-            if (parentObject.Id == RawData.GetValue<Common.ObjectId>(user, ObjectType.Properties.IDRolePerm))
+            if (parentObject.Id == RawData.GetValue<ZalneZa.Common.ObjectId>(user, ObjectType.Properties.IDRolePerm))
                 return true;
 
             // With a parent given, it must match the IDRolePerm foreign key; a missing parent
@@ -146,7 +146,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Note: the parent IDOwner is one of the unique index properties; no further checks required.
 
-            ApplyParentChanges(RawData.GetValue<Common.ObjectId>(user, ObjectType.Properties.IDRolePerm));
+            ApplyParentChanges(RawData.GetValue<ZalneZa.Common.ObjectId>(user, ObjectType.Properties.IDRolePerm));
         }
 
         /// <summary>
@@ -178,7 +178,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // Raw foreign key value; unlike the object property below it does not throw when
                 // empty.
-                return GetValue<Common.ObjectId>(ObjectType.Properties.IDRolePerm);
+                return GetValue<ZalneZa.Common.ObjectId>(ObjectType.Properties.IDRolePerm);
             }
             internal set
             {
@@ -196,8 +196,8 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // An empty key throws instead of returning null, so a new object must have its
                 // parent set before this is read.
-                var id = GetValue<Common.ObjectId>(ObjectType.Properties.IDRolePerm);
-                if (Common.ObjectId.IsNullOrEmpty(id))
+                var id = GetValue<ZalneZa.Common.ObjectId>(ObjectType.Properties.IDRolePerm);
+                if (ZalneZa.Common.ObjectId.IsNullOrEmpty(id))
                     throw new EmptyMemberPropertyException(GetType(), ObjectType, Id, "DataLinkModelRolePermission");
 
                 // Resolved through the cache or a database select on each read.
@@ -224,7 +224,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             get
             {
-                return GetValue<Common.ObjectId>(ObjectType.Properties.IDRegisterredApplication);
+                return GetValue<ZalneZa.Common.ObjectId>(ObjectType.Properties.IDRegisterredApplication);
             }
             internal set
             {
@@ -239,8 +239,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             get
             {
-                var id = GetValue<Common.ObjectId>(ObjectType.Properties.IDRegisterredApplication);
-                if (Common.ObjectId.IsNullOrEmpty(id))
+                var id = GetValue<ZalneZa.Common.ObjectId>(ObjectType.Properties.IDRegisterredApplication);
+                if (ZalneZa.Common.ObjectId.IsNullOrEmpty(id))
                     throw new EmptyMemberPropertyException(GetType(), ObjectType, Id, "RegisterredApplication");
 
                 // Resolved through the cache or a database select on each read; an empty id throws

@@ -49,7 +49,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// OnAccess runs before each read so the history row is loaded first.
 				OnAccess();
-				return RawData.GetValue<Common.ObjectId>(ObjectDescriptors.DataLinkModelRegisterredRolePermission.Properties.IDRolePerm);
+				return RawData.GetValue<ZalneZa.Common.ObjectId>(ObjectDescriptors.DataLinkModelRegisterredRolePermission.Properties.IDRolePerm);
 			}
 		}
 		
@@ -61,7 +61,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return RawData.GetValue<Common.ObjectId>(ObjectDescriptors.DataLinkModelRegisterredRolePermission.Properties.IDRegisterredApplication);
+				return RawData.GetValue<ZalneZa.Common.ObjectId>(ObjectDescriptors.DataLinkModelRegisterredRolePermission.Properties.IDRegisterredApplication);
 			}
 		}
 	}
@@ -76,7 +76,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         internal static DataLinkModelRegisterredRolePermission GetOrSelect(Repository repository, ZalneZa.Common.ObjectId id, bool checkTypeConsistency = true)
         {
-            if (!Common.ObjectId.IsNullOrEmpty(id))
+            if (!ZalneZa.Common.ObjectId.IsNullOrEmpty(id))
             {
                 DataLinkModelRegisterredRolePermission result;
                 // Only objects visible to the repository user of this registration come from
@@ -85,7 +85,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return result;
 
                 // A parentless collection keeps the selected row out of any existing collection.
-                DataLinkModelRegisterredRolePermissions collection = repository.Factory.CreateDataLinkModelRegisterredRolePermissions(parent: null, preload: true);
+                DataLinkModelRegisterredRolePermissions collection = repository.Factory.CreateDataLinkModelRegisterredRolePermissions(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -113,7 +113,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         internal override DataLinkModelRegisterredRolePermission CreateMember(ArrayList data, DataLoadingType loadingType)
         {
-            var id = new Common.ObjectId(data[ObjectProperties.IdProperty.Index].ToString());
+            var id = new ZalneZa.Common.ObjectId(data[ObjectProperties.IdProperty.Index].ToString());
 			
 			// The factory may return an instance already loaded, hence the validity check below.
 			var obj = Repository.Factory.CreateDataLinkModelRegisterredRolePermission(id);
@@ -130,7 +130,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public DataLinkModelRegisterredRolePermission Add()
         {
             // Each call uses a freshly generated identifier.
-            return this.Add(Common.ObjectId.NewId());
+            return this.Add(ZalneZa.Common.ObjectId.NewId());
         }
 
         /// <summary>
@@ -157,7 +157,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                         obj.DataLinkModelRolePermission = (DataLinkModelRolePermission) ParentObject;
                     
                     // Added after data and parent key are set.
-                    AddMemberToCollection(obj, dataSource: true);
+                    AddMemberToCollection(obj, true);
 
                     addedMember = obj;
                 }
@@ -177,7 +177,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             if (!IsReadOnly && !IsRefreshRequested)
             {
                 // The id sits at the standard id index of the notification data.
-                var id = (Common.ObjectId)notification.Data[ObjectProperties.IdProperty.Index];
+                var id = (ZalneZa.Common.ObjectId)notification.Data[ObjectProperties.IdProperty.Index];
 
                 var obj = Repository.Factory.CreateDataLinkModelRegisterredRolePermission(id);
 
@@ -186,7 +186,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 {
                     obj.InitObjectData(notification);
 
-                    AddMemberToCollection(obj, dataSource: true);
+                    AddMemberToCollection(obj, true);
                 }
             }
         }
@@ -287,7 +287,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // first.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var view = Collection.Repository.Factory.CreateDataLinkModelRegisterredRolePermissions(parent: null, preload: true);
+                var view = Collection.Repository.Factory.CreateDataLinkModelRegisterredRolePermissions(null, true);
                 if (view != null)
                 {
                     // Source settings are copied before the filter is added, so the filter narrows
@@ -327,7 +327,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public override void Load()
             {
                 // Fills the owning collection; LoadToCollection instead fills a new one.
-                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkModelRegisterredRolePermission.PropertiesOwner, ignoreCollection: false);
+                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkModelRegisterredRolePermission.PropertiesOwner, false);
             }
 
             /// <summary>
@@ -336,8 +336,8 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// <returns>Returns the materialized rows from SQL server, using a DataLinkModelRegisterredRolePermissions collection.</returns>
             public DataLinkModelRegisterredRolePermissions LoadToCollection()
             {
-                var result = Repository.Factory.CreateDataLinkModelRegisterredRolePermissions(parent: null, preload: true);
-                LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkModelRegisterredRolePermission.PropertiesOwner, ignoreCollection: true);
+                var result = Repository.Factory.CreateDataLinkModelRegisterredRolePermissions(null, true);
+                LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkModelRegisterredRolePermission.PropertiesOwner, true);
                 return result;
             }
         }

@@ -495,7 +495,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 if (repository.Cache.GetObjectIfVisible<DataLinkModelRolePermission>(user, id, out dataObject, checkTypeConsistency))
                     return dataObject;
 
-                DataLinkModelRolePermissions collection = repository.Factory.CreateDataLinkModelRolePermissions();
+                DataLinkModelRolePermissions collection = repository.Factory.CreateDataLinkModelRolePermissions(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -594,7 +594,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				ArgumentValidator.IsNotNull("filter", filter, null);
 
-				DataLinkModelRolePermissions view = Collection.Repository.Factory.CreateDataLinkModelRolePermissions();
+				DataLinkModelRolePermissions view = Collection.Repository.Factory.CreateDataLinkModelRolePermissions(null, true);
 				if (view != null)
 				{
 					view.Init(Collection);
@@ -657,7 +657,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			public DataLinkModelRolePermissions LoadToCollection()
 			{
-				DataLinkModelRolePermissions result = Repository.Factory.CreateDataLinkModelRolePermissions();
+				DataLinkModelRolePermissions result = Repository.Factory.CreateDataLinkModelRolePermissions(null, true);
 				// Loads into a fresh collection rather than the one this factory was built from,
 				// which Load fills instead.
 				LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkModelRolePermission.PropertiesOwner, true);

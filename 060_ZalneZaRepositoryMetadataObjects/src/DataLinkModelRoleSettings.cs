@@ -39,7 +39,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return dataLinkModelRoleSetting;
                 }
 
-                DataLinkModelRoleSettings collection = repository.Factory.CreateDataLinkModelRoleSettings();
+                DataLinkModelRoleSettings collection = repository.Factory.CreateDataLinkModelRoleSettings(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -264,7 +264,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                DataLinkModelRoleSettings view = Collection.Repository.Factory.CreateDataLinkModelRoleSettings();
+                DataLinkModelRoleSettings view = Collection.Repository.Factory.CreateDataLinkModelRoleSettings(null, true);
                 if (view != null)
                 {
                     // The view is built from this collection, then narrowed by the filter text and
@@ -298,7 +298,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </summary>
             public DataLinkModelRoleSettings LoadToCollection()
             {
-                DataLinkModelRoleSettings collection = Repository.Factory.CreateDataLinkModelRoleSettings();
+                DataLinkModelRoleSettings collection = Repository.Factory.CreateDataLinkModelRoleSettings(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkModelRoleSetting.PropertiesOwner, true);
                 return collection;
             }

@@ -44,7 +44,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // The factory may return null, in which case the method falls through and returns
                 // null.
-                DataLinkModelRoles collection = repository.Factory.CreateDataLinkModelRoles();
+                DataLinkModelRoles collection = repository.Factory.CreateDataLinkModelRoles(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -375,7 +375,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // Null filter is rejected before any view is created.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                DataLinkModelRoles view = Collection.Repository.Factory.CreateDataLinkModelRoles();
+                DataLinkModelRoles view = Collection.Repository.Factory.CreateDataLinkModelRoles(null, true);
                 if (view != null)
                 {
                     // The view is initialised from this collection, then narrowed by the filter
@@ -411,7 +411,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </summary>
             public DataLinkModelRoles LoadToCollection()
             {
-                DataLinkModelRoles collection = Repository.Factory.CreateDataLinkModelRoles();
+                DataLinkModelRoles collection = Repository.Factory.CreateDataLinkModelRoles(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkModelRole.PropertiesOwner, true);
                 return collection;
             }

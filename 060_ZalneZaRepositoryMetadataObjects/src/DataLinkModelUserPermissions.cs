@@ -47,7 +47,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // On a cache miss a temporary collection is initialised for just this id and its
                 // single member is returned; a null factory result falls through to null.
-                DataLinkModelUserPermissions newCol = repository.Factory.CreateDataLinkModelUserPermissions();
+                DataLinkModelUserPermissions newCol = repository.Factory.CreateDataLinkModelUserPermissions(null, true);
                 if(null != newCol)
                 {
                     newCol.Init(id);
@@ -174,7 +174,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                DataLinkModelUserPermissions view = Collection.Repository.Factory.CreateDataLinkModelUserPermissions();
+                DataLinkModelUserPermissions view = Collection.Repository.Factory.CreateDataLinkModelUserPermissions(null, true);
                 if (null != view)
                 {
                     view.Init(Collection);
@@ -249,7 +249,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public DataLinkModelUserPermissions LoadToCollection()
             {
                 // Loads into a new, separate collection and leaves this one untouched.
-                DataLinkModelUserPermissions newSource = base.Repository.Factory.CreateDataLinkModelUserPermissions();
+                DataLinkModelUserPermissions newSource = base.Repository.Factory.CreateDataLinkModelUserPermissions(null, true);
                 LoadBulkData(newSource.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkModelUserPermission.PropertiesOwner, true);
                 return newSource;
             }

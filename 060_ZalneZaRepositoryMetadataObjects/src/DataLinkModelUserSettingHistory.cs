@@ -18,7 +18,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // Every getter calls OnAccess first so the version data is present before the raw
                 // value is read.
                 OnAccess();
-                return RawData.GetValue<ObjectId>(ObjectDescriptors.DataLinkModelUserSetting.Properties.IDProjectOrModel);
+                return RawData.GetValue<ObjectId>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DataLinkModelUserSetting.Properties.IDProjectOrModel);
             }
         }
 
@@ -28,7 +28,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             get
             {
                 OnAccess();
-                return RawData.GetValue<ObjectId>(ObjectDescriptors.DataLinkModelUserSetting.Properties.IDAuthorizationObject);
+                return RawData.GetValue<ObjectId>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DataLinkModelUserSetting.Properties.IDAuthorizationObject);
             }
         }
 
@@ -38,7 +38,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             get
             {
                 OnAccess();
-                return RawData.GetValue<ObjectId>(ObjectDescriptors.DataLinkModelUserSetting.Properties.IDSetting);
+                return RawData.GetValue<ObjectId>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DataLinkModelUserSetting.Properties.IDSetting);
             }
         }
 
@@ -48,7 +48,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             get
             {
                 OnAccess();
-                return RawData.GetValue<string>(ObjectDescriptors.DataLinkModelUserSetting.Properties.Value);
+                return RawData.GetValue<string>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DataLinkModelUserSetting.Properties.Value);
             }
         }
 
@@ -58,7 +58,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             get
             {
                 OnAccess();
-                return RawData.GetValue<ObjectId>(ObjectDescriptors.DataLinkModelUserSetting.Properties.IDProjectContent);
+                return RawData.GetValue<ObjectId>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DataLinkModelUserSetting.Properties.IDProjectContent);
             }
         }
 
@@ -70,7 +70,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 OnAccess();
                 // Returned as a plain int rather than the enum, since stored history values may
                 // not match a defined state.
-                return RawData.GetValue<int>(ObjectDescriptors.DataLinkModelUserSetting.Properties.ProjectContentState);
+                return RawData.GetValue<int>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DataLinkModelUserSetting.Properties.ProjectContentState);
             }
         }
 
@@ -80,7 +80,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             get
             {
                 OnAccess();
-                return RawData.GetValue<bool>(ObjectDescriptors.DataLinkModelUserSetting.Properties.IsProjectContentProtected);
+                return RawData.GetValue<bool>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DataLinkModelUserSetting.Properties.IsProjectContentProtected);
             }
         }
 

@@ -226,8 +226,72 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 			var oldStatus = RawData.GetObjectStatus(true);
 			RawData.Checkin(databaseResult != null ? databaseResult.DatabaseTimeStamp : DateTime.UtcNow);
+			if (SetAsInitialAfterCheckin)
+			{
+				Repository.Data.SetObjectAsInitial(GetObjectType(), Id);
+				RawData.SetStatusInitial();
+				SetAsInitialAfterCheckin = false;
+			}
+			if (SetAsStaticAfterCheckin)
+			{
+				Repository.Data.SetObjectAsStatic(GetObjectType(), Id);
+				RawData.SetStatusStatic();
+				SetAsStaticAfterCheckin = false;
+			}
 			ExecuteOnCheckedin(oldStatus);
 		}
+
+		/// <summary>
+		/// Whether the reference property of the object, as the user sees it, is empty (IsNull) or set (IsNotNull):
+		/// the extra condition under which an object also belongs to its owner's collection.
+		/// </summary>
+		internal bool ExtraCollectionFilter(UserDescriptor user, PropertyDescriptor property, NullCompareLogic logic = NullCompareLogic.IsNull)
+		{
+			var isNull = ObjectId.IsNullOrEmpty(RawData.GetValue<ObjectId>(user, property));
+			return logic == NullCompareLogic.IsNull ? isNull : !isNull;
+		}
+
+		/// <summary>
+		/// Gets the usage audit of the user's metadata root (model and project usage).
+		/// </summary>
+		internal ZalneZa.Repository.Metadata.Audit.ApplicationUsageAudit ApplicationUsageAudit
+		{
+			get { return new ZalneZa.Repository.Metadata.Audit.ApplicationUsageAudit(Metadata); }
+		}
+
+		/// <summary>
+		/// Gets the data kept for the user's session.
+		/// </summary>
+		internal UserSessionData SessionData { get { return Repository.SessionData; } }
+
+		/// <summary>
+		/// Audits the change that the coming check-in stores: an added, removed (deleted) or updated object.
+		/// </summary>
+		internal void AuditNonSoa(Objects.Audit.IAuditable auditable)
+		{
+			switch (RawData.GetObjectStatus(true))
+			{
+				case ObjectStatus.Inserted:
+					auditable.AuditObjectAdded();
+					break;
+				case ObjectStatus.Deleted:
+					auditable.AuditObjectRemoved();
+					break;
+				case ObjectStatus.Checkedout:
+					auditable.AuditObjectUpdated();
+					break;
+			}
+		}
+
+		/// <summary>
+		/// Gets or sets whether the object is marked initial (one of the defaults an initializer creates) at its next check-in.
+		/// </summary>
+		internal bool SetAsInitialAfterCheckin { get; set; }
+
+		/// <summary>
+		/// Gets or sets whether the object is marked static (protected from edits) at its next check-in.
+		/// </summary>
+		internal bool SetAsStaticAfterCheckin { get; set; }
 
 		/// <summary>
 		/// Saves the object's data (insert when new, update when checked out) and its loaded child collections.
@@ -437,6 +501,24 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 		#region Property access
 
+		protected object GetValue(PropertyDescriptor property)
+		{
+			return GetValue<object>(property);
+		}
+
+		/// <summary>
+		/// Writes a value in one step, bypassing the property's setter; a null value writes defaultValue.
+		/// </summary>
+		protected void SetValueAtomically<T>(PropertyDescriptor property, T value, T defaultValue)
+		{
+			RawData.SetValue(CurrentUser, property, value == null ? defaultValue : value);
+		}
+
+		protected internal void SetValue(PropertyDescriptor property, object value)
+		{
+			SetValue<object>(property, value);
+		}
+
 		protected T GetValue<T>(PropertyDescriptor property)
 		{
 			return RawData.GetValue<T>(CurrentUser, property);
@@ -451,7 +533,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// Checks a value against its property: a required property takes no null (or empty text) and a text
 		/// no longer than its maximum length.
 		/// </summary>
-		protected void ValidatePropertyValue<T>(PropertyDescriptor property, T value, string propertyName)
+		protected internal void ValidatePropertyValue<T>(PropertyDescriptor property, T value, string propertyName)
 		{
 			var text = value as string;
 			if (!property.IsNullable && (value == null || (text != null && text.Length == 0)))
@@ -463,6 +545,16 @@ namespace ZalneZa.Repository.Metadata.Objects
 		protected void ValidatePropertyValue<T>(PropertyDescriptor property, T value)
 		{
 			ValidatePropertyValue(property, value, property.Name);
+		}
+
+		protected void ValidatePropertyValue<T>(PropertyDescriptor property, T? value, string propertyName) where T : struct
+		{
+			ValidatePropertyValue<T?>(property, value, propertyName);
+		}
+
+		protected void ValidatePropertyValue<T>(PropertyDescriptor property, T? value) where T : struct
+		{
+			ValidatePropertyValue<T?>(property, value, property.Name);
 		}
 
 		protected void ValidateObjectPropertyValue(PropertyDescriptor property, DataObjectBase value)
@@ -486,11 +578,79 @@ namespace ZalneZa.Repository.Metadata.Objects
 		}
 
 		/// <summary>
-		/// Marks the object as moved under another parent after its parent id changed.
+		/// Marks the object as moved under another parent after its parent id changed; the collections
+		/// holding it drop it when their owner is no longer its parent.
 		/// </summary>
 		protected void ApplyParentChanges(ObjectId parentId)
 		{
 			RawData.SetStatusParentChanged();
+			RaiseCollectionChanges(CollectionChangeType.RemoveNotParent);
+		}
+
+		/// <summary>
+		/// Gets or sets whether an object whose type-determining property (a folder's or report's type)
+		/// changes is replaced by an instance of the class for its new type.
+		/// </summary>
+		public static bool RecreateTypeDeterminantInstance { get; set; } = true;
+
+		/// <summary>
+		/// Replaces the object by the instance the factory creates for it: the new instance takes over its
+		/// data, its place in the repository's cache and in the collections holding it; this object is
+		/// left invalid and marked recreated.
+		/// </summary>
+		protected T RecreateInstance<T>(Func<T> create) where T : DataObjectBase
+		{
+			// The factory takes a cached object of the id, so this one leaves the cache first; the new
+			// instance enters it through the factory.
+			Repository.Cache.RemoveObject(Id);
+			var instance = create();
+			instance.RawData.RestoreFromBackup(RawData.CreateBackup());
+			var handler = CollectionChanges;
+			if (handler != null)
+				handler(CurrentUser, instance, CollectionChangeType.ReplaceObject);
+			RawData.Invalidate();
+			RawData.SetStatusRecreated();
+			return instance;
+		}
+
+		/// <summary>
+		/// Raised to the (non-temporary) collections holding the object when it is added to, removed from,
+		/// replaced in or moved out of them.
+		/// </summary>
+		internal event CollectionChangesHandler CollectionChanges;
+
+		internal void RaiseCollectionChanges(CollectionChangeType changeType)
+		{
+			var handler = CollectionChanges;
+			if (handler != null)
+				handler(CurrentUser, this, changeType);
+		}
+
+		/// <summary>
+		/// Drops the object's loaded data (the private, checked-out data too unless keepPrivateData) and,
+		/// when recursive, its children's; the data is read again on the next access. Returns false
+		/// when the object holds local changes that are kept, so that a queued invalidation retries it.
+		/// </summary>
+		internal bool Invalidate(bool recursive, bool keepPrivateData, InvalidationType invalidationType)
+		{
+			RawData.InvalidateData(DataLoadingType.Both, true);
+			if (!keepPrivateData)
+				RawData.InvalidateData(DataLoadingType.Both, false);
+			InvalidateCollections(recursive, keepPrivateData, invalidationType);
+			return !(keepPrivateData && RawData.CheckStatus(RawDataStatus.Changed));
+		}
+
+		/// <summary>
+		/// Destroys the object (deleted or no longer valid): it leaves its collections and the repository's
+		/// cache, and its data is dropped.
+		/// </summary>
+		internal void Terminate()
+		{
+			RaiseCollectionChanges(CollectionChangeType.RemoveObject);
+			if (Repository != null)
+				Repository.Cache.RemoveObject(Id);
+			Cleanup();
+			RawData.Invalidate();
 		}
 
 		#endregion
@@ -548,6 +708,22 @@ namespace ZalneZa.Repository.Metadata.Objects
 			return PerformUpdate(true, false, false);
 		}
 
+		/// <summary>
+		/// Checks the object out; a refusal throws.
+		/// </summary>
+		public bool Checkout()
+		{
+			return Checkout(true);
+		}
+
+		/// <summary>
+		/// Checks the object in; a refusal throws.
+		/// </summary>
+		public bool Checkin()
+		{
+			return Checkin(true);
+		}
+
 		public bool Checkout(bool throwException)
 		{
 			return Checkout(false, throwException);
@@ -555,9 +731,22 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 		public bool Checkout(bool recursive, bool throwException)
 		{
+			return Checkout(recursive, false, throwException);
+		}
+
+		/// <summary>
+		/// Checks the object and its children out; silent leaves the check-out unannounced to other clients.
+		/// </summary>
+		public bool CheckoutRecursive(bool silent, bool throwException)
+		{
+			return Checkout(true, silent, throwException);
+		}
+
+		private bool Checkout(bool recursive, bool silent, bool throwException)
+		{
 			return RunOperation(throwException, () =>
 			{
-				var results = Repository.Data.Checkout(GetObjectType(), Id, recursive, false);
+				var results = Repository.Data.Checkout(GetObjectType(), Id, recursive, silent);
 				RawData.Checkout(CurrentUser, recursive, TimeStampOf(results));
 			});
 		}
@@ -575,6 +764,11 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <summary>
 		/// Checks in the object and its checked-out children.
 		/// </summary>
+		public bool CheckinRecursive(bool throwException)
+		{
+			return Checkin(true, throwException, null);
+		}
+
 		public bool CheckinRecursive()
 		{
 			return Checkin(true, false, null);
@@ -617,9 +811,22 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 		public bool Delete(bool throwException)
 		{
+			return Delete(false, throwException);
+		}
+
+		/// <summary>
+		/// Deletes the object with its children.
+		/// </summary>
+		public bool DeleteRecursive(bool throwException)
+		{
+			return Delete(true, throwException);
+		}
+
+		private bool Delete(bool recursive, bool throwException)
+		{
 			return RunOperation(throwException, () =>
 			{
-				var results = Repository.Data.Delete(GetObjectType(), Id, false);
+				var results = Repository.Data.Delete(GetObjectType(), Id, recursive);
 				RawData.Delete(false, TimeStampOf(results));
 			});
 		}

@@ -42,20 +42,20 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         public ObjectId DatabaseProviderID
         {
-            get { return DataConversion.ToObjectId(Data[DatabaseProviderAuthentication.Properties.IDDatabaseProvider.OrdinalIndex]); }
-            set { Data[DatabaseProviderAuthentication.Properties.IDDatabaseProvider.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[DatabaseProviderAuthentication.ObjectType.Properties.IDDatabaseProvider.OrdinalIndex]); }
+            set { Data[DatabaseProviderAuthentication.ObjectType.Properties.IDDatabaseProvider.OrdinalIndex] = value; }
         }
         
         public ObjectId DatabaseAuthenticationTypeID
         {
-            get { return DataConversion.ToObjectId(Data[DatabaseProviderAuthentication.Properties.IDDatabaseAuthenticationType.OrdinalIndex]); }
-            set { Data[DatabaseProviderAuthentication.Properties.IDDatabaseAuthenticationType.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[DatabaseProviderAuthentication.ObjectType.Properties.IDDatabaseAuthenticationType.OrdinalIndex]); }
+            set { Data[DatabaseProviderAuthentication.ObjectType.Properties.IDDatabaseAuthenticationType.OrdinalIndex] = value; }
         }
         #region BulkDataBase implementation
 
         internal override ObjectDescriptor ObjectType
         {
-            get { return DatabaseProviderAuthentication; }
+            get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DatabaseProviderAuthentication; }
         }
 
 

@@ -28,7 +28,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 					return temp;
 				}
 
-				var collection = repository.Factory.CreateDatabaseProviderAuthentications();
+				var collection = repository.Factory.CreateDatabaseProviderAuthentications(null, true);
 
                 if (collection != null)
                 {
@@ -205,7 +205,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
 					
-				var view = Collection.Repository.Factory.CreateDatabaseProviderAuthentications();
+				var view = Collection.Repository.Factory.CreateDatabaseProviderAuthentications(null, true);
 
                 if (view != null)
                 {
@@ -234,7 +234,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			
 			public DatabaseProviderAuthentications LoadToCollection()
 			{
-				var collection = Repository.Factory.CreateDatabaseProviderAuthentications();
+				var collection = Repository.Factory.CreateDatabaseProviderAuthentications(null, true);
 
 				LoadBulkData(collection.BulkLoadingCollectionAccess, Common.Metadata.ObjectDescriptors.DatabaseProviderAuthentication.PropertiesOwner, true);
 				

@@ -48,14 +48,14 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         public string Name
         {
-            get { return (string) Data[DatabaseProvider.Properties.Name.OrdinalIndex]; }
-            set { Data[DatabaseProvider.Properties.Name.OrdinalIndex] = value; }
+            get { return (string) Data[DatabaseProvider.ObjectType.Properties.Name.OrdinalIndex]; }
+            set { Data[DatabaseProvider.ObjectType.Properties.Name.OrdinalIndex] = value; }
         }
         
         public string Description
         {
-            get { return (string) Data[DatabaseProvider.Properties.Description.OrdinalIndex]; }
-            set { Data[DatabaseProvider.Properties.Description.OrdinalIndex] = value; }
+            get { return (string) Data[DatabaseProvider.ObjectType.Properties.Description.OrdinalIndex]; }
+            set { Data[DatabaseProvider.ObjectType.Properties.Description.OrdinalIndex] = value; }
         }
         
         /// <summary>
@@ -63,38 +63,38 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public bool UseODBO
         {
-            get { return (bool) Data[DatabaseProvider.Properties.UseODBO.OrdinalIndex]; }
-            set { Data[DatabaseProvider.Properties.UseODBO.OrdinalIndex] = value; }
+            get { return (bool) Data[DatabaseProvider.ObjectType.Properties.UseODBO.OrdinalIndex]; }
+            set { Data[DatabaseProvider.ObjectType.Properties.UseODBO.OrdinalIndex] = value; }
         }
         
         public bool NTAuthPossible
         {
-            get { return (bool) Data[DatabaseProvider.Properties.NTAuthPossible.OrdinalIndex]; }
-            set { Data[DatabaseProvider.Properties.NTAuthPossible.OrdinalIndex] = value; }
+            get { return (bool) Data[DatabaseProvider.ObjectType.Properties.NTAuthPossible.OrdinalIndex]; }
+            set { Data[DatabaseProvider.ObjectType.Properties.NTAuthPossible.OrdinalIndex] = value; }
         }
         
         public bool IsRDBMS
         {
-            get { return (bool) Data[DatabaseProvider.Properties.IsRDBMS.OrdinalIndex]; }
-            set { Data[DatabaseProvider.Properties.IsRDBMS.OrdinalIndex] = value; }
+            get { return (bool) Data[DatabaseProvider.ObjectType.Properties.IsRDBMS.OrdinalIndex]; }
+            set { Data[DatabaseProvider.ObjectType.Properties.IsRDBMS.OrdinalIndex] = value; }
         }
         
         public bool IsOLAP
         {
-            get { return (bool) Data[DatabaseProvider.Properties.IsOLAP.OrdinalIndex]; }
-            set { Data[DatabaseProvider.Properties.IsOLAP.OrdinalIndex] = value; }
+            get { return (bool) Data[DatabaseProvider.ObjectType.Properties.IsOLAP.OrdinalIndex]; }
+            set { Data[DatabaseProvider.ObjectType.Properties.IsOLAP.OrdinalIndex] = value; }
         }
         
         public bool IsSAP
         {
-            get { return (bool) Data[DatabaseProvider.Properties.IsSAP.OrdinalIndex]; }
-            set { Data[DatabaseProvider.Properties.IsSAP.OrdinalIndex] = value; }
+            get { return (bool) Data[DatabaseProvider.ObjectType.Properties.IsSAP.OrdinalIndex]; }
+            set { Data[DatabaseProvider.ObjectType.Properties.IsSAP.OrdinalIndex] = value; }
         }
         #region BulkDataBase implementation
 
         internal override ObjectDescriptor ObjectType
         {
-            get { return DatabaseProvider; }
+            get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DatabaseProvider; }
         }
 
 

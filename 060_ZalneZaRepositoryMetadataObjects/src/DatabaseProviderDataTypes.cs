@@ -30,7 +30,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 					return temp;
 				}
 
-				var collection = repository.Factory.CreateDatabaseProviderDataTypes();
+				var collection = repository.Factory.CreateDatabaseProviderDataTypes(null, true);
 
                 if (collection != null)
                 {
@@ -303,7 +303,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// Fails before any view is created when the filter is null.
 				ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
 					
-				var view = Collection.Repository.Factory.CreateDatabaseProviderDataTypes();
+				var view = Collection.Repository.Factory.CreateDatabaseProviderDataTypes(null, true);
 
                 if (view != null)
                 {
@@ -336,7 +336,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			
 			public DatabaseProviderDataTypes LoadToCollection()
 			{
-				var collection = Repository.Factory.CreateDatabaseProviderDataTypes();
+				var collection = Repository.Factory.CreateDatabaseProviderDataTypes(null, true);
 
 				LoadBulkData(collection.BulkLoadingCollectionAccess, Common.Metadata.ObjectDescriptors.DatabaseProviderDataType.PropertiesOwner, true);
 				

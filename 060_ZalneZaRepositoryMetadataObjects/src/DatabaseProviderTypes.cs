@@ -35,7 +35,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return databaseProviderType;
                 }
 
-                DatabaseProviderTypes collection = repository.Factory.CreateDatabaseProviderTypes();
+                DatabaseProviderTypes collection = repository.Factory.CreateDatabaseProviderTypes(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -255,7 +255,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                DatabaseProviderTypes view = Collection.Repository.Factory.CreateDatabaseProviderTypes();
+                DatabaseProviderTypes view = Collection.Repository.Factory.CreateDatabaseProviderTypes(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);
@@ -284,7 +284,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public DatabaseProviderTypes LoadToCollection()
             {
-                DatabaseProviderTypes collection = Repository.Factory.CreateDatabaseProviderTypes();
+                DatabaseProviderTypes collection = Repository.Factory.CreateDatabaseProviderTypes(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.DatabaseProviderType.PropertiesOwner, true);
                 return collection;
             }

@@ -33,7 +33,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 					return temp;
 				}
 
-				var collection = repository.Factory.CreateDatabaseProviders();
+				var collection = repository.Factory.CreateDatabaseProviders(null, true);
 
                 if (collection != null)
                 {
@@ -230,7 +230,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public DatabaseProviderBulk CreateBulk() {
             // Unlike the data type bulk, this one is given no parent id delegate, because
             // providers have no owning object here.
-            return new DatabaseProviderBulk(-1);
+            return new DatabaseProviderBulk(-1, null);
         }
 
         /// <summary>
@@ -295,7 +295,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
 					
-				var view = Collection.Repository.Factory.CreateDatabaseProviders();
+				var view = Collection.Repository.Factory.CreateDatabaseProviders(null, true);
 
                 if (view != null)
                 {
@@ -326,7 +326,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			
 			public DatabaseProviders LoadToCollection()
 			{
-				var collection = Repository.Factory.CreateDatabaseProviders();
+				var collection = Repository.Factory.CreateDatabaseProviders(null, true);
 
 				LoadBulkData(collection.BulkLoadingCollectionAccess, Common.Metadata.ObjectDescriptors.DatabaseProvider.PropertiesOwner, true);
 				

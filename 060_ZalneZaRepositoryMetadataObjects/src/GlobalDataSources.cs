@@ -41,7 +41,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 				// The collection is created with no parent, so the lookup is not tied to any
 				// owning object.
-				var collection = repository.Factory.CreateGlobalDataSources ( null );
+				var collection = repository.Factory.CreateGlobalDataSources(null, true);
 				if ( collection != null )
 				{
 					collection.Init ( id );
@@ -236,7 +236,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				ArgumentValidator.IsNotNull ( "filter", filter );
 				// The view is a new parentless collection built from this one, narrowed by the
 				// filter text and locked read-only, so Add and AddMany on it throw.
-				GlobalDataSources view = Collection.Repository.Factory.CreateGlobalDataSources( null );
+				GlobalDataSources view = Collection.Repository.Factory.CreateGlobalDataSources(null, true);
 				if ( view != null )
 				{
 					view.Init ( Collection );
@@ -301,7 +301,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			public GlobalDataSources LoadToCollection ()
 			{
-				GlobalDataSources collection = Repository.Factory.CreateGlobalDataSources( null );
+				GlobalDataSources collection = Repository.Factory.CreateGlobalDataSources(null, true);
 				LoadBulkData ( collection.BulkLoadingCollectionAccess, ObjectDescriptors.GlobalDataSource.PropertiesOwner, true );
 				return collection;
 			}

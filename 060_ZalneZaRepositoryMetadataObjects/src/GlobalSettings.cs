@@ -38,7 +38,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 					return cachedMember;
 				}
 
-				var collection = repository.Factory.CreateGlobalSettings ( null );
+				var collection = repository.Factory.CreateGlobalSettings(null, true);
 				if ( collection != null )
 				{
 					collection.Init ( id );
@@ -219,7 +219,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public GlobalSettings CreateFilteredView ( SelectionFilter filter )
 			{
 				ArgumentValidator.IsNotNull ( "filter", filter );
-				GlobalSettings view = Collection.Repository.Factory.CreateGlobalSettings ( null );
+				GlobalSettings view = Collection.Repository.Factory.CreateGlobalSettings(null, true);
 				if ( view != null )
 				{
 					view.Init ( Collection );
@@ -281,7 +281,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			public GlobalSettings LoadToCollection ()
 			{
-				GlobalSettings collection = Repository.Factory.CreateGlobalSettings( null );
+				GlobalSettings collection = Repository.Factory.CreateGlobalSettings(null, true);
 				// Loads into a new parentless collection; this collection is left unchanged.
 				LoadBulkData ( collection.BulkLoadingCollectionAccess, ObjectDescriptors.GlobalSetting.PropertiesOwner, true );
 				return collection;

@@ -25,47 +25,47 @@ namespace ZalneZa.Repository.Metadata.Objects {
         public ObjectId IDProject {
             // DataConversion.ToObjectId turns the stored object into an ObjectId. The setter
             // writes the ObjectId as is.
-            get { return DataConversion.ToObjectId(Data[ModelingModel.Properties.IDProject.OrdinalIndex]); }
-            set { Data[ModelingModel.Properties.IDProject.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModel.ObjectType.Properties.IDProject.OrdinalIndex]); }
+            set { Data[ModelingModel.ObjectType.Properties.IDProject.OrdinalIndex] = value; }
         }
         public string Name {
             // This returns null if never set. Description and OlapDatabase get no default.
-            get { return ((string)Data[ModelingModel.Properties.Name.OrdinalIndex]); }
-            set { Data[ModelingModel.Properties.Name.OrdinalIndex] = value; }
+            get { return ((string)Data[ModelingModel.ObjectType.Properties.Name.OrdinalIndex]); }
+            set { Data[ModelingModel.ObjectType.Properties.Name.OrdinalIndex] = value; }
         }
         public ObjectId NameProjectSharedStringID {
-            get { return DataConversion.ToObjectId(Data[ModelingModel.Properties.IDNameProjectSharedString.OrdinalIndex]); }
-            set { Data[ModelingModel.Properties.IDNameProjectSharedString.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModel.ObjectType.Properties.IDNameProjectSharedString.OrdinalIndex]); }
+            set { Data[ModelingModel.ObjectType.Properties.IDNameProjectSharedString.OrdinalIndex] = value; }
         }
         public string Description {
-            get { return ((string)Data[ModelingModel.Properties.Description.OrdinalIndex]); }
-            set { Data[ModelingModel.Properties.Description.OrdinalIndex] = value; }
+            get { return ((string)Data[ModelingModel.ObjectType.Properties.Description.OrdinalIndex]); }
+            set { Data[ModelingModel.ObjectType.Properties.Description.OrdinalIndex] = value; }
         }
         public string OlapDatabase {
-            get { return ((string)Data[ModelingModel.Properties.OlapDatabase.OrdinalIndex]); }
-            set { Data[ModelingModel.Properties.OlapDatabase.OrdinalIndex] = value; }
+            get { return ((string)Data[ModelingModel.ObjectType.Properties.OlapDatabase.OrdinalIndex]); }
+            set { Data[ModelingModel.ObjectType.Properties.OlapDatabase.OrdinalIndex] = value; }
         }
         public string ModelType {
-            get { return ((string)Data[ModelingModel.Properties.ModelType.OrdinalIndex]); }
-            set { Data[ModelingModel.Properties.ModelType.OrdinalIndex] = value; }
+            get { return ((string)Data[ModelingModel.ObjectType.Properties.ModelType.OrdinalIndex]); }
+            set { Data[ModelingModel.ObjectType.Properties.ModelType.OrdinalIndex] = value; }
         }
         public ObjectId ProjectContentID {
-            get { return DataConversion.ToObjectId(Data[ModelingModel.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[ModelingModel.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModel.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+            set { Data[ModelingModel.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
         public ProjectContentState ProjectContentState {
             // Unboxing with (int) throws if the slot holds null or any type other than a boxed
             // int. The setter always stores (int)value, and InitializeDefaultValues seeds 0.
-            get { return ((ProjectContentState)(int)Data[ModelingModel.Properties.ProjectContentState.OrdinalIndex]); }
-            set { Data[ModelingModel.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+            get { return ((ProjectContentState)(int)Data[ModelingModel.ObjectType.Properties.ProjectContentState.OrdinalIndex]); }
+            set { Data[ModelingModel.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
         }
         public bool IsProjectContentProtected {
             // A direct (bool) cast throws on null. InitializeDefaultValues seeds false so an unset
             // row can still be read.
-            get { return ((bool)Data[ModelingModel.Properties.IsProjectContentProtected.OrdinalIndex]); }
-            set { Data[ModelingModel.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return ((bool)Data[ModelingModel.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]); }
+            set { Data[ModelingModel.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
-        internal override ObjectDescriptor ObjectType { get { return ModelingModel; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ModelingModel; } }
         /// <summary>
         /// Literal indices are used here, not the OrdinalIndex lookups the properties use. They
         /// must stay aligned with the ModelingModel descriptor, or the defaults land in the wrong
@@ -131,18 +131,18 @@ namespace ZalneZa.Repository.Metadata.Objects {
     public sealed class ModelingModelPreferredRoleBulkData : BulkDataBase {
         internal ModelingModelPreferredRoleBulkData(int parentIndex, Func<ObjectId> parentGetter) : base(4, parentIndex, parentGetter) { }
         public ObjectId ModelingModelID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelPreferredRole.Properties.IDProjectOrModel.OrdinalIndex]); }
-            set { Data[ModelingModelPreferredRole.Properties.IDProjectOrModel.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelPreferredRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex]); }
+            set { Data[ModelingModelPreferredRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex] = value; }
         }
         public ObjectId AuthorizationObjectID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelPreferredRole.Properties.IDAuthorizationObject.OrdinalIndex]); }
-            set { Data[ModelingModelPreferredRole.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelPreferredRole.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex]); }
+            set { Data[ModelingModelPreferredRole.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
         }
         public ObjectId ModelingModelRoleID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelPreferredRole.Properties.IDRole.OrdinalIndex]); }
-            set { Data[ModelingModelPreferredRole.Properties.IDRole.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelPreferredRole.ObjectType.Properties.IDRole.OrdinalIndex]); }
+            set { Data[ModelingModelPreferredRole.ObjectType.Properties.IDRole.OrdinalIndex] = value; }
         }
-        internal override ObjectDescriptor ObjectType { get { return ModelingModelPreferredRole; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ModelingModelPreferredRole; } }
         /// <summary>
         /// There are no defaults and no children. All four slots stay unset until assigned.
         /// </summary>
@@ -160,14 +160,14 @@ namespace ZalneZa.Repository.Metadata.Objects {
     public sealed class ModelingModelRegisterredRolePermissionBulkData : BulkDataBase {
         internal ModelingModelRegisterredRolePermissionBulkData(int parentIndex, Func<ObjectId> parentGetter) : base(3, parentIndex, parentGetter) { }
         public ObjectId ModelingModelRolePermissionID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelRegisterredRolePermission.Properties.IDRolePerm.OrdinalIndex]); }
-            set { Data[ModelingModelRegisterredRolePermission.Properties.IDRolePerm.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelRegisterredRolePermission.ObjectType.Properties.IDRolePerm.OrdinalIndex]); }
+            set { Data[ModelingModelRegisterredRolePermission.ObjectType.Properties.IDRolePerm.OrdinalIndex] = value; }
         }
         public ObjectId RegisterredApplicationID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelRegisterredRolePermission.Properties.IDRegisterredApplication.OrdinalIndex]); }
-            set { Data[ModelingModelRegisterredRolePermission.Properties.IDRegisterredApplication.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelRegisterredRolePermission.ObjectType.Properties.IDRegisterredApplication.OrdinalIndex]); }
+            set { Data[ModelingModelRegisterredRolePermission.ObjectType.Properties.IDRegisterredApplication.OrdinalIndex] = value; }
         }
-        internal override ObjectDescriptor ObjectType { get { return ModelingModelRegisterredRolePermission; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ModelingModelRegisterredRolePermission; } }
         /// <summary>
         /// This link row has no defaults or children. Both id slots must be set by the caller.
         /// </summary>
@@ -185,14 +185,14 @@ namespace ZalneZa.Repository.Metadata.Objects {
     public sealed class ModelingModelRoleAuthorizationObjectBulkData : BulkDataBase {
         internal ModelingModelRoleAuthorizationObjectBulkData(int parentIndex, Func<ObjectId> parentGetter) : base(3, parentIndex, parentGetter) { }
         public ObjectId ModelingModelRoleID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelRoleAuthorizationObject.Properties.IDRole.OrdinalIndex]); }
-            set { Data[ModelingModelRoleAuthorizationObject.Properties.IDRole.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelRoleAuthorizationObject.ObjectType.Properties.IDRole.OrdinalIndex]); }
+            set { Data[ModelingModelRoleAuthorizationObject.ObjectType.Properties.IDRole.OrdinalIndex] = value; }
         }
         public ObjectId AuthorizationObjectID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelRoleAuthorizationObject.Properties.IDAuthorizationObject.OrdinalIndex]); }
-            set { Data[ModelingModelRoleAuthorizationObject.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelRoleAuthorizationObject.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex]); }
+            set { Data[ModelingModelRoleAuthorizationObject.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
         }
-        internal override ObjectDescriptor ObjectType { get { return ModelingModelRoleAuthorizationObject; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ModelingModelRoleAuthorizationObject; } }
         /// <summary>
         /// This link row has no defaults or children.
         /// </summary>
@@ -221,36 +221,36 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// </summary>
         internal ModelingModelRoleBulkData(int parentIndex, Func<ObjectId> parentGetter) : base(8, parentIndex, parentGetter) { }
         public ObjectId ModelingModelID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelRole.Properties.IDProjectOrModel.OrdinalIndex]); }
-            set { Data[ModelingModelRole.Properties.IDProjectOrModel.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex]); }
+            set { Data[ModelingModelRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex] = value; }
         }
         public string Name {
-            get { return ((string)Data[ModelingModelRole.Properties.Name.OrdinalIndex]); }
-            set { Data[ModelingModelRole.Properties.Name.OrdinalIndex] = value; }
+            get { return ((string)Data[ModelingModelRole.ObjectType.Properties.Name.OrdinalIndex]); }
+            set { Data[ModelingModelRole.ObjectType.Properties.Name.OrdinalIndex] = value; }
         }
         public string Description {
-            get { return ((string)Data[ModelingModelRole.Properties.Description.OrdinalIndex]); }
-            set { Data[ModelingModelRole.Properties.Description.OrdinalIndex] = value; }
+            get { return ((string)Data[ModelingModelRole.ObjectType.Properties.Description.OrdinalIndex]); }
+            set { Data[ModelingModelRole.ObjectType.Properties.Description.OrdinalIndex] = value; }
         }
         public double? ChildOrder {
             // The nullable cast lets an unset slot read as null, unlike the int and bool slots,
             // which need defaults.
-            get { return ((double?)Data[ModelingModelRole.Properties.ChildOrder.OrdinalIndex]); }
-            set { Data[ModelingModelRole.Properties.ChildOrder.OrdinalIndex] = value; }
+            get { return ((double?)Data[ModelingModelRole.ObjectType.Properties.ChildOrder.OrdinalIndex]); }
+            set { Data[ModelingModelRole.ObjectType.Properties.ChildOrder.OrdinalIndex] = value; }
         }
         public ObjectId ProjectContentID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelRole.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[ModelingModelRole.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelRole.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+            set { Data[ModelingModelRole.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
         public ProjectContentState ProjectContentState {
-            get { return ((ProjectContentState)(int)Data[ModelingModelRole.Properties.ProjectContentState.OrdinalIndex]); }
-            set { Data[ModelingModelRole.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+            get { return ((ProjectContentState)(int)Data[ModelingModelRole.ObjectType.Properties.ProjectContentState.OrdinalIndex]); }
+            set { Data[ModelingModelRole.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
         }
         public bool IsProjectContentProtected {
-            get { return ((bool)Data[ModelingModelRole.Properties.IsProjectContentProtected.OrdinalIndex]); }
-            set { Data[ModelingModelRole.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return ((bool)Data[ModelingModelRole.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]); }
+            set { Data[ModelingModelRole.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
-        internal override ObjectDescriptor ObjectType { get { return ModelingModelRole; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ModelingModelRole; } }
         /// <summary>
         /// Literal indices are used here, not the OrdinalIndex lookups the properties use. They
         /// must stay in step with the ModelingModelRole descriptor, or the defaults land in the
@@ -303,26 +303,26 @@ namespace ZalneZa.Repository.Metadata.Objects {
         private ModelingModelRegisterredRolePermissionBulk _bulkModelingModelRegisterredRolePermission;
         internal ModelingModelRolePermissionBulkData(int parentIndex, Func<ObjectId> parentGetter) : base(6, parentIndex, parentGetter) { }
         public ObjectId ModelingModelRoleID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelRolePermission.Properties.IDRole.OrdinalIndex]); }
-            set { Data[ModelingModelRolePermission.Properties.IDRole.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelRolePermission.ObjectType.Properties.IDRole.OrdinalIndex]); }
+            set { Data[ModelingModelRolePermission.ObjectType.Properties.IDRole.OrdinalIndex] = value; }
         }
         public ObjectId PermissionID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelRolePermission.Properties.IDPermission.OrdinalIndex]); }
-            set { Data[ModelingModelRolePermission.Properties.IDPermission.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelRolePermission.ObjectType.Properties.IDPermission.OrdinalIndex]); }
+            set { Data[ModelingModelRolePermission.ObjectType.Properties.IDPermission.OrdinalIndex] = value; }
         }
         public ObjectId ProjectContentID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelRolePermission.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[ModelingModelRolePermission.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelRolePermission.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+            set { Data[ModelingModelRolePermission.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
         public ProjectContentState ProjectContentState {
-            get { return ((ProjectContentState)(int)Data[ModelingModelRolePermission.Properties.ProjectContentState.OrdinalIndex]); }
-            set { Data[ModelingModelRolePermission.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+            get { return ((ProjectContentState)(int)Data[ModelingModelRolePermission.ObjectType.Properties.ProjectContentState.OrdinalIndex]); }
+            set { Data[ModelingModelRolePermission.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
         }
         public bool IsProjectContentProtected {
-            get { return ((bool)Data[ModelingModelRolePermission.Properties.IsProjectContentProtected.OrdinalIndex]); }
-            set { Data[ModelingModelRolePermission.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return ((bool)Data[ModelingModelRolePermission.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]); }
+            set { Data[ModelingModelRolePermission.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
-        internal override ObjectDescriptor ObjectType { get { return ModelingModelRolePermission; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ModelingModelRolePermission; } }
         /// <summary>
         /// Indices 4 and 5 of this 6-slot row must match the ProjectContentState and
         /// IsProjectContentProtected ordinals of ModelingModelRolePermission, because both getters
@@ -358,30 +358,30 @@ namespace ZalneZa.Repository.Metadata.Objects {
     public sealed class ModelingModelRoleSettingBulkData : BulkDataBase {
         internal ModelingModelRoleSettingBulkData(int parentIndex, Func<ObjectId> parentGetter) : base(7, parentIndex, parentGetter) { }
         public ObjectId IDRole {
-            get { return DataConversion.ToObjectId(Data[ModelingModelRoleSetting.Properties.IDRole.OrdinalIndex]); }
-            set { Data[ModelingModelRoleSetting.Properties.IDRole.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelRoleSetting.ObjectType.Properties.IDRole.OrdinalIndex]); }
+            set { Data[ModelingModelRoleSetting.ObjectType.Properties.IDRole.OrdinalIndex] = value; }
         }
         public ObjectId SettingID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelRoleSetting.Properties.IDSetting.OrdinalIndex]); }
-            set { Data[ModelingModelRoleSetting.Properties.IDSetting.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelRoleSetting.ObjectType.Properties.IDSetting.OrdinalIndex]); }
+            set { Data[ModelingModelRoleSetting.ObjectType.Properties.IDSetting.OrdinalIndex] = value; }
         }
         public string Value {
-            get { return ((string)Data[ModelingModelRoleSetting.Properties.Value.OrdinalIndex]); }
-            set { Data[ModelingModelRoleSetting.Properties.Value.OrdinalIndex] = value; }
+            get { return ((string)Data[ModelingModelRoleSetting.ObjectType.Properties.Value.OrdinalIndex]); }
+            set { Data[ModelingModelRoleSetting.ObjectType.Properties.Value.OrdinalIndex] = value; }
         }
         public ObjectId ProjectContentID {
-            get { return DataConversion.ToObjectId(Data[ModelingModelRoleSetting.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[ModelingModelRoleSetting.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ModelingModelRoleSetting.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+            set { Data[ModelingModelRoleSetting.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
         public ProjectContentState ProjectContentState {
-            get { return ((ProjectContentState)(int)Data[ModelingModelRoleSetting.Properties.ProjectContentState.OrdinalIndex]); }
-            set { Data[ModelingModelRoleSetting.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+            get { return ((ProjectContentState)(int)Data[ModelingModelRoleSetting.ObjectType.Properties.ProjectContentState.OrdinalIndex]); }
+            set { Data[ModelingModelRoleSetting.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
         }
         public bool IsProjectContentProtected {
-            get { return ((bool)Data[ModelingModelRoleSetting.Properties.IsProjectContentProtected.OrdinalIndex]); }
-            set { Data[ModelingModelRoleSetting.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return ((bool)Data[ModelingModelRoleSetting.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]); }
+            set { Data[ModelingModelRoleSetting.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
-        internal override ObjectDescriptor ObjectType { get { return ModelingModelRoleSetting; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ModelingModelRoleSetting; } }
         /// <summary>
         /// Indices 5 and 6 of this 7-slot row must match the ordinals the ProjectContentState and
         /// IsProjectContentProtected getters read. Both casts fail on a null slot.

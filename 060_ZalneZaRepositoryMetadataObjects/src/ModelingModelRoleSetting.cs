@@ -244,7 +244,7 @@ return false;
         {
             get
             {
-                return (ZalneZa.Repository.Metadata.ContentPackages.ProjectContentState)this.GetValue<System.Int32>(ObjectType.Properties.ProjectContentState);
+                return (ZalneZa.Repository.Metadata.Objects.ProjectContentState)this.GetValue<System.Int32>(ObjectType.Properties.ProjectContentState);
             }
             set
             {

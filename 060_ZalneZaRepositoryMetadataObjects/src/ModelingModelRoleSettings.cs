@@ -144,7 +144,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                ModelingModelRoleSettings view = Collection.Repository.Factory.CreateModelingModelRoleSettings(readOnly: true);
+                ModelingModelRoleSettings view = Collection.Repository.Factory.CreateModelingModelRoleSettings(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);

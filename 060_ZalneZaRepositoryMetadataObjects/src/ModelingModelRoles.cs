@@ -199,7 +199,7 @@ if (this.ParentObject is ModelingModel) { newMember.ModelingModel = (ModelingMod
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                ModelingModelRoles view = Collection.Repository.Factory.CreateModelingModelRoles(readOnly: true);
+                ModelingModelRoles view = Collection.Repository.Factory.CreateModelingModelRoles(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);

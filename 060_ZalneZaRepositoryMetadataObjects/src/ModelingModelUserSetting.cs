@@ -246,7 +246,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             get {
                 // Stored as an int and cast back, so a stored number with no matching enum member
                 // is still returned as that number.
-                return (ZalneZa.Repository.Metadata.ContentPackages.ProjectContentState) this.GetValue<int>(ModelingModelUserSetting.ObjectType.Properties.ProjectContentState);
+                return (ZalneZa.Repository.Metadata.Objects.ProjectContentState) this.GetValue<int>(ModelingModelUserSetting.ObjectType.Properties.ProjectContentState);
             }
             set {
 				// The enum is validated and stored as its int value, matching the stored int type.

@@ -510,7 +510,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
 		{ 
 			get
 			{
-                return new Repository.Metadata.ContentPackages.ContentObjectSetting(this.ProjectContent, ProjectContentState, IsProjectContentProtected);
+                return new ZalneZa.Repository.Metadata.ContentPackages.ContentObjectSetting(this.ProjectContent, ProjectContentState, IsProjectContentProtected);
 			}
 		}
 		#endregion

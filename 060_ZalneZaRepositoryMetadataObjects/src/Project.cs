@@ -878,7 +878,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public void ImportSharedMedia(System.IO.Stream sharedMediaData, bool replaceContent)
         {
             // Only shared-media content is accepted here.
-            Replication.CheckReplicationContent(sharedMediaData, Common.Replication.ReplicationArea.SharedMedia);
+            Replication.CheckReplicationContent(sharedMediaData, Common.Replication.ReplicationArea.ProjectSharedMedia);
             Replication.ImportSharedMedia(Metadata, sharedMediaData, this, replaceContent);
         }
 
@@ -1432,7 +1432,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 data.ProjectId = Id.ToString();
                 data.ProjectName = Name;
                 data.OldProjectName = oldName;
-                Repository.AuditNonSoa(AuditableEvents.RenameProject, this, data);
+                Repository.AuditNonSoa(ZalneZa.Repository.Metadata.Audit.AuditEvents.RenameProject, this, data);
             }
         }
 
@@ -1465,7 +1465,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             // Projects that already have a single default language are left unchanged.
             if (!this.HasSingleDefaultLanguage)
             {
-                using (Contracts.ITransaction transaction = this.Metadata.BeginTransaction())
+                using (ITransaction transaction = this.Metadata.BeginTransaction())
                 {
                     // default back to English if available
                     ProjectLanguage language = ProjectLanguages.FirstOrDefault(

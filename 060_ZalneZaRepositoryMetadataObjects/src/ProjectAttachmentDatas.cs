@@ -42,7 +42,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // The factory may return null, and that case falls through to the null result
                 // instead of throwing.
-                var collection = repository.Factory.CreateProjectAttachmentDatas();
+                var collection = repository.Factory.CreateProjectAttachmentDatas(null, true);
                 if (collection != null)
                 {
                     // The fresh collection is initialised with the single id, so GetOnlyOne yields
@@ -268,7 +268,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // filter.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var view = Collection.Repository.Factory.CreateProjectAttachmentDatas();
+                var view = Collection.Repository.Factory.CreateProjectAttachmentDatas(null, true);
 				if (view != null)
 				{
 					// The view starts from the source collection's settings, adds the filter on
@@ -344,7 +344,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // The new collection gets its selection settings from the factory constructor's
                 // source collection, not from the collection returned here.
-                var collection = Repository.Factory.CreateProjectAttachmentDatas();
+                var collection = Repository.Factory.CreateProjectAttachmentDatas(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectAttachmentData.PropertiesOwner, true);
                 return collection;
             }

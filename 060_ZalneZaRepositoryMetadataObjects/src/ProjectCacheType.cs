@@ -1,4 +1,5 @@
 using ZalneZa.Repository.Common.Metadata;
+using ZalneZa.Repository.Contracts.DataContracts;
 namespace ZalneZa.Repository.Metadata.Objects
 {
 	/// <remarks/>

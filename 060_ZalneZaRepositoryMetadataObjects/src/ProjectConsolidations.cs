@@ -32,7 +32,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 else
                 {
                     // WARNING: We should not rise an exception in case of the item does not exist
-                    ProjectConsolidations objects = repository.Factory.CreateProjectConsolidations();
+                    ProjectConsolidations objects = repository.Factory.CreateProjectConsolidations(null, true);
                     if (objects != null)
                     {
                         // Not in cache: a one-item selection by ID is loaded; a missing object
@@ -242,7 +242,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // A null filter throws here rather than producing an unfiltered view.
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
-                ProjectConsolidations newProjectConsolidations = Collection.Repository.Factory.CreateProjectConsolidations();
+                ProjectConsolidations newProjectConsolidations = Collection.Repository.Factory.CreateProjectConsolidations(null, true);
                 if (newProjectConsolidations != null)
                 {
                     newProjectConsolidations.Init(Collection);
@@ -330,7 +330,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ProjectConsolidations LoadToCollection()
             {
                 // Loads into a fresh collection instead of this one and returns it.
-                ProjectConsolidations firstCollectionLoaded = Repository.Factory.CreateProjectConsolidations();
+                ProjectConsolidations firstCollectionLoaded = Repository.Factory.CreateProjectConsolidations(null, true);
                 LoadBulkData(firstCollectionLoaded.BulkLoadingCollectionAccess, Common.Metadata.ObjectDescriptors.ProjectConsolidation.PropertiesOwner, true);
                 return firstCollectionLoaded;
             }

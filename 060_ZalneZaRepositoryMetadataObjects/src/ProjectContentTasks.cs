@@ -216,7 +216,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         // Each call builds a separate uncached collection, and this collection keeps its contents
         // and settings.
-        ProjectContentTasks view = Collection.Repository.Factory.CreateProjectContentTasks(null, noCache: true);
+        ProjectContentTasks view = Collection.Repository.Factory.CreateProjectContentTasks(null, true);
         if (view != null)
         {
           // The view is initialised from the source, the filter text is added, and only then is

@@ -41,7 +41,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // On a cache miss a temporary collection is initialised for just this id, and
                 // GetOnlyOne gives back its single member.
-                ProjectContentWidgetTemplates collection = repository.Factory.CreateProjectContentWidgetTemplates();
+                ProjectContentWidgetTemplates collection = repository.Factory.CreateProjectContentWidgetTemplates(null, true);
 			    if (collection != null)
 			    {
 			        collection.Init(id);
@@ -233,7 +233,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				ArgumentValidator.IsNotNull("filter", filter);
 				
-				var view = Collection.Repository.Factory.CreateProjectContentWidgetTemplates();
+				var view = Collection.Repository.Factory.CreateProjectContentWidgetTemplates(null, true);
 				if (view != null)
 				{
 				    // The view starts from the source collection and then adds the filter on top
@@ -274,7 +274,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
                 // LoadToCollection fills a new collection and leaves this one unchanged, using
                 // this one's selection settings.
-                var collection = Repository.Factory.CreateProjectContentWidgetTemplates();
+                var collection = Repository.Factory.CreateProjectContentWidgetTemplates(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectContentWidgetTemplate.PropertiesOwner, true);
 
 				return collection;

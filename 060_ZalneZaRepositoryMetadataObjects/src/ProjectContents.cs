@@ -35,7 +35,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return projectContent;
                 }
 
-                ProjectContents collection = repository.Factory.CreateProjectContents();
+                ProjectContents collection = repository.Factory.CreateProjectContents(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -255,7 +255,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                ProjectContents view = Collection.Repository.Factory.CreateProjectContents();
+                ProjectContents view = Collection.Repository.Factory.CreateProjectContents(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);
@@ -284,7 +284,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ProjectContents LoadToCollection()
             {
-                ProjectContents collection = Repository.Factory.CreateProjectContents();
+                ProjectContents collection = Repository.Factory.CreateProjectContents(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectContent.PropertiesOwner, true);
                 return collection;
             }

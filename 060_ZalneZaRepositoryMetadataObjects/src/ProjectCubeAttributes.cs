@@ -51,7 +51,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 				// On a cache miss a throwaway collection is built and initialised with the single
 				// id, so GetOnlyOne performs the retrieval.
-				var collection = repository.Factory.CreateProjectCubeAttributes();
+				var collection = repository.Factory.CreateProjectCubeAttributes(null, true);
 				// If the factory returns no collection, the method falls through and returns null.
 				if (collection != null)
 				{
@@ -236,7 +236,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			#endregion Contract
 
-			var result = this.Collection.Repository.Factory.CreateProjectCubeAttributes();
+			var result = this.Collection.Repository.Factory.CreateProjectCubeAttributes(null, true);
 			if (result != null)
 			{
 				// The view is initialised from the source collection, its filter text is appended
@@ -413,7 +413,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// LoadToCollection fills a fresh collection, leaving the source collection
 				// untouched.
-				var collection = this.Repository.Factory.CreateProjectCubeAttributes();
+				var collection = this.Repository.Factory.CreateProjectCubeAttributes(null, true);
 				this.LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectCubeAttribute.PropertiesOwner, true);
 				return collection;
 			}

@@ -61,7 +61,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 		    // On a miss a throwaway collection is created, initialised for the single id, and
 		    // asked for its only member; a null factory result yields null.
-		    var collection = repository.Factory.CreateProjectDataSourceSettings();
+		    var collection = repository.Factory.CreateProjectDataSourceSettings(null, true);
 			if (collection != null)
 			{
 				collection.Init(id);
@@ -279,7 +279,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ProjectDataSourceSettings LoadToCollection()
             {
-                var newCollection = Repository.Factory.CreateProjectDataSourceSettings();
+                var newCollection = Repository.Factory.CreateProjectDataSourceSettings(null, true);
                 // The true flag marks loading into the newly created collection returned to the
                 // caller.
                 LoadBulkData(newCollection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectDataSourceSetting.PropertiesOwner, true);
@@ -314,7 +314,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var feedCollection = Collection.Repository.Factory.CreateProjectDataSourceSettings();
+                var feedCollection = Collection.Repository.Factory.CreateProjectDataSourceSettings(null, true);
 
                 if (feedCollection != null)
                 {

@@ -35,20 +35,20 @@ namespace ZalneZa.Repository.Metadata.Objects
             if (!loader.SelectElement("Alea"))
                 return false;
             base.Deserialize(loader);
-            loader.ReadElement("LanguageIdentifier", (value) => { LanguageIdentifier = value; });
+            loader.ReadElement<int>("LanguageIdentifier", (value) => { LanguageIdentifier = value; });
             // The CommandTimeOutSec element is read into CommandTimeOut, so the value is kept in
             // seconds.
-            loader.ReadElement("CommandTimeOutSec", (value) => { CommandTimeOut = value; });
-            loader.ReadElement("Port", (value) => { Port = value; });
-            loader.ReadElement("SecureConnection", (value) => { SecureConnection = value; });
-            loader.ReadElement("FormattedCellNotes", (value) => { FormattedCellNotes = value; });
+            loader.ReadElement<int>("CommandTimeOutSec", (value) => { CommandTimeOut = value; });
+            loader.ReadElement<int>("Port", (value) => { Port = value; });
+            loader.ReadElement<bool>("SecureConnection", (value) => { SecureConnection = value; });
+            loader.ReadElement<bool>("FormattedCellNotes", (value) => { FormattedCellNotes = value; });
             loader.UnselectElement();
 
             // A separate LanguageIdentifier element holding an LCID child is read after the Alea
             // element is closed, and when present its value overrides the one read inside Alea.
             if (loader.SelectElement("LanguageIdentifier"))
             {
-                loader.ReadElement("LCID", (value) => { LanguageIdentifier = value; });
+                loader.ReadElement<int>("LCID", (value) => { LanguageIdentifier = value; });
                 loader.UnselectElement();
             }
 
@@ -60,7 +60,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         protected override void LoadDriver(XmlLoader loader)
         {
-            loader.ReadElement("Driver", (value) => { Driver = value; });
+            loader.ReadElement<AleaDriver>("Driver", (value) => { Driver = value; });
         }
 
         protected override void Serialize(XmlBuilder builder)
@@ -129,12 +129,12 @@ namespace ZalneZa.Repository.Metadata.Objects
             if (loader.SelectElement("AS"))
             {
                 base.Deserialize(loader);
-                loader.ReadElement("ProviderVersion", (value) => { Version = value; });
-                loader.ReadElement("UniqueNameStyle", (value) => { UniqueNameStyle = value; });
-                loader.ReadElement("ExposePlaceHolderMembers", (value) => { ExposePlaceHolderMembers = value; });
-                loader.ReadElement("ExecutionLocation", (value) => { ExecutionLocation = value; });
-                loader.ReadElement("LanguageIdentifier", (value) => { LanguageIdentifier = value; });
-                loader.ReadElement("CommandTimeOutSec", (value) => { CommandTimeOut = value; });
+                loader.ReadElement<ProviderVersion>("ProviderVersion", (value) => { Version = value; });
+                loader.ReadElement<UniqueNameStyleType>("UniqueNameStyle", (value) => { UniqueNameStyle = value; });
+                loader.ReadElement<bool>("ExposePlaceHolderMembers", (value) => { ExposePlaceHolderMembers = value; });
+                loader.ReadElement<ExecutionLocationType>("ExecutionLocation", (value) => { ExecutionLocation = value; });
+                loader.ReadElement<int>("LanguageIdentifier", (value) => { LanguageIdentifier = value; });
+                loader.ReadElement<int>("CommandTimeOutSec", (value) => { CommandTimeOut = value; });
                 loader.UnselectElement();
                 return true;
             }
@@ -142,9 +142,9 @@ namespace ZalneZa.Repository.Metadata.Objects
             // other property keeps its constructor default, and base.Deserialize is not called.
             if (loader.SelectElement("Yukon"))
             {
-                loader.ReadElement("Driver", (value) => { Driver = value; });
-                loader.ReadElement("LanguageIdentifier", (value) => { LanguageIdentifier = value; });
-                loader.ReadElement("CommandTimeOutSec", (value) => { CommandTimeOut = value; });
+                loader.ReadElement<AleaDriver>("Driver", (value) => { Driver = value; });
+                loader.ReadElement<int>("LanguageIdentifier", (value) => { LanguageIdentifier = value; });
+                loader.ReadElement<int>("CommandTimeOutSec", (value) => { CommandTimeOut = value; });
                 loader.UnselectElement();
                 return true;
             }
@@ -289,7 +289,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 return false;
 
             base.Deserialize(loader);
-            loader.ReadElement("LanguageIdentifier", (value) => { LanguageIdentifier = value; });
+            loader.ReadElement<int>("LanguageIdentifier", (value) => { LanguageIdentifier = value; });
             loader.UnselectElement();
             return true;
         }

@@ -48,7 +48,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 				// On a cache miss, a collection is initialised with the single id and GetOnlyOne
 				// loads it.
-				var collection = repository.Factory.CreateProjectDataSources();
+				var collection = repository.Factory.CreateProjectDataSources(null, true);
 				if (collection != null)
 				{
 					collection.Init(id);
@@ -361,7 +361,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			#endregion Contract
 
-			var result = this.Collection.Repository.Factory.CreateProjectDataSources();
+			var result = this.Collection.Repository.Factory.CreateProjectDataSources(null, true);
 			if (result != null)
 			{
 				// The view is built from the source collection, takes the filter as text, and is
@@ -565,7 +565,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// LoadToCollection fills and returns a new collection, leaving the source
 				// untouched.
-				var collection = this.Repository.Factory.CreateProjectDataSources();
+				var collection = this.Repository.Factory.CreateProjectDataSources(null, true);
 				this.LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectDataSource.PropertiesOwner, true);
 				return collection;
 			}

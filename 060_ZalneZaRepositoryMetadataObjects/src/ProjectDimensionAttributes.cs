@@ -60,7 +60,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 		    // On a cache miss a throwaway collection is initialised for the single id and asked
 		    // for its only member; a null factory result yields null.
-		    var collection = repository.Factory.CreateProjectDimensionAttributes();
+		    var collection = repository.Factory.CreateProjectDimensionAttributes(null, true);
 			if (collection != null)
 			{
 				collection.Init(id);
@@ -266,7 +266,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ProjectDimensionAttributes LoadToCollection()
             {
-                var newCollection = Repository.Factory.CreateProjectDimensionAttributes();
+                var newCollection = Repository.Factory.CreateProjectDimensionAttributes(null, true);
                 LoadBulkData(newCollection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectDimensionAttribute.PropertiesOwner, true);
                 return newCollection;
             }
@@ -299,7 +299,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var feedCollection = Collection.Repository.Factory.CreateProjectDimensionAttributes();
+                var feedCollection = Collection.Repository.Factory.CreateProjectDimensionAttributes(null, true);
 
                 if (feedCollection != null)
                 {

@@ -29,7 +29,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             if(!ObjectId.IsNullOrEmpty(id)) {
                 ProjectListType res;
                 if(repository.Cache.GetObjectIfVisible<ProjectListType>(RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id), id, out res,checkTypeConsistency)) return res;
-                var col = repository.Factory.CreateProjectListTypes();
+                var col = repository.Factory.CreateProjectListTypes(null, true);
 
                 if(col !=null) {
                     col.Init(id);
@@ -177,7 +177,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             /// <returns></returns>
             public ProjectListTypes CreateFilteredView(SelectionFilter filter) {
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
-                ProjectListTypes col = Collection.Repository.Factory.CreateProjectListTypes();
+                ProjectListTypes col = Collection.Repository.Factory.CreateProjectListTypes(null, true);
                 if(col != null) {
                     // The view copies the source collection's selection and adds the filter on
                     // top, then becomes read-only.

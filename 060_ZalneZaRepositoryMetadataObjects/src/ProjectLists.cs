@@ -33,7 +33,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 // The cache is tried first for the current repository user; only when it misses is
                 // a one-id collection built and queried.
                 if(repository.Cache.GetObjectIfVisible<ProjectList>(RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id), id, out res,checkTypeConsistency)) return res;
-                var col = repository.Factory.CreateProjectLists();
+                var col = repository.Factory.CreateProjectLists(null, true);
 
                 if(col !=null) {
                     col.Init(id);
@@ -211,7 +211,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
         }
 
         public ProjectLists GetObjectsWithOwnerID(ObjectId OwnerID) {
-            var res = this.Repository.Factory.CreateProjectLists(ParentObject);
+            var res = this.Repository.Factory.CreateProjectLists(ParentObject, false);
             if(res != null) {
                 // The owner id is matched in text form; concatenating with "" turns a null id into
                 // an empty string instead of throwing.
@@ -234,7 +234,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             public ProjectLists CreateFilteredView(SelectionFilter filter) {
                 // A null filter throws before any collection is made.
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
-                ProjectLists col = Collection.Repository.Factory.CreateProjectLists();
+                ProjectLists col = Collection.Repository.Factory.CreateProjectLists(null, true);
                 if(col != null) {
                     // The view starts from the source collection, and the filter is added on top
                     // of its selection settings, so it can only narrow them.
@@ -260,7 +260,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             }
 
             public ProjectLists LoadToCollection() {
-                var allNewCol = this.Repository.Factory.CreateProjectLists();
+                var allNewCol = this.Repository.Factory.CreateProjectLists(null, true);
                 LoadBulkData(allNewCol.BulkLoadingCollectionAccess,ObjectDescriptors.ProjectList.PropertiesOwner,true);
                 return allNewCol;
             }

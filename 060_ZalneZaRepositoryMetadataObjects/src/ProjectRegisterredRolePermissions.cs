@@ -49,7 +49,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return projectRegisterredRolePermission;
 
                 // if the object is not found in the cache, then load the object using a collection
-                var collection = repository.Factory.CreateProjectRegisterredRolePermissions();
+                var collection = repository.Factory.CreateProjectRegisterredRolePermissions(null, true);
                 if (collection != null)
                 {
                     // The temporary collection is initialised for this single ID only, so
@@ -178,7 +178,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // A null filter throws here rather than adding an empty custom filter.
                 ArgumentValidator.IsNotNull("filter", filter);
-                var result = Collection.Repository.Factory.CreateProjectRegisterredRolePermissions();
+                var result = Collection.Repository.Factory.CreateProjectRegisterredRolePermissions(null, true);
                 if (result != null)
                 {
                     result.Init(Collection);
@@ -246,7 +246,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ProjectRegisterredRolePermissions LoadToCollection()
             {
-                var result = Repository.Factory.CreateProjectRegisterredRolePermissions();
+                var result = Repository.Factory.CreateProjectRegisterredRolePermissions(null, true);
                 // The result collection is built without a parent and filled with the rows
                 // selected by this collection's settings.
                 LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectRegisterredRolePermission.PropertiesOwner, true);

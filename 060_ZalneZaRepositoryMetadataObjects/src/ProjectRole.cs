@@ -16,7 +16,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 	/// <summary>
 	/// A role of a project, with its authorization objects, settings and permissions.
 	/// </summary>
-	public class ProjectRole : DataObjectBase
+	public class ProjectRole : DataObjectBase, Audit.IRoleAudit
 	{
 		#region Constructor
 
@@ -382,5 +382,30 @@ namespace ZalneZa.Repository.Metadata.Objects
 		private ProjectRolePermissions _collRolePermissions;
 
 		#endregion
+
+		#region IRoleAudit
+
+		ZalneZa.Repository.Metadata.Audit.AuditSecurityLevel Audit.IRoleAudit.SecurityLevel
+		{
+			get { return ZalneZa.Repository.Metadata.Audit.AuditSecurityLevel.Project; }
+		}
+
+		string Audit.IRoleAudit.SecurityContext
+		{
+			get { return Project.Name; }
+		}
+
+		Project Audit.IRoleAudit.Project
+		{
+			get { return Project; }
+		}
+
+		bool Audit.IRoleAudit.CheckNameChanged(out string previousName)
+		{
+			return RawData.CheckValueChanged(ObjectType.Properties.Name, out previousName);
+		}
+
+		#endregion
+
 	}
 }

@@ -47,7 +47,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return form;
 
                 // if the object is not found in the cache, then load the object using a collection
-                var collection = repository.Factory.CreateProjectRoleAuthorizationObjects();
+                var collection = repository.Factory.CreateProjectRoleAuthorizationObjects(null, true);
                 if (collection != null)
                 {
                     // The temporary collection is limited to this one ID, so GetOnlyOne sees at
@@ -161,7 +161,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ProjectRoleAuthorizationObjects CreateFilteredView(SelectionFilter filter)
             {
                 ArgumentValidator.IsNotNull("filter", filter);
-                var result = Collection.Repository.Factory.CreateProjectRoleAuthorizationObjects();
+                var result = Collection.Repository.Factory.CreateProjectRoleAuthorizationObjects(null, true);
                 if (result != null)
                 {
                     result.Init(Collection);
@@ -225,7 +225,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ProjectRoleAuthorizationObjects LoadToCollection()
             {
-                var result = Repository.Factory.CreateProjectRoleAuthorizationObjects();
+                var result = Repository.Factory.CreateProjectRoleAuthorizationObjects(null, true);
                 LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectRoleAuthorizationObject.PropertiesOwner, true);
                 return result;
             }

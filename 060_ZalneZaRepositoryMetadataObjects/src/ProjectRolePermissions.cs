@@ -46,7 +46,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return projectRolePermission;
 
                 // if the object is not found in the cache, then load the object using a collection
-                var collection = repository.Factory.CreateProjectRolePermissions();
+                var collection = repository.Factory.CreateProjectRolePermissions(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -152,7 +152,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ProjectRolePermissions CreateFilteredView(SelectionFilter filter)
             {
                 ArgumentValidator.IsNotNull("filter", filter);
-                var result = Collection.Repository.Factory.CreateProjectRolePermissions();
+                var result = Collection.Repository.Factory.CreateProjectRolePermissions(null, true);
                 if (result != null)
                 {
                     result.Init(Collection);
@@ -217,7 +217,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // The new collection has no parent and is filled with rows chosen by this
                 // collection's selection settings.
-                var result = Repository.Factory.CreateProjectRolePermissions();
+                var result = Repository.Factory.CreateProjectRolePermissions(null, true);
                 LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectRolePermission.PropertiesOwner, true);
                 return result;
             }

@@ -78,7 +78,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		internal override ProjectRoleSetting CreateMember( ArrayList data, DataLoadingType loadingType )
 		{
 			// The id is rebuilt from the string form of the id column.
-			var id = new ObjectId( data[ Metadata.ObjectProperties.IdProperty.Index ].ToString() );
+			var id = new ObjectId( data[ ZalneZa.Repository.Common.Metadata.ObjectProperties.IdProperty.Index ].ToString() );
 
 			var member = this.Repository.Factory.CreateProjectRoleSetting( id );
 
@@ -144,7 +144,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			// Read-only views and collections awaiting a refresh ignore the notification.
 			if ( !this.IsReadOnly && !this.IsRefreshRequested )
 			{
-				var memberId = ( ObjectId ) notification.Data[ Metadata.ObjectProperties.IdProperty.Index ];
+				var memberId = ( ObjectId ) notification.Data[ ZalneZa.Repository.Common.Metadata.ObjectProperties.IdProperty.Index ];
 
 				var member = this.Repository.Factory.CreateProjectRoleSetting( memberId );
 
@@ -240,7 +240,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public ProjectRoleSettings CreateFilteredView( SelectionFilter filter )
 			{
 				// A null filter is rejected before any view is created.
-				Validation.ArgumentValidator.IsNotNull( "filter", filter, null );
+				ZalneZa.Common.Validation.ArgumentValidator.IsNotNull( "filter", filter, null );
 
 				var view = this.Collection.Repository.Factory.CreateProjectRoleSettings( null, true );
 

@@ -175,7 +175,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 			// The id is rebuilt from the string form of the id column, so any value whose ToString
 			// yields a valid id is accepted.
-			var id = new ObjectId( data[ Metadata.ObjectProperties.IdProperty.Index ].ToString() );
+			var id = new ObjectId( data[ ZalneZa.Repository.Common.Metadata.ObjectProperties.IdProperty.Index ].ToString() );
 
 			var member = this.Repository.Factory.CreateProjectRole( id );
 
@@ -253,7 +253,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// The notification carries the id as an ObjectId, so it is cast here rather than
 				// parsed from a string as in CreateMember.
-				var memberId = ( ObjectId ) notification.Data[ Metadata.ObjectProperties.IdProperty.Index ];
+				var memberId = ( ObjectId ) notification.Data[ ZalneZa.Repository.Common.Metadata.ObjectProperties.IdProperty.Index ];
 
 				var member = this.Repository.Factory.CreateProjectRole( memberId );
 
@@ -354,7 +354,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public ProjectRoles CreateFilteredView( SelectionFilter filter )
 			{
 				// A null filter is rejected before any view is created.
-				Validation.ArgumentValidator.IsNotNull( "filter", filter, null );
+				ZalneZa.Common.Validation.ArgumentValidator.IsNotNull( "filter", filter, null );
 
 				var view = this.Collection.Repository.Factory.CreateProjectRoles( null, true );
 

@@ -42,7 +42,7 @@ namespace ZalneZa.Repository.Metadata.Objects
           return retVal;
         }
         // Try to select requested object
-        var projectsmediaCollection = repository.Factory.CreateProjectSharedMedias();
+        var projectsmediaCollection = repository.Factory.CreateProjectSharedMedias(null, true);
 
         if (projectsmediaCollection != null)
         {
@@ -267,7 +267,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       public ProjectSharedMedias CreateFilteredView(SelectionFilter filter)
       {
         ArgumentValidator.IsNotNull("filter", filter);
-        var retVal = Collection.Repository.Factory.CreateProjectSharedMedias();
+        var retVal = Collection.Repository.Factory.CreateProjectSharedMedias(null, true);
         if (retVal != null)
         {
           retVal.Init(Collection);
@@ -355,7 +355,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
       public ProjectSharedMedias LoadToCollection()
       {
-        var coll = Repository.Factory.CreateProjectSharedMedias();
+        var coll = Repository.Factory.CreateProjectSharedMedias(null, true);
         // The true argument marks loading into a freshly created collection rather than into this
         // one.
         LoadBulkData(coll.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectSharedMedia.PropertiesOwner, true);

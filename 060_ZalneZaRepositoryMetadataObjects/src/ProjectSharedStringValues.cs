@@ -125,7 +125,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 if (repository.Cache.GetObjectIfVisible(currentUser, id, out foundMember, checkTypeConsistency))
                     return foundMember;
 
-                var collection = repository.Factory.CreateProjectSharedStringValues();
+                var collection = repository.Factory.CreateProjectSharedStringValues(null, true);
 
                 if (collection != null)
                 {
@@ -312,7 +312,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ProjectSharedStringValues CreateFilteredView(SelectionFilter filter)
             {
                 ArgumentValidator.IsNotNull("filter", filter);
-                var collection = Collection.Repository.Factory.CreateProjectSharedStringValues();
+                var collection = Collection.Repository.Factory.CreateProjectSharedStringValues(null, true);
 
                 if (collection != null)
                 {
@@ -352,7 +352,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// <returns>ProjectSharedStringValues collection.</returns>
             public ProjectSharedStringValues LoadToCollection()
             {
-                ProjectSharedStringValues collection = this.Repository.Factory.CreateProjectSharedStringValues();
+                ProjectSharedStringValues collection = this.Repository.Factory.CreateProjectSharedStringValues(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectSharedStringValue.PropertiesOwner, true);
                 return collection;
             }

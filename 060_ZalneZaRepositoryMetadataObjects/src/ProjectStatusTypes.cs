@@ -42,7 +42,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				var user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
 				if (repository.Cache.GetObjectIfVisible(user, id, out dataObject, checkTypeConsistency))
 					return dataObject;
-				var dataCollection = repository.Factory.CreateProjectStatusTypes();
+				var dataCollection = repository.Factory.CreateProjectStatusTypes(null, true);
 				if (dataCollection != null)
 				{
 					dataCollection.Init(id);
@@ -242,7 +242,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public ProjectStatusTypes CreateFilteredView(SelectionFilter filter)
 				{
 					ArgumentValidator.IsNotNull(nameof(filter), filter);
-					var dataCollection = Collection.Repository.Factory.CreateProjectStatusTypes();
+					var dataCollection = Collection.Repository.Factory.CreateProjectStatusTypes(null, true);
 					if (dataCollection != null)
 					{
 						dataCollection.Init(Collection);

@@ -390,7 +390,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 						// Only the top-level members are loaded, meaning those with no parent
 						// member; nested members are reached through their parents.
 						SelectionFilter filter = ProjectStringHierarchyMember.ObjectType.Properties.IDProjectStringHierarchy.Equal(Id).And(ProjectStringHierarchyMember.ObjectType.Properties.IDParentStringHierarchyMember.IsNull());
-						members = Repository.Factory.CreateProjectStringHierarchyMembers(this);
+						members = Repository.Factory.CreateProjectStringHierarchyMembers(this, false);
 						// The members inherit the partial-load mode of this hierarchy.
 						members.IsPartiallyLoaded = this.IsPartiallyLoaded;
 						members.Init(filter);

@@ -1,3 +1,4 @@
+using ZalneZa.Repository.Common.Exceptions;
 using System;
 using System.Collections;
 
@@ -170,7 +171,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			// A top-level member has no parent member id, so its parent is the string hierarchy
 			// itself; this match only counts when the parent member id is null.
-			if( parentObject.Id == RawData.GetValue<ObjectId>( user, ObjectType.Properties.IDProjectStringHierarchy ) && ExtraCollectionFilter( user, ObjectType.Properties.IDParentStringHierarchyMember, NullCompareLogic.Equal ) ) return true;
+			if( parentObject.Id == RawData.GetValue<ObjectId>( user, ObjectType.Properties.IDProjectStringHierarchy ) && ExtraCollectionFilter( user, ObjectType.Properties.IDParentStringHierarchyMember, NullCompareLogic.IsNull ) ) return true;
 
 
 			// A nested member belongs to the member whose id it holds as parent, independent of
@@ -186,7 +187,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			// Top-level members are also registered under their hierarchy, so both parents see the
 			// change; nested members only notify their parent member.
-			if( ExtraCollectionFilter( user, ObjectType.Properties.IDParentStringHierarchyMember, NullCompareLogic.Equal ) )
+			if( ExtraCollectionFilter( user, ObjectType.Properties.IDParentStringHierarchyMember, NullCompareLogic.IsNull ) )
 			{
             	ApplyParentChanges( RawData.GetValue<ObjectId>( user, ObjectType.Properties.IDProjectStringHierarchy ) );
 			}

@@ -46,7 +46,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // A collection with no parent is used only as a one-off selection scope for this
                 // single ID.
-                var members = repository.Factory.CreateProjectUserPermissions(null);
+                var members = repository.Factory.CreateProjectUserPermissions(null, true);
 
                 if (members != null)
                 {
@@ -136,7 +136,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     }
 
                     // Add object to collection
-                    AddMemberToCollection(newObject, initializeCollection: true);
+                    AddMemberToCollection(newObject, true);
 
                     member = newObject;
                 }
@@ -170,7 +170,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     newObject.InitObjectData(notification);
 
                     // Add object to collection
-                    AddMemberToCollection(newObject, initializeCollection: true);
+                    AddMemberToCollection(newObject, true);
                 }
             }
         }
@@ -271,9 +271,9 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // LoadToCollection fills a new parentless collection and leaves the collection the
                 // factory was made from untouched.
-                var collection = Repository.Factory.CreateProjectUserPermissions(null);
+                var collection = Repository.Factory.CreateProjectUserPermissions(null, true);
 
-                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectUserPermission.PropertiesOwner, returnData: true);
+                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectUserPermission.PropertiesOwner, true);
 
                 return collection;
             }
@@ -295,7 +295,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // A null filter throws here, before any collection is created.
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
 
-                var newCollection = Collection.Repository.Factory.CreateProjectUserPermissions(null);
+                var newCollection = Collection.Repository.Factory.CreateProjectUserPermissions(null, true);
 
                 if (newCollection != null)
                 {

@@ -39,7 +39,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return projectUserSetting;
                 }
 
-                var members = repository.Factory.CreateProjectUserSettings(null);
+                var members = repository.Factory.CreateProjectUserSettings(null, true);
 
                 if (members != null)
                 {
@@ -114,7 +114,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     newObject.IDProjectOrModel = ParentObject.Id;
 
                     // Add object to collection
-                    AddMemberToCollection(newObject, initializeCollection: true);
+                    AddMemberToCollection(newObject, true);
 
                     member = newObject;
                 }
@@ -144,7 +144,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     newObject.InitObjectData(notification);
 
                     // Add object to collection
-                    AddMemberToCollection(newObject, initializeCollection: true);
+                    AddMemberToCollection(newObject, true);
                 }
             }
         }
@@ -236,9 +236,9 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// <returns>Collection filled with data from database.</returns>
             public ProjectUserSettings LoadToCollection()
             {
-                var collection = Repository.Factory.CreateProjectUserSettings(null);
+                var collection = Repository.Factory.CreateProjectUserSettings(null, true);
 
-                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectUserSetting.PropertiesOwner, returnData: true);
+                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectUserSetting.PropertiesOwner, true);
 
                 return collection;
             }
@@ -259,7 +259,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
 
-                var newCollection = Collection.Repository.Factory.CreateProjectUserSettings(null);
+                var newCollection = Collection.Repository.Factory.CreateProjectUserSettings(null, true);
 
                 if (newCollection != null)
                 {

@@ -64,7 +64,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 					new SelectionFilter(ProjectVariableRoleValue.ObjectType.Properties.IDProjectVariable, CompareLogic.Equal, Id)
 					.And(
 						new SelectionFilter(ProjectVariableRoleValue.ObjectType.Properties.IDRole, CompareLogic.Equal, ObjectId.Empty)
-						.Or(ProjectVariableRoleValue.ObjectType.Properties.IDRole, NullCompareLogic.Equal)
+						.Or(ProjectVariableRoleValue.ObjectType.Properties.IDRole, NullCompareLogic.IsNull)
 					);
 
 				collValues.Init(global);

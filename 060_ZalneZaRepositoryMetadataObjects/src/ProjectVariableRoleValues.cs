@@ -298,7 +298,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 var collection = Repository.Factory.CreateProjectVariableRoleValues(null, true);
                 // Loads into a separate detached collection and reloads referenced objects, so
                 // this collection itself stays as it was.
-                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectVariableRoleValue.PropertiesOwner, reloadRefObject: true);
+                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectVariableRoleValue.PropertiesOwner, true);
                 return collection;
             }
         }

@@ -279,7 +279,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 var collection = Repository.Factory.CreateProjectVariableValues(null, true);
                 // Loads into a new detached collection with referenced objects reloaded, leaving
                 // this collection unchanged.
-                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectVariableValue.PropertiesOwner, reloadRefObject: true);
+                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectVariableValue.PropertiesOwner, true);
                 return collection;
             }
         }

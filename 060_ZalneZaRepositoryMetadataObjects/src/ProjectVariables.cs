@@ -352,7 +352,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 var collection = Repository.Factory.CreateProjectVariables(null, true);
                 // Fills a new detached collection and reloads referenced objects; this collection
                 // is left unchanged.
-                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectVariable.PropertiesOwner, reloadRefObject: true);
+                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectVariable.PropertiesOwner, true);
                 return collection;
             }
         }

@@ -35,7 +35,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return projectVisualizationObject;
                 }
 
-                ProjectVisualizationObjects collection = repository.Factory.CreateProjectVisualizationObjects();
+                ProjectVisualizationObjects collection = repository.Factory.CreateProjectVisualizationObjects(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -255,7 +255,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                ProjectVisualizationObjects view = Collection.Repository.Factory.CreateProjectVisualizationObjects();
+                ProjectVisualizationObjects view = Collection.Repository.Factory.CreateProjectVisualizationObjects(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);
@@ -284,7 +284,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ProjectVisualizationObjects LoadToCollection()
             {
-                ProjectVisualizationObjects collection = Repository.Factory.CreateProjectVisualizationObjects();
+                ProjectVisualizationObjects collection = Repository.Factory.CreateProjectVisualizationObjects(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectVisualizationObject.PropertiesOwner, true);
                 return collection;
             }

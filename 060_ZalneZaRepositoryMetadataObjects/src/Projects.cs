@@ -43,7 +43,7 @@ namespace ZalneZa.Repository.Metadata.Objects
           return retVal;
         }
         // Try to select requested object
-        var projectsCollection = repository.Factory.CreateProjects();
+        var projectsCollection = repository.Factory.CreateProjects(null, true);
 
         // The factory may return null, in which case the lookup yields null rather than throwing.
         if (projectsCollection != null)
@@ -272,7 +272,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       public Projects CreateFilteredView(SelectionFilter filter)
       {
         ArgumentValidator.IsNotNull("filter", filter);
-        var retVal = Collection.Repository.Factory.CreateProjects();
+        var retVal = Collection.Repository.Factory.CreateProjects(null, true);
         if (retVal != null)
         {
           // The view starts from this collection's selection and then narrows it by adding the
@@ -362,7 +362,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
       public Projects LoadToCollection()
       {
-        var coll = Repository.Factory.CreateProjects();
+        var coll = Repository.Factory.CreateProjects(null, true);
         // The extra true argument distinguishes loading into a freshly created collection from
         // loading into the source collection.
         LoadBulkData(coll.BulkLoadingCollectionAccess, ObjectDescriptors.Project.PropertiesOwner, true);

@@ -438,7 +438,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         public void AuditModelUsage()
         {
-            Objects.ApplicationUsageAudit.AuditModelUsage(Project, this);
+            ApplicationUsageAudit.AuditModelUsage(Project, this);
         }
 
         /// <summary>
@@ -1251,7 +1251,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 var contentId = this.GetValue<ObjectId>(ObjectType.Properties.Type);
                 // A missing type reads as EReportingType.Unknown instead of throwing.
-                return contentId != null ? contentId.Convert() : EReportingType.Unknown;
+                return contentId != null ? ExtenderEReportingType.Convert(contentId) : EReportingType.Unknown;
             }
             set
             {
@@ -1438,8 +1438,8 @@ namespace ZalneZa.Repository.Metadata.Objects
                     {
                         // Loads only slices attached to the catalog itself, meaning those with no
                         // report id.
-                        Selection.SelectionFilter filter = new Selection.SelectionFilter(ReportingSlice.ObjectType.Properties.IDReporting, Selection.CompareLogic.Equals, Id)
-                            .And(new Selection.SelectionFilter(ReportingSlice.ObjectType.Properties.IDReportingReport, Selection.NullCompareLogic.Is));
+                        Selection.SelectionFilter filter = new Selection.SelectionFilter(ReportingSlice.ObjectType.Properties.IDReporting, Selection.CompareLogic.Equal, Id)
+                            .And(new Selection.SelectionFilter(ReportingSlice.ObjectType.Properties.IDReportingReport, Selection.NullCompareLogic.IsNull));
 
                         col = Repository.Factory.CreateReportingSlices(this, false);
                         // Children inherit this object's partial-load mode.
@@ -1572,8 +1572,8 @@ namespace ZalneZa.Repository.Metadata.Objects
                     {
                         // Only top-level folders, those with no parent folder, are loaded here;
                         // nested folders hang under them.
-                        Selection.SelectionFilter filter = new Selection.SelectionFilter(ReportingFolder.ObjectType.Properties.IDReporting, Selection.CompareLogic.Equals, Id)
-                            .And(new Selection.SelectionFilter(ReportingFolder.ObjectType.Properties.IDReportingParentFolder, Selection.NullCompareLogic.Is));
+                        Selection.SelectionFilter filter = new Selection.SelectionFilter(ReportingFolder.ObjectType.Properties.IDReporting, Selection.CompareLogic.Equal, Id)
+                            .And(new Selection.SelectionFilter(ReportingFolder.ObjectType.Properties.IDReportingParentFolder, Selection.NullCompareLogic.IsNull));
 
                         col = Repository.Factory.CreateReportingFolders(this, false);
                         col.IsPartiallyLoaded = IsPartiallyLoaded;
@@ -1594,8 +1594,8 @@ namespace ZalneZa.Repository.Metadata.Objects
                     if (Id != null)
                     {
                         // Only top-level book folders are loaded here.
-                        Selection.SelectionFilter filter = new Selection.SelectionFilter(ReportingBookFolder.ObjectType.Properties.IDReporting, Selection.CompareLogic.Equals, Id)
-                            .And(new Selection.SelectionFilter(ReportingBookFolder.ObjectType.Properties.IDReportingParentBookFolder, Selection.NullCompareLogic.Is));
+                        Selection.SelectionFilter filter = new Selection.SelectionFilter(ReportingBookFolder.ObjectType.Properties.IDReporting, Selection.CompareLogic.Equal, Id)
+                            .And(new Selection.SelectionFilter(ReportingBookFolder.ObjectType.Properties.IDReportingParentBookFolder, Selection.NullCompareLogic.IsNull));
 
                         col = Repository.Factory.CreateReportingBookFolders(this, false);
                         col.IsPartiallyLoaded = IsPartiallyLoaded;
@@ -1782,11 +1782,11 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Matches on catalog, setting and current user, all as upper-case id strings.
             var filter = new Selection.SelectionFilter(ReportingUserSetting.ObjectType.Properties.IDProjectOrModel, 
-                Selection.CompareLogic.Equals, Id.ToString().ToUpper());
+                Selection.CompareLogic.Equal, Id.ToString().ToUpper());
             filter.And(ReportingUserSetting.ObjectType.Properties.IDSetting, 
-                Selection.CompareLogic.Equals, setting.Id.ToString().ToUpper());
+                Selection.CompareLogic.Equal, setting.Id.ToString().ToUpper());
             filter.And(ReportingUserSetting.ObjectType.Properties.IDAuthorizationObject, 
-                Selection.CompareLogic.Equals, Metadata.User.Id.ToString().ToUpper());
+                Selection.CompareLogic.Equal, Metadata.User.Id.ToString().ToUpper());
 
             var userSettings = Repository.Factory.CreateReportingUserSettings(this, false);
             userSettings.Init(filter);

@@ -299,7 +299,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // Load fills the owning collection's bulk access without adding objects to the
                 // collection itself.
-                this.LoadBulkData(this._collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingAlias.PropertiesOwner, loadObjectsToCollection: false);
+                this.LoadBulkData(this._collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingAlias.PropertiesOwner, false);
             }
 
             public ReportingAliass LoadToCollection()
@@ -308,7 +308,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // collection untouched.
                 var collection = this.Repository.Factory.CreateReportingAliass(null, true);
 
-                this.LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingAlias.PropertiesOwner, loadObjectsToCollection: true);
+                this.LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingAlias.PropertiesOwner, true);
 
                 return collection;
             }

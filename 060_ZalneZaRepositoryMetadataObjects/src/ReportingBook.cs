@@ -63,8 +63,8 @@ namespace ZalneZa.Repository.Metadata.Objects
             if (result != null)
             {
                 result.Init(
-                    Metadata.ObjectDescriptors.ReportingBookUserPermission.Properties.IDFolderReport, Id.ToString().ToUpper(),
-                    Metadata.ObjectDescriptors.ReportingBookUserPermission.Properties.IDAuthorizationObject, user.Id.ToString().ToUpper());
+                    ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookUserPermission.Properties.IDFolderReport, Id.ToString().ToUpper(),
+                    ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookUserPermission.Properties.IDAuthorizationObject, user.Id.ToString().ToUpper());
                 // The result is marked read-only because it is a lookup and is not meant for
                 // editing.
                 result.IsReadOnly = true;
@@ -141,7 +141,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             // This asks the data layer for the schedules that reference this book by id. It does
             // not go through the loaded ReportingSchedules collection, so unsaved changes in that
             // collection are not reflected.
-            return Repository.Data.GetDependentObjectIds(this.ObjectType, Metadata.ObjectDescriptors.ReportingSchedule,this.Id);
+            return Repository.Data.GetDependentObjectIds(this.ObjectType, ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingSchedule,this.Id);
         }
         #region Constructors
         protected internal ReportingBook()
@@ -231,19 +231,19 @@ namespace ZalneZa.Repository.Metadata.Objects
             // been created yet reads the new object when it is first loaded. Each notification
             // goes to at most one collection, the first one whose type matches.
             var childType = notification.ObjectTypePacket.Unwrap();
-            if (_collReportingBookReports != null && childType.Equals(Metadata.ObjectDescriptors.ReportingBookReport))
+            if (_collReportingBookReports != null && childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookReport))
                 _collReportingBookReports.OnObjectAdded(notification);
-            else if (_collReportingBookReportActions != null && childType.Equals(Metadata.ObjectDescriptors.ReportingBookReportAction))
+            else if (_collReportingBookReportActions != null && childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookReportAction))
                 _collReportingBookReportActions.OnObjectAdded(notification);
-            else if (_collReportingBookRolePermissions != null && childType.Equals(Metadata.ObjectDescriptors.ReportingBookRolePermission))
+            else if (_collReportingBookRolePermissions != null && childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookRolePermission))
                 _collReportingBookRolePermissions.OnObjectAdded(notification);
-            else if (_collReportingBookUserPermissions != null && childType.Equals(Metadata.ObjectDescriptors.ReportingBookUserPermission))
+            else if (_collReportingBookUserPermissions != null && childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookUserPermission))
                 _collReportingBookUserPermissions.OnObjectAdded(notification);
-            else if (_collReportingBookRoleSettings != null && childType.Equals(Metadata.ObjectDescriptors.ReportingBookRoleSetting))
+            else if (_collReportingBookRoleSettings != null && childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookRoleSetting))
                 _collReportingBookRoleSettings.OnObjectAdded(notification);
-            else if (_collReportingBookUserSettings != null && childType.Equals(Metadata.ObjectDescriptors.ReportingBookUserSetting))
+            else if (_collReportingBookUserSettings != null && childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookUserSetting))
                 _collReportingBookUserSettings.OnObjectAdded(notification);
-            else if (_collReportingSchedules != null && childType.Equals(Metadata.ObjectDescriptors.ReportingSchedule))
+            else if (_collReportingSchedules != null && childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingSchedule))
                 _collReportingSchedules.OnObjectAdded(notification);
         }
 
@@ -255,19 +255,19 @@ namespace ZalneZa.Repository.Metadata.Objects
             // Each of these invalidations is non-recursive and keeps private data, so only the
             // matching loaded collection is marked for reloading. Collections that are not loaded
             // need nothing, because they load fresh on first access.
-            if (_collReportingBookReports != null && childObjectType.Equals(Metadata.ObjectDescriptors.ReportingBookReport))
+            if (_collReportingBookReports != null && childObjectType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookReport))
                 _collReportingBookReports.Invalidate(false, true, InvalidationType.Normal);
-            else if (_collReportingBookReportActions != null && childObjectType.Equals(Metadata.ObjectDescriptors.ReportingBookReportAction))
+            else if (_collReportingBookReportActions != null && childObjectType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookReportAction))
                 _collReportingBookReportActions.Invalidate(false, true, InvalidationType.Normal);
-            else if (_collReportingBookRolePermissions != null && childObjectType.Equals(Metadata.ObjectDescriptors.ReportingBookRolePermission))
+            else if (_collReportingBookRolePermissions != null && childObjectType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookRolePermission))
                 _collReportingBookRolePermissions.Invalidate(false, true, InvalidationType.Normal);
-            else if (_collReportingBookUserPermissions != null && childObjectType.Equals(Metadata.ObjectDescriptors.ReportingBookUserPermission))
+            else if (_collReportingBookUserPermissions != null && childObjectType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookUserPermission))
                 _collReportingBookUserPermissions.Invalidate(false, true, InvalidationType.Normal);
-            else if (_collReportingBookRoleSettings != null && childObjectType.Equals(Metadata.ObjectDescriptors.ReportingBookRoleSetting))
+            else if (_collReportingBookRoleSettings != null && childObjectType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookRoleSetting))
                 _collReportingBookRoleSettings.Invalidate(false, true, InvalidationType.Normal);
-            else if (_collReportingBookUserSettings != null && childObjectType.Equals(Metadata.ObjectDescriptors.ReportingBookUserSetting))
+            else if (_collReportingBookUserSettings != null && childObjectType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookUserSetting))
                 _collReportingBookUserSettings.Invalidate(false, true, InvalidationType.Normal);
-            else if (_collReportingSchedules != null && childObjectType.Equals(Metadata.ObjectDescriptors.ReportingSchedule))
+            else if (_collReportingSchedules != null && childObjectType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingSchedule))
                 _collReportingSchedules.Invalidate(false, true, InvalidationType.Normal);
         }
 
@@ -281,19 +281,19 @@ namespace ZalneZa.Repository.Metadata.Objects
             // initializeCollection is true. Otherwise the call returns false and nothing is loaded
             // just to hold one child. The property getter, not the field, does the add, so the
             // collection is built on demand.
-            if (childType.Equals(Metadata.ObjectDescriptors.ReportingBookReport))
+            if (childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookReport))
                 return (_collReportingBookReports != null || initializeCollection) && ReportingBookReports.Add(dataObject);
-            else if (childType.Equals(Metadata.ObjectDescriptors.ReportingBookReportAction))
+            else if (childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookReportAction))
                 return (_collReportingBookReportActions != null || initializeCollection) && ReportingBookReportActions.Add(dataObject);
-            else if (childType.Equals(Metadata.ObjectDescriptors.ReportingBookRolePermission))
+            else if (childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookRolePermission))
                 return (_collReportingBookRolePermissions != null || initializeCollection) && ReportingBookRolePermissions.Add(dataObject);
-            else if (childType.Equals(Metadata.ObjectDescriptors.ReportingBookUserPermission))
+            else if (childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookUserPermission))
                 return (_collReportingBookUserPermissions != null || initializeCollection) && ReportingBookUserPermissions.Add(dataObject);
-            else if (childType.Equals(Metadata.ObjectDescriptors.ReportingBookRoleSetting))
+            else if (childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookRoleSetting))
                 return (_collReportingBookRoleSettings != null || initializeCollection) && ReportingBookRoleSettings.Add(dataObject);
-            else if (childType.Equals(Metadata.ObjectDescriptors.ReportingBookUserSetting))
+            else if (childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookUserSetting))
                 return (_collReportingBookUserSettings != null || initializeCollection) && ReportingBookUserSettings.Add(dataObject);
-            else if (childType.Equals(Metadata.ObjectDescriptors.ReportingSchedule))
+            else if (childType.Equals(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingSchedule))
                 return (_collReportingSchedules != null || initializeCollection) && ReportingSchedules.Add(dataObject);
             // A child of any other type is not accepted.
             return false;
@@ -610,7 +610,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 var objType = GetValue<ObjectId>(ObjectType.Properties.IDReportingBookType);
                 // A missing type id throws here instead of returning null.
-                if (ObjectId.IsNullOrEmpty(objType)) throw new Common.Exceptions.EmptyMemberPropertyException(GetType(), Metadata.ObjectDescriptors.ReportingBook, Id, "ReportingBookType");
+                if (ObjectId.IsNullOrEmpty(objType)) throw new Common.Exceptions.EmptyMemberPropertyException(GetType(), ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBook, Id, "ReportingBookType");
                 return ReportingBookTypes.GetOrSelect(Repository, objType, true);
             }
             set 
@@ -757,7 +757,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                         // Children are selected by this book's id written in upper case. Role and
                         // user permissions and settings link to the book through IDFolderReport,
                         // while reports, actions and schedules use IDReportingBook.
-                        result.Init(Metadata.ObjectDescriptors.ReportingBookReport.Properties.IDReportingBook, Id.ToString().ToUpper());
+                        result.Init(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookReport.Properties.IDReportingBook, Id.ToString().ToUpper());
                     }
                     return result;
                 });
@@ -777,7 +777,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     {
                         result = Repository.Factory.CreateReportingBookReportActions(this, false);
                         result.IsPartiallyLoaded = IsPartiallyLoaded;
-                        result.Init(Metadata.ObjectDescriptors.ReportingBookReportAction.Properties.IDReportingBook, Id.ToString().ToUpper());
+                        result.Init(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookReportAction.Properties.IDReportingBook, Id.ToString().ToUpper());
                     }
                     return result;
                 });
@@ -798,7 +798,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                         result = Repository.Factory.CreateReportingBookRolePermissions(this, false);
                         result.IsPartiallyLoaded = IsPartiallyLoaded;
                         // This collection links through IDFolderReport, not IDReportingBook.
-                        result.Init(Metadata.ObjectDescriptors.ReportingBookRolePermission.Properties.IDFolderReport, Id.ToString().ToUpper());
+                        result.Init(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookRolePermission.Properties.IDFolderReport, Id.ToString().ToUpper());
                     }
                     return result;
                 });
@@ -818,7 +818,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     {
                         result = Repository.Factory.CreateReportingBookUserPermissions(this, false);
                         result.IsPartiallyLoaded = IsPartiallyLoaded;
-                        result.Init(Metadata.ObjectDescriptors.ReportingBookUserPermission.Properties.IDFolderReport, Id.ToString().ToUpper());
+                        result.Init(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookUserPermission.Properties.IDFolderReport, Id.ToString().ToUpper());
                     }
                     return result;
                 });
@@ -838,7 +838,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     {
                         result = Repository.Factory.CreateReportingBookRoleSettings(this, false);
                         result.IsPartiallyLoaded = IsPartiallyLoaded;
-                        result.Init(Metadata.ObjectDescriptors.ReportingBookRoleSetting.Properties.IDFolderReport, Id.ToString().ToUpper());
+                        result.Init(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookRoleSetting.Properties.IDFolderReport, Id.ToString().ToUpper());
                     }
                     return result;
                 });
@@ -858,7 +858,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     {
                         result = Repository.Factory.CreateReportingBookUserSettings(this, false);
                         result.IsPartiallyLoaded = IsPartiallyLoaded;
-                        result.Init(Metadata.ObjectDescriptors.ReportingBookUserSetting.Properties.IDFolderReport, Id.ToString().ToUpper());
+                        result.Init(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBookUserSetting.Properties.IDFolderReport, Id.ToString().ToUpper());
                     }
                     return result;
                 });
@@ -879,7 +879,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                         result = Repository.Factory.CreateReportingSchedules(this, false);
                         result.IsPartiallyLoaded = IsPartiallyLoaded;
                         // Schedules link to the book through IDReportingBook.
-                        result.Init(Metadata.ObjectDescriptors.ReportingSchedule.Properties.IDReportingBook, Id.ToString().ToUpper());
+                        result.Init(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingSchedule.Properties.IDReportingBook, Id.ToString().ToUpper());
                     }
                     return result;
                 });

@@ -3,6 +3,7 @@ using ZalneZa.Repository.Metadata.Exceptions;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Metadata;
+using ZalneZa.Repository.Contracts.DataContracts;
 
 namespace ZalneZa.Repository.Metadata.Objects
 {
@@ -489,7 +490,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             // shows at the reporting's top level.
             if (parentObject.Id == RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDReporting))
             {
-                if (ExtraCollectionFilter(user, ObjectType.Properties.IDReportingParentBookFolder, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.Is))
+                if (ExtraCollectionFilter(user, ObjectType.Properties.IDReportingParentBookFolder, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.IsNull))
                 {
                     return true;
                 }
@@ -504,7 +505,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             // reporting id is applied as a parent too only when that id is null, the same rule as
             // in IsMyParent.
             ApplyParentChanges(RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDReportingParentBookFolder));
-            if (ExtraCollectionFilter(user, ObjectType.Properties.IDReportingParentBookFolder, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.Is))
+            if (ExtraCollectionFilter(user, ObjectType.Properties.IDReportingParentBookFolder, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.IsNull))
             {
                 ApplyParentChanges(RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDReporting));
             }

@@ -41,7 +41,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Reads go through DataConversion.ToObjectId rather than a direct cast, so the stored
             // slot may hold whatever raw form the loader put there.
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.IDFolderReport.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.IDFolderReport.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.IDFolderReport.OrdinalIndex ] = value;
         }
 
@@ -50,7 +50,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ReportingRoleID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.IDModelRole.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.IDModelRole.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.IDModelRole.OrdinalIndex ] = value;
         }
 
@@ -59,7 +59,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId PermissionID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.IDPermission.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.IDPermission.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.IDPermission.OrdinalIndex ] = value;
         }
 
@@ -68,7 +68,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ProjectContentID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.IDProjectContent.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.IDProjectContent.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.IDProjectContent.OrdinalIndex ] = value;
         }
 

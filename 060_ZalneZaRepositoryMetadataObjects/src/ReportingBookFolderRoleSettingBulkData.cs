@@ -39,7 +39,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Reads go through DataConversion.ToObjectId rather than a direct cast, so the stored
             // slot may hold whatever raw form the loader put there.
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRoleSetting.Properties.IDFolderReport.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRoleSetting.Properties.IDFolderReport.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderRoleSetting.Properties.IDFolderReport.OrdinalIndex ] = value;
         }
 
@@ -48,7 +48,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ReportingRoleID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRoleSetting.Properties.IDReportingRole.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRoleSetting.Properties.IDReportingRole.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderRoleSetting.Properties.IDReportingRole.OrdinalIndex ] = value;
         }
 
@@ -57,7 +57,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId SettingID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRoleSetting.Properties.IDSetting.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRoleSetting.Properties.IDSetting.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderRoleSetting.Properties.IDSetting.OrdinalIndex ] = value;
         }
 
@@ -77,7 +77,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ProjectContentID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRoleSetting.Properties.IDProjectContent.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderRoleSetting.Properties.IDProjectContent.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderRoleSetting.Properties.IDProjectContent.OrdinalIndex ] = value;
         }
         /// <summary> 

@@ -32,7 +32,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return dataLinkModelRoleSetting;
                 }
 
-                ReportingBookFolderRoleSettings collection = repository.Factory.CreateReportingBookFolderRoleSettings();
+                ReportingBookFolderRoleSettings collection = repository.Factory.CreateReportingBookFolderRoleSettings(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -190,7 +190,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                ReportingBookFolderRoleSettings view = Collection.Repository.Factory.CreateReportingBookFolderRoleSettings();
+                ReportingBookFolderRoleSettings view = Collection.Repository.Factory.CreateReportingBookFolderRoleSettings(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);
@@ -219,7 +219,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ReportingBookFolderRoleSettings LoadToCollection()
             {
-                ReportingBookFolderRoleSettings collection = Repository.Factory.CreateReportingBookFolderRoleSettings();
+                ReportingBookFolderRoleSettings collection = Repository.Factory.CreateReportingBookFolderRoleSettings(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingBookFolderRoleSetting.PropertiesOwner, true);
                 return collection;
             }

@@ -39,7 +39,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Reads go through DataConversion.ToObjectId rather than a direct cast, so the stored
             // slot may hold whatever raw form the loader put there.
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderUserPermission.Properties.IDFolderReport.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderUserPermission.Properties.IDFolderReport.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderUserPermission.Properties.IDFolderReport.OrdinalIndex ] = value;
         }
 
@@ -48,7 +48,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId AuthorizationObjectID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderUserPermission.Properties.IDAuthorizationObject.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderUserPermission.Properties.IDAuthorizationObject.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderUserPermission.Properties.IDAuthorizationObject.OrdinalIndex ] = value;
         }
 
@@ -57,7 +57,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId PermissionID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderUserPermission.Properties.IDPermission.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderUserPermission.Properties.IDPermission.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderUserPermission.Properties.IDPermission.OrdinalIndex ] = value;
         }
 

@@ -37,7 +37,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId IDFolderReport
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderUserSetting.Properties.IDFolderReport.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderUserSetting.Properties.IDFolderReport.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderUserSetting.Properties.IDFolderReport.OrdinalIndex ] = value;
         }
 
@@ -46,7 +46,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId AuthorizationUserID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderUserSetting.Properties.IDAuthorizationUser.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderUserSetting.Properties.IDAuthorizationUser.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderUserSetting.Properties.IDAuthorizationUser.OrdinalIndex ] = value;
         }
 
@@ -55,7 +55,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId SettingID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderUserSetting.Properties.IDSetting.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolderUserSetting.Properties.IDSetting.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookFolderUserSetting.Properties.IDSetting.OrdinalIndex ] = value;
         }
 

@@ -35,7 +35,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return reportingBookFolder;
                 }
 
-                ReportingBookFolders collection = repository.Factory.CreateReportingBookFolders();
+                ReportingBookFolders collection = repository.Factory.CreateReportingBookFolders(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -255,7 +255,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                ReportingBookFolders view = Collection.Repository.Factory.CreateReportingBookFolders();
+                ReportingBookFolders view = Collection.Repository.Factory.CreateReportingBookFolders(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);
@@ -284,7 +284,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ReportingBookFolders LoadToCollection()
             {
-                ReportingBookFolders collection = Repository.Factory.CreateReportingBookFolders();
+                ReportingBookFolders collection = Repository.Factory.CreateReportingBookFolders(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingBookFolder.PropertiesOwner, true);
                 return collection;
             }

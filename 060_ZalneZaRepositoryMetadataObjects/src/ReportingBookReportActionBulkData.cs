@@ -37,7 +37,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ReportingBookID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReportAction.Properties.IDReportingBook.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReportAction.Properties.IDReportingBook.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookReportAction.Properties.IDReportingBook.OrdinalIndex ] = value;
         }
 
@@ -46,7 +46,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ReportingReportID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReportAction.Properties.IDReportingReport.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReportAction.Properties.IDReportingReport.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookReportAction.Properties.IDReportingReport.OrdinalIndex ] = value;
         }
 
@@ -56,7 +56,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ObjectId XMLTypeID
         {
             // The property is named XMLTypeID but maps to the IDXMLActionDefinition column.
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReportAction.Properties.IDXMLActionDefinition.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReportAction.Properties.IDXMLActionDefinition.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookReportAction.Properties.IDXMLActionDefinition.OrdinalIndex ] = value;
         }
 
@@ -65,7 +65,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ProjectContentID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReportAction.Properties.IDProjectContent.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReportAction.Properties.IDProjectContent.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookReportAction.Properties.IDProjectContent.OrdinalIndex ] = value;
         }
         /// <summary> 

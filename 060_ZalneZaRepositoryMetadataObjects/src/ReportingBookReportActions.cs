@@ -39,7 +39,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return result;
                 }
 
-                var collection = repository.Factory.CreateReportingBookReportActions();
+                var collection = repository.Factory.CreateReportingBookReportActions(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -171,7 +171,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ReportingBookReportActionBulk CreateBulk()
         {
             // The bulk is always created with -1.
-            return new ReportingBookReportActionBulk(-1);
+            return new ReportingBookReportActionBulk(-1, null);
         }
 
         public void AddMany(ReportingBookReportActionBulk bulk)
@@ -239,7 +239,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ReportingBookReportActions CreateFilteredView(SelectionFilter filter)
             {
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
-                var collection = Collection.Repository.Factory.CreateReportingBookReportActions();
+                var collection = Collection.Repository.Factory.CreateReportingBookReportActions(null, true);
                 if (collection != null)
                 {
                     collection.Init(Collection);
@@ -282,7 +282,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ReportingBookReportActions LoadToCollection()
             {
-                var collection = Repository.Factory.CreateReportingBookReportActions();
+                var collection = Repository.Factory.CreateReportingBookReportActions(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingBookReportAction.PropertiesOwner, true);
                 return collection;
             }

@@ -37,7 +37,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ReportingBookID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReport.Properties.IDReportingBook.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReport.Properties.IDReportingBook.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookReport.Properties.IDReportingBook.OrdinalIndex ] = value;
         }
 
@@ -46,7 +46,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ReportingReportID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReport.Properties.IDReportingReport.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReport.Properties.IDReportingReport.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookReport.Properties.IDReportingReport.OrdinalIndex ] = value;
         }
 
@@ -66,7 +66,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ReportingBookReportTypeID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReport.Properties.IDReportingBookReportType.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReport.Properties.IDReportingBookReportType.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookReport.Properties.IDReportingBookReportType.OrdinalIndex ] = value;
         }
 
@@ -76,7 +76,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ObjectId XMLTypeID
         {
             // The property is named XMLTypeID but maps to the IDXMLSelection column.
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReport.Properties.IDXMLSelection.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReport.Properties.IDXMLSelection.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookReport.Properties.IDXMLSelection.OrdinalIndex ] = value;
         }
 
@@ -96,7 +96,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ProjectContentID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReport.Properties.IDProjectContent.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookReport.Properties.IDProjectContent.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookReport.Properties.IDProjectContent.OrdinalIndex ] = value;
         }
         /// <summary> 

@@ -36,7 +36,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return result;
                 }
 
-                var collection = repository.Factory.CreateReportingBookReportTypes();
+                var collection = repository.Factory.CreateReportingBookReportTypes(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -253,7 +253,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ReportingBookReportTypes CreateFilteredView(SelectionFilter filter)
             {
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
-                var collection = Collection.Repository.Factory.CreateReportingBookReportTypes();
+                var collection = Collection.Repository.Factory.CreateReportingBookReportTypes(null, true);
                 if (collection != null)
                 {
                     collection.Init(Collection);

@@ -39,7 +39,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return result;
                 }
 
-                var collection = repository.Factory.CreateReportingBookReports();
+                var collection = repository.Factory.CreateReportingBookReports(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -173,7 +173,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         public ReportingBookReportBulk CreateBulk()
         {
-            return new ReportingBookReportBulk(-1);
+            return new ReportingBookReportBulk(-1, null);
         }
 
         public void AddMany(ReportingBookReportBulk bulk)
@@ -240,7 +240,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ReportingBookReports CreateFilteredView(SelectionFilter filter)
             {
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
-                var collection = Collection.Repository.Factory.CreateReportingBookReports();
+                var collection = Collection.Repository.Factory.CreateReportingBookReports(null, true);
                 if (collection != null)
                 {
                     collection.Init(Collection);
@@ -281,7 +281,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ReportingBookReports LoadToCollection()
             {
-                var collection = Repository.Factory.CreateReportingBookReports();
+                var collection = Repository.Factory.CreateReportingBookReports(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingBookReport.PropertiesOwner, true);
                 return collection;
             }

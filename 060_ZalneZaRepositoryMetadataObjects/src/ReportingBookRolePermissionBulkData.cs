@@ -38,7 +38,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ObjectId ReportingBookID
         {
             // ReportingBookID maps to the column named IDFolderReport in this descriptor.
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookRolePermission.Properties.IDFolderReport.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookRolePermission.Properties.IDFolderReport.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookRolePermission.Properties.IDFolderReport.OrdinalIndex ] = value;
         }
 
@@ -47,7 +47,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ReportingRoleID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookRolePermission.Properties.IDModelRole.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookRolePermission.Properties.IDModelRole.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookRolePermission.Properties.IDModelRole.OrdinalIndex ] = value;
         }
 
@@ -56,7 +56,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId PermissionID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookRolePermission.Properties.IDPermission.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookRolePermission.Properties.IDPermission.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookRolePermission.Properties.IDPermission.OrdinalIndex ] = value;
         }
 
@@ -65,7 +65,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ProjectContentID
         {
-            get => Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookRolePermission.Properties.IDProjectContent.OrdinalIndex ]);
+            get => ZalneZa.Common.Database.Common.DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookRolePermission.Properties.IDProjectContent.OrdinalIndex ]);
             set => Data[ObjectDescriptors.ReportingBookRolePermission.Properties.IDProjectContent.OrdinalIndex ] = value;
         }
         /// <summary> 

@@ -38,7 +38,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 {
                     return local;
                 }
-                ReportingBookRoleSettings settings = repository.Factory.CreateReportingBookRoleSettings();
+                ReportingBookRoleSettings settings = repository.Factory.CreateReportingBookRoleSettings(null, true);
                 if (settings != null)
                 {
                     // Restricts the new collection's selection to this single ID before the one
@@ -218,7 +218,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // A null filter is rejected here, before any collection is created.
                 ArgumentValidator.IsNotNull("filter", filter, null);
-                ReportingBookRoleSettings settings = this.Collection.Repository.Factory.CreateReportingBookRoleSettings();
+                ReportingBookRoleSettings settings = this.Collection.Repository.Factory.CreateReportingBookRoleSettings(null, true);
                 if (settings != null)
                 {
                     // The view starts with the source collection's settings, and the filter is
@@ -266,7 +266,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // Loads into a new collection instead of the source one, so the source
                 // collection's members stay as they are.
-                ReportingBookRoleSettings bulkLoadingCollection = this.Repository.Factory.CreateReportingBookRoleSettings();
+                ReportingBookRoleSettings bulkLoadingCollection = this.Repository.Factory.CreateReportingBookRoleSettings(null, true);
                 this.LoadBulkData(bulkLoadingCollection.BulkLoadingCollectionAccess, ReportingBookRoleSetting.ObjectType.PropertiesOwner, true);
                 return bulkLoadingCollection;
             }

@@ -34,7 +34,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 {
                     return local;
                 }
-                ReportingBookTypes types = repository.Factory.CreateReportingBookTypes();
+                ReportingBookTypes types = repository.Factory.CreateReportingBookTypes(null, true);
                 if (types != null)
                 {
                     types.Init(id);
@@ -228,7 +228,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // Null filter rejected before the view is created.
                 ArgumentValidator.IsNotNull("filter", filter, null);
-                ReportingBookTypes types = this.Collection.Repository.Factory.CreateReportingBookTypes();
+                ReportingBookTypes types = this.Collection.Repository.Factory.CreateReportingBookTypes(null, true);
                 if (types != null)
                 {
                     types.Init(this.Collection);

@@ -336,7 +336,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 return dataObject;
             }
 
-            var objects = repository.Factory.CreateReportingBookUserPermissions();
+            var objects = repository.Factory.CreateReportingBookUserPermissions(null, true);
             if (objects != null)
             {
                 objects.Init(id);
@@ -479,7 +479,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // A null filter throws before any view is created.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var view = Collection.Repository.Factory.CreateReportingBookUserPermissions();
+                var view = Collection.Repository.Factory.CreateReportingBookUserPermissions(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);
@@ -575,7 +575,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ReportingBookUserPermissions LoadToCollection()
             {
-                var collection = Repository.Factory.CreateReportingBookUserPermissions();
+                var collection = Repository.Factory.CreateReportingBookUserPermissions(null, true);
                 // This fills a new collection from the factory instead of the source collection.
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingBookUserPermission.PropertiesOwner, true);
 

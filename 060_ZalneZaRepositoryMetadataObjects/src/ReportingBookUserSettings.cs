@@ -221,7 +221,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The bulk is created with -1 and no parent-id supplier, unlike the schedule-activity
             // bulk, so parent ids must be set on each item by the caller.
-            return new ReportingBookUserSettingBulk(-1);
+            return new ReportingBookUserSettingBulk(-1, null);
         }
 
         /// <summary>

@@ -37,7 +37,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 {
                     return local;
                 }
-                ReportingBooks books = repository.Factory.CreateReportingBooks();
+                ReportingBooks books = repository.Factory.CreateReportingBooks(null, true);
                 if (books != null)
                 {
                     books.Init(id);
@@ -280,7 +280,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // Null filter rejected before the view is created.
                 ArgumentValidator.IsNotNull("filter", filter, null);
-                ReportingBooks books = this.Collection.Repository.Factory.CreateReportingBooks();
+                ReportingBooks books = this.Collection.Repository.Factory.CreateReportingBooks(null, true);
                 if (books != null)
                 {
                     books.Init(this.Collection);
@@ -320,7 +320,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// <returns>Data object collection.</returns>
             public ReportingBooks LoadToCollection()
             {
-                ReportingBooks bulkLoadingCollection = this.Repository.Factory.CreateReportingBooks();
+                ReportingBooks bulkLoadingCollection = this.Repository.Factory.CreateReportingBooks(null, true);
                 // A fresh collection is filled, and the source collection is left untouched.
                 this.LoadBulkData(bulkLoadingCollection.BulkLoadingCollectionAccess, ReportingBook.ObjectType.PropertiesOwner, true);
                 return bulkLoadingCollection;

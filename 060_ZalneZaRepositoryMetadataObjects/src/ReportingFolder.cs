@@ -609,7 +609,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			// counts as the parent only when the parent-folder id is null. A folder that names
 			// both a Reporting and a parent folder therefore belongs only to that folder.
 			return parentObject.Id == RawData.GetValue<ObjectId>(user, ReportingFolder.ObjectType.Properties.IDReporting) &&
-				   ExtraCollectionFilter(user, ReportingFolder.ObjectType.Properties.IDReportingParentFolder, NullCompareLogic.IsNull);
+				   ExtraCollectionFilter(user, ReportingFolder.ObjectType.Properties.IDReportingParentFolder, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.IsNull);
 		}
 
 		/// <inheritdoc/>
@@ -620,7 +620,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			// folder never appears directly in the Reporting's folder list.
 			ApplyParentChanges(RawData.GetValue<ObjectId>(user, ReportingFolder.ObjectType.Properties.IDReportingParentFolder));
 			// Only folders can be children of a Reporting, but all objects can be children of a folder
-			if (ExtraCollectionFilter(user, ReportingFolder.ObjectType.Properties.IDReportingParentFolder, NullCompareLogic.IsNull))
+			if (ExtraCollectionFilter(user, ReportingFolder.ObjectType.Properties.IDReportingParentFolder, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.IsNull))
 			{
 				ApplyParentChanges(RawData.GetValue<ObjectId>(user, ReportingFolder.ObjectType.Properties.IDReporting));
 			}

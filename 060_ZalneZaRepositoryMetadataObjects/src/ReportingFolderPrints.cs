@@ -304,7 +304,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 LoadBulkData(
                     toCollection.BulkLoadingCollectionAccess,
                     ObjectDescriptors.ReportingFolderPrint.PropertiesOwner,
-                    loadDataToCollection: true);
+                    true);
                 return toCollection;
             }
         }

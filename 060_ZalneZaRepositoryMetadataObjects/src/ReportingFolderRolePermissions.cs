@@ -222,7 +222,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 LoadBulkData(
                     toCollection.BulkLoadingCollectionAccess,
                     ObjectDescriptors.ReportingFolderRolePermission.PropertiesOwner,
-                    loadDataToCollection: true);
+                    true);
                 return toCollection;
             }
         }

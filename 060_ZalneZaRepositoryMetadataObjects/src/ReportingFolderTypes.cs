@@ -44,7 +44,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				var user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
 				if (repository.Cache.GetObjectIfVisible(user, id, out dataObject, checkTypeConsistency))
 					return dataObject;
-				var dataCollection = repository.Factory.CreateReportingFolderTypes();
+				var dataCollection = repository.Factory.CreateReportingFolderTypes(null, true);
 				if (dataCollection != null)
 				{
 					// The collection is narrowed to the single id, and GetOnlyOne returns that
@@ -264,7 +264,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public ReportingFolderTypes CreateFilteredView(SelectionFilter filter)
 				{
 					ArgumentValidator.IsNotNull(nameof(filter), filter);
-					var dataCollection = Collection.Repository.Factory.CreateReportingFolderTypes();
+					var dataCollection = Collection.Repository.Factory.CreateReportingFolderTypes(null, true);
 					if (dataCollection != null)
 					{
 						// The view starts from the source collection's settings, then adds the

@@ -45,7 +45,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				var user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
 				if (repository.Cache.GetObjectIfVisible(user, id, out dataObject, checkTypeConsistency))
 					return dataObject;
-				var dataCollection = repository.Factory.CreateReportingFolderUserPermissions();
+				var dataCollection = repository.Factory.CreateReportingFolderUserPermissions(null, true);
 				if (dataCollection != null)
 				{
 					dataCollection.Init(id);
@@ -162,7 +162,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public ReportingFolderUserPermissions CreateFilteredView(SelectionFilter filter)
 				{
 					ArgumentValidator.IsNotNull(nameof(filter), filter);
-					var dataCollection = Collection.Repository.Factory.CreateReportingFolderUserPermissions();
+					var dataCollection = Collection.Repository.Factory.CreateReportingFolderUserPermissions(null, true);
 					if (dataCollection != null)
 					{
 						// The view copies the source settings, adds the filter and becomes
@@ -262,7 +262,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public ReportingFolderUserPermissions LoadToCollection()
 			{
 				// Fills a new, unparented collection instead of the source, which stays untouched.
-				var destination = Repository.Factory.CreateReportingFolderUserPermissions();
+				var destination = Repository.Factory.CreateReportingFolderUserPermissions(null, true);
 				LoadBulkData(destination.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingFolderUserPermission.PropertiesOwner, true);
 				return destination;
 			}

@@ -42,7 +42,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 if (repository.Cache.GetObjectIfVisible<ReportingPOVAreaBackground>(user, id, out obj, checkTypeConsistency))
                     return obj;
 
-                ReportingPOVAreaBackgrounds col = repository.Factory.CreateReportingPOVAreaBackgrounds(idsOnly: true);
+                ReportingPOVAreaBackgrounds col = repository.Factory.CreateReportingPOVAreaBackgrounds(null, true);
                 if (col != null)
                 {
                     // The collection is narrowed to this single id, so GetOnlyOne returns the
@@ -172,7 +172,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // selection, so the source collection stays unchanged.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var col = Collection.Repository.Factory.CreateReportingPOVAreaBackgrounds(idsOnly: true);
+                var col = Collection.Repository.Factory.CreateReportingPOVAreaBackgrounds(null, true);
                 if (col != null)
                 {
                     col.Init(Collection);
@@ -330,7 +330,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </summary>
             public ReportingPOVAreaBackgrounds LoadToCollection()
             {
-                var collection = Repository.Factory.CreateReportingPOVAreaBackgrounds(idsOnly: true);
+                var collection = Repository.Factory.CreateReportingPOVAreaBackgrounds(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ReportingPOVAreaBackground.ObjectType.PropertiesOwner, true);
 
                 return collection;

@@ -247,7 +247,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
         				
         				    if(Id != null)
         				    {
-        				    result = Repository.Factory.CreateReportingPOVLayoutMedias(this);
+        				    result = Repository.Factory.CreateReportingPOVLayoutMedias(this, false);
         				    // A partially loaded layout passes this state on to its media
         				    // collection.
         				    result.IsPartiallyLoaded = IsPartiallyLoaded;

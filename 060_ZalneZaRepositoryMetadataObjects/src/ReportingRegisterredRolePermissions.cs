@@ -76,7 +76,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 return selectedMember;
             }
 
-            var returnedCollection = repository.Factory.CreateReportingRegisterredRolePermissions();
+            var returnedCollection = repository.Factory.CreateReportingRegisterredRolePermissions(null, true);
             if (returnedCollection == null)
             {
                 return null;
@@ -254,7 +254,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // A null filter throws here instead of at filter.ToString().
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var returnedCollection = Collection.Repository.Factory.CreateReportingRegisterredRolePermissions();
+                var returnedCollection = Collection.Repository.Factory.CreateReportingRegisterredRolePermissions(null, true);
                 if (returnedCollection != null)
                 {
                     returnedCollection.Init(Collection);
@@ -289,7 +289,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ReportingRegisterredRolePermissions LoadToCollection()
             {
                 // initialize return collection
-                var returnedCollection = Repository.Factory.CreateReportingRegisterredRolePermissions();
+                var returnedCollection = Repository.Factory.CreateReportingRegisterredRolePermissions(null, true);
                 // load data
                 LoadBulkData(returnedCollection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingRegisterredRolePermission.PropertiesOwner, true);
 

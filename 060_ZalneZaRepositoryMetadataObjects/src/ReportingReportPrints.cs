@@ -59,7 +59,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 }
                 // A parentless collection is used only as a one-off query vehicle for the single
                 // identifier; it is not attached to any owner.
-                ReportingReportPrints collection = repository.Factory.CreateReportingReportPrints(null);
+                ReportingReportPrints collection = repository.Factory.CreateReportingReportPrints(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -266,7 +266,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 ArgumentValidator.IsNotNull("filter", filter);
 
                 // we create a brand new collection
-                ReportingReportPrints view = Collection.Repository.Factory.CreateReportingReportPrints(null) as ReportingReportPrints;
+                ReportingReportPrints view = Collection.Repository.Factory.CreateReportingReportPrints(null, true) as ReportingReportPrints;
                 if (view != null)
                 {
                     // we initialize them based on the current collection
@@ -313,7 +313,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </summary>
             public ReportingReportPrints LoadToCollection()
             {
-                ReportingReportPrints collection = Repository.Factory.CreateReportingReportPrints(null) as ReportingReportPrints;
+                ReportingReportPrints collection = Repository.Factory.CreateReportingReportPrints(null, true) as ReportingReportPrints;
                 // Here the flag true fills a separate new collection and leaves the source
                 // collection untouched.
                 LoadBulkData(collection.BulkLoadingCollectionAccess,

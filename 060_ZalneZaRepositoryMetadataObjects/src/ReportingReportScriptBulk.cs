@@ -53,22 +53,22 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId ReportingReportID {
-            get { return DataConversion.ToObjectId(Data[ReportingReportScript.Properties.IDReportingReport.OrdinalIndex]); }
-            set { Data[ReportingReportScript.Properties.IDReportingReport.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingReportScript.ObjectType.Properties.IDReportingReport.OrdinalIndex]); }
+            set { Data[ReportingReportScript.ObjectType.Properties.IDReportingReport.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId ReportingScriptID {
-            get { return DataConversion.ToObjectId(Data[ReportingReportScript.Properties.IDReportingScript.OrdinalIndex]); }
-            set { Data[ReportingReportScript.Properties.IDReportingScript.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingReportScript.ObjectType.Properties.IDReportingScript.OrdinalIndex]); }
+            set { Data[ReportingReportScript.ObjectType.Properties.IDReportingScript.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId ProjectContentID {
-            get { return DataConversion.ToObjectId(Data[ReportingReportScript.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[ReportingReportScript.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingReportScript.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+            set { Data[ReportingReportScript.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -77,18 +77,18 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ProjectContentState ProjectContentState {
             // The state is stored as an int and cast back to the enum on read, so any int written
             // into this slot reads back as a ProjectContentState.
-            get { return (ProjectContentState)Data[ReportingReportScript.Properties.ProjectContentState.OrdinalIndex]; }
-            set { Data[ReportingReportScript.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+            get { return (ProjectContentState)Data[ReportingReportScript.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+            set { Data[ReportingReportScript.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
         }
         /// <summary>
         /// Gets proxy object IsProjectContentProtec descriptor
         /// </summary>
         public Boolean IsProjectContentProtected {
-            get { return (Boolean)Data[ReportingReportScript.Properties.IsProjectContentProtected.OrdinalIndex]; }
-            set { Data[ReportingReportScript.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return (Boolean)Data[ReportingReportScript.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+            set { Data[ReportingReportScript.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
 
-        internal override ObjectDescriptor ObjectType { get { return ReportingReportScript; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingReportScript; } }
 
         #region Override Members
 

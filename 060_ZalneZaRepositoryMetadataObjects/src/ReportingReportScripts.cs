@@ -33,7 +33,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             if (!ObjectId.IsNullOrEmpty(id))
             {
                 ReportingReportScript obj = null;
-                UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
+                ZalneZa.Repository.Contracts.DataContracts.UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
                 // A cache hit is returned at once; the repository is queried only on a miss.
                 if (repository.Cache.GetObjectIfVisible<ReportingReportScript>(user, id, out obj, checkTypeConsistency))
                 {
@@ -42,7 +42,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // A fresh, parentless collection is used for the single-object lookup, so no
                 // existing collection is changed.
-                ReportingReportScripts collection = repository.Factory.CreateReportingReportScripts(null, createNew: true);
+                ReportingReportScripts collection = repository.Factory.CreateReportingReportScripts(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);

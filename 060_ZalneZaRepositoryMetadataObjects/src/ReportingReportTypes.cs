@@ -31,13 +31,13 @@ namespace ZalneZa.Repository.Metadata.Objects
             if (!ObjectId.IsNullOrEmpty(id))
             {
                 ReportingReportType obj = null;
-                UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
+                ZalneZa.Repository.Contracts.DataContracts.UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
                 if (repository.Cache.GetObjectIfVisible<ReportingReportType>(user, id, out obj, checkTypeConsistency))
                 {
                     return obj;
                 }
 
-                ReportingReportTypes collection = repository.Factory.CreateReportingReportTypes(null, createNew: true);
+                ReportingReportTypes collection = repository.Factory.CreateReportingReportTypes(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);

@@ -50,25 +50,25 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ObjectId ReportingReportID {
             // The property is named ReportingReportID but reads and writes the IDFolderReport
             // slot.
-            get { return DataConversion.ToObjectId(Data[ReportingReportUserPermission.Properties.IDFolderReport.OrdinalIndex]); }
-            set { Data[ReportingReportUserPermission.Properties.IDFolderReport.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingReportUserPermission.ObjectType.Properties.IDFolderReport.OrdinalIndex]); }
+            set { Data[ReportingReportUserPermission.ObjectType.Properties.IDFolderReport.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId AuthorizationObjectID {
-            get { return DataConversion.ToObjectId(Data[ReportingReportUserPermission.Properties.IDAuthorizationObject.OrdinalIndex]); }
-            set { Data[ReportingReportUserPermission.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingReportUserPermission.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex]); }
+            set { Data[ReportingReportUserPermission.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId PermissionID {
-            get { return DataConversion.ToObjectId(Data[ReportingReportUserPermission.Properties.IDPermission.OrdinalIndex]); }
-            set { Data[ReportingReportUserPermission.Properties.IDPermission.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingReportUserPermission.ObjectType.Properties.IDPermission.OrdinalIndex]); }
+            set { Data[ReportingReportUserPermission.ObjectType.Properties.IDPermission.OrdinalIndex] = value; }
         }
 
-        internal override ObjectDescriptor ObjectType { get { return ReportingReportUserPermission; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingReportUserPermission; } }
 
         #region Override Members
 

@@ -49,22 +49,22 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId IDFolderReport {
-            get { return DataConversion.ToObjectId(Data[ReportingReportUserSetting.Properties.IDFolderReport.OrdinalIndex]); }
-            set { Data[ReportingReportUserSetting.Properties.IDFolderReport.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingReportUserSetting.ObjectType.Properties.IDFolderReport.OrdinalIndex]); }
+            set { Data[ReportingReportUserSetting.ObjectType.Properties.IDFolderReport.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId AuthorizationUserID {
-            get { return DataConversion.ToObjectId(Data[ReportingReportUserSetting.Properties.IDAuthorizationUser.OrdinalIndex]); }
-            set { Data[ReportingReportUserSetting.Properties.IDAuthorizationUser.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingReportUserSetting.ObjectType.Properties.IDAuthorizationUser.OrdinalIndex]); }
+            set { Data[ReportingReportUserSetting.ObjectType.Properties.IDAuthorizationUser.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId SettingID {
-            get { return DataConversion.ToObjectId(Data[ReportingReportUserSetting.Properties.IDSetting.OrdinalIndex]); }
-            set { Data[ReportingReportUserSetting.Properties.IDSetting.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingReportUserSetting.ObjectType.Properties.IDSetting.OrdinalIndex]); }
+            set { Data[ReportingReportUserSetting.ObjectType.Properties.IDSetting.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object Value descriptor
@@ -72,11 +72,11 @@ namespace ZalneZa.Repository.Metadata.Objects
         public String Value {
             // The value is read with a direct string cast, so a slot holding another type fails at
             // read time.
-            get { return (String)Data[ReportingReportUserSetting.Properties.Value.OrdinalIndex]; }
-            set { Data[ReportingReportUserSetting.Properties.Value.OrdinalIndex] = value; }
+            get { return (String)Data[ReportingReportUserSetting.ObjectType.Properties.Value.OrdinalIndex]; }
+            set { Data[ReportingReportUserSetting.ObjectType.Properties.Value.OrdinalIndex] = value; }
         }
 
-        internal override ObjectDescriptor ObjectType { get { return ReportingReportUserSetting; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingReportUserSetting; } }
 
         #region Override Members
 

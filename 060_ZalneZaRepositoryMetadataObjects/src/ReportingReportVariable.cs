@@ -364,7 +364,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     // overwritten, all in the same transaction.
                     this.UpdateUserVariableValue(variable, content, checkin);
                 }
-                catch (Repository.Metadata.Exceptions.MemberAlreadyExistsException)
+                catch (ZalneZa.Repository.Metadata.Exceptions.MemberAlreadyExistsException)
                 {
                     variable = this.SelectVariableValue();
                     // If the existing value cannot be found, nothing is written, and the method

@@ -49,22 +49,22 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId IDReportingReport {
-            get { return DataConversion.ToObjectId(Data[ReportingReportVariable.Properties.IDReportingReport.OrdinalIndex]); }
-            set { Data[ReportingReportVariable.Properties.IDReportingReport.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingReportVariable.ObjectType.Properties.IDReportingReport.OrdinalIndex]); }
+            set { Data[ReportingReportVariable.ObjectType.Properties.IDReportingReport.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object Name descriptor
         /// </summary>
         public String Name {
-            get { return (String)Data[ReportingReportVariable.Properties.Name.OrdinalIndex]; }
-            set { Data[ReportingReportVariable.Properties.Name.OrdinalIndex] = value; }
+            get { return (String)Data[ReportingReportVariable.ObjectType.Properties.Name.OrdinalIndex]; }
+            set { Data[ReportingReportVariable.ObjectType.Properties.Name.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object Description descriptor
         /// </summary>
         public String Description {
-            get { return (String)Data[ReportingReportVariable.Properties.Description.OrdinalIndex]; }
-            set { Data[ReportingReportVariable.Properties.Description.OrdinalIndex] = value; }
+            get { return (String)Data[ReportingReportVariable.ObjectType.Properties.Description.OrdinalIndex]; }
+            set { Data[ReportingReportVariable.ObjectType.Properties.Description.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object Persistency descriptor
@@ -72,33 +72,33 @@ namespace ZalneZa.Repository.Metadata.Objects
         public Int32 Persistency {
             // A direct unboxing cast to Int32 requires the slot to hold a boxed int, which holds
             // for anything assigned through this setter.
-            get { return (Int32)Data[ReportingReportVariable.Properties.Persistency.OrdinalIndex]; }
-            set { Data[ReportingReportVariable.Properties.Persistency.OrdinalIndex] = value; }
+            get { return (Int32)Data[ReportingReportVariable.ObjectType.Properties.Persistency.OrdinalIndex]; }
+            set { Data[ReportingReportVariable.ObjectType.Properties.Persistency.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId ProjectContentID {
-            get { return DataConversion.ToObjectId(Data[ReportingReportVariable.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[ReportingReportVariable.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingReportVariable.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+            set { Data[ReportingReportVariable.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
         /// <summary>
         /// Gets proxy object ProjectContentState descriptor
         /// </summary>
         public ProjectContentState ProjectContentState {
-            get { return (ProjectContentState)Data[ReportingReportVariable.Properties.ProjectContentState.OrdinalIndex]; }
-            set { Data[ReportingReportVariable.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+            get { return (ProjectContentState)Data[ReportingReportVariable.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+            set { Data[ReportingReportVariable.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
         }
         /// <summary>
         /// Gets proxy object IsProjectContentProtec descriptor
         /// </summary>
         public Boolean IsProjectContentProtected {
-            get { return (Boolean)Data[ReportingReportVariable.Properties.IsProjectContentProtected.OrdinalIndex]; }
-            set { Data[ReportingReportVariable.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return (Boolean)Data[ReportingReportVariable.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+            set { Data[ReportingReportVariable.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
 
-        internal override ObjectDescriptor ObjectType { get { return ReportingReportVariable; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingReportVariable; } }
 
         #region Override Members
 

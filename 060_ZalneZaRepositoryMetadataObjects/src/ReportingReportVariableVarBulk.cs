@@ -50,15 +50,15 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId ReportingReportVariableID {
-            get { return DataConversion.ToObjectId(Data[ReportingReportVariableVar.Properties.IDReportingReportVariable.OrdinalIndex]); }
-            set { Data[ReportingReportVariableVar.Properties.IDReportingReportVariable.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingReportVariableVar.ObjectType.Properties.IDReportingReportVariable.OrdinalIndex]); }
+            set { Data[ReportingReportVariableVar.ObjectType.Properties.IDReportingReportVariable.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId ProjectContentID {
-            get { return DataConversion.ToObjectId(Data[ReportingReportVariableVar.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[ReportingReportVariableVar.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingReportVariableVar.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+            set { Data[ReportingReportVariableVar.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -66,25 +66,25 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ProjectContentState ProjectContentState {
             // The enum is stored as an int, and the cast back on read accepts any stored int.
-            get { return (ProjectContentState)Data[ReportingReportVariableVar.Properties.ProjectContentState.OrdinalIndex]; }
-            set { Data[ReportingReportVariableVar.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+            get { return (ProjectContentState)Data[ReportingReportVariableVar.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+            set { Data[ReportingReportVariableVar.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
         }
         /// <summary>
         /// Gets proxy object IsProjectContentProtec descriptor
         /// </summary>
         public Boolean IsProjectContentProtected {
-            get { return (Boolean)Data[ReportingReportVariableVar.Properties.IsProjectContentProtected.OrdinalIndex]; }
-            set { Data[ReportingReportVariableVar.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return (Boolean)Data[ReportingReportVariableVar.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+            set { Data[ReportingReportVariableVar.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object Content descriptor
         /// </summary>
         public String Content {
-            get { return (String)Data[ReportingReportVariableVar.Properties.Content.OrdinalIndex]; }
-            set { Data[ReportingReportVariableVar.Properties.Content.OrdinalIndex] = value; }
+            get { return (String)Data[ReportingReportVariableVar.ObjectType.Properties.Content.OrdinalIndex]; }
+            set { Data[ReportingReportVariableVar.ObjectType.Properties.Content.OrdinalIndex] = value; }
         }
 
-        internal override ObjectDescriptor ObjectType { get { return ReportingReportVariableVar; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingReportVariableVar; } }
 
         #region Override Members
 

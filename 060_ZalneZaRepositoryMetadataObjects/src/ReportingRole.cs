@@ -16,7 +16,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 	/// <summary>
 	/// A role of a reporting, with its authorization objects, settings and permissions.
 	/// </summary>
-	public class ReportingRole : DataObjectBase
+	public class ReportingRole : DataObjectBase, Audit.IRoleAudit
 	{
 		#region Constructor
 
@@ -382,5 +382,30 @@ namespace ZalneZa.Repository.Metadata.Objects
 		private ReportingRolePermissions _collRolePermissions;
 
 		#endregion
+
+		#region IRoleAudit
+
+		ZalneZa.Repository.Metadata.Audit.AuditSecurityLevel Audit.IRoleAudit.SecurityLevel
+		{
+			get { return ZalneZa.Repository.Metadata.Audit.AuditSecurityLevel.ReportCatalog; }
+		}
+
+		string Audit.IRoleAudit.SecurityContext
+		{
+			get { return Reporting.Name; }
+		}
+
+		Project Audit.IRoleAudit.Project
+		{
+			get { return Reporting.Project; }
+		}
+
+		bool Audit.IRoleAudit.CheckNameChanged(out string previousName)
+		{
+			return RawData.CheckValueChanged(ObjectType.Properties.Name, out previousName);
+		}
+
+		#endregion
+
 	}
 }

@@ -81,7 +81,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				{
 					// The factory may return null, in which case the lookup ends with null rather
 					// than an exception.
-					var collection = repository.Factory.CreateReportingRoleAuthorizationObjects();
+					var collection = repository.Factory.CreateReportingRoleAuthorizationObjects(null, true);
 					if (collection != null)
 					{
 						// Init with an id narrows the selection to that one object, so GetOnlyOne
@@ -228,7 +228,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// The filter is validated first because its string form is stored as a custom
 				// filter on the new collection.
 				ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
-				ReportingRoleAuthorizationObjects collection = Collection.Repository.Factory.CreateReportingRoleAuthorizationObjects();
+				ReportingRoleAuthorizationObjects collection = Collection.Repository.Factory.CreateReportingRoleAuthorizationObjects(null, true);
 				if (collection != null)
 				{
 					// The view is initialised from the source collection and then narrowed, so it
@@ -326,7 +326,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </returns>
             public ReportingRoleAuthorizationObjects LoadToCollection()
             {
-				ReportingRoleAuthorizationObjects collection = this.Repository.Factory.CreateReportingRoleAuthorizationObjects();
+				ReportingRoleAuthorizationObjects collection = this.Repository.Factory.CreateReportingRoleAuthorizationObjects(null, true);
 				// The extra true argument is passed only when loading into the new collection.
 				LoadBulkData(collection.BulkLoadingCollectionAccess, Common.Metadata.ObjectDescriptors.ReportingRoleAuthorizationObject.PropertiesOwner, true);
 				return collection;

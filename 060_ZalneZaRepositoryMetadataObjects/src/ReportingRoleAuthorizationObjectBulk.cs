@@ -49,18 +49,18 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId ReportingRoleID {
-            get { return DataConversion.ToObjectId(Data[ReportingRoleAuthorizationObject.Properties.IDRole.OrdinalIndex]); }
-            set { Data[ReportingRoleAuthorizationObject.Properties.IDRole.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingRoleAuthorizationObject.ObjectType.Properties.IDRole.OrdinalIndex]); }
+            set { Data[ReportingRoleAuthorizationObject.ObjectType.Properties.IDRole.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId AuthorizationObjectID {
-            get { return DataConversion.ToObjectId(Data[ReportingRoleAuthorizationObject.Properties.IDAuthorizationObject.OrdinalIndex]); }
-            set { Data[ReportingRoleAuthorizationObject.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingRoleAuthorizationObject.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex]); }
+            set { Data[ReportingRoleAuthorizationObject.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
         }
 
-        internal override ObjectDescriptor ObjectType { get { return ReportingRoleAuthorizationObject; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingRoleAuthorizationObject; } }
 
         #region Override Members
 

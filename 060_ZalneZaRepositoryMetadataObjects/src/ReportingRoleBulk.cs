@@ -52,22 +52,22 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ReportingID {
             // The property is named ReportingID but reads and writes the IDProjectOrModel slot.
-            get { return DataConversion.ToObjectId(Data[ReportingRole.Properties.IDProjectOrModel.OrdinalIndex]); }
-            set { Data[ReportingRole.Properties.IDProjectOrModel.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex]); }
+            set { Data[ReportingRole.ObjectType.Properties.IDProjectOrModel.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object Name descriptor
         /// </summary>
         public String Name {
-            get { return (String)Data[ReportingRole.Properties.Name.OrdinalIndex]; }
-            set { Data[ReportingRole.Properties.Name.OrdinalIndex] = value; }
+            get { return (String)Data[ReportingRole.ObjectType.Properties.Name.OrdinalIndex]; }
+            set { Data[ReportingRole.ObjectType.Properties.Name.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object Description descriptor
         /// </summary>
         public String Description {
-            get { return (String)Data[ReportingRole.Properties.Description.OrdinalIndex]; }
-            set { Data[ReportingRole.Properties.Description.OrdinalIndex] = value; }
+            get { return (String)Data[ReportingRole.ObjectType.Properties.Description.OrdinalIndex]; }
+            set { Data[ReportingRole.ObjectType.Properties.Description.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets child order decsriptor
@@ -75,33 +75,33 @@ namespace ZalneZa.Repository.Metadata.Objects
         public Double? ChildOrder {
             // ChildOrder is nullable, so a slot left unset or holding null reads back as null
             // instead of throwing.
-            get { return (Double?)Data[ReportingRole.Properties.ChildOrder.OrdinalIndex]; }
-            set { Data[ReportingRole.Properties.ChildOrder.OrdinalIndex] = value; }
+            get { return (Double?)Data[ReportingRole.ObjectType.Properties.ChildOrder.OrdinalIndex]; }
+            set { Data[ReportingRole.ObjectType.Properties.ChildOrder.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId ProjectContentID {
-            get { return DataConversion.ToObjectId(Data[ReportingRole.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[ReportingRole.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingRole.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+            set { Data[ReportingRole.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
         /// <summary>
         /// Gets proxy object ProjectContentState descriptor
         /// </summary>
         public ProjectContentState ProjectContentState {
-            get { return (ProjectContentState)Data[ReportingRole.Properties.ProjectContentState.OrdinalIndex]; }
-            set { Data[ReportingRole.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+            get { return (ProjectContentState)Data[ReportingRole.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+            set { Data[ReportingRole.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
         }
         /// <summary>
         /// Gets proxy object IsProjectContentProtec descriptor
         /// </summary>
         public Boolean IsProjectContentProtected {
-            get { return (Boolean)Data[ReportingRole.Properties.IsProjectContentProtected.OrdinalIndex]; }
-            set { Data[ReportingRole.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return (Boolean)Data[ReportingRole.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+            set { Data[ReportingRole.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
 
-        internal override ObjectDescriptor ObjectType { get { return ReportingRole; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingRole; } }
 
         #region Override Members
 

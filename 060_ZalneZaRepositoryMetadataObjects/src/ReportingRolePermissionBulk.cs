@@ -49,40 +49,40 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId ReportingRoleID {
-            get { return DataConversion.ToObjectId(Data[ReportingRolePermission.Properties.IDRole.OrdinalIndex]); }
-            set { Data[ReportingRolePermission.Properties.IDRole.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingRolePermission.ObjectType.Properties.IDRole.OrdinalIndex]); }
+            set { Data[ReportingRolePermission.ObjectType.Properties.IDRole.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId PermissionID {
-            get { return DataConversion.ToObjectId(Data[ReportingRolePermission.Properties.IDPermission.OrdinalIndex]); }
-            set { Data[ReportingRolePermission.Properties.IDPermission.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingRolePermission.ObjectType.Properties.IDPermission.OrdinalIndex]); }
+            set { Data[ReportingRolePermission.ObjectType.Properties.IDPermission.OrdinalIndex] = value; }
         }
         /// <summary>
         /// Gets proxy object ID descriptor
         /// </summary>
         public ObjectId ProjectContentID {
-            get { return DataConversion.ToObjectId(Data[ReportingRolePermission.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[ReportingRolePermission.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(Data[ReportingRolePermission.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+            set { Data[ReportingRolePermission.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
         /// <summary>
         /// Gets proxy object ProjectContentState descriptor
         /// </summary>
         public ProjectContentState ProjectContentState {
-            get { return (ProjectContentState)Data[ReportingRolePermission.Properties.ProjectContentState.OrdinalIndex]; }
-            set { Data[ReportingRolePermission.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+            get { return (ProjectContentState)Data[ReportingRolePermission.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+            set { Data[ReportingRolePermission.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
         }
         /// <summary>
         /// Gets proxy object IsProjectContentProtec descriptor
         /// </summary>
         public Boolean IsProjectContentProtected {
-            get { return (Boolean)Data[ReportingRolePermission.Properties.IsProjectContentProtected.OrdinalIndex]; }
-            set { Data[ReportingRolePermission.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return (Boolean)Data[ReportingRolePermission.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+            set { Data[ReportingRolePermission.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
 
-        internal override ObjectDescriptor ObjectType { get { return ReportingRolePermission; } }
+        internal override ObjectDescriptor ObjectType { get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingRolePermission; } }
 
         #region Override Members
 

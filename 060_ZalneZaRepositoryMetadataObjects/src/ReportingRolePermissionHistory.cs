@@ -119,7 +119,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				{
 					// The factory may return null, in which case the lookup ends with null rather
 					// than an exception.
-					var collection = repository.Factory.CreateReportingRolePermissions();
+					var collection = repository.Factory.CreateReportingRolePermissions(null, true);
 					if (collection != null)
 					{
 						collection.Init(id);
@@ -260,7 +260,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// The filter's string form becomes a custom filter on the view, so it is checked
 				// for null first.
 				ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
-				ReportingRolePermissions collection = Collection.Repository.Factory.CreateReportingRolePermissions();
+				ReportingRolePermissions collection = Collection.Repository.Factory.CreateReportingRolePermissions(null, true);
 				if (collection != null)
 				{
 					// The view keeps the source collection's selection, adds this filter, and is
@@ -355,7 +355,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </returns>
             public ReportingRolePermissions LoadToCollection()
             {
-				ReportingRolePermissions collection = this.Repository.Factory.CreateReportingRolePermissions();
+				ReportingRolePermissions collection = this.Repository.Factory.CreateReportingRolePermissions(null, true);
 				LoadBulkData(collection.BulkLoadingCollectionAccess, Common.Metadata.ObjectDescriptors.ReportingRolePermission.PropertiesOwner, true);
 				return collection;
             }

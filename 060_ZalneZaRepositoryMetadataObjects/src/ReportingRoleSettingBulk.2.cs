@@ -36,26 +36,26 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </summary>
 		public ObjectId IDRole
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingRoleSetting.Properties.IDRole.OrdinalIndex]); }
-			set { Data[ReportingRoleSetting.Properties.IDRole.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingRoleSetting.ObjectType.Properties.IDRole.OrdinalIndex]); }
+			set { Data[ReportingRoleSetting.ObjectType.Properties.IDRole.OrdinalIndex] = value; }
 		}
 
 		public ObjectId SettingID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingRoleSetting.Properties.IDSetting.OrdinalIndex]); }
-			set { Data[ReportingRoleSetting.Properties.IDSetting.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingRoleSetting.ObjectType.Properties.IDSetting.OrdinalIndex]); }
+			set { Data[ReportingRoleSetting.ObjectType.Properties.IDSetting.OrdinalIndex] = value; }
 		}
 
 		public string Value
 		{
-			get { return (string)Data[ReportingRoleSetting.Properties.Value.OrdinalIndex]; }
-			set { Data[ReportingRoleSetting.Properties.Value.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingRoleSetting.ObjectType.Properties.Value.OrdinalIndex]; }
+			set { Data[ReportingRoleSetting.ObjectType.Properties.Value.OrdinalIndex] = value; }
 		}
 
 		public ObjectId ProjectContentID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingRoleSetting.Properties.IDProjectContent.OrdinalIndex]); }
-			set { Data[ReportingRoleSetting.Properties.IDProjectContent.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingRoleSetting.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+			set { Data[ReportingRoleSetting.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
 		}
 
 		/// <summary>
@@ -64,19 +64,19 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </summary>
 		public ProjectContentState ProjectContentState
 		{
-			get { return (ProjectContentState)(int)Data[ReportingRoleSetting.Properties.ProjectContentState.OrdinalIndex]; }
-			set { Data[ReportingRoleSetting.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+			get { return (ProjectContentState)(int)Data[ReportingRoleSetting.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+			set { Data[ReportingRoleSetting.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
 		}
 
 		public bool IsProjectContentProtected
 		{
-			get { return (bool)Data[ReportingRoleSetting.Properties.IsProjectContentProtected.OrdinalIndex]; }
-			set { Data[ReportingRoleSetting.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+			get { return (bool)Data[ReportingRoleSetting.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+			set { Data[ReportingRoleSetting.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
 		}
 
 		internal override ObjectDescriptor ObjectType
 		{
-			get { return ReportingRoleSetting; }
+			get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingRoleSetting; }
 		}
 
 		/// <summary>

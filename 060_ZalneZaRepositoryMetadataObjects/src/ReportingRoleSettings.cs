@@ -32,7 +32,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return dataLinkModelRoleSetting;
                 }
 
-                ReportingRoleSettings collection = repository.Factory.CreateReportingRoleSettings();
+                ReportingRoleSettings collection = repository.Factory.CreateReportingRoleSettings(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -190,7 +190,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                ReportingRoleSettings view = Collection.Repository.Factory.CreateReportingRoleSettings();
+                ReportingRoleSettings view = Collection.Repository.Factory.CreateReportingRoleSettings(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);
@@ -219,7 +219,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public ReportingRoleSettings LoadToCollection()
             {
-                ReportingRoleSettings collection = Repository.Factory.CreateReportingRoleSettings();
+                ReportingRoleSettings collection = Repository.Factory.CreateReportingRoleSettings(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingRoleSetting.PropertiesOwner, true);
                 return collection;
             }

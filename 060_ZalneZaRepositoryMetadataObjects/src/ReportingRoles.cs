@@ -40,7 +40,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				}
 				else
 				{
-					var collection = repository.Factory.CreateReportingRoles();
+					var collection = repository.Factory.CreateReportingRoles(null, true);
 					if (collection != null)
 					{
 						collection.Init(id);
@@ -258,7 +258,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// The filter is checked for null before its string form is stored as a custom
 				// filter.
 				ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
-				ReportingRoles collection = Collection.Repository.Factory.CreateReportingRoles();
+				ReportingRoles collection = Collection.Repository.Factory.CreateReportingRoles(null, true);
 				if (collection != null)
 				{
 					// The view keeps the source's selection plus this filter and is made
@@ -353,7 +353,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </returns>
             public ReportingRoles LoadToCollection()
             {
-				ReportingRoles collection = this.Repository.Factory.CreateReportingRoles();
+				ReportingRoles collection = this.Repository.Factory.CreateReportingRoles(null, true);
 				LoadBulkData(collection.BulkLoadingCollectionAccess, Common.Metadata.ObjectDescriptors.ReportingRole.PropertiesOwner, true);
 				return collection;
             }

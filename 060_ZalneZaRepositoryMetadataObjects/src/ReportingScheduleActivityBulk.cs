@@ -41,49 +41,49 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 		public ObjectId IDReportingSchedule
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingScheduleActivity.Properties.IDReportingSchedule.OrdinalIndex]); }
-			set { Data[ReportingScheduleActivity.Properties.IDReportingSchedule.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingScheduleActivity.ObjectType.Properties.IDReportingSchedule.OrdinalIndex]); }
+			set { Data[ReportingScheduleActivity.ObjectType.Properties.IDReportingSchedule.OrdinalIndex] = value; }
 		}
 
 		public DateTime ExecutionTime
 		{
-			get { return (DateTime)Data[ReportingScheduleActivity.Properties.ExecutionTime.OrdinalIndex]; }
-			set { Data[ReportingScheduleActivity.Properties.ExecutionTime.OrdinalIndex] = value; }
+			get { return (DateTime)Data[ReportingScheduleActivity.ObjectType.Properties.ExecutionTime.OrdinalIndex]; }
+			set { Data[ReportingScheduleActivity.ObjectType.Properties.ExecutionTime.OrdinalIndex] = value; }
 		}
 
 		public double Duration
 		{
-			get { return (double)Data[ReportingScheduleActivity.Properties.Duration.OrdinalIndex]; }
-			set { Data[ReportingScheduleActivity.Properties.Duration.OrdinalIndex] = value; }
+			get { return (double)Data[ReportingScheduleActivity.ObjectType.Properties.Duration.OrdinalIndex]; }
+			set { Data[ReportingScheduleActivity.ObjectType.Properties.Duration.OrdinalIndex] = value; }
 		}
 
 		public ObjectId ScheduleResultTypeID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingScheduleActivity.Properties.IDScheduleResultType.OrdinalIndex]); }
-			set { Data[ReportingScheduleActivity.Properties.IDScheduleResultType.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingScheduleActivity.ObjectType.Properties.IDScheduleResultType.OrdinalIndex]); }
+			set { Data[ReportingScheduleActivity.ObjectType.Properties.IDScheduleResultType.OrdinalIndex] = value; }
 		}
 
 		public string Message
 		{
-			get { return (string)Data[ReportingScheduleActivity.Properties.Message.OrdinalIndex]; }
-			set { Data[ReportingScheduleActivity.Properties.Message.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingScheduleActivity.ObjectType.Properties.Message.OrdinalIndex]; }
+			set { Data[ReportingScheduleActivity.ObjectType.Properties.Message.OrdinalIndex] = value; }
 		}
 
 		public ObjectId XMLResultDefinitionID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingScheduleActivity.Properties.IDXMLResultDefinition.OrdinalIndex]); }
-			set { Data[ReportingScheduleActivity.Properties.IDXMLResultDefinition.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingScheduleActivity.ObjectType.Properties.IDXMLResultDefinition.OrdinalIndex]); }
+			set { Data[ReportingScheduleActivity.ObjectType.Properties.IDXMLResultDefinition.OrdinalIndex] = value; }
 		}
 
 		public string XMLResult
 		{
-			get { return (string)Data[ReportingScheduleActivity.Properties.XMLResult.OrdinalIndex]; }
-			set { Data[ReportingScheduleActivity.Properties.XMLResult.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingScheduleActivity.ObjectType.Properties.XMLResult.OrdinalIndex]; }
+			set { Data[ReportingScheduleActivity.ObjectType.Properties.XMLResult.OrdinalIndex] = value; }
 		}
 
 		internal override ObjectDescriptor ObjectType
 		{
-			get { return ReportingScheduleActivity; }
+			get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingScheduleActivity; }
 		}
 
 		/// <summary>

@@ -41,68 +41,68 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 		public ObjectId IDReporting
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingSchedule.Properties.IDReporting.OrdinalIndex]); }
-			set { Data[ReportingSchedule.Properties.IDReporting.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingSchedule.ObjectType.Properties.IDReporting.OrdinalIndex]); }
+			set { Data[ReportingSchedule.ObjectType.Properties.IDReporting.OrdinalIndex] = value; }
 		}
 
 		public ObjectId AuthorizationObjectID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingSchedule.Properties.IDAuthorizationObject.OrdinalIndex]); }
-			set { Data[ReportingSchedule.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingSchedule.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex]); }
+			set { Data[ReportingSchedule.ObjectType.Properties.IDAuthorizationObject.OrdinalIndex] = value; }
 		}
 
 		public ObjectId ProjectNameSharedStringID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingSchedule.Properties.IDProjectNameSharedString.OrdinalIndex]); }
-			set { Data[ReportingSchedule.Properties.IDProjectNameSharedString.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingSchedule.ObjectType.Properties.IDProjectNameSharedString.OrdinalIndex]); }
+			set { Data[ReportingSchedule.ObjectType.Properties.IDProjectNameSharedString.OrdinalIndex] = value; }
 		}
 
 		public string Description
 		{
-			get { return (string)Data[ReportingSchedule.Properties.Description.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.Description.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingSchedule.ObjectType.Properties.Description.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.Description.OrdinalIndex] = value; }
 		}
 
 		public bool IsEnabled
 		{
-			get { return (bool)Data[ReportingSchedule.Properties.IsEnabled.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.IsEnabled.OrdinalIndex] = value; }
+			get { return (bool)Data[ReportingSchedule.ObjectType.Properties.IsEnabled.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.IsEnabled.OrdinalIndex] = value; }
 		}
 
 		public int LoggingLevel
 		{
-			get { return (int)Data[ReportingSchedule.Properties.LoggingLevel.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.LoggingLevel.OrdinalIndex] = value; }
+			get { return (int)Data[ReportingSchedule.ObjectType.Properties.LoggingLevel.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.LoggingLevel.OrdinalIndex] = value; }
 		}
 
 		public ObjectId ScheduleDeliveryTypeID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingSchedule.Properties.IDScheduleDeliveryType.OrdinalIndex]); }
-			set { Data[ReportingSchedule.Properties.IDScheduleDeliveryType.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingSchedule.ObjectType.Properties.IDScheduleDeliveryType.OrdinalIndex]); }
+			set { Data[ReportingSchedule.ObjectType.Properties.IDScheduleDeliveryType.OrdinalIndex] = value; }
 		}
 
 		public ObjectId ScheduleFormatTypeID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingSchedule.Properties.IDScheduleFormatType.OrdinalIndex]); }
-			set { Data[ReportingSchedule.Properties.IDScheduleFormatType.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingSchedule.ObjectType.Properties.IDScheduleFormatType.OrdinalIndex]); }
+			set { Data[ReportingSchedule.ObjectType.Properties.IDScheduleFormatType.OrdinalIndex] = value; }
 		}
 
 		public ObjectId IDReportingBook
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingSchedule.Properties.IDReportingBook.OrdinalIndex]); }
-			set { Data[ReportingSchedule.Properties.IDReportingBook.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingSchedule.ObjectType.Properties.IDReportingBook.OrdinalIndex]); }
+			set { Data[ReportingSchedule.ObjectType.Properties.IDReportingBook.OrdinalIndex] = value; }
 		}
 
 		public ObjectId RunAsSSOType
 		{
-			get { return (ObjectId)Data[ReportingSchedule.Properties.RunAsSSOType.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.RunAsSSOType.OrdinalIndex] = value; }
+			get { return (ObjectId)Data[ReportingSchedule.ObjectType.Properties.RunAsSSOType.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.RunAsSSOType.OrdinalIndex] = value; }
 		}
 
 		public string RunAsUserName
 		{
-			get { return (string)Data[ReportingSchedule.Properties.RunAsUserName.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.RunAsUserName.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingSchedule.ObjectType.Properties.RunAsUserName.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.RunAsUserName.OrdinalIndex] = value; }
 		}
 
 		/// <summary>
@@ -110,14 +110,14 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </summary>
 		public string RunAsUserPassword
 		{
-			get { return (string)Data[ReportingSchedule.Properties.RunAsUserPassword.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.RunAsUserPassword.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingSchedule.ObjectType.Properties.RunAsUserPassword.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.RunAsUserPassword.OrdinalIndex] = value; }
 		}
 
 		public string Schedule
 		{
-			get { return (string)Data[ReportingSchedule.Properties.Schedule.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.Schedule.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingSchedule.ObjectType.Properties.Schedule.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.Schedule.OrdinalIndex] = value; }
 		}
 
 		/// <summary>
@@ -126,73 +126,73 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </summary>
 		public DateTime? StartTime
 		{
-			get { return (DateTime?)Data[ReportingSchedule.Properties.StartTime.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.StartTime.OrdinalIndex] = value; }
+			get { return (DateTime?)Data[ReportingSchedule.ObjectType.Properties.StartTime.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.StartTime.OrdinalIndex] = value; }
 		}
 
 		public DateTime? EndTime
 		{
-			get { return (DateTime?)Data[ReportingSchedule.Properties.EndTime.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.EndTime.OrdinalIndex] = value; }
+			get { return (DateTime?)Data[ReportingSchedule.ObjectType.Properties.EndTime.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.EndTime.OrdinalIndex] = value; }
 		}
 
 		public ObjectId XMLDeliveryDefinitionID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingSchedule.Properties.IDXMLDeliveryDefinition.OrdinalIndex]); }
-			set { Data[ReportingSchedule.Properties.IDXMLDeliveryDefinition.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingSchedule.ObjectType.Properties.IDXMLDeliveryDefinition.OrdinalIndex]); }
+			set { Data[ReportingSchedule.ObjectType.Properties.IDXMLDeliveryDefinition.OrdinalIndex] = value; }
 		}
 
 		public ObjectId XMLNotificationDefinitionID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingSchedule.Properties.IDXMLNotificationDefinition.OrdinalIndex]); }
-			set { Data[ReportingSchedule.Properties.IDXMLNotificationDefinition.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingSchedule.ObjectType.Properties.IDXMLNotificationDefinition.OrdinalIndex]); }
+			set { Data[ReportingSchedule.ObjectType.Properties.IDXMLNotificationDefinition.OrdinalIndex] = value; }
 		}
 
 		public int? TimeZone
 		{
-			get { return (int?)Data[ReportingSchedule.Properties.TimeZone.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.TimeZone.OrdinalIndex] = value; }
+			get { return (int?)Data[ReportingSchedule.ObjectType.Properties.TimeZone.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.TimeZone.OrdinalIndex] = value; }
 		}
 
 		public ObjectId ProjectDescSharedStringID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingSchedule.Properties.IDProjectDescSharedString.OrdinalIndex]); }
-			set { Data[ReportingSchedule.Properties.IDProjectDescSharedString.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingSchedule.ObjectType.Properties.IDProjectDescSharedString.OrdinalIndex]); }
+			set { Data[ReportingSchedule.ObjectType.Properties.IDProjectDescSharedString.OrdinalIndex] = value; }
 		}
 
 		public ObjectId ProjectContentID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingSchedule.Properties.IDProjectContent.OrdinalIndex]); }
-			set { Data[ReportingSchedule.Properties.IDProjectContent.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingSchedule.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+			set { Data[ReportingSchedule.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
 		}
 
 		public ProjectContentState ProjectContentState
 		{
-			get { return (ProjectContentState)(int)Data[ReportingSchedule.Properties.ProjectContentState.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+			get { return (ProjectContentState)(int)Data[ReportingSchedule.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
 		}
 
 		public bool IsProjectContentProtected
 		{
-			get { return (bool)Data[ReportingSchedule.Properties.IsProjectContentProtected.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+			get { return (bool)Data[ReportingSchedule.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
 		}
 
 		public string XMLDelivery
 		{
-			get { return (string)Data[ReportingSchedule.Properties.XMLDelivery.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.XMLDelivery.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingSchedule.ObjectType.Properties.XMLDelivery.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.XMLDelivery.OrdinalIndex] = value; }
 		}
 
 		public string XMLNotification
 		{
-			get { return (string)Data[ReportingSchedule.Properties.XMLNotification.OrdinalIndex]; }
-			set { Data[ReportingSchedule.Properties.XMLNotification.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingSchedule.ObjectType.Properties.XMLNotification.OrdinalIndex]; }
+			set { Data[ReportingSchedule.ObjectType.Properties.XMLNotification.OrdinalIndex] = value; }
 		}
 
 		internal override ObjectDescriptor ObjectType
 		{
-			get { return ReportingSchedule; }
+			get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingSchedule; }
 		}
 
 		/// <summary>

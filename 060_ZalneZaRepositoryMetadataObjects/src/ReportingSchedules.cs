@@ -35,7 +35,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // On a cache miss a one-member collection is built for the id; if the factory
                 // returns no collection, null is returned.
-                ReportingSchedules coll = repository.Factory.CreateReportingSchedules();
+                ReportingSchedules coll = repository.Factory.CreateReportingSchedules(null, true);
                 if (coll != null)
                 {
                     coll.Init(id);
@@ -211,7 +211,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The bulk wrapper is created with -1 as its argument; it is not tied to this
             // collection until AddMany runs it.
-            return new ReportingScheduleBulk(-1);
+            return new ReportingScheduleBulk(-1, null);
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // Throws when the filter is null, before any view is created.
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
 
-                ReportingSchedules view = Collection.Repository.Factory.CreateReportingSchedules();
+                ReportingSchedules view = Collection.Repository.Factory.CreateReportingSchedules(null, true);
                 if (view != null)
                 {
                     // Load inside current collection.
@@ -331,7 +331,7 @@ ZalneZa.Repository.Metadata.Objects.Bulk.BulkLoadFactory, ZalneZa.Repository.Met
             {
                 // Loads into a fresh collection and leaves the collection that supplied the
                 // selection settings unchanged.
-                ReportingSchedules resultCollection = Repository.Factory.CreateReportingSchedules();
+                ReportingSchedules resultCollection = Repository.Factory.CreateReportingSchedules(null, true);
                 LoadBulkData(resultCollection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingSchedule.PropertiesOwner, true);
                 return resultCollection;
             }

@@ -36,61 +36,61 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 		public ObjectId IDReporting
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingScript.Properties.IDReporting.OrdinalIndex]); }
-			set { Data[ReportingScript.Properties.IDReporting.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingScript.ObjectType.Properties.IDReporting.OrdinalIndex]); }
+			set { Data[ReportingScript.ObjectType.Properties.IDReporting.OrdinalIndex] = value; }
 		}
 
 		public string Name
 		{
-			get { return (string)Data[ReportingScript.Properties.Name.OrdinalIndex]; }
-			set { Data[ReportingScript.Properties.Name.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingScript.ObjectType.Properties.Name.OrdinalIndex]; }
+			set { Data[ReportingScript.ObjectType.Properties.Name.OrdinalIndex] = value; }
 		}
 
 		public string Description
 		{
-			get { return (string)Data[ReportingScript.Properties.Description.OrdinalIndex]; }
-			set { Data[ReportingScript.Properties.Description.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingScript.ObjectType.Properties.Description.OrdinalIndex]; }
+			set { Data[ReportingScript.ObjectType.Properties.Description.OrdinalIndex] = value; }
 		}
 
 		public ObjectId ReportingScriptLanguageID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingScript.Properties.IDReportingScriptLanguage.OrdinalIndex]); }
-			set { Data[ReportingScript.Properties.IDReportingScriptLanguage.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingScript.ObjectType.Properties.IDReportingScriptLanguage.OrdinalIndex]); }
+			set { Data[ReportingScript.ObjectType.Properties.IDReportingScriptLanguage.OrdinalIndex] = value; }
 		}
 
 		public ObjectId ReportingScriptEventID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingScript.Properties.IDReportingScriptEvent.OrdinalIndex]); }
-			set { Data[ReportingScript.Properties.IDReportingScriptEvent.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingScript.ObjectType.Properties.IDReportingScriptEvent.OrdinalIndex]); }
+			set { Data[ReportingScript.ObjectType.Properties.IDReportingScriptEvent.OrdinalIndex] = value; }
 		}
 
 		public ObjectId ProjectContentID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingScript.Properties.IDProjectContent.OrdinalIndex]); }
-			set { Data[ReportingScript.Properties.IDProjectContent.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingScript.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+			set { Data[ReportingScript.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
 		}
 
 		public ProjectContentState ProjectContentState
 		{
-			get { return (ProjectContentState)(int)Data[ReportingScript.Properties.ProjectContentState.OrdinalIndex]; }
-			set { Data[ReportingScript.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+			get { return (ProjectContentState)(int)Data[ReportingScript.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+			set { Data[ReportingScript.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
 		}
 
 		public bool IsProjectContentProtected
 		{
-			get { return (bool)Data[ReportingScript.Properties.IsProjectContentProtected.OrdinalIndex]; }
-			set { Data[ReportingScript.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+			get { return (bool)Data[ReportingScript.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+			set { Data[ReportingScript.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
 		}
 
 		public string Script
 		{
-			get { return (string)Data[ReportingScript.Properties.Script.OrdinalIndex]; }
-			set { Data[ReportingScript.Properties.Script.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingScript.ObjectType.Properties.Script.OrdinalIndex]; }
+			set { Data[ReportingScript.ObjectType.Properties.Script.OrdinalIndex] = value; }
 		}
 
 		internal override ObjectDescriptor ObjectType
 		{
-			get { return ReportingScript; }
+			get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingScript; }
 		}
 
 		/// <summary>

@@ -44,7 +44,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 				// The factory may return null, in which case the method falls through and returns
 				// null.
-				ReportingScripts data = repository.Factory.CreateReportingScripts();
+				ReportingScripts data = repository.Factory.CreateReportingScripts(null, true);
 
 				if (data != null)
 				{
@@ -314,7 +314,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// Throws for a null filter before any view is created.
 				ArgumentValidator.IsNotNull("filter", filter);
 
-				ReportingScripts view = Collection.Repository.Factory.CreateReportingScripts();
+				ReportingScripts view = Collection.Repository.Factory.CreateReportingScripts(null, true);
 
 				if (view != null)
 				{
@@ -349,7 +349,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public ReportingScripts LoadToCollection()
 			{
 				// Fills a separate new collection, leaving the current one untouched.
-				ReportingScripts data = Repository.Factory.CreateReportingScripts();
+				ReportingScripts data = Repository.Factory.CreateReportingScripts(null, true);
 				LoadBulkData(data.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingScript.PropertiesOwner, true);
 				return data;
 			}

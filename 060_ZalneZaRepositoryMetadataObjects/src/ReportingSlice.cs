@@ -99,7 +99,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 return true;
             }
             if (((parentObject.Id == this.RawData.GetValue<ZalneZa.Common.ObjectId>(user, ZalneZa.Repository.Metadata.Objects.ReportingSlice.ObjectType.Properties.IDReporting)) 
-                        && this.ExtraCollectionFilter(user, ZalneZa.Repository.Metadata.Objects.ReportingSlice.ObjectType.Properties.IDReportingReport, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.Default))) {
+                        && this.ExtraCollectionFilter(user, ZalneZa.Repository.Metadata.Objects.ReportingSlice.ObjectType.Properties.IDReportingReport, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.IsNull))) {
                 return true;
             }
             if ((parentObject.Id == this.RawData.GetValue<ZalneZa.Common.ObjectId>(user, ZalneZa.Repository.Metadata.Objects.ReportingSlice.ObjectType.Properties.IDReportingReport))) {
@@ -113,7 +113,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
         /// IsMyParent. The report parent is always applied, so both parent views stay consistent.
         /// </summary>
         internal override void OnObjectParentChanged(ZalneZa.Repository.Contracts.DataContracts.UserDescriptor user) {
-            if (this.ExtraCollectionFilter(user, ZalneZa.Repository.Metadata.Objects.ReportingSlice.ObjectType.Properties.IDReportingReport, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.Default)) {
+            if (this.ExtraCollectionFilter(user, ZalneZa.Repository.Metadata.Objects.ReportingSlice.ObjectType.Properties.IDReportingReport, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.IsNull)) {
                 this.ApplyParentChanges(this.RawData.GetValue<ZalneZa.Common.ObjectId>(user, ZalneZa.Repository.Metadata.Objects.ReportingSlice.ObjectType.Properties.IDReporting));
             }
             this.ApplyParentChanges(this.RawData.GetValue<ZalneZa.Common.ObjectId>(user, ZalneZa.Repository.Metadata.Objects.ReportingSlice.ObjectType.Properties.IDReportingReport));

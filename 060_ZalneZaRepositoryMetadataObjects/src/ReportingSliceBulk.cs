@@ -35,55 +35,55 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 		public ObjectId IDReporting
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingSlice.Properties.IDReporting.OrdinalIndex]); }
-			set { Data[ReportingSlice.Properties.IDReporting.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingSlice.ObjectType.Properties.IDReporting.OrdinalIndex]); }
+			set { Data[ReportingSlice.ObjectType.Properties.IDReporting.OrdinalIndex] = value; }
 		}
 
 		public ObjectId IDReportingReport
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingSlice.Properties.IDReportingReport.OrdinalIndex]); }
-			set { Data[ReportingSlice.Properties.IDReportingReport.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingSlice.ObjectType.Properties.IDReportingReport.OrdinalIndex]); }
+			set { Data[ReportingSlice.ObjectType.Properties.IDReportingReport.OrdinalIndex] = value; }
 		}
 
 		public string Name
 		{
-			get { return (string)Data[ReportingSlice.Properties.Name.OrdinalIndex]; }
-			set { Data[ReportingSlice.Properties.Name.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingSlice.ObjectType.Properties.Name.OrdinalIndex]; }
+			set { Data[ReportingSlice.ObjectType.Properties.Name.OrdinalIndex] = value; }
 		}
 
 		public string Description
 		{
-			get { return (string)Data[ReportingSlice.Properties.Description.OrdinalIndex]; }
-			set { Data[ReportingSlice.Properties.Description.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingSlice.ObjectType.Properties.Description.OrdinalIndex]; }
+			set { Data[ReportingSlice.ObjectType.Properties.Description.OrdinalIndex] = value; }
 		}
 
 		public ObjectId ProjectContentID
 		{
-			get { return DataConversion.ToObjectId(Data[ReportingSlice.Properties.IDProjectContent.OrdinalIndex]); }
-			set { Data[ReportingSlice.Properties.IDProjectContent.OrdinalIndex] = value; }
+			get { return DataConversion.ToObjectId(Data[ReportingSlice.ObjectType.Properties.IDProjectContent.OrdinalIndex]); }
+			set { Data[ReportingSlice.ObjectType.Properties.IDProjectContent.OrdinalIndex] = value; }
 		}
 
 		public ProjectContentState ProjectContentState
 		{
-			get { return (ProjectContentState)(int)Data[ReportingSlice.Properties.ProjectContentState.OrdinalIndex]; }
-			set { Data[ReportingSlice.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
+			get { return (ProjectContentState)(int)Data[ReportingSlice.ObjectType.Properties.ProjectContentState.OrdinalIndex]; }
+			set { Data[ReportingSlice.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)value; }
 		}
 
 		public bool IsProjectContentProtected
 		{
-			get { return (bool)Data[ReportingSlice.Properties.IsProjectContentProtected.OrdinalIndex]; }
-			set { Data[ReportingSlice.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+			get { return (bool)Data[ReportingSlice.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex]; }
+			set { Data[ReportingSlice.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
 		}
 
 		public string Definition
 		{
-			get { return (string)Data[ReportingSlice.Properties.Definition.OrdinalIndex]; }
-			set { Data[ReportingSlice.Properties.Definition.OrdinalIndex] = value; }
+			get { return (string)Data[ReportingSlice.ObjectType.Properties.Definition.OrdinalIndex]; }
+			set { Data[ReportingSlice.ObjectType.Properties.Definition.OrdinalIndex] = value; }
 		}
 
 		internal override ObjectDescriptor ObjectType
 		{
-			get { return ReportingSlice; }
+			get { return ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingSlice; }
 		}
 
 		/// <summary>

@@ -42,7 +42,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 				// The factory may return null, in which case the method falls through and returns
 				// null.
-				ReportingTypes data = repository.Factory.CreateReportingTypes();
+				ReportingTypes data = repository.Factory.CreateReportingTypes(null, true);
 
 				if (data != null)
 				{
@@ -265,7 +265,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				ArgumentValidator.IsNotNull("filter", filter);
 
-				ReportingTypes view = Collection.Repository.Factory.CreateReportingTypes();
+				ReportingTypes view = Collection.Repository.Factory.CreateReportingTypes(null, true);
 
 				if (view != null)
 				{

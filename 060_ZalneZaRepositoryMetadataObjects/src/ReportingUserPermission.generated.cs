@@ -50,7 +50,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 
                 // On a cache miss a one-off collection restricted to this Id is loaded from the
                 // server; GetOnlyOne yields the single member, if any.
-                var collection = repository.Factory.CreateReportingUserPermissions();
+                var collection = repository.Factory.CreateReportingUserPermissions(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -213,7 +213,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // A null filter is rejected before any collection is created.
                 ArgumentValidator.IsNotNull("filter", filter);
                 
-                var collection = Collection.Repository.Factory.CreateReportingUserPermissions();
+                var collection = Collection.Repository.Factory.CreateReportingUserPermissions(null, true);
                 if (collection != null)
                 {
                     // The view starts from this collection's selection, then adds the filter text
@@ -255,7 +255,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             
             public ReportingUserPermissions LoadToCollection()
             {
-                var collection = Repository.Factory.CreateReportingUserPermissions();
+                var collection = Repository.Factory.CreateReportingUserPermissions(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingUserPermission.PropertiesOwner, true);
                 return collection;
             }

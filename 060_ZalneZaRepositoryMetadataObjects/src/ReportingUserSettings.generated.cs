@@ -49,7 +49,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 
                 // On a cache miss a one-off collection restricted to this Id is loaded from the
                 // server; GetOnlyOne yields the single member, if any.
-                var collection = repository.Factory.CreateReportingUserSettings();
+                var collection = repository.Factory.CreateReportingUserSettings(null, true);
                 if (collection != null)
                 {
                     collection.Init(id);
@@ -205,7 +205,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // A null filter is rejected before any collection is created.
                 ArgumentValidator.IsNotNull("filter", filter);
                 
-                var collection = Collection.Repository.Factory.CreateReportingUserSettings();
+                var collection = Collection.Repository.Factory.CreateReportingUserSettings(null, true);
                 if (collection != null)
                 {
                     // The view copies this collection's selection, adds the filter text, and is
@@ -247,7 +247,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             
             public ReportingUserSettings LoadToCollection()
             {
-                var collection = Repository.Factory.CreateReportingUserSettings();
+                var collection = Repository.Factory.CreateReportingUserSettings(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingUserSetting.PropertiesOwner, true);
                 return collection;
             }

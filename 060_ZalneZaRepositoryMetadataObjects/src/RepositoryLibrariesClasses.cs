@@ -31,7 +31,7 @@ using ZalneZa.Common.Validation;
 			  		return requestedObject;
 			  	}
 		
-		        VisualFrameworkRoleAuthorizationObjects tempCollection = repository.Factory.CreateVisualFrameworkRoleAuthorizationObjects(selectAllObjects: true);
+		        VisualFrameworkRoleAuthorizationObjects tempCollection = repository.Factory.CreateVisualFrameworkRoleAuthorizationObjects(null, true);
 		        if (tempCollection != null) {
 		            tempCollection.Init(id);
 		            // GetOnlyOne decides what happens when the selection finds no row for the id.
@@ -85,7 +85,7 @@ using ZalneZa.Common.Validation;
 	                    tempObject.VisualFrameworkRole = ((VisualFrameworkRole)ParentObject);
 	                }
 
-	        		AddMemberToCollection(tempObject, notifyUpdates: true);
+	        		AddMemberToCollection(tempObject, true);
 	    			returnObject = tempObject;
 	    		}
 	    	}
@@ -110,7 +110,7 @@ using ZalneZa.Common.Validation;
 					// second time.
 					if (tempObject != null && !tempObject.IsValid) {
 						tempObject.InitObjectData(notification);
-						AddMemberToCollection(tempObject, notifyUpdates: true);
+						AddMemberToCollection(tempObject, true);
 					}
 				}
 			}
@@ -131,7 +131,7 @@ using ZalneZa.Common.Validation;
 
 				ArgumentValidator.IsNotNull(nameof(filter), filter);
 
-				var view = Collection.Repository.Factory.CreateVisualFrameworkRoleAuthorizationObjects(selectAllObjects: true);
+				var view = Collection.Repository.Factory.CreateVisualFrameworkRoleAuthorizationObjects(null, true);
 				if (view != null) {
 					view.Init(Collection);
 
@@ -184,7 +184,7 @@ using ZalneZa.Common.Validation;
             /// Loads straight into the collection this factory was created for.
             /// </summary>
             public override void Load() {
-			  LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkRoleAuthorizationObject.PropertiesOwner, isCollectionLoad: false);
+			  LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkRoleAuthorizationObject.PropertiesOwner, false);
             }
 
 			/// <summary>
@@ -193,8 +193,8 @@ using ZalneZa.Common.Validation;
 			/// the load.
 			/// </summary>
 			public VisualFrameworkRoleAuthorizationObjects LoadToCollection() {
-				var backingCollection = Repository.Factory.CreateVisualFrameworkRoleAuthorizationObjects(selectAllObjects: true);
-				LoadBulkData(backingCollection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkRoleAuthorizationObject.PropertiesOwner, isCollectionLoad: true);
+				var backingCollection = Repository.Factory.CreateVisualFrameworkRoleAuthorizationObjects(null, true);
+				LoadBulkData(backingCollection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkRoleAuthorizationObject.PropertiesOwner, true);
 				return backingCollection;
             }
         }
@@ -344,7 +344,7 @@ using ZalneZa.Common.Validation;
 			  		return requestedObject;
 			  	}
 		
-		        VisualFrameworkRolePermissions tempCollection = repository.Factory.CreateVisualFrameworkRolePermissions(selectAllObjects: true);
+		        VisualFrameworkRolePermissions tempCollection = repository.Factory.CreateVisualFrameworkRolePermissions(null, true);
 		        if (tempCollection != null) {
 		            tempCollection.Init(id);
 		            // GetOnlyOne decides what happens when the selection finds no row for the id.
@@ -398,7 +398,7 @@ using ZalneZa.Common.Validation;
 	                    tempObject.VisualFrameworkRole = ((VisualFrameworkRole)ParentObject);
 	                }
 
-	        		AddMemberToCollection(tempObject, notifyUpdates: true);
+	        		AddMemberToCollection(tempObject, true);
 	    			returnObject = tempObject;
 	    		}
 	    	}
@@ -423,7 +423,7 @@ using ZalneZa.Common.Validation;
 					// second time.
 					if (tempObject != null && !tempObject.IsValid) {
 						tempObject.InitObjectData(notification);
-						AddMemberToCollection(tempObject, notifyUpdates: true);
+						AddMemberToCollection(tempObject, true);
 					}
 				}
 			}
@@ -444,7 +444,7 @@ using ZalneZa.Common.Validation;
 
 				ArgumentValidator.IsNotNull(nameof(filter), filter);
 
-				var view = Collection.Repository.Factory.CreateVisualFrameworkRolePermissions(selectAllObjects: true);
+				var view = Collection.Repository.Factory.CreateVisualFrameworkRolePermissions(null, true);
 				if (view != null) {
 					view.Init(Collection);
 
@@ -497,7 +497,7 @@ using ZalneZa.Common.Validation;
             /// Loads straight into the collection this factory was created for.
             /// </summary>
             public override void Load() {
-			  LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkRolePermission.PropertiesOwner, isCollectionLoad: false);
+			  LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkRolePermission.PropertiesOwner, false);
             }
 
 			/// <summary>
@@ -506,8 +506,8 @@ using ZalneZa.Common.Validation;
 			/// the load.
 			/// </summary>
 			public VisualFrameworkRolePermissions LoadToCollection() {
-				var backingCollection = Repository.Factory.CreateVisualFrameworkRolePermissions(selectAllObjects: true);
-				LoadBulkData(backingCollection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkRolePermission.PropertiesOwner, isCollectionLoad: true);
+				var backingCollection = Repository.Factory.CreateVisualFrameworkRolePermissions(null, true);
+				LoadBulkData(backingCollection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkRolePermission.PropertiesOwner, true);
 				return backingCollection;
             }
         }

@@ -336,11 +336,11 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			    // A missing type id maps to Unknown instead of throwing, unlike the SettingType
 			    // property, which throws when the id is empty.
-			    return id != null ? ZalneZa.Repository.Metadata.Objects.Extenders.ExtenderESettingType.Convert(id) : ZalneZa.Repository.Metadata.Objects.ESettingType.Unknown;
+			    return id != null ? ZalneZa.Repository.Metadata.Objects.ExtenderESettingType.Convert(id) : ZalneZa.Repository.Metadata.Objects.ESettingType.Unknown;
 			}
 		    set
 			{			    
-				this.SetValue(ObjectType.Properties.IDSettingType, ZalneZa.Repository.Metadata.Objects.Extenders.ExtenderESettingType.Id(value));
+				this.SetValue(ObjectType.Properties.IDSettingType, ZalneZa.Repository.Metadata.Objects.ExtenderESettingType.Id(value));
 			}
 		}
 
@@ -379,11 +379,11 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{ 
 			    ObjectId id = this.GetValue<ObjectId>(ObjectType.Properties.IDSettingDataType);
 
-			    return id != null ? ZalneZa.Repository.Metadata.Objects.Extenders.ExtenderESettingDataType.Convert(id) : ZalneZa.Repository.Metadata.Objects.ESettingDataType.Unknown;
+			    return id != null ? ZalneZa.Repository.Metadata.Objects.ExtenderESettingDataType.Convert(id) : ZalneZa.Repository.Metadata.Objects.ESettingDataType.Unknown;
 			}
 		    set
 			{			    
-				this.SetValue(ObjectType.Properties.IDSettingDataType, ZalneZa.Repository.Metadata.Objects.Extenders.ExtenderESettingDataType.Id(value));
+				this.SetValue(ObjectType.Properties.IDSettingDataType, ZalneZa.Repository.Metadata.Objects.ExtenderESettingDataType.Id(value));
 			}
 		}
 
@@ -476,11 +476,11 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{ 
 			    ObjectId id = this.GetValue<ObjectId>(ObjectType.Properties.IDSettingAuthenticationLevel);
 
-			    return id != null ? ZalneZa.Repository.Metadata.Objects.Extenders.ExtenderESettingAuthenticationLevel.Convert(id) : ZalneZa.Repository.Metadata.Objects.ESettingAuthenticationLevel.Unknown;
+			    return id != null ? ZalneZa.Repository.Metadata.Objects.ExtenderESettingAuthenticationLevel.Convert(id) : ZalneZa.Repository.Metadata.Objects.ESettingAuthenticationLevel.Unknown;
 			}
 		    set
 			{			    
-				this.SetValue(ObjectType.Properties.IDSettingAuthenticationLevel, ZalneZa.Repository.Metadata.Objects.Extenders.ExtenderESettingAuthenticationLevel.Id(value));
+				this.SetValue(ObjectType.Properties.IDSettingAuthenticationLevel, ZalneZa.Repository.Metadata.Objects.ExtenderESettingAuthenticationLevel.Id(value));
 			}
 		}
 

@@ -35,7 +35,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // On a cache miss, a one-off collection is initialised with just this id and its
                 // single member is returned. Null comes back if the factory gives no collection.
-                var objectCollection = repository.Factory.CreateSettingDataTypes();
+                var objectCollection = repository.Factory.CreateSettingDataTypes(null, true);
                 if (objectCollection != null)
                 {
                     objectCollection.Init(id);
@@ -235,7 +235,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
 
-                var view = Collection.Repository.Factory.CreateSettingDataTypes();
+                var view = Collection.Repository.Factory.CreateSettingDataTypes(null, true);
                 if (view != null)
                 {
                     // The view is initialised from the source collection, gets the filter as a

@@ -31,7 +31,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return @object;
                 }
 
-                var objectCollection = repository.Factory.CreateSettingTypes();
+                var objectCollection = repository.Factory.CreateSettingTypes(null, true);
                 if (objectCollection != null)
                 {
                     objectCollection.Init(id);
@@ -220,7 +220,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
 
-                var view = Collection.Repository.Factory.CreateSettingTypes();
+                var view = Collection.Repository.Factory.CreateSettingTypes(null, true);
                 if (view != null)
                 {
                     // The filter is stored in string form, and the view becomes read-only after it

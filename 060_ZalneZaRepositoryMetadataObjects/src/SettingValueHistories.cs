@@ -39,7 +39,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return @object;
                 }
 
-                var objectCollection = repository.Factory.CreateSettingValues();
+                var objectCollection = repository.Factory.CreateSettingValues(null, true);
                 if (objectCollection != null)
                 {
                     objectCollection.Init(id);
@@ -135,7 +135,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
 
-                var view = Collection.Repository.Factory.CreateSettingValues();
+                var view = Collection.Repository.Factory.CreateSettingValues(null, true);
                 if (view != null)
                 {
                     view.Init(Collection);
@@ -194,7 +194,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </summary>
             public SettingValues LoadToCollection()
             {
-                var result = Repository.Factory.CreateSettingValues();
+                var result = Repository.Factory.CreateSettingValues(null, true);
                 LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.SettingValue.PropertiesOwner, true);
                 return result;
             }

@@ -43,7 +43,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return ssoCustomGroupManualGroup;
                 else
                 {
-                    var collection = repository.Factory.CreateSsoCustomGroupManualGroups();
+                    var collection = repository.Factory.CreateSsoCustomGroupManualGroups(null, true);
                 
                     if (collection != null)
                     {
@@ -248,7 +248,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // Loads into a new collection instead, leaving the source collection unchanged;
                 // the selection settings still come from the source.
-                var collection = Repository.Factory.CreateSsoCustomGroupManualGroups();
+                var collection = Repository.Factory.CreateSsoCustomGroupManualGroups(null, true);
 
                 LoadBulkData(collection.BulkLoadingCollectionAccess, OR.SsoCustomGroupManualGroup.PropertiesOwner, true);
 
@@ -276,7 +276,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // Throws for a null filter before any collection is created.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var res = Collection.Repository.Factory.CreateSsoCustomGroupManualGroups();
+                var res = Collection.Repository.Factory.CreateSsoCustomGroupManualGroups(null, true);
 
                 if (res != null)
                 {

@@ -42,7 +42,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return ssoCustomGroupPropertyValue;
                 else
                 {
-                    var collection = repository.Factory.CreateSsoCustomGroupPropertyValues();
+                    var collection = repository.Factory.CreateSsoCustomGroupPropertyValues(null, true);
                 
                     if (collection != null)
                     {
@@ -222,7 +222,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public SsoCustomGroupPropertyValues LoadToCollection()
             {
-                var collection = Repository.Factory.CreateSsoCustomGroupPropertyValues();
+                var collection = Repository.Factory.CreateSsoCustomGroupPropertyValues(null, true);
 
                 // Fills a new collection, leaving this one unchanged.
                 LoadBulkData(collection.BulkLoadingCollectionAccess, OR.SsoCustomGroupPropertyValue.PropertiesOwner, true);
@@ -251,7 +251,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // A null filter throws before any collection is made.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var res = Collection.Repository.Factory.CreateSsoCustomGroupPropertyValues();
+                var res = Collection.Repository.Factory.CreateSsoCustomGroupPropertyValues(null, true);
 
                 if (res != null)
                 {

@@ -29,7 +29,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 SsoCustomGroupRole objectFromCache;
                 // Visibility in the cache is checked per repository user, so the same id can be a
                 // hit for one user and still need a database query for another.
-                UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
+                ZalneZa.Repository.Contracts.DataContracts.UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
 
                 if (repository.Cache.GetObjectIfVisible(user, id, out objectFromCache, checkTypeConsistency))
                 {

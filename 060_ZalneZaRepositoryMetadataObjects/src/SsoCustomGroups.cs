@@ -55,7 +55,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			if (repository.Cache.GetObjectIfVisible(user, id, out obj, checkTypeConsistency))
 				return obj;
 
-			SsoCustomGroups objects = repository.Factory.CreateSsoCustomGroups();
+			SsoCustomGroups objects = repository.Factory.CreateSsoCustomGroups(null, true);
 			if (objects == null)
 				return null;
 
@@ -202,7 +202,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				ArgumentValidator.IsNotNull("filter", filter);
 
-				var objects = Collection.Repository.Factory.CreateSsoCustomGroups();
+				var objects = Collection.Repository.Factory.CreateSsoCustomGroups(null, true);
 				if (objects != null)
 				{
 					objects.Init(Collection);
@@ -220,7 +220,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         public SsoCustomGroupBulk CreateBulk()
         {
-            return new SsoCustomGroupBulk(-1);
+            return new SsoCustomGroupBulk(-1, null);
         }
 
         public void AddMany(SsoCustomGroupBulk bulk)
@@ -258,7 +258,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public SsoCustomGroups LoadToCollection()
             {
-                var retCollection = _collection.Repository.Factory.CreateSsoCustomGroups();
+                var retCollection = _collection.Repository.Factory.CreateSsoCustomGroups(null, true);
                 LoadBulkData(retCollection.BulkLoadingCollectionAccess, ObjectDescriptors.SsoCustomGroup.PropertiesOwner, true);
                 return retCollection;
             }

@@ -26,7 +26,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             if (!ObjectId.IsNullOrEmpty(id))
             {
                 SsoCustomUserManualGroup objectFromCache;
-                UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
+                ZalneZa.Repository.Contracts.DataContracts.UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
 
                 if (repository.Cache.GetObjectIfVisible(user, id, out objectFromCache, checkTypeConsistency))
                 {

@@ -87,7 +87,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				return obj;
 
 			// The factory may return null, which is passed on to the caller as null.
-			SsoCustomUsers objects = repository.Factory.CreateSsoCustomUsers();
+			SsoCustomUsers objects = repository.Factory.CreateSsoCustomUsers(null, true);
 			if (objects == null)
 				return null;
 
@@ -346,7 +346,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// A null filter throws here before any collection is created.
 				ArgumentValidator.IsNotNull("filter", filter);
 
-				var objects = Collection.Repository.Factory.CreateSsoCustomUsers();
+				var objects = Collection.Repository.Factory.CreateSsoCustomUsers(null, true);
 				if (objects != null)
 				{
 					// The view starts from this collection's initialisation, and the filter is
@@ -374,7 +374,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The bulk object is created with -1, and the same value is used for every bulk this
             // collection creates.
-            return new SsoCustomUserBulk(-1);
+            return new SsoCustomUserBulk(-1, null);
         }
 
         /// <summary>
@@ -446,7 +446,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public SsoCustomUsers LoadToCollection()
             {
-                var retCollection = _collection.Repository.Factory.CreateSsoCustomUsers();
+                var retCollection = _collection.Repository.Factory.CreateSsoCustomUsers(null, true);
                 // The true flag fills the new, empty collection; the source collection is left
                 // unchanged.
                 LoadBulkData(retCollection.BulkLoadingCollectionAccess, ObjectDescriptors.SsoCustomUser.PropertiesOwner, true);

@@ -43,7 +43,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         // A fresh collection is used for the select so that an existing collection's members and
         // selection settings are left untouched.
-        SsoGlobalPropertyValues newCollection = repository.Factory.CreateSsoGlobalPropertyValues();
+        SsoGlobalPropertyValues newCollection = repository.Factory.CreateSsoGlobalPropertyValues(null, true);
         if (newCollection != null)
         {
           newCollection.Init(id);
@@ -255,7 +255,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         // A null filter throws here, before any collection is created.
         ArgumentValidator.IsNotNull("filter", filter);
 
-        SsoGlobalPropertyValues collection = Collection.Repository.Factory.CreateSsoGlobalPropertyValues();
+        SsoGlobalPropertyValues collection = Collection.Repository.Factory.CreateSsoGlobalPropertyValues(null, true);
         if (collection != null)
         {
           // The view copies the source collection's settings and adds the filter as text; setting
@@ -289,7 +289,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
       public SsoGlobalPropertyValues LoadToCollection()
       {
-        SsoGlobalPropertyValues result = Repository.Factory.CreateSsoGlobalPropertyValues();
+        SsoGlobalPropertyValues result = Repository.Factory.CreateSsoGlobalPropertyValues(null, true);
         // The extra true flag is passed only when loading into a new collection.
         LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.SsoGlobalPropertyValue.PropertiesOwner, true);
         return result;

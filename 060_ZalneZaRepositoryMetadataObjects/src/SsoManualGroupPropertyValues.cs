@@ -38,7 +38,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         }
 
         // A separate collection performs the single-id select so this collection is not altered.
-        SsoManualGroupPropertyValues newCollection = repository.Factory.CreateSsoManualGroupPropertyValues();
+        SsoManualGroupPropertyValues newCollection = repository.Factory.CreateSsoManualGroupPropertyValues(null, true);
         if (newCollection != null)
         {
           newCollection.Init(id);
@@ -240,7 +240,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         // A null filter throws before the view collection is created.
         ArgumentValidator.IsNotNull("filter", filter);
 
-        SsoManualGroupPropertyValues collection = Collection.Repository.Factory.CreateSsoManualGroupPropertyValues();
+        SsoManualGroupPropertyValues collection = Collection.Repository.Factory.CreateSsoManualGroupPropertyValues(null, true);
         if (collection != null)
         {
           // The view starts from the source settings, adds the filter as text, and is then made
@@ -273,7 +273,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
       public SsoManualGroupPropertyValues LoadToCollection()
       {
-        SsoManualGroupPropertyValues result = Repository.Factory.CreateSsoManualGroupPropertyValues();
+        SsoManualGroupPropertyValues result = Repository.Factory.CreateSsoManualGroupPropertyValues(null, true);
         LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.SsoManualGroupPropertyValue.PropertiesOwner, true);
         return result;
       }

@@ -301,7 +301,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             public override void Load()
             {
                 LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.SsoManualGroupRole.PropertiesOwner,
-                    returnDataFlag: false);
+                    false);
             }
             //-------------------------------------------------------------------------
             /// <summary>
@@ -314,7 +314,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             {
                 SsoManualGroupRoles collection = this.Repository.Factory.CreateSsoManualGroupRoles(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.SsoManualGroupRole.PropertiesOwner,
-                    returnDataFlag: true);
+                    true);
                 return collection;
             }
         }

@@ -386,7 +386,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             public override void Load()
             {
                 LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.SsoManualGroup.PropertiesOwner,
-                    returnDataFlag: false);
+                    false);
             }
             //-------------------------------------------------------------------------
             /// <summary>
@@ -399,7 +399,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             {
                 SsoManualGroups collection = this.Repository.Factory.CreateSsoManualGroups(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.SsoManualGroup.PropertiesOwner,
-                    returnDataFlag: true);
+                    true);
                 return collection;
             }
         }

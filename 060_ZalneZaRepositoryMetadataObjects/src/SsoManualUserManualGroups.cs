@@ -301,7 +301,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             public override void Load()
             {
                 LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.SsoManualUserManualGroup.PropertiesOwner,
-                    returnDataFlag: false);
+                    false);
             }
             //-------------------------------------------------------------------------
             /// <summary>
@@ -314,7 +314,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             {
                 SsoManualUserManualGroups collection = this.Repository.Factory.CreateSsoManualUserManualGroups(null, true);
                 LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.SsoManualUserManualGroup.PropertiesOwner,
-                    returnDataFlag: true);
+                    true);
                 return collection;
             }
         }

@@ -183,7 +183,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // An empty IDPerm throws instead of returning null, so callers never receive a
                 // missing permission.
                 if (ObjectId.IsNullOrEmpty(relatedObjectId))
-                    throw new Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "SsoPermission");
+                    throw new ZalneZa.Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "SsoPermission");
                 return SsoPermissions.GetOrSelect(Repository, relatedObjectId, true);
             }
             set
@@ -211,7 +211,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 ObjectId relatedObjectId = GetValue<ObjectId>(ObjectType.Properties.IDRole);
                 // An empty IDRole throws EmptyMemberPropertyException in the same way.
                 if (ObjectId.IsNullOrEmpty(relatedObjectId))
-                    throw new Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "SsoRole");
+                    throw new ZalneZa.Repository.Common.Exceptions.EmptyMemberPropertyException(GetType(), ObjectType, Id, "SsoRole");
                 return SsoRoles.GetOrSelect(Repository, relatedObjectId, true);
             }
             set

@@ -314,7 +314,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			public Tests LoadToCollection()
 			{
-				var result = Repository.Factory.CreateTests(null, createWithoutParent: true);
+				var result = Repository.Factory.CreateTests(null, true);
 				LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.Test.PropertiesOwner, true);
 				return result;
 			}

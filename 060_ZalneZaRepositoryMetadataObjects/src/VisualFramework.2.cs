@@ -36,26 +36,26 @@ public sealed class VisualFrameworkBulkData: BulkDataBase
 	#region Properties
 	public ObjectId IDProject
 	{
-		get { return Data[VisualFramework.Properties.IDProject.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFramework.Properties.IDProject.OrdinalIndex] = value; }
+		get { return Data[VisualFramework.ObjectType.Properties.IDProject.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFramework.ObjectType.Properties.IDProject.OrdinalIndex] = value; }
 	}
 
 	public string Name
 	{
-		get { return (string)Data[VisualFramework.Properties.Name.OrdinalIndex]; }
-		set { Data[VisualFramework.Properties.Name.OrdinalIndex] = value; }
+		get { return (string)Data[VisualFramework.ObjectType.Properties.Name.OrdinalIndex]; }
+		set { Data[VisualFramework.ObjectType.Properties.Name.OrdinalIndex] = value; }
 	}
 
 	public string Description
 	{
-		get { return (string)Data[VisualFramework.Properties.Description.OrdinalIndex]; }
-		set { Data[VisualFramework.Properties.Description.OrdinalIndex] = value; }
+		get { return (string)Data[VisualFramework.ObjectType.Properties.Description.OrdinalIndex]; }
+		set { Data[VisualFramework.ObjectType.Properties.Description.OrdinalIndex] = value; }
 	}
 
 	public ObjectId ProjectSharedStringID
 	{
-		get { return Data[VisualFramework.Properties.IDProjectSharedString.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFramework.Properties.IDProjectSharedString.OrdinalIndex] = value; }
+		get { return Data[VisualFramework.ObjectType.Properties.IDProjectSharedString.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFramework.ObjectType.Properties.IDProjectSharedString.OrdinalIndex] = value; }
 	}
 
 	#endregion
@@ -229,14 +229,14 @@ public sealed class VisualFrameworkIconSubsystemLinkBulkData: BulkDataBase
 	#region Properties
 	public ObjectId VisualFrameworkSubSystemID
 	{
-		get { return Data[VisualFrameworkIconSubsystemLink.Properties.IDVisualFrameworkSubSystem.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkIconSubsystemLink.Properties.IDVisualFrameworkSubSystem.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkIconSubsystemLink.ObjectType.Properties.IDVisualFrameworkSubSystem.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkIconSubsystemLink.ObjectType.Properties.IDVisualFrameworkSubSystem.OrdinalIndex] = value; }
 	}
 
 	public ObjectId VisualFrameworkActionID
 	{
-		get { return Data[VisualFrameworkIconSubsystemLink.Properties.IDVisualFrameworkAction.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkIconSubsystemLink.Properties.IDVisualFrameworkAction.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkIconSubsystemLink.ObjectType.Properties.IDVisualFrameworkAction.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkIconSubsystemLink.ObjectType.Properties.IDVisualFrameworkAction.OrdinalIndex] = value; }
 	}
 
 	#endregion
@@ -299,14 +299,14 @@ public sealed class VisualFrameworkMainMenuBulkData: BulkDataBase
 	#region Properties
 	public ObjectId VisualFrameworkID
 	{
-		get { return Data[VisualFrameworkMainMenu.Properties.IDVisualFramework.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkMainMenu.Properties.IDVisualFramework.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkMainMenu.ObjectType.Properties.IDVisualFramework.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkMainMenu.ObjectType.Properties.IDVisualFramework.OrdinalIndex] = value; }
 	}
 
 	public ObjectId VisualFrameworkMenuID
 	{
-		get { return Data[VisualFrameworkMainMenu.Properties.IDVisualFrameworkMenu.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkMainMenu.Properties.IDVisualFrameworkMenu.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkMainMenu.ObjectType.Properties.IDVisualFrameworkMenu.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkMainMenu.ObjectType.Properties.IDVisualFrameworkMenu.OrdinalIndex] = value; }
 	}
 
 	#endregion
@@ -369,14 +369,14 @@ public sealed class VisualFrameworkMenuActionBulkData: BulkDataBase
 	#region Properties
 	public ObjectId VisualFrameworkActionID
 	{
-		get { return Data[VisualFrameworkMenuAction.Properties.IDVisualFrameworkAction.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkMenuAction.Properties.IDVisualFrameworkAction.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkMenuAction.ObjectType.Properties.IDVisualFrameworkAction.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkMenuAction.ObjectType.Properties.IDVisualFrameworkAction.OrdinalIndex] = value; }
 	}
 
 	public ObjectId VisualFrameworkMenuID
 	{
-		get { return Data[VisualFrameworkMenuAction.Properties.IDVisualFrameworkMenu.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkMenuAction.Properties.IDVisualFrameworkMenu.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkMenuAction.ObjectType.Properties.IDVisualFrameworkMenu.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkMenuAction.ObjectType.Properties.IDVisualFrameworkMenu.OrdinalIndex] = value; }
 	}
 
 	#endregion
@@ -441,28 +441,28 @@ public sealed class VisualFrameworkMenuBulkData: BulkDataBase
 	#region Properties
 	public ObjectId IDVisualFramework
 	{
-		get { return Data[VisualFrameworkMenu.Properties.IDVisualFramework.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkMenu.Properties.IDVisualFramework.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkMenu.ObjectType.Properties.IDVisualFramework.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkMenu.ObjectType.Properties.IDVisualFramework.OrdinalIndex] = value; }
 	}
 
 	public int Identifier
 	{
 		// The (int) cast throws if this slot still holds null, so the value must be set or
 		// defaulted before it is read.
-		get { return (int)Data[VisualFrameworkMenu.Properties.Identifier.OrdinalIndex]; }
-		set { Data[VisualFrameworkMenu.Properties.Identifier.OrdinalIndex] = value; }
+		get { return (int)Data[VisualFrameworkMenu.ObjectType.Properties.Identifier.OrdinalIndex]; }
+		set { Data[VisualFrameworkMenu.ObjectType.Properties.Identifier.OrdinalIndex] = value; }
 	}
 
 	public string Description
 	{
-		get { return (string)Data[VisualFrameworkMenu.Properties.Description.OrdinalIndex]; }
-		set { Data[VisualFrameworkMenu.Properties.Description.OrdinalIndex] = value; }
+		get { return (string)Data[VisualFrameworkMenu.ObjectType.Properties.Description.OrdinalIndex]; }
+		set { Data[VisualFrameworkMenu.ObjectType.Properties.Description.OrdinalIndex] = value; }
 	}
 
 	public string Name
 	{
-		get { return (string)Data[VisualFrameworkMenu.Properties.Name.OrdinalIndex]; }
-		set { Data[VisualFrameworkMenu.Properties.Name.OrdinalIndex] = value; }
+		get { return (string)Data[VisualFrameworkMenu.ObjectType.Properties.Name.OrdinalIndex]; }
+		set { Data[VisualFrameworkMenu.ObjectType.Properties.Name.OrdinalIndex] = value; }
 	}
 
 	#endregion
@@ -549,14 +549,14 @@ public sealed class VisualFrameworkMenuItemActionBulkData: BulkDataBase
 	#region Properties
 	public ObjectId VisualFrameworkActionID
 	{
-		get { return Data[VisualFrameworkMenuItemAction.Properties.IDVisualFrameworkAction.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkMenuItemAction.Properties.IDVisualFrameworkAction.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkMenuItemAction.ObjectType.Properties.IDVisualFrameworkAction.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkMenuItemAction.ObjectType.Properties.IDVisualFrameworkAction.OrdinalIndex] = value; }
 	}
 
 	public ObjectId VisualFrameworkMenuItemID
 	{
-		get { return Data[VisualFrameworkMenuItemAction.Properties.IDVisualFrameworkMenuItem.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkMenuItemAction.Properties.IDVisualFrameworkMenuItem.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkMenuItemAction.ObjectType.Properties.IDVisualFrameworkMenuItem.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkMenuItemAction.ObjectType.Properties.IDVisualFrameworkMenuItem.OrdinalIndex] = value; }
 	}
 
 	#endregion
@@ -622,59 +622,59 @@ public sealed class VisualFrameworkMenuItemBulkData: BulkDataBase
 	#region Properties
 	public ObjectId IDVisualFrameworkMenu
 	{
-		get { return Data[VisualFrameworkMenuItem.Properties.IDVisualFrameworkMenu.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkMenuItem.Properties.IDVisualFrameworkMenu.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkMenuItem.ObjectType.Properties.IDVisualFrameworkMenu.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkMenuItem.ObjectType.Properties.IDVisualFrameworkMenu.OrdinalIndex] = value; }
 	}
 
 	public ObjectId IDParentMenuItem
 	{
-		get { return Data[VisualFrameworkMenuItem.Properties.IDParentMenuItem.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkMenuItem.Properties.IDParentMenuItem.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkMenuItem.ObjectType.Properties.IDParentMenuItem.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkMenuItem.ObjectType.Properties.IDParentMenuItem.OrdinalIndex] = value; }
 	}
 
 	public double? ChildOrder
 	{
 		// Nullable, so an unset order reads back as null instead of throwing.
-		get { return (double?)Data[VisualFrameworkMenuItem.Properties.ChildOrder.OrdinalIndex]; }
-		set { Data[VisualFrameworkMenuItem.Properties.ChildOrder.OrdinalIndex] = value; }
+		get { return (double?)Data[VisualFrameworkMenuItem.ObjectType.Properties.ChildOrder.OrdinalIndex]; }
+		set { Data[VisualFrameworkMenuItem.ObjectType.Properties.ChildOrder.OrdinalIndex] = value; }
 	}
 
 	public bool IsSeparator
 	{
 		// The (bool) cast throws on null. The default in InitializeDefaultValues is what keeps
 		// this getter safe on a new record.
-		get { return (bool)Data[VisualFrameworkMenuItem.Properties.IsSeparator.OrdinalIndex]; }
-		set { Data[VisualFrameworkMenuItem.Properties.IsSeparator.OrdinalIndex] = value; }
+		get { return (bool)Data[VisualFrameworkMenuItem.ObjectType.Properties.IsSeparator.OrdinalIndex]; }
+		set { Data[VisualFrameworkMenuItem.ObjectType.Properties.IsSeparator.OrdinalIndex] = value; }
 	}
 
 	public ObjectId SharedMediaIconID
 	{
-		get { return Data[VisualFrameworkMenuItem.Properties.IDSharedMediaIcon.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkMenuItem.Properties.IDSharedMediaIcon.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkMenuItem.ObjectType.Properties.IDSharedMediaIcon.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkMenuItem.ObjectType.Properties.IDSharedMediaIcon.OrdinalIndex] = value; }
 	}
 
 	public ObjectId ProjectSharedStringID
 	{
-		get { return Data[VisualFrameworkMenuItem.Properties.IDProjectSharedString.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkMenuItem.Properties.IDProjectSharedString.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkMenuItem.ObjectType.Properties.IDProjectSharedString.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkMenuItem.ObjectType.Properties.IDProjectSharedString.OrdinalIndex] = value; }
 	}
 
 	public ObjectId ProjectSharedStringShortCutID
 	{
-		get { return Data[VisualFrameworkMenuItem.Properties.IDProjectSharedStringShortCut.OrdinalIndex].ToObjectId(); }
-		set { Data[VisualFrameworkMenuItem.Properties.IDProjectSharedStringShortCut.OrdinalIndex] = value; }
+		get { return Data[VisualFrameworkMenuItem.ObjectType.Properties.IDProjectSharedStringShortCut.OrdinalIndex].ToObjectId(); }
+		set { Data[VisualFrameworkMenuItem.ObjectType.Properties.IDProjectSharedStringShortCut.OrdinalIndex] = value; }
 	}
 
 	public int Identifier
 	{
-		get { return (int)Data[VisualFrameworkMenuItem.Properties.Identifier.OrdinalIndex]; }
-		set { Data[VisualFrameworkMenuItem.Properties.Identifier.OrdinalIndex] = value; }
+		get { return (int)Data[VisualFrameworkMenuItem.ObjectType.Properties.Identifier.OrdinalIndex]; }
+		set { Data[VisualFrameworkMenuItem.ObjectType.Properties.Identifier.OrdinalIndex] = value; }
 	}
 
 	public string Description
 	{
-		get { return (string)Data[VisualFrameworkMenuItem.Properties.Description.OrdinalIndex]; }
-		set { Data[VisualFrameworkMenuItem.Properties.Description.OrdinalIndex] = value; }
+		get { return (string)Data[VisualFrameworkMenuItem.ObjectType.Properties.Description.OrdinalIndex]; }
+		set { Data[VisualFrameworkMenuItem.ObjectType.Properties.Description.OrdinalIndex] = value; }
 	}
 
 	#endregion

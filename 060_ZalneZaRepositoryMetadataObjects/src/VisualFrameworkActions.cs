@@ -175,7 +175,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// <returns></returns>
             public VisualFrameworkActions CreateFilteredView(SelectionFilter filter)
             {
-                Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
+                ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
                 VisualFrameworkActions viewCollection = Collection.Repository.Factory.CreateVisualFrameworkActions(null, true);
                 if (viewCollection != null)
                 {

@@ -30,7 +30,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return item;
                 }
 
-                var col = repository.Factory.CreateVisualFrameworkIconSubsystemLinks(init: true);
+                var col = repository.Factory.CreateVisualFrameworkIconSubsystemLinks(null, true);
                 if (col != null)
                 {
                     // Init(id) limits the collection to this single id, so GetOnlyOne expects at
@@ -150,9 +150,9 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </summary>
 			public VisualFrameworkIconSubsystemLinks CreateFilteredView(SelectionFilter filter)
 			{
-				Validation.ArgumentValidator.IsNotNull("filter", filter);
+				ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
 
-				VisualFrameworkIconSubsystemLinks view = Collection.Repository.Factory.CreateVisualFrameworkIconSubsystemLinks(init: true);
+				VisualFrameworkIconSubsystemLinks view = Collection.Repository.Factory.CreateVisualFrameworkIconSubsystemLinks(null, true);
 				if (view != null)
 				{
 					view.Init(Collection);
@@ -219,7 +219,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public VisualFrameworkIconSubsystemLinks LoadToCollection()
             {
-                VisualFrameworkIconSubsystemLinks coll = Repository.Factory.CreateVisualFrameworkIconSubsystemLinks(init: true);
+                VisualFrameworkIconSubsystemLinks coll = Repository.Factory.CreateVisualFrameworkIconSubsystemLinks(null, true);
                 LoadBulkData(coll.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkIconSubsystemLink.PropertiesOwner, true);
                 return coll;
             }

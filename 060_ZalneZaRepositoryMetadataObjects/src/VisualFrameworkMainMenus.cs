@@ -28,7 +28,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return item;
                 }
 
-                var col = repository.Factory.CreateVisualFrameworkMainMenus(init: true);
+                var col = repository.Factory.CreateVisualFrameworkMainMenus(null, true);
                 if (col != null)
                 {
                     // Init(id) narrows the collection to this one id before GetOnlyOne takes the
@@ -137,9 +137,9 @@ namespace ZalneZa.Repository.Metadata.Objects
 			/// </summary>
 			public VisualFrameworkMainMenus CreateFilteredView(SelectionFilter filter)
 			{
-				Validation.ArgumentValidator.IsNotNull("filter", filter);
+				ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
 
-				VisualFrameworkMainMenus view = Collection.Repository.Factory.CreateVisualFrameworkMainMenus(init: true);
+				VisualFrameworkMainMenus view = Collection.Repository.Factory.CreateVisualFrameworkMainMenus(null, true);
 				if (view != null)
 				{
 					view.Init(Collection);
@@ -205,7 +205,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </summary>
             public VisualFrameworkMainMenus LoadToCollection()
             {
-                VisualFrameworkMainMenus coll = Repository.Factory.CreateVisualFrameworkMainMenus(init: true);
+                VisualFrameworkMainMenus coll = Repository.Factory.CreateVisualFrameworkMainMenus(null, true);
                 LoadBulkData(coll.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkMainMenu.PropertiesOwner, true);
                 return coll;
             }

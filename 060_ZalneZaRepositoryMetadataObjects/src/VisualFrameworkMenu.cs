@@ -169,7 +169,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     {
                         // Only top-level items are selected: those of this menu whose parent menu
                         // item is null. Nested items are not part of this collection.
-                        var filter = new SelectionFilter(VisualFrameworkMenuItem.ObjectType.Properties.IDVisualFrameworkMenu, CompareLogic.Equals, Id).
+                        var filter = new SelectionFilter(VisualFrameworkMenuItem.ObjectType.Properties.IDVisualFrameworkMenu, CompareLogic.Equal, Id).
                             And(new SelectionFilter(VisualFrameworkMenuItem.ObjectType.Properties.IDParentMenuItem, NullCompareLogic.IsNull));
 
                         result = Repository.Factory.CreateVisualFrameworkMenuItems(this, false);

@@ -232,7 +232,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             }
             // A top-level item belongs to its menu only when the NotNull filter on
             // IDParentMenuItem passes; otherwise it belongs to its parent item checked below.
-            if ((parentObject.Id == RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDVisualFrameworkMenu)) && ExtraCollectionFilter(user, ObjectType.Properties.IDParentMenuItem, NullCompareLogic.NotNull))
+            if ((parentObject.Id == RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDVisualFrameworkMenu)) && ExtraCollectionFilter(user, ObjectType.Properties.IDParentMenuItem, NullCompareLogic.IsNotNull))
             {
                 return true;
             }
@@ -251,7 +251,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         internal override void OnObjectParentChanged(UserDescriptor user)
         {
             // Mirrors IsMyParent: the menu is notified only when the parent-item filter passes.
-            if (ExtraCollectionFilter(user, ObjectType.Properties.IDParentMenuItem, NullCompareLogic.NotNull))
+            if (ExtraCollectionFilter(user, ObjectType.Properties.IDParentMenuItem, NullCompareLogic.IsNotNull))
             {
                 ApplyParentChanges(RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDVisualFrameworkMenu));
             }

@@ -44,7 +44,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				}
 
 				// Create a new collection object and select one instance from the database
-				VisualFrameworkMenuItems collection = repository.Factory.CreateVisualFrameworkMenuItems(parent: null, readOnly: true);
+				VisualFrameworkMenuItems collection = repository.Factory.CreateVisualFrameworkMenuItems(null, true);
 				if (collection != null)
 				{
 					collection.Init(id);
@@ -187,7 +187,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// Throws on a null filter. No view is created in that case.
 				ArgumentValidator.IsNotNull("filter", filter);
 
-				VisualFrameworkMenuItems view = Collection.Repository.Factory.CreateVisualFrameworkMenuItems(parent: null, readOnly: true);
+				VisualFrameworkMenuItems view = Collection.Repository.Factory.CreateVisualFrameworkMenuItems(null, true);
 				if (view != null)
 				{
 					// The view copies the source collection and then narrows it with the filter's
@@ -233,7 +233,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				bulkSelectResults = bulkSelectResults.Where(data => BelongsToCollection(data)).ToList();
 
 				// Create the objects in the collection
-				CreateMembers(members: bulkSelectResults);
+				CreateMembers(bulkSelectResults);
 			}
 			else
 			{
@@ -303,8 +303,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// Loads into a fresh read-only collection with no parent, and leaves the owning
 				// collection untouched.
-				VisualFrameworkMenuItems collection = this.Repository.Factory.CreateVisualFrameworkMenuItems(parent: null, readOnly: true);
-				LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkMenuItem.PropertiesOwner, loadToObject: true);
+				VisualFrameworkMenuItems collection = this.Repository.Factory.CreateVisualFrameworkMenuItems(null, true);
+				LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkMenuItem.PropertiesOwner, true);
 
 				return collection;
 			}

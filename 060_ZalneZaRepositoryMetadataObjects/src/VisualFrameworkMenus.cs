@@ -41,7 +41,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				}
 
 				// Create a new collection object and select one instance from the database
-				VisualFrameworkMenus collection = repository.Factory.CreateVisualFrameworkMenus(parent: null, readOnly: true);
+				VisualFrameworkMenus collection = repository.Factory.CreateVisualFrameworkMenus(null, true);
 				if (collection != null)
 				{
 					collection.Init(id);
@@ -241,7 +241,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 				// The view starts out read-only with no parent. It copies the source collection
 				// and then adds the filter text as a custom selection filter.
-				VisualFrameworkMenus view = Collection.Repository.Factory.CreateVisualFrameworkMenus(parent: null, readOnly: true);
+				VisualFrameworkMenus view = Collection.Repository.Factory.CreateVisualFrameworkMenus(null, true);
 				if (view != null)
 				{
 					view.Init(Collection);
@@ -287,7 +287,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				bulkSelectResults = bulkSelectResults.Where(data => BelongsToCollection(data)).ToList();
 
 				// Create the objects in the collection
-				CreateMembers(members: bulkSelectResults);
+				CreateMembers(bulkSelectResults);
 			}
 			else
 			{
@@ -357,8 +357,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// The result goes into a separate read-only collection. The collection this
 				// factory was built from is not changed.
-				VisualFrameworkMenus collection = this.Repository.Factory.CreateVisualFrameworkMenus(parent: null, readOnly: true);
-				LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkMenu.PropertiesOwner, loadToObject: true);
+				VisualFrameworkMenus collection = this.Repository.Factory.CreateVisualFrameworkMenus(null, true);
+				LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkMenu.PropertiesOwner, true);
 
 				return collection;
 			}

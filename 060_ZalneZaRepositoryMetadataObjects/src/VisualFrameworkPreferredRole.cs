@@ -144,7 +144,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// Builds a new history collection every time it is read, with the repository as
 				// parent and this object as owner.
-				return this.Repository.Factory.CreateVisualFrameworkPreferredRoleHistories(parent: this.Repository, owner: this);
+				return this.Repository.Factory.CreateVisualFrameworkPreferredRoleHistories(this.Repository, this);
 			}
 		}
 		#endregion

@@ -36,7 +36,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				{
 					return obj;
 				}
-				VisualFrameworkPreferredRoles collection = repository.Factory.CreateVisualFrameworkPreferredRoles();			
+				VisualFrameworkPreferredRoles collection = repository.Factory.CreateVisualFrameworkPreferredRoles(null, true);			
                 if (collection != null)
 				{
                     // The new collection is scoped to the single id, so GetOnlyOne expects at most
@@ -192,7 +192,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public VisualFrameworkPreferredRoles CreateFilteredView(SelectionFilter filter)
 			{
 				ArgumentValidator.IsNotNull("filter", filter);
-				VisualFrameworkPreferredRoles newObj = this.Collection.Repository.Factory.CreateVisualFrameworkPreferredRoles();
+				VisualFrameworkPreferredRoles newObj = this.Collection.Repository.Factory.CreateVisualFrameworkPreferredRoles(null, true);
 				if (newObj != null)
 				{
 					newObj.Init(this.Collection);
@@ -220,7 +220,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			}
 			public VisualFrameworkPreferredRoles LoadToCollection()
 			{
-				VisualFrameworkPreferredRoles newCollection = this.Repository.Factory.CreateVisualFrameworkPreferredRoles();
+				VisualFrameworkPreferredRoles newCollection = this.Repository.Factory.CreateVisualFrameworkPreferredRoles(null, true);
 				this.LoadBulkData(newCollection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkPreferredRole.PropertiesOwner, true);
 				return newCollection;
 			}

@@ -33,7 +33,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				{
 					return obj;
 				}
-				VisualFrameworkRegisterredRolePermissions collection = repository.Factory.CreateVisualFrameworkRegisterredRolePermissions();			
+				VisualFrameworkRegisterredRolePermissions collection = repository.Factory.CreateVisualFrameworkRegisterredRolePermissions(null, true);			
                 if (collection != null)
 				{
                     // Restricted to one id, so GetOnlyOne expects at most one member.
@@ -183,7 +183,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			public VisualFrameworkRegisterredRolePermissions CreateFilteredView(SelectionFilter filter)
 			{
 				ArgumentValidator.IsNotNull("filter", filter);
-				VisualFrameworkRegisterredRolePermissions newObj = this.Collection.Repository.Factory.CreateVisualFrameworkRegisterredRolePermissions();
+				VisualFrameworkRegisterredRolePermissions newObj = this.Collection.Repository.Factory.CreateVisualFrameworkRegisterredRolePermissions(null, true);
 				if (newObj != null)
 				{
 					newObj.Init(this.Collection);
@@ -211,7 +211,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			}
 			public VisualFrameworkRegisterredRolePermissions LoadToCollection()
 			{
-				VisualFrameworkRegisterredRolePermissions newCollection = this.Repository.Factory.CreateVisualFrameworkRegisterredRolePermissions();
+				VisualFrameworkRegisterredRolePermissions newCollection = this.Repository.Factory.CreateVisualFrameworkRegisterredRolePermissions(null, true);
 				this.LoadBulkData(newCollection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkRegisterredRolePermission.PropertiesOwner, true);
 				return newCollection;
 			}

@@ -529,7 +529,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // The setting is built fresh on each read from the current content, state and
                 // protection values, so it is a snapshot and not a live view.
-                return new Repository.Metadata.ContentPackages.ContentObjectSetting(ProjectContent, ProjectContentState, IsProjectContentProtected);
+                return new ZalneZa.Repository.Metadata.ContentPackages.ContentObjectSetting(ProjectContent, ProjectContentState, IsProjectContentProtected);
             }
         }
 		#endregion

@@ -445,7 +445,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             get
             {
-                return new Repository.Metadata.ContentPackages.ContentObjectSetting(ProjectContent, ProjectContentState, IsProjectContentProtected);
+                return new ZalneZa.Repository.Metadata.ContentPackages.ContentObjectSetting(ProjectContent, ProjectContentState, IsProjectContentProtected);
             }
         }
 		#endregion

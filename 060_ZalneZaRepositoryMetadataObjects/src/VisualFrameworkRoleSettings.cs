@@ -40,7 +40,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return itemInCache;
                 }
 
-                var collection = repository.Factory.CreateVisualFrameworkRoleSettings();
+                var collection = repository.Factory.CreateVisualFrameworkRoleSettings(null, true);
 
                 if (collection != null)
                 {
@@ -209,7 +209,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				ArgumentValidator.IsNotNull("filter", filter);
 
-				VisualFrameworkRoleSettings resultView = this.Collection.Repository.Factory.CreateVisualFrameworkRoleSettings();
+				VisualFrameworkRoleSettings resultView = this.Collection.Repository.Factory.CreateVisualFrameworkRoleSettings(null, true);
 
 				if (resultView != null)
 				{
@@ -285,7 +285,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // The fresh collection receives the results, but the selection settings still come
                 // from the source collection.
-                var resultCollection = this.Repository.Factory.CreateVisualFrameworkRoleSettings();
+                var resultCollection = this.Repository.Factory.CreateVisualFrameworkRoleSettings(null, true);
 
                 base.LoadBulkData(resultCollection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkRoleSetting.PropertiesOwner, true);
 

@@ -43,7 +43,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // Cache miss: build a throwaway collection restricted to this single id and take
                 // its only member.
-                var collection = repository.Factory.CreateVisualFrameworkRoles();
+                var collection = repository.Factory.CreateVisualFrameworkRoles(null, true);
 
                 if (collection != null)
                 {
@@ -309,7 +309,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				ArgumentValidator.IsNotNull("filter", filter);
 
-				VisualFrameworkRoles resultView = this.Collection.Repository.Factory.CreateVisualFrameworkRoles();
+				VisualFrameworkRoles resultView = this.Collection.Repository.Factory.CreateVisualFrameworkRoles(null, true);
 
 				if (resultView != null)
 				{
@@ -391,7 +391,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // The result collection is created without the source collection, but the
                 // selection settings passed to the constructor still decide which rows are loaded.
-                var resultCollection = this.Repository.Factory.CreateVisualFrameworkRoles();
+                var resultCollection = this.Repository.Factory.CreateVisualFrameworkRoles(null, true);
 
                 base.LoadBulkData(resultCollection.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkRole.PropertiesOwner, true);
 

@@ -28,7 +28,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // The value is read with the action's property descriptors, because a history row
                 // holds the same properties as the action.
-                return RawData.GetValue<ObjectId>(ObjectDescriptors.VisualFrameworkStatusBarItemAction.Properties.IDVisualFrameworkAction);
+                return RawData.GetValue<ObjectId>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkStatusBarItemAction.Properties.IDVisualFrameworkAction);
             }
         }
 
@@ -41,7 +41,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 OnAccess();
 
-                return RawData.GetValue<ObjectId>(ObjectDescriptors.VisualFrameworkStatusBarItemAction.Properties.IDVFStatusBarItem);
+                return RawData.GetValue<ObjectId>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkStatusBarItemAction.Properties.IDVFStatusBarItem);
             }
         }
     }

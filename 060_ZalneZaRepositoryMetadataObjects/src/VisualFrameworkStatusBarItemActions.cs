@@ -44,7 +44,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // On a cache miss a fresh collection is initialised with just this id, so at most
                 // one member is expected from it.
-                var collection = repository.Factory.CreateVisualFrameworkStatusBarItemActions();
+                var collection = repository.Factory.CreateVisualFrameworkStatusBarItemActions(null, true);
                 if (collection != null) {
                     collection.Init(id);
                     // If the factory gives no collection, the method falls through to return null
@@ -202,7 +202,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // A null filter is rejected before any collection is created.
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                VisualFrameworkStatusBarItemActions result = Collection.Repository.Factory.CreateVisualFrameworkStatusBarItemActions();
+                VisualFrameworkStatusBarItemActions result = Collection.Repository.Factory.CreateVisualFrameworkStatusBarItemActions(null, true);
 
                 if (result != null)
                 {
@@ -309,7 +309,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // LoadToCollection fills a new collection instead and leaves the source collection
                 // untouched.
-                VisualFrameworkStatusBarItemActions result = this.Repository.Factory.CreateVisualFrameworkStatusBarItemActions();
+                VisualFrameworkStatusBarItemActions result = this.Repository.Factory.CreateVisualFrameworkStatusBarItemActions(null, true);
                 LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkStatusBarItemAction.PropertiesOwner, true);
                 return result;
             }

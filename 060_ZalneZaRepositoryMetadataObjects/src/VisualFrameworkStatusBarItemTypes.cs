@@ -41,7 +41,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // type is returned without a repository round trip.
                 if (repository.Cache.GetObjectIfVisible(user, id, out member, checkTypeConsistency)) return member;
 
-                var collection = repository.Factory.CreateVisualFrameworkStatusBarItemTypes();
+                var collection = repository.Factory.CreateVisualFrameworkStatusBarItemTypes(null, true);
                 if (collection != null) {
                     collection.Init(id);
                     return collection.GetOnlyOne();
@@ -262,7 +262,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                VisualFrameworkStatusBarItemTypes result = Collection.Repository.Factory.CreateVisualFrameworkStatusBarItemTypes();
+                VisualFrameworkStatusBarItemTypes result = Collection.Repository.Factory.CreateVisualFrameworkStatusBarItemTypes(null, true);
 
                 if (result != null)
                 {

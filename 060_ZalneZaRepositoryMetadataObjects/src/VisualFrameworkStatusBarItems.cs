@@ -44,7 +44,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // On a cache miss a fresh collection is initialised with just this id, so at most
                 // one member is expected from it.
-                var collection = repository.Factory.CreateVisualFrameworkStatusBarItems();
+                var collection = repository.Factory.CreateVisualFrameworkStatusBarItems(null, true);
                 if (collection != null) {
                     collection.Init(id);
                     return collection.GetOnlyOne();
@@ -264,7 +264,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                VisualFrameworkStatusBarItems result = Collection.Repository.Factory.CreateVisualFrameworkStatusBarItems();
+                VisualFrameworkStatusBarItems result = Collection.Repository.Factory.CreateVisualFrameworkStatusBarItems(null, true);
 
                 if (result != null)
                 {
@@ -369,7 +369,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // LoadToCollection fills a new collection instead of the one this factory was
                 // built from.
-                VisualFrameworkStatusBarItems result = this.Repository.Factory.CreateVisualFrameworkStatusBarItems();
+                VisualFrameworkStatusBarItems result = this.Repository.Factory.CreateVisualFrameworkStatusBarItems(null, true);
                 LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkStatusBarItem.PropertiesOwner, true);
                 return result;
             }

@@ -43,7 +43,7 @@ namespace ZalneZa.Repository.Metadata.Objects
            }
            
            // Not in the cache, so a temporary collection loads the single object by id.
-           var tmp = repository.Factory.CreateVisualFrameworkSubSystems();
+           var tmp = repository.Factory.CreateVisualFrameworkSubSystems(null, true);
 
            if (tmp != null)
            { 
@@ -216,7 +216,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // Throws when the filter is null.
                 ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
 
-                var result = Collection.Repository.Factory.CreateVisualFrameworkSubSystems();
+                var result = Collection.Repository.Factory.CreateVisualFrameworkSubSystems(null, true);
 
                 if (result != null)
                 {
@@ -308,7 +308,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public VisualFrameworkSubSystems LoadToCollection()
             {     
                 // Loads into a new collection and leaves the source collection unchanged.
-                var result = this.Repository.Factory.CreateVisualFrameworkSubSystems();
+                var result = this.Repository.Factory.CreateVisualFrameworkSubSystems(null, true);
                 
                 LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkSubSystem.PropertiesOwner, true);
 

@@ -33,7 +33,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return result;
                 }
 
-                VisualFrameworkToolBarItemTypes coll = repository.Factory.CreateVisualFrameworkToolBarItemTypes();
+                VisualFrameworkToolBarItemTypes coll = repository.Factory.CreateVisualFrameworkToolBarItemTypes(null, true);
                 if (coll != null)
                 {
                     // The temporary collection is restricted to this single id, so GetOnlyOne
@@ -257,7 +257,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                // The filter is stored as its string form in the custom filters, so it must not be
                // null.
                ArgumentValidator.IsNotNull("filter", filter);
-               var view = Collection.Repository.Factory.CreateVisualFrameworkToolBarItemTypes();
+               var view = Collection.Repository.Factory.CreateVisualFrameworkToolBarItemTypes(null, true);
                if (view != null)
                {
                   // The view copies its setup from the source collection and then adds the filter.

@@ -39,7 +39,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 var user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
                 if (repository.Cache.GetObjectIfVisible(user, id, out member, checkTypeConsistency)) return member;
 
-                var collection = repository.Factory.CreateVisualFrameworkToolBarItems();
+                var collection = repository.Factory.CreateVisualFrameworkToolBarItems(null, true);
                 if (collection != null) {
                     collection.Init(id);
                     return collection.GetOnlyOne();
@@ -176,7 +176,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                VisualFrameworkToolBarItems result = Collection.Repository.Factory.CreateVisualFrameworkToolBarItems();
+                VisualFrameworkToolBarItems result = Collection.Repository.Factory.CreateVisualFrameworkToolBarItems(null, true);
 
                 if (result != null)
                 {
@@ -270,7 +270,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// <returns>VisualFrameworkToolBarItems loaded from repository.</returns>
             public VisualFrameworkToolBarItems LoadToCollection()
             {
-                VisualFrameworkToolBarItems result = this.Repository.Factory.CreateVisualFrameworkToolBarItems();
+                VisualFrameworkToolBarItems result = this.Repository.Factory.CreateVisualFrameworkToolBarItems(null, true);
                 LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkToolBarItem.PropertiesOwner, true);
                 return result;
             }

@@ -35,7 +35,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     return result;
                 }
 
-                VisualFrameworkToolBars coll = repository.Factory.CreateVisualFrameworkToolBars();
+                VisualFrameworkToolBars coll = repository.Factory.CreateVisualFrameworkToolBars(null, true);
                 if (coll != null)
                 {
                     coll.Init(id);
@@ -284,7 +284,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // LoadToCollection fills a new collection from the factory and leaves the source
                 // collection unchanged.
-                VisualFrameworkToolBars result = Repository.Factory.CreateVisualFrameworkToolBars();
+                VisualFrameworkToolBars result = Repository.Factory.CreateVisualFrameworkToolBars(null, true);
                 LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.VisualFrameworkToolBar.PropertiesOwner, true);
                 return result;
             }
@@ -332,7 +332,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public VisualFrameworkToolBars CreateFilteredView(SelectionFilter filter)
             {
                ArgumentValidator.IsNotNull("filter", filter);
-               var view = Collection.Repository.Factory.CreateVisualFrameworkToolBars();
+               var view = Collection.Repository.Factory.CreateVisualFrameworkToolBars(null, true);
                if (view != null)
                {
                   // The view starts from the source collection, then gets the filter text added

@@ -133,7 +133,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			// A node with no parent node counts as a direct child of its framework; once
 			// IDParentTreeNode is set, the framework alone no longer makes it a child.
-			if (parentObject.Id == RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDVisualFramework) && ExtraCollectionFilter(user, ObjectType.Properties.IDParentTreeNode, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.Default))
+			if (parentObject.Id == RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDVisualFramework) && ExtraCollectionFilter(user, ObjectType.Properties.IDParentTreeNode, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.IsNull))
 				return true;
 
 			// Any node whose IDParentTreeNode matches counts as a child, whatever its framework.
@@ -147,7 +147,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 			// Root nodes are also reported to their framework, so the framework's node collection
 			// sees them; every node is reported to its parent node, even when that id is null.
-			if (ExtraCollectionFilter(user, ObjectType.Properties.IDParentTreeNode, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.Default))
+			if (ExtraCollectionFilter(user, ObjectType.Properties.IDParentTreeNode, ZalneZa.Repository.Common.Metadata.Selection.NullCompareLogic.IsNull))
 				ApplyParentChanges(RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDVisualFramework));
 			ApplyParentChanges(RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDParentTreeNode));
 		}

@@ -28,7 +28,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         // checkTypeConsistency is passed through unchanged.
         if (repository.Cache.GetObjectIfVisible<XMLType>(RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id), id, out objectIfVisible, checkTypeConsistency))
           return objectIfVisible;
-        XMLTypes collection = repository.Factory.CreateXMLTypes();
+        XMLTypes collection = repository.Factory.CreateXMLTypes(null, true);
         if (collection != null)
         {
           collection.Init(id);
@@ -336,7 +336,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       public XMLTypes CreateFilteredView(SelectionFilter filter)
       {
         ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", (object) filter);
-        XMLTypes xmlTypes = this.Collection.Repository.Factory.CreateXMLTypes();
+        XMLTypes xmlTypes = this.Collection.Repository.Factory.CreateXMLTypes(null, true);
         if (xmlTypes != null)
         {
           // The view starts from the source collection's settings and adds the filter's text as a
@@ -371,7 +371,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       public XMLTypes LoadToCollection()
       {
         // Fills a new collection instead; the source collection stays as it is.
-        XMLTypes collection = this.Repository.Factory.CreateXMLTypes();
+        XMLTypes collection = this.Repository.Factory.CreateXMLTypes(null, true);
         this.LoadBulkData((IBulkCollectionAccess) collection.BulkLoadingCollectionAccess, ObjectDescriptors.XMLType.PropertiesOwner, true);
         return collection;
       }

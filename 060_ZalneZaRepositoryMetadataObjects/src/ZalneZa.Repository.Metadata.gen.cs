@@ -493,7 +493,7 @@ namespace ZalneZa.Repository.Metadata.Objects { public sealed partial class Clas
         /// cache key is id alone. Once an object is cached for an id, later calls with a different
         /// idType still return that first object.
         /// </summary>
-        internal Reporting CreateReporting(ObjectId id, ObjectId idType)
+        internal Reporting CreateReporting(ObjectId id, ObjectId idType = null)
         {
             return _repository.Cache.GetOrAddObject<Reporting>(id, () =>
             {
@@ -753,7 +753,7 @@ namespace ZalneZa.Repository.Metadata.Objects { public sealed partial class Clas
         /// The folder type id goes to the report book factory. The folder is cached under id alone,
         /// so the type matters only on the first creation for that id.
         /// </summary>
-        internal ReportingBookFolder CreateReportingBookFolder(ObjectId id, ObjectId idIDReportingBookFolderType)
+        internal ReportingBookFolder CreateReportingBookFolder(ObjectId id, ObjectId idIDReportingBookFolderType = null)
         {
             return _repository.Cache.GetOrAddObject<ReportingBookFolder>(id, () =>
             {

@@ -45,7 +45,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // Falls back to a one-off collection in the not-loaded state, initialised for just
                 // this id, so the load fetches only that object rather than a full collection.
-                var dataLinkModelUserSettings = repository.Factory.CreateDataLinkModelUserSettings(isCollectionInNotLoadedState: true);
+                var dataLinkModelUserSettings = repository.Factory.CreateDataLinkModelUserSettings(null, true);
                 if (dataLinkModelUserSettings != null)
                 {
                     dataLinkModelUserSettings.Init(id);
@@ -272,7 +272,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ArgumentValidator.IsNotNull("filter", filter);
 
-                var newConnections = Collection.Repository.Factory.CreateDataLinkModelUserSettings(isCollectionInNotLoadedState: true);
+                var newConnections = Collection.Repository.Factory.CreateDataLinkModelUserSettings(null, true);
                 if (newConnections != null)
                 {
                     newConnections.Init(Collection);
@@ -306,7 +306,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             public DataLinkModelUserSettings LoadToCollection()
             {
-                var bulkData = this.Repository.Factory.CreateDataLinkModelUserSettings(isCollectionInNotLoadedState: true);
+                var bulkData = this.Repository.Factory.CreateDataLinkModelUserSettings(null, true);
                 this.LoadBulkData(bulkData.BulkLoadingCollectionAccess, ObjectDescriptors.DataLinkModelUserSetting.PropertiesOwner, true);
 
                 return bulkData;

@@ -278,7 +278,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(Repository.Common.Metadata.ObjectDescriptors.DashboardFolderUserPermission.Properties.IDFolderOrDashboard);
+				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardFolderUserPermission.Properties.IDFolderOrDashboard);
 			}
 			
 		}
@@ -291,7 +291,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(Repository.Common.Metadata.ObjectDescriptors.DashboardFolderUserPermission.Properties.IDAuthorizationObject);
+				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardFolderUserPermission.Properties.IDAuthorizationObject);
 			}
 			
 		}
@@ -304,7 +304,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(Repository.Common.Metadata.ObjectDescriptors.DashboardFolderUserPermission.Properties.IDPermission);
+				return this.RawData.GetValue<global::ZalneZa.Common.ObjectId>(ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardFolderUserPermission.Properties.IDPermission);
 			}
 			
 		}

@@ -196,7 +196,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Bulk
         /// <param name="propertyOwner">The property owner.</param>
         /// <param name="partlyLoaded">if set to <c>true</c> the data is expeted to be partly loaded.</param>
         internal void LoadBulkData(IBulkLoadingCollectionAccess bulkLoadingCollectionAccess,
-                                                 PropertyOwnerDescriptor propertyOwner, bool partlyLoaded)
+                                                 PropertyOwnerDescriptor propertyOwner, bool partlyLoaded = false)
         {
             // Results arrive as one flat sequence of typed rows and are grouped by object type
             // before the collection is filled.

@@ -52,7 +52,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
       // ToUpper, so an existing role differing only in case prevents creation.
       if (BaseObject.AleaRoles.Count == 0 && BaseObject.AleaUserPermissions.Count == 0)
       {
-        List<ObjectId> permissions = BaseObject.Repository.Data.GetRolePermissionMappings(Contracts.DataContracts.RolePermissionMappingMode.OnlyPropertiesOwner, PermissionTypeID.AleaPermission, userId);
+        List<ObjectId> permissions = BaseObject.Repository.Data.GetRolePermissionMappings(Contracts.DataContracts.RolePermissionMappingMode.MasterRole, PermissionTypeID.AleaPermission, userId);
         masterRole = CreateRole(DefaultProjectOrModelRole.MasterRole, null, permissions);
       }
 

@@ -38,7 +38,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
       // Otherwise the role found by name, which may be null, is used.
       if (BaseObject.ApplicationBookingStoreRoles.Count == 0 && BaseObject.ApplicationBookingStoreUserPermissions.Count == 0)
       {
-        List<ObjectId> permissions = BaseObject.Repository.Data.GetRolePermissionMappings(Contracts.DataContracts.RolePermissionMappingMode.OnlyPropertiesOwner, PermissionTypeID.ApplicationDataPermission, id);
+        List<ObjectId> permissions = BaseObject.Repository.Data.GetRolePermissionMappings(Contracts.DataContracts.RolePermissionMappingMode.MasterRole, PermissionTypeID.ApplicationDataPermission, id);
         masterRole = CreateRole(DefaultProjectOrModelRole.MasterRole, null, permissions);
       }
 

@@ -69,7 +69,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
 			// permissions at all. Otherwise it stays whatever was found by name, possibly null.
 			if (BaseObject.DataLinkModelRoles.Count == 0 && BaseObject.DataLinkModelUserPermissions.Count == 0)
 			{
-				List<ObjectId> allVisibleDataLinkPermissions = BaseObject.Repository.Data.GetRolePermissionMappings(RolePermissionMappingMode.ViewDependent,
+				List<ObjectId> allVisibleDataLinkPermissions = BaseObject.Repository.Data.GetRolePermissionMappings(RolePermissionMappingMode.MasterRole,
 					PermissionTypeID.DataLinkPermission, userId);
 				masterRole = CreateRole(DefaultProjectOrModelRole.MasterRole, null,
 					allVisibleDataLinkPermissions);

@@ -64,7 +64,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
                 // The master role gets every modelling-service permission that is mapped for the
                 // current user's service id.
                 var mmPermissionIds = BaseObject.Repository.Data.GetRolePermissionMappings(
-                    RolePermissionMappingMode.MappedPermissions,
+                    RolePermissionMappingMode.MasterRole,
                  PermissionTypeID.ModelingServicePermission, currentUserServiceId);
                 masterRole = CreateRole(DefaultProjectOrModelRole.MasterRole, null, mmPermissionIds);
             }

@@ -72,7 +72,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
       // role is reused.
       if (this.Project.ProjectRoles.Count == 0 && this.Project.ProjectUserPermissions.Count == 0)
       {
-        List<ObjectId> rolePermissionMappings = this.Project.Repository.Data.GetRolePermissionMappings(RolePermissionMappingMode.GrantedPermissionsForUser, PermissionTypeID.ProjectPermission, id);
+        List<ObjectId> rolePermissionMappings = this.Project.Repository.Data.GetRolePermissionMappings(RolePermissionMappingMode.MasterRole, PermissionTypeID.ProjectPermission, id);
         projectRole1 = this.CreateRole(DefaultProjectOrModelRole.MasterRole, (IEnumerable<ObjectId>) null, (IEnumerable<ObjectId>) rolePermissionMappings);
       }
       ProjectRole projectRole2 = ((IEnumerable<ProjectRole>) this.Project.ProjectRoles).FirstOrDefault<ProjectRole>((Func<ProjectRole, bool>) (r => r.Name.ToUpper() == DefaultProjectOrModelRole.ViewRole.Name.ToUpper()));

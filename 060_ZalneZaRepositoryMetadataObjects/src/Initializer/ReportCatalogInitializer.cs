@@ -86,7 +86,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
             if (BaseObject.ReportingRoles.Count == 0 && BaseObject.ReportingUserPermissions.Count == 0)
             {
                 // The current user is the first user to get into the empty report catalog. Add him as the ReportCatalog Master.
-                var masterGroupPermissions = BaseObject.Repository.Data.GetRolePermissionMappings(RolePermissionMappingMode.IsAssociatedCurrentRolePermission, PermissionTypeID.ReportCatalogPermission, currentUserId);
+                var masterGroupPermissions = BaseObject.Repository.Data.GetRolePermissionMappings(RolePermissionMappingMode.MasterRole, PermissionTypeID.ReportCatalogPermission, currentUserId);
                 masterGroup = CreateRole(DefaultProjectOrModelRole.MasterRole, null, masterGroupPermissions);
             }
 

@@ -36,7 +36,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
                 // The master role gets every visual-framework permission mapped for the current
                 // user's service id.
                 var vfPermissionIds = BaseObject.Repository.Data.GetRolePermissionMappings(
-                    RolePermissionMappingMode.MappedPermissions,
+                    RolePermissionMappingMode.MasterRole,
                  PermissionTypeID.VisualFrameworkPermission, currentUserServiceId);
                 masterRole = CreateRole(DefaultProjectOrModelRole.MasterRole, null, vfPermissionIds);
             }

@@ -1,3 +1,4 @@
+using ZalneZa.Repository.Metadata.Objects.Initializer;
 using ZalneZa.Common;
 using ZalneZa.Common.Extenders;
 using ZalneZa.Common.Security;

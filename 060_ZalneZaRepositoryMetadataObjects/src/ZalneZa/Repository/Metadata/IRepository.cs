@@ -22,5 +22,30 @@ namespace ZalneZa.Repository.Metadata
         /// Raised when the repository is closed.
         /// </summary>
         event EventHandler<RepositoryClosedEventArgs> Closed;
+
+        /// <summary>
+        /// Gets the registration of the repository.
+        /// </summary>
+        ZalneZa.Repository.Common.Metadata.IRepositoryRegistration Registration { get; }
+
+        /// <summary>
+        /// Gets or sets whether inserted names that already exist are made unique instead of refused.
+        /// </summary>
+        bool CreateUniqueNames { get; set; }
+
+        /// <summary>
+        /// Gets whether security auditing is enabled in the repository database.
+        /// </summary>
+        bool AuditActive { get; }
+
+        /// <summary>
+        /// Gets the command timeout of the repository database.
+        /// </summary>
+        int CommandTimeout { get; }
+
+        /// <summary>
+        /// Works as the system user until the returned scope is disposed.
+        /// </summary>
+        IDisposable WithSystemUser();
     }
 }

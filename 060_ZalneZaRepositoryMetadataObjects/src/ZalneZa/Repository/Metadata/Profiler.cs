@@ -19,7 +19,7 @@ namespace ZalneZa.Repository.Metadata
             // With no usable application context or log, a no-op disposable is returned so callers
             // can always use a using block.
             if (!ApplicationContext.IsValid || ApplicationContext.Log == null)
-                return new EasyDispose();
+                return new ZalneZa.Common.EasyDispose(() => { });
 
             // A null action falls back to a label built from the event id.
             return ApplicationContext.Log.Time(typeof(Profiler), eventId, action ?? string.Format("Event: {0}", eventId));

@@ -36,7 +36,7 @@ namespace ZalneZa.Repository.Metadata {
 
          ReplicationConfiguration parameters = new ReplicationConfiguration();
          parameters.RepositoryId = metadata.Repository.Registration.Id;
-         parameters.Area = ReplicationArea.FullAdministration;
+         parameters.Area = ReplicationArea.All;
          parameters.ParentId = ObjectId.Empty;
          // Audit and timeout settings are carried only by full-repository export and copy.
          parameters.AuditSetting = metadata.Repository.AuditActive;
@@ -57,7 +57,7 @@ namespace ZalneZa.Repository.Metadata {
 
          ReplicationConfiguration parameters = new ReplicationConfiguration();
          parameters.RepositoryId = metadata.Repository.Registration.Id;
-         parameters.Area = ReplicationArea.SsoAdministration;
+         parameters.Area = ReplicationArea.SingleSignOn;
          parameters.ParentId = ObjectId.Empty;
 
          return ExecuteExport(metadata, parameters);
@@ -75,7 +75,7 @@ namespace ZalneZa.Repository.Metadata {
 
          ReplicationConfiguration parameters = new ReplicationConfiguration();
          parameters.RepositoryId = metadata.Repository.Registration.Id;
-         parameters.Area = ReplicationArea.Projects;
+         parameters.Area = ReplicationArea.Metadata;
          parameters.ParentId = ObjectId.Empty;
          // The object list holds every project of the source repository as an id and name pair.
          parameters.AddObjects(metadata.Projects.Select(item => new Tuple<ObjectId, string>(item.Id, item.Name)), ObjectDescriptors.Project);
@@ -97,7 +97,7 @@ namespace ZalneZa.Repository.Metadata {
 
          ReplicationConfiguration parameters = new ReplicationConfiguration();
          parameters.RepositoryId = metadata.Repository.Registration.Id;
-         parameters.Area = ReplicationArea.SharedMedia;
+         parameters.Area = ReplicationArea.ProjectSharedMedia;
          parameters.ParentId = project.Id;
          parameters.ParentTypePacket = ObjectDescriptors.Project;
          // With AllObjects set, the listed shared media are exported as a whole library.
@@ -121,7 +121,7 @@ namespace ZalneZa.Repository.Metadata {
 
          ReplicationConfiguration parameters = new ReplicationConfiguration();
          parameters.RepositoryId = metadata.Repository.Registration.Id;
-         parameters.Area = ReplicationArea.Object;
+         parameters.Area = ReplicationArea.Objects;
          // The name is taken from GetObjectName, so for objects other than projects and aleas it
          // is empty.
          parameters.AddObject(dataObject.Id, GetObjectName(dataObject), dataObject.GetObjectType());
@@ -146,7 +146,7 @@ namespace ZalneZa.Repository.Metadata {
          ArgumentValidator.IsNotNull("replicationData", replicationData);
          CheckPermissions(metadata.Repository, PermissionID.RepositoryPermission.AdministerCOS, PermissionID.SsoPermission.AdministerSSO);
          ReplicationConfiguration parameters = new ReplicationConfiguration();
-         parameters.Area = ReplicationArea.FullAdministration;
+         parameters.Area = ReplicationArea.All;
          parameters.RepositoryId = metadata.Repository.Registration.Id;
          parameters.ParentId = ObjectId.Empty;
          parameters.OverwriteContent = replaceContent;
@@ -177,7 +177,7 @@ namespace ZalneZa.Repository.Metadata {
          CheckPermissions(metadata.Repository, PermissionID.SsoPermission.AdministerSSO);
 
          ReplicationConfiguration parameters = new ReplicationConfiguration();
-         parameters.Area = ReplicationArea.SsoAdministration;
+         parameters.Area = ReplicationArea.SingleSignOn;
          parameters.RepositoryId = metadata.Repository.Registration.Id;
          parameters.ParentId = ObjectId.Empty;
          parameters.OverwriteContent = replaceContent;
@@ -203,7 +203,7 @@ namespace ZalneZa.Repository.Metadata {
          CheckPermissions(metadata.Repository, PermissionID.RepositoryPermission.AdministerCOS);
 
          ReplicationConfiguration parameters = new ReplicationConfiguration();
-         parameters.Area = ReplicationArea.Projects;
+         parameters.Area = ReplicationArea.Metadata;
          parameters.RepositoryId = metadata.Repository.Registration.Id;
          parameters.ParentId = ObjectId.Empty;
          parameters.OverwriteContent = replaceContent;
@@ -252,7 +252,7 @@ namespace ZalneZa.Repository.Metadata {
          CheckObjectPermission(project, PermissionTypeID.ObjectPermission, PermissionID.ObjectPermission.Edit);
 
          ReplicationConfiguration parameters = new ReplicationConfiguration();
-         parameters.Area = ReplicationArea.SharedMedia;
+         parameters.Area = ReplicationArea.ProjectSharedMedia;
          parameters.RepositoryId = metadata.Repository.Registration.Id;
          parameters.ParentId = project.Id;
          parameters.ParentTypePacket = ObjectDescriptors.Project;
@@ -285,7 +285,7 @@ namespace ZalneZa.Repository.Metadata {
            CheckObjectPermission(parentObject, PermissionTypeID.ObjectPermission, PermissionID.ObjectPermission.Edit);
          }
          ReplicationConfiguration parameters = new ReplicationConfiguration();
-         parameters.Area = ReplicationArea.Object;
+         parameters.Area = ReplicationArea.Objects;
          parameters.RepositoryId = metadata.Repository.Registration.Id;
          // An empty id and a null type mark the repository root as the parent.
          parameters.ParentId = parentObject != null ? parentObject.Id : ObjectId.Empty;
@@ -346,7 +346,7 @@ namespace ZalneZa.Repository.Metadata {
          CheckPermissions(metadata.Repository, PermissionID.RepositoryPermission.AdministerCOS, PermissionID.SsoPermission.AdministerSSO);
 
          ReplicationConfiguration parameters = new ReplicationConfiguration();
-         parameters.Area = ReplicationArea.FullAdministration;
+         parameters.Area = ReplicationArea.All;
          parameters.RepositoryId = metadata.Repository.Registration.Id;
          parameters.ParentId = ObjectId.Empty;
          parameters.KeepUserSettings = keepUserSettings;
@@ -370,7 +370,7 @@ namespace ZalneZa.Repository.Metadata {
          CheckPermissions(targetMetadata.Repository, PermissionID.SsoPermission.AdministerSSO);
 
          ReplicationConfiguration parameters = new ReplicationConfiguration();
-         parameters.Area = ReplicationArea.SsoAdministration;
+         parameters.Area = ReplicationArea.SingleSignOn;
          parameters.RepositoryId = metadata.Repository.Registration.Id;
          parameters.ParentId = ObjectId.Empty;
          parameters.OverwriteContent = true;
@@ -392,7 +392,7 @@ namespace ZalneZa.Repository.Metadata {
          CheckPermissions(targetMetadata.Repository, PermissionID.RepositoryPermission.AdministerCOS);
          
          ReplicationConfiguration parameters = new ReplicationConfiguration();
-         parameters.Area = ReplicationArea.Projects;
+         parameters.Area = ReplicationArea.Metadata;
          parameters.RepositoryId = metadata.Repository.Registration.Id;
          parameters.ParentId = ObjectId.Empty;
          parameters.KeepUserSettings = keepUserSettings;
@@ -435,7 +435,7 @@ namespace ZalneZa.Repository.Metadata {
            CheckPermissions(targetMetadata.Repository, PermissionID.ObjectPermission.Edit);
          }
          ReplicationConfiguration parameters = new ReplicationConfiguration();
-         parameters.Area = ReplicationArea.Object;
+         parameters.Area = ReplicationArea.Objects;
          parameters.RepositoryId = metadata.Repository.Registration.Id;
          parameters.AddObject(dataObject.Id, GetObjectName(dataObject), dataObject.GetObjectType());
          parameters.ObjectName = GetObjectName(dataObject);
@@ -471,7 +471,7 @@ namespace ZalneZa.Repository.Metadata {
       /// metadata type.
       /// </summary>
       public static void CheckReplicationContent(Stream data, ObjectDescriptor objectType) {
-        CheckReplicationContent(data, ReplicationArea.Object, objectType.MetadataType);
+        CheckReplicationContent(data, ReplicationArea.Objects, objectType.MetadataType);
       }
 
       /// <summary>
@@ -512,7 +512,7 @@ namespace ZalneZa.Repository.Metadata {
                ImportLevel = ((Int32)Audit.AuditImportLevel.Project).ToString(System.Globalization.CultureInfo.InvariantCulture),
                ImportMode = ((Int32)importMode).ToString(System.Globalization.CultureInfo.InvariantCulture)
             };
-            ((Repository)metadata.Repository).AuditNonSoa((Int32)Audit.AuditItemTypeID.ImportData, null, auditData);
+            ((Repository)metadata.Repository).AuditNonSoa((Int32)Audit.AuditEvents.ImportData, null, auditData);
          }
       }
 
@@ -522,7 +522,7 @@ namespace ZalneZa.Repository.Metadata {
             ImportLevel = ((Int32)level).ToString(System.Globalization.CultureInfo.InvariantCulture),
             ImportMode = ((Int32)importMode).ToString(System.Globalization.CultureInfo.InvariantCulture)
          };
-         ((Repository)metadata.Repository).AuditNonSoa((Int32)Audit.AuditItemTypeID.ImportData, project, auditData);
+         ((Repository)metadata.Repository).AuditNonSoa((Int32)Audit.AuditEvents.ImportData, project, auditData);
       }
 
       private static void AuditAreaImported(IRepositoryMetadata metadata, ReplicationConfiguration configuration, Audit.AuditImportLevel importLevel) {
@@ -532,7 +532,7 @@ namespace ZalneZa.Repository.Metadata {
             ImportLevel = ((Int32)importLevel).ToString(System.Globalization.CultureInfo.InvariantCulture),
             ImportMode = ((Int32)importMode).ToString(System.Globalization.CultureInfo.InvariantCulture)
          };
-         ((Repository)metadata.Repository).AuditNonSoa((Int32)Audit.AuditItemTypeID.ImportData, null, auditData);
+         ((Repository)metadata.Repository).AuditNonSoa((Int32)Audit.AuditEvents.ImportData, null, auditData);
       }
 
       #endregion

@@ -13,7 +13,7 @@ namespace ZalneZa.Repository.Metadata
     /// One connected repository as the object model sees it: its data access, its class and bulk
     /// factories, its object cache and the metadata root of the user working on it.
     /// </summary>
-    internal sealed class Repository : IRepository
+    internal sealed partial class Repository : IRepository
     {
         private readonly Sso.SsoProviders _ssoProviders;
 

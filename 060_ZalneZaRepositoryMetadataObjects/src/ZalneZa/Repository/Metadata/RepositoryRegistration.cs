@@ -26,7 +26,7 @@ namespace ZalneZa.Repository.Metadata
     /// parent's Admin service.
     /// </summary>
     internal class RepositoryRegistration : ClientObjectEx<ObjectId, RepositoryRegistrationAdminInfo>,
-        IRepositoryRegistrationEx, ITypedServiceProvider
+        IRepositoryRegistrationEx, ZalneZa.Repository.Common.Metadata.IRepositoryRegistration, ITypedServiceProvider
     {
         /// <summary>
         /// Pending master flag, kept apart from Data until DoSave copies it into the contract; null

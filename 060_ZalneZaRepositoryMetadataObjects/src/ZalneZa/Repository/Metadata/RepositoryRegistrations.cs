@@ -776,15 +776,15 @@ namespace ZalneZa.Repository.Metadata
         {
             switch (type)
             {
-                case CollectionChangeType.Added:
-                    OnChanged(CollectionChangeType.Added, info);
+                case CollectionChangeType.New:
+                    OnChanged(EventType.New, info);
                     break;
-                case CollectionChangeType.Removed:
-                    OnChanged(CollectionChangeType.Removed, info);
+                case CollectionChangeType.Remove:
+                    OnChanged(EventType.Remove, info);
                     InvalidateMasterRepository(info.Id);
                     break;
-                case CollectionChangeType.Updated:
-                    OnChanged(CollectionChangeType.Updated, info);
+                case CollectionChangeType.Change:
+                    OnChanged(EventType.Change, info);
                     InvalidateMasterRepository(info.Id);
                     break;
                 case CollectionChangeType.Reset:

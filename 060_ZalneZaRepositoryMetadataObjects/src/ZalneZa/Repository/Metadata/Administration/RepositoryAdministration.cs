@@ -456,12 +456,12 @@ namespace ZalneZa.Repository.Metadata.Administration
         public bool ImportDataForDesignerCopyAll(Alea alea, ApplicationBookingStore store, string importFile, bool alwaysUpdatePassword)
         {
             // The same transfer operation is applied to all four areas.
-            return ImportDataForDesigner(alea, store, TransferOperation.CopyAll, TransferOperation.CopyAll, TransferOperation.CopyAll, TransferOperation.CopyAll, importFile, alwaysUpdatePassword);
+            return ImportDataForDesigner(alea, store, TransferOperation.Copy, TransferOperation.Copy, TransferOperation.Copy, TransferOperation.Copy, importFile, alwaysUpdatePassword);
         }
 
         public bool ImportDataForDesignerReplaceAll(Alea alea, ApplicationBookingStore store, string importFile, bool alwaysUpdatePassword)
         {
-            return ImportDataForDesigner(alea, store, TransferOperation.ReplaceAll, TransferOperation.ReplaceAll, TransferOperation.ReplaceAll, TransferOperation.ReplaceAll, importFile, alwaysUpdatePassword);
+            return ImportDataForDesigner(alea, store, TransferOperation.Replace, TransferOperation.Replace, TransferOperation.Replace, TransferOperation.Replace, importFile, alwaysUpdatePassword);
         }
 
         public Repository Repository

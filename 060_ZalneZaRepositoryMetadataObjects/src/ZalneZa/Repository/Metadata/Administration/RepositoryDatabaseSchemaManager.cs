@@ -71,7 +71,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 
             // Only the user name is checked; an empty password is passed through.
             if (string.IsNullOrEmpty(adminUsername))
-                throw new SecurityException(GetType(), 81,
+                throw new ZalneZa.Common.Security.SecurityException(GetType(), 81,
                     "Administrator credentials are required to update the repository schema.");
 
             try

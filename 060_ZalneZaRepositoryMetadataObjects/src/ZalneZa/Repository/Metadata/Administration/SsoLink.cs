@@ -1,3 +1,4 @@
+using ZalneZa.Repository.Metadata.Objects;
 using System;
 using ZalneZa.Common;
 using ZalneZa.Common.Database;
@@ -49,7 +50,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 			get { return _link.IsDefined; }
 			set
 			{
-				_administration.Repository.CheckPermission(GetType(), RepositoryPermission.AdministerSSOLink);
+				_administration.Repository.CheckPermission(GetType(), PermissionID.RepositoryPermission.AdministerSSOLink);
 
 				_link.IsDefined = value;
 
@@ -90,7 +91,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 				if (value.Id == _administration.Repository.Registration.Id)
 					throw new SsoLinkException(GetType(), "SSO link cannot point to repository itself.");
 
-				_administration.Repository.CheckPermission(GetType(), RepositoryPermission.AdministerSSOLink);
+				_administration.Repository.CheckPermission(GetType(), PermissionID.RepositoryPermission.AdministerSSOLink);
 
 				_link.RepositoryId = value.Id;
 			}
@@ -126,7 +127,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 
 		public void Validate()
 		{
-			_administration.Repository.CheckPermission(GetType(), RepositoryPermission.AdministerSSOLink);
+			_administration.Repository.CheckPermission(GetType(), PermissionID.RepositoryPermission.AdministerSSOLink);
 
 			_administration.Data.ValidateSsoLink(_link);
 		}
@@ -155,7 +156,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 		/// </summary>
 		private void DoSave(ObjectId providerId, string userName, string password)
 		{
-			_administration.Repository.CheckPermission(GetType(), RepositoryPermission.AdministerSSOLink);
+			_administration.Repository.CheckPermission(GetType(), PermissionID.RepositoryPermission.AdministerSSOLink);
 
 			AuthenticationContext provisioningUser = new AuthenticationContext(userName, password);
 

@@ -1,4 +1,5 @@
 #region Using
+using ZalneZa.Repository.Metadata.Objects;
 using System.Collections.Generic;
 using ZalneZa.Common;
 #endregion
@@ -50,7 +51,7 @@ namespace ZalneZa.Repository.Metadata.Cache
         {
             IsComplete = true;
             Values = new HashSet<ObjectId>(permissions);
-            ViewPermission = permissions.Contains(ObjectPermission.View);
+            ViewPermission = permissions.Contains(PermissionID.ObjectPermission.View);
         }
 
         #endregion

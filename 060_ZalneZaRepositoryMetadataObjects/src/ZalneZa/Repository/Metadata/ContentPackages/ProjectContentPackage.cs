@@ -15,6 +15,8 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using ProjectSharedStrings = ZalneZa.Repository.Metadata.ContentPackages.ContentObjects.ProjectSharedStrings;
+using ProjectContent = ZalneZa.Repository.Metadata.ContentPackages.ContentObjects.ProjectContent;
+using ProjectLanguages = ZalneZa.Repository.Metadata.ContentPackages.ContentObjects.ProjectLanguages;
 
 namespace ZalneZa.Repository.Metadata.ContentPackages
 {

@@ -99,7 +99,7 @@ namespace ZalneZa.Repository.Metadata.Storage
 
         // Committed right away; any failure in the add, the field settings or the check-in is
         // raised as StorageSaveException.
-        aData.Checkin(autocommit: true);
+        aData.Checkin(true);
 
         return aData;
       }
@@ -124,9 +124,9 @@ namespace ZalneZa.Repository.Metadata.Storage
       {
         // Checkout, delete and checkin are each committed on their own, so a failure part way can
         // leave the attachment checked out.
-        page.Checkout(autocommit: true);
-        page.Delete(autocommit: true);
-        page.Checkin(autocommit: true);
+        page.Checkout(true);
+        page.Delete(true);
+        page.Checkin(true);
       }
       catch (Exception ex)
       {

@@ -30,13 +30,13 @@ namespace ZalneZa.Repository.Metadata.Administration.Objects
 			var userAssignments = AssignUserToRoles();
 			if (userAssignments == null)
 			{
-				return new EasyDispose();
+				return new ZalneZa.Common.EasyDispose(() => { });
 			}
 
 			// The permission cache is widened only after the role rows are committed, and on
 			// dispose it is narrowed before those rows are deleted.
 			var userCacheTotalControl = RepositoryLibraryUserContext.GetPermissionsCache(Metadata.Repository.Registration.Id).WithTotalControl();
-			return new EasyDispose(() => {
+			return new ZalneZa.Common.EasyDispose(() => {
 				userCacheTotalControl.Dispose();
 				userAssignments.Dispose();
 			});
@@ -57,12 +57,12 @@ namespace ZalneZa.Repository.Metadata.Administration.Objects
 				// transaction is disposed without a commit.
 				if (repositoryRoleAssignment == null)
 				{
-					return new EasyDispose();
+					return new ZalneZa.Common.EasyDispose(() => { });
 				}
 
 				transaction.Commit();
 
-				return new EasyDispose(() => {
+				return new ZalneZa.Common.EasyDispose(() => {
 					DeleteAssignments(repositoryRoleAssignment, ssoRoleAssignment);
 				});
 			}
