@@ -10,8 +10,8 @@ namespace QuateTo.Controls
 	/// </summary>
 	public class BusyBarExt : UserControl
 	{
-		public enum BusyBarExtTypeConstants { typeAutoProgress, PROGRESS_TYPE_AUTOCYLE = typeAutoProgress }
-		public enum BusyBarExtStyleConstants { styleFlowing, PROGRESS_STYLE_SEVEN = styleFlowing }
+		public enum BusyBarExtTypeConstants { typeAutoProgress, PROGRESS_TYPE_AUTOCYLE = typeAutoProgress, CC99 = typeAutoProgress }
+		public enum BusyBarExtStyleConstants { styleFlowing, PROGRESS_STYLE_SEVEN = styleFlowing, Explorer = styleFlowing }
 
 		private Timer m_Timer = new Timer();
 		private int m_Position;

@@ -16,6 +16,11 @@ namespace QuaneRaControls {
         Default = Standard,
         Disabled = No,
         Native = System,
+        // The names the client's browsers (182) give their defaults.
+        None = No,
+        Gray = GradientGray,
+        SystemDefault = System,
+        Choosed = Standard,
     }
 
     /// <summary>

@@ -349,7 +349,7 @@ namespace EvroLix.ObjectModel
             switch (listPropertyValueType)
             {
                 case ListPropertyValueType.Alias:
-                    return ReportParameterType.Scalar;
+                    return ReportParameterType.Alias;
                 case ListPropertyValueType.Cube:
                 case ListPropertyValueType.CubeAlias:
                     return ReportParameterType.Cube;
@@ -371,12 +371,11 @@ namespace EvroLix.ObjectModel
                 case ListPropertyValueType.ReferenceMember:
                     return ReportParameterType.Member;                
                 case ListPropertyValueType.String:
-                    // String values are mapped to the Integer parameter type.
-                    return ReportParameterType.Integer;
+                    return ReportParameterType.Text;
                 case ListPropertyValueType.ExportService:
-                    return ReportParameterType.DispatchingFolder;
+                    return ReportParameterType.ExportService;
                 default:
-                    return ReportParameterType.Unknown;
+                    return ReportParameterType.None;
             }
         }
 
@@ -475,7 +474,7 @@ namespace EvroLix.ObjectModel
 
                         switch (encodedID.Type)
                         {
-                            case ContextObjectType.GlobalVariable:
+                            case ContextObjectType.Variable:
                                 IVariable globalVariable = GetGlobalVariableFromID(encodedID.ID);
                                 if (globalVariable != null)
                                 {

@@ -91,7 +91,7 @@ namespace EvroLix.ObjectModel
             // Als de taal niet ondersteund wordt, dan genereren we een boze melding
             if (!String.IsNullOrEmpty(subSystemCallbacks.LanguageVariable.Value))
             {
-                connection.Parent.Messages.Stack.Add(MessageLevel.Default, 
+                connection.Parent.Messages.Stack.Add(MessageLevel.Information, 
                     Resources.Strings.Warning_Application_LanguageNotExists);
 
                 showDialog = true;
@@ -104,7 +104,7 @@ namespace EvroLix.ObjectModel
             if (found == null)
             {
                 // Helaas moeten we toch redelijk happy vechten
-                connection.Parent.Messages.Stack.Add(MessageLevel.None,
+                connection.Parent.Messages.Stack.Add(MessageLevel.Information,
                     Resources.Strings.Warning_Application_NoLanguageSelected);
 
                 showDialog = true;

@@ -8,6 +8,7 @@ using QuateTo.Controls;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Forms;
+using QuateTo.Controls.Forms;
 
 namespace EltaNor.Convertor
 {
@@ -47,7 +48,7 @@ namespace EltaNor.Convertor
 		{
 			get
 			{
-				return Convertor.Resources.Strings.Conversion_Caption;
+				return Resources.Strings.Conversion_Caption;
 			}
 		}
 
@@ -55,7 +56,7 @@ namespace EltaNor.Convertor
 		{
 			get
 			{
-				return Convertor.Resources.Strings.Conversion_Description;
+				return Resources.Strings.Conversion_Description;
 			}
 		}
 
@@ -63,7 +64,7 @@ namespace EltaNor.Convertor
 		{
 			// Clears the previous run's log and after-run state so the page can convert again.
 			this.listProtocol.Items.Clear();
-			this.context.Wizard.FinishButtonCaption = Convertor.Resources.Strings.Button_Start;
+			this.context.Wizard.FinishButtonCaption = Resources.Strings.Button_Start;
 			this.afterConversion = false;
 
 			if (context.Type == ApplicationType.Team1C)
@@ -109,19 +110,19 @@ namespace EltaNor.Convertor
 					LogoutCos();
 					return true;
 				case ConversionResult.WrongVersion:
-					listProtocol.Items.Add(Convertor.Resources.Strings.Error_WrongRepositoryVersion);
-					context.Context.Messages.Error(Convertor.Resources.Strings.Error_WrongRepositoryVersion);
+					listProtocol.Items.Add(Resources.Strings.Error_WrongRepositoryVersion);
+					context.Context.Messages.Error(Resources.Strings.Error_WrongRepositoryVersion);
 					break;
 				case ConversionResult.Success:
-					listProtocol.Items.Add(Convertor.Resources.Strings.Info_ConversionSucceeded);
+					listProtocol.Items.Add(Resources.Strings.Info_ConversionSucceeded);
 					context.Context.MessageStack.Clear();
-					context.Context.Messages.Information(Convertor.Resources.Strings.Info_ConversionSucceeded);
+					context.Context.Messages.Information(Resources.Strings.Info_ConversionSucceeded);
 					break;
 				case ConversionResult.Error:
 				case ConversionResult.PartialSuccess:
-					listProtocol.Items.Add(Convertor.Resources.Strings.Error_ConversionFailed);
+					listProtocol.Items.Add(Resources.Strings.Error_ConversionFailed);
 					context.Context.MessageStack.Clear();
-					context.Context.Messages.Error(Convertor.Resources.Strings.Error_ConversionFailed);
+					context.Context.Messages.Error(Resources.Strings.Error_ConversionFailed);
 					break;
 			}
 			afterConversion = true;
@@ -212,19 +213,19 @@ namespace EltaNor.Convertor
 			// ExecutePendingOperations because some objects may remain checked out.
 			if (this.context.COS.GetTotalNumberOfCheckedOutObjects() > 0)
 			{
-				if (context.Context.Messages.Question(Convertor.Resources.Strings.Question_CheckInObjects) == QuestionResult.Yes)
+				if (context.Context.Messages.Question(Resources.Strings.Question_CheckInObjects) == QuestionResult.Yes)
 				{
 					this.context.COS.ExecutePendingOperations(PendingOperationsAction.CheckoutAndUnlockAll);
 					if (this.context.COS.GetTotalNumberOfCheckedOutObjects() > 0)
 					{
-						listProtocol.Items.Add(Convertor.Resources.Strings.Error_PendingOperations);
-						listProtocol.Items.Add(Convertor.Resources.Strings.Error_ForceCheckIn);
+						listProtocol.Items.Add(Resources.Strings.Error_PendingOperations);
+						listProtocol.Items.Add(Resources.Strings.Error_ForceCheckIn);
 						return ConversionResult.Error;
 					}
 				}
 				else
 				{
-					listProtocol.Items.Add(Convertor.Resources.Strings.Error_PendingOperations);
+					listProtocol.Items.Add(Resources.Strings.Error_PendingOperations);
 					// ReportedError has no case in Deactivate, so this line is the only protocol
 					// entry for it.
 					return ConversionResult.ReportedError;
@@ -285,9 +286,9 @@ namespace EltaNor.Convertor
 					// add up.
 					if (pair.Key != ConvertorType.Convertor51 || (pair.Key == ConvertorType.Convertor51 && context.Context.ApplicationInfo.Type == ApplicationType.Olap))
 					    {
-							progress.Text = Convertor.Resources.Strings.Info_Initialization;
+							progress.Text = Resources.Strings.Info_Initialization;
 							progress.Show();
-							progress.NextPhase(Convertor.Resources.Strings.Info_Initialization, 1);
+							progress.NextPhase(Resources.Strings.Info_Initialization, 1);
 					    }
 					this.context.Wizard.Update();
 					this.context.Context.MessageStack.Clear();
@@ -311,13 +312,13 @@ namespace EltaNor.Convertor
 					switch (pair.Key)
 					{
 						case ConvertorType.Convertor51:
-							listProtocol.Items.Add(Convertor.Resources.Strings.Info_UpdateTo52);
+							listProtocol.Items.Add(Resources.Strings.Info_UpdateTo52);
 							break;
 						case ConvertorType.Convertor52:
-							listProtocol.Items.Add(Convertor.Resources.Strings.Info_UpdateTo10);
+							listProtocol.Items.Add(Resources.Strings.Info_UpdateTo10);
 							break;
 						case ConvertorType.Convertor101:
-							listProtocol.Items.Add(Convertor.Resources.Strings.Info_UpdateTo103);
+							listProtocol.Items.Add(Resources.Strings.Info_UpdateTo103);
 							break;
 						default:
 							throw new ArgumentOutOfRangeException();
@@ -430,16 +431,16 @@ namespace EltaNor.Convertor
 					msg = e.Message + "...";
 					break;
 				case ConvertorMessageLevel.EndPhase:
-					msg = e.Message + Convertor.Resources.Strings.Info_PhaseDone;
+					msg = e.Message + Resources.Strings.Info_PhaseDone;
 					break;
 				case ConvertorMessageLevel.EndPhaseTime:
-					msg = string.Format(Convertor.Resources.Strings.Info_PhaseDoneTime, e.Message, e.Time.Hours, e.Time.Minutes, e.Time.Seconds);
+					msg = string.Format(Resources.Strings.Info_PhaseDoneTime, e.Message, e.Time.Hours, e.Time.Minutes, e.Time.Seconds);
 					break;
 				case ConvertorMessageLevel.Warning:
-					msg = string.Format(Convertor.Resources.Strings.Warning_Warning, e.Message);
+					msg = string.Format(Resources.Strings.Warning_Warning, e.Message);
 					break;
 				case ConvertorMessageLevel.Error:
-					msg = string.Format(Convertor.Resources.Strings.Error_Error, e.Message);
+					msg = string.Format(Resources.Strings.Error_Error, e.Message);
 					break;
 				default:
 					msg = e.Message;

@@ -10,7 +10,7 @@ namespace EltaNor.Convertor
 	///  The convertor provides functionality for promoting older EltaNor
 	/// data to the current version.
 	/// </summary>
-	public abstract class Convertor : QuateTo.Tools.EasyDispose
+	public abstract class Convertor : ZalneZa.Common.EasyDispose
 	{
 		#region Phases
 

@@ -11,7 +11,6 @@ using QuaneRa.Executor.ListObjectModel;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Forms;
-using EltaNor.Olap;
 
 namespace EltaNor.Convertor
 {
@@ -32,7 +31,7 @@ namespace EltaNor.Convertor
 		/// </summary>
 		protected override ConvertorVersion CanConvert(IProject project)
 		{
-			int projectUpgradeVersion = (project as DWCore.Tree.Project).UpgradeVersion;
+			int projectUpgradeVersion = (project as AlnoLix.Tree.Project).UpgradeVersion;
 			if (projectUpgradeVersion < 11)
 				return ConvertorVersion.Old;
 			if (projectUpgradeVersion > 13)
@@ -55,7 +54,7 @@ namespace EltaNor.Convertor
 				if (!UpdateProjectLists(oss)) return false;
 
 				// обновляем алиасы СУБД
-				if (!UpdateProjectAliases(project.Service<DWCore.Tree.Project>())) return false;
+				if (!UpdateProjectAliases(project.Service<AlnoLix.Tree.Project>())) return false;
 
 				#endregion Project subsystems
 			}
@@ -116,7 +115,7 @@ namespace EltaNor.Convertor
 		/// </summary>
 		private static void UpdateList(ref string xml, bool updateVersion)
 		{
-			var loader = new EltaNor.Common.XmlLoader(xml, false);
+			var loader = new QuateTo.Tools.Xml.XmlLoader(xml, false);
 
 			// Обновляем список с сервера
 			if (string.Compare("ServerList", loader.NodeName) == 0)
@@ -143,9 +142,8 @@ namespace EltaNor.Convertor
 			progress.NextPhase(Resources.Strings.Msg_UpdatingDBAliases, Resources.Strings.Msg_CurrentProgress, proj.ProjectDataSources.Count);
 			EmitMessage(ConvertorMessageLevel.StartPhase, Resources.Strings.Msg_UpdatingDBAliases);
 
-			foreach (DictionaryEntry de in proj.ProjectDataSources)
+			foreach (ProjectDataSource pds in proj.ProjectDataSources)
 			{
-				var pds = (ProjectDataSource)de.Value;
 				if (pds.DatabaseProviderID == adomdDBProviderId)
 				{
 					pds.Checkout();

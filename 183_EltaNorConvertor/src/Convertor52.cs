@@ -7,11 +7,11 @@ using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Forms;
 using System;
+using QuateTo.Tools.Xml;
 using System.IO.Compression;
 using EltaNor.OlapObjectModel;
 using EltaNor.DatabaseInterfaces;
 using System.Text.RegularExpressions;
-using EltaNor.FormatObjectModel;
 using QuaneRa.Executor.ListObjectModel;
 using AlnoLix.ServerAPI;
 using EltaNor.ObjectModel;
@@ -74,7 +74,7 @@ namespace EltaNor.Convertor
         {
         }
 
-        protected abstract ListData ConvertClientList(IClientOlapList list);
+        protected abstract ListData ConvertClientList(IGlobalClientOlapList list);
 
         /// <summary>
         /// This must stay equal to the number of NextPhase calls: variables, lists and aliases.
@@ -112,7 +112,7 @@ namespace EltaNor.Convertor
             try
             {
                 ICommonSubSystem css = project.SubSystems[SubSystemType.Common] as ICommonSubSystem;
-                IOlapSubSystem oss = project.SubSystems[SubSystemType.OLAP] as IOlapSubSystem;
+                IOlapSubSystem oss = project.SubSystems[SubSystemType.Olap] as IOlapSubSystem;
 
                 if (!UpdateVariables(css))
                     return false;
@@ -287,7 +287,7 @@ namespace EltaNor.Convertor
                         // Client lists that still carry a binary stream are rebuilt from it. The
                         // stream is then cleared after checkout, so the new model is what gets
                         // saved.
-                        ListData data = ConvertClientList(list as IClientOlapList);
+                        ListData data = ConvertClientList(list as IGlobalClientOlapList);
                         ListModel model = ConvertList(data);
                         
                         list.CheckOut();

@@ -105,19 +105,19 @@ namespace EltaNor.Convertor
         private void EnableDBInterfaceBG(object sender, DoWorkEventArgs e)
         {
             Root chansoapImp = new Root();
-            DWCore.Tools.Configuration.IRepositoryRegistration repositoryRegistry =
-                ((IRepositoryObjectServiceProvider)context.COS.Parent).Service<DWCore.Tools.Configuration.IRepositoryRegistration>();
+            AlnoLix.Tools.Configuration.IRepositoryRegistration repositoryRegistry =
+                ((IRepositoryObjectServiceProvider)context.COS.Parent).Service<AlnoLix.Tools.Configuration.IRepositoryRegistration>();
             // This logs on with the credentials stored by the store selection page. If it throws,
             // the worker still completes, the dialog closes and the result is No.
             chansoapImp.Login(repositoryRegistry, context.LoginInfo.UserName, context.LoginInfo.Password);
-            DWCore.ServerAPI.Database.IDWCoreAdministration administrationRepository
-                = (DWCore.ServerAPI.Database.IDWCoreAdministration)chansoapImp;
+            AlnoLix.ServerAPI.Database.IDWCoreAdministration administrationRepository
+                = (AlnoLix.ServerAPI.Database.IDWCoreAdministration)chansoapImp;
             try
             {
                 // The interface is created only when it is missing.
                 if (!administrationRepository.ExistDatabaseInterface(interfaceToEnable))
                 {
-                    administrationRepository.DatabaseInterfaceAction(interfaceToEnable, DWCore.ServerAPI.Database.DatabaseInterfaceActionStyle.Create);
+                    administrationRepository.DatabaseInterfaceAction(interfaceToEnable, AlnoLix.ServerAPI.Database.DatabaseInterfaceActionStyle.Create);
                 }
             }
             catch {}

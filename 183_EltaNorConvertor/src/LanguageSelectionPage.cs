@@ -10,6 +10,7 @@ using EltaNor.Common;
 using EltaNor.Forms;
 using EltaNor.WindowsHooks;
 using Microsoft.Win32;
+using QuateTo.Controls.Forms;
 
 namespace EltaNor.Convertor
 {
@@ -65,7 +66,7 @@ namespace EltaNor.Convertor
 		{
 			get
 			{
-				return Convertor.Resources.Strings.LanguageSelection_Caption;
+				return Resources.Strings.LanguageSelection_Caption;
 			}
 		}
 
@@ -73,7 +74,7 @@ namespace EltaNor.Convertor
 		{
 			get
 			{
-				return Convertor.Resources.Strings.LanguageSelection_Description;
+				return Resources.Strings.LanguageSelection_Description;
 			}
 		}
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using QuaneRa.Executor.ListObjectModel;
 using EltaNor.Common;
+using QuateTo.Tools.Xml;
 using ValueType = QuaneRa.Executor.ListObjectModel.ValueType;
 
 namespace EltaNor.Convertor

@@ -12,6 +12,7 @@ using EltaNor.Convertor.Resources;
 using EltaNor.Forms;
 using EltaNor.ObjectModel;
 using IMessages = QuateTo.Controls.IMessages;
+using QuateTo.Controls.Forms;
 
 namespace EltaNor.Convertor
 {

@@ -7,6 +7,7 @@ using AlnoLix.ObjectModel;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.ObjectModel;
 using INamedObject = AlnoLix.ObjectModel.INamedObject;
+using EltaNor.ObjectProperties.Common;
 
 namespace EltaNor.ObjectProperties
 {
@@ -302,7 +303,7 @@ namespace EltaNor.ObjectProperties
 			if (cubeprop != null)
 			{
 				IDatabaseAlias alias = cubeprop.ICube.Parent;
-				if (alias.Type == Torvodex.Olap.ObjectModel.DatabaseAliasType.SAPVariant)
+				if (alias.Type == Torvodex.Olap.ObjectModel.DatabaseAliasType.Sap)
 				{
 					specs.Add(new SapVariablesLinksPropertyDescriptor());
 				}

@@ -1139,7 +1139,7 @@ namespace EltaNor.ObjectProperties
                     // For SQL Server, Odbo is displayed as "DS Connector". For example, Odbo gives
                     // "ODBO", which is then shown as "DS Connector"; for any other alias type it
                     // stays "ODBO".
-                    if (aliasType == Torvodex.Olap.ObjectModel.DatabaseAliasType.SQLServer
+                    if (aliasType == Torvodex.Olap.ObjectModel.DatabaseAliasType.SqlServer
                         && (string)(TAliasDriver)value == "ODBO")
                         return "DS Connector";
 					return (string)(TAliasDriver)value;
@@ -1154,7 +1154,7 @@ namespace EltaNor.ObjectProperties
 				// Native only for Cognos, DS Connector for SQL Server, ODBO for the other types; Xmla always
                 if (aliasType == Torvodex.Olap.ObjectModel.DatabaseAliasType.Cognos)
 					values.Add(new TAliasDriver(ProviderDriver.Native));
-                if (aliasType == Torvodex.Olap.ObjectModel.DatabaseAliasType.SQLServer)
+                if (aliasType == Torvodex.Olap.ObjectModel.DatabaseAliasType.SqlServer)
                     values.Add(new TAliasDriver("DS Connector"));
                 else if (aliasType != Torvodex.Olap.ObjectModel.DatabaseAliasType.Torvodex)
 					values.Add(new TAliasDriver(ProviderDriver.ODBO));	

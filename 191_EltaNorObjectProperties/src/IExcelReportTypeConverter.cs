@@ -39,11 +39,11 @@ namespace EltaNor.ObjectProperties
             }
             else if (sValue.Equals(TheResources.GetString("AllowWritebackType_TrueWithoutSpreading")))
             {
-                eValue = WritebackMode.TrueWithoutSpreading;
+                eValue = WritebackMode.Enabled;
             }
             else if (sValue.Equals(TheResources.GetString("AllowWritebackType_False")))
             {
-                eValue = WritebackMode.False;
+                eValue = WritebackMode.Disabled;
             }
         }
 
@@ -60,8 +60,8 @@ namespace EltaNor.ObjectProperties
             switch ((WritebackMode)value)
             {
                 case WritebackMode.Default: return TheResources.GetString("AllowWritebackType_Default");
-                case WritebackMode.TrueWithoutSpreading: return TheResources.GetString("AllowWritebackType_TrueWithoutSpreading");
-                case WritebackMode.False: return TheResources.GetString("AllowWritebackType_False");
+                case WritebackMode.Enabled: return TheResources.GetString("AllowWritebackType_TrueWithoutSpreading");
+                case WritebackMode.Disabled: return TheResources.GetString("AllowWritebackType_False");
                 default: return "";
             }
         }

@@ -179,18 +179,18 @@ namespace EltaNor.ObjectProperties
                         switch (reportType)
                         {
                             case ReportType.onVision:
-                            case ReportType.Adhoc:
+                            case ReportType.ExcelReport:
                                 result = new ExcelReportProperties((IExcelReport)item);
                                 break;
-                            case ReportType.ExcelAdhoc:
+                            case ReportType.ExcelAdhocReport:
                                 result = new ExcelAdhocReportProperties((IExcelAdhocReport)item);
                                 break;
-                            case ReportType.DataLinkAdhoc:
+                            case ReportType.DataLinkAdHocReport:
                                 // DataLinkAdhoc and BISAdhoc reports are cast to IExcelAdhocReport
                                 // like ExcelAdhoc reports, so they must implement that interface.
                                 result = new DataLinkAdhocReportProperties((IExcelAdhocReport)item);
                                 break;
-                            case ReportType.BISAdhoc:
+                            case ReportType.BISAdHocReport:
                                 result = new BISAdhocReportProperties((IExcelAdhocReport)item);
                                 break;
                         }

@@ -1310,7 +1310,7 @@ namespace EltaNor.ObjectProperties
                     // The name is editable only when the report lives in the repository and the
                     // cached permission has the Write bit set. Any other location, or a missing
                     // Write bit, makes it read-only.
-                    return _type.ReportLocation != ReportLocation.Repository || (_parent.CachedPermission & (ObjectPermissionAccess.Modify)) != ObjectPermissionAccess.Modify;
+                    return _type.ReportLocation != ReportLocation.Global || (_parent.CachedPermission & (ObjectPermissionAccess.Modify)) != ObjectPermissionAccess.Modify;
                 }
             }
             public override object GetValue(object component) { return _type.LocalizedName; }
@@ -1360,7 +1360,7 @@ namespace EltaNor.ObjectProperties
                 {
                     // Only the report location decides this. Unlike the name and the description,
                     // the permission is not consulted here.
-                    return _type.ReportLocation != ReportLocation.Repository;
+                    return _type.ReportLocation != ReportLocation.Global;
                 }
             }
             public override object GetValue(object component) { return ((INamedObject)_type).UniqueName; }
@@ -1421,7 +1421,7 @@ namespace EltaNor.ObjectProperties
                     // For Adhoc, ExcelApp and ExcelSheet reports, the description is locked when
                     // the report location is ExcelApp. For any other report type, only the
                     // permission test below applies.
-                    if (_type.Type == ReportType.Adhoc || _type.Type == ReportType.ExcelApp || _type.Type == ReportType.ExcelSheet)
+                    if (_type.Type == ReportType.ExcelReport || _type.Type == ReportType.ExcelApp || _type.Type == ReportType.ExcelSheet)
                         baseRes = _type.ReportLocation == ReportLocation.ExcelApp;
                     // A missing Write bit makes the description read-only whatever the report type
                     // or location.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -12,8 +11,12 @@ namespace Dorveren.DBConfig.Utility.Tests
         /// <summary>Runs the program's Main (under Xvfb) and answers each message box it shows with OK, keeping their texts.</summary>
         private static int RunMain(List<string> messages, params string[] args)
         {
-            using (new System.Threading.Timer(_ => CloseMessageBoxes(messages), null, 500, 200))
+            // A WinForms timer ticks in the message boxes' own loop on this thread (a threading timer's scheduler thread
+            // can hang Mono's shutdown).
+            using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
             {
+                timer.Tick += (sender, e) => CloseMessageBoxes(messages);
+                timer.Start();
                 return (int)typeof(DBScriptManager).Assembly.EntryPoint.Invoke(null, new object[] { args });
             }
         }

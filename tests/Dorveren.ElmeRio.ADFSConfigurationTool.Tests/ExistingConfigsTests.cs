@@ -49,8 +49,9 @@ namespace Dorveren.ElmeRio.ADFSConfigurationTool.Tests
             TreeNode orphan = issuer.Nodes[2].Nodes.Cast<TreeNode>().Single(n => n.Text == webApp.Url.AbsoluteUri);
 
             tree.SelectedNode = orphan;
-            using (new System.Threading.Timer(_ => AnswerEndPointDialog("urn:sharepoint:" + host), null, 500, 500))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 500, Enabled = true })
             {
+                timer.Tick += (sender, e) => AnswerEndPointDialog("urn:sharepoint:" + host);
                 Field<ToolStripMenuItem>(window, "addToEndPoint").PerformClick();
             }
 

@@ -14,15 +14,16 @@ namespace Dorveren.IFS.Social.Configuration.Tests
         {
             List<string> boxes = new List<string>();
             MainForm form = new MainForm();
-            using (new System.Threading.Timer(_ =>
+            using (var timer = new System.Windows.Forms.Timer { Interval = 300, Enabled = true })
             {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm)).ToList())
+                timer.Tick += (sender, e) =>
                 {
-                    lock (boxes) boxes.Add(box.Text);
-                    box.BeginInvoke(new Action(box.Close));
-                }
-            }, null, 500, 300))
-            {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => !(f is MainForm)).ToList())
+                    {
+                        lock (boxes) boxes.Add(box.Text);
+                        box.BeginInvoke(new Action(box.Close));
+                    }
+                };
                 form.Show();
             }
 

@@ -67,8 +67,9 @@ namespace Dorveren.PropertyBagConfiguration.Tool.Tests
                 Tuple.Create("btnNewPropertywebApplication", "btnFetchWebApplication", (Func<Hashtable>)(() => webApp.Properties)),
                 Tuple.Create("btnNewPropertySiteCollection", "btnFetchSiteCollection", (Func<Hashtable>)(() => new SPSite(site.ID).RootWeb.AllProperties)),
             };
-            using (new System.Threading.Timer(_ => AnswerYes(), null, 300, 300))
+            using (var timer = new System.Windows.Forms.Timer { Interval = 300, Enabled = true })
             {
+                timer.Tick += (sender, e) => AnswerYes();
                 foreach (var level in levels)
                 {
                     string key = "DorverenTestKey" + level.Item2;

@@ -33,6 +33,9 @@ namespace QuaneRa.Executor.ListObjectModel
         ExportService = 21,
         DatabaseProviderType = 22,
         // The list properties whose captions 192 keeps as strings.
-        FType = 23, FSType = 24, FBType = 25, Filters = 26, Pages = 27, Computes = 28
+        FType = 23, FSType = 24, FBType = 25, Filters = 26, Pages = 27, Computes = 28,
+        // The kinds 168's ListAnalyzer reads, from another version of this enum.
+        None = 29, Unknown = 30, String = 31, CubeAlias = 32, DimensionAlias = 33, MemberAlias = 34, DimensionName = 35,
+        HierarchyName = 36, ReferenceMember = 37, LevelName = 38, LevelOrMember = 39, MaxMember = 40, MinMember = 41
     }
 }

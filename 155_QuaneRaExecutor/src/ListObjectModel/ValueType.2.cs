@@ -17,7 +17,10 @@ namespace QuaneRa.Executor.ListObjectModel
         [XmlEnum("Formula")]
         Formula,
         [XmlEnum("Parameter")]
-        Parameter
+        Parameter,
+        // A reference to a report or global variable (callers 154, 168).
+        [XmlEnum("Variable")]
+        Variable
     }
 
 }

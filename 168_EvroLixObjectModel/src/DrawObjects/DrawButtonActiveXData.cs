@@ -193,7 +193,7 @@ namespace EvroLix.ObjectModel.DrawObjects
         {
             try
             {
-                XmlLoader xmlLoader = new XmlLoader(XmlStr, true);
+                QuateTo.Tools.Xml.XmlLoader xmlLoader = new QuateTo.Tools.Xml.XmlLoader(XmlStr, true);
 
                 if (xmlLoader.SelectElement("m_data"))
                 {

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using WS.OlapObjectModel;
 using System.Runtime.InteropServices;
 using System.Xml.Serialization;
 

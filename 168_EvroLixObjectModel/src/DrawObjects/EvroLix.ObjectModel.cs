@@ -11,7 +11,6 @@ namespace EvroLix.ObjectModel.DrawObjects
 	using EltaNor.Common;
 	using EltaNor.ObjectModel;
 	using EltaNor.Common.Resources;
-	using EltaNor.ObjectModel.Pen;
 	#endregion
 	
 	#region EOutputCellType
@@ -138,6 +137,7 @@ namespace EvroLix.ObjectModel.DrawObjects
 		Paint = 0x02000000,
 		Marked = 0x04000000,
 		Enabled = 0x08000000,
+		ThreeD = 0x70000000,
 		Round = 0x80000000
 	}
 	#endregion
@@ -398,8 +398,6 @@ namespace EvroLix.ObjectModel
 	using EltaNor.Common.Resources;
 	using EltaNor.DatabaseInterfaces;
 	using EltaNor.ObjectModel;
-	using EltaNor.ObjectModel.Pen;
-	using EltaNor.ObjectModel.Adaptation;
 	
 	using QuaneRa.Executor;
 	using QuaneRa.Executor.ListObjectModel;
@@ -408,13 +406,10 @@ namespace EvroLix.ObjectModel
 	using Torvodex.Olap.ObjectModel.Services;
 	using EltaNor.DatabaseObjectModel;
 	
-	using QuateTo.Tools.Logs;
 	using EvroLix.WSDataProvider;
 	
-	using EltaNor.Common.PropertyGrid;
 	using QuateTo.Controls;
 
-	using EltaNor.ObjectModel.Variable.VariableType;
 
 	#endregion
 
@@ -458,7 +453,7 @@ namespace EvroLix.ObjectModel
 
 			try
 			{
-				IListExecutor executor = listCalcService.GetListExecutor(ListType.SubSet, model.Alias.Value);
+				IListExecutor executor = listCalcService.GetListExecutor(ListType.Server, model.Alias.Value);
 				return executor.GetMDXForList(model, onlyStructureSelection);
 			}
 			catch
@@ -475,7 +470,7 @@ namespace EvroLix.ObjectModel
 			// Unlike the data-link and BI variants, this call is outside the try. A null service,
 			// or XML that is not a ServerListModel, throws to the caller instead of returning
 			// null.
-			IListExecutor executor = listCalcService.GetListExecutor(ListType.SubSet, model.Alias.Value);
+			IListExecutor executor = listCalcService.GetListExecutor(ListType.Server, model.Alias.Value);
 
 			IMemberDataReader dataReader = null;
 			try

@@ -103,7 +103,7 @@ namespace EltaNor.Common
                 if (_project == null)
                 {
                     // This may happen if there is another user (admin) reconfiguring the project
-                    context.ApplicationLog.Warning(LogIds.LOGIDAPPLICATIONMANAGER, "Trying to log on to project not existing in the current cos.");
+                    context.ApplicationLog.Warning(LogId.ApplicationManager, "Trying to log on to project not existing in the current cos.");
                     context.Messages.Error(Strings.Error_ProjectNotFound, projectID);
                     return false;
                 }
@@ -114,7 +114,7 @@ namespace EltaNor.Common
                 if (_catalog == null)
                 {
                     // This may happen if there is another user (admin) reconfiguring the project
-                    context.ApplicationLog.Warning(LogIds.LOGIDAPPLICATIONMANAGER, "Trying to log on to catalog not existing in the current project.");
+                    context.ApplicationLog.Warning(LogId.ApplicationManager, "Trying to log on to catalog not existing in the current project.");
                     context.Messages.Error(Strings.Error_CatalogNotFound, catalogID);
                     return false;
                 }
@@ -145,7 +145,7 @@ namespace EltaNor.Common
                 if (_project == null)
                 {
                     // This may happen if there is another user (admin) reconfiguring the project
-                    context.ApplicationLog.Warning(LogIds.LOGIDAPPLICATIONMANAGER, "Trying to log on to project not existing in the current cos.");
+                    context.ApplicationLog.Warning(LogId.ApplicationManager, "Trying to log on to project not existing in the current cos.");
                     context.Messages.Error(Strings.Error_ProjectNotFound, projectName);
                     return false;
                 }
@@ -154,7 +154,7 @@ namespace EltaNor.Common
                 if (_catalog == null)
                 {
                     // This may happen if there is another user (admin) reconfiguring the project
-                    context.ApplicationLog.Warning(LogIds.LOGIDAPPLICATIONMANAGER, "Trying to log on to catalog not existing in the current project.");
+                    context.ApplicationLog.Warning(LogId.ApplicationManager, "Trying to log on to catalog not existing in the current project.");
                     context.Messages.Error(Strings.Error_CatalogNotFound, catalogName);
                     return false;
                 }
@@ -187,7 +187,7 @@ namespace EltaNor.Common
                 if (_project.Parent != cos)
                 {
                     // This may happen if there is another user (admin) reconfiguring the project
-                    context.ApplicationLog.Warning(LogIds.LOGIDAPPLICATIONMANAGER, "Trying to log on to project not existing in the current cos.");
+                    context.ApplicationLog.Warning(LogId.ApplicationManager, "Trying to log on to project not existing in the current cos.");
                     return false;
                 }
 
@@ -196,7 +196,7 @@ namespace EltaNor.Common
                 if (_catalog.Parent.Parent != cos)
                 {
                     // This may happen if there is another user (admin) reconfiguring the project
-                    context.ApplicationLog.Warning(LogIds.LOGIDAPPLICATIONMANAGER, "Trying to log on to catalog not existing in the current project.");
+                    context.ApplicationLog.Warning(LogId.ApplicationManager, "Trying to log on to catalog not existing in the current project.");
                     return false;
                 }
 
@@ -226,14 +226,14 @@ namespace EltaNor.Common
                 if (_project.Parent != cos)
                 {
                     // This may happen if there is another user (admin) reconfiguring the project
-                    context.ApplicationLog.Warning(LogIds.LOGIDAPPLICATIONMANAGER, "Trying to log on to project not existing in the current cos.");
+                    context.ApplicationLog.Warning(LogId.ApplicationManager, "Trying to log on to project not existing in the current cos.");
                     return false;
                 }
 
                 if (_catalog.Parent.Parent != cos)
                 {
                     // This may happen if there is another user (admin) reconfiguring the project
-                    context.ApplicationLog.Warning(LogIds.LOGIDAPPLICATIONMANAGER, "Trying to log on to catalog not existing in the current project.");
+                    context.ApplicationLog.Warning(LogId.ApplicationManager, "Trying to log on to catalog not existing in the current project.");
                     return false;
                 }
 
@@ -379,7 +379,7 @@ namespace EltaNor.Common
                      foreach (ReportingPreferredRole prefRole in treeCatalog.ReportingPreferredRoles)
                      {
                          if (prefRole.AuthorizationObject == null)
-                             Parent.ApplicationLog.Warning(LogIds.LOGIDAPPLICATIONMANAGER, "Repository inconsistency detected: Authorization object {0} does not exist.", prefRole.AuthorizationObjectID);
+                             Parent.ApplicationLog.Warning(LogId.ApplicationManager, "Repository inconsistency detected: Authorization object {0} does not exist.", prefRole.AuthorizationObjectID);
                          if (prefRole.AuthorizationObject != null && prefRole.AuthorizationObject.ID == user.ID)
                          {
                              preferredReportingRole = prefRole;
@@ -395,7 +395,7 @@ namespace EltaNor.Common
                          foreach (ReportingRole eff_role in roles)
                          {
                              if (preferredReportingRole.ReportingRole == null)
-                                 Parent.ApplicationLog.Warning(LogIds.LOGIDAPPLICATIONMANAGER, "Repository inconsistency detected: Reporting role {0} does not exist.", preferredReportingRole.ReportingRoleID);
+                                 Parent.ApplicationLog.Warning(LogId.ApplicationManager, "Repository inconsistency detected: Reporting role {0} does not exist.", preferredReportingRole.ReportingRoleID);
                              if (preferredReportingRole.ReportingRole != null && eff_role.ID == preferredReportingRole.ReportingRole.ID)
                              {
                                  preferredRoleUsable = false;
@@ -405,7 +405,7 @@ namespace EltaNor.Common
                      }
                      if (preferredRoleUsable)
                      {
-                         Parent.ApplicationLog.Info(LogIds.LOGIDAPPLICATIONMANAGER, "Setting preffered role '{0}' for user '{1}'", role.Name, user.Name);
+                         Parent.ApplicationLog.Info(LogId.ApplicationManager, "Setting preffered role '{0}' for user '{1}'", role.Name, user.Name);
                          try
                          {
                              // The transaction covers the preferred-role object type only. A new

@@ -23,7 +23,7 @@ namespace EltaNor.Common
 	/// Enable some delegate methods to be called whenever the application context is requested to create a new connection (log on the database) and 
 	/// whenever an existent connection is being closed (log out).
 	/// </summary>
-	public sealed class ApplicationContext: ObjectModelRoot, IApplicationContext
+	public sealed class ApplicationContext: ObjectModelRoot, IApplicationContext, IWin32Window
 	{
 		#region Fields
 

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Globalization;
 using QuateTo.Tools;
+using OemResources = ZalneZa.Common.UserInterface.OemResources;
 
 namespace EltaNor.Common
 {

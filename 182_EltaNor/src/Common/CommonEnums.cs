@@ -11,7 +11,8 @@ namespace EltaNor.Common
       /// <summary>
       /// Targets the onVision scripting help.
       /// </summary>
-      onVisionScripting
+      onVisionScripting,
+      Scripting = onVisionScripting
    }
    /// <summary>
    /// Enumeration with image purposes.

@@ -1,8 +1,6 @@
 using System.Windows.Forms;
 
 using Syncfusion.Windows.Forms.Edit;
-using Syncfusion.Windows.Forms.Edit.Enums;
-using Syncfusion.Windows.Forms.Edit.Implementation;
 
 namespace EltaNor.Common
 {

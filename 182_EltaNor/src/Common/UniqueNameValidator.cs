@@ -6,6 +6,7 @@ namespace EltaNor.Common
 
     using QuateTo.Controls;
     using EltaNor.Common.Extenders;
+    using ZalneZa.Common.Extenders;
     using EltaNor.Controls.Resources;
     using EltaNor.ObjectModel;
 

@@ -24,7 +24,7 @@ namespace EltaNor.Controls
         /// </summary>
         [System.ComponentModel.DefaultValue(null)]
         [System.ComponentModel.Browsable(false)]
-        public ObjectModel.onVision.IBookFolder RootBookFolder
+        public ObjectModel.bridaLor.IBookFolder RootBookFolder
         {
             get;
             set;
@@ -57,7 +57,7 @@ namespace EltaNor.Controls
         /// </summary>
         [System.ComponentModel.Browsable(false)]
         [System.ComponentModel.DefaultValue(null)]
-        public Predicate<ObjectModel.onVision.IBook> CustomBookFilter
+        public Predicate<ObjectModel.bridaLor.IBook> CustomBookFilter
         {
             get;
             set;
@@ -69,45 +69,45 @@ namespace EltaNor.Controls
         /// </summary>
         [System.ComponentModel.Browsable(false)]
         [System.ComponentModel.DefaultValue(null)]
-        public Predicate<ObjectModel.onVision.IBookFolder> CustomBookFolderFilter
+        public Predicate<ObjectModel.bridaLor.IBookFolder> CustomBookFolderFilter
         {
             get;
             set;
         }
 
         [System.ComponentModel.Browsable(false)]
-        public ObjectModel.onVision.IBook SelectedBook
+        public ObjectModel.bridaLor.IBook SelectedBook
         {
             get
             {
-                return this.Selection<ObjectModel.onVision.IBook>();
+                return this.Selection<ObjectModel.bridaLor.IBook>();
             } 
         }
 
         [System.ComponentModel.Browsable(false)] 
-        public IEnumerable<ObjectModel.onVision.IBook> SelectedBooks
+        public IEnumerable<ObjectModel.bridaLor.IBook> SelectedBooks
         {
             get
             {
-                return this.Selections<ObjectModel.onVision.IBook>();
+                return this.Selections<ObjectModel.bridaLor.IBook>();
             }
         }
 
         [System.ComponentModel.Browsable(false)]
-        public ObjectModel.onVision.IBookFolder SelectedBookFolder
+        public ObjectModel.bridaLor.IBookFolder SelectedBookFolder
         {
             get
             {
-                return this.Selection<ObjectModel.onVision.IBookFolder>();
+                return this.Selection<ObjectModel.bridaLor.IBookFolder>();
             }     
         }
 
         [System.ComponentModel.Browsable(false)] 
-        public IEnumerable<ObjectModel.onVision.IBookFolder> SelectedBookFolders
+        public IEnumerable<ObjectModel.bridaLor.IBookFolder> SelectedBookFolders
         {
             get
             {
-                return this.Selections<ObjectModel.onVision.IBookFolder>();
+                return this.Selections<ObjectModel.bridaLor.IBookFolder>();
             }
         }
 
@@ -122,7 +122,7 @@ namespace EltaNor.Controls
                 return false;
             }
 
-            var node = this.FindNode<ObjectModel.onVision.IBookFolder, ObjectModel.onVision.IBookFolder>(folder,
+            var node = this.FindNode<ObjectModel.bridaLor.IBookFolder, ObjectModel.bridaLor.IBookFolder>(folder,
                                                                                                          f => f.Parent, 
                                                                                                          f => f.Parent);
             if (node == null)
@@ -145,7 +145,7 @@ namespace EltaNor.Controls
                 return false;
             }
             
-            var node = this.FindNode<ObjectModel.onVision.IBook, ObjectModel.onVision.IBookFolder>(book,
+            var node = this.FindNode<ObjectModel.bridaLor.IBook, ObjectModel.bridaLor.IBookFolder>(book,
                                                                                                    f => f.Parent,
                                                                                                    f => f.Parent);
             if (node == null)
@@ -161,22 +161,22 @@ namespace EltaNor.Controls
 
         #region Overridden Members
 
-        protected override void LoadChildren(ListControls.ITreeNode node)
+        protected override void LoadChildren(QuaneRaControls.ITreeNode node)
         {
 
             // A null node means the top level, which is RootBookFolder or the whole catalog.
-            ObjectModel.onVision.IBookFolder parent = node != null ? ListViewExtender.Data<ObjectModel.onVision.IBookFolder>(node) : this.RootBookFolder;
-            ObjectModel.onVision.IBookFolders folders = parent != null ? parent.Folders : Connection.ReportCatalog.RealReporting.BookFolders;
+            ObjectModel.bridaLor.IBookFolder parent = node != null ? ListViewExtender.Data<ObjectModel.bridaLor.IBookFolder>(node) : this.RootBookFolder;
+            ObjectModel.bridaLor.IBookFolders folders = parent != null ? parent.Folders : Connection.ReportCatalog.RealReporting.BookFolders;
 
             // Books exist only inside a folder. The catalog level adds folders alone.
-            ObjectModel.onVision.IBooks books = parent != null ? parent.Books : null;
+            ObjectModel.bridaLor.IBooks books = parent != null ? parent.Books : null;
 
-            ListControls.ITreeNode current = node ?? this.lvDocument.RootNode;
+            QuaneRaControls.ITreeNode current = node ?? this.lvDocument.RootNode;
 
             if((this.StructureMode & BookStructureMode.BookFolder) == BookStructureMode.BookFolder)
             {
                 // Folders are added in position order, and only those of type BookFolder.
-                foreach (var folder in folders.SortedByPosition.Where(f => f.Type == ObjectModel.onVision.BookFolderType.BookFolder
+                foreach (var folder in folders.SortedByPosition.Where(f => f.Type == ObjectModel.bridaLor.BookFolderType.BookFolder
                                                                         && (this.CustomBookFolderFilter == null
                                                                                 ? true
                                                                                 : this.CustomBookFolderFilter(f))))

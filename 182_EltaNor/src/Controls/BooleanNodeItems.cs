@@ -1,5 +1,4 @@
 using System;
-using Torvodex.Controls.Extended;
 using EltaNor.Controls.Resources;
 
 namespace EltaNor.Controls

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using QuateTo.Tools;
+using EasyDispose = ZalneZa.Common.EasyDispose;
 using Microsoft.Win32;
 
 namespace EltaNor.Controls

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
-using AlnoLix.Tools.Init;
 using AlnoLix.Tools;
 using QuaneRaControls;
-using AlnoLix.Tree.Queries;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
 using System.ComponentModel;

@@ -93,7 +93,7 @@ namespace EltaNor.Controls
     {
       if (_observer == null)
       {
-        _observer = new Reporting.Controls.ListDocObserver(base.ListViewDocument);
+        _observer = new ListDocObserver(base.ListViewDocument);
         _observer.BranchOpeningEvent += OnEventBranchOpening;
         _observer.SelectionChangingEvent += OnEventSelectionChanging;
         _observer.SelectionChangedEvent += OnEventSelectionChanged;

@@ -8,13 +8,12 @@ using Microsoft.Win32;
 
 using QuateTo.Controls;
 using QuateTo.Tools;
-using QuateTo.Tools.Extenders;
 using AlnoLix.ObjectModel;
 using QuaneRaControls;
 using QuaneRa.Executor;
-using QuaneRa.Executor.Extenders;
 using QuaneRa.Executor.ListObjectModel;
 using Torvodex.Olap.ObjectModel;
+using IHierarchyBase = Torvodex.Olap.ObjectModel.IHierarchyBase;
 using EltaNor.Common;
 using EltaNor.Common.Extenders;
 using EltaNor.DatabaseObjectModel;
@@ -880,7 +879,7 @@ namespace EltaNor.Controls
                     return null;
 
                 TypedString ts = new TypedString();
-                ts.Type = ValueType.String;
+                ts.Type = ValueType.Value;
                 ts.Value = m.UniqueName;
                 ts.Caption = m.Name;
                 return ts;
@@ -914,7 +913,7 @@ namespace EltaNor.Controls
             {
                 var ts = new TypedString
                 {
-                    Type = ValueType.String,
+                    Type = ValueType.Value,
                     Value = uniqueName
                 };
                 list.Add(ts);
@@ -931,7 +930,7 @@ namespace EltaNor.Controls
                 foreach (MemberBrowserDocumentBase.Member member in Selected)
                 {
                     TypedString ts = new TypedString();
-                    ts.Type = ValueType.String;
+                    ts.Type = ValueType.Value;
                     ts.Value = member.UniqueName;
                     ts.Caption = member.Name;
                     list.Add(ts);
@@ -957,7 +956,7 @@ namespace EltaNor.Controls
                         if (present == false)
                         {
                             TypedString ts = new TypedString();
-                            ts.Type = ValueType.String;
+                            ts.Type = ValueType.Value;
                             ts.Value = member.UniqueName;
                             list.Add(ts);
                         }

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using EltaNor.Common;
 using EltaNor.CommonObjectModel;
 using AlnoLix.Tree;
-using EltaNor.Db;
 using System.Drawing;
 using System.Reflection;
 using EltaNor.DatabaseInterfaces;

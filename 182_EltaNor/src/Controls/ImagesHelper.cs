@@ -6,7 +6,7 @@ namespace EltaNor.Controls
 		/// Level numbers 0 to 5 map to Level1 through Level6. A null level or any other number gets
 		/// LevelsAll.
 		/// </summary>
-		public static Common.Images GetLevelImage(Olap.ObjectModel.ILevel level)
+		public static Common.Images GetLevelImage(Torvodex.Olap.ObjectModel.ILevel level)
 		{
 			if (level != null)
 			{

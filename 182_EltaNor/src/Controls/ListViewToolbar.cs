@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using QuaneRaControls;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
 namespace EltaNor.Controls
 {

@@ -10,6 +10,8 @@ using EltaNor.Common;
 using EltaNor.Common.Extenders;
 using EltaNor.DatabaseObjectModel;
 using System.Text;
+using QuateTo.Tools.Xml;
+using ZalneZa.Common.Extenders;
 
 namespace EltaNor.Controls
 {

@@ -9,6 +9,7 @@ using EltaNor.DatabaseObjectModel;
 using EltaNor.ObjectModel;
 using EltaNor.OlapObjectModel;
 using Torvodex.Olap.ObjectModel;
+using IHierarchyBase = Torvodex.Olap.ObjectModel.IHierarchyBase;
 using QuaneRaControls;
 using AlnoLix.ObjectModel;
 

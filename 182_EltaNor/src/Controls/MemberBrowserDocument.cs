@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Windows.Forms;
 using QuaneRaControls;
 using Torvodex.Olap.ObjectModel;
+using IHierarchyBase = Torvodex.Olap.ObjectModel.IHierarchyBase;
 using EltaNor.DatabaseObjectModel;
 using IList = Torvodex.Olap.ObjectModel.IList;
 

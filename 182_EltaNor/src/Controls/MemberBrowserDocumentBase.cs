@@ -12,6 +12,11 @@ using EltaNor.Controls.Resources;
 using AlnoLix.ObjectModel;
 using QuaneRaControls;
 using Torvodex.Olap.ObjectModel;
+using IHierarchyBase = Torvodex.Olap.ObjectModel.IHierarchyBase;
+using IHierarchy = Torvodex.Olap.ObjectModel.IHierarchy;
+using ICube = Torvodex.Olap.ObjectModel.ICube;
+using ILevel = Torvodex.Olap.ObjectModel.ILevel;
+using IMemberProperty = Torvodex.Olap.ObjectModel.IMemberProperty;
 using EltaNor.Common;
 using EltaNor.CommonObjectModel;
 using EltaNor.DatabaseInterfaces;
@@ -575,7 +580,7 @@ namespace EltaNor.Controls
                 }
             }
 
-            if (serverListModel.InvertHierarchy.Type == ValueType.Expression)
+            if (serverListModel.InvertHierarchy.Type == ValueType.Formula)
             {
                 string res = formulaEvaluator.Calculate(serverListModel.InvertHierarchy.StringValue, list.ContextObject);
                 bool resBool = false;
@@ -589,7 +594,7 @@ namespace EltaNor.Controls
                 invertHierarchy = serverListModel.InvertHierarchy.Value;
             }
 
-            if (serverListModel.Hierarchized.Type == ValueType.Expression)
+            if (serverListModel.Hierarchized.Type == ValueType.Formula)
             {
                 string res = formulaEvaluator.Calculate(serverListModel.Hierarchized.StringValue, list.ContextObject);
                 bool resBool = false;
@@ -617,7 +622,7 @@ namespace EltaNor.Controls
                 if (c.SortBy == SortBy.CustomMDX && c.CustomMDX != null && !String.IsNullOrEmpty(c.CustomMDX.Caption))
                 {
                     string resultFormula = null;
-                    if (c.CustomMDX.Type == ValueType.Expression)
+                    if (c.CustomMDX.Type == ValueType.Formula)
                     {
                         resultFormula = formulaEvaluator.Calculate(c.CustomMDX.FormulaUName, contextObject);
                     }
@@ -992,7 +997,7 @@ namespace EltaNor.Controls
                 // keeps its Expression type and formula. Value entries take a translated caption
                 // when the translator has one.
                 TypedString dbAttributeTyped = attribute.DeepCopy();
-                if (dbAttributeTyped.Type == ValueType.Expression)
+                if (dbAttributeTyped.Type == ValueType.Formula)
                 {
                     string dbAttribute = _formulaEvaluator.Calculate(dbAttributeTyped.Value, _list.ContextObject);
                     if (!String.IsNullOrEmpty(dbAttribute))

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using QuaneRaControls;
 using QuateTo.Controls;
-using QuateTo.Controls.Win32;
 using EltaNor.CommonObjectModel;
 using EltaNor.OlapObjectModel;
 using Torvodex.Olap.ObjectModel;

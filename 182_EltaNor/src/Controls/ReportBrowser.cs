@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using QuaneRaControls;
 using QuateTo.Controls;
-using EltaNor.CommonObjectModel.DatabaseObjectModel;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using EltaNor.Controls;
 using EltaNor.Controls.Resources;
 

@@ -6,16 +6,12 @@ using System.Windows.Forms;
 using AlnoLix.Tools;
 using AlnoLix.Tree;
 using EltaNor.Common;
-using EltaNor.Common.ReportCatalog;
 using EltaNor.Controls.Resources;
-using EltaNor.ListManager;
-using EltaNor.ListManager.DataStorage;
-using EltaNor.ListManager.DataStorage.Description;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
+using IFolder = EltaNor.ObjectModel.bridaLor.IFolder;
 using Strings = EltaNor.Controls.Resources.Strings;
 using QuaneRaControls;
-using QuaneRaControls.DevTreeView;
 
 
 namespace EltaNor.Controls {

@@ -53,8 +53,8 @@ namespace EltaNor.MdxEditor
 				toolBar.ImageList = ImageManager.Singleton.ImageList;
 			}
 			catch(Exception) {}
-			toolButRefresh.ImageIndex = (int)Common.Images.Refresh1;
-			toolButSave.ImageIndex = (int)Common.Images.Save1;
+			toolButRefresh.ImageIndex = (int)Common.Images.Refresh;
+			toolButSave.ImageIndex = (int)Common.Images.Save;
 
 			// set titles
 			Text				= Strings.CALCULATION_DESIGNER;

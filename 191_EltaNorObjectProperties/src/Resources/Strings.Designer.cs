@@ -502,6 +502,15 @@ namespace EltaNor.ObjectProperties.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to The driver used to connect.
+        /// </summary>
+        internal static string Description_Driver {
+            get {
+                return ResourceManager.GetString("Description_Driver", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to DSConnector compatibility.
         /// </summary>
         internal static string Description_DSConnectorCompatibility {

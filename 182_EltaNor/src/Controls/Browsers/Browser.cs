@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using AlnoLix.Tools.Init;
 using AlnoLix.Tools;
 using QuaneRaControls;
 using EltaNor.Common;

@@ -74,7 +74,7 @@ namespace EltaNor.Controls.DesignerCommon
         /// </summary>
         public static implicit operator TypedString(CustomBrowserItem cbi)
         {
-            var tb = new TypedString { Value = cbi.UniqueName, Caption = cbi.Name, Type = ValueType.String };
+            var tb = new TypedString { Value = cbi.UniqueName, Caption = cbi.Name, Type = ValueType.Value };
             return tb;
         }
 

@@ -4,6 +4,7 @@ using System.Linq;
 using AlnoLix.Tools;
 using QuaneRaControls;
 using QuaneRa.Executor.ListObjectModel;
+using Dimension = QuaneRa.Executor.ListObjectModel.Dimension;
 using EltaNor.Common;
 using EltaNor.Controls.Resources;
 using Torvodex.Olap.ObjectModel;
@@ -59,7 +60,7 @@ namespace EltaNor.Controls.DesignerCommon
 							// Copied into a new list because Classic removes items from Members
 							// inside the loop. Valid members came from the previous hierarchy.
 							var customFormulas =
-								new List<TypedString>(dataspaceEntry.Members.Where(x => x.Type != QuaneRa.Executor.ListObjectModel.ValueType.Invalid));
+								new List<TypedString>(dataspaceEntry.Members.Where(x => x.Type != QuaneRa.Executor.ListObjectModel.ValueType.Formula));
 							foreach (TypedString customFormula in customFormulas)
 							{
 								if (CurrentMode == Mode.Sparklines || CurrentMode == Mode.Slicers)
@@ -67,7 +68,7 @@ namespace EltaNor.Controls.DesignerCommon
 									// Keeps the old member as a literal string formula, e.g.
 									// [Geo].[North] becomes ="[Geo].[North]".
 									customFormula.Value = String.Format("=\"{0}\"", customFormula.Value);
-									customFormula.Type = QuaneRa.Executor.ListObjectModel.ValueType.Invalid;
+									customFormula.Type = QuaneRa.Executor.ListObjectModel.ValueType.Formula;
 									customFormula.Caption = customFormula.Value;
 								}
 								else
@@ -98,7 +99,7 @@ namespace EltaNor.Controls.DesignerCommon
 									{
 										member.Value = hierarchy.DefaultMemberUniqueName;
 										member.Caption = hierarchy.DefaultMemberName;
-										member.Type = QuaneRa.Executor.ListObjectModel.ValueType.Valid;
+										member.Type = QuaneRa.Executor.ListObjectModel.ValueType.Value;
 									}
 								}
 								dataspaceEntry.Members.Add(member);
@@ -132,7 +133,7 @@ namespace EltaNor.Controls.DesignerCommon
 									// Hierarchy branch seeds. An existing formula is passed in for
 									// editing; a member is not.
 									TypedString formula = EditFormula(
-										dataspaceHierarchy, dimension.Members.First().Type == QuaneRa.Executor.ListObjectModel.ValueType.Invalid ? dimension.Members.First() : null);
+										dataspaceHierarchy, dimension.Members.First().Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula ? dimension.Members.First() : null);
 									if (formula != null)
 									{
 										if (dimension.Members == null)
@@ -167,7 +168,7 @@ namespace EltaNor.Controls.DesignerCommon
 							MemberBrowserDocumentBase.Member member = _members.GetSelectedMembers().FirstOrDefault();
 							if (member != null)
 							{
-								TypedString formula = new TypedString(member.UniqueName, QuaneRa.Executor.ListObjectModel.ValueType.Valid) { Caption = member.Name };
+								TypedString formula = new TypedString(member.UniqueName, QuaneRa.Executor.ListObjectModel.ValueType.Value) { Caption = member.Name };
 								if (dimension.Members == null)
 								{
 									dimension.Members = new GenericList<TypedString>();
@@ -226,7 +227,7 @@ namespace EltaNor.Controls.DesignerCommon
 				    inputDialog.CustomDataCollection[0].Type == CustomDataType.Formula)
 				{
 					TypedString formula = new TypedString(inputDialog.CustomDataCollection[0].ID,
-					                                      QuaneRa.Executor.ListObjectModel.ValueType.Invalid) { Caption = inputDialog.CustomDataCollection[0].Text };
+					                                      QuaneRa.Executor.ListObjectModel.ValueType.Formula) { Caption = inputDialog.CustomDataCollection[0].Text };
 					return formula;
 				}
 			}
@@ -307,7 +308,7 @@ namespace EltaNor.Controls.DesignerCommon
 					// The formula dialog uses the context's OlapHierarchy, not the entry's
 					// hierarchy.
 					TypedString customFormula = dataspaceDimension.Members.Count > 0 ? dataspaceDimension.Members.First() : null;
-					customFormula = EditFormula(_dataspaceContext.OlapHierarchy, customFormula != null && customFormula.Type == QuaneRa.Executor.ListObjectModel.ValueType.Invalid ? customFormula : null);
+					customFormula = EditFormula(_dataspaceContext.OlapHierarchy, customFormula != null && customFormula.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula ? customFormula : null);
 					if(customFormula != null)
 					{
 						dataspaceDimension.Members.Clear();
@@ -347,7 +348,7 @@ namespace EltaNor.Controls.DesignerCommon
 							{
 								// Non-Valid members are shown as variables in the dialog.
 								customData.Add(member.Value, member.Caption,
-											   member.Type == QuaneRa.Executor.ListObjectModel.ValueType.Valid ? CustomDataType.Member : CustomDataType.Variable);
+											   member.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value ? CustomDataType.Member : CustomDataType.Variable);
 							}
 							inputDialog.CustomDataCollection = customData;
 						}
@@ -363,7 +364,7 @@ namespace EltaNor.Controls.DesignerCommon
 									// Variables and formulas are stored as Invalid, members as
 									// Valid.
 									typedString.Type = customData.Type == CustomDataType.Variable ||
-										customData.Type == CustomDataType.Formula ? QuaneRa.Executor.ListObjectModel.ValueType.Invalid : QuaneRa.Executor.ListObjectModel.ValueType.Valid;
+										customData.Type == CustomDataType.Formula ? QuaneRa.Executor.ListObjectModel.ValueType.Formula : QuaneRa.Executor.ListObjectModel.ValueType.Value;
 									typedString.Value = customData.ID;
 									typedString.Caption = customData.Text;
 									dataspaceDimension.Members.Add(typedString);
@@ -409,7 +410,7 @@ namespace EltaNor.Controls.DesignerCommon
 				_members.Reload();
 				if (dimension.Members != null && dimension.Members.Count > 0
 					&&
-					dimension.Members.First().Type == QuaneRa.Executor.ListObjectModel.ValueType.Valid)
+					dimension.Members.First().Type == QuaneRa.Executor.ListObjectModel.ValueType.Value)
 				{
 					// Preselects the first member only when it is a real member, not a formula.
 					_members.SelectItems(dimension.Members.First().Value);

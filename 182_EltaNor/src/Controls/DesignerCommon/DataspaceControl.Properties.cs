@@ -64,7 +64,7 @@ namespace EltaNor.Controls.DesignerCommon
 			{
 				foreach (QuaneRa.Executor.ListObjectModel.Dimension dimension in dataspace.Dimensions)
 				{
-					if (!(dimension.EntryType == DimensionEntryType.Element) || !(dimension.HierarchyUName != null) || !(dimension.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Valid))
+					if (!(dimension.EntryType == DimensionEntryType.Element) || !(dimension.HierarchyUName != null) || !(dimension.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value))
 					{
 						if (dimension.Members == null || dimension.Members.Count == 0)
 						{

@@ -7,6 +7,7 @@ using EltaNor.Common;
 using EltaNor.Controls.Resources;
 using Torvodex.Olap.ObjectModel;
 using QuaneRa.Executor.ListObjectModel;
+using Dimension = QuaneRa.Executor.ListObjectModel.Dimension;
 
 namespace EltaNor.Controls.DesignerCommon
 {
@@ -67,7 +68,7 @@ namespace EltaNor.Controls.DesignerCommon
 									// Caption "=Region".
 									formula.Value = string.Format("={0}.Text", values[1]);
 									formula.Caption = string.Format("={0}", values[2]);
-									formula.Type = QuaneRa.Executor.ListObjectModel.ValueType.Invalid;
+									formula.Type = QuaneRa.Executor.ListObjectModel.ValueType.Formula;
 
 									Dimension sparkLinesDimension = _dataspaceFactory.CreateNewDimension();
 									sparkLinesDimension.EntryType = DimensionEntryType.Element;

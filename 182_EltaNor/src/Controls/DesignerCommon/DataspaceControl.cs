@@ -9,6 +9,7 @@ using EltaNor.Common;
 using EltaNor.Controls.Resources;
 using Torvodex.Olap.ObjectModel;
 using QuaneRa.Executor.ListObjectModel;
+using Dimension = QuaneRa.Executor.ListObjectModel.Dimension;
 
 namespace EltaNor.Controls.DesignerCommon
 {
@@ -104,14 +105,14 @@ namespace EltaNor.Controls.DesignerCommon
 			public static IHierarchy GetDataspaceHierarchy(Dimension dataspaceDimension, ICube cube)
 			{
 				if (dataspaceDimension.DimensionUName != null
-				    && dataspaceDimension.DimensionUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Valid)
+				    && dataspaceDimension.DimensionUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value)
 				{
 					IDimension cubeDimension = cube.Dimensions[dataspaceDimension.DimensionUName.Value] ??
 					                           cube.Measures[dataspaceDimension.DimensionUName.Value];
 
 					if (cubeDimension != null
 					    && dataspaceDimension.HierarchyUName != null
-					    && dataspaceDimension.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Valid)
+					    && dataspaceDimension.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value)
 					{
 						return cubeDimension.Hierarchies[dataspaceDimension.HierarchyUName.Value];
 					}
@@ -378,7 +379,7 @@ namespace EltaNor.Controls.DesignerCommon
 				{
 					if (dimension.Members != null)
 					{
-						foreach (TypedString formula in dimension.Members.Where(x => x.Type == QuaneRa.Executor.ListObjectModel.ValueType.Invalid))
+						foreach (TypedString formula in dimension.Members.Where(x => x.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula))
 						{
 							if (!_implicitFormulas.ContainsKey(dimension))
 							{
@@ -573,7 +574,7 @@ namespace EltaNor.Controls.DesignerCommon
 			switch ((DimensionEntryType)dataspaceEntry.EntryType.Value)
 			{
 				case DimensionEntryType.Element:
-					if (dataspaceEntry.HierarchyUName == null || dataspaceEntry.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Invalid)
+					if (dataspaceEntry.HierarchyUName == null || dataspaceEntry.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula)
 					{
 						return RealDataspaceEntryType.VariableElement;
 					}
@@ -621,7 +622,7 @@ namespace EltaNor.Controls.DesignerCommon
 			switch ((DimensionEntryType)dataspaceDimension.EntryType.Value)
 			{
 				case DimensionEntryType.Element:
-					if (dataspaceDimension.HierarchyUName == null || dataspaceDimension.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Invalid)
+					if (dataspaceDimension.HierarchyUName == null || dataspaceDimension.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula)
 					{
 						hierarchyText = Strings.DataspaceElement;
 					}
@@ -660,7 +661,7 @@ namespace EltaNor.Controls.DesignerCommon
 				switch ((DimensionEntryType)dataspaceEntry.EntryType.Value)
 				{
 					case DimensionEntryType.Element:
-						if (dataspaceEntry.HierarchyUName == null || dataspaceEntry.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Invalid)
+						if (dataspaceEntry.HierarchyUName == null || dataspaceEntry.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula)
 						{
 							return String.Empty;
 						}
@@ -865,7 +866,7 @@ namespace EltaNor.Controls.DesignerCommon
 				foreach (Dimension dataspaceDimension in _dataspace.Dimensions)
 				{
 					if (dataspaceDimension.DimensionUName != null
-						&& dataspaceDimension.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Valid
+						&& dataspaceDimension.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value
 						&& !String.IsNullOrEmpty(dataspaceDimension.DimensionUName.Value))
 					{
 						yield return dataspaceDimension.DimensionUName.Value;
@@ -884,10 +885,10 @@ namespace EltaNor.Controls.DesignerCommon
 				foreach (Dimension dataspaceDimension in _dataspace.Dimensions)
 				{
 					if (dataspaceDimension.DimensionUName != null
-						&& dataspaceDimension.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Valid
+						&& dataspaceDimension.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value
 						&& String.Compare(dimension.UniqueName, dataspaceDimension.DimensionUName.Value, true) == 0
 						&& dataspaceDimension.HierarchyUName != null
-						&& dataspaceDimension.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Valid
+						&& dataspaceDimension.HierarchyUName.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value
 						&& !String.IsNullOrEmpty(dataspaceDimension.HierarchyUName.Value))
 					{
 						yield return dataspaceDimension.HierarchyUName.Value;
@@ -904,7 +905,7 @@ namespace EltaNor.Controls.DesignerCommon
 			var typedString = new TypedString();
 			typedString.Value = hierarchy.UniqueName;
 			typedString.Caption = hierarchy.DisplayName;
-			typedString.Type = QuaneRa.Executor.ListObjectModel.ValueType.Valid;
+			typedString.Type = QuaneRa.Executor.ListObjectModel.ValueType.Value;
 			return typedString;
 		}
 

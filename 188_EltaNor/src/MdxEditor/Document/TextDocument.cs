@@ -1,7 +1,6 @@
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using EltaNor.MdxEditor.Document.Formating;
 
 namespace EltaNor.MdxEditor.Document
 {

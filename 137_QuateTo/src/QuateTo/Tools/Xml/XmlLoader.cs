@@ -358,6 +358,20 @@ namespace QuateTo.Tools.Xml
             return true;
         }
 
+        /// <summary>
+        /// Appends an element named <paramref name="newName"/>, moves under it the current node's children whose
+        /// names <paramref name="moveAsChild"/> picks, and selects it; pair a true result with one UnselectElement.
+        /// </summary>
+        public bool InsertElement(string newName, Predicate<string> moveAsChild)
+        {
+            if (!InsertElement(newName))
+                return false;
+            XmlNode newElement = stack.Peek();
+            foreach (XmlNode node in newElement.ParentNode.ChildNodes.Cast<XmlNode>().Where(n => n != newElement && moveAsChild(n.Name)).ToList())
+                newElement.AppendChild(node);
+            return true;
+        }
+
         /// <summary> Renames the current node with a new name preserving its content and childs </summary>
         public bool RenameElement(string newName)
         {
@@ -413,6 +427,18 @@ namespace QuateTo.Tools.Xml
             XmlNode node = stack.Pop();
             node.ParentNode.RemoveChild(node);
         }
+
+        /// <summary>Removes the current node and unselects it; with keepChildren its child nodes take its place.</summary>
+        public void RemoveElement(bool keepChildren)
+        {
+            XmlNode node = stack.Peek();
+            while (keepChildren && node.FirstChild != null)
+                node.ParentNode.InsertBefore(node.FirstChild, node);
+            RemoveElement();
+        }
+
+        /// <summary>The text of the whole document.</summary>
+        public string Xml { get { return document.OuterXml; } }
 
         #endregion // Write methods
 

@@ -36,6 +36,14 @@ namespace Torvodex.Olap.ObjectModel
       SqlServerOnVision = 12,
       SqlServer2000OnVision = 13,
       Oracle = 14,
+      // The names the object properties (191) check, from another version of this enum.
+      Cognos = 15,
+      Torvodex = 16,
+      DB2Alias = 17,
+      Excel2007 = 18,
+      Excel2010 = 19,
+      Hyperion = 20,
+      Mondrian = 21,
    }
 
    /// <summary>

@@ -7,7 +7,7 @@ namespace Torvodex.Olap.ObjectModel
 	/// </summary>
 	public interface IOlapSubSystem
 		:
-		ISubSystem
+		ISubSystem, System.IServiceProvider
 	{
 		EltaNor.OlapObjectModel.ClientCache.Cache ClientCache { get; }
 
