@@ -72,6 +72,8 @@ namespace EltaNor.DatabaseInterfaces
 		Excel,
 		Xml,
 		SQLServer,
-		ProviderTypeATScube
+		ProviderTypeATScube,
+		// The Oracle OLAP provider the client's member browser (182) rewrites its queries for.
+		Oracle
 	}
 }

@@ -495,10 +495,12 @@ namespace EltaNor.Common
       ArrowRightGrey,
       ArrowBidirectionalGray,
       /// <summary>
-      /// Picker is the last member, so its value is 470 (DataRollback is 0). A member appended
-      /// after it would get 471.
+      /// Picker's value is 470 (DataRollback is 0).
       /// </summary>
-      Picker
+      Picker,
+      // The dataspace control's (182) caption and slicer-value icons: 471 and 472.
+      Dataspace,
+      SlicerValue
    }
 
    /// <summary>

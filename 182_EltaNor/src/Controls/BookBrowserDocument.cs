@@ -176,7 +176,7 @@ namespace EltaNor.Controls
             if((this.StructureMode & BookStructureMode.BookFolder) == BookStructureMode.BookFolder)
             {
                 // Folders are added in position order, and only those of type BookFolder.
-                foreach (var folder in folders.SortedByPosition.Where(f => f.Type == ObjectModel.bridaLor.BookFolderType.BookFolder
+                foreach (var folder in folders.SortedByPosition.Where(f => f.Type == ObjectModel.bridaLor.BookFolderType.Standard
                                                                         && (this.CustomBookFolderFilter == null
                                                                                 ? true
                                                                                 : this.CustomBookFolderFilter(f))))

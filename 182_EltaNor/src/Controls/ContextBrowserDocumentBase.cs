@@ -561,7 +561,7 @@ namespace EltaNor.Controls
             foreach (IList olapList in _olapSystem.Lists)
             {
                 // Only global lists the current user can access are listed.
-                if ((olapList.Type & ListType.GlobalList) == ListType.GlobalList && (olapList as IGlobalList).IsAccessible)
+                if ((olapList.Type & ListType.Global) == ListType.Global && (olapList as IGlobalList).IsAccessible)
                 {
                     IContextObject context = olapList.ContextObject;
                     // The item the browser is opened for is hidden, so it cannot be picked as a
@@ -756,7 +756,7 @@ namespace EltaNor.Controls
         protected void LoadPointsOfView(ITreeNode parentNode)
         {
             IReport report = null;
-            if (_localContext != null && _localContext.Parent.Type == ReportType.Report)
+            if (_localContext != null && _localContext.Parent.Type == ReportType.Standard)
             {
                 report = _localContext.Parent as IReport;
             }

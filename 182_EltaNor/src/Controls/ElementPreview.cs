@@ -1457,7 +1457,7 @@ namespace EltaNor.Controls
         public bool ActivateNavigationMode()
         {
             _navigationMode = _list != null &&
-                              (_list.Type & ListType.ServerList) == ListType.ServerList;
+                              (_list.Type & ListType.Server) == ListType.Server;
 
             if (_navigationMode)
             {
@@ -1644,12 +1644,12 @@ namespace EltaNor.Controls
                     initialFilter.FilterBy = FilterBy.Caption;
                     break;
                 case _uniqueNameAttributeName:
-                    initialFilter.FilterBy = FilterBy.UniqueName;
+                    initialFilter.FilterBy = FilterBy.UName;
                     break;
                 default:
                     // If the selected column matches no member property in the model,
                     // MemberProperty stays unset on the filter.
-                    initialFilter.FilterBy = FilterBy.MemberProperty;
+                    initialFilter.FilterBy = FilterBy.Property;
                     var memberProps = model.MemberProperties.Items;
                     MemberProperty mpProp = memberProps.FirstOrDefault(x => string.Compare(x.Value.Value, selection.UniqueName) == 0);
                     if (mpProp != null)
@@ -1659,14 +1659,13 @@ namespace EltaNor.Controls
 
             String filterValue = _searchBar.FindText;
             initialFilter.Value1 = new TypedString(filterValue);
-            initialFilter.Type = new TypedCompareType(CompareType.StringType);
+            initialFilter.Type = new TypedCompareType(CompareType.String);
 
-            // Use "Like" comparison operator if there is a wildcard,
-            // otherwise use "Equal"
+            // A wildcard makes it a wildcard comparison, otherwise an "Equals"
             if (!string.IsNullOrEmpty(filterValue) && (filterValue.Contains('*') || filterValue.Contains('?')))
-                initialFilter.Operator1 = new TypedComparisonOperator(ComparisonOperator.Like);
+                { initialFilter.Type = new TypedCompareType(CompareType.WildCard); initialFilter.Operator1 = new TypedComparisonOperator(ComparisonOperator.Equals); }
             else
-                initialFilter.Operator1 = new TypedComparisonOperator(ComparisonOperator.Equal);
+                initialFilter.Operator1 = new TypedComparisonOperator(ComparisonOperator.Equals);
 
             // Prepare complex filter to be embedded in ServerListModel's SimpleSet
             var complexFilter = new ComplexFilter();
@@ -1930,7 +1929,7 @@ namespace EltaNor.Controls
                             }
                         }
                         Boolean wildCardCapability = CanFilterByWildcard();
-                        Boolean isListSelected = elementBrowser.List is IList && elementBrowser.List.Is(ListType.ServerList) ? true : false;
+                        Boolean isListSelected = elementBrowser.List is IList && elementBrowser.List.Is(ListType.Server) ? true : false;
                         Boolean isHierarchySelected = elementBrowser.Hierarchy is IHierarchy ? true : false;
                         // With wildcard support, the search runs as a server-side filter on a
                         // dummy copy of the list or hierarchy, loaded non-hierarchized. Without

@@ -135,7 +135,7 @@ namespace EltaNor.Controls
 
         #endregion
 
-        private ArrayList _buttons;
+        private System.Collections.Generic.List<ToolStripItem> _buttons;
 
         // a delegate to contain the implementation of how to handle a command when it comes
         private Func<T, bool> _commandHandler; 

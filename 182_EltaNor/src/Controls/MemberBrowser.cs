@@ -1236,7 +1236,7 @@ namespace EltaNor.Controls
         {
             if (member != null)
             {
-                IList<ITreeNode> nodes = Document.FindNodes(MemberBrowserBase.GetMembersUniqueNames(member));
+                IList<ITreeNode> nodes = Document.FindNodes(MemberBrowserBase.GetMembersUniqueNames(new[] { member }));
                 // Scrolls only when exactly one visible node matches. Zero matches, several
                 // matches or a hidden node return false.
                 if (nodes != null && nodes.Count == 1 && nodes[0].Visible)

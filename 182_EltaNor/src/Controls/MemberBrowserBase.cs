@@ -574,7 +574,7 @@ namespace EltaNor.Controls
 
 			foreach (ITreeNode node in nodes)
 			{
-				_document.CheckNode(node, true);
+				_document.CheckNode(node, true, false);
 			}
 		}
 
@@ -594,7 +594,7 @@ namespace EltaNor.Controls
 			// SelectNodes is called only when at least one node matched.
 			if ((null != nodes) && (nodes.Count > 0))
 			{
-				_document.SelectNodes(nodes);
+				_document.SelectNodes(nodes, true);
 			}
 		}
 

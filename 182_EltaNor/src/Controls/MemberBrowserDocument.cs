@@ -67,7 +67,7 @@ namespace EltaNor.Controls
         {
             var sel = ListViewDocument.GetSelection();
             var members = new List<Member>(sel.Count);
-            foreach(var node in sel)
+            foreach (ITreeNode node in sel)
             {
                 if (node.Visible)
                 {
@@ -106,7 +106,7 @@ namespace EltaNor.Controls
         {
             var sel = ListViewDocument.GetCheckedNodes();
             var members = new List<Member>(sel.Count);
-            foreach (var node in sel)
+            foreach (ITreeNode node in sel)
             {
                 var member = node.UserData as Member;
                 if (member != null)
@@ -193,7 +193,7 @@ namespace EltaNor.Controls
                 return null;
 
             IHierarchyBase hierarchy = null;
-            if ((IListType.Dimension & list.Type) == IListType.Dimension)
+            if ((ListType.Olap & list.Type) == ListType.Olap)
             {
                 var dim = list as IOlapList;
                 if (dim != null)
@@ -203,7 +203,7 @@ namespace EltaNor.Controls
                     else hierarchy = dim.Hierarchy;
                 }
             }
-            else if ((IListType.String & list.Type) == IListType.String)
+            else if ((ListType.String & list.Type) == ListType.String)
             {
                 var dim = list as IStringList;
                 if (dim != null)
@@ -617,15 +617,15 @@ namespace EltaNor.Controls
             {
                 // Disabled checkboxes stay checked, so in single mode more than one node can
                 // remain checked.
-                foreach (var checkNode in ListViewDocument.GetCheckedNodes())
+                foreach (ITreeNode checkNode in ListViewDocument.GetCheckedNodes())
                 {
                     if (!checkNode.CheckBoxDisabled) // kind of color-palette exception
-                        checkNode.CheckState = CheckboxState.VbUnchecked;
+                        checkNode.CheckState = CheckboxState.Unchecked;
                 }
             }
 
             node.HasCheckBox = true;
-            node.CheckState = (check ? CheckboxState.VbChecked : CheckboxState.VbUnchecked);
+            node.CheckState = (check ? CheckboxState.Checked : CheckboxState.Unchecked);
             // ReadOnlySelect forces the checkbox disabled, whatever readOnly says.
             node.CheckBoxDisabled = ReadOnlySelect ? true : readOnly;
             if (selectAndEnsureVisibility)
@@ -640,7 +640,7 @@ namespace EltaNor.Controls
         public void DeselectAll()
         {
             var selNodes = ListViewDocument.GetSelection();
-            foreach (var node in selNodes)
+            foreach (ITreeNode node in selNodes)
             {
                 node.Selected = false;
             }
@@ -654,14 +654,14 @@ namespace EltaNor.Controls
         {
             if (CheckboxSelectionMode == SelectionMode.One)
             {
-                if (activeNode.CheckState == CheckboxState.VbChecked)
+                if (activeNode.CheckState == CheckboxState.Checked)
                 {
-                    foreach (var checkedNode in ListViewDocument.GetCheckedNodes())
+                    foreach (ITreeNode checkedNode in ListViewDocument.GetCheckedNodes())
                     {
                         if (activeNode != checkedNode)
                         {
                             if (!checkedNode.CheckBoxDisabled) // kind of color-palette replacement
-                                checkedNode.CheckState = CheckboxState.VbUnchecked;
+                                checkedNode.CheckState = CheckboxState.Unchecked;
                         }
                     }
                 }

@@ -15,6 +15,8 @@ using Torvodex.Olap.ObjectModel;
 using IHierarchyBase = Torvodex.Olap.ObjectModel.IHierarchyBase;
 using IHierarchy = Torvodex.Olap.ObjectModel.IHierarchy;
 using ICube = Torvodex.Olap.ObjectModel.ICube;
+using IDimensions = Torvodex.Olap.ObjectModel.IDimensions;
+using IDimension = Torvodex.Olap.ObjectModel.IDimension;
 using ILevel = Torvodex.Olap.ObjectModel.ILevel;
 using IMemberProperty = Torvodex.Olap.ObjectModel.IMemberProperty;
 using EltaNor.Common;
@@ -497,12 +499,12 @@ namespace EltaNor.Controls
             _listViewDoc = new ListDocTree();
             _listViewDoc.GenerateColumnID = false;
             _listViewDoc.DataBufferSize = -1;
-            _listViewDoc.SortingMode = SortMode.None;
+            _listViewDoc.SortingMode = SortMode.Default;
             _listViewDoc.SortingOrder = SortOrder.Ascending;
             _listViewDoc.AllowNodeAdding = true;
             _listViewDoc.AllowNodeDeleting = true;
             _listViewDoc.AllowSubControls = true;
-            _listViewDoc.NodeEditMode = EditMode.Custom;
+            _listViewDoc.NodeEditMode = EditMode.ColumnEdit;
         }
 
 
@@ -619,7 +621,7 @@ namespace EltaNor.Controls
             bool breakHierarchy = false;
             foreach (Criteria c in sort.Criterias)
             {
-                if (c.SortBy == SortBy.CustomMDX && c.CustomMDX != null && !String.IsNullOrEmpty(c.CustomMDX.Caption))
+                if (c.SortBy == SortBy.Custom && c.CustomMDX != null && !String.IsNullOrEmpty(c.CustomMDX.Caption))
                 {
                     string resultFormula = null;
                     if (c.CustomMDX.Type == ValueType.Formula)
@@ -1022,7 +1024,7 @@ namespace EltaNor.Controls
         }
 
         /// <summary>
-        /// Names not found on any level are skipped. Label properties keep their display name; the
+        /// Names not found on any level are skipped. User-defined properties keep their display name; the
         /// others use the translated caption.
         /// </summary>
         private void LoadPickedMemberAttributes(IHierarchy hierarchy)
@@ -1037,7 +1039,7 @@ namespace EltaNor.Controls
                     TypedString pickedAttribute = new TypedString();
                     pickedAttribute.Type = ValueType.Value;
                     pickedAttribute.Value = memberAttribute.UniqueName;
-                    if (memberAttribute.PropertyType != MemberPropertyType.Label)
+                    if (memberAttribute.PropertyType != MemberPropertyType.UserDefined)
                     {
                         pickedAttribute.Caption = MemberPropertiesTranslator.Instance.GetCaption(memberAttribute.UniqueName);
                     }
@@ -1418,7 +1420,7 @@ namespace EltaNor.Controls
             if (_showIcons)
             {
                 // MEMBER_ALL members get a different standard icon from all other members.
-                int stdIcon = reader.MEMBER_TYPE == MemberType.MEMBER_ALL ? 142 : 192;
+                int stdIcon = reader.MEMBER_TYPE == MemberType.All ? 142 : 192;
                 node.StandardIcon = node.OpenedIcon = stdIcon;
                 node.HighlightIcon = node.OpenedHighlightIcon = stdIcon;
             }
@@ -1727,7 +1729,7 @@ namespace EltaNor.Controls
                     continue;
                 }
 
-                var ascendants = hierarchy.GetAscendants(nodeCache.Key);
+                var ascendants = hierarchy.GetAscendants(new[] { nodeCache.Key });
                 var path = ascendants.GetPath(nodeCache.Key, true);
                 path.Reverse();
                 foreach (var item in path)
@@ -1768,7 +1770,7 @@ namespace EltaNor.Controls
 
                     // Rows of unknown member type are kept only when their level number is above
                     // the parent node's level.
-                    if (reader.MEMBER_TYPE != MemberType.MEMBER_UNKNOWN || reader.LEVEL_NUMBER > parentNode.Level)
+                    if (reader.MEMBER_TYPE != MemberType.Unknown || reader.LEVEL_NUMBER > parentNode.Level)
                     {
                         LoadMember(reader, breakHierarchy, parentNode);
                     }

@@ -674,15 +674,15 @@ namespace EltaNor.Controls
 				IDatabaseAlias alias = null;
 				// The flags are tested in order OLAP, relational, SQL command. When several are
 				// set, the first match decides which interface the list is cast to.
-				if ((list.Type & ListTypes.OlapList) == ListTypes.OlapList)
+				if ((list.Type & ListType.Olap) == ListType.Olap)
 				{
 					alias = (list as IOlapList).Alias;
 				}
-				else if ((list.Type & ListTypes.RelationalList) == ListTypes.RelationalList)
+				else if ((list.Type & ListType.Relational) == ListType.Relational)
 				{
 					alias = (list as IRelationalList).Alias;
 				}
-				else if ((list.Type & ListTypes.SqlCommand) == ListTypes.SqlCommand)
+				else if ((list.Type & ListType.DataLink) == ListType.DataLink)
 				{
 					alias = (list as IDataLinkList).Alias;
 				}

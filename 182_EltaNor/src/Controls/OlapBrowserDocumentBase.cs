@@ -67,7 +67,7 @@ namespace EltaNor.Controls
 
 			// Nodes sort by their data in ascending order through SortingComparer.
 			_listViewDoc = new ListDocBase();
-			_listViewDoc.SortingMode = SortMode.ByData;
+			_listViewDoc.SortingMode = SortMode.DocumentComparer;
 			_listViewDoc.SortingOrder = SortOrder.Ascending;
 			_listViewDoc.SortingComparer = new SortingComparer();
 		}
@@ -228,7 +228,7 @@ namespace EltaNor.Controls
 		/// </summary>
 		protected static bool SupportsMeasures (IDatabaseAlias alias)
 		{
-			if (alias.Type == DatabaseAliasType.Alea && alias.Driver == ProviderDriver.Microsoft)
+			if (alias.Type == DatabaseAliasType.Alea && alias.Driver == ProviderDriver.OLEDB)
 			{
 				return false;
 			}
@@ -240,7 +240,7 @@ namespace EltaNor.Controls
 			// The alias is reached through the dimension's cube, so the dimension needs a parent
 			// cube here.
 			IDatabaseAlias alias = dimension.Parent.Parent;
-			if (alias.Type == DatabaseAliasType.Alea && alias.Driver == ProviderDriver.Microsoft)
+			if (alias.Type == DatabaseAliasType.Alea && alias.Driver == ProviderDriver.OLEDB)
 			{
 				return false;
 			}
@@ -325,7 +325,7 @@ namespace EltaNor.Controls
 							// The unassigned-dimensions folder keeps its alias as inner object,
 							// which is why DatabaseAlias yields the alias here.
 							IAleaDatabaseAlias aleaAlias = 
-								(nodeData.DatabaseAlias.Type & DatabaseAliasType.TypeAlea) == DatabaseAliasType.TypeAlea ? 
+								(nodeData.DatabaseAlias.Type & DatabaseAliasType.Alea) == DatabaseAliasType.Alea ? 
 								nodeData.DatabaseAlias as IAleaDatabaseAlias : null;
 							if (aleaAlias != null && ContainsDimension(((IAleaDatabaseAlias) aleaAlias).UnassignedDimensions, dimension))
 							{
@@ -823,7 +823,7 @@ namespace EltaNor.Controls
 								ret = 1;
 							}
 						}
-						else if ((list.Type & ListType.ExportService) == ListType.ExportService)
+						else if ((list.Type & ListType.BIS) == ListType.BIS)
 						{
 							IBISList bisList = list as IBISList;
 							if (CompareStructureContext(nodeData, bisList))
@@ -831,7 +831,7 @@ namespace EltaNor.Controls
 								ret = 1;
 							}
 						}
-						else if ((list.Type & ListType.Datalink) == ListType.Datalink)
+						else if ((list.Type & ListType.DataLink) == ListType.DataLink)
 						{
 							IDataLinkList datalinkList = list as IDataLinkList;
 							if (CompareStructureContext(nodeData, datalinkList))
@@ -847,7 +847,7 @@ namespace EltaNor.Controls
 							ret = -1;
 						}
 					}
-					else if ((list.Type & ListType.CustomHierarchy) == ListType.CustomHierarchy)
+					else if ((list.Type & ListType.String) == ListType.String)
 					{
 						IStringList stringList = list as IStringList;
 						if (CompareStructureContext(nodeData, stringList.Hierarchy, true))
@@ -1055,7 +1055,7 @@ namespace EltaNor.Controls
 								OlapStructureMode.OlapAlias;
 							bool wantNativeAlias = (_structureMode & OlapStructureMode.NativeAlias) == 
 								OlapStructureMode.NativeAlias;
-							bool isNative = alias.Driver == ProviderDriver.Microsoft;
+							bool isNative = alias.Driver == ProviderDriver.OLEDB;
 							bool want = (isNative && wantNativeAlias) || (!isNative && wantOlapAlias);
 							OlapStructureMode itemType = (OlapStructureMode) (isNative ? OlapStructureMode.NativeAlias : OlapStructureMode.OlapAlias);
 							if (alias.Connected)
@@ -1156,7 +1156,7 @@ namespace EltaNor.Controls
 								}
 							}
 						}
-						else if (alias.Type == DatabaseAliasType.ExportService)
+						else if (alias.Type == DatabaseAliasType.BIS)
 						{
 							bool wantBISAlias = 
 								(_structureMode & OlapStructureMode.BISAlias) == OlapStructureMode.BISAlias;
@@ -1204,7 +1204,7 @@ namespace EltaNor.Controls
 								}
 							}
 						}
-						else if (alias.Type == DatabaseAliasType.Datalink)
+						else if (alias.Type == DatabaseAliasType.DataLink)
 						{
 							bool wantDatalinkAlias = 
 								(_structureMode & OlapStructureMode.DatalinkAlias) == OlapStructureMode.DatalinkAlias;
@@ -1303,7 +1303,7 @@ namespace EltaNor.Controls
 				alias.Type == DatabaseAliasType.Alea)
 			{
 				IAleaDatabaseAlias aleaAlias = alias as IAleaDatabaseAlias;
-				if (aleaAlias.Driver == ProviderDriver.Microsoft) 
+				if (aleaAlias.Driver == ProviderDriver.OLEDB) 
 				{
 					if ((_folderStructureMode & OlapStructureMode.UnassignedDimension) == OlapStructureMode.UnassignedDimension)
 					{
@@ -1805,7 +1805,7 @@ namespace EltaNor.Controls
 			{
 				// ServerServer is tested first, so a type carrying both bits is shown as a server
 				// list; lists of any other type are not shown here.
-				if ((list.Type & ListType.ServerServer) == ListType.ServerServer)
+				if ((list.Type & ListType.Server) == ListType.Server)
 				{
 					if (wantServerLists)
 					{
@@ -1822,7 +1822,7 @@ namespace EltaNor.Controls
 						listNode.CheckBoxDisabled = _readOnlySelect;
 					}
 				}
-				else if ((list.Type & ListType.ClientServer) == ListType.ClientServer)
+				else if ((list.Type & ListType.Client) == ListType.Client)
 				{
 					if (wantClientLists)
 					{
@@ -1920,7 +1920,7 @@ namespace EltaNor.Controls
 			{
 				foreach (IList list in lists)
 				{
-					if ((list.Type & ListType.ServerServer) == ListType.ServerServer)
+					if ((list.Type & ListType.Server) == ListType.Server)
 					{
 						if (wantServerLists)
 						{
@@ -1937,7 +1937,7 @@ namespace EltaNor.Controls
 							listNode.CheckBoxDisabled = _readOnlySelect;
 						}
 					}
-					else if ((list.Type & ListType.ClientServer) == ListType.ClientServer)
+					else if ((list.Type & ListType.Client) == ListType.Client)
 					{
 						if (wantClientLists)
 						{
@@ -1971,7 +1971,7 @@ namespace EltaNor.Controls
 							listNode.CheckBoxDisabled = _readOnlySelect;
 						}
 					}
-					else if ((list.Type & ListType.Datalink) == ListType.Datalink)
+					else if ((list.Type & ListType.DataLink) == ListType.DataLink)
 					{
 						if (wantDatalinkLists)
 						{

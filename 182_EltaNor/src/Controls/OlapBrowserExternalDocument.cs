@@ -248,15 +248,15 @@ namespace EltaNor.Controls
                 // bits are set the first match supplies the alias.
                 IDatabaseAlias alias = null;
                 //  OLAP list            
-                if ((list.Type & ListType.OlapList) == ListType.OlapList)
+                if ((list.Type & ListType.Olap) == ListType.Olap)
                     alias = ((IOlapList) list).Alias;
                 //  Relational list
-                else if ((list.Type & ListType.RelationalList) ==
-                    ListType.RelationalList)
+                else if ((list.Type & ListType.Relational) ==
+                    ListType.Relational)
                     alias = ((IRelationalList) list).Alias;
                 //  Script list            
-                else if ((list.Type & ListType.ScriptList) ==
-                    ListType.ScriptList)
+                else if ((list.Type & ListType.DataLink) ==
+                    ListType.DataLink)
                     alias = ((IDataLinkList) list).Alias;
                 // A non-variable list whose connection is down is not searched for and reports
                 // false. A list matching none of the three types keeps a null alias and goes on to

@@ -291,7 +291,7 @@ namespace EltaNor.Controls
    [ToolboxItem(true)]
    public class ReportBrowserEx : ReportBrowser, IListViewToolbar, ITreeItemToolbar
     {
-        private ArrayList _toolbarButtons;
+        private System.Collections.Generic.List<ToolStripItem> _toolbarButtons;
 
         public ReportBrowserEx()
         {

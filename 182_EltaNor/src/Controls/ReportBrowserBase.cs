@@ -195,7 +195,7 @@ namespace EltaNor.Controls {
 			if (node == null)
 				return false;
 			EnterBranch(node);
-			node.OpenToRoot(true, expand: true);
+			node.OpenToRoot(true, self: true);
 			return true;
 		}
 
@@ -208,7 +208,7 @@ namespace EltaNor.Controls {
 				_document.ExpandAll(node);
 			} else {
 				EnterBranch(node);
-				node.OpenToRoot(true, expand: true);
+				node.OpenToRoot(true, self: true);
 			}
 			return true;
 		}
@@ -240,7 +240,7 @@ namespace EltaNor.Controls {
 
 		private void SelectAll(ITreeNode parentNode) {
 			if(_document.EnterBranch(parentNode)) {
-				foreach (var child in parentNode.GetChilds(treeOnly: false)) {
+				foreach (ITreeNode child in parentNode.GetChilds(false)) {
 					// In checkbox mode only nodes that carry a checkbox are selected, but their
 					// children are still walked.
 					if (!_checkboxSelectionMode || child.HasCheckBox) {
@@ -253,7 +253,7 @@ namespace EltaNor.Controls {
 				
 			}
 			// Opened even when EnterBranch returned false.
-			parentNode.OpenToRoot(true, expand: true);
+			parentNode.OpenToRoot(true, self: true);
 		}
 
 		public void SelectAllItems() {

@@ -182,16 +182,16 @@ namespace EltaNor.Controls
             // nodes keep the order in which they were added.
             if (this._reportCatalog != null)
             {
-                // The comparer is set before the mode becomes Manual for the same reason.
+                // The comparer is set before the mode becomes DocumentComparer for the same reason.
                 this._listViewDoc.SortingComparer = new SortingComparer(this._reportCatalog);
                 this._listViewDoc.SortingOrder = SortOrder.Ascending;
-                this._listViewDoc.SortingMode = SortMode.Manual;
+                this._listViewDoc.SortingMode = SortMode.DocumentComparer;
             }
             else
             {
                 // Sorting is switched off before the comparer is cleared, so the tree never holds
-                // Manual mode with a null comparer.
-                this._listViewDoc.SortingMode = SortMode.None;
+                // DocumentComparer mode with a null comparer.
+                this._listViewDoc.SortingMode = SortMode.Default;
                 this._listViewDoc.SortingOrder = SortOrder.None;
                 this._listViewDoc.SortingComparer = null;
             }
@@ -207,19 +207,19 @@ namespace EltaNor.Controls
 
             switch ( report.Type )
             {
-                case ReportType.StandardReport :
+                case ReportType.Standard :
                     itemType = ReportingStructureMode.StandardReport;
                     break;
-                case ReportType.LinkedReport:
+                case ReportType.Link:
                     itemType = ReportingStructureMode.StandardReportLink;
                     break;
-                case ReportType.SnapshotReport:
+                case ReportType.Snapshot:
                     itemType = ReportingStructureMode.StandardReportSnapshot;
                     break;
-                case ReportType.StyleReport:
+                case ReportType.Style:
                     itemType = ReportingStructureMode.StyleReport;
                     break;
-                case ReportType.TemplateReport:
+                case ReportType.Template:
                     itemType = ReportingStructureMode.Template;
                     break;
             }
@@ -283,7 +283,7 @@ namespace EltaNor.Controls
                     break;
                 case ReportingStructureMode.StandardFolder:
                 case ReportingStructureMode.StandardFolderPath:
-                    if (folder.Type == FolderType.StandardFolder)
+                    if (folder.Type == FolderType.Standard)
                     {
                         IFolder parent = folder.Parent;
                         result = (parent != null) && CompareFolderStructureContext(nodeData.Folder, parent) ? 1 : 0;
@@ -291,7 +291,7 @@ namespace EltaNor.Controls
                     break;
                 case ReportingStructureMode.StyleFolder:
                 case ReportingStructureMode.StyleFolderPath:
-                    if (folder.Type == FolderType.StyleFolder)
+                    if (folder.Type == FolderType.Style)
                     {
                         IFolder parent = folder.Parent;
                         result = (parent != null) && CompareFolderStructureContext(nodeData.Folder, parent) ? 1 : 0;
@@ -299,7 +299,7 @@ namespace EltaNor.Controls
                     break;
                 case ReportingStructureMode.TemplateFolder:
                 case ReportingStructureMode.TemplateFolderPath:
-                    if (folder.Type == FolderType.TemplateFolder)
+                    if (folder.Type == FolderType.Template)
                     {
                         IFolder parent = folder.Parent;
                         result = (parent != null) && CompareFolderStructureContext(nodeData.Folder, parent) ? 1 : 0;
@@ -324,26 +324,26 @@ namespace EltaNor.Controls
                 case ReportingStructureMode.StandardReport:
                 case ReportingStructureMode.StandardReportLink:
                 case ReportingStructureMode.StandardReportSnapshot:
-                    if (report.Type == ReportType.StandardReport || report.Type == ReportType.LinkedReport || report.Type == ReportType.SnapshotReport)
+                    if (report.Type == ReportType.Standard || report.Type == ReportType.Link || report.Type == ReportType.Snapshot)
                     {
                         result = 0;
                     }
                     break;
                 case ReportingStructureMode.StyleReport:
-                    if (report.Type == ReportType.StyleReport )
+                    if (report.Type == ReportType.Style )
                     {
                         result = 0;
                     }
                     break;
                 case ReportingStructureMode.Template:
-                    if (report.Type == ReportType.TemplateReport)
+                    if (report.Type == ReportType.Template)
                     {
                         result = 0;
                     }
                     break;
                 case ReportingStructureMode.StandardFolder:
                 case ReportingStructureMode.StandardFolderPath:
-                    if (report.Type == ReportType.StandardReport || report.Type == ReportType.LinkedReport || report.Type == ReportType.SnapshotReport)
+                    if (report.Type == ReportType.Standard || report.Type == ReportType.Link || report.Type == ReportType.Snapshot)
                     {
                         IFolder parent = report.Parent;
                         result = (parent != null) && CompareFolderStructureContext(nodeData.Folder, parent) ? 1 : 0;
@@ -354,7 +354,7 @@ namespace EltaNor.Controls
                     break;
                 case ReportingStructureMode.StyleFolder:
                 case ReportingStructureMode.StyleFolderPath:
-                    if (report.Type == ReportType.StyleReport)
+                    if (report.Type == ReportType.Style)
                     {
                         IFolder parent = report.Parent;
                         result = (parent != null) && CompareFolderStructureContext(nodeData.Folder, parent) ? 1 : 0;
@@ -362,7 +362,7 @@ namespace EltaNor.Controls
                     break;
                 case ReportingStructureMode.TemplateFolder:
                 case ReportingStructureMode.TemplateFolderPath:
-                    if (report.Type == ReportType.TemplateReport)
+                    if (report.Type == ReportType.Template)
                     {
                         IFolder parent = report.Parent;
                         result = (parent != null) && CompareFolderStructureContext(nodeData.Folder, parent) ? 1 : 0;
@@ -479,7 +479,7 @@ namespace EltaNor.Controls
                 // loaded later are not passed through it.
                 if (_folderFilter == null || _folderFilter.IsMatch(folder))
                 {
-                    if (folder.Type == FolderType.StandardFolder)
+                    if (folder.Type == FolderType.Standard)
                     {
                         if (this._folderStructContext != null)
                         {
@@ -537,7 +537,7 @@ namespace EltaNor.Controls
                             }
                         }
                     }
-                    else if (folder.Type == FolderType.StyleFolder)
+                    else if (folder.Type == FolderType.Style)
                     {
                         bool allowFolders = (this._structureMode & ReportingStructureMode.StyleFolder) == ReportingStructureMode.StyleFolder;
                         bool allowItems = (this._structureMode & ReportingStructureMode.StyleReport) == ReportingStructureMode.StyleReport ||
@@ -566,7 +566,7 @@ namespace EltaNor.Controls
                             }
                         }
                     }
-                    else if (folder.Type == FolderType.TemplateFolder)
+                    else if (folder.Type == FolderType.Template)
                     {
                         bool allowFolders = (this._structureMode & ReportingStructureMode.TemplateFolder) == ReportingStructureMode.TemplateFolder;
                         bool allowItems = (this._structureMode & ReportingStructureMode.Template) == ReportingStructureMode.Template ||
@@ -607,12 +607,12 @@ namespace EltaNor.Controls
 
                 foreach (IFolder subFolder in folder.Folders)
                 {
-                    if (subFolder.Type == FolderType.StandardFolder)
+                    if (subFolder.Type == FolderType.Standard)
                     {
                         // The context filter applies here only when the context is itself a
                         // standard folder; a context of another type lets every standard subfolder
                         // through.
-                        if (this._folderStructContext != null && this._folderStructContext.Type == FolderType.StandardFolder)
+                        if (this._folderStructContext != null && this._folderStructContext.Type == FolderType.Standard)
                         {
                             bool found = false;
 
@@ -700,7 +700,7 @@ namespace EltaNor.Controls
                 {
                     // Style and template reports are silently ignored here; they load only through
                     // LoadStyleReports and LoadTemplates.
-                    if (report.Type == ReportType.StandardReport)
+                    if (report.Type == ReportType.Standard)
                     {
                         if (allowStandardReports)
                         {
@@ -717,7 +717,7 @@ namespace EltaNor.Controls
                             treeNode.CheckBoxDisabled = this._readOnlySelect;
                         }
                     }
-                    else if (report.Type == ReportType.LinkedReport)
+                    else if (report.Type == ReportType.Link)
                     {
                         if (allowReportLinks)
                         {
@@ -734,7 +734,7 @@ namespace EltaNor.Controls
                             treeNode.CheckBoxDisabled = this._readOnlySelect;
                         }
                     }
-                    else if (report.Type == ReportType.SnapshotReport)
+                    else if (report.Type == ReportType.Snapshot)
                     {
                         if (allowReportSnapshots)
                         {
@@ -763,9 +763,9 @@ namespace EltaNor.Controls
 
                 foreach (IFolder subFolder in folder.Folders)
                 {
-                    if (subFolder.Type == FolderType.StyleFolder)
+                    if (subFolder.Type == FolderType.Style)
                     {
-                        if (this._folderStructContext != null && this._folderStructContext.Type == FolderType.StyleFolder)
+                        if (this._folderStructContext != null && this._folderStructContext.Type == FolderType.Style)
                         {
                             bool found = false;
 
@@ -831,7 +831,7 @@ namespace EltaNor.Controls
             {
                 if (this._pickedReports == null || this._pickedReports.Count <= 0 || this._pickedReports.Contains(report))
                 {
-                    if (report.Type == ReportType.StyleReport)
+                    if (report.Type == ReportType.Style)
                     {
                         NodeData nodeData = new NodeData(ReportingStructureMode.StyleReport, report);
 
@@ -895,9 +895,9 @@ namespace EltaNor.Controls
 
                 foreach (IFolder subFolder in folder.Folders)
                 {
-                    if (subFolder.Type == FolderType.TemplateFolder)
+                    if (subFolder.Type == FolderType.Template)
                     {
-                        if (this._folderStructContext != null && this._folderStructContext.Type == FolderType.TemplateFolder)
+                        if (this._folderStructContext != null && this._folderStructContext.Type == FolderType.Template)
                         {
                             bool found = false;
 
@@ -960,7 +960,7 @@ namespace EltaNor.Controls
             {
                 if (this._pickedReports == null || this._pickedReports.Count <= 0 || this._pickedReports.Contains(report))
                 {
-                    if (report.Type == ReportType.TemplateReport)
+                    if (report.Type == ReportType.Template)
                     {
                         NodeData nodeData = new NodeData(ReportingStructureMode.Template, report);
 

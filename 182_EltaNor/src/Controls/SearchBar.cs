@@ -39,7 +39,7 @@ namespace EltaNor.Controls
 			InitializeToolbar();
 			// The user control is exactly one toolbar row high, as ICustomControl.Height reports.
 			Height = tsTop.Height;
-			tsTop.Renderer = new SearchBarRenderer();
+			tsTop.Renderer = new TextsEditor.ControlRenderer();
 		}
 		#endregion // Constructors
 

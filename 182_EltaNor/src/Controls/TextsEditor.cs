@@ -64,9 +64,9 @@ namespace EltaNor.Controls
 
             _treeDoc = new ListDocTree(default(DocDataMode), 3)
                 {
-                SortingOrder = QuaneRaControls.SortOrder.NONE,
+                SortingOrder = QuaneRaControls.SortOrder.None,
                 SortColumnID = (int) Column.Language,
-                NodeEditMode = EditMode.MULTI_EDIT,
+                NodeEditMode = EditMode.ColumnEdit,
                 AllowSubControls = true
                 };
 
@@ -437,11 +437,11 @@ namespace EltaNor.Controls
                 // Updated handlers all find rows through this.
                 node.UserData = item;
 
-                node.SetColumnType((int) Column.Language, ColumnType.CONST);
+                node.SetColumnType((int) Column.Language, ColumnType.StaticText);
                 node.SetColumnText((int) Column.Language, item.Language.UniqueName);
 
-                node.SetColumnType((int) Column.Name, ColumnType.EDIT);
-                node.SetColumnType((int) Column.Description, ColumnType.EDIT);
+                node.SetColumnType((int) Column.Name, ColumnType.EditBox);
+                node.SetColumnType((int) Column.Description, ColumnType.EditBox);
 
                 if(item.Name != null)
                     {

@@ -97,6 +97,9 @@ namespace EltaNor.Common
         BookFolder,
         Book,
         ScheduledTask,
+        // The kinds the client's context browser (182) tells apart: a report object's expression and a report page.
+        ExpressionObject = 16,
+        ReportPage = 17,
         // The names 181 uses for the same objects: its context objects are made under these and looked up under the above.
         ProjectVariable = Variable,
         SharedString = String,

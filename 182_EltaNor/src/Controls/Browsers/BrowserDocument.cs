@@ -18,7 +18,7 @@ namespace EltaNor.Controls.Browsers
 
 		public BrowserDocument()
 		{
-			lvDocument = new ListDocBase( DocDataMode.AlwaysResident );
+			lvDocument = new ListDocBase( DocDataMode.Internal );
 			// Wiring these events is what makes opening a branch load its children.
 			lvDocument.Events = new BrowserEvents( this );
 		}
@@ -96,8 +96,8 @@ namespace EltaNor.Controls.Browsers
 		}
 		protected void Select( ITreeNode node )
 		{
-			lvDocument.SelectNode( node.ID, true );
-			node.OpenToRoot( true );
+			lvDocument.SelectNode( node.ID );
+			node.OpenToRoot( true, false );
 			lvDocument.EnsureSelectionVisible();
 		}
 		/// <summary>

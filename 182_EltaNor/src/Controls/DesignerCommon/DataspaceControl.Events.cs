@@ -413,7 +413,7 @@ namespace EltaNor.Controls.DesignerCommon
 					dimension.Members.First().Type == QuaneRa.Executor.ListObjectModel.ValueType.Value)
 				{
 					// Preselects the first member only when it is a real member, not a formula.
-					_members.SelectItems(dimension.Members.First().Value);
+					_members.SelectItems(new[] { dimension.Members.First().Value });
 				}
 			}
 		}

@@ -247,7 +247,7 @@ namespace EltaNor.Controls.DesignerCommon
 
 			// Two columns: Selection (id 1) and Hierarchy (id 2), with Hierarchy used as the root
 			// column.
-			_docDimensions = new ListDocTree(DocDataMode.WithoutRootNodes, 2) { AllowSubControls = true, NodeEditMode = EditMode.Mixed };
+			_docDimensions = new ListDocTree(DocDataMode.Internal, 2) { AllowSubControls = true, NodeEditMode = EditMode.NodeEdit | EditMode.ColumnEdit };
 			viewDimensions.IconImageList = ImageManager.Singleton.ImageList;
 			viewDimensions.CaptionIconIndex = (int)Images.Dataspace;
 			viewDimensions.AttachCustomControl(_header);

@@ -24,5 +24,8 @@ namespace Torvodex.Olap.ObjectModel
 		OnVision		= 128,
 		Text			= 256,
 		SqlServer		= 512,
+		// The kinds the client's member browser (182) reads its columns from the list's reader for.
+		Synthetic		= 1024,
+		TableNative		= 2048,
 	}
 }
