@@ -205,7 +205,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		public ApplicationBookingStoreRegisterredRolePermissionBulk CreateBulk()
 		{
 			// The parent id is read by the lambda when the bulk runs, not when it is created.
-			return new ApplicationBookingStoreRegisterredRolePermissionBulk(CascadedInsertLevel.ParentObject, () => ParentObject.Id);
+			return new ApplicationBookingStoreRegisterredRolePermissionBulk(ObjectDescriptors.ApplicationBookingStoreRegisterredRolePermission.Properties.IDRolePerm.OrdinalIndex, () => ParentObject.Id);
 		}
 
 		/// <summary>

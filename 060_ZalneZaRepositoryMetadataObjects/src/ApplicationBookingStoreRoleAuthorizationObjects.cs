@@ -193,7 +193,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		public ApplicationBookingStoreRoleAuthorizationObjectBulk CreateBulk()
 		{
 			// The parent id is read when the bulk runs.
-			return new ApplicationBookingStoreRoleAuthorizationObjectBulk(CascadedInsertLevel.ParentObject, () => ParentObject.Id);
+			return new ApplicationBookingStoreRoleAuthorizationObjectBulk(ObjectDescriptors.ApplicationBookingStoreRoleAuthorizationObject.Properties.IDRole.OrdinalIndex, () => ParentObject.Id);
 		}
 
 		/// <summary>

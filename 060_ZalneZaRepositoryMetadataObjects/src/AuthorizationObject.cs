@@ -243,7 +243,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Hidden objects are filtered out before the base visibility rules are applied.
         /// </summary>
-        internal override bool IsVisibleToMe(UserDescriptor currentUser) { return this.HiddenObjects.IsVisible(Id) && base.IsVisibleToMe(currentUser); }
+        internal override bool IsVisibleToMe(UserDescriptor currentUser) { return HiddenObjects.IsVisible(Id) && base.IsVisibleToMe(currentUser); }
 
         #region Object handling
 

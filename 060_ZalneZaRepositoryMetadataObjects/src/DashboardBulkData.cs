@@ -166,7 +166,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             Data[Dashboard.ObjectType.Properties.LastModifiedTime.OrdinalIndex] = DateTime.Now;
             Data[Dashboard.ObjectType.Properties.NetworkAutoDetection.OrdinalIndex] = false;
             // Stored as int to match the getter's (int) unboxing.
-            Data[Dashboard.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)ZalneZa.Repository.Metadata.Objects.ProjectContentState.Default;
+            Data[Dashboard.ObjectType.Properties.ProjectContentState.OrdinalIndex] = (int)ZalneZa.Repository.Metadata.Objects.ProjectContentState.Unknown;
             Data[Dashboard.ObjectType.Properties.IsProjectContentProtected.OrdinalIndex] = false;
         }
 

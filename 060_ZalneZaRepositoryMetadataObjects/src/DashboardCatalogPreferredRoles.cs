@@ -204,8 +204,8 @@ public class DashboardCatalogPreferredRoles : DataCollectionBase<DashboardCatalo
 	public DashboardCatalogPreferredRoleBulk CreateBulk()
 	{
         return new DashboardCatalogPreferredRoleBulk(
-            bulksCount: 1,
-            getIdFunc: () => this.ParentObject.Id);
+            1,
+            () => this.ParentObject.Id);
 	}
 
 	/// <summary>
@@ -277,7 +277,7 @@ public class DashboardCatalogPreferredRoles : DataCollectionBase<DashboardCatalo
                 bulkLoadType: bulkLoadType,
                 repository: collection.Repository,
                 objectType: ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardCatalogPreferredRole,
-                selectionSettings: collection.SelectionSettings,
+                baseSelectionSettings: collection.SelectionSettings,
                 loadingType: loadingType,
                 returnType: returnType)
         {

@@ -204,8 +204,8 @@ public class DashboardCatalogRegisterredRolePermissions : DataCollectionBase<Das
 	public DashboardCatalogRegisterredRolePermissionBulk CreateBulk()
 	{
         return new DashboardCatalogRegisterredRolePermissionBulk(
-            bulksCount: 1,
-            getIdFunc: () => this.ParentObject.Id);
+            1,
+            () => this.ParentObject.Id);
 	}
 
 	/// <summary>
@@ -277,7 +277,7 @@ public class DashboardCatalogRegisterredRolePermissions : DataCollectionBase<Das
                 bulkLoadType: bulkLoadType,
                 repository: collection.Repository,
                 objectType: ZalneZa.Repository.Common.Metadata.ObjectDescriptors.DashboardCatalogRegisterredRolePermission,
-                selectionSettings: collection.SelectionSettings,
+                baseSelectionSettings: collection.SelectionSettings,
                 loadingType: loadingType,
                 returnType: returnType)
         {

@@ -539,7 +539,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 						aCollection = this.Repository.Factory.CreateDashboardWidgetLayouts(this, false);
 						// The child collection takes on the partial-load state of its parent.
 						aCollection.IsPartiallyLoaded = this.IsPartiallyLoaded;
-						aCollection.Init(propertyId: DashboardWidgetLayout.ObjectType.Properties.IDDashboardLayout, value: this.Id.ToString().ToUpper());
+						aCollection.Init(property: DashboardWidgetLayout.ObjectType.Properties.IDDashboardLayout, value: this.Id.ToString().ToUpper());
 					}
 
 					return aCollection;

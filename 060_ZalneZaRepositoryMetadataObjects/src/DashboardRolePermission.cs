@@ -464,7 +464,7 @@ namespace ZalneZa.Repository.Metadata.Objects
     {
       // New objects start with no content state and without protection. The content link is left
       // unset.
-      data[ObjectType.Properties.ProjectContentState.Index] = (int)ProjectContentState.NA;
+      data[ObjectType.Properties.ProjectContentState.Index] = (int)ProjectContentState.Unknown;
       data[ObjectType.Properties.IsProjectContentProtected.Index] = false;
     }
 

@@ -285,7 +285,7 @@ internal override void OnObjectAdded(ObjectInsertedNotification notification)
 		{
 		    // The bulk reads the parent id lazily through the getter, so the parent id is taken
 		    // when the bulk is processed rather than when it is created.
-		    return new DashboardThemeBulk(capacity: 1, parentObjectIdGetter: () => ParentObject.Id);
+		    return new DashboardThemeBulk(1, () => ParentObject.Id);
 		}
 
 		/// <summary>

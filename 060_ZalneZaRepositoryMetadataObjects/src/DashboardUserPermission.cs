@@ -200,7 +200,7 @@ internal override void OnChildObjectAdded(ObjectInsertedNotification notificatio
 			{
 				// An empty reference throws instead of returning null, so callers should check
 				// DashboardID first when the value may not be set.
-				var id = GetValue(DashboardUserPermission.ObjectType.Properties.IDFolderOrDashboard);
+				var id = GetValue<ObjectId>(DashboardUserPermission.ObjectType.Properties.IDFolderOrDashboard);
 
 				if (ObjectId.IsNullOrEmpty(id))
                     throw new EmptyMemberPropertyException(this.GetType(), ObjectType, Id, "Dashboard");
@@ -245,7 +245,7 @@ internal override void OnChildObjectAdded(ObjectInsertedNotification notificatio
         {
             get
 			{
-				var id = GetValue(DashboardUserPermission.ObjectType.Properties.IDAuthorizationObject);
+				var id = GetValue<ObjectId>(DashboardUserPermission.ObjectType.Properties.IDAuthorizationObject);
 
 				// Throws when no authorization object is set, in the same way as the Dashboard
 				// property.
@@ -287,7 +287,7 @@ internal override void OnChildObjectAdded(ObjectInsertedNotification notificatio
         {
             get
 			{
-				var id = GetValue(DashboardUserPermission.ObjectType.Properties.IDPermission);
+				var id = GetValue<ObjectId>(DashboardUserPermission.ObjectType.Properties.IDPermission);
 
 				// Throws when no permission is set, in the same way as the other reference
 				// properties.

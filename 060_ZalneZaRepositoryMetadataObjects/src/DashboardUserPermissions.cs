@@ -204,7 +204,7 @@ internal override void OnObjectAdded(ObjectInsertedNotification notification)
 		{
 		    // The parent id is read when the bulk is processed. On a parentless collection the
 		    // getter dereferences a null ParentObject.
-		    return new DashboardUserPermissionBulk(capacity: 1, parentObjectIdGetter: () => ParentObject.Id);
+		    return new DashboardUserPermissionBulk(1, () => ParentObject.Id);
 		}
 
 		/// <summary>

@@ -137,7 +137,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         protected override void InitializeDefaultValues()
         {
             Data[ObjectDescriptors.DataLinkModelRole.Properties.Description.OrdinalIndex] = string.Empty;
-            Data[ObjectDescriptors.DataLinkModelRole.Properties.ProjectContentState.OrdinalIndex] = (int)ZalneZa.Repository.Metadata.Objects.ProjectContentState.None;
+            Data[ObjectDescriptors.DataLinkModelRole.Properties.ProjectContentState.OrdinalIndex] = (int)ZalneZa.Repository.Metadata.Objects.ProjectContentState.Unknown;
             Data[ObjectDescriptors.DataLinkModelRole.Properties.IsProjectContentProtected.OrdinalIndex] = false;
         }
 

@@ -375,6 +375,20 @@ namespace ZalneZa.Repository.Metadata.Objects
 		public bool IsReadOnly { get { return RawData.CheckStatus(RawDataStatus.Readonly); } }
 		public bool IsChanged { get { return RawData.CheckStatus(RawDataStatus.Changed); } }
 
+		/// <summary>
+		/// Checked out, and the actor who holds it is not the user working on the repository.
+		/// </summary>
+		public bool IsCheckedOutByOtherPerson
+		{
+			get
+			{
+				if (!IsCheckedout || string.IsNullOrEmpty(RawData.Actor))
+					return false;
+				var user = RepositoryLibraryUserContext.GetRepositoryUser(Repository.Registration.Id);
+				return user == null || RawData.Actor != user.Name;
+			}
+		}
+
 		internal bool IsPartiallyLoaded
 		{
 			get { return RawData.CheckStatus(RawDataStatus.PartiallyLoaded, true); }

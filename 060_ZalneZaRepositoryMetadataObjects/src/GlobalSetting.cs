@@ -119,7 +119,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// </summary>
 		internal override void OnChildObjectAdded ( ObjectInsertedNotification notification )
 		{
-			ObjectTypePacket childObjectType = notification.ObjectTypePacket;
+			ObjectDescriptorPacket childObjectType = notification.ObjectTypePacket;
 			ObjectDescriptor descriptor = childObjectType.Unwrap ();
 		}
 		
@@ -237,7 +237,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// A missing type id maps to Unknown; an empty id is still passed to Convert.
 				if (qResult != null)
 				{
-					return qResult.Convert();
+					return ExtenderESettingType.Convert(qResult);
 				}
 				return ESettingType.Unknown;
 			}
@@ -296,7 +296,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				var qResult = GetValue<ObjectId>(ObjectType.Properties.IDSettingDataType);
 				if (qResult != null)
 				{
-					return qResult.Convert();
+					return ExtenderESettingDataType.Convert(qResult);
 				}
 				return ESettingDataType.Unknown;
 			}

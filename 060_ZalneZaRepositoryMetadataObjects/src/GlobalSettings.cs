@@ -32,7 +32,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			if ( !ObjectId.IsNullOrEmpty ( id ) )
 			{
 				GlobalSetting cachedMember;
-				UserDescriptor user = Security.RepositoryLibraryUserContext.GetRepositoryUser ( repository.Registration.Id );
+				UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser ( repository.Registration.Id );
 				if ( repository.Cache.GetObjectIfVisible ( user, id, out cachedMember, checkTypeConsistency ) )
 				{
 					return cachedMember;

@@ -300,7 +300,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				return true;
 			}
-			if (parentObject.Id == RawData.GetValue<ObjectId>(user, this.ObjectType.Properties.IDRole))
+			if (parentObject.Id == RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDRole))
 			{
 				return true;
 			}
@@ -308,7 +308,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		}
 		internal override void OnObjectParentChanged(UserDescriptor user)
 		{
-			ApplyParentChanges(RawData.GetValue<ObjectId>(user, this.ObjectType.Properties.IDRole));
+			ApplyParentChanges(RawData.GetValue<ObjectId>(user, ObjectType.Properties.IDRole));
 		}
 		/// <summary>
 		/// Bulk data for children is used only when the batch holds that type; otherwise the child

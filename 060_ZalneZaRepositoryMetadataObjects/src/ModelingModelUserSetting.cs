@@ -152,7 +152,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             get {
                 // The lookup returns null when the id is null or empty, since GetOrSelect only
                 // selects for a non-empty id.
-                return ZalneZa.Repository.Metadata.ModelingModels.GetOrSelect(this.Repository, this.GetValue<ZalneZa.Common.ObjectId>(ModelingModelUserSetting.ObjectType.Properties.IDProjectOrModel), true);
+                return ZalneZa.Repository.Metadata.Objects.ModelingModels.GetOrSelect(this.Repository, this.GetValue<ZalneZa.Common.ObjectId>(ModelingModelUserSetting.ObjectType.Properties.IDProjectOrModel), true);
             }
         }
 
@@ -198,7 +198,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 if (ZalneZa.Common.ObjectId.IsNullOrEmpty(id)) {
                     throw new ZalneZa.Repository.Common.Exceptions.EmptyMemberPropertyException(this.GetType(), ModelingModelUserSetting.ObjectType, this.Id, "Setting");
                 }
-                return ZalneZa.Repository.Metadata.Settings.GetOrSelect(this.Repository, id, true);
+                return ZalneZa.Repository.Metadata.Objects.Settings.GetOrSelect(this.Repository, id, true);
             }
             set {
 				ValidateObjectPropertyValue(ModelingModelUserSetting.ObjectType.Properties.IDSetting, value, "Setting");

@@ -260,6 +260,22 @@ namespace ZalneZa.Repository.Metadata.Objects
         }
 
         /// <summary>
+        /// The planning permission type has no single permissions defined.
+        /// </summary>
+        public class PlanningPermission
+        {
+            private PlanningPermission() { }
+        }
+
+        /// <summary>
+        /// The model permission type has no single permissions defined.
+        /// </summary>
+        public class ModelPermission
+        {
+            private ModelPermission() { }
+        }
+
+        /// <summary>
         /// SsoPermission has no matching field in PermissionTypeID, unlike the other nested
         /// classes.
         /// </summary>

@@ -1312,7 +1312,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     attachments.Init(projectAttachmentDataId);
                     // Strong Password compatibility with customer XML - include container with data
                     ArrayList attachmentData =
-                        Repository.Data.SelectObject(ObjectDescriptors.ProjectAttachmentData.Id, projectAttachmentDataId, withLazy ? DataLoadingType.WithLazy : DataLoadingType.Normal);
+                        Repository.Data.SelectObject(ObjectDescriptors.ProjectAttachmentData.Id, projectAttachmentDataId, withLazy ? DataLoadingType.WithLazy : DataLoadingType.Normal, DataReturnType.DecideByObject);
                     attachments.Init(new List<ArrayList>() { attachmentData } );
 
                     return attachments.GetOnlyOne();
@@ -1340,7 +1340,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                     // Strong Password compatibility with customer XML - include container with data
                     List<ArrayList> attachmentDatas =
-                        Repository.Data.SelectObjects(ObjectDescriptors.ProjectAttachmentData.Id, attachments.SelectionSettings, withLazy ? DataLoadingType.WithLazy : DataLoadingType.Normal);
+                        Repository.Data.SelectObjects(ObjectDescriptors.ProjectAttachmentData.Id, attachments.SelectionSettings, withLazy ? DataLoadingType.WithLazy : DataLoadingType.Normal, DataReturnType.DecideByObject);
 
                     attachments.Init(attachmentDatas);
 

@@ -380,6 +380,11 @@ namespace ZalneZa.Repository.Metadata.Objects
             // Uses the stored IDProject. Signing and checking the signature depend on this id, so
             // a signature becomes invalid when the project changes.
             get { return Projects.GetOrSelect(Repository, GetValue<ObjectId>(ObjectType.Properties.IDProject), true); }
+            set
+            {
+                ValidateObjectPropertyValue(ObjectType.Properties.IDProject, value, "Project");
+                SetValue<ObjectId>(ObjectType.Properties.IDProject, value.Id);
+            }
         }
 
         // Property

@@ -67,16 +67,14 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Elements are written in the same order they are read in Deserialize, inside one Alea
             // element.
-            builder
-                .BeginElement("Alea");
+            builder.BeginElement("Alea");
             base.Serialize(builder);
-            builder
-                .AddElement("LanguageIdentifier", LanguageIdentifier)
-                .AddElement("CommandTimeOutSec", CommandTimeOut)
-                .AddElement("Port", Port)
-                .AddElement("SecureConnection", SecureConnection)
-                .AddElement("FormattedCellNotes", FormattedCellNotes)
-                .EndElement();
+            builder.AddElement("LanguageIdentifier", LanguageIdentifier);
+            builder.AddElement("CommandTimeOutSec", CommandTimeOut);
+            builder.AddElement("Port", Port);
+            builder.AddElement("SecureConnection", SecureConnection);
+            builder.AddElement("FormattedCellNotes", FormattedCellNotes);
+            builder.EndElement();
         }
 
         protected override void SaveDriver(XmlBuilder builder)
@@ -142,7 +140,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             // other property keeps its constructor default, and base.Deserialize is not called.
             if (loader.SelectElement("Yukon"))
             {
-                loader.ReadElement<AleaDriver>("Driver", (value) => { Driver = value; });
+                loader.ReadElement<OlapDriver>("Driver", (value) => { Driver = value; });
                 loader.ReadElement<int>("LanguageIdentifier", (value) => { LanguageIdentifier = value; });
                 loader.ReadElement<int>("CommandTimeOutSec", (value) => { CommandTimeOut = value; });
                 loader.UnselectElement();
@@ -154,8 +152,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         protected override void Serialize(XmlBuilder builder)
         {
-            builder
-                .BeginElement("AS");
+            builder.BeginElement("AS");
             // Base settings go first inside AS, which matches the order in which they are read
             // back.
             base.Serialize(builder);
@@ -302,12 +299,10 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Only the base settings and the language are written inside the Exasol element; the
             // command timeout is not written here separately.
-            builder
-                .BeginElement("Exasol");
+            builder.BeginElement("Exasol");
             base.Serialize(builder);
-            builder
-                .AddElement("LanguageIdentifier", LanguageIdentifier)
-                .EndElement();
+            builder.AddElement("LanguageIdentifier", LanguageIdentifier);
+            builder.EndElement();
         }
     }
 }

@@ -281,14 +281,14 @@ namespace ZalneZa.Repository.Metadata.Objects
             public override void Load()
             {
                 // Fills this collection in place.
-                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptor.PropertiesOwner, false);
+                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectLanguage.PropertiesOwner, false);
             }
 
             public ProjectLanguages LoadToCollection()
             {
                 var collection = Repository.Factory.CreateProjectLanguages(null, true);
                 // Fills a new detached collection instead of this one.
-                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptor.PropertiesOwner, true);
+                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectLanguage.PropertiesOwner, true);
                 return collection;
             }
         }

@@ -201,7 +201,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ProjectRegisterredRolePermissionBulk CreateBulk()
         {
             // The parent ID is read through a delegate when the bulk runs, not when it is created.
-            return new ProjectRegisterredRolePermissionBulk((int)BulkOperationType.GeneralBulk, () => ParentObject.Id);
+            return new ProjectRegisterredRolePermissionBulk(ObjectDescriptors.ProjectRegisterredRolePermission.Properties.IDRolePerm.OrdinalIndex, () => ParentObject.Id);
         }
 
         public void AddMany(ProjectRegisterredRolePermissionBulk bulk)

@@ -184,7 +184,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ProjectRoleAuthorizationObjectBulk CreateBulk()
         {
             // The parent ID is taken lazily through the delegate when the bulk executes.
-            return new ProjectRoleAuthorizationObjectBulk((int)BulkOperationType.GeneralBulk, () => ParentObject.Id);
+            return new ProjectRoleAuthorizationObjectBulk(ObjectDescriptors.ProjectRoleAuthorizationObject.Properties.IDRole.OrdinalIndex, () => ParentObject.Id);
         }
 
         public void AddMany(ProjectRoleAuthorizationObjectBulk bulk)

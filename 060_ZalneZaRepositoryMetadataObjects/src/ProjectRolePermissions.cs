@@ -175,7 +175,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ProjectRolePermissionBulk CreateBulk()
         {
             // The parent ID is taken lazily when the bulk executes.
-            return new ProjectRolePermissionBulk((int)BulkOperationType.GeneralBulk, () => ParentObject.Id);
+            return new ProjectRolePermissionBulk(ObjectDescriptors.ProjectRolePermission.Properties.IDRole.OrdinalIndex, () => ParentObject.Id);
         }
 
         public void AddMany(ProjectRolePermissionBulk bulk)

@@ -384,7 +384,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		internal override void InitializeDefaultValues( ArrayList data )
 		{
 			// New settings default to the Current state and are not protected.
-			data[ObjectType.Properties.ProjectContentState.Index] = ( Int32 )ProjectContentState.Current;
+			data[ObjectType.Properties.ProjectContentState.Index] = ( Int32 )ProjectContentState.Unknown;
 			data[ObjectType.Properties.IsProjectContentProtected.Index] = false;
 		}
 		#endregion Properties

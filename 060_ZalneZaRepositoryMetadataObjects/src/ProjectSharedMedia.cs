@@ -411,7 +411,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // A null id maps to Unknown; an empty but non-null id still goes to Convert.
                 if (enumId != null)
                 {
-                    return enumId.Convert();
+                    return ExtenderEProjectMediaType.Convert(enumId);
                 }
 
                 return EProjectMediaType.Unknown;

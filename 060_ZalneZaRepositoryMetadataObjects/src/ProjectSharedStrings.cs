@@ -257,7 +257,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 			// One query fetches the values of every shared string in the parent project at once,
 			// instead of one query per string.
-			var settings = new SelectionSettings(SpecialSelectType.SoureProjectStrings, ParentObject.Id);
+			var settings = new SelectionSettings(SpecialSelectType.ProjectSharedStringValues, ParentObject.Id);
 			var arrays = Repository.Data.SelectObjects(ObjectDescriptors.ProjectSharedStringValue, settings, DataLoadingType.Full, DataReturnType.AllPropertiesReturn);
 			var result = new Dictionary<ObjectId, List<ArrayList>>();
 			foreach (var array in arrays)

@@ -137,7 +137,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
         internal override void OnChildObjectsInBulkAdded(ZalneZa.Repository.Common.Metadata.ObjectDescriptor childObjectType) {
             if (((this._collProjectStorageAliasSettings != null) 
                         && System.Object.Equals(childObjectType, ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ProjectStorageAliasSetting))) {
-                this._collProjectStorageAliasSettings.Invalidate(false, true, ZalneZa.Repository.Common.Metadata.Selection.InvalidationType.Normal);
+                this._collProjectStorageAliasSettings.Invalidate(false, true, InvalidationType.Normal);
             }
         }
         

@@ -86,7 +86,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         private ProjectStorageAlias Name(string membername)
         {
             if(membername == null) return null;
-            return AsEnumerable().Where(item => item != null && item.Name != null && item.Name.ToUpper().Equals(membername.ToUpper())).FirstOrDefault();
+            return this.AsEnumerable().Where(item => item != null && item.Name != null && item.Name.ToUpper().Equals(membername.ToUpper())).FirstOrDefault();
         }
 
         internal override ZalneZa.Repository.Common.Metadata.ObjectDescriptor GetObjectType()

@@ -389,7 +389,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 					{
 						// Only the top-level members are loaded, meaning those with no parent
 						// member; nested members are reached through their parents.
-						SelectionFilter filter = ProjectStringHierarchyMember.ObjectType.Properties.IDProjectStringHierarchy.Equal(Id).And(ProjectStringHierarchyMember.ObjectType.Properties.IDParentStringHierarchyMember.IsNull());
+						SelectionFilter filter = new SelectionFilter(ProjectStringHierarchyMember.ObjectType.Properties.IDProjectStringHierarchy, CompareLogic.Equal, Id).And(ProjectStringHierarchyMember.ObjectType.Properties.IDParentStringHierarchyMember, NullCompareLogic.IsNull);
 						members = Repository.Factory.CreateProjectStringHierarchyMembers(this, false);
 						// The members inherit the partial-load mode of this hierarchy.
 						members.IsPartiallyLoaded = this.IsPartiallyLoaded;

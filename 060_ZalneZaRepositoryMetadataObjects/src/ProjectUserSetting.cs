@@ -346,7 +346,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // New settings start in the Desigend state and unprotected; the enum is stored as its
             // int value.
-            data[ObjectType.Properties.ProjectContentState.Index] = (int)ProjectContentState.Desigend;
+            data[ObjectType.Properties.ProjectContentState.Index] = (int)ProjectContentState.Unknown;
             data[ObjectType.Properties.IsProjectContentProtected.Index] = false;
         }
         #endregion

@@ -226,6 +226,11 @@ namespace ZalneZa.Repository.Metadata.Objects
 			    Project member = Projects.GetOrSelect(Repository, this.GetValue<ObjectId>(ObjectType.Properties.IDProject));
 			    return member;
 			}
+			set
+			{
+				ValidateObjectPropertyValue(ObjectType.Properties.IDProject, value, "Project");
+				SetValue<ObjectId>(ObjectType.Properties.IDProject, value.Id);
+			}
 		}
 
 	    /// <summary>

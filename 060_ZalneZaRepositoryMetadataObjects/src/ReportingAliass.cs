@@ -235,7 +235,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The parent id is supplied lazily, so it is read when the bulk runs rather than when
             // it is created.
-            return new ReportingAliasBulk(BulkOperationType.AddCollectionType, () => this.ParentObject.Id);
+            return new ReportingAliasBulk(ObjectDescriptors.ReportingAlias.Properties.IDReporting.OrdinalIndex, () => this.ParentObject.Id);
         }
 
         /// <summary>

@@ -141,7 +141,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             // This asks the data layer for the schedules that reference this book by id. It does
             // not go through the loaded ReportingSchedules collection, so unsaved changes in that
             // collection are not reflected.
-            return Repository.Data.GetDependentObjectIds(this.ObjectType, ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingSchedule,this.Id);
+            return Repository.Data.GetDependentObjectIds(ObjectType, ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingSchedule,this.Id);
         }
         #region Constructors
         protected internal ReportingBook()
@@ -887,7 +887,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         }        
         #endregion        
         #region Default properties.
-        public static readonly Common.Metadata.Generated.ObjectDescriptorClasses.ReportingBook ObjectType = Metadata.ObjectDescriptors.ReportingBook;
+        public static readonly Common.Metadata.Generated.ObjectDescriptorClasses.ReportingBook ObjectType = ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingBook;
 
         internal override void InitializeDefaultValues(ArrayList data)
         {

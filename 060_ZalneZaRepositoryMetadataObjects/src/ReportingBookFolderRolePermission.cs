@@ -478,7 +478,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // New objects start as Active and unprotected. These values are written into the raw
             // row before initialisation finishes.
-            data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.ProjectContentState.Index] = (int)ZalneZa.Repository.Metadata.Objects.ProjectContentState.Active;
+            data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.ProjectContentState.Index] = (int)ZalneZa.Repository.Metadata.Objects.ProjectContentState.Unknown;
             data[ObjectDescriptors.ReportingBookFolderRolePermission.Properties.IsProjectContentProtected.Index] = false;
         }
     }

@@ -233,8 +233,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ReportingFolderPrintBulk CreateBulk()
         {
             return new ReportingFolderPrintBulk(
-                rowsCount: 1,
-                parentIdProvider: () => ParentObject.Id);
+                1,
+                () => ParentObject.Id);
         }
 
         public void AddMany(ReportingFolderPrintBulk bulk)

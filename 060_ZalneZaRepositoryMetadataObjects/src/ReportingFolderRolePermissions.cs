@@ -154,8 +154,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ReportingFolderRolePermissionBulk CreateBulk()
         {
             return new ReportingFolderRolePermissionBulk(
-                rowsCount: 1,
-                parentIdProvider: () => ParentObject.Id);
+                1,
+                () => ParentObject.Id);
         }
 
         public void AddMany(ReportingFolderRolePermissionBulk bulk)

@@ -87,7 +87,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       }
       set
       {
-        this.ValidateObjectPropertyValue(ReportingFolderRoleSetting.ObjectType.Properties.IDReportingRole, (object) value, "ReportingRole");
+        this.ValidateObjectPropertyValue(ReportingFolderRoleSetting.ObjectType.Properties.IDReportingRole, value, "ReportingRole");
         // Dereferences value after validation, so a null role must be rejected by
         // ValidateObjectPropertyValue before this line runs.
         this.SetValue<ObjectId>(ReportingFolderRoleSetting.ObjectType.Properties.IDReportingRole, value.Id);
@@ -119,7 +119,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       }
       set
       {
-        this.ValidateObjectPropertyValue(ReportingFolderRoleSetting.ObjectType.Properties.IDSetting, (object) value, "Setting");
+        this.ValidateObjectPropertyValue(ReportingFolderRoleSetting.ObjectType.Properties.IDSetting, value, "Setting");
         // As with the role, value.Id relies on validation having rejected null.
         this.SetValue<ObjectId>(ReportingFolderRoleSetting.ObjectType.Properties.IDSetting, value.Id);
       }
@@ -160,7 +160,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       }
       set
       {
-        this.ValidateObjectPropertyValue(ReportingFolderRoleSetting.ObjectType.Properties.IDProjectContent, (object) value, "ProjectContent");
+        this.ValidateObjectPropertyValue(ReportingFolderRoleSetting.ObjectType.Properties.IDProjectContent, value, "ProjectContent");
         // Null is allowed here and clears the link by storing a null id.
         ObjectId a = (DataObjectBase) value != (DataObjectBase) null ? value.Id : (ObjectId) null;
         this.SetValue<ObjectId>(ReportingFolderRoleSetting.ObjectType.Properties.IDProjectContent, a);

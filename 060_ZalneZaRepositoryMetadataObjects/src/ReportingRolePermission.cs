@@ -69,7 +69,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             // report its name.
             if (this.RawData.CheckValueChanged<ObjectId>(ObjectType.Properties.IDPermission, out previousId))
             {
-                previousName = this.Permissions.GetOrSelect(this.Repository, previousId, true).Name;
+                previousName = Permissions.GetOrSelect(this.Repository, previousId, true).Name;
                 return true;
             }
             previousName = null;
@@ -82,7 +82,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             // On a change, the previous role is resolved by its old id for the audit.
             if (this.RawData.CheckValueChanged<ObjectId>(ObjectType.Properties.IDRole, out previousId))
             {
-                previousRole = this.ReportingRoles.GetOrSelect(this.Repository, previousId, true);
+                previousRole = ReportingRoles.GetOrSelect(this.Repository, previousId, true);
                 return true;
             }
             previousRole = null;
@@ -296,7 +296,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     // A missing role id throws instead of returning null.
                     throw new EmptyMemberPropertyException(this.GetType(), ObjectType, Id, "ReportingRole");
                 }
-                return this.ReportingRoles.GetOrSelect(this.Repository, fkValue, true);
+                return ReportingRoles.GetOrSelect(this.Repository, fkValue, true);
             }
             set
             {
@@ -337,7 +337,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 {
                     throw new EmptyMemberPropertyException(this.GetType(), ObjectType, Id, "Permission");
                 }
-                return this.Permissions.GetOrSelect(this.Repository, fkValue, true);
+                return Permissions.GetOrSelect(this.Repository, fkValue, true);
             }
             set
             {
@@ -390,7 +390,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 ObjectId fkID = this.GetValue<ObjectId>(ObjectType.Properties.IDProjectContent);
                 // Unlike the role and permission properties, a null or empty content id is not
                 // rejected here before lookup.
-                ProjectContent obj = this.ProjectContents.GetOrSelect(this.Repository, fkID, true);
+                ProjectContent obj = ProjectContents.GetOrSelect(this.Repository, fkID, true);
                 return obj;
             }
             set

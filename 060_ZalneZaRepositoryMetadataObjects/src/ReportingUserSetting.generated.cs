@@ -247,7 +247,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         internal override void InitializeDefaultValues(System.Collections.ArrayList data)
         {
             // New settings start in the default content state and unprotected.
-            data[ObjectType.Properties.ProjectContentState.Index] = (int)ProjectContentState.Default;
+            data[ObjectType.Properties.ProjectContentState.Index] = (int)ProjectContentState.Unknown;
             data[ObjectType.Properties.IsProjectContentProtected.Index] = false;
         }
             

@@ -167,7 +167,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <returns>New instance od bulk object</returns>
         public SsoCustomGroupManualGroupBulk CreateBulk()
         {
-            return new SsoCustomGroupManualGroupBulk();
+            return new SsoCustomGroupManualGroupBulk(ObjectDescriptors.SsoCustomGroupManualGroup.Properties.IDCustomGroup.OrdinalIndex, () => ParentObject.Id);
         }
 
         /// <summary>

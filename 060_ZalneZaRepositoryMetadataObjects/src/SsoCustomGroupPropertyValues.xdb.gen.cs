@@ -148,7 +148,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <returns>New instance od bulk object</returns>
         public SsoCustomGroupPropertyValueBulk CreateBulk()
         {
-            return new SsoCustomGroupPropertyValueBulk();
+            return new SsoCustomGroupPropertyValueBulk(ObjectDescriptors.SsoCustomGroupPropertyValue.Properties.IDCombAuthObj.OrdinalIndex, () => ParentObject.Id);
         }
 
         /// <summary>

@@ -165,7 +165,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             }
             set
             {
-                ValidateObjectPropertyValue<SsoPropertyDefinition>(ObjectType.Properties.IDSsoPropertyDefinition, value, "SsoPropertyDefinition");
+                ValidateObjectPropertyValue(ObjectType.Properties.IDSsoPropertyDefinition, value, "SsoPropertyDefinition");
                 // The value is validated before value.Id is read.
                 SetValue<ObjectId>(ObjectType.Properties.IDSsoPropertyDefinition, value.Id);
             }

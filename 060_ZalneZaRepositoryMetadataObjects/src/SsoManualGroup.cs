@@ -112,7 +112,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             get
             {
-                return ProtocolGroup.SecurityPolicy;
+                return ProtocolGroup.Security;
             }
         }
 

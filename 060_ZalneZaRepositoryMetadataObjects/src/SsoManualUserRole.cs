@@ -50,9 +50,9 @@ namespace ZalneZa.Repository.Metadata.Objects
             get { return SsoRole; }
         }
 
-        Metadata.Audit.AuditSecurityLevel ISsoMemberRoleAudit.SecurityLevel
+        ZalneZa.Repository.Metadata.Audit.AuditSecurityLevel ISsoMemberRoleAudit.SecurityLevel
         {
-            get { return Metadata.Audit.AuditSecurityLevel.UserManagement; }
+            get { return ZalneZa.Repository.Metadata.Audit.AuditSecurityLevel.UserManagement; }
         }
 
         /// <summary>

@@ -275,7 +275,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The bulk starts with an id of -1 and no selection, so it is not tied to this
             // collection's filter.
-            return new SsoManualUserBulk(bulkId: -1, selection: null);
+            return new SsoManualUserBulk(-1, null);
         }
 
         /// <summary>

@@ -258,7 +258,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public SsoPermissionBulk CreateBulk()
         {
             // Created with id -1 and no selection.
-            return new SsoPermissionBulk(bulkId: -1, selection: null);
+            return new SsoPermissionBulk(-1, null);
         }
 
         /// <summary>

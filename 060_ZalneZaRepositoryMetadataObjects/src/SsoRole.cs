@@ -355,22 +355,22 @@ namespace ZalneZa.Repository.Metadata.Objects
             // Returns null while the role has no Id, for example before its first save.
             // IsPartiallyLoaded is copied to the collection so that it loads to the same depth as
             // the role.
-            get { return EnsureInitialized(ref _collSsoCustomGroupRoles, delegate { SsoCustomGroupRoles collSsoCustomGroupRoles = null; if (Id != null) { collSsoCustomGroupRoles = Repository.Factory.CreateSsoCustomGroupRoles(this, false); collSsoCustomGroupRoles.IsPartiallyLoaded = IsPartiallyLoaded; collSsoCustomGroupRoles.Init(SpecialSelectType.SsoCustomGroupRolesForSsoRole, Id); } return collSsoCustomGroupRoles; }); }
+            get { return EnsureInitialized(ref _collSsoCustomGroupRoles, delegate { SsoCustomGroupRoles collSsoCustomGroupRoles = null; if (Id != null) { collSsoCustomGroupRoles = Repository.Factory.CreateSsoCustomGroupRoles(this, false); collSsoCustomGroupRoles.IsPartiallyLoaded = IsPartiallyLoaded; collSsoCustomGroupRoles.Init(SpecialSelectType.SsoCustomGroupRoles, Id); } return collSsoCustomGroupRoles; }); }
         }
 
         public SsoCustomUserRoles SsoCustomUserRoles
         {
-            get { return EnsureInitialized(ref _collSsoCustomUserRoles, delegate { SsoCustomUserRoles collSsoCustomUserRoles = null; if (Id != null) { collSsoCustomUserRoles = Repository.Factory.CreateSsoCustomUserRoles(this, false); collSsoCustomUserRoles.IsPartiallyLoaded = IsPartiallyLoaded; collSsoCustomUserRoles.Init(SpecialSelectType.SsoCustomUserRolesForSsoRole, Id); } return collSsoCustomUserRoles; }); }
+            get { return EnsureInitialized(ref _collSsoCustomUserRoles, delegate { SsoCustomUserRoles collSsoCustomUserRoles = null; if (Id != null) { collSsoCustomUserRoles = Repository.Factory.CreateSsoCustomUserRoles(this, false); collSsoCustomUserRoles.IsPartiallyLoaded = IsPartiallyLoaded; collSsoCustomUserRoles.Init(SpecialSelectType.SsoCustomUserRoles, Id); } return collSsoCustomUserRoles; }); }
         }
 
         public SsoManualGroupRoles SsoManualGroupRoles
         {
-            get { return EnsureInitialized(ref _collSsoManualGroupRoles, delegate { SsoManualGroupRoles collSsoManualGroupRoles = null; if (Id != null) { collSsoManualGroupRoles = Repository.Factory.CreateSsoManualGroupRoles(this, false); collSsoManualGroupRoles.IsPartiallyLoaded = IsPartiallyLoaded; collSsoManualGroupRoles.Init(SpecialSelectType.SsoManualGroupRolesForSsoRole, Id); } return collSsoManualGroupRoles; }); }
+            get { return EnsureInitialized(ref _collSsoManualGroupRoles, delegate { SsoManualGroupRoles collSsoManualGroupRoles = null; if (Id != null) { collSsoManualGroupRoles = Repository.Factory.CreateSsoManualGroupRoles(this, false); collSsoManualGroupRoles.IsPartiallyLoaded = IsPartiallyLoaded; collSsoManualGroupRoles.Init(SpecialSelectType.SsoManualGroupRoles, Id); } return collSsoManualGroupRoles; }); }
         }
 
         public SsoManualUserRoles SsoManualUserRoles
         {
-            get { return EnsureInitialized(ref _collSsoManualUserRoles, delegate { SsoManualUserRoles collSsoManualUserRoles = null; if (Id != null) { collSsoManualUserRoles = Repository.Factory.CreateSsoManualUserRoles(this, false); collSsoManualUserRoles.IsPartiallyLoaded = IsPartiallyLoaded; collSsoManualUserRoles.Init(SpecialSelectType.SsoManualUserRolesForSsoRole, Id); } return collSsoManualUserRoles; }); }
+            get { return EnsureInitialized(ref _collSsoManualUserRoles, delegate { SsoManualUserRoles collSsoManualUserRoles = null; if (Id != null) { collSsoManualUserRoles = Repository.Factory.CreateSsoManualUserRoles(this, false); collSsoManualUserRoles.IsPartiallyLoaded = IsPartiallyLoaded; collSsoManualUserRoles.Init(SpecialSelectType.SsoManualUserRoles, Id); } return collSsoManualUserRoles; }); }
         }
 
         public SsoRolePermissions SsoRolePermissions

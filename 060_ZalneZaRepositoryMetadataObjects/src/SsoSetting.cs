@@ -88,7 +88,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         internal override  Common.Metadata.Administration.ProtocolGroup ProtocolGroup
         {
-            get { return Common.Metadata.Administration.ProtocolGroup.Sso; }
+            get { return Common.Metadata.Administration.ProtocolGroup.SsoSettings; }
         }
 
         /// <summary>

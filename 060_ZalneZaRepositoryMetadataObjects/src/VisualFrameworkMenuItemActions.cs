@@ -33,7 +33,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         internal static VisualFrameworkMenuItemAction GetOrSelect(Repository repository, ObjectId id, bool checkTypeConsistency = true)
         {
             // Null and empty identifiers return null without touching the cache or the store.
-            if ((id != null) && !id.IsEmpty)
+            if (!ObjectId.IsNullOrEmpty(id))
             {
                 VisualFrameworkMenuItemAction objOut;
                 // Cache visibility is checked for the repository's registered user, so another

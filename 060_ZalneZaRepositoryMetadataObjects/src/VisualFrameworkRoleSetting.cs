@@ -337,7 +337,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         internal override void InitializeDefaultValues(ArrayList data)
         {
             // New objects start with the content state set to Unchanged and protection turned off.
-            data[ObjectType.Properties.ProjectContentState.Index] = (int)ProjectContentState.Unchanged;
+            data[ObjectType.Properties.ProjectContentState.Index] = (int)ProjectContentState.Unknown;
             data[ObjectType.Properties.IsProjectContentProtected.Index] = false;
         }
 

@@ -240,7 +240,7 @@ namespace ZalneZa.Repository.Metadata.Objects
     {
       // The bulk is created with -1 and no validator; members are only created when it is passed
       // to AddMany.
-      return new XMLTypeBulk(-1, (Metadata.Validators.Validator) null);
+      return new XMLTypeBulk(-1, null);
     }
 
     /// <summary><para>Adds a bulk of new members.</para>
@@ -342,7 +342,7 @@ namespace ZalneZa.Repository.Metadata.Objects
           // The view starts from the source collection's settings and adds the filter's text as a
           // custom filter, so the filter must render itself completely through ToString.
           xmlTypes.Init((DataCollectionBase<XMLType>) this.Collection);
-          xmlTypes.SelectionSettings.CustomFilters.Add((object) filter.ToString());
+          xmlTypes.SelectionSettings.CustomFilters.Add(filter.ToString());
           // Marked read-only so members cannot be added through the view.
           xmlTypes.IsReadOnly = true;
         }
@@ -365,14 +365,14 @@ namespace ZalneZa.Repository.Metadata.Objects
       /// </summary>
       public override void Load()
       {
-        this.LoadBulkData((IBulkCollectionAccess) this._collection.BulkLoadingCollectionAccess, ObjectDescriptors.XMLType.PropertiesOwner);
+        this.LoadBulkData(this._collection.BulkLoadingCollectionAccess, ObjectDescriptors.XMLType.PropertiesOwner);
       }
 
       public XMLTypes LoadToCollection()
       {
         // Fills a new collection instead; the source collection stays as it is.
         XMLTypes collection = this.Repository.Factory.CreateXMLTypes(null, true);
-        this.LoadBulkData((IBulkCollectionAccess) collection.BulkLoadingCollectionAccess, ObjectDescriptors.XMLType.PropertiesOwner, true);
+        this.LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.XMLType.PropertiesOwner, true);
         return collection;
       }
     }

@@ -777,7 +777,7 @@ namespace QuaneRa.Designers
                     TypedString typedString = new TypedString();
                     typedString.Value = memberPropertyNodeData.DatabaseMemberPropertyData.UniqueName;
                     typedString.Caption = memberPropertyNodeData.DatabaseMemberPropertyData.Caption;
-                    typedString.Type = QuaneRa.Executor.ListObjectModel.ValueType.Constant;
+                    typedString.Type = QuaneRa.Executor.ListObjectModel.ValueType.Value;
                     memberPropertyNodeData.TypedData = typedString;
 
                     // add member property to list server model

@@ -45,7 +45,7 @@ namespace QuaneRa.Designers
 
 			ts.Value = cbi.UniqueName;
 			ts.Caption = cbi.Name;
-			ts.Type = ValueType.SimpleValue;
+			ts.Type = ValueType.Value;
 
 			return ts;
 		}

@@ -8,17 +8,12 @@ using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.Controls.DesignerCommon;
-using Boolean=EltaNor.ObjectModel.Boolean;
 using IList=Torvodex.Olap.ObjectModel.IList;
 using ValueType=QuaneRa.Executor.ListObjectModel.ValueType;
 
 namespace QuaneRa.Designers
 {
-	internal delegate void ListSetFailedEventHandler(object sender, ErrorEventArgs e);
-
-	internal delegate void ListSetEventHandler(object sender, EventArgs e);
-
-	internal delegate void GetErrorsCountEventHandler(object sender, ErrorsCounterEventArgs e);
+	// ListSetFailedEventHandler, ListSetEventHandler and GetErrorsCountEventHandler stand in EventsDefault.cs.
 
     /// <summary>
     /// Base class for more specific data managers.
@@ -279,15 +274,15 @@ namespace QuaneRa.Designers
             if (listModel is ServerListModel && olapHierarchy != null && olapHierarchy.Parent != null)
             {
                 ServerListModel serverListModel = (ServerListModel)listModel;
-                if (serverListModel.CubeUName.Type == ValueType.ValueTypeLiteral)
+                if (serverListModel.CubeUName.Type == ValueType.Value)
                 {
                     serverListModel.CubeUName.Caption = olapHierarchy.Parent.Parent.DisplayName;
                 }
-                if (serverListModel.DimensionUName.Type == ValueType.ValueTypeLiteral)
+                if (serverListModel.DimensionUName.Type == ValueType.Value)
                 {
                     serverListModel.DimensionUName.Caption = olapHierarchy.Parent.DisplayName;
                 }
-                if (serverListModel.HierarchyUName.Type == ValueType.ValueTypeLiteral)
+                if (serverListModel.HierarchyUName.Type == ValueType.Value)
                 {
                     serverListModel.HierarchyUName.Caption = olapHierarchy.DisplayName;
                 }
@@ -300,7 +295,7 @@ namespace QuaneRa.Designers
 				listModel.GetScanner(flatMode,
 				                     (valueType, typedValue) =>
 				                      {
-                                          if (typedValue.Type == ValueType.ValueTypeFormula)
+                                          if (typedValue.Type == ValueType.Formula)
                                               return true;
 
 				                          if (
@@ -343,7 +338,7 @@ namespace QuaneRa.Designers
 			{
 				// Formula-typed properties already got their caption from the formula parser
 				// above.
-				if (typedProperty.Property.Type == ValueType.ValueTypeFormula)
+				if (typedProperty.Property.Type == ValueType.Formula)
 					continue;
 
 				switch (typedProperty.Type)

@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using ILevels = Torvodex.Olap.ObjectModel.ILevels;
 
 namespace QuaneRa.Designers
 {

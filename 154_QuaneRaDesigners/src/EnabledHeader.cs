@@ -130,11 +130,11 @@ namespace QuaneRa.Designers
             // NullReferenceException.
             switch (_currentValue.Type)
             {
-                case ValueType.Bool:
+                case ValueType.Value:
                     ITreeNode node = _enabledItems[(_currentValue.Value ? EnabledItemType.True : EnabledItemType.False)];
                     cbEnabled.UsedDocument.SelectNode(node.ID);
                     break;
-                case ValueType.CustomData:
+                case ValueType.Formula:
                     // Outside ListMaker there is no formula node, so a lookup would throw
                     // KeyNotFoundException; only the caption text is shown.
                     if (_applicationInfo.Type == ApplicationType.ListMaker)
@@ -308,7 +308,7 @@ namespace QuaneRa.Designers
                         dlg.Text = Strings.CAPTION_CUSTOMDLG_FORMULA;
                         // Preloads the current formula so the dialog opens on it rather than
                         // empty.
-                        if (_currentValue.Type == ValueType.CustomData)
+                        if (_currentValue.Type == ValueType.Formula)
                         {
                             CustomDataCollection dataCollection = new CustomDataCollection();
                             dataCollection.Add(_currentValue.FormulaUName,
@@ -326,7 +326,7 @@ namespace QuaneRa.Designers
                                     || customData.Type == CustomDataType.Variable)
                                 {
                                     _currentValue = new TypedBool(customData.ID,
-                                        Executor.ListObjectModel.ValueType.CustomData);
+                                        Executor.ListObjectModel.ValueType.Formula);
                                     // The caption is derived from the ID with the context object,
                                     // so it should be set before the dialog runs.
                                     _currentValue.Caption = _applicationContext.FormulaParser.ToCaption(customData.ID,

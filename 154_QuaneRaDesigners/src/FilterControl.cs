@@ -17,6 +17,9 @@ namespace QuaneRa.Designers
     using System.Windows.Forms;
     using SortOrder = QuaneRaControls.SortOrder;
     using ValueType = QuaneRa.Executor.ListObjectModel.ValueType;
+    using Olap = Torvodex.Olap;
+    using Reporting = EltaNor;
+    using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
     internal class FilterControl : Reporting.CollapsiblePanels.CollapsiblePanelUserControl, IListViewToolbar, ITreeItemToolbar, IListViewLocalMenu, ITreeItemLocalMenu, IEventCallbackExt2, IEventCallbackExt, IEventCallback
     {
@@ -191,7 +194,7 @@ namespace QuaneRa.Designers
             }
 
             // Toolbar
-            QuateTo.Controls.ToolbarBuilder toolbarBuilder = new QuateTo.Controls.ToolbarBuilder();
+            ToolbarBuilder toolbarBuilder = new ToolbarBuilder();
 
             _toolbarButtons = toolbarBuilder.CreateContainer();
             {

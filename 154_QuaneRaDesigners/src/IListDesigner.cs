@@ -2,6 +2,7 @@ using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.Controls.DesignerCommon;
 using QuaneRa.Designers.Resources;
+using Olap = Torvodex.Olap;
 
 namespace QuaneRa.Designers
 {

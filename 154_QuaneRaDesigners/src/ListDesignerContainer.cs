@@ -14,6 +14,8 @@ using EltaNor.Common.Design;
 using EltaNor.Controls;
 using EltaNor.Controls.DesignerCommon;
 using EltaNor.ObjectModel.Olap;
+using Reporting = EltaNor;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
 namespace QuaneRa.Designers
 {

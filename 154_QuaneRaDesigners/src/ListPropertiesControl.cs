@@ -358,7 +358,7 @@ namespace QuaneRa.Designers
                         }
                         else
                         {
-                            value.Type = ValueType.String;
+                            value.Type = ValueType.Value;
                             value.Value = uniqueName;
                             value.Caption = uniqueName;
                         }
@@ -423,7 +423,7 @@ namespace QuaneRa.Designers
                 return string.Empty;
             }
 
-            if (value.Type != QuaneRa.Executor.ListObjectModel.ValueType.String)
+            if (value.Type != QuaneRa.Executor.ListObjectModel.ValueType.Value)
             {
                 return CalculateFormula(value.FormulaUName);
             }
@@ -459,7 +459,7 @@ namespace QuaneRa.Designers
         /// </summary>
         private bool IsHierarchy()
         {
-            var formula = ListModel.HierarchyUName.Type == ValueType.String ?
+            var formula = ListModel.HierarchyUName.Type == ValueType.Value ?
                 ListModel.HierarchyUName.Value : CalculateFormula(ListModel.HierarchyUName.Value);
             return ListPropertiesHelper.IsValidStringHierarchyUniqueName(_dataManager.ApplicationConnection, formula);
         }

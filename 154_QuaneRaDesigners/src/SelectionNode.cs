@@ -134,7 +134,7 @@ namespace QuaneRa.Designers
 							// Only a simple flag value of Self, Before or Leaves gets fixed text.
 							// Formulas and other flags fall through to text quoting the flag
 							// caption.
-							if (descendants.Flag.Type == ValueType.SimpleValue)
+							if (descendants.Flag.Type == ValueType.Value)
 							{
 								switch ((DescendantsFlag) descendants.Flag.Value)
 								{

@@ -37,7 +37,7 @@ namespace QuaneRa.Designers
             {
                 // Only level-name values pick an icon; null, empty or other types keep
                 // Images.Empty.
-                if (level != null && level.Type == Executor.ListObjectModel.ValueType.LevelName && !String.IsNullOrEmpty(level.Value))
+                if (level != null && level.Type == Executor.ListObjectModel.ValueType.Value && !String.IsNullOrEmpty(level.Value))
                 {
                     icon = DataDialogs.GetLevelIcon(levels[level.Value]);
                 }

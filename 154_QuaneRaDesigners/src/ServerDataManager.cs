@@ -556,7 +556,7 @@ namespace QuaneRa.Designers
             {
                 // A plain string is used as is; any other value type is evaluated as a formula
                 // against the list context to get the unique name.
-                if (_serverListModel.Alias.Type == ListObjectModel.ValueType.String)
+                if (_serverListModel.Alias.Type == ListObjectModel.ValueType.Value)
                 {
                     aliasUName = (string)_serverListModel.Alias;
                 }
@@ -585,7 +585,7 @@ namespace QuaneRa.Designers
             if (changedData == ChangedData.Init || changedData == ChangedData.Alias || changedData == ChangedData.Cube)
             {
                 string cubeUName;
-                if (_serverListModel.CubeUName.Type == ListObjectModel.ValueType.String)
+                if (_serverListModel.CubeUName.Type == ListObjectModel.ValueType.Value)
                 {
                     cubeUName = (string)_serverListModel.CubeUName;
                 }
@@ -618,7 +618,7 @@ namespace QuaneRa.Designers
             if (changedData == ChangedData.Init || changedData == ChangedData.Alias || changedData == ChangedData.Cube || changedData == ChangedData.Dimension)
             {
                 string dimensionUName;
-                if (_serverListModel.DimensionUName.Type == ListObjectModel.ValueType.String)
+                if (_serverListModel.DimensionUName.Type == ListObjectModel.ValueType.Value)
                 {
                     dimensionUName = (string)_serverListModel.DimensionUName;
                 }
@@ -655,7 +655,7 @@ namespace QuaneRa.Designers
             // _olapHierarchy
             {
                 string hierarchyUName;
-                if (_serverListModel.HierarchyUName.Type == ListObjectModel.ValueType.String)
+                if (_serverListModel.HierarchyUName.Type == ListObjectModel.ValueType.Value)
                 {
                     hierarchyUName = (string)_serverListModel.HierarchyUName;
                 }

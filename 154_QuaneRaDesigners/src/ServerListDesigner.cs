@@ -12,6 +12,8 @@ using EltaNor.Controls;
 using EltaNor.Controls.DesignerCommon;
 using Torvodex.Olap.ObjectModel;
 using Server = QuaneRa.Executor.ListObjectModel;
+using Olap = Torvodex.Olap;
+using Reporting = EltaNor;
 
 namespace QuaneRa.Designers
 {

@@ -294,9 +294,9 @@ namespace QuaneRa.Designers {
                         if (ParseFormulaCaption(e.Text, out uniqueName))
                             ListModel.Alias = new TypedString { Value = uniqueName, Caption = e.Text, Type = ValueType.Formula };
                         else
-                            ListModel.Alias = new TypedString { Value = e.Text, Type = ValueType.ConstantValue };
+                            ListModel.Alias = new TypedString { Value = e.Text, Type = ValueType.Value };
                     } else {
-                        ListModel.Alias = new TypedString { Value = alias.UniqueName, Type = ValueType.ConstantValue };
+                        ListModel.Alias = new TypedString { Value = alias.UniqueName, Type = ValueType.Value };
                     }
                     activeNode.SetColumnText((int)ColumnId.Value, ListModel.Alias.Caption);
                     updatedItem = UpdatedItem.DatabaseAlias;
@@ -310,9 +310,9 @@ namespace QuaneRa.Designers {
                         if (ParseFormulaCaption(e.Text, out uniqueName))
                             ListModel.CubeUName = new TypedString { Value = uniqueName, Caption = e.Text, Type = ValueType.Formula };
                         else
-                            ListModel.CubeUName = new TypedString { Value = e.Text, Type = ValueType.ConstantValue };
+                            ListModel.CubeUName = new TypedString { Value = e.Text, Type = ValueType.Value };
                     } else {
-                        ListModel.CubeUName = new TypedString { Value = cube.UniqueName, Caption = cube.DisplayName, Type = ValueType.ConstantValue };
+                        ListModel.CubeUName = new TypedString { Value = cube.UniqueName, Caption = cube.DisplayName, Type = ValueType.Value };
                     }
                     activeNode.SetColumnText((int)ColumnId.Value, ListModel.CubeUName.Caption);
                     updatedItem = UpdatedItem.Cube;
@@ -332,9 +332,9 @@ namespace QuaneRa.Designers {
                         if (ParseFormulaCaption(e.Text, out uniqueName))
                             ListModel.DimensionUName = new TypedString { Value = uniqueName, Caption = e.Text, Type = ValueType.Formula };
                         else
-                            ListModel.DimensionUName = new TypedString { Value = e.Text, Type = ValueType.ConstantValue };
+                            ListModel.DimensionUName = new TypedString { Value = e.Text, Type = ValueType.Value };
                     } else {
-                        ListModel.DimensionUName = new TypedString { Value = dimension.UniqueName, Caption = dimension.DisplayName, Type = ValueType.ConstantValue };
+                        ListModel.DimensionUName = new TypedString { Value = dimension.UniqueName, Caption = dimension.DisplayName, Type = ValueType.Value };
                     }
                     activeNode.SetColumnText((int)ColumnId.Value, ListModel.DimensionUName.Caption);
                     updatedItem = UpdatedItem.Dimension;
@@ -348,9 +348,9 @@ namespace QuaneRa.Designers {
                         if (ParseFormulaCaption(e.Text, out uniqueName))
                             ListModel.HierarchyUName = new TypedString { Value = uniqueName, Caption = e.Text, Type = ValueType.Formula };
                         else
-                            ListModel.HierarchyUName = new TypedString { Value = e.Text, Type = ValueType.ConstantValue };
+                            ListModel.HierarchyUName = new TypedString { Value = e.Text, Type = ValueType.Value };
                     } else {
-                        ListModel.HierarchyUName = new TypedString { Value = hierarchy.UniqueName, Caption = hierarchy.DisplayName, Type = ValueType.ConstantValue };
+                        ListModel.HierarchyUName = new TypedString { Value = hierarchy.UniqueName, Caption = hierarchy.DisplayName, Type = ValueType.Value };
                     }
                     activeNode.SetColumnText((int)ColumnId.Value, ListModel.HierarchyUName.Caption);
                     updatedItem = UpdatedItem.Hierarchy;
@@ -468,7 +468,7 @@ namespace QuaneRa.Designers {
         /// Formulas cannot be toggled and return false.
         /// </summary>
         private bool RevertBoolean(ITreeNodeExt2 node, TypedBool value) {
-            if (value.Type == ValueType.ConstantValue) {
+            if (value.Type == ValueType.Value) {
                 value.Value = !value.Value;
                 value.Caption = Translate(value.Value);
                 node.SetColumnText((int)ColumnId.Value, value.Caption);
@@ -713,14 +713,14 @@ namespace QuaneRa.Designers {
                             ICustomData customData = ShowDataDialog(Subset.MemberUName == null ? null : new CommonFormula {
                                                                         Caption = Subset.MemberUName.Value,
                                                                         Value = Subset.MemberUName.Value,
-                                                                        Type = Subset.MemberUName.Type == ValueType.ConstantValue ? CustomDataType.OlapMember : CustomDataType.Formula
+                                                                        Type = Subset.MemberUName.Type == ValueType.Value ? CustomDataType.OlapMember : CustomDataType.Formula
                                                                         }, true, true);
                             if (customData != null) {
                                 Subset.MemberUName = GetTypedString(customData);
                                 // A constant member unique name is shown by its caption from the
                                 // current hierarchy. When no caption is found, the unique name
                                 // itself is shown.
-                                if (Subset.MemberUName.Type == ValueType.ConstantValue) {
+                                if (Subset.MemberUName.Type == ValueType.Value) {
                                     IHierarchy hierarchy = GetHierarchy();
                                     if (hierarchy != null) {
                                         Subset.MemberUName.Caption = hierarchy.GetMemberCaption(Subset.MemberUName.Value);
@@ -857,7 +857,7 @@ namespace QuaneRa.Designers {
             // as having no CustomMDX, because UpdateCustomMdxTexts and PrepareNode show
             // UseListDefinition when it is missing. A null MDX keeps the object.
             if (CustomMdx != null && CustomMdx.MDX != null && string.IsNullOrEmpty(CustomMdx.MDX.Value))
-                if (CustomMdx.Type != null && CustomMdx.Type.Type == ValueType.ConstantValue && (CustomMDXType)CustomMdx.Type.Value == CustomMDXType.UseListDefinition || CustomMdx.Type == null)
+                if (CustomMdx.Type != null && CustomMdx.Type.Type == ValueType.Value && (CustomMDXType)CustomMdx.Type.Value == CustomMDXType.UseListDefinition || CustomMdx.Type == null)
                     CustomMdx = null;
         }
 
@@ -1105,7 +1105,7 @@ namespace QuaneRa.Designers {
                 result.Value = customData.ID;
                 result.Caption = customData.Text;
             } else {
-                result.Type = ValueType.ConstantValue;
+                result.Type = ValueType.Value;
                 result.Value = customData.Text;
                 result.Caption = customData.Text;
             }
@@ -1121,7 +1121,7 @@ namespace QuaneRa.Designers {
                 result.StringValue = customData.ID;
                 result.Caption = customData.Text;
             } else {
-                result.Type = ValueType.ConstantValue;
+                result.Type = ValueType.Value;
                 // The constant text must parse as a bool, "True" or "False" with case ignored; any
                 // other text throws FormatException.
                 result.Value = bool.Parse(customData.Text);
@@ -1396,7 +1396,7 @@ namespace QuaneRa.Designers {
 
             // A formula alias is evaluated first. An alias that is not connected counts as
             // missing.
-            string uniqueName = ListModel.Alias.Type == ValueType.ConstantValue ? ListModel.Alias.Value : CalculateFormula(ListModel.Alias.Value);
+            string uniqueName = ListModel.Alias.Type == ValueType.Value ? ListModel.Alias.Value : CalculateFormula(ListModel.Alias.Value);
             IOlapDatabaseAlias result = _manager.ApplicationConnection.OlapSubSystem.DatabaseAliases.FirstOrDefault(x => string.Compare(x.UniqueName, uniqueName, true) == 0) as IOlapDatabaseAlias;
 
             if (result != null && !result.Connected)
@@ -1413,7 +1413,7 @@ namespace QuaneRa.Designers {
         private ICube GetCube() {
             IOlapDatabaseAlias alias = GetAlias();
             if (alias != null) {
-                string uniqueName = ListModel.CubeUName.Type == ValueType.ConstantValue ? ListModel.CubeUName.Value : CalculateFormula(ListModel.CubeUName.Value);
+                string uniqueName = ListModel.CubeUName.Type == ValueType.Value ? ListModel.CubeUName.Value : CalculateFormula(ListModel.CubeUName.Value);
                 return alias.Cubes[uniqueName];
             }
 
@@ -1424,7 +1424,7 @@ namespace QuaneRa.Designers {
         private IDimension GetDimension() {
             ICube cube = GetCube();
             if (cube != null) {
-                string uniqueName = ListModel.DimensionUName.Type == ValueType.ConstantValue ? ListModel.DimensionUName.Value : CalculateFormula(ListModel.DimensionUName.Value);
+                string uniqueName = ListModel.DimensionUName.Type == ValueType.Value ? ListModel.DimensionUName.Value : CalculateFormula(ListModel.DimensionUName.Value);
                 // Measures are looked up before dimensions.
                 return cube.Measures[uniqueName] ?? cube.Dimensions[uniqueName];
             }
@@ -1436,7 +1436,7 @@ namespace QuaneRa.Designers {
         private IHierarchy GetHierarchy() {
             IDimension dimension = GetDimension();
             if (dimension != null) {
-                string uniqueName = ListModel.HierarchyUName.Type == ValueType.ConstantValue ? ListModel.HierarchyUName.Value : CalculateFormula(ListModel.HierarchyUName.Value);
+                string uniqueName = ListModel.HierarchyUName.Type == ValueType.Value ? ListModel.HierarchyUName.Value : CalculateFormula(ListModel.HierarchyUName.Value);
                 return dimension.Hierarchies[uniqueName];
             }
 
@@ -1471,7 +1471,7 @@ namespace QuaneRa.Designers {
 
             // Constants show their caption. Formulas are evaluated so the error text shows the
             // resolved name.
-            return value.Type == ValueType.ConstantValue ? value.Caption : CalculateFormula(value.FormulaUName);
+            return value.Type == ValueType.Value ? value.Caption : CalculateFormula(value.FormulaUName);
         }
 
 
@@ -1541,7 +1541,7 @@ namespace QuaneRa.Designers {
             if (value == null)
                 return false;
 
-            if (value.Type == ValueType.ConstantValue) {
+            if (value.Type == ValueType.Value) {
                 int result;
                 return int.TryParse(value.Value, out result) && result >= 0;
             }

@@ -675,7 +675,7 @@ namespace QuaneRa.Designers
                         item = string.Format(DesignerStrings.SORTING_INFO_VALUE,
                             SortingControl.TransformOrderValue(criteria.Order));
                     }
-                    else if (criteria.CutOffType.Type == ValueType.Constant)
+                    else if (criteria.CutOffType.Type == ValueType.Value)
                     {
                         switch ((CutOffType)criteria.CutOffType.Value)
                         {
@@ -713,7 +713,7 @@ namespace QuaneRa.Designers
 
             switch (criteria.Enable.Type)
             {
-                case ValueType.Constant:
+                case ValueType.Value:
                     if (!criteria.Enable.Value)
                     {
                         item += " " + DesignerStrings.CaptionAppendixDisabled;
@@ -744,7 +744,7 @@ namespace QuaneRa.Designers
 
         private static void TranslateCaption(TypedSortOrder enumValue)
         {
-            if (enumValue.Type != ValueType.Constant)
+            if (enumValue.Type != ValueType.Value)
             {
                 return;
             }
@@ -765,7 +765,7 @@ namespace QuaneRa.Designers
 
         private static void TranslateCaption(TypedDataType enumValue)
         {
-            if (enumValue.Type != ValueType.Constant)
+            if (enumValue.Type != ValueType.Value)
             {
                 return;
             }
@@ -812,7 +812,7 @@ namespace QuaneRa.Designers
                 case SortBy.Caption:
                 {
                     mode = SortingControl.SortingEditMode.CaptionAndName;
-                    if (criteria.Order.Type == ValueType.Constant)
+                    if (criteria.Order.Type == ValueType.Value)
                     {
                         nodeEdit.SetComboSelectedItem((int) Column.Order,
                             new ComboItemEnum(string.Empty, criteria.Order.Value));
@@ -826,7 +826,7 @@ namespace QuaneRa.Designers
                 case SortBy.UserDefined:
                 {
                     mode = SortingControl.SortingEditMode.Attribute;
-                    if (criteria.Order.Type == ValueType.Constant)
+                    if (criteria.Order.Type == ValueType.Value)
                     {
                         nodeEdit.SetComboSelectedItem((int) Column.Order,
                             new ComboItemEnum(string.Empty, criteria.Order.Value));
@@ -835,7 +835,7 @@ namespace QuaneRa.Designers
                     {
                         nodeEdit.SetColumnText((int) Column.Order, criteria.Order.Caption);
                     }
-                    if (criteria.Type.Type == ValueType.Constant)
+                    if (criteria.Type.Type == ValueType.Value)
                     {
                         nodeEdit.SetComboSelectedItem((int) Column.DataType,
                             new ComboItemEnum(string.Empty, criteria.Type.Value));
@@ -848,7 +848,7 @@ namespace QuaneRa.Designers
                     // If a constant property name is no longer among the list's member properties,
                     // the cell is cleared instead of showing a stale name. An empty name leaves
                     // the cell unchanged.
-                    if (criteria.MemberProperty.Value.Type == ValueType.Constant)
+                    if (criteria.MemberProperty.Value.Type == ValueType.Value)
                     {
                         if (string.IsNullOrEmpty(criteria.MemberProperty.Value.Value) == false)
                         {
@@ -884,7 +884,7 @@ namespace QuaneRa.Designers
                         mode = SortingControl.SortingEditMode.ValueNoCutOff;
                         nodeEdit.SetComboSelectedItem((int) Column.CutOffType, new ComboItemEnum(string.Empty, CutOffType.None));
 
-                        if (criteria.Order.Type == ValueType.Constant)
+                        if (criteria.Order.Type == ValueType.Value)
                         {
                             nodeEdit.SetComboSelectedItem((int)Column.Order, new ComboItemEnum(string.Empty, criteria.Order.Value));
                         }
@@ -896,7 +896,7 @@ namespace QuaneRa.Designers
                     else
                     {
                         mode = SortingControl.SortingEditMode.ValueWithCutOff;
-                        if (criteria.CutOffType.Type == ValueType.Constant)
+                        if (criteria.CutOffType.Type == ValueType.Value)
                         {
                             nodeEdit.SetComboSelectedItem((int) Column.CutOffType,
                                 new ComboItemEnum(string.Empty, criteria.CutOffType.Value));
@@ -980,7 +980,7 @@ namespace QuaneRa.Designers
         private static void UpdateCriteriaNodeIcon(ITreeNode nodeFilter, Criteria criteria)
         {
             Images imageIndex;
-            if (criteria.Enable.Type == ValueType.Constant && !criteria.Enable.Value)
+            if (criteria.Enable.Type == ValueType.Value && !criteria.Enable.Value)
             {
                 imageIndex = Images.ListDesignerSorting_Small_Inactive;
             }
@@ -1431,7 +1431,7 @@ namespace QuaneRa.Designers
                                 item.MemberProperty = new MemberProperty();
                                 item.MemberProperty.Type = defaultProperty.PropertyType;
                                 item.MemberProperty.Value = new TypedString();
-                                item.MemberProperty.Value.Type = ValueType.Constant;
+                                item.MemberProperty.Value.Type = ValueType.Value;
                                 item.MemberProperty.Value.Caption = defaultProperty.Caption;
                                 item.MemberProperty.Value.Value = defaultProperty.UniqueName;
                             }
@@ -1492,7 +1492,7 @@ namespace QuaneRa.Designers
                     DataDialogs.EditEnum(this._dataManager.ApplicationConnection, node, (int) Column.CutOffType,
                         item.CutOffType);
                     // No cut-off: the cut-off value is dropped and Order returns to its default.
-                    if (item.CutOffType.Type == ValueType.Constant && (CutOffType)item.CutOffType.Value == CutOffType.None)
+                    if (item.CutOffType.Type == ValueType.Value && (CutOffType)item.CutOffType.Value == CutOffType.None)
                     {
                         item.CutOffValue = null;
                         item.Order =
@@ -1531,7 +1531,7 @@ namespace QuaneRa.Designers
                     if (this._dataManager.AllowVariables && selection == 0)
                     {
                         DataDialogs.ShowDataDialog(this._dataManager.ApplicationConnection, item.MemberProperty.Value, false, false);
-                        if (item.MemberProperty.Value.Type == ValueType.Constant)
+                        if (item.MemberProperty.Value.Type == ValueType.Value)
                         {
                             var dataManager = this._dataManager as ServerDataManager;
                             if (dataManager == null)
@@ -1555,7 +1555,7 @@ namespace QuaneRa.Designers
                         }
                         DatabaseMemberProperty memberProperty = this._dataManager.DatabaseMemberProperties[selection];
                         item.MemberProperty.Type = memberProperty.PropertyType;
-                        item.MemberProperty.Value.Type = ValueType.Constant;
+                        item.MemberProperty.Value.Type = ValueType.Value;
                         item.MemberProperty.Value.Value = memberProperty.UniqueName;
                         item.MemberProperty.Value.Caption = memberProperty.Caption;
                     }
@@ -1564,7 +1564,7 @@ namespace QuaneRa.Designers
                 case SortingControl.Column.CustomMdx:
                 {
                     string mdx = node.GetColumnText((int) Column.CustomMdx);
-                    item.CustomMDX.Type = ValueType.Constant;
+                    item.CustomMDX.Type = ValueType.Value;
                     item.CustomMDX.Value = mdx;
                     item.CustomMDX.Caption = mdx;
                 }
@@ -1572,7 +1572,7 @@ namespace QuaneRa.Designers
                 case SortingControl.Column.CutOffValue:
                 {
                     string cutOffValue = node.GetColumnText((int) Column.CutOffValue);
-                    item.CutOffValue.Type = ValueType.Constant;
+                    item.CutOffValue.Type = ValueType.Value;
                     // The stored value is the persistent (culture-independent) form of the number,
                     // while the caption keeps the text as the user typed it.
                     item.CutOffValue.Value = LocalizedValues.MakePersistentDouble(cutOffValue);

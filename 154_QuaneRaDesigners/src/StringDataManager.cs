@@ -5,7 +5,6 @@ using QuaneRa.Executor.ListObjectModel;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Controls.DesignerCommon;
-using Boolean=EltaNor.ObjectModel.Boolean;
 using ValueType=QuaneRa.Executor.ListObjectModel.ValueType;
 
 namespace QuaneRa.Designers
@@ -269,7 +268,7 @@ namespace QuaneRa.Designers
 				}
 
 				string hierarchyUName;
-				if (_customListModel.HierarchyUName.Type == ValueType.ValueTypeLiteral)
+				if (_customListModel.HierarchyUName.Type == ValueType.Value)
 				{
 					hierarchyUName = _customListModel.HierarchyUName;
 				}

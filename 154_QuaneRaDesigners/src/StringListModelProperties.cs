@@ -45,12 +45,12 @@ namespace QuaneRa.Designers
                 // constant is used as written. Any other type leaves the name null, which the
                 // validity check then receives.
                 string hierarchyUName = null;
-                if (value.Type == QuaneRa.Executor.ListObjectModel.ValueType.FORMULA)
+                if (value.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula)
                 {
                     hierarchyUName = _stringDataManager.ApplicationContext.FormulaEvaluator.Calculate(value.Value, 
                         _stringDataManager.ListContext);
                 }
-                else if (value.Type == QuaneRa.Executor.ListObjectModel.ValueType.CONSTANT)
+                else if (value.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value)
                 {
                     hierarchyUName = value.Value;
                 }

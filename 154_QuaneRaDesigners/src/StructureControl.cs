@@ -431,7 +431,7 @@ namespace QuaneRa.Designers
 			{
 				foreach (SetSelection selection in GetSelections<SetSelection>())
 				{
-					if (selection.SetUName.Type == ValueType.Constant && !selectedSets.Contains(selection.SetUName.Value))
+					if (selection.SetUName.Type == ValueType.Value && !selectedSets.Contains(selection.SetUName.Value))
 						selectedSets.Add(selection.SetUName.Value);
 				}
 			}
@@ -454,7 +454,7 @@ namespace QuaneRa.Designers
 			{
 				foreach (LevelSelection selection in GetSelections<LevelSelection>())
 				{
-					if (selection.LevelUName.Type == ValueType.Constant && !selectedLevels.Contains(selection.LevelUName.Value))
+					if (selection.LevelUName.Type == ValueType.Value && !selectedLevels.Contains(selection.LevelUName.Value))
 						selectedLevels.Add(selection.LevelUName.Value);
 				}
 			}
@@ -1060,7 +1060,7 @@ namespace QuaneRa.Designers
 					string oldvalue = value.Value;
 					// The caption of a constant is cleared so that the dialog, and the lookup
 					// after it, produce a fresh one.
-					if (value.Type == ValueType.Constant)
+					if (value.Type == ValueType.Value)
 						value.Caption = null;
 
 					// The last flag is false for ranges, matching the formula-member handling in
@@ -1072,7 +1072,7 @@ namespace QuaneRa.Designers
 						if (valueIsElement)
 						{
 							string temp = null;
-							if (value.Type == ValueType.Constant)
+							if (value.Type == ValueType.Value)
 								temp = _dataManager.OlapHierarchy.GetMemberCaption(value.Value);
 							if (!string.IsNullOrEmpty(temp))
 								value.Caption = temp;
@@ -1084,7 +1084,7 @@ namespace QuaneRa.Designers
 								{
 									_structureView.DeselectItems(new string[] { oldvalue });
 								}
-								if (value.Type == ValueType.Constant && !string.IsNullOrEmpty(value.Value))
+								if (value.Type == ValueType.Value && !string.IsNullOrEmpty(value.Value))
 								{
 									_structureView.SelectItemsWithNoExpand(new string[] { value.Value }, false);
 								}
@@ -1098,7 +1098,7 @@ namespace QuaneRa.Designers
 							(TypedEnum)descendants.Flag != (TypedEnum)DescendantsFlag.Leaves)
 						{
 							descendants.LevelUName.Type = descendants.MemberUName.Type;
-							descendants.LevelUName.Value = descendants.MemberUName.Value + (descendants.MemberUName.Type == ValueType.Constant ? ".Level" : "&\".Level\"");
+							descendants.LevelUName.Value = descendants.MemberUName.Value + (descendants.MemberUName.Type == ValueType.Value ? ".Level" : "&\".Level\"");
 						}
 
 						editNode.SetColumnText(columnID, properties.EditValue.Caption);
@@ -1386,7 +1386,7 @@ namespace QuaneRa.Designers
 							else if (item.Type == CustomBrowserItemType.Element)
 							{
 								ms.Value = item.UniqueName + ".Level";
-								ms.Type = ValueType.Constant;
+								ms.Type = ValueType.Value;
 							}
 							else
 							{
@@ -1538,7 +1538,7 @@ namespace QuaneRa.Designers
 				foreach (KeyValuePair<SetSelection, ITreeNode> selectionInfo in GetSelectionsWithNodes<SetSelection>())
 				{
 					TypedString name = selectionInfo.Key.SetUName;
-					if (name.Type == ValueType.Constant && string.Compare((string)name, set.UniqueName, true) == 0)
+					if (name.Type == ValueType.Value && string.Compare((string)name, set.UniqueName, true) == 0)
 					{
 						_structure.Selections.Remove(selectionInfo.Key);
 						_docStructure.RemoveNode(selectionInfo.Value.ID, false);
@@ -1595,7 +1595,7 @@ namespace QuaneRa.Designers
 				foreach (KeyValuePair<LevelSelection, ITreeNode> selectionInfo in GetSelectionsWithNodes<LevelSelection>())
 				{
 					TypedString name = selectionInfo.Key.LevelUName;
-					if (name.Type == ValueType.Constant && string.Compare((string)name, level.UniqueName, true) == 0)
+					if (name.Type == ValueType.Value && string.Compare((string)name, level.UniqueName, true) == 0)
 					{
 						_structure.Selections.Remove(selectionInfo.Key);
 						_docStructure.RemoveNode(selectionInfo.Value.ID, false);
@@ -1754,7 +1754,7 @@ namespace QuaneRa.Designers
 				firstLevel.Value = olevel.UniqueName;
 				firstLevel.Caption = olevel.DisplayName;
 			}
-			firstLevel.Type = ValueType.Constant;
+			firstLevel.Type = ValueType.Value;
 			return firstLevel;
 		}
 
@@ -1914,7 +1914,7 @@ namespace QuaneRa.Designers
 						{
 							if (property != null && property.Value != null)
 							{
-								if (property.Value.Type == ValueType.Constant)
+								if (property.Value.Type == ValueType.Value)
 								{
 									memberProperties.Add(property.Value.Value);
 								}
@@ -2232,7 +2232,7 @@ namespace QuaneRa.Designers
 					if (desc.Type == DescendantsType.Descendants)
 					{
 						mode = StructureEditMode.Descendants;
-						if (desc.Flag.Type == ValueType.Constant)
+						if (desc.Flag.Type == ValueType.Value)
 							node.SetComboSelectedItem((int)Column.Flag, new ComboItemEnum(string.Empty, desc.Flag.Value));
 						else
 							node.SetColumnText((int)Column.Flag, desc.Flag.Caption);
@@ -2240,7 +2240,7 @@ namespace QuaneRa.Designers
 					else if (desc.Type == DescendantsType.DescendantsSelf)
 					{
 						mode = StructureEditMode.Members;
-						if (desc.Flag.Type == ValueType.Constant)
+						if (desc.Flag.Type == ValueType.Value)
 						{
 							// Reverse of `GetDescendantsFlag`: Leaves → Leaves, AfterMember →
 							// ExcludingParent, and any other flag → IncludingParent.
@@ -2280,7 +2280,7 @@ namespace QuaneRa.Designers
 			_docMembers.RemoveAll();
 			if (_dataManager.AllowVariables)
 				_docMembers.RootNode.AddChild(MemberBrowserDocumentBase.CustomDataCaption);
-			if (from.Type == ValueType.Constant)
+			if (from.Type == ValueType.Value)
 			{
 				IMemberDataReader dataReader = null;
 				if (!string.IsNullOrEmpty(from.Value))
@@ -2361,7 +2361,7 @@ namespace QuaneRa.Designers
 				_structure.Selections.Remove(s);
 				if (IsHiearchyBrowserSelectableItem(s.SelectionType))
 				{
-					if (s.UniqueName.Type == ValueType.Constant && !DoesSimilarSelectionExist(s))
+					if (s.UniqueName.Type == ValueType.Value && !DoesSimilarSelectionExist(s))
 						_structureView.DeselectItems(new string[] { s.UniqueName.Value });
 				}
 			}
@@ -2454,17 +2454,17 @@ namespace QuaneRa.Designers
 						{
 							member.Value = dialogMember.UniqueName;
 							member.Caption = dialogMember.Name;
-							member.Type = ValueType.Constant;
+							member.Type = ValueType.Value;
 						}
 						else
 						{
-							if (member.Type == ValueType.Constant)
+							if (member.Type == ValueType.Value)
 								member.Caption = null;
 							DataDialogs.DataDialogProperties properties = new DataDialogs.DataDialogProperties(member, true, false,
 								selection.SelectionType != SelectionType.Range);
 							DataDialogs.ShowDataDialog(_dataManager.ApplicationConnection, properties, false);
 							string temp = null;
-							if (member.Type == ValueType.Constant)
+							if (member.Type == ValueType.Value)
 								temp = _dataManager.OlapHierarchy.GetMemberCaption(member.Value);
 							if (!string.IsNullOrEmpty(temp))
 								member.Caption = temp;
@@ -2477,7 +2477,7 @@ namespace QuaneRa.Designers
 								(TypedEnum)desc.Flag != (TypedEnum)DescendantsFlag.Leaves)
 							{
 								desc.LevelUName.Type = desc.MemberUName.Type;
-								desc.LevelUName.Value = desc.MemberUName.Value + (desc.MemberUName.Type == ValueType.Constant ? ".Level" : "&\".Level\"");
+								desc.LevelUName.Value = desc.MemberUName.Value + (desc.MemberUName.Type == ValueType.Value ? ".Level" : "&\".Level\"");
 							}
 						}
 						else if (columnID == (int)Column.Member && selection.SelectionType == SelectionType.Range)
@@ -2489,7 +2489,7 @@ namespace QuaneRa.Designers
 							}
 							PopulateToElementsCombo(range.From.MemberUName);
 							// Only do this when To isn't filled by the user in the dialog
-							if (range.To.MemberUName.Type == ValueType.Constant)
+							if (range.To.MemberUName.Type == ValueType.Value)
 							{
 								if (range.From.MemberUName.Type == ValueType.Formula)
 								{
@@ -2511,7 +2511,7 @@ namespace QuaneRa.Designers
 							{
 								_structureView.DeselectItems(new string[] { (string)memberTemp });
 							}
-							if (member.Type == ValueType.Constant)
+							if (member.Type == ValueType.Value)
 							{
 								_structureView.SelectItemsWithNoExpand(new string[] { member.Value }, false);
 							}
@@ -2527,7 +2527,7 @@ namespace QuaneRa.Designers
 						{
 							case SelectionType.Level:
 								levelSelection = selection.UniqueName;
-								if (selection.UniqueName.Type == ValueType.Constant)
+								if (selection.UniqueName.Type == ValueType.Value)
 								{
 									structTypedStringValue = selection.UniqueName.Value;
 								}
@@ -2553,7 +2553,7 @@ namespace QuaneRa.Designers
 						}
 						else
 						{
-							levelSelection.Type = ValueType.Constant;
+							levelSelection.Type = ValueType.Value;
 							levelSelection.Value = level.UserValue;
 							levelSelection.Caption = level.Text;
 						}
@@ -2563,7 +2563,7 @@ namespace QuaneRa.Designers
 							{
 								_structureView.DeselectItems(new string[] { structTypedStringValue });
 							}
-							if (levelSelection.Type == ValueType.Constant)
+							if (levelSelection.Type == ValueType.Value)
 							{
 								_structureView.SelectItemsWithNoExpand(new string[] { levelSelection.Value }, false);
 							}
@@ -2612,7 +2612,7 @@ namespace QuaneRa.Designers
 					{
 						desc.LevelDistance = null;
 						desc.LevelUName.Type = desc.MemberUName.Type;
-						desc.LevelUName.Value = desc.MemberUName.Value + (desc.MemberUName.Type == ValueType.Constant ? ".Level" : "&\".Level\"");
+						desc.LevelUName.Value = desc.MemberUName.Value + (desc.MemberUName.Type == ValueType.Value ? ".Level" : "&\".Level\"");
 					}
 					break;
 			}

@@ -153,7 +153,7 @@ namespace QuaneRa.Designers
 				{
 					structureUName.Caption = member.Name;
 					structureUName.Value = member.UniqueName;
-					structureUName.Type = ValueType.SimpleValue;
+					structureUName.Type = ValueType.Value;
 					isEmpty = member.IsEmpty();
 				}
 				else
@@ -168,13 +168,13 @@ namespace QuaneRa.Designers
 						{
 							structureUName = children.MemberUName.DeepCopy();
 
-							if (structureUName.Type == ValueType.SimpleValue) structureUName.Caption = structureUName.Value;
+							if (structureUName.Type == ValueType.Value) structureUName.Caption = structureUName.Value;
 						}
 					}
 
 					if (DataDialogs.ShowDataDialog(_dataManager.ApplicationConnection, structureUName, true, true))
 					{
-						if (structureUName.Type == ValueType.SimpleValue)
+						if (structureUName.Type == ValueType.Value)
 						{
 							// A failed search returns the empty root name, so an unknown member
 							// ends up as an empty choice.
@@ -206,7 +206,7 @@ namespace QuaneRa.Designers
 							// changes the stored selection.
 							structureUName = ((Children) (_structure.Selections[0])).MemberUName;
 
-							if (structureUName.Type == ValueType.SimpleValue)
+							if (structureUName.Type == ValueType.Value)
 							{
 								structureUName.Caption = GetCaptionFromUniqueName(String.Empty, structureUName.Value);
 							}
@@ -418,7 +418,7 @@ namespace QuaneRa.Designers
 
 					string result = String.Empty;
 
-					if (structureUName.Type == ValueType.SimpleValue)
+					if (structureUName.Type == ValueType.Value)
 					{
 						result = GetCaptionFromUniqueName(String.Empty, structureUName.Value);
 					}

@@ -7,7 +7,6 @@ using QuateTo.Controls;
 using QuaneRaControls;
 using EltaNor.Common;
 using EltaNor.Controls;
-using EltaNor.Controls.Extensions;
 using EltaNor.Forms.Resources;
 using EltaNor.ObjectModel;
 using Torvodex.Olap.ObjectModel;

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 using EltaNor.Common;
-using Torvodex.Olap.Common;
-using Torvodex.Olap.Server.Common;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.ObjectModel;
 using QuaneRaControls;

@@ -15,6 +15,8 @@ using EltaNor.ObjectModel;
 using EltaNor.DatabaseObjectModel;
 using EltaNor.DatabaseInterfaces;
 using AlnoLix.ObjectModel;
+using IHierarchyBase = Torvodex.Olap.ObjectModel.IHierarchyBase;
+using IHierarchies = Torvodex.Olap.ObjectModel.IHierarchies;
 
 namespace EltaNor.Forms
 {
@@ -1860,7 +1862,7 @@ namespace EltaNor.Forms
 			}
 		}
 
-		private ITreeNode FillTreeMemeber(Reporting.DatabaseObjectModel.IMemberDataReader reader,
+		private ITreeNode FillTreeMemeber(EltaNor.DatabaseObjectModel.IMemberDataReader reader,
 							 ITreeNode parentNode,
 							 bool isNodeParent,
 							 int nodeLevel)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Torvodex.Olap.ObjectModel;
 using QuaneRa.Executor.ListObjectModel;
-using Torvodex.Olap.ObjectModel.Properties;
 using EltaNor.Common;
 using EltaNor.Controls;
 

@@ -11,10 +11,8 @@ using System.Linq;
 using AlnoLix.ObjectModel;
 using QuateTo.Controls;
 using QuateTo.Tools;
-using QuaneRa.Collections;
 using QuaneRaControls;
 using Torvodex.Olap.ObjectModel;
-using Torvodex.Olap.ObjectModel.Collections;
 using EltaNor.Common;
 using EltaNor.Common.Extenders;
 using EltaNor.Controls;
@@ -25,6 +23,9 @@ using EltaNor.DatabaseInterfaces;
 using Microsoft.Win32;
 
 using ICube = Torvodex.Olap.ObjectModel.ICube;
+using IDimension = Torvodex.Olap.ObjectModel.IDimension;
+using IHierarchy = Torvodex.Olap.ObjectModel.IHierarchy;
+using ILevel = Torvodex.Olap.ObjectModel.ILevel;
 
 namespace EltaNor.Forms
 {

@@ -9,7 +9,6 @@ namespace EltaNor.Forms
     using EltaNor.SecurityObjectModel;
     using System.ComponentModel;
     using AlnoLix.Controls;
-    using AlnoLix.SSOAuthentication;
     using System.Collections.Generic;
     using AlnoLix.Tree;
     using EltaNor.Controls;
@@ -20,6 +19,7 @@ namespace EltaNor.Forms
     using EltaNor.ObjectProperties;
     using EltaNor.Forms.Resources;
     using Root = AlnoLix.Tree.Root;
+    using IReportCatalog = EltaNor.ObjectModel.IReportCatalog;
     using QuateTo.Tools;
 
 

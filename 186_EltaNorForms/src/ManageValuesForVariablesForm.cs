@@ -96,7 +96,7 @@ namespace EltaNor.Forms
                 _permissions = permissions;
             }
 
-            _imageManager = SsoImageManager.Create(_appConnection.Connection.Service<DWCore.Tree.Root>());
+            _imageManager = SsoImageManager.Create(_appConnection.Connection.Service<AlnoLix.Tree.Root>());
 
             InitializeComponent();
 

@@ -10,27 +10,17 @@ using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using System.Security.Policy;
 using System.Windows.Forms;
-using IWshRuntimeLibrary;
 using Microsoft.Win32;
 using QuateTo.Controls;
-using QuateTo.Controls.ListView;
 using QuateTo.Tools;
-using QuateTo.Tools.Iconneries;
 using AlnoLix.ObjectModel;
-using QuaneRa.ViewExecutor;
 using EltaNor.Common;
-using EltaNor.Controls.Messages;
-using EltaNor.Forms.Extensions;
 using EltaNor.Forms.Resources;
 using EltaNor.ObjectModel;
-using PInvoke;
 using SharedNetwork;
-using ListObjectViewExecutor = QuaneRa.ViewExecutor.ObjectViewExecutor;
-using EltaNor.Common.Log;
 
 namespace EltaNor.Forms
 		{
-      using OlapObjectModel = EltaNor.OlapObjectModel.ObjectModel;
       using ViewExecutor = EltaNor.ViewExecutor;
     public partial class OpenSaveAsDialog : Form
     {

@@ -6,24 +6,19 @@ using System.ComponentModel;
 using EltaNor.Controls;
 using EltaNor.Common;
 using AlnoLix;
-using AlnoLix.Common;
-using AlnoLix.Services;
 using AlnoLix.ObjectModel;
-using AlnoLix.ObjectModel.Permission;
 using EltaNor.ObjectModel;
 using EltaNor.OlapObjectModel;
 using QuaneRa.Executor;
-using Lib = QuaneRa.ObjectModel.Library;
 
 using AlnoLix.Controls;
 using AlnoLix.Tools;
-using FolderColumnsEnum = EltaNor.Common.FolderColumns;
 using Torvodex.Olap.ObjectModel;
 using System.Xml;
-using EltaNor.Forms.Constructor;
 using QuaneRaControls;
-using AlnoLix.ObjectProperties;
 using System.IO;
+using SortOrder = System.Windows.Forms.SortOrder;
+using IList = System.Collections.IList;
 
 namespace EltaNor.Forms
 {	

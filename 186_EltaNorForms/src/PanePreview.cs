@@ -5,7 +5,6 @@ namespace EltaNor.Forms {
 	using System.Windows.Forms;
 
 	using QuateTo.Controls;
-	using AlnoLix.SSOAuthentication;
 	using Torvodex.Olap.ObjectModel;
 	using EltaNor.Common;
 	using EltaNor.Controls;

@@ -13,11 +13,9 @@ using EltaNor.OlapObjectModel;
 using EltaNor.SecurityObjectModel;
 using QuaneRaControls;
 using QuateTo.Controls;
-using QuateTo.Tools.ApplicationBlocks.ExceptionManagement;
 using QuateTo.Tools;
 using AlnoLix.Controls;
 using AlnoLix.ObjectModel;
-using AlnoLix.SSOAuthentication;
 using AlnoLix.Tree;
 
 #endregion

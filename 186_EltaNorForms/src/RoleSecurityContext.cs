@@ -2,7 +2,6 @@ using QuateTo.Controls;
 using QuateTo.Tools;
 using EltaNor.ObjectModel;
 using EltaNor.OlapObjectModel;
-using EltaNor.Security;
 using EltaNor.SecurityObjectModel;
 
 namespace EltaNor.Forms
@@ -32,7 +31,7 @@ namespace EltaNor.Forms
 
         public override int Icon { get { return 1; } }
 
-        public bool SearchPermissions(DWCore.ObjectModel.IRepositoryObject ro) {
+        public bool SearchPermissions(AlnoLix.ObjectModel.IRepositoryObject ro) {
             // The role's own entry on the object wins. Only when it has none is the inherited
             // security parent asked, and that parent's entry for the role is used. Both results
             // stay set as fields; true means either source gave an entry.
@@ -41,7 +40,7 @@ namespace EltaNor.Forms
             if (permissions == null) {
                 securityParent = objectPermissions.Parent.GetSecurityParent(
                     ro, Entity as SecurityObjectModel.IRole)
-                    as DWCore.ObjectModel.INamedRepositoryObject;
+                    as AlnoLix.ObjectModel.INamedRepositoryObject;
 
                 if (securityParent != null)
                     permissions = objectPermissions.Parent.GetPermissions(securityParent)

@@ -15,7 +15,12 @@ namespace ZalneZa.Common.Collections
         [EnumMember]
         Remove,
         [EnumMember]
-        Unknown
+        Unknown,
+        /// <summary>
+        /// The whole collection was reset.
+        /// </summary>
+        [EnumMember]
+        Reset
     }
 
     /// <summary>

@@ -12,6 +12,10 @@ namespace ZalneZa.Common.Content.Tasks
 		/// <summary>
 		/// An optional task.
 		/// </summary>
-		Optional
+		Optional,
+		/// <summary>
+		/// A task run before the first connection.
+		/// </summary>
+		BeforeConnect
 	}
 }

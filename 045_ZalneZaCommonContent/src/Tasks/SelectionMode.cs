@@ -20,6 +20,10 @@ namespace ZalneZa.Common.Content.Tasks
 		/// <summary>
 		/// Selected subjects are specified on the list of selected constraints on the associated configuration task.
 		/// </summary>
-		Specified
+		Specified,
+		/// <summary>
+		/// Selected subjects as with Specified, together with their subtypes.
+		/// </summary>
+		SpecifiedAndSubtype
 	}
 }

@@ -24,6 +24,10 @@ namespace ZalneZa.Repository.Common.Exceptions
     /// <summary>
     /// If obtaining the current Repository schema fails.
     /// </summary>
-    FailedToObtainCurrentSchema
+    FailedToObtainCurrentSchema,
+    /// <summary>
+    /// If the update fails on the remote side after the Repository record was updated.
+    /// </summary>
+    FailsRemotely
   }
 }

@@ -65,6 +65,23 @@ namespace ZalneZa.Repository.Contracts.DataContracts
         SelectWithPropertyCondition = SelectByProperty,
         SelectWithCustomCondition = SelectByProperties,
         SelectInSpecialCollection = SelectSpecial,
-        SelectInCollectionWithUserCheck = SelectAuthorizationObjects
+        SelectInCollectionWithUserCheck = SelectAuthorizationObjects,
+
+        // Selections the metadata objects (060) name.
+        /// <summary>
+        /// Selects the objects not in the given selection.
+        /// </summary>
+        [EnumMember]
+        NegativeSelection = SelectAuthorizationObjects + 1,
+        /// <summary>
+        /// Selects the children of a parent by its id.
+        /// </summary>
+        [EnumMember]
+        ByParentId,
+        /// <summary>
+        /// Selects by a custom filter expression.
+        /// </summary>
+        [EnumMember]
+        Advanced
     }
 }

@@ -300,7 +300,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Bulk
             if (dependency != null)
             {
                 return new SelectionFilter(dependency.ParentProperty,
-                                           CompareLogic.EqualSecond, dependency.ChildProperty);
+                                           CompareLogic.Equal, dependency.ChildProperty);
             }
             else
             {

@@ -48,7 +48,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Helpers {
                 foreach(var sharedString in _project.ProjectSharedStrings) {
                     // Non-general strings get a placeholder translation; general strings are
                     // handled afterwards with empty content.
-                    if (sharedString.ProjectSharedStringTypeEnum != EProjectSharedStringType.General) {
+                    if (sharedString.ProjectSharedStringTypeEnum != EProjectSharedStringType.Unknown) {
                         EnsureSystemTranslationExists(sharedString, language);
                     }                         
                 }
@@ -66,7 +66,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Helpers {
             // Only general strings get a translation here, left with empty content.
             using(var transaction = _project.Metadata.BeginTransaction()) {
                 foreach(var sharedString in _project.ProjectSharedStrings) {
-                    if (sharedString.ProjectSharedStringTypeEnum == EProjectSharedStringType.General) {
+                    if (sharedString.ProjectSharedStringTypeEnum == EProjectSharedStringType.Unknown) {
                         EnsureTranslationExists(sharedString, language);
                     }
                 }
@@ -87,7 +87,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Helpers {
                 }
 
                 // system translations are only complete if the content has been translated
-                if (sharedString.ProjectSharedStringTypeEnum != EProjectSharedStringType.General && 
+                if (sharedString.ProjectSharedStringTypeEnum != EProjectSharedStringType.Unknown && 
                     string.IsNullOrEmpty(translation.Content)) {
                     return false;
                 }

@@ -10,6 +10,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
     {
         private static readonly ObjectId ReportingDefaultUsernameSettingId = new ObjectId("D379F3D0-4BEB-43CA-A146-F9052E6B9B19");
         private static readonly ObjectId ReportingUserVariableSettingId = new ObjectId("F6F2CE5C-8C42-4ECB-A5D1-C91496C96FA3");
+        private static readonly ObjectId ReportingLanguageVariableSettingId = new ObjectId("A68ED567-5B59-4B32-95CE-39ECE42DD0E9");
         private static readonly ObjectId ReportingGroupVariableSettingId = new ObjectId("18F2CC96-D3F9-4853-BC6B-7F84B6F16209");
         private static readonly ObjectId ReportingRoleVariableSettingId = new ObjectId("02B59268-94EB-4815-BC82-C63D98A0E93E");
         private static readonly ObjectId ReportingSystemuserVariableSettingId = new ObjectId("141225A3-538F-4F50-89CE-7A0BD2EA6C03");
@@ -158,7 +159,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
 
             // Variable ids are stored in upper case as text, so the stored form of an id is the
             // same no matter how ObjectId formats it.
-            CreateOrGetGlobalSetting(SettingID.Reporting.Reporting_LanguageVariable, variableLanguage.Id.ToString().ToUpper());
+            CreateOrGetGlobalSetting(ReportingLanguageVariableSettingId, variableLanguage.Id.ToString().ToUpper());
             // The default username setting holds the name of the repository user for this
             // repository's registration, not the current user's name.
             CreateOrGetGlobalSetting(ReportingDefaultUsernameSettingId, RepositoryLibraryUserContext.GetRepositoryUser(Project.Repository.Registration.Id).Name);

@@ -294,7 +294,7 @@ namespace QuaneRa.Designers.Bis
                 string value = String.Empty;
                 // Only a custom page size is passed to the editor. A default value opens it with
                 // an empty string.
-                if (this._dataProvider.ListModel.PageSize.Type == ValueType.Custom)
+                if (this._dataProvider.ListModel.PageSize.Type == ValueType.Formula)
                 {
                     value = this._dataProvider.ListModel.PageSize.Caption;
                 }
@@ -328,7 +328,7 @@ namespace QuaneRa.Designers.Bis
                     throw new InvalidOperationException();
                 }
                 // The unique name is stored as the value and the display name as the caption.
-                this._dataProvider.ListModel.ExportService = new TypedString(exportServiceItem.UniqueName, ValueType.Default);
+                this._dataProvider.ListModel.ExportService = new TypedString(exportServiceItem.UniqueName, ValueType.Value);
                 this._dataProvider.ListModel.ExportService.Caption = exportServiceItem.DisplayName;
             }
             else
@@ -339,7 +339,7 @@ namespace QuaneRa.Designers.Bis
 
                 string exportServiceValue, output;
                 exportServiceValue =
-                    this._dataProvider.ListModel.ExportService.Type == ValueType.Default
+                    this._dataProvider.ListModel.ExportService.Type == ValueType.Value
                     ? String.Empty
                     : this._dataProvider.ListModel.ExportService.Caption;
 
@@ -366,7 +366,7 @@ namespace QuaneRa.Designers.Bis
                 // Кавычки добавлять не нужно.
                 string aliasValue;
                 aliasValue =
-                    this._dataProvider.ListModel.Alias.Type == ValueType.Default
+                    this._dataProvider.ListModel.Alias.Type == ValueType.Value
                     ? String.Empty
                     : this._dataProvider.ListModel.Alias.Caption;
 
@@ -390,7 +390,7 @@ namespace QuaneRa.Designers.Bis
             string result;
             // A custom value shows its own text. Otherwise the resolved service's display name is
             // used, falling back to the stored caption when the provider resolves no service.
-            if (this._dataProvider.ListModel.ExportService.Type == ValueType.Custom)
+            if (this._dataProvider.ListModel.ExportService.Type == ValueType.Formula)
             {
                 result = this._dataProvider.ListModel.ExportService.Caption;
             }
@@ -488,7 +488,7 @@ namespace QuaneRa.Designers.Bis
             bool pagingEnabled = false;
             this.SetNodeValue(Node.PageSize, this._dataProvider.ListModel.PageSize.Caption);
             // A custom (formula) value always turns paging on and is checked at once.
-            if (this._dataProvider.ListModel.PageSize.Type == ValueType.Custom)
+            if (this._dataProvider.ListModel.PageSize.Type == ValueType.Formula)
             {
                 pagingEnabled = true;
                 this.ValidatePageSize();
@@ -512,7 +512,7 @@ namespace QuaneRa.Designers.Bis
         {
             bool rowLimitEnabled = false;
             this.SetNodeValue(Node.RowLimit, this._dataProvider.ListModel.RowLimit.Caption);
-            if (this._dataProvider.ListModel.RowLimit.Type == ValueType.Custom)
+            if (this._dataProvider.ListModel.RowLimit.Type == ValueType.Formula)
             {
                 rowLimitEnabled = true;
                 this.ValidateRowLimit();
@@ -571,7 +571,7 @@ namespace QuaneRa.Designers.Bis
         private void ValidatePageSize()
         {
             bool success;
-            if (this._dataProvider.ListModel.PageSize.Type == ValueType.Custom)
+            if (this._dataProvider.ListModel.PageSize.Type == ValueType.Formula)
             {
                 // A custom page size must be a valid variable unique name. A plain one must be an
                 // integer greater than zero.

@@ -7,6 +7,7 @@ using Torvodex.Olap.ObjectModel;
 using QuaneRaControls;
 using Torvodex.OlapList.Queries;
 using EltaNor.Controls;
+using ValueType = QuaneRa.Executor.ListObjectModel.ValueType;
 
 namespace QuaneRa.Designers.Bis
 {
@@ -60,7 +61,7 @@ namespace QuaneRa.Designers.Bis
             List<TypedString> invalidColumn = new List<TypedString>();
             foreach (TypedString current in _dataProvider.ListModelColumns)
             {
-                if (current.Type == ValueType.MetadataField)
+                if (current.Type == ValueType.Value)
                 {
                     if (_dataProvider.ExportService.Columns[current.Value] == null)
                     {
@@ -97,7 +98,7 @@ namespace QuaneRa.Designers.Bis
             // columns.
             foreach (TypedString tdColumn in _dataProvider.ListModelColumns)
             {
-                if (tdColumn.Type == ValueType.CustomData)
+                if (tdColumn.Type == ValueType.Formula)
                 {
                     columnNodes.Add(tdColumn, AddVariableColumn(tdColumn));
                 }
@@ -150,7 +151,7 @@ namespace QuaneRa.Designers.Bis
                 if (outColumn != null)
                 {
                     TypedString newColumn = new TypedString();
-                    newColumn.Type = ValueType.MetadataField;
+                    newColumn.Type = ValueType.Value;
                     newColumn.Value = outColumn.UniqueName;
                     newColumn.Caption = outColumn.DisplayName;
                     
@@ -211,7 +212,7 @@ namespace QuaneRa.Designers.Bis
             TypedString tdVariable = _dataProvider.GetTypedString(moniker);
             // A moniker that does not resolve to a formula value is rejected rather than added as
             // a column.
-            if (tdVariable.Type != ValueType.CustomData)
+            if (tdVariable.Type != ValueType.Formula)
             {
                 throw new NotSupportedException();
             }
@@ -243,7 +244,7 @@ namespace QuaneRa.Designers.Bis
         private void OnColumnsNodeDeleting(object sender, ListControlDeletingEventArgs e)
         {
             TypedString tdColumn = e.Node.UserData as TypedString;
-            e.CancelAction = tdColumn == null || tdColumn.Type != ValueType.CustomData;
+            e.CancelAction = tdColumn == null || tdColumn.Type != ValueType.Formula;
         }
 
         private void OnColumnsNodeDeleted(object sender, ListControlEventArgs e)
@@ -270,7 +271,7 @@ namespace QuaneRa.Designers.Bis
             }
 
             TypedString tdColumn = node.UserData as TypedString;
-            if (tdColumn == null || tdColumn.Type != ValueType.CustomData)
+            if (tdColumn == null || tdColumn.Type != ValueType.Formula)
             {
                 throw new InvalidOperationException();
             }
@@ -282,7 +283,7 @@ namespace QuaneRa.Designers.Bis
             }
 
             TypedString newColumn = _dataProvider.GetTypedString(moniker);
-            if (newColumn.Type != ValueType.CustomData)
+            if (newColumn.Type != ValueType.Formula)
             {
                 throw new InvalidOperationException();
             }
@@ -371,7 +372,7 @@ namespace QuaneRa.Designers.Bis
 
             foreach (TypedString typedString in _dataProvider.ListModelColumns)
             {
-                if (typedString.Type == ValueType.MetadataField
+                if (typedString.Type == ValueType.Value
                     && string.Compare(typedString.Value, outputColumn.UniqueName, true) == 0)
                 {
                     return typedString;
@@ -434,7 +435,7 @@ namespace QuaneRa.Designers.Bis
                 TypedString userDataAsTypedString = selectedNode.UserData as TypedString;
                 if (userDataAsTypedString != null)
                 {
-                    enableRemoveVar = userDataAsTypedString.Type == ValueType.CustomData;
+                    enableRemoveVar = userDataAsTypedString.Type == ValueType.Formula;
                 }
             }
 

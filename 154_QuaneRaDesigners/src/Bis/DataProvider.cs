@@ -169,7 +169,7 @@ namespace QuaneRa.Designers.Bis
 			}
 			else
 			{
-				result.Type = ValueType.Simple;
+				result.Type = ValueType.Value;
 				result.Value = text;
 			}
 			return result;

@@ -352,7 +352,7 @@ namespace QuaneRa.Designers.Bis
         {
             // Collects every formula-typed value and lets the formula parser turn each
             // FormulaUName into a caption written back onto its element.
-            var scanner = _list.Model.GetScanner(false, (valueType, typedValue) => typedValue.Type == QuaneRa.Executor.ListObjectModel.ValueType.formula);
+            var scanner = _list.Model.GetScanner(false, (valueType, typedValue) => typedValue.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula);
             ((IObjectModelRoot)_connection.Parent).FormulaParser.ToCaption<TypedBase>(scanner.Formulas, _list.ContextObject, element => element.FormulaUName, (element, caption) => { element.Caption = caption; });
         }
 
@@ -411,7 +411,7 @@ namespace QuaneRa.Designers.Bis
         {
             // Counts the formula-typed properties of the model. Zero means the list holds no
             // formulas.
-            var scanner = _list.Model.GetScanner(false, (valueType, typedValue) => typedValue.Type == QuaneRa.Executor.ListObjectModel.ValueType.formula);
+            var scanner = _list.Model.GetScanner(false, (valueType, typedValue) => typedValue.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula);
             return scanner.Properties.Count;
         }
 

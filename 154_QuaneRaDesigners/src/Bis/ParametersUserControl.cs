@@ -17,6 +17,8 @@ using EltaNor.Forms;
 
 using BisDataType = QuaneRa.Executor.BisListModelParameterType;
 using ParameterCondition = Torvodex.Olap.ObjectModel.ParameterCondition;
+using Olap = Torvodex.Olap;
+using ListObjectModel = QuaneRa.Executor.ListObjectModel;
 
 namespace QuaneRa.Designers.Bis
 {

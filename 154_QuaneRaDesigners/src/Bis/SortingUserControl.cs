@@ -139,7 +139,7 @@ namespace QuaneRa.Designers.Bis {
 					}
 				}
 				bool invalidOrder=false;
-				if(criteria.Order.Type==ValueType.Caption) {
+				if(criteria.Order.Type==ValueType.Formula) {
 					// A formula order or enable value is flagged when its caption is empty or
 					// equals its stored value, ignoring case.
 					if(String.IsNullOrEmpty(criteria.Order.Caption) || String.Compare(criteria.Order.StringValue,criteria.Order.Caption,true)==0) {
@@ -147,7 +147,7 @@ namespace QuaneRa.Designers.Bis {
 					}
 				}
 				bool invalidEnabled=false;
-				if(criteria.Enable.Type==ValueType.Caption) {
+				if(criteria.Enable.Type==ValueType.Formula) {
 					if(String.IsNullOrEmpty(criteria.Enable.Caption) || String.Compare(criteria.Enable.StringValue,criteria.Enable.Caption,true)==0) {
 						invalidEnabled=true;
 					}
@@ -223,7 +223,7 @@ namespace QuaneRa.Designers.Bis {
 					if(criteria.ColumnName==null) {
 						continue;
 					}
-					if(criteria.ColumnName.Type==ValueType.Caption) {
+					if(criteria.ColumnName.Type==ValueType.Formula) {
 						continue;
 					}
 					if(String.Compare(column.UniqueName,criteria.ColumnName.Value,true)==0) {
@@ -288,7 +288,7 @@ namespace QuaneRa.Designers.Bis {
 					string columnCaption;
 					if(_dataProvider.GetCustomValue(String.Empty,out columnCaption,true)) {
 						node.SetColumnText((int)Columns.ColumnName,columnCaption);
-						criteria.ColumnName=new TypedString(_dataProvider.FormulaParser.ToUniqueName(columnCaption,_dataProvider.ContextObject), ValueType.Caption);
+						criteria.ColumnName=new TypedString(_dataProvider.FormulaParser.ToUniqueName(columnCaption,_dataProvider.ContextObject), ValueType.Formula);
 						criteria.ColumnName.Caption=columnCaption;
 					} else {
 						_virtualNode.SetColumnText((int)Columns.ColumnName,ModelSortingResources.SelectColumnCaption);
@@ -333,7 +333,7 @@ namespace QuaneRa.Designers.Bis {
 						string oldCaption=criteria.Order.Type==ValueType.Value ? String.Empty : criteria.Order.Caption;
 						if(_dataProvider.GetCustomValue(oldCaption,out itemCaption,true)) {
 							node.SetColumnText((int)Columns.Order,itemCaption);
-							criteria.Order=new TypedSortOrder(_dataProvider.FormulaParser.ToUniqueName(itemCaption,_dataProvider.ContextObject), ValueType.Caption);
+							criteria.Order=new TypedSortOrder(_dataProvider.FormulaParser.ToUniqueName(itemCaption,_dataProvider.ContextObject), ValueType.Formula);
 							criteria.Order.Caption=itemCaption;
 						} else {
 							node.SetColumnText((int)Columns.Order,GetSortOrderCaption(criteria.Order));
@@ -356,7 +356,7 @@ namespace QuaneRa.Designers.Bis {
 						string oldCaption=criteria.Enable.Type==ValueType.Value ? String.Empty : criteria.Enable.Caption;
 						if(_dataProvider.GetCustomValue(oldCaption,out itemCaption,true)) {
 							node.SetColumnText((int)Columns.Enable,itemCaption);
-							criteria.Enable=new TypedBool(_dataProvider.FormulaParser.ToUniqueName(itemCaption,_dataProvider.ContextObject), ValueType.Caption);
+							criteria.Enable=new TypedBool(_dataProvider.FormulaParser.ToUniqueName(itemCaption,_dataProvider.ContextObject), ValueType.Formula);
 							criteria.Enable.Caption=itemCaption;
 						} else {
 							node.SetColumnText((int)Columns.Enable,GetEnabledCaption(criteria.Enable));
@@ -380,7 +380,7 @@ namespace QuaneRa.Designers.Bis {
 						string oldCaption=criteria.ColumnName.Type==ValueType.Value ? String.Empty : criteria.ColumnName.Caption;
 						if(_dataProvider.GetCustomValue(oldCaption,out itemCaption,true)) {
 							node.SetColumnText((int)Columns.ColumnName,itemCaption);
-							criteria.ColumnName=new TypedString(_dataProvider.FormulaParser.ToUniqueName(itemCaption,_dataProvider.ContextObject), ValueType.Caption);
+							criteria.ColumnName=new TypedString(_dataProvider.FormulaParser.ToUniqueName(itemCaption,_dataProvider.ContextObject), ValueType.Formula);
 							criteria.ColumnName.Caption=itemCaption;
 						} else {
 							node.SetColumnText((int)Columns.ColumnName,criteria.ColumnName.Caption);
@@ -412,7 +412,7 @@ namespace QuaneRa.Designers.Bis {
 		}
 
 		private static String GetSortOrderCaption(TypedEnum sortOrder) {
-			if(sortOrder.Type==ValueType.Caption) {
+			if(sortOrder.Type==ValueType.Formula) {
 				return sortOrder.Caption;
 			}
 
@@ -428,7 +428,7 @@ namespace QuaneRa.Designers.Bis {
 		}
 
 		private static String GetEnabledCaption(TypedBool enabled) {
-			if(enabled.Type==ValueType.Caption) {
+			if(enabled.Type==ValueType.Formula) {
 				return enabled.Caption;
 			}
 

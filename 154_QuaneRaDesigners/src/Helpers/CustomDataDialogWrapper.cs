@@ -156,20 +156,20 @@ namespace QuaneRa.Designers.Helpers
                 {
                     if (_allowFormulasInResult)
                     {
-                        value.Type = ValueType.TREE;
+                        value.Type = ValueType.Formula;
                         value.Value = data.ID;
                         value.Caption = data.Text;
                     }
                     else
                     {
-                        value.Type = ValueType.TEXT;
+                        value.Type = ValueType.Value;
                         value.Value = data.Text;
                         value.Caption = data.Text;
                     }
                 }
                 else
                 {
-                    value.Type = ValueType.TEXT;
+                    value.Type = ValueType.Value;
                     value.Value = data.Text;
                     value.Caption = data.Text;
                 }
@@ -185,7 +185,7 @@ namespace QuaneRa.Designers.Helpers
                 foreach (TypedString value in _values)
                 {
                     // TREE values preload as formulas; everything else preloads as text.
-                    CustomDataType type = value.Type == ValueType.TREE ? CustomDataType.Formula : CustomDataType.Text;
+                    CustomDataType type = value.Type == ValueType.Formula ? CustomDataType.Formula : CustomDataType.Text;
                     collection.Add(value.Value, value.Caption, type);
                 }
                 _dlg.CustomDataCollection = collection;

@@ -108,7 +108,7 @@ namespace QuaneRa.Designers.Helpers
                 // Only an existing TREE value with a caption is preloaded; plain text enum values
                 // open an empty dialog.
                 if (editValue != null && editValue.Caption != null &&
-                    editValue.Type == ValueType.TREE)
+                    editValue.Type == ValueType.Formula)
                 {
                     var collection = new CustomDataCollection();
                     collection.Add(editValue.StringValue, editValue.Caption, CustomDataType.Formula);
@@ -123,7 +123,7 @@ namespace QuaneRa.Designers.Helpers
                         ICustomData data = dlg.CustomDataCollection[0];
                         if (data.IsEmpty)
                             return false;
-                        editValue.Type = ValueType.TREE;
+                        editValue.Type = ValueType.Formula;
                         editValue.StringValue = data.ID;
                         editValue.Caption = data.Text;
                     }
@@ -195,7 +195,7 @@ namespace QuaneRa.Designers.Helpers
 
                 if (properties.EditValue != null && properties.EditValue.Caption != null)
                 {
-                    if (properties.Mdx || properties.Number || properties.Text || properties.EditValue.Type == ValueType.TREE)
+                    if (properties.Mdx || properties.Number || properties.Text || properties.EditValue.Type == ValueType.Formula)
                     {
                         var collection = new CustomDataCollection();
                         // For numbers the preload type follows the stored value: TEXT stays text,
@@ -203,7 +203,7 @@ namespace QuaneRa.Designers.Helpers
                         CustomDataType type = properties.Mdx ? CustomDataType.Mdx : CustomDataType.Formula;
                         if (properties.Number)
                         {
-                            type = properties.EditValue.Type == ValueType.TEXT ? CustomDataType.Text : CustomDataType.Formula;
+                            type = properties.EditValue.Type == ValueType.Value ? CustomDataType.Text : CustomDataType.Formula;
                         }
                         collection.Add(properties.EditValue.Value, properties.EditValue.Caption, type);
                         dlg.CustomDataCollection = collection;
@@ -220,13 +220,13 @@ namespace QuaneRa.Designers.Helpers
                         // formula text is stored as plain TEXT.
                         if (data.Type == CustomDataType.Formula && connection.Parent.ApplicationInfo.Type == ApplicationType.ReportPortal)
                         {
-                            properties.EditValue.Type = ValueType.TREE;
+                            properties.EditValue.Type = ValueType.Formula;
                             properties.EditValue.Value = data.ID;
                             properties.EditValue.Caption = data.Text;
                         }
                         else
                         {
-                            properties.EditValue.Type = ValueType.TEXT;
+                            properties.EditValue.Type = ValueType.Value;
                             if (properties.Number)
                             {
                                 string tmp = data.Text;
@@ -284,14 +284,14 @@ namespace QuaneRa.Designers.Helpers
             ComboItemEnum comboValue = (ComboItemEnum)node.GetComboSelectedItem(column);
             if (!comboValue.IsEmpty)
             {
-                editValue.Type = ValueType.TEXT;
+                editValue.Type = ValueType.Value;
                 editValue.Caption = comboValue.Text;
                 editValue.Value = comboValue.UserValue;
             }
             else
             {
                 ShowDataDialog(connection, editValue);
-                if (editValue.Type == ValueType.TEXT)
+                if (editValue.Type == ValueType.Value)
                 {
                     node.SetComboSelectedItem(column, new ComboItemEnum(string.Empty, editValue.Value));
                 }
@@ -305,7 +305,7 @@ namespace QuaneRa.Designers.Helpers
         public static void EditString(ITreeNodeExt2 node, int column, Executor.ListObjectModel.TypedString editValue, bool isNumber)
         {
             string newValue = node.GetColumnText(column);
-            editValue.Type = ValueType.TEXT;
+            editValue.Type = ValueType.Value;
             // For numbers the stored value is the persistent form while the caption keeps the text
             // as typed.
             editValue.Value = isNumber ? LocalizedValues.MakePersistentDouble(newValue) : newValue;

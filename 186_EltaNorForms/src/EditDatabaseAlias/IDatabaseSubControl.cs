@@ -7,9 +7,6 @@ using EltaNor.Controls;
 using EltaNor.OlapObjectModel;
 using Agora.Gateway;
 using System.Windows.Forms;
-using MessageBoxButton = Agora.CommonUI.MessageBoxButton;
-using MessageBoxImage = Agora.CommonUI.MessageBoxImage;
-using MessageBoxResult = Agora.CommonUI.MessageBoxResult;
 using Agora.CommonUI;
 namespace EltaNor.Forms.EditDatabaseAlias
 {

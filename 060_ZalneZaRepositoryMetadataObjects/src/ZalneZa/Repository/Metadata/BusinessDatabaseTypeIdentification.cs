@@ -21,19 +21,19 @@ namespace ZalneZa.Repository.Metadata
             // back to the same enum value.
             switch (type)
             {
-                case BusinessDatabaseType.Aas:
+                case BusinessDatabaseType.AnalysisServices:
                     return BusinessDatabaseProviderID.AnalysisServices;
                 case BusinessDatabaseType.Alea:
                     return BusinessDatabaseProviderID.AleaODBO;
-                case BusinessDatabaseType.Bw:
+                case BusinessDatabaseType.Sap:
                     return BusinessDatabaseProviderID.SAPBW;
-                case BusinessDatabaseType.Mpc:
+                case BusinessDatabaseType.Cpm:
                     return BusinessDatabaseProviderID.MPC;
-                case BusinessDatabaseType.Odbc:
+                case BusinessDatabaseType.Relational:
                     return BusinessDatabaseProviderID.ODBC;
-                case BusinessDatabaseType.Serduct:
+                case BusinessDatabaseType.DataLink:
                     return BusinessDatabaseProviderID.Serduct;
-                case BusinessDatabaseType.Tm1:
+                case BusinessDatabaseType.TmOne:
                     return BusinessDatabaseProviderID.TM1;
             }
             // Any enum value without a case, including one added later, maps to ObjectId.Empty, so
@@ -52,7 +52,7 @@ namespace ZalneZa.Repository.Metadata
             // ids are ever equal, in which case the first match wins.
             if (id == BusinessDatabaseProviderID.AnalysisServices)
             {
-                return BusinessDatabaseType.Aas;
+                return BusinessDatabaseType.AnalysisServices;
             }
             if (id == BusinessDatabaseProviderID.AleaODBO)
             {
@@ -60,23 +60,23 @@ namespace ZalneZa.Repository.Metadata
             }
             if (id == BusinessDatabaseProviderID.SAPBW)
             {
-                return BusinessDatabaseType.Bw;
+                return BusinessDatabaseType.Sap;
             }
             if (id == BusinessDatabaseProviderID.MPC)
             {
-                return BusinessDatabaseType.Mpc;
+                return BusinessDatabaseType.Cpm;
             }
             if (id == BusinessDatabaseProviderID.ODBC)
             {
-                return BusinessDatabaseType.Odbc;
+                return BusinessDatabaseType.Relational;
             }
             if (id == BusinessDatabaseProviderID.Serduct)
             {
-                return BusinessDatabaseType.Serduct;
+                return BusinessDatabaseType.DataLink;
             }
             if (id == BusinessDatabaseProviderID.TM1)
             {
-                return BusinessDatabaseType.Tm1;
+                return BusinessDatabaseType.TmOne;
             }
             // An unknown id, ObjectId.Empty included, yields -1, which is not a named
             // BusinessDatabaseType value; callers should check for it before using the result.

@@ -34,6 +34,11 @@ namespace ZalneZa.Repository.Metadata
         bool CreateUniqueNames { get; set; }
 
         /// <summary>
+        /// Gets the schema version of the repository database.
+        /// </summary>
+        ZalneZa.Repository.Common.DatabaseVersion DatabaseVersion { get; }
+
+        /// <summary>
         /// Gets whether security auditing is enabled in the repository database.
         /// </summary>
         bool AuditActive { get; }

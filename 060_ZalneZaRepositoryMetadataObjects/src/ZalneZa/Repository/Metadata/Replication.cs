@@ -498,7 +498,7 @@ namespace ZalneZa.Repository.Metadata {
 
       private static void AuditProjectsImported(IRepositoryMetadata metadata, ReplicationConfiguration configuration, IReplicationDescriptor description) {
          // Replace or not-replace follows the OverwriteContent flag of the configuration.
-         Audit.AuditImportMode importMode = (configuration.OverwriteContent ? Audit.AuditImportMode.Replace : Audit.AuditImportMode.NotReplace);
+         Audit.AuditImportMode importMode = (configuration.OverwriteContent ? Audit.AuditImportMode.Overwrite : Audit.AuditImportMode.Merge);
          // When the file names no projects, a single entry with a placeholder name stands for all
          // projects.
          if (description.Objects != null && description.Objects.Any()) {
@@ -526,7 +526,7 @@ namespace ZalneZa.Repository.Metadata {
       }
 
       private static void AuditAreaImported(IRepositoryMetadata metadata, ReplicationConfiguration configuration, Audit.AuditImportLevel importLevel) {
-         Audit.AuditImportMode importMode = (configuration.OverwriteContent ? Audit.AuditImportMode.Replace : Audit.AuditImportMode.NotReplace);
+         Audit.AuditImportMode importMode = (configuration.OverwriteContent ? Audit.AuditImportMode.Overwrite : Audit.AuditImportMode.Merge);
 
          Audit.ImportDataAuditData auditData = new Audit.ImportDataAuditData {
             ImportLevel = ((Int32)importLevel).ToString(System.Globalization.CultureInfo.InvariantCulture),

@@ -35,6 +35,16 @@ namespace ZalneZa.Repository.Metadata
         internal RepositoryRegistration Registration { get; private set; }
 
         /// <summary>
+        /// Gets the manager that loaded the repository.
+        /// </summary>
+        internal RepositoryManager Manager { get; set; }
+
+        public ZalneZa.Repository.Common.DatabaseVersion DatabaseVersion
+        {
+            get { return Data.GetRepositoryDatabaseDescriptor().DatabaseSchemaVersion; }
+        }
+
+        /// <summary>
         /// Gets the repository's data access.
         /// </summary>
         internal IRepositoryAccess Data { get; private set; }

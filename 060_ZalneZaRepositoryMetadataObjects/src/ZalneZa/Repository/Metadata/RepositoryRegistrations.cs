@@ -685,9 +685,9 @@ namespace ZalneZa.Repository.Metadata
             ArgumentValidator.IsNotNullOrEmpty("tenant", tenant);
             ArgumentValidator.IsNotNull("builder", builder);
 
-            if (builder.DataSourceType != DataSourceType.SqlServer)
+            if (builder.DataSourceType != DataSourceType.Ado)
             {
-                throw new InvalidOperationException(String.Format("Unsupported data source - '{0}'. Only the '{1}' data source is supported when adding new registration.", builder.DataSourceType, DataSourceType.SqlServer));
+                throw new InvalidOperationException(String.Format("Unsupported data source - '{0}'. Only the '{1}' data source is supported when adding new registration.", builder.DataSourceType, DataSourceType.Ado));
             }
 
             VerifyAdminAccess();
@@ -701,7 +701,7 @@ namespace ZalneZa.Repository.Metadata
                 Connection = builder.Pack(), 
                 Applications = Applications.All.Select(app => app.Id).ToList(),
                 AuthenticationSystems = new List<ObjectId> { ObjectId.Empty },
-                State = RepositoryRegistrationState.Loaded
+                State = RepositoryRegistrationState.Activated
             };
 
             var existing = GetRegistrations(tenant).Any(r => String.Compare(r.Name, name, StringComparison.OrdinalIgnoreCase) == 0);

@@ -403,7 +403,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 
         public void ImportSso(Stream replicationData, bool replaceContent, bool replaceSsoDrivers)
         {
-            Replication.CheckReplicationContent(replicationData, ReplicationArea.Sso);
+            Replication.CheckReplicationContent(replicationData, ReplicationArea.SingleSignOn);
             Replication.ImportSso(Metadata, replicationData, replaceContent, replaceSsoDrivers);
         }
 

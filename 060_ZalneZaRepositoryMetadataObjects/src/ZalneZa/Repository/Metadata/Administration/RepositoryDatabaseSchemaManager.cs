@@ -255,7 +255,7 @@ namespace ZalneZa.Repository.Metadata.Administration
         {
             // When several registrations share a tenant, the first in the collection's order is
             // taken.
-            System.Collections.Generic.List<IRepositoryRegistrationEx> registrations = _registrations.Where(r => r.Tenant == tenant).ToList();
+            System.Collections.Generic.List<IRepositoryRegistrationEx> registrations = ((System.Collections.Generic.IEnumerable<IRepositoryRegistrationEx>)_registrations).Where(r => r.Tenant == tenant).ToList();
 
             return registrations.FirstOrDefault();
         }

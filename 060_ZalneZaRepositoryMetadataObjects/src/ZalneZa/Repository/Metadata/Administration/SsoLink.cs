@@ -185,7 +185,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 				                                         {
 					                                         RepositoryId = RepositoryIdToString(_oldRepositoryId)
 				                                         };
-				_administration.Repository.AuditNonSoa(BiAuditTrailAction.RemoveUserManagementLink, null, link);
+				_administration.Repository.AuditNonSoa(AuditEvents.RemoveUserManagementLink, null, link);
 			}
 
 			else
@@ -202,7 +202,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 						                                      DatabaseServer = this.GetDatabaseServer(connectionString),
 						                                      RepositoryId = RepositoryIdToString(_link.RepositoryId)
 					                                      };
-					_administration.Repository.AuditNonSoa(BiAuditTrailAction.AddUserManagementLink, null, link);
+					_administration.Repository.AuditNonSoa(AuditEvents.AddUserManagementLink, null, link);
 				}
 
 				else
@@ -214,7 +214,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 						                                         OldRepositoryId = RepositoryIdToString(_oldRepositoryId),
 						                                         RepositoryId = RepositoryIdToString(_link.RepositoryId)
 					                                         };
-					_administration.Repository.AuditNonSoa(BiAuditTrailAction.ChangeUserManagementLink, null, link);
+					_administration.Repository.AuditNonSoa(AuditEvents.ChangeUserManagementLink, null, link);
 				}
 			}			
 		}

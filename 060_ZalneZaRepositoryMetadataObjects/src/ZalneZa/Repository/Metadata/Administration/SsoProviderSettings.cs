@@ -94,7 +94,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 			public T GetEnumValue<T>() where T : struct
 			{
 				// Returns default(T) instead of throwing when Value is not a name of T.
-				return EnumExtender.SafeParse(Value, default(T));
+				return ZalneZa.Common.Extenders.StringExtender.SafeParse(Value, default(T));
 			}
 
 			public void SetEnumValue<T>(T value) where T : struct

@@ -122,7 +122,7 @@ namespace ZalneZa.Repository.Metadata.Administration
 		{
             // Every notification returned by the delete is raised as a repository change so
             // listeners can update.
-            var notifications = _administration.Data.DeleteUserOrGroupAuthorizationObject(_info, objectsToDelete);
+            var notifications = _administration.Data.DeleteUserOrGroupAuthorizationObject(_info, (ZalneZa.Repository.Contracts.DataContracts.UserSpecificObjects)objectsToDelete);
             foreach (var notification in notifications)
             {
                 _administration.Repository.OnRepositoryObjectChanged(notification, false);

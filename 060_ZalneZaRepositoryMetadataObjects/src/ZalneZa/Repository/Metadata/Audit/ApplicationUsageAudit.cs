@@ -52,31 +52,31 @@ namespace ZalneZa.Repository.Metadata.Audit
 		private AuditInfo GetApplicationLoginAuditInfo(Project project)
 		{
 			var projectMessage = String.Format("[{0}]", project.IdentificationName);
-			return CreateAuditInfo(AuditType.Login, projectMessage);
+			return CreateAuditInfo(AuditType.ApplicationLogin, projectMessage);
 		}
 
 		private AuditInfo GetApplicationLoginAuditInfo(Project project, DataObjectPermissionsBase model)
 		{
 			var projectMessage = String.Format("[{0}].[{1}]", project.IdentificationName, model.IdentificationName);
-			return CreateAuditInfo(AuditType.Login, projectMessage);
+			return CreateAuditInfo(AuditType.ApplicationLogin, projectMessage);
 		}
 
 		private AuditInfo GetRepositoryUsageAuditInfo()
 		{
 			var permissionNames = ConvertPermissionIdToName(this.Repository.UserPermissions);
-			return CreateAuditInfo(AuditType.Repository, permissionNames.ToCommaSeparatedList());
+			return CreateAuditInfo(AuditType.RepositoryApplicationUsage, permissionNames.ToCommaSeparatedList());
 		}
 
 		private AuditInfo GetProjectUsageAuditInfo(Project project)
 		{
 			var permissionNames = ConvertPermissionIdToName(project.InheritedPermissions);
-			return CreateAuditInfo(AuditType.Project, permissionNames.ToCommaSeparatedList());
+			return CreateAuditInfo(AuditType.ProjectApplicationUsage, permissionNames.ToCommaSeparatedList());
 		}
 
 		private AuditInfo GetCatalogUsageAuditInfo(DataObjectPermissionsBase model)
 		{
 			var permissionNames = ConvertPermissionIdToName(model.InheritedPermissions);
-			return CreateAuditInfo(AuditType.Catalog, permissionNames.ToCommaSeparatedList());
+			return CreateAuditInfo(AuditType.CatalogApplicationUsage, permissionNames.ToCommaSeparatedList());
 		}
 
 		private AuditInfo GetLanguageAuditInfo()
@@ -84,7 +84,7 @@ namespace ZalneZa.Repository.Metadata.Audit
 			// Invariant culture keeps the LCID digits the same whatever the user's culture, e.g.
 			// "1033".
 			var lcid = UserContext.Culture.LCID.ToString(CultureInfo.InvariantCulture);
-			return CreateAuditInfo(AuditType.Language, lcid);
+			return CreateAuditInfo(AuditType.ApplicationLanquage, lcid);
 		}
 
 		/// <summary>

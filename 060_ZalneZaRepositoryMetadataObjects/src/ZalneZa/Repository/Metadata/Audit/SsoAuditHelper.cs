@@ -64,7 +64,7 @@ namespace ZalneZa.Repository.Metadata.Audit
 		{
 			// SecurityLevel is stored as the invariant numeric string of the enum value, so the
 			// comparison uses the same format.
-			return securityLevel == ((Int32)AuditSecurityLevel.SingleSignOnSecurity).ToString(CultureInfo.InvariantCulture);
+			return securityLevel == ((Int32)AuditSecurityLevel.UserManagement).ToString(CultureInfo.InvariantCulture);
 		}
 	}
 }

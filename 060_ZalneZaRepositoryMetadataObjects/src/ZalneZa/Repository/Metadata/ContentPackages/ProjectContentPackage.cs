@@ -156,9 +156,9 @@ namespace ZalneZa.Repository.Metadata.ContentPackages
 
             var builder = new ProjectContentPackageBuilder("RepositoryProject", ContentVersion);
 
-            // Project content and models are written only for Source packages. Languages, roles
+            // Project content and models are written only for Full packages. Languages, roles
             // and shared strings are always exported.
-            if(configuration.PackageType == ApplicationPackageType.Source)
+            if(configuration.PackageType == ApplicationPackageType.Full)
             {
                 var projectContent = new ProjectContent(project, this);
                 projectContent.Export(builder);

@@ -21,7 +21,7 @@ namespace ZalneZa.Repository.Metadata.ContentPackages
         {
             switch (type)
             {
-                case ContentPackageType.Repository:
+                case ContentPackageType t when t == ContentPackageType.Repository:
                     // The metadata is passed through so that the nested package can read and write
                     // repository objects.
                     var projectContentPackage = new ProjectContentPackage(_metadata, parent);

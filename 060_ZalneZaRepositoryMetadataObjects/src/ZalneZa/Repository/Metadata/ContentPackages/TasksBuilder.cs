@@ -35,10 +35,10 @@ namespace ZalneZa.Repository.Metadata.ContentPackages
         private AddToRoleTask CreateAddToRoleTask(string taskName, IEnumerable<string> rolesNames)
         {
             var result = new AddToRoleTask(taskName, ConfigurationTaskKind.BeforeConnect);
-            result.UserMode = SelectionMode.Selection;
+            result.UserMode = SelectionMode.Specified;
             // Roles are matched by selection and their subtypes while users are matched by
             // selection only.
-            result.RoleMode = SelectionMode.SelectionAndSubtype;
+            result.RoleMode = SelectionMode.SpecifiedAndSubtype;
 
             // An empty name sequence still returns a task, just one with no roles added.
             foreach (var roleName in rolesNames)

@@ -125,7 +125,7 @@ namespace ZalneZa.Repository.Metadata.ContentPackages.ContentObjects
 
         /// <summary>
         /// Adds at most one conflict, and only when an object with the same name exists. A conflict
-        /// with no permitted resolution is replaced by a NotResolvable entry naming the object as
+        /// with no permitted resolution is replaced by a ObjectInaccessible entry naming the object as
         /// "name &lt;class type&gt;".
         /// </summary>
         public void GetImportConflict(ImportConflicts conflicts)
@@ -146,7 +146,7 @@ namespace ZalneZa.Repository.Metadata.ContentPackages.ContentObjects
                     {
                         string objectName = string.Format("{0} <{1}>", dataObject.Name, this.ContentObjectType.ClassType);
                         string detail = Strings_Metadata.Msg_NoResolutionForImportConflict.RFormat(objectName);
-                        conflict = new ObjectImportConflict(ContentPackageType.Repository, ImportConflictType.NotResolvable, dataObject.Name, this.ContentObjectType.ClassType, detail);
+                        conflict = new ObjectImportConflict(ContentPackageType.Repository, ImportConflictType.ObjectInaccessible, dataObject.Name, this.ContentObjectType.ClassType, detail);
                         conflicts.Add(conflict);
                     }
                 }
@@ -238,18 +238,18 @@ namespace ZalneZa.Repository.Metadata.ContentPackages.ContentObjects
         #region Check and Resolve Conflict
 
         /// <summary>
-        /// Service mode only offers ReplaceName and Overwrite, and only for Create and
-        /// UnexpectedContent conflicts. CreateNew conflicts get an empty list, which
-        /// GetImportConflict turns into NotResolvable.
+        /// Service mode only offers RenameTargetObject and Overwrite, and only for ObjectExist and
+        /// ContentObjectModified conflicts. ContentObjectExist conflicts get an empty list, which
+        /// GetImportConflict turns into ObjectInaccessible.
         /// </summary>
         private List<ImportConflictResolution> GetSoaConflictResolutions(ImportConflictType conflictType, IContentObject<T> targetObject)
         {
             List<ImportConflictResolution> result = new List<ImportConflictResolution>();
-            if (conflictType == ImportConflictType.Create || conflictType == ImportConflictType.UnexpectedContent)
+            if (conflictType == ImportConflictType.ObjectExist || conflictType == ImportConflictType.ContentObjectModified)
             {
                 if (targetObject.CheckCreatePermission())
                 {
-                    result.Add(ImportConflictResolution.ReplaceName);
+                    result.Add(ImportConflictResolution.RenameTargetObject);
                 }
 
                 if (targetObject.CheckOverwritePermission())
@@ -261,7 +261,7 @@ namespace ZalneZa.Repository.Metadata.ContentPackages.ContentObjects
         }
 
         /// <summary>
-        /// ReplaceName is left out for CreateNew conflicts, where the existing object belongs to
+        /// RenameTargetObject is left out for ContentObjectExist conflicts, where the existing object belongs to
         /// other content and is not renamed. Any other conflict type gets an empty list.
         /// </summary>
         private List<ImportConflictResolution> GetNonSoaConflictResolutions(ImportConflictType conflictType, IContentObject<T> targetObject)
@@ -269,15 +269,15 @@ namespace ZalneZa.Repository.Metadata.ContentPackages.ContentObjects
             List<ImportConflictResolution> result = new List<ImportConflictResolution>();
             switch (conflictType)
             {
-                case ImportConflictType.Create:
-                case ImportConflictType.CreateNew:
-                case ImportConflictType.UnexpectedContent:
+                case ImportConflictType.ObjectExist:
+                case ImportConflictType.ContentObjectExist:
+                case ImportConflictType.ContentObjectModified:
                     if (targetObject.CheckCreatePermission())
                     {
-                        result.Add(ImportConflictResolution.CreateNew);
-                        if (conflictType != ImportConflictType.CreateNew)
+                        result.Add(ImportConflictResolution.RenameSourceObject);
+                        if (conflictType != ImportConflictType.ContentObjectExist)
                         {
-                            result.Add(ImportConflictResolution.ReplaceName);
+                            result.Add(ImportConflictResolution.RenameTargetObject);
                         }
                     }
                     if (targetObject.CheckOverwritePermission())
@@ -295,8 +295,8 @@ namespace ZalneZa.Repository.Metadata.ContentPackages.ContentObjects
 
         /// <summary>
         /// Checks run in a fixed order, and the first match wins. Checked out by someone else:
-        /// NotResolvable. No content id: Create (a plain user object). Content id from another
-        /// package: CreateNew. Same package but locally modified: UnexpectedContent. Same package
+        /// ObjectInaccessible. No content id: ObjectExist (a plain user object). Content id from another
+        /// package: ContentObjectExist. Same package but locally modified: ContentObjectModified. Same package
         /// and unmodified: no conflict.
         /// </summary>
         protected virtual ObjectImportConflict CheckForConflict(IContentObject<T> contentObject)
@@ -307,22 +307,22 @@ namespace ZalneZa.Repository.Metadata.ContentPackages.ContentObjects
             if (contentObject.DataObject.IsCheckedOutByOtherPerson)
             {
                 conflictDetail = Strings_Metadata.Msg_ObjectCheckedOutByUser.RFormat(contentObject.DataObject.RawData.Actor);
-                return new ObjectImportConflict(ContentPackageType.Repository, ImportConflictType.NotResolvable, contentObject.Name, objectType, conflictDetail);
+                return new ObjectImportConflict(ContentPackageType.Repository, ImportConflictType.ObjectInaccessible, contentObject.Name, objectType, conflictDetail);
             }
 
             if (contentObject.ContentId == null)
             {
-                return new ObjectImportConflict(ContentPackageType.Repository, ImportConflictType.Create, contentObject.Name, objectType);
+                return new ObjectImportConflict(ContentPackageType.Repository, ImportConflictType.ObjectExist, contentObject.Name, objectType);
             }
 
             if (contentObject.ContentId != this.ContentPackage.ProjectContentId)
             {
-                return new ObjectImportConflict(ContentPackageType.Repository, ImportConflictType.CreateNew, contentObject.Name, objectType);
+                return new ObjectImportConflict(ContentPackageType.Repository, ImportConflictType.ContentObjectExist, contentObject.Name, objectType);
             }
 
             if (contentObject.ContentState == ProjectContentState.Modified)
             {
-                return new ObjectImportConflict(ContentPackageType.Repository, ImportConflictType.UnexpectedContent, contentObject.Name, objectType);
+                return new ObjectImportConflict(ContentPackageType.Repository, ImportConflictType.ContentObjectModified, contentObject.Name, objectType);
             }
             return null;
         }
@@ -375,7 +375,7 @@ namespace ZalneZa.Repository.Metadata.ContentPackages.ContentObjects
                 return this.FindObject(conflict.UniqueName) ?? this.CreateNewObject();
             }
 
-            if (conflict.Resolution == ImportConflictResolution.ReplaceName)
+            if (conflict.Resolution == ImportConflictResolution.RenameTargetObject)
             {
                 // move existing object out
                 IContentObject<T> existingObject = this.FindObject(conflict.UniqueName);
@@ -389,7 +389,7 @@ namespace ZalneZa.Repository.Metadata.ContentPackages.ContentObjects
                 return newObject;
             }
 
-            if (conflict.Resolution == ImportConflictResolution.CreateNew)
+            if (conflict.Resolution == ImportConflictResolution.RenameSourceObject)
             {
                 IContentObject<T> newObject = this.CreateNewObject();
                 this.ChangeObjectName(newObject, conflict.NewUniqueName);
@@ -416,8 +416,8 @@ namespace ZalneZa.Repository.Metadata.ContentPackages.ContentObjects
             IContentObject<T> targetObject = this.FindObject(this.Name);
             switch (resolution)
             {
-                case ImportConflictResolution.CreateNew:
-                case ImportConflictResolution.ReplaceName:
+                case ImportConflictResolution.RenameSourceObject:
+                case ImportConflictResolution.RenameTargetObject:
                     return targetObject.CheckCreatePermission();
 
                 case ImportConflictResolution.Overwrite:
