@@ -8,7 +8,7 @@ namespace EltaNor.CollapsiblePanels
         /// <summary>
         /// A collapse control causes all child panels being invisible.
         /// </summary>
-        Collapse,
+        FullCollapse,
 
         /// <summary>
         /// A panel with a collapse control which causes all controls except

@@ -93,7 +93,7 @@ namespace QuaneRaControls
     /// <summary>
     /// Per the document interface only Internal is currently used.
     /// </summary>
-    public enum DocDataMode { Internal, External, Data = Internal, ExternalManaged = External, Fill = Internal, Free = Internal, Object = Internal, ScrollData = Internal, Static = Internal };
+    public enum DocDataMode { Internal, External, Data = Internal, ExternalManaged = External, Fill = Internal, Free = Internal, Object = Internal, ScrollData = Internal, Static = Internal, Edit = Internal };
 
     /// <summary>
     /// Enumeration for <see cref="IListTreeDocument.NodeEditMode"/>
@@ -120,6 +120,8 @@ namespace QuaneRaControls
         ContinueEditWhenInvalidate = 8192,
         TextBox_EscapeQuits = 16384,
         TextBox_ModeSwitch = 32768,
+        // A list of picked entries: the user may edit and delete them.
+        Selection = NodeEdit | NodeDelete,
     }
 
     #endregion

@@ -793,7 +793,7 @@ namespace EltaNor.FormulaEditor
             _mdxResourceManager = new System.Resources.ResourceManager("EltaNor.FormulaEditor.Resources.StringsMDX",
                                                         typeof(CustomDataDialog).Assembly);
 
-            _docFunctionTree = new ListDocTree(DocDataMode.Edit);
+            _docFunctionTree = new ListDocTree(DocDataMode.Edit, 0);
             functionsBrowser.UsedDocument = (IListBaseDocument)_docFunctionTree;
             // A fixed en-US format makes the "d2" numbering independent of the user's culture.
             System.Globalization.NumberFormatInfo NInfo = new System.Globalization.CultureInfo("en-US", false).NumberFormat;
@@ -835,7 +835,7 @@ namespace EltaNor.FormulaEditor
             // replaced, so the control keeps its reference.
             if (_docMultipleTree == null)
             {
-                _docMultipleTree = new ListDocTree(DocDataMode.Edit);
+                _docMultipleTree = new ListDocTree(DocDataMode.Edit, 0);
             }
             else
             {
@@ -907,19 +907,19 @@ namespace EltaNor.FormulaEditor
                 // "\n".
                 mdxEditor.Text += customData.Text +"\n";
 
-                if (customData.Type == CustomDataType.XmlData)
+                if (customData.Type == CustomDataType.XML)
                 {
                     xmlViewer.SetXmlDocument(customData.Text);
                     bFoundViewer = true;
                 }
-                else if (customData.Type == CustomDataType.MdxFormula)
+                else if (customData.Type == CustomDataType.MDX)
                 {
                     bFoundViewer = true;
                 }
 
                 // MDX formulas are shown only in the editor; all other types also get a list node
                 // carrying their unique name and caption.
-                if (customData.Type != CustomDataType.MdxFormula)
+                if (customData.Type != CustomDataType.MDX)
                 {
                     if ((customData.ID != null) && (customData.Text != null))
                     {
@@ -1019,7 +1019,7 @@ namespace EltaNor.FormulaEditor
             {
                 CustomData tmpData = new CustomData();
                 int FirstNonEmptyCharacter = 0;
-                tmpData.Type = CustomDataType.MdxFormula;
+                tmpData.Type = CustomDataType.MDX;
 
                 if (mdxEditor.Text.Length > 0)
                 {
@@ -1131,7 +1131,7 @@ namespace EltaNor.FormulaEditor
             // Just add the function Text if it is not a parent node
             if (itn != null && !itn.IsParent && !string.IsNullOrEmpty(itn.Text))
             {
-                this.AddTextToResult(itn.Text, itn.Text, CustomDataType.MdxFormula);
+                this.AddTextToResult(itn.Text, itn.Text, CustomDataType.MDX);
             }
         }
 
@@ -1169,7 +1169,7 @@ namespace EltaNor.FormulaEditor
                 return;
             }
 
-            this.AddTextToResult(member.Caption, member.Value, CustomDataType.DataItemFormula);
+            this.AddTextToResult(member.Caption, member.Value, CustomDataType.Member);
         }
         /// <summary>
         /// AddTextToResult method. If using multiple selection will save one formula
@@ -1274,7 +1274,7 @@ namespace EltaNor.FormulaEditor
                 // user data are left to the control's default.
                 if ((nodes.ActiveNode != null) && (nodes.ActiveNode.UserData != null))
 
-                    if (((STreeDataType)nodes.ActiveNode.UserData).dataType == CustomDataType.DataItemFormula)
+                    if (((STreeDataType)nodes.ActiveNode.UserData).dataType == CustomDataType.Member)
                     {
                         e.CancelAction = true;
                     }

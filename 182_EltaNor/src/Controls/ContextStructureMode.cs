@@ -91,7 +91,12 @@ namespace EltaNor.Controls
         /// <summary>
         /// Shows all available folders and objects in the structure.
         /// </summary>
-        All = GlobalContext + LocalContext
+        All = GlobalContext + LocalContext,
+
+        /// <summary>
+        /// Shows the custom attribute folders in the structure; not part of All.
+        /// </summary>
+        CustomAttribute = 1024
 
     }
 

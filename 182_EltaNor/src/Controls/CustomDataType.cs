@@ -15,7 +15,8 @@ namespace EltaNor.Controls
         Member = 3,
         Parameter = 4,
         MDX = 5,
-        XML = 6
+        XML = 6,
+        AttributeFormula = 7
     }
 
 }

@@ -5,7 +5,7 @@ namespace EltaNor.WindowsHooks
     using System.Windows.Forms;
 
     /// <summary>
-    /// The user32 functions the help window (182) and the MDX editor (188) call.
+    /// The user32 functions the help window (182), the MDX editor (188) and the collapsible panels (034) call.
     /// </summary>
     public static class User32
     {
@@ -20,6 +20,15 @@ namespace EltaNor.WindowsHooks
 
         [DllImport("user32.dll")]
         public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
+        [DllImport("user32.dll")]
+        public static extern IntPtr GetDC(IntPtr hWnd);
+
+        [DllImport("user32.dll")]
+        public static extern IntPtr GetWindowDC(IntPtr hWnd);
+
+        [DllImport("user32.dll")]
+        public static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
 
         /// <summary>
         /// The state of a Ctrl, Shift or Alt key as GetKeyState gives it (high-order bit set while the key
@@ -40,7 +49,7 @@ namespace EltaNor.WindowsHooks
     }
 
     /// <summary>
-    /// The window messages the MDX editor handles.
+    /// The window messages the MDX editor and the collapsible panels handle.
     /// </summary>
     public enum Msgs
     {
@@ -48,7 +57,13 @@ namespace EltaNor.WindowsHooks
         WM_PAINT = 0x000F,
         WM_KEYDOWN = 0x0100,
         WM_KEYUP = 0x0101,
-        WM_CHAR = 0x0102
+        WM_CHAR = 0x0102,
+        WM_NCPAINT = 0x0085,
+        WM_LBUTTONDOWN = 0x0201,
+        WM_RBUTTONDOWN = 0x0204,
+        WM_MBUTTONDOWN = 0x0207,
+        WM_XBUTTONDOWN = 0x020B,
+        WM_PARENTNOTIFY = 0x0210
     }
 
     /// <summary>
