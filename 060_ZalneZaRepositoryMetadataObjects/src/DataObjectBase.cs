@@ -556,6 +556,37 @@ namespace ZalneZa.Repository.Metadata.Objects
 				throw new ArgumentOutOfRangeException(propertyName, text.Length, string.Format("{0} is longer than {1} characters.", propertyName, property.MaximumLength));
 		}
 
+		/// <summary>
+		/// Checks every property whose value has changed since loading.
+		/// </summary>
+		public void Validate()
+		{
+			foreach (var property in PropertyDescriptors)
+			{
+				object previousValue;
+				if (RawData.CheckValueChanged(property, out previousValue))
+					ValidatePropertyValue(property, RawData.GetValue<object>(CurrentUser, property), property.Name);
+			}
+		}
+
+		/// <summary>
+		/// Runs the object's validation step; with includeChildren, the loaded child objects' own Validate
+		/// follows through ValidateChildren.
+		/// </summary>
+		protected void ValidateAllPropertiesRecursively(bool includeChildren, Action validateObject)
+		{
+			validateObject();
+			if (includeChildren)
+				ValidateChildren();
+		}
+
+		/// <summary>
+		/// Validates the loaded child objects; types that hold children override it.
+		/// </summary>
+		protected virtual void ValidateChildren()
+		{
+		}
+
 		protected void ValidatePropertyValue<T>(PropertyDescriptor property, T value)
 		{
 			ValidatePropertyValue(property, value, property.Name);
@@ -645,6 +676,47 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// when recursive, its children's; the data is read again on the next access. Returns false
 		/// when the object holds local changes that are kept, so that a queued invalidation retries it.
 		/// </summary>
+		/// <summary>
+		/// True while another operation holds the object's data lock; queued notifications wait for it.
+		/// </summary>
+		internal bool HasSyncLock
+		{
+			get { return RawData.HasSyncLock; }
+		}
+
+		/// <summary>
+		/// Takes another client's change of the object into the loaded data.
+		/// </summary>
+		internal void OnObjectDataChanged(ObjectUpdatedNotification notification)
+		{
+			RawData.UpdateDataFromNotification(notification.Data, notification.DataLoadingType, notification.TimeStamp, true);
+			if (notification.ParentChanged)
+				OnObjectParentChanged(notification.UserDescriptor);
+		}
+
+		/// <summary>
+		/// Takes another client's check-in, check-out, undo or (un)delete of the object into its state.
+		/// </summary>
+		internal void OnObjectStatusChanged(UserDescriptor user, StatusChangeOperation newStatus, bool isRecursive, OperationResult databaseResult)
+		{
+			switch (newStatus)
+			{
+				case StatusChangeOperation.Checkin:
+					RawData.Checkin(databaseResult.DatabaseTimeStamp);
+					break;
+				case StatusChangeOperation.Checkout:
+					RawData.Checkout(user, isRecursive, databaseResult.DatabaseTimeStamp);
+					break;
+				case StatusChangeOperation.UndoCheckout:
+					RawData.UndoCheckout(databaseResult.DatabaseTimeStamp);
+					break;
+				case StatusChangeOperation.Delete:
+				case StatusChangeOperation.Undelete:
+					RawData.Delete(newStatus == StatusChangeOperation.Undelete, databaseResult.DatabaseTimeStamp);
+					break;
+			}
+		}
+
 		internal bool Invalidate(bool recursive, bool keepPrivateData, InvalidationType invalidationType)
 		{
 			RawData.InvalidateData(DataLoadingType.Both, true);

@@ -388,6 +388,20 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <summary>
         /// Begins write lock for custom initialization.
         /// </summary>
+        /// <summary>
+        /// True while another thread holds the object's write or read lock.
+        /// </summary>
+        public bool HasSyncLock
+        {
+            get
+            {
+                if (!_syncOperations.TryEnterWriteLock(0))
+                    return true;
+                _syncOperations.ExitWriteLock();
+                return false;
+            }
+        }
+
         public void BeginInitialization()
         {
             // This must be paired with EndInitialization on the same thread, because the write

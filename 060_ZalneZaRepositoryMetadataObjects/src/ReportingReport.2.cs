@@ -289,7 +289,7 @@ public class ReportingReport : DataObjectPermissionsBase
         newObj.RawData.RestoreFromBackup(this.RawData.CreateBackup());
         // Collections that hold this instance are told to replace it before this object's data is
         // invalidated.
-        this.InvokeCollectionsChanges(this.CurrentUser, CollectionChangeType.ReplaceObject);
+        this.RaiseCollectionChanges(CollectionChangeType.ReplaceObject);
         this.RawData.Invalidate();
         return newObj;
     }

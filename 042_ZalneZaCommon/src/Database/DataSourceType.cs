@@ -13,6 +13,8 @@ namespace ZalneZa.Common.Database
 		[EnumMember]
 		Odbc,
 		[EnumMember]
-		Ado
+		Ado,
+		[EnumMember]
+		BpModel
 	}
 }

@@ -24,5 +24,7 @@ namespace ZalneZa.Common.Services
         public ServiceCoreContext ServiceContext { get; internal set; }
 
         public ThreadLocal<bool> ExecuteSystemCall { get; private set; }
+
+        public bool EnforceSessionSecurity { get; set; }
     }
 }
