@@ -15,8 +15,9 @@ namespace QuateTo.Controls
         Yes,
         Ok,
         No,
-        Cancel
-
+        Cancel,
+        // The names the client forms (186) use.
+        Retry,
     }
 
     /// <summary>
@@ -34,6 +35,8 @@ namespace QuateTo.Controls
         DeleteKeep = 3,
         DeleteKeepCancel = 4,
         Ok = 5,
+        // The names the client forms (186) use.
+        RetryCancel = 6,
     }
 
     /// <summary>

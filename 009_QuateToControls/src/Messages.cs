@@ -592,6 +592,10 @@ namespace QuateTo.Controls
         case QuestionButtons.Ok:
           commonButtons = CommonBoxButtons.OK;
           break;
+
+        case QuestionButtons.RetryCancel:
+          commonButtons = CommonBoxButtons.RetryCancel;
+          break;
       }
 
       CommonBoxResult result;
@@ -613,8 +617,8 @@ namespace QuateTo.Controls
           result = CommonBox.ShowInfo( question, commonButtons );
       }
 
-      // Delete maps to Yes and Keep maps to No. Cancel, Abort, Retry, Ignore, None and any
-      // unlisted result all end as QuestionResult.Cancel.
+      // Delete maps to Yes and Keep maps to No. Cancel, Abort, Ignore, None and any unlisted
+      // result all end as QuestionResult.Cancel.
       switch( result )
       {
         case CommonBoxResult.OK:
@@ -627,6 +631,9 @@ namespace QuateTo.Controls
         case CommonBoxResult.No:
         case CommonBoxResult.Keep:
           return QuestionResult.No;
+
+        case CommonBoxResult.Retry:
+          return QuestionResult.Retry;
       }
       return QuestionResult.Cancel;
     }

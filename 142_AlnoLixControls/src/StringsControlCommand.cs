@@ -138,6 +138,20 @@ namespace AlnoLix.Controls
 		DeleteText = -4,
 		AddString = NewText,
 		RemoveString = DeleteText,
-
+		// The names the client forms (186) use.
+		AddNew = NewText,
+		Delete = DeleteText,
+		EditName = 100,
+		EditTitle = 101,
+		Copy = 102,
+		Paste = 103,
+		PasteWithProperties = 104,
+		GroupByGroup = 105,
+		GroupByLanguages = 106,
+		GroupByType = 107,
+		GroupByDescription = 108,
+		GroupByLastUpdateDate = 109,
+		GroupByLastUpdateUser = 110,
+		ShowTranslations = 111,
 	}
 }

@@ -13,7 +13,8 @@ namespace AlnoLix.Controls
 		/// <summary>
 		/// Normal mode.
 		/// </summary>
-		Normal = 1
-
+		Normal = 1,
+		// The names the client forms (186) use.
+		Unrestricted = 2,
 	}
 }

@@ -21,6 +21,9 @@ namespace QuaneRaControls {
         Gray = GradientGray,
         SystemDefault = System,
         Choosed = Standard,
+        // The names the client forms (186) use.
+        Flat = 5,
+        Vista = 6,
     }
 
     /// <summary>
@@ -34,6 +37,9 @@ namespace QuaneRaControls {
         Header = 4,
         Rows = 8,
         NONE = None,
+        // The names the client forms (186) use.
+        All = Full,
+        ByDots = 16,
     }
 
     public enum ScrollDirection {
@@ -73,6 +79,10 @@ namespace QuaneRaControls {
         FastSorting,
         NumericSortMode,
         SortOnClick,
+        // The names the client forms (186) use.
+        Automatic,
+        Common,
+        ItemsChange,
     }
 
     public enum IconType {

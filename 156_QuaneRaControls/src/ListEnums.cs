@@ -72,6 +72,12 @@ namespace QuaneRaControls
         String = Text,
         StringList = ComboBox,
         TextBox = EditBox,
+        // The names the client forms (186) use.
+        Combo = ComboBox,
+        ctComboBox = ComboBox,
+        ctEdit = EditBox,
+        Standard = Text,
+        Image = 17,
     };
 
     #endregion
@@ -93,7 +99,7 @@ namespace QuaneRaControls
     /// <summary>
     /// Per the document interface only Internal is currently used.
     /// </summary>
-    public enum DocDataMode { Internal, External, Data = Internal, ExternalManaged = External, Fill = Internal, Free = Internal, Object = Internal, ScrollData = Internal, Static = Internal, Edit = Internal };
+    public enum DocDataMode { Internal, External, Data = Internal, ExternalManaged = External, Fill = Internal, Free = Internal, Object = Internal, ScrollData = Internal, Static = Internal, Edit = Internal, Client = Internal, Local = Internal };
 
     /// <summary>
     /// Enumeration for <see cref="IListTreeDocument.NodeEditMode"/>
@@ -120,8 +126,15 @@ namespace QuaneRaControls
         ContinueEditWhenInvalidate = 8192,
         TextBox_EscapeQuits = 16384,
         TextBox_ModeSwitch = 32768,
+        UseOnlyWhenSubcontrolVisible = 65536,
         // A list of picked entries: the user may edit and delete them.
         Selection = NodeEdit | NodeDelete,
+        // The names the client forms (186) use.
+        Edit = NodeEdit,
+        ClipboardCopy = 131072,
+        SubControlEditOnly = 262144,
+        TextEditOnly = 524288,
+        Full = NodeEdit | ColumnEdit | NodeAdd | NodeDelete,
     }
 
     #endregion

@@ -19,5 +19,9 @@ namespace QuaneRaControls {
         Cut = CutNode,
         DeleteNode = RemoveNode,
         Paste = PasteNode,
+        // The names the client forms (186) use.
+        Insert = AddNode,
+        LabelEdit = EditNode,
+        Delete = RemoveNode,
     }
 }

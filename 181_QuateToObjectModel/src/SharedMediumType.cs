@@ -10,6 +10,8 @@ namespace QuateTo.ObjectModel
       Icon,
       Picture,
       Animation,
-      Movie
+      Movie,
+      // The names the client forms (186) use.
+      Image = Picture,
    }
 }

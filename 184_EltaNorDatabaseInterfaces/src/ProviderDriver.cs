@@ -39,7 +39,20 @@ namespace EltaNor.DatabaseInterfaces
 		Mondrian_MySql,
 		// Drivers 192's aliases name.
 		Kernel, OdbcDsn, LinkTable, Bfc, BIS,
+		// Drivers the object properties (191) test for: Alea over ODBC, Mondrian over SQL Server 2005.
+		AleaOdbc, MondrianSql2005,
 		Xmla = XMLA,
-		OleDB = OLEDB
+		OleDB = OLEDB,
+		// The names the client forms (186) use.
+		MSOLAP = msolap,
+		Relational_ODBC = ODBC,
+		Relational_OLEDB = OLEDB,
+		Relational_Custom = Custom,
+		NetProvider = ADONET,
+		Relational = 40,
+		MSOLAP90 = 41,
+		MPC = 42,
+		MultiSourcing = 43,
+		FusionMds = 44,
 	}
 }

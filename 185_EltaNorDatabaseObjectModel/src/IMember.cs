@@ -20,7 +20,9 @@ namespace EltaNor.DatabaseObjectModel
         Reserve1,
         Reserve2,
         Reserve3,
-        Reserve4
+        Reserve4,
+        // The names the client forms (186) use.
+        None = 9,
     }
 
     /// <summary>

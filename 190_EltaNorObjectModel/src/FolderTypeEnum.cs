@@ -33,6 +33,31 @@ namespace EltaNor.ObjectModel
         /// <summary>
         /// Linked folder.
         /// </summary>
-        Linked
+        Linked,
+
+        /// <summary>
+        /// Built-in folder with a custom (localizable) caption; folder whose captions are hidden.
+        /// </summary>
+        CustomBuiltIn,
+        HiddenCaptionsFolder,
+        // The names the client forms (186) use.
+        Global = 100,
+        GlobalFolder,
+        Custom,
+        Report,
+        Templates,
+        TemplateFolder,
+        UserFolder,
+        UserHomeFolder,
+        UserLocalFolder,
+        MyFolder,
+        MyReportCatalogPool,
+        ProPool,
+        ftCategory,
+        ftGlobalRoot,
+        ftLocal,
+        ftLocalRoot,
+        ftPublic,
+        ftTemplates,
     }
 }

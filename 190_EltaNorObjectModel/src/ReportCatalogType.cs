@@ -10,6 +10,9 @@ namespace EltaNor.ObjectModel
         /// Catalog built on the onVision object model.
         /// </summary>
         EvroLix,
-        TorvodexPlain
+        TorvodexPlain,
+        // The names the client forms (186) use.
+        Public = 3,
+        Private = 4,
     }
 }

@@ -17,6 +17,14 @@ namespace EltaNor.ObjectModel
         /// <summary>
         /// Report read from the file system.
         /// </summary>
-        FileSystem
+        FileSystem,
+        /// <summary>
+        /// Report of the ad-hoc library; report opened in the Excel application.
+        /// </summary>
+        AdHocLibrary,
+        ExcelApp,
+        // The names the client forms (186) use.
+        Disk = FileSystem,
+        File = FileSystem,
     }
 }

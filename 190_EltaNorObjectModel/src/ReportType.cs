@@ -37,6 +37,46 @@ namespace EltaNor.ObjectModel
         /// <summary>
         /// A report whose kind is not supported by this model.
         /// </summary>
-        Unsupported
+        Unsupported,
+        /// <summary>
+        /// Excel application and Excel sheet reports.
+        /// </summary>
+        ExcelApp,
+        ExcelSheet,
+        /// <summary>
+        /// The object properties' (191) name of the onVision report.
+        /// </summary>
+        onVision = OnVisionBinaryReport,
+        // The names the client forms (186) use.
+        Excel = ExcelReport,
+        rtExcelReport = ExcelReport,
+        Adhoc = ExcelAdhocReport,
+        AdHoc = ExcelAdhocReport,
+        DataLinkAdhoc = DataLinkAdHocReport,
+        DataLinkAdHoc = DataLinkAdHocReport,
+        AleaAdhoc = AleaViewReport,
+        AleaView = AleaViewReport,
+        BISR = BISAdHocReport,
+        OnVision = OnVisionBinaryReport,
+        Undefined = Unknown,
+        Template = OnVisionTemplate,
+        AleaReport = 100,
+        Query,
+        Formula,
+        OlapReport,
+        Table,
+        ComplexTable,
+        Strings,
+        RPTDesign,
+        GridAndChart,
+        Crystal,
+        Matrix,
+        forData,
+        forFiles,
+        forDescriptions,
+        forRegisterOfDocuments,
+        rtGridReport,
+        rtChartReport,
+        rtMultiReport,
     }
 }

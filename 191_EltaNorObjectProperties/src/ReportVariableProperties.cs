@@ -12,6 +12,7 @@ using EltaNor.Controls;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.FormulaEditor;
 using QuateTo.ObjectModel;
+using Engine = EltaNor.ObjectModel.bridaLor.Engine;
 
 namespace EltaNor.ObjectProperties
 {

@@ -333,6 +333,13 @@ namespace EltaNor.SecurityObjectModel
         Folder = 3,
         Report = 4,
         BookFolder = 5,
-        Book = 6
+        Book = 6,
+        // The names the client forms (186) use.
+        None = -1,
+        Root = Repository,
+        ReportCatalog = Catalog,
+        Reporting = Catalog,
+        ReportingFolder = Folder,
+        ReportingReport = Report,
     }
 }

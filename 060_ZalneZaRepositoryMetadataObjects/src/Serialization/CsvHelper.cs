@@ -49,6 +49,14 @@ namespace ZalneZa.Repository.Metadata.Objects.Serialization
         }
 
         ///<summary>
+        /// Constructor for building lines with the given settings.
+        ///</summary>
+        public CsvHelper(CsvSettings settings)
+        {
+            _csv = settings;
+        }
+
+        ///<summary>
         /// Current settings
         ///</summary>
         public CsvSettings Settings

@@ -18,6 +18,8 @@ namespace QuaneRa.Executor.ListObjectModel
         [XmlEnum("RegularExpression")]
         RegularExpression,
         [XmlEnum("Date")]
-        Date
+        Date,
+        // The names the client forms (186) use.
+        [XmlEnum("Simple")] Simple,
     }
 }

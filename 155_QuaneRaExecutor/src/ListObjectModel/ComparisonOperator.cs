@@ -30,6 +30,8 @@ namespace QuaneRa.Executor.ListObjectModel
         [XmlEnum("Contains")]
         Contains,
         [XmlEnum("ContainsNot")]
-        ContainsNot
+        ContainsNot,
+        // The names the client forms (186) use.
+        [XmlEnum("Wildcard")] Wildcard,
     }
 }

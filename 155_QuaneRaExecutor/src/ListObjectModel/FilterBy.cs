@@ -23,7 +23,9 @@ namespace QuaneRa.Executor.ListObjectModel
         [XmlEnum("HasCellNote")]
         HasCellNote,
         [XmlEnum("AggregationLevel")]
-        AggregationLevel
+        AggregationLevel,
+        // The names the client forms (186) use.
+        [XmlEnum("ByLevel")] ByLevel,
     }
 
 }

@@ -22,6 +22,16 @@ namespace QuaneRa.Executor.ListObjectModel
         RangeOnLevel,
         RangeOverLevels,
         // Selections 192's SelectionCalculator names.
-        Function, Parameter
+        Function, Parameter,
+        // The names the client forms (186) use.
+        Element = Member,
+        MemberSelection = Member,
+        LevelSelection = Level,
+        ChildrenOf = Children,
+        DescendantsOf = Descendants,
+        MemberRange = Range,
+        LevelRange = RangeOnLevel,
+        CaptionRange = 15,
+        ColorRange = 16,
     }
 }

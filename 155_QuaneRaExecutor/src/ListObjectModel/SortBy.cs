@@ -17,6 +17,8 @@ namespace QuaneRa.Executor.ListObjectModel
         [XmlEnum("Value")]
         Value,
         [XmlEnum("Custom")]
-        Custom
+        Custom,
+        // The names the client forms (186) use.
+        [XmlEnum("CustomMDX")] CustomMDX,
     }
 }

@@ -20,7 +20,12 @@ namespace QuaneRa.Executor.ListObjectModel
         Parameter,
         // A reference to a report or global variable (callers 154, 168).
         [XmlEnum("Variable")]
-        Variable
+        Variable,
+        // An MDX expression given as a member property's value (written by 183's list definition updater).
+        [XmlEnum("Expression")]
+        Expression,
+        // The names the client forms (186) use.
+        [XmlEnum("Constant")] Constant,
     }
 
 }

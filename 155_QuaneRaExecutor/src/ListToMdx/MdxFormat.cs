@@ -16,6 +16,10 @@ namespace QuaneRa.Executor.ListToMdx
         /// cube name of the set
         /// </summary>
         CubeName,
-        AllInOneSet
+        AllInOneSet,
+        /// <summary>
+        /// The statement as the server gets it: the complete SELECT.
+        /// </summary>
+        Native = Complete
 	}
 }

@@ -567,7 +567,10 @@ namespace EltaNor.Common
       CustomListName,
       StringHierarchyName,
       PointOfViewName,
-      DbTypeName
+      DbTypeName,
+      // The names the client forms (186) use.
+      DatabaseAlias = AliasName,
+      Variable = VariableName,
    }
 
 

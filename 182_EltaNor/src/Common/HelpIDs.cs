@@ -40,6 +40,11 @@ namespace EltaNor.Common {
         HID_FORMSPLAIN_SELECTELEMENTNAV = 11752,
         HID_FORMSPLAIN_OPENSAVEDLG = 11753,
         HID_CONVERTOR_HELPINDEX = 12000,
+        // The convertor wizard's pages (183).
+        App_Stnd_Guid = 12001,
+        ID_INTRO_CHOOSE_VERSION = 12002,
+        ID_INTRO_CHOOSE_COS = 12003,
+        WizConvert = 12004,
         HID_OBJPROPPLAIN_EXCEPREPDLG = 12750,
         HID_LISTDESIGNER_STRUCTUREBAR = 13000,
         HID_LISTDESIGNER_FILTERBAR = 13001,

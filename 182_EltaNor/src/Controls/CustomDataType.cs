@@ -16,7 +16,11 @@ namespace EltaNor.Controls
         Parameter = 4,
         MDX = 5,
         XML = 6,
-        AttributeFormula = 7
+        AttributeFormula = 7,
+        // The names the client forms (186) use.
+        String = 8,
+        Text = 9,
+        Static = 10,
     }
 
 }

@@ -20,8 +20,9 @@ namespace EltaNor.Controls
         /// <summary>
         /// All = 1 + 2 + 4 + 8 + 16 + 32 = 63, which is every flag.
         /// </summary>
-        All = NoValue + CustomData + LocalList + Tuple + Set + Element
-
+        All = NoValue + CustomData + LocalList + Tuple + Set + Element,
+        // The names the client forms (186) use.
+        VariableMember = 64,
     }
 
 }

@@ -75,8 +75,9 @@ namespace EltaNor.Controls
         /// <summary>
         /// 0x07FFFFFF = 134217727 sets bits 0 to 26, so All covers every flag up to NativeAlias.
         /// </summary>
-        All = 0x07FFFFFF
-
+        All = 0x07FFFFFF,
+        // The names the client forms (186) use.
+        DataLinkDatabases = DatalinkAlias,
     }
 
 }

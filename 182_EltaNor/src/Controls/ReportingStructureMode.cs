@@ -73,7 +73,15 @@ namespace EltaNor.Controls
       /// <summary>
       /// All = 31 | 480 | 512 = 1023.
       /// </summary>
-      All = Report | Folder | ReportCatalog
+      All = Report | Folder | ReportCatalog,
+
+      /// <summary>
+      /// The browser modes of the object properties' report editors (191): the access browser flag,
+      /// and the report kinds each editor lets the user select.
+      /// </summary>
+      AccessBrowser = 2048,
+      StyleSheetSelectionBrowser = StyleReport,
+      ReportSelectionBrowser = Report
 
    }
 

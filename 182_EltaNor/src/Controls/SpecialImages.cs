@@ -10,7 +10,9 @@ namespace EltaNor.Controls
         /// them.
         /// </summary>
         PrintWizard = 0,
-        TorvodexLogo = 1
+        TorvodexLogo = 1,
+        // The names the client forms (186) use.
+        Logotype = TorvodexLogo,
     }
 
 }

@@ -8,7 +8,12 @@ namespace EltaNor.DatabaseObjectModel.Olap
         /// <summary>
         /// Cell status when a data set is read.
         /// </summary>
-        CellOK, CellNull, CellTruncated, CellError, CellEmpty
+        CellOK, CellNull, CellTruncated, CellError, CellEmpty,
+        /// <summary>
+        /// The names the object properties (191) read the statuses under: shown, shown truncated,
+        /// hidden (no value), error.
+        /// </summary>
+        Show = CellOK, Suppress = CellTruncated, Hide = CellNull, Error = CellError
     }
 
     /// <summary>

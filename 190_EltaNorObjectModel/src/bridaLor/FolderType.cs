@@ -23,6 +23,11 @@ namespace EltaNor.ObjectModel.bridaLor
         /// <summary>
         /// Template folder.
         /// </summary>
-        Template
+        Template,
+
+        /// <summary>
+        /// Folder of job information (points of view).
+        /// </summary>
+        JobInfo
     }
 }

@@ -11,7 +11,7 @@ using EltaNor.ObjectModel.bridaLor.Engine;
 namespace EltaNor.ObjectModel.bridaLor
 {
     /// <summary> [Abstract] Common base iterface of all report types </summary>
-    public interface IReportBase : ILocalizableRepositoryObject, IExport, IContentPackageObject
+    public interface IReportBase : ILocalizableRepositoryObject, IExport, IContentPackageObject, ICheckable
     {
         #region Read-Only
         #region  Accessors

@@ -12,5 +12,13 @@ namespace AlnoLix.ObjectModel
         CheckedIn = 1,
         CheckedOutByMe = 2,
         CheckedOutByOther = 4,
+        /// <summary>
+        /// Available for editing: checked out by the current user.
+        /// </summary>
+        Available = CheckedOutByMe,
+        // The names the client forms (186) use.
+        CheckedOutByOthers = CheckedOutByOther,
+        CheckedOutBySelf = CheckedOutByMe,
+        NotUnderVersion = 8,
     }
 }

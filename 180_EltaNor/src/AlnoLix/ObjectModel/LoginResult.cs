@@ -42,6 +42,9 @@ namespace AlnoLix.ObjectModel
         Group = 0,
         Role,
         User,
+        // The names the client forms (186) use.
+        SsoGroup = 3,
+        SsoUser = 4,
     }
 
     // This type represents the enumeration of SSO providers

@@ -103,7 +103,12 @@ namespace EltaNor.Common
         // The names 181 uses for the same objects: its context objects are made under these and looked up under the above.
         ProjectVariable = Variable,
         SharedString = String,
-        ProjectSharedString = String
+        ProjectSharedString = String,
+        // The names the client forms (186) use.
+        Calculator = 18,
+        EqualityList = 19,
+        Filter = 20,
+        Layout = 21,
     }
 
     // Represents the type of days in which a scheduled task should be launched

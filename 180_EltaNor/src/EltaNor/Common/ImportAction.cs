@@ -11,6 +11,10 @@ namespace EltaNor.Common
         /// </summary>
         New = 0,
         Replace = 1,
-        Cancel = 2
+        Cancel = 2,
+        // The names the client forms (186) use.
+        Overwrite = Replace,
+        Rename = 3,
+        SkipObject = 4,
     }
 }

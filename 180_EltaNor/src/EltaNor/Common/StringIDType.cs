@@ -20,5 +20,8 @@ namespace EltaNor.Common
         Language,
         // The list and property captions 192 logs by name.
         ListPropertyCaption, Caption, ItemizerCaption, Filter, Constant, ComputeList,
+        // The names the client forms (186) use.
+        DatabaseType = DatabaseProviderType,
+        CustomHiererchy = 100,
     }
 }

@@ -31,5 +31,7 @@ namespace EltaNor.Common
 
         // The time ids the drivers (189) measure under.
         MPCExecuteMDX = ExecuteMdxQuery,
+        // The names the client forms (186) use.
+        ConnectDatabases = 60300,
     }
 }

@@ -103,7 +103,10 @@ namespace ZalneZa.Repository.Metadata
             lock (_syncRoot)
             {
                 if (_repositories.TryGetValue(registration.Id, out repository))
+                {
+                    repository.RestartInactivityTimer();
                     return repository;
+                }
             }
             var result = ProxyFactory.Factory.ConnectRepository(new RepositoryConnectionDescriptor { RegistrationId = registration.Id });
             repository = new Repository((RepositoryRegistration)registration, result.Access, result.Access as IRepositoryAdmin);

@@ -136,6 +136,11 @@ namespace QuateTo.Tools.Xml
         /// </summary>
         public int NodesCount { get { return stack.Peek().ChildNodes.Count; } }
 
+        /// <summary>
+        /// The XML of the current node's content.
+        /// </summary>
+        public string NodeInnerXml { get { return stack.Peek().InnerXml; } }
+
         #endregion // Positional properties
 
         #endregion // Properties
@@ -342,6 +347,40 @@ namespace QuateTo.Tools.Xml
                 }
 
             return true;
+        }
+
+        /// <summary>
+        /// The elements that <paramref name="name"/> (XPath, relative to the current node) finds, to be selected one by one.
+        /// </summary>
+        public Nodes FindElements(string name)
+        {
+            XmlNodeList found = nsManager == null ? stack.Peek().SelectNodes(name) : stack.Peek().SelectNodes(name, nsManager);
+            return new Nodes(this, found.Cast<XmlNode>().ToList());
+        }
+
+        /// <summary>
+        /// Elements found by FindElements: each SelectNextNode selects the next one in the loader; pair a true
+        /// result with one UnselectElement.
+        /// </summary>
+        public class Nodes
+        {
+            private readonly XmlLoader loader;
+            private readonly List<XmlNode> nodes;
+            private int next;
+
+            internal Nodes(XmlLoader loader, List<XmlNode> nodes)
+            {
+                this.loader = loader;
+                this.nodes = nodes;
+            }
+
+            public bool SelectNextNode()
+            {
+                if (next >= nodes.Count)
+                    return false;
+                loader.stack.Push(nodes[next++]);
+                return true;
+            }
         }
 
         #region Write methods

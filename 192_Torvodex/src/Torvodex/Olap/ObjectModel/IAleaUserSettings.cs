@@ -20,6 +20,9 @@ namespace Torvodex.Olap.ObjectModel
       Paused = 2,
       Stopped = 3,
       Deactivated = 4,
+      // The names the client forms (186) use.
+      PausedOrGreater = 5,
+      StoppedOrGreater = 6,
    }
 
    /// <summary>

@@ -14,6 +14,10 @@ namespace Torvodex.Olap.ObjectModel
       Unknown,
       V112,
       V120,
+      // The names the client forms (186) use.
+      BIS,
+      MyDay11 = V112,
+      MyDay12 = V120,
    }
 
    /// <summary>

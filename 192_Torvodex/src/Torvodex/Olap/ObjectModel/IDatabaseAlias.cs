@@ -44,6 +44,14 @@ namespace Torvodex.Olap.ObjectModel
       Excel2010 = 19,
       Hyperion = 20,
       Mondrian = 21,
+      // The names the client forms (186) use.
+      OLAP = AS,
+      SAP = Sap,
+      Datalink = DataLink,
+      Bis = BIS,
+      DB2 = DB2Alias,
+      Essbase = 22,
+      ExportService = 23,
    }
 
    /// <summary>

@@ -19,6 +19,12 @@ namespace Torvodex.Olap.ObjectModel
       Kerberos = 4,
       Http = 5,
       Dorveren = 6,
+      // The names the client forms (186) use.
+      AnonymousUser = 7,
+      Default = 8,
+      DefaultIntegrated = 9,
+      Internet = 10,
+      Intranet = 11,
    }
 
 	/// <summary>

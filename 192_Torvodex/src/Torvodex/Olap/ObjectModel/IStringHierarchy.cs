@@ -13,7 +13,7 @@ namespace Torvodex.Olap.ObjectModel
 	/// Text hierarchy kept as a repository object, with check-out/check-in editing and XML
 	/// copy/overwrite.
 	/// </summary>
-	public interface IStringHierarchy : IHierarchyBase, IOlapObject, IRepositoryObjectServiceProvider
+	public interface IStringHierarchy : IHierarchyBase, IOlapObject, IRepositoryObjectServiceProvider, IContentPackageObject
 	{
 		AlnoLix.ObjectModel.ObjectPermissionAccess Permission { get; }
 		Guid ID { get; }

@@ -27,5 +27,11 @@ namespace Torvodex.Olap.ObjectModel
 		// The kinds the client's member browser (182) reads its columns from the list's reader for.
 		Synthetic		= 1024,
 		TableNative		= 2048,
+		// The names the object properties (191) test: a list of a content package is global; a generational list is a BIS list.
+		ContentPackage	= Global,
+		Generational	= BIS,
+		// The names the client forms (186) use.
+		Default = Unknown,
+		SetOfLimitationDice = 4096,
 	}
 }

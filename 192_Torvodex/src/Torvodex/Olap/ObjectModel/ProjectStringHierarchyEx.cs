@@ -192,6 +192,10 @@ namespace Torvodex.Olap.ObjectModel
             return true;
         }
 
+        // IContentPackageObject, as the global lists (ProjectListEx) hold it.
+        public QuateTo.ObjectModel.IContentPackage Package { get { return ProjectContent as QuateTo.ObjectModel.IContentPackage; } }
+        public QuateTo.ObjectModel.ContentObjectState ContentState { get { return (QuateTo.ObjectModel.ContentObjectState)ProjectContentState; } set { CheckOut(); ProjectContentState = (int)value; } }
+
         public bool CheckIn()
         {
             DWCoreObjectUpdater.CheckInRecursive(this);
