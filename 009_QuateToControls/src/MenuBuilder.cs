@@ -124,6 +124,17 @@ namespace QuateTo.Controls {
             return item;
         }
 
+        /// <summary>
+        /// The form the client's panes (193) call: the picture as an image enum value or an index,
+        /// the shortcut optional.
+        /// </summary>
+        public ToolStripMenuItem AddItem( String name, Object id, Object imageIndex, Keys? shortcut = null ) {
+            if( shortcut.HasValue ) {
+                return this.AddItem( name, id, Convert.ToInt32( imageIndex ), shortcut.Value );
+            }
+            return this.AddItem( name, id, Convert.ToInt32( imageIndex ) );
+        }
+
         public ToolStripMenuItem AddItem( String name, Object id ) {
             ToolStripMenuItem item = new ToolStripMenuItem( name );
             item.Tag = id;

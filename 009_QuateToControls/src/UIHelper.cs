@@ -28,7 +28,7 @@ namespace QuateTo.Controls
         /// Every exception is swallowed. It is added to messages.Stack and errorMessage is shown,
         /// and nothing is rethrown to the caller.
         /// </summary>
-        public static void WithErrorHandle(IMessages messages, string errorMessage, Action action)
+        public static void WithErrorHandle(this IMessages messages, string errorMessage, Action action)
         {
             try
             {

@@ -79,6 +79,16 @@ namespace ZalneZa.Common.Console
 			foreach (var id in ids) Remove(id);
 		}
 
+		public void AddRange(params ArgId[] ids)
+		{
+			AddRange((IEnumerable<ArgId>)ids);
+		}
+
+		public void RemoveRange(params ArgId[] ids)
+		{
+			RemoveRange((IEnumerable<ArgId>)ids);
+		}
+
 		public void Clear()
 		{
 			_argIds.Clear();

@@ -17,6 +17,10 @@ namespace ZalneZa.Common.Console
 
         void RemoveRange(IEnumerable<ArgId> ids);
 
+        void AddRange(params ArgId[] ids);
+
+        void RemoveRange(params ArgId[] ids);
+
         void Clear();
 
         ArgId[] ToArray();

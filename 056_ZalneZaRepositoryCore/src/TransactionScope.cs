@@ -16,7 +16,7 @@ namespace ZalneZa.Repository.Core
         /// </summary>
         /// <param name="repository">Repository to wrap with a transaction</param>
         public TransactionScope(RepositoryBase repository)
-            : this(repository, null)
+            : this(repository, new ObjectDescriptorPacket[0])
         {
         }
 

@@ -5,9 +5,7 @@ using System.Security;
 using System.Security.Cryptography.X509Certificates;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.Authentication.Tokens;
 using ZalneZa.Common.Extenders;
-using ZalneZa.Common.Server;
 using ZalneZa.Common.Utils;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.Contracts.DataContracts;
@@ -166,8 +164,8 @@ namespace ZalneZa.Repository.OldClient
 
                 // If components like the CommonObjectStoreAdmin are accessing the configuration
                 // we are using all registrations of all configurations
-                if (ApplicationContext.Descriptor.Equals(Applications.Get(ApplicationRealm.Repository, ApplicationType.DecisionWareCommonObjectStoreAdministration)) ||
-                    ApplicationContext.Descriptor.Equals(Applications.Get(ApplicationRealm.Repository, ApplicationType.DecisionWareCommonObjectStoreConfigurationService)))
+                if (ApplicationContext.Descriptor.Equals(Applications.Get(ApplicationRealm.Repository, ApplicationType.Administration)) ||
+                    ApplicationContext.Descriptor.Equals(Applications.Get(ApplicationRealm.Repository, ApplicationType.Service)))
                 {
                     registrations = GetAllRegistrationsSafe();
                 }
@@ -390,7 +388,7 @@ namespace ZalneZa.Repository.OldClient
         {
             get
             {
-                return ApplicationContext.Descriptor.Type == ApplicationType.DecisionWareCommonObjectStoreService ||
+                return ApplicationContext.Descriptor.Type == ApplicationType.RepositoryService ||
                        Processes.IsCurrentProcessServer();
             }
         }

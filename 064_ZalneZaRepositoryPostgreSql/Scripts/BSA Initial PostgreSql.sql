@@ -6,11 +6,18 @@
 create table sobjstore (name varchar(50) primary key, version varchar(50), stamp timestamp default now());
 insert into sobjstore (name, version) values ('Schema Version', '1.14.1.1');
 
-create table sversion (name varchar(20) primary key, description varchar(200), generated boolean not null default false);
-insert into sversion (name, description, generated) values ('1.14', 'Repository interface 1.14', true);
+-- The interfaces: name (major.minor), the version tag the engine's procedure names end with, and whether their procedures are made.
+create table sversion (name varchar(20) primary key, description varchar(200), generated boolean not null default false,
+    idversion varchar(36) not null default upper(gen_random_uuid()::text), version varchar(10));
+insert into sversion (name, description, generated, version) values ('1.14', 'Repository interface 1.14', true, '1E');
 
-create table osetting (ssoguid varchar(36) not null);
-insert into osetting (ssoguid) values (upper(gen_random_uuid()::text));
+-- The sign-on settings (the SsoSetting object type's data table; its procedures are made below).
+create table osetting (idsetting varchar(36) primary key, ssoguid varchar(36) not null, tickettimeout integer, name varchar(200), description varchar(200),
+    passwordminimumlength integer, passwordmaximumlength integer, passwordlifetime integer, passwordmaximumhistorysize integer, maximumbadlogins integer,
+    maximumrepeatedchars integer, passwordcasesensitive integer, uselowerchar integer, userupperchar integer, usenumberchar integer, usespecialchar integer,
+    allownameaspassword integer, disablepasswordpolicy integer, stamptime timestamp, stampstatus integer not null default 0, stampactor varchar(36),
+    stampversion integer not null default 0, stampcomment varchar(2000), isstatic boolean not null default false, isinitial boolean not null default false, ucparentid varchar(36));
+insert into osetting values (upper(gen_random_uuid()::text), upper(gen_random_uuid()::text), 1440, 'Repository', null, 0, 0, 0, 0, 0, 0, 1, 0, 0, 0, 0, 0, 0, now(), 0, null, 1);
 
 -- The link to the repository that holds this repository's sign-on data (none: it holds its own).
 create table sssolink (idssolink varchar(36) primary key, iddbtype varchar(36), connectionstring varchar(2000), idrepository varchar(36));
@@ -51,7 +58,7 @@ create table objectuniqueinfo (idobjtype varchar(36) not null, objname varchar(1
 create table sobjtype (idobjtype varchar(36) primary key, name varchar(100) not null, shortname varchar(20) not null);
 create table sobjprop (idobjtype varchar(36) not null references sobjtype, name varchar(100) not null,
     islargetext boolean not null default false, isboolean boolean not null default false, isname boolean not null default false,
-    primary key (idobjtype, name));
+    iscrypted boolean not null default false, crypttype integer, primary key (idobjtype, name));
 
 -- Users and their authorization objects (windows accounts, groups, SSO identities).
 create table cauthobj (idauthobj varchar(36) primary key, name varchar(200) not null, idauthobjtype varchar(36));
@@ -113,7 +120,8 @@ returns varchar language plpgsql as $$
 begin
     insert into cauthobj (idauthobj, name, idauthobjtype) values (upper(p_newid), coalesce(p_authtype_name, p_user), upper(p_authtype));
     insert into cuser (iduser, name, idssotype, idauthobj)
-    values (upper(coalesce(nullif(p_internaluser, '00000000-0000-0000-0000-000000000000'), p_newid)), p_name, nullif(upper(p_ssotype), '00000000-0000-0000-0000-000000000000'), upper(p_newid));
+    values (upper(coalesce(nullif(p_internaluser, '00000000-0000-0000-0000-000000000000'), p_newid)), p_name, nullif(upper(p_ssotype), '00000000-0000-0000-0000-000000000000'), upper(p_newid))
+    on conflict (iduser) do update set idauthobj = excluded.idauthobj;
     return upper(p_newid);
 end $$;
 
@@ -246,3 +254,162 @@ begin
         execute format('lock table %I in share row exclusive mode', t);
     end loop;
 end $$;
+
+-- The engine's object types. Each has a data table 'o' || shortname in the engine's row layout (its key, the
+-- properties, the eight system columns, then the lazy properties), a history table (data table || 'h') of its
+-- checked-in versions and an object table (data table || 'o') of its keys, registered for the replication in
+-- tableinfo and objectinfo, and the procedures the engine calls by <code><shortname><interface tag>:
+-- sw select by a where clause (@@ marks a column), sa insert, sc update, so check out, si check in,
+-- su undo check-out, sd delete and undelete, ss the history stamps of an object, sh one version of it.
+-- StampStatus: 0 checked in, 1 deleted, 2 checked out, 3 inserted; StampActor holds the user who changed it.
+-- A sign-on user or group is an authorization object too (p_authorization): its insert adds it to cauthobj.
+create function rdf_raise(p_proc varchar, p_err integer, p_user varchar) returns void language plpgsql as $$
+begin
+    raise exception '<DBErr Proc="%" Err="%"><Proc Name="User" Val="%"/></DBErr>', p_proc, p_err, coalesce(p_user, '');
+end $$;
+
+create function rdf_object_type(p_idobjtype varchar, p_name varchar, p_shortname varchar, p_columns varchar, p_lazy varchar default null, p_key varchar default 'id',
+    p_authorization boolean default false)
+returns void language plpgsql as $f$
+declare
+    t varchar := 'o' || lower(p_shortname);
+    s varchar := lower(p_shortname) || (select lower(version) from sversion where generated order by name desc limit 1);
+    params varchar := '';
+    cols varchar := '';
+    vals varchar := '';
+    sets varchar := '';
+    lazy boolean := false;
+    c record;
+begin
+    if p_columns is not null then
+        execute format('create table %I (%I varchar(36) primary key, %s, stamptime timestamp, stampstatus integer not null default 0, stampactor varchar(36), '
+            'stampversion integer not null default 0, stampcomment varchar(2000), isstatic boolean not null default false, isinitial boolean not null default false, '
+            'ucparentid varchar(36)%s)', t, p_key, p_columns, coalesce(', ' || p_lazy, ''));
+    end if;
+    execute format('create table %I (like %I, primary key (%I, stampversion))', t || 'h', t, p_key);
+    execute format('create table %I (%I varchar(36) primary key)', t || 'o', p_key);
+    insert into sobjtype (idobjtype, name, shortname) values (upper(p_idobjtype), p_name, p_shortname);
+    insert into tableinfo (name, nameo, nameh) values (t, t || 'o', t || 'h');
+    insert into objectinfo (idobjtype, objname, tabname, taboname, tabhname, fieldname, objecttype) values (upper(p_idobjtype), p_name, t, t || 'o', t || 'h', p_key, p_name);
+    for c in select column_name::varchar as name, data_type::varchar as type from information_schema.columns
+             where table_schema = current_schema() and table_name = t order by ordinal_position loop
+        if c.name = 'ucparentid' then lazy := true; end if;
+        continue when c.name in ('stamptime', 'stampstatus', 'stampactor', 'stampversion', 'stampcomment', 'isstatic', 'isinitial', 'ucparentid');
+        params := params || format('p_%s %s default null, ', case when c.name = p_key then 'id' else c.name end,
+            case c.type when 'timestamp without time zone' then 'timestamptz' when 'text' then 'text' when 'integer' then 'integer' when 'boolean' then 'boolean' else 'varchar' end);
+        cols := cols || format('%I, ', c.name);
+        vals := vals || format('p_%s, ', case when c.name = p_key then 'id' else c.name end);
+        if c.name <> p_key then
+            sets := sets || format(case when lazy then '%1$I = case when p_update_lazy_properties then p_%1$s else %1$I end, ' else '%1$I = p_%1$s, ' end, c.name);
+        end if;
+        if c.type = 'text' then
+            insert into sobjprop (idobjtype, name, islargetext) values (upper(p_idobjtype), c.name, true);
+        end if;
+    end loop;
+
+    execute format($x$create function %I(p_querydef varchar default '', p_with_lazy_fields integer default 0, p_return_type integer default 0)
+        returns setof %I language plpgsql stable as $b$ begin
+        return query execute 'select * from %I where ' || coalesce(nullif(trim(replace(p_querydef, '@@', '')), ''), 'true') || ' order by 1';
+        end $b$ $x$, 'sw' || s, t, t);
+
+    execute format($x$create function %1$I(%2$s p_create_uniquename boolean default false, p_user varchar default null, p_immediate_checkin boolean default false)
+        returns setof %3$I language plpgsql as $b$ begin
+        insert into %9$I (%7$I) values (p_id);
+        insert into %3$I (%4$s stamptime, stampstatus, stampactor, stampversion)
+        values (%5$s get_utc_date(), case when p_immediate_checkin then 0 else 3 end, upper(p_user), case when p_immediate_checkin then 1 else 0 end);
+        if p_immediate_checkin then insert into %6$I select * from %3$I where %7$I = p_id; end if;
+        if %8$L then insert into cauthobj (idauthobj, name) select %7$I, name from %3$I where %7$I = p_id; end if;
+        return query select * from %3$I where %7$I = p_id;
+        end $b$ $x$, 'sa' || s, params, t, cols, vals, t || 'h', p_key, p_authorization, t || 'o');
+
+    execute format($x$create function %1$I(%2$s p_create_uniquename boolean default false, p_update_lazy_properties boolean default false, p_user varchar default null)
+        returns setof %3$I language plpgsql as $b$ begin
+        if not exists (select 1 from %3$I where %5$I = p_id and stampstatus in (2, 3) and stampactor = upper(p_user)) then
+            perform rdf_raise(%1$L, 16, p_user);
+        end if;
+        update %3$I set %4$s stamptime = get_utc_date() where %5$I = p_id;
+        return query select * from %3$I where %5$I = p_id;
+        end $b$ $x$, 'sc' || s, params, t, sets, p_key);
+
+    execute format($x$create function %1$I(p_id varchar, p_recursive boolean default false, p_silent boolean default false, p_user varchar default null)
+        returns table (id varchar, stamptime timestamp, idobjtype varchar) language plpgsql as $b$ #variable_conflict use_column
+        begin
+        if exists (select 1 from %2$I where %3$I = upper(p_id) and stampstatus in (1, 2, 3) and stampactor <> upper(p_user)) then
+            perform rdf_raise(%1$L, 37, p_user);
+        end if;
+        update %2$I set stampstatus = 2, stampactor = upper(p_user), stamptime = get_utc_date() where %3$I = upper(p_id) and stampstatus = 0;
+        return query select %3$I, %2$I.stamptime, %4$L::varchar from %2$I where %3$I = upper(p_id);
+        end $b$ $x$, 'so' || s, t, p_key, upper(p_idobjtype));
+
+    execute format($x$create function %1$I(p_id varchar, p_recursive boolean default false, p_comment varchar default null, p_user varchar default null)
+        returns table (id varchar, stamptime timestamp, idobjtype varchar) language plpgsql as $b$ #variable_conflict use_column
+        begin
+        if not exists (select 1 from %2$I where %3$I = upper(p_id) and stampstatus in (1, 2, 3) and stampactor = upper(p_user)) then
+            perform rdf_raise(%1$L, 16, p_user);
+        end if;
+        return query select %3$I, get_utc_date(), %5$L::varchar from %2$I where %3$I = upper(p_id);
+        delete from %2$I where %3$I = upper(p_id) and stampstatus = 1;
+        update %2$I set stampstatus = 0, stampversion = stampversion + 1, stampcomment = p_comment, stamptime = get_utc_date() where %3$I = upper(p_id);
+        insert into %4$I select * from %2$I where %3$I = upper(p_id);
+        end $b$ $x$, 'si' || s, t, p_key, t || 'h', upper(p_idobjtype));
+
+    execute format($x$create function %1$I(p_id varchar, p_recursive boolean default false, p_user varchar default null)
+        returns table (id varchar, stamptime timestamp, idobjtype varchar) language plpgsql as $b$ #variable_conflict use_column
+        begin
+        if not exists (select 1 from %2$I where %3$I = upper(p_id) and stampstatus in (1, 2) and stampactor = upper(p_user)) then
+            perform rdf_raise(%1$L, 16, p_user);
+        end if;
+        delete from %2$I where %3$I = upper(p_id);
+        insert into %2$I select * from %4$I where %3$I = upper(p_id) order by stampversion desc limit 1;
+        return query select %3$I, %2$I.stamptime, %5$L::varchar from %2$I where %3$I = upper(p_id);
+        end $b$ $x$, 'su' || s, t, p_key, t || 'h', upper(p_idobjtype));
+
+    execute format($x$create function %1$I(p_id varchar, p_recursive boolean default false, p_silent boolean default false, p_parent_operation varchar default '',
+        p_undelete boolean default false, p_user varchar default null)
+        returns table (id varchar, stamptime timestamp, idobjtype varchar) language plpgsql as $b$ #variable_conflict use_column
+        begin
+        if exists (select 1 from %2$I where %3$I = upper(p_id) and stampstatus in (1, 2, 3) and stampactor <> upper(p_user)) then
+            perform rdf_raise(%1$L, 37, p_user);
+        end if;
+        update %2$I set stampstatus = case when not p_undelete then 1 when stampversion > 0 then 0 else 3 end, stampactor = upper(p_user), stamptime = get_utc_date()
+        where %3$I = upper(p_id) and stampstatus <> case when p_undelete then 0 else 1 end;
+        return query select %3$I, %2$I.stamptime, %4$L::varchar from %2$I where %3$I = upper(p_id);
+        end $b$ $x$, 'sd' || s, t, p_key, upper(p_idobjtype));
+
+    execute format($x$create function %1$I(p_id varchar) returns table (id varchar, stamptime timestamp, stampstatus integer, stampactor varchar, stampversion integer, stampcomment varchar)
+        language sql stable as $b$ select %3$I, stamptime, stampstatus, stampactor, stampversion, stampcomment from %2$I where %3$I = upper(p_id) order by stampversion $b$ $x$,
+        'ss' || s, t || 'h', p_key);
+
+    execute format($x$create function %1$I(p_id varchar, p_version integer) returns setof %2$I language sql stable as $b$
+        select * from %2$I where %3$I = upper(p_id) and stampversion = p_version $b$ $x$, 'sh' || s, t || 'h', p_key);
+end $f$;
+
+select rdf_object_type('4597f63d-9484-4943-8da2-c183c6c5ec06', 'SsoSetting', 'Setting', null, null, 'idsetting');
+select rdf_object_type('b4769ab8-6f13-42c6-a5c6-6ff40f17cd63', 'SsoManualUser', 'SsoUser',
+    'name varchar(50) not null, description varchar(200), password varchar(2000), passworddate timestamp, forcepasswordchange integer default 0, '
+    'passwordlifetimecheckdisabled integer default 0, accountdisabled integer default 0, badlogincount integer default 0, culture varchar(20), validity varchar(500), usersecurity varchar(500)',
+    'passwordhistory text', 'id', true);
+select rdf_object_type('f4a59fd6-62b6-4cc3-8ff6-1a05706fc17b', 'SsoManualGroup', 'SsoGroup',
+    'name varchar(50) not null, description varchar(200), idparentmanualgroup varchar(36), accountdisabled integer default 0, validity varchar(500)', null, 'id', true);
+select rdf_object_type('4219f15a-d834-444e-b6b1-7c28b2d34481', 'SsoManualUserManualGroup', 'SsoUserGroup', 'idmanualuser varchar(36) not null, idmanualgroup varchar(36) not null');
+select rdf_object_type('db40315f-8f7a-474d-aafb-41c9dde2a258', 'Project', 'Project',
+    'name varchar(50) not null, description varchar(200), upgradeversion integer default 0, idprojectstatustype varchar(36)');
+select rdf_object_type('a0dbd1b8-79ea-4383-bd7f-6466ba27d719', 'DashboardCatalog', 'DashCatalog',
+    'idproject varchar(36) not null, name varchar(50) not null, description varchar(200), upgradeversion integer default 0, idprojectcontent varchar(36), '
+    'projectcontentstate integer default 0, isprojectcontentprotected integer default 0');
+
+-- The authorization objects as the engine reads them (an object type over cauthobj).
+create view oauthobj as select idauthobj as id, idauthobjtype as idauthorizationobjecttype, name, null::varchar(200) as description, name as identity,
+    1 as active, 0 as addedbylogon, null::timestamp as stamptime, 0 as stampstatus, null::varchar(36) as stampactor, 1 as stampversion,
+    null::varchar(2000) as stampcomment, false as isstatic, false as isinitial, null::varchar(36) as ucparentid from cauthobj;
+select rdf_object_type('52c8b414-3572-4bf3-b6f0-072eb6435907', 'AuthorizationObject', 'AuthObj', null);
+
+-- The system user (static: no password policy), with no password until the installation sets one; it is its own
+-- authorization object.
+insert into ossouser (id, name, passworddate, passwordlifetimecheckdisabled, stamptime, stampstatus, stampversion)
+    values ('FE4B3AAD-6E53-49EE-B6FF-B5329AD8D8B6', 'System', now(), 1, now(), 0, 1);
+insert into ossouserh select * from ossouser;
+insert into ossousero select id from ossouser;
+insert into osettingo select idsetting from osetting;
+insert into cauthobj (idauthobj, name) values ('FE4B3AAD-6E53-49EE-B6FF-B5329AD8D8B6', 'System');
+insert into sobjstatic (idobject, idobjtype) values ('FE4B3AAD-6E53-49EE-B6FF-B5329AD8D8B6', 'B4769AB8-6F13-42C6-A5C6-6FF40F17CD63');

@@ -1127,6 +1127,7 @@ namespace ZalneZa.Repository.PostgreSql
                     parameter.ObjectCountParameterName = "o_row_count";
                     break;
                 case StoredProcedureType.GetExtendedProperties:
+                case StoredProcedureType.SelectHistory:
                     sp.AddParameter(new NpgsqlParameter("p_id", NpgsqlDbType.Varchar, 36) { Value = parameter.ObjectId.ToString() });
                     sp.AddParameter(new NpgsqlParameter("p_version", NpgsqlDbType.Integer) { Value = parameter.HistoryId }
                     );
@@ -1152,14 +1153,36 @@ namespace ZalneZa.Repository.PostgreSql
                     sp.AddParameter(new NpgsqlParameter("p_pass", NpgsqlDbType.Numeric) { Value = 0 });
                     sp.AddParameter(new NpgsqlParameter("p_comment", NpgsqlDbType.Varchar) { Value = parameter.Comment });
                     break;
+                // The engine's check-out, check-in and undo kinds, and the history stamps of one object.
+                case StoredProcedureType.Checkout:
+                case StoredProcedureType.CheckoutAll:
+                    sp.AddParameter(new NpgsqlParameter("p_id", NpgsqlDbType.Varchar, 36) { Value = parameter.ObjectId.ToString() });
+                    sp.AddParameter(new NpgsqlParameter("p_recursive", NpgsqlDbType.Boolean) { Value = parameter.Recursive });
+                    sp.AddParameter(new NpgsqlParameter("p_silent", NpgsqlDbType.Boolean) { Value = parameter.Silent });
+                    break;
+                case StoredProcedureType.Checkin:
+                case StoredProcedureType.CheckinAll:
+                    sp.AddParameter(new NpgsqlParameter("p_id", NpgsqlDbType.Varchar, 36) { Value = parameter.ObjectId.ToString() });
+                    sp.AddParameter(new NpgsqlParameter("p_recursive", NpgsqlDbType.Boolean) { Value = parameter.Recursive });
+                    sp.AddParameter(new NpgsqlParameter("p_comment", NpgsqlDbType.Varchar) { Value = parameter.Comment });
+                    break;
+                case StoredProcedureType.UndoCheckout:
+                case StoredProcedureType.UndoCheckoutAll:
+                    sp.AddParameter(new NpgsqlParameter("p_id", NpgsqlDbType.Varchar, 36) { Value = parameter.ObjectId.ToString() });
+                    sp.AddParameter(new NpgsqlParameter("p_recursive", NpgsqlDbType.Boolean) { Value = parameter.Recursive });
+                    break;
+                case StoredProcedureType.SelectHistoryIDs:
+                    sp.AddParameter(new NpgsqlParameter("p_id", NpgsqlDbType.Varchar, 36) { Value = parameter.ObjectId.ToString() });
+                    break;
+                case StoredProcedureType.UnDelete:
                 case StoredProcedureType.SoftDelete:
                 case StoredProcedureType.SoftDeleteAndUndelete:
                     sp.AddParameter(new NpgsqlParameter("p_id", NpgsqlDbType.Varchar, 36) { Value = parameter.ObjectId.ToString() });
                     sp.AddParameter(new NpgsqlParameter("p_recursive", NpgsqlDbType.Boolean) { Value = parameter.Recursive });
                     sp.AddParameter(new NpgsqlParameter("p_parent_operation", NpgsqlDbType.Varchar) { Value = String.Empty });
-                    // Both soft delete kinds share one procedure signature; only the p_undelete
+                    // The soft delete kinds and the undelete share one procedure signature; only the p_undelete
                     // flag tells them apart.
-                    sp.AddParameter(new NpgsqlParameter("p_undelete", NpgsqlDbType.Boolean) { Value = parameter.Type == StoredProcedureType.SoftDeleteAndUndelete });
+                    sp.AddParameter(new NpgsqlParameter("p_undelete", NpgsqlDbType.Boolean) { Value = parameter.Type == StoredProcedureType.SoftDeleteAndUndelete || parameter.Type == StoredProcedureType.UnDelete });
                     break;
                 case StoredProcedureType.DoNothing:
                 default:
@@ -1567,6 +1590,8 @@ namespace ZalneZa.Repository.PostgreSql
 
                 if (param != null)
                 {
+                    // Named arguments are matched as written, and the procedures' parameter names are lower case.
+                    param.ParameterName = param.ParameterName.ToLowerInvariant();
                     paramCmd.AddParameter(param);
                 }
             }

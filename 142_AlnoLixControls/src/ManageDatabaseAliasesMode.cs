@@ -23,7 +23,10 @@ namespace AlnoLix.Controls
 		/// <summary>
 		///LogonProperties Mode.
 		/// </summary>
-		LogonProperties
-
+		LogonProperties,
+		// The names the client forms (186) use.
+		Connections_SetUp = User,
+		Connections_Login = LogonProperties,
+		Connections_Login_Error = LogonFailure,
 	}
 }

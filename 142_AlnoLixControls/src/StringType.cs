@@ -53,6 +53,8 @@ namespace AlnoLix.Controls
 		/// Indicates that all the string types exist
 		/// </summary>
 		All					= Text|ReportName|FolderName|Pov|BookName|BookFolderName|VisualFrameworkString|
-		                      ScheduleName|ObjectDescription
+		                      ScheduleName|ObjectDescription,
+		// The hierarchy builder's (186) name of the plain texts.
+		Documentation = Text,
 	} 
 }

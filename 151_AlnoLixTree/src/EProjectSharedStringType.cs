@@ -33,5 +33,7 @@ namespace AlnoLix.Tree
 		ScheduleName,
 		[EnumMetaIdentification("7BA2856E-C4EB-4CFE-8483-02060888E2B8")]
 		ObjectDescription,
+		// The hierarchy builder's (186) name of the plain texts.
+		Documentation = Unknown,
 	}
 }

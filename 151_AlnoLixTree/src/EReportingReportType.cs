@@ -44,5 +44,10 @@ namespace AlnoLix.Tree
 		/// </summary>
 		[EnumMetaIdentification("7EADE996-B590-47B6-8E6A-CA1503B50A93")]
 		DatalinkAdHocReport,
+		// The report kinds of older catalogs that 036's convertors (the 5.2 and 10.1 steps) read and write; no type row stands for them.
+		ManipulationReport = 100,
+		ViewReport = 101,
+		StyleMenu = 102,
+		CustomReport = 103,
   }
 }

@@ -26,5 +26,8 @@ namespace AlnoLix.Tree
 		OpenReportView,
 		[EnumMetaIdentification("886A5E1A-9CAF-4A92-9763-E45BE6879119")]
 		OpenReportDesign,
+		// The script events of older catalogs that 036's 5.2 convertor writes; no type row stands for them.
+		TypeLibraries = 100,
+		OnReportActionStart = 101,
 	}
 }

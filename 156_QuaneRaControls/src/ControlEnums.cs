@@ -68,6 +68,8 @@ namespace QuaneRaControls {
         None,
         NeutralSorted = None,
         Sorted = Ascending,
+        // The names the client's panes (193) use.
+        Enable = Sorted, Pending = None
     }
 
     public enum SortMode {
@@ -83,13 +85,24 @@ namespace QuaneRaControls {
         Automatic,
         Common,
         ItemsChange,
+        // The name the client's panes (193) use.
+        Parent = Default
     }
 
     public enum IconType {
         Standard,
         Highlight,
         Opened,
-        OpenedHighlight
+        OpenedHighlight,
+        // The names the client's panes (193) use for the same states: collapsed (unselected,
+        // closed), collapsed under the mouse (hover), expanded (selected) and expanded under the
+        // mouse (drop-selected).
+        Normal = Standard, Unselected = Standard, Closed = Standard, Close = Standard,
+        Concrete = Standard, ConcreteError = Standard, IconGroup = Standard,
+        Hover = Highlight, Leaf = Highlight, IconGroupChecked = Highlight,
+        Selected = Opened, SelectedFocused = Opened, SelectedWithFocus = Opened, SelectedImage = Opened,
+        SelectedImageUnfocused = Opened, Open = Opened, Expanded = Opened,
+        DropSelected = OpenedHighlight, Minus = OpenedHighlight, OpenDrop = OpenedHighlight
     }
 
     internal enum PlusMinus {

@@ -409,6 +409,12 @@ namespace QuaneRaControls
 		/// If document is operating in external mode, its nodes are added dynamically when
 		/// move request.
 		/// </summary>
+		/// <summary>
+		/// Set by the open/save dialog's locations tree (186): its nodes are loaded as plain data,
+		/// as they are added, which is what this document does.
+		/// </summary>
+		public bool LoadPlainData { get; set; }
+
 		[Description("Determines the operational mode of the document - whether to use dynamic loading of elements.")]
 		[DefaultValue(false)]
 		[Browsable(true)]

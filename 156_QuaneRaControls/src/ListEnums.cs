@@ -78,6 +78,8 @@ namespace QuaneRaControls
         ctEdit = EditBox,
         Standard = Text,
         Image = 17,
+        // The names the client's panes (193) use.
+        ButtonText = Button, Font = Text
     };
 
     #endregion
@@ -99,7 +101,7 @@ namespace QuaneRaControls
     /// <summary>
     /// Per the document interface only Internal is currently used.
     /// </summary>
-    public enum DocDataMode { Internal, External, Data = Internal, ExternalManaged = External, Fill = Internal, Free = Internal, Object = Internal, ScrollData = Internal, Static = Internal, Edit = Internal, Client = Internal, Local = Internal };
+    public enum DocDataMode { Internal, External, Data = Internal, ExternalManaged = External, Fill = Internal, Free = Internal, Object = Internal, ScrollData = Internal, Static = Internal, Edit = Internal, Client = Internal, Custom = Internal, Events = Internal, ddmManual = Internal, Local = Internal };
 
     /// <summary>
     /// Enumeration for <see cref="IListTreeDocument.NodeEditMode"/>
@@ -135,6 +137,10 @@ namespace QuaneRaControls
         SubControlEditOnly = 262144,
         TextEditOnly = 524288,
         Full = NodeEdit | ColumnEdit | NodeAdd | NodeDelete,
+        // The names the client's panes (193) use: editing on, label and all-column editing, then
+        // their own flags.
+        EF_Enabled = NodeEdit, Label = NodeEdit, AllColumns = ColumnEdit,
+        DL_RefreshOnChange = 131072, AT_Shortcuts = 262144, AlwaysEdit = 524288
     }
 
     #endregion

@@ -1305,7 +1305,8 @@ namespace QuaneRaControls
 			return !args.CancelAction;
 		}
 
-		internal void OnSelectionChanging(ListControlCancelEventArgs e)
+		// Protected and virtual: the client's panes (193) override both raisers.
+		protected internal virtual void OnSelectionChanging(ListControlCancelEventArgs e)
 		{
 			if (SelectionChanging != null)
 				SelectionChanging(this, e);
@@ -1314,8 +1315,13 @@ namespace QuaneRaControls
 		internal virtual void OnSelectionChanged(ITreeNode node)
 		{
 			DirtyView = true;
+			OnSelectionChanged(new ListControlEventArgs(node));
+		}
+
+		protected internal virtual void OnSelectionChanged(ListControlEventArgs e)
+		{
 			if (SelectionChanged != null)
-				SelectionChanged(this, new ListControlEventArgs(node));
+				SelectionChanged(this, e);
 		}
 
 		internal void OnBranchOpening(ListControlCancelEventArgs e)

@@ -51,4 +51,17 @@ namespace EvroLix.ScriptingEditor
 			set{continueDefault = value;}
 		}
   }
+
+	/// <summary>
+	/// The command the editor hands to its host.
+	/// </summary>
+	public class CommandEventArgs : System.EventArgs
+	{
+		public CommandEventArgs(Commands command)
+		{
+			Command = command;
+		}
+
+		public Commands Command { get; private set; }
+	}
 }

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using EvroLix.ScriptingEditor.Resources;
 using EltaNor.Common;
-using Syncfusion.Edit.Windows;
 using System.IO;
 
 namespace EvroLix.ScriptingEditor
@@ -270,7 +269,7 @@ namespace EvroLix.ScriptingEditor
 
 		private void btnHelp_Click(object sender, EventArgs e)
 		{
-			this.appContext.ApplicationHelp.Open(HelpIDs.Main_onvisionscripteditor);
+			this.appContext.ApplicationHelp.Open(HelpIDs.HID_SCRIPTING_SETTINGSDLG);
 		}
 
 

@@ -19,7 +19,12 @@ namespace EltaNor.Convertor
 		Version4,
 		Version51,
 		Version52,
-		Version101
+		Version10,
+		Version101,
+
+		// The names 036's 5.x convertor gives the old sources, from another version of this enum.
+		IS4 = Version4,
+		IS5 = Version51
 	}
 
 	/// <summary>
@@ -29,7 +34,12 @@ namespace EltaNor.Convertor
 	{
 		Convertor51,
 		Convertor52,
-		Convertor101
+		Convertor101,
+
+		// The names 036's wizard asks for them by, from another version of this enum.
+		ConvertorFrom51 = Convertor51,
+		ConvertorFrom52 = Convertor52,
+		ConvertorFrom10 = Convertor101
 	}
 
 	/// <summary>
@@ -39,7 +49,17 @@ namespace EltaNor.Convertor
 	{
 		Convertable,
 		Old,
-		New
+		New,
+		// Neither this convertor's nor another's: the convertor hands everything to its external tool (036's Convertor51).
+		DoesNotMatch,
+
+		// The names 036's convertors give these states, from another version of this enum.
+		OK = Convertable,
+		NeedsUpdate = Convertable,
+		TooOld = Old,
+		Unsupported = Old,
+		TooNew = New,
+		Ok = New
 	}
 
 	public enum ConversionResult
@@ -49,7 +69,13 @@ namespace EltaNor.Convertor
 		Error,
 		ReportedError,
 		Cancel,
-		WrongVersion
+		WrongVersion,
+		// The external tool found no project of the old format to convert (036's Convertor51).
+		OkButNoPojectFound,
+
+		// The names 036's convertors give success, from another version of this enum.
+		OK = Success,
+		Ok = Success
 	}
 
 	public enum ConvertorMessageLevel
@@ -59,7 +85,14 @@ namespace EltaNor.Convertor
 		EndPhase,
 		EndPhaseTime,
 		Warning,
-		Error
+		Error,
+
+		// The further levels 036's convertors report at; the protocol shows them as plain lines.
+		Information,
+		InformationExt,
+		OkExt,
+		Output,
+		Debug
 	}
 
 	/// <summary>
@@ -157,6 +190,55 @@ namespace EltaNor.Convertor
 		/// Set when the COS page made the user a supreme administrator, who must leave the role again.
 		/// </summary>
 		public bool UserAddedToSupremeAdmin { get; set; }
+
+		/// <summary>
+		/// Reads the wizard's options from the program's command line.
+		/// </summary>
+		public bool ParseCommandLine()
+		{
+			return ParseCommandLine(Environment.CommandLine);
+		}
+
+		/// <summary>
+		/// Reads the options -lang:LCID, -cos:name, -user:name and -version:4|5.1|5.2|10|10.1 that follow the program
+		/// path; an unknown option, a missing value, a language that is no number or an unknown source version shows
+		/// the command line help and answers false.
+		/// </summary>
+		public bool ParseCommandLine(string commandLine)
+		{
+			Dictionary<string, bool> allowed = new Dictionary<string, bool> { { "lang", true }, { "cos", true }, { "user", true }, { "version", true } };
+			Dictionary<string, string> options;
+			bool ok = CommandLineParser.Parse(commandLine, allowed, out options);
+			if (ok && options != null)
+			{
+				string value;
+				int lcid;
+				if (options.TryGetValue("lang", out value))
+				{
+					ok = int.TryParse(value, out lcid);
+					PreferedLangCultureID = lcid;
+				}
+				if (options.TryGetValue("cos", out value))
+					PreferedCosName = value;
+				if (options.TryGetValue("user", out value))
+					PreferedUserName = value;
+				if (ok && options.TryGetValue("version", out value))
+				{
+					SourceVersion version;
+					ok = sourceVersions.TryGetValue(value, out version);
+					Version = version;
+				}
+			}
+			if (!ok)
+				context.Messages.Error(Strings.Error_CommandLineHelp);
+			return ok;
+		}
+
+		private static readonly Dictionary<string, SourceVersion> sourceVersions = new Dictionary<string, SourceVersion>
+		{
+			{ "4", SourceVersion.Version4 }, { "5.1", SourceVersion.Version51 }, { "5.2", SourceVersion.Version52 },
+			{ "10", SourceVersion.Version10 }, { "10.1", SourceVersion.Version101 }
+		};
 
 		/// <summary>
 		/// Takes the supreme administrator role back from the user the COS page gave it to.

@@ -215,7 +215,7 @@ namespace EltaNor.Convertor
 			{
 				if (context.Context.Messages.Question(Resources.Strings.Question_CheckInObjects) == QuestionResult.Yes)
 				{
-					this.context.COS.ExecutePendingOperations(PendingOperationsAction.CheckoutAndUnlockAll);
+					this.context.COS.ExecutePendingOperations(PendingOperationsAction.CheckinModified);
 					if (this.context.COS.GetTotalNumberOfCheckedOutObjects() > 0)
 					{
 						listProtocol.Items.Add(Resources.Strings.Error_PendingOperations);

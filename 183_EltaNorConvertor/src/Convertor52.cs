@@ -74,7 +74,7 @@ namespace EltaNor.Convertor
         {
         }
 
-        protected abstract ListData ConvertClientList(IGlobalClientOlapList list);
+        protected abstract ListData ConvertClientList(IClientOlapList list);
 
         /// <summary>
         /// This must stay equal to the number of NextPhase calls: variables, lists and aliases.
@@ -253,7 +253,7 @@ namespace EltaNor.Convertor
                 if (projectList == null)
                     throw new InvalidOperationException();
 
-                if (list.Type == OlapObjectType.ServerList)
+                if (list.Type == (ListType.Olap | ListType.Server | ListType.Global))
                 {
                     string xml = projectList.XML;
                     if (string.IsNullOrEmpty(xml))
@@ -271,7 +271,7 @@ namespace EltaNor.Convertor
                     list.Model = ListModel.Deserialize(xml);
                 }
 
-                if (list.Type == OlapObjectType.ClientOlapList)
+                if (list.Type == (ListType.Olap | ListType.Client | ListType.Global))
                 {
                     if (projectList.Stream == null)
                     {
@@ -287,7 +287,7 @@ namespace EltaNor.Convertor
                         // Client lists that still carry a binary stream are rebuilt from it. The
                         // stream is then cleared after checkout, so the new model is what gets
                         // saved.
-                        ListData data = ConvertClientList(list as IGlobalClientOlapList);
+                        ListData data = ConvertClientList(list as IClientOlapList);
                         ListModel model = ConvertList(data);
                         
                         list.CheckOut();
@@ -295,7 +295,7 @@ namespace EltaNor.Convertor
                         // A client list whose data turns out to be relational changes its stored
                         // list type to match.
                         if (model is RelationalListModel)
-                            projectList.ProjectListTypeEnum = EProjectListType.Relational;
+                            projectList.ProjectListTypeEnum = EProjectListType.RelationalList;
                         list.Model = model;
                     }
                 }
@@ -355,7 +355,7 @@ namespace EltaNor.Convertor
                     {
                         if (holder.FormulaUName[0] != '=')
                         {
-                            holder.Type = ValueType.String;
+                            holder.Type = ValueType.Value;
                             continue;
                         }
                         formulaDefinition = holder.FormulaUName.Substring(1);
@@ -393,13 +393,13 @@ namespace EltaNor.Convertor
                 model.Alias = new TypedString();
                 // A leading '=' marks the value as a formula, and anything else is a literal
                 // string. The alias must be non-empty for this check.
-                model.Alias.Type = (data.RelationalAlias[0] == '=') ? ValueType.Formula : ValueType.String;
+                model.Alias.Type = (data.RelationalAlias[0] == '=') ? ValueType.Formula : ValueType.Value;
                 model.Alias.Value = data.RelationalAlias;
 
                 if (!string.IsNullOrEmpty(data.RelationalQuery))
                 {
                     model.DefaultQuery.Query = new TypedString();
-                    model.DefaultQuery.Query.Type = (data.RelationalQuery[0] == '=') ? ValueType.Formula : ValueType.String;
+                    model.DefaultQuery.Query.Type = (data.RelationalQuery[0] == '=') ? ValueType.Formula : ValueType.Value;
                     model.DefaultQuery.Query.Value = data.RelationalQuery;
                 }
 
@@ -425,7 +425,7 @@ namespace EltaNor.Convertor
                     else
                     {
                         int slashIndex = model.DimensionUName.Value.IndexOf('\\');
-                        model.HierarchyUName.Type = ValueType.String;
+                        model.HierarchyUName.Type = ValueType.Value;
                         if (slashIndex == -1)
                             model.HierarchyUName.Value = model.DimensionUName.Value;
                         else
@@ -444,20 +444,20 @@ namespace EltaNor.Convertor
         private static DatabaseAliasType GetAliasType(ProjectDataSource alias)
         {
             if (alias.DatabaseProviderID == Provider_Alea)
-                return DatabaseAliasType.Server;
+                return DatabaseAliasType.Alea;
             if (alias.DatabaseProviderID == Provider_AS ||
                 alias.DatabaseProviderID == Provider_Yukon)
-                return DatabaseAliasType.AnalysisServices;
+                return DatabaseAliasType.AS;
             if (alias.DatabaseProviderID == Provider_BIS)
                 return DatabaseAliasType.BIS;
             if (alias.DatabaseProviderID == Provider_Datalink)
-                return DatabaseAliasType.Datalink;
+                return DatabaseAliasType.DataLink;
             if (alias.DatabaseProviderID == Provider_MPC)
                 return DatabaseAliasType.MPC;
             if (alias.DatabaseProviderID == Provider_Relational)
                 return DatabaseAliasType.Relational;
             if (alias.DatabaseProviderID == Provider_SAP)
-                return DatabaseAliasType.SAP;
+                return DatabaseAliasType.Sap;
             if (alias.DatabaseProviderID == Provider_TM1)
                 return DatabaseAliasType.TM1;
 
@@ -554,10 +554,10 @@ namespace EltaNor.Convertor
 
             switch (GetAliasType(dataObject))
             {
-                case DatabaseAliasType.AnalysisServices:
+                case DatabaseAliasType.AS:
                     // The XMLADriver flag from the Common section chooses between the two Analysis
                     // Services drivers.
-                    alias.Driver = XMLADriver ? ProviderDriver.Data3 : ProviderDriver.BaseImage;
+                    alias.Driver = XMLADriver ? ProviderDriver.XMLA : ProviderDriver.ODBO;
                     (alias.Settings as IASSettings).LanguageIdentifier = localeIdentifier;
                     break;
 
@@ -653,7 +653,7 @@ namespace EltaNor.Convertor
                             EmitMessage(ConvertorMessageLevel.Warning, 
                                 "Unable to decipher connection string for database alias '{0}'. Converting to custom alias.", 
                                 relational.UniqueName);
-                            relational.Driver = ProviderDriver.NonStandard;
+                            relational.Driver = ProviderDriver.Custom;
                             settings.CustomConnectionString = connectionString;
                         }
                     }
@@ -664,7 +664,7 @@ namespace EltaNor.Convertor
                     }
                     break;
 
-                case DatabaseAliasType.Server:
+                case DatabaseAliasType.Alea:
                     if (deleteProvider)
                     {
                         if (xml.SelectElement("NonODBOProvider"))
@@ -675,7 +675,7 @@ namespace EltaNor.Convertor
                             
                             dataObject.Checkout();
                             dataObject.XML = "<ConnectionProperties><Common/></ConnectionProperties>";
-                            alias.Driver = ProviderDriver.NativeAlea;
+                            alias.Driver = ProviderDriver.Native;
 
                             // The stored database must have the form "server/database" with a
                             // non-empty server part. "srv/db" gives server "srv" and database
@@ -699,7 +699,7 @@ namespace EltaNor.Convertor
                         }
                     }
                     else
-                        alias.Driver = ProviderDriver.BaseImage;
+                        alias.Driver = ProviderDriver.ODBO;
                     break;
             }
 

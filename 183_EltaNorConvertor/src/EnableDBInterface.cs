@@ -117,7 +117,7 @@ namespace EltaNor.Convertor
                 // The interface is created only when it is missing.
                 if (!administrationRepository.ExistDatabaseInterface(interfaceToEnable))
                 {
-                    administrationRepository.DatabaseInterfaceAction(interfaceToEnable, AlnoLix.ServerAPI.Database.DatabaseInterfaceActionStyle.Create);
+                    administrationRepository.DatabaseInterfaceAction(interfaceToEnable, AlnoLix.ServerAPI.Database.DatabaseInterfaceActionStyle.Activate);
                 }
             }
             catch {}

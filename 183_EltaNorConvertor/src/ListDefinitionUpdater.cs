@@ -215,7 +215,7 @@ namespace EltaNor.Convertor
                                                        {
                                                            // A missing or unreadable Type attribute falls back
                                                            // to String.
-                                                           memberPropertyType = ValueType.String;
+                                                           memberPropertyType = ValueType.Value;
                                                        }
 
                                                        string memberPropertyValue;
@@ -456,7 +456,7 @@ namespace EltaNor.Convertor
                     }
                     else
                     {
-                        memberPropertyValue.Type = ValueType.String;
+                        memberPropertyValue.Type = ValueType.Value;
                     }
 
                     string memberPropertyCaption;

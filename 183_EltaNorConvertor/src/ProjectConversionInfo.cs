@@ -38,6 +38,14 @@ namespace EltaNor.Convertor
 			get { return reportCatalogs; }
 		}
 
+		/// <summary>
+		/// The project's first report catalog, which project-level conversion logs in against; null when it has none.
+		/// </summary>
+		public IReportCatalog FirstCatalog
+		{
+			get { return reportCatalogs.Count > 0 ? reportCatalogs[0] : null; }
+		}
+
 		public bool HasCompatibleCatalogs
 		{
 			get { return reportCatalogs.Count > 0; }

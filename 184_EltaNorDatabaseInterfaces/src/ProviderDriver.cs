@@ -40,7 +40,7 @@ namespace EltaNor.DatabaseInterfaces
 		// Drivers 192's aliases name.
 		Kernel, OdbcDsn, LinkTable, Bfc, BIS,
 		// Drivers the object properties (191) test for: Alea over ODBC, Mondrian over SQL Server 2005.
-		AleaOdbc, MondrianSql2005,
+		AleaOdbc = 39, MondrianSql2005 = 45,
 		Xmla = XMLA,
 		OleDB = OLEDB,
 		// The names the client forms (186) use.
@@ -54,5 +54,8 @@ namespace EltaNor.DatabaseInterfaces
 		MPC = 42,
 		MultiSourcing = 43,
 		FusionMds = 44,
+		// The drivers the client's panes (193) name.
+		ODBCBridge = ODBC, SsasOleDb = ODBO,
+		SybaseIQ = 46, ALETRAAdvantageForSAPBW = 47, Aleph6 = 48, DatamartDatabase = 49, IntelliSight = 50
 	}
 }

@@ -59,5 +59,9 @@ namespace EltaNor.ObjectModel
         ftLocalRoot,
         ftPublic,
         ftTemplates,
+        // The names the client's panes (193) use.
+        Normal = Standard,
+        Deleted = 200,
+        SystemBuiltInReport = 201,
     }
 }

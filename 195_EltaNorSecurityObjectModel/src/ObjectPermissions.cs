@@ -309,7 +309,9 @@ namespace EltaNor.SecurityObjectModel
     public enum PermissionType
     {
         Unknown = 0,
-        NoPermission = 1
+        NoPermission = 1,
+        // The permission kind the permission dialogs (186) leave out.
+        Key = 2,
     }
 
     /// <summary>

@@ -1,5 +1,5 @@
 // Stands in for the Agora engine's gateway (Agora.Gateway): the session, user, product, query and
-// culture services the DataLink driver (022) calls, written from its calls. No Agora engine is
+// culture services the DataLink driver (022) and the DataLink list designer (186) call, written from their calls. No Agora engine is
 // installed here: a session cannot be started, so nothing logs on and no query runs.
 using System;
 using Agora.Engine;
@@ -89,6 +89,16 @@ namespace Agora.Gateway
     public class csQuery
     {
         public csDtoQueryFeedBackList ExecuteSQL(string sql, ref csDtoRecordSet recordSet)
+        {
+            throw new InvalidOperationException("No Agora session is active.");
+        }
+
+        public void GetReferenceNames(string sql, ref string[] references)
+        {
+            throw new InvalidOperationException("No Agora session is active.");
+        }
+
+        public void UpdateSqlWithReferenceNames(ref string sql)
         {
             throw new InvalidOperationException("No Agora session is active.");
         }

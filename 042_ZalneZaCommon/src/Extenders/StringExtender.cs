@@ -134,6 +134,17 @@ namespace ZalneZa.Common.Extenders
         }
 
         /// <summary>
+        /// The values parted by the separator, the last two by the last separator ("a, b or c").
+        /// </summary>
+        public static string ToList(this IEnumerable<string> values, string separator, string lastSeparator)
+        {
+            var list = System.Linq.Enumerable.ToList(values);
+            if (list.Count < 2)
+                return string.Join(separator, list);
+            return string.Join(separator, list.GetRange(0, list.Count - 1)) + lastSeparator + list[list.Count - 1];
+        }
+
+        /// <summary>
         /// The text's UTF-16 bytes (the form key strings are kept in) as Base64.
         /// </summary>
         public static string ToBase64(this string value)

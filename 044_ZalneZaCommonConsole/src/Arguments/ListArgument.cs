@@ -746,13 +746,13 @@ namespace ZalneZa.Common.Console.Arguments
 
         #region Constructors
 
-        /// <summary>Ctor (universe of all values of enumeration <c>T</c>).</summary>
+        /// <summary>Ctor (universe of all values of enumeration <c>T</c>; any value for another <c>T</c>).</summary>
         /// <param name="selection">Type of selection (single or multiple items allowed).</param>
         /// <param name="converter">The item-converter to apply to item-universe (<c>null</c> for internal).</param>
         /// <param name="valueSeparator">Value-separator to apply for values-list (or <c>null</c> for standard).</param>
         protected ListArgument(SelectionType selection, IListItemConverter<T> converter = null,
             string valueSeparator = DefaultValueSeparator)
-            : this(selection, new EnumUniverse(), converter, null, valueSeparator)
+            : this(selection, typeof(T).IsEnum ? (ItemUniverseBase)new EnumUniverse() : new OpenedUniverse(), converter, null, valueSeparator)
         {
         }
 

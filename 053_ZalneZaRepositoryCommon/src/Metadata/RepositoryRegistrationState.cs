@@ -22,6 +22,9 @@ namespace ZalneZa.Repository.Common.Metadata
     /// Repository cannot be accessed.
     /// </summary>
     [EnumMember]
-    Pending
+    Pending,
+    // The state of a registration not loaded yet (062's client registrations).
+    [EnumMember]
+    Unknown
   }
 }

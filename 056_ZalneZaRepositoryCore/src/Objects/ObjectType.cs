@@ -176,20 +176,19 @@ namespace ZalneZa.Repository.Core.Objects
         /// </summary>
         public DataTable CreateTable(ArrayList properties)
         {
+            // A property without a value gets no column (a DataTable column cannot be typed DBNull): it is not sent.
             var table = new DataTable(Descriptor.MetadataType);
             var count = Math.Min(properties.Count, _ordinalProperties.Count);
+            var values = new List<object>();
             for (int i = 0; i < count; i++)
             {
                 var value = properties[_ordinalProperties[i].OrdinalIndex];
-                table.Columns.Add(_ordinalProperties[i].Name, value == null ? typeof(DBNull) : value.GetType());
+                if (value == null || value is DBNull)
+                    continue;
+                table.Columns.Add(_ordinalProperties[i].Name, value.GetType());
+                values.Add(value);
             }
-            var row = table.NewRow();
-            for (int i = 0; i < count; i++)
-            {
-                var value = properties[_ordinalProperties[i].OrdinalIndex];
-                row[i] = value is DBNull || table.Columns[i].DataType == typeof(DBNull) ? DBNull.Value : value;
-            }
-            table.Rows.Add(row);
+            table.Rows.Add(values.ToArray());
             return table;
         }
 

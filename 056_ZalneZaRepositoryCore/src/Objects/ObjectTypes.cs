@@ -117,12 +117,12 @@ namespace ZalneZa.Repository.Core.Objects
         /// </summary>
         public string GenerateSpName(SelectSpCode code, ObjectDescriptor objectType, string dbVersion = null)
         {
-            return RepositoryDefinition.SpCode(code) + GetShortName(objectType) + (dbVersion ?? _repository.DbVersion);
+            return code.SpCode() + GetShortName(objectType) + (dbVersion ?? _repository.DbVersion);
         }
 
         public string GenerateSpName(ActionSpCode code, ObjectDescriptor objectType, string dbVersion = null)
         {
-            return RepositoryDefinition.SpCode(code) + GetShortName(objectType) + (dbVersion ?? _repository.DbVersion);
+            return code.SpCode() + GetShortName(objectType) + (dbVersion ?? _repository.DbVersion);
         }
 
         private string GetShortName(ObjectDescriptor objectType)

@@ -3,6 +3,7 @@ using ZalneZa.Common;
 using ZalneZa.Common.Utils;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.OldClient.BlockAttribute;
+using TenantInspector = AlnoLix.Tools.Configuration.TenantInspector;
 
 namespace ZalneZa.Repository.OldClient.Configuration
 {

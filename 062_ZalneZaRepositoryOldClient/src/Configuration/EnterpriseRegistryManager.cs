@@ -4,6 +4,8 @@ using System.Linq;
 using ZalneZa.Common.Application;
 using ZalneZa.Common.Extenders;
 using Microsoft.Win32;
+using ZalneZa.Common;
+using RegistryHelper = AlnoLix.Tools.RegistryHelper;
 
 namespace ZalneZa.Repository.OldClient.Configuration
 {

@@ -136,9 +136,9 @@ namespace ZalneZa.Repository.OldClient.Configuration
 			loader.ReadElement<LogType>("LogType", value => LogType = value);
 			IDs.Load(loader);
 
-			// A filter stored without a usable level is forced to Error and disabled, so it stays
-			// inert until someone turns it on again.
-			if (LogLevel == LogLevelType.NOT_SET)
+			// A filter stored without a usable level (read as the enum's zero, Off) is forced to Error
+			// and disabled, so it stays inert until someone turns it on again.
+			if (LogLevel == LogLevelType.Off)
 			{
 				LogLevel = LogLevelType.Error;
 				Enabled = false;

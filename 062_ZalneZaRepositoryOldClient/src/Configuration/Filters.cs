@@ -95,11 +95,10 @@ namespace ZalneZa.Repository.OldClient.Configuration
 			// Disabled filters never match, whatever their level or IDs.
 			foreach (var filter in _filters.Where(f => f.Enabled))
 			{
-				// For Error, Fatal and Error_as_NonSevere filters the level check alone is enough
-				// and the ID list is ignored.
+				// For the error levels (Error, CriticalError) the level check alone is enough and
+				// the ID list is ignored.
 				if (filter.LogLevel == LogLevelType.Error || 
-					filter.LogLevel == LogLevelType.Fatal || 
-					filter.LogLevel == LogLevelType.Error_as_NonSevere)
+					filter.LogLevel == LogLevelType.CriticalError)
 				{
 					if (filter.LogLevel >= logObject.Level)
 					{

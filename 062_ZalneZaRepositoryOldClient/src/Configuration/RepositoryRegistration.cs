@@ -5,7 +5,6 @@ using System.Security.Principal;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
 using ZalneZa.Common.Collections;
-using ZalneZa.Common.Config;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Database.Connection;
 using ZalneZa.Common.Database.Schema;
@@ -626,7 +625,7 @@ namespace ZalneZa.Repository.OldClient.Configuration
 
 			Configuration.Parent.HandleRepositoryRegistrationChanged(new RepositoryRegistrationNotification(DateTime.UtcNow)
 			{
-				Change = CollectionChangeType.Modified,
+				Change = CollectionChangeType.Change,
 				Registration = ToInfo()
 			});
 		}
@@ -638,7 +637,7 @@ namespace ZalneZa.Repository.OldClient.Configuration
 
 			Configuration.Parent.HandleRepositoryRegistrationChanged(new RepositoryRegistrationNotification(DateTime.UtcNow)
 			{
-				Change = CollectionChangeType.Modified,
+				Change = CollectionChangeType.Change,
 				Registration = ToInfo()
 			});
 		}

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using ZalneZa.Common;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Validation;
 using ZalneZa.Repository.OldClient.Service;

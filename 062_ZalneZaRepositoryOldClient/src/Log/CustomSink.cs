@@ -31,7 +31,7 @@ namespace ZalneZa.Repository.OldClient.Log {
 		}
 		
 		public LogType LogType {
-            get { return LogType.CustomSink; }
+            get { return LogType.Custom; }
 		}
 
 		public void Write(ILogObject logObject) { 

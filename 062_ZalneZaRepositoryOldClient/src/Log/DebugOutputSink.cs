@@ -88,7 +88,7 @@ namespace ZalneZa.Repository.OldClient.Log
         {
             get
             {
-                return LogType.Output;
+                return LogType.DebugOutput;
             }
         }
 		#endregion Writing

@@ -10,7 +10,6 @@ using System.Threading;
 using System.IO;
 using ZalneZa.Repository.OldClient.Configuration;
 using ZalneZa.Common.Application;
-using ZalneZa.Common.Application.Configuration;
 using ZalneZa.Common;
 
 #endregion
@@ -388,7 +387,7 @@ namespace ZalneZa.Repository.OldClient.Log
                 if (textSinkUsed)
                 {
                     textSinkUsed = false;
-                    TextPoolSink sink = GetSink(LogType.Text) as TextPoolSink;
+                    TextPoolSink sink = GetSink(LogType.TextFilePool) as TextPoolSink;
                     if (sink != null)
                     {
                         textSinkUsed = !sink.Flush();
@@ -517,15 +516,15 @@ namespace ZalneZa.Repository.OldClient.Log
             List<ILogSink> sinks = new List<ILogSink>();
             if(config != null)
             {
-                if (IsClientSinkUsed(config.Log.Filters, LogType.Text))
+                if (IsClientSinkUsed(config.Log.Filters, LogType.TextFilePool))
                 {
                     sinks.Add(new TextPoolSink(config.Log.Sinks.TextFileSink));
                 }
-                if (IsClientSinkUsed(config.Log.Filters, LogType.Event))
+                if (IsClientSinkUsed(config.Log.Filters, LogType.SystemEventLog))
                 {
                     sinks.Add(new SystemSink(config.Log.Sinks.SystemLogSink));
                 }
-                if (IsClientSinkUsed(config.Log.Filters, LogType.LogServer))
+                if (IsClientSinkUsed(config.Log.Filters, LogType.LogService))
                 {
                     sinks.Add(new LogServiceSink(config.Log.Sinks.LogServiceSink));
                 }
@@ -533,7 +532,7 @@ namespace ZalneZa.Repository.OldClient.Log
                 {
                     sinks.Add(new CustomSink(config.Log.Sinks.CustomSink));
                 }
-                if (IsClientSinkUsed(config.Log.Filters, LogType.Output))
+                if (IsClientSinkUsed(config.Log.Filters, LogType.DebugOutput))
                 {
                     sinks.Add(new DebugOutputSink());
                 }
@@ -731,7 +730,7 @@ namespace ZalneZa.Repository.OldClient.Log
                     if (textSinkUsed)
                     {
                         textSinkUsed = false;
-                        sink = GetSink(LogType.Text);
+                        sink = GetSink(LogType.TextFilePool);
                         if (sink is TextPoolSink)
                         {
                             textSinkUsed = !((TextPoolSink)sink).Flush();
@@ -805,7 +804,7 @@ namespace ZalneZa.Repository.OldClient.Log
                             foreach (Filter matchedFilter in matchedFilters)
                             {
                                 // flag the text sink as this one is the only one buffered and needs being flushed manually later if the worker-thread can't do it
-                                if (matchedFilter.LogType == LogType.Text)
+                                if (matchedFilter.LogType == LogType.TextFilePool)
                                 {
                                     textSinkUsed = true;
                                 }

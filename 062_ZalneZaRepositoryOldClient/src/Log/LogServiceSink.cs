@@ -158,7 +158,7 @@ namespace ZalneZa.Repository.OldClient.Log
         {
             get
             {
-                return LogType.LogServer;
+                return LogType.LogService;
             }
         }
         #endregion

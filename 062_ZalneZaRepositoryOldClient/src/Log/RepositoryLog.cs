@@ -22,7 +22,7 @@ namespace ZalneZa.Repository.OldClient.Log
         /// <summary>
         /// Creates a instance of RepositoryLog
         /// </summary>
-        public RepositoryLog(): this(LogMode.LogFile)
+        public RepositoryLog(): this(LogMode.Service)
         {
         }
 
@@ -56,7 +56,7 @@ namespace ZalneZa.Repository.OldClient.Log
         protected override void LogToService(Type type, LogLevel level, EntryType entryType, int id, ComponentId componentId, string message)
         {
             Router.Write(new LogObject(_machine, FrameworkEnvironment.ProcessName, FrameworkEnvironment.ProcessId, _systemUser, id,
-                entryType == EntryType.Exception, Transform(level), message)); 
+                level == LogLevel.Critical, Transform(level), message)); 
         }
 
         protected override void OnClosing()
@@ -90,12 +90,12 @@ namespace ZalneZa.Repository.OldClient.Log
         {
             switch (level)
             {
-                case LogLevel.None: return LogLevelType.Exception;
-                case LogLevel.Error: return LogLevelType.InternalError;
-                case LogLevel.Custom1: return LogLevelType.Warning;
-                case LogLevel.Information: return LogLevelType.ResultCounter;
-                case LogLevel.Custom2: return LogLevelType.Information;
-                default: return LogLevelType.None;
+                case LogLevel.Critical: return LogLevelType.CriticalError;
+                case LogLevel.Error: return LogLevelType.Error;
+                case LogLevel.Warn: return LogLevelType.Warning;
+                case LogLevel.Info: return LogLevelType.Info;
+                case LogLevel.Debug: return LogLevelType.Debug;
+                default: return LogLevelType.Off;
             }
         }
     }

@@ -104,17 +104,14 @@ namespace ZalneZa.Repository.OldClient.Log
                     EventLogEntryType entryType = EventLogEntryType.Information;
                     switch (logObject.Level)
                     {
-                        case LogLevelType.Exception:
-                        case LogLevelType.InternalError:
+                        case LogLevelType.CriticalError:
+                        case LogLevelType.Error:
                             entryType = EventLogEntryType.Error;
-                            break;
-                        case LogLevelType.ResultCounter:
-                            entryType = EventLogEntryType.Information;
                             break;
                         case LogLevelType.Warning:
                             entryType = EventLogEntryType.Warning;
                             break;
-                        case LogLevelType.Information:
+                        case LogLevelType.Info:
                             entryType = EventLogEntryType.Information;
                             break;
                     }
@@ -167,7 +164,7 @@ namespace ZalneZa.Repository.OldClient.Log
         {
             get
             {
-                return LogType.Event;
+                return LogType.SystemEventLog;
             }
         }
 		#endregion Writing

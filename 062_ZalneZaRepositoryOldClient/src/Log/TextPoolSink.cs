@@ -561,7 +561,7 @@ namespace ZalneZa.Repository.OldClient.Log
         {
             get
             {
-                return LogType.Binary;
+                return LogType.TextFilePool;
             }
         }
 

@@ -26,6 +26,8 @@ namespace QuaneRa.Executor.ListObjectModel
         Expression,
         // The names the client forms (186) use.
         [XmlEnum("Constant")] Constant,
+        // The kinds the client's panes (193) name.
+        MemberProperty, OlapProperty
     }
 
 }

@@ -276,6 +276,45 @@ namespace EltaNor.Common {
         VBForm_Undo_With_Options=132011,
 
         // Formula Editor
-        The_Formula_Editor_Dialog=140000
+        The_Formula_Editor_Dialog=140000,
+        // The client forms (186): the 150000 range.
+        DatabaseTypes=150001,
+        DatalinkList=150002,
+        Designer_FormInsertElements=150003,
+        EditDatabaseAliasForm=150004,
+        HIDC_OPTIONSCONFIGURATION=150005,
+        ID_MANAGE_VALUES_DIALOG__DIALOG=150006,
+        LocalCubeDemo=150007,
+        OlapManager=150008,
+        OpenSaveAs=150009,
+        SecurityManageValues=150010,
+        TemplateSelectionDialog=150011,
+        WorkingWithDatabaseAliases=150012,
+        // The desktop client's forms (160): the 160000 range.
+        ClientListDesigner=160001,
+        DistributionTaskPropertiesMail=160002,
+        EditSQLOverrides=160003,
+        ExportAndPrintWizardScheduledTaskExportSettingsControl=160004,
+        IDDlgEditReportBookEditorPage=160005,
+        IDH_ReportBook_HeaderFooter=160006,
+        IDH_Tasks__Wizard_task_pg3___Printer_settings=160007,
+        ID_DALB_Import_AXD_Wizard_3=160008,
+        ID_REPORTS_LAYOUT_EDITOR=160009,
+        OlapParametersEditor=160010,
+        POVSetting=160011,
+        ProjectContentPackageMainWindow=160012,
+        Report_Wizard_Parameter_Settings_Chart=160013,
+        ScheduledTaskGeneralTab=160014,
+        ScheduledTaskPropertiesFileSettings=160015,
+        ScheduledTaskPropertiesNotificationControl=160016,
+        SettingsForm=160017,
+        WizardExportStructureDBSource=160018,
+        hidRWCreateStep1ofn=160019,
+        idhPageLayoutSettings=160020,
+        jusPrintOrExportDefinitionBook=160021,
+        // The names the client's panes (193) open their help under.
+        ID_DPHelp = HID_NAVMAN_DATABASEPANEBAR, ID_UPHelp = HID_NAVMANOV_UTILITYPANEBAR,
+        ID_ADHOCPHelp = HID_NAVMAN_ADHOCPANEBAR, CubeLedger = HID_NAVMAN_ADHOCPANEBAR,
+        LP_ReportCatalog = HID_NAVMAN_REPORTPANEBAR, PaneUtilityMain = HID_NAVMANOV_UTILITYPANEBAR
     }
 }

@@ -21,6 +21,8 @@ namespace EltaNor.Controls
         String = 8,
         Text = 9,
         Static = 10,
+        // The name the client's panes (193) use.
+        Calculation = Formula
     }
 
 }

@@ -46,6 +46,15 @@ namespace EltaNor.Controls
 					GetType().Assembly.GetName().Name, fileName));
 		}
 
+		/// <summary>
+		/// The size index of the strips GetImage(image, size) reads: the strips have one colour depth
+		/// (32 bit), so the 16 pixel strip.
+		/// </summary>
+		public int ColorDepth
+		{
+			get { return 0; }
+		}
+
 		protected override Assembly ResourceAssembly
 		{
 			get { return GetType().Assembly; }

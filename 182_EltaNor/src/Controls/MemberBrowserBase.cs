@@ -1293,7 +1293,9 @@ namespace EltaNor.Controls
 		#region enums
 		public enum TypesOfView
 		{
-			ElementPreviewPane, ElementPreviewForm, ElementPreviewClientForm, PickSelectionForm
+			ElementPreviewPane, ElementPreviewForm, ElementPreviewClientForm, PickSelectionForm,
+			// The views the client forms (186) open.
+			List, Hierarchy
 		}
 		#endregion
 

@@ -110,6 +110,11 @@ namespace EltaNor.Convertor.Resources
 			get { return ResourceManager.GetString("Item_AllProjects", resourceCulture); }
 		}
 
+		internal static string Error_CommandLineHelp
+		{
+			get { return ResourceManager.GetString("Error_CommandLineHelp", resourceCulture); }
+		}
+
 		internal static string Error_COSEmpty
 		{
 			get { return ResourceManager.GetString("Error_COSEmpty", resourceCulture); }

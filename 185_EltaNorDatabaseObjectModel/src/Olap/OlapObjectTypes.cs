@@ -67,7 +67,9 @@ namespace EltaNor.DatabaseObjectModel.Olap
         // The kinds the list model (155) gives its member properties besides these.
         BuiltIn,
         Dimension,
-        Calculate
+        Calculate,
+        // The name the client's panes (193) use.
+        Property = UserDefined
     }
 
     /// <summary>

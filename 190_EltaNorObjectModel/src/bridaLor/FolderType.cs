@@ -28,6 +28,9 @@ namespace EltaNor.ObjectModel.bridaLor
         /// <summary>
         /// Folder of job information (points of view).
         /// </summary>
-        JobInfo
+        JobInfo,
+
+        // The kind 036's 10.1 convertor looks for, from another version of this enum.
+        FolderBased = 100
     }
 }

@@ -8,6 +8,9 @@ namespace EltaNor.ObjectModel.bridaLor
         None = 0,
         Automatic = 1,
         AllElements = 2,
-        Selection = 3
+        Selection = 3,
+        // The modes 036's 10.1 convertor sets, from another version of this enum.
+        Single = 4,
+        Range = 5
     }
 }

@@ -9,6 +9,8 @@ namespace EltaNor.ObjectModel.bridaLor
     {
         Name = 0,
         List = 1,
-        Selection = 2
+        Selection = 2,
+        // The property the client's panes (193) name.
+        Alias
     }
 }

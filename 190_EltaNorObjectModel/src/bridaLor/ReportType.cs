@@ -10,6 +10,10 @@ namespace EltaNor.ObjectModel.bridaLor
         Style = 2,
         Template = 3,
         Link = 4,
-        Snapshot = 5
+        Snapshot = 5,
+        // The kinds 036's convertors (the 5.2 and 10.1 steps) read, from another version of this enum.
+        Menu = 6,
+        TableBased = 7,
+        Manipulation = 8
     }
 }

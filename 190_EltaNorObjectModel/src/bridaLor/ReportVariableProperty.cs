@@ -11,6 +11,8 @@ namespace EltaNor.ObjectModel.bridaLor
         Description = 1,
         Value = 2,
         DefaultValue = 3,
-        Persistency = 4
+        Persistency = 4,
+        // The name the client's panes (193) use.
+        UniqueName = Name
     }
 }

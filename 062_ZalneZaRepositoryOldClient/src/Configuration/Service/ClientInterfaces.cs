@@ -27,7 +27,7 @@ namespace ZalneZa.Repository.OldClient.Configuration.Service {
 		private string NameField;
 
 		[OptionalField()]
-		private List<ObjectId> AuthenticationSystemsField;
+		private List<System.Guid> AuthenticationSystemsField;
 
 		
 		[Browsable(false)]
@@ -80,7 +80,7 @@ namespace ZalneZa.Repository.OldClient.Configuration.Service {
 		}
 		
 		[DataMember()]
-		public List<ObjectId> AuthenticationSystems {
+		public List<System.Guid> AuthenticationSystems {
 			get {
 				return this.AuthenticationSystemsField;
 			}
@@ -114,10 +114,10 @@ namespace ZalneZa.Repository.OldClient.Configuration.Service {
 		private ExtensionDataObject extensionDataField;
 
 		[OptionalField()]
-		private List<ObjectId> ApplicationsField;
+		private List<System.Guid> ApplicationsField;
 
 		[OptionalField()]
-		private List<ObjectId> AuthenticationSystemsField;
+		private List<System.Guid> AuthenticationSystemsField;
 
 		[OptionalField()]
 		private string DefinitionField;
@@ -142,7 +142,7 @@ namespace ZalneZa.Repository.OldClient.Configuration.Service {
 		}
 		
 		[DataMember()]
-		public List<ObjectId> Applications {
+		public List<System.Guid> Applications {
 			get {
 				return this.ApplicationsField;
 			}
@@ -155,7 +155,7 @@ namespace ZalneZa.Repository.OldClient.Configuration.Service {
 		}
 		
 		[DataMember()]
-		public List<ObjectId> AuthenticationSystems {
+		public List<System.Guid> AuthenticationSystems {
 			get {
 				return this.AuthenticationSystemsField;
 			}
@@ -264,11 +264,11 @@ namespace ZalneZa.Repository.OldClient.Configuration.Service {
 			return base.Channel.GetRegistrations();
 		}
 		
-		public List<RepositoryRegistrationInfo> GetRegistrationsByApplication(ObjectId application) {
+		public List<RepositoryRegistrationInfo> GetRegistrationsByApplication(System.Guid application) {
 			return base.Channel.GetRegistrationsByApplication(application);
 		}
 		
-		public List<RepositoryRegistrationInfo> GetRegistrationsByAuthentication(ObjectId application, List<ObjectId> authentications) {
+		public List<RepositoryRegistrationInfo> GetRegistrationsByAuthentication(System.Guid application, List<System.Guid> authentications) {
 			return base.Channel.GetRegistrationsByAuthentication(application, authentications);
 		}
 	}

@@ -19,9 +19,9 @@ namespace ZalneZa.Repository.OldClient.Configuration.Service
 		List<RepositoryRegistrationInfo> GetRegistrations();
 
 		[OperationContract(Action = "http://tempuri.org/IRepositoryRegistrationService/GetRegistrationsByApplication", ReplyAction = "http://tempuri.org/IRepositoryRegistrationService/GetRegistrationsByApplicationResponse")]
-		List<RepositoryRegistrationInfo> GetRegistrationsByApplication(ObjectId application);
+		List<RepositoryRegistrationInfo> GetRegistrationsByApplication(System.Guid application);
 
 		[OperationContract(Action = "http://tempuri.org/IRepositoryRegistrationService/GetRegistrationsByAuthentication", ReplyAction = "http://tempuri.org/IRepositoryRegistrationService/GetRegistrationsByAuthenticationResponse")]
-		List<RepositoryRegistrationInfo> GetRegistrationsByAuthentication(ObjectId application, List<ObjectId> authentications);
+		List<RepositoryRegistrationInfo> GetRegistrationsByAuthentication(System.Guid application, List<System.Guid> authentications);
 	}
 }

@@ -86,7 +86,14 @@ namespace QuateTo.Tools
         Environment,
         LoadedModules,
         Inherited,
-        Custom
+        Custom,
+        // The sections the desktop client's about box (160) names.
+        ApplicationInfo,
+        CurrentAssemblies,
+        OtherAssemblies,
+        CrashDumpInfo,
+        DotNetInfo,
+        SystemInfo
     }
 
     /// <summary>

@@ -79,6 +79,13 @@ namespace EvroLix.InteropComApi
     [TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
     public interface IConvertor
     {
+        // The engine and page of the report context the convertor works in (036's 5.2 convertor).
+        [DispId(1)]
+        int EngineID { get; }
+
+        [DispId(2)]
+        int PageID { get; }
+
         [DispId(3)]
         bool Initialize([In] int lpManagedApplication);
 
@@ -203,6 +210,12 @@ namespace EvroLix.InteropComApi
     public class ConvertorClass : IConvertor, Convertor, IConvertorEvents_Event
     {
         public virtual extern event IConvertorEvents_UpdateListXMLEventHandler UpdateListXML;
+
+        [DispId(1)]
+        public virtual extern int EngineID { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
+
+        [DispId(2)]
+        public virtual extern int PageID { [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)] get; }
 
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
         [DispId(3)]

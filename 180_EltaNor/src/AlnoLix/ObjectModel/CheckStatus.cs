@@ -20,5 +20,6 @@ namespace AlnoLix.ObjectModel
         CheckedOutByOthers = CheckedOutByOther,
         CheckedOutBySelf = CheckedOutByMe,
         NotUnderVersion = 8,
+        UnderCheckOut = CheckedOutByMe
     }
 }

@@ -10,6 +10,8 @@ namespace AlnoLix.ObjectModel
         /// </summary>
         Read = 0,
         Insert = 1,
-        AllAccess = Insert
+        AllAccess = Insert,
+        // The names the client's panes (193) test the insert right under.
+        Add = Insert, Create = Insert
     }
 }

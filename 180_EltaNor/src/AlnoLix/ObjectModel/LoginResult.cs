@@ -15,7 +15,10 @@ namespace AlnoLix.ObjectModel
         Modify = 1,
         Delete = 2,
         Administer = 4,
-        AllAccess = Read + Modify + Delete + Administer
+        AllAccess = Read + Modify + Delete + Administer,
+        // The names the client's panes (193) test the same rights under.
+        Write = Modify, Edit = Modify, Update = Modify, Remove = Delete, Access = Read, Execute = Read,
+        PermWrite = Modify, PermDelete = Delete
     }
 
     // This enum is used to represent the pending operations that can be

@@ -36,7 +36,9 @@ namespace EltaNor.Common
         ProjectVariables,
         PointOfViews,
         ReportObjects,
-        ReportVariables
+        ReportVariables,
+        // Objects named by their ID in a formula's external form.
+        External
     }
 
     public enum ContextObjectPropertyType
@@ -109,6 +111,13 @@ namespace EltaNor.Common
         EqualityList = 19,
         Filter = 20,
         Layout = 21,
+        // The kinds the desktop client (160) names: a book's dispositions and the report catalog.
+        AttributeDisposition = 22,
+        EngineDisposition = 23,
+        ReportCatalog = 24,
+        // The kinds the client's panes (193) name.
+        ListHistoryDeterminant = 25, VariableHistoryDeterminant = 26, ContextDimension = 27, ContextElement = 28,
+        StringHierarchy = 29
     }
 
     // Represents the type of days in which a scheduled task should be launched

@@ -24,6 +24,23 @@ namespace EltaNor.Common
             ID = new Guid(value.Substring(separator + 1));
         }
 
+        /// <summary>
+        /// Reads an ID in its written form ("Type:guid") at the start of the text; length is the
+        /// number of characters it takes. Throws ArgumentException when the text starts with none.
+        /// </summary>
+        public static ContextObjectID Parse(string text, out int length)
+        {
+            int separator = text.IndexOf(':');
+            if (separator <= 0 || text.Length < separator + 37)
+                throw new ArgumentException("No context object ID at the start of the text.", "text");
+            ContextObjectType type = (ContextObjectType)Enum.Parse(typeof(ContextObjectType), text.Substring(0, separator));
+            Guid id;
+            if (!Guid.TryParseExact(text.Substring(separator + 1, 36), "D", out id))
+                throw new ArgumentException("No context object ID at the start of the text.", "text");
+            length = separator + 37;
+            return new ContextObjectID(type, id);
+        }
+
         public ContextObjectType Type { get; private set; }
 
         public Guid ID { get; private set; }

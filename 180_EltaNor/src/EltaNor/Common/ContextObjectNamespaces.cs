@@ -23,6 +23,27 @@ namespace EltaNor.Common
         }
 
         public ContextObjectType[] ObjectTypes { get; private set; }
+
+        /// <summary>
+        /// The first object of this namespace's types with the given name, in the project's
+        /// subsystems (and, with a context, the objects visible from it); null if there is none.
+        /// </summary>
+        public IContextObject Find(AlnoLix.ObjectModel.IProject project, string name, IContextObject context)
+        {
+            foreach (AlnoLix.ObjectModel.ISubSystem subSystem in project.SubSystems)
+            {
+                IContextObjects objects = subSystem.ContextObjects;
+                if (objects == null)
+                    continue;
+                foreach (ContextObjectType type in ObjectTypes)
+                {
+                    IContextObject found = context == null ? objects.Find(type, name) : objects.Find(type, name, context);
+                    if (found != null)
+                        return found;
+                }
+            }
+            return null;
+        }
     }
 
     /// <summary>

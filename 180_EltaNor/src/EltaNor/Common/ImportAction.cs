@@ -16,5 +16,7 @@ namespace EltaNor.Common
         Overwrite = Replace,
         Rename = 3,
         SkipObject = 4,
+        // The names the client's panes (193) use.
+        AutoRename = Rename, CopyAnyWay = New, Update = Overwrite
     }
 }

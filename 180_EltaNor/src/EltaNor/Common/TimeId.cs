@@ -33,5 +33,7 @@ namespace EltaNor.Common
         MPCExecuteMDX = ExecuteMdxQuery,
         // The names the client forms (186) use.
         ConnectDatabases = 60300,
+        // The names the desktop client (160) uses.
+        CreateOVApplicationSession = 60301,
     }
 }

@@ -5,7 +5,7 @@ namespace EltaNor.WindowsHooks
     using System.Windows.Forms;
 
     /// <summary>
-    /// The user32 functions the help window (182), the MDX editor (188) and the collapsible panels (034) call.
+    /// The user32 functions the help window (182), the MDX editor (188), the collapsible panels (034) and the client forms (186) call.
     /// </summary>
     public static class User32
     {
@@ -21,6 +21,10 @@ namespace EltaNor.WindowsHooks
         [DllImport("user32.dll")]
         public static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
 
+        // The client's panes (193) post their deferred events to their own window.
+        [DllImport("user32.dll")]
+        public static extern bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
         [DllImport("user32.dll")]
         public static extern IntPtr GetDC(IntPtr hWnd);
 
@@ -29,6 +33,9 @@ namespace EltaNor.WindowsHooks
 
         [DllImport("user32.dll")]
         public static extern int ReleaseDC(IntPtr hWnd, IntPtr hDC);
+
+        [DllImport("user32.dll")]
+        public static extern bool UpdateWindow(IntPtr hWnd);
 
         /// <summary>
         /// The state of a Ctrl, Shift or Alt key as GetKeyState gives it (high-order bit set while the key

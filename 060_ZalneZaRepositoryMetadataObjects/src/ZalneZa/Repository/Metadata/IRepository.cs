@@ -52,5 +52,10 @@ namespace ZalneZa.Repository.Metadata
         /// Works as the system user until the returned scope is disposed.
         /// </summary>
         IDisposable WithSystemUser();
+
+        /// <summary>
+        /// Whether the collections' name indexers throw for a missing name (otherwise they give null).
+        /// </summary>
+        bool IndexerThrowsException { get; set; }
     }
 }

@@ -34,6 +34,20 @@ namespace ZalneZa.Repository.Metadata
         }
 
         /// <summary>
+        /// A manager on the repository client's configuration (ZalneZa.Repository.OldClient's ClientConfiguration):
+        /// the client's repository service provider, which stands above this assembly, is created by name and
+        /// passes the repository changes to this manager.
+        /// </summary>
+        public RepositoryManager(object configuration)
+        {
+            var type = Type.GetType("ZalneZa.Repository.OldClient.Service.RepositoryServiceProvider, ZalneZa.Repository.OldClient", true);
+            var factory = (IRepositoryServiceFactory)Activator.CreateInstance(type, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
+                null, new object[] { configuration, new RepositoryChangeHandler(this) }, null);
+            ProxyFactory = new RepositoryProxyFactory(factory);
+            SystemTenant = UserContext.Tenant;
+        }
+
+        /// <summary>
         /// The repository services the manager works through.
         /// </summary>
         public RepositoryProxyFactory ProxyFactory { get; private set; }

@@ -52,6 +52,12 @@ namespace Torvodex.Olap.ObjectModel
       DB2 = DB2Alias,
       Essbase = 22,
       ExportService = 23,
+      // The names the client's panes (193) use, then their own alias kinds.
+      RelationalDB = Relational, RelationalResident = Relational, LinkDB = DataLink, As = AS,
+      MSAnalizaDB20 = AS, BISAlias = BIS, Mpc = MPC, OnSQL = SqlServerOnVision,
+      OracleEssB = Essbase, OracleHypO = Hyperion, SpreadSheet = Excel2007,
+      Local = 24, AletraAdvantage = 25, AlephD = 26, Native = 27, PredefinedOnCore = 28,
+      PredefinedOnQubit = 29, Unmanaged = 30, MSAnalizaDB10 = 31
    }
 
    /// <summary>

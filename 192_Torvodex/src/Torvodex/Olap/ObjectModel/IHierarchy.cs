@@ -14,6 +14,8 @@ namespace Torvodex.Olap.ObjectModel
       User              = 0,
       ParentChild       = 1,
       Attribute         = 2,
+      // The origins the client's panes (193) name.
+      FactTableFullyKnownColumn, FactTableMeasure, HierarchyMember
    }
 
    /// <summary>
@@ -25,7 +27,9 @@ namespace Torvodex.Olap.ObjectModel
       RaggedBalanced,
       Unbalanced,
       Network,
-      Unknown
+      Unknown,
+      // A time hierarchy, which the local cube wizard (186) lists without levels.
+      Time,
    }
 
    /// <summary>

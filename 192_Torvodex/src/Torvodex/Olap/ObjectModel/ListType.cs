@@ -33,5 +33,12 @@ namespace Torvodex.Olap.ObjectModel
 		// The names the client forms (186) use.
 		Default = Unknown,
 		SetOfLimitationDice = 4096,
+		// The names the client's panes (193) use, then their own kinds.
+		None = Unknown, OlapList = Olap, RelationalList = Relational, FromSQL = Relational, SqlText = Relational,
+		StringList = String, GlobalString = String | Global, DataLinkList = DataLink, DatalinkList = DataLink,
+		BisList = BIS, BISList = BIS, Bis = BIS, ClientHierarchySet = Client, IsClientList = Client,
+		ServerList = Server, IsServerList = Server, DatabaseHierarchySet = Server, GlobalList = Global,
+		IsGlobalList = Global, TabularList = TableNative,
+		Actual = 4096, Group = 8192, User = 16384, Variable = 32768, Volatile = 65536
 	}
 }

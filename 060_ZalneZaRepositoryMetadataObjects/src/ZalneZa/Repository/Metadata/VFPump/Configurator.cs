@@ -341,6 +341,40 @@ namespace ZalneZa.Repository.Metadata.VFPump
             return subsystem;
         }
 
+        /// <summary>
+        /// Stores the cultures the framework's strings use, each followed by '#' ("en#de#"), in the project's
+        /// VF_Languages setting, which is made on first use.
+        /// </summary>
+        private void CreateLanguages()
+        {
+            var settings = _project.Metadata.Settings;
+            var setting = settings.ContainsName("VF_Languages") ? settings["VF_Languages"]
+                : settings.AddNewSetting("VF_Languages", string.Empty, ESettingType.VisualFramework, ESettingDataType.String, null, null, null, null, ESettingAuthenticationLevel.Independent, null, null);
+
+            ProjectUserSetting userSetting = null;
+            foreach (ProjectUserSetting candidate in _project.ProjectUserSettings)
+            {
+                if (candidate.Setting.Id == setting.Id)
+                    userSetting = candidate;
+            }
+            if (userSetting == null)
+            {
+                userSetting = _project.ProjectUserSettings.Add();
+                userSetting.Setting = setting;
+            }
+            else
+            {
+                userSetting.Checkout(true);
+            }
+
+            string value = string.Empty;
+            foreach (ProjectLanguage language in _languages.Values)
+                value += language.Culture + "#";
+            userSetting.Value = value;
+            userSetting.AuthorizationObject = null;
+            userSetting.Checkin(true);
+        }
+
         public void Create()
         {
             XmlNodeList mainMenu = null, toolbars = null, statusbar = null, tree = null, contextMenus = null, subsystems = null, descriptions = null;
@@ -398,6 +432,8 @@ namespace ZalneZa.Repository.Metadata.VFPump
                 CreateContextMenus(vf, contextMenus);
                 CreateStatusBars(vf, statusbar);
                 CreateTree(vf, tree, vf.VisualFrameworkTreeNodes);
+                // Last, so every culture the strings above used is recorded.
+                CreateLanguages();
                 transaction.Commit();
             }
         }

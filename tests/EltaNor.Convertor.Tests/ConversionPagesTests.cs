@@ -1,0 +1,143 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AlnoLix.Tools.Configuration;
+using EltaNor.Common;
+using QuateTo.Controls.Forms;
+using Xunit;
+using ZalneZa.Common;
+using ZalneZa.Log;
+using ApplicationContext = EltaNor.Common.ApplicationContext;
+using ApplicationType = EltaNor.Common.ApplicationType;
+using ZalneZaContext = ZalneZa.Common.Application.ApplicationContext;
+
+namespace EltaNor.Convertor.Tests
+{
+    public class ConversionPagesTests : IDisposable
+    {
+        // The client program's application context, through which the repository configuration knows its program.
+        private sealed class ClientProgramContext : ZalneZaContext
+        {
+            public ClientProgramContext(string logFolder)
+                : base(Applications.Get(ApplicationRealm.ApplicationStudio, ZalneZa.Common.ApplicationType.Client),
+                       new FileLogClient { LogFileFolder = logFolder, Level = ZalneZa.Log.LogLevel.Error })
+            {
+            }
+
+            protected override string RegistryRootPath
+            {
+                get { return null; }
+            }
+
+            protected override ZalneZa.Common.Application.IApplicationInfo CreateApplicationInfo()
+            {
+                return new HostInfo();
+            }
+        }
+
+        private sealed class HostInfo : ZalneZa.Common.Application.ApplicationInfo
+        {
+            protected override Version GetVersion()
+            {
+                return typeof(HostInfo).Assembly.GetName().Version;
+            }
+        }
+
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "eltanor-convertor-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            ZalneZaContext.Close();
+            if (Directory.Exists(_folder))
+                Directory.Delete(_folder, true);
+        }
+
+        // The wizard steps from the language page to the version page, takes the version chosen there (an unsupported
+        // one disabled, an absent one hidden), and the store page keeps the wizard where it is when the store is not reachable.
+        [Fact]
+        public void PagesStepFromLanguageToVersionToAStoreThatCannotBeReached()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _folder);
+            new ClientProgramContext(_folder);
+            IRepositoryConfiguration user = DWCoreConfiguration.Singleton.UserConfiguration;
+            user.Registrations.Add("Sales", ConfigurationFactory.CreateDatabase("Sales", DatabaseProviderType.SqlServer2000,
+                "Data Source=localhost;Initial Catalog=Sales;User ID=sa;Password=pw;Connect Timeout=3"));
+            user.Save();
+
+            using (WizardForm wizard = new WizardForm())
+            {
+                ApplicationContext app = new ApplicationContext(ApplicationType.ConvertorWizard, null, null, wizard);
+                ConversionContext context = new ConversionContext(app, wizard) { PreferedLangCultureID = 9 };
+                var versions = new Dictionary<SourceVersion, bool>
+                {
+                    { SourceVersion.Version51, false }, { SourceVersion.Version52, true }, { SourceVersion.Version101, true }
+                };
+                var versionPage = new VersionSelectionPage(context, versions);
+                var cosPage = new COSSelectionPage(context);
+                wizard.AddPage(new LanguageSelectionPage(context));
+                wizard.AddPage(versionPage);
+                wizard.AddPage(cosPage);
+                wizard.AddPage(new ProjectSelectionPage(context));
+                wizard.Run(false);
+                wizard.Show();
+                Application.DoEvents();
+                Assert.IsType<LanguageSelectionPage>(wizard.ActivePage);
+                Assert.Equal(9, context.LangCultureID);
+
+                Button next = Buttons(wizard).First(b => b.Name == "buttonNext");
+                next.PerformClick();
+                Assert.Same(versionPage, wizard.ActivePage);
+                RadioButton[] radios = versionPage.Controls.OfType<RadioButton>().ToArray();
+                Assert.False(radios.Single(r => r.Name == "radioVersion4").Visible);
+                Assert.False(radios.Single(r => r.Name == "radioVersion51").Enabled);
+                radios.Single(r => r.Name == "radioVersion52").Checked = true;
+
+                next.PerformClick();
+                Assert.Same(cosPage, wizard.ActivePage);
+                Assert.Equal(SourceVersion.Version52, context.Version);
+                ComboBox stores = cosPage.Controls.Find("comboRepository", true).OfType<ComboBox>().Single();
+                Assert.Equal("Sales", ((AlnoLix.ObjectModel.ICommonObjectStore)stores.SelectedItem).Name);
+
+                next.PerformClick();
+                Assert.Same(cosPage, wizard.ActivePage);
+                Assert.Null(context.COS);
+                Assert.False(string.IsNullOrEmpty(cosPage.ErrorText));
+                wizard.Close();
+            }
+        }
+
+        // The wizard's command line presets the language, store, user and source version; an unknown source version is
+        // refused with the command line help, as is a language that is no number.
+        [Fact]
+        public void CommandLineFillsTheContextAndRefusesAnUnknownSourceVersion()
+        {
+            new ClientProgramContext(_folder);
+            using (WizardForm wizard = new WizardForm())
+            {
+                ApplicationContext app = new ApplicationContext(ApplicationType.ConvertorWizard, null, null, wizard);
+                ConversionContext context = new ConversionContext(app, wizard);
+                Assert.True(context.ParseCommandLine("wizard.exe -lang:1031 -cos:Sales -user:admin -version:5.2"));
+                Assert.Equal(1031, context.PreferedLangCultureID);
+                Assert.Equal("Sales", context.PreferedCosName);
+                Assert.Equal("admin", context.PreferedUserName);
+                Assert.Equal(SourceVersion.Version52, context.Version);
+
+                Assert.False(app.WithNoMessages(() => context.ParseCommandLine("wizard.exe -version:3.0")));
+                Assert.False(app.WithNoMessages(() => context.ParseCommandLine("wizard.exe -lang:German")));
+                Assert.False(app.WithNoMessages(() => context.ParseCommandLine("wizard.exe -project:Sales")));
+                Assert.Equal(3, app.MessageStack.Count(m => m.Text.StartsWith("Usage: EvroLix.ConvertorWizard.exe")));
+            }
+        }
+
+        private static IEnumerable<Button> Buttons(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is Button) yield return (Button)c;
+                foreach (Button b in Buttons(c)) yield return b;
+            }
+        }
+    }
+}

@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography.X509Certificates;
+using ZalneZa.Common;
+using ZalneZa.Common.Application;
+using ZalneZa.Common.Database;
+using ZalneZa.Log;
+using ZalneZa.Repository.OldClient;
+using ZalneZa.Repository.OldClient.Configuration;
+using ZalneZa.Repository.OldClient.Service;
+using Xunit;
+
+namespace ZalneZa.Repository.OldClient.Tests
+{
+    /// <summary>
+    /// The client configuration's registration-service source, against the registration service (065) started from
+    /// its own host class (WindowsService.OnStart, as mono-service starts it).
+    /// </summary>
+    public class RegistrationServiceClientTests : IDisposable
+    {
+        private const string CertificateName = "Dorveren_Repository_Registration_Service";
+        private static readonly Type WindowsServiceType = Type.GetType("ZalneZa.Repository.RegistrationService.WindowsService, ZalneZa.Repository.RegistrationService", true);
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+        private readonly object _service;
+        private readonly int _port;
+
+        public RegistrationServiceClientTests()
+        {
+            EnsureServiceCertificate();
+            new AdministrationContext();
+            string serviceFolder = Path.GetDirectoryName(WindowsServiceType.Assembly.Location);
+            foreach (string file in Directory.GetFiles(serviceFolder, "ZalneZa.Repository.RegistrationService*.config").Where(f => !f.EndsWith(".exe.config")))
+                File.Delete(file);
+            _service = Activator.CreateInstance(WindowsServiceType, true);
+            WindowsServiceType.GetMethod("OnStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_service, new object[] { new string[0] });
+            object configuration = WindowsServiceType.GetProperty("Configuration").GetValue(null);
+            _port = (int)configuration.GetType().GetProperty("Port").GetValue(configuration);
+        }
+
+        public void Dispose()
+        {
+            WindowsServiceType.GetMethod("OnStop", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_service, null);
+            ApplicationContext.Close();
+            if (Directory.Exists(_folder))
+                Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void ARegistrationIsAddedReadChangedAndRemoved()
+        {
+            var client = new ClientConfiguration(Path.Combine(_folder, "user"), Path.Combine(_folder, "machine"), new Callback());
+            string name = "Service" + Guid.NewGuid().ToString("N");
+            IRepositoryConfiguration service = client.AddConfiguration(ConfigurationScope.Service, name, "Registration service", "http://localhost:" + _port);
+            try
+            {
+                service.SetAdministrationAccess("Administrator", string.Empty);
+                service.Registrations.Add("Sales", ProviderType.PostgreSql, "Host=localhost;Database=sales;Username=suite;Password=suite");
+                service.Save();
+
+                // A second client reads what the service holds.
+                IRepositoryConfiguration read = Reload(name);
+                IRepositoryRegistrationOld sales = read.Registrations["Sales"];
+                Assert.Equal(ProviderType.PostgreSql, sales.Provider);
+                Assert.Contains("database=sales", sales.ConnectionString, StringComparison.OrdinalIgnoreCase);
+                Assert.Equal(new[] { ZalneZa.Common.Security.AuthenticationSystems.Basic.Id }, sales.AuthenticationSystems);
+
+                sales.Description = "Sales data";
+                sales.Save();
+                Assert.Equal("Sales data", Reload(name).Registrations["Sales"].Description);
+
+                Assert.True(sales.Remove());
+                read.Save();
+                IRepositoryConfiguration emptied = Reload(name);
+                Assert.Equal(0, emptied.Registrations.Count);
+                // A registration that does not exist is answered with null.
+                Assert.Null(emptied.Registrations["Sales"]);
+            }
+            finally
+            {
+                client.RemoveConfiguration(ConfigurationScope.Service, name, false);
+            }
+        }
+
+        private IRepositoryConfiguration Reload(string name)
+        {
+            var client = new ClientConfiguration(Path.Combine(_folder, "user"), Path.Combine(_folder, "machine"), new Callback());
+            IRepositoryConfiguration configuration = client.GetConfiguration(ConfigurationScope.Service, name);
+            configuration.SetAdministrationAccess("Administrator", string.Empty);
+            configuration.Refresh();
+            return configuration;
+        }
+
+        /// <summary>
+        /// The client runs in the repository's administration, which reads and writes all registrations.
+        /// </summary>
+        private sealed class AdministrationContext : ApplicationContext
+        {
+            public AdministrationContext()
+                : base(Applications.Get(ApplicationRealm.Repository, ApplicationType.Administration),
+                       new FileLogClient { LogFileFolder = Path.GetTempPath(), Level = LogLevel.Error })
+            {
+            }
+
+            protected override string RegistryRootPath
+            {
+                get { return null; }
+            }
+
+            protected override IApplicationInfo CreateApplicationInfo()
+            {
+                return new HostInfo();
+            }
+        }
+
+        private sealed class HostInfo : ApplicationInfo
+        {
+            protected override Version GetVersion()
+            {
+                return typeof(HostInfo).Assembly.GetName().Version;
+            }
+        }
+
+        private class Callback : IOldClientCallback
+        {
+            public IEnumerable<ObjectId> GetSsoProviders(ObjectId repositoryId)
+            {
+                return null;
+            }
+        }
+
+        /// <summary>
+        /// The service certificate the service and the client look up (LocalMachine\Root, by subject name), with its
+        /// key in Mono's machine key store; made with openssl and Mono's certmgr where it is missing.
+        /// </summary>
+        private static void EnsureServiceCertificate()
+        {
+            var store = new X509Store(StoreName.Root, StoreLocation.LocalMachine);
+            store.Open(OpenFlags.ReadOnly);
+            X509Certificate2 certificate = store.Certificates.Find(X509FindType.FindBySubjectName, CertificateName, false).Cast<X509Certificate2>().FirstOrDefault();
+            store.Close();
+            if (certificate != null && certificate.HasPrivateKey)
+                return;
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string command = "openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=" + CertificateName + " -keyout k.pem -out c.pem"
+                + " && openssl x509 -in c.pem -outform DER -out c.cer"
+                + " && openssl pkcs12 -export -inkey k.pem -in c.pem -out c.pfx -passout pass:x -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1"
+                + " && certmgr -add -c -m Root c.cer && certmgr -importKey -c -m -p x Root c.pfx";
+            using (Process process = Process.Start(new ProcessStartInfo("/bin/sh", "-c \"" + command + "\"") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true }))
+            {
+                process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+            }
+            Directory.Delete(dir, true);
+        }
+    }
+}
