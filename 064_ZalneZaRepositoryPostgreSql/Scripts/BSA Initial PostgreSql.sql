@@ -44,6 +44,7 @@ create table sauditex (idauditex bigint primary key default nextval('sauditex_id
 -- fills them with its types.
 create table tableinfo (name varchar(50) primary key, nameo varchar(50), nameh varchar(50), namex varchar(50), namey varchar(50),
     namecs varchar(50), nameocs varchar(50), namehcs varchar(50), namexcs varchar(50), nameycs varchar(50));
+insert into tableinfo (name, namecs) values ('CUSER', 'cuser'), ('CAUTHOBJ', 'cauthobj');
 create table tablerelations (basetable varchar(50) not null, parenttable varchar(50) not null, basesubsys varchar(50), parentsubsys varchar(50),
     parentfield varchar(50), linkfield varchar(50));
 create table objectinfo (idobjtype varchar(36) primary key, objname varchar(100) not null, tabname varchar(50) not null, taboname varchar(50),
@@ -83,9 +84,12 @@ insert into cpermission values ('7C8794F4-D25B-4A27-8456-90FCDF879AEF', 'C48801C
 insert into cpermission values ('C02E701D-4A93-422A-B81E-8BB6A1250B50', null, 'EditPassword', true);
 insert into cpermission values ('9269B6EB-DA07-4966-8B2D-DC91AA876693', null, 'LogOnAs', true);
 insert into cpermission values ('62ABC862-6B5C-4174-8EDE-2CE541A2402E', null, 'AdministerSSO', true);
+insert into cpermission values ('F0F37625-15B4-4F53-9E4E-8EA5BCE5AFC4', 'BC499A06-9120-40FF-A14B-30AA5A199554', 'AdministerAleaComManager', false);
 
 create table cperm (idauthobj varchar(36) not null references cauthobj, idpermission varchar(36) not null references cpermission,
     idobject varchar(36) not null default '', primary key (idauthobj, idpermission, idobject));
+-- The grants: these rows and (below, once its object type stands) the engine's ProjectOrModelUserPermission objects.
+create view cgrant as select idauthobj, idpermission, idobject from cperm;
 create table crole (idrole varchar(36) primary key, idobject varchar(36) not null, name varchar(200) not null);
 create table crolepermission (idrole varchar(36) not null references crole, idpermission varchar(36) not null references cpermission, primary key (idrole, idpermission));
 create table croleauthobj (idrole varchar(36) not null references crole, idauthobj varchar(36) not null references cauthobj, primary key (idrole, idauthobj));
@@ -137,12 +141,12 @@ create function pf_has_sso_permission(p_user varchar, p_permission varchar) retu
                    where d.issso and p.idpermission = upper(p_permission) and p.idauthobj in (select rf_user_authobjs(p_user))) $$;
 
 create function pf_has_model_permission(p_user varchar, p_model varchar, p_permission varchar) returns boolean language sql stable as $$
-    select exists (select 1 from cperm where idpermission = upper(p_permission) and idobject = upper(p_model) and idauthobj in (select rf_user_authobjs(p_user))) $$;
+    select exists (select 1 from cgrant where idpermission = upper(p_permission) and idobject = upper(p_model) and idauthobj in (select rf_user_authobjs(p_user))) $$;
 
 -- Permissions of a user on the repository ('') or on one object, as (type, permission) rows.
 create function rf_list_permissions(p_user varchar, p_object varchar, p_permission_type varchar)
 returns table (idpermissiontype varchar, idpermission varchar) language sql stable as $$
-    select distinct d.idpermissiontype, d.idpermission from cperm p join cpermission d on d.idpermission = p.idpermission
+    select distinct d.idpermissiontype, d.idpermission from cgrant p join cpermission d on d.idpermission = p.idpermission
     where p.idobject = upper(p_object) and (p_permission_type is null or d.idpermissiontype = upper(p_permission_type))
       and p.idauthobj in (select rf_user_authobjs(p_user)) $$;
 
@@ -255,8 +259,9 @@ begin
     end loop;
 end $$;
 
--- The engine's object types. Each has a data table 'o' || shortname in the engine's row layout (its key, the
--- properties, the eight system columns, then the lazy properties), a history table (data table || 'h') of its
+-- The engine's object types. Each has a data table 'o' || shortname in the engine's row layout (its key 'id' ||
+-- shortname, the properties, the eight system columns, then the lazy properties; the views data table || 'v' and
+-- history table || 'v' show the key as Id, as the engine reads a row), a history table (data table || 'h') of its
 -- checked-in versions and an object table (data table || 'o') of its keys, registered for the replication in
 -- tableinfo and objectinfo, and the procedures the engine calls by <code><shortname><interface tag>:
 -- sw select by a where clause (@@ marks a column), sa insert, sc update, so check out, si check in,
@@ -268,7 +273,7 @@ begin
     raise exception '<DBErr Proc="%" Err="%"><Proc Name="User" Val="%"/></DBErr>', p_proc, p_err, coalesce(p_user, '');
 end $$;
 
-create function rdf_object_type(p_idobjtype varchar, p_name varchar, p_shortname varchar, p_columns varchar, p_lazy varchar default null, p_key varchar default 'id',
+create function rdf_object_type(p_idobjtype varchar, p_name varchar, p_shortname varchar, p_columns varchar, p_lazy varchar default null, p_key varchar default null,
     p_authorization boolean default false)
 returns void language plpgsql as $f$
 declare
@@ -279,27 +284,30 @@ declare
     vals varchar := '';
     sets varchar := '';
     lazy boolean := false;
+    k varchar := coalesce(p_key, 'id' || lower(p_shortname));
+    cl varchar := '';
     c record;
 begin
     if p_columns is not null then
         execute format('create table %I (%I varchar(36) primary key, %s, stamptime timestamp, stampstatus integer not null default 0, stampactor varchar(36), '
             'stampversion integer not null default 0, stampcomment varchar(2000), isstatic boolean not null default false, isinitial boolean not null default false, '
-            'ucparentid varchar(36)%s)', t, p_key, p_columns, coalesce(', ' || p_lazy, ''));
+            'ucparentid varchar(36)%s)', t, k, p_columns, coalesce(', ' || p_lazy, ''));
     end if;
-    execute format('create table %I (like %I, primary key (%I, stampversion))', t || 'h', t, p_key);
-    execute format('create table %I (%I varchar(36) primary key)', t || 'o', p_key);
+    execute format('create table %I (like %I, primary key (%I, stampversion))', t || 'h', t, k);
+    execute format('create table %I (%I varchar(36) primary key)', t || 'o', k);
     insert into sobjtype (idobjtype, name, shortname) values (upper(p_idobjtype), p_name, p_shortname);
-    insert into tableinfo (name, nameo, nameh) values (t, t || 'o', t || 'h');
-    insert into objectinfo (idobjtype, objname, tabname, taboname, tabhname, fieldname, objecttype) values (upper(p_idobjtype), p_name, t, t || 'o', t || 'h', p_key, p_name);
+    insert into tableinfo (name, nameo, nameh, namecs, nameocs, namehcs) values (upper(t), upper(t || 'o'), upper(t || 'h'), t, t || 'o', t || 'h');
+    insert into objectinfo (idobjtype, objname, tabname, taboname, tabhname, fieldname, objecttype) values (upper(p_idobjtype), p_name, t, t || 'o', t || 'h', k, p_name);
     for c in select column_name::varchar as name, data_type::varchar as type from information_schema.columns
              where table_schema = current_schema() and table_name = t order by ordinal_position loop
         if c.name = 'ucparentid' then lazy := true; end if;
+        if c.name <> k then cl := cl || ', ' || quote_ident(c.name); end if;
         continue when c.name in ('stamptime', 'stampstatus', 'stampactor', 'stampversion', 'stampcomment', 'isstatic', 'isinitial', 'ucparentid');
-        params := params || format('p_%s %s default null, ', case when c.name = p_key then 'id' else c.name end,
-            case c.type when 'timestamp without time zone' then 'timestamptz' when 'text' then 'text' when 'integer' then 'integer' when 'boolean' then 'boolean' else 'varchar' end);
+        params := params || format('p_%s %s default null, ', case when c.name = k then 'id' else c.name end,
+            case c.type when 'timestamp without time zone' then 'timestamptz' when 'text' then 'text' when 'integer' then 'integer' when 'boolean' then 'boolean' when 'bytea' then 'bytea' else 'varchar' end);
         cols := cols || format('%I, ', c.name);
-        vals := vals || format('p_%s, ', case when c.name = p_key then 'id' else c.name end);
-        if c.name <> p_key then
+        vals := vals || format('p_%s, ', case when c.name = k then 'id' else c.name end);
+        if c.name <> k then
             sets := sets || format(case when lazy then '%1$I = case when p_update_lazy_properties then p_%1$s else %1$I end, ' else '%1$I = p_%1$s, ' end, c.name);
         end if;
         if c.type = 'text' then
@@ -307,29 +315,33 @@ begin
         end if;
     end loop;
 
+    -- The rows as the engine reads them: the key as Id.
+    execute format('create view %I as select %I as id%s from %I', t || 'v', k, cl, t);
+    execute format('create view %I as select %I as id%s from %I', t || 'hv', k, cl, t || 'h');
+
     execute format($x$create function %I(p_querydef varchar default '', p_with_lazy_fields integer default 0, p_return_type integer default 0)
         returns setof %I language plpgsql stable as $b$ begin
         return query execute 'select * from %I where ' || coalesce(nullif(trim(replace(p_querydef, '@@', '')), ''), 'true') || ' order by 1';
-        end $b$ $x$, 'sw' || s, t, t);
+        end $b$ $x$, 'sw' || s, t || 'v', t || 'v');
 
     execute format($x$create function %1$I(%2$s p_create_uniquename boolean default false, p_user varchar default null, p_immediate_checkin boolean default false)
-        returns setof %3$I language plpgsql as $b$ begin
+        returns setof %10$I language plpgsql as $b$ begin
         insert into %9$I (%7$I) values (p_id);
         insert into %3$I (%4$s stamptime, stampstatus, stampactor, stampversion)
         values (%5$s get_utc_date(), case when p_immediate_checkin then 0 else 3 end, upper(p_user), case when p_immediate_checkin then 1 else 0 end);
         if p_immediate_checkin then insert into %6$I select * from %3$I where %7$I = p_id; end if;
         if %8$L then insert into cauthobj (idauthobj, name) select %7$I, name from %3$I where %7$I = p_id; end if;
-        return query select * from %3$I where %7$I = p_id;
-        end $b$ $x$, 'sa' || s, params, t, cols, vals, t || 'h', p_key, p_authorization, t || 'o');
+        return query select * from %10$I where id = p_id;
+        end $b$ $x$, 'sa' || s, params, t, cols, vals, t || 'h', k, p_authorization, t || 'o', t || 'v');
 
     execute format($x$create function %1$I(%2$s p_create_uniquename boolean default false, p_update_lazy_properties boolean default false, p_user varchar default null)
-        returns setof %3$I language plpgsql as $b$ begin
+        returns setof %6$I language plpgsql as $b$ begin
         if not exists (select 1 from %3$I where %5$I = p_id and stampstatus in (2, 3) and stampactor = upper(p_user)) then
             perform rdf_raise(%1$L, 16, p_user);
         end if;
         update %3$I set %4$s stamptime = get_utc_date() where %5$I = p_id;
-        return query select * from %3$I where %5$I = p_id;
-        end $b$ $x$, 'sc' || s, params, t, sets, p_key);
+        return query select * from %6$I where id = p_id;
+        end $b$ $x$, 'sc' || s, params, t, sets, k, t || 'v');
 
     execute format($x$create function %1$I(p_id varchar, p_recursive boolean default false, p_silent boolean default false, p_user varchar default null)
         returns table (id varchar, stamptime timestamp, idobjtype varchar) language plpgsql as $b$ #variable_conflict use_column
@@ -339,7 +351,7 @@ begin
         end if;
         update %2$I set stampstatus = 2, stampactor = upper(p_user), stamptime = get_utc_date() where %3$I = upper(p_id) and stampstatus = 0;
         return query select %3$I, %2$I.stamptime, %4$L::varchar from %2$I where %3$I = upper(p_id);
-        end $b$ $x$, 'so' || s, t, p_key, upper(p_idobjtype));
+        end $b$ $x$, 'so' || s, t, k, upper(p_idobjtype));
 
     execute format($x$create function %1$I(p_id varchar, p_recursive boolean default false, p_comment varchar default null, p_user varchar default null)
         returns table (id varchar, stamptime timestamp, idobjtype varchar) language plpgsql as $b$ #variable_conflict use_column
@@ -351,7 +363,7 @@ begin
         delete from %2$I where %3$I = upper(p_id) and stampstatus = 1;
         update %2$I set stampstatus = 0, stampversion = stampversion + 1, stampcomment = p_comment, stamptime = get_utc_date() where %3$I = upper(p_id);
         insert into %4$I select * from %2$I where %3$I = upper(p_id);
-        end $b$ $x$, 'si' || s, t, p_key, t || 'h', upper(p_idobjtype));
+        end $b$ $x$, 'si' || s, t, k, t || 'h', upper(p_idobjtype));
 
     execute format($x$create function %1$I(p_id varchar, p_recursive boolean default false, p_user varchar default null)
         returns table (id varchar, stamptime timestamp, idobjtype varchar) language plpgsql as $b$ #variable_conflict use_column
@@ -362,7 +374,7 @@ begin
         delete from %2$I where %3$I = upper(p_id);
         insert into %2$I select * from %4$I where %3$I = upper(p_id) order by stampversion desc limit 1;
         return query select %3$I, %2$I.stamptime, %5$L::varchar from %2$I where %3$I = upper(p_id);
-        end $b$ $x$, 'su' || s, t, p_key, t || 'h', upper(p_idobjtype));
+        end $b$ $x$, 'su' || s, t, k, t || 'h', upper(p_idobjtype));
 
     execute format($x$create function %1$I(p_id varchar, p_recursive boolean default false, p_silent boolean default false, p_parent_operation varchar default '',
         p_undelete boolean default false, p_user varchar default null)
@@ -374,26 +386,43 @@ begin
         update %2$I set stampstatus = case when not p_undelete then 1 when stampversion > 0 then 0 else 3 end, stampactor = upper(p_user), stamptime = get_utc_date()
         where %3$I = upper(p_id) and stampstatus <> case when p_undelete then 0 else 1 end;
         return query select %3$I, %2$I.stamptime, %4$L::varchar from %2$I where %3$I = upper(p_id);
-        end $b$ $x$, 'sd' || s, t, p_key, upper(p_idobjtype));
+        end $b$ $x$, 'sd' || s, t, k, upper(p_idobjtype));
 
     execute format($x$create function %1$I(p_id varchar) returns table (id varchar, stamptime timestamp, stampstatus integer, stampactor varchar, stampversion integer, stampcomment varchar)
         language sql stable as $b$ select %3$I, stamptime, stampstatus, stampactor, stampversion, stampcomment from %2$I where %3$I = upper(p_id) order by stampversion $b$ $x$,
-        'ss' || s, t || 'h', p_key);
+        'ss' || s, t || 'h', k);
 
     execute format($x$create function %1$I(p_id varchar, p_version integer) returns setof %2$I language sql stable as $b$
-        select * from %2$I where %3$I = upper(p_id) and stampversion = p_version $b$ $x$, 'sh' || s, t || 'h', p_key);
+        select * from %2$I where id = upper(p_id) and stampversion = p_version $b$ $x$, 'sh' || s, t || 'hv');
 end $f$;
 
 select rdf_object_type('4597f63d-9484-4943-8da2-c183c6c5ec06', 'SsoSetting', 'Setting', null, null, 'idsetting');
 select rdf_object_type('b4769ab8-6f13-42c6-a5c6-6ff40f17cd63', 'SsoManualUser', 'SsoUser',
     'name varchar(50) not null, description varchar(200), password varchar(2000), passworddate timestamp, forcepasswordchange integer default 0, '
     'passwordlifetimecheckdisabled integer default 0, accountdisabled integer default 0, badlogincount integer default 0, culture varchar(20), validity varchar(500), usersecurity varchar(500)',
-    'passwordhistory text', 'id', true);
+    'passwordhistory text', null, true);
 select rdf_object_type('f4a59fd6-62b6-4cc3-8ff6-1a05706fc17b', 'SsoManualGroup', 'SsoGroup',
-    'name varchar(50) not null, description varchar(200), idparentmanualgroup varchar(36), accountdisabled integer default 0, validity varchar(500)', null, 'id', true);
+    'name varchar(50) not null, description varchar(200), idparentmanualgroup varchar(36), accountdisabled integer default 0, validity varchar(500)', null, null, true);
 select rdf_object_type('4219f15a-d834-444e-b6b1-7c28b2d34481', 'SsoManualUserManualGroup', 'SsoUserGroup', 'idmanualuser varchar(36) not null, idmanualgroup varchar(36) not null');
+-- The registered SSO providers (per database interface) with the authorization object types they bring, and
+-- the users and groups of a provider that are members of the repository.
+select rdf_object_type('a64b59b6-8015-4f1d-a04c-7d0cb4a60fab', 'SsoProviderEntry', 'SsoProvider',
+    'ssotype varchar(36) not null, path varchar(500) not null, version varchar(30) not null, parameter text, information bytea not null, idversion varchar(36) not null', 'assembly bytea');
+select rdf_object_type('ab602114-3ab3-4001-8088-3c4f1954d78b', 'AuthorizationObjectType', 'AuthObjType',
+    'name varchar(50) not null, description varchar(200), enum integer not null, ssotype varchar(36), type integer not null');
+select rdf_object_type('abd8db1a-ecc4-449e-9c69-f21fae92644e', 'SsoCustomUser', 'SsoCustUser',
+    'name varchar(255) not null, description varchar(200), identifier varchar(255) not null, ssotype varchar(36) not null, accountdisabled integer default 0, validity varchar(500)', null, null, true);
+select rdf_object_type('9e4e2da6-7621-450e-b9f7-5b9d80b3b266', 'SsoCustomGroup', 'SsoCustGroup',
+    'name varchar(255) not null, description varchar(200), original varchar(200), identifier varchar(255) not null, ssotype varchar(36) not null, accountdisabled integer default 0, '
+    'validity varchar(500)', null, null, true);
+select rdf_object_type('284f65ef-053e-40d5-94a3-09f9f190815a', 'SsoCustomUserManualGroup', 'SsoCustUserGroup', 'idcustomuser varchar(36) not null, idmanualgroup varchar(36) not null');
+select rdf_object_type('db144d6c-68e9-46ef-88da-102fc9ee8ca3', 'SsoCustomGroupManualGroup', 'SsoCustGroupGroup', 'idcustomgroup varchar(36) not null, idmanualgroup varchar(36) not null');
 select rdf_object_type('db40315f-8f7a-474d-aafb-41c9dde2a258', 'Project', 'Project',
     'name varchar(50) not null, description varchar(200), upgradeversion integer default 0, idprojectstatustype varchar(36)');
+select rdf_object_type('a0501b9f-0cc7-421d-b9a9-3abf99f47f5a', 'ProjectOrModelUserPermission', 'ProjUserPerm',
+    'idpermission varchar(36) not null, idauthorizationobject varchar(36) not null, idprojectormodel varchar(36) not null');
+create or replace view cgrant as select idauthobj, idpermission, idobject from cperm
+    union all select idauthorizationobject, idpermission, idprojectormodel from oprojuserperm where stampstatus <> 1;
 select rdf_object_type('a0dbd1b8-79ea-4383-bd7f-6466ba27d719', 'DashboardCatalog', 'DashCatalog',
     'idproject varchar(36) not null, name varchar(50) not null, description varchar(200), upgradeversion integer default 0, idprojectcontent varchar(36), '
     'projectcontentstate integer default 0, isprojectcontentprotected integer default 0');
@@ -402,14 +431,15 @@ select rdf_object_type('a0dbd1b8-79ea-4383-bd7f-6466ba27d719', 'DashboardCatalog
 create view oauthobj as select idauthobj as id, idauthobjtype as idauthorizationobjecttype, name, null::varchar(200) as description, name as identity,
     1 as active, 0 as addedbylogon, null::timestamp as stamptime, 0 as stampstatus, null::varchar(36) as stampactor, 1 as stampversion,
     null::varchar(2000) as stampcomment, false as isstatic, false as isinitial, null::varchar(36) as ucparentid from cauthobj;
-select rdf_object_type('52c8b414-3572-4bf3-b6f0-072eb6435907', 'AuthorizationObject', 'AuthObj', null);
+select rdf_object_type('52c8b414-3572-4bf3-b6f0-072eb6435907', 'AuthorizationObject', 'AuthObj', null, null, 'id');
 
 -- The system user (static: no password policy), with no password until the installation sets one; it is its own
 -- authorization object.
-insert into ossouser (id, name, passworddate, passwordlifetimecheckdisabled, stamptime, stampstatus, stampversion)
+insert into ossouser (idssouser, name, passworddate, passwordlifetimecheckdisabled, stamptime, stampstatus, stampversion)
     values ('FE4B3AAD-6E53-49EE-B6FF-B5329AD8D8B6', 'System', now(), 1, now(), 0, 1);
 insert into ossouserh select * from ossouser;
-insert into ossousero select id from ossouser;
+insert into ossousero select idssouser from ossouser;
 insert into osettingo select idsetting from osetting;
 insert into cauthobj (idauthobj, name) values ('FE4B3AAD-6E53-49EE-B6FF-B5329AD8D8B6', 'System');
+insert into cperm (idauthobj, idpermission) select 'FE4B3AAD-6E53-49EE-B6FF-B5329AD8D8B6', idpermission from cpermission;
 insert into sobjstatic (idobject, idobjtype) values ('FE4B3AAD-6E53-49EE-B6FF-B5329AD8D8B6', 'B4769AB8-6F13-42C6-A5C6-6FF40F17CD63');

@@ -18,7 +18,7 @@ namespace SolviTix.Repository.AdminTools
     /// manager reachable through the static properties.
     /// </summary>
     public class ApplicationContext :
-        BI.Common.Application.ApplicationContext
+        ZalneZa.Common.Application.ApplicationContext
     {
         private readonly ClientConfiguration _configuration;
         private readonly RepositoryManager _manager;
@@ -27,7 +27,7 @@ namespace SolviTix.Repository.AdminTools
             LogMode mode,
             IArgumentProvider logArguments)
             : base(
-                Applications.Get(ApplicationRealm.Repository, ApplicationType.PMRepositoryClient),
+                Applications.Get(ApplicationRealm.Repository, ApplicationType.Console),
                 new RepositoryLog(mode),
                 false)
         {
@@ -37,8 +37,8 @@ namespace SolviTix.Repository.AdminTools
             // its default.
             if (logArguments.IsPresent(LogLevelArg.ID))
             {
-                BI.Common.Console.Log.LogLevel consoleLevel = logArguments.GetArgument<LogLevelArg>().FirstItem;
-                BI.Log.LogLevel logLevel = Convert(consoleLevel);
+                ZalneZa.Common.Console.Log.LogLevel consoleLevel = logArguments.GetArgument<LogLevelArg>().FirstItem;
+                ZalneZa.Log.LogLevel logLevel = Convert(consoleLevel);
 
                 var repositoryLog = (RepositoryLog)Log;
                 repositoryLog.SetLogLevel(logLevel);
@@ -83,37 +83,32 @@ namespace SolviTix.Repository.AdminTools
         }
 
         /// <summary>
-        /// Maps console levels to log levels one step down; None and Error both turn logging off.
-        /// Any other value throws.
+        /// Maps each console level to the log level of the same name. Any other value throws.
         /// </summary>
-        private static BI.Log.LogLevel Convert(LogLevel consoleLevel)
+        private static ZalneZa.Log.LogLevel Convert(LogLevel consoleLevel)
         {
-            BI.Log.LogLevel logLevel;
+            ZalneZa.Log.LogLevel logLevel;
 
             switch (consoleLevel)
             {
-                case LogLevel.None:
-                    logLevel = BI.Log.LogLevel.Off;
+                case LogLevel.Critical:
+                    logLevel = ZalneZa.Log.LogLevel.Critical;
                     break;
 
                 case LogLevel.Error:
-                    logLevel = BI.Log.LogLevel.Off;
+                    logLevel = ZalneZa.Log.LogLevel.Error;
                     break;
 
-                case LogLevel.MinimumTrace:
-                    logLevel = BI.Log.LogLevel.Error;
+                case LogLevel.Warn:
+                    logLevel = ZalneZa.Log.LogLevel.Warn;
                     break;
 
-                case LogLevel.MajorTrace:
-                    logLevel = BI.Log.LogLevel.Warning;
+                case LogLevel.Info:
+                    logLevel = ZalneZa.Log.LogLevel.Info;
                     break;
 
-                case LogLevel.GeneralTrace:
-                    logLevel = BI.Log.LogLevel.Info;
-                    break;
-
-                case LogLevel.MaximumTrace:
-                    logLevel = BI.Log.LogLevel.Debug;
+                case LogLevel.Debug:
+                    logLevel = ZalneZa.Log.LogLevel.Debug;
                     break;
 
                 default:

@@ -120,6 +120,12 @@ namespace ZalneZa.Repository.PostgreSql.Tests
             {
                 return new HostInfo();
             }
+
+            // The tool's root is the tests' folder (under the test runner the entry assembly is the runner's).
+            protected override string ApplicationPath
+            {
+                get { return System.IO.Path.GetDirectoryName(typeof(TestContext).Assembly.Location); }
+            }
         }
 
         private sealed class HostInfo : ApplicationInfo

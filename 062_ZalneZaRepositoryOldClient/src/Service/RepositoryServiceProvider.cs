@@ -79,7 +79,7 @@ namespace ZalneZa.Repository.OldClient.Service
 		{
 			// Only a provider that creates its own user context subscribes to session events and
 			// closes that context on disposal.
-			if (!UserContext.IsValid)
+			if (UserContext.Service<RepositoryUserContext>() == null)
 			{
 				_userContext = new RepositoryUserContext(false);
 				UserContext.ContextCreated += OnCreateSession;

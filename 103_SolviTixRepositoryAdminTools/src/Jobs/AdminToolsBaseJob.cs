@@ -26,7 +26,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 
             // The context is created before the session so logging is set up for the rest of the
             // job.
-            var applicationContext = new ApplicationContext(LogMode.RapidPut, base.LogArguments);
+            var applicationContext = new ApplicationContext(LogMode.FireAndForget, base.LogArguments);
 
             // Each run gets a fresh session id, so sessions from separate runs never share one.
             var clientSessionId = new SessionId(Guid.NewGuid().ToString());

@@ -7,6 +7,7 @@ using System.Diagnostics.CodeAnalysis;
 using ZalneZa.Common.Console;
 using ZalneZa.Common.Console.Common;
 using ZalneZa.Common.Console.Common.Database;
+using DatabaseArgumentsAdjuster = ZalneZa.Common.Console.Common.Database.DatabaseArgumentsAdjuster;
 using ZalneZa.Common.Console.Arguments.Database;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Database.Common;
@@ -50,7 +51,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 
          // Both tablespace user and password must be present; with only one of them the tablespace
          // user is not tested.
-         if (IsPresent(ZalneZa.Common.Console.Arguments.Database.OracleTablespaceUserArg.ID) && IsPresent(ZalneZa.Common.Console.Arguments.Database.OracleTablespacePasswordArg.ID))
+         if (IsPresent(ZalneZa.Common.Console.Arguments.Database.TablespaceUserArg.ID) && IsPresent(ZalneZa.Common.Console.Arguments.Database.TablespacePasswordArg.ID))
          {
             string testedTsUserId;
             bool isTsOK = TryConnection(connection, out testedTsUserId, ConnectionStringBuilder.KnownFixtures.TablespaceUser);
@@ -126,7 +127,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 			_argumentsAdjuster.FillArguments(mandatoryArgs, optionalArgs);
          // Tablespace user and password start as optional and are removed below for providers
          // other than Oracle.
-         optionalArgs.AddRange(new[] { OracleTablespaceUserArg.ID, OracleTablespacePasswordArg.ID });
+         optionalArgs.AddRange(new[] { TablespaceUserArg.ID, TablespacePasswordArg.ID });
 		}
 
 		protected override void AdjustArguments(IArgumentLister argumentRegistry, IArgumentCollection mandatoryArgs, IArgumentCollection optionalArgs)
@@ -137,7 +138,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 			if (_argumentsAdjuster.Provider.HasValue)
 			{
 				if (ProviderType.Oracle != _argumentsAdjuster.Provider) {
-               optionalArgs.RemoveRange(new[] { OracleTablespaceUserArg.ID, OracleTablespacePasswordArg.ID });
+               optionalArgs.RemoveRange(new[] { TablespaceUserArg.ID, TablespacePasswordArg.ID });
 				}
 			}
 		}

@@ -7,6 +7,7 @@ using System.Diagnostics.CodeAnalysis;
 using ZalneZa.Common.Console;
 using ZalneZa.Common.Console.Common;
 using ZalneZa.Common.Console.Common.Database;
+using DatabaseArgumentsAdjuster = ZalneZa.Common.Console.Common.Database.DatabaseArgumentsAdjuster;
 using ZalneZa.Common.Console.Arguments.Database;
 using ZalneZa.Common.Database;
 using ZalneZa.Common.Database.Common;
@@ -99,11 +100,11 @@ namespace SolviTix.Repository.AdminTools.Jobs
       private void CheckOracle(IDatabaseManager admin)
       {
          var oracleAdmin = (IOracleManager)admin;
-         string tablespaceName = GetValue(ZalneZa.Common.Console.Arguments.Database.OracleTablespaceNameArg.ID);
+         string tablespaceName = GetValue(ZalneZa.Common.Console.Arguments.Database.TablespaceNameArg.ID);
          // The tablespace is checked before the user; both results are needed to pick the exit
          // code.
          bool tempBi = oracleAdmin.DoesTablespaceExist(tablespaceName);
-         string tablespaceUserName = GetValue(ZalneZa.Common.Console.Arguments.Database.OracleTablespaceUserArg.ID);
+         string tablespaceUserName = GetValue(ZalneZa.Common.Console.Arguments.Database.TablespaceUserArg.ID);
          // Parameter for user existence check must be string in uppper case (Oracle identifier)
          tablespaceUserName = tablespaceUserName.ToUpper();
          bool tempBiUser = oracleAdmin.DoesUserExist(tablespaceUserName);
@@ -136,7 +137,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 			base.FillArguments(mandatoryArgs, optionalArgs);
 			_argumentsAdjuster.FillArguments(mandatoryArgs, optionalArgs);
          // The tablespace user is mandatory only for Oracle; AdjustArguments removes it otherwise.
-         mandatoryArgs.Add(ZalneZa.Common.Console.Arguments.Database.OracleTablespaceUserArg.ID);
+         mandatoryArgs.Add(ZalneZa.Common.Console.Arguments.Database.TablespaceUserArg.ID);
       }
 
 		protected override void AdjustArguments(IArgumentLister argumentRegistry, IArgumentCollection mandatoryArgs, IArgumentCollection optionalArgs)
@@ -147,7 +148,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 			// its optional arguments then.
 			if (!_argumentsAdjuster.Provider.HasValue || ProviderType.Oracle != _argumentsAdjuster.Provider)
 			{
-				mandatoryArgs.Remove(ZalneZa.Common.Console.Arguments.Database.OracleTablespaceUserArg.ID);
+				mandatoryArgs.Remove(ZalneZa.Common.Console.Arguments.Database.TablespaceUserArg.ID);
 			}
 		}
       protected override void DoBuildHelp(IJobDocument jobdoc)

@@ -101,8 +101,8 @@ namespace SolviTix.Repository.AdminTools.Jobs
                 connDesc = GetValue(Arguments.ContentConnection.ContentConnectionDescriptionArg.ID);
                 conn= Project.ProjectContentConnections.Add();
                 conn.ConnectionType = ContentConnectionType;
-                conn.NameProjectSharedString = CreateContentConnectionString(EProjectSharedStringType.Message, ContentConnectionStringName, connName);
-                conn.DescProjectSharedString = CreateContentConnectionString(EProjectSharedStringType.Description, ContentConnectionStringDescription, connDesc);
+                conn.NameProjectSharedString = CreateContentConnectionString(EProjectSharedStringType.ContentConnectionName, ContentConnectionStringName, connName);
+                conn.DescProjectSharedString = CreateContentConnectionString(EProjectSharedStringType.ContentConnectionDescription, ContentConnectionStringDescription, connDesc);
                 conn.IDContentProvider = ContentConnectionJob.ContentProviderId;
                 conn.XMLConfiguration = ContentConnectionEmptyXmlConfiguration;
                 UpdateXmlConfiguration(conn);

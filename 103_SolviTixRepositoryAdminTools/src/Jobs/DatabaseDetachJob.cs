@@ -3,6 +3,7 @@ using ZalneZa.Common.Console.Arguments;
 using ZalneZa.Common.Console.Arguments.Database;
 using ZalneZa.Common.Console.Common;
 using ZalneZa.Common.Console.Common.Database;
+using DatabaseArgumentsAdjuster = ZalneZa.Common.Console.Common.Database.DatabaseArgumentsAdjuster;
 using ZalneZa.Common.Console.ConsoleTools;
 using ZalneZa.Common.Database.Common;
 using ZalneZa.Common.Database;
@@ -42,7 +43,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
             get { return "Detaches database"; }
         }
 
-        public override Help.GroupId Group
+        public override ZalneZa.Common.Console.ConsoleTools.Help.GroupId Group
         {
             get { return Help.KnownGroups.Database; }
         }

@@ -8,6 +8,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 	using ZalneZa.Common.Console.Arguments.Database;
 	using ZalneZa.Common.Console.Common;
 	using ZalneZa.Common.Console.Common.Database;
+	using DatabaseArgumentsAdjuster = ZalneZa.Common.Console.Common.Database.DatabaseArgumentsAdjuster;
 	using ZalneZa.Common.Console.ConsoleTools;
 
 	using JobResult = ZalneZa.Common.Console.ConsoleTools.JobResult;
@@ -70,7 +71,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 			}
 		}
 
-		public override Help.GroupId Group
+		public override ZalneZa.Common.Console.ConsoleTools.Help.GroupId Group
 		{
 			get
 			{

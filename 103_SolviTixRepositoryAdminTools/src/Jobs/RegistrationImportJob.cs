@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using ZalneZa.Common.Console;
-using ZalneZa.Common.Console.Argument;
 using ZalneZa.Common.Console.Arguments;
 using ZalneZa.Common.Console.ConsoleTools;
 using ZalneZa.Common.Console.ConsoleTools.Help;

@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using ZalneZa.Common.Console;
 using ZalneZa.Common.Console.Common;
 using ZalneZa.Common.Console.Common.Database;
+using DatabaseArgumentsAdjuster = ZalneZa.Common.Console.Common.Database.DatabaseArgumentsAdjuster;
 using ZalneZa.Common.Console.ConsoleTools;
 using ZalneZa.Common.Console.ConsoleTools.Help;
-using ZalneZa.Common.Console.Messages.Messages;
 using SolviTix.Repository.AdminTools.Arguments.Repository;
 using SolviTix.Repository.AdminTools.Help;
 using SolviTix.Repository.AdminTools.Jobs.Repository;
@@ -28,7 +28,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
       {
          // The adjuster adds and removes database arguments. It uses the shared provider's catalog
          // and tablespace initializer.
-         _argumentsAdjuster = new DatabaseArgumentsAdjuster(this, DbProviderFixture.Shared.InitCatalogAndTablespace);
+         _argumentsAdjuster = new DatabaseArgumentsAdjuster(this, new[] { DbProviderFixture.Shared.InitCatalogAndTablespace });
       }
 
       protected override IEnumerable<string> AlternateNames
@@ -75,9 +75,9 @@ namespace SolviTix.Repository.AdminTools.Jobs
       protected override void ExecuteJob()
       {
          var jobWorker = new RegistrationWorker(this);
-         // Unlike RegistrationAddJob, this passes allowAdd false. The flag is passed exactly as
+         // Unlike RegistrationAddJob, this passes addOnly false. The flag is passed exactly as
          // named; its effect depends on RegistrationWorker.
-         Result = jobWorker.ProceedRegistration(allowAdd: false, noChange: false);
+         Result = jobWorker.ProceedRegistration(addOnly: false, changeOnly: false);
       }
 
       protected override void FillArguments(IArgumentCollection mandatoryArgs, IArgumentCollection optionalArgs)
@@ -108,7 +108,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 
       public RegistrationAddJob()
       {
-         _argumentsAdjuster = new DatabaseArgumentsAdjuster(this, DbProviderFixture.Shared.InitCatalogAndTablespace);
+         _argumentsAdjuster = new DatabaseArgumentsAdjuster(this, new[] { DbProviderFixture.Shared.InitCatalogAndTablespace });
       }
 
       protected override IEnumerable<ArgId> MandatoryArgs
@@ -150,9 +150,9 @@ namespace SolviTix.Repository.AdminTools.Jobs
       protected override void ExecuteJob()
       {
          var jobWorker = new RegistrationWorker(this);
-         // The only difference from RegistrationAddChangeJob is allowAdd true. Both jobs pass
-         // noChange false.
-         Result = jobWorker.ProceedRegistration(allowAdd: true, noChange: false);
+         // The only difference from RegistrationAddChangeJob is addOnly true. Both jobs pass
+         // changeOnly false.
+         Result = jobWorker.ProceedRegistration(addOnly: true, changeOnly: false);
       }
 
       protected override void FillArguments(IArgumentCollection mandatoryArgs, IArgumentCollection optionalArgs)

@@ -11,6 +11,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 	using ZalneZa.Common.Console.Arguments.Database;
 	using ZalneZa.Common.Console.Common;
 	using ZalneZa.Common.Console.Common.Database;
+	using DatabaseArgumentsAdjuster = ZalneZa.Common.Console.Common.Database.DatabaseArgumentsAdjuster;
 	using ZalneZa.Common.Console.ConsoleTools;
 	using ZalneZa.Common.Database;
 	using ZalneZa.Common.Database.Common;

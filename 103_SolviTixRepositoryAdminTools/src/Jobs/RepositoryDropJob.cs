@@ -4,6 +4,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
     using ZalneZa.Common.Console.Arguments.Database;
     using ZalneZa.Common.Console.Common;
     using ZalneZa.Common.Console.Common.Database;
+    using DatabaseArgumentsAdjuster = ZalneZa.Common.Console.Common.Database.DatabaseArgumentsAdjuster;
     using ZalneZa.Common.Console.ConsoleTools;
     using ZalneZa.Common.Console.ConsoleTools.Help;
     using ZalneZa.Common.Console.Help;
@@ -66,7 +67,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
                 // The drop descriptor is built from this job's database arguments, which the
                 // adjuster fills in.
                 var ddtf = new RepositoryDropDatabaseDescriptorFactory(this);
-                var dds = ddtf.Execute().Descriptor;
+                var dds = ddtf.Execute<RepositoryDropDatabaseDescriptorFactory>().Descriptor;
                 reg.DeleteRepositorySchema(dds);
             }
             else
@@ -93,6 +94,8 @@ namespace SolviTix.Repository.AdminTools.Jobs
 
             optionalArgs.Add(DbSchemaUserNameArg.ID);
             optionalArgs.Add(DbDropModeArg.ID);
+            // The drop factory reads the database name as the create job takes it.
+            optionalArgs.Add(DbDatabaseNameArg.ID);
         }
 
         /// <summary>
@@ -121,9 +124,9 @@ namespace SolviTix.Repository.AdminTools.Jobs
             {
                 argDoc.Notes.Add(
                         new TextUnit("mandatory when "),
-                        new TextUnits.HighlightUnit(DbDropModeArg.ID.AsString),
+                        new ZalneZa.Common.Console.Help.TextUnits.HighlightUnit(DbDropModeArg.ID.AsString),
                         new TextUnit(" contains value '"),
-                        new TextUnits.HighlightUnit(((DbDropMode)DbDropMode.All).ToString()),
+                        new ZalneZa.Common.Console.Help.TextUnits.HighlightUnit(((DbDropMode)DbDropMode.DropAll).ToString()),
                         new TextUnit("'"));
             }
         }

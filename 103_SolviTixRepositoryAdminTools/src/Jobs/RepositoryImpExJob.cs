@@ -26,7 +26,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 			get;
 		}
 
-		public override Help.GroupId Group
+		public override ZalneZa.Common.Console.ConsoleTools.Help.GroupId Group
 		{
 			get
 			{

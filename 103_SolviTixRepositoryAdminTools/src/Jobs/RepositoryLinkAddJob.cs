@@ -42,7 +42,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 			}
 		}
 
-		public override Help.GroupId Group
+		public override ZalneZa.Common.Console.ConsoleTools.Help.GroupId Group
 		{
 			get
 			{

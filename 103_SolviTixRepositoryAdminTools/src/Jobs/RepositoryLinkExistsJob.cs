@@ -51,8 +51,8 @@ namespace SolviTix.Repository.AdminTools.Jobs
             // Help notes must keep the exit levels in step with the success and failure results
             // set in ExecuteJob.
             jobdoc.Notes.Add(new TextUnit("Error Level:"));
-            jobdoc.Notes.Add(new[] { TextUnits.IndentUnit.One, new TextUnit("0: link has been found") });
-            jobdoc.Notes.Add(new[] { TextUnits.IndentUnit.One, new TextUnit("1: link doesn't exist") });
+            jobdoc.Notes.Add(new[] { ZalneZa.Common.Console.Help.TextUnits.IndentUnit.One, new TextUnit("0: link has been found") });
+            jobdoc.Notes.Add(new[] { ZalneZa.Common.Console.Help.TextUnits.IndentUnit.One, new TextUnit("1: link doesn't exist") });
         }
 
     #endregion

@@ -30,11 +30,11 @@ namespace SolviTix.Repository.AdminTools.Jobs
       var registration = ApplicationContext.Registrations[repositoryName];
       if (registration != null)
       {
-        // Status is read before any change; only OK leads to an update.
+        // Status is read before any change; only an old schema leads to an update.
         var status = registration.GetDatabaseSchemaStatus();
         switch (status)
 	      {
-          case RepositoryDatabaseSchemaStatus.OK:
+          case RepositoryDatabaseSchemaStatus.OldSchema:
             registration.UpdateRepositorySchema();
             // Synchronization runs only after the schema update returned, never for the other
             // statuses.
@@ -42,11 +42,11 @@ namespace SolviTix.Repository.AdminTools.Jobs
             Result = new CustomResult(0, "Schema has been successfully updated");
             break;
 
-          case RepositoryDatabaseSchemaStatus.UpToDate:
+          case RepositoryDatabaseSchemaStatus.CreatedAndReady:
             Result = new CustomResult(2, "Schema is up to date. Nothing to update");
             break;
 
-          case RepositoryDatabaseSchemaStatus.SchemaIsNewer:
+          case RepositoryDatabaseSchemaStatus.NewerSchema:
             Result = new CustomResult(3, "Schema has newer version. Will not update");
             break;
 

@@ -11,7 +11,6 @@ using ZalneZa.Common.Console.Help;
 using ZalneZa.Common.Console.Help.TextUnits;
 using ZalneZa.Common.Console.Log;
 using ZalneZa.Common.Security;
-using ZalneZa.Repository.AdminTools.ConsoleTools;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Administration;
 using ZalneZa.Repository.Metadata.Objects;
@@ -24,7 +23,7 @@ namespace SolviTix.Repository.AdminTools.Jobs {
     /// members already present for the same provider are skipped and not counted.
     /// </summary>
     internal class SsoRegisterMemberJob : RepositoryJob {
-        private static readonly ILogger Log = Logger.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
+        private static readonly ILogger Log = ZalneZa.Common.Console.Log.Logger.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
         
         public static readonly JobId ID = JobId.Create("register-sso-member");
         public const string AllMembersWildcard = "@ALL";

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using ZalneZa.Common.Console;
 using ZalneZa.Common.Console.ConsoleTools;
 using ZalneZa.Common.Console.ConsoleTools.Help;
-using ZalneZa.Repository.AdminTools.ConsoleTools;
 using ZalneZa.Repository.Metadata;
 using ZalneZa.Repository.Metadata.Administration;
 using SolviTix.Repository.AdminTools.Arguments.Repository;

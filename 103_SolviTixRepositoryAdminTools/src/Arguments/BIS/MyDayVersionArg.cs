@@ -59,13 +59,13 @@ namespace SolviTix.Repository.AdminTools.Arguments.BIS
         private static readonly string[] supportedValues =
             new string[] { MyDay11, MyDay12 };
 
-        protected override void DoBuildHelp(BI.Common.Console.Help.IArgumentDocument argdoc)
+        protected override void DoBuildHelp(ZalneZa.Common.Console.Help.IArgumentDocument argdoc)
         {
             base.DoBuildHelp(argdoc);
 
-            argdoc.Notes.Add(new BI.Common.Console.Help.TextUnit(
+            argdoc.Notes.Add(new ZalneZa.Common.Console.Help.TextUnit(
                 "Supported values: One of: {0}",
-                BI.Common.Extenders.StringExtender.ToCommaSeparatedList(supportedValues)));
+                ZalneZa.Common.Extenders.StringExtender.ToCommaSeparatedList(supportedValues)));
         }
     }
 }

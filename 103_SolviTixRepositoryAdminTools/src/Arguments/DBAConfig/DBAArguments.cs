@@ -79,7 +79,7 @@ namespace SolviTix.Repository.AdminTools.Arguments.DBAConfig
         /// </summary>
         protected override string DefaultValue
         {
-            get { return EDatabaseAuthenticationType.Current.ToString(); }
+            get { return EDatabaseAuthenticationType.Existingconnection.ToString(); }
         }
     }
 
@@ -107,35 +107,35 @@ namespace SolviTix.Repository.AdminTools.Arguments.DBAConfig
             ArgId.Create("dba-oledb-provider");
 
 
-        protected override void DoBuildHelp(BI.Common.Console.Help.IArgumentDocument argdoc)
+        protected override void DoBuildHelp(ZalneZa.Common.Console.Help.IArgumentDocument argdoc)
         {
             base.DoBuildHelp(argdoc);
 
             // Each example line is indented one level beneath the "Example:" heading.
-            argdoc.Notes.Add(new BI.Common.Console.Help.TextUnits.ExampleUnit("Example:"));
+            argdoc.Notes.Add(new ZalneZa.Common.Console.Help.TextUnits.ExampleUnit("Example:"));
 
-            argdoc.Notes.Add(new BI.Common.Console.Help.TextUnit[]
+            argdoc.Notes.Add(new ZalneZa.Common.Console.Help.TextUnit[]
                     {
-                    new BI.Common.Console.Help.TextUnits.IndentUnit(1),
-                    new BI.Common.Console.Help.TextUnits.ExampleUnit("{0}=\"Microsoft.Jet.OLEDB\"", base.Id.AsString)
+                    new ZalneZa.Common.Console.Help.TextUnits.IndentUnit(1),
+                    new ZalneZa.Common.Console.Help.TextUnits.ExampleUnit("{0}=\"Microsoft.Jet.OLEDB\"", base.Id.AsString)
                     });
-            argdoc.Notes.Add(new BI.Common.Console.Help.TextUnit[]
+            argdoc.Notes.Add(new ZalneZa.Common.Console.Help.TextUnit[]
                     {
-                    new BI.Common.Console.Help.TextUnits.IndentUnit(1),
-                    new BI.Common.Console.Help.TextUnits.ExampleUnit("{0}=\"MSOLAP\"", base.Id.AsString)
-                    });
-
-
-            argdoc.Notes.Add(new BI.Common.Console.Help.TextUnit[]
-                    {
-                    new BI.Common.Console.Help.TextUnits.IndentUnit(1),
-                    new BI.Common.Console.Help.TextUnits.ExampleUnit("{0}=\"OraOLEDB.Oracle\"", base.Id.AsString)
+                    new ZalneZa.Common.Console.Help.TextUnits.IndentUnit(1),
+                    new ZalneZa.Common.Console.Help.TextUnits.ExampleUnit("{0}=\"MSOLAP\"", base.Id.AsString)
                     });
 
-            argdoc.Notes.Add(new BI.Common.Console.Help.TextUnit[]
+
+            argdoc.Notes.Add(new ZalneZa.Common.Console.Help.TextUnit[]
                     {
-                    new BI.Common.Console.Help.TextUnits.IndentUnit(1),
-                    new BI.Common.Console.Help.TextUnits.ExampleUnit("{0}=\"SQLNCLI10\"", base.Id.AsString)
+                    new ZalneZa.Common.Console.Help.TextUnits.IndentUnit(1),
+                    new ZalneZa.Common.Console.Help.TextUnits.ExampleUnit("{0}=\"OraOLEDB.Oracle\"", base.Id.AsString)
+                    });
+
+            argdoc.Notes.Add(new ZalneZa.Common.Console.Help.TextUnit[]
+                    {
+                    new ZalneZa.Common.Console.Help.TextUnits.IndentUnit(1),
+                    new ZalneZa.Common.Console.Help.TextUnits.ExampleUnit("{0}=\"SQLNCLI10\"", base.Id.AsString)
                     });
 
         }
@@ -158,7 +158,7 @@ namespace SolviTix.Repository.AdminTools.Arguments.DBAConfig
         {
             get
             {
-                return BI.Common.Console.Common.ConnectionStringEscaper.Escape(base.Password);
+                return ZalneZa.Common.Console.Common.ConnectionStringEscaper.Escape(base.Password);
             }
         }
     }

@@ -12,12 +12,14 @@ namespace SolviTix.Repository.AdminTools.Arguments.DBAConfig
 	{
 		public new static readonly ArgId ID = ArgId.Create("dba-relational-driver");
 
+		public DBARelationalDriverArg() : base(SelectionType.Single) { }
+
 		public RelationalDriver Type { get { return FirstItem; } }
 
 		/// <summary>
-		/// With no value given, the option resolves to RelationalDriver.Undefined.
+		/// With no value given, the option resolves to RelationalDriver.Unknown.
 		/// </summary>
-		protected override String DefaultValue { get { return RelationalDriver.Undefined.ToString(); } }
+		protected override String DefaultValue { get { return RelationalDriver.Unknown.ToString(); } }
 
 		/// <summary>
 		/// Returns the typed driver rather than the raw text.

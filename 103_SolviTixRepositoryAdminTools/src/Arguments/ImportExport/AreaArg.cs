@@ -114,7 +114,7 @@ namespace SolviTix.Repository.AdminTools.Arguments.ImportExport
 		#endregion
 
 		public AreaArg()
-			: base(SelectionType.SingleSelect, SupportedAreas, new Converter(), ",")
+			: base(SelectionType.Single, SupportedAreas, new Converter(), ",")
 		{
 		}
 	}

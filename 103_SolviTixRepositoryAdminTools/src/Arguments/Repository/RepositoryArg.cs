@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ZalneZa.Common.Console;
 using ZalneZa.Common.Console.Arguments;
-using ZalneZa.Common.Console.Arguments.Model;
 
 namespace SolviTix.Repository.AdminTools.Arguments.Repository
 {

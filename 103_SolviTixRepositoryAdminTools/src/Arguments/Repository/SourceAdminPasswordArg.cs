@@ -15,8 +15,8 @@ namespace SolviTix.Repository.AdminTools.Arguments.Repository
 		protected override void DoBuildHelp(IArgumentDocument argdoc)
 		{
 			base.DoBuildHelp(argdoc);
-			// The help states this is needed only when a Public scope source is created.
-			argdoc.Notes.Add(new TextUnit("Only required when creating new {0} source", ConfigurationScope.Public));
+			// The help states this is needed only when a Service scope source is created.
+			argdoc.Notes.Add(new TextUnit("Only required when creating new {0} source", ConfigurationScope.Service));
 		}
 	}
 }

@@ -21,8 +21,8 @@ namespace SolviTix.Repository.AdminTools.Arguments.Repository
 		protected override void DoBuildHelp(IArgumentDocument argdoc)
 		{
 			base.DoBuildHelp(argdoc);
-			// The help limits the requirement to creating a Public scope source.
-			argdoc.Notes.Add(new TextUnit("Only required when creating new {0} source", ConfigurationScope.Public));
+			// The help limits the requirement to creating a Service scope source.
+			argdoc.Notes.Add(new TextUnit("Only required when creating new {0} source", ConfigurationScope.Service));
 		}
 	}
 }

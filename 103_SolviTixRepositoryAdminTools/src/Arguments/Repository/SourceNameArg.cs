@@ -22,12 +22,12 @@ namespace SolviTix.Repository.AdminTools.Arguments.Repository
 		protected override void DoBuildHelp(IArgumentDocument argdoc)
 		{
 			base.DoBuildHelp(argdoc);
-			// The help ties the requirement to the Public or Personal scope, naming the scope
+			// The help ties the requirement to the Service or Enterprise scope, naming the scope
 			// option by its id.
 			argdoc.Notes.Add(new TextUnit("Only required when "),
-				 new ArgUnit("{0}={1}", SourceScopeArg.ID.AsString, ConfigurationScope.Public),
+				 new ArgUnit("{0}={1}", SourceScopeArg.ID.AsString, ConfigurationScope.Service),
 				 new TextUnit(" or "),
-				 new ArgUnit("{0}={1}", SourceScopeArg.ID.AsString, ConfigurationScope.Personal));
+				 new ArgUnit("{0}={1}", SourceScopeArg.ID.AsString, ConfigurationScope.Enterprise));
 		}
 	}
 }

@@ -13,16 +13,16 @@ namespace SolviTix.Repository.AdminTools.Arguments.Repository
 		public new static readonly ArgId ID = ArgId.Create("source-scope");
 
 		public SourceScopeArg()
-			: base(SelectionType.SingleSelect, null, ",")
+			: base(SelectionType.Single, null, ",")
 		{
 		}
 
 		public ConfigurationScope Scope { get { return FirstItem; } }
 
 		/// <summary>
-		/// Without a value the scope falls back to Local.
+		/// Without a value the scope falls back to Machine.
 		/// </summary>
-		protected override String DefaultValue { get { return ConfigurationScope.Local.ToString(); } }
+		protected override String DefaultValue { get { return ConfigurationScope.Machine.ToString(); } }
 
 		/// <summary>
 		/// Returns the typed scope rather than the raw text.

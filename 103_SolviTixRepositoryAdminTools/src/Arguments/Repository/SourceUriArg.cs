@@ -18,7 +18,7 @@ namespace SolviTix.Repository.AdminTools.Arguments.Repository
 		protected override Boolean IsValueValid(String value)
 		{
 			// Either a valid URI or an existing directory is accepted; the scope is not consulted,
-			// so a folder passes for a Public source too.
+			// so a folder passes for a Service source too.
 			return ArgumentValueValidator.IsUriValid(value) || Directory.Exists(value);
 		}
 
@@ -28,8 +28,8 @@ namespace SolviTix.Repository.AdminTools.Arguments.Repository
 
 			// The same highlight units are reused in all three notes so the scope names look
 			// alike.
-			var scopePublicUnit = new HighlightUnit(ConfigurationScope.Public.ToString());
-			var scopePersonalUnit = new HighlightUnit(ConfigurationScope.Personal.ToString());
+			var scopePublicUnit = new HighlightUnit(ConfigurationScope.Service.ToString());
+			var scopePersonalUnit = new HighlightUnit(ConfigurationScope.Enterprise.ToString());
 
 			argdoc.Notes.Add(new TextUnit("Only required when creating new "), scopePublicUnit, new TextUnit(" or "), scopePersonalUnit, new TextUnit(" source"));
 			argdoc.Notes.Add(new TextUnit("If "), scopePublicUnit, new TextUnit(" then value should be url-address of the service, e.g. "), new ExampleUnit(@"http://example.com:8080"));

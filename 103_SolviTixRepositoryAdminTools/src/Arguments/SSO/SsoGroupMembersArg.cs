@@ -13,7 +13,7 @@ namespace SolviTix.Repository.AdminTools.Arguments.SSO
 		public new static readonly ArgId ID = ArgId.Create("sso-group-members");
 
 		public SsoGroupMembersArg()
-			: base(SelectionType.MultiSelect)
+			: base(SelectionType.Multi)
 		{
 		}
 

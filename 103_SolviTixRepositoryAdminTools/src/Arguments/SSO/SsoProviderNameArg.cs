@@ -17,7 +17,7 @@ namespace SolviTix.Repository.AdminTools.Arguments.SSO
 		#region Constructors
 
 		public SsoProviderNameArg()
-			: base(SelectionType.SingleSelect, AuthenticationSystems.All, new Converter())
+			: base(SelectionType.Single, AuthenticationSystems.All, new Converter(), DefaultValueSeparator)
 		{
 		}
 

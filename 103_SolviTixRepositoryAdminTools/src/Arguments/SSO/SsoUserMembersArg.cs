@@ -11,7 +11,7 @@ namespace SolviTix.Repository.AdminTools.Arguments.SSO
 		public new static readonly ArgId ID = ArgId.Create("sso-user-members");
 
 		public SsoUserMembersArg()
-			: base(SelectionType.MultiSelect)
+			: base(SelectionType.Multi)
 		{
 		}
 

@@ -30,7 +30,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.DbaConfig
                         throw new Exception(
                             string.Format("Object {0} (typeof({1})) is checked-out by other person: {2}.",
                                           _checkableObject.IdentificationName, _checkableObject.GetType(),
-                                          _checkableObject.NameOfPersonCheckedoutObject));
+                                          _checkableObject.StampActor));
                     }
 
                     // If the object is already checked out here, this is remembered so Dispose

@@ -101,7 +101,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.DbaConfig
                     ResetOdbcUnused();
                     break;
 
-                case RelationalDriver.OleDb:
+                case RelationalDriver.OLEDB:
                     ConfigureOleDbServer();
                     ConfigureOleDbProvider();
                     ConfigureOleDbDatabase();

@@ -1,12 +1,15 @@
 using System;
-using QuateTo.Tools.CliTools.Arguments;
-using QuateTo.Tools.CliTools.Jobs;
-using QuateTo.Tools.CliTools.Logging;
+using ZalneZa.Common;
+using ZalneZa.Common.Console;
+using ZalneZa.Common.Console.Arguments;
+using ZalneZa.Common.Console.Log;
 using AlnoLix.Tree;
+using Job = ZalneZa.Common.Console.ConsoleTools.Job;
+using ProjectDataSource = ZalneZa.Repository.Metadata.Objects.ProjectDataSource;
 using SolviTix.Repository.AdminTools.Arguments.DBAConfig;
 using SolviTix.Repository.AdminTools.Arguments.BIS;
 
-namespace SolviTix.Repository.AdminTools.Jobs.DBAConfig
+namespace SolviTix.Repository.AdminTools.Jobs.DbaConfig
 {
     /// <summary>
     /// Sets a new server name on a project data source by rewriting its provider-specific XML
@@ -14,6 +17,8 @@ namespace SolviTix.Repository.AdminTools.Jobs.DBAConfig
     /// </summary>
     internal abstract class ServerNameConfigurator
     {
+        private static readonly ILogger Logger = ZalneZa.Common.Console.Log.Logger.GetLogger(typeof(ServerNameConfigurator));
+
         private readonly Job _job;
         private readonly ProjectDataSource _dataSource;
 
@@ -41,11 +46,11 @@ namespace SolviTix.Repository.AdminTools.Jobs.DBAConfig
         {
             public NameTypePair(string id, Type type)
             {
-                Id = new Guid(id);
+                Id = new ObjectId(id);
                 Type = type;
             }
 
-            public Guid Id { get; private set; }
+            public ObjectId Id { get; private set; }
             public Type Type { get; private set; }
         }
 

@@ -285,7 +285,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.ImportExport
             using (var stream = File.OpenRead(filename))
             {
                // Imports every project in the archive. The driver flag does not apply here.
-               repository.ImportProjects(stream, GetKeepUserSettings(arguments), replaceContent: replaceContent);
+               repository.ImportProjects(stream, replaceContent: replaceContent, keepUserSettings: GetKeepUserSettings(arguments));
             }
          }
 

@@ -19,7 +19,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.Internal
 
             // Hack: Repository creation as well as schema creation in Console is done via Client.NET classes.
             // So those classes didn't notice that new repository was added to configuration...
-            var configuration = ApplicationContext.Configuration.GetConfiguration(ConfigurationScope.NetClient, "Machine");
+            var configuration = ApplicationContext.Configuration.GetConfiguration(ConfigurationScope.Machine, "Machine");
 
             // A missing configuration or registration is skipped silently.
             if (configuration != null)

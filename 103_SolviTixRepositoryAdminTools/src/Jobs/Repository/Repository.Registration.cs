@@ -3,14 +3,13 @@ using System.Linq;
 using System.Reflection;
 
 using ZalneZa.Common.Console;
-using ZalneZa.Common.Console.ArgValidation;
 using ZalneZa.Common.Console.ConsoleTools;
 using ZalneZa.Common.Console.ConsoleTools.Help;
-using ZalneZa.Common.Console.ConsoleTools.Targeting;
 using ZalneZa.Common.Console.Help;
 using ZalneZa.Common.Console.Log;
 using ZalneZa.Common.Database.Connection;
 using ZalneZa.Common.Console.Common;
+using ZalneZa.Common.Console.Common.Database;
 
 namespace SolviTix.Repository.AdminTools.Jobs.Repository
 {
@@ -182,7 +181,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.Repository
 
 		/// <summary>
 		/// Resolves the target source from the scope and name arguments, where the name defaults to
-		/// the scope's text. Creates it only for Organization (which needs admin credentials) or
+		/// the scope's text. Creates it only for Service (which needs admin credentials) or
 		/// Machine scope; any other missing scope yields a failure result.
 		/// </summary>
 		private bool EnsureSource()
@@ -195,7 +194,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.Repository
 			{
 				Log.Info("Source '{0}' (scope:{1}) doesn't exist. Creating new..", name, scope);
 
-				if (scope == ConfigurationScope.Organization)
+				if (scope == ConfigurationScope.Service)
 				{
 					string adminUser = _arguments.GetValue(SourceAdminUserArg.ID, (string) null);
 					string adminPassword = _arguments.GetValue(SourceAdminPasswordArg.ID, (string) null);
@@ -224,7 +223,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.Repository
 				}
 				else
 				{
-					Result = new FailureResult("Can only create {0} and {1} source. Requested:{2}", ConfigurationScope.Machine, ConfigurationScope.Organization, scope);
+					Result = new FailureResult("Can only create {0} and {1} source. Requested:{2}", ConfigurationScope.Machine, ConfigurationScope.Service, scope);
 				}
 
 				Log.Info("Source '{0}' (scope:{1}) {2} created", name,scope, (_configuration == null) ? "was NOT" : "was successfully");
@@ -284,11 +283,11 @@ namespace SolviTix.Repository.AdminTools.Jobs.Repository
 				// stored for the new registration.
 				if (this._arguments.GetValue<bool>(AllUsersArg.ID, false))
 				{
-                    new ZalneZa.Repository.Metadata.Sso.AuthenticationCredentials(
+                    new QuateTo.Tools.Authentication.AuthenticationCredentials(
                         "COS", registrationName)
                     {
-                        Authentication = ZalneZa.Repository.Metadata.Sso.AuthenticationType.Default,
-                        SsoProviderType = ZalneZa.Common.ObjectId.Empty,
+                        Authentication = QuateTo.Tools.Authentication.AuthenticationType.BasicAuthentication,
+                        SsoProviderType = Guid.Empty,
                         UserName = "Admin",
                         Password = string.Empty,
                         SavePassword = true,
@@ -377,14 +376,14 @@ namespace SolviTix.Repository.AdminTools.Jobs.Repository
 		{
 			RepositoryMode mode = ApplicationContext.Manager.Service<IRepositorySchemaAccess>().GetRepositoryMode(csb);
 			// Any mode other than the two SOA values, unknown ones included, counts as usable.
-			return mode != RepositoryMode.SOAOwner && mode != RepositoryMode.SOAUser;
+			return mode != RepositoryMode.Soa && mode != RepositoryMode.SoaInUse;
 		}
 
 		private void SetRepositoryMode(IConnectionStringBuilder csb)
 		{
 			// Every create or update marks the database as MOA owner, which later makes
 			// CheckRepositoryMode accept it.
-			ApplicationContext.Manager.Service<IRepositorySchemaAccess>().SetRepositoryMode(csb, RepositoryMode.MOAOwner);
+			ApplicationContext.Manager.Service<IRepositorySchemaAccess>().SetRepositoryMode(csb, RepositoryMode.NonSoa);
 		}
 	}
 }

@@ -18,7 +18,7 @@ namespace ZalneZa.Repository.Metadata
     /// Owns the repositories loaded in this process, per registration, over the repository services of one
     /// <see cref="IRepositoryServiceFactory"/> (in-process: the engine's factory; no service channel).
     /// </summary>
-    public class RepositoryManager : IRepositoryManager
+    public partial class RepositoryManager : IRepositoryManager
     {
         private readonly object _syncRoot = new object();
         private readonly Dictionary<ObjectId, Repository> _repositories = new Dictionary<ObjectId, Repository>();
@@ -40,6 +40,8 @@ namespace ZalneZa.Repository.Metadata
         /// </summary>
         public RepositoryManager(object configuration)
         {
+            if (UserContext.Service<IRepositoryUserContext>() == null)
+                new LibraryUserContext();
             var type = Type.GetType("ZalneZa.Repository.OldClient.Service.RepositoryServiceProvider, ZalneZa.Repository.OldClient", true);
             var factory = (IRepositoryServiceFactory)Activator.CreateInstance(type, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
                 null, new object[] { configuration, new RepositoryChangeHandler(this) }, null);
@@ -107,7 +109,7 @@ namespace ZalneZa.Repository.Metadata
         }
 
         /// <summary>
-        /// Connects the registration's repository on first use; later calls answer the loaded one.
+        /// Connects the registration's repository on first use, as its system user; later calls answer the loaded one.
         /// </summary>
         public IRepository GetRepository(IRepositoryRegistration registration, Action<IRepository> initializeAction)
         {
@@ -122,7 +124,7 @@ namespace ZalneZa.Repository.Metadata
                     return repository;
                 }
             }
-            var result = ProxyFactory.Factory.ConnectRepository(new RepositoryConnectionDescriptor { RegistrationId = registration.Id });
+            var result = ProxyFactory.Factory.ConnectRepository(new RepositoryConnectionDescriptor(registration.Id, RepositoryConstants.InternalSystemUsername, RepositoryConstants.InternalSystemPasswordEncrypted));
             repository = new Repository((RepositoryRegistration)registration, result.Access, result.Access as IRepositoryAdmin);
             repository.Manager = this;
             if (initializeAction != null)
