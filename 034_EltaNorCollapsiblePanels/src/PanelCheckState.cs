@@ -10,6 +10,8 @@ namespace EltaNor.CollapsiblePanels
         /// </summary>
         Checked,
         Unchecked,
-        Disabled
+        Disabled,
+        // The names the list designers (154) use.
+        EntireColumn,
     }
 }

@@ -20,6 +20,7 @@ using QuaneRa.Executor.ListObjectModel;
 using EltaNor.CollapsiblePanels;
 using QuaneRa.Designers.Resources;
 using SortOrder = QuaneRaControls.SortOrder;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
 namespace QuaneRa.Designers
 {
@@ -32,7 +33,7 @@ namespace QuaneRa.Designers
 
         private ServerDataManager _dataManager;
         private bool _initializing;
-        private ArrayList _toolbarButtons;
+        private List<ToolStripItem> _toolbarButtons;
         private const int _minimalDividerPosition = 100;
         private const int _nameColumnId = 1;
         private TypedString _addedCustomMemberProperty;
@@ -174,7 +175,7 @@ namespace QuaneRa.Designers
                     // Despite its name, memberPropertyImageIdx holds the text shown in the row. It
                     // is the hierarchy's caption for database properties and the raw caption for
                     // calculated ones.
-                    string memberPropertyImageIdx = item.PropertyType != MemberPropertyType.Calculated
+                    string memberPropertyImageIdx = item.PropertyType != MemberPropertyType.Calculate
                                                 ? _dataManager.OlapHierarchy.GetMemberPropertyCaption(item.Caption)
                                                 : item.Caption;
                     if (_dataManager != null)
@@ -203,7 +204,7 @@ namespace QuaneRa.Designers
                         // when variables are allowed. Otherwise the formula cannot be edited from
                         // the row.
                         ColumnType buttonColumnType = _dataManager.AllowVariables
-                            ? ColumnType.ButtonColumn : ColumnType.String;
+                            ? ColumnType.Button : ColumnType.String;
                         InitMemberPropertyNode(memberProperty.Value.Caption,
                                                buttonColumnType,
                                                true,
@@ -278,7 +279,7 @@ namespace QuaneRa.Designers
                                                    ColumnType.String,
                                                    true,
                                                    CheckboxState.Checked,
-                                                   GetMemberPropertyImageIdx(MemberPropertyType.Calculated),
+                                                   GetMemberPropertyImageIdx(MemberPropertyType.Calculate),
                                                    memberPropertyNodeData,
                                                    propertyNode);
                         }
@@ -303,9 +304,9 @@ namespace QuaneRa.Designers
         void InitializePropertiesControl()
         {
 
-            _docProperties = new ListDocTree(DocDataMode.FromTreeNodes, _nameColumnId);
+            _docProperties = new ListDocTree(DocDataMode.Internal, _nameColumnId);
             _docProperties.AllowSubControls = true;
-            _docProperties.NodeEditMode = EditMode.StringColumn; ;
+            _docProperties.NodeEditMode = EditMode.ColumnEdit; ;
             _docProperties.Events = this;
 
             _viewProperties.UsedDocument = _docProperties;
@@ -380,9 +381,9 @@ namespace QuaneRa.Designers
         {
             switch (memberPropertyType)
             {
-                case MemberPropertyType.Calculated: 
+                case MemberPropertyType.Calculate: 
                     return 193;
-                case MemberPropertyType.Standard:
+                case MemberPropertyType.UserDefined:
                     return 195;
                 case MemberPropertyType.Level:
                     return 196;
@@ -698,12 +699,12 @@ namespace QuaneRa.Designers
             // Stops NodeCheckStateChanged from reacting to the Checked state set below.
             _initializing = true;
             ColumnType buttonColumnType = _dataManager.AllowVariables
-                ? ColumnType.ButtonColumn : ColumnType.String;
+                ? ColumnType.Button : ColumnType.String;
             MemberPropertyNodeData nodeUserData = CreateNodeUserData(_addedCustomMemberProperty);
             // Added to the model before the node is set up, and always as Calculated regardless of
             // the formula.
             _dataManager.MemberProperties.AddMemberProperty(_addedCustomMemberProperty,
-                                                                MemberPropertyType.Calculated);
+                                                                MemberPropertyType.Calculate);
             InitMemberPropertyNode(_addedCustomMemberProperty.Caption,
                                    buttonColumnType,
                                    true,

@@ -299,7 +299,7 @@ namespace QuaneRa.Designers
                                               return true;
 
 				                          if (
-				                              valueType == ListPropertyValueType.ListPropertyValueTypeLevelUniqueName ||
+				                              valueType == ListPropertyValueType.Level ||
 				                              valueType == ListPropertyValueType.ListPropertyValueTypePropertyUniqueName ||
 				                              valueType == ListPropertyValueType.ListPropertyValueTypeSortDemensionUniqueName ||
 				                              valueType == ListPropertyValueType.ListPropertyValueTypeCriteriaUniqueName ||
@@ -343,7 +343,7 @@ namespace QuaneRa.Designers
 
 				switch (typedProperty.Type)
 				{
-					case ListPropertyValueType.ListPropertyValueTypeLevelUniqueName:
+					case ListPropertyValueType.Level:
 					case ListPropertyValueType.ListPropertyValueTypePropertyUniqueName:
 					case ListPropertyValueType.ListPropertyValueTypeSuffixUniqueName:
                         // Without a hierarchy these properties keep their current caption;
@@ -369,7 +369,7 @@ namespace QuaneRa.Designers
 
 					    break;
 
-					case ListPropertyValueType.ListPropertyValueTypeValue:
+					case ListPropertyValueType.Number:
 					    TypedString typedPropertyValue = typedProperty.Property as TypedString;
                         if (typedPropertyValue == null)
                             continue;
@@ -378,7 +378,7 @@ namespace QuaneRa.Designers
                         typedPropertyValue.Caption = LocalizedValues.MakeLocalizedDouble(typedPropertyValue.Value);
 					    break;
 
-					case ListPropertyValueType.ListPropertyValueTypeMemberPropertyCode:
+					case ListPropertyValueType.MemberProperty:
                         TypedString memberPropertyTypedValue = typedProperty.Property as TypedString;
 						if (memberPropertyTypedValue != null)
 						{

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using AlnoLix.Xml;
 using QuaneRa.Executor.ListObjectModel;
 using QuaneRa.Designers.Resources;
 using QuaneRaControls;

@@ -65,6 +65,7 @@ namespace QuaneRa.Designers
     [Flags]
     internal enum ListCapabilities
     {
+        None = 0,
         CanSortByCaption = 0x0001,
         CanSortByUniqueName = 0x0002,
         CanSortByProperty = 0x0004,

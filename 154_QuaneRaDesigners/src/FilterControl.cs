@@ -120,13 +120,13 @@ namespace QuaneRa.Designers
                                           {0, 30, 0, 0, 0, 0, 0, 0, 0, 0, 70}
                                       };
 
-        private System.Collections.ArrayList _toolbarButtons;
+        private List<ToolStripItem> _toolbarButtons;
 
         private System.Collections.ArrayList _menuItems;
 
         private System.Collections.ArrayList _menuOperators;
 
-        private System.Collections.ArrayList _menuEmptyItems;
+        private List<ToolStripItem> _menuEmptyItems;
 
         private ControlPart _selectedPart;
 
@@ -162,10 +162,10 @@ namespace QuaneRa.Designers
             _viewEdit.IconImageList = imageList;
 
             _selectedPart = ControlPart.None;
-            _menuEmptyItems = new ArrayList();
+            _menuEmptyItems = new List<ToolStripItem>();
 
             // Menu
-            Common.Controls.MenuBuilder menuBuilder = new QuateTo.Controls.MenuBuilder();
+            QuateTo.Controls.MenuBuilder menuBuilder = new QuateTo.Controls.MenuBuilder();
 
             _menuItems = menuBuilder.CreateContainer();
             {
@@ -182,7 +182,7 @@ namespace QuaneRa.Designers
                 }
                 menuBuilder.EndSubMenu();
                 menuBuilder.AddSeparator();
-                menuBuilder.AddItem(Resources.Strings.GLOBAL_REMOVE, RemoveFilterCommand, (int)Images.Remove);
+                menuBuilder.AddItem(Resources.Strings.GLOBAL_REMOVE, RemoveFilterCommand, (int)Images.Delete);
                 menuBuilder.AddItem(Resources.Strings.GLOBAL_UP, CommandIDs.Up, (int)Images.ArrowUp);
                 menuBuilder.AddItem(Resources.Strings.GLOBAL_DOWN, CommandIDs.Down, (int)Images.ArrowDown);
             }
@@ -203,11 +203,11 @@ namespace QuaneRa.Designers
                 toolbarBuilder.AddButton(CommandIDs.AndOp, NewAndOperatorImage, Resources.Strings.GLOBAL_NEWOPER_AND);
                 toolbarBuilder.AddButton(CommandIDs.OrOp, NewOrOperatorImage, Resources.Strings.GLOBAL_NEWOPER_OR);
                 toolbarBuilder.AddButton(CommandIDs.NotOp, NewNotOperatorImage, Resources.Strings.GLOBAL_NEWOPER_NOT);
-                toolbarBuilder.AddButton(CommandIDs.Operator, (int)Images.Then,
+                toolbarBuilder.AddButton(CommandIDs.Operator, (int)Images.LogicOperator,
                                          Resources.Strings.TOOLBAR_TOOLTIP_FILTER_OPERATOR, _menuEmptyItems).DropDownOpening +=
                     new EventHandler(this.OnToolbarDropDownOpening);
                 toolbarBuilder.AddSeparator();
-                toolbarBuilder.AddButton(RemoveFilterCommand, (int)Images.Remove, Resources.Strings.GLOBAL_REMOVE);
+                toolbarBuilder.AddButton(RemoveFilterCommand, (int)Images.Delete, Resources.Strings.GLOBAL_REMOVE);
                 toolbarBuilder.AddButton(CommandIDs.Up, (int)Images.ArrowUp, Resources.Strings.GLOBAL_UP);
                 toolbarBuilder.AddButton(CommandIDs.Down, (int)Images.ArrowDown, Resources.Strings.GLOBAL_DOWN);
             }
@@ -216,9 +216,9 @@ namespace QuaneRa.Designers
             _docFilter = new ListDocTree(DocDataMode.Static, 0);
             _docFilter.AllowSubControls = true;
             _docFilter.ShowChildrensOfInvisibleNode = true;
-            _docFilter.NodeEditMode = EditMode.Disabled | 
-                            EditMode.EditOnFocused |
-                            EditMode.EditProtected;
+            _docFilter.NodeEditMode = EditMode.None | 
+                            EditMode.ColumnEdit |
+                            EditMode.None;
             _docFilter.Events = this;
             _treeFilter.UsedDocument = _docFilter;
             _treeFilter.AttachContextMenu(this);
@@ -229,7 +229,7 @@ namespace QuaneRa.Designers
             // Edit tree
             _docEdit = new ListDocTree(DocDataMode.Static, 10);
             _docEdit.AllowSubControls = true;
-            _docEdit.NodeEditMode = EditMode.OneClick;
+            _docEdit.NodeEditMode = EditMode.ColumnEdit;
             _docEdit.Events = this;
             _viewEdit.UsedDocument = _docEdit;
             _viewEdit.FitLastColumn = true;
@@ -458,21 +458,21 @@ namespace QuaneRa.Designers
                         throw new InvalidOperationException();
                     }
 
-                    var allowFormula = _dataManager.AllowVariables ? ColumnType.ComboBoxEditFormula : ColumnType.ComboBoxEdit;
+                    var allowFormula = _dataManager.AllowVariables ? ColumnType.ComboBoxWithButton : ColumnType.ComboBox;
 
                     editNode.SetColumnsType
-                        (
-                            ColumnType.MultiLineEdit, // column = 0 - not visible
-                            ColumnType.MultiLineEdit,
-                            ColumnType.MultiLineEdit,
-                            ColumnType.MultiLineEdit,
-                            ColumnType.MultiLineEdit,
-                            ColumnType.MultiLineEdit,
+                        (new[] {
+                            ColumnType.EditBox, // column = 0 - not visible
+                            ColumnType.EditBox,
+                            ColumnType.EditBox,
+                            ColumnType.EditBox,
+                            ColumnType.EditBox,
+                            ColumnType.EditBox,
                             allowFormula,
                             allowFormula,
                             allowFormula, 
-                            ColumnType.Formula
-                        );
+                            ColumnType.EditBoxWithButton
+                        });
                 }
                 var node = _docEdit.RootNode[0] as ITreeNodeExt2;
                 if (node == null)
@@ -481,17 +481,17 @@ namespace QuaneRa.Designers
                 }
 
                 ArrayList comparisonOperators = new ArrayList();
-                comparisonOperators.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_EQUAL, ComparisonOperator.Equal));
-                comparisonOperators.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_NOT_EQUAL, ComparisonOperator.NotEqual));
+                comparisonOperators.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_EQUAL, ComparisonOperator.Equals));
+                comparisonOperators.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_NOT_EQUAL, ComparisonOperator.NotEquals));
                 node.SetComboItems((int) FilterControl.Column.RestrictCondition, comparisonOperators);
 
                 var valueFilterComparison = new ArrayList();
-                valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_LESS, ComparisonOperator.Less));
-                valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_LESS_EQUAL, ComparisonOperator.LessEqual));
-                valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_EQUAL, ComparisonOperator.Equal));
-                valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_NOT_EQUAL, ComparisonOperator.NotEqual));
-                valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_GREATER_EQUAL, ComparisonOperator.GreaterEqual));
-                valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_GREATER, ComparisonOperator.Greater));
+                valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_LESS, ComparisonOperator.LessThan));
+                valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_LESS_EQUAL, ComparisonOperator.LessOrEqual));
+                valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_EQUAL, ComparisonOperator.Equals));
+                valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_NOT_EQUAL, ComparisonOperator.NotEquals));
+                valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_GREATER_EQUAL, ComparisonOperator.GreaterOrEqual));
+                valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FILTER_CONDITION_GREATER, ComparisonOperator.GreaterThan));
 
                 // The value-filter operators are copied before Contains and ContainsNot are added,
                 // so value filters never offer those two. UpdateAvailableOperators switches column
@@ -501,7 +501,7 @@ namespace QuaneRa.Designers
                 if (_dataManager.IsListCapableTo(ListCapabilities.CanFilterByWildcard))
                 {
                     valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FilterConditionContains, ComparisonOperator.Contains));
-                    valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FilterConditionContainsNot, ComparisonOperator.ContainsNotLike));
+                    valueFilterComparison.Add(new Helpers.ComboItemEnum(Resources.Strings.FilterConditionContainsNot, ComparisonOperator.ContainsNot));
                 }
 
                 _defaultOperators.Clear();
@@ -524,12 +524,12 @@ namespace QuaneRa.Designers
 
                 if (_dataManager.IsListCapableTo(ListCapabilities.CanFilterByUniqueName))
                 {
-                    filterByItems.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_UNIQUE_NAME, FilterBy.UniqueName));
+                    filterByItems.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_UNIQUE_NAME, FilterBy.UName));
                 }
 
                 if (_dataManager.IsListCapableTo(ListCapabilities.CanFilterByProperty) && propertiesCount > 0)
                 {
-                    filterByItems.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_PROPERTY, FilterBy.MemberProperty));
+                    filterByItems.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_PROPERTY, FilterBy.Property));
                 }
 
                 if (_dataManager.IsListCapableTo(ListCapabilities.CanFilterByValue))
@@ -539,7 +539,7 @@ namespace QuaneRa.Designers
 
                 if (_dataManager.IsListCapableTo(ListCapabilities.CanSortByCustomMdx))
                 {
-                    filterByItems.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_CUSTOMMDX, FilterBy.CustomMdx));
+                    filterByItems.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_CUSTOMMDX, FilterBy.MDX));
                 }
 
                 node.SetComboItems(1, filterByItems);
@@ -553,11 +553,11 @@ namespace QuaneRa.Designers
                     }
                     if (_dataManager.IsListCapableTo(ListCapabilities.CanFilterByWildcard))
                     {
-                        filterTypes.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_WILDCARD, CompareType.Wildcard));
+                        filterTypes.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_WILDCARD, CompareType.WildCard));
                     }
                     if (_dataManager.IsListCapableTo(ListCapabilities.CanFilterByRegularExpression))
                     {
-                        filterTypes.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_REGULAR_EXPRESION, CompareType.Regex));
+                        filterTypes.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_REGULAR_EXPRESION, CompareType.RegularExpression));
                     }
                     if (_dataManager.IsListCapableTo(ListCapabilities.CanFilterByNumber))
                     {
@@ -583,11 +583,11 @@ namespace QuaneRa.Designers
                     }
                     if (_dataManager.IsListCapableTo(ListCapabilities.CanFilterByWildcard))
                     {
-                        filterTypes.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_WILDCARD, CompareType.Wildcard));
+                        filterTypes.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_WILDCARD, CompareType.WildCard));
                     }
                     if (_dataManager.IsListCapableTo(ListCapabilities.CanFilterByRegularExpression))
                     {
-                        filterTypes.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_REGULAR_EXPRESION, CompareType.Regex));
+                        filterTypes.Add(new Helpers.ComboItemEnum(Resources.Strings.GLOBAL_REGULAR_EXPRESION, CompareType.RegularExpression));
                     }
                     node.SetComboItems(3, filterTypes);
                 }
@@ -679,7 +679,7 @@ namespace QuaneRa.Designers
                 if (currentFilter is QuaneRa.Executor.ListObjectModel.Filter)
                 {
                     QuaneRa.Executor.ListObjectModel.Filter oldFilter = currentFilter as QuaneRa.Executor.ListObjectModel.Filter;
-                    if (oldFilter.FilterBy == FilterBy.Value && oldFilter.Operator2 != null && oldFilter.Operator2 != ComparisonOperator.All)
+                    if (oldFilter.FilterBy == FilterBy.Value && oldFilter.Operator2 != null && oldFilter.Operator2 != ComparisonOperator.None)
                     {
                         QuaneRa.Executor.ListObjectModel.Filter newFilter = new QuaneRa.Executor.ListObjectModel.Filter();
 
@@ -751,7 +751,7 @@ namespace QuaneRa.Designers
             Images icon;
             if (filter.Enable.Type == ValueType.Value && !filter.Enable.Value)
             {
-                icon = Images.PropertiesDisabled;
+                icon = Images.Properties;
             }
             else
             {
@@ -766,7 +766,7 @@ namespace QuaneRa.Designers
 
         private static ITreeNode InsertOperator(QuaneRa.Executor.ListObjectModel.ComplexFilter filter, ITreeNode parent)
         {
-            int icon = filter.Function == LogicalOperator.And ? (int)Images.With : filter.Function == LogicalOperator.Or ? (int)Images.SetUnion : (int)Images.Without;
+            int icon = filter.Function == LogicalOperator.And ? (int)Images.LogicAnd : filter.Function == LogicalOperator.Or ? (int)Images.LogicOr : (int)Images.LogicNot;
             ITreeNode node = parent.AddChild(GetFilterCaption(filter));
             node.UserData = filter;
             node.HighlightIcon = icon;
@@ -810,22 +810,22 @@ namespace QuaneRa.Designers
 
             switch ((ComparisonOperator)enumValue.Value)
             {
-                case ComparisonOperator.Equal:
+                case ComparisonOperator.Equals:
                     enumValue.Caption = Resources.Strings.FILTER_CONDITION_EQUAL;
                     break;
-                case ComparisonOperator.GreaterEqual:
+                case ComparisonOperator.GreaterOrEqual:
                     enumValue.Caption = Resources.Strings.FILTER_CONDITION_GREATER_EQUAL;
                     break;
-                case ComparisonOperator.Greater:
+                case ComparisonOperator.GreaterThan:
                     enumValue.Caption = Resources.Strings.FILTER_CONDITION_GREATER;
                     break;
-                case ComparisonOperator.LessEqual:
+                case ComparisonOperator.LessOrEqual:
                     enumValue.Caption = Resources.Strings.FILTER_CONDITION_LESS_EQUAL;
                     break;
-                case ComparisonOperator.Less:
+                case ComparisonOperator.LessThan:
                     enumValue.Caption = Resources.Strings.FILTER_CONDITION_LESS;
                     break;
-                case ComparisonOperator.NotEqual:
+                case ComparisonOperator.NotEquals:
                     enumValue.Caption = Resources.Strings.FILTER_CONDITION_NOT_EQUAL;
                     break;
             }
@@ -920,7 +920,7 @@ namespace QuaneRa.Designers
             {
                 case ComparisonOperator.Contains:
                     return Resources.Strings.FilterConditionContains;
-                case ComparisonOperator.ContainsNotLike:
+                case ComparisonOperator.ContainsNot:
                     return Resources.Strings.FilterConditionContainsNot;
                 default:
                     return comparisonOperator.Caption;
@@ -951,10 +951,10 @@ namespace QuaneRa.Designers
                         txt = String.Format(Resources.Strings.FILTER_INFO_TEXT_CAPTION, conditionCaption, GetFilterValue(filter));
                     }
                     break;
-                case FilterBy.UniqueName:
+                case FilterBy.UName:
                     txt = String.Format(Resources.Strings.FILTER_INFO_TEXT_UNIQUE_NAME, conditionCaption, GetFilterValue(filter));
                     break;
-                case FilterBy.MemberProperty:
+                case FilterBy.Property:
                     var serverDm = _dataManager as ServerDataManager;
                     if (serverDm != null)
                     {
@@ -979,7 +979,7 @@ namespace QuaneRa.Designers
                 case FilterBy.Value:
                     txt = String.Format(Resources.Strings.FILTER_INFO_TEXT_VALUE_FILTER_SECOND_CONDITION, conditionCaption, filter.Value1.Caption);
                     break;
-                case FilterBy.CustomMdx:
+                case FilterBy.MDX:
                     txt = String.Format(Resources.Strings.FILTER_INFO_TEXT_MDX_FILTER, filter.CustomMDX.Caption);
                     break;
             }
@@ -1024,32 +1024,32 @@ namespace QuaneRa.Designers
             switch (filter.FilterBy)
             {
                 case FilterBy.Caption:
-                case FilterBy.UniqueName:
-                case FilterBy.MemberProperty:
-                    SetEnumValue(node, filter.FilterBy == FilterBy.MemberProperty ? Column.FilterTypeProperty : Column.FilterTypeText, filter.Type);
+                case FilterBy.UName:
+                case FilterBy.Property:
+                    SetEnumValue(node, filter.FilterBy == FilterBy.Property ? Column.FilterTypeProperty : Column.FilterTypeText, filter.Type);
                     switch ((CompareType)filter.Type.Value)
                     {
                         case CompareType.String:
                         case CompareType.Number:
                         case CompareType.Date:
-                            editMode = filter.FilterBy == FilterBy.MemberProperty ? FilterEditMode.PropertyString : FilterEditMode.CaptionAndUNameString;
+                            editMode = filter.FilterBy == FilterBy.Property ? FilterEditMode.PropertyString : FilterEditMode.CaptionAndUNameString;
                             node.SetColumnText((int)FilterControl.Column.Value, GetFilterValue(filter));
                             SetEnumValue(node, FilterControl.Column.Condition, filter.Operator1);
                             break;
-                        case CompareType.Wildcard:
-                            editMode = filter.FilterBy == FilterBy.MemberProperty ? FilterEditMode.PropertyWildcard : FilterEditMode.CaptionAndUNameWildcard;
+                        case CompareType.WildCard:
+                            editMode = filter.FilterBy == FilterBy.Property ? FilterEditMode.PropertyWildcard : FilterEditMode.CaptionAndUNameWildcard;
                             node.SetColumnText((int)FilterControl.Column.Wildcard, filter.Value1.Caption);
                             SetEnumValue(node, FilterControl.Column.RestrictCondition, filter.Operator1);
                             break;
-                        case CompareType.Regex:
-                            editMode = filter.FilterBy == FilterBy.MemberProperty ? FilterEditMode.PropertyRegex : FilterEditMode.CaptionAndUNameRegex;
+                        case CompareType.RegularExpression:
+                            editMode = filter.FilterBy == FilterBy.Property ? FilterEditMode.PropertyRegex : FilterEditMode.CaptionAndUNameRegex;
                             node.SetColumnText((int)FilterControl.Column.RegularExpression, filter.Value1.Caption);
                             SetEnumValue(node, Column.RestrictCondition, filter.Operator1);
                             break;
                     }
 
                     // MemberProperty
-                    if (filter.FilterBy == FilterBy.MemberProperty)
+                    if (filter.FilterBy == FilterBy.Property)
                     {
                         // A literal property is looked up by unique name. An unknown property
                         // leaves the column empty, and a formula shows its caption.
@@ -1081,7 +1081,7 @@ namespace QuaneRa.Designers
                     SetEnumValue(node, FilterControl.Column.Condition, filter.Operator1);
                     node.SetColumnText((int)FilterControl.Column.Value, filter.Value1.Caption);
                     break;
-                case FilterBy.CustomMdx:
+                case FilterBy.MDX:
                     editMode = FilterEditMode.CustomMdx;
                     node.SetColumnText((int)FilterControl.Column.CustomMDX, filter.CustomMDX.Caption);
                     break;
@@ -1478,7 +1478,7 @@ namespace QuaneRa.Designers
                 }
 
                 var errors = new List<string>();
-                if (filter.FilterBy == FilterBy.MemberProperty && filter.Type == CompareType.Number)
+                if (filter.FilterBy == FilterBy.Property && filter.Type == CompareType.Number)
                 {
                     // Here the property is looked up by its caption. Number comparisons are
                     // checked only for literal values, since formula values have no fixed text to
@@ -1491,7 +1491,7 @@ namespace QuaneRa.Designers
                         errors.Add(Resources.Strings.FILTER_ERROR_INVALID_STRING_FORMAT);
                     }
                 }
-                else if (filter.FilterBy == FilterBy.CustomMdx)
+                else if (filter.FilterBy == FilterBy.MDX)
                 {
                     if (filter.CustomMDX == null || String.IsNullOrEmpty(filter.CustomMDX.Value))
                     {
@@ -1675,7 +1675,7 @@ namespace QuaneRa.Designers
                     // moved yet.
                     int i = option ? selection.Count - 1 : 0;
 
-                    selection.Sort(SortType.Ascending);
+                    selection.Sort(SortType.Index);
                     while ((option && i >= 0) || (!option && i < selection.Count))
                     {
                         ITreeNode node = selection[i];
@@ -1711,9 +1711,9 @@ namespace QuaneRa.Designers
                     selection[0].Text = GetFilterCaption(opFilter);
 
                     var icon =
-                        (CommandIDs)itemCmd == CommandIDs.OperatorAnd ? (int)Images.With :
-                        (CommandIDs)itemCmd == CommandIDs.OperatorOr ? (int)Images.SetUnion :
-                        (int)Images.Without;
+                        (CommandIDs)itemCmd == CommandIDs.OperatorAnd ? (int)Images.LogicAnd :
+                        (CommandIDs)itemCmd == CommandIDs.OperatorOr ? (int)Images.LogicOr :
+                        (int)Images.LogicNot;
 
                     selection[0].HighlightIcon = icon;
                     selection[0].StandardIcon = icon;
@@ -1771,27 +1771,27 @@ namespace QuaneRa.Designers
                 switch (userData.FilterBy)
                 {
                     case FilterBy.Caption:
-                    case FilterBy.UniqueName:
-                    case FilterBy.MemberProperty:
+                    case FilterBy.UName:
+                    case FilterBy.Property:
                         switch ((CompareType)userData.Type.Value)
                         {
                             case CompareType.String:
                             case CompareType.Number:
                             case CompareType.Date:
-                                mode = userData.FilterBy == FilterBy.MemberProperty ? FilterEditMode.PropertyString : FilterEditMode.CaptionAndUNameString;
+                                mode = userData.FilterBy == FilterBy.Property ? FilterEditMode.PropertyString : FilterEditMode.CaptionAndUNameString;
                                 break;
-                            case CompareType.Wildcard:
-                                mode = userData.FilterBy == FilterBy.MemberProperty ? FilterEditMode.PropertyWildcard : FilterEditMode.CaptionAndUNameWildcard;
+                            case CompareType.WildCard:
+                                mode = userData.FilterBy == FilterBy.Property ? FilterEditMode.PropertyWildcard : FilterEditMode.CaptionAndUNameWildcard;
                                 break;
-                            case CompareType.Regex:
-                                mode = userData.FilterBy == FilterBy.MemberProperty ? FilterEditMode.PropertyRegex : FilterEditMode.CaptionAndUNameRegex;
+                            case CompareType.RegularExpression:
+                                mode = userData.FilterBy == FilterBy.Property ? FilterEditMode.PropertyRegex : FilterEditMode.CaptionAndUNameRegex;
                                 break;
                         }
                         break;
                     case FilterBy.Value:
                         mode = FilterEditMode.Value;
                         break;
-                    case FilterBy.CustomMdx:
+                    case FilterBy.MDX:
                         mode = FilterEditMode.CustomMdx;
                         break;
                 }
@@ -1885,7 +1885,7 @@ namespace QuaneRa.Designers
             {
                 // unique name
                 filter.FilterBy =
-                    FilterBy.UniqueName;
+                    FilterBy.UName;
             }
             else if (_dataManager.Capabilities.HasFlag(ListCapabilities.CanFilterByValue))
             {
@@ -2227,15 +2227,15 @@ namespace QuaneRa.Designers
                     switch ((FilterBy) filter.FilterBy)
                     {
                         case FilterBy.Caption:
-                        case FilterBy.UniqueName:
-                        case FilterBy.MemberProperty:
+                        case FilterBy.UName:
+                        case FilterBy.Property:
                             filter.Type = DataDialogs.CreateDefaultValue(node, (int)FilterControl.Column.FilterTypeText,
                                             new TypedCompareType()) as TypedCompareType;
                             filter.Value1 = new TypedString();
                             filter.Operator1 = DataDialogs.CreateDefaultValue(node, (int) FilterControl.Column.Condition, 
                                             new TypedComparisonOperator()) as TypedComparisonOperator;
 
-                            if (filter.FilterBy == FilterBy.MemberProperty)
+                            if (filter.FilterBy == FilterBy.Property)
                             {
                                 // Starts with the first database member property. The Property
                                 // option is only offered when at least one exists.
@@ -2257,13 +2257,13 @@ namespace QuaneRa.Designers
                             if (filter.Dataspace == null)
                             {
                                 filter.Dataspace = new QuaneRa.Executor.ListObjectModel.Dataspace();
-                                filter.Dataspace.AggregationFunction = QuaneRa.Executor.ListObjectModel.AggregationFunction.Default;
+                                filter.Dataspace.AggregationFunction = QuaneRa.Executor.ListObjectModel.AggregationFunction.Sum;
                                 filter.Dataspace.Dimensions = new GenericList<QuaneRa.Executor.ListObjectModel.Dimension>();
                                 _controlDataSpace.Dataspace = filter.Dataspace;
                             }
                             break;
 
-                        case FilterBy.CustomMdx:
+                        case FilterBy.MDX:
                             if (filter.CustomMDX == null)
                             {
                                 filter.CustomMDX = new TypedString();
@@ -2279,17 +2279,17 @@ namespace QuaneRa.Designers
                         switch ((FilterBy) filterBy)
                         {
                             case FilterBy.Caption:
-                            case FilterBy.UniqueName:
-                            case FilterBy.MemberProperty:
+                            case FilterBy.UName:
+                            case FilterBy.Property:
 
                                 // A Date compare type is not carried over to caption or
                                 // unique-name filters, which do not offer Date.
-                                if (filterBy == FilterBy.MemberProperty || oldFilter.Type != CompareType.Date)
+                                if (filterBy == FilterBy.Property || oldFilter.Type != CompareType.Date)
                                 {
                                     filter.Type = oldFilter.Type;
                                 }
 
-                                if (oldFilter.Operator1 != ComparisonOperator.All)
+                                if (oldFilter.Operator1 != ComparisonOperator.None)
                                 {
                                     filter.Operator1 = oldFilter.Operator1;
                                 }
@@ -2301,7 +2301,7 @@ namespace QuaneRa.Designers
                                 break;
 
                             case FilterBy.Value:
-                                if (oldFilter.Operator1 != ComparisonOperator.All)
+                                if (oldFilter.Operator1 != ComparisonOperator.None)
                                 {
                                     if (filterBy == FilterBy.Value)
                                     {
@@ -2314,7 +2314,7 @@ namespace QuaneRa.Designers
                                         }
                                         else
                                         {
-                                            filter.Operator1 = ComparisonOperator.Equal;
+                                            filter.Operator1 = ComparisonOperator.Equals;
                                         }
                                     }
                                     else
@@ -2342,7 +2342,7 @@ namespace QuaneRa.Designers
                         filter.Type.Value = (CompareType)cMode.UserValue;
                         // Wildcard and regex use the Equal/NotEqual list, so the operator is reset
                         // to that list's default.
-                        if (filter.Type == CompareType.Wildcard || filter.Type == CompareType.Regex)
+                        if (filter.Type == CompareType.WildCard || filter.Type == CompareType.RegularExpression)
                         {
                             filter.Operator1 = DataDialogs.CreateDefaultValue(node, (int) FilterControl.Column.RestrictCondition,
                                                                                          new TypedComparisonOperator()) as TypedComparisonOperator;

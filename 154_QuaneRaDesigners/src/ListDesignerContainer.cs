@@ -10,12 +10,11 @@ using QuaneRa.Designers.Helpers;
 using QuaneRa.Designers.Resources;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
-using EltaNor.Common.Design;
 using EltaNor.Controls;
 using EltaNor.Controls.DesignerCommon;
-using EltaNor.ObjectModel.Olap;
 using Reporting = EltaNor;
 using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
+using Permission = AlnoLix.ObjectModel.ObjectPermissionAccess;
 
 namespace QuaneRa.Designers
 {
@@ -102,7 +101,7 @@ namespace QuaneRa.Designers
             _toolbar.Dock = DockStyle.Top;
 
             AddToolbarButton(tbb, CommandIDs.Apply, Reporting.Common.Images.Apply, Strings.TOOLBAR_TOOLTIP_DESIGNER_APPLY);
-            AddToolbarButton(tbb, CommandIDs.Discard, Reporting.Common.Images.Discard,
+            AddToolbarButton(tbb, CommandIDs.Discard, Reporting.Common.Images.ResetListChanges,
                              Strings.TOOLBAR_TOOLTIP_DESIGNER_DISCARD);
             AddToolbarButton(tbb, CommandIDs.Preview, Reporting.Common.Images.Preview,
                              Strings.TOOLBAR_TOOLTIP_DESIGNER_PREVIEW);

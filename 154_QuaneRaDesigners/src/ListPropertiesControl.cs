@@ -46,15 +46,15 @@ namespace QuaneRa.Designers
 
             ImageList imageList = ImageManager.Singleton.ImageList;
 
-            _docProperties = new ListDocTree(DocDataMode.RootNodeOnly, Enum.GetValues(typeof(ColumnId)).Length);
-            _docProperties.NodeEditMode = EditMode.FirstClick;
+            _docProperties = new ListDocTree(DocDataMode.Internal, Enum.GetValues(typeof(ColumnId)).Length);
+            _docProperties.NodeEditMode = EditMode.ColumnEdit;
             _docProperties.AllowSubControls = true;
             _docProperties.Events = this;
 
             _treeProperties = new ListViewTree();
             _treeProperties.UsedDocument = _docProperties;            
             _treeProperties.Columns.AddColumn((int)ColumnId.Value);            
-            _treeProperties.RowLinesMode = RowLinesMode.AlternatingBackground;
+            _treeProperties.RowLinesMode = RowLinesMode.Rows;
 
             // Backs the hierarchy combo boxes. The observer sends text typed into that list to
             // OnEventTextChanging.
@@ -199,7 +199,7 @@ namespace QuaneRa.Designers
                             switch (propertyTypeAttribute.PropertyType)
                             {
                                 case PropertyTypes.StringHierarchiesComboBox:
-                                    itm.SetColumnType((int)ColumnId.Value, ColumnType.ComboBoxExt);
+                                    itm.SetColumnType((int)ColumnId.Value, ColumnType.ExtendedComboBox);
                                     itm.SetComboBoxExtControlData((int)ColumnId.Value, _docStringHierarchies, true, false);
                                     break;
                                 case PropertyTypes.NormalString:

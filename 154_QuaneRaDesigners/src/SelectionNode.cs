@@ -43,13 +43,13 @@ namespace QuaneRa.Designers
 		{
 			switch (_selection.SelectionType)
 			{
-				case SelectionType.MembersSelection:
+				case SelectionType.Member:
 					return (int) Images.SetSelection;
 
 				case SelectionType.LevelSelection:
 					return (int) _parent.GetLevelIcon(_selection.UniqueName);
 
-				case SelectionType.SetSelection:
+				case SelectionType.Set:
 					return (int) Images.SetOfMembers;
 
 				default:
@@ -84,38 +84,38 @@ namespace QuaneRa.Designers
 		{
 			switch (selection.SelectionType)
 			{
-				case SelectionType.MembersSelection:
+				case SelectionType.Member:
 					// Member sets go through the manager's translation, not a caption.
 					return _parent.Translate(selection.UniqueName);
 
 				case SelectionType.LevelSelection:
 					return String.Format(Strings.STRUCTURE_SELECTION_LEVELSELECTION, selection.UniqueName.Caption);
 
-				case SelectionType.SetSelection:
+				case SelectionType.Set:
 					return String.Format(Strings.STRUCTURE_SELECTION_SETSELECTION, selection.UniqueName.Caption);
 
-				case SelectionType.ChildrenSelection:
+				case SelectionType.Children:
 					return String.Format(Strings.STRUCTURE_SELECTION_CHILDREN_OF, selection.UniqueName.Caption);
 
-				case SelectionType.ParentSelection:
+				case SelectionType.Parent:
 					return String.Format(Strings.STRUCTURE_SELECTION_PARENT_OF, selection.UniqueName.Caption);
 
-				case SelectionType.SiblingsSelection:
+				case SelectionType.Siblings:
 					return String.Format(Strings.STRUCTURE_SELECTION_SIBLINGS_OF, selection.UniqueName.Caption);
 
-				case SelectionType.RangeSelection:
+				case SelectionType.Range:
 					// The as-casts assume the type tag matches the class; a mismatch throws
 					// NullReferenceException.
 					var range = (selection as Range);
 					return String.Format(Strings.STRUCTURE_SELECTION_RANGE_FROM_TO, range.From.MemberUName.Caption, range.To.MemberUName.Caption);
 
-				case SelectionType.PeriodsToDateSelection:
+				case SelectionType.PeriodsToDate:
 					return String.Format(Strings.STRUCTURE_SELECTION_PERIODS_TO_DATE, selection.UniqueName.Caption, (selection as PeriodsToDate).LevelUName.Caption);
 
-				case SelectionType.LastPeriodsSelection:
+				case SelectionType.LastPeriods:
 					return String.Format(Strings.STRUCTURE_SELECTION_LAST_PERIODS, selection.UniqueName.Caption, (selection as LastPeriods).Index.Caption);
 
-				case SelectionType.DescendantsSelection:
+				case SelectionType.Descendants:
 					var descendants = (selection as Descendants);
 
 					var memberUName = descendants.MemberUName.Caption;
@@ -123,14 +123,14 @@ namespace QuaneRa.Designers
 
 					// The level caption is ignored for until-leaves selections and stays empty
 					// when no level is set.
-					if (descendants.Type != DescendantsType.UntilLeavesSelection && descendants.LevelUName != null)
+					if (descendants.Type != DescendantsType.Below && descendants.LevelUName != null)
 					{
 						onLevelUName = descendants.LevelUName.Caption;
 					}
 
 					switch (descendants.Type)
 					{
-						case DescendantsType.UntilLeavesSelection:
+						case DescendantsType.Below:
 							// Only a simple flag value of Self, Before or Leaves gets fixed text.
 							// Formulas and other flags fall through to text quoting the flag
 							// caption.
@@ -150,10 +150,10 @@ namespace QuaneRa.Designers
 							}
 							return String.Format(Strings.STRUCTURE_SELECTION_MEMBERS_BELOW_METHOD, memberUName, descendants.Flag.Caption);
 
-						case DescendantsType.RelativeLevelSelection:
+						case DescendantsType.BelowOnLevel:
 							return String.Format(Strings.STRUCTURE_SELECTION_MEMBERS_BELOW_ONLEV, memberUName, onLevelUName);
 
-						case DescendantsType.GlobalSelection:
+						case DescendantsType.Descendants:
 							// A level takes precedence over a distance; with neither, the plain
 							// descendants text is used.
 							if (descendants.LevelUName != null)

@@ -29,7 +29,7 @@ namespace QuaneRa.Designers
 
         public Images GetLevelIcon(TypedString level)
         {
-            Images icon = Images.Empty;
+            Images icon = Images.EmptyIcon;
 
             ILevels levels = _hierarchy.Levels;
 

@@ -205,7 +205,7 @@ namespace QuaneRa.Designers
 
             // A missing operator or None is normalised to And, so callers always get a usable
             // combining function.
-            if (complexFilter.Function == null || complexFilter.Function.Value == LogicalOperator.None)
+            if (complexFilter.Function == null || Equals(complexFilter.Function.Value, LogicalOperator.None))
             {
                 complexFilter.Function = new TypedLogicalOperator(LogicalOperator.And);
             }
@@ -255,7 +255,7 @@ namespace QuaneRa.Designers
             {
                 // Exceptions end here as a user message instead of reaching the caller.
                 IApplicationConnection localConnection = ApplicationConnection;
-                IApplication localApplication = localConnection.Parent;
+                IApplicationContext localApplication = localConnection.Parent;
 
                 localApplication.Messages.Error(Resources.Strings.ERROR_LIST_INITIALIZATION_FAILED, exception);
             }

@@ -7,7 +7,6 @@ using QuateTo.Tools;
 using AlnoLix.ObjectModel;
 using EltaNor.CollapsiblePanels;
 using EltaNor.Common;
-using EltaNor.Common.UI;
 using EltaNor.Controls;
 using EltaNor.Controls.DesignerCommon;
 using Torvodex.Olap.ObjectModel;
@@ -263,7 +262,7 @@ namespace QuaneRa.Designers
             // _containerPanels
             // 
 
-            Reporting.CollapsiblePanels.CollapsiblePanelContainer.ActionOnAllCollapsedType actionOnAllCollapsedType1 = Reporting.CollapsiblePanels.CollapsiblePanelContainer.ActionOnAllCollapsedType.CollapseCurrentlySelected;
+            Reporting.CollapsiblePanels.CollapsiblePanelContainer.ActionOnAllCollapsedType actionOnAllCollapsedType1 = Reporting.CollapsiblePanels.CollapsiblePanelContainer.ActionOnAllCollapsedType.None;
             this._containerPanels.ActionOnAllCollapsed = actionOnAllCollapsedType1;
             this._containerPanels.AutoCollapse = true;
             this._containerPanels.AutoScrollMargin = new System.Drawing.Size(0, 2);
@@ -304,7 +303,7 @@ namespace QuaneRa.Designers
             this._panelStructure.PanelCheckState = panelCheckState1;
             Reporting.CollapsiblePanels.PanelExpandState panelExpandState1 = Reporting.CollapsiblePanels.PanelExpandState.Collapsed;
             this._panelStructure.PanelExpandState = panelExpandState1;
-            Reporting.CollapsiblePanels.PanelType panelType1 = Reporting.CollapsiblePanels.PanelType.Checkable;
+            Reporting.CollapsiblePanels.PanelType panelType1 = Reporting.CollapsiblePanels.PanelType.FullCollapse;
             this._panelStructure.PanelType = panelType1;
             this._panelStructure.Resizable = true;
             this._panelStructure.ShowCheckBox = true;
@@ -350,7 +349,7 @@ namespace QuaneRa.Designers
             this._panelFilter.PanelCheckState = panelCheckState2;
             Reporting.CollapsiblePanels.PanelExpandState panelExpandState2 = Reporting.CollapsiblePanels.PanelExpandState.Collapsed;
             this._panelFilter.PanelExpandState = panelExpandState2;
-            Reporting.CollapsiblePanels.PanelType panelType2 = Reporting.CollapsiblePanels.PanelType.Checkable;
+            Reporting.CollapsiblePanels.PanelType panelType2 = Reporting.CollapsiblePanels.PanelType.FullCollapse;
             this._panelFilter.PanelType = panelType2;
             this._panelFilter.Resizable = true;
             this._panelFilter.ShowCheckBox = true;
@@ -397,7 +396,7 @@ namespace QuaneRa.Designers
             this._panelSorting.PanelCheckState = panelCheckState3;
             Reporting.CollapsiblePanels.PanelExpandState panelExpandState3 = Reporting.CollapsiblePanels.PanelExpandState.Collapsed;
             this._panelSorting.PanelExpandState = panelExpandState3;
-            Reporting.CollapsiblePanels.PanelType panelType3 = Reporting.CollapsiblePanels.PanelType.Checkable;
+            Reporting.CollapsiblePanels.PanelType panelType3 = Reporting.CollapsiblePanels.PanelType.FullCollapse;
             this._panelSorting.PanelType = panelType3;
             this._panelSorting.Resizable = true;
             this._panelSorting.ShowCheckBox = true;
@@ -443,7 +442,7 @@ namespace QuaneRa.Designers
             this._panelAttributes.PanelCheckState = panelCheckState4;
             Reporting.CollapsiblePanels.PanelExpandState panelExpandState4 = Reporting.CollapsiblePanels.PanelExpandState.Collapsed;
             this._panelAttributes.PanelExpandState = panelExpandState4;
-            Reporting.CollapsiblePanels.PanelType panelType4 = Reporting.CollapsiblePanels.PanelType.Checkable;
+            Reporting.CollapsiblePanels.PanelType panelType4 = Reporting.CollapsiblePanels.PanelType.FullCollapse;
             this._panelAttributes.PanelType = panelType4;
             this._panelAttributes.Resizable = true;
             this._panelAttributes.ShowCheckBox = true;
@@ -489,7 +488,7 @@ namespace QuaneRa.Designers
             this._panelProperties.PanelCheckState = panelCheckState5;
             Reporting.CollapsiblePanels.PanelExpandState panelExpandState5 = Reporting.CollapsiblePanels.PanelExpandState.Collapsed;
             this._panelProperties.PanelExpandState = panelExpandState5;
-            Reporting.CollapsiblePanels.PanelType panelType5 = Reporting.CollapsiblePanels.PanelType.Checkable;
+            Reporting.CollapsiblePanels.PanelType panelType5 = Reporting.CollapsiblePanels.PanelType.FullCollapse;
             this._panelProperties.PanelType = panelType5;
             this._panelProperties.Resizable = true;
             this._panelProperties.ShowCheckBox = false;
@@ -685,23 +684,23 @@ namespace QuaneRa.Designers
                 // is expanded, no help opens, yet the method still returns true.
                 if (_panelStructure.PanelExpandState == Reporting.CollapsiblePanels.PanelExpandState.Expanded)
                 {
-                    _dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.pasOLAPListStructure);
+                    _dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.HID_LISTDESIGNER_STRUCTUREBAR);
                 }
                 else if (_panelFilter.PanelExpandState == Reporting.CollapsiblePanels.PanelExpandState.Expanded)
                 {
-                    _dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.pasOLAPListFilter);
+                    _dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.HID_LISTDESIGNER_FILTERBAR);
                 }
                 else if (_panelSorting.PanelExpandState == Reporting.CollapsiblePanels.PanelExpandState.Expanded)
                 {
-                    _dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.pasOLAPListSorting);
+                    _dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.HID_LISTDESIGNER_SORTINGBAR);
                 }
                 else if (_panelAttributes.PanelExpandState == Reporting.CollapsiblePanels.PanelExpandState.Expanded)
                 {
-                    _dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.pasOLAPListAttributes);
+                    _dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.HID_LISTDESIGNER_ATTRIBUTEBAR);
                 }
                 else if (_panelProperties.PanelExpandState == Reporting.CollapsiblePanels.PanelExpandState.Expanded)
                 {
-                    _dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.pasOLAPListProperties);
+                    _dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.HID_LISTDESIGNER_ADVANCEDBAR);
                 }
 
                 result = true;
@@ -826,7 +825,7 @@ namespace QuaneRa.Designers
             // applies the same inversion in the other direction, so both places must change
             // together.
             _panelStructure.PanelCheckState = structure == null || ReadOnly ? 
-                PanelCheckState.NotCheckable : 
+                PanelCheckState.Disabled : 
                 (bool)structure.Enable ? 
                     PanelCheckState.Unchecked : 
                     PanelCheckState.Checked;
@@ -836,7 +835,7 @@ namespace QuaneRa.Designers
             Server.ComplexFilter filter = _dataManager.GetFilter(false);
             _panelFilter.Enabled = !ReadOnly && !erroneousServer;
             _panelFilter.PanelCheckState = filter == null || ReadOnly ?
-                PanelCheckState.NotCheckable :
+                PanelCheckState.Disabled :
                 (bool)((Server.FilterBase)filter).Enable ?
                     PanelCheckState.Checked :
                     PanelCheckState.Unchecked;
@@ -846,7 +845,7 @@ namespace QuaneRa.Designers
             Server.Sorting sorting = _dataManager.GetSorting(false);
             _panelSorting.Enabled = !ReadOnly && !erroneousServer;
             _panelSorting.PanelCheckState = sorting == null || ReadOnly ?
-                PanelCheckState.NotCheckable :
+                PanelCheckState.Disabled :
                 (bool)sorting.Enable ?
                     PanelCheckState.Checked :
                     PanelCheckState.Unchecked;
@@ -858,7 +857,7 @@ namespace QuaneRa.Designers
             // Attributes are only checkable when there is at least one member property. With zero
             // properties the panel shows no check box even if Enable is set.
             _panelAttributes.PanelCheckState = attributes == null || attributes.MemberPropertiesCount == 0 || ReadOnly ?
-                PanelCheckState.NotCheckable :
+                PanelCheckState.Disabled :
                 attributes.Enable ?
                     PanelCheckState.Checked :
                     PanelCheckState.Unchecked;

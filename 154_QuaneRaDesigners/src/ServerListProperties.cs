@@ -95,7 +95,7 @@ namespace QuaneRa.Designers {
             GetNode(NodeType.InvertHierarchy).SetColumnText((int)ColumnId.Value, ListModel.InvertHierarchy.Caption);
             // InvertHierarchy cannot be edited when the resolved alias uses the AS2005 provider
             // type. An alias that does not resolve leaves it enabled.
-            GetNode(NodeType.InvertHierarchy).Disabled = GetAlias() != null && GetAlias().Provider.Type == DatabaseAliasType.AS2005;
+            GetNode(NodeType.InvertHierarchy).Disabled = GetAlias() != null && GetAlias().Provider.Type == DatabaseAliasType.AS;
             GetNode(NodeType.SecureStructure).SetColumnText((int)ColumnId.Value, ListModel.SecureForDrillDown.Caption);
             GetNode(NodeType.Cacheable).SetColumnText((int)ColumnId.Value, Translate(ListModel.Cacheable));
             GetNode(NodeType.Description).SetColumnText((int)ColumnId.Value, ListModel.Comment);
@@ -198,7 +198,7 @@ namespace QuaneRa.Designers {
             CreateNode(listNode, NodeType.Version, ColumnType.Label, Strings.LIST_PROPERTY_VERSION);
 
             ITreeNodeExt2 mdxNode = CreateCategoryNode(_document.RootNode, Strings.LIST_CATEGORY_MDX);
-            CreateNode(mdxNode, NodeType.CustomMdx, ColumnType.MemoBox, Strings.LIST_PROPERTY_CUSTOM_MDX);
+            CreateNode(mdxNode, NodeType.CustomMdx, ColumnType.EditBox, Strings.LIST_PROPERTY_CUSTOM_MDX);
             CreateNode(mdxNode, NodeType.MdxType, ColumnType.Button, Strings.LIST_PROPERTY_MDX_TYPE, _mdxTypes);
 
             ITreeNodeExt2 subsetNode = CreateCategoryNode(_document.RootNode, Strings.LIST_CATEGORY_SUBSETS);
@@ -206,8 +206,8 @@ namespace QuaneRa.Designers {
             CreateNode(subsetNode, NodeType.BaseElement, ColumnType.Button, Strings.LIST_PROPERTY_BASEMEMBER, _memberBrowser.ListViewDocument);
             // When variables are allowed, Count and Start become memo boxes whose button opens the
             // formula dialog through OnButtonSubControlClick. Otherwise they are plain text cells.
-            CreateNode(subsetNode, NodeType.Count, _manager.AllowVariables ? ColumnType.MemoBox : ColumnType.Text, Strings.LIST_PROPERTY_COUNT);
-            CreateNode(subsetNode, NodeType.Start, _manager.AllowVariables ? ColumnType.MemoBox : ColumnType.Text, Strings.LIST_PROPERTY_START);
+            CreateNode(subsetNode, NodeType.Count, _manager.AllowVariables ? ColumnType.EditBox : ColumnType.Text, Strings.LIST_PROPERTY_COUNT);
+            CreateNode(subsetNode, NodeType.Start, _manager.AllowVariables ? ColumnType.EditBox : ColumnType.Text, Strings.LIST_PROPERTY_START);
 
             _document.RootNode.ExpandChildren();
         }
@@ -253,7 +253,7 @@ namespace QuaneRa.Designers {
             _olapBrowser = new OlapBrowserExternalDocument(false);
             _olapBrowser.FolderStructureMode = OlapStructureMode.None;
             if (AppStudio) {
-                _olapBrowser.ExtraItems = OlapBrowserExtraItems.CustomMDX;
+                _olapBrowser.ExtraItems = OlapBrowserExtraItems.CustomData;
                 _olapBrowser.ShowExtraItems = true;
             }
             _olapBrowser.ShowUniqueNames = false;
@@ -377,7 +377,7 @@ namespace QuaneRa.Designers {
         private void InitializeMemberBrowser() {
             _memberBrowser = new MemberBrowserExternalDocument();
             if (AppStudio) {
-                _memberBrowser.ExtraItems = MemberBrowserExtraItems.CustomMDX;
+                _memberBrowser.ExtraItems = MemberBrowserExtraItems.CustomData;
                 _memberBrowser.ShowExtraItems = true;
             }
             _memberBrowser.Attach();
@@ -385,9 +385,9 @@ namespace QuaneRa.Designers {
 
 
         private void InitializeMainTree() {
-            _document = new ListDocTree(DocDataMode.Tree, 1);
+            _document = new ListDocTree(DocDataMode.Internal, 1);
             // Adds single-click editing. AllowSubControls enables the combo and memo-box buttons.
-            _document.NodeEditMode |= EditMode.Click;
+            _document.NodeEditMode |= EditMode.ColumnEdit;
             _document.AllowSubControls = true;
 
             _tree = new ListViewTree();
@@ -518,7 +518,7 @@ namespace QuaneRa.Designers {
             ITreeNodeExt2 child = (ITreeNodeExt2)parent.AddChild(text);
             child.UserData = nodeType;
             child.SetColumnType((int)ColumnId.Value, columnType);
-            child.SetComboBoxExtControlData((int)ColumnId.Value, comboBoxExtData, editable);
+            child.SetComboBoxExtControlData((int)ColumnId.Value, comboBoxExtData, editable, false);
         }
 
         /// <summary>
@@ -549,7 +549,7 @@ namespace QuaneRa.Designers {
                         // The shared OLAP browser was configured for this node in PrepareNode, so
                         // its first selected item belongs to the matching level.
                         item = _olapBrowser.GetSelectedItems().First();
-                        if (item.ExtraItemType == OlapBrowserExtraItems.CustomMDX) {
+                        if (item.ExtraItemType == OlapBrowserExtraItems.CustomData) {
                             ICustomData customData = ShowDataDialog(CommonFormula.Init(ListModel.Alias), true, false);
                             if (customData != null)
                                 ListModel.Alias = GetTypedString(customData);
@@ -572,7 +572,7 @@ namespace QuaneRa.Designers {
 
                     case NodeType.Cube:
                         item = _olapBrowser.GetSelectedItems().First();
-                        if (item.ExtraItemType == OlapBrowserExtraItems.CustomMDX) {
+                        if (item.ExtraItemType == OlapBrowserExtraItems.CustomData) {
                             ICustomData customData = ShowDataDialog(CommonFormula.Init(ListModel.CubeUName), true, false);
                             if (customData != null)
                                 ListModel.CubeUName = GetTypedString(customData);
@@ -593,7 +593,7 @@ namespace QuaneRa.Designers {
                     case NodeType.Dimension:
                         item = _olapBrowser.GetSelectedItems().First();
 
-                        if (item.ExtraItemType == OlapBrowserExtraItems.CustomMDX) {
+                        if (item.ExtraItemType == OlapBrowserExtraItems.CustomData) {
                             ICustomData customData = ShowDataDialog(CommonFormula.Init(ListModel.DimensionUName), true, false);
                             if (customData != null)
                                 ListModel.DimensionUName = GetTypedString(customData);
@@ -614,7 +614,7 @@ namespace QuaneRa.Designers {
                     case NodeType.Hierarchy:
                         item = _olapBrowser.GetSelectedItems().First();
 
-                        if (item.ExtraItemType == OlapBrowserExtraItems.CustomMDX) {
+                        if (item.ExtraItemType == OlapBrowserExtraItems.CustomData) {
                             ICustomData customData = ShowDataDialog(CommonFormula.Init(ListModel.HierarchyUName), true, false);
                             if (customData != null)
                                 ListModel.HierarchyUName = GetTypedString(customData);
@@ -709,11 +709,11 @@ namespace QuaneRa.Designers {
                         break;
 
                     case NodeType.BaseElement:
-                        if (_memberBrowser.GetActiveExtraItem() == MemberBrowserExtraItems.CustomMDX) {
+                        if (_memberBrowser.GetActiveExtraItem() == MemberBrowserExtraItems.CustomData) {
                             ICustomData customData = ShowDataDialog(Subset.MemberUName == null ? null : new CommonFormula {
                                                                         Caption = Subset.MemberUName.Value,
                                                                         Value = Subset.MemberUName.Value,
-                                                                        Type = Subset.MemberUName.Type == ValueType.Value ? CustomDataType.OlapMember : CustomDataType.Formula
+                                                                        Type = Subset.MemberUName.Type == ValueType.Value ? CustomDataType.Member : CustomDataType.Formula
                                                                         }, true, true);
                             if (customData != null) {
                                 Subset.MemberUName = GetTypedString(customData);
@@ -1199,13 +1199,13 @@ namespace QuaneRa.Designers {
 
             switch ((NodeType)node.UserData) {
                 case NodeType.Alias:
-                    _olapBrowser.StructureMode = OlapStructureMode.DatabaseAliases | OlapStructureMode.MDXFunctions;
-                    _olapBrowser.SelectionStructureMode = OlapStructureMode.DatabaseAliases;
+                    _olapBrowser.StructureMode = OlapStructureMode.Alias | OlapStructureMode.MDXFunctions;
+                    _olapBrowser.SelectionStructureMode = OlapStructureMode.Alias;
                     _olapBrowser.SetStructureContext((IDatabaseAlias)null);
                     _olapBrowser.Reload();
 
                     if (ListModel.Alias.Type == ValueType.Formula)
-                        _olapBrowser.SelectExtraItem(OlapBrowserExtraItems.CustomMDX);
+                        _olapBrowser.SelectExtraItem(OlapBrowserExtraItems.CustomData);
                     else
                         _olapBrowser.SelectItem(GetAlias());
                     break;
@@ -1220,14 +1220,14 @@ namespace QuaneRa.Designers {
                         _olapBrowser.SelectionStructureMode = OlapStructureMode.None;
                     } else {
                         _olapBrowser.SetStructureContext(alias);
-                        _olapBrowser.StructureMode = OlapStructureMode.Cubes;
-                        _olapBrowser.SelectionStructureMode = OlapStructureMode.Cubes;
+                        _olapBrowser.StructureMode = OlapStructureMode.Cube;
+                        _olapBrowser.SelectionStructureMode = OlapStructureMode.Cube;
                     }
 
                     _olapBrowser.Reload();
 
                     if (ListModel.CubeUName.Type == ValueType.Formula)
-                        _olapBrowser.SelectExtraItem(OlapBrowserExtraItems.CustomMDX);
+                        _olapBrowser.SelectExtraItem(OlapBrowserExtraItems.CustomData);
                     else
                         _olapBrowser.SelectItem(GetCube());
                     break;
@@ -1241,14 +1241,14 @@ namespace QuaneRa.Designers {
                         _olapBrowser.SelectionStructureMode = OlapStructureMode.None;
                     } else {
                         _olapBrowser.SetStructureContext(cube);
-                        _olapBrowser.StructureMode = OlapStructureMode.Dimensions | OlapStructureMode.Measures | OlapStructureMode.MeasureGroups;
-                        _olapBrowser.SelectionStructureMode = OlapStructureMode.Dimensions | OlapStructureMode.Measures | OlapStructureMode.MeasureGroups;
+                        _olapBrowser.StructureMode = OlapStructureMode.Dimension | OlapStructureMode.Measure | OlapStructureMode.Measure;
+                        _olapBrowser.SelectionStructureMode = OlapStructureMode.Dimension | OlapStructureMode.Measure | OlapStructureMode.Measure;
                     }
 
                     _olapBrowser.Reload();
 
                     if (ListModel.DimensionUName.Type == ValueType.Formula)
-                        _olapBrowser.SelectExtraItem(OlapBrowserExtraItems.CustomMDX);
+                        _olapBrowser.SelectExtraItem(OlapBrowserExtraItems.CustomData);
                     else
                         _olapBrowser.SelectItem(GetDimension());
                     break;
@@ -1262,14 +1262,14 @@ namespace QuaneRa.Designers {
                         _olapBrowser.SelectionStructureMode = OlapStructureMode.None;
                     } else {
                         _olapBrowser.SetStructureContext(dimension);
-                        _olapBrowser.StructureMode = OlapStructureMode.Hierarchies | OlapStructureMode.Levels;
-                        _olapBrowser.SelectionStructureMode = OlapStructureMode.Hierarchies | OlapStructureMode.Levels;
+                        _olapBrowser.StructureMode = OlapStructureMode.Hierarchy | OlapStructureMode.Level;
+                        _olapBrowser.SelectionStructureMode = OlapStructureMode.Hierarchy | OlapStructureMode.Level;
                     }
 
                     _olapBrowser.Reload();
 
                     if (ListModel.HierarchyUName.Type == ValueType.Formula)
-                        _olapBrowser.SelectExtraItem(OlapBrowserExtraItems.CustomMDX);
+                        _olapBrowser.SelectExtraItem(OlapBrowserExtraItems.CustomData);
                     else
                         _olapBrowser.SelectItem(GetHierarchy());
                     break;
@@ -1312,7 +1312,7 @@ namespace QuaneRa.Designers {
 
                     if (Subset != null && Subset.MemberUName != null) {
                         if (Subset.MemberUName.Type == ValueType.Formula)
-                            _memberBrowser.SelectExtraItem(MemberBrowserExtraItems.CustomMDX);
+                            _memberBrowser.SelectExtraItem(MemberBrowserExtraItems.CustomData);
                         else
                             _memberBrowser.SelectItems(new[] { Subset.MemberUName.Value });
                     }

@@ -25,6 +25,7 @@ using EltaNor.CollapsiblePanels;
 using DesignerStrings = QuaneRa.Designers.Resources.Strings;
 using SortOrder = QuaneRa.Executor.ListObjectModel.SortOrder;
 using ValueType = QuaneRa.Executor.ListObjectModel.ValueType;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
 namespace QuaneRa.Designers
 {
@@ -38,7 +39,7 @@ namespace QuaneRa.Designers
         private System.ComponentModel.IContainer _components;
         private DataManagerBase _dataManager;
         private Sorting _sorting;
-        private ArrayList _toolbarButtons;
+        private List<ToolStripItem> _toolbarButtons;
         private int _splitterPos;
         private ListDocTree _docSorting;
         private ListViewTree _viewSorting;
@@ -136,13 +137,13 @@ namespace QuaneRa.Designers
             // Buttons must be added in CommandIDs order, because UpdateControls and
             // OnDataManagerListSet index _toolbarButtons by position.
             toolbarSorting.AddButton(
-                ListViewCommands.Append,
-                (int)Images.ListDesignerSorting_New,
+                ListViewCommands.AppendItem,
+                (int)Images.SortAzAscendingNew,
                 DesignerStrings.TOOLBAR_TOOLTIP_SORTING_CRITERIA_NEW_SORTING_CRITERIA);
 
             this._breakHierarchyButton = toolbarSorting.AddButton(
                 SortingControl.CommandIDs.BreakHierarchy,
-                (int)Images.ListDesignerSorting_BreakHierarchy,
+                (int)Images.BreakHierachy,
                 DesignerStrings.TOOLBAR_TOOLTIP_SORTING_CRITERIA_BREAK_HIERARCHY,
                 false);
 
@@ -150,22 +151,22 @@ namespace QuaneRa.Designers
 
             toolbarSorting.AddButton(
                 ListViewCommands.Remove,
-                (int)Images.ListDesignerSorting_Remove,
+                (int)Images.Delete,
                 DesignerStrings.GLOBAL_REMOVE);
 
             toolbarSorting.AddButton(
                 SortingControl.CommandIDs.Up,
-                (int)Images.ListDesignerSorting_Up,
+                (int)Images.MoveUp,
                 DesignerStrings.GLOBAL_UP);
 
             toolbarSorting.AddButton(
                 SortingControl.CommandIDs.Down,
-                (int)Images.ListDesignerSorting_Down,
+                (int)Images.MoveDown,
                 DesignerStrings.GLOBAL_DOWN);
 
-            this._docSorting = new ListDocTree(DocDataMode.AllInMemory, 0);
+            this._docSorting = new ListDocTree(DocDataMode.Internal, 0);
             this._docSorting.AllowSubControls = true;
-            this._docSorting.NodeEditMode = EditMode.DeleteWithDel | EditMode.NewWithIns;
+            this._docSorting.NodeEditMode = EditMode.NodeDelete | EditMode.NodeAdd;
             this._docSorting.Events = this;
 
             this._viewSorting.TreeLinesForRootItem = false;
@@ -177,9 +178,9 @@ namespace QuaneRa.Designers
 
             // Seven data columns, matching the seven entries of the Column enum and the column
             // arrays built in OnDataManagerListSet.
-            this._docEdit = new ListDocTree(DocDataMode.AllInMemory, 7);
+            this._docEdit = new ListDocTree(DocDataMode.Internal, 7);
             this._docEdit.AllowSubControls = true;
-            this._docEdit.NodeEditMode = EditMode.EditWithClick;
+            this._docEdit.NodeEditMode = EditMode.ColumnEdit;
             this._docEdit.Events = this;
 
             this._viewEdit.UsedDocument = this._docEdit;
@@ -189,7 +190,7 @@ namespace QuaneRa.Designers
 
             this._enabledHeader = new EnabledHeader(this._dataManager.ApplicationConnection);
             this._enabledHeader.Caption = DesignerStrings.CAPTION_SORTING_CRITERIA_SETTINGS;
-            this._enabledHeader.Icon = ImageManager.Singleton.GetImage(Images.ListDesignerSorting_Big);
+            this._enabledHeader.Icon = ImageManager.Singleton.GetImage(Images.SortAzAscending);
             this._enabledHeader.CurrentValueChanged += this.OnEnabledHeaderCurrentValueChanged;
             this._viewEdit.AttachCustomControl(this._enabledHeader);
 
@@ -456,19 +457,19 @@ namespace QuaneRa.Designers
                     // add one child node for edit code
                     ColumnType[] columnTypes =
 					{
-						ColumnType.Attribute,       // Column.SortingType
-						ColumnType.Attribute,       // Column.CutOffType
-						ColumnType.Attribute,       // Column.Order
-						ColumnType.Attribute,       // Column.DataType
-						ColumnType.Attribute,       // Column.Property
-						ColumnType.Path,            // Column.CustomMdx
-						this._dataManager.AllowVariables ? ColumnType.ComboBox : ColumnType.Edit,       // Column.CutOffValue
+						ColumnType.ComboBox,       // Column.SortingType
+						ColumnType.ComboBox,       // Column.CutOffType
+						ColumnType.ComboBox,       // Column.Order
+						ColumnType.ComboBox,       // Column.DataType
+						ColumnType.ComboBox,       // Column.Property
+						ColumnType.EditBoxWithButton,            // Column.CustomMdx
+						this._dataManager.AllowVariables ? ColumnType.ComboBox : ColumnType.EditBox,       // Column.CutOffValue
 					};
 
                     // One empty text per data column; the count must match columnTypes.
                     var columnValues = new string[] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty };
 
-                    nodeEdit = (ITreeNodeExt2)this._docEdit.RootNode.AddChild(string.Empty, columnValues, columnTypes);
+                    nodeEdit = ((ITreeNodeExt2)this._docEdit.RootNode).AddChild(string.Empty, columnValues, columnTypes);
 
                     // order
                     ArrayList comboItems = new ArrayList();
@@ -479,8 +480,8 @@ namespace QuaneRa.Designers
                     {
                         comboItems.Add(new ComboItemEnum(DataManagerBase.EditFormulaCaption));
                     }
-                    comboItems.Add(new ComboItemEnum(DesignerStrings.SORTING_ORDER_ASCENDING, SortOrder.Ascending));
-                    comboItems.Add(new ComboItemEnum(DesignerStrings.SORTING_ORDER_DESCENDING, SortOrder.Descending));
+                    comboItems.Add(new ComboItemEnum(DesignerStrings.SORTING_ORDER_ASCENDING, SortOrder.ASC));
+                    comboItems.Add(new ComboItemEnum(DesignerStrings.SORTING_ORDER_DESCENDING, SortOrder.DESC));
 
                     // cut off type
                     ArrayList comboItemsCutOff = new ArrayList();
@@ -494,13 +495,13 @@ namespace QuaneRa.Designers
                     comboItemsCutOff.Add(
                         new ComboItemEnum(DesignerStrings.SORTING_CUT_OFF_TYPE_TOP_SUM, CutOffType.TopSum));
                     comboItemsCutOff.Add(
-                        new ComboItemEnum(DesignerStrings.SORTING_CUT_OFF_TYPE_TOP_COUNT, CutOffType.TopNumber));
+                        new ComboItemEnum(DesignerStrings.SORTING_CUT_OFF_TYPE_TOP_COUNT, CutOffType.TopCount));
                     comboItemsCutOff.Add(
                         new ComboItemEnum(DesignerStrings.SORTING_CUT_OFF_TYPE_TOP_PERCENT, CutOffType.TopPercent));
                     comboItemsCutOff.Add(
                         new ComboItemEnum(DesignerStrings.SORTING_CUT_OFF_TYPE_BOTTOM_SUM, CutOffType.BottomSum));
                     comboItemsCutOff.Add(
-                        new ComboItemEnum(DesignerStrings.SORTING_CUT_OFF_TYPE_BOTTOM_COUNT, CutOffType.BottomNumber));
+                        new ComboItemEnum(DesignerStrings.SORTING_CUT_OFF_TYPE_BOTTOM_COUNT, CutOffType.BottomCount));
                     comboItemsCutOff.Add(
                         new ComboItemEnum(DesignerStrings.SORTING_CUT_OFF_TYPE_BOTTOM_PERCENT, CutOffType.BottomPercent));
 
@@ -519,7 +520,7 @@ namespace QuaneRa.Designers
                 if (this._dataManager.IsListCapableTo(ListCapabilities.CanSortByCaption))
                 {
                     if (this._dataManager is ServerDataManager &&
-                        (this._dataManager as ServerDataManager).Alias.Provider.Type == DatabaseAliasType.SapBW)
+                        (this._dataManager as ServerDataManager).Alias.Provider.Type == DatabaseAliasType.Sap)
                     {
                         comboSorting.Add(new ComboItemEnum(DesignerStrings.GLOBAL_NAME, SortBy.Caption));
                     }
@@ -530,14 +531,14 @@ namespace QuaneRa.Designers
                 }
                 if (this._dataManager.IsListCapableTo(ListCapabilities.CanSortByUniqueName))
                 {
-                    comboSorting.Add(new ComboItemEnum(DesignerStrings.GLOBAL_UNIQUE_NAME, SortBy.UniqueName));
+                    comboSorting.Add(new ComboItemEnum(DesignerStrings.GLOBAL_UNIQUE_NAME, SortBy.UName));
                 }
                 // Sorting by property is offered only when at least one member property exists.
                 // NodeEdited relies on this when it takes DatabaseMemberProperties[0] as the
                 // default.
                 if (this._dataManager.IsListCapableTo(ListCapabilities.CanSortByProperty) && propertiesCount > 0)
                 {
-                    comboSorting.Add(new ComboItemEnum(DesignerStrings.GLOBAL_PROPERTY, SortBy.UserDefined));
+                    comboSorting.Add(new ComboItemEnum(DesignerStrings.GLOBAL_PROPERTY, SortBy.Property));
                 }
                 if (this._dataManager.IsListCapableTo(ListCapabilities.CanSortByValue))
                 {
@@ -545,7 +546,7 @@ namespace QuaneRa.Designers
                 }
                 if (this._dataManager.IsListCapableTo(ListCapabilities.CanSortByCustomMdx))
                 {
-                    comboSorting.Add(new ComboItemEnum(DesignerStrings.GLOBAL_CUSTOMMDX, SortBy.CustomMdx));
+                    comboSorting.Add(new ComboItemEnum(DesignerStrings.GLOBAL_CUSTOMMDX, SortBy.Custom));
                 }
 
                 nodeEdit.SetComboItems((int)Column.SortingType, comboSorting);
@@ -568,7 +569,7 @@ namespace QuaneRa.Designers
                     }
                     if (this._dataManager.IsListCapableTo(ListCapabilities.CanSortByDate))
                     {
-                        datatype.Add(new ComboItemEnum(DesignerStrings.GLOBAL_DATE, DataType.DateTime));
+                        datatype.Add(new ComboItemEnum(DesignerStrings.GLOBAL_DATE, DataType.Date));
                     }
                     nodeEdit.SetComboItems((int)Column.DataType, datatype);
                 }
@@ -634,7 +635,7 @@ namespace QuaneRa.Designers
             {
                 case SortBy.Caption:
                     if (this._dataManager is ServerDataManager &&
-                        (this._dataManager as ServerDataManager).Alias.Provider.Type == DatabaseAliasType.SapBW)
+                        (this._dataManager as ServerDataManager).Alias.Provider.Type == DatabaseAliasType.Sap)
                     {
                         item = string.Format(DesignerStrings.SORTING_INFO_NAME,
                             SortingControl.TransformOrderValue(criteria.Order));
@@ -645,10 +646,10 @@ namespace QuaneRa.Designers
                             SortingControl.TransformOrderValue(criteria.Order));
                     }
                     break;
-                case SortBy.CustomMdx:
+                case SortBy.Custom:
                     item = string.Format(DesignerStrings.SORTING_INFO_CUSTOM_MDX, criteria.CustomMDX.Caption);
                     break;
-                case SortBy.UserDefined:
+                case SortBy.Property:
                     string md = criteria.MemberProperty.Value.Caption;
                     if (criteria.MemberProperty.Type != MemberPropertyType.Certain)
                     {
@@ -663,7 +664,7 @@ namespace QuaneRa.Designers
                         SortingControl.TransformOrderValue(criteria.Order),
                         criteria.Type.Caption);
                     break;
-                case SortBy.UniqueName:
+                case SortBy.UName:
                     item = string.Format(DesignerStrings.SORTING_INFO_UNIQUE_NAME,
                         SortingControl.TransformOrderValue(criteria.Order));
                     break;
@@ -679,7 +680,7 @@ namespace QuaneRa.Designers
                     {
                         switch ((CutOffType)criteria.CutOffType.Value)
                         {
-                            case CutOffType.TopNumber:
+                            case CutOffType.TopCount:
                                 item = string.Format(DesignerStrings.SORTING_INFO_TOP_COUNT,
                                     criteria.CutOffValue.Caption);
                                 break;
@@ -690,7 +691,7 @@ namespace QuaneRa.Designers
                                 item = string.Format(DesignerStrings.SORTING_INFO_TOP_PERCENT,
                                     criteria.CutOffValue.Caption);
                                 break;
-                            case CutOffType.BottomNumber:
+                            case CutOffType.BottomCount:
                                 item = string.Format(DesignerStrings.SORTING_INFO_BOTTOM_COUNT,
                                     criteria.CutOffValue.Caption);
                                 break;
@@ -750,12 +751,12 @@ namespace QuaneRa.Designers
             }
             switch ((SortOrder)enumValue.Value)
             {
-                case SortOrder.Ascending:
+                case SortOrder.ASC:
                     {
                         enumValue.Caption = DesignerStrings.SORTING_ORDER_ASCENDING;
                         return;
                     }
-                case SortOrder.Descending:
+                case SortOrder.DESC:
                     {
                         enumValue.Caption = DesignerStrings.SORTING_ORDER_DESCENDING;
                         return;
@@ -781,7 +782,7 @@ namespace QuaneRa.Designers
                         enumValue.Caption = DesignerStrings.GLOBAL_STRING;
                         return;
                     }
-                case DataType.DateTime:
+                case DataType.Date:
                     {
                         enumValue.Caption = DesignerStrings.GLOBAL_DATE;
                         return;
@@ -808,7 +809,7 @@ namespace QuaneRa.Designers
             nodeEdit.SetComboSelectedItem((int)Column.SortingType, new ComboItemEnum(string.Empty, criteria.SortBy));
             switch (criteria.SortBy)
             {
-                case SortBy.UniqueName:
+                case SortBy.UName:
                 case SortBy.Caption:
                 {
                     mode = SortingControl.SortingEditMode.CaptionAndName;
@@ -823,7 +824,7 @@ namespace QuaneRa.Designers
                     }
                     break;
                 }
-                case SortBy.UserDefined:
+                case SortBy.Property:
                 {
                     mode = SortingControl.SortingEditMode.Attribute;
                     if (criteria.Order.Type == ValueType.Value)
@@ -909,7 +910,7 @@ namespace QuaneRa.Designers
                     }
                     break;
                 }
-                case SortBy.CustomMdx:
+                case SortBy.Custom:
                 {
                     mode = SortingControl.SortingEditMode.CustomMdx;
                     nodeEdit.SetColumnText((int) Column.CustomMdx, criteria.CustomMDX.Caption);
@@ -982,11 +983,11 @@ namespace QuaneRa.Designers
             Images imageIndex;
             if (criteria.Enable.Type == ValueType.Value && !criteria.Enable.Value)
             {
-                imageIndex = Images.ListDesignerSorting_Small_Inactive;
+                imageIndex = Images.DisabledSorting;
             }
             else
             {
-                imageIndex = Images.ListDesignerSorting_Small;
+                imageIndex = Images.SortAzAscending;
             }
 
             nodeFilter.HighlightIcon = (int)imageIndex;
@@ -1194,12 +1195,12 @@ namespace QuaneRa.Designers
                 switch (oData.SortBy)
                 {
                     case SortBy.Caption:
-                    case SortBy.UniqueName:
+                    case SortBy.UName:
                     {
                         mode = SortingControl.SortingEditMode.CaptionAndName;
                     }
                         break;
-                    case SortBy.UserDefined:
+                    case SortBy.Property:
                     {
                         mode = SortingControl.SortingEditMode.Attribute;
                     }
@@ -1211,7 +1212,7 @@ namespace QuaneRa.Designers
                             : SortingControl.SortingEditMode.ValueWithCutOff;
                     }
                         break;
-                    case SortBy.CustomMdx:
+                    case SortBy.Custom:
                     {
                         mode = SortingControl.SortingEditMode.CustomMdx;
                     }
@@ -1245,7 +1246,7 @@ namespace QuaneRa.Designers
                 }
                 else if (this._dataManager.Capabilities.HasFlag(ListCapabilities.CanSortByUniqueName))
                 {
-                    item.SortBy = SortBy.UniqueName;
+                    item.SortBy = SortBy.UName;
                 }
                 else if (this._dataManager.Capabilities.HasFlag(ListCapabilities.CanSortByValue))
                 {
@@ -1257,8 +1258,8 @@ namespace QuaneRa.Designers
                         new TypedSortOrder()) as TypedSortOrder;
                 node.UserData = item;
                 node.Text = this.GetSortingCaption(item);
-                node.StandardIcon = (int)Images.ListDesignerSorting_Small;
-                node.HighlightIcon = (int)Images.ListDesignerSorting_Small;
+                node.StandardIcon = (int)Images.SortAzAscending;
+                node.HighlightIcon = (int)Images.SortAzAscending;
 
                 ITreeNodeCollection oNodes = this._docSorting.GetSelection();
                 int newNodeIndex = -1;
@@ -1380,12 +1381,12 @@ namespace QuaneRa.Designers
                         switch (item.SortBy)
                         {
                             case SortBy.Caption:
-                            case SortBy.UniqueName:
+                            case SortBy.UName:
                             {
                                 item.Order = null;
                             }
                                 break;
-                            case SortBy.UserDefined:
+                            case SortBy.Property:
                             {
                                 item.MemberProperty = null;
                                 item.Order = null;
@@ -1400,7 +1401,7 @@ namespace QuaneRa.Designers
                                 item.Dataspace = null;
                             }
                                 break;
-                            case SortBy.CustomMdx:
+                            case SortBy.Custom:
                             {
                                 item.CustomMDX = null;
                             }
@@ -1413,7 +1414,7 @@ namespace QuaneRa.Designers
                     // kept, except Order, which is reset every time.
                     switch (item.SortBy)
                     {
-                        case SortBy.UniqueName:
+                        case SortBy.UName:
                         case SortBy.Caption:
                         {
                             item.Order =
@@ -1421,7 +1422,7 @@ namespace QuaneRa.Designers
                                     TypedSortOrder;
                         }
                             break;
-                        case SortBy.UserDefined:
+                        case SortBy.Property:
                         {
                             if (item.MemberProperty == null)
                             {
@@ -1464,7 +1465,7 @@ namespace QuaneRa.Designers
                             }
                         }
                             break;
-                        case SortBy.CustomMdx:
+                        case SortBy.Custom:
                         {
                             if (item.CustomMDX == null)
                             {
@@ -1512,10 +1513,10 @@ namespace QuaneRa.Designers
                             item.CutOffValue = new TypedString();
                         }
                         node.SetColumnText((int) Column.CutOffValue, item.CutOffValue.Caption);
-                        if (item.CutOffType == CutOffType.BottomNumber || item.CutOffType == CutOffType.BottomPercent ||
+                        if (item.CutOffType == CutOffType.BottomCount || item.CutOffType == CutOffType.BottomPercent ||
                             item.CutOffType == CutOffType.BottomSum)
                         {
-                            item.Order = new TypedSortOrder(SortOrder.Descending);
+                            item.Order = new TypedSortOrder(SortOrder.DESC);
                         }
                         this.UpdateEditView(SortingControl.SortingEditMode.ValueWithCutOff);
                     }
@@ -1588,7 +1589,7 @@ namespace QuaneRa.Designers
             // Switching to custom MDX with an empty query does not mark the document dirty,
             // because nothing usable has been entered yet.
             if (columnID != (int) Column.SortingType ||
-                item.SortBy != SortBy.CustomMdx ||
+                item.SortBy != SortBy.Custom ||
                 (item.CustomMDX != null &&
                 !string.IsNullOrEmpty(item.CustomMDX.Caption)))
             {
@@ -1635,7 +1636,7 @@ namespace QuaneRa.Designers
             SortingControl.ValidateSortingCriteria(oNodes[0] as ITreeNodeExt2);
 
             if (columnID != (int) Column.SortingType ||
-                item.SortBy != SortBy.CustomMdx ||
+                item.SortBy != SortBy.Custom ||
                 (item.CustomMDX != null &&
                 !string.IsNullOrEmpty(item.CustomMDX.Caption)))
             {
@@ -1832,7 +1833,7 @@ namespace QuaneRa.Designers
 					errorsList.Add(DesignerStrings.DataspaceErrorEmptySelection);
 				}
 			}
-			else if (nodeCriteria.SortBy == SortBy.CustomMdx)
+			else if (nodeCriteria.SortBy == SortBy.Custom)
 			{
 				if (string.IsNullOrEmpty((string)nodeCriteria.CustomMDX))
                 {

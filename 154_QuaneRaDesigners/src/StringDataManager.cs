@@ -172,8 +172,8 @@ namespace QuaneRa.Designers
 
 			// An undefined or missing operator becomes OR, so filters are combined with OR by
 			// default.
-			if (outComplexFilter.Function == null || outComplexFilter.Function.Value == LogicalOperator.LogicalOperatorUndefined)
-				outComplexFilter.Function = new TypedLogicalOperator(LogicalOperator.LogicalOperatorOR);
+			if (outComplexFilter.Function == null || Equals(outComplexFilter.Function.Value, LogicalOperator.None))
+				outComplexFilter.Function = new TypedLogicalOperator(LogicalOperator.Or);
 
 			return outComplexFilter;
 		}

@@ -155,7 +155,7 @@ namespace QuaneRa.Designers
 			this._panelStructure.Name = "_panelStructure";
 			this._panelStructure.PanelCheckState = PanelCheckState.Unchecked;
 			this._panelStructure.PanelExpandState = PanelExpandState.Collapsed;
-			this._panelStructure.PanelType = EltaNor.CollapsiblePanels.PanelType.Check;
+			this._panelStructure.PanelType = EltaNor.CollapsiblePanels.PanelType.FullCollapse;
 			this._panelStructure.Resizable = true;
 			this._panelStructure.ShowCheckBox = true;
 			this._panelStructure.Size = new Size(468, 20);
@@ -199,7 +199,7 @@ namespace QuaneRa.Designers
 			this._panelFilter.Name = "_panelFilter";
 			this._panelFilter.PanelCheckState = PanelCheckState.Unchecked;
 			this._panelFilter.PanelExpandState = PanelExpandState.Collapsed;
-			this._panelFilter.PanelType = EltaNor.CollapsiblePanels.PanelType.Check;
+			this._panelFilter.PanelType = EltaNor.CollapsiblePanels.PanelType.FullCollapse;
 			this._panelFilter.Resizable = true;
 			this._panelFilter.ShowCheckBox = true;
 			this._panelFilter.Size = new Size(468, 20);
@@ -243,7 +243,7 @@ namespace QuaneRa.Designers
 			this._panelSorting.Name = "_panelSorting";
 			this._panelSorting.PanelCheckState = PanelCheckState.Unchecked;
 			this._panelSorting.PanelExpandState = PanelExpandState.Collapsed;
-			this._panelSorting.PanelType = EltaNor.CollapsiblePanels.PanelType.Check;
+			this._panelSorting.PanelType = EltaNor.CollapsiblePanels.PanelType.FullCollapse;
 			this._panelSorting.Resizable = true;
 			this._panelSorting.ShowCheckBox = true;
 			this._panelSorting.Size = new Size(468, 20);
@@ -286,7 +286,7 @@ namespace QuaneRa.Designers
 			this._panelAdvanced.Name = "_panelAdvanced";
 			this._panelAdvanced.PanelCheckState = PanelCheckState.Unchecked;
 			this._panelAdvanced.PanelExpandState = PanelExpandState.Collapsed;
-			this._panelAdvanced.PanelType = EltaNor.CollapsiblePanels.PanelType.Check;
+			this._panelAdvanced.PanelType = EltaNor.CollapsiblePanels.PanelType.FullCollapse;
 			this._panelAdvanced.Resizable = true;
 			this._panelAdvanced.ShowCheckBox = false;
 			this._panelAdvanced.Size = new Size(468, 20);
@@ -421,13 +421,13 @@ namespace QuaneRa.Designers
 			// Help opens for the first expanded panel, checked in top-to-bottom order; if no panel
 			// is expanded, nothing opens, yet true is still returned.
 			if (_panelStructure.PanelExpandState == PanelExpandState.Expanded)
-				_dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.SL_StructureSelection);
+				_dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.HID_LISTDESIGNER_STRUCTUREBAR);
 			else if (_panelFilter.PanelExpandState == PanelExpandState.Expanded)
-				_dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.SL_Filter);
+				_dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.HID_LISTDESIGNER_FILTERBAR);
 			else if (_panelSorting.PanelExpandState == PanelExpandState.Expanded)
-				_dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.SL_Sorting);
+				_dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.HID_LISTDESIGNER_SORTINGBAR);
 			else if (_panelAdvanced.PanelExpandState == PanelExpandState.Expanded)
-				_dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.SL_Advanced);
+				_dataManager.ApplicationContext.ApplicationHelp.Open(HelpIDs.HID_LISTDESIGNER_ADVANCEDBAR);
 			return true;
 		}
 

@@ -172,9 +172,9 @@ namespace QuaneRa.Designers
 		/// </summary>
 		private void InitializeStructureViewContextMenu()
 		{
-			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_ELEMENT, Images.TreeAll, OnStructureViewCommand, StructureViewCommand.Element));
-			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_CHILDREN, Images.TreeDown, OnStructureViewCommand, StructureViewCommand.Children));
-			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.GLOBAL_PARENT, Images.Up, OnStructureViewCommand, StructureViewCommand.Parent));
+			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_ELEMENT, Images.Member, OnStructureViewCommand, StructureViewCommand.Element));
+			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_CHILDREN, Images.SelectChildren, OnStructureViewCommand, StructureViewCommand.Children));
+			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.GLOBAL_PARENT, Images.SelectParent, OnStructureViewCommand, StructureViewCommand.Parent));
 			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_SIBLINGS, Images.Expand, OnStructureViewCommand, StructureViewCommand.Sibilings));
 			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_RANGE, OnStructureViewCommand, StructureViewCommand.Range));
 			ToolStripMenuItem functions = CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_MEMBERS);
@@ -186,21 +186,21 @@ namespace QuaneRa.Designers
 			_descendantsLeavesCommands.Add(menuDescendantsLeaves);
 			functions.DropDownItems.Add(CreateToolStripItem<ToolStripSeparator>());
 			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripSeparator>());
-			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_DESCENDANTS, Images.Threeboxes, OnStructureViewCommand, StructureViewCommand.Descendants));
-			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_PERIODS_TO_DATE, Images.Threeboxes, OnStructureViewCommand, StructureViewCommand.PeriodsToDate));
-			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_LAST_PERIODS, Images.Threeboxes, OnStructureViewCommand, StructureViewCommand.LastPeriods));
+			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_DESCENDANTS, Images.Hierarchy, OnStructureViewCommand, StructureViewCommand.Descendants));
+			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_PERIODS_TO_DATE, Images.Hierarchy, OnStructureViewCommand, StructureViewCommand.PeriodsToDate));
+			_structureViewElementContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_LAST_PERIODS, Images.Hierarchy, OnStructureViewCommand, StructureViewCommand.LastPeriods));
 			// The submenu is kept so that level entries can be replaced whenever the list changes;
 			// the fixed command entries stay because their tags are not int.
 			_levelsInElementMenu = functions.DropDownItems;
 
-			_structureViewLevelContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_LEVEL, Images.PageRight, OnStructureViewCommand, StructureViewCommand.Level));
-			_structureViewLevelContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_DESCENDANTS, Images.Threeboxes, OnStructureViewCommand, StructureViewCommand.Descendants));
-			_structureViewLevelContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_PERIODS_TO_DATE, Images.Threeboxes, OnStructureViewCommand, StructureViewCommand.PeriodsToDate));
+			_structureViewLevelContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_LEVEL, Images.ArrowRight, OnStructureViewCommand, StructureViewCommand.Level));
+			_structureViewLevelContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_DESCENDANTS, Images.Hierarchy, OnStructureViewCommand, StructureViewCommand.Descendants));
+			_structureViewLevelContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_PERIODS_TO_DATE, Images.Hierarchy, OnStructureViewCommand, StructureViewCommand.PeriodsToDate));
 
-			_structureViewVariableContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_SELECTMEMBER, Images.TreeAll, OnStructureViewCommand, StructureViewCommand.Element));
-			_structureViewVariableContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_SELECTLEVEL, Images.PageRight, OnStructureViewCommand, StructureViewCommand.Level));
+			_structureViewVariableContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_SELECTMEMBER, Images.Member, OnStructureViewCommand, StructureViewCommand.Element));
+			_structureViewVariableContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_SELECTLEVEL, Images.ArrowRight, OnStructureViewCommand, StructureViewCommand.Level));
 
-			_structureViewSetContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_SET, Images.ShowMap2, OnStructureViewCommand, StructureViewCommand.Set));
+			_structureViewSetContextMenu.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_SET, Images.Set, OnStructureViewCommand, StructureViewCommand.Set));
 
 		}
 		
@@ -232,15 +232,15 @@ namespace QuaneRa.Designers
 			ToolStripImageListAssigner.AssignImageListSingleton(_toolbarStructure);
 			// `checkOnClick` is true, so `OnStructureViewCommand` reads the state after the
 			// toggle.
-			_supressEmptyElementsButton = CreateToolStripItem<ToolStripButton>(string.Empty, Strings.TOOLBAR_TOOLTIP_STRUCTURE_SELECTION_SUPRESS_EMPTY_ELEMENTS, Images.EliminateEmptyElements, OnStructureViewCommand, StructureViewCommand.SupressEmptyElements, true);
+			_supressEmptyElementsButton = CreateToolStripItem<ToolStripButton>(string.Empty, Strings.TOOLBAR_TOOLTIP_STRUCTURE_SELECTION_SUPRESS_EMPTY_ELEMENTS, Images.SuppressZeroRows, OnStructureViewCommand, StructureViewCommand.SupressEmptyElements, true);
 			_toolbarStructure.Items.Add(_supressEmptyElementsButton);
 			_toolbarStructure.Items.Add(CreateToolStripItem<ToolStripSeparator>());
 
-			_toolbarStructure.Items.Add(CreateToolStripItem<ToolStripButton>(string.Empty, Strings.TOOLBAR_TOOLTIP_STRUCTURE_SELECTION_SELECT_CHILDREN, Images.TreeDown, OnStructureViewCommand, StructureViewCommand.Children));
-			_toolbarStructure.Items.Add(CreateToolStripItem<ToolStripButton>(string.Empty, Strings.TOOLBAR_TOOLTIP_STRUCTURE_SELECTION_SELECT_PARENT, Images.Up, OnStructureViewCommand, StructureViewCommand.Parent));
+			_toolbarStructure.Items.Add(CreateToolStripItem<ToolStripButton>(string.Empty, Strings.TOOLBAR_TOOLTIP_STRUCTURE_SELECTION_SELECT_CHILDREN, Images.SelectChildren, OnStructureViewCommand, StructureViewCommand.Children));
+			_toolbarStructure.Items.Add(CreateToolStripItem<ToolStripButton>(string.Empty, Strings.TOOLBAR_TOOLTIP_STRUCTURE_SELECTION_SELECT_PARENT, Images.SelectParent, OnStructureViewCommand, StructureViewCommand.Parent));
 			_toolbarStructure.Items.Add(CreateToolStripItem<ToolStripButton>(string.Empty, Strings.TOOLBAR_TOOLTIP_STRUCTURE_SELECTION_SELECT_SIBLINGS, Images.Expand, OnStructureViewCommand, StructureViewCommand.Sibilings));
 
-			ToolStripDropDownButton functionsButton = CreateToolStripItem<ToolStripDropDownButton>(string.Empty, Strings.TOOLBAR_TOOLTIP_STRUCTURE_SELECTION_FUNCTIONS, Images.Functions);
+			ToolStripDropDownButton functionsButton = CreateToolStripItem<ToolStripDropDownButton>(string.Empty, Strings.TOOLBAR_TOOLTIP_STRUCTURE_SELECTION_FUNCTIONS, Images.MenuFunction);
 			_toolbarStructure.Items.Add(functionsButton);
 
 			functionsButton.DropDownItems.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_RANGE, string.Empty, OnStructureViewCommand, StructureViewCommand.Range));
@@ -256,13 +256,13 @@ namespace QuaneRa.Designers
 			// toolbar's assignment does not carry over to nested menus.
 			ToolStripImageListAssigner.AssignImageListSingleton(descendantsMenu.Owner);
 			functionsButton.DropDownItems.Add(CreateToolStripItem<ToolStripSeparator>());
-			functionsButton.DropDownItems.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_DESCENDANTS, Images.Threeboxes, OnStructureViewCommand, StructureViewCommand.Descendants));
-			functionsButton.DropDownItems.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_PERIODS_TO_DATE, Images.Threeboxes, OnStructureViewCommand, StructureViewCommand.PeriodsToDate));
-			functionsButton.DropDownItems.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_LAST_PERIODS, Images.Threeboxes, OnStructureViewCommand, StructureViewCommand.LastPeriods));
+			functionsButton.DropDownItems.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_DESCENDANTS, Images.Hierarchy, OnStructureViewCommand, StructureViewCommand.Descendants));
+			functionsButton.DropDownItems.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_PERIODS_TO_DATE, Images.Hierarchy, OnStructureViewCommand, StructureViewCommand.PeriodsToDate));
+			functionsButton.DropDownItems.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.STRUCTURE_SELECTION_MENU_LAST_PERIODS, Images.Hierarchy, OnStructureViewCommand, StructureViewCommand.LastPeriods));
 
 			_toolbarStructure.Items.Add(CreateToolStripItem<ToolStripSeparator>());
-			_levelsInToolbar = CreateToolStripItem<ToolStripDropDownButton>(string.Empty, Strings.SelectLevel, Images.PageRight);
-			_setsInToolbar = CreateToolStripItem<ToolStripDropDownButton>(string.Empty, Strings.SelectSet, Images.ShowMap2);
+			_levelsInToolbar = CreateToolStripItem<ToolStripDropDownButton>(string.Empty, Strings.SelectLevel, Images.ArrowRight);
+			_setsInToolbar = CreateToolStripItem<ToolStripDropDownButton>(string.Empty, Strings.SelectSet, Images.Set);
 
 			_levelsInToolbar.DropDownOpening += OnToolbarLevelsOpening;
 			_setsInToolbar.DropDownOpening += OnToolbarSetsOpening;
@@ -285,9 +285,9 @@ namespace QuaneRa.Designers
 			_toolbarSelections.Items.Add(CreateToolStripItem<ToolStripButton>(string.Empty,
 				Strings.TOOLBAR_TOOLTIP_STRUCTURE_SELECTION_DELETE, Images.Delete, OnSelectionCommand, SelectionCommand.Delete));
 			_toolbarSelections.Items.Add(CreateToolStripItem<ToolStripButton>(string.Empty,
-				Strings.GLOBAL_UP, Images.Top, OnSelectionCommand, SelectionCommand.Up));
+				Strings.GLOBAL_UP, Images.MoveTop, OnSelectionCommand, SelectionCommand.Up));
 			_toolbarSelections.Items.Add(CreateToolStripItem<ToolStripButton>(string.Empty,
-				Strings.GLOBAL_DOWN, Images.Bottom, OnSelectionCommand, SelectionCommand.Down));
+				Strings.GLOBAL_DOWN, Images.MoveBottom, OnSelectionCommand, SelectionCommand.Down));
 		}
 
 		private void InitializeSelectionsContextMenu()
@@ -296,9 +296,9 @@ namespace QuaneRa.Designers
 			_menuSelections.Items.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.TOOLBAR_TOOLTIP_STRUCTURE_SELECTION_DELETE,
 				Images.Delete, OnSelectionCommand, SelectionCommand.Delete));
 			_menuSelections.Items.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.GLOBAL_UP,
-				Images.Top, OnSelectionCommand, SelectionCommand.Up));
+				Images.MoveTop, OnSelectionCommand, SelectionCommand.Up));
 			_menuSelections.Items.Add(CreateToolStripItem<ToolStripMenuItem>(Strings.GLOBAL_DOWN,
-				Images.Bottom, OnSelectionCommand, SelectionCommand.Down));
+				Images.MoveBottom, OnSelectionCommand, SelectionCommand.Down));
 		}
 
 		/// <summary>
@@ -311,7 +311,7 @@ namespace QuaneRa.Designers
 			collection.Clear();
 
 			foreach (ISet val in _dataManager.OlapHierarchy.Sets)
-				collection.Add(CreateToolStripItem<ToolStripMenuItem>(val.DisplayName, Images.Hand, OnToolbarSetCommand, val.UniqueName));
+				collection.Add(CreateToolStripItem<ToolStripMenuItem>(val.DisplayName, Images.Set, OnToolbarSetCommand, val.UniqueName));
 			// The owner exists only once an item has been added, so an empty hierarchy leaves the
 			// drop-down without an image list.
 			if (collection.Count > 0)
@@ -326,7 +326,7 @@ namespace QuaneRa.Designers
 		{
 			ToolStripItemCollection collection = _levelsInToolbar.DropDownItems;
 			collection.Clear();
-			bool isOLAP = _dataManager.Alias.Type == DatabaseAliasType.Olap;
+			bool isOLAP = _dataManager.Alias.Type == DatabaseAliasType.AS;
 			foreach (ILevel level in _dataManager.OlapHierarchy.Levels)
 			{
 				string extraString = string.Empty;
@@ -512,7 +512,7 @@ namespace QuaneRa.Designers
 			// External data mode with zero extra columns: each node's text comes from the
 			// `SelectionNode` that wraps a `Selection`.
 			_docStructure = new ListDocTree(DocDataMode.External, 0);
-			_docStructure.NodeEditMode = EditMode.OnClickRename;
+			_docStructure.NodeEditMode = EditMode.NodeEdit;
 			_docStructure.Events = this;
 			_treeStructure.UsedDocument = _docStructure;
 			_treeStructure.TreeLinesForRootItem = false;
@@ -525,7 +525,7 @@ namespace QuaneRa.Designers
 			_docEdit = new ListDocTree(DocDataMode.Internal, 6);
 			_docEdit.AllowSubControls = true;
 
-			_docEdit.NodeEditMode = EditMode.OnClickEdit;
+			_docEdit.NodeEditMode = EditMode.ColumnEdit;
 			_docEdit.Events = this;
 			_treeEdit.UsedDocument = _docEdit;
 
@@ -535,7 +535,7 @@ namespace QuaneRa.Designers
 			_treeEdit.CaptionBackColor = SystemColors.ControlDark;
 			_treeEdit.CaptionTextColor = Color.White;
 			_treeEdit.CaptionText = Strings.STRUCTURE_SELECTION_EDITLABEL;
-			_treeEdit.CaptionIconIndex = (int)Images.Mouse;
+			_treeEdit.CaptionIconIndex = (int)Images.Select;
 
 			_treeEdit.SizeChanged += OnSizeChanged;
 			_treeEdit.InnerControls.ExtendedCombo.ShowNodeIcon = false;
@@ -814,7 +814,7 @@ namespace QuaneRa.Designers
 				if (_dataManager.Alias.Type == DatabaseAliasType.MDX ||
 					(_dataManager.Alias.Type == DatabaseAliasType.Relational &&
 					 _dataManager.Alias.Descriptor.IsCompatible(ServerVersion.SQLServer2005)) ||
-					_dataManager.Alias.Type == DatabaseAliasType.Olap)
+					_dataManager.Alias.Type == DatabaseAliasType.AS)
 				{
 					_structureView.ExpandRootLevel = false;
 				}
@@ -832,7 +832,7 @@ namespace QuaneRa.Designers
 				// Index column becomes a dialog editor when variables are allowed.
 				if (_docEdit.RootNode.ChildCount == 0)
 				{
-					ColumnType[] idType = new ColumnType[] { ColumnType.COMBOBOXEXT, ColumnType.COMBOBOXEXT, ColumnType.COMBOBOX, _dataManager.AllowVariables ? ColumnType.DIALOGEDIT : ColumnType.STRING, ColumnType.COMBOBOX, ColumnType.COMBOBOX };
+					ColumnType[] idType = new ColumnType[] { ColumnType.ExtendedComboBox, ColumnType.ExtendedComboBox, ColumnType.ComboBox, _dataManager.AllowVariables ? ColumnType.EditBoxWithButton : ColumnType.Text, ColumnType.ComboBox, ColumnType.ComboBox };
 					string[] captions = new string[] { string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty };
 					editNode = ((ITreeNodeExt2)_docEdit.RootNode).AddChild(string.Empty, captions, idType);
 				}
@@ -844,9 +844,9 @@ namespace QuaneRa.Designers
 				// opens a formula dialog instead of setting a constant.
 				if (_dataManager.AllowVariables)
 					typeItems.Add(new ComboItemEnum(MemberBrowserDocumentBase.CustomDataCaption));
-				typeItems.Add(new ComboItemEnum(Strings.STRUCTURE_SELECTION_COMBOBOX_AFTER, DescendantsFlag.AfterMember));
-				typeItems.Add(new ComboItemEnum(Strings.STRUCTURE_SELECTION_COMBOBOX_BEFORE, DescendantsFlag.BeforeMember));
-				typeItems.Add(new ComboItemEnum(Strings.STRUCTURE_SELECTION_COMBOBOX_BEFOR_AND_AFTER, DescendantsFlag.BeforeAndAfterMember));
+				typeItems.Add(new ComboItemEnum(Strings.STRUCTURE_SELECTION_COMBOBOX_AFTER, DescendantsFlag.After));
+				typeItems.Add(new ComboItemEnum(Strings.STRUCTURE_SELECTION_COMBOBOX_BEFORE, DescendantsFlag.Before));
+				typeItems.Add(new ComboItemEnum(Strings.STRUCTURE_SELECTION_COMBOBOX_BEFOR_AND_AFTER, DescendantsFlag.BeforeAndAfter));
 				// Leaves entries appear only when the source supports the leaves flag; the
 				// matching menu commands are disabled below for the same reason.
 				if (hasLeaves)
@@ -854,7 +854,7 @@ namespace QuaneRa.Designers
 				typeItems.Add(new ComboItemEnum(Strings.STRUCTURE_SELECTION_COMBOBOX_SELF, DescendantsFlag.Self));
 				typeItems.Add(new ComboItemEnum(Strings.STRUCTURE_SELECTION_COMBOBOX_SELF_AND_AFTER, DescendantsFlag.SelfAndAfter));
 				typeItems.Add(new ComboItemEnum(Strings.STRUCTURE_SELECTION_COMBOBOX_SELF_AND_BEFORE, DescendantsFlag.SelfAndBefore));
-				typeItems.Add(new ComboItemEnum(Strings.STRUCTURE_SELECTION_COMBOBOX_SELF_BEFORE_AFTER, DescendantsFlag.SelfBeforeAndAfter));
+				typeItems.Add(new ComboItemEnum(Strings.STRUCTURE_SELECTION_COMBOBOX_SELF_BEFORE_AFTER, DescendantsFlag.SelfBeforeAfter));
 
 				ArrayList methodItems = new ArrayList();
 				if (_dataManager.AllowVariables)
@@ -1094,7 +1094,7 @@ namespace QuaneRa.Designers
 						// If the level tag was not specified manually (so it is set to .Level (based on the member)): re-create the level name
 						Descendants descendants = selection as Descendants;
 						if (descendants != null &&
-							descendants.Type == DescendantsType.DescendantsSelf &&
+							descendants.Type == DescendantsType.Below &&
 							(TypedEnum)descendants.Flag != (TypedEnum)DescendantsFlag.Leaves)
 						{
 							descendants.LevelUName.Type = descendants.MemberUName.Type;
@@ -1393,7 +1393,7 @@ namespace QuaneRa.Designers
 								ms.Value = item.UniqueName + "&\".Level\"";
 								ms.Type = ValueType.Formula;
 							}
-							selections.Add(new Descendants(DescendantsType.DescendantsSelf,
+							selections.Add(new Descendants(DescendantsType.Below,
 								CreateTypedString(item), ms, flag));
 						}
 					}
@@ -1404,7 +1404,7 @@ namespace QuaneRa.Designers
 						{
 							ms.Value = "50";
 						}
-						selections.Add(new Descendants(DescendantsType.DescendantsSelf, new TypedString(), ms, flag));
+						selections.Add(new Descendants(DescendantsType.Below, new TypedString(), ms, flag));
 					}
 					break;
 				case StructureViewCommand.Find:
@@ -1490,10 +1490,10 @@ namespace QuaneRa.Designers
 					switch (desc.Type)
 					{
 						case DescendantsType.Descendants:
-						case DescendantsType.OnLevel:
+						case DescendantsType.BelowOnLevel:
 							return !string.IsNullOrEmpty((string)desc.MemberUName) &&
 								!string.IsNullOrEmpty((string)desc.LevelUName);
-						case DescendantsType.DescendantsSelf:
+						case DescendantsType.Below:
 							return !string.IsNullOrEmpty((string)desc.MemberUName);
 						default:
 							throw new ArgumentOutOfRangeException();
@@ -1519,7 +1519,7 @@ namespace QuaneRa.Designers
 					flag = DescendantsFlag.SelfAndAfter;
 					break;
 				case StructureViewCommand.DescendantsExcludingParent:
-					flag = DescendantsFlag.AfterMember;
+					flag = DescendantsFlag.After;
 					break;
 				default:
 					throw new ArgumentOutOfRangeException("command");
@@ -1632,12 +1632,12 @@ namespace QuaneRa.Designers
 			{
 				foreach (CustomBrowserItem item in items)
 				{
-					selections.Add(new Descendants(DescendantsType.OnLevel, CreateTypedString(item), levelTypedString, new TypedDescendantsFlag(DescendantsFlag.Self)));
+					selections.Add(new Descendants(DescendantsType.BelowOnLevel, CreateTypedString(item), levelTypedString, new TypedDescendantsFlag(DescendantsFlag.Self)));
 				}
 			}
 			else
 			{
-				selections.Add(new Descendants(DescendantsType.OnLevel, new TypedString(), levelTypedString, new TypedDescendantsFlag(DescendantsFlag.Self)));
+				selections.Add(new Descendants(DescendantsType.BelowOnLevel, new TypedString(), levelTypedString, new TypedDescendantsFlag(DescendantsFlag.Self)));
 			}
 			AddSelections(selections);
 		}
@@ -1649,7 +1649,7 @@ namespace QuaneRa.Designers
 				// After a delete the first remaining node is selected, so the edit row keeps
 				// showing something.
 				case SelectionCommand.Delete:
-					_treeStructure.ExecuteCommand(ListViewCommands.EditDelete);
+					_treeStructure.ExecuteCommand(ListViewCommands.RemoveNode);
 					if (_docStructure.Count > 0)
 						_docStructure.SelectNode(_docStructure.RootNode[0].ID, true, 0);
 					break;
@@ -1728,10 +1728,10 @@ namespace QuaneRa.Designers
 							case DescendantsType.Descendants:
 								result = StructureEditMode.Descendants;
 								break;
-							case DescendantsType.DescendantsSelf:
+							case DescendantsType.Below:
 								result = StructureEditMode.Members;
 								break;
-							case DescendantsType.OnLevel:
+							case DescendantsType.BelowOnLevel:
 								result = StructureEditMode.MembersOnLevel;
 								break;
 						}
@@ -1781,7 +1781,7 @@ namespace QuaneRa.Designers
 		{
 		    using (ElementPreviewForm form = new ElementPreviewForm(_dataManager.ApplicationContext, _dataManager.OlapHierarchy, GetMemberProperties()))
 			{
-				form.HelpId = HelpIDs.StructureSelectionDialog;
+				form.HelpId = HelpIDs.HID_LISTDESIGNER_STRUCTUREBAR;
 				ElementPreview ep = form.ElementPreview;
 				ep.ApplicationConnection = _dataManager.ApplicationConnection;
 				ep.Recalculable = false;
@@ -1803,7 +1803,7 @@ namespace QuaneRa.Designers
 					try
 					{
 						List<TypedString> elementSelections = new List<TypedString>();
-						foreach (TypedString selectedElement in ep.GetRealSelection(ElementPreview.SelectionType.Members))
+						foreach (TypedString selectedElement in ep.GetRealSelection(ElementPreview.SelectionType.Selected))
 						{
 							if (!selectionsBefore.Contains(selectedElement.Value))
 								elementSelections.Add(selectedElement);
@@ -2227,7 +2227,7 @@ namespace QuaneRa.Designers
 				case SelectionType.Descendants:
 					Descendants desc = selection as Descendants;
 					node.SetColumnText((int)Column.Member, desc.MemberUName.Caption);
-					if (desc.Type != DescendantsType.DescendantsSelf)
+					if (desc.Type != DescendantsType.Below)
 						node.SetColumnText((int)Column.Level, desc.LevelUName.Caption);
 					if (desc.Type == DescendantsType.Descendants)
 					{
@@ -2237,7 +2237,7 @@ namespace QuaneRa.Designers
 						else
 							node.SetColumnText((int)Column.Flag, desc.Flag.Caption);
 					}
-					else if (desc.Type == DescendantsType.DescendantsSelf)
+					else if (desc.Type == DescendantsType.Below)
 					{
 						mode = StructureEditMode.Members;
 						if (desc.Flag.Type == ValueType.Value)
@@ -2246,7 +2246,7 @@ namespace QuaneRa.Designers
 							// ExcludingParent, and any other flag → IncludingParent.
 							node.SetComboSelectedItem((int)Column.Method, new ComboItemEnum(string.Empty,
 								(TypedEnum)desc.Flag == (TypedEnum)DescendantsFlag.Leaves ? DescendantsMethod.Leaves :
-								(TypedEnum)desc.Flag == (TypedEnum)DescendantsFlag.AfterMember ? DescendantsMethod.ExcludingParent : DescendantsMethod.IncludingParent));
+								(TypedEnum)desc.Flag == (TypedEnum)DescendantsFlag.After ? DescendantsMethod.ExcludingParent : DescendantsMethod.IncludingParent));
 						}
 						else
 						{
@@ -2472,12 +2472,12 @@ namespace QuaneRa.Designers
 						}
 						if (selection.SelectionType == SelectionType.Descendants)
 						{
-							Descendants desc = selection as Descendants;
-							if (desc.Type == DescendantsType.DescendantsSelf &&
-								(TypedEnum)desc.Flag != (TypedEnum)DescendantsFlag.Leaves)
+							Descendants descendants = selection as Descendants;
+							if (descendants.Type == DescendantsType.Below &&
+								(TypedEnum)descendants.Flag != (TypedEnum)DescendantsFlag.Leaves)
 							{
-								desc.LevelUName.Type = desc.MemberUName.Type;
-								desc.LevelUName.Value = desc.MemberUName.Value + (desc.MemberUName.Type == ValueType.Value ? ".Level" : "&\".Level\"");
+								descendants.LevelUName.Type = descendants.MemberUName.Type;
+								descendants.LevelUName.Value = descendants.MemberUName.Value + (descendants.MemberUName.Type == ValueType.Value ? ".Level" : "&\".Level\"");
 							}
 						}
 						else if (columnID == (int)Column.Member && selection.SelectionType == SelectionType.Range)
@@ -2520,7 +2520,7 @@ namespace QuaneRa.Designers
 					break;
 				case (int)Column.Level:
 					{
-						ComboItemString level = node.GetComboSelectedItem(columnID) as ComboItemString;
+						ComboItemString level = (ComboItemString)node.GetComboSelectedItem(columnID);
 						TypedString levelSelection = null;
 						string structTypedStringValue = null;
 						switch (selection.SelectionType)
@@ -2600,7 +2600,7 @@ namespace QuaneRa.Designers
 					}
 					else
 						desc.Flag.Value = (TypedEnum)dm == (TypedEnum)DescendantsMethod.Leaves ? DescendantsFlag.Leaves :
-							(TypedEnum)dm == (TypedEnum)DescendantsMethod.IncludingParent ? DescendantsFlag.SelfAndAfter : DescendantsFlag.AfterMember;
+							(TypedEnum)dm == (TypedEnum)DescendantsMethod.IncludingParent ? DescendantsFlag.SelfAndAfter : DescendantsFlag.After;
 					// Leaves store the literal "50" in both the level and the distance slot; other
 					// methods clear the distance and re-derive the level from the member.
 					if ((TypedEnum)desc.Flag == (TypedEnum)DescendantsFlag.Leaves)

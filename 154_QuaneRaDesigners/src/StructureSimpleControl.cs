@@ -11,6 +11,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ValueType = QuaneRa.Executor.ListObjectModel.ValueType;
 using SortOrder = QuaneRaControls.SortOrder;
+using Member = QuaneRa.Designers.Helpers.Member;
 
 namespace QuaneRa.Designers
 {
@@ -37,7 +38,7 @@ namespace QuaneRa.Designers
 			_docParents.Events = this;
 
 			ToolStripImageListAssigner.AssignImageListSingleton(_stripTop);
-			_resetButton.ImageIndex = (int) EltaNor.Common.Images.RevertToNone;
+			_resetButton.ImageIndex = (int) EltaNor.Common.Images.ResetView;
 		}
 
 		/// <summary>

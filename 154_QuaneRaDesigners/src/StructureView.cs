@@ -111,7 +111,7 @@ namespace QuaneRa.Designers
                 foreach (var level in hierarchy.Sets)
                 {
                     var node = parent.AddChild(level.DisplayName, false, 1);
-                    SetNodeIcon(node, EltaNor.Common.Images.cn_ProjectSet);
+                    SetNodeIcon(node, EltaNor.Common.Images.Set);
                     node.UserData = new CustomBrowserItem(CustomBrowserItemType.Set, level.DisplayName, level.UniqueName);
                     node.HasCheckBox = true;
                     bool disableCheckbox;
@@ -134,7 +134,7 @@ namespace QuaneRa.Designers
             foreach (var variable in new SortedList<QuateTo.ObjectModel.IVariableBase>(variables, new VariableComparer()).Items)
             {
                node = parent.AddChild(variable.UniqueName, false, 1);
-               SetNodeIcon(node, variable.IsSystemVariable ? EltaNor.Common.Images.cn_SystemVariable : EltaNor.Common.Images.cn_ReportVariable);
+               SetNodeIcon(node, variable.IsSystemVariable ? EltaNor.Common.Images.SystemReportVariable : EltaNor.Common.Images.UserReportVariable);
                node.UserData = GetVariableUserData(variable);
             }
         }
@@ -174,14 +174,14 @@ namespace QuaneRa.Designers
                 if ((_projectVariables != null) && !_projectVariables.IsEmpty())
                 {
                     node = rootNode.AddChild(Strings.STRUCTURE_SELECTION_COMBOBOX_VARIABLES, true, 0);
-                    SetNodeIcon(node, EltaNor.Common.Images.cn_FolderClosed, EltaNor.Common.Images.cn_FolderOpened);
+                    SetNodeIcon(node, EltaNor.Common.Images.FolderClosed, EltaNor.Common.Images.FolderOpened);
                     node.UserData = new CustomBrowserItem(CustomBrowserItemType.ProjectVariablesFolder);
                 }
 
                 if ((_reportVariables != null) && !_reportVariables.IsEmpty())
                 {
                     node = rootNode.AddChild(Strings.STRUCTURE_SELECTION_CAPTION_REPORT_VARIABLES, true, 0);
-                    SetNodeIcon(node, EltaNor.Common.Images.cn_FolderClosed, EltaNor.Common.Images.cn_FolderOpened);
+                    SetNodeIcon(node, EltaNor.Common.Images.FolderClosed, EltaNor.Common.Images.FolderOpened);
                     node.UserData = new CustomBrowserItem(CustomBrowserItemType.ReportVariablesFolder);
                 }
             }
@@ -278,7 +278,7 @@ namespace QuaneRa.Designers
             if ((selectedNodes == null) || (selectedNodes.Count == 0))
                 return;
 
-            foreach (var node in selectedNodes)
+            foreach (ITreeNode node in selectedNodes)
             {
                 var csi = GetStructureItem(node);
                 if (csi.Type == CustomBrowserItemType.Element)
@@ -348,7 +348,7 @@ namespace QuaneRa.Designers
             var selectedNodes = SelectedNodes;
             if (selectedNodes != null)
             {
-                foreach (var node in selectedNodes)
+                foreach (ITreeNode node in selectedNodes)
                 {
                     // Nodes without user data are left out, and each type is listed only once.
                     if (node.UserData != null)
@@ -376,7 +376,7 @@ namespace QuaneRa.Designers
 
         public IEnumerable<CustomBrowserItem> GetSelectedStructureItems()
         {
-            foreach (var node in SelectedNodes)
+            foreach (ITreeNode node in SelectedNodes)
             {
                 yield return GetStructureItem(node);
             }

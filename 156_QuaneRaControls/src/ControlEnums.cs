@@ -69,7 +69,9 @@ namespace QuaneRaControls {
         NeutralSorted = None,
         Sorted = Ascending,
         // The names the client's panes (193) use.
-        Enable = Sorted, Pending = None
+        Enable = Sorted, Pending = None,
+        // The names the spreadsheet dialogs (172) use.
+        Output = 3,
     }
 
     public enum SortMode {

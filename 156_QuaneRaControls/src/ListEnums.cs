@@ -101,7 +101,7 @@ namespace QuaneRaControls
     /// <summary>
     /// Per the document interface only Internal is currently used.
     /// </summary>
-    public enum DocDataMode { Internal, External, Data = Internal, ExternalManaged = External, Fill = Internal, Free = Internal, Object = Internal, ScrollData = Internal, Static = Internal, Edit = Internal, Client = Internal, Custom = Internal, Events = Internal, ddmManual = Internal, Local = Internal };
+    public enum DocDataMode { Internal, External, Data = Internal, ExternalManaged = External, Fill = Internal, Free = Internal, Object = Internal, ScrollData = Internal, Static = Internal, Edit = Internal, Client = Internal, Custom = External, Events = External, ddmManual = External, Local = Internal };
 
     /// <summary>
     /// Enumeration for <see cref="IListTreeDocument.NodeEditMode"/>

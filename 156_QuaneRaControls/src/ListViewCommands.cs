@@ -58,5 +58,7 @@ namespace QuaneRaControls {
         Default = -22,
         Context = -23,
         Cancel = -24,
+        // The names the list designers (154) use.
+        ListView_Caption = -25, ListView_RemoveAll = -26,
     }
 }

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using QuateTo.Tools;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
+using IReportCatalog = EltaNor.ObjectModel.bridaLor.IReportCatalog;
 
 namespace EvroLix.Forms
 {

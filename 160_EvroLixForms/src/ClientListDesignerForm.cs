@@ -3,6 +3,7 @@ using System.Windows.Forms;
 
 using QuateTo.Controls;
 using Torvodex.Olap.ObjectModel;
+using OlapListType = Torvodex.Olap.ObjectModel.ListType;
 using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.FormulaEditor;
@@ -44,7 +45,7 @@ namespace EvroLix.Forms
 
 			// preview
 			_preview = new ElementPreview(_appContext);
-			_preview.AllowColumnsState(MemberBrowserBase.TypesOfView.OnlyEmpty);
+			_preview.AllowColumnsState(MemberBrowserBase.TypesOfView.ElementPreviewClientForm);
 			_preview.ApplicationConnection = _appConnection;
 			_preview.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			_preview.Dock = DockStyle.Fill;
@@ -242,7 +243,7 @@ namespace EvroLix.Forms
 				if (elemValue.Length > 0)
 				{
 					if (elemValue.StartsWith("="))
-						elems.Add(null, elemValue, CustomDataType.MDXFormula);
+						elems.Add(null, elemValue, CustomDataType.MDX);
 					else
 					{
 						string elemCaption = (hierarchy != null) ? hierarchy.GetMemberCaption(elemValue) : elemValue;
@@ -559,8 +560,8 @@ namespace EvroLix.Forms
 
 		private void OnEventListDesignerShowQuestionCancel(object sender, AxEvroLix.InteropClientListDesigner._DClientListDesignerEvents_ShowQuestionCancelEvent e)
 		{
-			QuestionResult result = _appContext.Messages.Question(QuestionButtons.OKCancel, e.text);
-			e.resultYes = result == QuestionResult.OK;
+			QuestionResult result = _appContext.Messages.Question(QuestionButtons.OkCancel, e.text);
+			e.resultYes = result == QuestionResult.Ok;
 		}
 
 		private void OnEventListDesignerShowQuestionDontRepeat(object sender, AxEvroLix.InteropClientListDesigner._DClientListDesignerEvents_ShowQuestionDontRepeatEvent e)
@@ -656,7 +657,7 @@ namespace EvroLix.Forms
 				if (e.formula != null && e.formula.Length > 0)
 				{
 					string elemValue = e.formula.Trim();
-					dialog.CustomDataCollection.Add(null, elemValue, CustomDataType.SimpleFormula);
+					dialog.CustomDataCollection.Add(null, elemValue, CustomDataType.Formula);
 				}
 				if (dialog.ShowDialog(this) == DialogResult.OK)
 				{

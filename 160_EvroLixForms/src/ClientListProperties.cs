@@ -103,21 +103,21 @@ namespace EvroLix.Forms
     /// </summary>
     public string AliasDef
     {
-      get { return (_aliasName != null ? (_aliasName.Type != ValueType.Literal ? _aliasName.Value : _aliasName.Caption) : string.Empty); }
+      get { return (_aliasName != null ? (_aliasName.Type != ValueType.Formula ? _aliasName.Value : _aliasName.Caption) : string.Empty); }
     }
     public string CubeDef
     {
-      get { return (_cubeUName != null ? (_cubeUName.Type != ValueType.Literal ? _cubeUName.Value : _cubeUName.Caption) : string.Empty); }
+      get { return (_cubeUName != null ? (_cubeUName.Type != ValueType.Formula ? _cubeUName.Value : _cubeUName.Caption) : string.Empty); }
     }
 
     public string DimensionDef
     {
-      get { return (_dimensionUName != null ? (_dimensionUName.Type != ValueType.Literal ? _dimensionUName.Value : _dimensionUName.Caption) : string.Empty); }
+      get { return (_dimensionUName != null ? (_dimensionUName.Type != ValueType.Formula ? _dimensionUName.Value : _dimensionUName.Caption) : string.Empty); }
     }
 
     public string HierarchyDef
     {
-      get { return (_hierarchyUName != null ? (_hierarchyUName.Type != ValueType.Literal ? _hierarchyUName.Value : _hierarchyUName.Caption) : string.Empty); }
+      get { return (_hierarchyUName != null ? (_hierarchyUName.Type != ValueType.Formula ? _hierarchyUName.Value : _hierarchyUName.Caption) : string.Empty); }
     }
 
     /// <summary>
@@ -139,31 +139,31 @@ namespace EvroLix.Forms
 
       // Each combo shows its parent level and its own level but selects only its own. The formula
       // editor extra item raises CustomDataRequest.
-      comboAlias.Document.StructureMode = OlapStructureMode.DatabaseAlias | OlapStructureMode.ExtraItemsLevel;
-      comboAlias.Document.SelectionStructureMode = OlapStructureMode.DatabaseAlias | OlapStructureMode.ExtraItemsLevel;
-      comboAlias.Document.ExtraItems = OlapBrowserExtraItems.FormulaEditor;
+      comboAlias.Document.StructureMode = OlapStructureMode.Alias | OlapStructureMode.ExtraItemsLevel;
+      comboAlias.Document.SelectionStructureMode = OlapStructureMode.Alias | OlapStructureMode.ExtraItemsLevel;
+      comboAlias.Document.ExtraItems = OlapBrowserExtraItems.CustomData;
       comboAlias.Document.ShowExtraItems = true;
       comboAlias.AllowEdit = true;
 
-      comboCube.Document.StructureMode = OlapStructureMode.DatabaseAlias | OlapStructureMode.Cube | OlapStructureMode.ExtraItemsLevel;
+      comboCube.Document.StructureMode = OlapStructureMode.Alias | OlapStructureMode.Cube | OlapStructureMode.ExtraItemsLevel;
       comboCube.Document.SelectionStructureMode = OlapStructureMode.Cube;
-      comboCube.Document.ExtraItems = OlapBrowserExtraItems.FormulaEditor;
+      comboCube.Document.ExtraItems = OlapBrowserExtraItems.CustomData;
       comboCube.Document.ShowExtraItems = true;
       comboCube.AllowEdit = true;
 
       // The dimension combo offers measures as well as dimensions, so a measure can be picked as
       // the list's dimension.
       comboDimension.Document.StructureMode = OlapStructureMode.Cube | OlapStructureMode.Measure | OlapStructureMode.Dimension;
-      comboDimension.Document.FolderStructureMode = OlapStructureMode.AleaDimension;
+      comboDimension.Document.FolderStructureMode = OlapStructureMode.Dimension;
       comboDimension.Document.SelectionStructureMode = OlapStructureMode.Measure | OlapStructureMode.Dimension;
-      comboDimension.Document.ExtraItems = OlapBrowserExtraItems.FormulaEditor;
+      comboDimension.Document.ExtraItems = OlapBrowserExtraItems.CustomData;
       comboDimension.Document.ShowExtraItems = true;
       comboDimension.AllowEdit = true;
 
       comboHierarchy.Document.StructureMode = OlapStructureMode.Measure | OlapStructureMode.Dimension | OlapStructureMode.Hierarchy;
       comboHierarchy.Document.FolderStructureMode = OlapStructureMode.None;
       comboHierarchy.Document.SelectionStructureMode = OlapStructureMode.Hierarchy;
-      comboHierarchy.Document.ExtraItems = OlapBrowserExtraItems.FormulaEditor;
+      comboHierarchy.Document.ExtraItems = OlapBrowserExtraItems.CustomData;
       comboHierarchy.Document.ShowExtraItems = true;
       comboHierarchy.AllowEdit = true;
 
@@ -202,19 +202,19 @@ namespace EvroLix.Forms
       // Captions of formula settings are rebuilt against the report object context when one is
       // set, otherwise against the list's context.
       IContextObject context = _reportObjectContext != null ? _reportObjectContext : _listContext;
-      if (_aliasName.Type == ValueType.Literal)
+      if (_aliasName.Type == ValueType.Formula)
       {
         _aliasName.Caption = _appContext.FormulaParser.ToCaption(_aliasName.Value, context);
       }
-      if (_cubeUName.Type == ValueType.Literal)
+      if (_cubeUName.Type == ValueType.Formula)
       {
         _cubeUName.Caption = _appContext.FormulaParser.ToCaption(_cubeUName.Value, context);
       }
-      if (_dimensionUName.Type == ValueType.Literal)
+      if (_dimensionUName.Type == ValueType.Formula)
       {
         _dimensionUName.Caption = _appContext.FormulaParser.ToCaption(_dimensionUName.Value, context);
       }
-      if (_hierarchyUName.Type == ValueType.Literal)
+      if (_hierarchyUName.Type == ValueType.Formula)
       {
         _hierarchyUName.Caption = _appContext.FormulaParser.ToCaption(_hierarchyUName.Value, context);
       }
@@ -253,13 +253,13 @@ namespace EvroLix.Forms
         if (customData != null && !string.IsNullOrEmpty(customData.Value))
         {
           CustomDataCollection dataCollecion = new CustomDataCollection();
-          if (customData.Type == ValueType.Literal)
+          if (customData.Type == ValueType.Formula)
           {
             dataCollecion.Add(customData.FormulaUName, customData.Caption, CustomDataType.Formula);
           }
-          else if (customData.Type == ValueType.CustomData)
+          else if (customData.Type == ValueType.Constant)
           {
-            dataCollecion.Add(customData.FormulaUName, customData.FormulaUName, CustomDataType.CustomData);
+            dataCollecion.Add(customData.FormulaUName, customData.FormulaUName, CustomDataType.Text);
           }
           dialog.CustomDataCollection = dataCollecion;
         }
@@ -278,14 +278,14 @@ namespace EvroLix.Forms
             if (selectedCustomData.Type == CustomDataType.Variable ||
                 selectedCustomData.Type == CustomDataType.Formula)
             {
-              customData.Type = ValueType.Literal;
+              customData.Type = ValueType.Formula;
               customData.Value = selectedCustomData.ID;
               customData.Caption = selectedCustomData.Text;
               isValueSelected = true;
             }
-            else if (selectedCustomData.Type == CustomDataType.CustomData)
+            else if (selectedCustomData.Type == CustomDataType.Text)
             {
-              customData.Type = ValueType.CustomData;
+              customData.Type = ValueType.Constant;
               customData.Value = selectedCustomData.Text;
               customData.Caption = selectedCustomData.Text;
               isValueSelected = true;
@@ -566,7 +566,7 @@ namespace EvroLix.Forms
       {
         IDatabaseAlias alias = cube.Parent;
         if (alias.Type == DatabaseAliasType.Alea &&
-            ((IDatabaseAlias)(alias as IAleaDatabaseAlias)).Driver == ProviderDriver.ADOMD_Server_SharedDimension)
+            ((IDatabaseAlias)(alias as IAleaDatabaseAlias)).Driver == ProviderDriver.Adomd)
         {
           dimension = (alias as IAleaDatabaseAlias).UnassignedDimensions[uniqueName];
         }
@@ -608,7 +608,7 @@ namespace EvroLix.Forms
       {
         IDatabaseAlias alias = cube.Parent;
         if (alias.Type == DatabaseAliasType.Alea &&
-            ((IDatabaseAlias)(alias as IAleaDatabaseAlias)).Driver == ProviderDriver.ADOMD_Server_SharedDimension)
+            ((IDatabaseAlias)(alias as IAleaDatabaseAlias)).Driver == ProviderDriver.Adomd)
         {
           foreach (IDimension dim in (alias as IAleaDatabaseAlias).UnassignedDimensions)
           {
@@ -711,7 +711,7 @@ namespace EvroLix.Forms
         string errorMessage;
         // A Literal setting holds a formula. Its Value is evaluated, and the combo shows the
         // formula entry rather than a tree item.
-        if (_aliasName.Type == ValueType.Literal)
+        if (_aliasName.Type == ValueType.Formula)
         {
           alias = GetAliasByFormulaDef(_aliasName.Value, out errorMessage);
           comboAlias.CustomDataObject = _aliasName.DeepCopy();
@@ -780,7 +780,7 @@ namespace EvroLix.Forms
       if (_cubeUName != null)
       {
         string errorMessage;
-        if (_cubeUName.Type == ValueType.Literal)
+        if (_cubeUName.Type == ValueType.Formula)
         {
           cube = GetCubeByFormulaDef(_cubeUName.Value, alias, out errorMessage);
           comboCube.CustomDataObject = _cubeUName.DeepCopy();
@@ -833,13 +833,13 @@ namespace EvroLix.Forms
       if (_dimensionUName != null)
       {
         string errorMessage;
-        if (_dimensionUName.Type == ValueType.Literal)
+        if (_dimensionUName.Type == ValueType.Formula)
         {
           // For shared-dimension aliases a dimension formula can also pick the hierarchy. When it
           // does, _hierarchy is taken from the formula and ResetHierarchy then shows only the
           // caption.
           if ((cube.Parent.Type & DatabaseAliasType.Alea) == DatabaseAliasType.Alea &&
-              ((cube.Parent as IAleaDatabaseAlias) as IDatabaseAlias).Driver == ProviderDriver.ADOMD_Server_SharedDimension)
+              ((cube.Parent as IAleaDatabaseAlias) as IDatabaseAlias).Driver == ProviderDriver.Adomd)
           {
             IHierarchy hierarchy;
             dimension = GetDimensionSubsetByFormulaDef(_dimensionUName.Value, cube, out _dimensionSubset, out hierarchy, out errorMessage);
@@ -909,7 +909,7 @@ namespace EvroLix.Forms
         if (_hierarchyUName != null)
         {
           string errorMessage;
-          if (_hierarchyUName.Type == ValueType.Literal)
+          if (_hierarchyUName.Type == ValueType.Formula)
           {
             _hierarchy = GetHierarchyByFormulaDef(_hierarchyUName.Value, dimension, out errorMessage);
             comboHierarchy.CustomDataObject = _hierarchyUName.DeepCopy();
@@ -1084,7 +1084,7 @@ namespace EvroLix.Forms
           customData = comboAlias.CustomDataObject as TypedString;
           if (customData != null)
           {
-            if (customData.Type == ValueType.Literal)
+            if (customData.Type == ValueType.Formula)
             {
               alias = GetAliasByFormulaDef(customData.Value, out errorMessage);
             }
@@ -1107,7 +1107,7 @@ namespace EvroLix.Forms
               alias = GetAliasByFormula(combotxt, out formulaUName, out errorMessage);
               if (alias != null)
               {
-                customData = new TypedString(formulaUName, ValueType.Literal);
+                customData = new TypedString(formulaUName, ValueType.Formula);
                 customData.Caption = combotxt;
               }
             }
@@ -1214,7 +1214,7 @@ namespace EvroLix.Forms
           customData = comboCube.CustomDataObject as TypedString;
           if (customData != null)
           {
-            if (customData.Type == ValueType.Literal)
+            if (customData.Type == ValueType.Formula)
             {
               cube = GetCubeByFormulaDef(customData.Value, alias, out errorMessage);
             }
@@ -1235,7 +1235,7 @@ namespace EvroLix.Forms
               cube = GetCubeByFormula(combotxt, out formulaUName, alias, out errorMessage);
               if (cube != null)
               {
-                customData = new TypedString(formulaUName, ValueType.Literal);
+                customData = new TypedString(formulaUName, ValueType.Formula);
                 customData.Caption = combotxt;
               }
             }
@@ -1324,10 +1324,10 @@ namespace EvroLix.Forms
           customData = comboDimension.CustomDataObject as TypedString;
           if (customData != null)
           {
-            if (customData.Type == ValueType.Literal)
+            if (customData.Type == ValueType.Formula)
             {
               if ((cube.Parent.Type & DatabaseAliasType.Alea) == DatabaseAliasType.Alea &&
-                  ((cube.Parent as IAleaDatabaseAlias) as IDatabaseAlias).Driver == ProviderDriver.ADOMD_Server_SharedDimension)
+                  ((cube.Parent as IAleaDatabaseAlias) as IDatabaseAlias).Driver == ProviderDriver.Adomd)
               {
                 IHierarchy hierarchy;
                 dimension = GetDimensionSubsetByFormulaDef(customData.Value, cube, out _dimensionSubset, out hierarchy, out errorMessage);
@@ -1361,7 +1361,7 @@ namespace EvroLix.Forms
               dimension = GetDimensionByFormula(combotxt, out formulaUName, cube, out errorMessage);
               if (dimension != null)
               {
-                customData = new TypedString(formulaUName, ValueType.Literal);
+                customData = new TypedString(formulaUName, ValueType.Formula);
                 customData.Caption = combotxt;
               }
             }
@@ -1474,7 +1474,7 @@ namespace EvroLix.Forms
           customData = comboHierarchy.CustomDataObject as TypedString;
           if (customData != null)
           {
-            if (customData.Type == ValueType.Literal)
+            if (customData.Type == ValueType.Formula)
             {
               hierarchy = GetHierarchyByFormulaDef(customData.Value, dimension, out errorMessage);
             }
@@ -1495,7 +1495,7 @@ namespace EvroLix.Forms
               hierarchy = GetHierarchyByFormula(combotxt, out formulaUName, dimension, out errorMessage);
               if (hierarchy != null)
               {
-                customData = new TypedString(formulaUName, ValueType.Literal);
+                customData = new TypedString(formulaUName, ValueType.Formula);
                 customData.Caption = combotxt;
               }
             }

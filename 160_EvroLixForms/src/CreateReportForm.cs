@@ -16,7 +16,9 @@ namespace EvroLix.Forms
     {
       BlankReport,
       ReportTemplate,
-      OtherReport
+      OtherReport,
+      // The names the client's panes (169) use.
+      Empty = BlankReport, Template = ReportTemplate
     }
 
     #endregion
@@ -68,14 +70,14 @@ namespace EvroLix.Forms
 
         if (reportToCreate != ReportType.Style)
         {
-          browserTemplate.Document.StructureMode = ReportingStructureMode.Folder | ReportingStructureMode.Report | ReportingStructureMode.DocumentOnly;
+          browserTemplate.Document.StructureMode = ReportingStructureMode.Folder | ReportingStructureMode.Report | ReportingStructureMode.None;
           browserTemplate.Document.SelectionStructureMode = ReportingStructureMode.Report;
           browserTemplate.ApplicationConnection = _applicationConnection;
           browserTemplate.Reload(true);
           browserTemplate.SelectFirstItem(ReportingStructureMode.Report);
 
-          browserStyleSheet.Document.StructureMode = ReportingStructureMode.Folder | ReportingStructureMode.Style | ReportingStructureMode.StyleFolder | ReportingStructureMode.GeneratorDocument;
-          browserStyleSheet.Document.SelectionStructureMode = ReportingStructureMode.Style | ReportingStructureMode.StyleFolder;
+          browserStyleSheet.Document.StructureMode = ReportingStructureMode.Folder | ReportingStructureMode.StyleReport | ReportingStructureMode.StyleFolder | ReportingStructureMode.None;
+          browserStyleSheet.Document.SelectionStructureMode = ReportingStructureMode.StyleReport | ReportingStructureMode.StyleFolder;
           browserStyleSheet.ApplicationConnection = _applicationConnection;
           browserStyleSheet.Reload(true);
         }
@@ -84,16 +86,16 @@ namespace EvroLix.Forms
 
         switch (reportToCreate)
         {
-          case ReportType.DocumentReport:
-            browserCopyReport.Document.StructureMode = ReportingStructureMode.Folder | ReportingStructureMode.DocumentReport | ReportingStructureMode.DatabaseReport | ReportingStructureMode.OlapReport | ReportingStructureMode.DocumentFolder;
-            browserCopyReport.Document.SelectionStructureMode = ReportingStructureMode.DocumentReport;
+          case ReportType.Standard:
+            browserCopyReport.Document.StructureMode = ReportingStructureMode.Folder | ReportingStructureMode.StandardReport | ReportingStructureMode.StandardReport | ReportingStructureMode.StandardReport | ReportingStructureMode.StandardFolder;
+            browserCopyReport.Document.SelectionStructureMode = ReportingStructureMode.StandardReport;
             break;
           case ReportType.Style:
-            browserCopyReport.Document.StructureMode = ReportingStructureMode.Folder | ReportingStructureMode.GeneratorDocument | ReportingStructureMode.Style;
-            browserCopyReport.Document.SelectionStructureMode = ReportingStructureMode.Style;
+            browserCopyReport.Document.StructureMode = ReportingStructureMode.Folder | ReportingStructureMode.None | ReportingStructureMode.StyleReport;
+            browserCopyReport.Document.SelectionStructureMode = ReportingStructureMode.StyleReport;
             break;
           case ReportType.Template:
-            browserCopyReport.Document.StructureMode = ReportingStructureMode.Folder | ReportingStructureMode.Report | ReportingStructureMode.DocumentOnly;
+            browserCopyReport.Document.StructureMode = ReportingStructureMode.Folder | ReportingStructureMode.Report | ReportingStructureMode.None;
             browserCopyReport.Document.SelectionStructureMode = ReportingStructureMode.Report;
             break;
           // Only DocumentReport, Style and Template can be created here.
@@ -102,7 +104,7 @@ namespace EvroLix.Forms
         }
 
         browserCopyReport.Reload(true);
-        browserCopyReport.SelectFirstItem(ReportingStructureMode.DocumentReport | ReportingStructureMode.DatabaseReport | ReportingStructureMode.OlapReport | ReportingStructureMode.Style | ReportingStructureMode.Report);
+        browserCopyReport.SelectFirstItem(ReportingStructureMode.StandardReport | ReportingStructureMode.StandardReport | ReportingStructureMode.StandardReport | ReportingStructureMode.StyleReport | ReportingStructureMode.Report);
       }
       finally
       {
@@ -257,7 +259,7 @@ namespace EvroLix.Forms
       if ( rbTemplate.Checked)
       {
         this.checkDefaultStyleSheet.Enabled = this.checkDefaultStyleSheet.Checked = false;
-        browserStyleSheet.SelectFirstItem(ReportingStructureMode.Style);
+        browserStyleSheet.SelectFirstItem(ReportingStructureMode.StyleReport);
 
         var manStyle = browserStyleSheet.SelectedReports.FirstOrDefault(x => x.Type == ReportType.Style) as IReportStyle;
         // If no Style item got selected, the first style folder is used instead.
@@ -294,7 +296,7 @@ namespace EvroLix.Forms
       try
       {
         int maxLength;
-        tbUniqueName.Text = UniqueNameValidator.MakeValid(tbName.Text, UniqueNameType.ReportTemplate, out maxLength);
+        tbUniqueName.Text = UniqueNameValidator.MakeValid(tbName.Text, UniqueNameType.ReportObjectName, out maxLength);
       }
       finally
       {

@@ -20,13 +20,13 @@ namespace EvroLix.Forms
         {
             switch (report.Type)
             {
-                case ReportType.Report:
+                case ReportType.Standard:
                     scheduledTaskBook.AssignReport(report as IReport);
                     break;
-                case ReportType.ReportLink:
+                case ReportType.Link:
                     scheduledTaskBook.AssignReport(report as IReportLink);
                     break;
-                case ReportType.ReportSnapshot:
+                case ReportType.Snapshot:
                     scheduledTaskBook.AssignReport(report as IReportSnapshot);
                     break;
                 default:

@@ -28,7 +28,7 @@ namespace EvroLix.Forms
 			bool changed = false;
 			try
 			{
-				if (back.Type == QuaneRa.Executor.ListObjectModel.ValueType.String)
+				if (back.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value)
 				{
 					if (back.Value == "3")
 					{

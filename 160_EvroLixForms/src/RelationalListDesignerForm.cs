@@ -174,8 +174,8 @@ namespace EvroLix.Forms
             _relationalDesignerCtrl.EndInit();
 
             comboAlias.ApplicationConnection = _appConnection;
-            comboAlias.Document.StructureMode = OlapStructureMode.CreateListQueryDialog;
-            comboAlias.Document.SelectionStructureMode = OlapStructureMode.CreateListQueryDialog;
+            comboAlias.Document.StructureMode = OlapStructureMode.RelationalAlias;
+            comboAlias.Document.SelectionStructureMode = OlapStructureMode.RelationalAlias;
             comboAlias.Document.ExtraItems = OlapBrowserExtraItems.NewItem;
             comboAlias.Document.ShowExtraItems = true;
             comboAlias.AllowEdit = true;
@@ -771,7 +771,7 @@ namespace EvroLix.Forms
                     }
                     else if (customData.Type == ValueType.Constant)
                     {
-                        customDataCollection.Add(customData.FormulaUName, customData.FormulaUName, CustomDataType.Constant);
+                        customDataCollection.Add(customData.FormulaUName, customData.FormulaUName, CustomDataType.Static);
                     }
                     customDataDialog.CustomDataCollection = customDataCollection;
                 }
@@ -787,14 +787,14 @@ namespace EvroLix.Forms
                             customData = new TypedString();
                         }
 
-                        if (resultData.Type == CustomDataType.StructureElement || resultData.Type == CustomDataType.Formula)
+                        if (resultData.Type == CustomDataType.Member || resultData.Type == CustomDataType.Formula)
                         {
                             customData.Type = ValueType.Formula;
                             customData.Value = resultData.ID;
                             customData.Caption = resultData.Text;
                             dataExists = true;
                         }
-                        else if (resultData.Type == CustomDataType.Constant)
+                        else if (resultData.Type == CustomDataType.Static)
                         {
                             customData.Type = ValueType.Constant;
                             customData.Value = resultData.Text;
@@ -1426,10 +1426,10 @@ namespace EvroLix.Forms
             this.ldDbType.AllowNodeDraggingOut = false;
             this.ldDbType.AllowSubControls = true;
             this.ldDbType.DataBufferSize = -1;
-            this.ldDbType.NodeEditMode = QuaneRaControls.EditMode.Text | QuaneRaControls.EditMode.F2Key;
+            this.ldDbType.NodeEditMode = QuaneRaControls.EditMode.NodeEdit;
             this.ldDbType.ShowChildrensOfInvisibleNode = false;
             this.ldDbType.SortingComparer = null;
-            this.ldDbType.SortingMode = QuaneRaControls.SortMode.Ascending;
+            this.ldDbType.SortingMode = QuaneRaControls.SortMode.Default;
             // 
             // comboAlias
             // 

@@ -56,7 +56,7 @@ namespace EvroLix.Forms
                 int changecount;
                 // Reads return the MakeValid form of the trimmed text, so the result can differ
                 // from what was typed. The change count is discarded.
-                return UniqueNameValidator.MakeValid(tbUniqueName.Text.Trim(), UniqueNameType.ReportInstance, out changecount);
+                return UniqueNameValidator.MakeValid(tbUniqueName.Text.Trim(), UniqueNameType.ReportObjectName, out changecount);
             }
             set
             {

@@ -7,15 +7,19 @@ using QuaneRaControls;
 using QuateTo.Controls;
 using QuateTo.ObjectModel;
 using QuateTo.Tools;
+using QuateTo.Tools.Xml;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
+using ReportType = EltaNor.ObjectModel.bridaLor.ReportType;
+using IReport = EltaNor.ObjectModel.bridaLor.IReport;
 using EltaNor.ObjectModel.bridaLor.Engine;
 using EltaNor.Forms;
 using EltaNor.Controls;
 using EvroLix.Application;
 using EvroLix.Forms.Resources;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
 namespace EvroLix.Forms
 {
@@ -228,12 +232,12 @@ namespace EvroLix.Forms
 
 			public CheckStatus CheckStatus
 			{
-				get { return CheckStatus.NotCheckedOut; }
+				get { return CheckStatus.CheckedIn; }
 			}
 
 			public ObjectPermissionAccess Permission
 			{
-				get { return ObjectPermissionAccess.NoAccess; }
+				get { return ObjectPermissionAccess.Read; }
 			}
 
 			public String LocalizedText
@@ -279,7 +283,7 @@ namespace EvroLix.Forms
 
 			public StringType Type
 			{
-				get { return StringType.Normal; }
+				get { return StringType.Generic; }
 			}
 
 			public bool UndoCheckOut()
@@ -367,8 +371,8 @@ namespace EvroLix.Forms
 		/// colTypes and colTexts both hold seven entries for each new row. Keep the two arrays the
 		/// same length.
 		/// </summary>
-		private ColumnType[] colTypes = new ColumnType[] { ColumnType.Text, ColumnType.ComboBoxExt, ColumnType.Text,
-			ColumnType.CheckBox, ColumnType.CheckBox, ColumnType.ComboBoxExt, ColumnType.ComboBoxExt };
+		private ColumnType[] colTypes = new ColumnType[] { ColumnType.Text, ColumnType.ExtendedComboBox, ColumnType.Text,
+			ColumnType.CheckBox, ColumnType.CheckBox, ColumnType.ExtendedComboBox, ColumnType.ExtendedComboBox };
 		private String[] colTexts = new String[] { String.Empty, String.Empty, String.Empty, String.Empty, String.Empty,
 			String.Empty, String.Empty };
 		private ListDocTree ldReportParamsDoc;
@@ -540,14 +544,13 @@ namespace EvroLix.Forms
             // Dossiers and books keep their parameters on the linked object.
             switch (report.Type)
             {
-                case ReportType.Report:
+                case ReportType.Standard:
                     reportParameters = (report as IReport).ReportParameters;
                     break;
                 case ReportType.Template:
                     reportParameters = (report as IReportTemplate).ReportParameters;
                     break;
-                case ReportType.Dossier:
-                case ReportType.Book:
+                case ReportType.Link:
                     reportParameters = (report as IReportLink).Link.ReportParameters;
                     break;
             }
@@ -584,7 +587,7 @@ namespace EvroLix.Forms
 			//init report parameters list view
 			ldTypes = new ListDocBase();
 			// Update stays false until the rows are filled, so the list is redrawn once.
-			ldReportParamsDoc = new ListDocTree(DocDataMode.Linked, (Int32)ColumnIDs.MappedVariable);
+			ldReportParamsDoc = new ListDocTree(DocDataMode.External, (Int32)ColumnIDs.MappedVariable);
 			ldReportParamsDoc.Update = false;
 			lvReportParameters.UsedDocument = ldReportParamsDoc;
 			lvReportParameters.FitLastColumn = false;
@@ -634,8 +637,8 @@ namespace EvroLix.Forms
             //report definition variables
 			ContextBrowser cb = new ContextBrowser();
 			cb.ApplicationConnection = this.connection;
-			cb.Document.StructureMode = ContextStructureMode.Globals | ContextStructureMode.LocalContext;
-			cb.Document.SelectionStructureMode = ContextStructureMode.Globals | ContextStructureMode.LocalContext;
+			cb.Document.StructureMode = ContextStructureMode.GlobalContext | ContextStructureMode.LocalContext;
+			cb.Document.SelectionStructureMode = ContextStructureMode.GlobalContext | ContextStructureMode.LocalContext;
 			cb.Document.LocalContext = report.ReportDefinitionContext;
 			cb.Reload();
 			cb.Document.ExpandFolders(ContextStructureMode.All);
@@ -679,10 +682,10 @@ namespace EvroLix.Forms
 			//fill in lookup list column
 			olapBrowserDoc = new OlapBrowserDocument(false, false);
 			olapBrowserDoc.OlapSubSystem = connection.OlapSubSystem;
-			olapBrowserDoc.StructureMode = OlapStructureMode.Dimensions | OlapStructureMode.Lists | OlapStructureMode.Measures;
-			olapBrowserDoc.SelectionStructureMode = OlapStructureMode.Dimensions | OlapStructureMode.Lists | OlapStructureMode.Measures;
+			olapBrowserDoc.StructureMode = OlapStructureMode.Dimension | OlapStructureMode.List | OlapStructureMode.Measure;
+			olapBrowserDoc.SelectionStructureMode = OlapStructureMode.Dimension | OlapStructureMode.List | OlapStructureMode.Measure;
 			olapBrowserDoc.FolderStructureMode = OlapStructureMode.None;
-			olapBrowserDoc.ExtraItems = OlapBrowserExtraItems.AutomaticList;
+			olapBrowserDoc.ExtraItems = OlapBrowserExtraItems.LocalList;
 			olapBrowserDoc.ShowExtraItems = true;
 			olapBrowserDoc.Reload();
 
@@ -704,8 +707,8 @@ namespace EvroLix.Forms
 			}
 			//Init ReportBrowser
 			reportBrowser.ApplicationConnection = connection;
-			reportBrowser.Document.StructureMode = ReportingStructureMode.ReportStyles | ReportingStructureMode.ObjectBrowser | ReportingStructureMode.ConfidentialContent;
-			reportBrowser.Document.SelectionStructureMode = ReportingStructureMode.ReportStyles | ReportingStructureMode.ObjectBrowser;
+			reportBrowser.Document.StructureMode = ReportingStructureMode.StyleReportPath | ReportingStructureMode.None | ReportingStructureMode.None;
+			reportBrowser.Document.SelectionStructureMode = ReportingStructureMode.StyleReportPath | ReportingStructureMode.None;
 			reportBrowser.CheckboxSelectionMode = true;
 			reportBrowser.Reload(false);
 			foreach (IReportStyle style in reportParameters.AvailableStyles)
@@ -1003,7 +1006,7 @@ namespace EvroLix.Forms
 		/// </summary>
 		private static void SetChildrenToAutomatic(ITreeNodeExt2 argNode)
 		{
-			foreach (ITreeNodeExt2 node in argNode.GetChilds())
+			foreach (ITreeNodeExt2 node in argNode.GetChilds(false))
 			{
 				node.SetColumnText((Int32)ColumnIDs.LookUpList, Strings.RP_Info_Automatic);
 				node.DisabledColumns.Add((Int32)ColumnIDs.LookUpList);
@@ -1248,7 +1251,7 @@ namespace EvroLix.Forms
 					break;
 				case (Int32)toolbarButtons.AutoFill:
 					if (QuestionResult.Cancel == (connection.Parent.Messages.Question(
-						QuestionButtons.OKCancel, Strings.RP_Question_DiscardParameters)))
+						QuestionButtons.OkCancel, Strings.RP_Question_DiscardParameters)))
 					{
 						return;
 					}
@@ -1747,7 +1750,7 @@ namespace EvroLix.Forms
 
 			#region check of all items
 
-			foreach (ITreeNodeExt2 node in ldReportParamsDoc.RootNode.GetChilds())
+			foreach (ITreeNodeExt2 node in ldReportParamsDoc.RootNode.GetChilds(false))
 			{
 				// Verify if all values are filled in
 				Boolean isEmpty = (node.GetColumnText((Int32)ColumnIDs.MappedVariable) == String.Empty ||
@@ -1784,7 +1787,7 @@ namespace EvroLix.Forms
 		/// </summary>
 		private void ShowWarnings()
 		{
-			foreach (ITreeNodeExt2 node in ldReportParamsDoc.RootNode.GetChilds())
+			foreach (ITreeNodeExt2 node in ldReportParamsDoc.RootNode.GetChilds(false))
 			{
 				IReportParameter parameter = node.UserData as IReportParameter;
 

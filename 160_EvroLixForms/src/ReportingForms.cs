@@ -1,9 +1,7 @@
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
-using EltaNor.Controls.ListControls;
 using EvroLix.Application;
 using EvroLix.Forms;
-using EvroLix.Expression.ScriptingEditors;
 
 namespace EvroLix.Forms
 {

@@ -10,7 +10,6 @@ using EltaNor.Forms;
 using DWObjModel = AlnoLix.ObjectModel;
 using DWSOAP = AlnoLix.Tree;
 using DWTools = AlnoLix.Tools;
-using QuateTo.Controls.Forms;
 
 namespace EltaNor.Convertor
 {

@@ -4,7 +4,6 @@ using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Forms;
 using QuateTo.Controls;
-using QuateTo.Controls.Forms;
 using EltaNor.Convertor.Resources;
 using QuateTo.Tools.Authentication;
 

@@ -8,7 +8,6 @@ using QuateTo.Controls;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Forms;
-using QuateTo.Controls.Forms;
 
 namespace EltaNor.Convertor
 {

@@ -10,7 +10,6 @@ using EltaNor.Common;
 using EltaNor.Forms;
 using EltaNor.WindowsHooks;
 using Microsoft.Win32;
-using QuateTo.Controls.Forms;
 
 namespace EltaNor.Convertor
 {

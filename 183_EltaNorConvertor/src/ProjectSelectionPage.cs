@@ -12,7 +12,6 @@ using EltaNor.Convertor.Resources;
 using EltaNor.Forms;
 using EltaNor.ObjectModel;
 using IMessages = QuateTo.Controls.IMessages;
-using QuateTo.Controls.Forms;
 
 namespace EltaNor.Convertor
 {

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using EltaNor.Common;
 using EltaNor.Convertor.Resources;
 using EltaNor.Forms;
-using QuateTo.Controls.Forms;
 
 namespace EltaNor.Convertor
 {

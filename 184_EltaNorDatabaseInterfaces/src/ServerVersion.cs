@@ -35,6 +35,8 @@ namespace EltaNor.DatabaseInterfaces {
 		MASA2008 = AS2008,
 
 		// The version after AS2008 that the list executor (155) tells apart.
-		Version_2008R2 = 3
+		Version_2008R2 = 3,
+		// The names the list designers (154) use.
+		SQLServer2005 = 50,
 	}
 }

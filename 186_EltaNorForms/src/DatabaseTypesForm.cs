@@ -173,8 +173,8 @@ namespace EltaNor.Forms
             lvTypes.Columns.AddColumn(3, Strings.DbType_Description, 50);
 
             _toolbar = new ListViewToolbar<CommandIds>(OnToolbarCommand);
-            _toolbar.Builder.AddButton(CommandIds.AddNode, Images.ToolbarImages.DatabaseTabbularFourEdgesNEW, Strings.DbType_Tooltip_New);
-            _toolbar.Builder.AddButton(CommandIds.RemoveNode, Images.ToolbarImages.DatabaseDefault, Strings.DbType_Tooltip_Delete);
+            _toolbar.Builder.AddButton(CommandIds.AddNode, (int)Images.DatabaseTabbularFourEdgesNEW, Strings.DbType_Tooltip_New);
+            _toolbar.Builder.AddButton(CommandIds.RemoveNode, (int)Images.DatabaseDefault, Strings.DbType_Tooltip_Delete);
             lvTypes.MenuToolbarImageList = EltaNor.Controls.ImageManager.Singleton.ImageList;
             lvTypes.AttachToolbar(_toolbar);
             lvTypes.ToolbarVisible = true;
@@ -217,7 +217,7 @@ namespace EltaNor.Forms
 
                     // The provider type is kept as user data. NodeEdited and NodeDeleting read it
                     // back to tell existing types from new rows.
-                    ldTypes.RootNode.AddChild(string.Empty, values, types, false, 0, item);
+                    ((ITreeNodeExt2)ldTypes.RootNode).AddChild(string.Empty, values, types, false, 0, item);
                 }
             }
             finally
@@ -330,7 +330,7 @@ namespace EltaNor.Forms
             var columnTypes = new[] {ColumnType.String, ColumnType.String, ColumnType.String};
             var values = new[] {Strings.DbType_NewUniqueName, Strings.DbType_NewCaption, string.Empty};
 
-            var newNode = ldTypes.RootNode.AddChild(string.Empty, values, columnTypes, false, 0, null);
+            var newNode = ((ITreeNodeExt2)ldTypes.RootNode).AddChild(string.Empty, values, columnTypes, false, 0, null);
             _dataBaseDialogSupport.Add(newNode.ID);
             UpdateToolbar();
             // The new row is selected on the unique-name column and label edit starts at once, so

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Agora.CommonUI;
 using Agora.Gateway;
 using AlnoLix.Tools;
+using ZalneZa.Common.Utils;
 using EltaNor.Common;
 using Torvodex.Olap.ObjectModel;
 using QuaneRa.Executor.ListObjectModel;
@@ -468,7 +469,7 @@ namespace EltaNor.Forms {
             Reflector<QuerySqlControl> r = new Reflector<QuerySqlControl>(querySql);
             // This fetches the control's inner rich text box by its member name. The as-cast
             // yields null when the member is not a RichTextBox.
-            _sqlTextBox = r.GetPropertyValue("rtbQuerySql", false, true) as RichTextBox;
+            _sqlTextBox = r.GetPropertyValue<object>("rtbQuerySql", false, true) as RichTextBox;
 
             // Load dialog settings; center form if no settings were loaded.
             LoadDialogSettings();

@@ -477,7 +477,7 @@ namespace EltaNor.Forms
 				foreach (IPermission permission in permissions.AvailablePermissions.Sorted)
 				{
 					// Permissions of type Key are never listed.
-					if (permission.Type != PermissionType.Key)
+					if (permission.Type != EltaNor.SecurityObjectModel.PermissionType.Key)
 					{
 						LVHelper.AddPermissionNode(listDocPermissions, permission).CheckBoxDisabled = true;
 					}

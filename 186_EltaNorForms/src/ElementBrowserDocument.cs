@@ -2101,7 +2101,7 @@ namespace EltaNor.Forms
 					try
 					{
                         IDatabaseAlias databaseAlias = _cube.Parent;
-                        Reporting.DatabaseObjectModel.Olap.IOlapDatabase olapDatabase = ((IServiceProvider)databaseAlias).GetService(typeof(Reporting.DatabaseObjectModel.IDatabase)) as Reporting.DatabaseObjectModel.Olap.IOlapDatabase;
+                        EltaNor.DatabaseObjectModel.Olap.IOlapDatabase olapDatabase = ((IServiceProvider)databaseAlias).GetService(typeof(EltaNor.DatabaseObjectModel.IDatabase)) as EltaNor.DatabaseObjectModel.Olap.IOlapDatabase;
 
                         if (_initiallyExpandToSelectedMembers && SelectedElements.Count > 0)
 						{
@@ -2129,7 +2129,7 @@ namespace EltaNor.Forms
 							System.Data.DataTable ardUserValues = new System.Data.DataTable();
 							ardUserValues.Columns.Add("DIMENSION_UNIQUE_NAME");
 							ardUserValues.Columns.Add("HIERARCHY_UNIQUE_NAME");
-							Reporting.DatabaseObjectModel.Olap.CalcProperties calcProperties = new Reporting.DatabaseObjectModel.Olap.CalcProperties(databaseAlias.UniqueName, _cube.UniqueName, false, true, ardUserValues);
+							EltaNor.DatabaseObjectModel.Olap.CalcProperties calcProperties = new EltaNor.DatabaseObjectModel.Olap.CalcProperties(databaseAlias.UniqueName, _cube.UniqueName, false, true, ardUserValues);
                             pMemberReader = olapDatabase.ExecuteQuery(mdxQuery, calcProperties);
                             if (pMemberReader != null)
 							{

@@ -181,7 +181,7 @@ namespace EltaNor.Forms
 			stringsControl.DisableAction(StringsControlCommand.Export);
 			stringsControl.DisableAction(StringsControlCommand.PasteWithProperties);
 			stringsControl.DisableAction(StringsControlCommand.ShowTranslations);
-			stringsControl.Fill(StringType.Documentation);
+			stringsControl.Fill(AlnoLix.Controls.StringType.Documentation);
 			stringsControl.StringEdited +=
 				new EventHandler<ProjectSharedStringEventArgs>(stringsControl_StringEdited);
 			stringsControl.SelectionChanged +=

@@ -36,6 +36,15 @@ namespace EltaNor.Forms
 		}
 
 		/// <summary>
+		/// The name a permission dialog shows for the object: its localized name where it has one.
+		/// </summary>
+		public static string GetRepositoryObjectName(ICore.INamedRepositoryObject repositoryObject)
+		{
+			EltaNor.ObjectModel.ILocalizableRepositoryObject localizable = repositoryObject as EltaNor.ObjectModel.ILocalizableRepositoryObject;
+			return localizable != null ? localizable.LocalizedName : repositoryObject.UniqueName;
+		}
+
+		/// <summary>
 		/// Adds new node to the given <see cref="ListDocBase" /> object.
 		/// </summary>
 		/// <param name="ld">Indicates destination list document.</param>

@@ -26,6 +26,9 @@ using ICube = Torvodex.Olap.ObjectModel.ICube;
 using IDimension = Torvodex.Olap.ObjectModel.IDimension;
 using IHierarchy = Torvodex.Olap.ObjectModel.IHierarchy;
 using ILevel = Torvodex.Olap.ObjectModel.ILevel;
+using ICubes = Torvodex.Olap.ObjectModel.ICubes;
+using IDimensions = Torvodex.Olap.ObjectModel.IDimensions;
+using HierarchyType = Torvodex.Olap.ObjectModel.HierarchyType;
 
 namespace EltaNor.Forms
 {

@@ -15,6 +15,7 @@ namespace EltaNor.Forms
     using System.Windows.Forms;
     using System;
     using QuateTo.Controls;
+    using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
     using QuaneRaControls;
     using EltaNor.ObjectProperties;
     using EltaNor.Forms.Resources;
@@ -370,7 +371,7 @@ namespace EltaNor.Forms
                                 if (context != null)
                                 {
                                     this.AfterChange();
-                                    this.ldContext.SelectNode(this.AddContextNode(context).ID, true);
+                                    this.ldContext.SelectNode(this.AddContextNode(context).ID, true, 0);
                                 }
                             }
                         }
@@ -720,9 +721,9 @@ namespace EltaNor.Forms
             this.appConnection = connection;
             this.repositoryObject = _repositoryObject;
 
-            // All bits of Permission.Permissions must be set. Otherwise the constructor throws
+            // All bits of ObjectPermissionAccess.Administer must be set. Otherwise the constructor throws
             // before any control is created.
-            if ((this.repositoryObject.Permission & Permission.Permissions) != Permission.Permissions)
+            if ((this.repositoryObject.Permission & ObjectPermissionAccess.Administer) != ObjectPermissionAccess.Administer)
             {
                 throw new InvalidOperationException("You do not have enough permissions to administer this object.");
             }
@@ -863,7 +864,7 @@ namespace EltaNor.Forms
 
                 // Selecting the first context raises SelectionChanged, which fills the permission
                 // checkboxes and the info label.
-                this.ldContext.SelectNode(this.ldContext.RootNode[0].ID, true);                
+                this.ldContext.SelectNode(this.ldContext.RootNode[0].ID, true, 0);                
             }
             finally
             {

@@ -161,8 +161,8 @@ namespace EltaNor.Forms
 			{
 				// UserData stays null. SelectionChanged and Compare use that to recognise the
 				// default-values node.
-				ITreeNode groupNode = listDocContext.RootNode.AddChild(Resources.Strings.DefaultVariableNode, false, (int)TreeImage.Group);
-				groupNode.StandardIcon = groupNode.HighlightIcon = groupNode.OpenedIcon = groupNode.OpenedHighlightIcon = (int)TreeImage.AddUsers;
+				ITreeNode groupNode = listDocContext.RootNode.AddChild(Resources.Strings.DefaultVariableNode, false, (int)SsoImages.Folder);
+				groupNode.StandardIcon = groupNode.HighlightIcon = groupNode.OpenedIcon = groupNode.OpenedHighlightIcon = (int)SsoImages.BasicGroup;
 				groupNode.UserData = null;
 				((ITreeNodeExt2)groupNode).BackgroundStyle = new SolidBrush(SystemColors.Info);
 
@@ -596,9 +596,9 @@ namespace EltaNor.Forms
         {
           foreach (IRole role in _permissions.AvailableRoles)
           {
-            childNode = node.AddChild(role.Name, false, (int)TreeImage.User, role);
+            childNode = node.AddChild(role.Name, false, (int)SsoImages.BasicUser, role);
             childNode.ToolTip = role.Description;
-            childNode.StandardIcon = childNode.HighlightIcon = childNode.OpenedIcon = childNode.OpenedHighlightIcon = (int)TreeImage.User;
+            childNode.StandardIcon = childNode.HighlightIcon = childNode.OpenedIcon = childNode.OpenedHighlightIcon = (int)SsoImages.BasicUser;
           }
         }
         else
@@ -608,7 +608,7 @@ namespace EltaNor.Forms
           {
             if (user.SsoType == authNode.SsoType)
             {
-              childNode = node.AddChild(user.Name, false, (int)TreeImage.User, user);
+              childNode = node.AddChild(user.Name, false, (int)SsoImages.BasicUser, user);
               childNode.ToolTip = user.Description;
               ListViewExtender.SetNodeIcon(childNode, _imageManager.GetImageIndex(SsoImageKind.User, authNode.SsoType.ID));
             }

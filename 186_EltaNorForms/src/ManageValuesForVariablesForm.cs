@@ -469,7 +469,7 @@ namespace EltaNor.Forms
                             {
                                 addedNode = ((ITreeNodeExt2)node).AddChild(user.Name, strings, columnTypes, false, 1, user);
                                 addedNode.ToolTip = user.Description;
-                                addedNode.SetNodeIcon(_imageManager.GetImageIndex(SsoImageKind.User, authNode.SsoType.ID));
+                                EltaNor.Controls.ListViewExtender.SetNodeIcon(addedNode, _imageManager.GetImageIndex(SsoImageKind.User, authNode.SsoType.ID));
                                 if (deleted)
                                     (addedNode as ITreeNodeExt2).SetColumnText((int)Columns.Value, Strings.Inherited_Variable_Value);
                             }
@@ -707,7 +707,8 @@ namespace EltaNor.Forms
                     dlg.MultipleSelection = false;
                     dlg.SetEditCaption(Name);
                     var data = new CustomData { ID = string.Empty, Type = CustomDataType.Text, Text = node.GetColumnText(1) };
-                    var val = new CustomDataCollection {data};
+                    var val = new CustomDataCollection();
+                    val.Add(data);
                     dlg.CustomDataCollection = val;
                     if (dlg.ShowDialog(_appConnection.Parent.MainWindow) == DialogResult.OK)
                     {

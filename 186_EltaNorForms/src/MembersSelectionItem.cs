@@ -72,7 +72,7 @@ namespace EltaNor.Forms
 					{
 						// The level is looked up by the selection's unique name, and its icon
 						// comes from the level kind.
-						icon = SelectElementsForm.GetLevelIcon(this.levels[(string)((LevelSelection)this.selection).UniqueName]);
+						icon = EltaNor.Controls.ElementPreview.GetLevelIcon(this.levels[(string)((LevelSelection)this.selection).UniqueName]);
 					}
 					else
 					{

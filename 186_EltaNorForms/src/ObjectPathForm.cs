@@ -58,7 +58,7 @@ namespace EltaNor.Forms
 
 			InitializeComponent();
 			
-			tvStructure.ImageList = Reporting.Controls.ImageManager.Singleton.ImageList;
+			tvStructure.ImageList = EltaNor.Controls.ImageManager.Singleton.ImageList;
 
 			// Combined values such as PlainReport or AnyReport match no case, so the title and
 			// header keep their designer text.

@@ -14,6 +14,7 @@ using QuateTo.Controls;
 using QuateTo.Tools;
 using AlnoLix.ObjectModel;
 using QuaneRaControls;
+using SortOrder = System.Windows.Forms.SortOrder;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Common.Exceptions;
@@ -307,7 +308,7 @@ namespace EltaNor.Forms
                     {
                         CommonBoxResult result = CommonBox.ShowWarning(
                                     appContext.ApplicationInfo.LongName,
-                                    Strings.OverWiteDefault, CommonBoxButtons.YesNo);
+                                    Strings.OverWiteDefault, CommonBoxButtons.YesNo, null);
                         if (result == CommonBoxResult.No)
                             return;
                     }
@@ -324,7 +325,7 @@ namespace EltaNor.Forms
                     rep.DefaultView = _adHocXml;
                     rep.Update();
                     string sNameView = string.Format(Strings.DefaultSaved, _cube.DisplayName);
-                    CommonBox.ShowInfo(appContext.ApplicationInfo.LongName, sNameView);
+                    CommonBox.ShowInfo(appContext.ApplicationInfo.LongName, sNameView, (System.Drawing.Icon)null);
                     checkDefault.Checked = false;
                     checkDefault.Enabled = false;
                     return;
@@ -758,7 +759,7 @@ namespace EltaNor.Forms
                     {
                         try
                         {
-                            IFolder newfolder = folders.Add(Strings.Text_Folder_NewName);
+                            IFolder newfolder = folders.Add(Strings.Text_Folder_NewName, string.Empty, null);
                             ListViewItem item = AddFolderItem(newfolder);
                             // The new item enters label editing right away so the user can rename
                             // it in place.

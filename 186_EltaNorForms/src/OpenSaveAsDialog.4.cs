@@ -26,6 +26,7 @@ using System.Security.Principal;
 using System.Security.AccessControl;
 using System.Management;
 using QuaneRaControls;
+using SortOrder = System.Windows.Forms.SortOrder;
 
 namespace EltaNor.Forms
 {
@@ -358,7 +359,7 @@ namespace EltaNor.Forms
                         IFolder folder = SelectedItem.Tag as IFolder;
                         // The description is saved only when the Update bit is present in the
                         // item's permission flags.
-                        if ((folder.Permission & BaseRight.Update) == BaseRight.Update)
+                        if ((folder.Permission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify)
                         {
                             folder.Description = tbDescription.Text;
                             folder.Update();
@@ -367,7 +368,7 @@ namespace EltaNor.Forms
                     else if (SelectedItem.Tag is IReport)
                     {
                         IReport report = SelectedItem.Tag as IReport;
-                        if ((report.Permission & BaseRight.Update) == BaseRight.Update)
+                        if ((report.Permission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify)
                         {
                             // The description of an open report cannot be changed. The box is
                             // cleared and focus goes back to the list without saving.

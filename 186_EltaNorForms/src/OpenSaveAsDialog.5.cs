@@ -206,7 +206,7 @@ namespace EltaNor.Forms
 
             // Permission is a flag set; all AddChild bits must be present, so a folder with only
             // some other rights is refused. A null folder (file system location) skips this check.
-            if (folder != null && ((int)folder.Reports.Permission & (int)AlnoLix.Security.Identity.Permission.AddChild) != (int)AlnoLix.Security.Identity.Permission.AddChild)
+            if (folder != null && ((int)folder.Reports.Permission & (int)CollectionPermissionAccess.Insert) != (int)CollectionPermissionAccess.Insert)
             {
                 appContext.Messages.Warning(Strings.Msg_NoAddReportPermission, folder.LocalizedName);
                 return false;

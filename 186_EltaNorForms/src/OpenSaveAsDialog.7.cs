@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using QuateTo.Controls;
 using QuaneRaControls;
+using SortOrder = System.Windows.Forms.SortOrder;
 using AlnoLix.Controls;
 using AlnoLix.ServerLibrary;
 using AlnoLix.ObjectModel;
@@ -586,7 +587,7 @@ namespace EltaNor.Forms
                         {
                             // The first operand is always true, so every child folder is added
                             // whatever its Read permission.
-                            if ((0 == 0) || ((icontent.Permission & PermissionFlag.Read) == PermissionFlag.Read))
+                            if ((0 == 0) || ((icontent.Permission & ObjectPermissionAccess.Read) == ObjectPermissionAccess.Read))
                             {
                                 childNode = expandingNode.AddChild(icontent.LocalizedName, tempImageIndex, false, (icontent.Folders.Count > 0), level);
                                 childNode.UserData = icontent;

@@ -732,7 +732,7 @@ namespace EltaNor.Forms
                             if (tmpFlag)
                             {
                                 tmpFlag = false;
-                                ITreeNode[] childs = computerNode.GetChilds(false);
+                                INodeCollection childs = computerNode.GetChilds(false);
                                 foreach (ITreeNode child in childs)
                                 {
                                     // A child without DirectoryInfo data would give null here and
@@ -747,7 +747,7 @@ namespace EltaNor.Forms
                             }
                             else
                             {
-                                ITreeNode[] childs = sourceNode.GetChilds(false);
+                                INodeCollection childs = sourceNode.GetChilds(false);
                                 foreach (ITreeNode child in childs)
                                 {
                                     if (CompareStrings((child.UserData as DirectoryInfo).FullName, ascendant.FullName, true))

@@ -260,7 +260,7 @@ namespace EltaNor.Forms
                 checkDefault.Text += " " + _cube.DisplayName;
                 // The default-report option is offered only when the cube's parent has the Write
                 // bit; otherwise the checkbox keeps its earlier visibility.
-                if ((_cube.Parent.Permission & RepositoryObjectPermissionTypes.Write) == RepositoryObjectPermissionTypes.Write)
+                if ((_cube.Parent.Permission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify)
                 {
                     this.checkDefault.Visible = true;
                     this.checkDefault.Enabled = true;

@@ -5,6 +5,7 @@ namespace EltaNor.Forms {
 	using System.Windows.Forms;
 
 	using QuateTo.Controls;
+	using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 	using Torvodex.Olap.ObjectModel;
 	using EltaNor.Common;
 	using EltaNor.Controls;

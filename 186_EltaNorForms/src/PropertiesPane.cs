@@ -175,7 +175,7 @@ namespace EltaNor.Forms
             }
 
             // add toolbar
-            QuateTo.Controls.ToolbarBuilder builder = new QuateTo.Controls.ToolbarBuilder();
+            ZalneZa.Common.UserInterface.Controls.ToolbarBuilder builder = new ZalneZa.Common.UserInterface.Controls.ToolbarBuilder();
             this.toolStrip1 = builder.CreateToolbar(this, this.imageList, null);
             this.toolStripButtonCategorized = builder.AddButton(CommandIDs.toolStripButtonCategorized, (int)EltaNor.Common.Images.CategorizedView, EltaNor.Forms.Resources.Strings.Toolbar_Categorized, true);
             this.toolStripButtonAlphabetical = builder.AddButton(CommandIDs.toolStripButtonAlphabetical, (int)EltaNor.Common.Images.AlphabeticalView, EltaNor.Forms.Resources.Strings.Toolbar_Alphabetical, true);

@@ -42,6 +42,12 @@ namespace EltaNor.Forms
       get { return securityParent; }
     }
 
+    /// <summary>The name of the object the permissions are inherited from; empty for own permissions.</summary>
+    public string InheritFromName
+    {
+      get { return securityParent != null ? LVHelper.GetRepositoryObjectName(securityParent) : string.Empty; }
+    }
+
     public bool AddPermission(IPermission permission)
     {
       AssureOwnPermissions();

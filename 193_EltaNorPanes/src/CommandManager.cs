@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using EltaNor.Common;
 using EltaNor.Panes.Resources;
 using ListViewCommands = QuaneRaControls.ListViewCommands;
@@ -29,7 +30,7 @@ namespace EltaNor.Panes
 
         private MenuBuilder menuBuilder;
         ToolbarBuilder toolbarBuilder;
-        System.Collections.ArrayList container;
+        System.Collections.IList container;
 
         /// <summary>
         /// A shared empty list, handed out as an enumerator for nodes that have no items.
@@ -95,7 +96,7 @@ namespace EltaNor.Panes
         {
             // The builder's items are snapshotted into a typed list, and the builder is dropped,
             // so later AddItem calls with no build in progress do nothing.
-            menus.Add(type, new List<ToolStripItem>(container.ToArray(typeof(ToolStripItem)) as ToolStripItem[]));
+            menus.Add(type, new List<ToolStripItem>(System.Linq.Enumerable.Cast<ToolStripItem>(container)));
             menuBuilder = null;
             container = null;
         }
@@ -108,7 +109,7 @@ namespace EltaNor.Panes
 
         public void EndToolbar(Type type)
         {
-            toolbars.Add(type, new List<ToolStripItem>(container.ToArray(typeof(ToolStripItem)) as ToolStripItem[]));
+            toolbars.Add(type, new List<ToolStripItem>(System.Linq.Enumerable.Cast<ToolStripItem>(container)));
             toolbarBuilder = null;
             container = null;
         }

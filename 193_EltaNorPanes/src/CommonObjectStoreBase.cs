@@ -7,10 +7,7 @@ using EltaNor.Panes.DatabasePane;
 using EltaNor.Panes.Events;
 using EltaNor.ObjectProperties;
 using Resources = EltaNor.Panes.Resources.Strings;
-using WinUtils = EltaNor.Common.WindowsUtilities;
-using ErrorHandling = EltaNor.Common.ErrorHandling;
 using QuaneRaControls;
-using EltaNor.Property.Forms;
 
 namespace EltaNor.Panes
 {
@@ -67,7 +64,7 @@ namespace EltaNor.Panes
                 }
                 else
                 {
-                    return string.Format(Resources.DatabaseStructureRepositoryNode, ApplicationContext.ApplicationInfo.LongName);
+                    return string.Format(Resources.Strings.DatabaseStructureRepositoryNode, ApplicationContext.ApplicationInfo.LongName);
                 }
             }
         }
@@ -191,7 +188,7 @@ namespace EltaNor.Panes
         /// </summary>
         /// <param name="context">Context that provides credentials (from <see cref="IObjectModelRoot.ApplicationInfo"/>).</param>
         public DisconnectedCommonObjectStoreBundle(IApplicationContext context)
-            : base(context.ApplicationInfo.Name, Resources.Name_COS)
+            : base(context.ApplicationInfo.Name, Resources.Strings.Name_COS)
         {
             // Then for this name we gets latest saved repository name
             string name = AuthenticationCredentials.GetLatestSavedRepositoryName(context.ApplicationInfo.Name);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using QuateTo.Tools.Xml;
 using QuateTo.ObjectModel;
 using AlnoLix.ObjectModel;
 using Torvodex.Olap.ObjectModel;

@@ -5,7 +5,6 @@ namespace EltaNor.Panes
     using QuateTo.Tools;
     using QuaneRaControls;
     using EltaNor.Common;
-    using EltaNor.Panes.Documents;
     using EltaNor.Panes.Events;
     using TWCommon = EltaNor.Common;
 

@@ -50,12 +50,14 @@ namespace EltaNor.Panes
 
         protected override void Dispose(bool disposing)
         {
+            // The view lets go of its document when disposed, so the document is taken first.
+            PaneDocument document = this.PaneView.UsedDocument as PaneDocument;
             base.Dispose(disposing);
             // Runs after base.Dispose, so child controls have already been disposed by the time
             // the document is.
             if (disposing)
             {
-                (this.PaneView.UsedDocument as PaneDocument).Dispose();
+                document.Dispose();
             }
         }
 

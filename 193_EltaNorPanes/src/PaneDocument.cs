@@ -10,10 +10,8 @@ using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.ObjectProperties;
-using EltaNor.Olap.ObjectModel;
 using EltaNor.Panes.DatabasePane;
 using EltaNor.Panes.Events;
-using Torvodex.Runtime;
 using SortOrder = QuaneRaControls.SortOrder;
 
 namespace EltaNor.Panes

@@ -6,9 +6,11 @@ using System.Windows.Forms;
 using System.Linq;
 
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuateTo.Tools;
 
 using QuaneRaControls;
+using SortOrder = QuaneRaControls.SortOrder;
 
 using EltaNor.ObjectProperties;
 
@@ -126,7 +128,8 @@ namespace EltaNor.Panes
 		protected bool m_collectionLoaded;
 		protected bool m_nodeDeletingInProgress;
 
-		protected ArrayList _toolbarItems, _contextMenuItems;
+		protected ArrayList _contextMenuItems;
+		protected List<ToolStripItem> _toolbarItems;
 		protected Cursor _currentCursor;
 		#endregion
 

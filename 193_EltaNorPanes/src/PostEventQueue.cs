@@ -25,8 +25,8 @@ namespace EltaNor.Panes
 		{
 			argsQueue = new Queue();
 			// An empty CreateParams yields a hidden window whose handle is the target of the
-			// posted messages.
-			this.CreateHandle(new CreateParams());
+			// posted messages; Mono's window needs a caption that is not null.
+			this.CreateHandle(new CreateParams { Caption = string.Empty });
 		}
 		#endregion
 

@@ -6,6 +6,7 @@ using EltaNor.Panes.Resources;
 using EltaNor.CommonObjectModel;
 using EltaNor.Common;
 using QuaneRaControls;
+using SortOrder = QuaneRaControls.SortOrder;
 using QuateTo.Controls;
 using EltaNor.OlapObjectModel;
 using EltaNor.ObjectModel;
@@ -984,7 +985,7 @@ namespace EltaNor.Panes
                 ITreeNode parent = this.treeNode.Parent as ITreeNode;
 
                 this.Document.RemoveNode( this.treeNode.ID, true );
-                this.Document.SelectNode( parent.ID, true );
+                this.Document.SelectNode( parent.ID, true, 0 );
 
                 return;
             }

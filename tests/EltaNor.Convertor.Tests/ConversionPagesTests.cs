@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using AlnoLix.Tools.Configuration;
 using EltaNor.Common;
-using QuateTo.Controls.Forms;
+using EltaNor.Forms;
 using Xunit;
 using ZalneZa.Common;
 using ZalneZa.Log;
@@ -15,7 +15,25 @@ using ZalneZaContext = ZalneZa.Common.Application.ApplicationContext;
 
 namespace EltaNor.Convertor.Tests
 {
-    public class ConversionPagesTests : IDisposable
+    // The user's repository configuration stands in a folder of the tests' own, one for the class: the configuration is
+    // read once a process.
+    public sealed class ConfigFolder : IDisposable
+    {
+        public readonly string Path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "eltanor-convertor-" + Guid.NewGuid().ToString("N"));
+
+        public ConfigFolder()
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path);
+        }
+
+        public void Dispose()
+        {
+            if (Directory.Exists(Path))
+                Directory.Delete(Path, true);
+        }
+    }
+
+    public class ConversionPagesTests : IDisposable, IClassFixture<ConfigFolder>
     {
         // The client program's application context, through which the repository configuration knows its program.
         private sealed class ClientProgramContext : ZalneZaContext
@@ -45,13 +63,16 @@ namespace EltaNor.Convertor.Tests
             }
         }
 
-        private readonly string _folder = Path.Combine(Path.GetTempPath(), "eltanor-convertor-" + Guid.NewGuid().ToString("N"));
+        private readonly string _folder;
+
+        public ConversionPagesTests(ConfigFolder folder)
+        {
+            _folder = folder.Path;
+        }
 
         public void Dispose()
         {
             ZalneZaContext.Close();
-            if (Directory.Exists(_folder))
-                Directory.Delete(_folder, true);
         }
 
         // The wizard steps from the language page to the version page, takes the version chosen there (an unsupported
@@ -59,17 +80,17 @@ namespace EltaNor.Convertor.Tests
         [Fact]
         public void PagesStepFromLanguageToVersionToAStoreThatCannotBeReached()
         {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _folder);
             new ClientProgramContext(_folder);
+            string store = "Sales" + Guid.NewGuid().ToString("N");
             IRepositoryConfiguration user = DWCoreConfiguration.Singleton.UserConfiguration;
-            user.Registrations.Add("Sales", ConfigurationFactory.CreateDatabase("Sales", DatabaseProviderType.SqlServer2000,
+            user.Registrations.Add(store, ConfigurationFactory.CreateDatabase(store, DatabaseProviderType.SqlServer2000,
                 "Data Source=localhost;Initial Catalog=Sales;User ID=sa;Password=pw;Connect Timeout=3"));
             user.Save();
 
             using (WizardForm wizard = new WizardForm())
             {
                 ApplicationContext app = new ApplicationContext(ApplicationType.ConvertorWizard, null, null, wizard);
-                ConversionContext context = new ConversionContext(app, wizard) { PreferedLangCultureID = 9 };
+                ConversionContext context = new ConversionContext(app, wizard) { PreferedLangCultureID = 9, PreferedCosName = store };
                 var versions = new Dictionary<SourceVersion, bool>
                 {
                     { SourceVersion.Version51, false }, { SourceVersion.Version52, true }, { SourceVersion.Version101, true }
@@ -98,7 +119,7 @@ namespace EltaNor.Convertor.Tests
                 Assert.Same(cosPage, wizard.ActivePage);
                 Assert.Equal(SourceVersion.Version52, context.Version);
                 ComboBox stores = cosPage.Controls.Find("comboRepository", true).OfType<ComboBox>().Single();
-                Assert.Equal("Sales", ((AlnoLix.ObjectModel.ICommonObjectStore)stores.SelectedItem).Name);
+                Assert.Equal(store, ((AlnoLix.ObjectModel.ICommonObjectStore)stores.SelectedItem).Name, true);
 
                 next.PerformClick();
                 Assert.Same(cosPage, wizard.ActivePage);

@@ -12,7 +12,6 @@ using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.ObjectModel;
-using EltaNor.Tools;
 
 using ValueType = QuaneRa.Executor.ListObjectModel.ValueType;
 
@@ -32,13 +31,13 @@ namespace QuaneRa.Designers.Bis
         {
             this.InitializeComponent();
 
-            this._docAdvanced = new ListDocTree(DocDataMode.Default, 1) {
-                NodeEditMode = EditMode.InvokeOnClick, AllowSubControls = true };
+            this._docAdvanced = new ListDocTree(DocDataMode.Internal, 1) {
+                NodeEditMode = EditMode.ColumnEdit, AllowSubControls = true };
             this.lvAdvanced.UsedDocument = this._docAdvanced;
             this.lvAdvanced.FitLastColumn = true;
             this.lvAdvanced.ColumnLines = true;
             this.lvAdvanced.FullColumnLines = false;
-            this.lvAdvanced.RowLinesMode = RowLinesMode.Auto;
+            this.lvAdvanced.RowLinesMode = RowLinesMode.Full;
             this.lvAdvanced.InitialIndent = 0;
             this.lvAdvanced.TreeLinesForRootItem = false;
             this.lvAdvanced.ShowNodeIcon = false;
@@ -49,7 +48,7 @@ namespace QuaneRa.Designers.Bis
             this._exportServiceBrowser = new OlapBrowserExternalDocument(false) {
                 ExtraItems = OlapBrowserExtraItems.FormulasGroup,
                 FolderStructureMode = OlapStructureMode.None,
-                StructureMode = OlapStructureMode.OnlyCubes | OlapStructureMode.OnlyOlapRelational,
+                StructureMode = OlapStructureMode.Cube | OlapStructureMode.Alias,
                 SelectionStructureMode = OlapStructureMode.Cube,
                 ShowUniqueNames = false
             };
@@ -429,7 +428,7 @@ namespace QuaneRa.Designers.Bis
 
             this._nodes[Node.Alias].SetColumnType(1, ColumnType.Combo);
 
-            this._nodes[Node.ExportService].SetColumnType(1, ColumnType.ComboBoxExt);
+            this._nodes[Node.ExportService].SetColumnType(1, ColumnType.ExtendedComboBox);
             // The drop-down shows the document of the export service browser created in the
             // constructor.
             this._nodes[Node.ExportService].SetComboBoxExtControlData(
@@ -452,7 +451,7 @@ namespace QuaneRa.Designers.Bis
             // The button that opens the formula editor is offered only when formulas are allowed.
             // The row limit is always a plain string and has no button handler.
             this._nodes[Node.PageSize].SetColumnType(
-                1, this._dataProvider.AllowFormulas ? ColumnType.ButtonString : ColumnType.String);
+                1, this._dataProvider.AllowFormulas ? ColumnType.EditBoxWithButton : ColumnType.String);
             this._nodes[Node.RowLimit].SetColumnType(1, ColumnType.String);
 
             this.AddNode(Node.ListCategory, Strings.LIST_PROPERTY_COMMENT, Node.Description);

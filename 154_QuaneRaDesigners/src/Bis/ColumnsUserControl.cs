@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using QuaneRa.Executor.MdmDictionaryManager;
 using QuaneRa.Executor.ListObjectModel;
 using Torvodex.Olap.ObjectModel;
 using QuaneRaControls;
-using Torvodex.OlapList.Queries;
 using EltaNor.Controls;
 using ValueType = QuaneRa.Executor.ListObjectModel.ValueType;
 
@@ -30,7 +28,7 @@ namespace QuaneRa.Designers.Bis
             bRemoveVar.ImageIndex = 28;
             
             _docColumns = new ListDocTree();
-            _docColumns.NodeEditMode = EditMode.BeginEditOnDoubleClick;
+            _docColumns.NodeEditMode = EditMode.NodeEdit;
             lvColumns.UsedDocument = _docColumns;
             lvColumns.CheckBoxes = true;
             lvColumns.FitLastColumn = true;

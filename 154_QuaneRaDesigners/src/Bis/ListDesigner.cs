@@ -4,7 +4,6 @@ using EltaNor.Controls.DesignerCommon;
 using EltaNor.FormulaEditor;
 using QuaneRa.Executor.ListObjectModel;
 using QuaneRa.Designers.Resources;
-using QuateTo.Tools.Settings;
 using QuateTo.Controls;
 using EltaNor.Common;
 using System;
@@ -278,16 +277,16 @@ namespace QuaneRa.Designers.Bis
                 switch (panel)
                 {
                     case PanelType.Advanced:
-                        _connection.Parent.ApplicationHelp.Open(HelpIDs.HcDwDlgEditBisListDefAdvanced);
+                        _connection.Parent.ApplicationHelp.Open(HelpIDs.HID_BISLISTDESIGNER_ADVANCED);
                         break;
                     case PanelType.Columns:
-                        _connection.Parent.ApplicationHelp.Open(HelpIDs.HcDwDlgEditBisListDefCategories);
+                        _connection.Parent.ApplicationHelp.Open(HelpIDs.HID_BISLISTDESIGNER_COLUMNS);
                         break;
                     case PanelType.Parameters:
-                        _connection.Parent.ApplicationHelp.Open(HelpIDs.HcDwDlgEditBisListDefFilterConditions);
+                        _connection.Parent.ApplicationHelp.Open(HelpIDs.HID_BISLISTDESIGNER_PARAMETERS);
                         break;
                     case PanelType.Sorting:
-                        _connection.Parent.ApplicationHelp.Open(HelpIDs.HcDwDlgEditBisListDefSorting);
+                        _connection.Parent.ApplicationHelp.Open(HelpIDs.HID_BISLISTDESIGNER_SORTING);
                         break;
                 }
 
@@ -295,7 +294,7 @@ namespace QuaneRa.Designers.Bis
 
             else
             {
-                _connection.Parent.ApplicationHelp.Open(HelpIDs.HcDwDlgEditBisListDef);
+                _connection.Parent.ApplicationHelp.Open(HelpIDs.HID_BISLISTDESIGNER_MAIN);
             }
 
             return true;

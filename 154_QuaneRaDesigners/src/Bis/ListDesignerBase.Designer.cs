@@ -28,7 +28,7 @@ namespace QuaneRa.Designers.Bis
 			// 
 			// _containerPanels
 			// 
-			this._containerPanels.ActionOnAllCollapsed = EltaNor.CollapsiblePanels.CollapsiblePanelContainer.ActionOnAllCollapsedType.ExpandSelected;
+			this._containerPanels.ActionOnAllCollapsed = EltaNor.CollapsiblePanels.CollapsiblePanelContainer.ActionOnAllCollapsedType.ExpandPreviousUsed;
 			this._containerPanels.AllowLayoutChanges = true;
 			this._containerPanels.AutoCollapse = true;
 			this._containerPanels.AutoScrollMargin = new System.Drawing.Size(0, 2);
@@ -70,8 +70,8 @@ namespace QuaneRa.Designers.Bis
 			this._panelColumns.MinimalPanelHeight = 18;
 			this._panelColumns.Name = "_panelColumns";
 			this._panelColumns.PanelCheckState = EltaNor.CollapsiblePanels.PanelCheckState.EntireColumn;
-			this._panelColumns.PanelExpandState = EltaNor.CollapsiblePanels.PanelExpandState.View;
-			this._panelColumns.PanelType = EltaNor.CollapsiblePanels.PanelType.UserControl;
+			this._panelColumns.PanelExpandState = EltaNor.CollapsiblePanels.PanelExpandState.Expanded;
+			this._panelColumns.PanelType = EltaNor.CollapsiblePanels.PanelType.FullCollapse;
 			this._panelColumns.RelativeSizeToParent = 0F;
 			this._panelColumns.Resizable = true;
 			this._panelColumns.ShowCheckBox = true;
@@ -112,8 +112,8 @@ namespace QuaneRa.Designers.Bis
 			this._panelParameters.MinimalPanelHeight = 18;
 			this._panelParameters.Name = "_panelParameters";
 			this._panelParameters.PanelCheckState = EltaNor.CollapsiblePanels.PanelCheckState.EntireColumn;
-			this._panelParameters.PanelExpandState = EltaNor.CollapsiblePanels.PanelExpandState.View;
-			this._panelParameters.PanelType = EltaNor.CollapsiblePanels.PanelType.UserControl;
+			this._panelParameters.PanelExpandState = EltaNor.CollapsiblePanels.PanelExpandState.Expanded;
+			this._panelParameters.PanelType = EltaNor.CollapsiblePanels.PanelType.FullCollapse;
 			this._panelParameters.RelativeSizeToParent = 0F;
 			this._panelParameters.Resizable = true;
 			this._panelParameters.ShowCheckBox = true;
@@ -154,8 +154,8 @@ namespace QuaneRa.Designers.Bis
 			this._panelSorting.MinimalPanelHeight = 18;
 			this._panelSorting.Name = "_panelSorting";
 			this._panelSorting.PanelCheckState = EltaNor.CollapsiblePanels.PanelCheckState.EntireColumn;
-			this._panelSorting.PanelExpandState = EltaNor.CollapsiblePanels.PanelExpandState.View;
-			this._panelSorting.PanelType = EltaNor.CollapsiblePanels.PanelType.UserControl;
+			this._panelSorting.PanelExpandState = EltaNor.CollapsiblePanels.PanelExpandState.Expanded;
+			this._panelSorting.PanelType = EltaNor.CollapsiblePanels.PanelType.FullCollapse;
 			this._panelSorting.RelativeSizeToParent = 0F;
 			this._panelSorting.Resizable = true;
 			this._panelSorting.ShowCheckBox = true;
@@ -196,8 +196,8 @@ namespace QuaneRa.Designers.Bis
 			this._panelAdvanced.MinimalPanelHeight = 18;
 			this._panelAdvanced.Name = "_panelAdvanced";
 			this._panelAdvanced.PanelCheckState = EltaNor.CollapsiblePanels.PanelCheckState.EntireColumn;
-			this._panelAdvanced.PanelExpandState = EltaNor.CollapsiblePanels.PanelExpandState.View;
-			this._panelAdvanced.PanelType = EltaNor.CollapsiblePanels.PanelType.UserControl;
+			this._panelAdvanced.PanelExpandState = EltaNor.CollapsiblePanels.PanelExpandState.Expanded;
+			this._panelAdvanced.PanelType = EltaNor.CollapsiblePanels.PanelType.FullCollapse;
 			this._panelAdvanced.RelativeSizeToParent = 0F;
 			this._panelAdvanced.Resizable = true;
 			this._panelAdvanced.ShowCheckBox = false;

@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Windows.Forms;
-using QuaneRa.Executor.MdmDictionaryManager;
 using Torvodex.Olap.ObjectModel;
 using QuaneRaControls;
 

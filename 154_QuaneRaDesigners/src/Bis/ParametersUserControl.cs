@@ -137,8 +137,8 @@ namespace QuaneRa.Designers.Bis
             // Parameters container
             //
 
-			_docParameters = new ListDocTree(DocDataMode.InMemory, 9);
-			_docParameters.NodeEditMode = EditMode.ComplexField;
+			_docParameters = new ListDocTree(DocDataMode.Internal, 9);
+			_docParameters.NodeEditMode = EditMode.ColumnEdit;
 			_docParameters.AllowSubControls = true;
 			(lvParameters).UsedDocument = _docParameters;
             lvParameters.AttachContextMenu(_headerLocalMenu);
@@ -150,8 +150,8 @@ namespace QuaneRa.Designers.Bis
             // Editor container
             //
 
-			_docEditor = new ListDocTree(DocDataMode.InMemory, 4);
-            _docEditor.NodeEditMode = EditMode.ComplexFieldImmediate;
+			_docEditor = new ListDocTree(DocDataMode.Internal, 4);
+            _docEditor.NodeEditMode = EditMode.ColumnEdit;
             _docEditor.AllowSubControls = true;
 			(lvEditor).UsedDocument = _docEditor;
             (lvEditor).TreeLinesForRootItem = false;
@@ -522,15 +522,15 @@ namespace QuaneRa.Designers.Bis
 			switch (dataType)
 			{
 				case Olap.ObjectModel.ExportServiceDataType.Boolean:
-				case Olap.ObjectModel.ExportServiceDataType.Date:
+				case Olap.ObjectModel.ExportServiceDataType.Datetime:
 				case Olap.ObjectModel.ExportServiceDataType.Decimal:
 				case Olap.ObjectModel.ExportServiceDataType.Hierarchy:
 				case Olap.ObjectModel.ExportServiceDataType.Integer:
 				case Olap.ObjectModel.ExportServiceDataType.Text:
 					return true;
 
-				case Olap.ObjectModel.ExportServiceDataType.Image:
-				case Olap.ObjectModel.ExportServiceDataType.Undefined:
+				case Olap.ObjectModel.ExportServiceDataType.Binary:
+				case Olap.ObjectModel.ExportServiceDataType.Unknown:
 					return false;
 
 				default:
@@ -550,7 +550,7 @@ namespace QuaneRa.Designers.Bis
 				case ParameterCondition.NotEqual:
 				case ParameterCondition.Between:
 				case ParameterCondition.BetweenNonInclusive:
-				case ParameterCondition.NotBetweenInclusive:
+				case ParameterCondition.NotBetween:
 				case ParameterCondition.NotBetweenNonInclusive:
 				case ParameterCondition.InList:
 				case ParameterCondition.NotInList:
@@ -589,7 +589,7 @@ namespace QuaneRa.Designers.Bis
 		/// </summary>
 		private void SelectParameter(string uniqueName)
 		{
-		    INodeCollection nodes = _docParameters.RootNode.GetChilds();
+		    INodeCollection nodes = _docParameters.RootNode.GetChilds(false);
 			foreach(ITreeNode node in nodes)
 			{
 			    IExportServiceParameter parameter = node.UserData as IExportServiceParameter;
@@ -732,7 +732,7 @@ namespace QuaneRa.Designers.Bis
 
 				case ParameterCondition.Between:
 				case ParameterCondition.BetweenNonInclusive:
-				case ParameterCondition.NotBetweenInclusive:
+				case ParameterCondition.NotBetween:
 				case ParameterCondition.NotBetweenNonInclusive:
 					return listModelParameter is ListModelRangeParameter;
 
@@ -771,7 +771,7 @@ namespace QuaneRa.Designers.Bis
 				case Olap.ObjectModel.ExportServiceDataType.Decimal:
 					return Helpers.LocalizedValues.MakeLocalizedDecimal(value);
 
-				case Olap.ObjectModel.ExportServiceDataType.Date:
+				case Olap.ObjectModel.ExportServiceDataType.Datetime:
 					return Helpers.LocalizedValues.MakeLocalizedDate(value);
 
 				case Olap.ObjectModel.ExportServiceDataType.Boolean:
@@ -797,13 +797,13 @@ namespace QuaneRa.Designers.Bis
 			switch (parameter.Type)
 			{
 				case Olap.ObjectModel.ExportServiceDataType.Hierarchy:
-				case Olap.ObjectModel.ExportServiceDataType.Image:
+				case Olap.ObjectModel.ExportServiceDataType.Binary:
 				case Olap.ObjectModel.ExportServiceDataType.Integer:
 				case Olap.ObjectModel.ExportServiceDataType.Text:
 					break;
 
 				case Olap.ObjectModel.ExportServiceDataType.Boolean:
-				case Olap.ObjectModel.ExportServiceDataType.Date:
+				case Olap.ObjectModel.ExportServiceDataType.Datetime:
 				case Olap.ObjectModel.ExportServiceDataType.Decimal:
 					switch (listModelParameter.ParameterType)
 					{
@@ -1072,7 +1072,7 @@ namespace QuaneRa.Designers.Bis
 				case Olap.ObjectModel.ExportServiceDataType.Decimal:
 					return Resources.Strings.DataTypeCaptionDecimal;
 
-				case Olap.ObjectModel.ExportServiceDataType.Date:
+				case Olap.ObjectModel.ExportServiceDataType.Datetime:
 					return Resources.Strings.DataTypeCaptionDate;
 
 				case Olap.ObjectModel.ExportServiceDataType.Boolean:
@@ -1132,7 +1132,7 @@ namespace QuaneRa.Designers.Bis
 				case ParameterCondition.BetweenNonInclusive:
 					return Resources.Strings.ConditionCaptionBetweenNonInclusive;
 
-				case ParameterCondition.NotBetweenInclusive:
+				case ParameterCondition.NotBetween:
 					return Resources.Strings.ConditionCaptionNotBetweenInclusive;
 
 				case ParameterCondition.NotBetweenNonInclusive:
@@ -1177,7 +1177,7 @@ namespace QuaneRa.Designers.Bis
 		/// </summary>
 		private ITreeNodeExt2 GetFirstEditorNode()
 		{
-			return ((_docEditor.RootNode).GetChilds()[0] as ITreeNodeExt2);
+			return ((_docEditor.RootNode).GetChilds(false)[0] as ITreeNodeExt2);
 		}
 
 		private void OnParametersSelectionChanged(object sender, ListControlEventArgs e)
@@ -1363,7 +1363,7 @@ namespace QuaneRa.Designers.Bis
 
 		private ITreeNodeExt2 GetFirstParametersNode()
 		{
-			INodeCollection nodes = _docParameters.RootNode.GetChilds();
+			INodeCollection nodes = _docParameters.RootNode.GetChilds(false);
 			if ((nodes == null) ||
 			    (nodes.Count < 1))
 			{
@@ -1374,7 +1374,7 @@ namespace QuaneRa.Designers.Bis
 
 		private ITreeNodeExt2 GetLastEditorNode()
 		{
-			INodeCollection nodes = _docEditor.RootNode.GetChilds();
+			INodeCollection nodes = _docEditor.RootNode.GetChilds(false);
 			if ((nodes == null) ||
 			    (nodes.Count < 1))
 			{
@@ -1388,7 +1388,7 @@ namespace QuaneRa.Designers.Bis
 		/// </summary>
 		private ITreeNodeExt2 GetPreLastEditorNode()
 		{
-			INodeCollection nodes = _docEditor.RootNode.GetChilds();
+			INodeCollection nodes = _docEditor.RootNode.GetChilds(false);
 			if ((nodes == null) ||
 			    (nodes.Count < 2))
 			{
@@ -1652,7 +1652,7 @@ namespace QuaneRa.Designers.Bis
                     tsbRemoveValue.Enabled = false;
                 }
 
-                foreach (ITreeNode treeNode in _docEditor.RootNode.GetChilds())
+                foreach (ITreeNode treeNode in _docEditor.RootNode.GetChilds(false))
                 {
                     treeNode.Disabled = !isValid;
                 }
@@ -1727,7 +1727,7 @@ namespace QuaneRa.Designers.Bis
 
 		private ITreeNodeExt2 GetEditorNode(int index)
 		{
-			return (_docEditor.RootNode.GetChilds())[index] as ITreeNodeExt2;
+			return (_docEditor.RootNode.GetChilds(false))[index] as ITreeNodeExt2;
 		}
 
 		/// <summary>
@@ -1768,7 +1768,7 @@ namespace QuaneRa.Designers.Bis
                         decimal decimalTestValue;
                         return Decimal.TryParse(value.Caption, NumberStyles.Number,
                                                 Helpers.LocalizedValues.NeutralCulture, out decimalTestValue);
-                    case Olap.ObjectModel.ExportServiceDataType.Date:
+                    case Olap.ObjectModel.ExportServiceDataType.Datetime:
                         DateTime dateTimeTestValue;
                         return DateTime.TryParse(value.Value, Helpers.LocalizedValues.NeutralCulture,
                                                  DateTimeStyles.None, out dateTimeTestValue);
@@ -2037,7 +2037,7 @@ namespace QuaneRa.Designers.Bis
 
 			if (nextSelection == null)
 			{
-				INodeCollection nodes = _docEditor.RootNode.GetChilds();
+				INodeCollection nodes = _docEditor.RootNode.GetChilds(false);
                 if ((nodes != null) && (nodes.Count > 0))
                 {
                     nextSelection = nodes[nodes.Count - 1] as ITreeNode;
@@ -2132,7 +2132,7 @@ namespace QuaneRa.Designers.Bis
 			//
 			if (_currentListModelParameter == null)
 			{
-				var ln = _docEditor.RootNode.GetChilds();
+				var ln = _docEditor.RootNode.GetChilds(false);
 				foreach (ITreeNodeExt2 n in ln)
 				{
 					foreach (IColumnNode col in lvEditor.Columns)
@@ -2239,7 +2239,7 @@ namespace QuaneRa.Designers.Bis
 			{
 				switch (currentExportServiceParameter.Type)
 				{
-					case Olap.ObjectModel.ExportServiceDataType.Date:
+					case Olap.ObjectModel.ExportServiceDataType.Datetime:
 						typedString = _dataProvider.GetTypedString(Helpers.LocalizedValues.MakePersistentDate(value));
 						break;
 
@@ -2284,7 +2284,7 @@ namespace QuaneRa.Designers.Bis
 			{
 				var selectedColumnText = GetEditorColumnText(selectedNode, selectedColumn);
 
-				selectedNode.SetColumnType(selectedColumn, ColumnType.SubControl);
+				selectedNode.SetColumnType(selectedColumn, ColumnType.CustomControl);
 				selectedNode.SetCustomSubControl(selectedColumn, _editorComboBox, true);
 				// Hierarchy values must be picked from the member list, so typing is blocked for
 				// them.
@@ -2423,7 +2423,7 @@ namespace QuaneRa.Designers.Bis
 
 			var currentNodeValue = GetEditorColumnText(editorNode, e.CurrentColumnID);
 
-			if (_currentExportServiceParameter.Type == Olap.ObjectModel.ExportServiceDataType.Date)
+			if (_currentExportServiceParameter.Type == Olap.ObjectModel.ExportServiceDataType.Datetime)
 			{
 				using (var dtp = new DateTimePickerForm())
 				{
@@ -2714,7 +2714,7 @@ namespace QuaneRa.Designers.Bis
 
 			_editorComboBoxDocument.RemoveAll();
 
-			if (_currentExportServiceParameter.Type == Olap.ObjectModel.ExportServiceDataType.Date &&
+			if (_currentExportServiceParameter.Type == Olap.ObjectModel.ExportServiceDataType.Datetime &&
 			    !_currentExportServiceParameter.HasShortcutValue)
 			{
 				var calendarNode = _editorComboBoxDocument.RootNode.AddChild(Resources.Strings.OpenCalendar);
@@ -2758,7 +2758,7 @@ namespace QuaneRa.Designers.Bis
 					return ColumnType.EditText;
 
 				case CellType.EditWithButton:
-					return ColumnType.EditTextWithButton;
+					return ColumnType.EditBoxWithButton;
 
 				case CellType.ComboBox:
 					return ColumnType.Text;
@@ -2780,7 +2780,7 @@ namespace QuaneRa.Designers.Bis
 			{
 				return CellType.ComboBox;
 			}
-			if (exportServiceParameter.Type == Olap.ObjectModel.ExportServiceDataType.Date)
+			if (exportServiceParameter.Type == Olap.ObjectModel.ExportServiceDataType.Datetime)
 			{
 				if (exportServiceParameter.HasShortcutValue ||
                     exportServiceParameter.HasValueLookup)
@@ -2824,7 +2824,7 @@ namespace QuaneRa.Designers.Bis
 		private string GetEditorColumnText(ITreeNodeExt2 node, int columnId)
 		{
 			var columnType = node.GetColumnType(columnId);
-			if (columnType == ColumnType.SubControl)
+			if (columnType == ColumnType.CustomControl)
 			{
 				return _editorComboBox.Text;
 			}
@@ -2850,7 +2850,7 @@ namespace QuaneRa.Designers.Bis
 		    }
 
 			var columnType = node.GetColumnType(columnId);
-			if (columnType == ColumnType.SubControl)
+			if (columnType == ColumnType.CustomControl)
 			{
 				_editorComboBox.Text = text;
 				return;
@@ -2862,7 +2862,7 @@ namespace QuaneRa.Designers.Bis
 		{
 			get
 			{
-				foreach(ITreeNodeExt2 node in (_docParameters.RootNode).GetChilds())
+				foreach(ITreeNodeExt2 node in (_docParameters.RootNode).GetChilds(false))
 				{
 					if (node.HasErrors)
 					{

@@ -62,8 +62,8 @@ namespace QuaneRa.Designers.Bis {
 			this.tsbUp.ImageIndex = 17;
 			this.tsbDown.ImageIndex = 14;
 
-			_docSorting=new ListDocTree(DocDataMode.UserData,(int)Columns.ColumnName) {
-				NodeEditMode=EditMode.TRACK_DIRECT,
+			_docSorting=new ListDocTree(DocDataMode.Internal,(int)Columns.ColumnName) {
+				NodeEditMode=EditMode.ColumnEdit,
 				AllowSubControls=true
 			};
 			lvSorting.UsedDocument=_docSorting;
@@ -86,8 +86,8 @@ namespace QuaneRa.Designers.Bis {
 			if(_dataProvider.AllowFormulas) {
 				_orderItems.Add(new ComboItem<SortOrder>(e => DataManagerBase.EditFormulaCaption));
 			}
-			_orderItems.Add(new ComboItem<SortOrder>(SortOrder.Ascending,e => ModelSortingResources.SORTING_ORDER_ASCENDING));
-			_orderItems.Add(new ComboItem<SortOrder>(SortOrder.Descending,e => ModelSortingResources.SORTING_ORDER_DESCENDING));
+			_orderItems.Add(new ComboItem<SortOrder>(SortOrder.ASC,e => ModelSortingResources.SORTING_ORDER_ASCENDING));
+			_orderItems.Add(new ComboItem<SortOrder>(SortOrder.DESC,e => ModelSortingResources.SORTING_ORDER_DESCENDING));
 
 			_enabledItems=new Collection<ComboItem<bool>>();
 			if(_dataProvider.AllowFormulas) {
@@ -188,7 +188,7 @@ namespace QuaneRa.Designers.Bis {
 
 			node.UserData=criteria;
 			// One entry per Columns value.
-			node.SetColumnsType(new[]{ColumnType.DropdownList,ColumnType.DropdownList,ColumnType.DropdownList});
+			node.SetColumnsType(new[]{ColumnType.ComboBox,ColumnType.ComboBox,ColumnType.ComboBox});
 			node.SetComboItems((int)Columns.Order,_orderItems);
 			node.SetComboItems((int)Columns.Enable,_enabledItems);
 			node.SetColumnText((int)Columns.ColumnName, criteria.ColumnName.Caption);
@@ -204,7 +204,7 @@ namespace QuaneRa.Designers.Bis {
 				throw new InvalidOperationException();
 			}
 
-			_virtualNode.SetColumnType((int)Columns.ColumnName,ColumnType.DropdownList);
+			_virtualNode.SetColumnType((int)Columns.ColumnName,ColumnType.ComboBox);
 			_virtualNode.SetColumnText((int)Columns.ColumnName,ModelSortingResources.SelectColumnCaption);
 		}
 
@@ -418,9 +418,9 @@ namespace QuaneRa.Designers.Bis {
 
 			// Only Ascending and Descending are mapped; any other value throws.
 			switch((SortOrder)sortOrder.Value) {
-				case SortOrder.Ascending:
+				case SortOrder.ASC:
 					return ModelSortingResources.SORTING_ORDER_ASCENDING;
-				case SortOrder.Descending:
+				case SortOrder.DESC:
 					return ModelSortingResources.SORTING_ORDER_DESCENDING;
 				default:
 					throw new ArgumentOutOfRangeException();
@@ -485,7 +485,7 @@ namespace QuaneRa.Designers.Bis {
 				if(available.Count==0) {
 					node.SetColumnType((int)Columns.ColumnName,ColumnType.Text);
 				} else {
-					node.SetColumnType((int)Columns.ColumnName,ColumnType.DropdownList);
+					node.SetColumnType((int)Columns.ColumnName,ColumnType.ComboBox);
 					node.SetComboItems((int)Columns.ColumnName,available);
 				}
 				node.SetColumnText((int)Columns.ColumnName,oldText);

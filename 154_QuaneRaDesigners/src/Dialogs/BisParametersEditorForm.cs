@@ -201,7 +201,7 @@ namespace QuaneRa.Designers.Dialogs
 
             // condition caption
             if (parameters.CurrentEditorMode == EditorMode.Range && parameters.CurrentParameter.HasShortcutValue
-                && parameters.CurrentParameter.Type == ExportServiceDataType.exString)
+                && parameters.CurrentParameter.Type == ExportServiceDataType.Text)
                 txCondition.Text = string.Empty;
             else
                 txCondition.Text = string.Format("{0}: {1}", Strings.ParametersColumnCondition, ParametersUserControl.GetConditionCaption(parameters.CurrentParameter.Condition));

@@ -26,7 +26,7 @@ namespace QuaneRa.Designers.Helpers
         public ComboItemEnum(string text)
         {
             Text = text;
-            UserValue = ListViewCommands.NotExist;
+            UserValue = ListViewCommands.None;
             _empty = true;
         }
 

@@ -200,7 +200,7 @@ namespace QuaneRa.Designers.Helpers
                         var collection = new CustomDataCollection();
                         // For numbers the preload type follows the stored value: TEXT stays text,
                         // anything else is shown as a formula.
-                        CustomDataType type = properties.Mdx ? CustomDataType.Mdx : CustomDataType.Formula;
+                        CustomDataType type = properties.Mdx ? CustomDataType.MDX : CustomDataType.Formula;
                         if (properties.Number)
                         {
                             type = properties.EditValue.Type == ValueType.Value ? CustomDataType.Text : CustomDataType.Formula;
@@ -342,7 +342,7 @@ namespace QuaneRa.Designers.Helpers
         ///  Vrati pre zadanu uroven zodpovedajucu ikonu.</summary>
         public static Images GetLevelIcon(ILevel level)
         {
-            Images icon = Images.DsvListWithCaption;
+            Images icon = Images.List;
             if (level != null)
             {
                 // Levels 0 to 5 get dedicated icons; deeper levels and a null level fall back to
@@ -350,25 +350,25 @@ namespace QuaneRa.Designers.Helpers
                 switch (level.Number)
                 {
                     case 0:
-                        icon = Images.AllLevel;
+                        icon = Images.LevelAll;
                         break;
                     case 1:
-                        icon = Images.OneLevel;
+                        icon = Images.LevelOne;
                         break;
                     case 2:
-                        icon = Images.TwoLevel;
+                        icon = Images.LevelTwo;
                         break;
                     case 3:
-                        icon = Images.ThreeLevel;
+                        icon = Images.LevelThree;
                         break;
                     case 4:
-                        icon = Images.FourLevel;
+                        icon = Images.LevelFour;
                         break;
                     case 5:
-                        icon = Images.FiveLevel;
+                        icon = Images.LevelFive;
                         break;
                     default:
-                        icon = Images.DsvListWithCaption;
+                        icon = Images.List;
                         break;
                 }
             }

@@ -15,6 +15,10 @@ namespace QuaneRa.Executor.ListObjectModel
         [global::System.Xml.Serialization.XmlEnumAttribute("INTERSECT")]
         INTERSECT,
         [global::System.Xml.Serialization.XmlEnumAttribute("EXCEPT")]
-        EXCEPT
+        EXCEPT,
+        // The names the list designers (154) use.
+        [global::System.Xml.Serialization.XmlEnumAttribute("IgnoreEmptyValues")] IgnoreEmptyValues,
+        [global::System.Xml.Serialization.XmlEnumAttribute("IgnoreEmptyAndZeroValues")] IgnoreEmptyAndZeroValues,
+        [global::System.Xml.Serialization.XmlEnumAttribute("AdditionalMDX")] AdditionalMDX,
     }
 }

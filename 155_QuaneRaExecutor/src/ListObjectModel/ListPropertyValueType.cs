@@ -36,6 +36,10 @@ namespace QuaneRa.Executor.ListObjectModel
         FType = 23, FSType = 24, FBType = 25, Filters = 26, Pages = 27, Computes = 28,
         // The kinds 168's ListAnalyzer reads, from another version of this enum.
         None = 29, Unknown = 30, String = 31, CubeAlias = 32, DimensionAlias = 33, MemberAlias = 34, DimensionName = 35,
-        HierarchyName = 36, ReferenceMember = 37, LevelName = 38, LevelOrMember = 39, MaxMember = 40, MinMember = 41
+        HierarchyName = 36, ReferenceMember = 37, LevelName = 38, LevelOrMember = 39, MaxMember = 40, MinMember = 41,
+        // The names the list designers (154) use.
+        ListPropertyValueTypePropertyUniqueName = 42, ListPropertyValueTypeSuffixUniqueName = 43, ListPropertyValueTypePrefixUniqueName = 44,
+        ListPropertyValueTypeShortUniqueName = 45, ListPropertyValueTypeSortDemensionUniqueName = 46, ListPropertyValueTypeCriteriaUniqueName = 47,
+        ListPropertyValueTypeDaysUniqueName = 48, ListPropertyValueTypeParentForSum = 49,
     }
 }

@@ -33,5 +33,9 @@ namespace QuaneRa.Executor.ListObjectModel
         LevelRange = RangeOnLevel,
         CaptionRange = 15,
         ColorRange = 16,
+        // The names the list designers (154) use.
+        Pickels = 17, IndexedElement = 18, UserInputElement = 19,
+        // The kinds the client forms (160) also name.
+        AllMembers = 20, Visible = 21, Mark = 22,
     }
 }

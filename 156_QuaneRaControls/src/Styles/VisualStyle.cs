@@ -187,6 +187,7 @@ namespace QuaneRaControls.Styles
         {
             switch(type)
             {
+                case XPStyle.Flat:
                 case XPStyle.Standard: return new FlatStyle();
                 case XPStyle.Gradient: return new GradientStyle();
                 case XPStyle.GradientGray: return new GradientGrayStyle();

@@ -95,7 +95,7 @@ namespace EvroLix.Forms.Colors
             {
                 // Out-of-range input is clamped to 0..1 first. Example: 0.5 gives (byte)(255 -
                 // 127.5) = 127, which reads back as 128/255, about 0.502.
-                var trans = NumericHlepers.EnsureBoundaries(value, 0, 1);
+                var trans = Chart.NumericHelpers.EnsureBoundaries(value, 0, 1);
                 _transparencyByte = (byte) (255 - trans * 255f);
 
                 // Only a direct color carries alpha itself. For an index only the byte is stored.

@@ -4,6 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using EltaNor.Common;
+using ZalneZa.Common.Content;
 using EltaNor.Controls;
 using EltaNor.Forms;
 

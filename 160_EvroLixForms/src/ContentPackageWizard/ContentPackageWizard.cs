@@ -9,6 +9,7 @@ using QuateTo.ObjectModel;
 using QuateTo.Tools;
 using EvroLix.Forms.Resources;
 using EltaNor.Common;
+using ZalneZa.Common.Content;
 
 
 namespace EvroLix.Forms.ContentPackageWizard
@@ -56,11 +57,11 @@ namespace EvroLix.Forms.ContentPackageWizard
             // order the wizard shows them.
             AddPage(new ContentPackagePage(ref _pageData, _connection));
 
-            AddPage(new ReportsPage(ref _pageData, _connection, ReportingStructureMode.ReportPackage,ReportingStructureMode.Universe));
+            AddPage(new ReportsPage(ref _pageData, _connection, ReportingStructureMode.StandardReportPath,ReportingStructureMode.StandardReport));
 			
-			AddPage(new StylesPage(ref _pageData, _connection, ReportingStructureMode.StylePackage,ReportingStructureMode.DataCommonObject));
+			AddPage(new StylesPage(ref _pageData, _connection, ReportingStructureMode.StyleReportPath,ReportingStructureMode.StyleReport));
 			
-			AddPage(new TemplatesPage(ref _pageData, _connection, ReportingStructureMode.TemplatePackage,ReportingStructureMode.Bookmark));
+			AddPage(new TemplatesPage(ref _pageData, _connection, ReportingStructureMode.TemplatePath,ReportingStructureMode.Template));
 
 			AddPage(new DatabaseAliasesPage(ref _pageData, _connection));
 			
@@ -69,7 +70,7 @@ namespace EvroLix.Forms.ContentPackageWizard
 			AddPage(new VariablesPage(ref _pageData, _connection));
 			ShowInTaskbar = false;
 			this.Text = Strings.ContentPackageWizard_Caption;
-            CaptionImage = ImageManager.Singleton.GetImage(Images.ResourcePackages, IconSize.Size24);
+            CaptionImage = ImageManager.Singleton.GetImage(Images.ResourcePackages, 1);
             ShowCaptionImage = ShowCaption = ShowLogo = true;
             CancelWithEscape = true;
             FinishToLastPage = true;
@@ -93,7 +94,7 @@ namespace EvroLix.Forms.ContentPackageWizard
                 {
                     // Media, variables, aliases and reports are added first. The identity fields
                     // and package type are set just before saving.
-                    Forms.Reporting.ContentPackage package = new onVision.Forms.Reporting.ContentPackage(_session);
+                    Forms.Reporting.ContentPackage package = new Forms.Reporting.ContentPackage(_session);
 
                     // share medium
                     foreach (ISharedMedium medium in _pageData.SharedMedia)
@@ -122,7 +123,7 @@ namespace EvroLix.Forms.ContentPackageWizard
                     package.Version = Version.Parse(_pageData.Version);
                     package.DependsOnVersion = VersionRange.TryParse(_pageData.DependVersion);
                     package.UniqueName = _pageData.UniqueName;
-                    package.PackageType = ContentUpdate.ContentPackage;
+                    package.PackageType = ContentUpdate.Full;
 
                     string outPath = _pageData.OutputPath;
 

@@ -11,6 +11,7 @@ using EvroLix.Forms.Resources;
 using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.Forms;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
 namespace EvroLix.Forms.ContentPackageWizard
 {
@@ -91,7 +92,7 @@ namespace EvroLix.Forms.ContentPackageWizard
       this.ldRepG.AllowNodeDraggingOut = false;
       this.ldRepG.AllowSubControls = true;
       this.ldRepG.DataBufferSize = -1;
-      this.ldRepG.NodeEditMode = EditMode.Click | EditMode.CheckBox;
+      this.ldRepG.NodeEditMode = EditMode.NodeEdit | EditMode.ColumnEdit;
       this.ldRepG.ShowChildrensOfInvisibleNode = false;
       this.ldRepG.SortingComparer = null;
       this.ldRepG.SortingMode = QuaneRaControls.SortMode.Automatic;
@@ -181,7 +182,7 @@ namespace EvroLix.Forms.ContentPackageWizard
       // then plain description text.
       ColumnType[] stypes = new ColumnType[2] 
         {
-          ColumnType.CheckBoxText, 
+          ColumnType.CheckBox, 
           ColumnType.Text
         };
       string[] s = new string[2]

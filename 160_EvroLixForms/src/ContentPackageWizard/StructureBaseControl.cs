@@ -7,9 +7,11 @@ using EltaNor.Common;
 using EltaNor.Forms;
 using EltaNor.Controls;
 using EltaNor.ObjectModel.bridaLor;
+using IReport = EltaNor.ObjectModel.bridaLor.IReport;
 using EltaNor.ObjectModel;
 using QuaneRaControls;
 using EvroLix.Forms.Resources;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
 namespace EvroLix.Forms.ContentPackageWizard
 {
@@ -75,8 +77,8 @@ namespace EvroLix.Forms.ContentPackageWizard
             browser.SelectionMode = SelectionMode.One;
             // The dictionary and report modes are shown next to the folder mode, and the same set
             // is used for what can be selected.
-            browser.Document.StructureMode = _modeFolder | ReportingStructureMode.Dictionary | _modeReport;
-            browser.Document.SelectionStructureMode = _modeFolder | ReportingStructureMode.Dictionary | _modeReport;
+            browser.Document.StructureMode = _modeFolder | ReportingStructureMode.ReportCatalog | _modeReport;
+            browser.Document.SelectionStructureMode = _modeFolder | ReportingStructureMode.ReportCatalog | _modeReport;
             // Checkboxes replace row selection, overriding the false set in InitializeComponent.
             browser.CheckboxSelectionMode = true;
             browser.SelectionChanged += BrowserSelectionChanged;
@@ -97,13 +99,13 @@ namespace EvroLix.Forms.ContentPackageWizard
             // Any other mode keeps the label text from the resources.
             switch (_modeFolder)
             {
-                case ReportingStructureMode.Reports:
+                case ReportingStructureMode.StandardReportPath:
                     labelDescription.Text = Strings.ContentPackageWizard_Reports_Descrip;
                     break;
-                case ReportingStructureMode.Styles:
+                case ReportingStructureMode.StyleReportPath:
                     labelDescription.Text = Strings.ContentPackageWizard_Styles_Descrip;
                     break;
-                case ReportingStructureMode.Templates:
+                case ReportingStructureMode.TemplatePath:
                     labelDescription.Text = Strings.ContentPackageWizard_Templates_Descrip;
                     break;
             }
@@ -290,14 +292,14 @@ namespace EvroLix.Forms.ContentPackageWizard
                 {
                     switch (_modeFolder)
                     {
-                        case ReportingStructureMode.Styles:
+                        case ReportingStructureMode.StyleReportPath:
                             // Several reports can share a style, so each style ID is added once.
                             if (report.Style != null && !reports.ContainsKey(report.Style.ID))
                             {
                                 reports.Add(report.Style.ID, report.Style);
                             }
                             break;
-                        case ReportingStructureMode.Templates:
+                        case ReportingStructureMode.TemplatePath:
                             // Nothing is collected for templates, so that page starts with nothing
                             // pre-checked.
                             break;
@@ -333,7 +335,7 @@ namespace EvroLix.Forms.ContentPackageWizard
                 {
                     switch (nodeData.ItemType)
                     {
-                        case ReportingStructureMode.Style:
+                        case ReportingStructureMode.StyleReport:
                             ChangeStateNode(nodeData.Report as IReportStyle, node, reports);
                             break;
                         case ReportingStructureMode.Template:
@@ -367,12 +369,12 @@ namespace EvroLix.Forms.ContentPackageWizard
             {
                 switch (_modeFolder)
                 {
-                    case ReportingStructureMode.Reports:
+                    case ReportingStructureMode.StandardReportPath:
                         break;
-                    case ReportingStructureMode.Styles:
+                    case ReportingStructureMode.StyleReportPath:
                         SetCheckedNodes();
                         break;
-                    case ReportingStructureMode.Templates:
+                    case ReportingStructureMode.TemplatePath:
                         break;
                 }
 
@@ -399,15 +401,15 @@ namespace EvroLix.Forms.ContentPackageWizard
             // is first shown. The reports page must be left before the styles page first opens.
             switch (_modeFolder)
             {
-                case ReportingStructureMode.Reports:
+                case ReportingStructureMode.StandardReportPath:
                     // The snapshot is passed on as it is, so it is still null if the page was
                     // never activated and nothing was changed.
                     _pageData.NodeReportsCollection = _lastOneColl;
                     break;
-                case ReportingStructureMode.Styles:
+                case ReportingStructureMode.StyleReportPath:
                     _pageData.NodeStylesCollection = _lastOneColl;
                     break;
-                case ReportingStructureMode.Templates:
+                case ReportingStructureMode.TemplatePath:
                     _pageData.NodeTemplatesCollection = _lastOneColl;
                     break;
             }
@@ -421,11 +423,11 @@ namespace EvroLix.Forms.ContentPackageWizard
             {
                 switch (_modeFolder)
                 {
-                    case ReportingStructureMode.Reports:
+                    case ReportingStructureMode.StandardReportPath:
                         return Strings.ContentPackageWizard_Reports_Desc;
-                    case ReportingStructureMode.Styles:
+                    case ReportingStructureMode.StyleReportPath:
                         return Strings.ContentPackageWizard_Styles_Desc;
-                    case ReportingStructureMode.Templates:
+                    case ReportingStructureMode.TemplatePath:
                         return Strings.ContentPackageWizard_Templates_Desc;
                 }
 

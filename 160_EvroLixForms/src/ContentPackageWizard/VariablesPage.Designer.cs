@@ -63,10 +63,10 @@ namespace EvroLix.Forms.ContentPackageWizard
             this.ldGlobalV.AllowNodeDraggingOut = false;
             this.ldGlobalV.AllowSubControls = true;
             this.ldGlobalV.DataBufferSize = -1;
-            this.ldGlobalV.NodeEditMode = QuaneRaControls.EditMode.EditTextBox | QuaneRaControls.EditMode.EditCheckBox;
+            this.ldGlobalV.NodeEditMode = QuaneRaControls.EditMode.NodeEdit | QuaneRaControls.EditMode.ColumnEdit;
             this.ldGlobalV.ShowChildrensOfInvisibleNode = false;
             this.ldGlobalV.SortingComparer = null;
-            this.ldGlobalV.SortingMode = QuaneRaControls.SortMode.OnInserting;
+            this.ldGlobalV.SortingMode = QuaneRaControls.SortMode.Automatic;
             this.ldGlobalV.SortingOrder = QuaneRaControls.SortOrder.Ascending;
             // 
             // tbLocalVariable

@@ -12,10 +12,10 @@ using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.Forms;
 using QuateTo.Controls;
-using InteropSqlGenerator;
 using EvroLix.ObjectModel;
 using QuateTo.Tools;
 using EvroLix.Forms.Resources;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
 namespace EvroLix.Forms.ContentPackageWizard
 {
@@ -96,7 +96,7 @@ namespace EvroLix.Forms.ContentPackageWizard
             {
                 foreach (ITreeNodeExt2 node in ldGlobalV.RootNode.GetChilds(false))
                 {
-                    node.CheckState = CheckboxState.Switched;
+                    node.CheckState = CheckboxState.Checked;
                 }
             }
         }
@@ -107,7 +107,7 @@ namespace EvroLix.Forms.ContentPackageWizard
             {
                 foreach (ITreeNodeExt2 node in ldGlobalV.RootNode.GetChilds(false))
                 {
-                    node.CheckState = CheckboxState.Normal;
+                    node.CheckState = CheckboxState.Unchecked;
                 }
             }
         }
@@ -181,7 +181,7 @@ namespace EvroLix.Forms.ContentPackageWizard
 
             foreach (ITreeNodeExt2 node in this.ldGlobalV.RootNode.GetChilds(false))
             {
-                if (node.CheckState == CheckboxState.Switched)
+                if (node.CheckState == CheckboxState.Checked)
                 {
                     IVariable var = node.UserData as IVariable;
                     // GlobalVariables survives between visits to this page, so checked variables

@@ -1,9 +1,9 @@
 using System.Collections.Generic;
 using QuateTo.ObjectModel;
-using Torvodex.Olap.Designer.Reports;
 using Torvodex.Olap.ObjectModel;
 using EvroLix.Forms.Reporting;
 using EltaNor.Controls;
+using ListControls = QuaneRaControls;
 using EltaNor.ObjectModel.bridaLor;
 
 namespace EvroLix.Forms.ContentPackageWizard
@@ -96,7 +96,7 @@ namespace EvroLix.Forms.ContentPackageWizard
             contentPackage.AddReport(nodeData.Report);
             break;
           
-          case ReportingStructureMode.Style:
+          case ReportingStructureMode.StyleReport:
              // The as casts pass null to the package when the item is not of the expected
              // interface.
              contentPackage.AddStyle(nodeData.Report as IReportStyle);

@@ -177,8 +177,8 @@ namespace EvroLix.Forms.ReportBooks
 
           bookBrowser.Document.ExpandRootElements = true;
           // The tree shows existing items, but only books can be selected.
-          bookBrowser.Document.StructureMode = BookStructureMode.ExistingItemsFilter;
-          bookBrowser.Document.SelectionStructureMode = BookStructureMode.OnlyBooks;
+          bookBrowser.Document.StructureMode = BookStructureMode.All;
+          bookBrowser.Document.SelectionStructureMode = BookStructureMode.ReportBook;
 
           // The browser is usable only while the book option is checked.
           this.radioBook.CheckedChanged += delegate(object sender, EventArgs e)

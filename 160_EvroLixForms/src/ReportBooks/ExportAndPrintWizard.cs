@@ -57,7 +57,7 @@ namespace EvroLix.Forms.ReportBooks
 			this.ShowCaptionImage = true;
 			this.CancelWithEscape = true;
 
-			if (_scheduleType == ScheduleType.BookPrint)
+			if (_scheduleType == ScheduleType.Print)
 			{
 				// The window title tests only SingleReport, while the caption uses IsSingleReport,
 				// which also covers GeneralReport.
@@ -87,7 +87,7 @@ namespace EvroLix.Forms.ReportBooks
 			}
 
             //Add specific page
-            if (_scheduleType == ScheduleType.BookPrint)
+            if (_scheduleType == ScheduleType.Print)
             {
                 // Only one of the printer and export pages is ever created, chosen by the schedule
                 // type.
@@ -96,7 +96,7 @@ namespace EvroLix.Forms.ReportBooks
 
                 AddPage(_pagePrinterSettings);
             }
-		    else if (_scheduleType == ScheduleType.BookExport) 
+		    else if (_scheduleType == ScheduleType.Export) 
             {
                 _pageExportSettings = new ExportSettingsControl(connection, _mode);
 			    AddPage(_pageExportSettings);
@@ -148,7 +148,7 @@ namespace EvroLix.Forms.ReportBooks
 			{
 				// A new task for the chosen book is always created with the spreadsheet file
 				// format.
-				_scheduledTask = new RunnableLocalTask(_pageBookSelection.SelectedBook, _scheduleType, ScheduleOutputFormat.SpreadsheetFile);
+				_scheduledTask = new RunnableLocalTask(_pageBookSelection.SelectedBook, _scheduleType, ScheduleOutputFormat.NativeExcel);
 				// _mode switches between GeneralBook and GeneralReport here, so later checks of
 				// IsSingleReport and edit rights follow the user's choice.
 				_mode = ExportAndPrintWizardMode.GeneralBook;
@@ -199,14 +199,14 @@ namespace EvroLix.Forms.ReportBooks
 			IBookDefinition book = _scheduledTask.Task.Book.Definition;
 
 			//Get the edit mode from the book
-			BookEditMode bookMode = BookEditMode.NoAccess;
+			BookEditMode bookMode = BookEditMode.None;
 			// The edit rights set which optional pages are present. NoAccess hides both the report
 			// page and the page setup pages.
 			if (_mode == ExportAndPrintWizardMode.GeneralReport)
 			{
 				//If we are in a general report, we can edit everything, but not the book
 				//(changes would be lost when saving the task anyway).
-				bookMode = BookEditMode.ReportSelection | BookEditMode.ParameterEntry | BookEditMode.PageSetup;
+				bookMode = BookEditMode.Reports | BookEditMode.Parameters | BookEditMode.Layout;
 			}
 			else if (_mode == ExportAndPrintWizardMode.SingleBook ||
 					 _mode == ExportAndPrintWizardMode.GeneralBook)
@@ -217,7 +217,7 @@ namespace EvroLix.Forms.ReportBooks
 
 				//If the book can be used for bursting, nothing can be edited.
 				if ((book as IBook).CanUseForBursting)
-					bookMode = BookEditMode.NoAccess;
+					bookMode = BookEditMode.None;
 			}
 
             // Keeps the book page in line with the task, for example after ScheduledTask was set.
@@ -229,7 +229,7 @@ namespace EvroLix.Forms.ReportBooks
             // The optional pages are inserted before the printer or export page, so that page
             // stays last.
             IWizardPage refPage;
-            if (_scheduleType == ScheduleType.BookPrint)
+            if (_scheduleType == ScheduleType.Print)
             {
                 refPage = _pagePrinterSettings;
             }
@@ -245,11 +245,11 @@ namespace EvroLix.Forms.ReportBooks
             // one, the mode decides.
             pagesState |= (_pageBookSelection != null ? _pageBookSelection.CurrentReport : IsSingleReport)
                 ? ReportBookEditorMode.Report : ReportBookEditorMode.Book;
-            pagesState |= _scheduleType == ScheduleType.BookPrint
+            pagesState |= _scheduleType == ScheduleType.Print
                 ? ReportBookEditorMode.Printing : ReportBookEditorMode.Export;
 
             //Setup the report selection page
-            if ((bookMode & (BookEditMode.ReportSelection | BookEditMode.ParameterEntry)) != 0)
+            if ((bookMode & (BookEditMode.Reports | BookEditMode.Parameters)) != 0)
 			{
 				// Pages are created once and then reused or removed; they are not rebuilt when the
 				// mode changes.
@@ -261,8 +261,8 @@ namespace EvroLix.Forms.ReportBooks
 					_pageReportSelection = new ReportSelection(_connection, cstNonMemberModes);
 				}
 
-				_pageReportSelection.AllowEditReportSelection = (bookMode & BookEditMode.ReportSelection) == BookEditMode.ReportSelection;
-				_pageReportSelection.AllowEditReportParameters = (bookMode & BookEditMode.ParameterEntry) == BookEditMode.ParameterEntry;
+				_pageReportSelection.AllowEditReportSelection = (bookMode & BookEditMode.Reports) == BookEditMode.Reports;
+				_pageReportSelection.AllowEditReportParameters = (bookMode & BookEditMode.Parameters) == BookEditMode.Parameters;
 				_pageReportSelection.Mode = pagesState;
 
 				//Insert it into the wizard if needed
@@ -279,7 +279,7 @@ namespace EvroLix.Forms.ReportBooks
 			}
 
 			//Setup the page setup and the header and footer pages
-			if ((bookMode & BookEditMode.PageSetup) == BookEditMode.PageSetup)
+			if ((bookMode & BookEditMode.Layout) == BookEditMode.Layout)
 			{
 				// LayoutSettingsControl keeps the pagesState it was first built with; later calls
 				// do not update it.
@@ -312,12 +312,12 @@ namespace EvroLix.Forms.ReportBooks
 			}            
 
 			//Call initialize on pages
-		    if (_scheduleType == ScheduleType.BookPrint)
+		    if (_scheduleType == ScheduleType.Print)
 		    {                
                 // Page settings are pushed last, after the set of pages has been decided.
                 _pagePrinterSettings.ScheduledTask = _scheduledTask.Task;
             }
-            else if (_scheduleType == ScheduleType.BookExport)
+            else if (_scheduleType == ScheduleType.Export)
             {
                 _pageExportSettings.ScheduledTask = _scheduledTask.Task;
 		        _pageExportSettings.Options = _scheduledTask.Options as TaskExportOptions;

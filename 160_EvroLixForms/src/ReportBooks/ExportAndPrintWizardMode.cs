@@ -9,5 +9,7 @@ namespace EvroLix.Forms.ReportBooks
     GeneralReport,
     SingleBook,
     GeneralBook,
+    // The names the client's panes (169) use.
+    Report = SingleReport, Book = SingleBook, ReportOfBook = GeneralReport, BookAndReport = GeneralBook,
   }
 }

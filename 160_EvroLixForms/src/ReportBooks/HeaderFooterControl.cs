@@ -6,6 +6,7 @@ using QuateTo.Tools;
 using EltaNor.Common;
 using EltaNor.Controls;
 using Resources_Strings = EvroLix.Forms.Resources.Strings;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
 
 namespace EvroLix.Forms.ReportBooks
@@ -108,7 +109,7 @@ namespace EvroLix.Forms.ReportBooks
 
 			ToolbarBuilder toolbarBuilder = new ToolbarBuilder();
 			toolbarH = toolbarBuilder.CreateToolbar( groupH, EltaNor.Controls.ImageManager.Singleton.ImageList, OnToolbarItemClicked );
-			toolbarBuilder.AddButton( CommandIDs.InsertItem, Images.MenuItem, Resources_Strings.PrintLayout_Toolbar_Item, details );
+			toolbarBuilder.AddButton( CommandIDs.InsertItem, (int)Images.MenuItem, Resources_Strings.PrintLayout_Toolbar_Item, (ToolStripItem[])details.ToArray( typeof( ToolStripItem ) ) );
 			toolbarH.Dock = DockStyle.None;
 			// Places the toolbar just above the header box: its height plus a 3-pixel gap. For
 			// example, a box at Top 40 with a 25-pixel toolbar gives Y = 12.
@@ -118,7 +119,7 @@ namespace EvroLix.Forms.ReportBooks
 
 			toolbarBuilder = new ToolbarBuilder();
 			toolbarF = toolbarBuilder.CreateToolbar( groupF, EltaNor.Controls.ImageManager.Singleton.ImageList, OnToolbarItemClicked );
-			toolbarBuilder.AddButton( CommandIDs.InsertItem, Images.MenuItem, Resources_Strings.PrintLayout_Toolbar_Item, footer );
+			toolbarBuilder.AddButton( CommandIDs.InsertItem, (int)Images.MenuItem, Resources_Strings.PrintLayout_Toolbar_Item, (ToolStripItem[])footer.ToArray( typeof( ToolStripItem ) ) );
 			toolbarF.Dock = DockStyle.None;
 			// Same placement rule as the header toolbar, measured from the footer box.
 			toolbarF.Location = new Point( textFooter.Left, textFooter.Top - ( toolbarF.Height + 3 ) );
@@ -234,7 +235,7 @@ namespace EvroLix.Forms.ReportBooks
 		{
 			// Load and save share this condition, so layout fields are written back only when they
 			// were read.
-			if ( !IsDefinitionMode || ReportBook.ReportLayoutMode == EltaNor.ObjectModel.bridaLor.ReportLayoutMode.ReportBook )
+			if ( !IsDefinitionMode || ReportBook.ReportLayoutMode == EltaNor.ObjectModel.bridaLor.ReportLayoutMode.FromBook )
 			{
 				// Page Header & Footer
 
@@ -261,7 +262,7 @@ namespace EvroLix.Forms.ReportBooks
 		{
 			// Editing is allowed only when the page is writable and the layout belongs to the
 			// book, or in single-report mode.
-			bool enabled = ( !IsDefinitionMode || !Editor.ReadOnly ) && ( ReportBook.ReportLayoutMode == EltaNor.ObjectModel.bridaLor.ReportLayoutMode.ReportBook || IsSingleReportMode );
+			bool enabled = ( !IsDefinitionMode || !Editor.ReadOnly ) && ( ReportBook.ReportLayoutMode == EltaNor.ObjectModel.bridaLor.ReportLayoutMode.FromBook || IsSingleReportMode );
 			groupF.Enabled = enabled;
 			groupH.Enabled = enabled;
 		}
@@ -269,7 +270,7 @@ namespace EvroLix.Forms.ReportBooks
 
 		protected override bool SaveContent( bool fullSave )
 		{
-			if ( !IsDefinitionMode || ReportBook.ReportLayoutMode == EltaNor.ObjectModel.bridaLor.ReportLayoutMode.ReportBook )
+			if ( !IsDefinitionMode || ReportBook.ReportLayoutMode == EltaNor.ObjectModel.bridaLor.ReportLayoutMode.FromBook )
 			{
 				// Page Header & Footer
 

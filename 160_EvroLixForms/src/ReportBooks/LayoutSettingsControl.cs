@@ -649,7 +649,7 @@ namespace EvroLix.Forms.ReportBooks
     {
       // A master report layout in definition mode is not loaded, and the controls keep whatever
       // values they already hold.
-      if (IsDefinitionMode && ReportBook.ReportLayoutMode == ReportLayoutMode.MasterReportLayout) // Not supported
+      if (IsDefinitionMode && ReportBook.ReportLayoutMode == ReportLayoutMode.FromReport) // Not supported
         return;
 
       var layout = ReportBook.ReportLayout;
@@ -688,13 +688,13 @@ namespace EvroLix.Forms.ReportBooks
           radioScaleVerticalPage.Checked = false;
           numericScalePercentage.Value = layout.ScaleFactor;
           break;
-        case ScalingMode.HorizontalPages:
+        case ScalingMode.Horizontal:
           radioScalePercentage.Checked = false;
           radioScaleHorizontalPage.Checked = true;
           radioScaleVerticalPage.Checked = false;
           numericScaleHorizontal.Value = layout.ScaleFactor;
           break;
-        case ScalingMode.VerticalPages:
+        case ScalingMode.Vertical:
           radioScalePercentage.Checked = false;
           radioScaleHorizontalPage.Checked = false;
           radioScaleVerticalPage.Checked = true;
@@ -731,7 +731,7 @@ namespace EvroLix.Forms.ReportBooks
     {
       // The page is editable only outside definition mode or when the editor is writable, and only
       // for a book layout or a single report.
-      Enabled = (!IsDefinitionMode || !Editor.ReadOnly) && (ReportBook.ReportLayoutMode == ReportLayoutMode.BookReportLayout || IsSingleReportMode);
+      Enabled = (!IsDefinitionMode || !Editor.ReadOnly) && (ReportBook.ReportLayoutMode == ReportLayoutMode.FromBook || IsSingleReportMode);
     }
 
     /// <summary>
@@ -742,7 +742,7 @@ namespace EvroLix.Forms.ReportBooks
     {
       // Validation always passes for a master report layout in definition mode, matching
       // LoadContent, which skips it.
-      if (IsDefinitionMode && ReportBook.ReportLayoutMode == ReportLayoutMode.MasterReportLayout) // Not supported
+      if (IsDefinitionMode && ReportBook.ReportLayoutMode == ReportLayoutMode.FromReport) // Not supported
         return true;
 
       // Print area fields are checked only in single report mode with a spreadsheet callback. An
@@ -817,12 +817,12 @@ namespace EvroLix.Forms.ReportBooks
       }
       else if (radioScaleVerticalPage.Checked)
       {
-        layout.ScaleMode = ScalingMode.VerticalPages;
+        layout.ScaleMode = ScalingMode.Vertical;
         layout.ScaleFactor = (int)numericScaleVertical.Value;
       }
       else if (radioScaleHorizontalPage.Checked)
       {
-        layout.ScaleMode = ScalingMode.HorizontalPages;
+        layout.ScaleMode = ScalingMode.Horizontal;
         layout.ScaleFactor = (int)numericScaleHorizontal.Value;
       }
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using EvroLix.Application;
 using EvroLix.Forms.Resources;
-using EvroLix.Forms.ReportBooks.Controls;
 using EltaNor.Forms;
 using EltaNor.ObjectModel.bridaLor;
 
@@ -18,7 +17,7 @@ namespace EvroLix.Forms.ReportBooks
         /// The properties page is added only in definition mode and not for a single report.
         /// Because it comes first, the tab indices of the remaining pages shift by one.
         /// </summary>
-        public ReportBookEditor(Reporting.Common.IApplicationConnection connection, ISpreadsheetCallback spreadsheetCallback, ReportBookEditorMode mode, bool helpButton = true)
+        public ReportBookEditor(EltaNor.Common.IApplicationConnection connection, ISpreadsheetCallback spreadsheetCallback, ReportBookEditorMode mode, bool helpButton = true)
             : base(connection.Parent, true, helpButton)
         {
             Connection = connection;
@@ -34,7 +33,7 @@ namespace EvroLix.Forms.ReportBooks
 
         #region Public properties
 
-        public Reporting.Common.IApplicationConnection Connection
+        public EltaNor.Common.IApplicationConnection Connection
         {
             get;
             private set;

@@ -48,7 +48,7 @@ namespace EvroLix.Forms.ReportBooks
             this.InitializeComponent();
 
             // set the mode for the name editor
-            nameEditor.SetMode(TextsEditor.Mode.Single);
+            nameEditor.SetMode(TextsEditor.Mode.Light);
         }
 
         protected override string PageCaption
@@ -77,7 +77,7 @@ namespace EvroLix.Forms.ReportBooks
             // The Description self-assignment runs only for a v2_Modified book that has no
             // LocalizedDescription yet. Every other book keeps its state, so LocalizedDescription
             // can still be null below.
-            if (ReportBookEx.CheckStatus == CheckStatus.v2_Modified && ReportBookEx.LocalizedDescription == null)
+            if (ReportBookEx.CheckStatus == CheckStatus.CheckedOutByMe && ReportBookEx.LocalizedDescription == null)
             {
                 // forced update and 'Description' always to 'LocalizedDescription'
                 ReportBookEx.Description = ReportBookEx.Description;
@@ -95,8 +95,8 @@ namespace EvroLix.Forms.ReportBooks
             txtUniqueName.Text = ReportBookEx.UniqueName;
 
             // Load the report layout mode.
-            this.radioReportLayoutFromBook.Checked = (this.ReportBook.ReportLayoutMode == ReportLayoutMode.BookForEachReport);
-            this.radioReportLayoutFromReport.Checked = (this.ReportBook.ReportLayoutMode == ReportLayoutMode.ReportForEachReport);
+            this.radioReportLayoutFromBook.Checked = (this.ReportBook.ReportLayoutMode == ReportLayoutMode.FromBook);
+            this.radioReportLayoutFromReport.Checked = (this.ReportBook.ReportLayoutMode == ReportLayoutMode.FromReport);
 
             // settings
             checkUseForPrinting.Checked = ReportBookEx.CanUseForPrinting;
@@ -114,14 +114,14 @@ namespace EvroLix.Forms.ReportBooks
                 checkUseForBursting.Checked = false;
             }
             checkCanEditReportSelection.Checked =
-                (ReportBookEx.ViewerEditMode & BookEditMode.Selection) == BookEditMode.Selection;
+                (ReportBookEx.ViewerEditMode & BookEditMode.Reports) == BookEditMode.Reports;
             checkCanEditReportParameters.Checked =
                 (ReportBookEx.ViewerEditMode & BookEditMode.Parameters) == BookEditMode.Parameters;
             // Layout editing counts only with BookForEachReport. Otherwise the box loads unchecked
             // even if the flag is set.
             checkCanEditReportLayout.Checked =
-                this.ReportBook.ReportLayoutMode == ReportLayoutMode.BookForEachReport &&
-                (ReportBookEx.ViewerEditMode & BookEditMode.ReportLayout) == BookEditMode.ReportLayout;
+                this.ReportBook.ReportLayoutMode == ReportLayoutMode.FromBook &&
+                (ReportBookEx.ViewerEditMode & BookEditMode.Layout) == BookEditMode.Layout;
         }
 
         protected override bool ValidateContent()
@@ -154,17 +154,17 @@ namespace EvroLix.Forms.ReportBooks
             // Save the report layout mode.
             if (this.radioReportLayoutFromBook.Checked)
             {
-                ReportBookEx.ReportLayoutMode = ReportLayoutMode.BookForEachReport;
+                ReportBookEx.ReportLayoutMode = ReportLayoutMode.FromBook;
             }
             else if (this.radioReportLayoutFromReport.Checked)
             {
-                ReportBookEx.ReportLayoutMode = ReportLayoutMode.ReportForEachReport;
+                ReportBookEx.ReportLayoutMode = ReportLayoutMode.FromReport;
             }
             else
             {
                 // If neither radio button is checked, the mode is None. Loading None leaves both
                 // buttons unchecked.
-                ReportBookEx.ReportLayoutMode = ReportLayoutMode.None;
+                ReportBookEx.ReportLayoutMode = ReportLayoutMode.Unknown;
             }
 
 
@@ -177,13 +177,13 @@ namespace EvroLix.Forms.ReportBooks
             // book held are dropped.
             ReportBookEx.ViewerEditMode = BookEditMode.None;
             if (checkCanEditReportSelection.Checked)
-                ReportBookEx.ViewerEditMode |= BookEditMode.Selection;
+                ReportBookEx.ViewerEditMode |= BookEditMode.Reports;
             if (checkCanEditReportParameters.Checked)
                 ReportBookEx.ViewerEditMode |= BookEditMode.Parameters;
             // This reads the layout mode back from the book, so the mode must be saved before this
             // check. Layout editing is stored only when each report uses the book's layout.
-            if (checkCanEditReportLayout.Checked && this.ReportBook.ReportLayoutMode == ReportLayoutMode.BookForEachReport)
-                ReportBookEx.ViewerEditMode |= BookEditMode.ReportLayout;
+            if (checkCanEditReportLayout.Checked && this.ReportBook.ReportLayoutMode == ReportLayoutMode.FromBook)
+                ReportBookEx.ViewerEditMode |= BookEditMode.Layout;
 
             return true;
         }
@@ -194,7 +194,7 @@ namespace EvroLix.Forms.ReportBooks
         /// </summary>
         protected override void OnReadOnlyChanged()
         {
-            if (ReportBookEx.CheckStatus == CheckStatus.v2_Modified
+            if (ReportBookEx.CheckStatus == CheckStatus.CheckedOutByMe
                 && ReportBookEx.LocalizedDescription == null)
             {
                 // refresh the name editors

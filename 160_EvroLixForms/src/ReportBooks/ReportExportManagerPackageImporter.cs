@@ -5,10 +5,8 @@ using System.Linq;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.ObjectModel.bridaLor;
-using EvroLix.Forms.Html;
-using EvroLix.Forms.ReportEditor;
-using EvroLix.Forms.ReportEditor.Models;
-using EvroLix.Forms.RW;
+using EvroLix.Utilities;
+using QuateTo.Tools.Xml;
 
 namespace EvroLix.Forms.ReportBooks
 {
@@ -672,14 +670,14 @@ namespace EvroLix.Forms.ReportBooks
             IBookReport bookReport = null;
             switch (report.Type)
             {
-                case ReportType.Report:
-                    bookReport = reportBook.Reports.Add(report as IReport, BookReportType.FixedLibraryReference);
+                case ReportType.Standard:
+                    bookReport = reportBook.Reports.Add(report as IReport, BookReportType.Standard);
                     break;
-                case ReportType.ReportLink:
-                    bookReport = reportBook.Reports.Add(report as IReportLink, BookReportType.FixedLibraryReference);
+                case ReportType.Link:
+                    bookReport = reportBook.Reports.Add(report as IReportLink, BookReportType.Standard);
                     break;
-                case ReportType.ReportSnapshot:
-                    bookReport = reportBook.Reports.Add(report as IReportSnapshot, BookReportType.FixedLibraryReference);
+                case ReportType.Snapshot:
+                    bookReport = reportBook.Reports.Add(report as IReportSnapshot, BookReportType.Standard);
                     break;
             }
             return bookReport;
@@ -687,18 +685,18 @@ namespace EvroLix.Forms.ReportBooks
 
         private static ScheduleOutputFormat ConvertExportFormat(ExportFormat exportFormat)
         {
-            ScheduleOutputFormat result = ScheduleOutputFormat.Attachments;
+            ScheduleOutputFormat result = ScheduleOutputFormat.Unknown;
 
             switch (exportFormat)
             {
                 case ExportFormat.ExcelFormula:
-                    result = ScheduleOutputFormat.ExcelFormula;
+                    result = ScheduleOutputFormat.Excel;
                     break;
                 case ExportFormat.ExcelValue:
                     result = ScheduleOutputFormat.ExcelValue;
                     break;
                 case ExportFormat.MimeHtml:
-                    result = ScheduleOutputFormat.HtmlMime;
+                    result = ScheduleOutputFormat.Html;
                     break;
                 case ExportFormat.Xml:
                     result = ScheduleOutputFormat.Xml;
@@ -715,7 +713,7 @@ namespace EvroLix.Forms.ReportBooks
 
         private void ConvertExportSettings(IScheduledTaskExport exportSettings)
         {
-            exportSettings.DeliveryTarget = FileDeliveryTarget.DefaultPath;
+            exportSettings.DeliveryTarget = FileDeliveryTarget.FileSystem;
             exportSettings.Destination = _exportJob.DefaultDirectoryPath;
             exportSettings.SendEmail = _mailSettings.SendFiles;
             exportSettings.EmailTo = _mailSettings.MailMessage.To;
@@ -789,13 +787,13 @@ namespace EvroLix.Forms.ReportBooks
                     {
                         switch (task.Report.Type)
                         {
-                            case ReportType.Report:
+                            case ReportType.Standard:
                                 scheduledTaskBook.AssignReport(task.Report as IReport);
                                 break;
-                            case ReportType.ReportLink:
+                            case ReportType.Link:
                                 scheduledTaskBook.AssignReport(task.Report as IReportLink);
                                 break;
-                            case ReportType.ReportSnapshot:
+                            case ReportType.Snapshot:
                                 scheduledTaskBook.AssignReport(task.Report as IReportSnapshot);
                                 break;
                         }
@@ -815,7 +813,7 @@ namespace EvroLix.Forms.ReportBooks
                     throw new ArgumentException("The scheduled task has an incorrect type.");
                 }
 
-                scheduledTask.OutputFormat = ScheduleOutputFormat.Attachments;
+                scheduledTask.OutputFormat = ScheduleOutputFormat.Unknown;
                 ConvertPrintSettings(scheduledTask.Definition as IScheduledTaskPrint);
             }
             else
@@ -844,12 +842,12 @@ namespace EvroLix.Forms.ReportBooks
 
             ConvertExportTaskList(scheduledTask.Book);
             
-            if (scheduledTask.Book.Type == ScheduledTaskBookType.MailMerge)
+            if (scheduledTask.Book.Type == ScheduledTaskBookType.GlobalBook)
             {
                 IScheduledTaskExport exportSettings = scheduledTask.Definition as IScheduledTaskExport;
                 if (exportSettings != null)
                 {
-                    exportSettings.AttachmentMode = AttachmentMode.Contiguous;
+                    exportSettings.AttachmentMode = AttachmentMode.AttachReport;
                 }
             }
         }
@@ -885,7 +883,7 @@ namespace EvroLix.Forms.ReportBooks
             var newScheduledTask = parentFolder.Add(
                 "New Scheduled Task", 
                 importer.IsPrinting ? ScheduleType.Print : ScheduleType.Export,
-                ScheduleOutputFormat.Attachments);
+                ScheduleOutputFormat.Unknown);
 
             importer.ConvertToScheduledTask(newScheduledTask);
             newScheduledTask.Update();
@@ -1097,6 +1095,7 @@ namespace EvroLix.Forms.ReportBooks
             public string ReportCatalogName { get; set; }
         }
 
+#if MAIL_SETTINGS_160_COPY // the built MailMessageData, MailSettings and SmtpClientSettings stand in 035 (EvroLix.Utilities)
         private class MailMessageData
         {
             public MailMessageData()
@@ -1145,6 +1144,8 @@ namespace EvroLix.Forms.ReportBooks
             }
         }
 
+#endif
+
         private class PrintSettings
         {
             private string _printerName = string.Empty;
@@ -1170,6 +1171,7 @@ namespace EvroLix.Forms.ReportBooks
             public bool PrintToPdf { get; set; }
         }
 
+#if MAIL_SETTINGS_160_COPY
         private class SmtpClientSettings
         {
             public SmtpClientSettings()
@@ -1189,5 +1191,6 @@ namespace EvroLix.Forms.ReportBooks
             public string UserName { get; set; }
             public string Password { get; set; }
         }
+#endif
     }
 }

@@ -31,7 +31,7 @@ namespace EvroLix.Forms.ReportBooks
 			}
 			set
 			{
-			    value.ReportLayoutMode = ReportLayoutMode.DefaultLayout;
+			    value.ReportLayoutMode = ReportLayoutMode.FromBook;
 			    Editor.Load( EditorObjectFactory.Create(value), null );
 			}
 		}

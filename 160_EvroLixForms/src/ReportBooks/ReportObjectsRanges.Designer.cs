@@ -48,10 +48,10 @@ namespace EvroLix.Forms.ReportBooks {
             this.ldRanges.AllowNodeDeleting = true;
             this.ldRanges.AllowSubControls = true;
             this.ldRanges.DataBufferSize = -1;
-            this.ldRanges.NodeEditMode = ((QuaneRaControls.EditMode)(((((QuaneRaControls.EditMode.In | QuaneRaControls.EditMode.Verified) 
-            | QuaneRaControls.EditMode.CheckBoxes) 
-            | QuaneRaControls.EditMode.Subcontrols) 
-            | QuaneRaControls.EditMode.VariableData)));
+            this.ldRanges.NodeEditMode = ((QuaneRaControls.EditMode)(((((QuaneRaControls.EditMode.NodeEdit | QuaneRaControls.EditMode.ContinueEditWhenInvalidate) 
+            | QuaneRaControls.EditMode.ColumnEdit) 
+            | QuaneRaControls.EditMode.UseOnlyWhenSubcontrolVisible) 
+            | QuaneRaControls.EditMode.None)));
             this.ldRanges.ShowChildrensOfInvisibleNode = false;
             this.ldRanges.SortingComparer = null;
             this.ldRanges.SortingMode = QuaneRaControls.SortMode.Parent;

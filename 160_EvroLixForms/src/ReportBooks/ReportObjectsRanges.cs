@@ -148,14 +148,14 @@ namespace EvroLix.Forms.ReportBooks {
 
             // ResetBookReportType, called just above, already sets this header for Default and
             // Deliver books.
-            lvRanges.Columns.GetColumn(_columnIDs[(int)ColumnIDs.SplitBy]).HeaderText = _bookReport.Type == BookReportType.Deliver ? Resources.Strings.ReportObjectsRanges_Column_DeliverBy :
+            lvRanges.Columns.GetColumn(_columnIDs[(int)ColumnIDs.SplitBy]).HeaderText = _bookReport.Type == BookReportType.BurstingController ? Resources.Strings.ReportObjectsRanges_Column_DeliverBy :
                 Resources.Strings.ReportObjectsRanges_Column_SplitBy;
             // Tracks the highest existing Position so parameters added below go after it. Example:
             // Positions 3, 1, 5 give lastPos 5, and two new parameters get 6 and 7. The lastPos ==
             // 0 test lets the first parameter set it even when its Position is zero or negative.
             int lastPos = 0;
             foreach (IBookReportParameter parameter in _bookReport.Parameters) {
-                if (parameter.ContextID.Type == ContextObjectType.OlapReportObject) {
+                if (parameter.ContextID.Type == ContextObjectType.ReportList) {
                     if (lastPos == 0 || parameter.Position > lastPos)
                         lastPos = parameter.Position;
                     // An invalid parameter is shown grey with a placeholder name and a text
@@ -168,7 +168,7 @@ namespace EvroLix.Forms.ReportBooks {
                         node.ItemColor = Color.Gray;
                     }
                 }
-                else if (parameter.ContextID.Type == ContextObjectType.ReportPointOfView) {
+                else if (parameter.ContextID.Type == ContextObjectType.PointOfView) {
                     if (lastPos == 0 || parameter.Position > lastPos)
                         lastPos = parameter.Position;
                     if (parameter.IsValid)
@@ -185,7 +185,7 @@ namespace EvroLix.Forms.ReportBooks {
             if (!ReadOnly) {
                 foreach (EltaNor.ObjectModel.bridaLor.IReportObject reportObject in
                     _bookReport.Report.ReportDefinitionContext.ReportObjects) {
-                    if (reportObject.ContextObject.Type == ContextObjectType.OlapReportObject) {
+                    if (reportObject.ContextObject.Type == ContextObjectType.ReportList) {
                         IBookReportParameter parameter = _bookReport.Parameters[reportObject.ContextObject.ID];
                         if (parameter == null) {
                             parameter = _bookReport.Parameters.Add(reportObject);
@@ -198,7 +198,7 @@ namespace EvroLix.Forms.ReportBooks {
                 }
                 // Point-of-view parameters are added only for Normal reports, which are cast to
                 // IReport to reach PointOfViews.
-                if (_bookReport.Report.Type == ReportType.Normal) {
+                if (_bookReport.Report.Type == ReportType.Standard) {
                     foreach (IPointOfView pointOfView in ((IReport)_bookReport.Report).PointOfViews) {
                         IBookReportParameter parameter = _bookReport.Parameters[pointOfView.ContextObject.ID];
                         if (parameter == null) {
@@ -236,8 +236,8 @@ namespace EvroLix.Forms.ReportBooks {
         /// The flags match the designer's initial NodeEditMode. None makes every column read-only.
         /// </summary>
         private void SetEditMode(bool allowEdit) {
-            ldRanges.NodeEditMode = allowEdit ? EditMode.In | EditMode.Verified | EditMode.VariableData |
-                EditMode.CheckBoxes | EditMode.Subcontrols : EditMode.None;
+            ldRanges.NodeEditMode = allowEdit ? EditMode.NodeEdit | EditMode.ContinueEditWhenInvalidate | EditMode.None |
+                EditMode.ColumnEdit | EditMode.UseOnlyWhenSubcontrolVisible : EditMode.None;
         }
 
         private bool OnToolbarCommand(CommandIDs command) {
@@ -285,19 +285,19 @@ namespace EvroLix.Forms.ReportBooks {
         protected bool EditElementSelection(IBookReportParameter parameter, ITreeNodeExt2 node, int columnId) {
             bool result = false;
             Torvodex.Olap.ObjectModel.IList list = null;
-            if (parameter.ContextID.Type == ContextObjectType.OlapReportObject && parameter.ReportObject != null)
+            if (parameter.ContextID.Type == ContextObjectType.ReportList && parameter.ReportObject != null)
                 list = parameter.ReportObject.List;
-            else if (parameter.ContextID.Type == ContextObjectType.ReportPointOfView && parameter.PointOfView != null)
+            else if (parameter.ContextID.Type == ContextObjectType.PointOfView && parameter.PointOfView != null)
                 list = parameter.PointOfView.List;
             if (list == null) return result;
 
             bool isCalcedHierarchyNotNull = true;
-            if ((list.Type & DimensionType.Olap) == DimensionType.Olap)
+            if ((list.Type & ListType.Olap) == ListType.Olap)
                 isCalcedHierarchyNotNull = (list as IOlapList).GetCalcedHierarchy() != null;
-            else if ((list.Type & DimensionType.String) == DimensionType.String)
+            else if ((list.Type & ListType.String) == ListType.String)
                 isCalcedHierarchyNotNull = (list as Torvodex.Olap.ObjectModel.IStringList).GetCalculatedHierarchy() != null;
             using (SelectElementsForm form = new SelectElementsForm(Connection.Parent, list)) {
-                if (parameter.SelectionMode == ParameterSelectionMode.CustomMembers)
+                if (parameter.SelectionMode == ParameterSelectionMode.Selection)
                     if (isCalcedHierarchyNotNull)
                         form.MembersSelection = parameter.Selections;
                 if (form.ShowDialog(Connection.Parent.MainWindow) == DialogResult.OK) {
@@ -361,7 +361,7 @@ namespace EvroLix.Forms.ReportBooks {
                     StringBuilder selection = new StringBuilder();
                     IListModelScanner scanner = ListModel.GetScanner(parameter.Selections);
 
-                    if ((list.Type & DimensionType.String) == DimensionType.String) {
+                    if ((list.Type & ListType.String) == ListType.String) {
                         Torvodex.Olap.ObjectModel.IStringList dim = (Torvodex.Olap.ObjectModel.IStringList)list;
                         if (dim.Hierarchy == null) return false;
                         Torvodex.Olap.ObjectModel.IStringHierarchy stringHierarchy = null;
@@ -379,7 +379,7 @@ namespace EvroLix.Forms.ReportBooks {
                             }
                         }
                     }
-                    if ((list.Type & DimensionType.Olap) == DimensionType.Olap) {
+                    if ((list.Type & ListType.Olap) == ListType.Olap) {
                         Torvodex.Olap.ObjectModel.IOlapList dim = list as Torvodex.Olap.ObjectModel.IOlapList;
                         Torvodex.Olap.ObjectModel.IHierarchy hierarchy = null;
                         if (scanner.Members.Count() > 0 || scanner.Levels.Count() > 0)
@@ -469,20 +469,20 @@ namespace EvroLix.Forms.ReportBooks {
         private ITreeNodeExt2 AddNode(IBookReportParameter parameter, string text, bool allowEditSelections) {
             ITreeNodeExt2 node = (ITreeNodeExt2)((ListDocBase)ldRanges).RootNode.AddChild(text, false, 0, parameter);
 
-            if (parameter.ContextID.Type == ContextObjectType.OlapReportObject) {
+            if (parameter.ContextID.Type == ContextObjectType.ReportList) {
                 bool hasDependencies = false;
                 EltaNor.ObjectModel.bridaLor.IReportObject reportObject =
                     parameter.IsValid ? parameter.ReportObject : null;
                 if (reportObject != null && reportObject.List != null && reportObject.List.Dependencies != null) {
                     foreach (IContextObject dependency in reportObject.List.Dependencies)
-                        if (dependency.Type == ContextObjectType.OlapReportObject) {
+                        if (dependency.Type == ContextObjectType.ReportList) {
                             hasDependencies = true;
                             break;
                         }
                 }
                 node.SetNodeIcon(hasDependencies ? Images.Generic_Member : Images.Data_KPI);
             }
-            else if (parameter.ContextID.Type == ContextObjectType.ReportPointOfView)
+            else if (parameter.ContextID.Type == ContextObjectType.PointOfView)
                 node.SetNodeIcon(Images.Data_PointOfView);
 
             if (DefinitionMode) {
@@ -494,7 +494,7 @@ namespace EvroLix.Forms.ReportBooks {
             ParameterSelectionModeDescriptor customMembersDesc;
             if (allowEditSelections) {
                 node.SetColumnType(_columnIDs[(int)ColumnIDs.Elements], ColumnType.Combo);
-                customMembersDesc = new ParameterSelectionModeDescriptor(ParameterSelectionMode.CustomMembers);
+                customMembersDesc = new ParameterSelectionModeDescriptor(ParameterSelectionMode.Selection);
                 // The order matters: SetCaption reads the last item as the custom descriptor. A
                 // new custom descriptor is made for each node because its Name holds that node's
                 // own member list. AllElements and Automatic are shared static instances.
@@ -503,7 +503,7 @@ namespace EvroLix.Forms.ReportBooks {
                     customMembersDesc });
                 // With SelectionMode None, no combo item is selected.
                 if (parameter.SelectionMode != ParameterSelectionMode.None) {
-                    if (parameter.SelectionMode != ParameterSelectionMode.CustomMembers)
+                    if (parameter.SelectionMode != ParameterSelectionMode.Selection)
                         node.SetComboSelectedItem(_columnIDs[(int)ColumnIDs.Elements], ParameterSelectionModeDescriptor.GetDescriptor(parameter.SelectionMode));
                     else
                         node.SetComboSelectedItem(_columnIDs[(int)ColumnIDs.Elements], customMembersDesc);
@@ -521,11 +521,11 @@ namespace EvroLix.Forms.ReportBooks {
             }
             // The same column shows DrivesBursting for Deliver books and SplitsResult for all
             // others.
-            node.SetCheckBoxCheck(_columnIDs[(int)ColumnIDs.SplitBy], _bookReport.Type == BookReportType.Deliver ? parameter.DrivesBursting :
+            node.SetCheckBoxCheck(_columnIDs[(int)ColumnIDs.SplitBy], _bookReport.Type == BookReportType.BurstingController ? parameter.DrivesBursting :
                                                                                                                       parameter.SplitsResult);
             // The custom caption is rebuilt here only for OLAP report objects, not for points of
             // view.
-            if (parameter.SelectionMode == ParameterSelectionMode.CustomMembers && parameter.ContextID.Type == ContextObjectType.OlapReportObject) {
+            if (parameter.SelectionMode == ParameterSelectionMode.Selection && parameter.ContextID.Type == ContextObjectType.ReportList) {
                 EltaNor.ObjectModel.bridaLor.IReportObject reportObject =
                     parameter.IsValid ? parameter.ReportObject : null;
                 if (reportObject != null && reportObject.List != null)
@@ -543,12 +543,12 @@ namespace EvroLix.Forms.ReportBooks {
             if (_bookReport == null) return;
             bool splitColumn = false, deliverColumn = false;
             var column = lvRanges.Columns.GetColumn(_columnIDs[(int)ColumnIDs.SplitBy]);
-            if (_bookReport.Type == BookReportType.Default) {
+            if (_bookReport.Type == BookReportType.Standard) {
                 splitColumn = true;
                 column.HeaderText = Resources.Strings.ReportObjectsRanges_Column_SplitBy;
                 column.Visible = true;
             }
-            else if (_bookReport.Type == BookReportType.Deliver) {
+            else if (_bookReport.Type == BookReportType.BurstingController) {
                 deliverColumn = true;
                 column.HeaderText = Resources.Strings.ReportObjectsRanges_Column_DeliverBy;
                 column.Visible = true;
@@ -570,9 +570,9 @@ namespace EvroLix.Forms.ReportBooks {
 
 
         protected Torvodex.Olap.ObjectModel.IList GetList(IBookReportParameter parameter) {
-            if (parameter.ContextID.Type == ContextObjectType.OlapReportObject && parameter.ReportObject != null)
+            if (parameter.ContextID.Type == ContextObjectType.ReportList && parameter.ReportObject != null)
                 return parameter.ReportObject.List;
-            else if (parameter.ContextID.Type == ContextObjectType.ReportPointOfView && parameter.PointOfView != null)
+            else if (parameter.ContextID.Type == ContextObjectType.PointOfView && parameter.PointOfView != null)
                 return parameter.PointOfView.List;
             return null;
         }
@@ -586,7 +586,7 @@ namespace EvroLix.Forms.ReportBooks {
             Torvodex.Olap.ObjectModel.IList list = GetList(parameter);
             IListModelScanner scanner = ListModel.GetScanner(parameter.Selections);
 
-            if ((list.Type & DimensionType.String) == DimensionType.String) {
+            if ((list.Type & ListType.String) == ListType.String) {
                 Torvodex.Olap.ObjectModel.IStringList dim = (Torvodex.Olap.ObjectModel.IStringList)list;
                 Torvodex.Olap.ObjectModel.IStringHierarchy stringHierarchy = null;
                 if (scanner.Members.Count() > 0) stringHierarchy = dim.GetCalculatedHierarchy();
@@ -600,7 +600,7 @@ namespace EvroLix.Forms.ReportBooks {
                     }
                 }
             }
-            if ((list.Type & DimensionType.Olap) == DimensionType.Olap) {
+            if ((list.Type & ListType.Olap) == ListType.Olap) {
                 Torvodex.Olap.ObjectModel.IOlapList dim = list as Torvodex.Olap.ObjectModel.IOlapList;
                 Torvodex.Olap.ObjectModel.IHierarchy hierarchy = null;
                 if (scanner.Members.Count() > 0 || scanner.Levels.Count() > 0)
@@ -640,8 +640,8 @@ namespace EvroLix.Forms.ReportBooks {
                 if (node.UserData != null && node.UserData is IBookReportParameter) {
                     IBookReportParameter param = ListViewExtender.Data<IBookReportParameter>(node);
                     if (param != null && param.ContextID != null &&
-                            param.ContextID.Type == ContextObjectType.OlapReportObject &&
-                            param.SelectionMode == ParameterSelectionMode.CustomMembers) {
+                            param.ContextID.Type == ContextObjectType.ReportList &&
+                            param.SelectionMode == ParameterSelectionMode.Selection) {
                         bool result = ValidateParameter(param);
                         StringBuilder selection = new StringBuilder();
                         foreach (Selection member in param.Selections.Selections) {
@@ -728,8 +728,8 @@ namespace EvroLix.Forms.ReportBooks {
         private void RefreshSelections() {
             foreach (ITreeNode node in this.ldRanges.RootNode.GetChilds(false)) {
                 IBookReportParameter param = ListViewExtender.Data<IBookReportParameter>(node);
-                if (param.ContextID.Type == ContextObjectType.OlapReportObject &&
-                       param.SelectionMode == ParameterSelectionMode.CustomMembers) {
+                if (param.ContextID.Type == ContextObjectType.ReportList &&
+                       param.SelectionMode == ParameterSelectionMode.Selection) {
                     Dictionary<string, string> selections = new Dictionary<string, string>();
                     SelectionCalculator calc = new SelectionCalculator();
                     List<SimpleMember> members = null;
@@ -760,7 +760,7 @@ namespace EvroLix.Forms.ReportBooks {
 
             public ParameterSelectionModeDescriptor(ParameterSelectionMode mode) {
                 Mode = mode;
-                if (mode == ParameterSelectionMode.CustomMembers)
+                if (mode == ParameterSelectionMode.Selection)
                     Name = Resources.Strings.ReportObjectsRanges_Selection_Custom;
             }
 
@@ -818,7 +818,7 @@ namespace EvroLix.Forms.ReportBooks {
                 else if (columnID == Parent._columnIDs[(int)ColumnIDs.SplitBy]) {
                     // In Deliver books the column sets DrivesBursting and notifies the owning
                     // ReportSelection. Otherwise it sets SplitsResult.
-                    if (Parent._bookReport.Type == BookReportType.Deliver) {
+                    if (Parent._bookReport.Type == BookReportType.BurstingController) {
                         param.DrivesBursting = node.IsCheckBoxChecked(columnID);
                         Parent._parent.OnDeliverByChanged();
                     }
@@ -831,7 +831,7 @@ namespace EvroLix.Forms.ReportBooks {
                             ParameterSelectionModeDescriptor;
                     // Choosing the custom item never changes SelectionMode here. Only AllElements
                     // and Automatic are stored directly.
-                    if (desc.Mode != ParameterSelectionMode.CustomMembers)
+                    if (desc.Mode != ParameterSelectionMode.Selection)
                         param.SelectionMode = desc.Mode;
                 }
                 Parent.OnValueFieldChanged(this, EventArgs.Empty);
@@ -857,14 +857,14 @@ namespace EvroLix.Forms.ReportBooks {
                 if (columnID == Parent._columnIDs[(int)ColumnIDs.Elements]) {
                     IBookReportParameter param = ListViewExtender.Data<IBookReportParameter>(node);
                     ParameterSelectionMode mode = param.SelectionMode;
-                    if (mode != ParameterSelectionMode.CustomMembers) {
+                    if (mode != ParameterSelectionMode.Selection) {
                         ParameterSelectionModeDescriptor current =
                                 (ParameterSelectionModeDescriptor)node.GetComboSelectedItem(columnID);
-                        param.SelectionMode = ParameterSelectionMode.CustomMembers;
+                        param.SelectionMode = ParameterSelectionMode.Selection;
                         node.SetComboSelectedItem(columnID, current);
                     }
                     if (!Parent.EditElementSelection(param, node, columnID)) {
-                        if (mode != ParameterSelectionMode.CustomMembers) {
+                        if (mode != ParameterSelectionMode.Selection) {
                             param.SelectionMode = mode;
                             node.SetComboSelectedItem(columnID, ParameterSelectionModeDescriptor.GetDescriptor(mode));
                         }
@@ -884,14 +884,14 @@ namespace EvroLix.Forms.ReportBooks {
                         (ParameterSelectionModeDescriptor)node.GetComboSelectedItem(columnID);
                     ParameterSelectionModeDescriptor newSelection =
                         (ParameterSelectionModeDescriptor)node.GetComboItems(columnID).GetValue((int)newValue);
-                    if (newSelection.Mode == ParameterSelectionMode.CustomMembers) {
+                    if (newSelection.Mode == ParameterSelectionMode.Selection) {
                         if (!Parent.EditElementSelection(ListViewExtender.Data<IBookReportParameter>(node), node, (int)newValue))
                             return false;
                     }
                     // When leaving custom mode, the shared label is restored so the combo stops
                     // showing the old member list.
-                    if (current.Mode == ParameterSelectionMode.CustomMembers) {
-                        if (newSelection.Mode != ParameterSelectionMode.CustomMembers)
+                    if (current.Mode == ParameterSelectionMode.Selection) {
+                        if (newSelection.Mode != ParameterSelectionMode.Selection)
                             current.Name = Resources.Strings.ReportObjectsRanges_Selection_Custom;
                     }
                 }

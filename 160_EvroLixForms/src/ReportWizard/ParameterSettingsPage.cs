@@ -5,7 +5,6 @@ namespace EvroLix.Forms.ReportWizard
   using System.Drawing;
   using System.Windows.Forms;
   using QuateTo.Controls;
-  using QuateTo.Controls.Design;
   using QuateTo.ObjectModel;
   using QuateTo.Tools;
   using AlnoLix.ObjectModel;
@@ -59,7 +58,7 @@ namespace EvroLix.Forms.ReportWizard
     /// <summary>
     /// Column types with edit box for value cell
     /// </summary>
-    private ColumnType[] colTypesWithEdit = new ColumnType[3] { ColumnType.String, ColumnType.Edit, ColumnType.String };
+    private ColumnType[] colTypesWithEdit = new ColumnType[3] { ColumnType.String, ColumnType.EditBox, ColumnType.String };
 
     /// <summary>
     /// Column texts are empty
@@ -234,7 +233,7 @@ namespace EvroLix.Forms.ReportWizard
       this._connection = connection;
       this._editExisting = this._pageData.EditExisting;
       // ApplyNewVariableValues tests Visible, so hiding the box also turns off clearing.
-      this.clearAllCheckBox.Visible = (!disableCheckBox) && ((this._pageData.Report.Permission & Permission.Write) == Permission.Write);
+      this.clearAllCheckBox.Visible = (!disableCheckBox) && ((this._pageData.Report.Permission & ObjectPermissionAccess.Write) == ObjectPermissionAccess.Write);
 
       // initiate  the listtree and install events
       this.ldReportParameters = new ListDocTree(default(DocDataMode), 3);
@@ -248,12 +247,12 @@ namespace EvroLix.Forms.ReportWizard
       this.lvReportParameters.ColumnImageList = ImageManager.Singleton.ImageList;
       this.lvReportParameters.Header = true;
       this.lvReportParameters.FullRowSelect = false;
-      this.lvReportParameters.RowLinesMode = RowLinesMode.PartialLines;
+      this.lvReportParameters.RowLinesMode = RowLinesMode.Columns;
       this.lvReportParameters.SelectionMode = SelectionMode.One;
       this.lvReportParameters.TreeLines = true;
       this.lvReportParameters.InnerControls.ExtendedCombo.TreeLinesForRootItem = false;
       this.ldReportParameters.AllowSubControls = true;
-      this.ldReportParameters.NodeEditMode = EditMode.Immediate;
+      this.ldReportParameters.NodeEditMode = EditMode.NodeEdit;
       // Column 0 already exists; the Type and Value columns get IDs 1 and 2. Code elsewhere uses
       // the literal 2 for ColumnIDs.Value.
       this.lvReportParameters.Columns.GetColumn((int)ParameterSettingsPage.ColumnIDs.ReportParameter).Width = 250;
@@ -340,7 +339,7 @@ namespace EvroLix.Forms.ReportWizard
       nextPageData = this._pageData;
 
       // Values are validated and written only when advancing on a writable report.
-      if (advancing && ((this._pageData.Report.Permission & Permission.Write) == Permission.Write))
+      if (advancing && ((this._pageData.Report.Permission & ObjectPermissionAccess.Write) == ObjectPermissionAccess.Write))
       {
         if (this.CheckReportParameters())
         {
@@ -716,7 +715,7 @@ namespace EvroLix.Forms.ReportWizard
 
         // Measures are held as IDimension, so they share the dimension branch.
         case ReportParameterType.Dimension:
-        case ReportParameterType.Measure:
+        case ReportParameterType.MeasureDimension:
           {
             IDimension dimension = rpnData.BrowserItem as IDimension;
             if (dimension != null)
@@ -788,7 +787,7 @@ namespace EvroLix.Forms.ReportWizard
             return memberCaption;
           }
 
-        case ReportParameterType.Service:
+        case ReportParameterType.ExportService:
           {
             IExportService service = rpnData.BrowserItem as IExportService;
             if (service != null)
@@ -845,7 +844,7 @@ namespace EvroLix.Forms.ReportWizard
           }
 
         case ReportParameterType.Dimension:
-        case ReportParameterType.Measure:
+        case ReportParameterType.MeasureDimension:
           {
             IDimension dimension = rpnData.BrowserItem as IDimension;
             if (dimension != null)
@@ -889,7 +888,7 @@ namespace EvroLix.Forms.ReportWizard
             return string.Empty;
           }
 
-        case ReportParameterType.Service:
+        case ReportParameterType.ExportService:
           {
             IExportService service = rpnData.BrowserItem as IExportService;
             if (service != null)
@@ -957,7 +956,7 @@ namespace EvroLix.Forms.ReportWizard
       {
         switch (reportParam.Type)
         {
-          case ReportParameterType.Bool:
+          case ReportParameterType.Boolean:
             {
               // Bool and Operator values also load for fixed parameters, and are normalised so the
               // value is always a valid combo entry.
@@ -1093,7 +1092,7 @@ namespace EvroLix.Forms.ReportWizard
               break;
             }
 
-          case ReportParameterType.Measure:
+          case ReportParameterType.MeasureDimension:
             {
               if (initDefaults)
               {
@@ -1111,7 +1110,7 @@ namespace EvroLix.Forms.ReportWizard
               break;
             }
 
-          case ReportParameterType.Number:
+          case ReportParameterType.Numeric:
             {
               // Number text that does not parse becomes "0".
               if (initDefaults || this._editExisting || reportParam.Fixed)
@@ -1124,7 +1123,7 @@ namespace EvroLix.Forms.ReportWizard
               break;
             }
 
-          case ReportParameterType.String:
+          case ReportParameterType.Text:
             {
               // String values are shown exactly as stored in the variable.
               if (initDefaults || this._editExisting || reportParam.Fixed)
@@ -1157,7 +1156,7 @@ namespace EvroLix.Forms.ReportWizard
               break;
             }
 
-          case ReportParameterType.Service:
+          case ReportParameterType.ExportService:
             {
               if (initDefaults)
               {
@@ -1205,11 +1204,11 @@ namespace EvroLix.Forms.ReportWizard
       // Column 2 is ColumnIDs.Value.
       switch (paramNode.GetColumnType(2))
       {
-        case ColumnType.Edit:
+        case ColumnType.EditBox:
           {
             // Only an edited report copies the variable's current text into an edit cell. Number
             // rows and new reports keep the cell as it is.
-            if (!this._editExisting || (reportParam.Type == ReportParameterType.Number))
+            if (!this._editExisting || (reportParam.Type == ReportParameterType.Numeric))
             {
               break;
             }
@@ -1223,7 +1222,7 @@ namespace EvroLix.Forms.ReportWizard
           break;
 
         // Checkbox cells get their document the same way as combo cells.
-        case ColumnType.CheckboxSubControl:
+        case ColumnType.CheckBox:
           paramNode.SetComboBoxExtControlData(2, this.DecideValueDocument(reportParam, paramNode), false, false);
           break;
       }
@@ -1271,7 +1270,7 @@ namespace EvroLix.Forms.ReportWizard
 
       switch (param.Type)
       {
-        case ReportParameterType.Bool:
+        case ReportParameterType.Boolean:
           this.lvReportParameters.InnerControls.ExtendedCombo.ShowNodeIcon = false;
           this.lvReportParameters.InnerControls.ExtendedCombo.TreeLinesForRootItem = false;
           this.docValues.RootNode.AddChild("True");
@@ -1395,7 +1394,7 @@ namespace EvroLix.Forms.ReportWizard
             this.olapBrowser.SetStructureContext(rpnData.StructureContext as IDimension);
             this.olapBrowser.StructureMode = OlapStructureMode.HierarchyLevelMemberLevel;
           }
-          else if (param.Parent.Type == ReportParameterType.Measure)
+          else if (param.Parent.Type == ReportParameterType.MeasureDimension)
           {
             this.lvReportParameters.InnerControls.ExtendedCombo.TreeLinesForRootItem = false;
             // A Measure parent's value is also an IDimension, so it is passed as the dimension
@@ -1429,7 +1428,7 @@ namespace EvroLix.Forms.ReportWizard
           {
             this.lvReportParameters.InnerControls.ExtendedCombo.TreeLinesForRootItem = true;
             this.olapBrowser.SetStructureContext(rpnData.StructureContext as ICube);
-            this.olapBrowser.StructureMode = OlapStructureMode.DimensionHierarchyLevel | OlapStructureMode.HierarchyLevelMemberLevel | OlapStructureMode.LevelMember;
+            this.olapBrowser.StructureMode = OlapStructureMode.DimensionHierarchyLevel | OlapStructureMode.HierarchyLevelMemberLevel | OlapStructureMode.Level;
             this.olapBrowser.Attach();
           }
           else if (param.Parent.Type == ReportParameterType.Dimension)
@@ -1439,18 +1438,18 @@ namespace EvroLix.Forms.ReportWizard
             this.olapBrowser.StructureMode = OlapStructureMode.HierarchyLevelMember;
             this.olapBrowser.Attach();
           }
-          else if (param.Parent.Type == ReportParameterType.Measure)
+          else if (param.Parent.Type == ReportParameterType.MeasureDimension)
           {
             this.lvReportParameters.InnerControls.ExtendedCombo.TreeLinesForRootItem = true;
             this.olapBrowser.SetStructureContext(rpnData.StructureContext as IDimension);
-            this.olapBrowser.StructureMode = OlapStructureMode.MeasureHierarchy | OlapStructureMode.LevelMember;
+            this.olapBrowser.StructureMode = OlapStructureMode.MeasureHierarchy | OlapStructureMode.Level;
             this.olapBrowser.Attach();
           }
           else if (param.Parent.Type == ReportParameterType.Hierarchy)
           {
             this.lvReportParameters.InnerControls.ExtendedCombo.TreeLinesForRootItem = false;
             this.olapBrowser.SetStructureContext(rpnData.StructureContext as IHierarchy);
-            this.olapBrowser.StructureMode = OlapStructureMode.LevelMember;
+            this.olapBrowser.StructureMode = OlapStructureMode.Level;
           }
           else
           {
@@ -1460,7 +1459,7 @@ namespace EvroLix.Forms.ReportWizard
             this.olapBrowser.Attach();
           }
 
-          this.olapBrowser.SelectionStructureMode = OlapStructureMode.LevelMember;
+          this.olapBrowser.SelectionStructureMode = OlapStructureMode.Level;
           this.olapBrowser.Reload();
           this.olapBrowser.SelectItem(rpnData.BrowserItem as ILevel);
           return this.olapBrowser.ListViewDocument;
@@ -1487,7 +1486,7 @@ namespace EvroLix.Forms.ReportWizard
             this.olapBrowser.SetStructureContext(rpnData.StructureContext as IDimension);
             this.olapBrowser.StructureMode = OlapStructureMode.HierarchySet;
           }
-          else if (param.Parent.Type == ReportParameterType.Measure)
+          else if (param.Parent.Type == ReportParameterType.MeasureDimension)
           {
             this.lvReportParameters.InnerControls.ExtendedCombo.TreeLinesForRootItem = false;
             this.olapBrowser.SetStructureContext(rpnData.StructureContext as IDimension);
@@ -1520,7 +1519,7 @@ namespace EvroLix.Forms.ReportWizard
 
           return this.olapBrowser.ListViewDocument;
 
-        case ReportParameterType.Measure:
+        case ReportParameterType.MeasureDimension:
           this.lvReportParameters.InnerControls.ExtendedCombo.ShowNodeIcon = true;
           if (param.Parent.Type == ReportParameterType.Alias)
           {
@@ -1583,7 +1582,7 @@ namespace EvroLix.Forms.ReportWizard
 
           return this.memberBrowser.ListViewDocument;
 
-        case ReportParameterType.Service:
+        case ReportParameterType.ExportService:
           this.lvReportParameters.InnerControls.ExtendedCombo.ShowNodeIcon = true;
           this.lvReportParameters.InnerControls.ExtendedCombo.TreeLinesForRootItem = true;
 
@@ -1603,7 +1602,7 @@ namespace EvroLix.Forms.ReportWizard
             this.olapBrowser.Attach();
           }
 
-          this.olapBrowser.SelectionStructureMode = OlapStructureMode.ExportServiceExportService;
+          this.olapBrowser.SelectionStructureMode = OlapStructureMode.ExportService;
           this.olapBrowser.Reload();
           this.olapBrowser.SelectItem(rpnData.BrowserItem as IExportService);
           return this.olapBrowser.ListViewDocument;
@@ -1627,7 +1626,7 @@ namespace EvroLix.Forms.ReportWizard
 
       ColumnType columnType = node.GetColumnType((int)ParameterSettingsPage.ColumnIDs.Value);
 
-      if ((columnType == ColumnType.Combo) || (columnType == ColumnType.CheckboxSubControl))
+      if ((columnType == ColumnType.Combo) || (columnType == ColumnType.CheckBox))
       {
         IListBaseDocument comboDataDoc;
         bool result;
@@ -3379,7 +3378,7 @@ namespace EvroLix.Forms.ReportWizard
       IReportParameter mainParam = rpnData.ReportParameter;
 
       // numbers?
-      if (mainParam.Type == ReportParameterType.Number)
+      if (mainParam.Type == ReportParameterType.Numeric)
       {
         // would lead to a runtime exception if no number, so catch it
         try
@@ -3424,10 +3423,10 @@ namespace EvroLix.Forms.ReportWizard
       // what has changed?
       switch (mainParam.Type)
       {
-        case ReportParameterType.Bool:
-        case ReportParameterType.Number:
+        case ReportParameterType.Boolean:
+        case ReportParameterType.Numeric:
         case ReportParameterType.Operator:
-        case ReportParameterType.String:
+        case ReportParameterType.Text:
           {
             // Bool, Number, Operator and String rows take the cell text as is. Number text has
             // already been forced into a parseable form above.
@@ -3499,7 +3498,7 @@ namespace EvroLix.Forms.ReportWizard
             break;
           }
 
-        case ReportParameterType.Measure:
+        case ReportParameterType.MeasureDimension:
           {
             IDimension measure = this.olapBrowser.ActiveItem as IDimension;
             if (measure != null)
@@ -3536,7 +3535,7 @@ namespace EvroLix.Forms.ReportWizard
             break;
           }
 
-        case ReportParameterType.Service:
+        case ReportParameterType.ExportService:
           {
             IExportService service = this.olapBrowser.ActiveItem as IExportService;
             if (service != null)
@@ -3589,7 +3588,7 @@ namespace EvroLix.Forms.ReportWizard
             childrpnData.BrowserItem = null;
           }
 
-          if (childParam.Type == ReportParameterType.Number)
+          if (childParam.Type == ReportParameterType.Numeric)
           {
             child.SetColumnText((int)ParameterSettingsPage.ColumnIDs.Value, "0");
             childrpnData.NewVariableValue = "0";
@@ -3600,7 +3599,7 @@ namespace EvroLix.Forms.ReportWizard
             // default hierarchy. changeDim is cleared before the null checks, so a failed lookup
             // still uses up that one chance.
             if ((childParam.Type == ReportParameterType.Hierarchy)
-                && ((mainParam.Type == ReportParameterType.Dimension) || (mainParam.Type == ReportParameterType.Measure))
+                && ((mainParam.Type == ReportParameterType.Dimension) || (mainParam.Type == ReportParameterType.MeasureDimension))
                 && changeDim)
             {
               // hierarchy in dimension or measure
@@ -3853,8 +3852,8 @@ namespace EvroLix.Forms.ReportWizard
         return false;
       }
 
-      ReportParameterType parentType = ReportParameterType.String;
-      ReportParameterType childType = ReportParameterType.String;
+      ReportParameterType parentType = ReportParameterType.Text;
+      ReportParameterType childType = ReportParameterType.Text;
 
       IDatabaseAlias parentAlias = null;
       ICube parentCube = null;
@@ -3887,7 +3886,7 @@ namespace EvroLix.Forms.ReportWizard
         ReportParameterType.Alias, 
         ReportParameterType.Cube, 
         ReportParameterType.Dimension, 
-        ReportParameterType.Service, 
+        ReportParameterType.ExportService, 
         ReportParameterType.Hierarchy, 
         ReportParameterType.Level, 
         ReportParameterType.Set, 
@@ -3912,14 +3911,14 @@ namespace EvroLix.Forms.ReportWizard
 
       // Member values are kept as unique-name strings in BrowserItem, and strings match no listed
       // interface. Any pair involving them, or any type not in the table, passes without a check.
-      if ((parentType == ReportParameterType.String) || (childType == ReportParameterType.String))
+      if ((parentType == ReportParameterType.Text) || (childType == ReportParameterType.Text))
       {
         // no check
         return true;
       }
 
       // Sets, members and services cannot be parents of another value.
-      if ((parentType == ReportParameterType.Set) || (parentType == ReportParameterType.Member) || (parentType == ReportParameterType.Service))
+      if ((parentType == ReportParameterType.Set) || (parentType == ReportParameterType.Member) || (parentType == ReportParameterType.ExportService))
       {
         // no children
         return false;
@@ -3932,7 +3931,7 @@ namespace EvroLix.Forms.ReportWizard
         return false;
       }
 
-      if ((childType == ReportParameterType.Service) && (parentType != ReportParameterType.Alias))
+      if ((childType == ReportParameterType.ExportService) && (parentType != ReportParameterType.Alias))
       {
         // service must be child of alias
         return false;
@@ -4037,7 +4036,7 @@ namespace EvroLix.Forms.ReportWizard
             break;
           }
 
-        case ReportParameterType.Service:
+        case ReportParameterType.ExportService:
           {
             childService = child as IExportService;
             break;
@@ -4676,7 +4675,7 @@ namespace EvroLix.Forms.ReportWizard
         ReportParameterType type = (child.UserData as ReportParameterNodeData).ReportParameter.Type;
         // The displayed text is checked, not NewVariableValue. String and Member rows may be
         // empty; any other empty row counts as unset.
-        if ((child.GetColumnText((int)ParameterSettingsPage.ColumnIDs.Value).Length == 0) && (type != ReportParameterType.String) && (type != ReportParameterType.Member))
+        if ((child.GetColumnText((int)ParameterSettingsPage.ColumnIDs.Value).Length == 0) && (type != ReportParameterType.Text) && (type != ReportParameterType.Member))
         {
           return false;
         }

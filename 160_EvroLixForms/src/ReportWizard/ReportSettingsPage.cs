@@ -10,6 +10,8 @@ using EltaNor.Controls;
 using EltaNor.Forms;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
+using IFolder = EltaNor.ObjectModel.bridaLor.IFolder;
+using IReport = EltaNor.ObjectModel.bridaLor.IReport;
 
 namespace EvroLix.Forms.ReportWizard
 {
@@ -171,7 +173,7 @@ namespace EvroLix.Forms.ReportWizard
                 if (reportBrowser.ActiveFolder == null)
                     return Resources.Strings.ReportWizard_NoTargetFolderSelected;
                 // Only Cubeview folders can take a report.
-                if (reportBrowser.ActiveFolder.Type != FolderType.Cubeview)
+                if (reportBrowser.ActiveFolder.Type != FolderType.Standard)
                     return Resources.Strings.ReportWizard_NoTargetFolderSelected;
 
                 // check report name
@@ -188,7 +190,7 @@ namespace EvroLix.Forms.ReportWizard
                     return string.Format(Resources.Strings.Error_TooLongReportDescription, 200);
 
                 // check folder permissions
-                if (!_editExisting && (_pageData.Folder.Permission == (_pageData.Folder.Permission & RepositoryPermission.Read)))
+                if (!_editExisting && (_pageData.Folder.Permission == (_pageData.Folder.Permission & ObjectPermissionAccess.Read)))
                     return Resources.Strings.ReportWizard_NoPermissionToModifyFolder;
 
                 // check if style selected
@@ -249,7 +251,7 @@ namespace EvroLix.Forms.ReportWizard
             if (reportBrowser.ActiveFolder == null)
                 return false;
             // This repeats the ErrorText checks as a yes/no answer used before advancing.
-            if (reportBrowser.ActiveFolder.Type != FolderType.Cubeview)
+            if (reportBrowser.ActiveFolder.Type != FolderType.Standard)
                 return false;
 
             // check report name
@@ -264,7 +266,7 @@ namespace EvroLix.Forms.ReportWizard
                 return false;
 
             // check folder permissions
-            if (!_editExisting && (_pageData.Folder.Permission == (_pageData.Folder.Permission & RepositoryPermission.Read)))
+            if (!_editExisting && (_pageData.Folder.Permission == (_pageData.Folder.Permission & ObjectPermissionAccess.Read)))
                 return false;
 
             // check if style selected
@@ -333,7 +335,7 @@ namespace EvroLix.Forms.ReportWizard
                 // In edit mode the button stays as InitializeTextsAndButton left it, which is
                 // disabled.
                 btnCreate.Enabled = reportBrowser.ActiveFolder != null &&
-                    reportBrowser.ActiveFolder.Type == FolderType.Cubeview;
+                    reportBrowser.ActiveFolder.Type == FolderType.Standard;
             }
 
             // A null selection leaves the previously chosen folder in _pageData.Folder.
@@ -367,7 +369,7 @@ namespace EvroLix.Forms.ReportWizard
 
         private void btnCreate_Click(object s, EventArgs a)
         {
-            if (reportBrowser.ActiveFolder != null && reportBrowser.ActiveFolder.Type == FolderType.Cubeview)
+            if (reportBrowser.ActiveFolder != null && reportBrowser.ActiveFolder.Type == FolderType.Standard)
             {
                 using (NewObjectForm nof = new NewObjectForm(_connection.Parent, reportBrowser.ActiveFolder))
                 {
@@ -391,14 +393,14 @@ namespace EvroLix.Forms.ReportWizard
             // The destination browser works on the target connection, while the style combo uses
             // the source connection.
             reportBrowser.ApplicationConnection = _targetConnection;
-            reportBrowser.Document.StructureMode = ReportingStructureMode.ReportFolder | ReportingStructureMode.Favorites;
-            reportBrowser.Document.SelectionStructureMode = ReportingStructureMode.ReportFolder;
+            reportBrowser.Document.StructureMode = ReportingStructureMode.StandardFolder | ReportingStructureMode.None;
+            reportBrowser.Document.SelectionStructureMode = ReportingStructureMode.StandardFolder;
             reportBrowser.Reload();
 
             cbReportBrowser.ApplicationConnection = _connection;
             cbReportBrowser.Document.StructureMode = ReportingStructureMode.StyleFolder
-                | ReportingStructureMode.Reports | ReportingStructureMode.Favorites;
-            cbReportBrowser.Document.SelectionStructureMode = ReportingStructureMode.Reports;
+                | ReportingStructureMode.StandardReportPath | ReportingStructureMode.None;
+            cbReportBrowser.Document.SelectionStructureMode = ReportingStructureMode.StandardReportPath;
             cbReportBrowser.Reload();
         }
 
@@ -430,7 +432,7 @@ namespace EvroLix.Forms.ReportWizard
             else
             {
                 // select first cubeview folder
-                reportBrowser.SelectFirstItem(ReportingStructureMode.ReportFolder);
+                reportBrowser.SelectFirstItem(ReportingStructureMode.StandardFolder);
                 IFolder selectedFolder = reportBrowser.SelectedFolders[0];
                 if (selectedFolder != null)
                 {
@@ -493,7 +495,7 @@ namespace EvroLix.Forms.ReportWizard
             else
             {
                 btnCreate.Enabled = (reportBrowser.ActiveFolder != null) &&
-                                (reportBrowser.ActiveFolder.Type == FolderType.Cubeview);
+                                (reportBrowser.ActiveFolder.Type == FolderType.Standard);
             }
         }
         #endregion

@@ -6,11 +6,12 @@ using QuateTo.Tools;
 using QuateTo.Controls;
 using QuateTo.Controls.Forms;
 using EvroLix.Application;
-using EvroLix.Web.InteropClient;
 using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.Forms;
+using WizardForm = EltaNor.Forms.WizardForm;
 using EltaNor.ObjectModel.bridaLor;
+using IReport = EltaNor.ObjectModel.bridaLor.IReport;
 using EltaNor.ObjectModel.bridaLor.Engine;
 using EltaNor.ObjectModel;
 using AlnoLix.ObjectModel;
@@ -132,7 +133,7 @@ namespace EvroLix.Forms.ReportWizard
 
             this.ShowInTaskbar = false;
             this.Text = Forms.Resources.Strings.ReportWizard_Caption;
-            this.CaptionImage = ImageManager.Singleton.GetImage(Images.obj09079, (int)IconScales.Icon20);
+            this.CaptionImage = ImageManager.Singleton.GetImage(Images.obj09079, 1);
             this.ShowCaptionImage = this.ShowCaption = this.ShowLogo = !pageData.IsReportView;
             this.CancelWithEscape = true;
 
@@ -187,7 +188,7 @@ namespace EvroLix.Forms.ReportWizard
                         else
                         {
                             // A new report is only rolled back when still checked out.
-                            if ((pageData.Report).CheckStatus == DWCore.ObjectModel.CheckStatus.CheckedOut)
+                            if ((pageData.Report).CheckStatus == AlnoLix.ObjectModel.CheckStatus.CheckedOutByMe)
                             {
                                 pageData.Report.UndoCheckOut();
                             }

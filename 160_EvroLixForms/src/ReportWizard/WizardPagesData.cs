@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
+using IFolder = EltaNor.ObjectModel.bridaLor.IFolder;
 
 namespace EvroLix.Forms.ReportWizard
 {
@@ -158,7 +159,7 @@ namespace EvroLix.Forms.ReportWizard
             // Only folders still checked out are released; others are left as they are.
             foreach (IFolder f in newAddedFolders)
             {
-                if (f.CheckStatus == DWCore.ObjectModel.CheckStatus.CheckedOut)
+                if (f.CheckStatus == AlnoLix.ObjectModel.CheckStatus.CheckedOutByMe)
                 {
                     f.UndoCheckOut(false);
                 }

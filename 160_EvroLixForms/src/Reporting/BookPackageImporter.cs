@@ -51,7 +51,7 @@ namespace EvroLix.Forms.Reporting
 				if ( info.ObjectType == ContextObjectType.AttributeDisposition ||
 					info.ObjectType == ContextObjectType.EngineDisposition)
 				{
-					action = ImportAction.Skip;
+					action = ImportAction.SkipObject;
 					// Returns true when action has been set, and false to leave the default action
 					// unchanged.
 					return true;

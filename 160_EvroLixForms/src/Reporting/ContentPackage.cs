@@ -5,13 +5,19 @@ using System.Linq;
 using System.Text;
 using QuateTo.ObjectModel;
 using QuateTo.Tools;
-using QuateTo.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 using Torvodex.Olap.ObjectModel;
 using EvroLix.Application;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
+using IReportCatalog = EltaNor.ObjectModel.bridaLor.IReportCatalog;
+using ReportType = EltaNor.ObjectModel.bridaLor.ReportType;
+using IFolder = EltaNor.ObjectModel.bridaLor.IFolder;
 using SC=EvroLix.Forms.Resources.Strings;
+using ZalneZa.Common.Content;
+using ZalneZa.Common.Extenders;
+using IMessageStack = EltaNor.Common.IMessageStack;
 
 namespace EvroLix.Forms.Reporting
 {
@@ -212,7 +218,7 @@ namespace EvroLix.Forms.Reporting
         {
             // Built-in folders and folders of another type are ignored. Only user folders of the
             // report type are registered.
-            if (folder == null || folder.Type != FolderType.Report || folder.IsBuiltIn) return;
+            if (folder == null || folder.Type != FolderType.Standard || folder.IsBuiltIn) return;
 
             RegisterFolder(folder);
         }
@@ -223,9 +229,9 @@ namespace EvroLix.Forms.Reporting
         /// <param name="report">The report to add.</param>
         public void AddReport(IReportBase report)
         {
-            // Only the Norwegian, Enterprise and DataView report types are accepted. Any other
+            // Only standard, style and template reports are accepted. Any other
             // type is silently ignored.
-            if (report == null || (report.Type != ReportType.Norwegian && report.Type != ReportType.Enterprise && report.Type != ReportType.DataView))
+            if (report == null || (report.Type != ReportType.Standard && report.Type != ReportType.Style && report.Type != ReportType.Template))
                 return;
 
             if (_reports == null) _reports = new List<IReportBase>();
@@ -548,7 +554,7 @@ namespace EvroLix.Forms.Reporting
             ReportPackage p;
             // First throws InvalidOperationException when the catalog has no root folder of the
             // required type.
-            if (!ReadReportPackage(zip, properties, KeyReports, catalog.Folders.First(f => f.Type == FolderType.Report), out p))
+            if (!ReadReportPackage(zip, properties, KeyReports, catalog.Folders.First(f => f.Type == FolderType.Standard), out p))
                 return false;
             ReportPackage = p;
 
@@ -568,7 +574,7 @@ namespace EvroLix.Forms.Reporting
             IReportCatalog catalog = _session.Connection.Connection.ReportCatalog.RealReporting;
             ReportPackage p;
 
-            if (!WriteReportPackage(zip, catalog.Folders.First(f => f.Type == FolderType.Report), _reports, out p))
+            if (!WriteReportPackage(zip, catalog.Folders.First(f => f.Type == FolderType.Standard), _reports, out p))
             {
                 MessageStack.Add(MessageLevel.Error, SC.Error_Export_ReportPackage_Standard);
                 return false;

@@ -9,6 +9,8 @@ using QuaneRaControls;
 using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.ObjectModel.bridaLor;
+using IReport = EltaNor.ObjectModel.bridaLor.IReport;
+using IFolder = EltaNor.ObjectModel.bridaLor.IFolder;
 using EltaNor.ObjectModel;
 using QuateTo.SplashScreen;
 using AlnoLix.ObjectModel;
@@ -110,10 +112,10 @@ namespace EvroLix.Forms.Reporting
             this.ldPOVs.AllowNodeDeleting = true;
             this.ldPOVs.AllowSubControls = true;
             this.ldPOVs.DataBufferSize = -1;
-            this.ldPOVs.NodeEditMode = QuaneRaControls.EditMode.ComboBoxExt | QuaneRaControls.EditMode.CheckBox | QuaneRaControls.EditMode.ButtonSubControl;
+            this.ldPOVs.NodeEditMode = QuaneRaControls.EditMode.ColumnEdit;
             this.ldPOVs.ShowChildrensOfInvisibleNode = false;
             this.ldPOVs.SortingComparer = null;
-            this.ldPOVs.SortingMode = QuaneRaControls.SortMode.OwnerDraw;
+            this.ldPOVs.SortingMode = QuaneRaControls.SortMode.Custom;
             this.ldPOVs.SortingOrder = QuaneRaControls.SortOrder.Ascending;
             // 
             // buttonClose
@@ -194,8 +196,8 @@ namespace EvroLix.Forms.Reporting
 			this.Text = String.Format(this.Text, folder.LocalizedName);
 			browser.ApplicationConnection = connection;
 			browser.SelectionMode = SelectionMode.One;
-			browser.Document.StructureMode = ReportingStructureMode.Folders | ReportingStructureMode.Reports;
-			browser.Document.SelectionStructureMode = ReportingStructureMode.Folders | ReportingStructureMode.Reports;
+			browser.Document.StructureMode = ReportingStructureMode.Folder | ReportingStructureMode.StandardReportPath;
+			browser.Document.SelectionStructureMode = ReportingStructureMode.Folder | ReportingStructureMode.StandardReportPath;
 			browser.SelectionChanged += new EventHandler(browser_SelectionChanged);
 			browser.Document.SetStructureContext(folder);
 			browser.Reload(false);
@@ -249,10 +251,10 @@ namespace EvroLix.Forms.Reporting
 			switch (id)
 			{
 				case CommandIds.AddNode:
-					this.lvPOVs.ExecuteCommand(ListViewCommands.MovePrevLevel);
+					this.lvPOVs.ExecuteCommand(ListViewCommands.AddNode);
 					return true;
 				case CommandIds.RemoveNode:
-					this.lvPOVs.ExecuteCommand(ListViewCommands.MoveNextLevel);
+					this.lvPOVs.ExecuteCommand(ListViewCommands.RemoveNode);
 					return true;
 				case CommandIds.MoveUp:
 					this.UpClick();
@@ -396,19 +398,19 @@ namespace EvroLix.Forms.Reporting
 					// types tested here. Any other type passes.
 					if (!pov.List.IsVariable)
 					{
-						if ((pov.List.Type & ListTypes.Multidimensional) == ListTypes.Multidimensional)
+						if ((pov.List.Type & ListType.Olap) == ListType.Olap)
 						{
 							isAliasOk = (((pov.List as IOlapList).Alias != null));
 						}
-						else if ((pov.List.Type & ListTypes.Relational) == ListTypes.Relational)
+						else if ((pov.List.Type & ListType.Relational) == ListType.Relational)
 						{
 							isAliasOk = ((pov.List as IRelationalList).Alias != null);
 						}
-						else if ((pov.List.Type & ListTypes.Excel) == ListTypes.Excel)
+						else if ((pov.List.Type & ListType.DataLink) == ListType.DataLink)
 						{
 							isAliasOk = ((pov.List as IDataLinkList).Alias != null);
 						}
-						else if ((pov.List.Type & ListTypes.BISOlap) == ListTypes.BISOlap)
+						else if ((pov.List.Type & ListType.BIS) == ListType.BIS)
 						{
 							isAliasOk = ((pov.List as IBISList).Alias != null);
 						}
@@ -622,7 +624,7 @@ namespace EvroLix.Forms.Reporting
 		{
 			// Name editing and the rename button for the unique name are offered only on the root
 			// folder. In subfolders and reports those cells are read-only.
-			ColumnType[] types = new ColumnType[] { RootFolderSelected ? ColumnType.Edit : ColumnType.Readonly, RootFolderSelected ? ColumnType.ButtonEx : ColumnType.Readonly, ColumnType.CheckBox, ColumnType.ComboBoxEx };
+			ColumnType[] types = new ColumnType[] { RootFolderSelected ? ColumnType.EditBox : ColumnType.StaticText, RootFolderSelected ? ColumnType.EditBoxWithButton : ColumnType.StaticText, ColumnType.CheckBox, ColumnType.ExtendedComboBox };
 			string[] texts = new string[] { string.Empty, string.Empty, string.Empty, string.Empty };
 			texts[0] = pov.Name.LocalizedText;
 			texts[1] = pov.UniqueName;
@@ -642,16 +644,16 @@ namespace EvroLix.Forms.Reporting
 			// empty string.
 			if (pov.InheritSettings)
 			{
-				return MemberBrowserDocumentBase.GetExtraItemText(MemberBrowserExtraItems.InheritFromInform);
+				return MemberBrowserDocumentBase.GetExtraItemText(MemberBrowserExtraItems.Inherit);
 			}
 			else
 			{
 				switch (pov.SelectionMode)
 				{
 					case POVSelectionMode.All:
-						return MemberBrowserDocumentBase.GetExtraItemText(MemberBrowserExtraItems.AllMembers);
+						return MemberBrowserDocumentBase.GetExtraItemText(MemberBrowserExtraItems.AllElements);
 					case POVSelectionMode.NA:
-						return MemberBrowserDocumentBase.GetExtraItemText(MemberBrowserExtraItems.NA);
+						return MemberBrowserDocumentBase.GetExtraItemText(MemberBrowserExtraItems.NoValue);
 					case POVSelectionMode.UserDefined:
 						return GetStringForPOVSelectionUserDefinedMode(pov);
 				}
@@ -663,7 +665,7 @@ namespace EvroLix.Forms.Reporting
 		{
 			if (pov.List != null)
 			{
-				if ((pov.List.Type & ListTypes.Multidimensional) == ListTypes.Multidimensional)
+				if ((pov.List.Type & ListType.Olap) == ListType.Olap)
 				{
 					var OLAPList = pov.List as IOlapList;
 					// A variable list shows the member caption when a calculated hierarchy exists,
@@ -684,7 +686,7 @@ namespace EvroLix.Forms.Reporting
 						return pov.Selection;
 					}
 				}
-				else if ((pov.List.Type & ListTypes.XDimension) == ListTypes.XDimension)
+				else if ((pov.List.Type & ListType.String) == ListType.String)
 				{
 					return (pov.List as IStringList).GetCalculatedHierarchy().GetMemberCaption(pov.Selection);
 				}
@@ -713,7 +715,7 @@ namespace EvroLix.Forms.Reporting
 				if (RootFolderSelected)
 				{
 					string[] texts = new string[] { Resources.Strings.POV_AddPov, string.Empty, string.Empty, string.Empty };
-					ColumnType[] types = new ColumnType[] { ColumnType.Readonly, ColumnType.Readonly, ColumnType.Readonly, ColumnType.Readonly };
+					ColumnType[] types = new ColumnType[] { ColumnType.StaticText, ColumnType.StaticText, ColumnType.StaticText, ColumnType.StaticText };
 					ITreeNodeExt2 node = ((ITreeNodeExt2)this.ldPOVs.RootNode).AddChild(String.Empty, texts, types);
 
 					node.ItemColor = SystemColors.ControlDark;
@@ -743,7 +745,7 @@ namespace EvroLix.Forms.Reporting
 			}
 			// The folder is checked out only if it is not already checked out. If the check-out
 			// fails, Delete is never attempted and false is returned.
-			bool checkedOut = SelectedFolder.CheckStatus == DWCore.ObjectModel.CheckStatus.CheckedOut;
+			bool checkedOut = SelectedFolder.CheckStatus == AlnoLix.ObjectModel.CheckStatus.CheckedOutByMe;
 			if (!checkedOut)
 			{
 				checkedOut = SelectedFolder.CheckOut(true);
@@ -836,7 +838,7 @@ namespace EvroLix.Forms.Reporting
 
 					_memberBrowserDocs.Add(pov.List.ID, doc);
 
-					doc.ExtraItems = MemberBrowserExtraItems.AllMembers | MemberBrowserExtraItems.NA | MemberBrowserExtraItems.InheritFromInform;
+					doc.ExtraItems = MemberBrowserExtraItems.AllElements | MemberBrowserExtraItems.NoValue | MemberBrowserExtraItems.Inherit;
 					doc.ShowExtraItems = true; 
 					doc.ShowIcons = false;
 					doc.List = pov.List;
@@ -849,15 +851,15 @@ namespace EvroLix.Forms.Reporting
 				MemberBrowserExtraItems hilitedItem = MemberBrowserExtraItems.None;
 				if (pov.InheritSettings)
 				{
-					hilitedItem = MemberBrowserExtraItems.InheritFromInform;
+					hilitedItem = MemberBrowserExtraItems.Inherit;
 				}
 				else if (pov.SelectionMode == POVSelectionMode.All)
 				{
-					hilitedItem = MemberBrowserExtraItems.AllMembers;
+					hilitedItem = MemberBrowserExtraItems.AllElements;
 				}
 				else if (pov.SelectionMode == POVSelectionMode.NA)
 				{
-					hilitedItem = MemberBrowserExtraItems.NA;
+					hilitedItem = MemberBrowserExtraItems.NoValue;
 				}
 
 				if (hilitedItem != MemberBrowserExtraItems.None)
@@ -870,7 +872,7 @@ namespace EvroLix.Forms.Reporting
 				}
 
 				// show the inherit from inform option only if the folder is a real folder.
-				doc.ShowExtraItem(MemberBrowserExtraItems.InheritFromInform, !RootFolderSelected);
+				doc.ShowExtraItem(MemberBrowserExtraItems.Inherit, !RootFolderSelected);
 
 				node.SetComboBoxExtControlData(
 					columnID,
@@ -887,7 +889,7 @@ namespace EvroLix.Forms.Reporting
 			if (columnID == (int)Columns.UniqueName)
 			{
 				// The unique name is checked by UniqueNameValidator with a length limit of 50.
-				if (!UniqueNameValidator.IsValid(this.ApplicationContext.Messages,(string)newValue, 50, UniqueNameType.POV))
+				if (!UniqueNameValidator.IsValid(this.ApplicationContext.Messages,(string)newValue, 50, UniqueNameType.PointOfViewName))
 				{
 					return false;
 				}
@@ -950,13 +952,13 @@ namespace EvroLix.Forms.Reporting
 							case MemberBrowserExtraItems.Loading:
 								//ignore this item !
 								break;
-							case MemberBrowserExtraItems.AllMembers:
+							case MemberBrowserExtraItems.AllElements:
 								pov.SelectionMode = POVSelectionMode.All;
 								break;
-							case MemberBrowserExtraItems.NA:
+							case MemberBrowserExtraItems.NoValue:
 								pov.SelectionMode = POVSelectionMode.NA;
 								break;
-							case MemberBrowserExtraItems.InheritFromInform:
+							case MemberBrowserExtraItems.Inherit:
 								pov.InheritSettings = true;
 								break;
 						}

@@ -6,6 +6,7 @@ using EltaNor.Common;
 using EltaNor.Forms;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
+using IReportCatalog = EltaNor.ObjectModel.bridaLor.IReportCatalog;
 using EvroLix.Application;
 
 namespace EvroLix.Forms.Reporting

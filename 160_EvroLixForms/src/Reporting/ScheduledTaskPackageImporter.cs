@@ -25,7 +25,7 @@ namespace EvroLix.Forms.Reporting
 		/// </summary>
 		protected override bool OnImportObject(ImportedObjectInformation info, ref ImportAction action)
 		{
-			if (pasteMode && info.ObjectType == ContextObjectType.Job)
+			if (pasteMode && info.ObjectType == ContextObjectType.ScheduledTask)
 			{
 				action = ImportAction.Update;
 				return true;

@@ -73,9 +73,9 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 			                                 		new EnumNodeItem<ScheduleOutputFormat>(ScheduleOutputFormat.Html,
 			                                 		                                       EnumExtender.Caption(
 			                                 		                                       	ScheduleOutputFormat.Html)),
-			                                 		new EnumNodeItem<ScheduleOutputFormat>(ScheduleOutputFormat.Acrobat,
+			                                 		new EnumNodeItem<ScheduleOutputFormat>(ScheduleOutputFormat.Pdf,
 			                                 		                                       EnumExtender.Caption(
-			                                 		                                       	ScheduleOutputFormat.Acrobat)),
+			                                 		                                       	ScheduleOutputFormat.Pdf)),
 			                                 		new EnumNodeItem<ScheduleOutputFormat>(ScheduleOutputFormat.Csv,
 			                                 		                                       EnumExtender.Caption(
 			                                 		                                       	ScheduleOutputFormat.Csv)),
@@ -170,7 +170,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 
 			// The path box is filled only for directory targets; for other targets it keeps its
 			// current text.
-			if (task.DeliveryTarget == FileDeliveryTarget.Directory)
+			if (task.DeliveryTarget == FileDeliveryTarget.FileSystem)
 			{
 				// Fill the textbox containing the output path:
 				// If there is no destination given, we provide one.
@@ -265,7 +265,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 			task = ScheduledTask.Definition as IScheduledTaskExport;
 
 			// The target is always set to Directory, whatever LoadContent found.
-			task.DeliveryTarget = FileDeliveryTarget.Directory;
+			task.DeliveryTarget = FileDeliveryTarget.FileSystem;
 
 			String destination = textOutputPath.Text;
 

@@ -38,24 +38,24 @@ namespace EvroLix.Forms.ScheduledTaskProperties
             // Captions come from the enum, so the list order sets the order shown in the
             // drop-down.
             cbSuffix.Items.AddRange(new object[] {
-                new Reporting.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.None, NameGenerationMode.None.Caption()),
-                new Reporting.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.DisplayName, NameGenerationMode.DisplayName.Caption()),
-                new Reporting.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.Identifier, NameGenerationMode.Identifier.Caption()),
-                new Reporting.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.UniqueName, NameGenerationMode.UniqueName.Caption()),
+                new EltaNor.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.None, NameGenerationMode.None.Caption()),
+                new EltaNor.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.DisplayName, NameGenerationMode.DisplayName.Caption()),
+                new EltaNor.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.Identifier, NameGenerationMode.Identifier.Caption()),
+                new EltaNor.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.UniqueName, NameGenerationMode.UniqueName.Caption()),
             });
 
             // Uses the same modes as the suffix list, but None carries a "do not create
             // subfolders" caption here.
             cbSubFolderMode.Items.AddRange(new object[] {
-                new Reporting.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.None, Resources.Strings.NameGenerationModeDoNotCreateSubFolders),
-                new Reporting.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.DisplayName, NameGenerationMode.DisplayName.Caption()),
-                new Reporting.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.Identifier, NameGenerationMode.Identifier.Caption()),
-                new Reporting.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.UniqueName, NameGenerationMode.UniqueName.Caption()),
+                new EltaNor.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.None, Resources.Strings.NameGenerationModeDoNotCreateSubFolders),
+                new EltaNor.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.DisplayName, NameGenerationMode.DisplayName.Caption()),
+                new EltaNor.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.Identifier, NameGenerationMode.Identifier.Caption()),
+                new EltaNor.Controls.EnumNodeItem<NameGenerationMode>(NameGenerationMode.UniqueName, NameGenerationMode.UniqueName.Caption()),
             });
 
             cbDeliveryTarget.Items.AddRange(new object[] {
-                new Reporting.Controls.EnumNodeItem<FileDeliveryTarget>(FileDeliveryTarget.None, FileDeliveryTarget.None.Caption()),
-                new Reporting.Controls.EnumNodeItem<FileDeliveryTarget>(FileDeliveryTarget.Local, FileDeliveryTarget.Local.Caption()),
+                new EltaNor.Controls.EnumNodeItem<FileDeliveryTarget>(FileDeliveryTarget.None, FileDeliveryTarget.None.Caption()),
+                new EltaNor.Controls.EnumNodeItem<FileDeliveryTarget>(FileDeliveryTarget.FileSystem, FileDeliveryTarget.FileSystem.Caption()),
             });
         }
 
@@ -72,7 +72,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
         {
             // The Type guard runs before Definition is read, because Definition is null when the
             // task definition is not an IScheduledTaskExport.
-            if (ScheduledTask.Type != ScheduleType.FileSystem)
+            if (ScheduledTask.Type != ScheduleType.Export)
                 return;
             SelectComboItem(cbSuffix, Definition.FilenameSuffix);
             cbCompress.Checked = Definition.CompressFiles;
@@ -81,9 +81,9 @@ namespace EvroLix.Forms.ScheduledTaskProperties
             tbDestination.Text = Definition.Destination;
             SelectComboItem(cbSubFolderMode, Definition.SubFolderMode);
             cbOverwriteFiles.Checked = Definition.OverwriteFiles;
-            // Only ValueMode.Parameter counts as dynamic; any other mode loads as a literal
+            // Only ValueMode.Dynamic counts as dynamic; any other mode loads as a literal
             // destination.
-            cbDynamicDestination.Checked = (Definition.DestinationValueMode == ValueMode.Parameter);
+            cbDynamicDestination.Checked = (Definition.DestinationValueMode == ValueMode.Dynamic);
             UpdateControls();
         }
 
@@ -91,18 +91,18 @@ namespace EvroLix.Forms.ScheduledTaskProperties
         {
             // Dynamic destination is offered only when a delivery target is chosen and the editor
             // has a dynamic book.
-            Enabled = !Editor.ReadOnly && ScheduledTask.Type == ScheduleType.FileSystem;
+            Enabled = !Editor.ReadOnly && ScheduledTask.Type == ScheduleType.Export;
             cbDynamicDestination.Enabled = GetComboSelection(cbDeliveryTarget, FileDeliveryTarget.None) != FileDeliveryTarget.None && 
                 ((ScheduledTaskEditor)Editor).HasDynamicBook;
             // Clearing the check when it is unavailable keeps SaveContent from storing
-            // ValueMode.Parameter for a destination that cannot be dynamic.
+            // ValueMode.Dynamic for a destination that cannot be dynamic.
             if (!cbDynamicDestination.Enabled)
                 cbDynamicDestination.Checked = false;
         }
 
         protected override bool ValidateContent()
         {
-            if (ScheduledTask.Type != ScheduleType.FileSystem)
+            if (ScheduledTask.Type != ScheduleType.Export)
                 return true;
 
             // Trim makes a whitespace-only archive name count as empty.
@@ -120,7 +120,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 
         protected override bool SaveContent(bool fullSave)
         {
-            if (ScheduledTask.Type != ScheduleType.FileSystem)
+            if (ScheduledTask.Type != ScheduleType.Export)
                 return true;
 
             Definition.FilenameSuffix = GetComboSelection(cbSuffix, NameGenerationMode.None);
@@ -131,7 +131,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
             Definition.DeliveryTarget = GetComboSelection(cbDeliveryTarget, FileDeliveryTarget.None);
             Definition.Destination = tbDestination.Text;
             // An unchecked box always saves Literal.
-            Definition.DestinationValueMode = cbDynamicDestination.Checked ? ValueMode.Parameter : ValueMode.Literal;
+            Definition.DestinationValueMode = cbDynamicDestination.Checked ? ValueMode.Dynamic : ValueMode.Static;
             Definition.SubFolderMode = GetComboSelection(cbSubFolderMode, NameGenerationMode.None);
             Definition.OverwriteFiles = cbOverwriteFiles.Checked;
             UpdateControls();

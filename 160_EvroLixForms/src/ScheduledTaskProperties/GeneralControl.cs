@@ -6,6 +6,7 @@ using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
+using ReportType = EltaNor.ObjectModel.bridaLor.ReportType;
 using EvroLix.Application;
 using EvroLix.Forms.ReportBooks;
 using EvroLix.Forms.Resources;
@@ -354,17 +355,17 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 
 			// Initialize controls
 			browserSingleReport.ApplicationConnection = Connection;
-			browserSingleReport.Document.StructureMode = ReportingStructureMode.DefinitionElementNotExpandable
-			                                             | ReportingStructureMode.ReportDefinition
-			                                             | ReportingStructureMode.LocalReports;
-			browserSingleReport.Document.SelectionStructureMode = ReportingStructureMode.Reserved | ReportingStructureMode.LocalReports | ReportingStructureMode.ReportDefinition;
+			browserSingleReport.Document.StructureMode = ReportingStructureMode.None
+			                                             | ReportingStructureMode.StandardReport
+			                                             | ReportingStructureMode.StandardReportPath;
+			browserSingleReport.Document.SelectionStructureMode = ReportingStructureMode.None | ReportingStructureMode.StandardReportPath | ReportingStructureMode.StandardReport;
 			browserSingleReport.Reload(true);
 
 			bookBrowser.Connection = Connection;
 			bookBrowser.Document.ExpandRootElements = true;
 			// Set initial structure mode
-			bookBrowser.Document.StructureMode = BookStructureMode.DefinitionElementNotExpandable | BookStructureMode.LocalBooks | BookStructureMode.DefaultBooks;
-			bookBrowser.Document.SelectionStructureMode = BookStructureMode.DefinitionElementNotSelectable | BookStructureMode.LocalBooks | BookStructureMode.DefaultBooks;
+			bookBrowser.Document.StructureMode = BookStructureMode.None | BookStructureMode.ReportBook | BookStructureMode.BookFolder;
+			bookBrowser.Document.SelectionStructureMode = BookStructureMode.None | BookStructureMode.ReportBook | BookStructureMode.BookFolder;
 			// Only books that can be used for scheduling are offered.
 			bookBrowser.Document.CustomBookFilter = b => b.CanUseForScheduling;
 			// This is subscribed here rather than in SinkFieldChangedEvents. The handler guards
@@ -372,7 +373,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 			bookBrowser.SelectionChanged += OnReportBookSelectionChanged;
 
 			// Set text editor context
-			textsEditorName.SetMode(TextsEditor.Mode.Single);
+			textsEditorName.SetMode(TextsEditor.Mode.Light);
 		}
 
 		#endregion
@@ -424,12 +425,12 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 			{
 				switch (ScheduledTask.Book.Type)
 				{
-					case ScheduledTaskBookType.AbstractBook:
+					case ScheduledTaskBookType.GlobalBook:
 						rbContentReportBook.Checked = true;
 						// The "as" cast yields null when the definition is not an IBook.
 						bookBrowser.Document.Select(ScheduledTask.Book.Definition as ReportBook);
 						break;
-					case ScheduledTaskBookType.DefaultBook:
+					case ScheduledTaskBookType.LocalBook:
 						rbContentReportBook.Checked = true;
 						bookBrowser.Text = Strings.LocalBookSelection;
 						break;
@@ -492,14 +493,14 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 			{
 				// The stored target type must agree with the checked radio. A single report stored
 				// while "report book" is checked is rejected.
-				if (ScheduledTask.Book.Type != ScheduledTaskBookType.DefaultBook
-						&& ScheduledTask.Book.Type != ScheduledTaskBookType.AbstractBook)
+				if (ScheduledTask.Book.Type != ScheduledTaskBookType.LocalBook
+						&& ScheduledTask.Book.Type != ScheduledTaskBookType.GlobalBook)
 				{
 					AddError(rbContentReportBook, Strings.Error_ScheduledTask_NoBookSelected);
 				}
 				// This is rechecked even though the browser filters on CanUseForScheduling,
 				// because a loaded task can already hold a book that fails it.
-				if ((ScheduledTask.Book.Type == ScheduledTaskBookType.AbstractBook) && !((IBook)ScheduledTask.Book.Definition).CanUseForScheduling)
+				if ((ScheduledTask.Book.Type == ScheduledTaskBookType.GlobalBook) && !((IBook)ScheduledTask.Book.Definition).CanUseForScheduling)
 				{
 					AddError(rbContentReportBook, Strings.Error_ScheduledTask_InvalidBookSelected);
 				}
@@ -537,8 +538,8 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 			ScheduledTask.IsEnabled = cbEnabled.Checked;
 			// An empty combo selection is saved as Undefined, or as null for the authentication
 			// provider.
-			ScheduledTask.Type = GetComboSelection(cbType, ScheduleType.Undefined);
-			ScheduledTask.OutputFormat = GetComboSelection(cbOutputFormat, ScheduleOutputFormat.Undefined);
+			ScheduledTask.Type = GetComboSelection(cbType, ScheduleType.Unknown);
+			ScheduledTask.OutputFormat = GetComboSelection(cbOutputFormat, ScheduleOutputFormat.Unknown);
 			ScheduledTask.RunAsUserAuthentication = GetComboSelection<ISsoProvider>(cbAuthenticationType, null);
 			ScheduledTask.RunAsUserName = tbUserName.Text;
 			ScheduledTask.RunAsUserPassword = tbPassword.Text;
@@ -660,7 +661,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 		{
 			if (ScheduledTask.Book.Definition != null)
 			{
-				if (ScheduledTask.Book.Type == ScheduledTaskBookType.AbstractBook)
+				if (ScheduledTask.Book.Type == ScheduledTaskBookType.GlobalBook)
 				{
 					// Make local to allow modifying the report book without affecting report book object in the Repository
 					ScheduledTask.Book.MakeBookLocal();
@@ -669,7 +670,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 
 				// Before showing the editor, copy the original layout because editor will change under it
 				if (ScheduledTask.Book.Type == ScheduledTaskBookType.SingleReport
-					&& ScheduledTask.Book.Definition.ReportLayoutMode == ReportLayoutMode.BookReportLayout)
+					&& ScheduledTask.Book.Definition.ReportLayoutMode == ReportLayoutMode.FromBook)
 				{
 					// The layout action is optional and is null when the parameterless constructor
 					// was used. The layout is captured before StartEdit and before the editor
@@ -728,10 +729,10 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 			{
 				switch (ScheduledTask.Book.Type)
 				{
-					case ScheduledTaskBookType.None:
+					case ScheduledTaskBookType.Unknown:
 						break;
-					case ScheduledTaskBookType.AbstractBook:
-					case ScheduledTaskBookType.DefaultBook:
+					case ScheduledTaskBookType.GlobalBook:
+					case ScheduledTaskBookType.LocalBook:
 						// Book settings stay disabled while the definition has a bursting report.
 						bReportBookSettings.Enabled = (ScheduledTask.Book.Definition.BurstingReport == null);
 						break;
@@ -758,13 +759,13 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 				// Only Table, Chart and Report types qualify, and the first match wins. If none
 				// match, the task keeps its previous target, while the file name below is still
 				// reset.
-				ReportDefinition report = browserSingleReport.SelectedReports.FirstOrDefault(x => new[] {ReportType.Table, ReportType.Chart, ReportType.Report }.Any(y => y == x.Type));
+				ReportDefinition report = browserSingleReport.SelectedReports.FirstOrDefault(x => new[] {ReportType.Standard, ReportType.Link, ReportType.Snapshot }.Any(y => y == x.Type));
 				if (report != null)
 				{
 					ScheduledTask.Book.Assign(report);
 					// This is the layout mode the settings click checks before capturing the
 					// layout.
-					ScheduledTask.Book.Definition.ReportLayoutMode = ReportLayoutMode.BookReportLayout;
+					ScheduledTask.Book.Definition.ReportLayoutMode = ReportLayoutMode.FromBook;
 				}
 			}
 			// Cleared first so that LoadSingleReportFileName leaves it empty when the task is not

@@ -182,12 +182,12 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 		{
 			// Definition is an IScheduledTaskExport only for file delivery, so other task types
 			// stop here before it is used.
-			if (ScheduledTask.Type != ScheduleType.FileDelivery)
+			if (ScheduledTask.Type != ScheduleType.Export)
 				return;
 
 			cbSendEmail.Checked = Definition.SendEmail;
-			cbAttachReport.Checked = (Definition.AttachmentMode & AttachmentMode.DocumentContent) == AttachmentMode.DocumentContent;
-			cbAttachFileLink.Checked = (Definition.AttachmentMode & AttachmentMode.FileLink) == AttachmentMode.FileLink;
+			cbAttachReport.Checked = (Definition.AttachmentMode & AttachmentMode.AttachReport) == AttachmentMode.AttachReport;
+			cbAttachFileLink.Checked = (Definition.AttachmentMode & AttachmentMode.AttachFileLink) == AttachmentMode.AttachFileLink;
 			cbLimitSize.Checked = Definition.HasAttachmentLimit;
 			// With no limit the saved size is -1. Assigning that would throw, because it is below
 			// the NumericUpDown minimum, so 0 is shown instead.
@@ -203,10 +203,10 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 
 		protected override void UpdateContent()
 		{
-			this.Enabled = !Editor.ReadOnly && ScheduledTask.Type == ScheduleType.FileDelivery;
+			this.Enabled = !Editor.ReadOnly && ScheduledTask.Type == ScheduleType.Export;
 
 			// File links apply only to file-system delivery.
-			cbAttachFileLink.Enabled = (cbSendEmail.Checked && ScheduledTask.Type == ScheduleType.FileDelivery && Definition.DeliveryTarget == FileDeliveryTarget.FileSystem);
+			cbAttachFileLink.Enabled = (cbSendEmail.Checked && ScheduledTask.Type == ScheduleType.Export && Definition.DeliveryTarget == FileDeliveryTarget.FileSystem);
 			// Unchecked when disabled so that a hidden FileLink flag is never saved.
 			if (!cbAttachFileLink.Enabled)
 				cbAttachFileLink.Checked = false;
@@ -218,15 +218,15 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 
 		protected override bool ValidateContent()
 		{
-			if (ScheduledTask.Type != ScheduleType.FileDelivery) return true;
+			if (ScheduledTask.Type != ScheduleType.Export) return true;
 
 			if (cbSendEmail.Checked)
 			{
 				bool hasBurstingReport = false;
 				if (ScheduledTask.Book != null && ScheduledTask.Book.Definition != null)
 				{
-					if ((ScheduledTask.Book.Type == ScheduledTaskBookType.BlockBase ||
-						ScheduledTask.Book.Type == ScheduledTaskBookType.TransientSingleDocument) &&
+					if ((ScheduledTask.Book.Type == ScheduledTaskBookType.GlobalBook ||
+						ScheduledTask.Book.Type == ScheduledTaskBookType.SingleReport) &&
 						ScheduledTask.Book.Definition.BurstingReport != null)
 					{
 						hasBurstingReport = true;
@@ -263,7 +263,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 
 		protected override bool SaveContent(bool fullSave)
 		{
-			if (ScheduledTask.Type != ScheduleType.FileDelivery)
+			if (ScheduledTask.Type != ScheduleType.Export)
 				return true;
 
 			bool changeContent = (cbSendEmail.Checked != Definition.SendEmail);
@@ -271,9 +271,9 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 			// Cleared first so that an unchecked option also clears its flag.
 			Definition.AttachmentMode = 0;
 			if (cbAttachReport.Checked)
-				Definition.AttachmentMode |= AttachmentMode.DocumentContent;
+				Definition.AttachmentMode |= AttachmentMode.AttachReport;
 			if (cbAttachFileLink.Checked)
-				Definition.AttachmentMode |= AttachmentMode.FileLink;
+				Definition.AttachmentMode |= AttachmentMode.AttachFileLink;
 
 			if (cbLimitSize.Checked)
 				Definition.AttachmentMaximumSize = (int)udAttachmentSize.Value;
@@ -323,7 +323,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 					ChangeControlsEnabledState(true);
 				
 				cbAttachFileLink.Enabled = cbSendEmail.Checked
-					&& ScheduledTask.Type == ScheduleType.FileDelivery
+					&& ScheduledTask.Type == ScheduleType.Export
 					&& Definition.DeliveryTarget == FileDeliveryTarget.FileSystem;
 				if (!cbAttachFileLink.Enabled)
 					cbAttachFileLink.Checked = false;

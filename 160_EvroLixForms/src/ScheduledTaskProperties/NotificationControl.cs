@@ -58,8 +58,8 @@ namespace EvroLix.Forms.ScheduledTaskProperties
                                 NotificationMode.Success;
             cbFirstFailure.Checked = (ScheduledTask.Notification.Mode & NotificationMode.FirstFailure) ==
                                      NotificationMode.FirstFailure;
-            cbEachFailure.Checked = (ScheduledTask.Notification.Mode & NotificationMode.AllFailures) ==
-                                    NotificationMode.AllFailures;
+            cbEachFailure.Checked = (ScheduledTask.Notification.Mode & NotificationMode.EveryFailure) ==
+                                    NotificationMode.EveryFailure;
         }
 
         protected override bool ValidateContent()
@@ -105,7 +105,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
             }
             if (cbEachFailure.Checked)
             {
-                ScheduledTask.Notification.Mode |= NotificationMode.AllFailures;
+                ScheduledTask.Notification.Mode |= NotificationMode.EveryFailure;
             }
 
             return true;

@@ -77,7 +77,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
                 });
 
             cbWhat.Items.AddRange(new[] {
-					new EnumNodeItem<PageMode>(PageMode.Normal, Strings.PrinterSettings_AllPages),
+					new EnumNodeItem<PageMode>(PageMode.All, Strings.PrinterSettings_AllPages),
 					new EnumNodeItem<PageMode>(PageMode.Even, Strings.PrinterSettings_EvenPages),
 					new EnumNodeItem<PageMode>(PageMode.Odd, Strings.PrinterSettings_OddPages)
 				});
@@ -177,7 +177,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 				case PrintPagesMode.All:
 					rbAllPages.Checked = true;
 					break;
-				case PrintPagesMode.Pages:
+				case PrintPagesMode.FromTo:
 					rbPages.Checked = true;
 					udFromPage.Text = Definition.FromPage.ToString();
 					udToPage.Text = Definition.ToPage.ToString();
@@ -253,7 +253,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 			Definition.DuplexMode = this.GetComboSelection(cbDuplex, default(Duplex));
 			Definition.NumberOfCopies = (int)udCopies.Value;
 
-			Definition.PagesMode = rbAllPages.Checked ? PrintPagesMode.All : PrintPagesMode.Pages;
+			Definition.PagesMode = rbAllPages.Checked ? PrintPagesMode.All : PrintPagesMode.FromTo;
 
 			if (rbPages.Checked)
 			{

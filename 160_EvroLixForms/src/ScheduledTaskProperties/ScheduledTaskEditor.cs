@@ -2,7 +2,6 @@ using System;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.ObjectModel.bridaLor;
-using EltaNor.Utilities;
 
 namespace EvroLix.Forms.ScheduledTaskProperties
 {
@@ -57,7 +56,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
 				// count as dynamic. Any other book type returns false even when its definition has
 				// a bursting report.
 				var book = Object.Value<IScheduledTask>().Book;
-				if (book.Definition != null && book.Type == ScheduledTaskBookType.StaticRefreshView)
+				if (book.Definition != null && book.Type == ScheduledTaskBookType.GlobalBook)
 				{
 					// Definition may hold something other than an IBook. The "as" cast then yields
 					// null and the property returns false instead of throwing.

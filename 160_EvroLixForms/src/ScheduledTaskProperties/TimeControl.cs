@@ -398,11 +398,11 @@ namespace EvroLix.Forms.ScheduledTaskProperties
                 case DaysMode.EveryDay:
                     rbEveryDay.Checked = true;
                     break;
-                case DaysMode.DayOfMonth:
+                case DaysMode.DaysOfMonth:
                     rbDayOfMonth.Checked = true;
                     tbDaysOfMonth.Text = cronDefinition.DaysOfMonth;
                     break;
-                case DaysMode.EveryDaysWhat:
+                case DaysMode.EveryPeriod:
                     rbEveryDays.Checked = true;
                     udEveryDays.Text = cronDefinition.DaysEvery.ToString();
                     // DaysEveryWhat is stored 1-based and SaveRecurrence adds 1 back; a stored 0
@@ -425,7 +425,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
                 rbTimeRepeatEvery.Checked = true;
                 udTimeRepeatEvery.Text = cronDefinition.RepeatEvery.ToString();
                 // Index 0 of the combo means minutes; any other index is read as hours.
-                cbTimeRepeatEveryWhat.SelectedIndex = cronDefinition.RepeatEveryWhat == RepeatEveryMode.RepitFrequencyMinutes ? 0 : 1;
+                cbTimeRepeatEveryWhat.SelectedIndex = cronDefinition.RepeatEveryWhat == RepeatEveryMode.Minutes ? 0 : 1;
                 // DateTime.MinValue means that bound is not set, so its checkbox stays clear.
                 if (cronDefinition.TimeFrom != DateTime.MinValue)
                 {
@@ -456,7 +456,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
         {
             CronDefinition retVal = new CronDefinition();
 
-            retVal.MonthsMode = cbEveryMonth.Checked ? MonthsMode.EveryMonth : MonthsMode.CurrentMonths;
+            retVal.MonthsMode = cbEveryMonth.Checked ? MonthsMode.EveryMonth : MonthsMode.MonthsOfYear;
             if (!cbEveryMonth.Checked)
             {
                 // While an ItemCheck for boxMonths is in flight, the pending change is passed in,
@@ -471,12 +471,12 @@ namespace EvroLix.Forms.ScheduledTaskProperties
                 retVal.DaysMode = DaysMode.EveryDay;
             else if (rbDayOfMonth.Checked)
             {
-                retVal.DaysMode = DaysMode.DayOfMonth;
+                retVal.DaysMode = DaysMode.DaysOfMonth;
                 retVal.DaysOfMonth = tbDaysOfMonth.Text;
             }
             else if (rbEveryDays.Checked)
             {
-                retVal.DaysMode = DaysMode.EveryDaysWhat;
+                retVal.DaysMode = DaysMode.EveryPeriod;
                 retVal.DaysEvery = (int)udEveryDays.Value;
                 retVal.DaysEveryWhat = cbEveryDays.SelectedIndex + 1;
             }
@@ -497,7 +497,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
             else
             {
                 retVal.RepeatEvery = (int)udTimeRepeatEvery.Value;
-                retVal.RepeatEveryWhat = cbTimeRepeatEveryWhat.SelectedIndex == 0 ? RepeatEveryMode.RepitFrequencyMinutes : RepeatEveryMode.RepitFrequencyHours;
+                retVal.RepeatEveryWhat = cbTimeRepeatEveryWhat.SelectedIndex == 0 ? RepeatEveryMode.Minutes : RepeatEveryMode.Hours;
                 // An unticked bound is stored as DateTime.MinValue, the value LoadReccurence reads
                 // as "no bound".
                 retVal.TimeFrom = cbTimeFrom.Checked ? tbTimeFrom.GetTime() : DateTime.MinValue;

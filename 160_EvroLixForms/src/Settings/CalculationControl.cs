@@ -51,7 +51,7 @@ namespace EvroLix.Forms.Settings
 
         public override void LoadSettings()
         {
-            if (Settings.CalculationMode == CalculationMode.Auto)
+            if (Settings.CalculationMode == CalculationMode.Automatic)
                 rbAutoCalculate.Checked = true;
             else
                 rbCalcManually.Checked = true;
@@ -74,7 +74,7 @@ namespace EvroLix.Forms.Settings
         public override void SaveSettings()
         {
             this.Settings.CalculationMode = rbAutoCalculate.Checked ?
-                                                         CalculationMode.Auto :
+                                                         CalculationMode.Automatic :
                                                          CalculationMode.Manual;
 
             //! проставим только настройку режима

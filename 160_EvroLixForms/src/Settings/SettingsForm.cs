@@ -157,7 +157,7 @@ namespace EvroLix.Forms.Settings
             get
             {
                 return _applicationConnection.Parent.License == LicenseMode.Designer ||
-                    _applicationConnection.Parent.License == LicenseMode.DesignerWorkgroup;
+                    _applicationConnection.Parent.License == LicenseMode.Administrator;
             }
         }
 

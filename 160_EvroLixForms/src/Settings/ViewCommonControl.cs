@@ -1,3 +1,4 @@
+using EltaNor.ObjectModel.bridaLor;
 using System.ComponentModel;
 using System.Windows.Forms;
 using EvroLix.Forms.Resources;
@@ -42,6 +43,35 @@ namespace EvroLix.Forms.Settings
         /// Clean up any resources being used.
         /// </summary>
         /// <param name="disposing">True if managed resources should be disposed; otherwise, false.</param>
+        /// <summary>
+        /// Shows and stores the flags every view has; the pages of the other views use these.
+        /// </summary>
+        protected void LoadView(IViewSettings view)
+        {
+            cbGrid.Checked = view.ShowGridLines;
+            cbDrawingObjects.Checked = view.ShowDrawingObjects;
+            cbVerticalScrollBar.Checked = view.ShowVerticalScrollbar;
+            cbHorizontalScrollBar.Checked = view.ShowHorizontalScrollbar;
+            cbColumnHeaders.Checked = view.ShowColumnHeader;
+            cbRowHeaders.Checked = view.ShowRowHeader;
+            cbComments.Checked = view.ShowNoteIndicators;
+            cbZeroValues.Checked = view.ShowZeroValues;
+            cbFormulas.Checked = view.ShowFormulas;
+        }
+
+        protected void SaveView(IViewSettings view)
+        {
+            view.ShowGridLines = cbGrid.Checked;
+            view.ShowDrawingObjects = cbDrawingObjects.Checked;
+            view.ShowVerticalScrollbar = cbVerticalScrollBar.Checked;
+            view.ShowHorizontalScrollbar = cbHorizontalScrollBar.Checked;
+            view.ShowColumnHeader = cbColumnHeaders.Checked;
+            view.ShowRowHeader = cbRowHeaders.Checked;
+            view.ShowNoteIndicators = cbComments.Checked;
+            view.ShowZeroValues = cbZeroValues.Checked;
+            view.ShowFormulas = cbFormulas.Checked;
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

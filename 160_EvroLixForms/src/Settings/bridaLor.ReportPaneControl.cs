@@ -4,7 +4,6 @@ namespace EvroLix.Forms.Settings {
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using EvroLix.ObjectModel;
-	using EvroLix.ServerAPI;
 	using EvroLix.InteropSqlGenerator;
 	using AlnoLix.ObjectModel;
 	using AlnoLix.ServerAPI;
@@ -77,15 +76,15 @@ namespace EvroLix.Forms.Settings {
             else {
                 // The stored name was empty or no longer resolves, so fall back to the first item
                 // in group mode rather than leaving the combo blank.
-                this.reportBrowserStyleSheetReport.SelectFirstItem(ReportingStructureMode.DWGroupMode);
+                this.reportBrowserStyleSheetReport.SelectFirstItem(ReportingStructureMode.StyleReport);
             }
         }
 
         private void InitializeDefaultStyleSheetBrowser() {
             // Browsing shows databases, groups and topics, but only groups and topics are
             // selectable, so databases act as folders only.
-            this.reportBrowserStyleSheetReport.Document.StructureMode = ReportingStructureMode.DWDatabase | ReportingStructureMode.DWGroupMode | ReportingStructureMode.DWTopic2Mode;
-            this.reportBrowserStyleSheetReport.Document.SelectionStructureMode = ReportingStructureMode.DWGroupMode | ReportingStructureMode.DWTopicMode;
+            this.reportBrowserStyleSheetReport.Document.StructureMode = ReportingStructureMode.StyleFolderPath | ReportingStructureMode.StyleReport | ReportingStructureMode.None;
+            this.reportBrowserStyleSheetReport.Document.SelectionStructureMode = ReportingStructureMode.StyleReport | ReportingStructureMode.StyleReport;
             // The connection is assigned before Reload so the browser reads the same catalog that
             // FindReport searches.
             this.reportBrowserStyleSheetReport.ApplicationConnection = this.ApplicationConnection;

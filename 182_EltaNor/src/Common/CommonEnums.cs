@@ -599,6 +599,31 @@ namespace EltaNor.Common
       Reports = Report, SandTimer = Clock, SaveReport = Save, SetOfMembers = Set, User5 = User,
       Variable = VariableBlue, VariableSelected = VariableRed, dataSource = DatabaseDefault,
       openDataSource = DatabaseDefault, iCatalog = ReportCatalog, iCatalog_int = ReportCatalog,
+      // The names the client's panes (169) show: no icon, and their node, toolbar and caption icons.
+      None = -1, Database = DatabaseDefault, tiFolder = FolderClosed, CheckedOut = FolderClosedChecked, Removed = LockDelete,
+      FolderReport = FolderClosed, FolderReportEdit = FolderClosedChecked, FolderReportView = FolderClosed,
+      FolderStyleEdit = StyleFolderClosedChecked, FolderStyleView = StyleFolderClosed, StyleBook = StyleFolder,
+      FolderTemplateEdit = TemplateFolderClosedChecked, FolderTemplateView = TemplateFolderClosed, TemplateBook = TemplateFolder,
+      Template = TemplateReport, CheckedOutTemplate = TemplateReportCheckedOut, CheckedOutOtherTemplate = ReportCheckedSomeoneElse,
+      PRT = Report, PRT_Valid = ReportCheckedOut, PRT_Invalid = ReportCheckedSomeoneElse,
+      Report_In_16 = Report16, Report_Out_Own_16 = ReportCheckedOut, Report_Out_Other_16 = ReportCheckedSomeoneElse,
+      Report_NoBurst_In_16 = Report16, Report_NoBurst_Out_Own_16 = ReportCheckedOut, Report_NoBurst_Out_Other_16 = ReportCheckedSomeoneElse,
+      Report_yellow = ReportCheckedOut, Report_yellow_down = ReportCheckedOut,
+      ReportLink3Ex = ReportLink, ReportLink4Ex = ReportLink, ReportLink5Ex = ReportLinkCheckedOut, ReportLink6Ex = ReportLinkCheckedSomeoneElse,
+      ReportSnapshot3Ex = ReportSnapshot, ReportSnapshot4Ex = ReportSnapshot, ReportSnapshot5Ex = ReportSnapshotCheckedByOther, ReportSnapshot6Ex = ReportSnapshotCheckedOut,
+      NewFolder = FolderNew, NewProperty = NewCustProperties, NewReportClone = NewReport, NewScheduledTask = ScheduledTask,
+      ReportListSettings = Properties, img_col_RPT_SchedTasks = ScheduledTaskFolder,
+      EN_Undo = Undo, EN_EditCut = Cut, EN_EditCopy = Copy, EN_EditPaste = Paste, EN_Delete = Delete, EN_ViewGridLines = DataGrid,
+      EN_NodeUnknown = NewPovContainer, EN_NodeNames = Texts, EN_NodeList = List, EN_NodePicture = PictureObject,
+      windowClose = Delete, windowCloseInactive = Delete, windowContextMenu = ArrowDown, windowContextMenuInactive = ArrowDown,
+      // The names the spreadsheet dialogs (172) use.
+      LIST_DESIGNER_20x20 = ClientListView, ICON_LOCALCOPY = Copy, LIST_DISCONNECTPICKLIST = DeleteList, ICON_NEWITEM = New,
+      ICON_DEL = Delete, ICON_EDITITEM = Edit, ICON_UPWARDS = MoveUp, ICON_DOWNWARDS = MoveDown, ICON_STICKERRED = Error,
+      ICON_LEVELITEMS = LevelsAll, ICON_STICKERGREY = EmptyIcon, BookBwTable = Table, FileCopy = Copy, ASAction = Event,
+      ASProperty = Properties, Eyedropper = Picker, MissingData = NA, AddLocalList = NewClientList, PickList = List,
+      RepeatVertically = ArrowDown, RepeatHorizontally = ArrowRight, RepeatBoth = ArrowBidirectional,
+      RepeatVerticallyDisabled = ArrowDownGrey, RepeatHorizontallyDisabled = ArrowRightGrey,
+      RepeatBothDisabled = ArrowBidirectionalGray, Cross = Delete,
    }
 
    /// <summary>

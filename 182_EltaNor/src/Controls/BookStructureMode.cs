@@ -27,8 +27,9 @@ namespace EltaNor.Controls
         /// <summary>
         /// Shows all available folders in the structure.
         /// </summary>
-        All = ReportBook + BookFolder
-
+        All = ReportBook + BookFolder,
+        // The names the spreadsheet dialogs (172) use.
+        IncludeChildrenFromAll = 4,
     }
 
 }

@@ -96,8 +96,12 @@ namespace EltaNor.Controls
         /// <summary>
         /// Shows the custom attribute folders in the structure; not part of All.
         /// </summary>
-        CustomAttribute = 1024
-
+        CustomAttribute = 1024,
+        // The names the spreadsheet dialogs (172) use.
+        Report = ReportVariable, Variables = GlobalVariable | ReportVariable, Variable = Variables, Task = 2048,
+        SuperFilter = 4096, Formats = 8192, Formulas = 16384, Cells = 32768, Tables = 65536, Position = 131072,
+        Parameters = 262144, Value = 524288, Child = 1048576, Action = 2097152, Expanded = 4194304,
+        DefaultSectionAndRoot = 8388608, SelectionSingle = 16777216, CalculationFormulaVariables = Formulas | Variables,
     }
 
 }

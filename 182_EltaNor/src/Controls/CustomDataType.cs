@@ -22,7 +22,9 @@ namespace EltaNor.Controls
         Text = 9,
         Static = 10,
         // The name the client's panes (193) use.
-        Calculation = Formula
+        Calculation = Formula,
+        // The names the list designers (154) use.
+        Sql = 11,
     }
 
 }

@@ -22,8 +22,12 @@ namespace EltaNor.Controls
         /// All = 1 + 2 + 4 + 8 + 16 = 31. CustomData (32) and CustomElements (64) must be added
         /// explicitly.
         /// </summary>
-        All = NoValue + Inherit + CurrentValue + FirstElement + AllElements
+        All = NoValue + Inherit + CurrentValue + FirstElement + AllElements,
+        // The names the desktop client's forms (160) use: the entry shown while members load.
+        Loading = 128,
 
+        // The names the list designers (154) use.
+        VariablesFolderList = 256,
     }
 
 }

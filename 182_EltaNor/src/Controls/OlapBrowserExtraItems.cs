@@ -21,8 +21,12 @@ namespace EltaNor.Controls
         /// All = 1 + 2 + 4 + 8 + 16 + 32 = 63, which is every flag.
         /// </summary>
         All = NoValue + CustomData + LocalList + Tuple + Set + Element,
-        // The names the client forms (186) use.
-        VariableMember = 64,
+        // The name the client forms (186) give the custom entry, where variables are picked.
+        VariableMember = CustomData,
+        // The names the desktop client's forms (160) use: an item that makes a new object.
+        NewItem = 128,
+        // The names the list designers (154) use.
+        FormulasGroup = 256,
     }
 
 }

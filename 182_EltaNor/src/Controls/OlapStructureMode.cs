@@ -78,6 +78,33 @@ namespace EltaNor.Controls
         All = 0x07FFFFFF,
         // The names the client forms (186) use.
         DataLinkDatabases = DatalinkAlias,
+        // The names the desktop client's forms (160) use: the kinds a browser shows together
+        // (members are a level's contents, so a "Member" kind shows the level), and the level at
+        // which the extra items are offered.
+        DimensionHierarchyLevel = Dimension | Hierarchy | Level,
+        CubeDimensionHierarchyLevel = Cube | DimensionHierarchyLevel,
+        CubeDimensionHierarchyLevelMember = CubeDimensionHierarchyLevel,
+        CubeDimensionHierarchyLevelMemberLevel = CubeDimensionHierarchyLevel,
+        CubeDimensionHierarchySet = Cube | Dimension | Hierarchy | NamedSet,
+        CubeMeasure = Cube | Measure,
+        HierarchyLevelMember = Hierarchy | Level,
+        HierarchyLevelMemberLevel = Hierarchy | Level,
+        HierarchySet = Hierarchy | NamedSet,
+        BisDatabaseAliasDatabaseAliaseCubeDimensionHierarchyLevel = Alias | CubeDimensionHierarchyLevel,
+        BisDatabaseAliasDatabaseAliaseCubeDimensionHierarchyLevelMember = BisDatabaseAliasDatabaseAliaseCubeDimensionHierarchyLevel,
+        BisDatabaseAliasDatabaseAliaseCubeDimensionHierarchyLevelMemberLevel = BisDatabaseAliasDatabaseAliaseCubeDimensionHierarchyLevel,
+        BisDatabaseAliasDatabaseAliaseCubeDimensionHierarchyLevelSet = BisDatabaseAliasDatabaseAliaseCubeDimensionHierarchyLevel | NamedSet,
+        BisDatabaseAliasDatabaseAliaseCubeDimensionHierarchyLevelMeasureDimensionLevel = BisDatabaseAliasDatabaseAliaseCubeDimensionHierarchyLevel | Measure,
+        ExportServiceGroupExportService = ExportServiceGroup | ExportService,
+        ExtraItemsLevel = 0x08000000,
+        // The names the list designers (154) use.
+        MDXFunctions = 0x10000000,
+        // The names the spreadsheet dialogs (172) use.
+        Member = Level, DWFolder = HierarchyFolder, Folder = HierarchyFolder, TreeViewFolder = HierarchyFolder,
+        GlobalList = List, LocalList = ClientList, GlobalListFolder = HierarchyFolder, LocalListFolder = HierarchyFolder,
+        DrillThroughList = RelationalList, RelationalDrillThroughList = RelationalList, DatalinkDrillThroughList = DatalinkList,
+        TreeView = CustomHierarchy, GlobalTreeView = CustomHierarchy, LocalTreeView = CustomHierarchy,
+        IncludeNonSelectable = 0x20000000, Lic = 0x40000000,
     }
 
 }

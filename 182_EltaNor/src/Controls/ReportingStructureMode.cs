@@ -81,8 +81,9 @@ namespace EltaNor.Controls
       /// </summary>
       AccessBrowser = 2048,
       StyleSheetSelectionBrowser = StyleReport,
-      ReportSelectionBrowser = Report
-
+      ReportSelectionBrowser = Report,
+      // The names the spreadsheet dialogs (172) use.
+      SingleReports = StandardReport, CompositeReports = 4096, TableReports = 8192,
    }
 
 }

@@ -69,7 +69,9 @@ namespace EltaNor.DatabaseObjectModel.Olap
         Dimension,
         Calculate,
         // The name the client's panes (193) use.
-        Property = UserDefined
+        Property = UserDefined,
+        // The names the list designers (154) use.
+        Level = 6, Caption = 7, Extra = 8, Certain = 9, String = 10,
     }
 
     /// <summary>

@@ -86,10 +86,10 @@ namespace EltaNor.Forms.EditDatabaseAlias
 			_ldAdvanced.Update = false;
 			try
 			{
-				ITreeNodeExt2 cgroup1 = _ldAdvanced.RootNode.AddChild(Resources.Strings.EDA_Settings_General, true) as ITreeNodeExt2;
+				ITreeNodeExt2 cgroup1 = ((ITreeNodeExt2)_ldAdvanced.RootNode).AddChild(Resources.Strings.EDA_Settings_General, true) as ITreeNodeExt2;
 				cgroup1.BackgroundStyle = SystemBrushes.Control;
 				cgroup1.ItemFontStyle = FontStyle.Bold;
-				ITreeNodeExt2 cgroup2 = _ldAdvanced.RootNode.AddChild(Resources.Strings.EDA_Settings_Specific, true) as ITreeNodeExt2;
+				ITreeNodeExt2 cgroup2 = ((ITreeNodeExt2)_ldAdvanced.RootNode).AddChild(Resources.Strings.EDA_Settings_Specific, true) as ITreeNodeExt2;
 				cgroup2.BackgroundStyle = SystemBrushes.Control;
 				cgroup2.ItemFontStyle = FontStyle.Bold;
 				AddProperty(cgroup1, AdvancedSettingsType.ConnectionTimeout, Resources.Strings.EDA_Settings_ConnectionTimeout, Settings.ConnectionTimeOut);

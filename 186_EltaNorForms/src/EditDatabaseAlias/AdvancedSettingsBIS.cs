@@ -50,7 +50,7 @@ namespace EltaNor.Forms.EditDatabaseAlias
                 // Children are hidden one by one as well as the group, so each property row
                 // follows the version, not just its parent. This needs AddSpecificProperties to
                 // have run first, since it sets specificNode.
-                foreach (var node in specificNode)
+                foreach (INode node in specificNode)
                 {
                     node.Visible = _bisVersion == BISVersion.BIS;                
                 }

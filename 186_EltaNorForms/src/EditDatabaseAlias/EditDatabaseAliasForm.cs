@@ -92,7 +92,7 @@ namespace EltaNor.Forms.EditDatabaseAlias
             _epUserName.SetIconPadding(tbUserName, 2);
             _epUserName.BlinkRate = 500;
             _epUserName.BlinkStyle = ErrorBlinkStyle.AlwaysBlink;
-            _ldAdvanced = new ListDocTree(DocDataMode.Local);
+            _ldAdvanced = new ListDocTree(DocDataMode.Local, 0);
             _ldAdvanced.AllowSubControls = true;
             _ldAdvanced.NodeEditMode = EditMode.Edit | EditMode.ClipboardCopy;
             lvAdvanced.UsedDocument = _ldAdvanced;

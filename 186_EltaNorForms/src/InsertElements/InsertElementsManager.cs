@@ -67,7 +67,7 @@ namespace EltaNor.Forms.InsertElements
 			
 			// store preview pane data
 			string previewXmlData = (string)info.Data.GetData("PreviewXML");
-			XmlLoader loader = new XmlLoader(previewXmlData, false);
+			QuateTo.Tools.Xml.XmlLoader loader = new QuateTo.Tools.Xml.XmlLoader(previewXmlData, false);
 			
 			// Only a root named Elements is handled; any other root falls through to the OLAP pane
 			// path.
@@ -351,7 +351,7 @@ namespace EltaNor.Forms.InsertElements
 						{
 							// A list is assumed to also implement INamedObject; the cast throws if
 							// it does not.
-							converted = ((INamedObject)userDataAsList).UniqueName;
+							converted = ((AlnoLix.ObjectModel.INamedObject)userDataAsList).UniqueName;
 							return true;
 						}
 

@@ -28,6 +28,8 @@ namespace EltaNor.ObjectModel.bridaLor
         /// <summary>
         /// Bursting controller report.
         /// </summary>
-        BurstingController
+        BurstingController,
+        // The names the spreadsheet dialogs (172) use.
+        WebForm = 6, ServerPrinting = 7,
     }
 }

@@ -39,7 +39,10 @@ namespace EltaNor.ObjectModel.bridaLor
     {
         Unknown = 0,
         Print = 1,
-        Export = 2
+        Export = 2,
+        // The kinds the client's panes (169) name: a task run at once from the client, a task the scheduler runs.
+        OnDemand = 3,
+        Scheduler = 4
     }
 
     /// <summary>
@@ -52,7 +55,16 @@ namespace EltaNor.ObjectModel.bridaLor
         Pdf = 2,
         Xml = 3,
         Excel = 4,
-        ExcelValue = 5
+        ExcelValue = 5,
+        // The names the client's panes (169) use: a preview, the native Excel file, one sheet or a workbook, an HTML document.
+        PDF = Pdf,
+        Preview = 6,
+        NativeExcel = 7,
+        ExcelSingleSheet = 8,
+        ExcelWorkbook = 9,
+        HtmlDocument = 10,
+        // The client forms (160) also offer these.
+        Csv = 11, Text = 12
     }
 
     /// <summary>

@@ -11,6 +11,8 @@ namespace EltaNor.ObjectModel.bridaLor
         None = 0,
         Date = 1,
         Time = 2,
-        DateTime = 3
+        DateTime = 3,
+        // The client forms (160): the file named after the report's name, id or unique name.
+        DisplayName = 4, Identifier = 5, UniqueName = 6
     }
 }

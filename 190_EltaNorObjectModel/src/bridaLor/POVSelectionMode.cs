@@ -7,6 +7,9 @@ namespace EltaNor.ObjectModel.bridaLor
     {
         FirstValue = 0,
         CurrentValue = 1,
-        UserDefined = 2
+        UserDefined = 2,
+        // The modes the desktop client's POV settings (160) offer besides: all members, or none.
+        All = 3,
+        NA = 4
     }
 }

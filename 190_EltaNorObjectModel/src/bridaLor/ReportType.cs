@@ -14,6 +14,9 @@ namespace EltaNor.ObjectModel.bridaLor
         // The kinds 036's convertors (the 5.2 and 10.1 steps) read, from another version of this enum.
         Menu = 6,
         TableBased = 7,
-        Manipulation = 8
+        Manipulation = 8,
+        // The names the client's panes (193) test: a style report; a shared report, the link to another.
+        ReportStyle = Style,
+        SharedReport = Link
     }
 }

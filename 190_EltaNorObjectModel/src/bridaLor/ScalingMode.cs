@@ -7,6 +7,8 @@ namespace EltaNor.ObjectModel.bridaLor
     {
         Horizontal = 0,
         Vertical = 1,
-        Both = 2
+        Both = 2,
+        // The client forms (160): a scale by percentage.
+        Percentage = 3
     }
 }

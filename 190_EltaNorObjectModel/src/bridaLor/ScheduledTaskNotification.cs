@@ -13,6 +13,8 @@ namespace EltaNor.ObjectModel.bridaLor
         Success = 0x01,
         FirstFailure = 0x02,
         EveryFailure = 0x04,
+        // The names the client's task delivery (169) tests: on success, on a first failure after a success, on every failure.
+        NotifyOnSucceeded = Success, NotifyOnFaultedPreviously = FirstFailure, NotifyOnFaulted = EveryFailure,
     }
 
     /// <summary>

@@ -37,6 +37,12 @@ namespace EltaNor.ObjectProperties.Common
             Height = 320;
         }
 
+        public void Initialize(IString name, IString description)
+        {
+            InitializeName(name);
+            InitializeDescription(description);
+        }
+
         public void InitializeName(IString name)
         {
             _editor.InitializeName(name);

@@ -12,7 +12,7 @@ namespace EltaNor.Panes.AdHocPane
             : base(context)
         {
             // The document must exist before the view, because the view is built around it.
-            document = new AdHocPaneDocument(this, null);
+            document = new AdHocPaneDocument(this, (Torvodex.Olap.ObjectModel.ICube)null);
             view = new AdHocPaneView(this, document);
             this.Controls.Add(view);
         }

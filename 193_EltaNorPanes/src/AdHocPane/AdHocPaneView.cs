@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Data;
 
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using QuaneRaControls;
@@ -28,7 +29,7 @@ namespace EltaNor.Panes.AdHocPane
 	{
 		private bool m_bExternalData;
 		private Cursor m_curRemove;
-		private ArrayList _toolbarItems;
+		private System.Collections.Generic.List<ToolStripItem> _toolbarItems;
 		private ArrayList _menuItems;
 		
 		#region constructors

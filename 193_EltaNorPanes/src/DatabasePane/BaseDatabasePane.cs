@@ -139,12 +139,12 @@ namespace EltaNor.Panes.DatabasePane
                     // The dialog opens with this alias already marked as failed for lack of login
                     // details.
                     results.Add(e.DatabaseAlias.UniqueName, EltaNor.Panes.Resources.Strings.Error_DBAliasLoginFailed_NotEnoughLoginInfo);
-                    EltaNor.Forms.DBAliasUserSettingsForm form = new EltaNor.Forms.DBAliasUserSettingsForm(GetApplicationConnection(), DBAliasUserSettingsForm.Mode.ConnectWizard);
+                    EltaNor.Forms.DBAliasUserSettingsForm form = new EltaNor.Forms.DBAliasUserSettingsForm(GetApplicationConnection(), DBAliasUserSettingsForm.Mode.Error);
                     List<IDatabaseAlias> aliases = new List<IDatabaseAlias>();
                     aliases.Add(e.DatabaseAlias);
                     form.Initialize(aliases, results);
                     form.ShowDialog(ApplicationContext.MainWindow);
-                    if (form.UserResult == DBAliasUserSettingsForm.Result.Ok)
+                    if (form.UserResult == DBAliasUserSettingsForm.Result.OK)
                     {
                         e.Cancel = false;                        
                     }

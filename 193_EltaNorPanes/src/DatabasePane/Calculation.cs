@@ -1,8 +1,10 @@
 using System;
+using QuateTo.Tools.Xml;
 using System.Collections;
 using System.Windows.Forms;
 
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using AlnoLix.ObjectModel;
 using QuaneRaControls;
 using EltaNor.Common;
@@ -136,7 +138,7 @@ namespace EltaNor.Panes.DatabasePane {
 				case CommandIndexes.Edit:
 					// Without Edit permission the command is swallowed without a message, so it
 					// does not reach a fallback handler.
-					if((_calculation.Permission & DWPermission.Edit) != DWPermission.Edit) {
+					if((_calculation.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) != AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) {
 						return true;
 					}
 
@@ -207,12 +209,12 @@ namespace EltaNor.Panes.DatabasePane {
 				cdd.Text = _calculation.UniqueName;
 				cdd.SetStyleCalculation(_calculation);
 
-				ICustomData customData = new CustomData();
+				CustomData customData = new CustomData();
 				customData.ID = "";
 				customData.Type = CustomDataType.Calculation;
 				customData.Text = _calculation.Expression;
 
-				ICustomDataCollection customDataCollection = new CustomDataCollection();
+				CustomDataCollection customDataCollection = new CustomDataCollection();
 				customDataCollection.Add(customData);
 
 				cdd.CustomDataCollection = customDataCollection;
@@ -262,7 +264,7 @@ namespace EltaNor.Panes.DatabasePane {
 			// Recursive is set before the permission checks, so the caller sees it even when
 			// deletion is refused.
 			recursive = true;
-			if(_calculation == null || (_calculation.Permission & DWPermission.Delete) != DWPermission.Delete) {
+			if(_calculation == null || (_calculation.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) != AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) {
 				return false;
 			}
 			if(ExistsInDatabase(ObjectDatabaseExistenceTestOperation.Deleting) == ObjectDatabaseExistenceTestResult.DoesNotExist) {
@@ -281,7 +283,7 @@ namespace EltaNor.Panes.DatabasePane {
 
 		protected override bool OnNodeCutting(ref bool recursive) {
 			recursive = true;
-			if(_calculation == null || (_calculation.Permission & DWPermission.Delete) != DWPermission.Delete) {
+			if(_calculation == null || (_calculation.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) != AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) {
 				return false;
 			}
 			if(ExistsInDatabase(ObjectDatabaseExistenceTestOperation.Deleting) == ObjectDatabaseExistenceTestResult.DoesNotExist) {
@@ -313,7 +315,7 @@ namespace EltaNor.Panes.DatabasePane {
 
 
 		protected override bool OnIsNodeNameReadOnly() {
-			if(_calculation != null && (_calculation.Permission & DWPermission.Edit) == DWPermission.Edit) {
+			if(_calculation != null && (_calculation.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) == AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) {
 				return false;
 			}
 			return true;
@@ -348,13 +350,13 @@ namespace EltaNor.Panes.DatabasePane {
 					MenuBuilder menuBuilder = new MenuBuilder();
 					_contextMenuItems = menuBuilder.CreateContainer();
 					menuBuilder.AddItem(Strings.MI_Edit, CommandIndexes.Edit).Enabled =
-						( _calculation.Permission & DWPermission.Edit ) == DWPermission.Edit;
+						( _calculation.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify ) == AlnoLix.ObjectModel.ObjectPermissionAccess.Modify;
 					menuBuilder.AddSeparator();
 
 					menuBuilder.AddItem(Strings.MI_Rename, ListViewCommands.Rename, null, Keys.F2).Enabled =
-						(_calculation.Permission & DWPermission.Edit) == DWPermission.Edit;
+						(_calculation.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) == AlnoLix.ObjectModel.ObjectPermissionAccess.Modify;
 					menuBuilder.AddItem(Strings.MI_Delete, ListViewCommands.Delete, Images.Delete, Keys.Delete).Enabled =
-						(_calculation.Permission & DWPermission.Delete) == DWPermission.Delete;
+						(_calculation.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) == AlnoLix.ObjectModel.ObjectPermissionAccess.Delete;
 					
 					menuBuilder.AddSeparator();
 					menuBuilder.AddItem(Strings.MI_Cut, ListViewCommands.Cut, Images.Cut, Keys.X | Keys.Control);
@@ -382,7 +384,7 @@ namespace EltaNor.Panes.DatabasePane {
 
 		protected internal override bool CanExport {
 			get {
-				return (_calculation.Permission & DWPermission.View) == DWPermission.View;
+				return (_calculation.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Read) == AlnoLix.ObjectModel.ObjectPermissionAccess.Read;
 			}
 		}
 
@@ -392,7 +394,7 @@ namespace EltaNor.Panes.DatabasePane {
 					ToolbarBuilder toolbarBuilder = new ToolbarBuilder();
 					_toolbarItems = toolbarBuilder.CreateContainer();
 					toolbarBuilder.AddButton((Enum)ListViewCommands.Delete, (int)Images.Delete, Strings.TI_Delete).Enabled =
-						(_calculation.Permission & DWPermission.Delete) == DWPermission.Delete;
+						(_calculation.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) == AlnoLix.ObjectModel.ObjectPermissionAccess.Delete;
 
 					toolbarBuilder.AddSeparator();
 					AddCopyPasteToToolbar(toolbarBuilder, ListViewCommands.Cut, ListViewCommands.Copy);
@@ -408,15 +410,15 @@ namespace EltaNor.Panes.DatabasePane {
 
 		protected internal override bool CanCopy {
 			get {
-				return (_calculation.Permission & DWPermission.View) == DWPermission.View;
+				return (_calculation.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Read) == AlnoLix.ObjectModel.ObjectPermissionAccess.Read;
 			}
 		}
 
 		protected internal override bool CanCut {
 			get {
 				// Cut needs both Delete and View: View for the copy, Delete for the removal.
-				return (_calculation.Permission & DWPermission.Delete) == DWPermission.Delete &&
-					   (_calculation.Permission & DWPermission.View) == DWPermission.View;
+				return (_calculation.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) == AlnoLix.ObjectModel.ObjectPermissionAccess.Delete &&
+					   (_calculation.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Read) == AlnoLix.ObjectModel.ObjectPermissionAccess.Read;
 			}
 		}
 

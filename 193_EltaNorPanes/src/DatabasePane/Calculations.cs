@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuaneRaControls;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
@@ -10,7 +11,8 @@ using EltaNor.Controls;
 using EltaNor.Panes.Events;
 using AlnoLix.ObjectModel;
 using Images = EltaNor.Common.Images;
-using XmlLoader = EltaNor.Common.XmlLoader;
+using XmlLoader = QuateTo.Tools.Xml.XmlLoader;
+using XmlBuilder = QuateTo.Tools.Xml.XmlBuilder;
 
 namespace EltaNor.Panes.DatabasePane
 {
@@ -98,9 +100,9 @@ namespace EltaNor.Panes.DatabasePane
         protected override int GetNodeIconIndex(IconType icon)
         {
             if (icon == IconType.Open || icon == IconType.OpenDrop)
-                return (int) ColumnIcon.FOlderOpen;
+                return (int) Images.FolderOpened;
 
-            return (int) ColumnIcon.FOlderClose;
+            return (int) Images.FolderClosed;
         }
 
         protected override bool OnBranchOpening()
@@ -154,7 +156,7 @@ namespace EltaNor.Panes.DatabasePane
         {
             get
             {
-                return (_calculations.Permission & DWCore.ObjectModel.ObjectPermission.Create) == DWCore.ObjectModel.ObjectPermission.Create;
+                return (_calculations.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
             }
         }
 
@@ -240,7 +242,7 @@ namespace EltaNor.Panes.DatabasePane
             itemData = null;
             parent = null;
 
-            if ((_calculations.Permission & ObjectPermission.Create) != ObjectPermission.Create)
+            if ((_calculations.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
                 return false;
 
             if (ExistsInDatabase(ObjectDatabaseExistenceTestOperation.Adding) == ObjectDatabaseExistenceTestResult.DoesNotExist)
@@ -299,7 +301,7 @@ namespace EltaNor.Panes.DatabasePane
                             Enum.ToObject(typeof (ListViewCommands), (int) ListViewCommands.Custom1),
                             (Images) 282,
                             GetNewItemShortcut())
-                        .Enabled = (_calculations.Permission & ObjectPermission.Create) == ObjectPermission.Create;
+                        .Enabled = (_calculations.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
 
                     menuBuilder.EndSubMenu();
 
@@ -341,7 +343,7 @@ namespace EltaNor.Panes.DatabasePane
                     builder.AddButton((Enum)Enum.ToObject(typeof(ListViewCommands), (int)ListViewCommands.Custom1),
                         282,
                         Resources.Strings.TI_DP_Calculations_NewCalculation)
-                        .Enabled = (_calculations.Permission & ObjectPermission.Create) == ObjectPermission.Create;
+                        .Enabled = (_calculations.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
 
                     builder.AddSeparator();
                     AddCopyPasteToToolbar(builder, 
@@ -368,7 +370,7 @@ namespace EltaNor.Panes.DatabasePane
             {
                 // Pasting needs both Create permission and clipboard data in the Calculation
                 // format.
-                return (_calculations.Permission & ObjectPermission.Create) == ObjectPermission.Create
+                return (_calculations.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert
                     && _copyPasteManager.CanPaste(PanesDataFormats.Calculation);
             }
         }

@@ -5,13 +5,13 @@ using System.Threading;
 using System.Windows.Forms;
 
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuateTo.Tools;
 using QuaneRaControls;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.DatabaseInterfaces;
-using EltaNor.Forms.Properties.Options;
 using EltaNor.Panes.DatabasePane.Plain;
 using EltaNor.Panes.Events;
 using EltaNor.ViewExecutor.ViewObjectModel;
@@ -253,7 +253,7 @@ namespace EltaNor.Panes.DatabasePane
 
 					// Setting or deleting the default report needs write access on the cube's
 					// parent; without it both items are hidden.
-					if ((_cube.Parent.Permission & AlnoLix.ObjectModel.RepositoryObjectPermission.WriteAccess) == AlnoLix.ObjectModel.RepositoryObjectPermission.WriteAccess)
+					if ((_cube.Parent.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) == AlnoLix.ObjectModel.ObjectPermissionAccess.Modify)
 					{
                         // Check configurations and update accordingly to the selected node.
                         tsmiSetDefaultAdHoc = GetContextMenuItem(CommandIndexes.SetDefaultAdHoc);

@@ -1,6 +1,8 @@
 #region UsingDirectives
 
 using System;
+
+using QuateTo.Tools.Xml;
 using System.Collections;
 using System.Collections.Specialized;
 using System.Linq;
@@ -8,10 +10,10 @@ using System.Windows.Forms;
 
 using System.Text;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using AlnoLix.ObjectModel;
-using AlnoLix.Solution;
 using QuaneRa.Executor;
-using QuaneRaControls.ImageLists;
+using QuaneRaControls;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Controls;
@@ -23,8 +25,6 @@ using EltaNor.Panes.DatabasePane.Plain;
 using EltaNor.Panes.Events;
 using EltaNor.Panes.Resources;
 using QuateTo.Tools;
-using QuateTo.Tools.IO;
-using EltaNor.Common.ValueTypes;
 
 #endregion
 
@@ -330,7 +330,7 @@ namespace EltaNor.Panes.DatabasePane {
                         try {
                             // Without edit rights the command counts as handled and does nothing,
                             // so no other handler picks it up.
-                            if ((_databaseAlias.Permission & ObjectRightType.EditRight) != ObjectRightType.EditRight)
+                            if ((_databaseAlias.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) != AlnoLix.ObjectModel.ObjectPermissionAccess.Modify)
                                 return true;
 
                             // make sure the item really is in the database
@@ -380,7 +380,7 @@ namespace EltaNor.Panes.DatabasePane {
                     }
                 case CommandIndexes.AddAlias: {
                         // Adding needs add rights on the alias collection, not on this alias.
-                        if ((Document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & ObjectRightType.AddRight) != ObjectRightType.AddRight)
+                        if ((Document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
                             return false;
 
                         try {
@@ -480,7 +480,7 @@ namespace EltaNor.Panes.DatabasePane {
                 var isRelationalOrLinkDB = _databaseAlias.Type == DatabaseAliasType.RelationalDB || _databaseAlias.Type == DatabaseAliasType.LinkDB;
                 // Add rights are checked on the parent's Lists collection, because pasted lists
                 // are created there and not on this alias.
-                var hasAddPermissions = (_databaseAlias.Parent.Lists.Permission & ObjectRightType.AddRight) == ObjectRightType.AddRight;
+                var hasAddPermissions = (_databaseAlias.Parent.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
                 return _databaseAlias.Connected && isRelationalOrLinkDB && hasAddPermissions;
             }
         }
@@ -531,7 +531,7 @@ namespace EltaNor.Panes.DatabasePane {
             // part of event data
             recursive = true;
 
-            if ((_databaseAlias.Permission & ObjectRightType.DeleteRight) != ObjectRightType.DeleteRight) {
+            if ((_databaseAlias.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) != AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) {
                 return false;
             }
 
@@ -585,7 +585,7 @@ namespace EltaNor.Panes.DatabasePane {
             if (_databaseAlias.Connected)
                 return true;
 
-            if ((_databaseAlias.Permission & ObjectRightType.EditRight) == ObjectRightType.EditRight) {
+            if ((_databaseAlias.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) == AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) {
 
                 // ask user if he really wants to rename this
                 if (ApplicationContext.Messages.Question(Strings.MB_Message_DBAliasRename, _databaseAlias.UniqueName) == QuestionResult.Yes) {
@@ -655,10 +655,10 @@ namespace EltaNor.Panes.DatabasePane {
 
             // show init erros - should be done after opened node
             // is here because of 1 cube aliases - it will autoexpand
-            if (e.CalculationFailures) {
+            if (e.CalculationsFailed) {
                 ApplicationContext.MessageStack.Add(MessageLevel.Error,
                     String.Format(Strings.MB_Message_CalculationsInitError, e.DatabaseAlias.UniqueName) + "\n" +
-                    e.WrongCalculations.Aggregate((string s, string c) => s + "\n" + c));
+                    e.FailedCalculations.Aggregate((string s, string c) => s + "\n" + c));
             }
 
             if (e.SapVariableFailures) {
@@ -667,7 +667,7 @@ namespace EltaNor.Panes.DatabasePane {
 
             // Calculation errors always open the message stack. SAP variable errors open it only
             // outside single project mode, otherwise they just wait on the stack.
-            if (e.CalculationFailures || (e.SapVariableFailures && (ApplicationContext.ApplicationInfo.Type != ApplicationType.SingleProject))) {
+            if (e.CalculationsFailed || (e.SapVariableFailures && (ApplicationContext.ApplicationInfo.Type != ApplicationType.SingleProject))) {
                 ApplicationContext.Messages.ShowStack();
             }
         }
@@ -750,7 +750,7 @@ namespace EltaNor.Panes.DatabasePane {
                 (_databaseAlias.Type != DatabaseAliasType.LinkDB))
                 return false;
 
-            if ((_databaseAlias.Parent.Lists.Permission & ObjectRightType.AddRight) != ObjectRightType.AddRight)
+            if ((_databaseAlias.Parent.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
                 return false;
 
             // make sure the item really is in the database
@@ -793,24 +793,24 @@ namespace EltaNor.Panes.DatabasePane {
                     if (_databaseAlias.Type == DatabaseAliasType.LinkDB) {
                         builder.BeginSubMenu(Strings.MI_New);
                         var list = builder.AddItem(Strings.MI_DP_Lists_NewDatalinkList, ListViewCommands.New, Images.DataLinkList, GetNewItemShortcut());
-                        list.Enabled = _databaseAlias.Connected && ((_databaseAlias.Parent.Lists.Permission & ObjectRightType.AddRight) == ObjectRightType.AddRight);
+                        list.Enabled = _databaseAlias.Connected && ((_databaseAlias.Parent.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert);
                         builder.EndSubMenu();
                         builder.AddSeparator();
                     } else if (_databaseAlias.Type == DatabaseAliasType.RelationalDB) {
                         builder.BeginSubMenu(Strings.MI_New);
                         var list = builder.AddItem(Strings.MI_DP_Lists_NewRelationalList, ListViewCommands.New, Images.RelationalList, GetNewItemShortcut());
-                        list.Enabled = _databaseAlias.Connected && ((_databaseAlias.Parent.Lists.Permission & ObjectRightType.AddRight) == ObjectRightType.AddRight);
+                        list.Enabled = _databaseAlias.Connected && ((_databaseAlias.Parent.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert);
                         builder.EndSubMenu();
                         builder.AddSeparator();
                     }
 
                     // Edit and Rename are allowed only while disconnected and with edit rights,
                     // matching OnIsNodeNameReadOnly.
-                    builder.AddItem(Strings.MI_Edit, CommandIndexes.Edit).Enabled = !_databaseAlias.Connected && ((_databaseAlias.Permission & ObjectRightType.EditRight) == ObjectRightType.EditRight);
+                    builder.AddItem(Strings.MI_Edit, CommandIndexes.Edit).Enabled = !_databaseAlias.Connected && ((_databaseAlias.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) == AlnoLix.ObjectModel.ObjectPermissionAccess.Modify);
                     builder.AddSeparator();
 
-                    builder.AddItem(Strings.MI_Rename, ListViewCommands.Rename, null, Keys.F2).Enabled = !_databaseAlias.Connected && ((_databaseAlias.Permission & ObjectRightType.EditRight) == ObjectRightType.EditRight);
-                    builder.AddItem(Strings.MI_Delete, ListViewCommands.Delete, Images.Delete, Keys.Delete).Enabled = ((_databaseAlias.Permission & ObjectRightType.DeleteRight) == ObjectRightType.DeleteRight);
+                    builder.AddItem(Strings.MI_Rename, ListViewCommands.Rename, null, Keys.F2).Enabled = !_databaseAlias.Connected && ((_databaseAlias.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) == AlnoLix.ObjectModel.ObjectPermissionAccess.Modify);
+                    builder.AddItem(Strings.MI_Delete, ListViewCommands.Delete, Images.Delete, Keys.Delete).Enabled = ((_databaseAlias.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) == AlnoLix.ObjectModel.ObjectPermissionAccess.Delete);
                     builder.AddSeparator();
 
                     builder.AddItem(Strings.MI_Copy, ListViewCommands.Copy, Images.Copy, Keys.Control | Keys.C);
@@ -857,7 +857,7 @@ namespace EltaNor.Panes.DatabasePane {
                     (_databaseAlias.Type == DatabaseAliasType.LinkDB && _copyPasteManager.CanPaste(PanesDataFormats.DatalinkList)));
                 // Paste needs a connection, a matching list format on the clipboard for this alias
                 // type, and add rights on the parent's lists.
-                return _databaseAlias.Connected && (res != false) && (_databaseAlias.Parent.Lists.Permission & ObjectRightType.AddRight) == ObjectRightType.AddRight;
+                return _databaseAlias.Connected && (res != false) && (_databaseAlias.Parent.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
             }
         }
 

@@ -1,5 +1,5 @@
 namespace EltaNor.Panes.DatabasePane {
-	using ListControls;
+	using QuaneRaControls;
 
 	internal abstract class DatabasePaneDocument : PaneDocument {
 		public DatabasePaneDocument(Pane parent):base(parent)

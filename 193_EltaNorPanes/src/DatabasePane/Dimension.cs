@@ -1,3 +1,4 @@
+using Olap = Torvodex.Olap;
 namespace EltaNor.Panes.DatabasePane
 {
 	/// <summary>
@@ -423,7 +424,7 @@ namespace EltaNor.Panes.DatabasePane
 			}
 
 			// Ask for lists type
-			if ((EltaNor.Common.Permissions.Create & targetHierarchy.Lists.Permission) != EltaNor.Common.Permissions.Create)
+			if ((AlnoLix.ObjectModel.CollectionPermissionAccess.Insert & targetHierarchy.Lists.Permission) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
 			{
 				// No permissions on hierarchy parent of this list to create it here
 				return false;
@@ -708,7 +709,7 @@ namespace EltaNor.Panes.DatabasePane
 					else
 					{
 						// New entries are enabled only when the lists grant the Create bit.
-						newAuthorized = (EltaNor.Common.Permissions.Create & relevantLists.Permission) == EltaNor.Common.Permissions.Create;
+						newAuthorized = (AlnoLix.ObjectModel.CollectionPermissionAccess.Insert & relevantLists.Permission) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
 					}
 
 					Torvodex.Olap.ObjectModel.IDatabaseAlias dbAlias = _dimension.Parent.Parent;
@@ -761,7 +762,7 @@ namespace EltaNor.Panes.DatabasePane
 					builder.AddSeparator();
 
 					// Copy
-					builder.AddItem(EltaNor.Panes.Resources.Strings.MI_Copy, QuaneRaControls.ListViewCommands.Copy, (int)QuaneRaControls.CommonImages.Copy, System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C);
+					builder.AddItem(EltaNor.Panes.Resources.Strings.MI_Copy, QuaneRaControls.ListViewCommands.Copy, (int)EltaNor.Common.Images.Copy, System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.C);
 
 					// Refresh
 					builder.AddItem(EltaNor.Panes.Resources.Strings.MI_Refresh, CommandIndexes.Refresh, EltaNor.Common.Images.CommonRefresh, System.Windows.Forms.Keys.F5);
@@ -782,7 +783,7 @@ namespace EltaNor.Panes.DatabasePane
 				// application checks decide which New buttons appear.
 				if(_toolbarItems == null)
 				{
-					QuateTo.Controls.ToolbarBuilder builder = new QuateTo.Controls.ToolbarBuilder();
+					ZalneZa.Common.UserInterface.Controls.ToolbarBuilder builder = new ZalneZa.Common.UserInterface.Controls.ToolbarBuilder();
 
 					_toolbarItems = builder.CreateContainer();
 					System.Windows.Forms.ToolStripButton item = null;
@@ -808,7 +809,7 @@ namespace EltaNor.Panes.DatabasePane
 					}
 					else
 					{
-						newAuthorized = (EltaNor.Common.Permissions.Create & relevantLists.Permission) == EltaNor.Common.Permissions.Create;
+						newAuthorized = (AlnoLix.ObjectModel.CollectionPermissionAccess.Insert & relevantLists.Permission) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
 					}
 
 					Torvodex.Olap.ObjectModel.IDatabaseAlias dbAlias = _dimension.Parent.Parent;

@@ -1,10 +1,12 @@
 using System;
+using QuateTo.Tools.Xml;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Data;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using AlnoLix.ObjectModel;
 using QuaneRaControls;
 using Torvodex.Olap.ObjectModel;
@@ -417,15 +419,15 @@ namespace EltaNor.Panes.DatabasePane
 		{
 			// Adding needs PermitAccess on the hierarchy's list collection. A missing permission
 			// returns false silently. Only a deleted alias produces a warning to the user.
-			if((_hierarchy.Lists.Permission & RepositoryObjectPermissions.PermitAccess) != 
-				RepositoryObjectPermissions.PermitAccess)
+			if((_hierarchy.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != 
+				AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
 			{
 				return false;
 			}
 			if(ExistsInDatabase(ObjectDatabaseExistenceTestOperation.Adding) ==
 				ObjectDatabaseExistenceTestResult.DoesNotExist)
 			{
-				ApplicationContext.Messages.Warning(Resources.MB_Message_Nonexistent_Object_Adding, 
+				ApplicationContext.Messages.Warning(Resources.Strings.MB_Message_Nonexistent_Object_Adding, 
 					m_treeNode.Text);
 				return false;
 			}
@@ -705,14 +707,14 @@ namespace EltaNor.Panes.DatabasePane
 					_contextMenuItems = builder.CreateContainer();
 
 					// New menu items
-					builder.BeginSubMenu(Resources.MI_New);
+					builder.BeginSubMenu(Resources.Strings.MI_New);
 					
 					IDatabaseAlias alias = _hierarchy.Parent.Parent.Parent;
 					ToolStripMenuItem itemAdd = null;
 					if(Document.ApplicationContext.ApplicationInfo.Type == ApplicationType.ServerManager)
 					{
 						itemAdd = builder.AddItem(
-							Resources.MI_OP_Lists_NewServerList,
+							Resources.Strings.MI_OP_Lists_NewServerList,
 							ListViewCommands.AddNode,
 							Images.ListAdd,
 							GetNewItemShortcut());
@@ -720,7 +722,7 @@ namespace EltaNor.Panes.DatabasePane
 					else
 					{
 						itemAdd = builder.AddItem(
-							Resources.MI_OP_Lists_NewGlobalList,
+							Resources.Strings.MI_OP_Lists_NewGlobalList,
 							ListViewCommands.AddNode,
 							Images.ListAdd,
 							GetNewItemShortcut());
@@ -731,8 +733,8 @@ namespace EltaNor.Panes.DatabasePane
 					if(alias.Type != DatabaseAliasType.Local || alias.Driver != ProviderDriver.SybaseIQ)
 					{
 						// ODBO databazi maji jen datove sady (bez mnozinoveho obsahu)
-						itemAdd.Enabled = (_hierarchy.Lists.Permission & RepositoryObjectPermissions.PermitAccess)
-							== RepositoryObjectPermissions.PermitAccess;
+						itemAdd.Enabled = (_hierarchy.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
+							== AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
 					}
 					else
 					{
@@ -741,15 +743,15 @@ namespace EltaNor.Panes.DatabasePane
 					}
 					
 					itemAdd = builder.AddItem(
-						Resources.MI_OP_Lists_NewClientList,
+						Resources.Strings.MI_OP_Lists_NewClientList,
 						ListViewCommands.AddNode,
 						(int)Images.ListDerivate);
 					// The client list command is hidden in ServerReportExplorer. Elsewhere it is
 					// enabled only with PermitAccess on the lists.
 					if(Document.ApplicationContext.ApplicationInfo.Type != ApplicationType.ServerReportExplorer)
 					{
-						itemAdd.Enabled = (_hierarchy.Lists.Permission & RepositoryObjectPermissions.PermitAccess)
-							== RepositoryObjectPermissions.PermitAccess;
+						itemAdd.Enabled = (_hierarchy.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
+							== AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
 					}
 					else
 					{
@@ -758,12 +760,12 @@ namespace EltaNor.Panes.DatabasePane
 
 					builder.EndSubMenu();
 					builder.AddSeparator();
-					builder.AddItem(Resources.MI_Preview, CommandIndexes.Open, (int)Images.MenuPreview);
+					builder.AddItem(Resources.Strings.MI_Preview, CommandIndexes.Open, (int)Images.MenuPreview);
 					builder.AddSeparator();
-					builder.AddItem(Resources.MI_Copy, ListViewCommands.Copy, Images.MenuCopy, Keys.C | Keys.Control);
-					_itemPaste = builder.AddItem(Resources.MI_Paste, ListViewCommands.PasteNew, Images.MenuPaste, Keys.V | Keys.Control);
+					builder.AddItem(Resources.Strings.MI_Copy, ListViewCommands.Copy, Images.MenuCopy, Keys.C | Keys.Control);
+					_itemPaste = builder.AddItem(Resources.Strings.MI_Paste, ListViewCommands.PasteNew, Images.MenuPaste, Keys.V | Keys.Control);
 					builder.AddSeparator();
-					builder.AddItem(Resources.MI_Refresh, CommandIndexes.Refresh, Images.MenuRefresh, Keys.F5);
+					builder.AddItem(Resources.Strings.MI_Refresh, CommandIndexes.Refresh, Images.MenuRefresh, Keys.F5);
 				}
 				// The menu is built once and cached, so permission-based Enabled and Visible
 				// states keep their first values. Only the paste state is recomputed on each
@@ -790,21 +792,21 @@ namespace EltaNor.Panes.DatabasePane
 						itemAdd = builder.AddButton(
 							ListViewCommands.AddNode,
 							(int)Images.ListAdd,
-							Resources.TI_DP_Lists_NewServerList);
+							Resources.Strings.TI_DP_Lists_NewServerList);
 					}
 					else
 					{
 						itemAdd = builder.AddButton(
 							ListViewCommands.AddNode,
 							(int)Images.ListAdd,
-							Resources.TI_DP_Lists_NewGlobalList);
+							Resources.Strings.TI_DP_Lists_NewGlobalList);
 					}
 
 					if(alias.Type != DatabaseAliasType.Local || alias.Driver != ProviderDriver.SybaseIQ)
 					{
 						// ODBO databazi maji jen datove sady (bez mnozinoveho obsahu)
-						itemAdd.Enabled = (_hierarchy.Lists.Permission & RepositoryObjectPermissions.PermitAccess)
-							== RepositoryObjectPermissions.PermitAccess;
+						itemAdd.Enabled = (_hierarchy.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
+							== AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
 					}
 					else
 					{
@@ -815,11 +817,11 @@ namespace EltaNor.Panes.DatabasePane
 					itemAdd = builder.AddButton(
 						ListViewCommands.AddNode,
 						(int)Images.ListDerivate,
-						Resources.TI_DP_Lists_NewClientList);
+						Resources.Strings.TI_DP_Lists_NewClientList);
 					if(Document.ApplicationContext.ApplicationInfo.Type != ApplicationType.ServerReportExplorer)
 					{
-						itemAdd.Enabled = (_hierarchy.Lists.Permission & RepositoryObjectPermissions.PermitAccess)
-							== RepositoryObjectPermissions.PermitAccess;
+						itemAdd.Enabled = (_hierarchy.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
+							== AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
 					}
 					else
 					{
@@ -827,7 +829,7 @@ namespace EltaNor.Panes.DatabasePane
 					}
 
 					builder.AddSeparator();
-					builder.AddButton(CommandIndexes.Open, (int)Images.MenuPreview, Resources.TI_ShowHierarchy);
+					builder.AddButton(CommandIndexes.Open, (int)Images.MenuPreview, Resources.Strings.TI_ShowHierarchy);
 					builder.AddSeparator();
 					AddCopyPasteToToolbar(builder, ListViewCommands.PasteNew);
 					AddDefaultToolbarItems(builder, true);

@@ -14,7 +14,7 @@ using EltaNor.Controls;
 using EltaNor.Panes.Resources;
 using EltaNor.Panes.Events;
 
-using ToolbarBuilder = QuateTo.Controls.ToolbarBuilder;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using MenuBuilder = QuateTo.Controls.MenuBuilder;
 
 #endregion

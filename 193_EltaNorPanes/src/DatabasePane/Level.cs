@@ -5,15 +5,20 @@ using System.Collections.Specialized;
 using System.Diagnostics.CodeAnalysis;
 using DataFormats = System.Windows.Forms.DataFormats;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuaneRaControls;
 using EltaNor.Controls;
-using EltaNor.Controls.KeyboardShortcuts;
 using EltaNor.Common;
 using EltaNor.DatabaseObjectModel;
 using EltaNor.DatabaseObjectModel.Olap;
 using EltaNor.Panes.Resources;
 using EltaNor.Panes.Events;
 using Torvodex.Olap.ObjectModel;
+using ILevel = Torvodex.Olap.ObjectModel.ILevel;
+using IHierarchy = Torvodex.Olap.ObjectModel.IHierarchy;
+using IDimension = Torvodex.Olap.ObjectModel.IDimension;
+using ICube = Torvodex.Olap.ObjectModel.ICube;
+using IMemberProperty = Torvodex.Olap.ObjectModel.IMemberProperty;
 
 namespace EltaNor.Panes.DatabasePane
 {
@@ -398,7 +403,7 @@ namespace EltaNor.Panes.DatabasePane
 					this._contextMenuItems = mb.CreateContainer();
 
                     //---- major shortcut
-                    mb.AddItem(Strings.MI_Copy, unchecked((ListViewCommands)Commands.EditCopyOlapObjects),
+                    mb.AddItem(Strings.MI_Copy, ListViewCommands.Copy,
                         Images.Copy, Keys.Control | Keys.C);
 
                     // F5 and this item both issue CommandIndexes.Refresh, which is handled in

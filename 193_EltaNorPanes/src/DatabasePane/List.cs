@@ -1,21 +1,21 @@
 using System;
+using INamedObject = AlnoLix.ObjectModel.INamedObject;
+using QuateTo.Tools.Xml;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuateTo.Tools;
 using AlnoLix.ObjectModel;
 using QuaneRaControls;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
-using EltaNor.Common.ObjectModel;
 using EltaNor.Controls;
 using EltaNor.ObjectModel;
-using EltaNor.Panes.Common;
 using EltaNor.Panes.Resources;
 using Cube = Torvodex.Olap.ObjectModel.ICube;
-using EltaNor.Extension.Panes;
 using EltaNor.Panes.Events;
 
 namespace EltaNor.Panes.DatabasePane
@@ -741,7 +741,7 @@ namespace EltaNor.Panes.DatabasePane
 			ParentPaneObject.Refresh();
 			// Only the first VariableLists node found is used; if none exists the result stays
 			// null and no selection change follows.
-			foreach (ITreeNode iTreeNode in Document.GetNodes(0, ChildNodesOption.Check))
+			foreach (ITreeNode iTreeNode in Document.GetNodes(0, 1))
 			{
 				if (iTreeNode.Provider is VariableLists)
 				{

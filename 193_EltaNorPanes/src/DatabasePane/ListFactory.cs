@@ -13,24 +13,24 @@ namespace EltaNor.Panes.DatabasePane
         /// </summary>
         public static List CreateList(PaneObjectBase parent, IList list)
         {
-            if ((list.Type & ListObjectType.OlapGlobalList) == ListObjectType.OlapGlobalList)
+            if ((list.Type & (ListType.Olap | ListType.Global)) == (ListType.Olap | ListType.Global))
             {
                 // The as-cast yields null when the object lacks the matching interface, and that
                 // null goes on to the node constructor.
                 return new OlapList(parent, list as IGlobalOlapList);
             }
 
-            if ((list.Type & ListObjectType.RelationalGlobalList) == ListObjectType.RelationalGlobalList)
+            if ((list.Type & (ListType.Relational | ListType.Global)) == (ListType.Relational | ListType.Global))
             {
                 return new RelationalList(parent, list as IGlobalRelationalList);
             }
 
-            if ((list.Type & ListObjectType.DataLinkGlobalList) == ListObjectType.DataLinkGlobalList)
+            if ((list.Type & (ListType.DataLink | ListType.Global)) == (ListType.DataLink | ListType.Global))
             {
                 return new DataLinkList(parent, list as IGlobalDataLinkList);
             }
 
-            if ((list.Type & ListObjectType.BisGlobalList) == ListObjectType.BisGlobalList)
+            if ((list.Type & (ListType.BIS | ListType.Global)) == (ListType.BIS | ListType.Global))
             {
                 return new BisList(parent, list as IGlobalBISList);
             }

@@ -1,10 +1,12 @@
 using System;
+using QuateTo.Tools.Xml;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuateTo.Tools;
 using AlnoLix.ObjectModel;
 using QuaneRaControls;
@@ -90,7 +92,7 @@ namespace EltaNor.Panes.DatabasePane
         /// Only other Measure nodes can be compared, ordered by display name under the current UI
         /// culture and case-sensitively; any other node type throws.
         /// </summary>
-        public override int CompareTo(EltaNor.Panes.DatabasePane.PaneObjectBase paneObjectBase)
+        public override int CompareTo(EltaNor.Panes.PaneObjectBase paneObjectBase)
         {
             if (paneObjectBase is Measure)
             {
@@ -412,7 +414,7 @@ namespace EltaNor.Panes.DatabasePane
 
             IHierarchy hierarchy = _dimension.Hierarchies[0];
 
-            if (hierarchy.Lists.Permission.HasFlag(Permission.Create) == false)
+            if (hierarchy.Lists.Permission.HasFlag(AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == false)
                 return false;
 
             if (ExistsInDatabase(ObjectDatabaseExistenceTestOperation.Adding) == ObjectDatabaseExistenceTestResult.DoesNotExist)

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 
 using QuateTo.Controls;
 using QuaneRaControls;
-using Torvodex.Olap.ExecutionConnection;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Controls;
@@ -16,9 +15,8 @@ using EltaNor.ObjectModel;
 using EltaNor.Panes.Resources;
 using EltaNor.Panes.Events;
 
-using ToolbarBuilder = QuateTo.Controls.ToolbarBuilder;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using MenuBuilder = QuateTo.Controls.MenuBuilder;
-using Torvodex.Olap.ObjectModel.Enums;
 
 #endregion
 
@@ -213,7 +211,7 @@ namespace EltaNor.Panes.DatabasePane
 		{
 			// Pane drag-and-drop data is not offered on a web portal server. The text and path
 			// formats are always present.
-			if ((((Reporting.Common.IObjectModelRoot)ApplicationContext).ApplicationInfo.Type != ApplicationType.WebPortalServer &&
+			if ((((EltaNor.Common.IObjectModelRoot)ApplicationContext).ApplicationInfo.Type != ApplicationType.WebPortalServer &&
 					format == CustomDataFormats.PaneDaDDataFormat) ||
 			    format == DataFormats.UnicodeText ||
 				 format == DataFormats.Text ||
@@ -371,7 +369,7 @@ namespace EltaNor.Panes.DatabasePane
 			IHierarchy hierarchy = measures.Hierarchies[measures.DefaultHierarchyUniqueName];
 
 			// Without write permission on the hierarchy's lists, nothing is added.
-			if ((hierarchy.Lists.Permission & Permission.Write) != Permission.Write)
+			if ((hierarchy.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
 				return false;
 
 			if (ExistsInDatabase(ObjectDatabaseExistenceTestOperation.Adding) ==

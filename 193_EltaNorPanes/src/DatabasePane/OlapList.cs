@@ -28,9 +28,9 @@ namespace EltaNor.Panes.DatabasePane
         protected override int GetNodeIconIndex(IconType icon)
         {
             if ((_olapList.Type & ListType.Variable) == ListType.Variable)
-                return (int)ColumnIcon.ObjectVariableLocal;
+                return (int)Images.VariableList;
 
-            return (int)ColumnIcon.ViewColumn;
+            return (int)Images.List;
         }
 
 		public override object GetData(string format, bool autoConvert)
@@ -127,7 +127,7 @@ namespace EltaNor.Panes.DatabasePane
             }
             else
             {
-                collection = Document.RootNode.GetChilds(ObjectFilter.Custom);
+                collection = Document.RootNode.GetChilds(false);
             }
             
             PaneObjectBase aliasPaneObject = null;

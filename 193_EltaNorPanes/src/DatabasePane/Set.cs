@@ -6,6 +6,7 @@ using System.Collections.Specialized;
 using System.Threading;
 
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using AlnoLix.ObjectModel;
 using QuaneRaControls;
 using Torvodex.Olap.ObjectModel;
@@ -216,7 +217,7 @@ namespace EltaNor.Panes.DatabasePane
 					ToolbarBuilder tb = new ToolbarBuilder();
 					this._toolbarItems = tb.CreateContainer();
 
-					AddDefaultToolbarItems(tb);
+					AddDefaultToolbarItems(tb, true);
 				}
 
 				return _toolbarItems.GetEnumerator();

@@ -1,14 +1,13 @@
 using System.Collections;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuaneRaControls;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Controls;
 using EltaNor.Panes.Events;
 using EltaNor.Panes.Resources;
-using AlnoLix.Internal.Services.DataModels;
 using EltaNor.ViewExecutor.ViewObjectModel;
 using EltaNor.Common;
-using EltaNor.Common.Display.MetaDataObjects;
 
 namespace EltaNor.Panes.DatabasePane
 {

@@ -3,14 +3,14 @@ using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Panes.Events;
 using EltaNor.Panes.Resources;
-using EltaNor.Panes.UserControls;
-using EltaNor.Common.OlapQualificationManager;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System;
+using QuateTo.Tools.Xml;
 using EltaNor.Forms.EditDatabaseAlias;
 using EltaNor.Controls;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
 namespace EltaNor.Panes.DatabasePane
 {
@@ -90,7 +90,7 @@ namespace EltaNor.Panes.DatabasePane
                 case CommandIndexes.AddAlias:
                     // Without create permission on database aliases the command is declined and no
                     // dialog opens; the toolbar button below is disabled by the same test.
-                    if ((Document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & EDatabasePermission.Create) != EDatabasePermission.Create)
+                    if ((Document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
                         return false;
                     try
                     {
@@ -136,7 +136,7 @@ namespace EltaNor.Panes.DatabasePane
             QuaneRaControls.INodeCollection childs = Document.RootNode.GetChilds(false);
             foreach (QuaneRaControls.ITreeNode node in childs)
             {
-                if (node.Provider != null && node.Provider is OnVision.DatabaseAliases)
+                if (node.Provider != null && node.Provider is BridaLor.DatabaseAliases)
                     return node;
             }
             return Document.RootNode;
@@ -229,7 +229,7 @@ namespace EltaNor.Panes.DatabasePane
 
         public override object GetProxyObject()
         {
-            return new VariableListsFolder(_lists);
+            return new UtilityPane.VariableListsFolder(_lists);
         }
 
         public override int CompareTo(PaneObjectBase paneObjectBase)
@@ -252,9 +252,9 @@ namespace EltaNor.Panes.DatabasePane
                     ToolStripButton aliasItem = tb.AddButton(CommandIndexes.AddAlias, (int)Images.DatabaseAlias, Strings.TI_DP_Project_NewDatabaseAlias);
                     // Enabled is fixed when the toolbar is first built, so a later change in
                     // permission is not reflected until the items are recreated.
-                    aliasItem.Enabled = (Document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & EDatabasePermission.Create) == EDatabasePermission.Create;
+                    aliasItem.Enabled = (Document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
                     tb.AddSeparator();
-                    PaneObjectBase.AddCopyPasteToToolbar(tb, new QuaneRaControls.ListViewCommands[] { (QuaneRaControls.ListViewCommands)EltaNor.Common.Commands.Paste });
+                    AddCopyPasteToToolbar(tb, new QuaneRaControls.ListViewCommands[] { QuaneRaControls.ListViewCommands.Paste });
                     PaneObjectBase.AddDefaultToolbarItems(tb, true);
                 }
                 FixCopyPasteToolbar();

@@ -7,7 +7,6 @@ using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.ObjectModel;
 using EltaNor.Panes.Events;
-using EltaNor.Panes.ReportPane.Events;
 using EltaNor.Panes.ReportPane.Nodes;
 using ValueType=QuaneRa.Executor.ListObjectModel.ValueType;
 
@@ -74,7 +73,7 @@ namespace EltaNor.Panes.ReportPane
                 rootNode.Opened = true;
             }
 
-            document.SelectNode(rootNode.ID, true, (int)CancelableCommand.Default);
+            document.SelectNode(rootNode.ID, true, 0);
         }
 
         public void Refresh()

@@ -3,7 +3,6 @@ using QuaneRaControls;
 using EltaNor.Common;
 using EltaNor.Forms;
 using EltaNor.ObjectModel;
-using EltaNor.Panes.FormPane;
 using EltaNor.Panes.ReportPane.Nodes;
 using EltaNor.Panes.Resources;
 using EltaNor.ViewExecutor;
@@ -16,7 +15,6 @@ using EltaNor.Controls;
 using QuateTo.Controls;
 using QuateTo.Tools;
 using ListControlsMessage = QuaneRaControls.Messages;
-using EltaNor.Controls.Update;
 using AlnoLix;
 
 namespace EltaNor.Panes.ReportPane
@@ -68,7 +66,7 @@ namespace EltaNor.Panes.ReportPane
                 return false;
 
             // The second argument is true for every selection made from this document.
-            SelectNode(currentNode.ID, true);
+            SelectNode(currentNode.ID, true, 0);
 
             return true;
         }
@@ -80,7 +78,7 @@ namespace EltaNor.Panes.ReportPane
             if (currentNode == null)
                 return false;
 
-            SelectNode(currentNode.ID, true);
+            SelectNode(currentNode.ID, true, 0);
 
             return true;
         }
@@ -92,7 +90,7 @@ namespace EltaNor.Panes.ReportPane
             if (currentNode == null)
                 return false;
 
-            SelectNode(currentNode.ID, true);
+            SelectNode(currentNode.ID, true, 0);
 
             return true;
         }
@@ -106,7 +104,7 @@ namespace EltaNor.Panes.ReportPane
         {
             // Permission is a flag set, so the Delete bit alone is tested and other bits are
             // ignored.
-            if ((folder.Permission & Permission.Delete) != Permission.Delete)
+            if ((folder.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) != AlnoLix.ObjectModel.ObjectPermissionAccess.Delete)
                 return false;
 
             if (folder.Parent == null)
@@ -139,13 +137,13 @@ namespace EltaNor.Panes.ReportPane
         /// </summary>
         public bool CanDelete(IReport report, IFolder root)
         {
-            if ((report.Parent.Permission & Permission.Modify) != Permission.Modify)
+            if ((report.Parent.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) != AlnoLix.ObjectModel.ObjectPermissionAccess.Modify)
             {
                 Messages.Stack.Add(MessageLevel.Error, Strings.MB_Message_NoPermissionToModifyFolder, report.Parent.LocalizedName);
                 return false;
             }
             
-            if ((report.Permission & Permission.Delete) != Permission.Delete)
+            if ((report.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) != AlnoLix.ObjectModel.ObjectPermissionAccess.Delete)
             {
                 Messages.Stack.Add(MessageLevel.Error, Strings.MB_Message_NoPermissionForDeletingReport, report.LocalizedName);
                 return false;

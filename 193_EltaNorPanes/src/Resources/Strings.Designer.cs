@@ -755,6 +755,12 @@ namespace EltaNor.Panes.Resources {
             }
         }
         
+        internal static string Login_Repository {
+            get {
+                return ResourceManager.GetString("Login_Repository", resourceCulture);
+            }
+        }
+        
         internal static string MI_Project_Login {
             get {
                 return ResourceManager.GetString("MI_Project_Login", resourceCulture);

@@ -3,6 +3,7 @@ using System.Collections.Specialized;
 using System.Windows.Forms;
 
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuaneRaControls;
 using EltaNor.Common;
 using EltaNor.Controls;

@@ -1,8 +1,11 @@
 using System;
+using Olap = Torvodex.Olap;
+using ListType = Torvodex.Olap.ObjectModel.ListType;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuaneRa.Executor.ListObjectModel;
 using QuaneRaControls;
 using EltaNor.Common;
@@ -223,7 +226,7 @@ namespace EltaNor.Panes.UtilityPane
         protected override ListViewCommands OnNodeDoubleClick()
         {
             // Double-click is ignored; preview goes through the Open command instead.
-            return (ListViewCommands)CancelableCommand.Ignore;
+            return ListViewCommands.None;
         }
 
         protected override bool OnBranchOpening()
@@ -268,7 +271,7 @@ namespace EltaNor.Panes.UtilityPane
                     xAxisContainsLevelNumber = !(bool)model.RowNumberAsIndex;
                 }
             }
-            else if ((_list.Type & ListType.List) == ListType.List)
+            else if ((_list.Type & ListType.BIS) == ListType.BIS)
             {
                 BISListModel model = _list.Model as BISListModel;
                 if (model != null)

@@ -1,10 +1,10 @@
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuaneRaControls;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.Panes.Events;
-using EltaNor.Panes.UserControls;
 using System;
 using System.Collections;
 using System.Collections.Generic;

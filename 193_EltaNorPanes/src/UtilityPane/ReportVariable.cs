@@ -1,10 +1,13 @@
 using System;
+using Engine = EltaNor.ObjectModel.bridaLor.Engine;
+using QuateTo.Tools.Xml;
 using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Specialized;
 using System.Linq;
 using AlnoLix.ObjectModel;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using EltaNor.Controls;
 using EltaNor.Common;
 using EltaNor.ObjectModel.bridaLor;

@@ -1,18 +1,18 @@
 using System;
+using QuateTo.Tools.Xml;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuateTo.ObjectModel;
 using AlnoLix.ObjectModel;
 using QuaneRaControls;
 using EltaNor.Common;
 using EltaNor.Controls;
-using EltaNor.CommonObjectModel.Utils;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.Panes.Events;
-using EltaNor.Panes.Panes.UtilityPane;
 using EltaNor.Panes.Resources;
 using EltaNor.CommonObjectModel;
 
@@ -393,7 +393,7 @@ namespace EltaNor.Panes.UtilityPane
             if (_variables.Parent.Parent.Type == ReportType.ReportStyle)
                 return false;
 
-            if (Equals(_variables.Parent.EngineID.Page, ObjectModel.onVision.Engine.PageID.ReportView))
+            if (Equals(_variables.Parent.EngineID.Page, ObjectModel.bridaLor.Engine.PageID.ReportView))
                 return false;
             
             if (_variables == null || (_variables.Permission & CollectionPermissionAccess.Add) != CollectionPermissionAccess.Add)
@@ -475,7 +475,7 @@ namespace EltaNor.Panes.UtilityPane
                 // The value commands need the definition view and at least one user variable or
                 // system user variable.
                 bool originalVarsHaveNotSysVars = _variables != null && 
-                    Equals(_variables.Parent.EngineID.Page, ObjectModel.onVision.Engine.PageID.DefinitionView) && 
+                    Equals(_variables.Parent.EngineID.Page, ObjectModel.bridaLor.Engine.PageID.DefinitionView) && 
                     _variables.Where(o => o.IsSystemUserVariable || !o.IsSystemVariable).FirstOrDefault() != null;
                 GetContextMenuItem(CommandIndexes.ManageVariablesUsers).Enabled = originalVarsHaveNotSysVars;
                 GetContextMenuItem(CommandIndexes.ManageVariables).Enabled = originalVarsHaveNotSysVars;
@@ -508,7 +508,7 @@ namespace EltaNor.Panes.UtilityPane
 
         private bool GetIsReportView()
         {
-            return Equals(_variables.Parent.EngineID.Page, ObjectModel.onVision.Engine.PageID.ReportView);
+            return Equals(_variables.Parent.EngineID.Page, ObjectModel.bridaLor.Engine.PageID.ReportView);
         }
 
         private bool GetIsReportStyle()

@@ -1,4 +1,6 @@
 using System;
+using ListViewCommands = QuaneRaControls.ListViewCommands;
+using QuateTo.Tools.Xml;
 using System.IO;
 using System.Collections;
 using System.Windows.Forms;
@@ -10,7 +12,6 @@ using Common=EltaNor.Common;
 using Controls=EltaNor.Controls;
 using CommonControls=QuateTo.Controls;
 using DWCore=AlnoLix;
-using Exceptions=EltaNor.Exceptions;
 using Forms=EltaNor.Forms;
 using ObjectModel=EltaNor.ObjectModel;
 
@@ -128,7 +129,7 @@ namespace EltaNor.Panes.UtilityPane
 							xml = fileReader.ReadToEnd();
 						}
 
-						Common.XmlLoader	    xmlLoader	 = new Common.XmlLoader(xml, true);
+						QuateTo.Tools.Xml.XmlLoader	    xmlLoader	 = new QuateTo.Tools.Xml.XmlLoader(xml, true);
 						Common.ContextObjectIDManager	idManager	 = new Common.ContextObjectIDManager(true);
 
 						if (xmlLoader.NodeName.CompareTo("CustomHierarchyExport") == 0)
@@ -170,7 +171,7 @@ namespace EltaNor.Panes.UtilityPane
             {
                 // Importing needs the full write bit; a read-only collection can be copied and
                 // exported but not changed.
-                return (_stringHierarchies.Permission & Olap.Schemas.SecurityPermission.SECURITY_PERMISSION_WRITE) == Olap.Schemas.SecurityPermission.SECURITY_PERMISSION_WRITE;
+                return (_stringHierarchies.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
             }
 		}
 
@@ -180,7 +181,7 @@ namespace EltaNor.Panes.UtilityPane
 			// the expected format, so nothing is pasted.
 			if (!String.IsNullOrEmpty(xml))
 			{
-				Common.XmlLoader             xmlLoader   = new Common.XmlLoader(xml, false);
+				QuateTo.Tools.Xml.XmlLoader             xmlLoader   = new QuateTo.Tools.Xml.XmlLoader(xml, false);
 				Common.ContextObjectIDManager idMapper   = new Common.ContextObjectIDManager(true);
 				IEnumerable<IStringHierarchy> stringHierarchies = _copyPasteManager.PasteStringHierarchies(idMapper, xmlLoader, new EventHandler(Document.ParentPane.OnRefreshGlobalVariables), new EventHandler(Document.ParentPane.OnRefreshStringHierarchies), ApplicationContext);
 
@@ -202,7 +203,7 @@ namespace EltaNor.Panes.UtilityPane
 
 		protected internal override System.Windows.Forms.IDataObject Copy()
 		{
-			Common.XmlBuilder xmlBuilder = new Common.XmlBuilder("Clipboard");
+			QuateTo.Tools.Xml.XmlBuilder xmlBuilder = new QuateTo.Tools.Xml.XmlBuilder("Clipboard");
 
 			_copyPasteManager.CopyStringHierarchies(xmlBuilder, hierarchy => true, Connection.OlapSubSystem, Connection.CommonSubSystem);
 			return _copyPasteManager.Copy(xmlBuilder.Result, PanesDataFormats.StringHierarchies);
@@ -237,7 +238,7 @@ namespace EltaNor.Panes.UtilityPane
 
 			// Without write permission nothing is created and false tells the caller no node was
 			// added.
-			if ((_stringHierarchies.Permission & Olap.Schemas.SecurityPermission.SECURITY_PERMISSION_WRITE) != Olap.Schemas.SecurityPermission.SECURITY_PERMISSION_WRITE) return false;
+			if ((_stringHierarchies.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) return false;
 
 			try
 			{
@@ -285,11 +286,11 @@ namespace EltaNor.Panes.UtilityPane
 					menuBuilder.BeginSubMenu(Resources.Strings.MI_New);
 					// Creating a new hierarchy needs the write bit, the same check as
 					// OnNodeAdding.
-					menuBuilder.AddItem(Resources.Strings.MI_StringHierarchy, ListViewCommands.NewObjectIterated, Images.BIG_STRINGHIERARCHY, GetNewItemShortcut()).Enabled = ((_stringHierarchies.Permission & Olap.Schemas.SecurityPermission.SECURITY_PERMISSION_WRITE) == Olap.Schemas.SecurityPermission.SECURITY_PERMISSION_WRITE);
+					menuBuilder.AddItem(Resources.Strings.MI_StringHierarchy, ListViewCommands.NewObjectIterated, Images.BIG_STRINGHIERARCHY, GetNewItemShortcut()).Enabled = ((_stringHierarchies.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert);
 					menuBuilder.EndSubMenu();
 
 					menuBuilder.AddSeparator();
-					menuBuilder.AddItem(Resources.Strings.MI_Import, CommandIndexes.Import).Enabled = ((_stringHierarchies.Permission & Olap.Schemas.SecurityPermission.SECURITY_PERMISSION_WRITE) == Olap.Schemas.SecurityPermission.SECURITY_PERMISSION_WRITE);
+					menuBuilder.AddItem(Resources.Strings.MI_Import, CommandIndexes.Import).Enabled = ((_stringHierarchies.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert);
 
 					menuBuilder.AddSeparator();
 					menuBuilder.AddItem(Resources.Strings.MI_Copy, ListViewCommands.NodeCopy, Images.BMP_COPY, Keys.C | Keys.Control);
@@ -312,10 +313,10 @@ namespace EltaNor.Panes.UtilityPane
 			{
 				if (_toolbarItems == null)
 				{
-					CommonControls.ToolbarBuilder	builder	= new CommonControls.ToolbarBuilder();
+					ZalneZa.Common.UserInterface.Controls.ToolbarBuilder	builder	= new ZalneZa.Common.UserInterface.Controls.ToolbarBuilder();
 					_toolbarItems							= builder.CreateContainer();
 
-					builder.AddButton(ListViewCommands.NewObjectIterated, (int)Images.BIG_STRINGHIERARCHY, Resources.Strings.TI_StringHierarchy).Enabled		 = ((_stringHierarchies.Permission & Olap.Schemas.SecurityPermission.SECURITY_PERMISSION_WRITE) == Olap.Schemas.SecurityPermission.SECURITY_PERMISSION_WRITE);
+					builder.AddButton(ListViewCommands.NewObjectIterated, (int)Images.BIG_STRINGHIERARCHY, Resources.Strings.TI_StringHierarchy).Enabled		 = ((_stringHierarchies.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert);
 					builder.AddSeparator();
 					AddCopyPasteToToolbar(builder, new ListViewCommands[] {ListViewCommands.NodeCopy, ListViewCommands.NodePaste});
 
@@ -334,7 +335,7 @@ namespace EltaNor.Panes.UtilityPane
 		{
 			get 
 			{
-                Olap.Schemas.SecurityPermission permission = _stringHierarchies.Permission;
+                AlnoLix.ObjectModel.CollectionPermissionAccess permission = _stringHierarchies.Permission;
 				return true;
 			}
 		}
@@ -343,7 +344,7 @@ namespace EltaNor.Panes.UtilityPane
 		{
 			get 
 			{
-                Olap.Schemas.SecurityPermission permission = _stringHierarchies.Permission;
+                AlnoLix.ObjectModel.CollectionPermissionAccess permission = _stringHierarchies.Permission;
 				return true;
 			}
 		}
@@ -354,14 +355,14 @@ namespace EltaNor.Panes.UtilityPane
 			{
                 // Paste needs both the write permission and clipboard content in the string
                 // hierarchy format.
-                return (((_stringHierarchies.Permission & Olap.Schemas.SecurityPermission.SECURITY_PERMISSION_WRITE) == Olap.Schemas.SecurityPermission.SECURITY_PERMISSION_WRITE) &&
+                return (((_stringHierarchies.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) &&
 						_copyPasteManager.CanPaste(PanesDataFormats.StringHierarchies));
 			}
 		}
 
 		protected internal override IDataObject Export()
 		{
-			Common.XmlBuilder xmlBuilder = new Common.XmlBuilder("Clipboard");
+			QuateTo.Tools.Xml.XmlBuilder xmlBuilder = new QuateTo.Tools.Xml.XmlBuilder("Clipboard");
 
 			// Every hierarchy is included; the data is the same as Copy's, but it goes through
 			// Export instead of the clipboard.

@@ -1,4 +1,6 @@
 using System;
+using QuateTo.Tools.Xml;
+using Olap = Torvodex.Olap;
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -11,10 +13,8 @@ using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.Forms;
 using EltaNor.OlapObjectModel;
-using EltaNor.Panes.Properties;
 using EltaNor.Panes.Resources;
 using EltaNor.Panes.Events;
-using EltaNor.Panes.PropertyFactory;
 
 using DataFormats = System.Windows.Forms.DataFormats;
 using DialogResult = System.Windows.Forms.DialogResult;
@@ -347,7 +347,7 @@ namespace EltaNor.Panes.UtilityPane
                         try
                         {
                             //если нет прав на редактирование
-                            if( ( _stringHierarchy.Permission & Permission.Accept ) != Permission.Accept )
+                            if( ( _stringHierarchy.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify ) != AlnoLix.ObjectModel.ObjectPermissionAccess.Modify )
                             {
                                 return( true );
                             }
@@ -466,7 +466,7 @@ namespace EltaNor.Panes.UtilityPane
         {
             get
             {
-                return( ( _stringHierarchy.Lists.Permission & Permission.Accept  ) == Permission.Accept );
+                return( ( _stringHierarchy.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert  ) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert );
             }
         }
 
@@ -581,7 +581,7 @@ namespace EltaNor.Panes.UtilityPane
             }
 
             //запрещено - уходим
-            if( ( _stringHierarchy.Permission & Permission.Delete ) != Permission.Delete )
+            if( ( _stringHierarchy.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete ) != AlnoLix.ObjectModel.ObjectPermissionAccess.Delete )
             {
                 return( false );
             }
@@ -627,7 +627,7 @@ namespace EltaNor.Panes.UtilityPane
             }
 
             //запрещено - уходим
-            if( ( _stringHierarchy.Permission & Permission.Delete ) != Permission.Delete )
+            if( ( _stringHierarchy.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete ) != AlnoLix.ObjectModel.ObjectPermissionAccess.Delete )
             {
                 return( false );
             }
@@ -672,7 +672,7 @@ namespace EltaNor.Panes.UtilityPane
             try
             {   
                 // Adding requires the Accept right on the lists collection, not on the hierarchy.
-                if( ( _stringHierarchy.Lists.Permission & Permission.Accept ) != Permission.Accept )
+                if( ( _stringHierarchy.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert ) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert )
                 {//запрещено - уходим
                     return( false );
                 }
@@ -744,10 +744,10 @@ namespace EltaNor.Panes.UtilityPane
                 {
                     Olap.ObjectModel.ILists  lists   = _stringHierarchy.Lists;
                     bool    isBuiltIn   = _stringHierarchy.IsBuiltIn();
-                    bool    canAdd      = ( lists.Permission & Permission.Accept ) == Permission.Accept;
-                    bool    canEdit     = ( _stringHierarchy.Permission & Permission.Accept ) == Permission.Accept;
-                    bool    canDelete   = ( _stringHierarchy.Permission & Permission.Delete ) == Permission.Delete;
-                    Permission    permission = _stringHierarchy.Permission;
+                    bool    canAdd      = ( lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert ) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
+                    bool    canEdit     = ( _stringHierarchy.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify ) == AlnoLix.ObjectModel.ObjectPermissionAccess.Modify;
+                    bool    canDelete   = ( _stringHierarchy.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete ) == AlnoLix.ObjectModel.ObjectPermissionAccess.Delete;
+                    AlnoLix.ObjectModel.ObjectPermissionAccess    permission = _stringHierarchy.Permission;
                     // Export is blocked only for built-in hierarchies, through the check where the
                     // item is added.
                     bool    canExport   = true;
@@ -816,7 +816,7 @@ namespace EltaNor.Panes.UtilityPane
         {
             get
             {
-                Permission    permission = _stringHierarchy.Permission;
+                AlnoLix.ObjectModel.ObjectPermissionAccess    permission = _stringHierarchy.Permission;
 
                 if( _stringHierarchy.IsBuiltIn() )
                 {
@@ -840,9 +840,9 @@ namespace EltaNor.Panes.UtilityPane
                 // Cutting deletes the hierarchy, so it needs the same rights as Delete, and
                 // built-in hierarchies can never be cut.
                 if( !_stringHierarchy.IsBuiltIn() &&
-                    ( ( _stringHierarchy.Permission & Permission.Delete ) == Permission.Delete ) )
+                    ( ( _stringHierarchy.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete ) == AlnoLix.ObjectModel.ObjectPermissionAccess.Delete ) )
                 {
-                    Permission    permission = _stringHierarchy.Permission;
+                    AlnoLix.ObjectModel.ObjectPermissionAccess    permission = _stringHierarchy.Permission;
 
                     return( true );
                 }
@@ -862,14 +862,14 @@ namespace EltaNor.Panes.UtilityPane
                 {
                     Olap.ObjectModel.ILists  lists    = _stringHierarchy.Lists;
                     bool    isBuiltIn   = _stringHierarchy.IsBuiltIn();
-                    bool    canAdd      = ( lists.Permission & Permission.Accept ) == Permission.Accept;
-                    bool    canDelete   = ( _stringHierarchy.Permission & Permission.Delete ) == Permission.Delete;
-                    Permission    permission = _stringHierarchy.Permission;
+                    bool    canAdd      = ( lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert ) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
+                    bool    canDelete   = ( _stringHierarchy.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete ) == AlnoLix.ObjectModel.ObjectPermissionAccess.Delete;
+                    AlnoLix.ObjectModel.ObjectPermissionAccess    permission = _stringHierarchy.Permission;
 
                     //запрещено удаление встроенного объекта
                     canDelete           &= !isBuiltIn;
 
-                    QuateTo.Controls.ToolbarBuilder  toolbarBuilder = new QuateTo.Controls.ToolbarBuilder();
+                    ZalneZa.Common.UserInterface.Controls.ToolbarBuilder  toolbarBuilder = new ZalneZa.Common.UserInterface.Controls.ToolbarBuilder();
                     _toolbarItems = toolbarBuilder.CreateContainer();
 
                     toolbarBuilder.AddButton( ListViewCommands.Delete, ( int )Images.Delete, global::EltaNor.Panes.Resources.Strings.TI_Delete ).Enabled = canDelete;
@@ -894,7 +894,7 @@ namespace EltaNor.Panes.UtilityPane
             {
                 // Only string lists can be pasted here, and only when the lists collection allows
                 // additions.
-                return( _copyPasteManager.CanPaste( PanesDataFormats.StringList ) && ( _stringHierarchy.Lists.Permission & Permission.Accept ) == Permission.Accept );
+                return( _copyPasteManager.CanPaste( PanesDataFormats.StringList ) && ( _stringHierarchy.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert ) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert );
             }
         }
     }

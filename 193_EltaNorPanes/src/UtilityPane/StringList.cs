@@ -6,15 +6,15 @@ using System.Text;
 using System.Threading;
 
 using AlnoLix.ObjectModel;
-using AlnoLix.ObjectModel.Exceptions;
 
 using Torvodex.Olap.ObjectModel;
 
 using QuaneRaControls;
 
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using DataFormats = System.Windows.Forms.DataFormats;
-using XmlBuilder = EltaNor.Common.XmlBuilder;
+using XmlBuilder = QuateTo.Tools.Xml.XmlBuilder;
 
 using QuateTo.Tools;
 using System.Diagnostics.CodeAnalysis;
@@ -555,7 +555,7 @@ namespace EltaNor.Panes.UtilityPane
         {
             // Only non-variable lists of the FromMDDatabase type record a hierarchy; other lists
             // leave _hierarchy as it was, null when none was set.
-            if ((_globalList.Type & GlobalListType.FromMDDatabase) == GlobalListType.FromMDDatabase && !_globalList.IsVariable)
+            if ((_globalList.Type & ListType.String) == ListType.String && !_globalList.IsVariable)
                 _hierarchy = _globalList.Hierarchy;
         }
 
@@ -565,7 +565,7 @@ namespace EltaNor.Panes.UtilityPane
         /// <returns></returns>
         private bool MustMove()
         {
-            if ((_globalList.Type & GlobalListType.FromMDDatabase) == GlobalListType.FromMDDatabase)
+            if ((_globalList.Type & ListType.String) == ListType.String)
             {
                 IStringHierarchy hierarchy = _globalList.Hierarchy;
                 // This compares references, not names, so a different hierarchy object with the
@@ -664,7 +664,7 @@ namespace EltaNor.Panes.UtilityPane
         /// <returns></returns>
         private PaneObjectBase FindNonVariableListsParent()
         {
-            if ((_globalList.Type & GlobalListType.StringListsSystemMask) != GlobalListType.StringListsSystemMask)
+            if ((_globalList.Type & (ListType.String | ListType.Global)) != (ListType.String | ListType.Global))
             {
                 throw new Exception("Wrong type of list!");
             }

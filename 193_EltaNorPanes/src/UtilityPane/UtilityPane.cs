@@ -1,4 +1,6 @@
 using System;
+using ListControls = QuaneRaControls;
+using Olap = Torvodex.Olap;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -9,7 +11,6 @@ using QuateTo.Controls;
 
 using EltaNor.Common;
 using EltaNor.Controls;
-using EltaNor.Panes.Main;
 
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.ObjectModel.bridaLor.Engine;
@@ -94,7 +95,7 @@ namespace EltaNor.Panes.UtilityPane
 			{
                 ListControls.ITreeNode root = document.RootNode;
                 root.AddChild(new StringHierarchies(this.document, this.document.ApplicationConnection.OlapSubSystem.StringHierarchies));
-                root.AddChild(new Main.Variables(this.document, this.document.ApplicationConnection.CommonSubSystem.Variables));
+                root.AddChild(new Variables(this.document, this.document.ApplicationConnection.CommonSubSystem.Variables));
 
                 // Report variables and report objects start hidden with no data. They are filled
                 // only by FillReportVariables and FillReportObjects when the engine reports a
@@ -122,7 +123,7 @@ namespace EltaNor.Panes.UtilityPane
         /// </summary>
         public void SelectGlobalStringList(Olap.ObjectModel.IList list)
         {
-            if (list.Type != Olap.ObjectModel.ObjectTypes.GlobalStringListInStaticFolder)
+            if (list.Type != (Olap.ObjectModel.ListType.String | Olap.ObjectModel.ListType.Global))
                 throw new NotSupportedException();
 
             Olap.ObjectModel.IGlobalStringList globalList = (Olap.ObjectModel.IGlobalStringList)list;
@@ -221,11 +222,11 @@ namespace EltaNor.Panes.UtilityPane
                     IEngineContext engine = engines.FindEngineContext(this.engineID);
                     if (engine != null)
                     {
-                        IReport report = engine.ActualReport;
+                        IReport report = engine.ActualReport as IReport;
                         if (guid != Guid.Empty)
                         {
                             PageID pageId = engine.ActualPage;
-                            IEnginePage enginePage = engine[pageId];
+                            IReportContext enginePage = engine[pageId];
                             reportVariables.SetReportVariables(enginePage.ReportVariables);
                         }
                         else
@@ -254,11 +255,11 @@ namespace EltaNor.Panes.UtilityPane
                     IEngineContext engine = engines.FindEngineContext(this.engineID);
                     if (engine != null)
                     {
-                        IReport report = engine.ActualReport;
+                        IReport report = engine.ActualReport as IReport;
                         if (guid != Guid.Empty)
                         {
                             PageID pageId = engine.ActualPage;
-                            IEnginePage enginePage = engine[pageId];
+                            IReportContext enginePage = engine[pageId];
                             reportObjects.SetReportObjects(enginePage.ReportObjects);
                         }
                         else

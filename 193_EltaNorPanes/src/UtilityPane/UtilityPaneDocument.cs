@@ -12,7 +12,7 @@ namespace EltaNor.Panes.UtilityPane
 	internal class UtilityPaneDocument : PaneDocument
     {
         internal UtilityPaneDocument(Pane parent, IApplicationConnection connection)
-            : base(parent, DocDataMode.Custom, PaneType.UtilityPane)
+            : base(parent, DocDataMode.Custom, 0)
         {
             // The connection is set before the editing setup so that it is in place even if a
             // later step throws.

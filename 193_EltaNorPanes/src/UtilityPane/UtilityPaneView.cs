@@ -1,8 +1,10 @@
 using System;
+using QuateTo.Tools.Xml;
 using System.Collections;
 using System.Windows.Forms;
 
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuateTo.ObjectModel;
 using QuaneRaControls;
 using EltaNor.Controls;
@@ -89,7 +91,7 @@ namespace EltaNor.Panes.UtilityPane
 				ToolbarBuilder tb = new ToolbarBuilder();
 				this._toolbarItems = tb.CreateContainer();
 				
-				AddDefaultToolbarItems(tb, /*addObjectProperties*/ false);
+				PaneObjectBase.AddDefaultToolbarItems(tb, /*addObjectProperties*/ false);
 			}
 			return _toolbarItems.GetEnumerator();
 		}
@@ -160,7 +162,7 @@ namespace EltaNor.Panes.UtilityPane
 		#endregion
 
 		#region Fields
-		private ArrayList _toolbarItems = null;
+		private System.Collections.Generic.List<ToolStripItem> _toolbarItems = null;
 		private ArrayList _menuItems = null;
 		protected bool _suspendSelection = false;
 		#endregion
@@ -515,7 +517,7 @@ namespace EltaNor.Panes.UtilityPane
 			parent = null;
 
 			// Without Add permission no variable is created and the add is refused.
-			if ((this._variables.Permission & RepositoryObjectPermission.Add) != RepositoryObjectPermission.Add)
+			if ((this._variables.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
 			{
 				return false;
 			}
@@ -560,7 +562,7 @@ namespace EltaNor.Panes.UtilityPane
 					mb.BeginSubMenu(Strings.MI_New);
 					mb.AddItem(Strings.MI_OP_Variables_NewVariable, ListViewCommands.AppendItem,
 						Images.Variable, this.GetNewItemShortcut()).Enabled =
-						((this._variables.Permission & RepositoryObjectPermission.Add) == RepositoryObjectPermission.Add);
+						((this._variables.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert);
 					mb.EndSubMenu();
 					mb.AddSeparator();
 
@@ -601,11 +603,11 @@ namespace EltaNor.Panes.UtilityPane
 					this._toolbarItems = tb.CreateContainer();
 
 					tb.AddButton(ListViewCommands.AppendItem, (int)Images.Variable, Strings.TI_DP_Variables_NewGlobalVariable).Enabled =
-						(this._variables.Permission & RepositoryObjectPermission.Add) == RepositoryObjectPermission.Add;
+						(this._variables.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
 					tb.AddSeparator();
 
 					AddCopyPasteToToolbar(tb, new ListViewCommands[] { ListViewCommands.Copy, ListViewCommands.Paste });
-					AddDefaultToolbarItems(tb, /*addObjectProperties*/ false);
+					PaneObjectBase.AddDefaultToolbarItems(tb, /*addObjectProperties*/ false);
 				}
 				// The copy and paste buttons are refreshed on every request, since their state
 				// depends on the clipboard and the variables' contents.
@@ -630,7 +632,7 @@ namespace EltaNor.Panes.UtilityPane
 		{
 			// Paste needs Add permission and clipboard data in the variable format. Import needs
 			// only the permission.
-			get { return (this._variables.Permission & RepositoryObjectPermission.Add) == RepositoryObjectPermission.Add &&
+			get { return (this._variables.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert &&
 				_copyPasteManager.CanPaste(PanesDataFormats.Variable); }
 		}
 
@@ -638,7 +640,7 @@ namespace EltaNor.Panes.UtilityPane
 
 		protected internal override bool CanImport
 		{
-			get { return (this._variables.Permission & RepositoryObjectPermission.Add) == RepositoryObjectPermission.Add; }
+			get { return (this._variables.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert; }
 		}
 		#endregion
 	}//class

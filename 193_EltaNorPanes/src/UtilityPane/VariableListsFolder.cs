@@ -4,23 +4,19 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 
 using EltaNor.Common;
 using EltaNor.CommonObjectModel;
 using EltaNor.ObjectModel;
 using EltaNor.Panes.Resources;
-using EltaNor.ObjectExecutor;
-using EltaNor.ObjectExecutor.Service;
 using EltaNor.DatabaseObjectModel;
 using EltaNor.Controls;
-using EltaNor.Panes.Dialogs;
 using EltaNor.ObjectProperties;
 using QuaneRa.Executor;
 
 using EltaNor.Panes.Events;
 using Torvodex.Olap.ObjectModel;
-using EltaNor.Panes.UtilityPane.StringLists.Nodes;
-using Torvodex.Olap.Executor;
 using AlnoLix.ObjectModel;
 using IList = Torvodex.Olap.ObjectModel.IList;
 

@@ -19,7 +19,7 @@ namespace EvroLix.Forms.Chart.Interiors
 		private bool _isEnabled = true;
 
 		public EmptyInterior()
-			: base(ColorTable.Empty)
+			: base(Colors.ColorTable.Empty)
 		{
 		}
 

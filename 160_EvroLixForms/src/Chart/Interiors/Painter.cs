@@ -1,3 +1,4 @@
+using System;
 using System.Reflection;
 using System.Runtime.Serialization;
 using EvroLix.Forms.Chart.Interfaces.Interiors;
@@ -40,7 +41,7 @@ namespace EvroLix.Forms.Chart.Interiors
         /// a new one.
         /// </summary>
         [DataMember(Name = "Cutting")]
-        private ICutting _cutting = Cutting.Cutting.UnCut;
+        private ICutting _cutting = Interiors.Cutting.Cutting.UnCut;
 
         /// <summary>
         /// Not serialised; after loading, ColorTable must be assigned before any colour is

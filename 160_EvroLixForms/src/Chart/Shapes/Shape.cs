@@ -2,6 +2,7 @@ using System.Drawing.Drawing2D;
 
 namespace EvroLix.Forms.Chart.Shapes
 {
+#if EMPTYSHAPE_COPY // the built EmptyShape stands in EmptyShape.cs
     /// <summary>
     /// Empty shape
     /// </summary>
@@ -18,6 +19,7 @@ namespace EvroLix.Forms.Chart.Shapes
             return null;
         }
     };
+#endif
 
     /// <summary>
     /// this class represents the base class for all shapes

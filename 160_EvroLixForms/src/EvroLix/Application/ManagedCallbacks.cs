@@ -1,7 +1,5 @@
 using EltaNor.ObjectModel.bridaLor.Engine;
 using EltaNor.OlapObjectModel;
-using EltaNor.OlapObjectModel.Calculations;
-using EltaNor.Forms.Interfaces;
 using EvroLix.InteropSqlGenerator;
 using EltaNor.CommonObjectModel;
 

@@ -314,7 +314,7 @@ namespace EvroLix.Application
         public void CreateCrashDump()
         {
             string dumpDir = "";
-            QuateTo.Tools.MiniCrashDump.CrashDumpType dumpType = QuateTo.Tools.MiniCrashDump.CrashDumpType.TinyDump;
+            ZalneZa.Common.UserInterface.CrashDump.CrashDumpType dumpType = ZalneZa.Common.UserInterface.CrashDump.CrashDumpType.Mini;
 
             RegistryKey key = null;
             bool useRegistrySettings = true;
@@ -341,7 +341,7 @@ namespace EvroLix.Application
                 // GetValue returns the stored value boxed, so this cast throws if DumpType is not
                 // stored as an integer that unboxes to the enum's underlying type; when the value
                 // is absent, the TinyDump default passed in is returned unchanged.
-                dumpType = (QuateTo.Tools.MiniCrashDump.CrashDumpType)key.GetValue("DumpType", dumpType);
+                dumpType = (ZalneZa.Common.UserInterface.CrashDump.CrashDumpType)key.GetValue("DumpType", dumpType);
                 key.Close();
             }
 

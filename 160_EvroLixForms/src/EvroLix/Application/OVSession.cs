@@ -106,8 +106,8 @@ namespace EvroLix.Application
         {
             get
             {
-                return this.application.Context.License == LicenseMode.AnalyzeDesigner ||
-                       this.application.Context.License == LicenseMode.OlapDesigner;
+                return this.application.Context.License == LicenseMode.Designer ||
+                       this.application.Context.License == LicenseMode.Administrator;
             }
         }
 

@@ -21,5 +21,8 @@ namespace EvroLix.Application
         BrokenLink,
         EmptyPrintJob,
         Exception,
+        // The names the client's panes (169) use.
+        Ok = Success, None = Success, BadLink = BrokenLink, CouldNotLoadReport = ReportLoadFailed, SetRangesFailed = RangesFailed,
+        NullReport = ReportNotFound, NullReportLink = BrokenLink, UnknownError = Exception + 1,
     }
 }

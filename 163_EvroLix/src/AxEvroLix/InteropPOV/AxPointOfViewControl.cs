@@ -71,6 +71,94 @@ namespace AxEvroLix.InteropPOV
             return Ocx("Load").Load(sFolderID);
         }
 
+        // The members the POV editor (169) calls.
+        public new virtual int DesignMode
+        {
+            get { return (int)GetOcxProperty("DesignMode"); }
+            set { SetOcxProperty("DesignMode", value); }
+        }
+
+        public virtual bool Dirty
+        {
+            get { return (bool)GetOcxProperty("Dirty"); }
+        }
+
+        public virtual bool UseGrid
+        {
+            get { return (bool)GetOcxProperty("UseGrid"); }
+            set { SetOcxProperty("UseGrid", value); }
+        }
+
+        public virtual bool IsPovContainerSelected
+        {
+            get { return (bool)GetOcxProperty("IsPovContainerSelected"); }
+        }
+
+        public virtual bool Save(string sFolderID)
+        {
+            return Ocx("Save").Save(sFolderID);
+        }
+
+        public virtual object AddPovContainer()
+        {
+            return Ocx("AddPovContainer").AddPovContainer();
+        }
+
+        public virtual object AddPovName()
+        {
+            return Ocx("AddPovName").AddPovName();
+        }
+
+        public virtual object AddPovList()
+        {
+            return Ocx("AddPovList").AddPovList();
+        }
+
+        public virtual object AddTextObject()
+        {
+            return Ocx("AddTextObject").AddTextObject();
+        }
+
+        public virtual object AddGraficObject()
+        {
+            return Ocx("AddGraficObject").AddGraficObject();
+        }
+
+        public virtual void Copy()
+        {
+            Ocx("Copy").Copy();
+        }
+
+        public virtual void Paste()
+        {
+            Ocx("Paste").Paste();
+        }
+
+        public virtual void Delete()
+        {
+            Ocx("Delete").Delete();
+        }
+
+        public virtual void Cut()
+        {
+            Ocx("Cut").Cut();
+        }
+
+        public virtual void EndEditing()
+        {
+            Ocx("EndEditing").EndEditing();
+        }
+
+        public virtual int GetCurNumListObjects()
+        {
+            return Ocx("GetCurNumListObjects").GetCurNumListObjects();
+        }
+
+        public virtual sbyte IsPasteAvailable()
+        {
+            return Ocx("IsPasteAvailable").IsPasteAvailable();
+        }
+
         private EvroLix.InteropPOV._DPov Ocx(string member)
         {
             if (ocx == null)

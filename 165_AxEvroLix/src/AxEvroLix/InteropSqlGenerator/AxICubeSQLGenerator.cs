@@ -81,6 +81,11 @@ namespace AxEvroLix.InteropSqlGenerator
             return Convert.ToBoolean(Invoke("IsBigger"));
         }
 
+        public virtual void Reload(string aliasName)
+        {
+            Invoke("Reload", aliasName);
+        }
+
         public virtual bool PreProcessDialogKey(int keyData)
         {
             return Convert.ToBoolean(Invoke("PreProcessDialogKey", keyData));

@@ -20,6 +20,8 @@ namespace AlnoLix.ObjectModel
         CheckedOutByOthers = CheckedOutByOther,
         CheckedOutBySelf = CheckedOutByMe,
         NotUnderVersion = 8,
-        UnderCheckOut = CheckedOutByMe
+        UnderCheckOut = CheckedOutByMe,
+        // The name the client's report pane (169) filters items that are not checked out under.
+        NotCheckedOut = CheckedIn
     }
 }

@@ -18,7 +18,9 @@ namespace AlnoLix.ObjectModel
         AllAccess = Read + Modify + Delete + Administer,
         // The names the client's panes (193) test the same rights under.
         Write = Modify, Edit = Modify, Update = Modify, Remove = Delete, Access = Read, Execute = Read,
-        PermWrite = Modify, PermDelete = Delete
+        PermWrite = Modify, PermDelete = Delete,
+        // The names the client's report pane (169) tests: creating in an object and checking it out need Modify, managing its rights Administer, loading it Read.
+        Create = Modify, Check = Modify, Manage = Administer, Admin = Administer, Security = Administer, Load = Read
     }
 
     // This enum is used to represent the pending operations that can be
@@ -68,7 +70,9 @@ namespace AlnoLix.ObjectModel
 
         // The last type that is always occupied by any custom
         // SSO provider
-        Custom
+        Custom,
+        // Named by the application studio admin tool (040).
+        CognosRs
     }
 
     // Enumerates possible types of a subsystem

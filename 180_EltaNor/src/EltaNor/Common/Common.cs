@@ -117,7 +117,10 @@ namespace EltaNor.Common
         ReportCatalog = 24,
         // The kinds the client's panes (193) name.
         ListHistoryDeterminant = 25, VariableHistoryDeterminant = 26, ContextDimension = 27, ContextElement = 28,
-        StringHierarchy = 29
+        StringHierarchy = 29,
+        // The names the spreadsheet dialogs (172) use.
+        Sort = 30, ReportHeader = 31, ReportFooter = 32, PageHeader = 33, PageFooter = 34, Group = 35, Repeater = 36,
+        Section = 37, Axis = 38,
     }
 
     // Represents the type of days in which a scheduled task should be launched

@@ -14,6 +14,8 @@ namespace EltaNor.ObjectModel.bridaLor.Engine
         /// </summary>
         CurrentToRc = 0,
         RcToCurrent = 1,
+        // The names the spreadsheet dialogs (172) use.
+        EnglishToTurkish = 2, TurkishToEnglish = 3,
     }
 
     /// <summary>

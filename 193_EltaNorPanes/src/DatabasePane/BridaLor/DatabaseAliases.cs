@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuaneRaControls;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
@@ -121,7 +122,7 @@ namespace EltaNor.Panes.DatabasePane.BridaLor
         {
             itemData = null;
             parent = null;
-            if ((Connection.OlapSubSystem.DatabaseAliases.Permission & ObjectPermission.Create) != ObjectPermission.Create)
+            if ((Connection.OlapSubSystem.DatabaseAliases.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
                 return false;
             try
             {
@@ -167,7 +168,7 @@ namespace EltaNor.Panes.DatabasePane.BridaLor
                             Enum.ToObject(typeof(ListViewCommands), (int)ListViewCommands.Custom1),
                             Images.New,
                             GetNewItemShortcut());
-                    item.Enabled = (Document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & ObjectPermission.Create) == ObjectPermission.Create;
+                    item.Enabled = (Document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
 
                     menuBuilder.EndSubMenu();
 
@@ -199,7 +200,7 @@ namespace EltaNor.Panes.DatabasePane.BridaLor
                         (Enum)Enum.ToObject(typeof(ListViewCommands), (int)ListViewCommands.Custom1),
                         (int)Images.New,
                         Resources.Strings.TI_DP_Project_NewDatabaseAlias);
-                    item.Enabled = (Document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & ObjectPermission.Create) == ObjectPermission.Create;
+                    item.Enabled = (Document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
 
                     builder.AddSeparator();
                     AddDefaultToolbarItems(builder, true);
@@ -233,7 +234,7 @@ namespace EltaNor.Panes.DatabasePane.BridaLor
 
         protected override int GetNodeIconIndex(IconType icon)
         {
-            return (int)ColumnIcon.GlobalDimensions;
+            return (int)Images.FolderAliases;
         }
 
         #endregion

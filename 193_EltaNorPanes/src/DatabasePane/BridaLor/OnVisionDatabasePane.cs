@@ -8,7 +8,6 @@ using EltaNor.Common;
 using EltaNor.Panes.DatabasePane.Nodes;
 using EltaNor.Panes.Resources;
 using IList=Torvodex.Olap.ObjectModel.IList;
-using EltaNor.Panes.DatabasePane.Nodes.List;
 using Torvodex.Olap.ObjectModel;
 using Prov = EltaNor.DatabaseInterfaces;
 

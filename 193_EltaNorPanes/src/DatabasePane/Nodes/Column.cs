@@ -3,6 +3,7 @@ using System.Collections;
 using System.Threading;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Panes.Events;
 using QuaneRaControls;

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using EltaNor.Common;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Panes.Events;

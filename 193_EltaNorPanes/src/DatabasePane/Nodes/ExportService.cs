@@ -1,19 +1,18 @@
 using System;
+using QuateTo.Tools.Xml;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using EltaNor.Common;
 using EltaNor.Controls;
-using EltaNor.Panes.DatabasePane.Document;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Panes.Events;
-using EltaNor.Panes.DatabasePane.Nodes.List;
-using EltaNor.Panes.Properties;
-using EltaNor.ObjectCopyPasteNameMap.NameMaps;
 
 using QuateTo.Controls;
-using EltaNor.ObjectCopyPasteNameMap;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
+using QuaneRaControls;
+using EltaNor.Panes.DatabasePane.Nodes.List;
 using EltaNor.WindowsHooks;
 using EltaNor.Panes.UtilityPane;
 
@@ -344,17 +343,17 @@ namespace EltaNor.Panes.DatabasePane.Nodes
 
             if (ApplicationContext.ApplicationInfo.Type == ApplicationType.Adhoc)
             {
-                tbb.AddButton(CommandIndexes.NewAdhocReport, Images.NEW_ADHOC, Resources.Strings.TI_NewAdhocReport);
+                tbb.AddButton(CommandIndexes.NewAdhocReport, (int)Images.NEW_ADHOC, Resources.Strings.TI_NewAdhocReport);
                 tbb.AddSeparator();
             }
 
-            ToolStripButton btnNewBisList = tbb.AddButton(ListViewCommands.NewBisList, Images.NEW_BISLIST, Resources.Strings.TI_DP_NewBisList);
+            ToolStripButton btnNewBisList = tbb.AddButton(ListViewCommands.NewBisList, (int)Images.NEW_BISLIST, Resources.Strings.TI_DP_NewBisList);
             // The New-list button state is set only when the toolbar is first built. Unlike Paste,
             // it is not recomputed afterwards.
             btnNewBisList.Enabled = CanAddList();
             tbb.AddSeparator();
 
-            _btnPaste = tbb.AddButton(ListViewCommands.Paste, Images.PASTE, Resources.Strings.TI_Paste);
+            _btnPaste = tbb.AddButton(ListViewCommands.Paste, (int)Images.PASTE, Resources.Strings.TI_Paste);
 
             tbb.AddSeparator();
 
@@ -394,7 +393,7 @@ namespace EltaNor.Panes.DatabasePane.Nodes
         {
             // The Lists collection needs the ChildAdd permission. Any other permission bits do not
             // matter here.
-            if ((_es.Lists.Permission & RepositoryPermissions.ChildAdd) != RepositoryPermissions.ChildAdd)
+            if ((_es.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
             {
                 return false;
             }

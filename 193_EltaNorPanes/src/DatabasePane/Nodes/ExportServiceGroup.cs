@@ -5,6 +5,7 @@ namespace EltaNor.Panes.DatabasePane.Nodes
     using System.Threading;
     using System.Windows.Forms;
     using QuateTo.Controls;
+    using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
     using QuateTo.Tools;
     using Torvodex.Olap.ObjectModel;
     using EltaNor.Common;
@@ -150,7 +151,7 @@ namespace EltaNor.Panes.DatabasePane.Nodes
             return false;
         }
 
-        private MenuItemContainerBase _contextMenuItems;
+        private ArrayList _contextMenuItems;
         protected override IEnumerator ContextMenuItems
         {
             get
@@ -165,7 +166,7 @@ namespace EltaNor.Panes.DatabasePane.Nodes
             }
         }
 
-        private ToolbarItemContainerBase _toolbarItems;
+        private System.Collections.Generic.List<ToolStripItem> _toolbarItems;
         protected override IEnumerator ToolbarItems
         {
             get

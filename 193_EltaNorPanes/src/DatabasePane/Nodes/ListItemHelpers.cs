@@ -27,7 +27,7 @@ namespace EltaNor.Panes.DatabasePane.Nodes
 		private static bool CanAddListToHierarchy(IHierarchyBase hirearchy)
 		{
 			return hirearchy != null && hirearchy.Lists != null
-				&& (hirearchy.Lists.Permission & ObjectPermission.Create) == ObjectPermission.Create;
+				&& (hirearchy.Lists.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
 		}
 
 		private static IHierarchy GetDefaultHierarchy(IDimension dimension)

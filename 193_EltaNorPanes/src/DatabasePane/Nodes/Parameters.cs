@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuaneRaControls;
 using EltaNor.Common;
 using EltaNor.Controls;
@@ -101,7 +102,7 @@ namespace EltaNor.Panes.DatabasePane.Nodes
 		public override int CompareTo(PaneObjectBase paneObjectBase)
 		{
             // This node sorts after a Columns sibling and before every other sibling type.
-            if (paneObjectBase is Panes.DatabasePane.Columns)
+            if (paneObjectBase is Columns)
             {
                 return 1;
             }

@@ -10,7 +10,6 @@ using EltaNor.Controls;
 using IList = Torvodex.Olap.ObjectModel.IList;
 using EltaNor.Panes.DatabasePane.Nodes;
 using EltaNor.Panes.Events;
-using EltaNor.Panes.DatabasePane.Nodes.List;
 using EltaNor.ObjectModel;
 using Torvodex.Olap.ObjectModel;
 using AlnoLix.ObjectModel;
@@ -143,7 +142,7 @@ namespace EltaNor.Panes.DatabasePane.Plain
 			}
 
 			// Check permissions
-			if ((this._document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & ObjectPermission.Create) != ObjectPermission.Create)
+			if ((this._document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
 			{
 				return false;
 			}
@@ -198,7 +197,7 @@ namespace EltaNor.Panes.DatabasePane.Plain
             }
 
 			// Check permissions
-			if ((this._document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & ObjectPermission.Create) != ObjectPermission.Create)
+			if ((this._document.ApplicationConnection.OlapSubSystem.DatabaseAliases.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
 			{
                 return false;
 			}
@@ -358,7 +357,7 @@ namespace EltaNor.Panes.DatabasePane.Plain
 			}
 
 			// Check permissions
-			if ((dbAlias.Permission & ObjectPermission.Delete) != ObjectPermission.Delete)
+			if ((dbAlias.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) != AlnoLix.ObjectModel.ObjectPermissionAccess.Delete)
 			{
 				return false;
 			}
@@ -424,8 +423,8 @@ namespace EltaNor.Panes.DatabasePane.Plain
 			}
 
 			// Check permissions
-			if ((dbAlias.Permission & ObjectPermission.Create) != ObjectPermission.Create &&
-				(dbAlias.Permission & ObjectPermission.Update) != ObjectPermission.Update)
+			if ((dbAlias.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) != AlnoLix.ObjectModel.ObjectPermissionAccess.Modify &&
+				(dbAlias.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) != AlnoLix.ObjectModel.ObjectPermissionAccess.Modify)
 			{
 				return false;
 			}

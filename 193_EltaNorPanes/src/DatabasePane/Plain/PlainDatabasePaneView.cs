@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using QuateTo.Controls;
+using ToolbarBuilder = ZalneZa.Common.UserInterface.Controls.ToolbarBuilder;
 using QuateTo.Tools;
 using QuaneRaControls;
 using EltaNor.ObjectModel;
@@ -82,9 +83,9 @@ namespace EltaNor.Panes.DatabasePane.Plain
                     _toolBarItems = toolbarBuilder.CreateContainer();
 
                 	toolbarBuilder.AddSeparator();
-                	toolbarBuilder.AddButton(CommandIndexes.DatabasePaneOptions, ImageCatalog.ApplicationConfig, Strings.TI_DP_Options);
+                	toolbarBuilder.AddButton(CommandIndexes.DatabasePaneOptions, IconCatalog.ApplicationConfig, Strings.TI_DP_Options);
                 	toolbarBuilder.AddSeparator();
-                	toolbarBuilder.AddButton(CommandIndexes.Help, ImageCatalog.Help, Strings.TI_Help);
+                	toolbarBuilder.AddButton(CommandIndexes.Help, IconCatalog.Help, Strings.TI_Help);
 				}
                 // Only buttons are checked; separators and other strip items are skipped.
                 IEnumerable<ToolStripButton> toolStripButtons = _toolBarItems.Cast<ToolStripItem>().Where(x => x is ToolStripButton).Cast<ToolStripButton>();

@@ -6,7 +6,6 @@ namespace EltaNor.Panes.ReportPane.Nodes
   using System.Windows.Forms;
   using QuateTo.Controls;
   using QuateTo.Tools;
-  using AlnoLix.BaseObjectModel;
   using AlnoLix.ObjectModel;
   using QuaneRa.Executor;
   using QuaneRaControls;
@@ -16,8 +15,8 @@ namespace EltaNor.Panes.ReportPane.Nodes
   using EltaNor.Forms;
   using EltaNor.ObjectModel;
   using EltaNor.ObjectModel.Events;
-  using EltaNor.ObjectModel.Variables;
   using EltaNor.ObjectProperties;
+  using EltaNor.ObjectProperties.Common;
   using EltaNor.Panes.Resources;
 
   class Folder : ReportPaneObject<IFolder>
@@ -200,19 +199,19 @@ namespace EltaNor.Panes.ReportPane.Nodes
         #endregion
         case ReportPaneCommands.Import:
           // Import depends on the Add permission of the reports collection, not of the folder.
-          return (inner.Reports.Permission & Permissions.Add) == Permissions.Add;
+          return (inner.Reports.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) == AlnoLix.ObjectModel.CollectionPermissionAccess.Insert;
 
 
         case ReportPaneCommands.Rename:
           // A root folder, one with no parent, cannot be renamed.
-          return (inner.Parent != null) && ((inner.Permission & Permissions.Edit) == Permissions.Edit);
+          return (inner.Parent != null) && ((inner.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) == AlnoLix.ObjectModel.ObjectPermissionAccess.Modify);
 
         case ReportPaneCommands.Delete:
-          return ((inner.Permission & Permissions.Delete) == Permissions.Delete);
+          return ((inner.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) == AlnoLix.ObjectModel.ObjectPermissionAccess.Delete);
 
         case ReportPaneCommands.ManagePermissions:
           // Local folders never offer permission management.
-          return ((inner.Permission & Permissions.Permissions) == Permissions.Permissions) && (inner.FolderType != FolderTypeEnum.Local);
+          return ((inner.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Administer) == AlnoLix.ObjectModel.ObjectPermissionAccess.Administer) && (inner.FolderType != FolderTypeEnum.Local);
 
         default:
           return base.UpdateCommand(command);
@@ -370,7 +369,7 @@ namespace EltaNor.Panes.ReportPane.Nodes
         return false;
 
       // check for permissions
-      if ((inner.Permission & Permissions.Edit) != Permissions.Edit)
+      if ((inner.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) != AlnoLix.ObjectModel.ObjectPermissionAccess.Modify)
         return false;
 
       return true;
@@ -406,7 +405,7 @@ namespace EltaNor.Panes.ReportPane.Nodes
       {
         ReportPaneCommandEventArgs args = new ReportPaneCommandEventArgs(ReportPaneCommands.Delete, report);
         Document.ReportPane.FireEvent(report, args);
-        wasAbleToDelete &= (!args.Cancel);
+        wasAbleToDelete &= !(bool)args.Cancel;
         if (!wasAbleToDelete)
           return false;
       }
@@ -503,7 +502,7 @@ namespace EltaNor.Panes.ReportPane.Nodes
     internal bool CanAddReport()
     {
       // check for permissions
-      if ((inner.Reports.Permission & Permissions.Add) != Permissions.Add)
+      if ((inner.Reports.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
         return false;
 
       return true;
@@ -528,7 +527,7 @@ namespace EltaNor.Panes.ReportPane.Nodes
     private bool CanAddFolder()
     {
       // check for permissions
-      if ((inner.Folders.Permission & Permissions.Add) != Permissions.Add)
+      if ((inner.Folders.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Insert) != AlnoLix.ObjectModel.CollectionPermissionAccess.Insert)
         return false;
 
       return true;

@@ -97,7 +97,7 @@ namespace EltaNor.Panes.ReportPane.Nodes
             {
                 // Every folder and report node beneath the root is unsubscribed before the catalog
                 // refresh, so the old nodes stop reacting to catalog events.
-                IList<ITreeNodeExt2> all_ITreeNode = _paneDocument.getRoot().GetChilds(true);
+                INodeCollection all_ITreeNode = _paneDocument.getRoot().GetChilds(true);
 
                 foreach (ITreeNodeExt2 each_ITreeNode in all_ITreeNode)
                 {

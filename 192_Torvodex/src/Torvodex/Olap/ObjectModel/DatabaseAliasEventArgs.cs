@@ -45,6 +45,8 @@ namespace Torvodex.Olap.ObjectModel
 		public bool CalculationsFailed { get; private set; }
 		public List<string> FailedCalculations { get; private set; }
 		public bool CertificateChanged { get; private set; }
+		// Whether the SAP variables of the alias failed to initialize at login (the panes (193) report it); no driver reports it here.
+		public bool SapVariableFailures { get; private set; }
 	}
 
 	/// <summary>

@@ -57,7 +57,9 @@ namespace Torvodex.Olap.ObjectModel
       MSAnalizaDB20 = AS, BISAlias = BIS, Mpc = MPC, OnSQL = SqlServerOnVision,
       OracleEssB = Essbase, OracleHypO = Hyperion, SpreadSheet = Excel2007,
       Local = 24, AletraAdvantage = 25, AlephD = 26, Native = 27, PredefinedOnCore = 28,
-      PredefinedOnQubit = 29, Unmanaged = 30, MSAnalizaDB10 = 31
+      PredefinedOnQubit = 29, Unmanaged = 30, MSAnalizaDB10 = 31,
+      // The names the list designers (154) use.
+      Dimensional = 32, Jet = 33, MDX = 34, OlapRelational = 35,
    }
 
    /// <summary>

@@ -39,6 +39,10 @@ namespace Torvodex.Olap.ObjectModel
 		BisList = BIS, BISList = BIS, Bis = BIS, ClientHierarchySet = Client, IsClientList = Client,
 		ServerList = Server, IsServerList = Server, DatabaseHierarchySet = Server, GlobalList = Global,
 		IsGlobalList = Global, TabularList = TableNative,
-		Actual = 4096, Group = 8192, User = 16384, Variable = 32768, Volatile = 65536
+		Actual = 4096, Group = 8192, User = 16384, Variable = 32768, Volatile = 65536,
+		// The names the list designers (154) use.
+		IsWorkingList = 131072, Parameter = 262144, TargetForm = 524288,
+		// The names the spreadsheet dialogs (172) use.
+		Remote = Global, List = 1 << 20, Lic = 1 << 21, PickList = 1 << 22,
 	}
 }

@@ -26,5 +26,7 @@ namespace Torvodex.Olap.ObjectModel
 		StartsWith			= 17,
 		EndsWith			= 18,
 		Includes			= 19,
+		// The names the list designers (154) use.
+		IsFalse = 20,
 	}
 }

@@ -8,8 +8,6 @@ using EvroLix.Forms.Chart.Interfaces.Interiors;
 using EvroLix.Forms.Chart.Interfaces.Interiors.InteriorDefinition;
 using EvroLix.Forms.Chart.Interiors;
 using EvroLix.Forms.Colors;
-using EvroLix.Forms.Serializer;
-using EvroLix.Forms.Tools;
 
 namespace EvroLix.Forms.Chart.Interiors.InteriorDefinition.Gradient
 {
