@@ -18,6 +18,8 @@ namespace QuateTo.Controls
     DeleteKeepCancel = 7,
     Continue = 8,
     OkCancel = OKCancel,
+    // The names the spreadsheet dialogs (172) use.
+    Cancel = 9,
   }
 
   /// <summary>

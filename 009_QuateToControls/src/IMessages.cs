@@ -18,6 +18,8 @@ namespace QuateTo.Controls
         Cancel,
         // The names the client forms (186) use.
         Retry,
+        // The names the client's panes (169) use.
+        Abort = Cancel
     }
 
     /// <summary>
@@ -37,6 +39,8 @@ namespace QuateTo.Controls
         Ok = 5,
         // The names the client forms (186) use.
         RetryCancel = 6,
+        // The names the client's panes (169) use.
+        YesNoAbort = YesNoCancel
     }
 
     /// <summary>

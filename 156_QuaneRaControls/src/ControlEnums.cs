@@ -88,7 +88,9 @@ namespace QuaneRaControls {
         Common,
         ItemsChange,
         // The name the client's panes (193) use.
-        Parent = Default
+        Parent = Default,
+        // The names the client's task lists (169) use; this list has no sort direction, and no value that turns sorting off.
+        Ascending = Default, RootNode = Default, Disabled = 11
     }
 
     public enum IconType {

@@ -79,7 +79,9 @@ namespace QuaneRaControls
         Standard = Text,
         Image = 17,
         // The names the client's panes (193) use.
-        ButtonText = Button, Font = Text
+        ButtonText = Button, Font = Text,
+        // The names the client's task lists (169) use.
+        Normal = Text, IMG = Image
     };
 
     #endregion
@@ -101,7 +103,9 @@ namespace QuaneRaControls
     /// <summary>
     /// Per the document interface only Internal is currently used.
     /// </summary>
-    public enum DocDataMode { Internal, External, Data = Internal, ExternalManaged = External, Fill = Internal, Free = Internal, Object = Internal, ScrollData = Internal, Static = Internal, Edit = Internal, Client = Internal, Custom = External, Events = External, ddmManual = External, Local = Internal };
+    public enum DocDataMode { Internal, External, Data = Internal, ExternalManaged = External, Fill = Internal, Free = Internal, Object = Internal, ScrollData = Internal, Static = Internal, Edit = Internal, Client = Internal, Custom = External, Events = External, ddmManual = External, Local = Internal,
+        // The name the client's task list (169) uses.
+        UseUserData = Internal };
 
     /// <summary>
     /// Enumeration for <see cref="IListTreeDocument.NodeEditMode"/>
@@ -140,7 +144,9 @@ namespace QuaneRaControls
         // The names the client's panes (193) use: editing on, label and all-column editing, then
         // their own flags.
         EF_Enabled = NodeEdit, Label = NodeEdit, AllColumns = ColumnEdit,
-        DL_RefreshOnChange = 131072, AT_Shortcuts = 262144, AlwaysEdit = 524288
+        DL_RefreshOnChange = 131072, AT_Shortcuts = 262144, AlwaysEdit = 524288,
+        // The names the client's task lists (169) use: nodes edited by F2 or double click, columns through their sub-controls.
+        F2Key = NodeEdit, DoubleClick = NodeEdit, SingleF2 = NodeEdit, SubControls = ColumnEdit
     }
 
     #endregion

@@ -60,5 +60,7 @@ namespace QuaneRaControls {
         Cancel = -24,
         // The names the list designers (154) use.
         ListView_Caption = -25, ListView_RemoveAll = -26,
+        // The names the client's report pane (169) uses: new items, the search bar and menu separators.
+        NewItem = AddNode, NewLow = AddChild, SearchBar = -27, Separator = -28,
     }
 }

@@ -104,6 +104,8 @@ namespace QuaneRaControls
         /// Event occurs after node data are changed.
         /// </summary>
 		public event EventHandler<ListControlTreeEventArgs> NodeEdited;
+		/// <summary>Raised for a key on the active node (the spreadsheet dialogs (172) use it); clearing DefaultAction stops the control's own handling.</summary>
+		public event EventHandler<ListControlSpecialKeyDownEventArgs> NodeSpecialKeyDown;
         /// <summary>
         /// Event occurs after canceling editing a node.
         /// </summary>
@@ -1458,6 +1460,12 @@ namespace QuaneRaControls
 			int columnID = -1;
 			if (node != null)
 				columnID = ActiveColumnID;
+			if (node != null && NodeSpecialKeyDown != null)
+			{
+				var args = new ListControlSpecialKeyDownEventArgs(node, columnID, e.KeyCode);
+				NodeSpecialKeyDown(this, args);
+				if (!args.DefaultAction) return;
+			}
 
 			switch (e.KeyCode)
 			{

@@ -456,5 +456,10 @@ namespace EvroLix.InteropSpreadsheet
 		[DispId(102)]
 		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		public extern virtual bool SaveReport(int bSaveStyleDefinition, ref bool bCanceled);
+		// The members the report editor (169) calls.
+		[global::System.Runtime.InteropServices.DispIdAttribute(103)]
+		public virtual extern int LDBViewMode { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
+		[global::System.Runtime.InteropServices.DispIdAttribute(104)]
+		public virtual extern bool CalcManually { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
 	}
 }

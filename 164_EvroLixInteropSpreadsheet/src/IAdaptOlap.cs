@@ -428,5 +428,10 @@ namespace EvroLix.InteropSpreadsheet
 		[TypeLibFunc(TypeLibFuncFlags.FHidden)]
 		[DispId(102)]
 		bool SaveReport([In] int bSaveStyleDefinition, ref bool bCanceled);
+		// The members the report editor (169) calls; the control is not here, so their DispIds only have to stay clear of the others.
+		[DispId(103)]
+		int LDBViewMode { get; set; }
+		[DispId(104)]
+		bool CalcManually { get; set; }
 	}
 }

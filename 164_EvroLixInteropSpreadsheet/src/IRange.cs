@@ -151,6 +151,21 @@ namespace EvroLix.InteropSpreadsheet
 
     [DispId(65), TypeLibFunc(TypeLibFuncFlags.FHidden), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
     int GetVisibleColumnCount([In] int start, [In] int stop);
+    // The members the report editor (169) calls; the control is not here, so their DispIds only have to stay clear of the others.
+    [DispId(66)]
+    int Count { get; }
+    [DispId(67)]
+    string Text { get; }
+    [DispId(68)]
+    string Formula { get; set; }
+    [DispId(69)]
+    string NumberFormat { get; set; }
+    [DispId(70)]
+    int Row { get; }
+    [DispId(71)]
+    int Column { get; }
+    [DispId(72)]
+    bool Locked { get; set; }
   }
 
 }

@@ -377,5 +377,14 @@ namespace EvroLix.InteropSpreadsheet
         [TypeLibFunc(TypeLibFuncFlags.FHidden)]
         void GetDevReportArea(ref int Width, ref int Height);
 
+        // The members the report editor (169) calls; the control is not here, so their DispIds only have to stay clear of the others.
+        [DispId(0x2003c)]
+        Range Selection { get; }
+        [DispId(0x2003d)]
+        bool IsEditActive { get; }
+        [DispId(0x2003e)]
+        bool AllowEdit { get; set; }
+        [DispId(0x2003f)]
+        bool AllowDragDrop { get; set; }
     }
 }

@@ -188,5 +188,20 @@ namespace EvroLix.InteropSpreadsheet
         [global::System.Runtime.InteropServices.DispIdAttribute(65)]
         [global::System.Runtime.InteropServices.TypeLibFuncAttribute(global::System.Runtime.InteropServices.TypeLibFuncFlags.FHidden)]
         public virtual extern int GetVisibleColumnCount(int start, int stop);
+        // The members the report editor (169) calls.
+        [global::System.Runtime.InteropServices.DispIdAttribute(66)]
+        public virtual extern int Count { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        [global::System.Runtime.InteropServices.DispIdAttribute(67)]
+        public virtual extern string Text { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        [global::System.Runtime.InteropServices.DispIdAttribute(68)]
+        public virtual extern string Formula { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
+        [global::System.Runtime.InteropServices.DispIdAttribute(69)]
+        public virtual extern string NumberFormat { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
+        [global::System.Runtime.InteropServices.DispIdAttribute(70)]
+        public virtual extern int Row { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        [global::System.Runtime.InteropServices.DispIdAttribute(71)]
+        public virtual extern int Column { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        [global::System.Runtime.InteropServices.DispIdAttribute(72)]
+        public virtual extern bool Locked { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
     }
 }

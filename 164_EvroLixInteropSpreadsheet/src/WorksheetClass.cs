@@ -414,6 +414,15 @@ namespace EvroLix.InteropSpreadsheet {
         [System.Runtime.InteropServices.TypeLibFuncAttribute(System.Runtime.InteropServices.TypeLibFuncFlags.FHidden)]
         [System.Runtime.InteropServices.DispIdAttribute(43)]
         public virtual extern void GetDevReportArea(ref int Width, ref int Height);
+        // The members the report editor (169) calls.
+        [global::System.Runtime.InteropServices.DispIdAttribute(0x2003c)]
+        public virtual extern Range Selection { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        [global::System.Runtime.InteropServices.DispIdAttribute(0x2003d)]
+        public virtual extern bool IsEditActive { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; }
+        [global::System.Runtime.InteropServices.DispIdAttribute(0x2003e)]
+        public virtual extern bool AllowEdit { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
+        [global::System.Runtime.InteropServices.DispIdAttribute(0x2003f)]
+        public virtual extern bool AllowDragDrop { [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] get; [global::System.Runtime.CompilerServices.MethodImplAttribute(global::System.Runtime.CompilerServices.MethodImplOptions.InternalCall)] set; }
     }
     
     

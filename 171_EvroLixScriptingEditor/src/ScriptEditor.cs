@@ -56,6 +56,8 @@ namespace EvroLix.ScriptingEditor {
     UpdateSettings,
     Find = 50,
     FindReplace,
+    // The names the report editor (169) uses.
+    Search = Find, Replace = FindReplace,
   }
 
   public enum ScriptLanguage

@@ -67,7 +67,7 @@ namespace EvroLix.SpreadsheetDialogs
             textBoxTop.Text = conversion.LogicalUnitsToString(drawObject.Obj.TopCoordinate);
             // Print is a bit in the state flags and is written back with set or clear on the same
             // bit.
-            checkBoxPrint.Checked = drawObject.State.Flags.HasFlag(DrawObjectFlags.AllowPrint);
+            checkBoxPrint.Checked = drawObject.State.Flags.HasFlag(DrawObjectFlags.Print);
 
             // init radiobuttons with objects positions
             switch (drawObject.State.Position)
@@ -313,9 +313,9 @@ namespace EvroLix.SpreadsheetDialogs
             // The print flag and anchoring are applied even if a size or position field failed
             // validation.
             if (checkBoxPrint.Checked)
-                drawObject.State.Flags |= DrawObjectFlags.AllowPrint;
+                drawObject.State.Flags |= DrawObjectFlags.Print;
             else
-                drawObject.State.Flags &= ~DrawObjectFlags.AllowPrint;
+                drawObject.State.Flags &= ~DrawObjectFlags.Print;
 
             // If no radio button is checked, Position keeps its value.
             if (radioButtonDependsCellAndSize.Checked)

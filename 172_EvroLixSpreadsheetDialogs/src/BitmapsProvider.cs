@@ -194,7 +194,7 @@ namespace EvroLix.SpreadsheetDialogs {
 			SharedMediumType medium_type = medium.Type;
 			// Only Bmp, Gif and Png media are returned. Any other type gives null, and
 			// get_Image_Stream then falls back to the built-in images.
-			if ( medium_type == SharedMediumType.Bmp || medium_type == SharedMediumType.Gif || medium_type == SharedMediumType.Png ) {
+			if ( medium_type == SharedMediumType.Picture ) {
 				return medium.Stream;
 			}
 

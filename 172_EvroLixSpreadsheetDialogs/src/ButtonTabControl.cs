@@ -80,7 +80,7 @@ namespace EvroLix.SpreadsheetDialogs
 			// the matching definition button. A mode outside these four checks no radio button.
 			switch (drawButtonObject.Data.ButtonMode)
 			{
-				case ButtonMode.NoAction:
+				case ButtonMode.None:
 					radioButtonNoAction.Checked = true;
 					break;
 				case ButtonMode.Recalc:
@@ -325,7 +325,7 @@ namespace EvroLix.SpreadsheetDialogs
 
             switch (drawButtonObject.Data.ButtonMode)
             {
-                case ButtonMode.NoAction:
+                case ButtonMode.None:
                     radioButtonNoAction.Checked = true;
                     break;
                 case ButtonMode.Recalc:
@@ -355,7 +355,7 @@ namespace EvroLix.SpreadsheetDialogs
         private void buttonStringTable_Click(object sender, System.EventArgs e)
         {
             // Unlike the tooltip picker, this form is not disposed after use.
-            StringTableForm stf = new StringTableForm(parent.Connection, StringTableMode.Select);
+            StringTableForm stf = new StringTableForm(parent.Connection, StringTableMode.SelectString);
 
             var stringContext = parent.Session.Connection.Connection.CommonSubSystem.Strings;
             var textString = stringContext[drawButtonObject.Data.TextGuid];
@@ -386,7 +386,7 @@ namespace EvroLix.SpreadsheetDialogs
 
         private void buttonStringTableTooltip_Click(object sender, System.EventArgs e)
         {
-            using (StringTableForm stf = new StringTableForm(parent.Connection, StringTableMode.Select))
+            using (StringTableForm stf = new StringTableForm(parent.Connection, StringTableMode.SelectString))
             {
                 var stringContext = parent.Session.Connection.Connection.CommonSubSystem.Strings;
                 var textString = stringContext[drawButtonObject.Data.TooltipGuid];
@@ -495,7 +495,7 @@ namespace EvroLix.SpreadsheetDialogs
 		{
 			if (radioButtonNoAction.Checked == true)
 			{
-				drawButtonObject.Data.ButtonMode = ButtonMode.NoAction;
+				drawButtonObject.Data.ButtonMode = ButtonMode.None;
 				error.SetError(this.buttonJumpDef, "");
 				error.SetError(this.buttonPickListMan, "");
 			}
@@ -549,7 +549,7 @@ namespace EvroLix.SpreadsheetDialogs
 
 			// Names longer than 50 characters or with an invalid form are rejected; the validator
 			// shows its own message.
-			if (!UniqueNameValidator.IsValid(parent.Connection.Parent.Messages, textBoxName.Text, 50,UniqueNameType.Default))
+			if (!UniqueNameValidator.IsValid(parent.Connection.Parent.Messages, textBoxName.Text, 50,UniqueNameType.ReportObjectName))
 			{
 				e.ErrorTab = 1;
 			}

@@ -3,9 +3,8 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using EvroLix.Application;
 using EltaNor.Common;
-using EvroLix.ObjectModel.Drawings.Hyper;
+using EvroLix.ObjectModel;
 using EvroLix.ObjectModel.DrawObjects;
-using QuateTo.Helpers;
 using Torvodex.Olap.ObjectModel;
 using AlnoLix.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
@@ -96,7 +95,7 @@ namespace EvroLix.SpreadsheetDialogs
       data.XmlStrList = list.Model.Serialize();
 
       //if the list is a server list, mark its serialization as such
-      data.IsClientSerialization = (list.Type & EListType.ServerList) == EListType.ServerList;
+      data.IsClientSerialization = (list.Type & ListType.ServerList) == ListType.ServerList;
 
       _olapBlock.listSerialization = data;
       // Saving a serialization always turns the block into an own list and drops any sub-report

@@ -10,7 +10,6 @@ using EltaNor.ObjectModel.bridaLor;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
 using EvroLix;
-using EltaNor.Forms.Common;
 using EvroLix.SpreadsheetDialogs.Resources;
 using EltaNor.ObjectModel.bridaLor.Engine;
 using EvroLix.SpreadsheetDialogs.Common;

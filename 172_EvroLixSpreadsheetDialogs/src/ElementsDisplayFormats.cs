@@ -7,22 +7,17 @@ using EltaNor.Common;
 using EltaNor.FormulaEditor;
 using EltaNor.ObjectModel;
 using EltaNor.Controls;
-using QuateTo.Exceptions;
-using EltaNor.Forms.Dialogs;
 using EltaNor.OlapObjectModel;
-using EltaNor.ObjectModel.Runtime;
 using EvroLix.SpreadsheetDialogs.Resources;
 using EltaNor.DatabaseObjectModel;
 using EltaNor.CommonObjectModel;
 using EltaNor.ObjectModel.bridaLor;
-using EltaNor.ObjectModel.bridaLor.Components;
 using EltaNor.ObjectModel.bridaLor.Engine;
 using Torvodex.Olap.ObjectModel;
 using QuaneRa.Executor.ListObjectModel;
 
 using onVisionObjModel = EvroLix.ObjectModel;
 using List_ValueType = QuaneRa.Executor.ListObjectModel.ValueType;
-using EltaNor.ObjectModel.bridaLor.ParameterPassing;
 
 
 namespace EvroLix.SpreadsheetDialogs
@@ -125,22 +120,22 @@ namespace EvroLix.SpreadsheetDialogs
                 bool use = false;
                 if(list != null)
                 {
-                    if((list.Type & onVisionObjModel.EReportListType.OdbcBased)
-                        == onVisionObjModel.EReportListType.OdbcBased)
+                    if((list.Type & Torvodex.Olap.ObjectModel.ListType.Relational)
+                        == Torvodex.Olap.ObjectModel.ListType.Relational)
                     {
                         RelationalListModel listModel = list.Model as RelationalListModel;
                         if(listModel != null)
                             use = !listModel.LineNumberAsIndex;
                     }
-                    else if((list.Type & onVisionObjModel.EReportListType.DataLinkListBased)
-                        == onVisionObjModel.EReportListType.DataLinkListBased)
+                    else if((list.Type & Torvodex.Olap.ObjectModel.ListType.DataLink)
+                        == Torvodex.Olap.ObjectModel.ListType.DataLink)
                     {
                         DataLinkListModel listModel = list.Model as DataLinkListModel;
                         if(listModel != null)
                             use = !listModel.RowNumberAsIndex;
                     }
-                    else if((list.Type & onVisionObjModel.EReportListType.BisListBased)
-                        == onVisionObjModel.EReportListType.BisListBased)
+                    else if((list.Type & Torvodex.Olap.ObjectModel.ListType.BIS)
+                        == Torvodex.Olap.ObjectModel.ListType.BIS)
                     {
                         BISListModel listModel = list.Model as BISListModel;
                         if( listModel != null )
@@ -234,29 +229,29 @@ namespace EvroLix.SpreadsheetDialogs
             {
                 // Unknown values fall through to the Caption entry, at index 1.
                 default:
-                case onVisionObjModel.EOutputCellValue.Caption:
+                case onVisionObjModel.EOutputCellValue.eOCVCaption:
                     return 1;
-                case onVisionObjModel.EOutputCellValue.Attribute1:
+                case onVisionObjModel.EOutputCellValue.eOCVAttrib1:
                     return 2;
-                case onVisionObjModel.EOutputCellValue.Attribute2:
+                case onVisionObjModel.EOutputCellValue.eOCVAttrib2:
                     return 3;
-                case onVisionObjModel.EOutputCellValue.Attribute3:
+                case onVisionObjModel.EOutputCellValue.eOCVAttrib3:
                     return 4;
-                case onVisionObjModel.EOutputCellValue.CustomAttribute:
+                case onVisionObjModel.EOutputCellValue.eOCVCustomAttrib:
                     // uniqueName means customAttribValue is the raw column name, so it is turned
                     // into its caption before the lookup. Returns -1 when nothing matches.
                     customAttribCaption = uniqueName ? GetCustomAttribCaption(customAttribValue, list) : customAttribValue;
                     return FindCustomAttribDFIndex(customAttribCaption);
-                case onVisionObjModel.EOutputCellValue.Formula:
+                case onVisionObjModel.EOutputCellValue.eOCVCustomAttribFormula:
                     customAttribCaption = uniqueName ? GetFormulaCaption(customAttribValue, list) : customAttribValue;
                     return FindCustomAttribDFIndex(customAttribCaption);
-                case onVisionObjModel.EOutputCellValue.UserDefined:
+                case onVisionObjModel.EOutputCellValue.eOCVUserDefined:
                     // UserDefined sits just before SpecialFormat when that entry is present, and
                     // last otherwise.
                     return Count - (AllowSpecialFormatString ? 2 : 1);
-                case onVisionObjModel.EOutputCellValue.SpecialFormat:
+                case onVisionObjModel.EOutputCellValue.eOCVSpecialFormat:
                     return Count - 1;
-                case onVisionObjModel.EOutputCellValue.UniqueName:
+                case onVisionObjModel.EOutputCellValue.eOCVUniqueName:
                     return 0;
             }
         }
@@ -268,36 +263,36 @@ namespace EvroLix.SpreadsheetDialogs
                 switch (displayFormatIndex)
                 {
                     case 0:
-                        return onVisionObjModel.EOutputCellValue.UniqueName;
+                        return onVisionObjModel.EOutputCellValue.eOCVUniqueName;
                     case 1:
-                        return onVisionObjModel.EOutputCellValue.Caption;
+                        return onVisionObjModel.EOutputCellValue.eOCVCaption;
                     case 2:
-                        return onVisionObjModel.EOutputCellValue.Attribute1;
+                        return onVisionObjModel.EOutputCellValue.eOCVAttrib1;
                     case 3:
-                        return onVisionObjModel.EOutputCellValue.Attribute2;
+                        return onVisionObjModel.EOutputCellValue.eOCVAttrib2;
                     case 4:
-                        return onVisionObjModel.EOutputCellValue.Attribute3;
+                        return onVisionObjModel.EOutputCellValue.eOCVAttrib3;
                     default:
                         if (AllowSpecialFormatString)
                         {
                             // The trailing UserDefined and SpecialFormat entries are checked
                             // before column captions, because they share the default range.
                             if (displayFormatIndex == Count - 2)
-                                return onVisionObjModel.EOutputCellValue.UserDefined;
+                                return onVisionObjModel.EOutputCellValue.eOCVUserDefined;
                             if (displayFormatIndex == Count - 1)
-                                return onVisionObjModel.EOutputCellValue.SpecialFormat;
+                                return onVisionObjModel.EOutputCellValue.eOCVSpecialFormat;
                         }
                         else if (displayFormatIndex == Count - 1)
-                            return onVisionObjModel.EOutputCellValue.UserDefined;
+                            return onVisionObjModel.EOutputCellValue.eOCVUserDefined;
                             
                         if (IsFormula(displayFormatIndex))
-                            return onVisionObjModel.EOutputCellValue.Formula;
+                            return onVisionObjModel.EOutputCellValue.eOCVCustomAttribFormula;
                         else
-                            return onVisionObjModel.EOutputCellValue.CustomAttribute;
+                            return onVisionObjModel.EOutputCellValue.eOCVCustomAttrib;
                 }
             }
             // An out-of-range index, including -1, maps to Caption.
-            return onVisionObjModel.EOutputCellValue.Caption;
+            return onVisionObjModel.EOutputCellValue.eOCVCaption;
         }
 
         public string GetFormulaCaption(string formula, IList list)
@@ -314,7 +309,7 @@ namespace EvroLix.SpreadsheetDialogs
         {
             if (list != null)
             {
-                if((list.Type & onVisionObjModel.EReportListType.OlapBased) == onVisionObjModel.EReportListType.OlapBased)
+                if((list.Type & ListType.Olap) == ListType.Olap)
                 {
                     try
                     {
@@ -330,8 +325,8 @@ namespace EvroLix.SpreadsheetDialogs
                     {
                     }
                 }
-                else if ((list.Type & onVisionObjModel.EReportListType.BisListBased) 
-                    == onVisionObjModel.EReportListType.BisListBased)
+                else if ((list.Type & Torvodex.Olap.ObjectModel.ListType.BIS) 
+                    == Torvodex.Olap.ObjectModel.ListType.BIS)
                 {
                     try
                     {
@@ -352,9 +347,9 @@ namespace EvroLix.SpreadsheetDialogs
 
         public string GetCustomAttribUniqueName(int displayFormatIndex)
         {
-            onVision.ObjectModel.EOutputCellValue outputCellValue = GetOutputCellValue(displayFormatIndex);
-            if (outputCellValue == onVisionObjModel.EOutputCellValue.CustomAttribute ||
-                outputCellValue == onVisionObjModel.EOutputCellValue.Formula)
+            onVisionObjModel.EOutputCellValue outputCellValue = GetOutputCellValue(displayFormatIndex);
+            if (outputCellValue == onVisionObjModel.EOutputCellValue.eOCVCustomAttrib ||
+                outputCellValue == onVisionObjModel.EOutputCellValue.eOCVCustomAttribFormula)
             {
                 if (_customAttribUniqueNames != null)
                     return _customAttribUniqueNames[displayFormatIndex - _firstCustomIndex].uniqueName;
@@ -386,7 +381,7 @@ namespace EvroLix.SpreadsheetDialogs
                 // variable formula within the engine's report context.
                 if(specialFormatString)
                 {
-                    customData.Type = CustomDataType.Literal;
+                    customData.Type = CustomDataType.Text;
                     dlg.SetStyleEditor(false);
                     dlg.MultipleSelection = false;
                     dlg.ResultMustBeVariable = false;
@@ -408,7 +403,7 @@ namespace EvroLix.SpreadsheetDialogs
 
                 // A report context is set as the local context. Any other context object is passed
                 // as the general context.
-                if(contextObject.Type == ContextObjectType.ReportContext)
+                if(contextObject.Type == ContextObjectType.Report)
                     dlg.LocalContext = contextObject.InnerObject as IReportContext;
                 else dlg.Context = contextObject;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using EltaNor.Common;
-using EltaNor.Forms.Liabraries;
 
 namespace EvroLix.SpreadsheetDialogs
 {

@@ -1,15 +1,8 @@
 using System;
 using System.Drawing.Design;
 using EltaNor.Forms;
-using EltaNor.Forms.Spreadsheet;
-using EltaNor.Forms.Spreadsheet.UI.Grid.SpreadsheetModel;
 using EltaNor.ObjectModel.bridaLor;
-using EltaNor.ObjectModel.bridaLor.DrawObjects.Spreadsheet;
-using EltaNor.Controls.Graphics;
 using EltaNor.Common;
-using EltaNor.Forms.Spreadsheet.UI.Drawing.SpreadsheetObjects;
-using EltaNor.Forms.Spreadsheet.UI.Drawing;
-using EltaNor.Forms.Spreadsheet.UI.Grid;
 using WindowsForms = System.Windows.Forms;
 
 using QuaneRa.Executor;
@@ -19,11 +12,7 @@ using EvroLix.ObjectModel;
 using EvroLix.ObjectModel.Actions;
 using EvroLix.ObjectModel.DrawObjects;
 
-using EltaNor.Forms.Spreadsheet.ObjectModelAdapter.DrawObjects;
-using EltaNor.Forms.Spreadsheet.OutlookBar;
-using EltaNor.Forms.Spreadsheet.UI.Interaction.SpreadsheetElements;
 using EltaNor.ObjectModel.bridaLor.Engine;
-using EltaNor.ObjectModel.bridaLor.DrawObjects;
 
 namespace EvroLix.SpreadsheetDialogs {
 	/// <summary>

@@ -245,7 +245,7 @@ namespace EvroLix.SpreadsheetDialogs
             // 
             this.listDocTreeHypOutputs.ContinueEditWhenInvalidate = false;
             this.listDocTreeHypOutputs.DataBufferSize = -1;
-            this.listDocTreeHypOutputs.NodeEditMode = QuaneRaControls.EditMode.CtrlC;
+            this.listDocTreeHypOutputs.NodeEditMode = QuaneRaControls.EditMode.ClipboardCopy;
             this.listDocTreeHypOutputs.ShowChildrensOfInvisibleNode = false;
             this.listDocTreeHypOutputs.SortingComparer = null;
             // 

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using QuateTo.Tools;
 using AlnoLix.ObjectModel;
 using Torvodex.Olap.ObjectModel;
+using EvroLix.ObjectModel;
 using EvroLix.ObjectModel.DrawObjects;
 using EvroLix.Forms;
 using EvroLix.SpreadsheetDialogs.Resources;
@@ -19,6 +20,8 @@ using EltaNor.ObjectModel;
 using EltaNor.CommonObjectModel;
 using EltaNor.OlapObjectModel;
 using QuateTo.Controls;
+using QuaneRaControls;
+using OlapListType = Torvodex.Olap.ObjectModel.ListType;
 
 namespace EvroLix.SpreadsheetDialogs
 {
@@ -102,7 +105,7 @@ namespace EvroLix.SpreadsheetDialogs
 
             _selectedList = null;
             _localList = null;
-            if (this.olapBlock.ListType == OlapBlockListType.LOCAL)
+            if (this.olapBlock.ListType == OlapBlockListType.Local)
             {
                 Torvodex.Olap.ObjectModel.IOlapSubSystem olap = parent.Connection.OlapSubSystem;
 
@@ -115,7 +118,7 @@ namespace EvroLix.SpreadsheetDialogs
                 _localList.UniqueName = _reportObject.CreateLocalListName();
                 _selectedList = _localList;
             }
-            else if (this.olapBlock.ListType == OlapBlockListType.GLOBAL)
+            else if (this.olapBlock.ListType == OlapBlockListType.Global)
             {
                 IOlapSubSystem olap = parent.Connection.OlapSubSystem;
                 // A global list is looked up by the ID stored in the block. The result can be
@@ -131,7 +134,7 @@ namespace EvroLix.SpreadsheetDialogs
             olapBrowser.Document.SelectionStructureMode = OlapStructureMode.RelationalList | OlapStructureMode.GlobalList | OlapStructureMode.GlobalListFolder | OlapStructureMode.DatalinkList | OlapStructureMode.DrillThroughList | OlapStructureMode.RelationalDrillThroughList | OlapStructureMode.DatalinkDrillThroughList | OlapStructureMode.GlobalTreeView;
 
             olapBrowser.Document.ExtraItems = OlapBrowserExtraItems.LocalList;
-            if (this.olapBlock.ListType == OlapBlockListType.LOCAL)
+            if (this.olapBlock.ListType == OlapBlockListType.Local)
                 olapBrowser.Document.ShowExtraItems = true;
 
             olapBrowser.Reload();
@@ -148,9 +151,9 @@ namespace EvroLix.SpreadsheetDialogs
             checkBoxBeginExpandAtLevel.Checked = comboBoxDrillDownLevel.Enabled = this.olapBlock.DrillDown;
             checkBoxIndentText.Checked = this.olapBlock.IndentButtons;
 
-            if (this.olapBlock.ListType == OlapBlockListType.LOCAL)
+            if (this.olapBlock.ListType == OlapBlockListType.Local)
                 olapBrowser.SelectLocalListItem();
-            else if (_selectedList != null && (_selectedList.Type & (OlapListType)ListExtend.GlobalList) == (OlapListType)ListExtend.GlobalList)
+            else if (_selectedList != null && (_selectedList.Type & OlapListType.Global) == OlapListType.Global)
             {
                 IGlobalList g = _selectedList as IGlobalList;
                 // An inaccessible global list is not selected, so the browser shows no selection
@@ -202,7 +205,7 @@ namespace EvroLix.SpreadsheetDialogs
             listDocTreeHypOutputs.AddDataColumn(columnEditButton);
             listDocTreeHypOutputs.AllowSubControls = true;
             listDocTreeHypOutputs.AllowColumnEdit = true;
-            listDocTreeHypOutputs.NodeEditMode = EditMode.DoubleClick;
+            listDocTreeHypOutputs.NodeEditMode = EditMode.NodeEdit;
             listViewHypOutputs.UsedDocument = listDocTreeHypOutputs;
 
 
@@ -232,22 +235,22 @@ namespace EvroLix.SpreadsheetDialogs
             if (_selectedList != null)
             {
                 //globale Liste
-                if ((_selectedList.Type & (OlapListType)ListExtend.GlobalList) == (OlapListType)ListExtend.GlobalList)
+                if ((_selectedList.Type & OlapListType.Global) == OlapListType.Global)
                     enableCopy = true;
 
                 //lokale Liste
-                if ((_selectedList.Type & (OlapListType)ListExtend.LocalList) == (OlapListType)ListExtend.LocalList)
+                if ((_selectedList.Type & OlapListType.Local) == OlapListType.Local)
                 {
-                    if ((_selectedList.Type & OlapListType.ClientList) == OlapListType.ClientList)
+                    if ((_selectedList.Type & OlapListType.Client) == OlapListType.Client)
                     {
                         enableEdit = true;
                     }
                 }
-                else if ((_selectedList.Type & (OlapListType)ListExtend.RelationalList) == (OlapListType)ListExtend.RelationalList)
+                else if ((_selectedList.Type & OlapListType.Relational) == OlapListType.Relational)
                 {
                     enableEdit = true;
                 }
-                else if ((_selectedList.Type & (OlapListType)ListExtend.DataLinkList) == (OlapListType)ListExtend.DataLinkList)
+                else if ((_selectedList.Type & OlapListType.DataLink) == OlapListType.DataLink)
                 {
                     enableEdit = true;
                 }
@@ -422,7 +425,7 @@ namespace EvroLix.SpreadsheetDialogs
         ITreeNodeExt2 AddNewHypOutputLVRow(EOutputCellType cellType)
         {
             ITreeNodeExt2 rootNode = this.listDocTreeHypOutputs.RootNode as ITreeNodeExt2;
-            ITreeNodeExt2 node = rootNode.AddChild("mynode", new string[] { "", "", "", "" }, new ColumnType[] { ColumnType.Image, cellType == EOutputCellType.SPLITTERLINE ? ColumnType.TextEdit : ColumnType.ComboBox, ColumnType.TextEdit, ColumnType.ButtonEdit });
+            ITreeNodeExt2 node = rootNode.AddChild("mynode", new string[] { "", "", "", "" }, new ColumnType[] { ColumnType.Image, cellType == EOutputCellType.SPLITTERLINE ? ColumnType.EditBox : ColumnType.ComboBox, ColumnType.EditBox, ColumnType.EditBoxWithButton });
             if (node == null) return null;
 
             PictureBox outpIco = new PictureBox();
@@ -546,7 +549,7 @@ namespace EvroLix.SpreadsheetDialogs
             if (olapBrowser.IsLocalListItemSelected)
             {
                 _selectedList = _localList;
-                this.olapBlock.ListType = OlapBlockListType.LOCAL;
+                this.olapBlock.ListType = OlapBlockListType.Local;
                 this.olapBlock.ListId = null;
             }
             else
@@ -554,8 +557,8 @@ namespace EvroLix.SpreadsheetDialogs
                 _selectedList = olapBrowser.ActiveList;
                 if (_selectedList != null)
                 {
-                    olapBlock.ListType = OlapBlockListType.GLOBAL;
-                    ContextObjectID id = new ContextObjectID(ContextObjectType.LIST, _selectedList.ID);
+                    olapBlock.ListType = OlapBlockListType.Global;
+                    ContextObjectID id = new ContextObjectID(ContextObjectType.List, _selectedList.ID);
                     this.olapBlock.ListId = new SObjectContextId(id);
                 }
             }
@@ -576,7 +579,7 @@ namespace EvroLix.SpreadsheetDialogs
             // Each designer edits the list object in place. On OK the list is saved with Update,
             // and client lists are also serialized into the block. On any other result, Refresh
             // throws away the dialog's changes.
-            if ((_selectedList.Type & (OlapListType)ListExtend.LocalClientList) == (OlapListType)ListExtend.LocalClientList)
+            if ((_selectedList.Type & (OlapListType.Local | OlapListType.Client)) == (OlapListType.Local | OlapListType.Client))
             {
                 //set context
 
@@ -589,7 +592,7 @@ namespace EvroLix.SpreadsheetDialogs
                     result = dlg.ShowDialog(parent);
                 }
             }
-            else if ((_selectedList.Type & (OlapListType)ListExtend.RelationalList) == (OlapListType)ListExtend.RelationalList)
+            else if ((_selectedList.Type & OlapListType.Relational) == OlapListType.Relational)
             {
                 IRelationalList curList = _selectedList as IRelationalList;
 
@@ -605,7 +608,7 @@ namespace EvroLix.SpreadsheetDialogs
                     result = dlg.ShowDialog(parent);
                 }
             }
-            else if ((_selectedList.Type & (OlapListType)ListExtend.DataLinkList) == (OlapListType)ListExtend.DataLinkList)
+            else if ((_selectedList.Type & OlapListType.DataLink) == OlapListType.DataLink)
             {
                 // The factory can return null, and then no designer is shown and nothing is saved
                 // or refreshed.
@@ -627,7 +630,7 @@ namespace EvroLix.SpreadsheetDialogs
                     //save to db
                     _selectedList.Update();
 
-                    if ((_selectedList.Type & OlapListType.ClientList) == OlapListType.ClientList)
+                    if ((_selectedList.Type & OlapListType.Client) == OlapListType.Client)
                         data.UpdateListSerialization(_selectedList);
 
                     UpdateDisplayFormats();
@@ -862,7 +865,7 @@ namespace EvroLix.SpreadsheetDialogs
                 e.ErrorTab = 0;
             }
 
-            if (!UniqueNameValidator.IsValid(parent.Connection.Parent.Messages, textBoxName.Text, 50, UniqueNameType.None))
+            if (!UniqueNameValidator.IsValid(parent.Connection.Parent.Messages, textBoxName.Text, 50, UniqueNameType.ReportObjectName))
             {
                 e.ErrorTab = 0;
             }

@@ -202,7 +202,7 @@ namespace EvroLix.SpreadsheetDialogs
             string attribute = null;
             if (this.outputCell.outputValue == EOutputCellValue.FACTFromColumn
                 || this.outputCell.outputValue == EOutputCellValue.FACTFromRow
-                || this.outputCell.outputValue == EOutputCellValue.CustAttrib)
+                || this.outputCell.outputValue == EOutputCellValue.eOCVCustomAttrib)
             {
                 // The caption is looked up only for the three value kinds tied to a dimension
                 // label. For all others attribute stays null.
@@ -217,10 +217,10 @@ namespace EvroLix.SpreadsheetDialogs
                 listViewComboValue.UsedDocument.SelectNode(IndexD + 1);
                 switch (this.outputCell.outputValue)
                 {
-                    case EOutputCellValue.CustAttrib:
+                    case EOutputCellValue.eOCVCustomAttrib:
                         listViewComboValue.Text = attribute;
                         break;
-                    case EOutputCellValue.UserDefinedValue:
+                    case EOutputCellValue.eOCVUserDefined:
                         listViewComboValue.Text = this.outputCell.userDefinedValue;
                         break;
                 }
@@ -278,12 +278,12 @@ namespace EvroLix.SpreadsheetDialogs
             int index = e.Node.Index;
             EOutputCellValue outputValue = data.DisplayFormats.GetOutputCellValue(index);
 
-            if (outputValue == EOutputCellValue.CustAttrib || outputValue == EOutputCellValue.UserDefinedValue)
+            if (outputValue == EOutputCellValue.eOCVCustomAttrib || outputValue == EOutputCellValue.eOCVUserDefined)
             {
                 string relativePath;
                 // The editor updates outputCell.userDefinedValue through ref. A false result
                 // leaves outputValue unchanged.
-                if (!data.DisplayFormats.GetUserDefinedValue(engine, data.ContextObject, ref outputCell.userDefinedValue, out relativePath, this, outputValue == EOutputCellValue.UserDefinedValue))
+                if (!data.DisplayFormats.GetUserDefinedValue(engine, data.ContextObject, ref outputCell.userDefinedValue, out relativePath, this, outputValue == EOutputCellValue.eOCVUserDefined))
                 {
                     // The message editor was not shown, restore the list selection and return
                     UpdateListViewComboValue();

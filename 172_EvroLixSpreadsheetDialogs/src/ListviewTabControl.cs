@@ -17,6 +17,12 @@ namespace EvroLix.SpreadsheetDialogs
 {
     public class ListviewTabControl : UserControl
     {
+        /// <summary>The dialog's tabs by index: the list view page is added first.</summary>
+        private enum Tab
+        {
+            Listview = 0
+        }
+
         ObjectPropertiesDialog parent = null;
         IReportObject _reportObject = null;
         IList _selectedList = null;
@@ -87,9 +93,9 @@ namespace EvroLix.SpreadsheetDialogs
             errorOutputVariable = new ErrorProvider();
             errorOutputVariable.SetIconAlignment(comboBoxVariableOutput, ErrorIconAlignment.MiddleLeft);
             errorOutputVariable.SetIconPadding(comboBoxVariableOutput, -20);
-            toolListDesigner.Image = ImageManager.Singleton.GetImage(Reporting.Common.Images.ClientList);
-            toolCopyToLocal.Image = ImageManager.Singleton.GetImage(Reporting.Common.Images.AddLocalList);
-            toolDisconnectPickList.Image = ImageManager.Singleton.GetImage(Reporting.Common.Images.PickList);
+            toolListDesigner.Image = ImageManager.Singleton.GetImage(EltaNor.Common.Images.ClientList);
+            toolCopyToLocal.Image = ImageManager.Singleton.GetImage(EltaNor.Common.Images.AddLocalList);
+            toolDisconnectPickList.Image = ImageManager.Singleton.GetImage(EltaNor.Common.Images.PickList);
 
             this.drawListViewObject = drawListViewObject;
             parent.GetData += new GetDataDelegate(parent_GetData);
@@ -432,7 +438,7 @@ namespace EvroLix.SpreadsheetDialogs
 
             // Names are limited to 50 characters. UniqueNameValidator reports its own message
             // through Messages.
-            if (UniqueNameValidator.IsValid(parent.Connection.Parent.Messages, textBoxName.Text, 50, UniqueNameType.ListView) == false)
+            if (UniqueNameValidator.IsValid(parent.Connection.Parent.Messages, textBoxName.Text, 50, UniqueNameType.ReportObjectName) == false)
             {
                 e.ErrorTab = (int)Tab.Listview;
             }

@@ -13,5 +13,7 @@ namespace QuateTo.ObjectModel
       Movie,
       // The names the client forms (186) use.
       Image = Picture,
+      // The names the spreadsheet dialogs (172) use.
+      File = 6, Resource = 7,
    }
 }

@@ -12,6 +12,8 @@ namespace QuateTo.ObjectModel
       BookFolderName,
       BookName,
       ScheduledTaskName,
-      Description
+      Description,
+      // The names the spreadsheet dialogs (172) use.
+      Manual = 8, Custom = 9,
    }
 }

@@ -18,7 +18,9 @@ namespace EvroLix.ObjectModel.DrawObjects
 	{
 		eOCTKey   = 0,
 		eOCTAdd   = 1,
-		eOCTOther = 2
+		eOCTOther = 2,
+		// The names the spreadsheet dialogs (172) use.
+		STANDARD = eOCTOther, SPLITTERLINE = 3, EMPTY = 4, CellHeader = 5,
 	}
 	#endregion
 
@@ -382,7 +384,9 @@ namespace EvroLix.ObjectModel.DrawObjects
 		Local,
 		/// <remarks/>
 		[XmlEnum(Name = "Global")]
-		Global
+		Global,
+		// The names the spreadsheet dialogs (172) use.
+		OwnList = Local, SubReportList = 3,
 	}
 	#endregion
 }
@@ -424,7 +428,11 @@ namespace EvroLix.ObjectModel
 		eOCVCustomAttrib	        = 5,
 		eOCVCustomAttribFormula     = 6,
 		eOCVUserDefined				= 7,
-		eOCVSpecialFormat			= 8
+		eOCVSpecialFormat			= 8,
+		// The names the spreadsheet dialogs (172) use.
+		CUSTOMATTRIB_D = eOCVCustomAttrib, CUSTOMTEXT = eOCVUserDefined, FmlCustomAttrib = eOCVCustomAttribFormula,
+		FmlUserDefined = eOCVUserDefined, FmlValue = eOCVUniqueName, FACTFromRow = 9, FACTFromColumn = 10, CUSTOMATTRIB_N = 11,
+		CUSTOMATTRIB_T = 12, TransitionalAttribute = 13, UserDefinedFormula = 14, UserDefinedIndentFormula = 15, AVAILABLE = 16,
 	}
 	#endregion
 
@@ -606,7 +614,9 @@ namespace EvroLix.Spreadsheet.Objects
 		ctStatic,
 		/// <remarks/>
 		[XmlEnum(Name = "ComboEdit")]
-		ctComboEdit
+		ctComboEdit,
+		// The names the spreadsheet dialogs (172) use.
+		ChooseList = 7,
 	}
 	#endregion
 	
@@ -633,7 +643,9 @@ namespace EvroLix.Spreadsheet.Objects
 		Simple,
 		/// <remarks/>
 		[XmlEnum(Name = "SimpleXP")]
-		SimpleXP
+		SimpleXP,
+		// The names the spreadsheet dialogs (172) use.
+		Fixed_single = Simple, Plain = None,
 	}
 	#endregion
 	

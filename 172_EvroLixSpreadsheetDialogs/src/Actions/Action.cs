@@ -1,3 +1,4 @@
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions
 {
     using System;
@@ -71,7 +72,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
                 {
                     // Null is returned while there is no connection or owning list. Otherwise the
                     // engine context comes from the live reporting engines.
-                    IReporting reporting = ApplicationConnection.ReportCatalog.RealReporting;
+                    IReportCatalog reporting = ApplicationConnection.ReportCatalog.RealReporting;
                     return reporting.Engines.FindEngineContext(ActionsList.Engine.Engine);
                 }
 

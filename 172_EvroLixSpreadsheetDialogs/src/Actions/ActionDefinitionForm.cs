@@ -13,6 +13,7 @@ using QuateTo.Tools;
 using QuaneRa.Executor;
 using EltaNor.Common;
 using EltaNor.Controls;
+using ZalneZa.Common.UserInterface.Controls;
 using EltaNor.Forms;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor.Engine;
@@ -25,8 +26,8 @@ using EltaNor.OlapObjectModel;
 using EvroLix.ObjectModel;
 using EvroLix.Forms;
 using EvroLix.SpreadsheetDialogs.Common;
-using EltaNor.Controls.Common;
 
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions
 {
 	public class ActionDefinitionForm : Form
@@ -327,7 +328,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 
 		private void btnHelp_Click(object sender, EventArgs e)
 		{
-			_appConnection.Parent.ApplicationHelp.Open(HelpIDs.ASActionsDialog);
+			_appConnection.Parent.ApplicationHelp.Open(HelpIDs.HID_ADAPTUI_JUMPDLG);
 		}
 		#endregion
 
@@ -1163,7 +1164,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 						IEngineContext engCont = _appConnection.ReportCatalog.RealReporting.Engines.FindEngineContext(_engine.Engine);
 						if (engCont != null)
 						{
-							IReport report = engCont.ActualReport as IReport;
+							EltaNor.ObjectModel.bridaLor.IReport report = engCont.ActualReport as EltaNor.ObjectModel.bridaLor.IReport;
 							if (report != null)
 							{
 								//this is because ReportBooks.Refresh() doesn't work (activation of books panel needed)
@@ -1550,7 +1551,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 								int selection = (int)data.UserData;
 								if (!elementsOutputFormatParm.ChangeComboSelection(selection, this))
 									RecreateSettingsLV();
-								else if (elementsOutputFormatParm.OutputValue == EOutputCellValue.Formula)
+								else if (elementsOutputFormatParm.OutputValue == EOutputCellValue.eOCVCustomAttribFormula)
 								    RecreateSettingsLV();
 								UpdateErrorsInfo(true);
 							}
@@ -1587,7 +1588,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 									//кастомная строка
 									case ValidMembers.IString:
 										{
-											StringTableForm _stringTableForm = new StringTableForm(_appConnection, StringTableMode.LinkTable);
+											StringTableForm _stringTableForm = new StringTableForm(_appConnection, StringTableMode.SelectString);
 											_stringTableForm.SelectedString = parm.CustomText;
 											if (_stringTableForm.ShowDialog() != DialogResult.OK)
 												break;
@@ -1988,7 +1989,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 			_actionsLVItemTypes.Insert(0, ColumnType.ComboBox);
 			// Condition column is a DropDown + extending TextBox, where the user can open a custom dialog and
 			// define in it a custom condition.
-			_actionsLVItemTypes.Insert(1, ColumnType.DropDown);
+			_actionsLVItemTypes.Insert(1, ColumnType.ComboBox);
 			_actionsLVItemTypes.Insert(2, ColumnType.ComboBox); // Mode
 		}
 
@@ -2157,7 +2158,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 			ld.AllowNodeDeleting = true;
 			ld.AllowSubControls = true;
 			ld.DataBufferSize = -1;
-			ld.NodeEditMode = (EditMode)(EditMode.Immediate | EditMode.SingleClick);
+			ld.NodeEditMode = (EditMode)(EditMode.AlwaysEdit | EditMode.NodeEdit);
 		}
 
 		#endregion
@@ -2606,15 +2607,15 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 			{
 				List<ColumnType> colTypes = new List<ColumnType>();
 				for (int i = 0; i < ActionsLVColCount; i++)
-					colTypes.Add(ColumnType.LabelOrEdit);
+					colTypes.Add(ColumnType.Text);
 
-				node = _ldtActions.RootNode.AddChild(string.Empty, rowData.ToArray(), colTypes.ToArray());
+				node = ((ITreeNodeExt2)_ldtActions.RootNode).AddChild(string.Empty, rowData.ToArray(), colTypes.ToArray());
 				node.SetColumnText((int)LVColumns.ActionType, Action.AddActionText);
 				node.SetColumnText((int)LVColumns.ActionMode, string.Empty);
 			}
             else
             {
-                node = _ldtActions.RootNode.AddChild(string.Empty, rowData.ToArray(), _actionsLVItemTypes.ToArray());
+                node = ((ITreeNodeExt2)_ldtActions.RootNode).AddChild(string.Empty, rowData.ToArray(), _actionsLVItemTypes.ToArray());
                 _ldtActions.EnsureNodeVisible(node.ID);
                 node.SetComboItems((int)LVColumns.ActionType, _actionsLVTypeItems);
                 UpdateActionModes(action, node);
@@ -2669,15 +2670,15 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 			for (int i = 0; i < SettingsLVColCount; i++)
 			{
 				rowData.Insert(i, string.Empty);
-				colTypes.Insert(i, ColumnType.LabelOrEdit);
+				colTypes.Insert(i, ColumnType.Text);
 			}
-			ITreeNodeExt2 node = _ldtSettings.RootNode.AddChild(string.Empty, rowData.ToArray(), colTypes.ToArray());
+			ITreeNodeExt2 node = ((ITreeNodeExt2)_ldtSettings.RootNode).AddChild(string.Empty, rowData.ToArray(), colTypes.ToArray());
 			node.UserData = parm;
 			switch (parm.Type)
 			{
 				case ParameterTypes.CommandText:
 				case ParameterTypes.DialogTitle:
-					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.LabelOrEdit, parm.Name);
+					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.Text, parm.Name);
 					List<ComboBoxData> valData = new List<ComboBoxData>();
 					switch (parm.Action.Type)
 					{
@@ -2727,31 +2728,31 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 				case ParameterTypes.EmailCc:
 				case ParameterTypes.EmailBcc:
 				case ParameterTypes.ExportDirectory:
-					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.LabelOrEdit, parm.Name);
-					SetColumnNode(node, (int)LVColumns.SettingValue, ColumnType.DropDown, parm.Value);
+					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.Text, parm.Name);
+					SetColumnNode(node, (int)LVColumns.SettingValue, ColumnType.ComboBox, parm.Value);
 					break;
                 case ParameterTypes.FileExtension:
-					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.LabelOrEdit, parm.Name);
-                    SetColumnNode(node, (int)LVColumns.SettingValue, ColumnType.Edit, parm.Value);
+					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.Text, parm.Name);
+                    SetColumnNode(node, (int)LVColumns.SettingValue, ColumnType.EditBox, parm.Value);
                     break;
                 case ParameterTypes.ExportType:
                 case ParameterTypes.ShowPrintSettings:
                 case ParameterTypes.DialogResult:
                 case ParameterTypes.Position:
                 case ParameterTypes.ShowScrollbars:
-					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.LabelOrEdit, parm.Name);
+					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.Text, parm.Name);
 					SetColumnValueComboBox(node, parm);
 					break;
 				case ParameterTypes.GlobalList:
 				case ParameterTypes.ActionResult:
-					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.LabelOrEdit, parm.Name);
-					SetColumnNode(node, (int)LVColumns.SettingValue, ColumnType.DropDownExtEdit, parm.Value);
+					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.Text, parm.Name);
+					SetColumnNode(node, (int)LVColumns.SettingValue, ColumnType.ExtendedComboBoxWithButton, parm.Value);
 					ContextBrowserExternalDocument docRIAR = AddContextBrowserExternalDocument(parm, true);
 					node.SetComboBoxExtControlData((int)LVColumns.SettingValue, docRIAR.ListViewDocument, false, false);
 					break;
 
 				case ParameterTypes.Optional:
-					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.DropDownExtEdit, parm.Name);
+					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.ExtendedComboBoxWithButton, parm.Name);
 					ContextBrowserExternalDocument doc = AddContextBrowserExternalDocument(parm, true);
 					node.SetComboBoxExtControlData((int)LVColumns.SettingName, doc.ListViewDocument, false, false);
 					OptionalParameter optParam = parm as OptionalParameter;
@@ -2762,11 +2763,11 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 							node.SetColumnText((int)LVColumns.SettingValue, Resources.Strings.ACTIONS_REFRESHTYPE_RANGE + " (" + optParam.RefreshRange + ")");
 					}
 					else
-						SetColumnNode(node, (int)LVColumns.SettingValue, ColumnType.DropDown, parm.Value);
+						SetColumnNode(node, (int)LVColumns.SettingValue, ColumnType.ComboBox, parm.Value);
 					break;
 
 				case ParameterTypes.ElementsOutputFormat:
-					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.LabelOrEdit, parm.Name);
+					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.Text, parm.Name);
 					node.SetColumnType((int)LVColumns.SettingValue, ColumnType.ComboBox);
 					ElementsOutputFormatParameter elementsOutputFormatParm = parm as ElementsOutputFormatParameter;
 					if (elementsOutputFormatParm != null)
@@ -2776,20 +2777,20 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 						node.SetComboSelection((int)LVColumns.SettingValue, comboSelection);
 						// The caption replaces the combo text for formula output or when no entry
 						// is selected (ComboSelection below 0).
-						if (elementsOutputFormatParm.OutputValue == EOutputCellValue.Formula || comboSelection < 0)
+						if (elementsOutputFormatParm.OutputValue == EOutputCellValue.eOCVCustomAttribFormula || comboSelection < 0)
 							node.SetColumnText((int)LVColumns.SettingValue, elementsOutputFormatParm.Caption);
 					}
 					break;
 
 				case ParameterTypes.Width:
 				case ParameterTypes.Height:
-					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.LabelOrEdit, parm.Name);
-					SetColumnNode(node, (int)LVColumns.SettingValue, ColumnType.Edit, parm.Value);
+					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.Text, parm.Name);
+					SetColumnNode(node, (int)LVColumns.SettingValue, ColumnType.EditBox, parm.Value);
 					break;
 
 				case ParameterTypes.LazyUser:
-					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.LabelOrEdit, parm.Name);
-					SetColumnNode(node, (int)LVColumns.SettingValue, ColumnType.LabelOrEdit, parm.Value);
+					SetColumnNode(node, (int)LVColumns.SettingName, ColumnType.Text, parm.Name);
+					SetColumnNode(node, (int)LVColumns.SettingValue, ColumnType.Text, parm.Value);
 					break;
 			}
 			return node;
@@ -2843,17 +2844,17 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 			for (int i = 0; i < ParametersLVColCount; i++)
 			{
 				rowData.Insert(i, string.Empty);
-				colTypes.Insert(i, ColumnType.LabelOrEdit);
+				colTypes.Insert(i, ColumnType.Text);
 			}
-			ITreeNodeExt2 node = _ldtParameters.RootNode.AddChild(string.Empty, rowData.ToArray(), colTypes.ToArray());
+			ITreeNodeExt2 node = ((ITreeNodeExt2)_ldtParameters.RootNode).AddChild(string.Empty, rowData.ToArray(), colTypes.ToArray());
 			node.UserData = parm;
 			switch (parm.Type)
 			{
 				case ParameterTypes.Optional:
-					SetColumnNode(node, (int)LVColumns.ParameterName, ColumnType.DropDownExtEdit, parm.Name);
+					SetColumnNode(node, (int)LVColumns.ParameterName, ColumnType.ExtendedComboBoxWithButton, parm.Name);
 					ContextBrowserExternalDocument doc = AddContextBrowserExternalDocument(parm, false);
 					node.SetComboBoxExtControlData((int)LVColumns.ParameterName, doc.ListViewDocument, false, false);
-					SetColumnNode(node, (int)LVColumns.ParameterValue, ColumnType.DropDown, parm.Value);
+					SetColumnNode(node, (int)LVColumns.ParameterValue, ColumnType.ComboBox, parm.Value);
 					break;
 				
 				case ParameterTypes.LazyUser:
@@ -3094,7 +3095,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 				{
                     CustomDataCollection customDataCollection;
                     customDataCollection = new CustomDataCollection();
-                    customDataCollection.Add(string.Empty, text, CustomDataType.Script);
+                    customDataCollection.Add(string.Empty, text, CustomDataType.Formula);
                     dlg.CustomDataCollection = customDataCollection;
 				}
 

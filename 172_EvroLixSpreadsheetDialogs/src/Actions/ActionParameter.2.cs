@@ -4,6 +4,7 @@ using System.Xml;
 using EvroLix.SpreadsheetDialogs.Resources;
 using EltaNor.Common;
 
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions
 {
     /// <summary>

@@ -5,8 +5,8 @@ using System.Collections.Generic;
 using QuateTo.Tools.Xml;
 using EltaNor.Common;
 using EltaNor.ObjectModel.bridaLor;
-using XmlBuilder = EltaNor.Common.XmlBuilder;
-using XmlLoader = EltaNor.Common.XmlLoader;
+using XmlBuilder = QuateTo.Tools.Xml.XmlBuilder;
+using XmlLoader = QuateTo.Tools.Xml.XmlLoader;
 
 namespace EvroLix.SpreadsheetDialogs.Actions
 {

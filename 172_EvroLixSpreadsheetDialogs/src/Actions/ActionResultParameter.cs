@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using EltaNor.Common;
 using EltaNor.Controls;
 
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions
 {
     /// <summary>

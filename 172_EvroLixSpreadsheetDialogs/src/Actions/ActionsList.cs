@@ -8,6 +8,7 @@ using EltaNor.Common;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.ObjectModel.bridaLor.Engine;
 
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions {
 	/// <summary>
 	/// Holds the ordered actions bound to one report cell or object and round-trips them through
@@ -266,7 +267,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions {
 		/// Writes the Cell element before Actions; Deserialize selects them by name.
 		/// </summary>
 		public string Serialize() {
-			var builder = new EltaNor.Common.XmlBuilder(XMLActionList.ActionsDefinition, _xmlVersion);
+			var builder = new QuateTo.Tools.Xml.XmlBuilder(XMLActionList.ActionsDefinition, _xmlVersion);
 
 			builder.BeginElement(XMLActionList.Cell);
 			builder.AddAttribute<int>(XMLActionList.Row, _cellRow);
@@ -291,7 +292,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions {
 				return null;
 			}
 
-			var loader = new EltaNor.Common.XmlLoader(xmlStr, true);
+			var loader = new QuateTo.Tools.Xml.XmlLoader(xmlStr, true);
 
 			loader.SelectElement(XMLActionList.Cell);
 			int row, col;

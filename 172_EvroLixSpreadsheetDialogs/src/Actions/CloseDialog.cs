@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using QuateTo.Tools.Xml;
-using EvroLix.SpreadsheetDialogs.Actions.Exceptions;
 using EvroLix.SpreadsheetDialogs.Resources;
-using EvroLix.SpreadsheetDialogs.Spreadsheet;
-using EvroLix.SpreadsheetDialogs.Spreadsheet.Cells;
-using EvroLix.SpreadsheetDialogs.Utility;
 using EltaNor.Common;
-using XmlBuilder = EltaNor.Common.XmlBuilder;
-using XmlLoader = EltaNor.Common.XmlLoader;
+using XmlBuilder = QuateTo.Tools.Xml.XmlBuilder;
+using XmlLoader = QuateTo.Tools.Xml.XmlLoader;
 
 namespace EvroLix.SpreadsheetDialogs.Actions
 {

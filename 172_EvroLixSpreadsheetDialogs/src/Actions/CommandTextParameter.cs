@@ -8,23 +8,19 @@ using QuateTo.ObjectModel;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.CommonObjectModel;
-using EltaNor.Dialog;
 using EltaNor.FormulaEditor;
 using EltaNor.Forms;
 using EltaNor.ObjectModel;
-using EltaNor.ObjectModel.Design;
 using EltaNor.OlapObjectModel;
 using EvroLix.ObjectModel;
 using EvroLix.Forms;
 using QuaneRaControls;
 using EltaNor.Controls;
-using EltaNor.DbObjectModel;
-using EvroLix.ObjectModel.Mapping;
 using EvroLix.SpreadsheetDialogs.Resources;
 using EvroLix.SpreadsheetDialogs.Actions;
-using Helper = EvroLix.ObjectModel.ClassTypeHelper;
 
 
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions
 {
     /// <summary>

@@ -4,6 +4,7 @@ using EltaNor.Controls;
 using EvroLix.SpreadsheetDialogs.Resources;
 using EvroLix.SpreadsheetDialogs.Actions;
 
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions
 {
 	/// <summary>

@@ -8,6 +8,7 @@ using EltaNor.ObjectModel;
 using omodel = EltaNor.OlapObjectModel;
 using EvroLix.SpreadsheetDialogs.Resources;
 
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions {
 	/// <summary>
 	/// An action parameter class for defining all parameters based on context objects.
@@ -40,7 +41,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions {
 		public ContextObjectParameterBase(IAction action) : base(action) {
 			_contextObj = null;
 			_contextObjGuid = string.Empty;
-			_contextObjType = ContextObjectType.Unknown;
+			_contextObjType = ContextObjectType.None;
 		}
 
 		/// <summary>
@@ -58,7 +59,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions {
 			}
 			else {
 				_contextObjGuid = string.Empty;
-				_contextObjType = ContextObjectType.Unknown ;
+				_contextObjType = ContextObjectType.None ;
 			}
 
 		}
@@ -101,7 +102,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions {
 						// Clearing stores null here, while the constructors store an empty string.
 						// Readers of ContextObjGuid see both.
 						_contextObjGuid = null;
-						_contextObjType = ContextObjectType.Unknown;
+						_contextObjType = ContextObjectType.None;
 					}
 					// Only this setter marks the parameter modified. The constructors and ReadXml
 					// leave IsModified untouched.

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using EvroLix.Forms.Spreadsheet;
-using EvroLix.SpreadsheetForms;
 
 namespace EvroLix.SpreadsheetDialogs.Actions
 {

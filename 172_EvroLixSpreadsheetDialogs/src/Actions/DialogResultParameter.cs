@@ -2,6 +2,7 @@ using System.Xml;
 using System.Collections.Generic;
 using System;
 
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions
 {
 	/// <summary>
@@ -45,7 +46,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 				errors = new List<ErrorInfo>();
 			}
 			// None is the only value reported as invalid; Ok and Cancel always pass.
-			if (_result == CloseDialogResult.None )
+			if (_result == CloseDialogResult.Undefined )
 			{
 				errors.Add( new ErrorInfo(
 					ValueErrorFlags.Name,
@@ -74,7 +75,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 			{
 				// None maps to the first entry rather than to -1, so the combo always has a
 				// selection.
-				if (_result == CloseDialogResult.None )
+				if (_result == CloseDialogResult.Undefined )
 				{
 					return 0;
 				}
@@ -88,14 +89,14 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 			}
 			set { _result = (CloseDialogResult)value + 1 ; }
 		}
-		public override void WriteXml(EltaNor.Common.XmlBuilder builder, bool fromInputs)
+		public override void WriteXml(QuateTo.Tools.Xml.XmlBuilder builder, bool fromInputs)
 		{
 			builder.BeginElement(XmlText.This, XmlText.ParmType, this.Type);
 			builder.BeginElement(XmlText.Value, this._result);
 			builder.EndElement();
 			builder.EndElement();
 		}
-		public override void ReadXml(EltaNor.Common.XmlLoader loader, bool fromInputs)
+		public override void ReadXml(QuateTo.Tools.Xml.XmlLoader loader, bool fromInputs)
 		{
 			loader.ReadElement( XmlText.Value, out this._result);
 		}

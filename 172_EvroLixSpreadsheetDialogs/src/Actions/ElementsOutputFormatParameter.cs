@@ -6,9 +6,6 @@ using System.Xml.Serialization;
 using QuateTo.Tools.Xml;
 using Torvodex.Olap.ObjectModel;
 using EvroLix.ObjectModel;
-using EvroLix.SpreadsheetDialogs.CommonDialogs.VariableAssistant;
-using EvroLix.SpreadsheetDialogs.ConfigurationDisplayExport;
-using EvroLix.SpreadsheetDialogs.ConfigurationSolveOptions;
 using EvroLix.SpreadsheetDialogs.Resources;
 
 namespace EvroLix.SpreadsheetDialogs.Actions
@@ -37,7 +34,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
             : base(action)
         {
             // The default output is the element ID, with no custom attribute or user formula.
-            _outputValue = EOutputCellValue.ID;
+            _outputValue = EOutputCellValue.eOCVUniqueName;
             _customAttribValue = null;
             _userDefinedValue = null;
 
@@ -161,7 +158,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
                     return _displayFormats.StringList[selection];
                 }
 
-                if (OutputValue == EOutputCellValue.CustomAttribute
+                if (OutputValue == EOutputCellValue.eOCVCustomAttrib
                     || OutputValue == EOutputCellValue.TransitionalAttribute)
                 {
                     if (_lastCaption != null)
@@ -307,7 +304,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
                 // friendly.
                 _lastCaption = caption;
             }
-            else if (value == EOutputCellValue.CustomAttribute
+            else if (value == EOutputCellValue.eOCVCustomAttrib
                 || value == EOutputCellValue.TransitionalAttribute)
             {
                 _customAttribValue = _displayFormats.GetCustomAttribUniqueName(newSelection);
@@ -345,7 +342,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
         /// This method is implemented to produce the output format xml element of the parameter with
         /// the option representation.
         /// </remarks>
-        public override void WriteXml(EltaNor.Common.XmlBuilder builder, bool fromInputs)
+        public override void WriteXml(QuateTo.Tools.Xml.XmlBuilder builder, bool fromInputs)
         {
             //Write the parameter type
             builder.BeginElement<ParameterTypes>(XmlText.This, XmlText.ParmType, Type);
@@ -354,7 +351,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
                 builder.AddElement<EOutputCellValue>(XmlText.Value, _outputValue);
 
                 //Create the custom attribute element
-                if (_outputValue == EOutputCellValue.CustomAttribute || _outputValue == EOutputCellValue.TransitionalAttribute)
+                if (_outputValue == EOutputCellValue.eOCVCustomAttrib || _outputValue == EOutputCellValue.TransitionalAttribute)
                 {
                     // The custom attribute is written only for attribute outputs. For other
                     // outputs any stale value is not saved.
@@ -380,7 +377,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
         /// <remarks>
         /// This method is implemented to read the saved output format option representation.
         /// </remarks>
-        public override void ReadXml(EltaNor.Common.XmlLoader loader, bool fromInputs)
+        public override void ReadXml(QuateTo.Tools.Xml.XmlLoader loader, bool fromInputs)
         {
             //The xml is supposed to be positioned at the element with
             //the parameter element already processed.

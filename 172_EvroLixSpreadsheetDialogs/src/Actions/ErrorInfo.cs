@@ -1,4 +1,3 @@
-using EvroLix.Actions;
 
 namespace EvroLix.SpreadsheetDialogs.Actions
 {

@@ -1,5 +1,6 @@
 using QuaneRaControls;
 using System.Windows.Forms;
+using SortOrder = QuaneRaControls.SortOrder;
 
 namespace EvroLix.SpreadsheetDialogs.Actions {
 	/// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using EltaNor.Common;
 
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions
 {
     /// <summary>

@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
 
-using QuateTo.Exceptions;
 using EltaNor.Common;
 using EltaNor.ObjectModel.bridaLor;
 using EvroLix.SpreadsheetDialogs.Resources;
 using EltaNor.ObjectModel;
-using EltaNor.ObjectModel.bridaLor.ParameterPassing;
 
 
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions
 {
 /// <summary>

@@ -8,8 +8,8 @@ using QuateTo.Tools.Xml;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor.Engine;
-using XmlBuilder = EltaNor.Common.XmlBuilder;
-using XmlLoader = EltaNor.Common.XmlLoader;
+using XmlBuilder = QuateTo.Tools.Xml.XmlBuilder;
+using XmlLoader = QuateTo.Tools.Xml.XmlLoader;
 
 namespace EvroLix.SpreadsheetDialogs.Actions
 {
@@ -111,7 +111,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
         {
             IEngineContext context = action.EngineContext;
             string convertedFormula;
-            if (context.Callback.ConvertFormula(formula, action.ActionsList.CellColumn, action.ActionsList.CellRow, SpreadsheetFormulaConversion.ConvertA1ModeToRcMode, out convertedFormula))
+            if (context.Callback.ConvertFormula(formula, action.ActionsList.CellColumn, action.ActionsList.CellRow, SpreadsheetFormulaConversion.CurrentToRc, out convertedFormula))
             {
                 return convertedFormula;
             }
@@ -126,7 +126,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
             IEngineContext context = action.EngineContext;
 
             string convertedFormula;
-            if (context.Callback.ConvertFormula(formulaRC, action.ActionsList.CellColumn, action.ActionsList.CellRow, SpreadsheetFormulaConversion.ConvertRcModeToA1Mode, out convertedFormula))
+            if (context.Callback.ConvertFormula(formulaRC, action.ActionsList.CellColumn, action.ActionsList.CellRow, SpreadsheetFormulaConversion.RcToCurrent, out convertedFormula))
             {
                 return convertedFormula;
             }

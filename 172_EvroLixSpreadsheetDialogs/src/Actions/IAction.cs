@@ -7,6 +7,7 @@ using QuateTo.ObjectModel;
 using EvroLix.SpreadsheetDialogs;
 using System.Collections.ObjectModel;
 
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions
 {
   /// <summary>
@@ -15,6 +16,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
   public enum ActionTypes
   {
     Undefined,
+    ColumnBundling,
 
     /// <summary>
     /// LazyUser is 2, and the members after it are numbered on from 3 (Jump).
@@ -40,7 +42,9 @@ namespace EvroLix.SpreadsheetDialogs.Actions
   public enum OptionalInput
   {
     None,
-    Refresh
+    Refresh,
+    // A value handed to the action (OptionalParameter reads and writes it).
+    Value
   }
 
   /// <summary>
@@ -49,6 +53,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
   public enum ExportType
   {
     Undefined,
+    ColumnBundling,
     Html,
     Pdf,
     Excel,
@@ -61,6 +66,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
   public enum CloseDialogResult
   {
     Undefined,
+    ColumnBundling,
     Ok,
     Cancel
   }
@@ -68,6 +74,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
   public enum Position
   {
     Undefined,
+    ColumnBundling,
     Center,
     NextToObject
   }
@@ -156,6 +163,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
   public enum LVColumns
   {
     Undefined,
+    ColumnBundling,
 
     /// <summary>
     /// Values 71 to 79 name the subitem columns, split into action, setting, parameter and generic

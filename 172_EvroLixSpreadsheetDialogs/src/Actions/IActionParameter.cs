@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using EltaNor.Common;
 using EltaNor.ObjectModel.bridaLor;
-using EltaNor.Common.ExceptionHandling;
-using EltaNor.Forms.onVision;
 using EltaNor.Forms;
 using QuateTo.ObjectModel;
 using QuateTo.Tools;
@@ -11,6 +9,7 @@ using EltaNor.Controls;
 using System.Windows.Forms;
 using System.Drawing.Design;
 
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions
 {
   public enum ParameterTypes

@@ -108,7 +108,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
         /// This method is implemented to produce the parameter element which
         /// contains the type of parameter and a value element holding the integer.
         /// </remarks>
-        public override void WriteXml(EltaNor.Common.XmlBuilder builder, bool fromInputs)
+        public override void WriteXml(QuateTo.Tools.Xml.XmlBuilder builder, bool fromInputs)
         {
             //Write the parameter type
             builder.BeginElement<ParameterTypes>(XmlText.This, XmlText.ParmType, Type);
@@ -128,7 +128,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
         /// <param name="loader">XmlLoader object to use to read the xml parameter.</param>
         /// <param name="fromInputs">True if we are reading from inputs, false if 
         /// reading from annotations</param>
-        public override void ReadXml(EltaNor.Common.XmlLoader loader, bool fromInputs)
+        public override void ReadXml(QuateTo.Tools.Xml.XmlLoader loader, bool fromInputs)
         {
             // Only the Value element is read. The parameter element is expected to be already
             // consumed by the caller.

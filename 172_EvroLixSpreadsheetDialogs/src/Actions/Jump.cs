@@ -363,7 +363,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
             }
             else if (param.ValidMember == ValidMembers.Formula)
             {
-                contextObject = contextNamespace.Find(this.ApplicationConnection.Project, name);
+                contextObject = contextNamespace.Find(this.ApplicationConnection.Project, name, null);
             }
             return contextObject;
         }

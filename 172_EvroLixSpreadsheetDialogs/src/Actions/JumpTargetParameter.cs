@@ -6,8 +6,8 @@ using EltaNor.ObjectModel;
 
 using QuateTo.Tools.Xml;
 using EltaNor.Common;
-using XmlBuilder = EltaNor.Common.XmlBuilder;
-using XmlLoader = EltaNor.Common.XmlLoader;
+using XmlBuilder = QuateTo.Tools.Xml.XmlBuilder;
+using XmlLoader = QuateTo.Tools.Xml.XmlLoader;
 
 
 namespace EvroLix.SpreadsheetDialogs.Actions

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using EltaNor.Common;
-using EvroLix.Engine.Actions;
 #endregion
 
 namespace EvroLix.SpreadsheetDialogs.Actions

@@ -4,6 +4,7 @@ using EltaNor.Common;
 using EltaNor.Controls;
 using EvroLix.SpreadsheetDialogs.Resources;
 
+using QuateTo.Tools.Xml;
 namespace EvroLix.SpreadsheetDialogs.Actions
 {
 	/// <summary>
@@ -416,7 +417,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
             get
             {
                 if (_contextObj == null)
-                    return ContextObjectType.Unknown;
+                    return ContextObjectType.None;
                 return _contextObj.ContextObjType;
             }
         }

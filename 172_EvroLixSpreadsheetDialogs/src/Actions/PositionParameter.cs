@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using QuateTo.Tools.Xml;
 using EvroLix.SpreadsheetDialogs.Resources;
 using EltaNor.Common;
-using XmlBuilder = EltaNor.Common.XmlBuilder;
-using XmlLoader = EltaNor.Common.XmlLoader;
+using XmlBuilder = QuateTo.Tools.Xml.XmlBuilder;
+using XmlLoader = QuateTo.Tools.Xml.XmlLoader;
 
 namespace EvroLix.SpreadsheetDialogs.Actions
 {

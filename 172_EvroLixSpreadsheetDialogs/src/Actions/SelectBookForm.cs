@@ -51,7 +51,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 			InitializeComponent();
 			bookBrowser.Connection = appConnection;
 			bookBrowser.ExpandRootElements = true;
-			bookBrowser.Document.StructureMode = BookStructureMode.Books;
+			bookBrowser.Document.StructureMode = BookStructureMode.ReportBook;
 			bookBrowser.Document.SelectionStructureMode = 
 				BookStructureMode.IncludeChildrenFromAll;
 			bookBrowser.Reload();
@@ -109,7 +109,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 		private void buttonHelp_Click(object sender, EventArgs e)
 		{
 			_appConnection.Parent.ApplicationHelp.Open(
-				EltaNor.Common.HelpIDs.onVision_OpenBookActionDlg);
+				EltaNor.Common.HelpIDs.HID_OVFORMS_BOOKSELECTION);
 		}
 	}
 }

@@ -1,7 +1,5 @@
 using System;
 using EltaNor.ObjectModel;
-using Xml = EltaNor.CommonObjectModel.Serialization;
-using EltaNor.CommonObjectModel.Serialization;
 using System.Collections.Generic;
 using AlnoLix.ObjectModel;
 using EltaNor.Common;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using QuateTo.ObjectModel;
-using EvroLix.SpreadsheetDialogs.ConfigurationDisplayExport;
 using EvroLix.SpreadsheetDialogs.Resources;
 
 namespace EvroLix.SpreadsheetDialogs.Actions 

@@ -2,14 +2,11 @@ using System;
 using System.Windows.Forms;
 using QuateTo.Controls;
 using EltaNor.Common;
-using EltaNor.Common.xmlns.ReportingService2006;
 using EltaNor.Controls;
-using EltaNor.Controls.CompositeReport;
 using EltaNor.FormulaEditor;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.ObjectModel.bridaLor.Engine;
-using Formula = EltaNor.Common.xmlns.ReportingService2006.Formula;
 using Strings = EvroLix.SpreadsheetDialogs.Resources.Strings;
 
 namespace EvroLix.SpreadsheetDialogs.Actions
@@ -280,7 +277,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 
         private void buttonHelp_Click(object sender, EventArgs e)
         {
-            _appConnection.Parent.ApplicationHelp.Open(HelpIDs.Torvodex_onVision_Designer_SpreadsheetDialogs_Actions_TargetReportForm);
+            _appConnection.Parent.ApplicationHelp.Open(HelpIDs.HID_OVFORMS_REPORTSELECTION);
         }
 
         private void BtnSetFormula_Click(object sender, EventArgs e)
@@ -307,7 +304,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
                 if (!String.IsNullOrEmpty(text))
                 {
                     CustomDataCollection collection = new CustomDataCollection();
-                    collection.Add(string.Empty, text, CustomDataType.Calculated);
+                    collection.Add(string.Empty, text, CustomDataType.Calculation);
                     dlg.CustomDataCollection = collection;
                 }
                 if (dlg.ShowDialog( this ) != DialogResult.OK)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 
 using QuateTo.Tools.Xml;
-using EvroLix.SpreadsheetDialogs.ConfigurationDisplayExport;
 using EvroLix.SpreadsheetDialogs.Resources;
 
 namespace EvroLix.SpreadsheetDialogs.Actions 

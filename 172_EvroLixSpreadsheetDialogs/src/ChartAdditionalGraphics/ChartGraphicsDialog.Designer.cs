@@ -52,7 +52,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
                     linePreview.Selected = false;
                 }
 
-                if (this._oldSelectedNode.GetColumnType(columnDefinition) == ColumnType.Control)
+                if (this._oldSelectedNode.GetColumnType(columnDefinition) == ColumnType.CustomControl)
                 {
                     this._oldSelectedNode.GetCustomSubControl(columnDefinition, out subControl, out isDisposable);
                     definitionPreview = subControl as DefinitionPreview;
@@ -70,7 +70,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
                 linePreview.Selected = true;
             }
 
-            if (node.GetColumnType(columnDefinition) == ColumnType.Control)
+            if (node.GetColumnType(columnDefinition) == ColumnType.CustomControl)
             {
                 node.GetCustomSubControl(columnDefinition, out subControl, out isDisposable);
                 definitionPreview = subControl as DefinitionPreview;
@@ -107,20 +107,20 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
 
         private void SetColumnDefinition(ITreeNodeExt2 node)
         {
-            if (node.GetColumnType(4) != ColumnType.Control)
+            if (node.GetColumnType(4) != ColumnType.CustomControl)
             {                
                 DefinitionPreview definitionPreview = new DefinitionPreview();
                 definitionPreview.Text = "";
                 definitionPreview.BackColor = this.listViewBoxLineGraphics.BackColor;
                 definitionPreview.Selected = true;
-                node.SetColumnType(columnDefinition, ColumnType.Control);
+                node.SetColumnType(columnDefinition, ColumnType.CustomControl);
                 node.SetCustomSubControl(columnDefinition, definitionPreview, true);
             }
         }
 
         private void RemoveColumnDefinition(ITreeNodeExt2 node)
         {
-            if (node.GetColumnType(4) == ColumnType.Control)
+            if (node.GetColumnType(4) == ColumnType.CustomControl)
             {
                 Control subControl;
                 bool isDisposable;
@@ -223,7 +223,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
                         case ConditionType.variable:
                             RemoveColumnDefinition(node);
                             
-                            node.SetColumnType(columnDefinition, ColumnType.ComboBoxExt);
+                            node.SetColumnType(columnDefinition, ColumnType.ExtendedComboBox);
                             node.SetComboBoxExtControlData(4, this._variables, false, false);
                             break;
                         case ConditionType.average:
@@ -700,7 +700,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
                 this._globalVaraibles.IsParent = true;
             }            
 
-            if (label.LabelType == LabelType.variable && label.VariableGuid != Guid.Empty && label.VariableContextObjectID.Type == ContextObjectType.GlobalVariable)
+            if (label.LabelType == LabelType.variable && label.VariableGuid != Guid.Empty && label.VariableContextObjectID.Type == ContextObjectType.Variable)
             {
                 nodeToSelect = this.FillGlobalVariables(label);
             }
@@ -859,7 +859,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
 
         private void buttonHelp_Click(object sender, System.EventArgs e)
         {
-            this._appConnection.Parent.ApplicationHelp.Open(HelpIDs.SpreadsheetChartAdditionalGraphicsDialog);
+            this._appConnection.Parent.ApplicationHelp.Open(HelpIDs.HID_SPREADSHEETDIALOGS_CHARTGRAPHICS);
         }
 
         private void comboBoxCustomLabel_BranchOpening(object sender, QuaneRaControls.ListControlCancelEventArgs e)

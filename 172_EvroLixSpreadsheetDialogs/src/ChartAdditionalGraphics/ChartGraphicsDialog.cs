@@ -25,6 +25,7 @@ using QuaneRaControls;
 using IVariable = QuateTo.ObjectModel.IVariable;
 using EvroLix.Forms;
 
+using BorderType = EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.Model.BorderType;
 #endregion
 
 namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
@@ -626,7 +627,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
             // 
             this.listDocTreeLineGraphics.ContinueEditWhenInvalidate = false;
             this.listDocTreeLineGraphics.DataBufferSize = -1;
-            this.listDocTreeLineGraphics.NodeEditMode = EditMode.ContainerEdit;
+            this.listDocTreeLineGraphics.NodeEditMode = EditMode.SubControlEditOnly;
             this.listDocTreeLineGraphics.ShowChildrensOfInvisibleNode = false;
             this.listDocTreeLineGraphics.SortingComparer = null;
             // 
@@ -872,7 +873,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
             this.listDocTreeLineGraphics.AddDataColumn(columnDifference);
             this.listDocTreeLineGraphics.AllowSubControls = true;
             this.listDocTreeLineGraphics.AllowColumnEdit = true;
-            this.listDocTreeLineGraphics.NodeEditMode = EditMode.EnableEdit | EditMode.ContainerEdit;
+            this.listDocTreeLineGraphics.NodeEditMode = EditMode.EF_Enabled | EditMode.SubControlEditOnly;
 
             this.listViewBoxLineGraphics.UsedDocument = this.listDocTreeLineGraphics;
 
@@ -905,8 +906,8 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
             this.listDocTreeLineGraphics.Update = false;
 
             string[] names = new string[5];
-            ColumnType[] types = new ColumnType[5] {ColumnType.Text, ColumnType.Control, ColumnType.ComboBoxExt,
-            ColumnType.Text, ColumnType.ComboBoxExt};
+            ColumnType[] types = new ColumnType[5] {ColumnType.Text, ColumnType.CustomControl, ColumnType.ExtendedComboBox,
+            ColumnType.Text, ColumnType.ExtendedComboBox};
             
             this._conditionsTypes.Update = false;
 
@@ -1041,8 +1042,8 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
 
             if(types == null)
             {
-                types = new ColumnType[5] {ColumnType.Text, ColumnType.Control, ColumnType.ComboBoxExt,
-                ColumnType.Text, ColumnType.ComboBoxExt};
+                types = new ColumnType[5] {ColumnType.Text, ColumnType.CustomControl, ColumnType.ExtendedComboBox,
+                ColumnType.Text, ColumnType.ExtendedComboBox};
             }
 
             ITreeNodeExt2 rootNode = listDocTreeLineGraphics.RootNode as ITreeNodeExt2;
@@ -1115,7 +1116,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
                     treeNodeExt.SetColumnText(columnDefinition, item.CustomValue.ToString());
                     break;
                 case ConditionType.variable:
-                    treeNodeExt.SetColumnType(columnDefinition, ColumnType.ComboBoxExt);
+                    treeNodeExt.SetColumnType(columnDefinition, ColumnType.ExtendedComboBox);
                     treeNodeExt.SetComboBoxExtControlData(4, this._variables, false, false);
 
                     // If the stored variable cannot be resolved, the Definition cell is left

@@ -6,7 +6,6 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
   using System.Windows.Forms;
   using System.Windows.Forms.VisualStyles;
 
-  using QuateTo.BusinessObjectModel;
   using QuateTo.ObjectModel;
   using AlnoLix.ObjectModel;
   using QuaneRaControls;
@@ -18,8 +17,8 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
   using EltaNor.ObjectModel;
   using EltaNor.ObjectModel.bridaLor;
   using EltaNor.ObjectModel.bridaLor.Engine;
-  using EltaNor.ObjectModel.bridaLor.System;
 
+  using BorderType = EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.Model.BorderType;
   using StringType = QuateTo.ObjectModel.StringType;
   using HelpIDs = EltaNor.Common.HelpIDs;
   using SortOrder = QuaneRaControls.SortOrder;
@@ -314,7 +313,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
       _info.Label.BorderType = (BorderType)comboBoxBorderType.SelectedItem;
       // For BorderType.None the border colour, background and border width controls are disabled,
       // but their values in _info are kept.
-      if ((BorderType)comboBoxBorderType.SelectedItem == BorderType.None)
+      if ((BorderType)comboBoxBorderType.SelectedItem == BorderType.none)
       {
         labelBorderColor.Enabled = false;
         colorComboBoxBorderColor.Enabled = false;
@@ -406,7 +405,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
 
       // The branch is filled now only when the label refers to one of its variables, so that node
       // exists for selection.
-      if (label.LabelType == LabelType.variable && label.VariableGuid != Guid.Empty && label.VariableContextObjectID.Type == ContextObjectType.Global)
+      if (label.LabelType == LabelType.variable && label.VariableGuid != Guid.Empty && label.VariableContextObjectID.Type == ContextObjectType.Variable)
       {
         actualNodeToSel = this.FillGlobalVariables(label);
       }
@@ -712,7 +711,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
     /// <param name="e">Event parameters.</param>
     private void buttonHelp_Click(object sender, EventArgs e)
     {
-      _appConnection.Parent.ApplicationHelp.Open(HelpIDs.ChartGridlinesEditor);
+      _appConnection.Parent.ApplicationHelp.Open(HelpIDs.HID_SPREADSHEETDIALOGS_LINEEDIT);
     }
 
     /// <summary>

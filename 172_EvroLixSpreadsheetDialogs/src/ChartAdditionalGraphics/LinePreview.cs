@@ -8,6 +8,7 @@ using System.Windows.Forms.VisualStyles;
 using EvroLix.Forms.Colors;
 using EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.ChartDrawingObjects;
 using EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.Model;
+using Label = EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.ChartDrawingObjects.Label;
 
 namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
 {

@@ -69,7 +69,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
         private void InitializeOrienatationCombobox()
         {
             comboBoxOrientation.Items.Clear();
-            comboBoxOrientation.Items.Add(new EltaNor.Controls.EnumNodeItem<EvroLix.Forms.Chart.Interiors.Cutting.CuttingOrientation>(EvroLix.Forms.Chart.Interiors.Cutting.CuttingOrientation.Horizontal, EvroLix.SpreadsheetDialogs.Resources.Strings.CuttingOrientation_Horizontal));
+            comboBoxOrientation.Items.Add(new EltaNor.Controls.EnumNodeItem<EvroLix.Forms.Chart.Interiors.Cutting.CuttingOrientation>(EvroLix.Forms.Chart.Interiors.Cutting.CuttingOrientation.Horizonatl, EvroLix.SpreadsheetDialogs.Resources.Strings.CuttingOrientation_Horizontal));
             comboBoxOrientation.Items.Add(new EltaNor.Controls.EnumNodeItem<EvroLix.Forms.Chart.Interiors.Cutting.CuttingOrientation>(EvroLix.Forms.Chart.Interiors.Cutting.CuttingOrientation.Vertical, EvroLix.SpreadsheetDialogs.Resources.Strings.CuttingOrientation_Vertical));
             comboBoxOrientation.Items.Add(new EltaNor.Controls.EnumNodeItem<EvroLix.Forms.Chart.Interiors.Cutting.CuttingOrientation>(EvroLix.Forms.Chart.Interiors.Cutting.CuttingOrientation.Automatic, EvroLix.SpreadsheetDialogs.Resources.Strings.CuttingOrientation_Automatic));
             // These indices match the order of the Add calls above, so reordering the items means
@@ -77,7 +77,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
             // writes the same orientation back to the cutting.
             switch (Cutting.Orientation)
             {
-                case EvroLix.Forms.Chart.Interiors.Cutting.CuttingOrientation.Horizontal:
+                case EvroLix.Forms.Chart.Interiors.Cutting.CuttingOrientation.Horizonatl:
                     comboBoxOrientation.SelectedIndex = 0;
                     break;
                 case EvroLix.Forms.Chart.Interiors.Cutting.CuttingOrientation.Vertical:
@@ -123,7 +123,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
         private void btnHelp_Click(object sender, EventArgs e)
         {
             // Requires the application context passed to the constructor to be non-null.
-            _appContext.ApplicationHelp.Open(EltaNor.Common.HelpIDs.MChartCutOut);
+            _appContext.ApplicationHelp.Open(EltaNor.Common.HelpIDs.HID_SPREADSHEETDIALOGS_EDITCUTOUT);
         }
 
         private void comboBoxOrientation_SelectedIndexChanged(object sender, EventArgs e)

@@ -27,7 +27,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
             this.pnlLayers = new System.Windows.Forms.Panel();
             this.layersEditor = new LayersEditor();
             this.pnlPreview = new System.Windows.Forms.Panel();
-            this.layersPreview = new FillLayersPreview();
+            this.layersPreview = new PreviewControl();
             this.pnlType = new System.Windows.Forms.Panel();
             this.fillTypeControl = new FillTypeControl();
             this.pnlFillSettings = new System.Windows.Forms.Panel();
@@ -76,7 +76,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
             // 
             resources.ApplyResources(this.fillTypeControl, "fillTypeControl");
             this.fillTypeControl.Name = "fillTypeControl";
-            this.fillTypeControl.Type = EvroLix.Forms.Chart.Interfaces.Interiors.InteriorDefinition.InteriorDefinitionType.automatic_interior;
+            this.fillTypeControl.Type = EvroLix.Forms.Chart.Interfaces.Interiors.InteriorDefinition.InteriorDefinitionType.Automatic;
             // 
             // pnlFillSettings
             // 
@@ -147,7 +147,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
         private System.Windows.Forms.Button btnOK;
         private FillTypeControl fillTypeControl;
         private FillSettings fillSettingsControl;
-        private FillLayersPreview layersPreview;
+        private PreviewControl layersPreview;
         private LayersEditor layersEditor;
         private System.Windows.Forms.Button btnHelp;
     }

@@ -65,31 +65,31 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
             // listed leaves def null, and null is passed to UpdateSelected.
             switch (e.Type)
             {
-                case InteriorDefinitionType.automatic_interior:
+                case InteriorDefinitionType.Automatic:
                     def = layersEditor.Factory.CreateAutomatic();
                     fillSettingsControl.Interior = def;
                     break;
-                case InteriorDefinitionType.simple_interior:
+                case InteriorDefinitionType.Solid:
                     def = layersEditor.Factory.CreateSimple(System.Drawing.Color.Black);
                     fillSettingsControl.Interior = def;
                     break;
-                case InteriorDefinitionType.no_interior:
+                case InteriorDefinitionType.None:
                     def = layersEditor.Factory.CreateEmpty();
                     fillSettingsControl.Interior = def;
                     break;
-                case InteriorDefinitionType.linear_gradient_interior:
+                case InteriorDefinitionType.Gradient:
                     def = layersEditor.Factory.CreateLinearGradient();
                     fillSettingsControl.Interior = def;
                     break;
-                case InteriorDefinitionType.pattern_interior:
+                case InteriorDefinitionType.Pattern:
                     def = layersEditor.Factory.CreatePattern(
                         new ColorIndex(System.Drawing.Color.Black),
                         System.Drawing.Drawing2D.HatchStyle.Cross);
                     fillSettingsControl.Interior = def;
                     break;
-                case InteriorDefinitionType.image_interior:
+                case InteriorDefinitionType.Image:
                     def = layersEditor.Factory.CreateImage(null,
-                        ImagePositionType.Fit,
+                        ImagePositionType.Best,
                         string.Empty);
                     fillSettingsControl.Interior = def;
                     break;
@@ -134,7 +134,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
         private void btnHelp_Click(object sender, EventArgs e)
         {
             _appContext.ApplicationHelp.Open(
-                    HelpIDs.onVision_ChartFillGradientsDlg);
+                    HelpIDs.HID_SPREADSHEETDIALOGS_FILLGRADIENT);
         }
     }
 }

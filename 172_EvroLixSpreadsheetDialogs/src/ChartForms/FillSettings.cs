@@ -70,7 +70,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
 				case InteriorDefinitionType.Solid:
 					this.ShowSolidSettings();
 					break;
-				case InteriorDefinitionType.Texture:
+				case InteriorDefinitionType.Image:
 					this.ShowImageSettings();
 					break;
 				case InteriorDefinitionType.Gradient:

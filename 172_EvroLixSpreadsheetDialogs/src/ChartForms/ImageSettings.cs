@@ -34,7 +34,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
             cbPosition.Items.Add(new ImagePositionValue(Strings.GRADIENT_IMAGE_POSITION_STRETCH_TO, ImagePositionType.StretchTo));
             cbPosition.Items.Add(new ImagePositionValue(Strings.GRADIENT_IMAGE_POSITION_TILE, ImagePositionType.Tile));
             cbPosition.Items.Add(new ImagePositionValue(Strings.GRADIENT_IMAGE_POSITION_BEST, ImagePositionType.Best));
-            cbPosition.Items.Add(new ImagePositionValue(Strings.GRADIENT_IMAGE_POSITION_CROP_TO, ImagePositionType.TextureStretchTo));
+            cbPosition.Items.Add(new ImagePositionValue(Strings.GRADIENT_IMAGE_POSITION_CROP_TO, ImagePositionType.CropTo));
             SelectPosition(ImagePositionType.StretchTo);
         }
 
@@ -218,7 +218,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
                 case ImagePositionType.Best:
                     return global::EvroLix.SpreadsheetDialogs.Properties.Resources.Image_Position_Best;
 
-                case ImagePositionType.TextureStretchTo:
+                case ImagePositionType.CropTo:
                     return global::EvroLix.SpreadsheetDialogs.Properties.Resources.Image_Position_Crop;
 
                 case ImagePositionType.Keep:

@@ -345,7 +345,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
 
         private void tsmiImage_Click(object sender, EventArgs e)
         {
-            IInteriorDefinition image = _interiorFactory.CreateImage(null, ImagePositionType.Stretch, string.Empty);
+            IInteriorDefinition image = _interiorFactory.CreateImage(null, ImagePositionType.StretchTo, string.Empty);
 
             AddListViewItem(image);
 
@@ -469,7 +469,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
 
                 if (p != null)
                 {
-                    IInteriorDefinition iDef = p;
+                    IInteriorDefinition iDef = (IInteriorDefinition)p;
 
                     // The pasted layer takes the color table of the first interior in the list, so
                     // the list must not be empty.
@@ -489,7 +489,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
             // The serialize and deserialize round trip gives the duplicate its own object rather
             // than a second reference to the source.
             Painter p1 = DataSerializable<Painter>.Deserialize(serializedPainter);
-            IInteriorDefinition iDef = p1;
+            IInteriorDefinition iDef = (IInteriorDefinition)p1;
 
             iDef.ColorTable = p.ColorTable;
 

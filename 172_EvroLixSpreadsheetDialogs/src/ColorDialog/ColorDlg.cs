@@ -74,7 +74,7 @@ namespace EvroLix.SpreadsheetDialogs.ColorDialog
             {
                 this.buttonDefault.Enabled = false;
             }
-            this.radioColorPicker.Image = ImageManager.Singleton.GetImage(Reporting.Common.Images.Eyedropper);
+            this.radioColorPicker.Image = ImageManager.Singleton.GetImage(EltaNor.Common.Images.Eyedropper);
             InitializeColorPickerCursor();
             //Apply the new Tooltip
             this._toolTip.SetToolTip(this.radioColorPicker, Strings.ColorDialog_PickColor);

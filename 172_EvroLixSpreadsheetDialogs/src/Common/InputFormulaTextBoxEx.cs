@@ -46,7 +46,7 @@ namespace EvroLix.SpreadsheetDialogs.Common
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.inputFormulaTextBox = new EltaNor.FormulaEditor.InputFormulaTextBox();
+			this.inputFormulaTextBox = new InputFormulaTextBox();
 			this.radioButtonCustom = new System.Windows.Forms.RadioButton();
 			this.SuspendLayout();
 			// 
@@ -135,7 +135,7 @@ namespace EvroLix.SpreadsheetDialogs.Common
 					if (!String.IsNullOrEmpty(this.inputFormulaTextBox.Text))
 					{
 						CustomDataCollection _customCollection = new CustomDataCollection();
-						_customCollection.Add(string.Empty, this.inputFormulaTextBox.Text, CustomDataType.Expression);
+						_customCollection.Add(string.Empty, this.inputFormulaTextBox.Text, CustomDataType.Formula);
 						dialog.CustomDataCollection = _customCollection;
 					}
 
@@ -167,7 +167,7 @@ namespace EvroLix.SpreadsheetDialogs.Common
 			// An empty collection or a first item that is not an expression is rejected without
 			// asking the host.
 			if (e.CustomDataCollection == null || e.CustomDataCollection.Count <= 0 ||
-				e.CustomDataCollection[0].Type != CustomDataType.Expression)
+				e.CustomDataCollection[0].Type != CustomDataType.Formula)
 			{
 				e.Valid = false;
 				return;

@@ -67,7 +67,7 @@ namespace EvroLix.SpreadsheetDialogs.HyperBlockWizard {
         {
             // Flag test, so a list type combining ClientList with other flags still counts; false
             // when no list is set.
-            get { return _list != null && (_list.Type & ListType.ClientList) == ListType.ClientList; }
+            get { return _list != null && (_list.Type & ListType.Client) == ListType.Client; }
         }
 
         /// <summary>

@@ -124,8 +124,8 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
     private System.Windows.Forms.Label label3;
     private System.Windows.Forms.ComboBox cbAlias;
     private System.Windows.Forms.Label label2;
-    private ListControls.ListViewCombo lvKPI;
-    private ListControls.ListDocBase lDBKPI;
+    private QuaneRaControls.ListViewCombo lvKPI;
+    private QuaneRaControls.ListDocBase lDBKPI;
     private System.Windows.Forms.Label lblIndicator;
   }
 

@@ -13,7 +13,6 @@ using QuateTo.Tools;
 
 using AlnoLix.ObjectModel;
 using QuaneRaControls;
-using QuateTo.Helpers;
 using EltaNor.CommonObjectModel;
 
 namespace EvroLix.SpreadsheetDialogs.KPIDialog

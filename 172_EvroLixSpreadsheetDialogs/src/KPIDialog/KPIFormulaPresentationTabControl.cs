@@ -123,47 +123,47 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			ArrayList windowsInfos = new ArrayList();
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_SHAPES;
-			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_shape", 3), 3, StatusGraphic.StatusGraphicShape, TrendGraphic.TrendGraphicArrow, 0);
+			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_shape", 3), 3, StatusGraphic.Shapes, TrendGraphic.StandardArrow, 0);
 			standardInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_TRAFFICLIGHT;
-			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_trafficlight", 3), 3, StatusGraphic.StatusGraphicTrafficLight, TrendGraphic.TrendGraphicArrow, 1);
+			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_trafficlight", 3), 3, StatusGraphic.TrafficLight, TrendGraphic.StandardArrow, 1);
 			standardInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_ROADSIGNS;
-			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_road", 3), 3, StatusGraphic.StatusGraphicRoadSign, TrendGraphic.TrendGraphicArrow, 2);
+			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_road", 3), 3, StatusGraphic.RoadSigns, TrendGraphic.StandardArrow, 2);
 			standardInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_GAUGE;
-			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_gauge_asc", 5), 5, StatusGraphic.StatusGraphicGauge, TrendGraphic.TrendGraphicArrow, 3);
+			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_gauge_asc", 5), 5, StatusGraphic.Gauge, TrendGraphic.StandardArrow, 3);
 			standardInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_REVERSEDGAUGE;
-			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_gauge_desc", 5), 5, StatusGraphic.StatusGraphicReversedGauge, TrendGraphic.TrendGraphicArrow, 4);
+			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_gauge_desc", 5), 5, StatusGraphic.ReversedGauge, TrendGraphic.StandardArrow, 4);
 			standardInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_THERMOMETER;
-			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_therm", 3), 3, StatusGraphic.StatusGraphicThermometer, TrendGraphic.TrendGraphicArrow, 5);
+			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_therm", 3), 3, StatusGraphic.Thermometer, TrendGraphic.StandardArrow, 5);
 			standardInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_CYLINDER;
-			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_cylinder", 3), 3, StatusGraphic.StatusGraphicCylinder, TrendGraphic.TrendGraphicArrow, 6);
+			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_cylinder", 3), 3, StatusGraphic.Cylinder, TrendGraphic.StandardArrow, 6);
 			standardInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_FACES;
-			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_smiley", 3), 3, StatusGraphic.StatusGraphicFace, TrendGraphic.TrendGraphicFace, 7);
+			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_smiley", 3), 3, StatusGraphic.Faces, TrendGraphic.Faces, 7);
 			standardInfos.Add(info);
 
 			name = Resources.Strings.KPITRENDGRAPHICS_STANDARDARROW;
-			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_arrow", 5), 5, StatusGraphic.StatusGraphicArrow, TrendGraphic.TrendGraphicStandardArrow, 8);
+			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_arrow", 5), 5, StatusGraphic.Unknown, TrendGraphic.StandardArrow, 8);
 			standardInfos.Add(info);
 
 			name = Resources.Strings.KPITRENDGRAPHICS_STATUSARROW;
-			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_arrow_status_asc", 5), 5, StatusGraphic.StatusGraphicArrow, TrendGraphic.TrendGraphicStatusArrow, 9);
+			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_arrow_status_asc", 5), 5, StatusGraphic.Unknown, TrendGraphic.StatusArrow, 9);
 			standardInfos.Add(info);
 
 			name = Resources.Strings.KPITRENDGRAPHICS_REVERSEDSTATUSARROW;
-			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_arrow_status_desc", 5), 5, StatusGraphic.StatusGraphicArrow, TrendGraphic.TrendGraphicReversedStatusArrow, 10);
+			info = new KPIGraphicsInfo(name, CreateWinGraphicsArrayList("standard_arrow_status_desc", 5), 5, StatusGraphic.Unknown, TrendGraphic.ReversedStatusArrow, 10);
 			standardInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_BUBBLES;
@@ -171,7 +171,7 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			windowsGraphics.Add("standard_bubble_red");
 			windowsGraphics.Add("standard_bubble_yellow");
 			windowsGraphics.Add("standard_bubble_green");
-			info = new KPIGraphicsInfo(name, windowsGraphics, 3, StatusGraphic.StatusGraphicBubble, TrendGraphic.TrendGraphicArrow, 11);
+			info = new KPIGraphicsInfo(name, windowsGraphics, 3, StatusGraphic.Bubbles, TrendGraphic.StandardArrow, 11);
 			windowsInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_TRAFFICLIGHT;
@@ -179,7 +179,7 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			windowsGraphics1.Add("standard_trafficlight_red");
 			windowsGraphics1.Add("standard_trafficlight_yellow");
 			windowsGraphics1.Add("standard_trafficlight_green");
-			info = new KPIGraphicsInfo(name, windowsGraphics1, 3, StatusGraphic.StatusGraphicTrafficLight, TrendGraphic.TrendGraphicArrow, 12);
+			info = new KPIGraphicsInfo(name, windowsGraphics1, 3, StatusGraphic.TrafficLight, TrendGraphic.StandardArrow, 12);
 			windowsInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_OCTAGONS;
@@ -187,7 +187,7 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			windowsGraphics2.Add("standard_octagon_red");
 			windowsGraphics2.Add("standard_octagon_yellow");
 			windowsGraphics2.Add("standard_octagon_green");
-			info = new KPIGraphicsInfo(name, windowsGraphics2, 3, StatusGraphic.StatusGraphicRoadSign, TrendGraphic.TrendGraphicArrow, 13);
+			info = new KPIGraphicsInfo(name, windowsGraphics2, 3, StatusGraphic.RoadSigns, TrendGraphic.StandardArrow, 13);
 			windowsInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_GAUGE;
@@ -197,7 +197,7 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			windowsGraphics3.Add("standard_gauge_asc_50");
 			windowsGraphics3.Add("standard_gauge_asc_60");
 			windowsGraphics3.Add("standard_gauge_asc_100");
-			info = new KPIGraphicsInfo(name, windowsGraphics3, 5, StatusGraphic.StatusGraphicGauge, TrendGraphic.TrendGraphicArrow, 14);
+			info = new KPIGraphicsInfo(name, windowsGraphics3, 5, StatusGraphic.Gauge, TrendGraphic.StandardArrow, 14);
 			windowsInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_REVERSEDGAUGE;
@@ -207,7 +207,7 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			windowsGraphics4.Add("standard_gauge_desc_50");
 			windowsGraphics4.Add("standard_gauge_desc_40");
 			windowsGraphics4.Add("standard_gauge_desc_0");
-			info = new KPIGraphicsInfo(name, windowsGraphics4, 5, StatusGraphic.StatusGraphicReversedGauge,TrendGraphic.TrendGraphicArrow, 15);
+			info = new KPIGraphicsInfo(name, windowsGraphics4, 5, StatusGraphic.ReversedGauge,TrendGraphic.StandardArrow, 15);
 			
 			windowsInfos.Add(info);
 
@@ -216,7 +216,7 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			windowsGraphics5.Add("standard_therm_red");
 			windowsGraphics5.Add("standard_therm_yellow");
 			windowsGraphics5.Add("standard_therm_green");
-			info = new KPIGraphicsInfo(name, windowsGraphics5, 3, StatusGraphic.StatusGraphicThermometer, TrendGraphic.TrendGraphicArrow, 16);
+			info = new KPIGraphicsInfo(name, windowsGraphics5, 3, StatusGraphic.Thermometer, TrendGraphic.StandardArrow, 16);
 			windowsInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_PROGRESSBAR;
@@ -224,7 +224,7 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			windowsGraphics6.Add("standard_progressbar_red");
 			windowsGraphics6.Add("standard_progressbar_yellow");
 			windowsGraphics6.Add("standard_progressbar_green");
-			info = new KPIGraphicsInfo(name, windowsGraphics6, 3, StatusGraphic.StatusGraphicCylinder, TrendGraphic.TrendGraphicArrow, 17);
+			info = new KPIGraphicsInfo(name, windowsGraphics6, 3, StatusGraphic.Cylinder, TrendGraphic.StandardArrow, 17);
 			windowsInfos.Add(info);
 
 			name = Resources.Strings.KPISTATUSGRAPHICS_EMOTICONS;
@@ -232,7 +232,7 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			windowsGraphics7.Add("standard_emoticon_sad");
 			windowsGraphics7.Add("standard_emoticon_neutral");
 			windowsGraphics7.Add("standard_emoticon_happy");
-			info = new KPIGraphicsInfo(name, windowsGraphics7, 3, StatusGraphic.StatusGraphicFace, TrendGraphic.TrendGraphicFace, 18);
+			info = new KPIGraphicsInfo(name, windowsGraphics7, 3, StatusGraphic.Faces, TrendGraphic.Faces, 18);
 			windowsInfos.Add(info);
 
 			name = Resources.Strings.KPITRENDGRAPHICS_STANDARDARROW;
@@ -242,7 +242,7 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			windowsGraphics8.Add("standard_arrow_right");
 			windowsGraphics8.Add("standard_arrow_upright");
 			windowsGraphics8.Add("standard_arrow_up");
-			info = new KPIGraphicsInfo(name, windowsGraphics8, 5, StatusGraphic.StatusGraphicArrow, TrendGraphic.TrendGraphicStandardArrow, 19);
+			info = new KPIGraphicsInfo(name, windowsGraphics8, 5, StatusGraphic.Unknown, TrendGraphic.StandardArrow, 19);
 			windowsInfos.Add(info);
 
 			name = Resources.Strings.KPITRENDGRAPHICS_STATUSARROW;
@@ -252,7 +252,7 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			windowsGraphics9.Add("standard_arrow_yellow_right");
 			windowsGraphics9.Add("standard_arrow_yellow_upright");
 			windowsGraphics9.Add("standard_arrow_green_up");
-			info = new KPIGraphicsInfo(name, windowsGraphics9, 5, StatusGraphic.StatusGraphicArrow, TrendGraphic.TrendGraphicStatusArrow, 20);
+			info = new KPIGraphicsInfo(name, windowsGraphics9, 5, StatusGraphic.Unknown, TrendGraphic.StatusArrow, 20);
 			windowsInfos.Add(info);
 
 			name = Resources.Strings.KPITRENDGRAPHICS_REVERSEDSTATUSARROW;
@@ -262,7 +262,7 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			windowsGraphics10.Add("standard_arrow_yellow_right");
 			windowsGraphics10.Add("standard_arrow_yellow_upright");
 			windowsGraphics10.Add("standard_arrow_green_down");
-			info = new KPIGraphicsInfo(name, windowsGraphics10, 5, StatusGraphic.StatusGraphicArrow, TrendGraphic.TrendGraphicReversedStatusArrow, 21);
+			info = new KPIGraphicsInfo(name, windowsGraphics10, 5, StatusGraphic.Unknown, TrendGraphic.ReversedStatusArrow, 21);
 			windowsInfos.Add(info);
 
 			// Sorting uses KPIGraphicsInfo's own ordering and runs before AddGraphics numbers the
@@ -861,7 +861,7 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			// 
 			// lDBGraphics
 			// 
-			this.lDBGraphics.DataBufferSize = ((long)(-1));
+			this.lDBGraphics.DataBufferSize = -1;
 			this.lDBGraphics.ShowChildrensOfInvisibleNode = false;
 			this.lDBGraphics.SortingComparer = null;
 			// 

@@ -1,5 +1,4 @@
 using EltaNor.Common;
-using EltaNor.Common.ExceptionHandling;
 
 namespace EvroLix.SpreadsheetDialogs.SheetBackground
 {

@@ -678,6 +678,14 @@ namespace EltaNor.Common
    }
 
    /// <summary>
+   /// The size indexes GetImage(image, size) takes for the spreadsheet dialogs (172): the largest strip.
+   /// </summary>
+   public static class ImageType
+   {
+      public const int Sparkline_48x48x32 = 2;
+   }
+
+   /// <summary>
    /// Values are implicit, starting at 0 in declaration order. ReportObjectName is 0, the default
    /// of an unassigned field. Reordering changes every value after the moved member.
    /// </summary>

@@ -19,6 +19,8 @@ namespace EltaNor.Common {
         HID_NAVMANOV_UTILITYPANEBAR = 10500,
         HID_NAVMAN_ADHOCPANEBAR = 10750,
         HID_NAVMAN_REPORTPANEBAR = 10751,
+        // The name the client's report pane (169) opens its help under.
+        Workspace_ReportLibrary = HID_NAVMAN_REPORTPANEBAR,
         /// <summary>
         /// Dialog topics start at 11000, with further groups at 11500 and 11750. The numbers skip
         /// values here and in later blocks, so look for an unused value rather than adding one to

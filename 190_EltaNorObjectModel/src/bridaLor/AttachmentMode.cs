@@ -24,5 +24,7 @@ namespace EltaNor.ObjectModel.bridaLor
         /// Online link is attached
         /// </summary>
         AttachOnlineLink = 4,
+        // The names the client's task and POV code (169) uses.
+        AsReportFile = AttachReport, AsLinkToReport = AttachOnlineLink
     }
 }

@@ -16,6 +16,8 @@ namespace EltaNor.ObjectModel.bridaLor
         /// <summary> 
         /// Internal book folder. 
         /// </summary>
-        Internal
+        Internal,
+        // The names the client's panes (169) use.
+        Local = Internal
     }
 }

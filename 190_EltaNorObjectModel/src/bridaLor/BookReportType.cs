@@ -31,5 +31,7 @@ namespace EltaNor.ObjectModel.bridaLor
         BurstingController,
         // The names the spreadsheet dialogs (172) use.
         WebForm = 6, ServerPrinting = 7,
+        // The names the client's task and POV code (169) uses.
+        Parent = 8, Message = 9, Script = 10
     }
 }

@@ -14,6 +14,8 @@ namespace EltaNor.ObjectModel.bridaLor
         /// <summary>
         /// Double click mode.
         /// </summary>
-        DoubleClick
+        DoubleClick,
+        // The names the client's panes (169) use.
+        Manual = DoubleClick, OpenOnSelectDisplayOnlyFolder = SingleClick
     }
 }

@@ -11,6 +11,8 @@ namespace EltaNor.ObjectModel.bridaLor
 		Unknown = 0,
 		Success,
 		Failed,
-		Terminated
+		Terminated,
+		// The names the client's task execution (169) uses for a run's result.
+		Succeeded = Success, Completed = Success, Error = Failed, Aborted = Terminated
     }
 }

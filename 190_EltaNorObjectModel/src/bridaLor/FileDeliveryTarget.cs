@@ -20,6 +20,8 @@ namespace EltaNor.ObjectModel.bridaLor
         /// <summary> 
         /// Save to FTP storage.
         /// </summary>
-        Ftp = 3
+        Ftp = 3,
+        // The names the client's panes (169) use.
+        Fixed = FileSystem, Email = 4
     }
 }

@@ -31,6 +31,8 @@ namespace EltaNor.ObjectModel.bridaLor
         JobInfo,
 
         // The kind 036's 10.1 convertor looks for, from another version of this enum.
-        FolderBased = 100
+        FolderBased = 100,
+        // The names the client's report pane (169) uses: the report (public) folders and the style folders.
+        Report = Standard, Public = Standard, Stylesheet = Style
     }
 }

@@ -32,7 +32,9 @@ namespace EltaNor.ObjectModel.bridaLor
         Unknown = 0,
         GlobalBook = 1,
         LocalBook = 2,
-        SingleReport = 3
+        SingleReport = 3,
+        // The names the client's panes (169) use.
+        Book = GlobalBook, Agent = 4, Deleted = 5
     }
 
     public enum ScheduleType

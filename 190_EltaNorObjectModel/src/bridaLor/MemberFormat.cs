@@ -22,6 +22,8 @@ namespace EltaNor.ObjectModel.bridaLor
         Bracket_Alias_Attribute = 13,
         Bracket_Attribute_Attribute = 14,
         Index_Bracket_Alias = 15,
-        Alias_Bracket_Index = 16
+        Alias_Bracket_Index = 16,
+        // The name the report pane (169) gives a new point of view's format: the member's number with its alias.
+        ShowLevelNumber = Index_Alias
     }
 }

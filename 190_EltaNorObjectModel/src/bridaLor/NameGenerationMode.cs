@@ -13,6 +13,8 @@ namespace EltaNor.ObjectModel.bridaLor
         Time = 2,
         DateTime = 3,
         // The client forms (160): the file named after the report's name, id or unique name.
-        DisplayName = 4, Identifier = 5, UniqueName = 6
+        DisplayName = 4, Identifier = 5, UniqueName = 6,
+        // The names the client's task and POV code (169) uses.
+        Off = None, Day = Date, Hour = Time, DayAndTime = DateTime
     }
 }

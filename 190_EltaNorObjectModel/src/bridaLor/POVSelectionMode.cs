@@ -10,6 +10,8 @@ namespace EltaNor.ObjectModel.bridaLor
         UserDefined = 2,
         // The modes the desktop client's POV settings (160) offer besides: all members, or none.
         All = 3,
-        NA = 4
+        NA = 4,
+        // The names the client's task and POV code (169) uses.
+        Current = CurrentValue, UserSelectable = UserDefined, Global = 5
     }
 }

@@ -11,6 +11,8 @@ namespace EltaNor.ObjectModel.bridaLor
         Selection = 3,
         // The modes 036's 10.1 convertor sets, from another version of this enum.
         Single = 4,
-        Range = 5
+        Range = 5,
+        // The names the client's task and POV code (169) uses.
+        Complete = AllElements, Specific = Selection, Fixed = Single
     }
 }

@@ -11,5 +11,7 @@ namespace EltaNor.ObjectModel.bridaLor
         Unknown = 0,
         FromBook = 1,
         FromReport = 2,
+        // The names the client's task and POV code (169) uses.
+        Custom = FromBook, Override = FromBook, UseSpecifiedLayoutForAll = FromBook, PaginatedReport = FromReport
     }
 }

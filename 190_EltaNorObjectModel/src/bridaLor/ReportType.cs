@@ -17,6 +17,9 @@ namespace EltaNor.ObjectModel.bridaLor
         Manipulation = 8,
         // The names the client's panes (193) test: a style report; a shared report, the link to another.
         ReportStyle = Style,
-        SharedReport = Link
+        SharedReport = Link,
+        // The names the client's panes (169) use; LDB, caption generator, SQL script, query, script and message reports are kinds this model does not hold.
+        Report = Standard, User = Standard, Statement = Style, ReportTemplate = Template, ReportLink = Link, ReportSnapshot = Snapshot,
+        LDB = 9, CaptionGenerator = 10, SqlScript = 11, Query = 12, Script = 13, Message = 14
     }
 }

@@ -7,6 +7,8 @@ namespace EltaNor.ObjectModel.bridaLor
     {
         Static = 0,
         Dynamic = 1,
-        Both = 2
+        Both = 2,
+        // The names the client's task and POV code (169) uses.
+        DirectValue = Static
     }
 }

@@ -41,5 +41,15 @@ namespace EvroLix.Application
         PrintErrorType StartPrintJob(string documentName);
         PrintErrorType DoPrint(int firstPage, out int printedPages);
         void EndPrintJob(bool succeeded);
+        /// <summary>
+        /// What the panes' spreadsheet (169) asks of the engine for the report loaded in it: its page setup, its style,
+        /// and the context objects it depends on (updated with new ids when asked).
+        /// </summary>
+        void GetPageSetup(IBookReportLayout layout);
+        void SetPageSetup(IBookReportLayout layout);
+        void ApplyReportStyle();
+        void CopyStyles();
+        bool UpdateReportDependencies(ContextObjectIDManager updater, bool generateNewObjectIDs);
+        bool GetReportDependencies(ContextObjectIDManager updater);
     }
 }

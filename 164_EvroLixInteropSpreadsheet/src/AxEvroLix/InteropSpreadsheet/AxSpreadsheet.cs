@@ -145,6 +145,23 @@ namespace AxEvroLix.InteropSpreadsheet
             return Ocx("RecalcReport").RecalcReport(preserveDrillState, recalcListViews);
         }
 
+        // The overload aximp writes for the optional arguments, and the members the report editor (169) calls.
+        public virtual bool RecalcReport()
+        {
+            return Ocx("RecalcReport").RecalcReport(Type.Missing, Type.Missing);
+        }
+
+        public virtual bool ExportReport(int iFormat, out string psOutputData)
+        {
+            return Ocx("ExportReport").ExportReport(iFormat, out psOutputData);
+        }
+
+        public virtual bool AllowUpdate
+        {
+            get { return (bool)GetOcxProperty("AllowUpdate"); }
+            set { SetOcxProperty("AllowUpdate", value); }
+        }
+
         public virtual void DestroyReport()
         {
             Ocx("DestroyReport").DestroyReport();

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Text;
-using EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.ChartAdditionalUnits;
 using EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.Model;
 
 namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.ChartDrawingObjects

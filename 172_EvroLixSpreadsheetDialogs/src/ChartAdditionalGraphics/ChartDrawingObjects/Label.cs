@@ -3,7 +3,7 @@ using System.Drawing;
 
 namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.ChartDrawingObjects
 {
-    using onVision.Forms.Colors;
+    using EvroLix.Forms.Colors;
 
     /// <summary>
     /// Pairs a LabelInfo with the GDI+ brushes and pen used to draw it, rebuilding them whenever

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 
-using EvroLix.ObjectModel.Collections;
 
 namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.Model {
 	/// <summary>

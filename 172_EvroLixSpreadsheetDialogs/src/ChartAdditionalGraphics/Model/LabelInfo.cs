@@ -3,19 +3,10 @@ using System.Drawing;
 using System.Xml.Serialization;
 
 using Torvodex.Olap.ObjectModel;
-using EvroLix.SpreadsheetDialogs.Model.Texts;
-using EvroLix.Configuration.OlapGraphics;
-using EvroLix.Forms.Common;
 using EvroLix.Forms.Colors;
-using EvroLix.ObjectModel.FormulaParser;
-using EvroLix.SpreadsheetDialogs.CommonDialogs.TextAssistant;
-using EvroLix.SpreadsheetDialogs.CommonDialogs.VariableAssistant;
-using EvroLix.SpreadsheetDialogs.ToolBoxModel;
 using QuateTo.ObjectModel;
 using EltaNor.Common;
 using EltaNor.ObjectModel.bridaLor;
-using Torvodex.Olap.GraphicsModel;
-using EvroLix.Data.Resources;
 
 namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.Model
 {
@@ -550,7 +541,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.Model
             }
 
             //If it's no common nor report variable it can only be a spreadsheet one.
-            _variableContextObjectID = new ContextObjectID(ContextObjectType.SpreadsheetVariable, _variableGuid);
+            _variableContextObjectID = new ContextObjectID(ContextObjectType.ReportVariable, _variableGuid);
         }
         #endregion
         #endregion

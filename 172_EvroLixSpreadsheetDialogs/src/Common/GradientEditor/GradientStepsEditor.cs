@@ -12,7 +12,6 @@ using EvroLix.Forms.Chart.Interfaces.Interiors;
 using EvroLix.Forms.Chart.Interfaces.Interiors.InteriorDefinition;
 using EvroLix.Forms.Chart.Interiors.InteriorDefinition.Gradient;
 using EvroLix.Forms.Colors;
-using EvroLix.SpreadsheetDialogs.Common.GradientEditor.GradientStepsEditorThumbs;
 
 #endregion
 
@@ -98,7 +97,7 @@ namespace EvroLix.SpreadsheetDialogs.Common.GradientEditor
         {
             // The index is clamped, so -1 from removing the first stop selects index 0, and an
             // index past the end selects the last thumb.
-            var spliceIndex = index.EnsureBoundaries(0, _stepColorThumbs.Count - 1);
+            var spliceIndex = NumericHelpers.EnsureBoundaries(index, 0, _stepColorThumbs.Count - 1);
             _selectedGradientStepsEditorColorThumb = _stepColorThumbs[spliceIndex];
             _selectedGradientStepsEditorColorThumb.Selected = true;
             OnSelectionChanged();

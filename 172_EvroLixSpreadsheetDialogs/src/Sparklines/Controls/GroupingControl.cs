@@ -37,8 +37,8 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Controls
             InitializeComponent();
 
             radioButtonHorizontal.Image = ImageManager.Singleton.GetImage(EltaNor.Common.Images.Group);
-            radioButtonVertical.Image = ImageManager.Singleton.GetImage(EltaNor.Common.Images.GroupVertical);
-            radioButtonBidirectional.Image = ImageManager.Singleton.GetImage(EltaNor.Common.Images.GroupAll);
+            radioButtonVertical.Image = ImageManager.Singleton.GetImage(EltaNor.Common.Images.SparklineGroupVertical);
+            radioButtonBidirectional.Image = ImageManager.Singleton.GetImage(EltaNor.Common.Images.SparklineGroupBoth);
             radioButtonUngroup.Image = ImageManager.Singleton.GetImage(EltaNor.Common.Images.Ungroup);
 
             radioButtonHorizontal.Click += radioButtonHorizontal_Click;

@@ -1,4 +1,3 @@
-using EvroLix.SpreadsheetDialogs.Sparklines.Helper;
 using EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo;
 using System.Xml.Serialization;
 

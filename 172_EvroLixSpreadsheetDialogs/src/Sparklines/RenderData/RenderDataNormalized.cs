@@ -1,4 +1,3 @@
-using EvroLix.ObjectModel.Sparklines;
 using EvroLix.SpreadsheetDialogs.Sparklines.RenderData;
 
 

@@ -20,7 +20,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Renderer
         private const float ScreenDpi = 96F;
 
         private float _dpiY = ScreenDpi;
-        private IColorTable _colorTable = ColorTable.Empty;
+        private IColorTable _colorTable = EvroLix.Forms.Colors.ColorTable.Empty;
 
 		protected bool disposed;
 		protected GraphicsState graphicsState;	 

@@ -107,7 +107,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard
 				Sparkline sparkline = _wizard.Model.ActiveSparkline;
                 
                 //Clear all datsource association.
-                sparkline.DataspaceFillInfo.Property = new DataspaceFillInfo.PropertyInfo.None();
+                sparkline.DataspaceFillInfo.Property = new EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.PropertyInfo.None();
 
                 if (_wizard.IsFormulaValid(_textDataSource.Text))
                 {
@@ -169,7 +169,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard
 
         public void OnHelp()
 		{
-            this._wizard.ApplicationHelp.Open(EltaNor.Common.HelpIDs.WizardDataSourceSelectionPage);
+            this._wizard.ApplicationHelp.Open(EltaNor.Common.HelpIDs.HID_ADAPTUI_SPARKLINEWIZARD);
 		}
 
         public int PreviousPage

@@ -5,21 +5,13 @@ using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.FormulaEditor;
 using EltaNor.ObjectModel;
-using EltaNor.ObjectModel.Impl.onVision;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.ObjectModel.bridaLor.Engine;
-using EltaNor.ObjectModel.bridaLor.Engine.Configuration.UselessStuff;
 using EvroLix.SpreadsheetDialogs.Common;
-using EvroLix.SpreadsheetDialogs.Document.EventArguments;
-using EvroLix.SpreadsheetDialogs.Document.Interfaces;
-using EvroLix.SpreadsheetDialogs.Document.Interfaces.Data;
-using EvroLix.SpreadsheetDialogs.RuntimeTypes;
 using EvroLix.SpreadsheetDialogs.Sparklines.Controls;
 using EvroLix.SpreadsheetDialogs.Sparklines.Model;
 using EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo;
 using EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.PropertyInfo;
-using EvroLix.SpreadsheetDialogs.Sparklines.Services;
-using EvroLix.SpreadsheetDialogs.Sparklines.Services.RuntimeTypes;
 
 namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard
 {
@@ -165,7 +157,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard
 
         public void OnHelp()
         {
-            _wizard.ApplicationHelp.Open(HelpIDs.MainSparklineWizard);
+            _wizard.ApplicationHelp.Open(HelpIDs.HID_ADAPTUI_SPARKLINEWIZARD);
         }
 
         public int PreviousPage

@@ -1,10 +1,9 @@
+using EvroLix.SpreadsheetDialogs.Resources;
 using EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages;
 using EltaNor.Common;
 using EltaNor.Controls;
 using EltaNor.Forms;
 using EltaNor.ObjectModel.bridaLor.Engine;
-using EvroLix.SpreadsheetDialogs.Resources.Strings;
-using EvroLix.SpreadsheetDialogs.Sparklines.Helper;
 using System.Windows.Forms;
 
 namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard

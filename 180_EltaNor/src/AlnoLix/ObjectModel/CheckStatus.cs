@@ -22,6 +22,14 @@ namespace AlnoLix.ObjectModel
         NotUnderVersion = 8,
         UnderCheckOut = CheckedOutByMe,
         // The name the client's report pane (169) filters items that are not checked out under.
-        NotCheckedOut = CheckedIn
+        NotCheckedOut = CheckedIn,
+        // The other names the client's panes (169) use: checked out to the user (CheckedIn*/Valid name the user's hold there), to another user,
+        // or not checked out; checked out through a parent, removed and excluded are states this model does not report.
+        CheckedOut = CheckedOutByMe, CheckedOutOwn = CheckedOutByMe, OutIn = CheckedOutByMe, Checked = CheckedOutByMe,
+        CheckedInByUser = CheckedOutByMe, Valid = CheckedOutByMe,
+        CheckedOutOther = CheckedOutByOther, CheckedOutByOtherUser = CheckedOutByOther, OutOther = CheckedOutByOther, Locked = CheckedOutByOther,
+        CheckedInOther = CheckedOutByOther, Invalid = CheckedOutByOther,
+        In = CheckedIn, NotChecked = CheckedIn, NotCheckedIn = CheckedIn, New = NotUnderVersion,
+        CheckedOutIndirect = 16, Removed = 32, Excluded = 64
     }
 }

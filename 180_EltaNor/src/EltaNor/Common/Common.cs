@@ -121,6 +121,8 @@ namespace EltaNor.Common
         // The names the spreadsheet dialogs (172) use.
         Sort = 30, ReportHeader = 31, ReportFooter = 32, PageHeader = 33, PageFooter = 34, Group = 35, Repeater = 36,
         Section = 37, Axis = 38,
+        // The name the client's book execution (169) gives a parameter placed on a point of view.
+        ObjectPositionOnPov = PointOfView,
     }
 
     // Represents the type of days in which a scheduled task should be launched

@@ -35,5 +35,7 @@ namespace EltaNor.Common
         ConnectDatabases = 60300,
         // The names the desktop client (160) uses.
         CreateOVApplicationSession = 60301,
+        // The name the client's report editor (169) measures a report load under.
+        SpreadsheetLoadReport = 60302,
     }
 }

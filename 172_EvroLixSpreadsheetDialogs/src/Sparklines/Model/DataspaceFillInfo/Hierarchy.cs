@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using DatabaseQueryCommon;
 using EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.ElementsDefinition;
-using Torvodex.altevel.ExcelPlugin.ListElements;
 using EltaNor.ObjectModel;
 
 namespace EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo

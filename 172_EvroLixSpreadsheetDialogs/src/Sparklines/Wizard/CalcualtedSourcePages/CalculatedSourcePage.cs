@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using QuaneRa.Executor.ListObjectModel;
 using Torvodex.Olap.ObjectModel;
 using EltaNor.Common;
-using EltaNor.Common.Extensions;
 using EltaNor.Controls;
 using EltaNor.Controls.DesignerCommon;
 using EltaNor.ObjectModel.bridaLor;
@@ -18,7 +17,6 @@ using EltaNor.FormulaEditor;
 using EltaNor.Forms;
 using QuaneRaControls;
 using QuateTo.Tools;
-using EltaNor.Controls.DesignerCommon.ControlInterfaces;
 
 namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
 {
@@ -130,7 +128,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
                 wizSparkline.DataspaceFillInfo = this.dataspaceFillInfoHelper.DataspaceFillInfo;
                 // This page always produces a children-style property, which matches the
                 // FormulaGeneratorChildren used to build the data source formula.
-                wizSparkline.DataspaceFillInfo.Property = new DataspaceFillInfo.PropertyInfo.Children();
+                wizSparkline.DataspaceFillInfo.Property = new EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.PropertyInfo.Children();
                 wizSparkline.DataSource = this.formulaGenerator.GenerateFormula(dataspaceFillInfoHelper.DataspaceFillInfo, dataspaceFillInfoHelper);
             }
 
@@ -201,8 +199,8 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
             // rather than a listed alias.
             _comboBoxAlias.Text = datspaceFillInfo.Alias.Definition;
 
-            _comboBoxCube.Document.StructureMode = OlapStructureMode.CubeList;
-            _comboBoxCube.Document.SelectionStructureMode = OlapStructureMode.CubeList;
+            _comboBoxCube.Document.StructureMode = OlapStructureMode.Cube;
+            _comboBoxCube.Document.SelectionStructureMode = OlapStructureMode.Cube;
         }
 
         private void SetCube(DataspaceFillInfoHelper dataspaceFillInfoHelpere)
@@ -350,7 +348,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
             dataspaceControl.Enabled = true;
             // The dataspace is edited as a where-clause filter, and extra items are hidden from
             // its browser.
-            dataspaceControl.CurrentMode = DataspaceControl.Mode.WhereClause;
+            dataspaceControl.CurrentMode = DataspaceControl.Mode.Sparklines;
             dataspaceControl.ShowExtraItems = true;
 
             dataspaceControl.DataspaceFactory = dataspaceFillInfoHelper.DataspaceFactory;
@@ -573,7 +571,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
             {
                 // Only a single entry of type Expression is accepted, and the calculation engine
                 // must also accept its text as a formula. An empty collection is always invalid.
-                e.Valid = e.CustomDataCollection[0].Type == CustomDataType.Expression &&
+                e.Valid = e.CustomDataCollection[0].Type == CustomDataType.Formula &&
                           IsValidFormula(e.CustomDataCollection[0].Text);
             }
 
@@ -585,8 +583,8 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
         {
             _comboBoxAlias.ApplicationConnection = connection;
             // Both aliases and categories are listed, with the custom data entry shown first.
-            _comboBoxAlias.Document.StructureMode = OlapStructureMode.AliasList | OlapStructureMode.CategoryList;
-            _comboBoxAlias.Document.SelectionStructureMode = OlapStructureMode.AliasList | OlapStructureMode.CategoryList;
+            _comboBoxAlias.Document.StructureMode = OlapStructureMode.Alias | OlapStructureMode.Repository;
+            _comboBoxAlias.Document.SelectionStructureMode = OlapStructureMode.Alias | OlapStructureMode.Repository;
             _comboBoxAlias.Document.ExtraItems = OlapBrowserExtraItems.CustomData;
             _comboBoxAlias.Document.ShowExtraItems = true;
             _comboBoxAlias.Document.ExtraItemsDisplayedInTheEnd = false;
@@ -598,8 +596,8 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
         private void InitializeComboboxCube(IApplicationConnection connection)
         {
             _comboBoxCube.ApplicationConnection = connection;
-            _comboBoxCube.Document.StructureMode = OlapStructureMode.CubeList;
-            _comboBoxCube.Document.SelectionStructureMode = OlapStructureMode.CubeList;
+            _comboBoxCube.Document.StructureMode = OlapStructureMode.Cube;
+            _comboBoxCube.Document.SelectionStructureMode = OlapStructureMode.Cube;
             _comboBoxCube.Document.ExtraItems = OlapBrowserExtraItems.CustomData;
             _comboBoxCube.Document.ShowExtraItems = true;
             _comboBoxCube.Document.ExtraItemsDisplayedInTheEnd = false;
@@ -611,7 +609,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
         private void InitializeParentCombo(IApplicationConnection connection)
         {
             // Custom entries in the parent tree are placed after the members.
-            _comboBoxParent.CustomNodesPosition = CustomNodesPosition.Last;
+            _comboBoxParent.CustomNodesPosition = CustomNodesPosition.End;
             _comboBoxParent.ApplicationContext = connection.Parent;
             _comboBoxParent.Document.ExtraItems = MemberBrowserExtraItems.CustomData;         
         }
@@ -621,7 +619,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
             dataspaceControl.SetContext(dataspaceContext);
             dataspaceControl.HideHeader();
             dataspaceControl.ShowExtraItems = false;
-            dataspaceControl.CurrentMode = DataspaceControl.Mode.WhereClause;
+            dataspaceControl.CurrentMode = DataspaceControl.Mode.Sparklines;
         }
 
         private void InitializeHierarchyCombo()
@@ -693,7 +691,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
             this._comboBoxParent.ChangedList = true;
             this._comboBoxParent.CheckboxSelectionMode = false;
             this._comboBoxParent.Cube = null;
-            this._comboBoxParent.CustomNodesPosition = EltaNor.Controls.CustomNodesPosition.Default;
+            this._comboBoxParent.CustomNodesPosition = EltaNor.Controls.CustomNodesPosition.None;
             this._comboBoxParent.CustomNodesSupport = null;
             this._comboBoxParent.DiscardChanges = false;
             this._comboBoxParent.Hierarchy = null;
@@ -711,7 +709,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
             // 
             // dataspaceControl
             // 
-            this.dataspaceControl.CurrentMode = EltaNor.Controls.DesignerCommon.DataspaceControl.Mode.None;
+            this.dataspaceControl.CurrentMode = EltaNor.Controls.DesignerCommon.DataspaceControl.Mode.Classic;
             this.dataspaceControl.DataspaceFactory = _dataspaceFactory;
             this.dataspaceControl.ExtraItems = EltaNor.Controls.OlapBrowserExtraItems.None;
             resources.ApplyResources(this.dataspaceControl, "dataspaceControl");
@@ -880,7 +878,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
             else if (elemntDef is ElementDefinitionFormula ||
                 elemntDef is ElementDefinitionCustomFormula)
             {
-                customData = new CustomData { ID = string.Empty, Text = elemntDef.Definition, Type = CustomDataType.Expression };
+                customData = new CustomData { ID = string.Empty, Text = elemntDef.Definition, Type = CustomDataType.Formula };
             }
             if (customData != null)
             {
@@ -935,8 +933,8 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
             ElementDefinition elementDefinition = null;
             switch (customData.Type)
             {
-                case CustomDataType.Expression:
-                case CustomDataType.MDXFunction:
+                case CustomDataType.Formula:
+                case CustomDataType.MDX:
                     elementDefinition = new ElementDefinitionCustomFormula(textInCustomdata); break;
 
                 // For a variable, the ID becomes the member unique name and the trimmed text its

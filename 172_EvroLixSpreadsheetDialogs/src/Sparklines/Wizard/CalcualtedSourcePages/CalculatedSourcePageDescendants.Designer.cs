@@ -3,7 +3,6 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
     using System.ComponentModel;
     using System.Windows.Forms;
 
-    using Basics;
 
     /// <summary>
     /// Designer for calculated source page (descendants)
@@ -265,7 +264,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
         /// Fills the level combo with the given selectiondefintion and the levels of the hierarchy
         /// </summary>
         /// <returns>tree node to select.</returns>
-        private QuaneRaControls.ITreeNode FillLevels(QuaneRaControls.IListBaseDocument document, Olap.ObjectModel.IHierarchy olapHierarchy, 
+        private QuaneRaControls.ITreeNode FillLevels(QuaneRaControls.IListBaseDocument document, Torvodex.Olap.ObjectModel.IHierarchy olapHierarchy, 
             Model.DataspaceFillInfo.ElementsDefinition.ElementDefinition levelUniqeName, string descendatsLevelUniqename)
         {
             QuaneRaControls.ITreeNode treeNodeToSelect = null;
@@ -300,7 +299,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
         /// </summary>
         /// <param name="level"></param>
         /// <returns></returns>
-        private static int[] GetLevelIcons(Olap.ObjectModel.ILevel level)
+        private static int[] GetLevelIcons(Torvodex.Olap.ObjectModel.ILevel level)
         {
             if (level == null)
             {
@@ -349,7 +348,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
 
             this.SuspendLayout();
 
-            this._comboBoxLevel = new ListControls.ListViewCombo();
+            this._comboBoxLevel = new QuaneRaControls.ListViewCombo();
             this._labelDescendantsOnLevel = new Label();
 
             // 

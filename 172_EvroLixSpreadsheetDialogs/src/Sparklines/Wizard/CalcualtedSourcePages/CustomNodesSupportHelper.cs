@@ -1,9 +1,6 @@
 using System.Windows.Forms;
-using QuateTo.Controls.Grid;
 using QuaneRa.Executor.ListObjectModel;
 using EltaNor.Controls;
-using EvroLix.SpreadsheetDialogs.Sparklines.Wizard.DataManagment;
-using EvroLix.SpreadsheetDialogs.Sparklines.Wizard.DataManagment.WorkObjects;
 using QuaneRaControls;
 
 namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using QuaneRa.Executor.ListObjectModel;
 using EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo;
 using EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.ElementsDefinition;
+using Dimension = QuaneRa.Executor.ListObjectModel.Dimension;
 
 namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
 {

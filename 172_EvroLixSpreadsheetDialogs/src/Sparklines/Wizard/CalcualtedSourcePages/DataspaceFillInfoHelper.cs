@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using QuaneRa.Executor.ListObjectModel;
 using EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo;
 using Torvodex.Olap.ObjectModel;
-using EvroLix.Spreadsheet.ObjectModel;
 using EltaNor.Common;
 using EltaNor.ObjectModel.bridaLor.Engine;
 using DataspaceFillInfo = EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.DataspaceFillInfo;
@@ -10,6 +9,7 @@ using ElementDefinition = EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceF
 using ElementDefinitionCustomFormula = EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.ElementsDefinition.ElementDefinitionCustomFormula;
 using ElementDefinitionFormula = EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.ElementsDefinition.ElementDefinitionFormula;
 using ElementDefinitionMember = EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.ElementsDefinition.ElementDefinitionMember;
+using Dimension = QuaneRa.Executor.ListObjectModel.Dimension;
 
 namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
 {
@@ -298,7 +298,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
                     ElementDefinition eld = new ElementDefinitionCustomFormula(typedValue.Caption);
                     eld.TypedDefinition = typedValue;
                     return eld;
-                case ValueType.Member:
+                case ValueType.Value:
                     return new ElementDefinitionMember(typedValue.Value)
                     {
                         Caption = typedValue.Caption,

@@ -41,7 +41,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
 
         internal DimensionAdapter(DataspaceAdapter dataspaceAdapter, DataspaceFillInfo.Hierarchy hierarchy)
         {
-            EntryType = new TypedDimensionEntryType(DimensionEntryType.SelectedMembers);
+            EntryType = new TypedDimensionEntryType(DimensionEntryType.Element);
             // Members must exist before Hierarchy is assigned, because the setter clears it.
             Members = new GenericList<TypedString>();
             _dataspaceAdapter = dataspaceAdapter;
@@ -161,7 +161,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
             DataspaceFillInfo.Hierarchy h = dim.AddHierarchyElement(new DataspaceFillInfo.ElementsDefinition.ElementDefinitionName(_hierarchyUName.Value),
                                                                     DataspaceFillInfo.ElementsDefinition.ElementDefinitionName.CreateEmpty);
             string hierarchyEvaluatedUName = _dataspaceAdapter.DataspaceFillInfoHelper.Evaluate(h.UniqueName);
-            Olap.ObjectModel.IHierarchy oh = _dataspaceAdapter.DataspaceFillInfoHelper.GetIHierarchy(dim.UniqueName, hierarchyEvaluatedUName);
+            Torvodex.Olap.ObjectModel.IHierarchy oh = _dataspaceAdapter.DataspaceFillInfoHelper.GetIHierarchy(dim.UniqueName, hierarchyEvaluatedUName);
             // If the OLAP hierarchy is not found, the caption stays as created.
             if (oh != null) h.Caption = oh.DisplayName;
             return h;

@@ -2,6 +2,7 @@ using EvroLix.SpreadsheetDialogs.Sparklines.Model;
 using QuaneRaControls;
 using EvroLix.SpreadsheetDialogs.Resources;
 using EvroLix.SpreadsheetDialogs.Common;
+using DataspaceFillInfo = EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo;
 
 namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
 {

@@ -44,5 +44,7 @@ namespace Torvodex.Olap.ObjectModel
 		IsWorkingList = 131072, Parameter = 262144, TargetForm = 524288,
 		// The names the spreadsheet dialogs (172) use.
 		Remote = Global, List = 1 << 20, Lic = 1 << 21, PickList = 1 << 22,
+		// The name the client's spreadsheet (169) tests local lists under.
+		LocalMask = Local,
 	}
 }

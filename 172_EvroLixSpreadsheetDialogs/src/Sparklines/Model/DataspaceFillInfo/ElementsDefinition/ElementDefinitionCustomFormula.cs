@@ -58,7 +58,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.Elements
 					typedString = new TypedString();
 					typedString.Value = _customFormulaDefinition;
 					typedString.Caption = _customFormulaDefinition;
-					typedString.Type = ValueType.Unknown;
+					typedString.Type = ValueType.Expression;
 				}
 				return typedString; ;
 			}

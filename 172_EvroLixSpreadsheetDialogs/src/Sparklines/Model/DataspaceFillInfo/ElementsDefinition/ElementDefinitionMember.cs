@@ -59,7 +59,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.Elements
 
 		/// <summary>
 		/// TypedString, associated with ElementDefinition. For ElementDefinitionMember is TypedString with Value
-		/// and Caption properties filled with _memberUniqueName and _caption and value type = ValueType.String
+		/// and Caption properties filled with _memberUniqueName and _caption and value type = ValueType.Value
 		/// </summary>
 		[XmlIgnore]
 		public override TypedString TypedDefinition {
@@ -69,7 +69,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.Elements
 
 					typedString.Value = _memberUniqueName;
 					typedString.Caption = _caption;
-					typedString.Type = QuaneRa.Executor.ListObjectModel.ValueType.String;
+					typedString.Type = QuaneRa.Executor.ListObjectModel.ValueType.Value;
 				}
 
 				return typedString;

@@ -70,7 +70,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.Elements
                     typedString = new TypedString();
                     typedString.Value = _name;
                     typedString.Caption = _name;
-                    typedString.Type = ValueType.Input;
+                    typedString.Type = ValueType.Value;
                 }
                 return typedString;
             }

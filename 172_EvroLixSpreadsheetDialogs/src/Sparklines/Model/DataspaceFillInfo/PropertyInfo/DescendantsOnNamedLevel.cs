@@ -4,10 +4,8 @@ using System.Xml.Serialization;
 
 using QuaneRa.Executor.ListObjectModel;
 
-using ATypedValueAccessor = QuaneRa.Executor.ListObjectModel.TypedValueAccessor;
 
 using EltaNor.Common;
-using EltaNor.ObjectModel.bridaLor.Variables;
 
 using EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.ElementsDefinition;
 

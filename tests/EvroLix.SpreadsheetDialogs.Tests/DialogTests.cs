@@ -1,0 +1,87 @@
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Windows.Forms;
+using EvroLix.Forms.Chart;
+using EvroLix.Forms.Chart.Interfaces.Interiors.InteriorDefinition;
+using EvroLix.Forms.Chart.Interiors;
+using EvroLix.Forms.Colors;
+using EvroLix.SpreadsheetDialogs.ChartForms;
+using EvroLix.SpreadsheetDialogs.ColorDialog;
+using EvroLix.SpreadsheetDialogs.Sparklines.Controls;
+using EvroLix.SpreadsheetDialogs.Sparklines.Model;
+using Xunit;
+
+namespace EvroLix.SpreadsheetDialogs.Tests
+{
+    // 172's dialogs as the spreadsheet opens them: each is shown, edited the way a user clicks it, and closed.
+    public class DialogTests
+    {
+        private static DialogResult ShowAndDo(Form form, Action<Form> edit, string closeButton)
+        {
+            form.Shown += (s, e) =>
+            {
+                edit(form);
+                ((Button)form.Controls.Find(closeButton, true)[0]).PerformClick();
+            };
+            return form.ShowDialog();
+        }
+
+        private static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true)[0];
+        }
+
+        [Fact]
+        public void ColourDialogReturnsTheChosenColour()
+        {
+            Color chosen = Color.FromArgb(255, 10, 20, 30);
+            using (ColorDlg dlg = new ColorDlg(null))
+            {
+                dlg.Colors = new ArrayList { Color.White, Color.Black };
+                DialogResult result = ShowAndDo(dlg, f => ((ColorDlg)f).ColorChanged(chosen), "buttonOK");
+
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Equal(chosen, (Color)dlg.Colors[0]);
+                Assert.Equal(Color.Black.ToArgb(), ((Color)dlg.Colors[1]).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void FillDialogReturnsTheGradientChosenForTheLayer()
+        {
+            Fill fill = new Fill();
+            InteriorFactory factory = new InteriorFactory(new ColorTableEmpty());
+            fill.Interiors.Add(factory.CreateSimple(Color.Red));
+            using (FillGradientsForm form = new FillGradientsForm(null))
+            {
+                form.Initialize(fill, factory);
+                DialogResult result = ShowAndDo(form, f => Find<RadioButton>(f, "rbFillGradient").Checked = true, "btnOK");
+
+                Assert.Equal(DialogResult.OK, result);
+                Assert.Single(fill.Interiors);
+                Assert.IsAssignableFrom<IGradientInterior>(fill.Interiors[0]);
+            }
+        }
+
+        [Fact]
+        public void SparklineEmptyCellsDropDownReturnsTheChosenSetting()
+        {
+            using (ControlDropDown dropDown = new ControlDropDown())
+            {
+                EmptyCellsControl control = new EmptyCellsControl();
+                int changes = 0;
+                control.DisplayEmptyCellsChanged += (s, e) => changes++;
+                dropDown.InnerControl = control;
+                dropDown.Show();
+                Find<RadioButton>(control, "radioButtonZero").PerformClick();
+                Find<CheckBox>(control, "checkBoxDisplayHidden").Checked = true;
+                dropDown.Close();
+
+                Assert.Equal(DisplayEmptyCellsAs.Zero, control.DisplayEmptyCellsAs);
+                Assert.True(control.DisplayHidden);
+                Assert.True(changes > 0);
+            }
+        }
+    }
+}
