@@ -9,6 +9,8 @@ using EvroLix.ConvertorWizard.Resources;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
+using IFolder = EltaNor.ObjectModel.bridaLor.IFolder;
+using ReportType = EltaNor.ObjectModel.bridaLor.ReportType;
 using EltaNor.OlapObjectModel;
 using System;
 using System.Collections.Generic;
@@ -201,7 +203,7 @@ namespace EvroLix.ConvertorWizard
 		{
 			try
 			{
-				if (reportCatalog.Type == ReportCatalogType.onVision)
+				if (reportCatalog.Type == ReportCatalogType.EvroLix)
 				{
 					// collect reports
 					Dictionary<Guid, EltaNor.ObjectModel.bridaLor.IReportBase> colReports = new Dictionary<Guid, EltaNor.ObjectModel.bridaLor.IReportBase>();
@@ -269,7 +271,7 @@ namespace EvroLix.ConvertorWizard
 			foreach (ReportingFolder folder in catalog.ReportingFolders)
 			{
 				if (folder.ReportingPOVAreaBackgroundID == Guid.Empty &&
-					folder.ReportingFolderTypeEnum == EReportingFolderType.Folder)
+					folder.ReportingFolderTypeEnum == EReportingFolderType.StandardFolder)
 				{
 					// at least one Folder ...
 					bHasParentFolders = true;
@@ -282,7 +284,7 @@ namespace EvroLix.ConvertorWizard
 			if (bHasParentFolders == false)
 			{
 				// create common parent folder
-				EltaNor.ObjectModel.bridaLor.IFolder parent = ovCat.Folders.Add("Reports", FolderType.Reports);
+				EltaNor.ObjectModel.bridaLor.IFolder parent = ovCat.Folders.Add("Reports", FolderType.Standard);
 				ReportingFolder parentDW = parent.Service<ReportingFolder>();
 				parent.CheckIn(false);
 
@@ -294,7 +296,7 @@ namespace EvroLix.ConvertorWizard
 					// own child.
 					if (dwf.ID == parent.ID)
 						continue;
-					if (dwf.ReportingFolderTypeEnum == EReportingFolderType.Folder)
+					if (dwf.ReportingFolderTypeEnum == EReportingFolderType.StandardFolder)
 					{
 						lstFolders.Add(dwf);
 					}
@@ -305,20 +307,20 @@ namespace EvroLix.ConvertorWizard
 					// the parent becomes Folder, then the children become Folder again.
 					folder.Checkout(true);
 					folder.ReportingParentFolder = parentDW;
-					folder.ReportingFolderTypeEnum = EReportingFolderType.Undefined;
+					folder.ReportingFolderTypeEnum = EReportingFolderType.Unknown;
 					folder.Checkin(true);
 				}
 
 				// convert parent folder type to Folder
 				parentDW.Checkout(true);
-				parentDW.ReportingFolderTypeEnum = EReportingFolderType.Folder;
+				parentDW.ReportingFolderTypeEnum = EReportingFolderType.StandardFolder;
 				parentDW.Checkin(true);
 
 				// convert folder types
 				foreach (ReportingFolder dwf in lstFolders)
 				{
 					dwf.Checkout(true);
-					dwf.ReportingFolderTypeEnum = EReportingFolderType.Folder;
+					dwf.ReportingFolderTypeEnum = EReportingFolderType.StandardFolder;
 					dwf.Checkin(true);
 				}
 			}
@@ -329,9 +331,9 @@ namespace EvroLix.ConvertorWizard
 			bool bInternalBookFolder = false;
 			foreach (ReportingBookFolder bf in catalog.ReportingBookFolders)
 			{
-				if (bf.ReportingBookFolderTypeEnum == EReportingBookFolderType.ReportBook)
+				if (bf.ReportingBookFolderTypeEnum == EReportingBookFolderType.Standard)
 					bReportBookFolder = true;
-				if (bf.ReportingBookFolderTypeEnum == EReportingBookFolderType.InternalBook)
+				if (bf.ReportingBookFolderTypeEnum == EReportingBookFolderType.ScheduleBound)
 					bInternalBookFolder = true;
 				// Stops early once both book folder types have been found.
 				if (bReportBookFolder && bInternalBookFolder)
@@ -343,7 +345,7 @@ namespace EvroLix.ConvertorWizard
 			{
 				EltaNor.ObjectModel.bridaLor.IBookFolder bf = ovCat.BookFolders.Add(
 					"Report Books",
-					BookFolderType.ReportBooks);
+					BookFolderType.Standard);
 				bf.CheckIn(false);
 			}
 
@@ -352,7 +354,7 @@ namespace EvroLix.ConvertorWizard
 			{
 				EltaNor.ObjectModel.bridaLor.IBookFolder bf = ovCat.BookFolders.Add(
 					"Internal Books",
-					BookFolderType.InternalReportBooks);
+					BookFolderType.Internal);
 				bf.CheckIn(false);
 			}
 
@@ -415,16 +417,16 @@ namespace EvroLix.ConvertorWizard
 				// Reports in template folders, except styles. Without XMLTemplate they are moved
 				// to a Template or a Folder folder. With one they become custom reports and lose
 				// their template link.
-				if (report.Parent.Type == FolderType.Templates && report.Type != ReportType.Style)
+				if (report.Parent.Type == FolderType.Template && report.Type != ReportType.Style)
 				{
 					dwr.Checkout(true);
 					if (dwr.XMLTemplate == null)
 					{
-						if (report.Type == ReportType.ReportTemplate)
+						if (report.Type == ReportType.Template)
 						{
 							// template
 							foreach (ReportingFolder folder in catalog.ReportingFolders.Cast<ReportingFolder>().Where(
-								delegate(ReportingFolder folder) { return folder.ReportingFolderTypeEnum == EReportingFolderType.Template; }))
+								delegate(ReportingFolder folder) { return folder.ReportingFolderTypeEnum == EReportingFolderType.TemplateFolder; }))
 							{
 								EmitMessage(ConvertorMessageLevel.Warning, Strings.Warning_ReportChangedFolderToTemplate, dwr.ID);
 								dwr.IDReportingParentFolder = folder.ID;
@@ -440,7 +442,7 @@ namespace EvroLix.ConvertorWizard
 
 							// folder
 							foreach (ReportingFolder folder in catalog.ReportingFolders.Cast<ReportingFolder>().Where(
-								delegate(ReportingFolder folder) { return folder.ReportingFolderTypeEnum == EReportingFolderType.Folder; }))
+								delegate(ReportingFolder folder) { return folder.ReportingFolderTypeEnum == EReportingFolderType.StandardFolder; }))
 							{
 								EmitMessage(ConvertorMessageLevel.Warning, Strings.Warning_ReportChangedFolderToStandard, dwr.ID);
 								dwr.IDReportingParentFolder = folder.ID;
@@ -462,7 +464,7 @@ namespace EvroLix.ConvertorWizard
 
 				// check out the report so that its body is writable for SetStream
 				report.CheckOut();
-				if (report.Type == ReportType.Open || report.Type == ReportType.Style || report.Type == ReportType.ReportTemplate)
+				if (report.Type == ReportType.Standard || report.Type == ReportType.Style || report.Type == ReportType.Template)
 				{
 					// convert report stream to version 101 format, if required
 					StreamWrapper stream = report.GetStream();
@@ -491,7 +493,7 @@ namespace EvroLix.ConvertorWizard
 
 				// The definition update runs in a second check-out, after the converted stream is
 				// checked in. Its failure aborts the whole catalog.
-				if (report.Type == ReportType.Open || report.Type == ReportType.Style || report.Type == ReportType.ReportTemplate)
+				if (report.Type == ReportType.Standard || report.Type == ReportType.Style || report.Type == ReportType.Template)
 				{
 					report.CheckOut();
 					// update the report definition
@@ -522,7 +524,7 @@ namespace EvroLix.ConvertorWizard
 			{
 				// If the base subsystem is not an ICommonSubSystem, the folder is checked in still
 				// without a name. If the check-out fails, the folder is skipped entirely.
-				QuateTo.ObjectModel.ICommonSubSystem subsystem = project.SubSystems[SubSystemType.Base]
+				QuateTo.ObjectModel.ICommonSubSystem subsystem = project.SubSystems[SubSystemType.Common]
 							as QuateTo.ObjectModel.ICommonSubSystem;
 				if (subsystem != null)
 				{
@@ -544,7 +546,7 @@ namespace EvroLix.ConvertorWizard
 		{
 			if (dwreport.Checkout(true))
 			{
-				QuateTo.ObjectModel.ICommonSubSystem subsystem = project.SubSystems[SubSystemType.Base]
+				QuateTo.ObjectModel.ICommonSubSystem subsystem = project.SubSystems[SubSystemType.Common]
 							as QuateTo.ObjectModel.ICommonSubSystem;
 				if (subsystem != null)
 				{
@@ -647,7 +649,7 @@ namespace EvroLix.ConvertorWizard
 			// book folder, and First throws InvalidOperationException when nothing matches. A
 			// catalog without a FolderBased folder also throws here, and Convert then reports the
 			// catalog as failed.
-			IBookFolder bf = catalog.BookFolders.First(delegate(IBookFolder f) { return f.Type == BookFolderType.ReportBooks; });
+			IBookFolder bf = catalog.BookFolders.First(delegate(IBookFolder f) { return f.Type == BookFolderType.Standard; });
 			IFolder f2 = catalog.Folders.First(delegate(IFolder f) { return f.Type == FolderType.FolderBased; });
 			f2.Refresh();
 
@@ -706,7 +708,7 @@ namespace EvroLix.ConvertorWizard
 								if (bFirst)
 								{
 									bookReport = AddReportToBook(book, indexReport);
-									bookReport.Type = BookReportType.Index;
+									bookReport.Type = BookReportType.TableOfContent;
 									bFirst = false;
 								}
 							}
@@ -801,14 +803,14 @@ namespace EvroLix.ConvertorWizard
 			}
 
 			// layout mode
-			book.ReportLayoutMode = ReportLayoutMode.ReportsOnly;
+			book.ReportLayoutMode = ReportLayoutMode.FromReport;
 			// A book becomes Custom when it has a header, a footer or any of the four property
 			// groups set; otherwise it stays ReportsOnly.
 			if ((layout.Header != null) ||
 				(layout.Footer != null) ||
 				(pageLayout.PropertyGroups.IsAny(true)))
 			{
-				book.ReportLayoutMode = ReportLayoutMode.Custom;
+				book.ReportLayoutMode = ReportLayoutMode.FromBook;
 			}
 
 			// Restrictions
@@ -816,22 +818,22 @@ namespace EvroLix.ConvertorWizard
 			book.ViewerEditMode = BookEditMode.None;
 			if ((editSection & PrintEditSection.Reports) == PrintEditSection.Reports)
 			{
-				book.ViewerEditMode |= BookEditMode.Objects;
+				book.ViewerEditMode |= BookEditMode.Reports;
 			}
 			if ((editSection & PrintEditSection.Ranges) == PrintEditSection.Ranges)
 			{
-				book.ViewerEditMode |= BookEditMode.Ranges;
+				book.ViewerEditMode |= BookEditMode.Parameters;
 			}
 			// The PageLayout and PrintLayout edit flags are applied only in Custom layout mode.
-			if (book.ReportLayoutMode == EltaNor.ObjectModel.bridaLor.ReportLayoutMode.Custom)
+			if (book.ReportLayoutMode == EltaNor.ObjectModel.bridaLor.ReportLayoutMode.FromBook)
 			{
 				if ((editSection & PrintEditSection.PageLayout) == PrintEditSection.PageLayout)
 				{
-					book.ViewerEditMode |= BookEditMode.PageLayout;
+					book.ViewerEditMode |= BookEditMode.Layout;
 				}
 				if ((editSection & PrintEditSection.PrintLayout) == PrintEditSection.PrintLayout)
 				{
-					book.ViewerEditMode |= BookEditMode.PageLayout;
+					book.ViewerEditMode |= BookEditMode.Layout;
 				}
 			}
 		}
@@ -849,7 +851,7 @@ namespace EvroLix.ConvertorWizard
 				{
 					// Point-of-view ranges apply only to Open reports. Missing points of view or
 					// objects add no parameter.
-					if (report.Report.Type == ReportType.Open)
+					if (report.Report.Type == ReportType.Standard)
 					{
 						IPointOfView pov = (report.Report as EltaNor.ObjectModel.bridaLor.IReport).PointOfViews[range.ObjectID.ID];
 						if (pov != null)
@@ -892,7 +894,7 @@ namespace EvroLix.ConvertorWizard
 					}
 					else
 					{
-						parameter.SelectionMode = ParameterSelectionMode.All;
+						parameter.SelectionMode = ParameterSelectionMode.AllElements;
 					}
 				}
 			}
@@ -903,17 +905,17 @@ namespace EvroLix.ConvertorWizard
 			IBookReport br;
 			switch (report.Type)
 			{
-				case ReportType.Open:
+				case ReportType.Standard:
 					{
 						br = book.Reports.Add(report as EltaNor.ObjectModel.bridaLor.IReport);
 						break;
 					}
-				case ReportType.ReportLink:
+				case ReportType.Link:
 					{
 						br = book.Reports.Add(report as IReportLink);
 						break;
 					}
-				case ReportType.ReportSnapshot:
+				case ReportType.Snapshot:
 					{
 						br = book.Reports.Add(report as IReportSnapshot);
 						break;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using System.Diagnostics;
+using Process = System.Diagnostics.Process;
 
 using AlnoLix.Tools.Configuration;
 using QuateTo.Tools.Authentication;
@@ -247,7 +248,7 @@ namespace EvroLix.ConvertorWizard
                 configWriter.WriteAttributeString(xmlAttLangCulture ,info.Name);
                 configWriter.WriteAttributeString(xmlAttCos, context.COS.Parent.Name);
                 // bool.ToString writes "True" or "False".
-                configWriter.WriteAttributeString(xmlAttIsBasicAuth, (context.LoginInfo.Authentication == AuthenticationType.Basic).ToString());
+                configWriter.WriteAttributeString(xmlAttIsBasicAuth, (context.LoginInfo.Authentication == AuthenticationType.BasicAuthentication).ToString());
                 // This is written whatever the authentication type is.
                 configWriter.WriteAttributeString(xmlAttAuthGuid, context.LoginInfo.SsoProviderType.ToString());
                 configWriter.WriteAttributeString(xmlAttUser, context.LoginInfo.UserName);

@@ -9,13 +9,16 @@ using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.ObjectModel.bridaLor.Engine;
 using EltaNor.Forms;
+using IFolder = EltaNor.ObjectModel.bridaLor.IFolder;
+using IReport = EltaNor.ObjectModel.bridaLor.IReport;
+using ReportType = EltaNor.ObjectModel.bridaLor.ReportType;
 
 namespace EvroLix.ConvertorWizard
 {
     /// <summary>
     /// Implementation of version 5.2 converter
     /// </summary>
-    class Convertor52 : Reporting.Convertor.Convertor52
+    class Convertor52 : EltaNor.Convertor.Convertor52
     {
         private EvroLix.InteropComApi.ConvertorClass comConvertor;
 
@@ -39,12 +42,89 @@ namespace EvroLix.ConvertorWizard
             get { return 5; }
         }
 
+        /// <summary>
+        /// Converts the chosen projects (their dimension properties, then the project) and their catalogs through the
+        /// COM convertor, which asks back for each list's new definition (UpdateListXML).
+        /// </summary>
+        public override ConversionResult Convert()
+        {
+            Application.OVSession session = null;
+            GCHandle handle = new GCHandle();
+            GCHandle hSession = new GCHandle();
+            try
+            {
+                comConvertor = new EvroLix.InteropComApi.ConvertorClass();
+                comConvertor.UpdateListXML += comConvertor_UpdateListXML;
+                handle = GCHandle.Alloc((context as OVConversionContext).Application);
+                if (!comConvertor.Initialize(GCHandle.ToIntPtr(handle).ToInt32()))
+                {
+                    EmitMessage(ConvertorMessageLevel.Error, "API Convertor initialization failed.");
+                    return ConversionResult.Error;
+                }
+                progress.NextStep(Resources.Strings.Info_CurrentStep);
+
+                foreach (ProjectConversionInfo projectInfo in context.Projects)
+                {
+                    EmitMessage(ConvertorMessageLevel.InformationExt, Resources.Strings.Info_ProjectConversion, projectInfo.Project.UniqueName);
+                    if (projectInfo.ConvertProject)
+                    {
+                        ConvertDimensionProperties(projectInfo);
+                        if (!Convert(projectInfo.Project))
+                        {
+                            EmitMessage(ConvertorMessageLevel.Error, Resources.Strings.Error_ProjectConversionFailed, projectInfo.Project.UniqueName);
+                            return ConversionResult.Error;
+                        }
+                    }
+
+                    foreach (EltaNor.ObjectModel.IReportCatalog reportCatalog in projectInfo.ReportCatalogs)
+                    {
+                        EmitMessage(ConvertorMessageLevel.InformationExt, Resources.Strings.Info_CatalogConversion, reportCatalog.UniqueName);
+                        session = (context as OVConversionContext).Application.LoginForConversion(context.COS, projectInfo.Project, reportCatalog);
+                        if (hSession.IsAllocated)
+                        {
+                            hSession.Free();
+                        }
+                        hSession = GCHandle.Alloc(session);
+                        comConvertor.SetSession(GCHandle.ToIntPtr(hSession).ToInt32());
+                        if (!Convert(reportCatalog))
+                        {
+                            EmitMessage(ConvertorMessageLevel.Error, Resources.Strings.Error_CatalogConversionFailed, reportCatalog.UniqueName);
+                            return ConversionResult.Error;
+                        }
+                        comConvertor.SetSession(0);
+                        session.Close();
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                EmitMessage(ConvertorMessageLevel.Error, Resources.Strings.Error_Unknown, ex);
+                return ConversionResult.Error;
+            }
+            finally
+            {
+                if (session != null && session.IsActive)
+                {
+                    comConvertor.SetSession(0);
+                    session.Close();
+                }
+                if (comConvertor != null)
+                    Marshal.ReleaseComObject(comConvertor);
+                comConvertor = null;
+                if (hSession.IsAllocated)
+                    hSession.Free();
+                if (handle.IsAllocated)
+                    handle.Free();
+            }
+            return ConversionResult.OK;
+        }
+
         private void ConvertDimensionProperties(ProjectConversionInfo project)
         {
             if (project.Project == null)
                 return;
 
-            Olap.ObjectModel.IOlapSubSystem olapSubSystem = project.Project.SubSystems[DWCore.ObjectModel.SubSystemType.Olap] as Olap.ObjectModel.IOlapSubSystem;
+            Torvodex.Olap.ObjectModel.IOlapSubSystem olapSubSystem = project.Project.SubSystems[AlnoLix.ObjectModel.SubSystemType.Olap] as Torvodex.Olap.ObjectModel.IOlapSubSystem;
             foreach (var iDbAlias in olapSubSystem.DatabaseAliases)
             {
                 // Only aliases with an ODBO provider have their dimension settings converted.
@@ -52,7 +132,7 @@ namespace EvroLix.ConvertorWizard
                 {
                     continue;
                 }
-                Olap.ObjectModel.IOlapDatabaseAlias olapAlias = iDbAlias as Olap.ObjectModel.IOlapDatabaseAlias;
+                Torvodex.Olap.ObjectModel.IOlapDatabaseAlias olapAlias = iDbAlias as Torvodex.Olap.ObjectModel.IOlapDatabaseAlias;
                 foreach (var dsetting in olapAlias.OlapSettings.DimensionSettings)
                 {
                     // Each setting is checked in even when a conversion throws.
@@ -108,7 +188,7 @@ namespace EvroLix.ConvertorWizard
         /// </summary>
         protected override ConvertorVersion CanConvert(EltaNor.ObjectModel.IReportCatalog reportCatalog)
         {
-            DWCore.Tree.Reporting catalog = reportCatalog as DWCore.Tree.Reporting;
+            AlnoLix.Tree.Reporting catalog = reportCatalog as AlnoLix.Tree.Reporting;
 
             if (catalog.UpgradeVersion < 1)
             {
@@ -129,7 +209,7 @@ namespace EvroLix.ConvertorWizard
                 {
                     foreach (var report in subFolder.ReportingReports)
                     {
-                        if (report.ReportingReportTypeEnum != DWCore.Tree.EReportingReportType.Style)
+                        if (report.ReportingReportTypeEnum != AlnoLix.Tree.EReportingReportType.StyleReport)
                         {
                             if (string.IsNullOrEmpty(report.XMLContext))
                             {
@@ -151,7 +231,7 @@ namespace EvroLix.ConvertorWizard
             // returns false without upgrading.
             try
             {
-                if (reportCatalog.Type != ReportCatalogType.OnVision)
+                if (reportCatalog.Type != ReportCatalogType.EvroLix)
                 {
                     EmitMessage(ConvertorMessageLevel.Error, "Trying to convert non-onVision report catalog.");
                     return false;
@@ -207,7 +287,7 @@ namespace EvroLix.ConvertorWizard
         /// Returns null when there is no COM convertor or when it declines the list. An empty alias
         /// marks an ODBO list, and any other alias a relational one.
         /// </summary>
-        protected override EltaNor.Convertor.ListData ConvertClientList(Olap.ObjectModel.IClientOlapList list)
+        protected override EltaNor.Convertor.ListData ConvertClientList(Torvodex.Olap.ObjectModel.IClientOlapList list)
         {
             EltaNor.Convertor.ListData conv = null;
             if (this.comConvertor != null)
@@ -222,7 +302,7 @@ namespace EvroLix.ConvertorWizard
                 bool relational;
                 if (this.comConvertor.ConvertClientList(wrapper,out xml, out alias, out query,out relational))
                 {
-                    conv = new ListData(string.IsNullOrEmpty(alias) ? Olap.ObjectModel.ListType.ODBO : Olap.ObjectModel.ListType.Relational);
+                    conv = new ListData(string.IsNullOrEmpty(alias) ? Torvodex.Olap.ObjectModel.ListType.Olap | Torvodex.Olap.ObjectModel.ListType.Client : Torvodex.Olap.ObjectModel.ListType.Relational);
                     conv.ListXml = xml;
                     conv.RelationalAlias = alias;
                     conv.RelationalQuery = query;
@@ -249,34 +329,34 @@ namespace EvroLix.ConvertorWizard
             // set starting report somewhere in the list !!!
             EmitMessage(ConvertorMessageLevel.Info, Resources.Strings.Info_UpdatingFolders);
 
-            DWCore.Tree.ReportingFolder realFolder;
-            List<DWCore.Tree.ReportingReport> styles = new List<DWCore.Tree.ReportingReport>();
+            AlnoLix.Tree.ReportingFolder realFolder;
+            List<AlnoLix.Tree.ReportingReport> styles = new List<AlnoLix.Tree.ReportingReport>();
             bool styleFolderExists = false;
             bool templateFolderExists = false;
             // Created on every run. Root-level 5.x folders that are not templates are moved under
             // it.
-            IFolder parentFolder = catalog.Folders.Add("Reports", FolderType.Normal);
-            DWCore.Tree.ReportingFolder defaultParent = parentFolder.Service<DWCore.Tree.ReportingFolder>();
+            IFolder parentFolder = catalog.Folders.Add("Reports", FolderType.Standard);
+            AlnoLix.Tree.ReportingFolder defaultParent = parentFolder.Service<AlnoLix.Tree.ReportingFolder>();
             parentFolder.CheckIn(false);
             foreach (IFolder folder in folders)
             {
-                realFolder = folder.Service<DWCore.Tree.ReportingFolder>();
+                realFolder = folder.Service<AlnoLix.Tree.ReportingFolder>();
                 // Only folders of Unknown type are 5.x folders and get changed. The others only
                 // feed the style and template folder checks below.
-                if (realFolder.ReportingFolderTypeEnum == DWCore.Tree.EReportingFolderType.Unknown)
+                if (realFolder.ReportingFolderTypeEnum == AlnoLix.Tree.EReportingFolderType.Unknown)
                 {
                     // onVision 5.x folders
                     realFolder.Checkout(true);
                     if (realFolder.IsTemplate)   // onVision 5.x template folder
                     {
-                        realFolder.ReportingFolderTypeEnum = DWCore.Tree.EReportingFolderType.StyleReportsFolder;
+                        realFolder.ReportingFolderTypeEnum = AlnoLix.Tree.EReportingFolderType.StyleReportFolder;
                         realFolder.Update(true);
-                        foreach (DWCore.Tree.ReportingReport report in realFolder.ReportingReports)
+                        foreach (AlnoLix.Tree.ReportingReport report in realFolder.ReportingReports)
                         {
                             // Reports changed here stay checked out and are collected in styles,
                             // to be checked in after all folders are done.
                             report.Checkout(true);
-                            report.ReportingReportTypeEnum = DWCore.Tree.EReportingReportType.Template;
+                            report.ReportingReportTypeEnum = AlnoLix.Tree.EReportingReportType.TemplateReport;
                             // following situation should not never happen and if it was it's not repairable !!!
                             if (report.ReportTemplate != null)
                             {
@@ -291,20 +371,20 @@ namespace EvroLix.ConvertorWizard
                     else
                     {
                         // a non-template folder
-                        realFolder.ReportingFolderTypeEnum = DWCore.Tree.EReportingFolderType.Folder;
+                        realFolder.ReportingFolderTypeEnum = AlnoLix.Tree.EReportingFolderType.StandardFolder;
                         if (realFolder.ReportingParentFolder == null)
                         {
                             realFolder.ReportingParentFolder = defaultParent;
                         }
                         realFolder.Update(true);
 
-                        foreach (DWCore.Tree.ReportingReport report in realFolder.ReportingReports)
+                        foreach (AlnoLix.Tree.ReportingReport report in realFolder.ReportingReports)
                         {
-                            if (report.ReportingReportTypeEnum == DWCore.Tree.EReportingReportType.ManipulationReport)
+                            if (report.ReportingReportTypeEnum == AlnoLix.Tree.EReportingReportType.ManipulationReport)
                             {
                                 // VUMulticube reports sent as style reports by the convertor plugin (why ???) 
                                 report.Checkout(true);
-                                report.ReportingReportTypeEnum = DWCore.Tree.EReportingReportType.ViewReport;
+                                report.ReportingReportTypeEnum = AlnoLix.Tree.EReportingReportType.ViewReport;
                                 report.Update(true);
 
                                 styles.Add(report);
@@ -314,19 +394,19 @@ namespace EvroLix.ConvertorWizard
                 }
 
                 // check next folder's parent...
-                if (realFolder.ReportingParentFolder == null && realFolder.ReportingFolderTypeEnum == DWCore.Tree.EReportingFolderType.StyleReportsFolder)
+                if (realFolder.ReportingParentFolder == null && realFolder.ReportingFolderTypeEnum == AlnoLix.Tree.EReportingFolderType.StyleReportFolder)
                 {
                     // Only a root-level folder counts. A style or template folder nested elsewhere
                     // does not stop a new one from being created.
                     styleFolderExists = true;
                 }
-                if (realFolder.ReportingParentFolder == null && realFolder.ReportingFolderTypeEnum == DWCore.Tree.EReportingFolderType.TemplateReportsFolder)
+                if (realFolder.ReportingParentFolder == null && realFolder.ReportingFolderTypeEnum == AlnoLix.Tree.EReportingFolderType.TemplateFolder)
                 {
                     templateFolderExists = true;
                 }
 
                 // need to refresh the root folder !!!
-                DWCore.Tree.Reporting rootReporting = catalog.Service<DWCore.Tree.Reporting>();
+                AlnoLix.Tree.Reporting rootReporting = catalog.Service<AlnoLix.Tree.Reporting>();
                 rootReporting.ReportingFolders.Refresh();
 
                 progress.NextStep(Resources.Strings.Info_CurrentStep);
@@ -336,7 +416,7 @@ namespace EvroLix.ConvertorWizard
             // only once every folder has been changed.
             foreach (IFolder folder in folders)
             {
-                realFolder = folder.Service<DWCore.Tree.ReportingFolder>();
+                realFolder = folder.Service<AlnoLix.Tree.ReportingFolder>();
                 realFolder.Checkin();
             }
 
@@ -345,7 +425,7 @@ namespace EvroLix.ConvertorWizard
 
             // now must check in all created style reports
             // there must not be only few reports becasue it requires binding to XML context !!!
-            foreach (DWCore.Tree.ReportingReport styleReport in styles)
+            foreach (AlnoLix.Tree.ReportingReport styleReport in styles)
             {
                 IReport report = (IReport)styleReport;
                 report.CheckIn();
@@ -357,14 +437,14 @@ namespace EvroLix.ConvertorWizard
             // create style reports folder if missing
             if (!styleFolderExists)
             {
-                IFolder styleFolder = catalog.Folders.Add("Style Reports", FolderType.StyleReportsFolder);
+                IFolder styleFolder = catalog.Folders.Add("Style Reports", FolderType.Style);
                 styleFolder.CheckIn(false);
             }
 
             // create template reports folder if missing
             if (!templateFolderExists)
             {
-                IFolder templateFolder = catalog.Folders.Add("Template Reports", FolderType.TemplateReportsFolder);
+                IFolder templateFolder = catalog.Folders.Add("Template Reports", FolderType.Template);
                 templateFolder.CheckIn(false);
             }
 
@@ -389,13 +469,13 @@ namespace EvroLix.ConvertorWizard
             EmitMessage(ConvertorMessageLevel.Info, Resources.Strings.Info_UpdatingReports);
 
             BinaryReader reader = null;
-            DWCore.Tree.ReportingReport report52;
+            AlnoLix.Tree.ReportingReport report52;
             // Built once from the COM convertor's engine and page IDs, and used to find each
             // report's existing context.
             EngineContextID engineContext = new EngineContextID(new EngineID((uint)this.comConvertor.EngineID), new PageID((uint)this.comConvertor.PageID));
             foreach (IReportBase report in reports.Values)
             {
-                report52 = report.Service<DWCore.Tree.ReportingReport>();
+                report52 = report.Service<AlnoLix.Tree.ReportingReport>();
 
                 // Only table-based and manipulation reports have their stream and definition
                 // converted. Every report still gets system variables below.
@@ -485,7 +565,7 @@ namespace EvroLix.ConvertorWizard
                             index = script.Code.IndexOf("@Language=VBSCRIPT", StringComparison.InvariantCultureIgnoreCase);
                             if (index != -1)
                             {
-                                script.Language = ScriptLanguage.Vbscript;
+                                script.Language = ScriptLanguage.VBScript;
                                 script.Code = script.Code.Remove(index, 18);
                             }
                             else
@@ -494,7 +574,7 @@ namespace EvroLix.ConvertorWizard
 
                                 if (index != -1)
                                 {
-                                    script.Language = ScriptLanguage.Jscript;
+                                    script.Language = ScriptLanguage.JScript;
                                     script.Code = script.Code.Remove(index, 17);
                                 }
                             }
@@ -504,7 +584,7 @@ namespace EvroLix.ConvertorWizard
                         // A script with no marker and no language defaults to VBScript.
                         if (script.Language == ScriptLanguage.Unknown)
                         {
-                            script.Language = ScriptLanguage.Vbscript;
+                            script.Language = ScriptLanguage.VBScript;
                         }
                     }
 
@@ -542,18 +622,18 @@ namespace EvroLix.ConvertorWizard
             // One progress step per folder, not per POV.
             progress.NextPhase(Resources.Strings.Info_UpdatingPOVs, Resources.Strings.Info_CurrentStep, folders.Count);
             EmitMessage(ConvertorMessageLevel.Info, Resources.Strings.Info_UpdatingPOVs);
-            DWCore.Tree.ReportingFolder reportingFolder;
-            Common.ObjectModel.IString name;
-            Common.ObjectModel.IText text;
+            AlnoLix.Tree.ReportingFolder reportingFolder;
+            QuateTo.ObjectModel.IString name;
+            QuateTo.ObjectModel.IText text;
             string povName;
             foreach (IFolder folder in folders)
             {
-                reportingFolder = folder.Service<DWCore.Tree.ReportingFolder>();
-                foreach (DWCore.Tree.ReportingPOV pov in reportingFolder.ReportingPOVs)
+                reportingFolder = folder.Service<AlnoLix.Tree.ReportingFolder>();
+                foreach (AlnoLix.Tree.ReportingPOV pov in reportingFolder.ReportingPOVs)
                 {
                     povName = null;
                     pov.Checkout();
-                    name = pov.ProjectSharedString as Common.ObjectModel.IString;
+                    name = pov.ProjectSharedString as QuateTo.ObjectModel.IString;
                     // The name comes from the POV's shared string. Text in the default language is
                     // preferred, then the first text, then the fixed name "PointOfView".
                     text = name.Texts[name.DefaultLanguage];
@@ -568,7 +648,7 @@ namespace EvroLix.ConvertorWizard
                     if (string.IsNullOrEmpty(povName))
                         EmitMessage(ConvertorMessageLevel.Warning, string.Format(Resources.Strings.Warning_POVHasNoName, folder.ID, pov.Name));
 
-                    foreach (DWCore.Tree.ReportingPOVSetting povSetting in pov.ReportingPOVSettings)
+                    foreach (AlnoLix.Tree.ReportingPOVSetting povSetting in pov.ReportingPOVSettings)
                     {
                         povSetting.Checkout();
                         // Placeholders are matched ignoring case: "<curVal>" becomes "<Current>"
@@ -584,7 +664,7 @@ namespace EvroLix.ConvertorWizard
                         // A format type outside 0..16 is reset to 0 rather than rejected.
                         if (povSetting.FormatType.Value < 0 ||
                             povSetting.FormatType.Value > 16)
-                            povSetting.FormatType = new DWCore.Tree.IntValue(0, false);
+                            povSetting.FormatType = new AlnoLix.Tree.IntValue(0, false);
                         povSetting.Update();
                         povSetting.Checkin();
                     }
@@ -605,7 +685,7 @@ namespace EvroLix.ConvertorWizard
                 // Only scripts whose event is still Unknown are rewritten, so scripts already
                 // carrying an event are left as they are. Progress advances only for these, so the
                 // phase can end below its step count of catalog.Scripts.Count.
-                if ((script as DWCore.Tree.ReportingScript).ReportingScriptEventEnum == DWCore.Tree.EReportingScriptEvent.Unknown)
+                if ((script as AlnoLix.Tree.ReportingScript).ReportingScriptEventEnum == AlnoLix.Tree.EReportingScriptEvent.Unknown)
                 {
                     script.CheckOut();
 
@@ -614,7 +694,7 @@ namespace EvroLix.ConvertorWizard
                     if (script.Name == "####TLBINCLUDES")
                     {
                         script.Name = "TypeLibraries";
-                        (script as DWCore.Tree.ReportingScript).ReportingScriptEventEnum = DWCore.Tree.EReportingScriptEvent.TypeLibraries;
+                        (script as AlnoLix.Tree.ReportingScript).ReportingScriptEventEnum = AlnoLix.Tree.EReportingScriptEvent.TypeLibraries;
                     }
                     else
                     {
@@ -624,7 +704,7 @@ namespace EvroLix.ConvertorWizard
                         int index = script.Name.IndexOf("####ScriptID=");
                         if (index == -1)
                         {
-                            (script as DWCore.Tree.ReportingScript).ReportingScriptEventEnum = DWCore.Tree.EReportingScriptEvent.Function;
+                            (script as AlnoLix.Tree.ReportingScript).ReportingScriptEventEnum = AlnoLix.Tree.EReportingScriptEvent.NamedScript;
                         }
                         else
                         {
@@ -641,7 +721,7 @@ namespace EvroLix.ConvertorWizard
                             // OnReportActionStart handler.
                             script.Name = name;
 
-                            (script as DWCore.Tree.ReportingScript).ReportingScriptEventEnum = id == 1 ? DWCore.Tree.EReportingScriptEvent.Function : DWCore.Tree.EReportingScriptEvent.OnReportActionStart;
+                            (script as AlnoLix.Tree.ReportingScript).ReportingScriptEventEnum = id == 1 ? AlnoLix.Tree.EReportingScriptEvent.NamedScript : AlnoLix.Tree.EReportingScriptEvent.OnReportActionStart;
                         }
 
                         // only set the language as in version 5.2 they could have also been javascript
@@ -653,7 +733,7 @@ namespace EvroLix.ConvertorWizard
                             index2 = script.Code.IndexOf("@Language=VBSCRIPT", StringComparison.InvariantCultureIgnoreCase);
                             if (index2 != -1)
                             {
-                                script.Language = ScriptLanguage.Vbscript;
+                                script.Language = ScriptLanguage.VBScript;
                                 script.Code = script.Code.Remove(index2, 18);
                             }
                             else
@@ -662,7 +742,7 @@ namespace EvroLix.ConvertorWizard
 
                                 if (index2 != -1)
                                 {
-                                    script.Language = ScriptLanguage.Jscript;
+                                    script.Language = ScriptLanguage.JScript;
                                     script.Code = script.Code.Remove(index2, 17);
                                 }
                             }
@@ -671,7 +751,7 @@ namespace EvroLix.ConvertorWizard
 
                         if (script.Language == ScriptLanguage.Unknown)
                         {
-                            script.Language = ScriptLanguage.Vbscript;
+                            script.Language = ScriptLanguage.VBScript;
                         }
                     }
 
@@ -688,45 +768,45 @@ namespace EvroLix.ConvertorWizard
 
         private bool UpdateSettings(EltaNor.ObjectModel.IReportCatalog catalog, Dictionary<Guid, IReportBase> reports)
         {
-            DWCore.Tree.Reporting myReporting = catalog as DWCore.Tree.Reporting;
+            AlnoLix.Tree.Reporting myReporting = catalog as AlnoLix.Tree.Reporting;
 
             // Only settings that are this start-report setting (compared with ==) are rewritten.
             // User settings come first, then role settings, with one progress step each.
-            DWCore.Tree.Setting settReporting = myReporting.Root().Settings[DWCore.Tree.SettingID.Reporting.ReportingStartReport];
+            AlnoLix.Tree.Setting settReporting = myReporting.Root().Settings[AlnoLix.Tree.SettingID.Reporting.ReportingStartReport];
 
             progress.NextPhase(Resources.Strings.Info_UpdatingSettings, Resources.Strings.Info_CurrentStep, 2);
             EmitMessage(ConvertorMessageLevel.Info, Resources.Strings.Info_UpdatingSettings);
 
             string v;
-            foreach (DWCore.Tree.ReportingUserSetting us in myReporting.ReportingUserSettings)
+            foreach (AlnoLix.Tree.ReportingUserSetting us in myReporting.ReportingUserSettings)
             {
                 if (us.Setting == settReporting)
                 {
-                    DWCore.ObjectModel.DWCoreObjectUpdater.CheckOut(us);
+                    AlnoLix.ObjectModel.DWCoreObjectUpdater.CheckOut(us);
                     v = us.Value;
                     // reports must already hold every report by ID, which is why Convert runs
                     // UpdateReports first.
                     UpdateSetting(ref v, reports);
                     us.Value = v;
 
-                    DWCore.ObjectModel.DWCoreObjectUpdater.Update(us);
+                    AlnoLix.ObjectModel.DWCoreObjectUpdater.Update(us);
                 }
             }
 
             progress.NextStep(Resources.Strings.Info_CurrentStep);
 
-            foreach (DWCore.Tree.ReportingRole rr in myReporting.ReportingRoles)
+            foreach (AlnoLix.Tree.ReportingRole rr in myReporting.ReportingRoles)
             {
-                foreach (DWCore.Tree.ReportingRoleSetting rs in rr.ReportingRoleSettings)
+                foreach (AlnoLix.Tree.ReportingRoleSetting rs in rr.ReportingRoleSettings)
                 {
                     if (rs.Setting == settReporting)
                     {
-                        DWCore.ObjectModel.DWCoreObjectUpdater.CheckOut(rs);
+                        AlnoLix.ObjectModel.DWCoreObjectUpdater.CheckOut(rs);
                         v = rs.Value;
                         UpdateSetting(ref v, reports);
                         rs.Value = v;
 
-                        DWCore.ObjectModel.DWCoreObjectUpdater.Update(rs);
+                        AlnoLix.ObjectModel.DWCoreObjectUpdater.Update(rs);
                     }
                 }
             }
@@ -854,7 +934,7 @@ namespace EvroLix.ConvertorWizard
         private bool comConvertor_UpdateListXML(string originalXml,
             string relationalAlias, string relationalQuery, bool relationalIndex, int listType, out string xml)
         {
-            Olap.ObjectModel.ListType type = (Olap.ObjectModel.ListType)listType;
+            Torvodex.Olap.ObjectModel.ListType type = (Torvodex.Olap.ObjectModel.ListType)listType;
 
             ListData listData = new ListData(type);
             listData.ListXml = originalXml;

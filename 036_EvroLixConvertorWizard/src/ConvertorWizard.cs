@@ -74,6 +74,9 @@ namespace EvroLix.ConvertorWizard
 			// parsed.
 			try
 			{
+				// the program's context, which the repository configuration reads
+				new ConvertorApplicationContext();
+
 				// create some instances to ease some work
 				WizardForm wizard = new WizardForm();
 				wizard.ShowInTaskbar = true;
@@ -91,7 +94,7 @@ namespace EvroLix.ConvertorWizard
 
 				errorCaption = context.WizardCaption;
 
-				Dictionary<EltaNor.Convertor.SourceVersion, bool> sourceVersions = new Dictionary<Reporting.Convertor.SourceVersion, bool>();
+				Dictionary<EltaNor.Convertor.SourceVersion, bool> sourceVersions = new Dictionary<EltaNor.Convertor.SourceVersion, bool>();
 				// the test whether the environment supports it or not - UDA's old inconvenient applications
 				bool source51Supported = File.Exists(context.ConversionSupportPath);
 				// Sources 5.1 and 5.2 both depend on the external support executable being
@@ -138,16 +141,16 @@ namespace EvroLix.ConvertorWizard
 		/// <summary>
 		/// Method called whenever conversion page wants to use a convertor.
 		/// </summary>
-		private static void conversionPage_CreateConvertor(object sender, Reporting.Convertor.CreateConvertorEventArgs e)
+		private static void conversionPage_CreateConvertor(object sender, EltaNor.Convertor.CreateConvertorEventArgs e)
 		{
 			// Both Version10 and Version101 sources can be offered. Only ConvertorFrom10 is
 			// checked here, and it maps to Convertor101. Any other requested type leaves Convertor
 			// null.
-			if (context.RequestedConvertor == Reporting.Convertor.ConvertorType.ConvertorFrom51)
+			if (context.RequestedConvertor == EltaNor.Convertor.ConvertorType.ConvertorFrom51)
 				e.Convertor = new Convertor51(context, e.Progress);
-			else if (context.RequestedConvertor == Reporting.Convertor.ConvertorType.ConvertorFrom52)
+			else if (context.RequestedConvertor == EltaNor.Convertor.ConvertorType.ConvertorFrom52)
 				e.Convertor = new Convertor52(context, e.Progress);
-			else if (context.RequestedConvertor == Reporting.Convertor.ConvertorType.ConvertorFrom10)
+			else if (context.RequestedConvertor == EltaNor.Convertor.ConvertorType.ConvertorFrom10)
 				e.Convertor = new Convertor101(context, e.Progress);
 			else
 				e.Convertor = null;
