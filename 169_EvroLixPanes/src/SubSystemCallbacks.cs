@@ -1,7 +1,6 @@
 using QuateTo.Controls;
 using AlnoLix.ObjectModel;
 using EvroLix.Application;
-using EvroLix.Interop.Spreadsheet.Components;
 using EvroLix.Panes.ContentPane;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
@@ -23,7 +22,7 @@ namespace EvroLix.Panes
         {
             _session = session;
 
-            _session.Connection.Connection.SetSubSystemCallback(DWCore.ObjectModel.SubSystemType.Reporting, this);
+            _session.Connection.Connection.SetSubSystemCallback(AlnoLix.ObjectModel.SubSystemType.Reporting, this);
 
             _spreadsheet = new Lazy<SpreadsheetBase>(() => new SpreadsheetBase(_session, Spreadsheets.ServiceEngineID));
         }

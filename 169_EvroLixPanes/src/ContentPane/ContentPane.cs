@@ -15,6 +15,8 @@ using EltaNor.Common;
 using EvroLix.Utilities;
 using EvroLix.Panes.ReportPane;
 using AlnoLix.ObjectModel;
+using Message = System.Windows.Forms.Message;
+using ZalneZa.Common.Utils;
 
 namespace EvroLix.Panes.ContentPane
 {
@@ -47,10 +49,10 @@ namespace EvroLix.Panes.ContentPane
 		/// Reading this, Pov, ScriptManager, DefaultEngine or DefaultContext creates the report
 		/// editor, hidden, if it does not exist yet.
 		/// </summary>
-		internal EltaNor.Panes.Spreadsheet Spreadsheet
+		internal Spreadsheet Spreadsheet
 		{ get { return factory.ReportEditor.Spreadsheet; } }
 
-		internal EltaNor.Panes.PointOfView Pov
+		internal PointOfView Pov
 		{ get { return factory.ReportEditor.Pov; } }
 
 		internal EvroLix.Panes.ContentPane.ScriptManager ScriptManager
@@ -699,7 +701,7 @@ namespace EvroLix.Panes.ContentPane
 						}
 						else if(report.CheckStatus==CheckStatus.NotCheckedIn)
 						{
-							if(panes.ReportPane.Document.CheckOut(report, checkoutOfOthers: true, saveIfChanged: true)!=Application.ActionResult.OK)
+							if(panes.ReportPane.Document.CheckOut(report, true, true)!=Application.ActionResult.OK)
 							{
 								newMode = ViewMode.ReportView;
 							}

@@ -13,6 +13,7 @@ using EltaNor.Forms;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.OlapObjectModel;
+using IFolder = EltaNor.ObjectModel.bridaLor.IFolder;
 
 namespace EvroLix.Panes.ContentPane
 {

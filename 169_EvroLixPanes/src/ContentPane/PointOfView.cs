@@ -2,11 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using AxEvroLix.InteropPOV;
-using Torvodex.Olap.ObjectModel.onVision;
 using EltaNor.ObjectModel.bridaLor;
-using Torvodex.Olap.ObjectModel.onVision.Modules.ObjectModel;
-using EltaNor.ObjectModel.bridaLor.Modules.ObjectModel.OlapModel;
-using EltaNor.ObjectModel.bridaLor.Utilities;
 using EvroLix.Utilities;
 
 namespace EvroLix.Panes.ContentPane

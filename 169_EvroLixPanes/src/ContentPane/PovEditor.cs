@@ -6,14 +6,10 @@ using EltaNor.ObjectModel.bridaLor;
 using EltaNor.Common;
 using EltaNor.Controls;
 using QuateTo.Controls;
-using QuateTo.Controls.Input.Controls;
 using QuateTo.Resources;
-using QuateTo.Resources.Command;
-using Torvodex.Olap.ObjectModel.onVision.Modules.ObjectModel;
-using EltaNor.ObjectModel.bridaLor.Modules.ObjectModel;
-using EltaNor.ObjectModel.bridaLor.Modules.ObjectModel.OlapModel;
 using EvroLix.Application;
 using QuateTo.Tools;
+using ZalneZa.Common.UserInterface.Controls;
 
 namespace EvroLix.Panes.ContentPane
 {

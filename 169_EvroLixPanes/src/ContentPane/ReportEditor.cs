@@ -7,26 +7,23 @@ using EltaNor.ObjectModel.bridaLor;
 using EltaNor.ObjectModel.Resources;
 using QuateTo.Controls;
 using QuateTo.Tools;
-using AlnoLix.Common.Resources;
 using AlnoLix.ObjectModel;
 using EltaNor.CommonObjectModel;
 using EltaNor.CommonObjectModel.Resources;
 using EltaNor.Controls;
-using EltaNor.Controls.Print;
 using EltaNor.Forms;
 using EltaNor.ObjectProperties;
 using EltaNor.OlapObjectModel;
 using EltaNor.Panes;
-using EltaNor.Panes.CollapsiblePanels;
-using EltaNor.Panes.SpreadsheetPane.Resources;
-using EltaNor.Utilities;
 using EvroLix.Forms;
 using EvroLix.InteropScripting;
 using EvroLix.InteropSpreadsheet;
+using OVCommands = EvroLix.Panes.ContentPane.NativeCommands;
 using EvroLix.ScriptingEditor;
 using EvroLix.Utilities;
 using EvroLix.Application;
 using EvroLix.ObjectModel;
+using ReportType = EltaNor.ObjectModel.bridaLor.ReportType;
 
 namespace EvroLix.Panes.ContentPane
 {

@@ -13,6 +13,7 @@ using EltaNor.Forms;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.OlapObjectModel;
+using IReportCatalog = EltaNor.ObjectModel.bridaLor.IReportCatalog;
 
 namespace EvroLix.Panes.ContentPane
 {

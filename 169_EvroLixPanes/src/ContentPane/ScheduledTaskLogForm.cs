@@ -8,6 +8,14 @@ using EltaNor.ObjectModel.bridaLor;
 
 namespace EvroLix.Panes.ContentPane
 {
+   /// <summary>
+   /// The tree level a log entry is added at: the top one.
+   /// </summary>
+   internal static class ImageID
+   {
+      public const int Default = 0;
+   }
+
    internal partial class ScheduledTaskLogForm : Form
    {
       private enum ColumnIDs
@@ -89,9 +97,9 @@ namespace EvroLix.Panes.ContentPane
                // The columns array is reused for every entry, so each entry must set slots 2 and 3
                // again. Otherwise a Button flag from an earlier row would carry over. A button
                // appears only when there is text to show.
-               columns[2] = string.IsNullOrEmpty(entry.Message) ? ColumnType.IMG : ColumnType.IMG | ColumnType.Button;
+               columns[2] = string.IsNullOrEmpty(entry.Message) ? ColumnType.IMG : ColumnType.Button;
                items[3] = string.IsNullOrEmpty(entry.ExtendedInformation.Recipients) ? "-" : entry.ExtendedInformation.Recipients;
-               columns[3] = string.IsNullOrEmpty(entry.ExtendedInformation.Recipients) ? ColumnType.IMG : ColumnType.IMG | ColumnType.Button;
+               columns[3] = string.IsNullOrEmpty(entry.ExtendedInformation.Recipients) ? ColumnType.IMG : ColumnType.Button;
                items[4] = string.IsNullOrEmpty(entry.ExtendedInformation.TargetDirectory) ? "-" : entry.ExtendedInformation.TargetDirectory;
                // Only the first report is shown in the row. The cell is empty when the entry has
                // no reports.

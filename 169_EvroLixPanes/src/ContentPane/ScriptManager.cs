@@ -11,7 +11,7 @@ namespace EvroLix.Panes.ContentPane
     /// Fixed engine identifiers shared by every caller that talks to the scripting engine; each
     /// value selects a separate engine instance, so two features must not reuse the same ID.
     /// </summary>
-    internal class Spreadsheets
+    public class Spreadsheets
     {
         /// <summary>
         /// The engine for the standard spreadsheet instance.

@@ -10,14 +10,12 @@ using EvroLix.Application;
 using EvroLix.Forms;
 using EvroLix.InteropSpreadsheet;
 using EvroLix.ObjectModel;
-using EvroLix.Panes.ListEditor;
 using EvroLix.Panes.Resources;
 using EvroLix.Panes.ReportBookExecution;
 using EvroLix.Utilities;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.ObjectModel.bridaLor.Engine;
 using EltaNor.Common;
-using EvroLix.Panes.Utilities;
 using ReportType = EltaNor.ObjectModel.bridaLor.ReportType;
 
 namespace EvroLix.Panes.ContentPane
@@ -479,9 +477,9 @@ namespace EvroLix.Panes.ContentPane
         #region Report handling
 
         /// <summary>
-        /// setModeCall is used by 'open spreadsheet' actions, they have to delay the SetMode call.
+        /// setModeCall is used by 'open spreadsheet' actions, they have to delay the SetMode call; the other callers (167's report viewer) leave it out.
         /// </summary>
-        public bool LoadReport(IReportBase report, ViewMode requestedMode, SetViewModeDelegate setModeCall)
+        public bool LoadReport(IReportBase report, ViewMode requestedMode, SetViewModeDelegate setModeCall = null)
         {
             AdaptOlap olap = adapt.GetOlap();
             try
@@ -1026,6 +1024,37 @@ namespace EvroLix.Panes.ContentPane
         }
 
         #endregion
+
+        /// <summary>
+        /// Whether the report is calculated whenever it needs a refresh (the application studio's report viewer, 167,
+        /// switches it): the native sheet's manual calculation, inverted.
+        /// </summary>
+        public bool AutoCalculate
+        {
+            get
+            {
+                AdaptOlap olap = adapt.GetOlap();
+                try { return !olap.CalcManually; }
+                finally { Marshal.ReleaseComObject(olap); }
+            }
+            set
+            {
+                AdaptOlap olap = adapt.GetOlap();
+                try { olap.CalcManually = !value; }
+                finally { Marshal.ReleaseComObject(olap); }
+            }
+        }
+
+        /// <summary>
+        /// Prints the active sheet (the application studio's report viewer, 167, calls it) and gives the native print
+        /// result; the native sheet's interface takes no printer or page settings, it prints with its own page setup.
+        /// </summary>
+        public int PrintReport(System.Drawing.Printing.PrinterSettings printerSettings, System.Drawing.Printing.PageSettings pageSettings)
+        {
+            IWorksheet sheet = adapt.ActiveWorksheet;
+            try { return sheet.Print(); }
+            finally { Marshal.ReleaseComObject(sheet); }
+        }
 
         public bool PrintPreview
         {

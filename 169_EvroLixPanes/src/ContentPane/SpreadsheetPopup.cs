@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using EvroLix.Application;
-using EvroLix.BOEntities;
 using EltaNor.ObjectModel.bridaLor;
 using OvStrings = EvroLix.Panes.Resources.Strings;
 using EltaNor.ObjectModel.bridaLor.Engine;

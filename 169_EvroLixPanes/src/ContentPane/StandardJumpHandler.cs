@@ -1,7 +1,6 @@
 using System.Linq;
 using EltaNor.Common;
 using EltaNor.ObjectModel.bridaLor;
-using EvroLix.OlapObjectModel;
 using EvroLix.ObjectModel;
 using EvroLix.Panes.ReportPane;
 

@@ -5,6 +5,7 @@ using EvroLix.Application;
 using EvroLix.Panes.Resources;
 using EvroLix.Utilities;
 using EltaNor.ObjectModel.bridaLor;
+using Notification_Mode = EltaNor.ObjectModel.bridaLor.NotificationMode;
 
 namespace EvroLix.Panes.ReportBookExecution
 {

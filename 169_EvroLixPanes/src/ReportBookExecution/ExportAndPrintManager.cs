@@ -16,6 +16,7 @@ using EvroLix.Application;
 
 namespace EvroLix.Panes.ReportBookExecution
 {
+	using Spreadsheet = EvroLix.Panes.ContentPane.Spreadsheet; // not the EvroLix.Spreadsheet namespace
     public class ExportAndPrintManager
     {
         private OVSession _session;

@@ -10,17 +10,15 @@ using EltaNor.Common;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.ObjectModel.bridaLor.Engine;
 
-using EvroLix.Data;
 using EvroLix.Utilities;
-using EvroLix.Settings;
 using EvroLix.Application;
-using EvroLix.Forms.Messages;
 using EvroLix.Panes.ContentPane;
 using EvroLix.Panes.Resources;
 using EvroLix.Forms;
 
 namespace EvroLix.Panes.ReportBookExecution
 {
+	using Spreadsheet = EvroLix.Panes.ContentPane.Spreadsheet; // not the EvroLix.Spreadsheet namespace
 	/// <summary>
 	/// This class executes the report book of a scheduled task, either
 	/// printing it or exporting it to a Document File (PDF or another format).

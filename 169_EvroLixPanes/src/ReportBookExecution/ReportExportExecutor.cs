@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.OlapObjectModel;
 using EltaNor.Common;
-using EltaNor.OlapPresentation;
 using EltaNor.Forms;
 using EltaNor.Controls;
 using EvroLix.Forms;

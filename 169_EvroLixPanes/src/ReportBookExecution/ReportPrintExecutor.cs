@@ -5,6 +5,7 @@ using EltaNor.ObjectModel.bridaLor;
 using EltaNor.Common;
 using EltaNor.OlapObjectModel;
 using QuateTo.Controls;
+using ILocalizableObject = EltaNor.ObjectModel.ILocalizableObject;
 
 namespace EvroLix.Panes.ReportBookExecution
 {

@@ -1,4 +1,3 @@
-using EvroLix.BOEntities;
 using EltaNor.ObjectModel.bridaLor.Engine;
 using EvroLix.Panes.ContentPane;
 using EvroLix.Application;
@@ -7,6 +6,7 @@ using System;
 
 namespace EvroLix.Panes.ReportBookExecution
 {
+	using Spreadsheet = EvroLix.Panes.ContentPane.Spreadsheet; // not the EvroLix.Spreadsheet namespace
     // Piccolo wrapper di spreadsheet per i report book execution
     class SpreadsheetConnection : IDisposable
     {

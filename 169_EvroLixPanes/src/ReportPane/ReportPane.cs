@@ -5,7 +5,6 @@ using QuateTo.ObjectModel;
 using QuateTo.Tools;
 using QuaneRaControls;
 using EvroLix.Application;
-using EvroLix.BOEntities;
 using EvroLix.Forms;
 using EltaNor.ObjectModel;
 using EltaNor.Panes;

@@ -17,10 +17,14 @@ using EvroLix.Panes.ReportBookExecution;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
+using IFolder = EltaNor.ObjectModel.bridaLor.IFolder;
+using IReportCatalog = EltaNor.ObjectModel.bridaLor.IReportCatalog;
+using RepositoryObjectPermission = AlnoLix.ObjectModel.ObjectPermissionAccess;
 using EltaNor.ObjectModel.bridaLor.Engine;
 using EltaNor.Panes;
 using EvroLix.Forms.ContentPackageWizard;
 using EvroLix.Panes.ContentPane;
+using ReportType = EltaNor.ObjectModel.bridaLor.ReportType;
 
 
 namespace EvroLix.Panes.ReportPane
@@ -1272,7 +1276,7 @@ namespace EvroLix.Panes.ReportPane
         {
             // The history service may be missing. The flag then keeps its earlier value, false by
             // default.
-            var historyAdmin = (pane as ReportPane).Panes.Session.Connection.Connection.Connection.Service<DWCore.ObjectModel.IHistoryAdministration>();
+            var historyAdmin = (pane as ReportPane).Panes.Session.Connection.Connection.Connection.Service<AlnoLix.ObjectModel.IHistoryAdministration>();
             if (historyAdmin != null)
             {
                 historyEnabled = historyAdmin.IsHistoryEnabled(this.Catalog);
@@ -1372,13 +1376,13 @@ namespace EvroLix.Panes.ReportPane
                 case ReportPaneCommands.ReportLoadAction:
                     // These commands are passed on to the content pane spreadsheet, which acts on
                     // the report open there.
-                    this.Panes.ContentPane.Spreadsheet.HandleCommand(ContentPane.Commands.SpreadsheetCommands.OnLoadReport);
+                    this.Panes.ContentPane.Spreadsheet.HandleCommand(SpreadsheetCommands.OnLoadReport);
                     return true;
                 case ReportPaneCommands.MergeWithStyle:
-                    this.Panes.ContentPane.Spreadsheet.HandleCommand(ContentPane.Commands.SpreadsheetCommands.MergeStyleWithStyle);
+                    this.Panes.ContentPane.Spreadsheet.HandleCommand(SpreadsheetCommands.MergeStyleWithStyle);
                     return true;
                 case ReportPaneCommands.CopyStylesFromStyle:
-                    this.Panes.ContentPane.Spreadsheet.HandleCommand(ContentPane.Commands.SpreadsheetCommands.CopyStylesFromStyle);
+                    this.Panes.ContentPane.Spreadsheet.HandleCommand(SpreadsheetCommands.CopyStylesFromStyle);
                     return true;
                 case ReportPaneCommands.Settings:
                     ShowSettings();
@@ -1739,9 +1743,9 @@ namespace EvroLix.Panes.ReportPane
         {
             // The cast is not checked. The importer must pass a folder here.
             IFolder folder = parent as IFolder;
-            if ((folder.Folders.Permission & RepositoryObjectPermission.Create) != RepositoryObjectPermission.Create) return ActionResult.Error;
+            if ((folder.Folders.Permission & CollectionPermissionAccess.Create) != CollectionPermissionAccess.Create) return ActionResult.Error;
             if (folder.CheckStatus == CheckStatus.OutOther) return ActionResult.Error;
-            if ((folder.Folders.Permission & RepositoryObjectPermission.Create) != RepositoryObjectPermission.Create) return ActionResult.Error;
+            if ((folder.Folders.Permission & CollectionPermissionAccess.Create) != CollectionPermissionAccess.Create) return ActionResult.Error;
             // Once the rights and status checks pass, the target is checked out non-recursively
             // with confirmation, and that result becomes the import result.
             return CheckOut(folder, false, true, false);
@@ -1756,9 +1760,9 @@ namespace EvroLix.Panes.ReportPane
         {
             // The cast is not checked. The importer must pass a book folder here.
             IBookFolder folder = parent as IBookFolder;
-            if ((folder.Folders.Permission & RepositoryObjectPermission.Create) != RepositoryObjectPermission.Create) return ActionResult.Error;
+            if ((folder.Folders.Permission & CollectionPermissionAccess.Create) != CollectionPermissionAccess.Create) return ActionResult.Error;
             if (folder.CheckStatus == CheckStatus.OutOther) return ActionResult.Error;
-            if ((folder.Folders.Permission & RepositoryObjectPermission.Create) != RepositoryObjectPermission.Create) return ActionResult.Error;
+            if ((folder.Folders.Permission & CollectionPermissionAccess.Create) != CollectionPermissionAccess.Create) return ActionResult.Error;
             return CheckOut(folder, false, true, false);
         }
 
@@ -1771,7 +1775,7 @@ namespace EvroLix.Panes.ReportPane
         {
             IScheduledTasks scheduledTasks = parent as IScheduledTasks;
             // Task groups need only Create rights, and nothing is checked out for them.
-            if ((scheduledTasks.Permission & RepositoryObjectPermission.Create) != RepositoryObjectPermission.Create) return ActionResult.Error;
+            if ((scheduledTasks.Permission & CollectionPermissionAccess.Create) != CollectionPermissionAccess.Create) return ActionResult.Error;
             return ActionResult.OK;
         }
         #endregion

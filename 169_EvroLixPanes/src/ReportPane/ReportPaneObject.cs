@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using AlnoLix.ObjectModel;
-using AlnoLix.ObjectModel.Extensions;
 using QuaneRaControls;
 using EltaNor.Common;
 using EltaNor.Controls;

@@ -11,9 +11,8 @@ using EltaNor.Panes;
 using EvroLix.Application;
 using EvroLix.Forms;
 using EvroLix.Forms.Reporting;
-using EvroLix.Panes.Contracts;
 using EvroLix.Panes.Resources;
-using EvroLix.Panes.Utils;
+using PermissionMap = AlnoLix.ObjectModel.ObjectPermissionAccess;
 using FormsResources = EvroLix.Forms.Resources;
 
 namespace EvroLix.Panes.ReportPane.Nodes

@@ -6,6 +6,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 
 	using QuateTo.Controls;
 	using AlnoLix.ObjectModel;
+	using ObjectPermissions = AlnoLix.ObjectModel.ObjectPermissionAccess;
 	using QuaneRaControls;
 	using EvroLix.Application;
 	using EvroLix.Forms;
@@ -339,10 +340,10 @@ namespace EvroLix.Panes.ReportPane.Nodes
 				return false;
 
 			if (data.GetDataPresent(BookFolderFormatName))
-				return (inner.Folders.Permission & ObjectPermissions.Create) == ObjectPermissions.Create;
+				return (inner.Folders.Permission & CollectionPermissionAccess.Create) == CollectionPermissionAccess.Create;
 
 			if (data.GetDataPresent(BookFormatName))
-				return (inner.Books.Permission & ObjectPermissions.Create) == ObjectPermissions.Create;
+				return (inner.Books.Permission & CollectionPermissionAccess.Create) == CollectionPermissionAccess.Create;
 
 			return false;
 		}
@@ -609,7 +610,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 		/// </summary>
 		private bool CanAddFolder()
 		{
-			if ((inner.Folders.Permission & ObjectPermissions.Create) != ObjectPermissions.Create)
+			if ((inner.Folders.Permission & CollectionPermissionAccess.Create) != CollectionPermissionAccess.Create)
 				return false;
 
 			if (inner.CheckStatus == CheckStatus.Removed)
@@ -641,7 +642,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 		/// </summary>
 		internal bool CanAddBook()
 		{
-			if ((inner.Books.Permission & ObjectPermissions.Create) != ObjectPermissions.Create)
+			if ((inner.Books.Permission & CollectionPermissionAccess.Create) != CollectionPermissionAccess.Create)
 				return false;
 
 			if (inner.CheckStatus == CheckStatus.Removed)

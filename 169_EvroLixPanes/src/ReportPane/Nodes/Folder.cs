@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using QuateTo.Controls;
 using AlnoLix.ObjectModel;
-using QuaneRa.Designer;
+using CheckStatusFilter = AlnoLix.ObjectModel.CheckStatus;
 using QuaneRaControls;
 using EltaNor.Common;
 using EltaNor.ObjectModel.bridaLor;
@@ -403,12 +403,12 @@ namespace EvroLix.Panes.ReportPane.Nodes
 				return false;
 			}
 			// csak akkor lehessen átnevezni, ha joga van
-			if ((this.inner.Permission & DWCore.ObjectModel.Permission.Modify) != DWCore.ObjectModel.Permission.Modify)
+			if ((this.inner.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) != AlnoLix.ObjectModel.ObjectPermissionAccess.Modify)
 			{
 				return false;
 			}
 			// ha a mappa már szerkesztési állapotban van, akkor ne lehessen rajta módosítani
-            if (inner.CheckStatus == DWCore.ObjectModel.CheckStatus.CheckedOutByOtherUser)
+            if (inner.CheckStatus == AlnoLix.ObjectModel.CheckStatus.CheckedOutByOtherUser)
             {
                 return false;
             }
@@ -441,7 +441,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 		protected override bool CanMoveNode(EltaNor.Panes.IPaneObjectAccessor<ReportPaneCommands> target)
 		{
 			// csak folderről recoursive vagyunk szülei miatt
-			if (target.Type != ReportPaneObjectType.Folder)
+			if (!ReportPaneObjectType.Folder.Equals(target.Type))
 			{
 				return false;
 			}
@@ -451,12 +451,12 @@ namespace EvroLix.Panes.ReportPane.Nodes
 				return false;
 			}
 			// csak akkor lehessen mozgatni, ha legalább modify van a folderen
-			if ((this.inner.Permission & DWCore.ObjectModel.Permission.Modify) != DWCore.ObjectModel.Permission.Modify)
+			if ((this.inner.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) != AlnoLix.ObjectModel.ObjectPermissionAccess.Modify)
 			{
 				return false;
 			}
 			// ha szerkesztich van, akkor ne lehessen átmozgatni
-            if (inner.CheckStatus == DWCore.ObjectModel.CheckStatus.CheckedOutByOtherUser)
+            if (inner.CheckStatus == AlnoLix.ObjectModel.CheckStatus.CheckedOutByOtherUser)
             {
                 return false;
             }
@@ -546,12 +546,12 @@ namespace EvroLix.Panes.ReportPane.Nodes
 			// azt, hogy be tudja-e illeszteni a mappát
 			if (data.GetDataPresent(FolderFormatName))
 			{
-				return ((this.inner.Folders.Permission & DWCore.ObjectModel.Permission.Create) == DWCore.ObjectModel.Permission.Create);
+				return ((this.inner.Folders.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Create) == AlnoLix.ObjectModel.CollectionPermissionAccess.Create);
 			}
 			// azt, hogy be tudja-e illeszteni a jelentést
 			else if (data.GetDataPresent(ReportFormatName))
 			{
-				return ((this.inner.Reports.Permission & DWCore.ObjectModel.Permission.Create) == DWCore.ObjectModel.Permission.Create);
+				return ((this.inner.Reports.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Create) == AlnoLix.ObjectModel.CollectionPermissionAccess.Create);
 			}
 
 			return false;
@@ -690,7 +690,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 
 		protected override bool UpdateCommand(ReportPaneCommands command)
 		{
-			bool permission= (this.inner.Permission & DWCore.ObjectModel.Permission.Modify) == DWCore.ObjectModel.Permission.Modify;
+			bool permission= (this.inner.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Modify) == AlnoLix.ObjectModel.ObjectPermissionAccess.Modify;
 			switch (command)
 			{
 				case ReportPaneCommands.AddFolder:
@@ -723,7 +723,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 					return permission && !this.inner.IsBuiltIn && this.inner.CheckStatus != CheckStatus.CheckedOutByOtherUser;
 				case ReportPaneCommands.Permissions:
 					// Managing permissions depends on the Security right, not Modify.
-					return this.inner.CheckStatus != CheckStatus.CheckedOutByOtherUser && (this.inner.Permission & DWCore.ObjectModel.Permission.Security) == DWCore.ObjectModel.Permission.Security;
+					return this.inner.CheckStatus != CheckStatus.CheckedOutByOtherUser && (this.inner.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Security) == AlnoLix.ObjectModel.ObjectPermissionAccess.Security;
 
 				default:
 					return base.UpdateCommand(command);
@@ -907,7 +907,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 		{
 			// Report creation needs the Create right on the Reports collection, and the folder
 			// must not be held by another user.
-			return (this.inner.Reports.Permission & DWCore.ObjectModel.Permission.Create) == DWCore.ObjectModel.Permission.Create &&
+			return (this.inner.Reports.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Create) == AlnoLix.ObjectModel.CollectionPermissionAccess.Create &&
 				   this.inner.CheckStatus != CheckStatus.CheckedOutByOtherUser;
 		}
 
@@ -978,7 +978,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 
 				// The node is selected first, so the New command that follows runs against this
 				// folder.
-				this.Document.SelectNode(this.treeNode.ID, true);
+				this.Document.SelectNode(this.treeNode.ID, true, 0);
 
 				// DoAddReport reuses the generic New command path. It sets addInfo so that
 				// DoAddNode takes the report built by createReport instead of opening the creation
@@ -998,7 +998,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 		{
 			// Folder creation needs the Create right on the Folders collection, under the same
 			// check-out rule as reports.
-			return (this.inner.Folders.Permission & DWCore.ObjectModel.Permission.Create) == DWCore.ObjectModel.Permission.Create &&
+			return (this.inner.Folders.Permission & AlnoLix.ObjectModel.CollectionPermissionAccess.Create) == AlnoLix.ObjectModel.CollectionPermissionAccess.Create &&
 				   this.inner.CheckStatus != CheckStatus.CheckedOutByOtherUser;
 		}
 

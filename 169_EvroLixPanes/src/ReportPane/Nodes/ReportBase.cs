@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using QuateTo.Controls;
 using AlnoLix.ObjectModel;
-using AlnoLix.ObjectModel.Extensions;
 using QuaneRaControls;
 using EltaNor.Panes;
 using EvroLix.Application;
@@ -14,6 +13,9 @@ using EltaNor.Forms;
 using EvroLix.Panes.Resources;
 using EltaNor.ObjectModel.bridaLor;
 using EltaNor.ObjectModel;
+using ReportType = EltaNor.ObjectModel.bridaLor.ReportType;
+using RepositoryItemPermission = AlnoLix.ObjectModel.ObjectPermissionAccess;
+using IReport = EltaNor.ObjectModel.IReport;
 
 namespace EvroLix.Panes.ReportPane.Nodes
 {
@@ -98,7 +100,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 			}
 
 			// The parent folder must be checked out before a copy can be added to it.
-			if (Document.CheckOut(inner.Parent, false) != ActionResult.Ok)
+			if (Document.CheckOut(inner.Parent, false, false, true) != ActionResult.Ok)
 				return false;
 
 			var importer = new ReportPackageImporter(Document.Session, inner.Parent, null, true);
@@ -133,7 +135,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 
 			// Both the parent folder and the report are checked out before deletion; if either
 			// fails nothing is deleted.
-			if (Document.CheckOut(inner.Parent, false, false) != ActionResult.Ok)
+			if (Document.CheckOut(inner.Parent, false, false, false) != ActionResult.Ok)
 				return false;
 
 			if (Document.CheckOut(inner, false, false) != ActionResult.Ok)
@@ -154,7 +156,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 			if (inner.CheckStatus == CheckStatus.Locked)
 				return false;
 
-			if (Document.CheckOut(inner, true) != ActionResult.Ok)
+			if (Document.CheckOut(inner, true, true) != ActionResult.Ok)
 				return false;
 
 			return true;
@@ -197,7 +199,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 			if (!Document.AreCompatible(inner, folder.InnerObject))
 				return false;
 
-			if (Document.CheckOut(folder.InnerObject, false, false) != ActionResult.Ok)
+			if (Document.CheckOut(folder.InnerObject, false, false, false) != ActionResult.Ok)
 				return false;
 
 			if (Document.CheckOut(inner, false, false) != ActionResult.Ok)
@@ -400,7 +402,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 					return true;
 
 				case ReportPaneCommands.CheckOut:
-					Document.CheckOut(inner, true);
+					Document.CheckOut(inner, true, true);
 					ActiveObjectChanged();
 					return true;
 

@@ -11,6 +11,8 @@ using QuateTo.Tools;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
+using IReportCatalog = EltaNor.ObjectModel.bridaLor.IReportCatalog;
+using Permission = AlnoLix.ObjectModel.ObjectPermissionAccess;
 using QuaneRaControls;
 using EvroLix.Application;
 using EvroLix.Forms;
@@ -47,10 +49,10 @@ namespace EvroLix.Panes.ReportPane.Nodes
 
         protected override IEnumerator<ITreeItemData> GetChildren()
         {
-            // Only report folders become child nodes; folders of any other BookFolderType are
+            // Only report folders become child nodes; folders of any other FolderType are
             // hidden in this pane.
-            foreach (var f in this.inner.Folders.Where(f => f.Type == BookFolderType.ReportFolder))
-                yield return new ReportCatalogItem(this, f);
+            foreach (var f in this.inner.Folders.Where(f => f.Type == FolderType.Standard))
+                yield return new Folder(f);
         }
 
 

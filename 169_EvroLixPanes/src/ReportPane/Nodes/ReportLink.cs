@@ -4,7 +4,6 @@ using EltaNor.Panes;
 using EltaNor.ObjectModel.bridaLor;
 using EvroLix.Panes.Resources;
 using AlnoLix.ObjectModel;
-using AlnoLix.ObjectModel.Extensions;
 
 namespace EvroLix.Panes.ReportPane.Nodes
 {

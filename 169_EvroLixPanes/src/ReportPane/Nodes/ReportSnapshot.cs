@@ -4,7 +4,7 @@ using EltaNor.Common;
 using EltaNor.ObjectModel.bridaLor;
 using EvroLix.Panes.Resources;
 using AlnoLix.ObjectModel;
-using AlnoLix.ObjectModel.Extensions;
+using RepositoryItemPermission = AlnoLix.ObjectModel.ObjectPermissionAccess;
 
 namespace EvroLix.Panes.ReportPane.Nodes
 {

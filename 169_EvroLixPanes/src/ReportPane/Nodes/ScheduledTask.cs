@@ -2,11 +2,11 @@ using System;
 using System.Windows.Forms;
 using QuateTo.Controls;
 using AlnoLix.ObjectModel;
+using ObjectAccess = AlnoLix.ObjectModel.ObjectPermissionAccess;
 using QuaneRaControls;
 using EvroLix.Application;
 using EvroLix.Forms;
 using EvroLix.Forms.Reporting;
-using EvroLix.Panes.Properties;
 using EvroLix.Panes.Resources;
 using EvroLix.Utilities;
 using EltaNor.Common;
@@ -111,7 +111,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
             }
 
             PackageImporter<IScheduledTasks> packageImporter =
-                new ScheduledTaskPackageImporter(Document.Session, this.inner.Catalog.ScheduledTasks);
+                new ScheduledTaskPackageImporter(Document.Session, this.inner.Catalog.ScheduledTasks, null, true);
 
             return packageImporter.ImportPackage(inner.Export()) == ActionResult.OK;
         }

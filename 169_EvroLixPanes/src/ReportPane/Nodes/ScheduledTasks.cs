@@ -319,7 +319,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 			if (type != ReportPaneObjectType.MineScheduledTasks)
 				return false;
 
-			return (inner.ScheduledTasks.Permission & Permission.Right_Edit) == Permission.Right_Edit;
+			return (inner.ScheduledTasks.Permission & CollectionPermissionAccess.Insert) == CollectionPermissionAccess.Insert;
 		}
 
 		/// <summary>

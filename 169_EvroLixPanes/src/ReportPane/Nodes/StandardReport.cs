@@ -11,6 +11,7 @@ using EvroLix.ScriptingEditor;
 using QuaneRaControls;
 using EltaNor.CommonObjectModel;
 using EltaNor.Controls;
+using IReport = EltaNor.ObjectModel.bridaLor.IReport;
 
 namespace EvroLix.Panes.ReportPane.Nodes
 {
@@ -31,9 +32,9 @@ namespace EvroLix.Panes.ReportPane.Nodes
             if (Document.Session.IsDesignerUser)
                 switch (inner.CheckStatus)
                 {
-                    case DWCore.ObjectModel.CheckStatus.CheckedOut:
+                    case AlnoLix.ObjectModel.CheckStatus.CheckedOut:
                         return Images.Report_yellow;
-                    case DWCore.ObjectModel.CheckStatus.CheckedOutIndirect:
+                    case AlnoLix.ObjectModel.CheckStatus.CheckedOutIndirect:
                         return Images.Report_yellow_down;
                 }
 
@@ -74,10 +75,10 @@ namespace EvroLix.Panes.ReportPane.Nodes
 
         protected override bool UpdateCommand(ReportPaneCommands command)
         {
-            bool hasWriteRights = ((inner.Permission & DWCore.ObjectModel.Permission.Write) == DWCore.ObjectModel.Permission.Write);
+            bool hasWriteRights = ((inner.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Write) == AlnoLix.ObjectModel.ObjectPermissionAccess.Write);
             // The report counts as checked out "here" only when it is checked out directly, the
             // document is in definition view, and this node is the one open in the content pane.
-            bool isCheckedOutHere = (inner.CheckStatus == DWCore.ObjectModel.CheckStatus.CheckedOut) && (Document.ViewMode == ViewMode.DefinitionView) && (Document.IsOpenedInContentPane<IReportBase>(this));
+            bool isCheckedOutHere = (inner.CheckStatus == AlnoLix.ObjectModel.CheckStatus.CheckedOut) && (Document.ViewMode == ViewMode.DefinitionView) && (Document.IsOpenedInContentPane<IReportBase>(this));
 
             switch (command)
             {
@@ -90,7 +91,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
                 case ReportPaneCommands.EditPointOfViews:
                     // Built-in parents and indirect check-outs block point-of-view editing, but a
                     // direct check-out elsewhere does not.
-                    return !inner.Parent.IsBuiltIn && hasWriteRights && inner.CheckStatus != DWCore.ObjectModel.CheckStatus.CheckedOutIndirect;
+                    return !inner.Parent.IsBuiltIn && hasWriteRights && inner.CheckStatus != AlnoLix.ObjectModel.CheckStatus.CheckedOutIndirect;
                 case ReportPaneCommands.ReportLoadAction:
                     return hasWriteRights &&
                         isCheckedOutHere;

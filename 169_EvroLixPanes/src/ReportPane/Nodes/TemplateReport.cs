@@ -6,6 +6,7 @@ using EvroLix.Panes.Resources;
 using EvroLix.Forms;
 using QuateTo.Controls;
 using QuaneRaControls;
+using Permission = AlnoLix.ObjectModel.ObjectPermissionAccess;
 
 namespace EvroLix.Panes.ReportPane.Nodes
 {
