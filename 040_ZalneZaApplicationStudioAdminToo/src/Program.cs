@@ -23,6 +23,9 @@ namespace ZalneZa.ApplicationStudio.AdminTools
                 return -1;
             }
 
+            // the program's context, which the repository configuration reads
+            new AdminToolsApplicationContext();
+
             // The return value of Execute becomes the process exit code.
             return Initializer.Execute(args);
         }

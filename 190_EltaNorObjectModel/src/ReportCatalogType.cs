@@ -14,5 +14,7 @@ namespace EltaNor.ObjectModel
         // The names the client forms (186) use.
         Public = 3,
         Private = 4,
+        // The kind the application studio admin tool (040) creates.
+        Collaborative = 5,
     }
 }

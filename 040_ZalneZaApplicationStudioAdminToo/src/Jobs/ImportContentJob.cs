@@ -13,6 +13,8 @@ using EvroLix.UIBridge;
 using EltaNor.Common;
 using EltaNor.ObjectModel;
 using EltaNor.ObjectModel.bridaLor;
+using IFolder = EltaNor.ObjectModel.bridaLor.IFolder; // the folder the content package importer hands over
+using IReportCatalog = EltaNor.ObjectModel.IReportCatalog; // the catalog the reporting subsystem lists
 using System;
 using System.Collections.Generic;
 

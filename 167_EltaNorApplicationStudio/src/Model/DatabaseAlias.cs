@@ -22,7 +22,7 @@ namespace EltaNor.ApplicationStudio.Model
         {
             get
             {
-                return (alias.Type);
+                return ((DatabaseAliasType)alias.Type);
             }
         }
 
@@ -52,7 +52,7 @@ namespace EltaNor.ApplicationStudio.Model
         {
             get
             {
-                return (alias.Permission);
+                return ((ObjectPermissionAccess)alias.Permission);
             }
         }
 

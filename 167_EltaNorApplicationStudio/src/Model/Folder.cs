@@ -61,7 +61,7 @@ namespace EltaNor.ApplicationStudio.Model
         {
             get
             {
-                return (folder.Type);
+                return ((FolderType)folder.Type);
             }
         }
 
@@ -85,7 +85,7 @@ namespace EltaNor.ApplicationStudio.Model
         {
             get
             {
-                return (folder.Permission);
+                return ((ObjectPermissionAccess)folder.Permission);
             }
         }
 

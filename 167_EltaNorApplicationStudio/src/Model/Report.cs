@@ -78,7 +78,7 @@ namespace EltaNor.ApplicationStudio.Model
 
 		public ReportType Type
 		{
-			get { return report.Type; }
+			get { return (ReportType)report.Type; }
 		}
 
 		public float Position
@@ -91,7 +91,7 @@ namespace EltaNor.ApplicationStudio.Model
 
 		public ObjectPermissionAccess Permission
 		{
-			get { return report.Permission; }
+			get { return (ObjectPermissionAccess)report.Permission; }
 		}
 
 		public IFolder Parent

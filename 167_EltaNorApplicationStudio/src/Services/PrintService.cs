@@ -24,7 +24,7 @@ namespace EltaNor.ApplicationStudio.Services
 		/// <summary>
 		/// The report instance we use to export from.
 		/// </summary>
-		private ReportViewer.ReportViewer _reportViewer;
+		private ReportViewer _reportViewer;
 		/// <summary>
 		/// The engine context id of _reportViewer's report page in the engine.
 		/// </summary>
@@ -117,7 +117,7 @@ namespace EltaNor.ApplicationStudio.Services
 
 		private void Initialize(EltaNor.Common.IApplicationConnection appConnection)
 		{
-			_reportViewer = new ReportViewer.ReportViewer();
+			_reportViewer = new ReportViewer();
 			_reportViewer.ApplicationStudio = _appStudio;
 
 			// Must follow the viewer's creation because it reads the viewer's EngineID. It pairs

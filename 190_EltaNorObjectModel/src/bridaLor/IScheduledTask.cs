@@ -66,7 +66,9 @@ namespace EltaNor.ObjectModel.bridaLor
         ExcelWorkbook = 9,
         HtmlDocument = 10,
         // The client forms (160) also offer these.
-        Csv = 11, Text = 12
+        Csv = 11, Text = 12,
+        // The Excel exports the application studio's report viewer (167) asks for: formulas in R1C1 form or values, without merged cells.
+        ExcelR1C1WithoutMerge = 13, ExcelValueWithoutMerge = 14
     }
 
     /// <summary>

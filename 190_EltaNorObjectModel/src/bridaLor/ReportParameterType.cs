@@ -20,5 +20,8 @@ namespace EltaNor.ObjectModel.bridaLor
         Member = 11,
         Operator = 12,
         ExportService = 13,
+        // The kinds the application studio (167) maps, from another version of this enum: element, user group and user lookups.
+        Unknown = None, Integer = Numeric, ElementElementIdBased = 14, ElementElementNameBased = 15, ElementViewIdBased = 16, ElementViewNameBased = 17,
+        UserGroupUserGroupIdBased = 18, UserGroupUserGroupPathBased = 19, UserUserIdBased = 20, UserUserNamesBased = 21, UserUserFullNameBased = 22,
     }
 }

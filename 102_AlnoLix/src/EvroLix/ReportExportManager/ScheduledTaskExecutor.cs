@@ -36,7 +36,7 @@ namespace EvroLix.ReportExportManager
                   // exception goes to the empty catch and the task is skipped.
                   if (oAppStudio.Connect(jobInfo.CatalogInfo.Repository, cos.Ticket, cos.Projects[jobInfo.CatalogInfo.Project].ID, cos.Projects[jobInfo.CatalogInfo.Project].Reportings[jobInfo.CatalogInfo.Catalog].ID))
                   {
-                     IReportBookService oRpt = (IReportBookService)oAppStudio.GetService(ApplicationStudioServiceType.Reporting);
+                     IReportBookService oRpt = (IReportBookService)oAppStudio.GetService(ApplicationStudioServiceType.ReportBook);
                      oRpt.ExecuteScheduledTask(jobInfo.ScheduleId);
                   }
 
@@ -81,7 +81,7 @@ namespace EvroLix.ReportExportManager
                {
                   if (oAppStudio.Connect(jobInfo.CatalogInfo.Repository, cos.Ticket, cos.Projects[jobInfo.CatalogInfo.Project].ID, cos.Projects[jobInfo.CatalogInfo.Project].Reportings[jobInfo.CatalogInfo.Catalog].ID))
                   {
-                     IReportBookService oRpt = (IReportBookService)oAppStudio.GetService(ApplicationStudioServiceType.Reporting);
+                     IReportBookService oRpt = (IReportBookService)oAppStudio.GetService(ApplicationStudioServiceType.ReportBook);
                      oRpt.ProtocolScheduledTaskTerminate(jobInfo.ScheduleId, executionDate);
                   }
 

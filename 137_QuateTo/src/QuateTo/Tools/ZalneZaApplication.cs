@@ -103,6 +103,8 @@ namespace QuateTo.Tools
     {
         Information,
         Warning,
-        Error
+        Error,
+        // The level the application studio admin tool (040) also logs as an error.
+        Critical
     }
 }

@@ -30,6 +30,8 @@ namespace AlnoLix.ObjectModel
         CheckedOutOther = CheckedOutByOther, CheckedOutByOtherUser = CheckedOutByOther, OutOther = CheckedOutByOther, Locked = CheckedOutByOther,
         CheckedInOther = CheckedOutByOther, Invalid = CheckedOutByOther,
         In = CheckedIn, NotChecked = CheckedIn, NotCheckedIn = CheckedIn, New = NotUnderVersion,
-        CheckedOutIndirect = 16, Removed = 32, Excluded = 64
+        CheckedOutIndirect = 16, Removed = 32, Excluded = 64,
+        // The names the application studio admin tool (040) tests: the user's own hold; an item inside checked out, a state this model does not report.
+        CheckedOutByUser = CheckedOutByMe, SubitemCheckedOut = 128
     }
 }

@@ -17,6 +17,9 @@ namespace SolviTix.Reporting.SchedulerTaskExecutor
             // malformed Guid, ends quietly with exit code 0.
             if (args.Length == 2)
             {
+               // the program's context, which the repository configuration reads
+               new ExecutorApplicationContext();
+
                if (args[0] == "-runjob")
                {
                   EvroLix.ReportExportManager.ScheduledTaskExecutor executor = new EvroLix.ReportExportManager.ScheduledTaskExecutor();
