@@ -60,13 +60,13 @@ namespace SolviTix.Reporting.SchedulerService.Tests
             {
                 using (IJobManager jobManager = JobManager.CreateInstance())
                 {
-                    // The first pass over the catalogs comes ten seconds after the start.
+                    // The first pass over the catalogs comes ten seconds after the start; an entry's file may stand before its text.
                     string logged = null;
-                    for (int i = 0; i < 40 && logged == null; i++)
+                    for (int i = 0; i < 40 && string.IsNullOrEmpty(logged); i++)
                     {
                         Thread.Sleep(500);
                         logged = Directory.Exists(Path.Combine(folder, "eventlog"))
-                            ? Directory.GetFiles(Path.Combine(folder, "eventlog"), "*.log", SearchOption.AllDirectories).Select(File.ReadAllText).FirstOrDefault()
+                            ? Directory.GetFiles(Path.Combine(folder, "eventlog"), "*.log", SearchOption.AllDirectories).Select(File.ReadAllText).FirstOrDefault(text => text.Length > 0)
                             : null;
                     }
                     Assert.NotNull(logged);
