@@ -29,5 +29,17 @@ namespace QuaneRaExecutorTests
 			Assert.Contains("{Hierarchize([__Product.Category_main])}", mdx);
 			Assert.EndsWith("Select   [__Product.Category] Dimension Properties PARENT_UNIQUE_NAME, CHILDREN_CARDINALITY, PARENT_LEVEL, MEMBER_TYPE on columns,   {} on rows From [Adventure Works]", mdx);
 		}
+
+		// A definition that is empty, cut off or of no list kind is refused as the list model's
+		// deserializer refuses it.
+		[Fact]
+		public void EmptyBrokenOrUnknownDefinitionsAreRefused()
+		{
+			Assert.Throws<System.Xml.XmlException>(() => ListModel.Deserialize(""));
+			InvalidOperationException broken = Assert.Throws<InvalidOperationException>(
+				() => ListModel.Deserialize("<ServerList Version=\"6\"><Alias>Sales</Alias><CubeUName>"));
+			Assert.Equal("Server list deserialization failed.", broken.Message);
+			Assert.Null(ListModel.Deserialize("<PickList><Alias>Sales</Alias></PickList>"));
+		}
 	}
 }
