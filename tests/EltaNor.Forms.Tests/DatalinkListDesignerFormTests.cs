@@ -13,7 +13,6 @@ using QuaneRa.Executor.ListObjectModel;
 using Torvodex.Olap.ObjectModel;
 using Xunit;
 using ZalneZa.Common;
-using ZalneZa.Log;
 using ApplicationContext = EltaNor.Common.ApplicationContext;
 using ApplicationType = EltaNor.Common.ApplicationType;
 using ValueType = QuaneRa.Executor.ListObjectModel.ValueType;
@@ -25,33 +24,6 @@ namespace EltaNor.Forms.Tests
     [Collection("Client program")]
     public class DatalinkListDesignerFormTests : IDisposable
     {
-        private sealed class ClientProgramContext : ZalneZaContext
-        {
-            public ClientProgramContext(string logFolder)
-                : base(Applications.Get(ApplicationRealm.ApplicationStudio, ZalneZa.Common.ApplicationType.Client),
-                       new FileLogClient { LogFileFolder = logFolder, Level = ZalneZa.Log.LogLevel.Error })
-            {
-            }
-
-            protected override string RegistryRootPath
-            {
-                get { return null; }
-            }
-
-            protected override ZalneZa.Common.Application.IApplicationInfo CreateApplicationInfo()
-            {
-                return new HostInfo();
-            }
-        }
-
-        private sealed class HostInfo : ZalneZa.Common.Application.ApplicationInfo
-        {
-            protected override Version GetVersion()
-            {
-                return typeof(HostInfo).Assembly.GetName().Version;
-            }
-        }
-
         // The host's formula parser: it knows the report's one variable and refuses any other formula.
         private sealed class ReportParser : IFormulaParser
         {
