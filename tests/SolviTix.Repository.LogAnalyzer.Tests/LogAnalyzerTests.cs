@@ -69,8 +69,14 @@ namespace SolviTix.Repository.LogAnalyzer.Tests
                     if (dialog == null)
                         return;
                     answer.Stop();
-                    Find(dialog, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown).Text = file;
-                    ((Button)Find(dialog, c => c is Button && c.Text.Replace("&", "") == "Open")).PerformClick();
+                    Control fileName = Find(dialog, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown);
+                    Button open = (Button)Find(dialog, c => c is Button && c.Text.Replace("&", "") == "Open");
+                    // Mono's dialog refuses any name while it stands in a folder that is gone (its remembered one, or a
+                    // missing Desktop): the user first goes to the log's folder, then picks the file.
+                    fileName.Text = _folder;
+                    open.PerformClick();
+                    fileName.Text = file;
+                    open.PerformClick();
                 };
                 answer.Start();
                 mainType.GetMethod("OnAnalyze", Private).Invoke(main, new object[] { null, EventArgs.Empty });
