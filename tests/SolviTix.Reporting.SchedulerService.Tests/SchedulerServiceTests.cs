@@ -76,6 +76,30 @@ namespace SolviTix.Reporting.SchedulerService.Tests
                     // No repository gave a due schedule, so the service holds no job.
                     Assert.Empty(jobManager.GetActiveJobs());
                     Assert.Null(jobManager.GetJobInfo(Guid.NewGuid()));
+
+                    // A due schedule comes only from a repository's reporting catalog (SQL Server or Oracle, absent here):
+                    // the service is handed the job as its catalog pass hands it on, then lists it and runs the task executor.
+                    Guid scheduleId = Guid.NewGuid();
+                    object manager = service.GetType().GetField("jobManagerService", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(service);
+                    manager.GetType().GetMethod("CreateJob", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(manager, new object[]
+                    {
+                        new JobInfo(settings.Catalogs[0].CatalogInfo, settings.Catalogs[0].AuthenticationInfo, scheduleId, "Monthly books")
+                    });
+                    JobStatus listed = jobManager.GetActiveJobs().Single();
+                    Assert.Equal(scheduleId, listed.JobId);
+                    Assert.Contains(listed.State, new[] { JobState.Ready, JobState.Running, JobState.Done });
+                    Assert.Equal("Monthly books", jobManager.GetJobInfo(scheduleId).ScheduleName);
+
+                    // The service starts 102 for the job; with no repository here 102 ends as its code does, and the service drops the job.
+                    string finished = "Job '" + scheduleId + "' finished with state 'Normal'.";
+                    for (int i = 0; i < 120 && !logged.Contains(finished); i++)
+                    {
+                        Thread.Sleep(500);
+                        logged = string.Concat(Directory.GetFiles(Path.Combine(folder, "eventlog"), "*.log", SearchOption.AllDirectories).Select(File.ReadAllText));
+                    }
+                    Assert.Contains("Job '" + scheduleId + "' execution was started.", logged);
+                    Assert.Contains(finished, logged);
+                    Assert.Empty(jobManager.GetActiveJobs());
                 }
             }
             finally
