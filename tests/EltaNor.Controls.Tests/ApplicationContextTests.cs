@@ -4,9 +4,9 @@ using System.Linq;
 using AlnoLix.ObjectModel;
 using AlnoLix.Tools.Configuration;
 using EltaNor.Common;
+using EltaNor.Common.Tests;
 using Xunit;
 using ZalneZa.Common;
-using ZalneZa.Log;
 using ApplicationContext = EltaNor.Common.ApplicationContext;
 using ApplicationType = EltaNor.Common.ApplicationType;
 using ZalneZaContext = ZalneZa.Common.Application.ApplicationContext;
@@ -15,35 +15,6 @@ namespace EltaNor.Controls.Tests
 {
     public class ApplicationContextTests : IDisposable
     {
-        // The client program's application context, through which the repository configuration knows its program.
-        private sealed class ClientProgramContext : ZalneZaContext
-        {
-            public ClientProgramContext(string logFolder)
-                : base(Applications.Get(ApplicationRealm.ApplicationStudio, ZalneZa.Common.ApplicationType.Client),
-                       new FileLogClient { LogFileFolder = logFolder, Level = ZalneZa.Log.LogLevel.Error })
-            {
-            }
-
-            protected override string RegistryRootPath
-            {
-                get { return null; }
-            }
-
-            protected override ZalneZa.Common.Application.IApplicationInfo CreateApplicationInfo()
-            {
-                return new HostInfo();
-            }
-        }
-
-        // The test runner has no entry assembly of its own: the host gives its version.
-        private sealed class HostInfo : ZalneZa.Common.Application.ApplicationInfo
-        {
-            protected override Version GetVersion()
-            {
-                return typeof(HostInfo).Assembly.GetName().Version;
-            }
-        }
-
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "eltanor-controls-" + Guid.NewGuid().ToString("N"));
 
         public void Dispose()

@@ -5,10 +5,10 @@ using System.Linq;
 using System.Windows.Forms;
 using AlnoLix.Tools.Configuration;
 using EltaNor.Common;
+using EltaNor.Common.Tests;
 using EltaNor.Forms;
 using Xunit;
 using ZalneZa.Common;
-using ZalneZa.Log;
 using ApplicationContext = EltaNor.Common.ApplicationContext;
 using ApplicationType = EltaNor.Common.ApplicationType;
 using ZalneZaContext = ZalneZa.Common.Application.ApplicationContext;
@@ -35,34 +35,6 @@ namespace EltaNor.Convertor.Tests
 
     public class ConversionPagesTests : IDisposable, IClassFixture<ConfigFolder>
     {
-        // The client program's application context, through which the repository configuration knows its program.
-        private sealed class ClientProgramContext : ZalneZaContext
-        {
-            public ClientProgramContext(string logFolder)
-                : base(Applications.Get(ApplicationRealm.ApplicationStudio, ZalneZa.Common.ApplicationType.Client),
-                       new FileLogClient { LogFileFolder = logFolder, Level = ZalneZa.Log.LogLevel.Error })
-            {
-            }
-
-            protected override string RegistryRootPath
-            {
-                get { return null; }
-            }
-
-            protected override ZalneZa.Common.Application.IApplicationInfo CreateApplicationInfo()
-            {
-                return new HostInfo();
-            }
-        }
-
-        private sealed class HostInfo : ZalneZa.Common.Application.ApplicationInfo
-        {
-            protected override Version GetVersion()
-            {
-                return typeof(HostInfo).Assembly.GetName().Version;
-            }
-        }
-
         private readonly string _folder;
 
         public ConversionPagesTests(ConfigFolder folder)

@@ -1,8 +1,8 @@
 using System;
 using System.IO;
 using EltaNor.Common;
+using EltaNor.Common.Tests;
 using ZalneZa.Common;
-using ZalneZa.Log;
 using ApplicationType = EltaNor.Common.ApplicationType;
 using ZalneZaContext = ZalneZa.Common.Application.ApplicationContext;
 
@@ -33,32 +33,5 @@ namespace DatabaseDriversTests
 				Directory.Delete(folder, true);
 		}
 
-		private sealed class ClientProgramContext : ZalneZaContext
-		{
-			public ClientProgramContext(string logFolder)
-				: base(Applications.Get(ApplicationRealm.ApplicationStudio, ZalneZa.Common.ApplicationType.Client),
-					   new FileLogClient { LogFileFolder = logFolder, Level = ZalneZa.Log.LogLevel.Error })
-			{
-			}
-
-			protected override string RegistryRootPath
-			{
-				get { return null; }
-			}
-
-			protected override ZalneZa.Common.Application.IApplicationInfo CreateApplicationInfo()
-			{
-				return new HostInfo();
-			}
-		}
-
-		// The test runner has no entry assembly of its own: the host gives its version.
-		private sealed class HostInfo : ZalneZa.Common.Application.ApplicationInfo
-		{
-			protected override Version GetVersion()
-			{
-				return typeof(HostInfo).Assembly.GetName().Version;
-			}
-		}
 	}
 }

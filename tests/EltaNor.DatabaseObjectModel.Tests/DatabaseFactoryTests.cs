@@ -2,11 +2,11 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using EltaNor.Common;
+using EltaNor.Common.Tests;
 using EltaNor.DatabaseInterfaces;
 using EltaNor.DatabaseObjectModel;
 using Xunit;
 using ZalneZa.Common;
-using ZalneZa.Log;
 using ApplicationType = EltaNor.Common.ApplicationType;
 using ZalneZaContext = ZalneZa.Common.Application.ApplicationContext;
 
@@ -25,35 +25,6 @@ namespace DatabaseObjectModelTests
 			public override object GetService(Type serviceType)
 			{
 				return null;
-			}
-		}
-
-		// The client program's context, through which the repository configuration knows its program.
-		private sealed class ClientProgramContext : ZalneZaContext
-		{
-			public ClientProgramContext(string logFolder)
-				: base(Applications.Get(ApplicationRealm.ApplicationStudio, ZalneZa.Common.ApplicationType.Client),
-					   new FileLogClient { LogFileFolder = logFolder, Level = ZalneZa.Log.LogLevel.Error })
-			{
-			}
-
-			protected override string RegistryRootPath
-			{
-				get { return null; }
-			}
-
-			protected override ZalneZa.Common.Application.IApplicationInfo CreateApplicationInfo()
-			{
-				return new HostInfo();
-			}
-		}
-
-		// The test runner has no entry assembly of its own: the host gives its version.
-		private sealed class HostInfo : ZalneZa.Common.Application.ApplicationInfo
-		{
-			protected override Version GetVersion()
-			{
-				return typeof(HostInfo).Assembly.GetName().Version;
 			}
 		}
 

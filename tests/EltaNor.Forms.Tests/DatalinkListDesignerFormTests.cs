@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using Agora.CommonUI;
 using Agora.Gateway;
 using EltaNor.Common;
+using EltaNor.Common.Tests;
 using EltaNor.DataLinkDriver;
 using QuaneRa.Executor.ListObjectModel;
 using Torvodex.Olap.ObjectModel;

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using EltaNor.Common;
+using EltaNor.Common.Tests;
 using Xunit;
 using ZalneZa.Common;
 using ApplicationContext = EltaNor.Common.ApplicationContext;

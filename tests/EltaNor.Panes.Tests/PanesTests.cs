@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using EltaNor.Common;
+using EltaNor.Common.Tests;
 using EltaNor.Forms;
 using EltaNor.Panes;
 using EltaNor.Panes.AdHocPane;
@@ -12,7 +13,6 @@ using QuaneRaControls;
 using QuateTo.Tools.Authentication;
 using Xunit;
 using ZalneZa.Common;
-using ZalneZa.Log;
 using ApplicationContext = EltaNor.Common.ApplicationContext;
 using ApplicationType = EltaNor.Common.ApplicationType;
 using ZalneZaContext = ZalneZa.Common.Application.ApplicationContext;
@@ -21,34 +21,6 @@ namespace EltaNor.Panes.Tests
 {
     public class PanesTests : IDisposable
     {
-        // The client program's application context, as the desktop client starts it.
-        private sealed class ClientProgramContext : ZalneZaContext
-        {
-            public ClientProgramContext(string logFolder)
-                : base(Applications.Get(ApplicationRealm.ApplicationStudio, ZalneZa.Common.ApplicationType.Client),
-                       new FileLogClient { LogFileFolder = logFolder, Level = ZalneZa.Log.LogLevel.Error })
-            {
-            }
-
-            protected override string RegistryRootPath
-            {
-                get { return null; }
-            }
-
-            protected override ZalneZa.Common.Application.IApplicationInfo CreateApplicationInfo()
-            {
-                return new HostInfo();
-            }
-        }
-
-        private sealed class HostInfo : ZalneZa.Common.Application.ApplicationInfo
-        {
-            protected override Version GetVersion()
-            {
-                return typeof(HostInfo).Assembly.GetName().Version;
-            }
-        }
-
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "eltanor-panes-" + Guid.NewGuid().ToString("N"));
         private readonly ApplicationContext _context;
 

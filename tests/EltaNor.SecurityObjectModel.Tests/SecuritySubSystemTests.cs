@@ -4,9 +4,9 @@ using AlnoLix.ObjectModel;
 using AlnoLix.Tools;
 using AlnoLix.Tools.Configuration;
 using EltaNor.Common;
+using EltaNor.Common.Tests;
 using Xunit;
 using ZalneZa.Common;
-using ZalneZa.Log;
 using ApplicationType = EltaNor.Common.ApplicationType;
 using ZalneZaContext = ZalneZa.Common.Application.ApplicationContext;
 
@@ -25,35 +25,6 @@ namespace EltaNor.SecurityObjectModel.Tests
             public override object GetService(Type serviceType)
             {
                 return null;
-            }
-        }
-
-        // The client program's application context, through which the repository configuration knows its program.
-        private sealed class ClientProgramContext : ZalneZaContext
-        {
-            public ClientProgramContext(string logFolder)
-                : base(Applications.Get(ApplicationRealm.ApplicationStudio, ZalneZa.Common.ApplicationType.Client),
-                       new FileLogClient { LogFileFolder = logFolder, Level = ZalneZa.Log.LogLevel.Error })
-            {
-            }
-
-            protected override string RegistryRootPath
-            {
-                get { return null; }
-            }
-
-            protected override ZalneZa.Common.Application.IApplicationInfo CreateApplicationInfo()
-            {
-                return new HostInfo();
-            }
-        }
-
-        // The test runner has no entry assembly of its own: the host gives its version.
-        private sealed class HostInfo : ZalneZa.Common.Application.ApplicationInfo
-        {
-            protected override Version GetVersion()
-            {
-                return typeof(HostInfo).Assembly.GetName().Version;
             }
         }
 

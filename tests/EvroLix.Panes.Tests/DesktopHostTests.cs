@@ -14,47 +14,19 @@ using QuaneRaControls;
 using QuateTo.Controls;
 using Xunit;
 using ZalneZa.Common;
-using ZalneZa.Log;
 using ZalneZaContext = ZalneZa.Common.Application.ApplicationContext;
 
 namespace EvroLix.Panes.Tests
 {
     public class DesktopHostTests : IDisposable
     {
-        // The client program's context as the host starts it; the test runner has no entry assembly, so it gives the version.
-        private sealed class TestProgramContext : ZalneZaContext
-        {
-            public TestProgramContext(string logFolder)
-                : base(Applications.Get(ApplicationRealm.ApplicationStudio, ZalneZa.Common.ApplicationType.Client),
-                       new FileLogClient { LogFileFolder = logFolder, Level = ZalneZa.Log.LogLevel.Error })
-            {
-            }
-
-            protected override string RegistryRootPath
-            {
-                get { return null; }
-            }
-
-            protected override ZalneZa.Common.Application.IApplicationInfo CreateApplicationInfo()
-            {
-                return new HostInfo();
-            }
-        }
-
-        private sealed class HostInfo : ZalneZa.Common.Application.ApplicationInfo
-        {
-            protected override Version GetVersion()
-            {
-                return typeof(HostInfo).Assembly.GetName().Version;
-            }
-        }
-
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "evrolix-panes-" + Guid.NewGuid().ToString("N"));
 
         public DesktopHostTests()
         {
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _folder);
-            new TestProgramContext(_folder);
+            // The host's own context reads its version from the entry assembly, which the test runner lacks.
+            new EltaNor.Common.Tests.ClientProgramContext(_folder);
         }
 
         public void Dispose()

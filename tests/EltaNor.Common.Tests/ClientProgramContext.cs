@@ -3,9 +3,10 @@ using ZalneZa.Common;
 using ZalneZa.Log;
 using ZalneZaContext = ZalneZa.Common.Application.ApplicationContext;
 
-namespace EltaNor.Forms.Tests
+namespace EltaNor.Common.Tests
 {
-    // The client program's application context, as the desktop client starts it.
+    // The client program's application context, as the desktop client starts it, through which the repository configuration
+    // knows its program; the client tests share it. The test runner has no entry assembly, so the version is read from here.
     internal sealed class ClientProgramContext : ZalneZaContext
     {
         public ClientProgramContext(string logFolder)
