@@ -24,6 +24,17 @@ namespace Ixritra.PM.Olap.Tests
 		}
 
 		[Fact]
+		public void ConnectingToAnAbsentAleaServerLoadsItsCubeBuilderAndReportsTheServer()
+		{
+			using (OlapServer server = new OlapServer())
+			{
+				InvalidOperationException error = Assert.Throws<InvalidOperationException>(
+					() => server.OlapConnect("Data Source=localhost;Initial Catalog=Plan", OlapServerType.Alea));
+				Assert.Contains("Alea server [Data Source=localhost;Initial Catalog=Plan]", error.Message);
+			}
+		}
+
+		[Fact]
 		public void ConnectingToAnAbsentCubeDefinitionDatabaseReportsIt()
 		{
 			using (OlapServer server = new OlapServer())
