@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using EvroLix.Forms.Chart;
@@ -61,6 +62,38 @@ namespace EvroLix.SpreadsheetDialogs.Tests
                 Assert.Equal(DialogResult.OK, result);
                 Assert.Single(fill.Interiors);
                 Assert.IsAssignableFrom<IGradientInterior>(fill.Interiors[0]);
+            }
+        }
+
+        [Fact]
+        public void FillDialogShowsThePatternSettingsInsideTheFormAndReturnsThePattern()
+        {
+            Fill fill = new Fill();
+            InteriorFactory factory = new InteriorFactory(new ColorTableEmpty());
+            fill.Interiors.Add(factory.CreateSimple(Color.Red));
+            Rectangle formArea = Rectangle.Empty;
+            List<Rectangle> placed = new List<Rectangle>();
+            using (FillGradientsForm form = new FillGradientsForm(null))
+            {
+                form.Initialize(fill, factory);
+                DialogResult result = ShowAndDo(form, f =>
+                {
+                    Find<RadioButton>(f, "rbFillPattern").Checked = true;
+                    formArea = f.RectangleToScreen(f.ClientRectangle);
+                    foreach (Control c in Find<ComboBox>(f, "cbHatchStyle").Parent.Controls)
+                        if (c.Visible)
+                            placed.Add(c.Parent.RectangleToScreen(c.Bounds));
+                }, "btnOK");
+
+                Assert.Equal(DialogResult.OK, result);
+                Assert.IsAssignableFrom<IPatternInterior>(fill.Interiors[0]);
+            }
+            Assert.Equal(11, placed.Count);
+            for (int i = 0; i < placed.Count; i++)
+            {
+                Assert.True(formArea.Contains(placed[i]), placed[i] + " lies outside " + formArea);
+                for (int j = i + 1; j < placed.Count; j++)
+                    Assert.False(placed[i].IntersectsWith(placed[j]), placed[i] + " overlaps " + placed[j]);
             }
         }
 
