@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -82,7 +83,10 @@ namespace EvroLix.ConvertorWizard.Tests
                     { SourceVersion.Version10, true }, { SourceVersion.Version101, true }
                 };
                 var versionPage = new VersionSelectionPage(context, versions);
-                wizard.AddPage(new LanguageSelectionPage(context));
+                var languagePage = new LanguageSelectionPage(context);
+                // The languages are those whose satellite stands beside the program: English is installed.
+                Assert.Equal(new object[] { new CultureInfo("en").DisplayName }, languagePage.Controls.Find("comboLanguage", true).OfType<ComboBox>().Single().Items.Cast<object>());
+                wizard.AddPage(languagePage);
                 wizard.AddPage(versionPage);
                 wizard.AddPage(new COSSelectionPage(context));
                 wizard.AddPage(new ProjectSelectionPage(context));
