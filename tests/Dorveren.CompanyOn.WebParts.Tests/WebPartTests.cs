@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Web.Script.Serialization;
 using CompanyOn.Host;
@@ -85,6 +86,33 @@ namespace Dorveren.CompanyOn.WebParts.Tests
                 Assert.Equal("true", site.Request("FavHandler", "RequestType=Delete", "backendRequest=" + id));
                 Assert.Empty(serializer.Deserialize<FavoriteRow[]>(site.Request("FavHandler", "RequestType=GetFavorites", null)));
             }
+        }
+
+        [Fact]
+        public void FavoritesListsWhatFavHandlerAdded()
+        {
+            using (var site = new WebPartHost.HostedSite("FavoritesWebPart"))
+            {
+                site.Request("FavHandler", "RequestType=Edit", "backendRequest=" + Uri.EscapeDataString("{\"ShortcutName\":\"Orders\",\"ShortcutDescription\":\"Open orders\",\"Url\":\"http://erp.example/orders\"}"));
+                Assert.Contains("<a href='http://erp.example/orders' title='Open orders'>Orders</a>", site.Render("FavoritesWebPart"));
+            }
+        }
+
+        /// <summary>The parts that load their user control's markup, run as the host's command line runs them ("+key=value" sets the site's property bag).</summary>
+        [Theory]
+        [InlineData("<li id=\"ctl00_ctl00_uploadListItem\">Upload</li>", "ContentAssistantWebPart", "ContentManagementProfile=Default", "NumberOfSearchResultsReturned=5")]
+        [InlineData("\"NoBannerConfigured\":\"\"}, dorveren.companyon.Banner.Banner", "BannerWebPart", "Industry=Retail", "BannerSet=Spring")]
+        [InlineData("\"IFrameHeight\":\"200\"", "InContextURLViewerWebPart", "Height=200px")]
+        [InlineData("\"renderWebPart\":\"true\"", "PackageTrackerWebPart", "+Dorveren_WebParts_PackageTracker_UPSUserId=shipper", "+Dorveren_WebParts_PackageTracker_UPSPassword=secret", "+Dorveren_WebParts_PackageTracker_UPSAccessLicenseNumber=LICENSE1")]
+        [InlineData("<span id=\"ctl00_ctl00_hyTabTweet\"></span>", "TwitterWebPart")]
+        [InlineData("\"renderWebPart\":\"true\"", "WolframWebPart", "+Dorveren_WebPart_WolframAlpha_AppId=LOCAL-APP")]
+        [InlineData("\"myPreferredLocation\":\"Amsterdam\",\"searchResults\":\"5\"", "YelpWebPart", "MyPreferredLocation=Amsterdam", "SearchResults=5")]
+        [InlineData("<div id=\"ctl00_ctl00_GadgetToAdd\"><script src=http://gadgets.example/g.js?w=300></script></div>", "GadgetWebPart", "GadgetScript=<script src=&quot;http://gadgets.example/g.js?title=Weather&amp;w=300&quot;></script>")]
+        [InlineData("\"myLocation\":\"Amsterdam\"", "MapWebPart", "MyLocation=Amsterdam")]
+        [InlineData("ctl00_ctl00_embeddedBI.init(", "EmbeddedBIWebPart")]
+        public void UserControlPartRendersItsMarkup(string expected, string webPart, params string[] properties)
+        {
+            Assert.Contains(expected, WebPartHost.Execute(new[] { "webpart", webPart }.Concat(properties).ToArray()));
         }
 
         public class FavoriteRow

@@ -1,0 +1,1 @@
+<%@ Control Language="C#" Inherits="Dorveren.CompanyOn.WebParts.EmbeddedBIUserControl, Dorveren.Companyon.WebParts.EmbeddedBI" %>
