@@ -142,5 +142,21 @@ namespace AlnoLix.Controls.Tests
                 form.Close();
             }
         }
+
+        /// <summary>The input dialog takes its layout and texts from its designer's resources: its buttons are placed, sized and
+        /// worded, below the text box, and the snap-in's captions read as words, not as their keys.</summary>
+        [Fact]
+        public void InputDialogAndCaptionsAreLaidOutAndWorded()
+        {
+            using (var dialog = new frmInputString("Rename", "Name", 50, null, null))
+            {
+                var ok = Field<Button>(dialog, "btnOK");
+                var value = Field<TextBox>(dialog, "txtValue");
+                Assert.Equal("OK", ok.Text);
+                Assert.Equal("Cancel", Field<Button>(dialog, "btnCancel").Text);
+                Assert.True(value.Width > 100 && ok.Top > value.Bottom && ok.Right <= dialog.ClientSize.Width);
+            }
+            Assert.Equal("Utilities", AlnoLix.Resource.StringResource.Singleton.GetString("Cap_UtilityNode"));
+        }
     }
 }

@@ -71,7 +71,7 @@ namespace SolviTix.Reporting.SchedulerService.Tests
                     }
                     Assert.NotNull(logged);
                     Assert.Contains("Source: DorverenSchedulingService", logged);
-                    Assert.Contains("Exp_MissingRepository", logged);
+                    Assert.Contains("The repository Sales is missing.", logged);
 
                     // No repository gave a due schedule, so the service holds no job.
                     Assert.Empty(jobManager.GetActiveJobs());
