@@ -4,6 +4,8 @@
 // that the receiver made, then adds an item that DorverenListsEventReceiver refuses and prints the refusal.
 // Each further argument names a product feature (its assembly, e.g. Dorveren.XM, or XM): the host installs it,
 // activates it after CompanyOn's and prints the rows its receiver added.
+// "farm <program.exe> [arguments]" leaves the farm as the installation does (ProvisionFarm), then runs the named
+// tool (the configuration wizard, the ADFS tool) in this process, on that farm.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -26,6 +28,10 @@ namespace CompanyOn.Host
             if (args.Length > 0 && (args[0] == "webpart" || args[0] == "page"))
             {
                 return WebPartHost.Run(args);
+            }
+            if (args.Length > 1 && args[0] == "farm")
+            {
+                return RunOnFarm(args[1], args.Skip(2).ToArray());
             }
             SPSite site = CreateWorkspace(args.FirstOrDefault(a => a.StartsWith("/", StringComparison.Ordinal)) ?? "/sites/workspace");
             Console.WriteLine("Site collection " + site.Url + ": feature " + SPFarm.Local.FeatureDefinitions[new Guid(Constants.CompanyOnFeatureId)].DisplayName + " activated.");
@@ -112,6 +118,53 @@ namespace CompanyOn.Host
             SPFarm.Local.FeatureDefinitions.Add(new SPFeatureDefinition(webFeatureId, name + " (web)", SPFeatureScope.Web, name, webReceiverType?.FullName));
             SPFarm.Local.FeatureDefinitions.Add(new SPFeatureDefinition(featureId, name, SPFeatureScope.Site, name, receiverType.FullName));
             return featureId;
+        }
+
+        /// <summary>
+        /// Leaves the farm as the installation does, then runs the program at the path (a tool that works on the
+        /// farm) in this process with the arguments, and returns its exit code.
+        /// </summary>
+        public static int RunOnFarm(string program, string[] args)
+        {
+            ProvisionFarm();
+            MethodInfo main = Assembly.LoadFrom(program).EntryPoint;
+            object exitCode = main.Invoke(null, main.GetParameters().Length == 0 ? null : new object[] { args });
+            return exitCode is int ? (int)exitCode : Environment.ExitCode;
+        }
+
+        /// <summary>
+        /// The farm as the installation leaves it: the workspace's web application (claims-based, as SharePoint
+        /// makes them) with its site collection /sites/workspace and the CompanyOn feature activated, and the
+        /// workspace solution added and deployed by the installer's library (078) from an install folder laid out
+        /// as the installer's (Dorveren10WorkspaceInstallerConfig.xml and the feature's folder with its .wsp).
+        /// </summary>
+        public static SPSite ProvisionFarm()
+        {
+            SPSite site = CreateWorkspace("/sites/workspace");
+            site.WebApplication.UseClaimsAuthentication = true;
+            string folder = Path.Combine(Path.GetTempPath(), "CompanyOn.Host.install." + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            string packages = Path.Combine(folder, "Workspace") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(packages);
+            // The package itself is not in the sources; the farm keeps only its name.
+            File.WriteAllText(packages + "dorveren.companyon.wsp", "The CompanyOn workspace solution package.");
+            File.WriteAllText(folder + "Dorveren10WorkspaceInstallerConfig.xml",
+                "<Dorveren10WorkspaceInstaller>" +
+                "<Dorveren10WorkspaceFeature UniqueName=\"Workspace\" InstallPath=\"" + packages + "\" GUID=\"" + Constants.CompanyOnFeatureId + "\"" +
+                " PropertyBagKey=\"Dorveren_Workspace_Feature_\" Name=\"Dorveren Workspace\" Description=\"The CompanyOn workspace\" Category=\"MainCategory\" URLPath=\"/\" />" +
+                "<Dorveren10WorkspaceSolution Id=\"dorveren.companyon.wsp\" Name=\"Dorveren Workspace\" />" +
+                "</Dorveren10WorkspaceInstaller>");
+            // The installer reads its configuration from the working folder.
+            string workingFolder = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = folder;
+            try
+            {
+                Dorveren.ElmeRio.SharePoint.Utilities.SharePointUtility.InstallOrUninstallSolution("install", folder, new[] { "Workspace" });
+            }
+            finally
+            {
+                Environment.CurrentDirectory = workingFolder;
+            }
+            return site;
         }
 
         /// <summary>

@@ -40,6 +40,9 @@ namespace Dorveren.CompanyOn.WebParts.Tests
                 string html = site.Render("UnitOfMeasureWebPart", "DefaultUnitType=Length");
                 Assert.Contains("\"defaultUnitType\":\"Length\"", html);
                 Assert.Contains("dorveren.companyon.unitOfMeasure", html);
+                Assert.Contains("\"LengthOptions\":\"Millimeter,Centimeter,Meter,Kilometer,Inch,Foot,Yard,Mile,Nautical mile\"", html);
+                Assert.Contains("UnitTypes={\"Unit_Types\":\"Length,Volume,Weight,Area,Temperature,Speed\",\"Length\":\"Length\"", html);
+                Assert.DoesNotContain("Options\":\"$Resources:", html);
             }
         }
 
@@ -98,7 +101,8 @@ namespace Dorveren.CompanyOn.WebParts.Tests
             }
         }
 
-        /// <summary>The parts that load their user control's markup, run as the host's command line runs them ("+key=value" sets the site's property bag).</summary>
+        /// <summary>The parts that load their user control's markup, run as the host's command line runs them ("+key=value" sets the site's property bag),
+        /// with the outside services answered.</summary>
         [Theory]
         [InlineData("<li id=\"ctl00_ctl00_uploadListItem\">Upload</li>", "ContentAssistantWebPart", "ContentManagementProfile=Default", "NumberOfSearchResultsReturned=5")]
         [InlineData("\"NoBannerConfigured\":\"\"}, dorveren.companyon.Banner.Banner", "BannerWebPart", "Industry=Retail", "BannerSet=Spring")]
@@ -110,9 +114,18 @@ namespace Dorveren.CompanyOn.WebParts.Tests
         [InlineData("<div id=\"ctl00_ctl00_GadgetToAdd\"><script src=http://gadgets.example/g.js?w=300></script></div>", "GadgetWebPart", "GadgetScript=<script src=&quot;http://gadgets.example/g.js?title=Weather&amp;w=300&quot;></script>")]
         [InlineData("\"myLocation\":\"Amsterdam\"", "MapWebPart", "MyLocation=Amsterdam")]
         [InlineData("ctl00_ctl00_embeddedBI.init(", "EmbeddedBIWebPart")]
+        [InlineData("\"languageCodes\":[\"en\",\"fr\"]", "LanguageTranslator", "+Dorveren_WebParts_BingTranslator_ClientId=client", "+Dorveren_WebParts_BingTranslator_ClientSecret=secret")]
         public void UserControlPartRendersItsMarkup(string expected, string webPart, params string[] properties)
         {
-            Assert.Contains(expected, WebPartHost.Execute(new[] { "webpart", webPart }.Concat(properties).ToArray()));
+            HttpListener services = WebServices.Host.Program.Start(ServiceHandlerTests.ServicesPrefix, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "answers", "rules.txt"), new StringWriter());
+            try
+            {
+                Assert.Contains(expected, WebPartHost.Execute(new[] { "webpart", webPart }.Concat(properties).ToArray()));
+            }
+            finally
+            {
+                services.Close();
+            }
         }
 
         public class FavoriteRow

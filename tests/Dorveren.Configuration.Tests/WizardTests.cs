@@ -32,11 +32,11 @@ namespace Dorveren.Configuration.Tests
         }
 
         [Fact]
-        public void TheWizardListsTheWebApplicationsAndDeploysAChosenSolutionToOne()
+        public void TheWizardListsTheInstalledWebApplicationAndDeploysTheInstalledSolutionToIt()
         {
-            SPWebApplication webApp = NewWebApplication();
-            SPSolution solution = new SPSolution("dorveren.workspace." + Guid.NewGuid().ToString("N") + ".wsp", Guid.NewGuid());
-            SPFarm.Local.Solutions.Add(solution);
+            // The farm as the installation leaves it, as the host the README starts the wizard through provisions it.
+            SPWebApplication webApp = global::CompanyOn.Host.Program.ProvisionFarm().WebApplication;
+            SPSolution solution = SPFarm.Local.Solutions.Single(s => s.Name == "dorveren.companyon.wsp");
             Form wizard = new DorverenConfiguration();
             wizard.Show();
             Application.DoEvents();

@@ -17,13 +17,26 @@ namespace Dorveren.ElmeRio.ADFSConfigurationTool.Tests
             return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
         }
 
-        /// <summary>Fills the realm of the end point dialog once it is open and presses its OK button.</summary>
-        private static void AnswerEndPointDialog(string realm)
+        /// <summary>
+        /// Fills the realm of the end point dialog once it is open (and picks the web application, when one is
+        /// given, from the dialog's list; the dialog is closed when that list lacks it) and presses its OK button.
+        /// </summary>
+        private static void AnswerEndPointDialog(string realm, string webApplication = null)
         {
             foreach (FrmNewEndPoint dialog in Application.OpenForms.OfType<FrmNewEndPoint>().ToList())
             {
                 dialog.BeginInvoke(new Action(() =>
                 {
+                    ComboBox webApplications = Field<ComboBox>(dialog, "cmbWebApplication");
+                    if (webApplication != null)
+                    {
+                        if (!webApplications.Items.Contains(webApplication))
+                        {
+                            dialog.Close();
+                            return;
+                        }
+                        webApplications.SelectedItem = webApplication;
+                    }
                     Field<TextBox>(dialog, "txtRealm").Text = realm;
                     Field<Button>(dialog, "btnOK").PerformClick();
                 }));
@@ -59,6 +72,30 @@ namespace Dorveren.ElmeRio.ADFSConfigurationTool.Tests
             issuer = Field<TreeView>(window, "trvADFSData").Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == issuerName);
             Assert.Equal("{[" + webApp.Url.AbsoluteUri + " , urn:sharepoint:" + host + "]}", issuer.Nodes[1].Nodes.Cast<TreeNode>().Single().Text);
             Assert.Empty(issuer.Nodes[2].Nodes.Cast<TreeNode>().Where(n => n.Text == webApp.Url.AbsoluteUri));
+            window.Dispose();
+        }
+
+        [Fact]
+        public void AddsAnEndPointForTheInstalledWorkspaceWebApplication()
+        {
+            // The farm as the installation leaves it, as the host the README starts the tool through provisions it.
+            SPWebApplication webApp = global::CompanyOn.Host.Program.ProvisionFarm().WebApplication;
+            string issuerName = "ADFS-" + Guid.NewGuid().ToString("N");
+            SPTrustedClaimTypeInformation email = new SPTrustedClaimTypeInformation("EmailAddress", "urn:email", "urn:email");
+            SPSecurityTokenServiceManager.Local.TrustedLoginProviders.Add(issuerName, "test issuer", new Uri("https://adfs.example.com/adfs/ls/"),
+                "urn:sharepoint:default", null, email, new[] { email });
+
+            Form window = new FrmADFSExistingConfigs("Advanced");
+            window.Show();
+            TreeView tree = Field<TreeView>(window, "trvADFSData");
+            tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == issuerName).Nodes[1];
+            using (var timer = new System.Windows.Forms.Timer { Interval = 500, Enabled = true })
+            {
+                timer.Tick += (sender, e) => AnswerEndPointDialog("urn:sharepoint:workspace", webApp.Url.AbsoluteUri);
+                Field<ToolStripMenuItem>(window, "NewEndPointMenuItem").PerformClick();
+            }
+
+            Assert.Equal("urn:sharepoint:workspace", SPSecurityTokenServiceManager.Local.TrustedLoginProviders[issuerName].ProviderRealms[webApp.Url]);
             window.Dispose();
         }
     }
