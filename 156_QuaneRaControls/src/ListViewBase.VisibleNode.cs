@@ -145,7 +145,7 @@ namespace QuaneRaControls
 				int first = _view.VerSB.Visible ? _view.VerSB.Position / rowHeight : 0;
 				int count = working.Height / rowHeight + 2;
 				int top = working.Top - (_view.VerSB.Visible ? _view.VerSB.Position % rowHeight : 0);
-				bool icons = _view.ShowNodeIcon && _view.IconImageList != null;
+				bool icons = _view.ShowNodeIcon && _view.IconImageList != null && _view.IconImageList.Images.Count > 0;
 				int iconWidth = icons ? _view.IconImageList.ImageSize.Width + 2 : 0;
 				int indent = _view.Indent;
 

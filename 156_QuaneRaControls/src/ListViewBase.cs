@@ -43,7 +43,8 @@ namespace QuaneRaControls
 		private bool _treeLinesForRootItem = ListViewDefaults.TreeLinesForRootItem;
 		private bool _checkBoxes = ListViewDefaults.ShowCheckBoxes;
 		private bool _showNodeIcon = ListViewDefaults.ShowNodeIcon;
-		private ImageList _iconImageList;
+		// Never null: ListViewCombo reads its image size whenever ShowNodeIcon is set.
+		private ImageList _iconImageList = new ImageList();
 		private bool _invertHierarchy = ListViewDefaults.InvertHierarchy;
 		private bool _selectParentOnCollapse = ListViewDefaults.SelectParentOnCollapse;
 		private bool _redraw = true;
@@ -865,16 +866,12 @@ namespace QuaneRaControls
 				}
 
 				var textRect = new Rectangle(vn.TextX - scroll, vn.Rect.Top, Math.Max(0, outline.Right - (vn.TextX - scroll)), vn.Rect.Height);
-				if (node.Selected && IsNodeSelected(node, 0) && IsNodeEnabled(node, 0))
-				{
-					Rectangle selRect = _fullRowSelect ? outline : textRect;
-					DrawSelection(g, node, null, false, ref selRect);
-				}
+				if (_fullRowSelect && node.Selected && IsNodeSelected(node, 0) && IsNodeEnabled(node, 0))
+					_style.DrawSelection(g, dinfo, outline);
 				DrawSpecial(g, vn, null, ref textRect);
-				DrawNodeText(g, node, null, textRect, null);
 				DrawNodeExtra(g, node, null, textRect);
-				if (node.Active)
-					_style.DrawActiveNodeFrame(g, dinfo, _fullRowSelect ? outline : textRect);
+				if (_fullRowSelect && node.Active)
+					_style.DrawActiveNodeFrame(g, dinfo, outline);
 			}
 			if (_rowLinesMode != RowLinesMode.None)
 				_style.DrawRowLine(g, dinfo, new Rectangle(outline.Left, vn.Rect.Bottom - 1, outline.Width, 0));
@@ -897,9 +894,17 @@ namespace QuaneRaControls
 					TextFormatFlags.NoPrefix | TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
 		}
 
-		/// <summary>Hook for what a derived view draws after the node text.</summary>
+		/// <summary>
+		/// Draws the node's cell of the outline (column null): its selection, text and active frame,
+		/// which DrawRow draws over the whole row with FullRowSelect. ListViewTree draws its cells itself.
+		/// </summary>
 		internal virtual void DrawNodeExtra(Graphics g, TreeNode node, ColumnNode column, Rectangle rect)
 		{
+			if (!_fullRowSelect && node.Selected && IsNodeSelected(node, 0) && IsNodeEnabled(node, 0))
+				DrawSelection(g, node, column, false, ref rect);
+			DrawNodeText(g, node, column, rect, null);
+			if (!_fullRowSelect && node.Active)
+				_style.DrawActiveNodeFrame(g, new DrawInfo(this, node, column), rect);
 		}
 
 		/// <summary>Hook for what a derived view draws into a cell before its text.</summary>

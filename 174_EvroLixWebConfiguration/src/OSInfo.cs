@@ -15,7 +15,7 @@ namespace EvroLix.WebConfiguration
 
 		public static bool IsWindows64Bit()
 		{
-			return Environment.Is64BitOperatingSystem;
+			return Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.Is64BitOperatingSystem;
 		}
 
 		public static string GetSysWOW64Folder()

@@ -47,8 +47,44 @@ namespace EvroLix.WebExpert.Tests
             Assert.Equal(1, code);
             // The automatic set-up stops where no IIS web site is found ...
             Assert.Contains("Msg no web site in iis", error);
-            // ... and the environment analysis that follows reports IIS 7's administration assembly as absent.
+            // ... and the environment analysis that follows reports IIS 7's administration assembly as absent,
+            // in 174's words (its Strings), not by the message's ID.
             Assert.Contains("MicrosoftWebManagementAssemblyNotFoundException", error);
+            Assert.Contains("Iis iis7 msg microsoft memory management not found", error);
+        }
+
+        [Fact]
+        public void WizardOpens()
+        {
+            // Mono reports this kernel (6.x) as Windows 6, so the wizard checks IIS 7's components under the
+            // InetStp key; Mono's machine registry here holds that key without them.
+            string registry = Path.Combine(Path.GetTempPath(), "webexpert-registry-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(registry, "LocalMachine", "software", "microsoft", "inetstp", "components"));
+            string exe = Path.Combine(Path.GetDirectoryName(typeof(CommandLineTests).Assembly.Location), "EvroLix.WebExpert.exe");
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" ConfigMode=Wizard")
+            {
+                UseShellExecute = false,
+                RedirectStandardError = true,
+            };
+            start.EnvironmentVariables["MONO_IOMAP"] = "all";
+            start.EnvironmentVariables["MONO_REGISTRY_PATH"] = registry;
+            try
+            {
+                using (Process process = Process.Start(start))
+                {
+                    var stderr = process.StandardError.ReadToEndAsync();
+                    // The wizard is a dialog: the tool runs until the user closes it.
+                    bool ended = process.WaitForExit(15000);
+                    if (!ended)
+                        process.Kill();
+                    process.WaitForExit();
+                    Assert.False(ended, stderr.Result);
+                }
+            }
+            finally
+            {
+                Directory.Delete(registry, true);
+            }
         }
 
         [Fact]

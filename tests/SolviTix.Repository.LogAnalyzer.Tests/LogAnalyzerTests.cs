@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -36,8 +37,34 @@ namespace SolviTix.Repository.LogAnalyzer.Tests
             return null;
         }
 
+        /// <summary>The user clicks the filter row's cell in the given column, opens its drop-down and clicks the value.</summary>
+        private static void Pick(ListViewTree filterRow, int columnIndex, string value)
+        {
+            int x = Enumerable.Range(0, columnIndex).Sum(i => filterRow.Columns[i].Width) + filterRow.Columns[columnIndex].Width / 2;
+            Click(filterRow, new Point(x, filterRow.RowHeight / 2));
+            ListViewCombo combo = filterRow.Controls.OfType<ListViewCombo>().Single(c => c.Visible);
+            Click(combo, new Point(combo.Width / 2, combo.Height / 2));
+            Control list = Application.OpenForms.Cast<Form>().Single(f => f.Visible && f.Controls.Count == 1 && f.Controls[0] is ListViewBase).Controls[0];
+            int row = combo.UsedDocument.RootNode.GetChilds(false).Cast<ITreeNode>().ToList().FindIndex(n => n.Text == value);
+            Click(list, new Point(list.Width / 2, 1 + row * combo.RowHeight + combo.RowHeight / 2));
+        }
+
+        private static void Click(Control control, Point location)
+        {
+            var click = new MouseEventArgs(MouseButtons.Left, 1, location.X, location.Y, 0);
+            Invoke(control, "OnMouseDown", click);
+            Invoke(control, "OnMouseUp", click);
+            control.Refresh();
+            Application.DoEvents();
+        }
+
+        private static void Invoke(Control control, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+        }
+
         [Fact]
-        public void LogFileOfTheTextSinkIsShownAndFilteredByLevel()
+        public void LogFileOfTheTextSinkIsShownAndFilteredBySeverityAndUser()
         {
             // The log file as the log service's text sink writes it.
             Directory.CreateDirectory(_folder);
@@ -45,6 +72,7 @@ namespace SolviTix.Repository.LogAnalyzer.Tests
             sink.Write(new LogObject("host", "designer", 12, "anna", 100, false, LogLevelType.Info, "repository opened"));
             sink.Write(new LogObject("host", "designer", 12, "anna", 101, false, LogLevelType.Warning, "slow query"));
             sink.Write(new LogObject("host", "designer", 12, "anna", 102, false, LogLevelType.Error, "connection lost"));
+            sink.Write(new LogObject("host", "designer", 12, "ben", 103, false, LogLevelType.Error, "disk full"));
             sink.Flush();
             string file = Path.Combine(_folder, "service" + TextPoolSink.Const_FileExtension);
 
@@ -83,16 +111,14 @@ namespace SolviTix.Repository.LogAnalyzer.Tests
                 answer.Dispose();
 
                 ListViewTree entries = (ListViewTree)mainType.GetField("lvEntries", Private).GetValue(main);
-                Assert.Equal("Log - 3 entries", entries.CaptionText);
+                Assert.Equal("Log - 4 entries", entries.CaptionText);
 
-                // Choosing Error in the level column of the filter row.
+                // Choosing Error in the Severity cell of the filter row, then anna in its User cell.
                 object filterAll = mainType.GetField("_filterAll", Private).GetValue(main);
-                ITreeNodeExt2 filterRow = (ITreeNodeExt2)filterAll.GetType().GetField("_node", Private).GetValue(filterAll);
-                int levelColumn = entries.RootColumnID;
-                FilterValue error = filterRow.GetComboItems(levelColumn).Cast<FilterValue>().Single(v => v.ToString() == "Error");
-                filterRow.SetComboSelectedItem(levelColumn, error);
-                filterAll.GetType().GetMethod("OnNodeEdited", Private).Invoke(filterAll, new object[] { null, new ListControlTreeEventArgs(filterRow, levelColumn) });
-
+                ListViewTree filterRow = (ListViewTree)filterAll.GetType().GetField("_view", Private).GetValue(filterAll);
+                Pick(filterRow, 0, "Error");
+                Assert.Equal("Log - 2 entries", entries.CaptionText);
+                Pick(filterRow, 2, "anna");
                 Assert.Equal("Log - 1 entries", entries.CaptionText);
                 ITreeNode shown = entries.UsedDocument.RootNode.GetChilds(false).Cast<ITreeNode>().Single(n => n.Visible);
                 Assert.Equal("connection lost", (string)shown.UserData.GetType().GetProperty("Message").GetValue(shown.UserData));

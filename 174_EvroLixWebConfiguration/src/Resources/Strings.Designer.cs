@@ -30,6 +30,8 @@ namespace EvroLix.WebConfiguration.Resources {
             get {
                 if (object.ReferenceEquals(resourceMan, null)) {
                     global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("EvroLix.WebConfiguration.Resources.Strings", typeof(Strings).Assembly);
+                    // The set's keys are lower case, as EvroLix.WebConfiguration.Strings looks its IDs up.
+                    temp.IgnoreCase = true;
                     resourceMan = temp;
                 }
                 return resourceMan;

@@ -30,7 +30,7 @@ namespace QuaneRaControls.Styles.SafeResources
 			get
 			{
 				// Non-solid pens report Color.Empty.
-				return Object.Brush.GetType() == typeof(SolidBrush) ? Object.Color : Color.Empty;
+				return Object.PenType == PenType.SolidColor ? Object.Color : Color.Empty;
 			}
 
 			[SuppressMessage("Microsoft.Usage", "CA9998:AccessMutableWithoutCopyingOrLockingField")]
