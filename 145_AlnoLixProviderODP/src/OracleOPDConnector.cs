@@ -794,7 +794,7 @@ namespace AlnoLix.ProviderODP
         /// </summary>
         /// <param name="Sql"></param>
         /// <returns></returns>
-        public DataTable RunSql(string Sql)
+        public DataTable RunSql(string Sql, params object[] Values)
         {
             // Sql must not be null. Unlike RunSqlVoid, Replace is called outside the try and its
             // exception is not wrapped.
@@ -808,7 +808,7 @@ namespace AlnoLix.ProviderODP
             try
             {
                 Adapter = new OracleDataAdapter();
-                Adapter.SelectCommand = new OracleCommand(pSql, m_Connection);
+                Adapter.SelectCommand = CreateCommand(pSql, Values);
                 Adapter.SelectCommand.CommandTimeout = GetCommandTimeout();
                 Adapter.Fill(result);
             }
@@ -837,7 +837,7 @@ namespace AlnoLix.ProviderODP
         /// </summary>
         /// <param name="Sql"></param>
         /// <returns></returns>
-        public object RunSqlScalar(string Sql)
+        public object RunSqlScalar(string Sql, params object[] Values)
         {
             object result = null;
 
@@ -845,7 +845,7 @@ namespace AlnoLix.ProviderODP
             try
             {
                 string pSql = Sql.Replace("#NOLOCKHINT#", NoLockHint);
-                Command = new OracleCommand(pSql, m_Connection);
+                Command = CreateCommand(pSql, Values);
                 Command.CommandTimeout = GetCommandTimeout();
                 result = Command.ExecuteScalar();
             }
@@ -867,6 +867,26 @@ namespace AlnoLix.ProviderODP
                 }
             }
             return result;
+        }
+
+        /// <summary>
+        /// The command of a statement whose {0}, {1}, ... stand for the values, bound as the parameters :p0, :p1, ...
+        /// </summary>
+        private OracleCommand CreateCommand(string Sql, object[] Values)
+        {
+            if (Values.Length == 0)
+                return new OracleCommand(Sql, m_Connection);
+            string[] marks = new string[Values.Length];
+            OracleCommand Command = new OracleCommand();
+            Command.BindByName = true;
+            for (int i = 0; i < Values.Length; i++)
+            {
+                marks[i] = ":p" + i;
+                Command.Parameters.Add("p" + i, Values[i]);
+            }
+            Command.CommandText = string.Format(Sql, marks);
+            Command.Connection = m_Connection;
+            return Command;
         }
 
         public void RunSqlVoid(string Sql)

@@ -12,6 +12,8 @@ namespace Oracle.DataAccess.Client
     {
         private readonly OracleParameterCollection _parameters = new OracleParameterCollection();
 
+        public bool BindByName { get; set; }
+
         public OracleCommand() : this(null, null)
         {
         }

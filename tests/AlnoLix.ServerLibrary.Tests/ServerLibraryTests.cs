@@ -1,6 +1,12 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerLibrary;
 using AlnoLix.ServerLibrary.SSO;
 using Xunit;
@@ -41,6 +47,70 @@ namespace AlnoLix.ServerLibrary.Tests
 
             // With the policy switched off every password passes.
             Policy(true).ValidatePassword("a", "a");
+        }
+
+        [Fact]
+        public void CasSessionOfTheLogonTicketHandsOutProxyTicketsThroughOneProxyGrantingTicket()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            // The CAS server and the ticket receptor on this machine, answering as CAS does.
+            List<string> requests = new List<string>();
+            HttpListener server = new HttpListener();
+            server.Prefixes.Add("http://localhost:" + port + "/");
+            server.Start();
+            Thread serving = new Thread(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext context;
+                    try { context = server.GetContext(); }
+                    catch (Exception) { return; }
+                    string path = context.Request.Url.AbsolutePath;
+                    var query = context.Request.QueryString;
+                    lock (requests) requests.Add(path);
+                    string answer = string.Empty;
+                    if (path == "/cas/proxyValidate" && query["ticket"] == "PT-LOGON" && query["pgtUrl"] == "http://localhost:" + port + "/proxyTicketReceptor/save")
+                        answer = "<cas:serviceResponse><cas:authenticationSuccess><cas:proxyGrantingTicket>PGTIOU-1</cas:proxyGrantingTicket></cas:authenticationSuccess></cas:serviceResponse>";
+                    else if (path == "/proxyTicketReceptor/retrieve" && query["pgtIou"] == "PGTIOU-1")
+                        answer = "<cas:proxySuccess><cas:proxyGrantingTicket>PGT-1</cas:proxyGrantingTicket></cas:proxySuccess>";
+                    else if (path == "/cas/proxy" && query["pgt"] == "PGT-1")
+                        answer = "<cas:serviceResponse><cas:proxySuccess><cas:proxyTicket>PT-" + query["targetService"] + "</cas:proxyTicket></cas:proxySuccess></cas:serviceResponse>";
+                    byte[] body = Encoding.UTF8.GetBytes(answer);
+                    context.Response.ContentLength64 = body.Length;
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            });
+            serving.IsBackground = true;
+            serving.Start();
+            try
+            {
+                CASSettings settings = new CASSettings
+                {
+                    CasProtocol = "http", CasServerName = "localhost", CasPort = port.ToString(),
+                    CasBrokerProtocol = "http", CasBrokerServerName = "localhost", CasBrokerPort = port.ToString(),
+                    SecurityVersion = SecurityVersionEnum.Security23x,
+                };
+                // The SSO provider's settings and the provider ticket (version~ST~PT~TGT) its CAS logon left.
+                CAS session = new CAS(settings.Serialize(), "1~ST-LOGON~PT-LOGON~TGT-LOGON");
+
+                Assert.Equal("PT-PMDataProvider", session.GetProxyTicket("PMDataProvider"));
+                Assert.Equal("PT-DataServices", session.GetProxyTicket("DataServices"));
+                lock (requests)
+                {
+                    // The proxy granting ticket is fetched once for the session.
+                    Assert.Equal(1, requests.FindAll(r => r == "/proxyTicketReceptor/retrieve").Count);
+                }
+            }
+            finally
+            {
+                server.Stop();
+                serving.Join(5000);
+            }
         }
 
         [Fact]

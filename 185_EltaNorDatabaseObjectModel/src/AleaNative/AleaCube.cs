@@ -94,10 +94,53 @@ namespace EltaNor.DatabaseObjectModel.AleaNative
         public bool AleaWriteValue(IList<string> memberNames, string strValue) { return false; }
         public bool AleaSplashValue(int iAllocationMode, List<string> memberNames, List<string> sourceCells, string strValue) { return false; }
 
-        public bool IsItDataMember(string member) { return false; }
-        public bool ValidateMember(string member) { return false; }
-        public bool ValidateMember(string member, string dimension, string hier, IOlapMemberInfo info) { return false; }
-        public bool IsMemberUniqueName(string memberUniqueName) { return false; }
+        /// <summary>
+        /// The cube's row of the member (0 name, 1 caption, 2 level, 3 parent, 4 parent level,
+        /// 5 children), looked up in the dimension or, without one, in every dimension of the cube;
+        /// null when there is none or the database is not connected.
+        /// </summary>
+        private ISchemaRow Member(string member, string dimension)
+        {
+            ISchemaRow row;
+            return database.Connection.GetMember(UniqueName, dimension, member, out row) ? row : null;
+        }
+
+        /// <summary>
+        /// As Cube decides it: the member and its data member are two members, which a member with
+        /// children has.
+        /// </summary>
+        public bool IsItDataMember(string member)
+        {
+            ISchemaRow row = Member(member, null);
+            return row != null && row.Int32(5) > 0;
+        }
+
+        public bool ValidateMember(string member)
+        {
+            return Member(member, null) != null;
+        }
+
+        /// <summary>
+        /// The row carries no hierarchy, so the member is looked up in the dimension only.
+        /// </summary>
+        public bool ValidateMember(string member, string dimension, string hier, IOlapMemberInfo info)
+        {
+            ISchemaRow row = Member(member, dimension);
+            if (row == null)
+                return false;
+            info.caption = row[1];
+            info.level = row.Int64(2);
+            info.childrenCardinality = row.Int64(5);
+            info.parentLevelNumber = row.Int64(4);
+            info.parentName = row[3];
+            return true;
+        }
+
+        public bool IsMemberUniqueName(string memberUniqueName)
+        {
+            ISchemaRow row = Member(memberUniqueName, null);
+            return row != null && String.Compare(row[0], memberUniqueName) == 0;
+        }
 
         public bool GetMemberUNamefromCaption(string memberCaption, out string memberUName, out string hierarchyUName)
         {

@@ -45,10 +45,11 @@ namespace AlnoLix.ServerAPI.Provider
 		Guid RegisterInternalSsoUser(string UserName, string AuthobjIDs, Guid NewObjectID);
 		DataTable ListOfObjects(string ObjectVersion, EInititializeType type);
 		/// <summary>
-		/// Raw SQL variants by result type: table, single value, or none.
+		/// Raw SQL variants by result type: table, single value, or none. {0}, {1}, ... in the SQL of the first two
+		/// stand for the values, which the connector binds as parameters.
 		/// </summary>
-		DataTable RunSql(string Sql);
-		object RunSqlScalar(string Sql);
+		DataTable RunSql(string Sql, params object[] Values);
+		object RunSqlScalar(string Sql, params object[] Values);
 		void RunSqlVoid(string Sql);
 		void InsertCultureInfos();
 		DataTable CallPermissionstoDataTable(string PermissionTypeID, string UserID);

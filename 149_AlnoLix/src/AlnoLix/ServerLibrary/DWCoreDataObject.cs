@@ -21,6 +21,7 @@ namespace AlnoLix.ServerLibrary
 
         private DWCoreFastLoad m_FastLoad;
         private SsoProviderManager m_SsoProviders;
+        private CAS m_CAS;
 
         public DWCoreDataObject()
         {
@@ -82,6 +83,35 @@ namespace AlnoLix.ServerLibrary
                 return false;
             UpdateProperty(SsoManualUser, user["ID"].ToString(), "Password", CodePassword(user, NewPassword));
             return true;
+        }
+
+        /// <summary>
+        /// The ids of the objects of DependentType that refer to the object by one of the child
+        /// properties the repository's dependencies (sObjDep) name between the two types.
+        /// </summary>
+        private string[] GetDependentIDs(string ObjectType, string DependentType, Guid ObjectID)
+        {
+            CheckState();
+            List<string> result = new List<string>();
+            using (DataTable properties = Connections.Execute("SELECT cp.Name "
+                + "FROM sObjType po #NOLOCKHINT#, sObjDep #NOLOCKHINT#, sObjProp cp #NOLOCKHINT#, sObjType co #NOLOCKHINT#, sVersion #NOLOCKHINT#, sVerObjType #NOLOCKHINT# "
+                + "WHERE (po.IDObjType = sObjDep.IDObjTypeParent) AND (sObjDep.IDObjPropChild = cp.IDObjProp) AND (cp.IDObjType = co.IDObjType) "
+                + "AND (sVersion.IDVersion = sVerObjType.IDVersion) AND (sVerObjType.IDObjType = co.IDObjType) "
+                + "AND (sVersion.Name = {0}) AND (po.Name = {1}) AND (co.Name = {2})", Version(), ObjectType, DependentType))
+            {
+                foreach (DataRow property in properties.Rows)
+                {
+                    using (DataTable objects = SelectObjects(DependentType, "@@" + property[0] + "='" + ObjectID.ToString().ToUpperInvariant() + "'", string.Empty, false))
+                    {
+                        foreach (DataRow row in objects.Rows)
+                        {
+                            if (!result.Contains(row["ID"].ToString()))
+                                result.Add(row["ID"].ToString());
+                        }
+                    }
+                }
+            }
+            return result.ToArray();
         }
 
         /// <summary>
@@ -262,14 +292,15 @@ namespace AlnoLix.ServerLibrary
         public bool IsObjectStatic(string ObjectID)
         {
             CheckState();
-            // Only the id's Guid form enters the statement.
-            object result = Connections.ExecuteScalar("select IDObject from sObjStatic #NOLOCKHINT# where (IDObject = '" + new Guid(ObjectID).ToString().ToUpperInvariant() + "')");
+            object result = Connections.ExecuteScalar("select IDObject from sObjStatic #NOLOCKHINT# where (IDObject = {0})", new Guid(ObjectID).ToString().ToUpperInvariant());
             return result != null && !(result is DBNull) && result.ToString().Length > 0;
         }
 
         public bool IsObjectInitial(string ObjectID)
         {
-            throw new NotSupportedException("IsObjectInitial");
+            CheckState();
+            object result = Connections.ExecuteScalar("select IDObject from sObjInitial #NOLOCKHINT# where (IDObject = {0})", new Guid(ObjectID).ToString().ToUpperInvariant());
+            return result != null && !(result is DBNull) && result.ToString().Length > 0;
         }
 
         public string GetNameOfObjectID(string ObjectType, string ObjectID)
@@ -323,9 +354,18 @@ namespace AlnoLix.ServerLibrary
             return Connections.CallModelRolestoDataTable(ModelID, AuthorizationObjectID);
         }
 
+        /// <summary>
+        /// The active groups (column ID) the repository's users of the authorization object are
+        /// assigned to (cAuthObjUser), the authorization object itself left out.
+        /// </summary>
         public DataTable GetAuthorizationGroups(string AuthorizationObjectID)
         {
-            throw new NotSupportedException("GetAuthorizationGroups");
+            CheckState();
+            return Connections.Execute("select distinct g.IDAuthObj as ID "
+                + "from cAuthObj a #NOLOCKHINT#, cUser u #NOLOCKHINT#, cAuthObjUser au #NOLOCKHINT#, cAuthObj g #NOLOCKHINT# "
+                + "where (a.IDAuthObj = {0}) and (Upper(u.Name) = Upper(a.Identifier) or u.IDUser = a.IDAuthObj) "
+                + "and (au.IDUser = u.IDUser) and (au.IDAuthObj = g.IDAuthObj) and (g.IDAuthObj <> a.IDAuthObj) and (g.Active = 1)",
+                AuthorizationObjectID.ToUpperInvariant());
         }
 
         public DataTable GetModelPermissions(string ModelID, string PermissionTypeID)
@@ -521,27 +561,39 @@ namespace AlnoLix.ServerLibrary
 
         public string[] GetDependentReportIDs(Guid reportID)
         {
-            throw new NotSupportedException("GetDependentReportIDs");
+            return GetDependentIDs("ReportingReport", "ReportingReport", reportID);
         }
 
         public string[] GetDependentBookIDs(Guid reportID)
         {
-            throw new NotSupportedException("GetDependentBookIDs");
+            return GetDependentIDs("ReportingReport", "ReportingBook", reportID);
         }
 
         public string[] GetDependentScheduleIDsForReport(Guid reportID)
         {
-            throw new NotSupportedException("GetDependentScheduleIDsForReport");
+            return GetDependentIDs("ReportingReport", "ReportingSchedule", reportID);
         }
 
         public string[] GetDependentScheduleIDsForBook(Guid bookID)
         {
-            throw new NotSupportedException("GetDependentScheduleIDsForBook");
+            return GetDependentIDs("ReportingBook", "ReportingSchedule", bookID);
         }
 
+        /// <summary>
+        /// A proxy ticket for the service from the CAS session of the logged-on ticket: its SSO
+        /// provider's settings and the provider ticket the CAS logon left in it.
+        /// </summary>
         public string CasProxyTicket(string service)
         {
-            throw new NotSupportedException("CasProxyTicket");
+            CheckState();
+            if (m_CAS == null)
+            {
+                AuthenticationTicket ticket = TicketFormatter.Deserialize(m_Ticket);
+                SsoProvider provider = new SsoProvider(SsoProviders, ticket.SsoProviderType);
+                provider.Load();
+                m_CAS = new CAS(provider.Configuration, ticket.SsoProviderTicket);
+            }
+            return m_CAS.GetProxyTicket(service);
         }
 
         #endregion

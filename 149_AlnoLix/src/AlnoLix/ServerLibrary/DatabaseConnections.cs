@@ -1324,6 +1324,22 @@ namespace AlnoLix.ServerLibrary
             return retValue;
         }
 
+        /// <summary>
+        /// As Execute; {0}, {1}, ... in Sql stand for the values, which connector 0 binds as parameters.
+        /// </summary>
+        public DataTable Execute(string Sql, params object[] Values)
+        {
+            return m_arrConnectors[0].RunSql(Sql, Values);
+        }
+
+        /// <summary>
+        /// As ExecuteScalar; {0}, {1}, ... in Sql stand for the values, which connector 0 binds as parameters.
+        /// </summary>
+        public object ExecuteScalar(string Sql, params object[] Values)
+        {
+            return m_arrConnectors[0].RunSqlScalar(Sql, Values);
+        }
+
 		/// <summary>
 		/// Writes run on every connector, not only slot 0, so all databases receive the change.
 		/// </summary>

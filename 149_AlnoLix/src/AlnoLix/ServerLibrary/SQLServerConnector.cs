@@ -801,6 +801,86 @@ namespace AlnoLix.ServerLibrary
         }
 
         /// <summary>
+        /// As RunSql; {0}, {1}, ... in Sql stand for the values, bound as the parameters @p0, @p1, ...
+        /// </summary>
+        public DataTable RunSql(string Sql, params object[] Values)
+        {
+            if (Values.Length == 0)
+                return RunSql(Sql);
+            DataTable Table = new DataTable();
+
+            SqlDataAdapter Adapter = new SqlDataAdapter();
+
+            try
+            {
+                Adapter.SelectCommand = CreateCommand(Sql, Values);
+
+                Retrieve(ref Adapter, ref Table);
+            }
+            catch (SqlException ex)
+            {
+                AlnoLix.Tools.DWCoreDatabaseException exception = new AlnoLix.Tools.DWCoreDatabaseException(ex);
+                throw exception;
+            }
+            catch (Exception ex)
+            {
+                AlnoLix.Tools.DWCoreException exception = new AlnoLix.Tools.DWCoreException(ex.Message, new object[] { ex });
+                throw exception;
+            }
+            finally
+            {
+                Adapter.Dispose();
+            }
+
+            return Table;
+        }
+
+        /// <summary>
+        /// As RunSqlScalar; {0}, {1}, ... in Sql stand for the values, bound as the parameters @p0, @p1, ...
+        /// </summary>
+        public object RunSqlScalar(string Sql, params object[] Values)
+        {
+            if (Values.Length == 0)
+                return RunSqlScalar(Sql);
+            object result = null;
+
+            try
+            {
+                using (SqlCommand Cmd = CreateCommand(Sql, Values))
+                {
+                    result = this.RetrieveScalar(Cmd);
+                }
+            }
+            catch (SqlException ex)
+            {
+                AlnoLix.Tools.DWCoreDatabaseException exception = new AlnoLix.Tools.DWCoreDatabaseException(ex);
+                throw exception;
+            }
+            catch (Exception ex)
+            {
+                AlnoLix.Tools.DWCoreException exception = new AlnoLix.Tools.DWCoreException(ex.Message, new object[] { ex });
+                throw exception;
+            }
+
+            return result;
+        }
+
+        private SqlCommand CreateCommand(string Sql, object[] Values)
+        {
+            SqlCommand Cmd = new SqlCommand();
+            string[] marks = new string[Values.Length];
+            for (int i = 0; i < Values.Length; i++)
+            {
+                marks[i] = "@p" + i;
+                Cmd.Parameters.AddWithValue(marks[i], Values[i]);
+            }
+            Cmd.CommandText = string.Format(Sql, marks).Replace("#NOLOCKHINT#", this.NoLockHint);
+            Cmd.Connection = m_Connection;
+            Cmd.CommandTimeout = this.GetCommandTimeout();
+            return Cmd;
+        }
+
+        /// <summary>
         /// Run simple SQL statement without returning any object
         /// </summary>
         /// <param name="Sql">SQL-Statement</param>
