@@ -9,8 +9,9 @@ namespace AlnoLix.Tools
   /// <summary>
   /// The data encryption behind every AlnoLix.DWCryptography front, which finds this type by name
   /// and calls its static methods through reflection, looked up by name alone (so no name has an
-  /// overload). Two-way: AES-256-CBC with a random IV and an HMAC-SHA256 tag, under a key fixed in
-  /// this class, written as Base64 (7-bit ASCII, so the AsASCII names give the same form).
+  /// overload). Two-way: AES-256-CBC with a random IV and an HMAC-SHA256 tag, under the key that
+  /// ZalneZa.Common.CryptographyInternal derives (both read the same stored data, such as the shared
+  /// "Service Configurations" key), written as Base64 (7-bit ASCII, so the AsASCII names give the same form).
   /// One-way and passwords: PBKDF2 salted with the additional string or the user, as upper-case hex.
   /// The Code* results end with the marker the fronts name.
   /// </summary>
@@ -26,7 +27,7 @@ namespace AlnoLix.Tools
     private static byte[] DeriveKey(string purpose)
     {
       using (SHA256 sha = SHA256.Create())
-        return sha.ComputeHash(Encoding.UTF8.GetBytes("AlnoLix.Tools.DWCryptographyInternal/" + purpose));
+        return sha.ComputeHash(Encoding.UTF8.GetBytes("ZalneZa.Common.CryptographyInternal/" + purpose));
     }
 
     #region Two way

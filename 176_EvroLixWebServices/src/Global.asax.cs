@@ -19,6 +19,7 @@ namespace EvroLix.WebServices
 
         protected void Application_Start(Object sender, EventArgs e)
         {
+            new WebServicesApplicationContext();
             try
             {
                 object section = WebConfigurationManager.GetSection("microsoft.identityModel");
@@ -234,6 +235,7 @@ namespace EvroLix.WebServices
             }
 
             IFSProvider.FreeThreadResources();
+            ZalneZa.Common.Application.ApplicationContext.Close();
         }
 
         protected void Session_Start(Object sender, EventArgs e)

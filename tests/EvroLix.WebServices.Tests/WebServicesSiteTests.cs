@@ -4,6 +4,10 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
+using AlnoLix.LogAPI;
+using AlnoLix.Tools.Configuration;
+using Process = System.Diagnostics.Process;
 using Xunit;
 
 namespace EvroLix.WebServices.Tests
@@ -31,12 +35,18 @@ namespace EvroLix.WebServices.Tests
             Stop(host);
         }
 
-        public static Process Serve(string site, int port)
+        /// <summary>Serves the site; configHome, where given, is the user's configuration folder (XDG_CONFIG_HOME) of the site's process.</summary>
+        public static Process Serve(string site, int port, string configHome = null)
         {
-            Process process = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "WebSite.Host.exe") + "\" \"" + site + "\" " + port)
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(Bin, "WebSite.Host.exe") + "\" \"" + site + "\" " + port)
             {
                 UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true
-            });
+            };
+            if (configHome != null)
+            {
+                start.EnvironmentVariables["XDG_CONFIG_HOME"] = configHome;
+            }
+            Process process = Process.Start(start);
             var line = process.StandardOutput.ReadLineAsync();
             Assert.True(line.Wait(60000) && (line.Result ?? string.Empty).StartsWith("Serving"), "the site host did not start");
             return process;
@@ -136,6 +146,50 @@ namespace EvroLix.WebServices.Tests
             HttpWebResponse load = WebServicesSite.Send(site.Url + "empty.aspx?LoadReport=" + Guid.NewGuid(), session);
             Assert.Equal(HttpStatusCode.Found, load.StatusCode);
             Assert.Equal("/ErrorPage.htm?errorMessage=" + Uri.EscapeDataString(global::Resources.Strings.Ex_MISOVWEBDCOMCreationException), load.Headers["Location"]);
+        }
+
+        [Fact]
+        public void LogonToARegisteredRepositoryReachesItsConnectionErrorInTheSitesLog()
+        {
+            string home = Path.Combine(Path.GetTempPath(), "EvroLixWebServices." + Guid.NewGuid().ToString("N"));
+            string logs = Path.Combine(home, "logs");
+            string name = "Sales" + Guid.NewGuid().ToString("N");
+            Directory.CreateDirectory(logs);
+            // The site's process is no server process here, so its log is the user's configuration's: a text file of every entry.
+            // The registrations it reads are the machine's: a SQL Server repository, and SQL Server is not here.
+            var configuration = new DWCoreConfiguration(Path.Combine(home, "TORVODEX", "DWCore", "5.1"), null);
+            configuration.UserConfiguration.Log.Sinks.TextFileSink = new TextFileSink("EvroLixWebServices", logs, 2, 1);
+            var all = new Filter("All", "every entry", LogLevelType.Debug, LogType.TextFilePool) { Enabled = true };
+            all.IDs.Add(new ID(0, int.MaxValue));
+            configuration.UserConfiguration.Log.Filters.Add(all);
+            configuration.UserConfiguration.Save();
+            configuration.MachineConfiguration.Registrations.Add(name, ConfigurationFactory.CreateDatabase(name, DatabaseProviderType.SqlServer2000,
+                "Data Source=localhost;Initial Catalog=Sales;User ID=sa;Password=secret"));
+            configuration.MachineConfiguration.Save();
+            int port = WebServicesSite.FreePort();
+            Process host = WebServicesSite.Serve(Path.Combine(WebServicesSite.Root, "176_EvroLixWebServices"), port, home);
+            try
+            {
+                string logon = WebServicesSite.Read(WebServicesSite.Send("http://localhost:" + port + "/Handlers/1.0/QueryMetaData.ashx?MetaDataRequest.Logon=" + Uri.EscapeDataString(
+                    "{\"Repository\":\"" + name + "\",\"Project\":\"Planning\",\"ReportCatalog\":\"Reports\",\"Authentication\":\"Basic\",\"UserName\":\"alice\",\"Password\":\"secret\"}"), new CookieContainer()));
+                Assert.Contains("\"MetaDataResponse.Exception\":{", logon);
+
+                // The log router writes its file within seconds; the repository is missing for its own connection's error.
+                string log = string.Empty, file = Path.Combine(logs, "EvroLixWebServices.txt");
+                for (int i = 0; i < 60 && !log.Contains(name); i++)
+                {
+                    Thread.Sleep(500);
+                    log = File.Exists(file) ? File.ReadAllText(file) : string.Empty;
+                }
+                Assert.Contains("The repository " + name + " is missing. ---> AlnoLix.Tools.DWCoreException", log);
+            }
+            finally
+            {
+                WebServicesSite.Stop(host);
+                configuration.MachineConfiguration.Registrations.Remove(name);
+                configuration.MachineConfiguration.Save();
+                Directory.Delete(home, true);
+            }
         }
 
         [Fact]

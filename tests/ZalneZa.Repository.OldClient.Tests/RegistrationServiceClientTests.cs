@@ -85,6 +85,27 @@ namespace ZalneZa.Repository.OldClient.Tests
             }
         }
 
+        [Fact]
+        public void AServiceConfigurationTheClientAddsIsReadWithItsAdministratorByTheAlnoLixToolsConfiguration()
+        {
+            var client = new ClientConfiguration(Path.Combine(_folder, "user"), Path.Combine(_folder, "machine"), new Callback());
+            string name = "Service" + Guid.NewGuid().ToString("N");
+            IRepositoryConfiguration service = client.AddConfiguration(ConfigurationScope.Service, name, "Registration service", "http://localhost:" + _port);
+            try
+            {
+                service.SetAdministrationAccess("Administrator", string.Empty);
+                service.Save();
+
+                // The repository tools (150, as the admin snap-in and the servers read it) decode the shared entry's credentials.
+                var tools = new AlnoLix.Tools.Configuration.DWCoreConfiguration(Path.Combine(_folder, "tools-user"), Path.Combine(_folder, "tools-machine"));
+                Assert.Equal("Administrator", tools.GetConfiguration(AlnoLix.Tools.Configuration.ConfigurationScope.Service, name).AdminUserName);
+            }
+            finally
+            {
+                client.RemoveConfiguration(ConfigurationScope.Service, name, false);
+            }
+        }
+
         private IRepositoryConfiguration Reload(string name)
         {
             var client = new ClientConfiguration(Path.Combine(_folder, "user"), Path.Combine(_folder, "machine"), new Callback());
