@@ -31,6 +31,7 @@ namespace AlnoLix.Admin.SnapIn
 		{            
 			try
 			{                                                
+				new SnapinApplicationContext();
 				// set UI culture
                 SnapinEnvironment.Singleton.SetUICulture(SnapinEnvironment.Singleton.CurrentStoredUICulture);
 				// set help path
@@ -94,6 +95,7 @@ namespace AlnoLix.Admin.SnapIn
             {            
                 LogRouter.Singleton.Close();            
             }
+            ZalneZa.Common.Application.ApplicationContext.Close();
         }
 
         #region private

@@ -42,12 +42,6 @@ namespace AdminSnapIn.Host
                     using (RegistryKey key = Registry.LocalMachine.CreateSubKey(SnapinEnvironment.Singleton.AdministrationExtensionsRegistryKey))
                         key.SetValue(Path.GetFileNameWithoutExtension(args[i + 1]), Path.GetFullPath(args[i + 1]));
                 }
-                if (args[i] == "register" && i + 2 < args.Length && !DWCoreConfiguration.Singleton.UserConfiguration.Registrations.Any(r => r.Name == args[i + 1]))
-                {
-                    IRepositoryConfiguration user = DWCoreConfiguration.Singleton.UserConfiguration;
-                    user.Registrations.Add(args[i + 1], ConfigurationFactory.CreateDatabase("primary", DatabaseProviderType.SqlServer2000, args[i + 2]));
-                    user.Save();
-                }
             }
             SnapinEnvironment.Singleton.Messages.ShowMessages = false;
             Timer dialogWatch = new Timer();
@@ -55,6 +49,16 @@ namespace AdminSnapIn.Host
             dialogWatch.Tick += delegate { CancelDialogs(); };
             dialogWatch.Start();
             s_snapin = new DWCoreSnapin();
+            // The repository configuration is read within the snap-in's application context, which it creates.
+            for (int i = 0; i + 2 < args.Length; i++)
+            {
+                if (args[i] == "register" && !DWCoreConfiguration.Singleton.UserConfiguration.Registrations.Any(r => r.Name == args[i + 1]))
+                {
+                    IRepositoryConfiguration user = DWCoreConfiguration.Singleton.UserConfiguration;
+                    user.Registrations.Add(args[i + 1], ConfigurationFactory.CreateDatabase("primary", DatabaseProviderType.SqlServer2000, args[i + 2]));
+                    user.Save();
+                }
+            }
             PrintMessages();
             Console.WriteLine("Snap-in: " + s_snapin.RootNode.DisplayName);
             int exitCode = 0;

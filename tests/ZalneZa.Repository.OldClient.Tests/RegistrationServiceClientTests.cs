@@ -99,6 +99,18 @@ namespace ZalneZa.Repository.OldClient.Tests
                 // The repository tools (150, as the admin snap-in and the servers read it) decode the shared entry's credentials.
                 var tools = new AlnoLix.Tools.Configuration.DWCoreConfiguration(Path.Combine(_folder, "tools-user"), Path.Combine(_folder, "tools-machine"));
                 Assert.Equal("Administrator", tools.GetConfiguration(AlnoLix.Tools.Configuration.ConfigurationScope.Service, name).AdminUserName);
+
+                // The admin console starts with the entry present and lists it among its configuration sources.
+                string host = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/AdminSnapIn.Host/bin/Debug/AdminSnapIn.Host.exe"));
+                var start = new ProcessStartInfo("mono", "\"" + host + "\" tree") { UseShellExecute = false, RedirectStandardOutput = true };
+                start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(_folder, "console");
+                using (Process console = Process.Start(start))
+                {
+                    string tree = console.StandardOutput.ReadToEnd();
+                    Assert.True(console.WaitForExit(60000));
+                    Assert.Equal(0, console.ExitCode);
+                    Assert.Contains("        " + name, tree);
+                }
             }
             finally
             {
