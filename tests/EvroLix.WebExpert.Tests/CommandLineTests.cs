@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace EvroLix.WebExpert.Tests
@@ -75,16 +78,53 @@ namespace EvroLix.WebExpert.Tests
                     var stderr = process.StandardError.ReadToEndAsync();
                     // The wizard is a dialog: the tool runs until the user closes it.
                     bool ended = process.WaitForExit(15000);
+                    string[] windows = ended ? new string[0] : WindowTree();
                     if (!ended)
                         process.Kill();
                     process.WaitForExit();
                     Assert.False(ended, stderr.Result);
+                    // The authentication page's four choices lie apart and inside the page (each window by its text,
+                    // placed within its parent, as Mono's X windows show them).
+                    List<Rectangle> choices = new List<Rectangle>();
+                    foreach (string text in new[] { "Anonymous authentication", "Windows authentication", "Dorveren SSO", "Dorveren Federation Services" })
+                    {
+                        int line = Array.FindIndex(windows, l => l.Contains("\"" + text + "\":"));
+                        Assert.True(line >= 0, text + " is not shown");
+                        int page = line;
+                        while (Indent(windows[--page]) >= Indent(windows[line])) { }
+                        Rectangle choice = Geometry(windows[line]);
+                        Assert.True(new Rectangle(Point.Empty, Geometry(windows[page]).Size).Contains(choice), text + " lies outside the page");
+                        Assert.DoesNotContain(choices, other => other.IntersectsWith(choice));
+                        choices.Add(choice);
+                    }
                 }
             }
             finally
             {
                 Directory.Delete(registry, true);
             }
+        }
+
+        private static string[] WindowTree()
+        {
+            ProcessStartInfo start = new ProcessStartInfo("xwininfo", "-root -tree") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process process = Process.Start(start))
+            {
+                string tree = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                return tree.Split('\n');
+            }
+        }
+
+        private static int Indent(string line)
+        {
+            return line.Length - line.TrimStart().Length;
+        }
+
+        private static Rectangle Geometry(string line)
+        {
+            Match match = Regex.Match(line, @"\s(\d+)x(\d+)\+(-?\d+)\+(-?\d+)");
+            return new Rectangle(int.Parse(match.Groups[3].Value), int.Parse(match.Groups[4].Value), int.Parse(match.Groups[1].Value), int.Parse(match.Groups[2].Value));
         }
 
         [Fact]
