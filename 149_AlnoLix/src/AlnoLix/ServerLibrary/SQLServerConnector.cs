@@ -730,9 +730,9 @@ namespace AlnoLix.ServerLibrary
         /// <summary>
         /// Ausführung des SQL-Statements und Rückgabe der Werte als DataTable
         /// </summary>
-        /// <param name="Sql">SQL-Statement</param>
+        /// <param name="Sql">SQL-Statement; {0}, {1}, ... stand for the values, bound as parameters</param>
         /// <returns>Result als DataTable</returns>
-        public DataTable RunSql(string Sql)
+        public DataTable RunSql(string Sql, params object[] Values)
         {
             DataTable Table = new DataTable();
 
@@ -745,7 +745,7 @@ namespace AlnoLix.ServerLibrary
                 newSQL = newSQL.Replace("=  '", "=N'");
                 newSQL = newSQL.Replace("#NOLOCKHINT#", this.NoLockHint);
 
-                Adapter.SelectCommand = new SqlCommand(newSQL, m_Connection);
+                Adapter.SelectCommand = CreateCommand(newSQL, Values);
                 Adapter.SelectCommand.CommandTimeout = this.GetCommandTimeout();
 
                 Retrieve(ref Adapter, ref Table);
@@ -771,15 +771,15 @@ namespace AlnoLix.ServerLibrary
         /// <summary>
         /// Ausführung des SQL-Statements mit Rückgabe eines einzelnen Wertes
         /// </summary>
-        /// <param name="Sql">SQL-Statement</param>
-        public object RunSqlScalar(string Sql)
+        /// <param name="Sql">SQL-Statement; {0}, {1}, ... stand for the values, bound as parameters</param>
+        public object RunSqlScalar(string Sql, params object[] Values)
         {
             string newSQL = Sql.Replace("#NOLOCKHINT#", this.NoLockHint);
             object result = null;
 
             try
             {
-                using (SqlCommand Cmd = new SqlCommand(newSQL, m_Connection))
+                using (SqlCommand Cmd = CreateCommand(newSQL, Values))
                 {
                     Cmd.CommandTimeout = this.GetCommandTimeout();
 
@@ -801,72 +801,12 @@ namespace AlnoLix.ServerLibrary
         }
 
         /// <summary>
-        /// As RunSql; {0}, {1}, ... in Sql stand for the values, bound as the parameters @p0, @p1, ...
+        /// The command of a statement whose {0}, {1}, ... stand for the values, bound as the parameters @p0, @p1, ...
         /// </summary>
-        public DataTable RunSql(string Sql, params object[] Values)
-        {
-            if (Values.Length == 0)
-                return RunSql(Sql);
-            DataTable Table = new DataTable();
-
-            SqlDataAdapter Adapter = new SqlDataAdapter();
-
-            try
-            {
-                Adapter.SelectCommand = CreateCommand(Sql, Values);
-
-                Retrieve(ref Adapter, ref Table);
-            }
-            catch (SqlException ex)
-            {
-                AlnoLix.Tools.DWCoreDatabaseException exception = new AlnoLix.Tools.DWCoreDatabaseException(ex);
-                throw exception;
-            }
-            catch (Exception ex)
-            {
-                AlnoLix.Tools.DWCoreException exception = new AlnoLix.Tools.DWCoreException(ex.Message, new object[] { ex });
-                throw exception;
-            }
-            finally
-            {
-                Adapter.Dispose();
-            }
-
-            return Table;
-        }
-
-        /// <summary>
-        /// As RunSqlScalar; {0}, {1}, ... in Sql stand for the values, bound as the parameters @p0, @p1, ...
-        /// </summary>
-        public object RunSqlScalar(string Sql, params object[] Values)
-        {
-            if (Values.Length == 0)
-                return RunSqlScalar(Sql);
-            object result = null;
-
-            try
-            {
-                using (SqlCommand Cmd = CreateCommand(Sql, Values))
-                {
-                    result = this.RetrieveScalar(Cmd);
-                }
-            }
-            catch (SqlException ex)
-            {
-                AlnoLix.Tools.DWCoreDatabaseException exception = new AlnoLix.Tools.DWCoreDatabaseException(ex);
-                throw exception;
-            }
-            catch (Exception ex)
-            {
-                AlnoLix.Tools.DWCoreException exception = new AlnoLix.Tools.DWCoreException(ex.Message, new object[] { ex });
-                throw exception;
-            }
-
-            return result;
-        }
-
         private SqlCommand CreateCommand(string Sql, object[] Values)
         {
+            if (Values.Length == 0)
+                return new SqlCommand(Sql, m_Connection);
             SqlCommand Cmd = new SqlCommand();
             string[] marks = new string[Values.Length];
             for (int i = 0; i < Values.Length; i++)
@@ -874,9 +814,8 @@ namespace AlnoLix.ServerLibrary
                 marks[i] = "@p" + i;
                 Cmd.Parameters.AddWithValue(marks[i], Values[i]);
             }
-            Cmd.CommandText = string.Format(Sql, marks).Replace("#NOLOCKHINT#", this.NoLockHint);
+            Cmd.CommandText = string.Format(Sql, marks);
             Cmd.Connection = m_Connection;
-            Cmd.CommandTimeout = this.GetCommandTimeout();
             return Cmd;
         }
 
