@@ -51,6 +51,64 @@ namespace QuateTo.Controls.Tests
         }
 
         [Fact]
+        public void LoginControlShowsItsBoxesAndLabelsApartInsideTheLoginForm()
+        {
+            using (Form form = new Form { ClientSize = new System.Drawing.Size(360, 115) })
+            {
+                // As 193's ReportingLoginForm holds it: docked on top of a 360 pixel wide form.
+                COSLoginControl login = new COSLoginControl("QuateTo.Controls.Tests") { Dock = DockStyle.Top };
+                form.Controls.Add(login);
+                form.Show();
+                Application.DoEvents();
+
+                AssertInsideAndApart(form, "lblAuthentication", "cbAuthentication", "lblUsername", "tbName", "lblPassword", "tbPassword", "chbSavePwd");
+                Assert.Equal("User name:", form.Controls.Find("lblUsername", true).Single().Text);
+                Assert.NotEqual('\0', ((TextBox)form.Controls.Find("tbPassword", true).Single()).PasswordChar);
+            }
+        }
+
+        [Fact]
+        public void MessageBoxShowsItsTextAndButtonsApartInsideIt()
+        {
+            Exception failure = null;
+            Timer answer = new Timer { Interval = 200 };
+            answer.Tick += (sender, e) =>
+            {
+                Form box = Application.OpenForms.OfType<CommonBox>().FirstOrDefault();
+                if (box == null)
+                {
+                    return;
+                }
+                answer.Stop();
+                failure = Record.Exception(() =>
+                {
+                    AssertInsideAndApart(box, "rtxtMessage", "btnButton1", "btnButton2");
+                    Assert.Equal("Delete the repository?", box.Controls.Find("rtxtMessage", true).Single().Text);
+                });
+                ((Button)box.Controls.Find("btnButton2", true).Single()).PerformClick();
+            };
+            answer.Start();
+
+            Assert.Equal(CommonBoxResult.No, CommonBox.ShowWarning("Delete", "Delete the repository?", CommonBoxButtons.YesNo, null));
+            Assert.Null(failure);
+        }
+
+        private static void AssertInsideAndApart(Form form, params string[] names)
+        {
+            System.Drawing.Rectangle client = form.RectangleToScreen(form.ClientRectangle);
+            System.Drawing.Rectangle[] bounds = names.Select(name => form.Controls.Find(name, true).Single())
+                .Select(c => { Assert.True(c.Visible, c.Name + " is hidden"); return c.Parent.RectangleToScreen(c.Bounds); }).ToArray();
+            for (int i = 0; i < bounds.Length; i++)
+            {
+                Assert.True(client.Contains(bounds[i]), names[i] + " " + bounds[i] + " lies outside the form " + client);
+                for (int j = i + 1; j < bounds.Length; j++)
+                {
+                    Assert.False(bounds[i].IntersectsWith(bounds[j]), names[i] + " and " + names[j] + " overlap");
+                }
+            }
+        }
+
+        [Fact]
         public void AboutFormOpensWithSupportInfo()
         {
             using (AboutForm about = new AboutForm())
