@@ -18,6 +18,7 @@ using ZalneZaContext = ZalneZa.Common.Application.ApplicationContext;
 
 namespace EvroLix.Panes.Tests
 {
+    [Collection("Desktop client")]
     public class DesktopHostTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "evrolix-panes-" + Guid.NewGuid().ToString("N"));
