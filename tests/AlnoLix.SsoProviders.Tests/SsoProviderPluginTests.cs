@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Windows.Forms;
 using AlnoLix.SsoProvider;
 using Xunit;
 using Definition = ZalneZa.Repository.Sso.SsoDefinition;
@@ -107,6 +108,47 @@ namespace AlnoLix.SsoProviders.Tests
             Assert.True(error.GetType().FullName == "AlnoLix.OaSsoProvider.OaSsoProviderException", error.ToString());
             Assert.NotNull(error.InnerException);
             provider.Close();
+        }
+
+        [Fact]
+        public void EachPluginsAddDialogOpensItsMembersFormAndCancels()
+        {
+            // The add dialog the admin snap-in's SSO node opens: each provider's members form, built from its designer's
+            // resource set. The form is closed as soon as it shows; a bounded timer stops either way.
+            var plugins = new[]
+            {
+                Tuple.Create(Definition.OaFrameworkSsoProvider, "AlnoLix.OaSsoProvider.frmProvider"),
+                Tuple.Create(Definition.WindowsSsoProvider, "AlnoLix.WindowsSsoProvider.frmProvider"),
+                Tuple.Create(Definition.DorverenSsoProvider, "Torvodex.Dorveren.SsoProvider.frmProvider"),
+            };
+            foreach (var plugin in plugins)
+            {
+                var ui = (ISsoProviderUI)Create(plugin.Item1, "SsoAttributeUI", "ISsoProviderUI");
+                Form shown = null;
+                int ticks = 0;
+                using (var timer = new Timer { Interval = 100 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form active = Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1] : null;
+                        if (active != null && active.Visible && shown == null)
+                        {
+                            shown = active;
+                            active.Close();
+                        }
+                        if (shown != null || ++ticks > 100)
+                            timer.Stop();
+                    };
+                    timer.Start();
+                    SsoMember[] members;
+                    string parameters;
+                    Assert.Equal(DialogResult.Cancel, ui.ShowAddDialog(new SsoMember[0], "en", null, out members, out parameters));
+                    Assert.Null(members);
+                }
+                Assert.NotNull(shown);
+                Assert.Equal(plugin.Item2, shown.GetType().FullName);
+                Assert.False(string.IsNullOrEmpty(shown.Text));
+            }
         }
     }
 }

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Web;
 using System.Web.Services.Protocols;
+using System.Windows.Forms;
 using Ixritra.PM;
 using Ixritra.PM.Database.Generic;
 using Ixritra.PM.Diagnostics;
@@ -72,6 +73,41 @@ namespace Ixritra.PM.Tests
 				fileWriter.Close();
 				File.Delete(traceFile);
 			}
+		}
+
+		[Fact]
+		public void TraceSettingsDialogAppliesTheChosenLevelAndDetails()
+		{
+			// The dialog TraceFormat's key hook opens, on a listener of its own that saves nothing: the level and an
+			// output detail are chosen and confirmed with OK, a timer acting once the dialog shows.
+			var listener = new DetailedTraceListener(new TraceSwitch("TraceDialogTest", "Trace dialog test"), false, false, "Ixritra.PM.Tests");
+			bool writeClass = listener.WriteClass;
+			Exception failure = null;
+			using (var dialog = new DetailedTraceDialog(listener))
+			using (var timer = new Timer { Interval = 100 })
+			{
+				timer.Tick += (sender, e) =>
+				{
+					timer.Stop();
+					try
+					{
+						((ComboBox)dialog.Controls.Find("o_traceLevel", true)[0]).SelectedItem = TraceLevel.Verbose.ToString();
+						((CheckedListBox)dialog.Controls.Find("o_outputDetailsList", true)[0]).SetItemChecked(7, !writeClass);
+						dialog.AcceptButton.PerformClick();
+					}
+					catch (Exception ex)
+					{
+						failure = ex;
+						dialog.Close();
+					}
+				};
+				timer.Start();
+				DialogResult result = dialog.ShowDialog();
+				Assert.Null(failure);
+				Assert.Equal(DialogResult.OK, result);
+			}
+			Assert.Equal(TraceLevel.Verbose, listener.Level);
+			Assert.Equal(!writeClass, listener.WriteClass);
 		}
 	}
 }
