@@ -30,6 +30,8 @@ namespace AlnoLix.ProviderODP
              get { return m_OracleNetService; }
          }
 
+         private bool m_Refreshing;
+
          /// <summary>
          /// Reloads the list; on any load failure the list stays empty and the exception is
          /// swallowed.
@@ -37,6 +39,10 @@ namespace AlnoLix.ProviderODP
          public override void Refresh()
          {
              base.Refresh();
+             // Mono's ComboBox calls Refresh from Items.Clear and EndUpdate: the list is reloaded once.
+             if (m_Refreshing)
+                 return;
+             m_Refreshing = true;
              // Clearing and refilling inside BeginUpdate/EndUpdate redraws the control once rather
              // than per item.
              this.BeginUpdate();
@@ -61,6 +67,7 @@ namespace AlnoLix.ProviderODP
              }
              // Runs after the catch too, so an exception never leaves the control in update mode.
              this.EndUpdate();
+             m_Refreshing = false;
          }
 
          private void ClearItems()

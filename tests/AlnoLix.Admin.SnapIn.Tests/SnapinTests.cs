@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -100,6 +101,60 @@ namespace AlnoLix.Admin.SnapIn.Tests
             }
 
             Assert.Contains(SnapinEnvironment.Singleton.MessageStack.Cast<IMessage>(), m => m.Level == MessageLevel.Error && m.Text == Strings_Snapin.Error_RepositoryConnect);
+        }
+
+        [Fact]
+        public void RegistrationWizardStepsOnToTheSqlServerConnectionPage()
+        {
+            BaseNode stores = Child(Snapin.RootNode, StringResource.Singleton.GetString("Cap_CommonObjectStoreRegistrations"));
+            MenuItem newWizard = stores.TopMenuItems.Single(m => m.Name == StringResource.Singleton.GetString("Mnu_Snapin_RegistrationsRootNode_NewWizard"));
+            Rectangle page = Rectangle.Empty, server = Rectangle.Empty, user = Rectangle.Empty, password = Rectangle.Empty;
+
+            // The user steps on from the welcome and database type pages and leaves at the connection page.
+            int ticks = 0;
+            Timer step = new Timer { Interval = 300 };
+            step.Tick += delegate
+            {
+                Form wizard = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (wizard == null)
+                    return;
+                Control[] found = wizard.Controls.Find("uscSQLConnectionPage", true);
+                if (found.Length == 0 && ++ticks < 20)
+                {
+                    ((Button)wizard.Controls.Find("btnNext", true)[0]).PerformClick();
+                    return;
+                }
+                if (found.Length > 0)
+                {
+                    page = found[0].ClientRectangle;
+                    server = InPage(found[0].Controls.Find("cbServers", true)[0], found[0]);
+                    user = InPage(found[0].Controls.Find("txtUsername", true)[0], found[0]);
+                    password = InPage(found[0].Controls.Find("txtPassword", true)[0], found[0]);
+                }
+                wizard.DialogResult = DialogResult.Cancel;
+            };
+            step.Start();
+            try
+            {
+                newWizard.PerformClick(stores);
+            }
+            finally
+            {
+                step.Stop();
+            }
+
+            Assert.False(page.IsEmpty);
+            foreach (Rectangle box in new[] { server, user, password })
+                Assert.True(box.Width > 100 && page.Contains(box), box + " outside " + page);
+            Assert.True(server.Bottom <= user.Top && user.Bottom <= password.Top);
+        }
+
+        private static Rectangle InPage(Control control, Control page)
+        {
+            Rectangle bounds = control.Bounds;
+            for (Control parent = control.Parent; parent != page; parent = parent.Parent)
+                bounds.Offset(parent.Location);
+            return bounds;
         }
     }
 }

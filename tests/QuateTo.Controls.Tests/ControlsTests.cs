@@ -124,6 +124,30 @@ namespace QuateTo.Controls.Tests
             }
         }
 
+        [Fact]
+        public void CrashDumpWizardStepsFromItsWelcomeToTheContactPage()
+        {
+            using (CrashDumpWizard wizard = new CrashDumpWizard("Sales Console", System.Diagnostics.Process.GetCurrentProcess().Id,
+                ZalneZa.Common.UserInterface.CrashDump.CrashDumpType.Mini, "Crash Dump", "unhandled exception", System.IO.Path.GetTempPath(), "SalesConsole"))
+            {
+                wizard.Show();
+                Application.DoEvents();
+                // The welcome page names the program in its description.
+                Assert.Contains("Sales Console", wizard.Controls.Find("lblActionDescription", true)[0].Text);
+
+                Button next = AllControls(wizard).OfType<Button>().First(b => b.Text == "Next >");
+                next.PerformClick();
+                next.PerformClick();
+                Application.DoEvents();
+
+                Control address = wizard.Controls.Find("tbAddress", true)[0];
+                Control name = wizard.Controls.Find("tbFullname", true)[0];
+                Control page = address.Parent;
+                Assert.True(address.Width > 100 && page.ClientRectangle.Contains(address.Bounds), address.Bounds + " outside " + page.ClientRectangle);
+                Assert.True(page.ClientRectangle.Contains(name.Bounds) && address.Bounds.Bottom <= name.Bounds.Top);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
