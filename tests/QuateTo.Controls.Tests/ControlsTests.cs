@@ -29,7 +29,9 @@ namespace QuateTo.Controls.Tests
                 Assert.Equal(AuthenticationType.BasicAuthentication, login.CurrentCredentials.Authentication);
                 Assert.Equal("admin", login.CurrentCredentials.UserName);
 
+                // The message box shows its text and buttons apart inside it.
                 string boxTitle = null;
+                Exception failure = null;
                 Timer answer = new Timer { Interval = 200 };
                 answer.Tick += (sender, e) =>
                 {
@@ -40,6 +42,11 @@ namespace QuateTo.Controls.Tests
                     }
                     answer.Stop();
                     boxTitle = box.Text;
+                    failure = Record.Exception(() =>
+                    {
+                        AssertInsideAndApart(box, "rtxtMessage", "btnButton1", "btnButton2");
+                        Assert.Equal("Delete the repository?", box.Controls.Find("rtxtMessage", true).Single().Text);
+                    });
                     AllControls(box).OfType<Button>().First(b => b.Visible && b.Text == "No").PerformClick();
                 };
                 answer.Start();
@@ -47,6 +54,7 @@ namespace QuateTo.Controls.Tests
 
                 Assert.Equal(CommonBoxResult.No, result);
                 Assert.Equal("Delete", boxTitle);
+                Assert.Null(failure);
             }
         }
 
@@ -65,32 +73,6 @@ namespace QuateTo.Controls.Tests
                 Assert.Equal("User name:", form.Controls.Find("lblUsername", true).Single().Text);
                 Assert.NotEqual('\0', ((TextBox)form.Controls.Find("tbPassword", true).Single()).PasswordChar);
             }
-        }
-
-        [Fact]
-        public void MessageBoxShowsItsTextAndButtonsApartInsideIt()
-        {
-            Exception failure = null;
-            Timer answer = new Timer { Interval = 200 };
-            answer.Tick += (sender, e) =>
-            {
-                Form box = Application.OpenForms.OfType<CommonBox>().FirstOrDefault();
-                if (box == null)
-                {
-                    return;
-                }
-                answer.Stop();
-                failure = Record.Exception(() =>
-                {
-                    AssertInsideAndApart(box, "rtxtMessage", "btnButton1", "btnButton2");
-                    Assert.Equal("Delete the repository?", box.Controls.Find("rtxtMessage", true).Single().Text);
-                });
-                ((Button)box.Controls.Find("btnButton2", true).Single()).PerformClick();
-            };
-            answer.Start();
-
-            Assert.Equal(CommonBoxResult.No, CommonBox.ShowWarning("Delete", "Delete the repository?", CommonBoxButtons.YesNo, null));
-            Assert.Null(failure);
         }
 
         private static void AssertInsideAndApart(Form form, params string[] names)
