@@ -48,7 +48,9 @@ namespace ZalneZa.Repository.OldClient.Configuration
             builder.BeginElement("Database");
             builder.AddElement("Provider", connection.Provider);
             builder.AddElement("DataSourceType", connection.DataSourceType);
-            builder.AddSecuredElement("ConnectionString", connection.ConnectionString);
+            // The type and the connection string as the repository tools' Database element names them.
+            builder.AddElement("Type", connection.Provider == ProviderType.Oracle ? "Oracle9i" : "SqlServer2000");
+            builder.AddSecuredElement("ConnectionStringEncrypted", connection.ConnectionString);
             builder.EndElement();
             if (!alone)
                 builder.EndElement();
@@ -71,12 +73,14 @@ namespace ZalneZa.Repository.OldClient.Configuration
             _info.Applications = ReadIds(loader, "Applications");
             if (loader.SelectElement("Database"))
             {
-                ProviderType provider = default(ProviderType);
-                DataSourceType dataSourceType = default(DataSourceType);
+                ProviderType provider = ProviderType.SqlServer;
+                DataSourceType dataSourceType = DataSourceType.Ado;
                 string connectionString = null;
-                loader.ReadElement<ProviderType>("Provider", value => provider = value);
-                loader.ReadElement<DataSourceType>("DataSourceType", value => dataSourceType = value);
-                loader.ReadSecuredElement<string>("ConnectionString", value => connectionString = value);
+                // An element the repository tools wrote has their type alone (their Oracle types or SQL Server).
+                loader.ReadElement<string>("Type", value => provider = value != null && value.StartsWith("Oracle") ? ProviderType.Oracle : provider);
+                loader.ReadElement("Provider", value => provider = value, provider);
+                loader.ReadElement("DataSourceType", value => dataSourceType = value, dataSourceType);
+                loader.ReadSecuredElement<string>("ConnectionStringEncrypted", value => connectionString = value);
                 loader.UnselectElement();
                 _info.Connection = new ConnectionStringPacket(provider, dataSourceType, connectionString);
             }
