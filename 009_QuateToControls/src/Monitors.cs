@@ -50,7 +50,9 @@ namespace QuateTo.Controls
         primaryMonitorIdx = -1;
 
         Win32Gate.MonitorEnumProc proc = new Win32Gate.MonitorEnumProc(FindMonitorCallback);
-        Win32Gate.EnumDisplayMonitors(Win32Gate.NullHandleRef, null, proc, IntPtr.Zero);
+        // Mono's user32 has no EnumDisplayMonitors: no monitor is found, and PrimaryMonitor is null.
+        try { Win32Gate.EnumDisplayMonitors(Win32Gate.NullHandleRef, null, proc, IntPtr.Zero); }
+        catch (EntryPointNotFoundException) { }
         screens = new MonitorScreen[array.Count];
         array.CopyTo(screens, 0);
         if (primaryMonitorIdx == -1)

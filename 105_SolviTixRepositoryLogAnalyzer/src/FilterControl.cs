@@ -114,8 +114,9 @@ namespace SolviTix.Repository.LogAnalyzer
       _node.SetColumnType(idColumn, ColumnType.ComboBox);
       _node.SetComboItems(idColumn,
         values.Select(v => new FilterValue(v)).Union(allValue).ToList());
-      // Starts on the no-filtering entry, matching the pass-all predicate the column already has.
+      // Starts on the no-filtering entry, and the column's predicate is reset to pass-all to match.
       _node.SetComboSelectedItem(idColumn, allValue[0]);
+      _filters[idColumn] = t => true;
 
       _filterDefinitions[idColumn] = new FilterDefinition(filter);
     }

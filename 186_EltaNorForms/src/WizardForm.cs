@@ -818,8 +818,9 @@ namespace EltaNor.Forms
         private void buttonCancel_Click(object sender, EventArgs e)
         {
             // Cancel already closes the dialog through its DialogResult; when the wizard is the
-            // process's main window the whole application exits as well.
-            if (Process.GetCurrentProcess().MainWindowHandle == this.Handle)//Если помощник является главным окном приложения
+            // application's main window (shown by Application.Run, not as a dialog) the whole
+            // application exits as well.
+            if (!Modal)//Если помощник является главным окном приложения
             {
                 System.Windows.Forms.Application.Exit();//аккуратно закрывает все окна и завершает работу программы
             }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 using AlnoLix.Admin.SnapIn;
@@ -67,7 +68,7 @@ namespace AlnoLix.Admin.SnapIn.Tests
             Assert.Contains(registration.TopMenuItems, m => m.Name == StringResource.Singleton.GetStringWithReplace("Mnu_Snapin_RegistrationNode_Connect"));
 
             BaseNode utility = Child(root, StringResource.Singleton.GetString("Cap_UtilityNode"));
-            BaseNode scheduler = utility.Children.First(c => c.DisplayName == new SchedulerAdministrationNode().Text);
+            BaseNode scheduler = utility.Children.First(c => c.DisplayName == "Scheduler Administration");
             Assert.Equal(typeof(SchedulerAdministrationControl), ((FormNode)scheduler).ControlType);
 
             BaseNode sources = Child(Child(Child(root, StringResource.Singleton.GetString("Cap_UtilityNode")), Strings_Snapin.NodeText_Configurations), Strings_Snapin.NodeText_Sources);
@@ -109,8 +110,9 @@ namespace AlnoLix.Admin.SnapIn.Tests
             BaseNode stores = Child(Snapin.RootNode, StringResource.Singleton.GetString("Cap_CommonObjectStoreRegistrations"));
             MenuItem newWizard = stores.TopMenuItems.Single(m => m.Name == StringResource.Singleton.GetString("Mnu_Snapin_RegistrationsRootNode_NewWizard"));
             Rectangle page = Rectangle.Empty, server = Rectangle.Empty, user = Rectangle.Empty, password = Rectangle.Empty;
+            Exception browseError = null;
 
-            // The user steps on from the welcome and database type pages and leaves at the connection page.
+            // The user steps on from the welcome and database type pages, opens the server list and leaves at the connection page.
             int ticks = 0;
             Timer step = new Timer { Interval = 300 };
             step.Tick += delegate
@@ -127,7 +129,18 @@ namespace AlnoLix.Admin.SnapIn.Tests
                 if (found.Length > 0)
                 {
                     page = found[0].ClientRectangle;
-                    server = InPage(found[0].Controls.Find("cbServers", true)[0], found[0]);
+                    Control servers = found[0].Controls.Find("cbServers", true)[0];
+                    server = InPage(servers, found[0]);
+                    // The user opens the server list, which browses the network for SQL Servers (none answer here).
+                    try
+                    {
+                        typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .Invoke(servers, new object[] { new MouseEventArgs(MouseButtons.Left, 1, servers.Width - 3, servers.Height / 2, 0) });
+                    }
+                    catch (TargetInvocationException e)
+                    {
+                        browseError = e.InnerException;
+                    }
                     user = InPage(found[0].Controls.Find("txtUsername", true)[0], found[0]);
                     password = InPage(found[0].Controls.Find("txtPassword", true)[0], found[0]);
                 }
@@ -144,9 +157,55 @@ namespace AlnoLix.Admin.SnapIn.Tests
             }
 
             Assert.False(page.IsEmpty);
+            Assert.Null(browseError);
             foreach (Rectangle box in new[] { server, user, password })
                 Assert.True(box.Width > 100 && page.Contains(box), box + " outside " + page);
             Assert.True(server.Bottom <= user.Top && user.Bottom <= password.Top);
+        }
+
+        [Fact]
+        public void CopyWizardOpensOnTheDestinationPage()
+        {
+            BaseNode registration = Child(Child(Snapin.RootNode, StringResource.Singleton.GetString("Cap_CommonObjectStoreRegistrations")), "Sales");
+            RepositoryConnection connection = ((RepositoryNode)registration.Tag).RepositoryConnectionManager;
+
+            // The page lists the targets beside the source's database instance, which it asks SqlClient for;
+            // under Mono that ends in SqlClient's refusal, as connecting does.
+            Exception error = Record.Exception(() => new TransferWizard.TransferWizard(TransferWizard.TransferObjectType.Project, "Project", Guid.NewGuid(), "Plan", connection, registration));
+            Assert.IsType<NotSupportedException>(error);
+            Assert.Contains("DestinationPage.CreateCommonObjectStoreTree", error.StackTrace);
+        }
+
+        [Fact]
+        public void NewRegistrationOpensTheRegistrationForm()
+        {
+            SnapinEnvironment.Singleton.MessageStack.Clear();
+            BaseNode stores = Child(Snapin.RootNode, StringResource.Singleton.GetString("Cap_CommonObjectStoreRegistrations"));
+            MenuItem newRegistration = stores.TopMenuItems.Single(m => m.Name == StringResource.Singleton.GetString("Mnu_Snapin_RegistrationsRootNode_New"));
+
+            // The user looks at the form's connection box and cancels it.
+            Control dataLink = null;
+            Timer cancel = new Timer { Interval = 200 };
+            cancel.Tick += delegate
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmCosRegistration);
+                if (form == null)
+                    return;
+                dataLink = form.Controls.Find("ctlDataLink", true).FirstOrDefault();
+                form.DialogResult = DialogResult.Cancel;
+            };
+            cancel.Start();
+            try
+            {
+                newRegistration.PerformClick(stores);
+            }
+            finally
+            {
+                cancel.Stop();
+            }
+
+            Assert.Empty(SnapinEnvironment.Singleton.MessageStack);
+            Assert.NotNull(dataLink);
         }
 
         private static Rectangle InPage(Control control, Control page)

@@ -50,7 +50,7 @@ namespace Dorveren.CompanyOn.WebParts.Tests
         }
 
         [Fact]
-        public void PackageTrackerHandlerReturnsTheTrackingAnswerAsJson()
+        public void PackageTrackerHandlerReturnsTheTrackingAnswerOfTheNumberAskedAsJson()
         {
             const string query = "carrier=UPS&op=track&trackingnumber=1Z12345E0205271688&cultureInfo=en-US";
             using (var site = new WebPartHost.HostedSite("PackageTrackerHandler", "Dorveren_WebParts_PackageTracker_UPSUserId=shipper",
@@ -59,6 +59,9 @@ namespace Dorveren.CompanyOn.WebParts.Tests
                 string answer = site.Request("PackageTrackerHandler", query, null);
                 Assert.Contains("\"PackageResponseStatusCode\":\"1\"", answer);
                 Assert.Contains("DELIVERED", answer);
+
+                // A number UPS has no shipment for gets its "no tracking information" failure, passed on as status 0.
+                Assert.Contains("\"PackageResponseStatusCode\":\"0\"", site.Request("PackageTrackerHandler", query.Replace("1Z12345E0205271688", "1Z999999999999999"), null));
             }
 
             // Without the UPS credentials the service answers a failure, which the handler passes on as status 0.

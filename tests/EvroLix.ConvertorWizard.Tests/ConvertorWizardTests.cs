@@ -57,7 +57,7 @@ namespace EvroLix.ConvertorWizard.Tests
 
         // The wizard's own conversion context, made as ConvertorWizard.Main makes it: its command line is parsed (an
         // unknown source version refused with the usage text), and the wizard steps from the language page, which the
-        // preset language skips, to the version page, where 5.x stays disabled without the conversion support.
+        // preset language skips, to the version page, where 5.x stays disabled without the conversion support; Cancel ends it.
         [Fact]
         public void CommandLineIsParsedAndThePagesStepAsMainAddsThem()
         {
@@ -101,7 +101,9 @@ namespace EvroLix.ConvertorWizard.Tests
                 Buttons(wizard).First(b => b.Name == "buttonNext").PerformClick();
                 Assert.IsType<COSSelectionPage>(wizard.ActivePage);
                 Assert.Equal(SourceVersion.Version101, context.Version);
-                wizard.Close();
+                // The wizard is the program's main window (Main runs it, not as a dialog): Cancel ends it.
+                Buttons(wizard).First(b => b.Name == "buttonCancel").PerformClick();
+                Assert.True(wizard.IsDisposed);
             }
         }
 

@@ -49,11 +49,11 @@ namespace EvroLix.WebExpert.Tests
 
             Assert.Equal(1, code);
             // The automatic set-up stops where no IIS web site is found ...
-            Assert.Contains("Msg no web site in iis", error);
+            Assert.Contains("IIS has no web site.", error);
             // ... and the environment analysis that follows reports IIS 7's administration assembly as absent,
             // in 174's words (its Strings), not by the message's ID.
             Assert.Contains("MicrosoftWebManagementAssemblyNotFoundException", error);
-            Assert.Contains("Iis iis7 msg microsoft memory management not found", error);
+            Assert.Contains(@"The IIS 7 administration assembly (InetSrv\Microsoft.Web.Administration.dll) was not found.", error);
         }
 
         [Fact]
@@ -134,7 +134,7 @@ namespace EvroLix.WebExpert.Tests
             int code = Run("ConfigMode=Bogus", out output, out error);
 
             Assert.Equal(1, code);
-            Assert.Contains("Msg supported command line parameters", error);
+            Assert.Contains("The command line parameters are not valid.", error);
         }
     }
 }

@@ -63,8 +63,40 @@ namespace SolviTix.Repository.LogAnalyzer.Tests
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }
 
+        /// <summary>The user chooses Log &gt; Analyze and picks the file in the open dialog that it shows.</summary>
+        private void Analyze(Form main, string file)
+        {
+            Timer answer = new Timer { Interval = 200 };
+            int ticks = 0;
+            answer.Tick += (sender, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Visible && f.Text == "Open");
+                if (dialog == null && ++ticks > 100)
+                {
+                    // No open dialog after 20 seconds: end whatever is shown so that the test fails instead of hanging.
+                    answer.Stop();
+                    foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
+                        other.Close();
+                }
+                if (dialog == null)
+                    return;
+                answer.Stop();
+                Control fileName = Find(dialog, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown);
+                Button open = (Button)Find(dialog, c => c is Button && c.Text.Replace("&", "") == "Open");
+                // Mono's dialog refuses any name while it stands in a folder that is gone (its remembered one, or a
+                // missing Desktop): the user first goes to the log's folder, then picks the file.
+                fileName.Text = _folder;
+                open.PerformClick();
+                fileName.Text = file;
+                open.PerformClick();
+            };
+            answer.Start();
+            main.GetType().GetMethod("OnAnalyze", Private).Invoke(main, new object[] { null, EventArgs.Empty });
+            answer.Dispose();
+        }
+
         [Fact]
-        public void LogFileOfTheTextSinkIsShownAndFilteredBySeverityAndUser()
+        public void LogFileOfTheTextSinkIsShownAndFilteredBySeverityAndUserAndTheNextFileStartsUnfiltered()
         {
             // The log file as the log service's text sink writes it.
             Directory.CreateDirectory(_folder);
@@ -75,40 +107,17 @@ namespace SolviTix.Repository.LogAnalyzer.Tests
             sink.Write(new LogObject("host", "designer", 12, "ben", 103, false, LogLevelType.Error, "disk full"));
             sink.Flush();
             string file = Path.Combine(_folder, "service" + TextPoolSink.Const_FileExtension);
+            TextPoolSink other = new TextPoolSink(new TextFileSink("other", _folder, 2, 1));
+            other.Write(new LogObject("host", "designer", 14, "carl", 200, false, LogLevelType.Error, "disk full"));
+            other.Write(new LogObject("host", "designer", 14, "carl", 201, false, LogLevelType.Info, "disk freed"));
+            other.Flush();
 
             Type mainType = typeof(FilterValue).Assembly.GetType("SolviTix.Repository.LogAnalyzer.MainForm");
             Form main = (Form)Activator.CreateInstance(mainType, true);
             main.Show();
             try
             {
-                // The user picks the file in the open dialog that Analyze shows.
-                Timer answer = new Timer { Interval = 200 };
-                int ticks = 0;
-                answer.Tick += (sender, e) =>
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != main && f.Visible && f.Text == "Open");
-                    if (dialog == null && ++ticks > 100)
-                    {
-                        // No open dialog after 20 seconds: end whatever is shown so that the test fails instead of hanging.
-                        answer.Stop();
-                        foreach (Form other in Application.OpenForms.Cast<Form>().Where(f => f != main).ToList())
-                            other.Close();
-                    }
-                    if (dialog == null)
-                        return;
-                    answer.Stop();
-                    Control fileName = Find(dialog, c => c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown);
-                    Button open = (Button)Find(dialog, c => c is Button && c.Text.Replace("&", "") == "Open");
-                    // Mono's dialog refuses any name while it stands in a folder that is gone (its remembered one, or a
-                    // missing Desktop): the user first goes to the log's folder, then picks the file.
-                    fileName.Text = _folder;
-                    open.PerformClick();
-                    fileName.Text = file;
-                    open.PerformClick();
-                };
-                answer.Start();
-                mainType.GetMethod("OnAnalyze", Private).Invoke(main, new object[] { null, EventArgs.Empty });
-                answer.Dispose();
+                Analyze(main, file);
 
                 ListViewTree entries = (ListViewTree)mainType.GetField("lvEntries", Private).GetValue(main);
                 Assert.Equal("Log - 4 entries", entries.CaptionText);
@@ -122,6 +131,12 @@ namespace SolviTix.Repository.LogAnalyzer.Tests
                 Assert.Equal("Log - 1 entries", entries.CaptionText);
                 ITreeNode shown = entries.UsedDocument.RootNode.GetChilds(false).Cast<ITreeNode>().Single(n => n.Visible);
                 Assert.Equal("connection lost", (string)shown.UserData.GetType().GetProperty("Message").GetValue(shown.UserData));
+
+                // Another file analyzed after that: its rows are narrowed by the Severity chosen for it, not by the first file's user.
+                Analyze(main, Path.Combine(_folder, "other" + TextPoolSink.Const_FileExtension));
+                Assert.Equal("Log - 2 entries", entries.CaptionText);
+                Pick(filterRow, 0, "Error");
+                Assert.Equal("Log - 1 entries", entries.CaptionText);
             }
             finally
             {

@@ -9,7 +9,7 @@ namespace EltaNor.Controls
 	/// Base handler for list and tree events that allows every operation by default. Subclasses
 	/// override only the events they need, and Parent is the owner passed to the constructor.
 	/// </summary>
-	public abstract class ListDocumentEvents<T> : IEventCallbackExt2
+	public abstract class ListDocumentEvents<T> : IEventCallbackExt2, IEventCallbackCombo
 	{
 		protected T Parent { get; private set; }
 

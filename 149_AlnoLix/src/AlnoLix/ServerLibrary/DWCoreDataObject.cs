@@ -22,6 +22,7 @@ namespace AlnoLix.ServerLibrary
         private DWCoreFastLoad m_FastLoad;
         private SsoProviderManager m_SsoProviders;
         private CAS m_CAS;
+        private string m_CASTicket;
 
         public DWCoreDataObject()
         {
@@ -586,12 +587,13 @@ namespace AlnoLix.ServerLibrary
         public string CasProxyTicket(string service)
         {
             CheckState();
-            if (m_CAS == null)
+            if (m_CAS == null || m_CASTicket != m_Ticket)
             {
                 AuthenticationTicket ticket = TicketFormatter.Deserialize(m_Ticket);
                 SsoProvider provider = new SsoProvider(SsoProviders, ticket.SsoProviderType);
                 provider.Load();
                 m_CAS = new CAS(provider.Configuration, ticket.SsoProviderTicket);
+                m_CASTicket = m_Ticket;
             }
             return m_CAS.GetProxyTicket(service);
         }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.ObjectModel;
+using System.ServiceModel;
 using System.ServiceModel.Discovery;
 using System.Threading;
 using System.Windows.Forms;
@@ -63,7 +65,16 @@ namespace EvroLix.WebExpert.Forms.ConfigurationWizard
                                                {
                                                    lblLoading.Text = Resources.Strings.Msg_DiscoveringConfigurationService;
                                                });
-            FindResponse findResponse = discoveryClient.Find(findCriteria);
+            Collection<EndpointDiscoveryMetadata> endpoints;
+            try
+            {
+                endpoints = discoveryClient.Find(findCriteria).Endpoints;
+            }
+            catch (EndpointNotFoundException)
+            {
+                // Mono's Find throws when no service answers within the search; .NET answers with no endpoints.
+                endpoints = new Collection<EndpointDiscoveryMetadata>();
+            }
 
             SetControlProperty(lblLoading, delegate { lblLoading.Visible = false; });
 
@@ -76,7 +87,7 @@ namespace EvroLix.WebExpert.Forms.ConfigurationWizard
                                                       cboServerName.Items.Clear();
 
                                                       bool exists = false;
-                                                      foreach (EndpointDiscoveryMetadata endpointDiscoveryMetadata in findResponse.Endpoints)
+                                                      foreach (EndpointDiscoveryMetadata endpointDiscoveryMetadata in endpoints)
                                                       {
                                                           // Joins the endpoint's scopes with ", ", e.g. two
                                                           // scopes give "a, b". No scopes gives an empty
@@ -127,7 +138,7 @@ namespace EvroLix.WebExpert.Forms.ConfigurationWizard
                                                       // Shown only after the list is filled, so with no
                                                       // endpoints the list may still hold the stored
                                                       // address.
-                                                      if (findResponse.Endpoints.Count == 0)
+                                                      if (endpoints.Count == 0)
                                                       {
                                                           MessageBox.Show(Resources.Strings.Msg_DiscoveryConfigurationServiceUnsuccessful, 
                                                               Resources.Strings.Cap_IFS_DiscoveryFailed);

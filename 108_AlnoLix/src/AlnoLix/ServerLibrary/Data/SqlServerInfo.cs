@@ -199,8 +199,8 @@ namespace AlnoLix.ServerLibrary.Data
             }
             catch (SocketException se)
             {
-                /* 10060 is receive time out, 10065 is no route to server */
-                if (se.ErrorCode != 10060 && se.ErrorCode != 10065) throw;
+                /* 10060 is receive time out (Mono reports it as 10035, would block), 10065 is no route to server */
+                if (se.ErrorCode != 10060 && se.ErrorCode != 10035 && se.ErrorCode != 10065) throw;
             }
             finally
             {
