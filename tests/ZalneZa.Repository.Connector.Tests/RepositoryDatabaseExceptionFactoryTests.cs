@@ -65,7 +65,7 @@ namespace ZalneZa.Repository.Connector.Tests
             Assert.Equal(RepositoryDatabaseExceptionType.CheckinErrorDeletedObjectHasStillReference, exception.ErrorType);
             Assert.Equal(RepositoryDatabaseOperationType.Checkin, exception.OperationType);
             Assert.Equal("jdoe", exception.Actor);
-            Assert.Contains("36", exception.Message);
+            Assert.StartsWith("The object cannot be checked in: other objects still reference an old revision of it.", exception.Message);
 
             var inner = Assert.IsType<RepositoryDatabaseException>(exception.InnerException);
             Assert.Equal(RepositoryDatabaseExceptionType.Unknown, inner.ErrorType);
