@@ -118,6 +118,52 @@ namespace ZalneZa.Repository.OldClient.Tests
             }
         }
 
+        [Fact]
+        public void TheAdminConsoleListsTheServicesRegistrationsAndRefusesAWrongAdministratorPassword()
+        {
+            var client = new ClientConfiguration(Path.Combine(_folder, "user"), Path.Combine(_folder, "machine"), new Callback());
+            string name = "Service" + Guid.NewGuid().ToString("N");
+            IRepositoryConfiguration service = client.AddConfiguration(ConfigurationScope.Service, name, "Registration service", "http://localhost:" + _port);
+            try
+            {
+                service.SetAdministrationAccess("Administrator", string.Empty);
+                service.Registrations.Add("Sales" + name, ProviderType.PostgreSql, "Host=localhost;Database=sales;Username=suite;Password=suite");
+                service.Registrations.Add("Stock" + name, ProviderType.PostgreSql, "Host=localhost;Database=stock;Username=suite;Password=suite");
+                service.Save();
+
+                // The snap-in reads the service's registrations through its ConfigurationService with the entry's administrator.
+                string tree = RunConsole("tree");
+                Assert.Contains("    Sales" + name, tree);
+                Assert.Contains("    Stock" + name, tree);
+
+                // The service's password changes; the entry the console reads keeps the old one, which the service refuses.
+                service.ChangeAdministrationCredentials(string.Empty, "changed");
+                string path = "\"Utilities/Configurations/Sources/" + name + "\"";
+                string refresh = RunConsole("select " + path + " menu " + path + " Refresh");
+                Assert.Contains("Error: Registration service access.", refresh);
+                // The same password typed in the snap-in's credentials page is refused by the code as it is taken.
+                var tools = new AlnoLix.Tools.Configuration.DWCoreConfiguration(Path.Combine(_folder, "tools-user"), Path.Combine(_folder, "tools-machine"));
+                Assert.Throws<AlnoLix.Tools.SSO.Exceptions.WrongUsernamePasswordException>(() => tools.GetConfiguration(AlnoLix.Tools.Configuration.ConfigurationScope.Service, name).SetAdministrationAccess("Administrator", string.Empty));
+            }
+            finally
+            {
+                client.RemoveConfiguration(ConfigurationScope.Service, name, false);
+            }
+        }
+
+        private string RunConsole(string arguments)
+        {
+            string host = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/AdminSnapIn.Host/bin/Debug/AdminSnapIn.Host.exe"));
+            var start = new ProcessStartInfo("mono", "\"" + host + "\" " + arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(_folder, "console");
+            using (Process console = Process.Start(start))
+            {
+                string output = console.StandardOutput.ReadToEnd();
+                Assert.True(console.WaitForExit(60000));
+                return output;
+            }
+        }
+
         private IRepositoryConfiguration Reload(string name)
         {
             var client = new ClientConfiguration(Path.Combine(_folder, "user"), Path.Combine(_folder, "machine"), new Callback());

@@ -15,7 +15,7 @@ namespace AlnoLix.Tools.Configuration
   /// </summary>
   internal class RepositoryRegistration : IRepositoryRegistration
   {
-    private const int Version = 3;
+    private const int Version = 4;
     private string _name;
     private Database _database;
 

@@ -62,7 +62,7 @@ namespace AlnoLix.Tools.Configuration
                     CertificateFingerprint = null;
 
                     RepositoryConfigurationServiceClient configuration = GetConfigurationService();
-                    configuration.Open();
+                    configuration.GetAllRegistrations();
                     configuration.Close();
                 }
                 catch(Exception x)
@@ -328,12 +328,7 @@ namespace AlnoLix.Tools.Configuration
 
             binding.ReliableSession.Enabled = false;
 
-            binding.Security.Mode = SecurityMode.Message;
-            binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Windows;
-            binding.Security.Transport.ProxyCredentialType = HttpProxyCredentialType.None;
-            binding.Security.Transport.Realm = String.Empty;
-            binding.Security.Message.ClientCredentialType = MessageCredentialType.Windows;
-            binding.Security.Message.NegotiateServiceCredential = true;
+            binding.Security.Mode = SecurityMode.None;
 
             EndpointAddress address = new EndpointAddress(Source + "/Repository/RegistrationService");
 
@@ -363,7 +358,8 @@ namespace AlnoLix.Tools.Configuration
             binding.Security.Transport.ProxyCredentialType = HttpProxyCredentialType.None;
             binding.Security.Transport.Realm = String.Empty;
             binding.Security.Message.ClientCredentialType = MessageCredentialType.UserName;
-            binding.Security.Message.NegotiateServiceCredential = true;
+            binding.Security.Message.EstablishSecurityContext = false;
+            binding.Security.Message.NegotiateServiceCredential = false;
 
             EndpointAddress address = new EndpointAddress(
                 new Uri(Source + "/Repository/ConfigurationService"), 
@@ -373,6 +369,7 @@ namespace AlnoLix.Tools.Configuration
             RepositoryConfigurationServiceClient result = new RepositoryConfigurationServiceClient(binding, address);
             result.ClientCredentials.UserName.UserName = AdminUserName;
             result.ClientCredentials.UserName.Password = AdminUserPassword;
+            result.ClientCredentials.ServiceCertificate.SetDefaultCertificate(StoreLocation.LocalMachine, StoreName.Root, X509FindType.FindBySubjectName, ServiceCertificateName);
             result.ClientCredentials.ServiceCertificate.Authentication.CertificateValidationMode = X509CertificateValidationMode.Custom;
             result.ClientCredentials.ServiceCertificate.Authentication.CustomCertificateValidator = new CustomCertificateValidator(this);
 

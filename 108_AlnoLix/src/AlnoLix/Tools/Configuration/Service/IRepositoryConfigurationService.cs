@@ -5,7 +5,7 @@ using System.ServiceModel;
 namespace AlnoLix.Tools.Configuration.Service
 {
 	[GeneratedCode("System.ServiceModel", "4.0.0.0")]
-	[ServiceContract(SessionMode = SessionMode.Required, ConfigurationName = "ZalneZa.Repository.Configuration.IRepositoryConfigurationService")]
+	[ServiceContract(SessionMode = SessionMode.Allowed, ConfigurationName = "ZalneZa.Repository.Configuration.IRepositoryConfigurationService")]
 	interface IRepositoryConfigurationService
 	{
 		/// <summary>

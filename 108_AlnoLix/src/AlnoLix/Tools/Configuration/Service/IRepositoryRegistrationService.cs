@@ -5,7 +5,7 @@ using System.ServiceModel;
 
 namespace AlnoLix.Tools.Configuration.Service
 {
-	[ServiceContract(SessionMode = SessionMode.Required, ConfigurationName = "ZalneZa.Repository.Configuration.IRepositoryRegistrationService")]
+	[ServiceContract(SessionMode = SessionMode.Allowed, ConfigurationName = "ZalneZa.Repository.Configuration.IRepositoryRegistrationService")]
 	[GeneratedCode("System.ServiceModel", "4.0.0.0")]
 	interface IRepositoryRegistrationService
 	{
