@@ -180,7 +180,7 @@ namespace EltaNor.Forms.Tests
                 });
 
                 Assert.True(keptOpen);
-                Assert.Equal("Formula is not valid, message from server : {0}", shown);
+                Assert.Equal("Formula is not valid.", shown);
                 Assert.Equal(DialogResult.OK, result);
                 Assert.Equal(ValueType.Formula, model.Query.Type);
                 Assert.Equal("[Variables].[Region]", model.Query.Value);
