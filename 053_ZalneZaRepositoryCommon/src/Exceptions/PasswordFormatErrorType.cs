@@ -61,7 +61,7 @@ namespace ZalneZa.Repository.Common.Exceptions
     [EnumMember]
     PasswordMinimumLength,
 
-    // Other names the engine (056) gives the same values. NoMatch is its own.
+    // Other names the engine (056) gives the same values.
     NameAsPassword = PasswordSameAsUserName,
     InHistory = PasswordHistory,
     MissingSpecialChar = StrongPasswordSpecialCharacter,
@@ -71,6 +71,6 @@ namespace ZalneZa.Repository.Common.Exceptions
     RepeatedChars = TooManyRepeatedCharacters,
     PasswordTooLarge = PasswordMaximumLength,
     PasswordTooShort = PasswordMinimumLength,
-    NoMatch
+    NoMatch = PasswordCaseSensitive
   }
 }
