@@ -101,7 +101,7 @@ namespace AlnoLix.Admin.SnapIn.Tests
                 cancel.Stop();
             }
 
-            Assert.Contains(SnapinEnvironment.Singleton.MessageStack.Cast<IMessage>(), m => m.Level == MessageLevel.Error && m.Text == Strings_Snapin.Error_RepositoryConnect);
+            Assert.Contains(SnapinEnvironment.Singleton.MessageStack.Cast<IMessage>(), m => m.Level == MessageLevel.Error && m.Text == string.Format(Strings_Snapin.Error_RepositoryConnect, registration.DisplayName));
         }
 
         [Fact]

@@ -140,7 +140,7 @@ namespace ZalneZa.Repository.OldClient.Tests
                 service.ChangeAdministrationCredentials(string.Empty, "changed");
                 string path = "\"Utilities/Configurations/Sources/" + name + "\"";
                 string refresh = RunConsole("select " + path + " menu " + path + " Refresh");
-                Assert.Contains("Error: Registration service access.", refresh);
+                Assert.Contains("Error: The registration service http://localhost:" + _port + " cannot be accessed.", refresh);
                 // The same password typed in the snap-in's credentials page is refused by the code as it is taken.
                 var tools = new AlnoLix.Tools.Configuration.DWCoreConfiguration(Path.Combine(_folder, "tools-user"), Path.Combine(_folder, "tools-machine"));
                 Assert.Throws<AlnoLix.Tools.SSO.Exceptions.WrongUsernamePasswordException>(() => tools.GetConfiguration(AlnoLix.Tools.Configuration.ConfigurationScope.Service, name).SetAdministrationAccess("Administrator", string.Empty));
