@@ -792,7 +792,7 @@ namespace AlnoLix.Admin.SnapIn
       catch (System.Exception exp)
       {
         SnapinEnvironment.Singleton.MessageStack.Add(exp);
-		    SnapinEnvironment.Singleton.Messages.Error(Strings_Snapin.Error_SaveConfiguration);
+		    SnapinEnvironment.Singleton.Messages.Error(Strings_Snapin.Error_SaveConfiguration, Configuration.Source);
       }
     }
     #endregion
