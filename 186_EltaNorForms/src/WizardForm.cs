@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using EltaNor.Common;
-using System.Diagnostics;
 using System.Drawing;
 using EltaNor.Forms.Resources;
 using QuateTo.Controls;

@@ -85,21 +85,11 @@ namespace AlnoLix.Admin.SnapIn.Tests
             MenuItem connect = registration.TopMenuItems.Single(m => m.Name == StringResource.Singleton.GetStringWithReplace("Mnu_Snapin_RegistrationNode_Connect"));
 
             // The snap-in offers its login box again with the error; the user cancels it.
-            Timer cancel = new Timer { Interval = 200 };
-            cancel.Tick += delegate
+            ClickWhileOpen(connect, registration, 200, delegate
             {
                 foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
                     dialog.DialogResult = DialogResult.Cancel;
-            };
-            cancel.Start();
-            try
-            {
-                connect.PerformClick(registration);
-            }
-            finally
-            {
-                cancel.Stop();
-            }
+            });
 
             Assert.Contains(SnapinEnvironment.Singleton.MessageStack.Cast<IMessage>(), m => m.Level == MessageLevel.Error && m.Text == string.Format(Strings_Snapin.Error_RepositoryConnect, registration.DisplayName));
         }
@@ -114,8 +104,7 @@ namespace AlnoLix.Admin.SnapIn.Tests
 
             // The user steps on from the welcome and database type pages, opens the server list and leaves at the connection page.
             int ticks = 0;
-            Timer step = new Timer { Interval = 300 };
-            step.Tick += delegate
+            ClickWhileOpen(newWizard, stores, 300, delegate
             {
                 Form wizard = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
                 if (wizard == null)
@@ -145,16 +134,7 @@ namespace AlnoLix.Admin.SnapIn.Tests
                     password = InPage(found[0].Controls.Find("txtPassword", true)[0], found[0]);
                 }
                 wizard.DialogResult = DialogResult.Cancel;
-            };
-            step.Start();
-            try
-            {
-                newWizard.PerformClick(stores);
-            }
-            finally
-            {
-                step.Stop();
-            }
+            });
 
             Assert.False(page.IsEmpty);
             Assert.Null(browseError);
@@ -185,27 +165,33 @@ namespace AlnoLix.Admin.SnapIn.Tests
 
             // The user looks at the form's connection box and cancels it.
             Control dataLink = null;
-            Timer cancel = new Timer { Interval = 200 };
-            cancel.Tick += delegate
+            ClickWhileOpen(newRegistration, stores, 200, delegate
             {
                 Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmCosRegistration);
                 if (form == null)
                     return;
                 dataLink = form.Controls.Find("ctlDataLink", true).FirstOrDefault();
                 form.DialogResult = DialogResult.Cancel;
-            };
-            cancel.Start();
-            try
-            {
-                newRegistration.PerformClick(stores);
-            }
-            finally
-            {
-                cancel.Stop();
-            }
+            });
 
             Assert.Empty(SnapinEnvironment.Singleton.MessageStack);
             Assert.NotNull(dataLink);
+        }
+
+        // Clicks the menu item while a timer plays the user at the dialog it opens.
+        private static void ClickWhileOpen(MenuItem item, BaseNode node, int interval, EventHandler user)
+        {
+            Timer timer = new Timer { Interval = interval };
+            timer.Tick += user;
+            timer.Start();
+            try
+            {
+                item.PerformClick(node);
+            }
+            finally
+            {
+                timer.Stop();
+            }
         }
 
         private static Rectangle InPage(Control control, Control page)

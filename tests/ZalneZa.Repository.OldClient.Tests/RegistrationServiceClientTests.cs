@@ -101,16 +101,9 @@ namespace ZalneZa.Repository.OldClient.Tests
                 Assert.Equal("Administrator", tools.GetConfiguration(AlnoLix.Tools.Configuration.ConfigurationScope.Service, name).AdminUserName);
 
                 // The admin console starts with the entry present and lists it among its configuration sources.
-                string host = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/AdminSnapIn.Host/bin/Debug/AdminSnapIn.Host.exe"));
-                var start = new ProcessStartInfo("mono", "\"" + host + "\" tree") { UseShellExecute = false, RedirectStandardOutput = true };
-                start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(_folder, "console");
-                using (Process console = Process.Start(start))
-                {
-                    string tree = console.StandardOutput.ReadToEnd();
-                    Assert.True(console.WaitForExit(60000));
-                    Assert.Equal(0, console.ExitCode);
-                    Assert.Contains("        " + name, tree);
-                }
+                string tree = RunConsole("tree", out int exitCode);
+                Assert.Equal(0, exitCode);
+                Assert.Contains("        " + name, tree);
             }
             finally
             {
@@ -132,14 +125,14 @@ namespace ZalneZa.Repository.OldClient.Tests
                 service.Save();
 
                 // The snap-in reads the service's registrations through its ConfigurationService with the entry's administrator.
-                string tree = RunConsole("tree");
+                string tree = RunConsole("tree", out _);
                 Assert.Contains("    Sales" + name, tree);
                 Assert.Contains("    Stock" + name, tree);
 
                 // The service's password changes; the entry the console reads keeps the old one, which the service refuses.
                 service.ChangeAdministrationCredentials(string.Empty, "changed");
                 string path = "\"Utilities/Configurations/Sources/" + name + "\"";
-                string refresh = RunConsole("select " + path + " menu " + path + " Refresh");
+                string refresh = RunConsole("select " + path + " menu " + path + " Refresh", out _);
                 Assert.Contains("Error: The registration service http://localhost:" + _port + " cannot be accessed.", refresh);
                 // The same password typed in the snap-in's credentials page is refused by the code as it is taken.
                 var tools = new AlnoLix.Tools.Configuration.DWCoreConfiguration(Path.Combine(_folder, "tools-user"), Path.Combine(_folder, "tools-machine"));
@@ -151,7 +144,7 @@ namespace ZalneZa.Repository.OldClient.Tests
             }
         }
 
-        private string RunConsole(string arguments)
+        private string RunConsole(string arguments, out int exitCode)
         {
             string host = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/AdminSnapIn.Host/bin/Debug/AdminSnapIn.Host.exe"));
             var start = new ProcessStartInfo("mono", "\"" + host + "\" " + arguments) { UseShellExecute = false, RedirectStandardOutput = true };
@@ -160,6 +153,7 @@ namespace ZalneZa.Repository.OldClient.Tests
             {
                 string output = console.StandardOutput.ReadToEnd();
                 Assert.True(console.WaitForExit(60000));
+                exitCode = console.ExitCode;
                 return output;
             }
         }
