@@ -446,6 +446,7 @@ namespace SolviTix.Repository.LogAnalyzer
                 (f) => EditLogIdFilter(ref _logIdFilterProcesses));
         
             ITreeNodeExt2 root = ldProcesses.RootNode as ITreeNodeExt2;
+            ldProcesses.RemoveAll();
 
             foreach (var entry in _tree.Processes)
             {

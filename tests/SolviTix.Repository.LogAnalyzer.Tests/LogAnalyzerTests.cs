@@ -143,5 +143,34 @@ namespace SolviTix.Repository.LogAnalyzer.Tests
                 main.Close();
             }
         }
+
+        [Fact]
+        public void ProcessesTabListsOnlyTheLastAnalyzedFilesProcesses()
+        {
+            Directory.CreateDirectory(_folder);
+            foreach (string name in new[] { "first", "second" })
+            {
+                TextPoolSink sink = new TextPoolSink(new TextFileSink(name, _folder, 2, 1));
+                sink.Write(new LogObject("host", name + "-designer", name.Length, "anna", 100, false, LogLevelType.Info, "repository opened"));
+                sink.Flush();
+            }
+
+            Type mainType = typeof(FilterValue).Assembly.GetType("SolviTix.Repository.LogAnalyzer.MainForm");
+            Form main = (Form)Activator.CreateInstance(mainType, true);
+            main.Show();
+            try
+            {
+                Analyze(main, Path.Combine(_folder, "first" + TextPoolSink.Const_FileExtension));
+                Analyze(main, Path.Combine(_folder, "second" + TextPoolSink.Const_FileExtension));
+
+                ListDocTree processes = (ListDocTree)mainType.GetField("ldProcesses", Private).GetValue(main);
+                ITreeNode process = processes.RootNode.GetChilds(false).Cast<ITreeNode>().Single();
+                Assert.StartsWith("second-designer", process.Text);
+            }
+            finally
+            {
+                main.Close();
+            }
+        }
     }
 }
