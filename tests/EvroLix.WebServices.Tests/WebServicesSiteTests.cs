@@ -149,14 +149,15 @@ namespace EvroLix.WebServices.Tests
         }
 
         [Fact]
-        public void LogonToARegisteredRepositoryReachesItsConnectionErrorInTheSitesLog()
+        public void LogonToARegisteredRepositoryReachesItsConnectionErrorInTheSitesLogAndOnTheLoginPage()
         {
             string home = Path.Combine(Path.GetTempPath(), "EvroLixWebServices." + Guid.NewGuid().ToString("N"));
             string logs = Path.Combine(home, "logs");
             string name = "Sales" + Guid.NewGuid().ToString("N");
             Directory.CreateDirectory(logs);
             // The site's process is no server process here, so its log is the user's configuration's: a text file of every entry.
-            // The registrations it reads are the machine's: a SQL Server repository, and SQL Server is not here.
+            // The registrations it reads are the machine's: a SQL Server repository with the basic sign-in (the login page lists
+            // only those), and SQL Server is not here.
             var configuration = new DWCoreConfiguration(Path.Combine(home, "TORVODEX", "DWCore", "5.1"), null);
             configuration.UserConfiguration.Log.Sinks.TextFileSink = new TextFileSink("EvroLixWebServices", logs, 2, 1);
             var all = new Filter("All", "every entry", LogLevelType.Debug, LogType.TextFilePool) { Enabled = true };
@@ -164,7 +165,7 @@ namespace EvroLix.WebServices.Tests
             configuration.UserConfiguration.Log.Filters.Add(all);
             configuration.UserConfiguration.Save();
             configuration.MachineConfiguration.Registrations.Add(name, ConfigurationFactory.CreateDatabase(name, DatabaseProviderType.SqlServer2000,
-                "Data Source=localhost;Initial Catalog=Sales;User ID=sa;Password=secret"));
+                "Data Source=localhost;Initial Catalog=Sales;User ID=sa;Password=secret")).AuthenticationSystems.Add(Guid.Empty);
             configuration.MachineConfiguration.Save();
             int port = WebServicesSite.FreePort();
             Process host = WebServicesSite.Serve(Path.Combine(WebServicesSite.Root, "176_EvroLixWebServices"), port, home);
@@ -173,6 +174,12 @@ namespace EvroLix.WebServices.Tests
                 string logon = WebServicesSite.Read(WebServicesSite.Send("http://localhost:" + port + "/Handlers/1.0/QueryMetaData.ashx?MetaDataRequest.Logon=" + Uri.EscapeDataString(
                     "{\"Repository\":\"" + name + "\",\"Project\":\"Planning\",\"ReportCatalog\":\"Reports\",\"Authentication\":\"Basic\",\"UserName\":\"alice\",\"Password\":\"secret\"}"), new CookieContainer()));
                 Assert.Contains("\"MetaDataResponse.Exception\":{", logon);
+
+                // The login page names the read that failed, and of which repository.
+                var user = new CookieContainer();
+                WebServicesSite.Send("http://localhost:" + port + "/", user).Close();
+                string login = WebServicesSite.Read(WebServicesSite.Send("http://localhost:" + port + "/empty.aspx", user));
+                Assert.Contains("The sign-in providers of the repository " + name + " cannot be read.", login);
 
                 // The log router writes its file within seconds; the repository is missing for its own connection's error.
                 string log = string.Empty, file = Path.Combine(logs, "EvroLixWebServices.txt");
