@@ -105,6 +105,14 @@ namespace EvroLix.WebServices.Tests
                 return reader.ReadToEnd();
             }
         }
+
+        /// <summary>The login page as a new user's session gets it: the start page first, then empty.aspx.</summary>
+        public static string LoginPage(string siteUrl)
+        {
+            var user = new CookieContainer();
+            Send(siteUrl, user).Close();
+            return Read(Send(siteUrl + "empty.aspx", user));
+        }
     }
 
     public class WebServicesSiteTests : IClassFixture<WebServicesSite>
@@ -136,9 +144,7 @@ namespace EvroLix.WebServices.Tests
             Assert.Contains("\"Type\":\"EvroLix.WebServices.COSGetProjectsException\"", logon);
 
             // The login needs a repository first, and none is registered on this machine.
-            var user = new CookieContainer();
-            WebServicesSite.Send(site.Url, user).Close();
-            string login = WebServicesSite.Read(WebServicesSite.Send(site.Url + "empty.aspx", user));
+            string login = WebServicesSite.LoginPage(site.Url);
             Assert.Contains("LoginControl1_B_Submit", login);
             Assert.Contains(global::Resources.Strings.LABEL_NO_COS_FOUND + "</span>", login);
 
@@ -176,9 +182,7 @@ namespace EvroLix.WebServices.Tests
                 Assert.Contains("\"MetaDataResponse.Exception\":{", logon);
 
                 // The login page names the read that failed, and of which repository.
-                var user = new CookieContainer();
-                WebServicesSite.Send("http://localhost:" + port + "/", user).Close();
-                string login = WebServicesSite.Read(WebServicesSite.Send("http://localhost:" + port + "/empty.aspx", user));
+                string login = WebServicesSite.LoginPage("http://localhost:" + port + "/");
                 Assert.Contains("The sign-in providers of the repository " + name + " cannot be read.", login);
 
                 // The log router writes its file within seconds; the repository is missing for its own connection's error.

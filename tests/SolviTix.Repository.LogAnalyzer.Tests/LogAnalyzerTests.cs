@@ -96,7 +96,7 @@ namespace SolviTix.Repository.LogAnalyzer.Tests
         }
 
         [Fact]
-        public void LogFileOfTheTextSinkIsShownAndFilteredBySeverityAndUserAndTheNextFileStartsUnfiltered()
+        public void LogFileOfTheTextSinkIsShownAndFilteredBySeverityAndUserAndTheNextFileStartsUnfilteredWithOnlyItsProcesses()
         {
             // The log file as the log service's text sink writes it.
             Directory.CreateDirectory(_folder);
@@ -137,35 +137,10 @@ namespace SolviTix.Repository.LogAnalyzer.Tests
                 Assert.Equal("Log - 2 entries", entries.CaptionText);
                 Pick(filterRow, 0, "Error");
                 Assert.Equal("Log - 1 entries", entries.CaptionText);
-            }
-            finally
-            {
-                main.Close();
-            }
-        }
 
-        [Fact]
-        public void ProcessesTabListsOnlyTheLastAnalyzedFilesProcesses()
-        {
-            Directory.CreateDirectory(_folder);
-            foreach (string name in new[] { "first", "second" })
-            {
-                TextPoolSink sink = new TextPoolSink(new TextFileSink(name, _folder, 2, 1));
-                sink.Write(new LogObject("host", name + "-designer", name.Length, "anna", 100, false, LogLevelType.Info, "repository opened"));
-                sink.Flush();
-            }
-
-            Type mainType = typeof(FilterValue).Assembly.GetType("SolviTix.Repository.LogAnalyzer.MainForm");
-            Form main = (Form)Activator.CreateInstance(mainType, true);
-            main.Show();
-            try
-            {
-                Analyze(main, Path.Combine(_folder, "first" + TextPoolSink.Const_FileExtension));
-                Analyze(main, Path.Combine(_folder, "second" + TextPoolSink.Const_FileExtension));
-
+                // Its Processes tab lists its own process only, not the first file's.
                 ListDocTree processes = (ListDocTree)mainType.GetField("ldProcesses", Private).GetValue(main);
-                ITreeNode process = processes.RootNode.GetChilds(false).Cast<ITreeNode>().Single();
-                Assert.StartsWith("second-designer", process.Text);
+                Assert.StartsWith("designer (ID = 14,", processes.RootNode.GetChilds(false).Cast<ITreeNode>().Single().Text);
             }
             finally
             {
