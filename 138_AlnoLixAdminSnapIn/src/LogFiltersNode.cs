@@ -114,8 +114,8 @@ namespace AlnoLix.Admin.SnapIn
 
         m_blnLogServiceFilter = bLogServiceFilter;
 
-        // This overload always uses the user scope.
-        m_configurationType = ConfigurationScope.User;
+        // This overload always uses the machine scope: the log service reads its filters from the machine's file.
+        m_configurationType = ConfigurationScope.Machine;
 
         CreateNode(sDisplayName);
       }
@@ -810,15 +810,15 @@ namespace AlnoLix.Admin.SnapIn
     {
       get
       {
-        // Any scope other than System or User yields null, and callers that use Configuration
+        // Any scope other than Machine or User yields null, and callers that use Configuration
         // would then throw.
         switch(m_configurationType) 
         {
           case (ConfigurationScope.Machine):
-            return AlnoLix.Tools.Configuration.DWCoreConfiguration.Singleton.UserConfiguration;
+            return AlnoLix.Tools.Configuration.DWCoreConfiguration.Singleton.MachineConfiguration;
 
           case (ConfigurationScope.User):
-            return AlnoLix.Tools.Configuration.DWCoreConfiguration.Singleton.MachineConfiguration;
+            return AlnoLix.Tools.Configuration.DWCoreConfiguration.Singleton.UserConfiguration;
 
           default:
             return null;

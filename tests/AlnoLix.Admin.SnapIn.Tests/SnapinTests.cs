@@ -178,6 +178,31 @@ namespace AlnoLix.Admin.SnapIn.Tests
             Assert.NotNull(dataLink);
         }
 
+        [Fact]
+        public void LogFiltersAreSavedInTheirScopesFiles()
+        {
+            BaseNode utility = Child(Snapin.RootNode, StringResource.Singleton.GetString("Cap_UtilityNode"));
+            string userLog = StringResource.Singleton.GetStringWithReplace("Cap_Log_User", new[] { System.Security.Principal.WindowsIdentity.GetCurrent().Name });
+            string serverLog = StringResource.Singleton.GetStringWithReplace("Cap_Log_Server", new[] { Environment.MachineName });
+            foreach (var node in new[] { Tuple.Create(userLog, true), Tuple.Create(serverLog, false), Tuple.Create(StringResource.Singleton.GetString("Cap_Log_Service"), false) })
+            {
+                // The user adds a filter under the node and gives it a name.
+                string name = "filter-" + Guid.NewGuid().ToString("N");
+                BaseNode filters = Child(utility, node.Item1);
+                ClickWhileOpen(filters.TopMenuItems.Single(m => m.Name == StringResource.Singleton.GetString("Mnu_Snapin_FiltersRootNode_New")), filters, 200, delegate
+                {
+                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmLogFilter);
+                    if (form == null)
+                        return;
+                    form.Controls.Find("txtName", true)[0].Text = name;
+                    ((Button)form.Controls.Find("btnOK", true)[0]).PerformClick();
+                });
+
+                Assert.Equal(node.Item2, File.ReadAllText(DWCoreConfiguration.Singleton.UserConfiguration.FullSourcePath).Contains(name));
+                Assert.Equal(!node.Item2, File.ReadAllText(DWCoreConfiguration.Singleton.MachineConfiguration.FullSourcePath).Contains(name));
+            }
+        }
+
         // Clicks the menu item while a timer plays the user at the dialog it opens.
         private static void ClickWhileOpen(MenuItem item, BaseNode node, int interval, EventHandler user)
         {
