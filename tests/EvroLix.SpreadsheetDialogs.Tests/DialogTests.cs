@@ -45,6 +45,8 @@ namespace EvroLix.SpreadsheetDialogs.Tests
                 Assert.Equal(DialogResult.OK, result);
                 Assert.Equal(chosen, (Color)dlg.Colors[0]);
                 Assert.Equal(Color.Black.ToArgb(), ((Color)dlg.Colors[1]).ToArgb());
+                // The dialog opened with its screen-colour picker off (a first-focus radio would check itself).
+                Assert.False(Find<RadioButton>(dlg, "radioColorPicker").Checked);
             }
         }
 
