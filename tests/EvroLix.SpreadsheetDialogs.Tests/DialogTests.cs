@@ -68,6 +68,20 @@ namespace EvroLix.SpreadsheetDialogs.Tests
         }
 
         [Fact]
+        public void BorderDialogShowsTheFixedKindOfAGradient()
+        {
+            InteriorFactory factory = new InteriorFactory(new ColorTableEmpty());
+            Border border = new Border { Interior = factory.CreateRadialFixedGradient(), Width = 1 };
+            using (EditBorderForm form = new EditBorderForm())
+            {
+                form.Initialize(border, factory);
+                GradientType shown = GradientType.Linear;
+                ShowAndDo(form, f => shown = ((GradientValue)Find<ComboBox>(f, "cbGradient").SelectedItem).Type, "btnOK");
+                Assert.Equal(GradientType.RadialFixed, shown);
+            }
+        }
+
+        [Fact]
         public void FillDialogShowsThePatternSettingsInsideTheFormAndReturnsThePattern()
         {
             Fill fill = new Fill();

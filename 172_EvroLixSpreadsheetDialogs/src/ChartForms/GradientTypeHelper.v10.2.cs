@@ -19,18 +19,18 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
         /// </returns>
         public static GradientType GetGradientType(IGradientInterior gradientInterior)
         {
-            // Checks run in order and stop at the first match, so a type deriving from one listed
-            // earlier would report that earlier kind.
+            // Checks run in order and stop at the first match, so a fixed kind is tested before the
+            // kind it derives from.
             if (gradientInterior is LinearGradientInterior)
                 return GradientType.Linear;
-            if (gradientInterior is RadialGradientInterior)
-                return GradientType.Radial;
             if (gradientInterior is RadialFixedGradientInterior)
                 return GradientType.RadialFixed;
-            if (gradientInterior is RectangularGradientInterior)
-                return GradientType.Rectangular;
+            if (gradientInterior is RadialGradientInterior)
+                return GradientType.Radial;
             if (gradientInterior is RectangularFixedGradientInterior)
                 return GradientType.RectangularFixed;
+            if (gradientInterior is RectangularGradientInterior)
+                return GradientType.Rectangular;
             if (gradientInterior is TriangularGradientInterior)
                 return GradientType.Triangular;
             if (gradientInterior is PathGradientInterior)
