@@ -114,6 +114,18 @@ namespace EvroLix.SpreadsheetDialogs.Tests
         }
 
         [Fact]
+        public void KpiPresentationTabOffersTheIndicatorSets()
+        {
+            using (Form form = new Form())
+            {
+                form.Controls.Add(new EvroLix.SpreadsheetDialogs.KPIDialog.KPIFormulaPresentationTabControl(null, 1033));
+                form.Shown += (s, e) => { Find<RadioButton>(form, "rbGraphical").Checked = true; form.Close(); };
+                form.ShowDialog();
+                Assert.True(Find<Control>(form, "lvGraphics").Enabled);
+            }
+        }
+
+        [Fact]
         public void SparklineEmptyCellsDropDownReturnsTheChosenSetting()
         {
             using (ControlDropDown dropDown = new ControlDropDown())
