@@ -29,7 +29,8 @@ namespace EvroLix.Forms
             Button ok = new Button { Text = "OK", Anchor = AnchorStyles.Right | AnchorStyles.Bottom, Size = new Size(80, 24), Location = new Point(ClientSize.Width - 176, 8) };
             Button cancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Anchor = AnchorStyles.Right | AnchorStyles.Bottom, Size = new Size(80, 24), Location = new Point(ClientSize.Width - 88, 8) };
             ok.Click += (s, e) => OnOk();
-            _buttons = new Panel { Dock = DockStyle.Bottom, Height = 40 };
+            // The panel takes the dialog's width before the buttons are added, so their right anchor keeps them in sight.
+            _buttons = new Panel { Dock = DockStyle.Bottom, Height = 40, Width = ClientSize.Width };
             _buttons.Controls.Add(ok);
             _buttons.Controls.Add(cancel);
             Controls.Add(_buttons);

@@ -66,5 +66,26 @@ namespace EvroLix.Panes.Tests
                 Assert.Same(mock.Object, browser.Connection);
             }
         }
+
+        [Fact]
+        public void ThePageSetupDialogShowsTheHeaderOfTheBook()
+        {
+            using (MainForm form = new MainForm())
+            {
+                OVApplication application = new OVApplication(ApplicationType.ReportingClient, form.Handle);
+                Mock<IApplicationConnection> mock = new Mock<IApplicationConnection> { DefaultValue = DefaultValue.Mock };
+                mock.Setup(c => c.Parent).Returns(application.Context);
+                Mock<IBook> book = new Mock<IBook> { DefaultValue = DefaultValue.Mock };
+                book.SetupAllProperties();
+                book.Setup(b => b.ReportLayout.Header.Text).Returns("Sales &D");
+                book.Setup(b => b.ReportLayout.ScaleFactor).Returns(100);
+                // As ExportAndPrintManager.ShowPageSetupDialog opens it for the spreadsheet's page setup.
+                using (EvroLix.Forms.ReportBooks.ReportLayoutEditorForm dialog = new EvroLix.Forms.ReportBooks.ReportLayoutEditorForm(mock.Object, new Mock<ISpreadsheetCallback>().Object))
+                {
+                    dialog.ReportBook = book.Object;
+                    Assert.Equal("Sales &D", dialog.Controls.Find("textHeader", true).Single().Text);
+                }
+            }
+        }
     }
 }
