@@ -281,10 +281,14 @@ namespace Ironring.Management.MMC
         public Type ControlType { get; set; }
         public Control UserControl { get; private set; }
 
+        /// <summary>Each show of the node gets a new view control, as a console creates the result view it shows.</summary>
         internal void CreateControl()
         {
-            if (UserControl == null && ControlType != null)
-                UserControl = (Control)Activator.CreateInstance(ControlType);
+            if (ControlType == null)
+                return;
+            if (UserControl != null)
+                UserControl.Dispose();
+            UserControl = (Control)Activator.CreateInstance(ControlType);
         }
     }
 

@@ -184,22 +184,38 @@ namespace AlnoLix.Admin.SnapIn.Tests
             BaseNode utility = Child(Snapin.RootNode, StringResource.Singleton.GetString("Cap_UtilityNode"));
             string userLog = StringResource.Singleton.GetStringWithReplace("Cap_Log_User", new[] { System.Security.Principal.WindowsIdentity.GetCurrent().Name });
             string serverLog = StringResource.Singleton.GetStringWithReplace("Cap_Log_Server", new[] { Environment.MachineName });
-            foreach (var node in new[] { Tuple.Create(userLog, true), Tuple.Create(serverLog, false), Tuple.Create(StringResource.Singleton.GetString("Cap_Log_Service"), false) })
+            var names = new System.Collections.Generic.List<string>();
+            try
             {
-                // The user adds a filter under the node and gives it a name.
-                string name = "filter-" + Guid.NewGuid().ToString("N");
-                BaseNode filters = Child(utility, node.Item1);
-                ClickWhileOpen(filters.TopMenuItems.Single(m => m.Name == StringResource.Singleton.GetString("Mnu_Snapin_FiltersRootNode_New")), filters, 200, delegate
+                foreach (var node in new[] { Tuple.Create(userLog, true), Tuple.Create(serverLog, false), Tuple.Create(StringResource.Singleton.GetString("Cap_Log_Service"), false) })
                 {
-                    Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmLogFilter);
-                    if (form == null)
-                        return;
-                    form.Controls.Find("txtName", true)[0].Text = name;
-                    ((Button)form.Controls.Find("btnOK", true)[0]).PerformClick();
-                });
+                    // The user adds a filter under the node and gives it a name.
+                    string name = "filter-" + Guid.NewGuid().ToString("N");
+                    names.Add(name);
+                    BaseNode filters = Child(utility, node.Item1);
+                    ClickWhileOpen(filters.TopMenuItems.Single(m => m.Name == StringResource.Singleton.GetString("Mnu_Snapin_FiltersRootNode_New")), filters, 200, delegate
+                    {
+                        Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is frmLogFilter);
+                        if (form == null)
+                            return;
+                        form.Controls.Find("txtName", true)[0].Text = name;
+                        ((Button)form.Controls.Find("btnOK", true)[0]).PerformClick();
+                    });
 
-                Assert.Equal(node.Item2, File.ReadAllText(DWCoreConfiguration.Singleton.UserConfiguration.FullSourcePath).Contains(name));
-                Assert.Equal(!node.Item2, File.ReadAllText(DWCoreConfiguration.Singleton.MachineConfiguration.FullSourcePath).Contains(name));
+                    Assert.Equal(node.Item2, File.ReadAllText(DWCoreConfiguration.Singleton.UserConfiguration.FullSourcePath).Contains(name));
+                    Assert.Equal(!node.Item2, File.ReadAllText(DWCoreConfiguration.Singleton.MachineConfiguration.FullSourcePath).Contains(name));
+                }
+            }
+            finally
+            {
+                // The filters the test added leave both files again.
+                foreach (IRepositoryConfiguration configuration in new[] { DWCoreConfiguration.Singleton.UserConfiguration, DWCoreConfiguration.Singleton.MachineConfiguration })
+                {
+                    foreach (Filters filters in new[] { configuration.Log.Filters, configuration.LogService.Filters })
+                        foreach (Filter filter in filters.Where(f => names.Contains(f.Name)).ToList())
+                            filters.Remove(filter);
+                    configuration.Save();
+                }
             }
         }
 

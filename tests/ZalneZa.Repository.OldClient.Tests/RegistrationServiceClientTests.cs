@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Security.Cryptography.X509Certificates;
 using ZalneZa.Common;
 using ZalneZa.Common.Application;
 using ZalneZa.Common.Database;
@@ -22,7 +21,6 @@ namespace ZalneZa.Repository.OldClient.Tests
     /// </summary>
     public class RegistrationServiceClientTests : IDisposable
     {
-        private const string CertificateName = "Dorveren_Repository_Registration_Service";
         private static readonly Type WindowsServiceType = Type.GetType("ZalneZa.Repository.RegistrationService.WindowsService, ZalneZa.Repository.RegistrationService", true);
         private readonly string _folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
         private readonly object _service;
@@ -30,7 +28,6 @@ namespace ZalneZa.Repository.OldClient.Tests
 
         public RegistrationServiceClientTests()
         {
-            EnsureServiceCertificate();
             new AdministrationContext();
             string serviceFolder = Path.GetDirectoryName(WindowsServiceType.Assembly.Location);
             foreach (string file in Directory.GetFiles(serviceFolder, "ZalneZa.Repository.RegistrationService*.config").Where(f => !f.EndsWith(".exe.config")))
@@ -203,32 +200,6 @@ namespace ZalneZa.Repository.OldClient.Tests
             {
                 return null;
             }
-        }
-
-        /// <summary>
-        /// The service certificate the service and the client look up (LocalMachine\Root, by subject name), with its
-        /// key in Mono's machine key store; made with openssl and Mono's certmgr where it is missing.
-        /// </summary>
-        private static void EnsureServiceCertificate()
-        {
-            var store = new X509Store(StoreName.Root, StoreLocation.LocalMachine);
-            store.Open(OpenFlags.ReadOnly);
-            X509Certificate2 certificate = store.Certificates.Find(X509FindType.FindBySubjectName, CertificateName, false).Cast<X509Certificate2>().FirstOrDefault();
-            store.Close();
-            if (certificate != null && certificate.HasPrivateKey)
-                return;
-            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            string command = "openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=" + CertificateName + " -keyout k.pem -out c.pem"
-                + " && openssl x509 -in c.pem -outform DER -out c.cer"
-                + " && openssl pkcs12 -export -inkey k.pem -in c.pem -out c.pfx -passout pass:x -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1"
-                + " && certmgr -add -c -m Root c.cer && certmgr -importKey -c -m -p x Root c.pfx";
-            using (Process process = Process.Start(new ProcessStartInfo("/bin/sh", "-c \"" + command + "\"") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true }))
-            {
-                process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
-            }
-            Directory.Delete(dir, true);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -22,7 +21,7 @@ namespace ZalneZa.Repository.RegistrationService.Tests
         private const string CertificateName = "Dorveren_Repository_Registration_Service";
         private static readonly Type WindowsServiceType = typeof(RepositoryRegistration).Assembly.GetType("ZalneZa.Repository.RegistrationService.WindowsService");
         private static readonly string Folder = Path.GetDirectoryName(typeof(RepositoryRegistration).Assembly.Location);
-        private readonly X509Certificate2 _certificate = ServiceCertificate();
+        private readonly X509Certificate2 _certificate = FindCertificate();
         private object _service;
         private int _port;
 
@@ -55,25 +54,8 @@ namespace ZalneZa.Repository.RegistrationService.Tests
 
         /// <summary>
         /// The service certificate the host looks up (LocalMachine\Root, by subject name), with its key in Mono's
-        /// machine key store; made once with openssl and Mono's certmgr where it is missing.
+        /// machine key store; .ci/run makes it before the tests start.
         /// </summary>
-        private static X509Certificate2 ServiceCertificate()
-        {
-            X509Certificate2 certificate = FindCertificate();
-            if (certificate == null || !certificate.HasPrivateKey)
-            {
-                string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
-                Directory.CreateDirectory(dir);
-                Run("openssl req -x509 -newkey rsa:2048 -nodes -days 3650 -subj /CN=" + CertificateName + " -keyout k.pem -out c.pem"
-                    + " && openssl x509 -in c.pem -outform DER -out c.cer"
-                    + " && openssl pkcs12 -export -inkey k.pem -in c.pem -out c.pfx -passout pass:x -certpbe PBE-SHA1-3DES -keypbe PBE-SHA1-3DES -macalg sha1"
-                    + " && certmgr -add -c -m Root c.cer && certmgr -importKey -c -m -p x Root c.pfx", dir);
-                Directory.Delete(dir, true);
-                certificate = FindCertificate();
-            }
-            return certificate;
-        }
-
         private static X509Certificate2 FindCertificate()
         {
             var store = new X509Store(StoreName.Root, StoreLocation.LocalMachine);
@@ -85,15 +67,6 @@ namespace ZalneZa.Repository.RegistrationService.Tests
             finally
             {
                 store.Close();
-            }
-        }
-
-        private static void Run(string command, string dir)
-        {
-            using (Process process = Process.Start(new ProcessStartInfo("/bin/sh", "-c \"" + command + "\"") { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true }))
-            {
-                process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
             }
         }
 
