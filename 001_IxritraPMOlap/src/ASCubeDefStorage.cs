@@ -177,6 +177,11 @@ namespace Ixritra.PM.Olap
         private CubeDefList<CubeDefMeasureData> _allMeasuresList;
 
         /// <summary>
+        /// The name of the fact table from which the cached measures were read.
+        /// </summary>
+        private string _allMeasuresFactTableName;
+
+        /// <summary>
         /// All the system parameters in the database.
         /// </summary>
         private Dictionary<string, string> _allSystemParametersDictionary;
@@ -1129,7 +1134,7 @@ namespace Ixritra.PM.Olap
             }
 
             // Return any cached results.
-            if (_allMeasuresList != null)
+            if (_allMeasuresList != null && _allMeasuresFactTableName == factTableName)
             {
                 return _allMeasuresList;
             }
@@ -1168,6 +1173,7 @@ namespace Ixritra.PM.Olap
                     }
                 }
 
+                this._allMeasuresFactTableName = factTableName;
                 TraceFormat.Verbose("Successfully loaded the measures for database [" + this._databaseName + "].", "OlapServer");
                 return this._allMeasuresList;
             }
@@ -1388,7 +1394,7 @@ namespace Ixritra.PM.Olap
             CubeDefList<CubeDefAttributeData> returnValue = new CubeDefList<CubeDefAttributeData>();
 
             // First include any attributes that apply across all dimensions...
-            if (this._allDimensionAttributesDictionary.ContainsKey(AttributeAppliesToAllDimensionsDimensionName))
+            if (this._allDimensionAttributesDictionary != null && this._allDimensionAttributesDictionary.ContainsKey(AttributeAppliesToAllDimensionsDimensionName))
             {
                 // Common attributes, kept under the empty name with DIM_ID 0, come first, followed
                 // by the dimension's own. The same common attribute objects appear in every
@@ -1397,7 +1403,7 @@ namespace Ixritra.PM.Olap
             }
 
             // Then get all the attributes for the specified dimension...
-            if (this._allDimensionAttributesDictionary.ContainsKey(dimensionName))
+            if (this._allDimensionAttributesDictionary != null && this._allDimensionAttributesDictionary.ContainsKey(dimensionName))
             {
                 returnValue.AddRange(this._allDimensionAttributesDictionary[dimensionName]);
             }
@@ -1604,7 +1610,7 @@ namespace Ixritra.PM.Olap
 
             // Look up all the calcs for this cube...
             CubeDefList<CubeDefCalculationData> returnValue = new CubeDefList<CubeDefCalculationData>();
-            if (this._allCubeCalculationsDictionary.ContainsKey(cubeName))
+            if (this._allCubeCalculationsDictionary != null && this._allCubeCalculationsDictionary.ContainsKey(cubeName))
             {
                 returnValue.AddRange(this._allCubeCalculationsDictionary[cubeName]);
             }
@@ -2018,7 +2024,7 @@ namespace Ixritra.PM.Olap
             CubeDefList<CubeDefRoleData> returnValue = new CubeDefList<CubeDefRoleData>();
 
             // Get the cube roles for the specific cube ...
-            if (!this._allCubePermissionsDictionary.ContainsKey(cubeName))
+            if (this._allCubePermissionsDictionary == null || !this._allCubePermissionsDictionary.ContainsKey(cubeName))
             {
                 // A cube with no permission rows has no roles.
                 return returnValue;
@@ -3514,6 +3520,12 @@ namespace Ixritra.PM.Olap
             {
                 foreach(ASCubeDefRoleData roleData in cubeData.Roles)
                 {
+                    // A role already handled for an earlier cube keeps its variable and rows.
+                    if (this._newRoleIdsDictionary.ContainsKey(roleData.Name))
+                    {
+                        continue;
+                    }
+
                     bool useExistingRoleID = false;
                     int roleIdToUse;
                     // A role whose name already exists keeps its stored ID, and neither its Roles
