@@ -22,12 +22,12 @@ namespace Ixritra.PM.Olap
 		/// <summary>
 		/// The MDX used to create a member.
 		/// </summary>
-		private const string CreateMemberMDX = "ALTER CUBE [{0}] CREATE DIMENSION MEMBER {1}.[{2}], KEY={3}";
+		private const string CreateMemberMDX = "ALTER CUBE [{0}] CREATE DIMENSION MEMBER {1}.[{2}], KEY='{3}'";
 
 		/// <summary>
 		/// The MDX used to create a member and rename another member.
 		/// </summary>
-		private const string CreateMemberAndRenameMDX = "ALTER CUBE [{0}] CREATE DIMENSION MEMBER {1}.[{2}], KEY={3} UPDATE DIMENSION MEMBER {4}, Name='{5}'";
+		private const string CreateMemberAndRenameMDX = "ALTER CUBE [{0}] CREATE DIMENSION MEMBER {1}.[{2}], KEY='{3}' UPDATE DIMENSION MEMBER {4}, Name='{5}'";
 
 		/// <summary>
 		/// The MDX used to update a member's properties.
@@ -223,7 +223,7 @@ namespace Ixritra.PM.Olap
 								EscapeIdentifier(cubeName),
 								modifyMemberData.MemberParentUniqueName,
 								EscapeIdentifier(modifyMemberData.MemberName),
-								modifyMemberData.MemberID
+								EscapeSpecialCharacters(System.Convert.ToString(modifyMemberData.MemberID))
 							);
 						}
 						else
@@ -234,7 +234,7 @@ namespace Ixritra.PM.Olap
 								EscapeIdentifier(cubeName),
 								modifyMemberData.MemberParentUniqueName,
 								EscapeIdentifier(temporaryName),
-								modifyMemberData.MemberID,
+								EscapeSpecialCharacters(System.Convert.ToString(modifyMemberData.MemberID)),
 								modifyMemberData.MemberUniqueName,
 								EscapeSpecialCharacters(modifyMemberData.MemberName)
 							);
