@@ -202,10 +202,17 @@ namespace Ixritra.PM.Olap
 
 				// This uses a separate tools object for the given connect string rather than
 				// _olapTools, so no earlier Connect call is needed and the shared connection is
-				// left alone. The object is not disposed here.
+				// left alone. The object is disposed once the check is done.
 				IOlapAdminTools olapTools = GetOlapToolsObject( olapConnectString, OlapServerType.AS, true );
-				olapTools.DatabaseName = databaseName;
-				canProcess = olapTools.CanProcessDatabase( user );
+				try
+				{
+					olapTools.DatabaseName = databaseName;
+					canProcess = olapTools.CanProcessDatabase( user );
+				}
+				finally
+				{
+					olapTools.Dispose();
+				}
 			}
 			catch ( Exception e )
 			{
