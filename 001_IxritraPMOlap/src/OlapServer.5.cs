@@ -795,6 +795,7 @@ namespace Ixritra.PM.Olap
 							// The _cachedCubeDefModelData could contain the wrong currency.  Reload it again.
 							InitializeMethodCache(cubeDefModelData.DatabaseName, cubeDefModelData.ModelName);
 							cubeDefModelData = GetCachedCubeDefModelData();
+							asCubeDefStorage = GetCachedCubeDefStorage() as ASCubeDefStorage;
 						}
 
 						// This comes after the reload, so the cube list reflects the reloaded
