@@ -458,9 +458,9 @@ namespace Ixritra.PM.Olap
 
 			// Generate the writeback SQL.
 			query.Append(writebackSelectClause.ToString());
-			query.Append("FROM INSERTED w," + Environment.NewLine);
+			query.Append("FROM INSERTED w" + (writebackFromClause.Length > 0 ? "," : "") + Environment.NewLine);
 			query.Append(writebackFromClause.ToString() + Environment.NewLine);
-			query.Append("WHERE ");
+			query.Append(writebackWhereClause.Length > 0 ? "WHERE " : "");
 			query.Append(writebackWhereClause.ToString() + Environment.NewLine);
 
 			// Create the SQL for the shadow updates.
@@ -513,7 +513,7 @@ namespace Ixritra.PM.Olap
             // SELECT <subcube-measures>, <filters>
             // FROM <dimension-tables>, <fact-table>
             // WHERE <shadow-filter-conditions>
-            shadowSelectClauseA.Append(" FROM INSERTED w,");
+            shadowSelectClauseA.Append(" FROM INSERTED w" + (shadowSelectClauseB.Length > 0 ? "," : ""));
             string shadowTableSuffix = _cubeDefinitionTableNames["Shadow"];
             string shadowTableName = cubeInfo.BaseFactTableName + shadowTableSuffix;
             query.Append(Environment.NewLine);
@@ -521,7 +521,7 @@ namespace Ixritra.PM.Olap
                 Environment.NewLine);
             query.Append("SELECT " + shadowSelectClauseA.ToString() + Environment.NewLine);
             query.Append("\t" + shadowSelectClauseB.ToString() + Environment.NewLine);
-            query.Append("WHERE " + shadowWhereClause.ToString() + Environment.NewLine);
+            query.Append((shadowWhereClause.Length > 0 ? "WHERE " : "") + shadowWhereClause.ToString() + Environment.NewLine);
 
 			return query.ToString();
 		}
@@ -886,10 +886,10 @@ namespace Ixritra.PM.Olap
 
 			// Generate the writeback SQL.
 			query.Append(writebackSelectClause.ToString());
-			query.Append("FROM INSERTED w," + Environment.NewLine);
+			query.Append("FROM INSERTED w" + (writebackFromClause.Length > 0 ? "," : "") + Environment.NewLine);
 			query.Append(writebackFromClause.ToString());
 			query.Append(Environment.NewLine);
-			query.Append("WHERE ");
+			query.Append(writebackWhereClause.Length > 0 ? "WHERE " : "");
 			query.Append(writebackWhereClause.ToString() + Environment.NewLine);
 
 			// Create the artifacts necessary to create the subcube tables.
@@ -941,7 +941,7 @@ namespace Ixritra.PM.Olap
             // SELECT <subcube-measures>, <filters>
             // FROM <dimension-tables>, <fact-table>
             // WHERE <shadow-filter-conditions>
-            shadowSelectClauseA.Append(" FROM INSERTED w,");
+            shadowSelectClauseA.Append(" FROM INSERTED w" + (shadowSelectClauseB.Length > 0 ? "," : ""));
             string shadowTableSuffix = _cubeDefinitionTableNames["Shadow"];
             string shadowTableName = cubeInfo.BaseFactTableName + shadowTableSuffix;
             query.Append(Environment.NewLine);
@@ -949,7 +949,7 @@ namespace Ixritra.PM.Olap
                 Environment.NewLine);
             query.Append("SELECT " + shadowSelectClauseA.ToString() + Environment.NewLine);
             query.Append("\t" + shadowSelectClauseB.ToString() + Environment.NewLine);
-            query.Append("WHERE " + shadowWhereClause.ToString());
+            query.Append((shadowWhereClause.Length > 0 ? "WHERE " : "") + shadowWhereClause.ToString());
 
 			return query.ToString();
 		}
