@@ -94,6 +94,11 @@ namespace Ixritra.PM.Olap
         private Microsoft.AnalysisServices.AdomdClient.AdomdConnection _adomdConnection = null;
 
         /// <summary>
+        /// True when _adomdConnection was opened by this object rather than supplied by the caller.
+        /// </summary>
+        private bool _ownsAdomdConnection = false;
+
+        /// <summary>
         /// Database containing the cube definition tables.
         /// </summary>
         private GenericDatabase _cubeDefinitionDatabase;
@@ -263,12 +268,14 @@ namespace Ixritra.PM.Olap
 			}
 			catch (Exception e)
 			{
-				// The failure is logged and the transaction rolled back, but the exception is not
-				// rethrown. The caller returns normally either way.
+				// The failure is logged and the transaction rolled back, and the exception is then
+				// rethrown to the caller.
 				TraceFormat.Exception("Unable to merge planning writeback table.", e);
 
 				if (tran != null)
 					tran.Rollback();
+
+				throw;
 			}
 			finally
 			{
@@ -348,9 +355,11 @@ namespace Ixritra.PM.Olap
 			{
 				TraceFormat.Exception("Unable to merge planning writeback table.", e);
 
-				// As in the planning merge, the error is logged and rolled back but not rethrown.
+				// As in the planning merge, the error is logged, rolled back and rethrown.
 				if (tran != null)
 					tran.Rollback();
+
+				throw;
 			}
 			finally
 			{
@@ -761,6 +770,7 @@ namespace Ixritra.PM.Olap
             {
                 _adomdConnection = new AdomdConnection(adomdConnectString);
                 _adomdConnection.Open();
+                _ownsAdomdConnection = true;
             }
             catch (Exception e)
             {
@@ -798,6 +808,7 @@ namespace Ixritra.PM.Olap
             }
 
             // The caller's connection is used as is; nothing is opened here.
+            _ownsAdomdConnection = false;
             _adomdConnection = adomdConnection;
             TraceFormat.Verbose("Now using the ADO MD connection provided by the caller.  The connection string is '" + CommunicationException.RemoveConnectionStringPassword(adomdConnection.ConnectionString) + "'", "OlapServer");
         }
@@ -1055,10 +1066,16 @@ namespace Ixritra.PM.Olap
                 // is freed here.
                 if (disposing)
                 {
-                    // OLAP is released first, then SQL, then the cached storage. OlapDisconnect
+                    // OLAP is released first, then SQL, then any ADO MD connection this object
+                    // opened, then the cached storage. OlapDisconnect
                     // rethrows its errors, so a failure there stops the later steps.
                     OlapDisconnect();
                     SqlDisconnect();
+
+                    if (_ownsAdomdConnection)
+                    {
+                        AdomdDisconnect();
+                    }
 
                     if (_methodCache.CubeDefStorage != null)
                     {
