@@ -173,8 +173,8 @@ namespace Ixritra.PM.Olap
 					// the check around OlapConnect above.
 					OlapDisconnect();
 				}
-				// The method thread has already been started at this point, and it is not ended on
-				// this path.
+				// The method thread has already been started at this point, so it is ended here.
+				Dispose(true);
 				throw;
 			}
 		}
@@ -1171,6 +1171,12 @@ namespace Ixritra.PM.Olap
 				throw new InvalidOperationException("Cannot call methods after destroying the thread.");
 			}
 
+			// The method thread has ended after a failure, so report that failure instead of waiting.
+			if ( _endThread && _threadException != null )
+			{
+				throw _threadException;
+			}
+
 			// Pass in the parameters we want to use.
 			_methodParameters = parameters;
 
@@ -1267,6 +1273,7 @@ namespace Ixritra.PM.Olap
 			{
 				// We are waiting for an event and so really should only ever get one exception back per call.
 				_threadException = exception;
+				_endThread = true;
 			}
 			finally
 			{
