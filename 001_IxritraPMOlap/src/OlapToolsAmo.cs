@@ -929,7 +929,7 @@ namespace Ixritra.PM.Olap
 
                 //we have some members left to process
                 foundUser = false;
-                if (lpc < 0)
+                if (lpc < 0 && startPos < role.UserList.Length)
                 {
                     if (startPos == 0)
                     {
@@ -1273,15 +1273,17 @@ namespace Ixritra.PM.Olap
             else
             {
                 // dimension permission at cube level
+                bool roleFound = false;
                 foreach (CubePermission cp in cube.CubePermissions)
                 {
                     j++;
                     if (cp.Role.Name == roleName)
                     {
+                        roleFound = true;
                         break;
                     }
                 }
-                if (j == -1)
+                if (!roleFound)
                 {
                     // Error, role not in cube.
                     throw new System.ApplicationException(string.Format("Role '{0}' can not access cube '{1}'.",
@@ -1406,6 +1408,7 @@ namespace Ixritra.PM.Olap
                         {
                             dp.Update();
                             dim.DimensionPermissions.Remove(dp);
+                            break;
                         }
                     }
                 }
@@ -1417,6 +1420,7 @@ namespace Ixritra.PM.Olap
                     {
                         dp.Update();
                         _database.DatabasePermissions.Remove(dp);
+                        break;
                     }
                 }
 
