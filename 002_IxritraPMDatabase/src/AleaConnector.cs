@@ -326,7 +326,7 @@ namespace Ixritra.PM.Database
 
 					// Keyed by the full reference name. A duplicate reference name makes
 					// Hashtable.Add throw.
-					newMembers.Add(newMemberRefName, newMemberName);
+					newMembers.Add(newMemberRefName, mmd.MemberName);
 				}
 
 				foreach (string parentDimensionUName in addedMemberArray.Keys)
@@ -613,7 +613,7 @@ namespace Ixritra.PM.Database
 				{
 					// The dimension part runs up to and including the first "]".
 					tmpDimUname = ops[i].Substring(0, ops[i].IndexOf("].") + 1);
-					ops[i] = ops[i].Substring(ops[i].IndexOf("].") + 1);
+					ops[i] = ops[i].Substring(ops[i].IndexOf("].") + 2);
 				}
 				if (String.Compare(tmpDimUname, dimUniquename, StringComparison.OrdinalIgnoreCase) == 0)
 				{
