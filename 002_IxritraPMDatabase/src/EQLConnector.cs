@@ -683,7 +683,7 @@ namespace Ixritra.PM.Database
 				{
 					parentName = "[" + member.Parent.UniqueName + "]";
 				}
-				memberTable.Rows.Add(new object[] { member.UniqueName, member.Caption, parentName, member.LevelDepth, member.Description, member.Name });
+				memberTable.Rows.Add(new object[] { member.UniqueName, member.Caption, parentName, member.ChildCount, member.Description, member.Name });
 			}
 			return memberTable;
 		}
