@@ -29,28 +29,38 @@ namespace SolviTix.Common.ContentImport {
         /// </summary>
         public void ImportContent(String importFile, DbHandler dbHandler) {
             _importFile = new ZipReader(importFile);
-            StreamReader sr = _importFile.TryGetEntry("table-content.xml");
-            Transport importDefinition
-                = XMLHandler.LoadValidatedByResource<Transport>(sr, RESOURCE_TRANSPORT_SCHEMA);
+            Transport importDefinition;
+            try {
+                using (StreamReader sr = _importFile.TryGetEntry("table-content.xml")) {
+                    importDefinition
+                        = XMLHandler.LoadValidatedByResource<Transport>(sr, RESOURCE_TRANSPORT_SCHEMA);
+                }
+            } finally {
+                _importFile.Close();
+            }
             ImportContent(importFile, importDefinition, dbHandler);
         }
 
         public void ImportContent(String importFile, Transport importDefinition,
                                   DbHandler dbHandler) {
             _importFile = new ZipReader(importFile);
-            _importDefinition = importDefinition;
-            _dbHandler = dbHandler;
+            try {
+                _importDefinition = importDefinition;
+                _dbHandler = dbHandler;
 
-            // The tables cache is built and published before any check or import runs, so later
-            // steps that read ImportFactory.GetTablesCache see this package's definition.
-            TablesCache.Initialize(_importDefinition, _dbHandler);
-            ImportFactory.SetTablesCacheInstance(TablesCache.Instance);
+                // The tables cache is built and published before any check or import runs, so later
+                // steps that read ImportFactory.GetTablesCache see this package's definition.
+                TablesCache.Initialize(_importDefinition, _dbHandler);
+                ImportFactory.SetTablesCacheInstance(TablesCache.Instance);
 
-            // If the target checks fail, neither table contents nor file contents are imported.
-            if (PerformTargetChecks()) {
-                // Table contents are always imported before data files.
-                ImportTableContents();
-                ImportFileContents();
+                // If the target checks fail, neither table contents nor file contents are imported.
+                if (PerformTargetChecks()) {
+                    // Table contents are always imported before data files.
+                    ImportTableContents();
+                    ImportFileContents();
+                }
+            } finally {
+                _importFile.Close();
             }
         }
 
@@ -60,9 +70,15 @@ namespace SolviTix.Common.ContentImport {
         /// </summary>
         public Transport GetTransportFromFile(String importFile) {
             ZipReader importFileTmp = new ZipReader(importFile);
-            StreamReader sr = importFileTmp.TryGetEntry("table-content.xml");
-            Transport importDefinition
-                = XMLHandler.LoadValidatedByResource<Transport>(sr, RESOURCE_TRANSPORT_SCHEMA);
+            Transport importDefinition;
+            try {
+                using (StreamReader sr = importFileTmp.TryGetEntry("table-content.xml")) {
+                    importDefinition
+                        = XMLHandler.LoadValidatedByResource<Transport>(sr, RESOURCE_TRANSPORT_SCHEMA);
+                }
+            } finally {
+                importFileTmp.Close();
+            }
 
             return importDefinition;
         }
