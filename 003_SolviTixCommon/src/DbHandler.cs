@@ -5,6 +5,7 @@ using System.Collections;
 using System.Data;
 using System.Data.OleDb;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Reflection;
 
 #endregion
@@ -792,7 +793,7 @@ namespace SolviTix.Common
                             Enum.GetName(typeof(OleDbType), OleDbType.Integer);
 
                     case "system.int64":
-                        return m_db.m_connType == ConnType.Oracle ? "INT" : Enum.GetName(typeof(OleDbType), OleDbType.BigInt);
+                        return m_db.m_connType == ConnType.Oracle || m_db.m_connType == ConnType.OleDbOracle ? "INT" : Enum.GetName(typeof(OleDbType), OleDbType.BigInt);
 
                     case "system.decimal":
                         // DEC is written without precision or scale for every database.
@@ -896,7 +897,7 @@ namespace SolviTix.Common
             {
                 StringBuilder txt = new StringBuilder();
                 txt.Append("'");
-                txt.Append(text);
+                txt.Append(text == null ? text : text.Replace("'", "''"));
                 txt.Append("'");
                 return txt.ToString();
             }
@@ -1060,15 +1061,17 @@ namespace SolviTix.Common
                         foreach (string s in updCols) result.AppendFormat("{0}, ", fields[s]);
                         if (result.Length > 2) result.Remove(result.Length - 2, 2);
                         // The correlated subquery must refer to the row being updated, so every
-                        // occurrence of the target table's text in the join condition is replaced
+                        // whole-name reference to the target table in the join condition is replaced
                         // by the alias x_. With target T, source S, join "T.id = S.id" and fields
                         // {A: "S.A"}, this gives "update T x_ set (A) = (select distinct S.A from
                         // S where x_.id = S.id)".
-                        result.AppendFormat(" from {0} where {1}", srcTable, joinCondition.Replace(trgTable, alias));
+                        result.AppendFormat(" from {0} where {1}", srcTable,
+                            Regex.Replace(joinCondition, "(?<!\\w)" + Regex.Escape(trgTable) + "(?!\\w)", alias));
 
                         // The extra conditions get the same alias replacement as the join
                         // condition, because they run inside the correlated subquery.
-                        if (!conditions.Equals(""))  result.AppendFormat(" and ({0})", conditions.Replace(trgTable, alias));
+                        if (!conditions.Equals(""))  result.AppendFormat(" and ({0})",
+                            Regex.Replace(conditions, "(?<!\\w)" + Regex.Escape(trgTable) + "(?!\\w)", alias));
                         result.Append(")");
 
                         //on Oracle we have to create an "in" expression with all the PK Columns
@@ -1237,8 +1240,9 @@ namespace SolviTix.Common
             {
                 string result = "";
 
-                foreach (string col in columns)
-                    HandleColumnNameEscape(col);
+                columns = (string[])columns.Clone();
+                for (int i = 0; i < columns.Length; i++)
+                    columns[i] = HandleColumnNameEscape(columns[i]);
                 table = EscapeTableName(table);
 
                 //find a unique index name (avoid the limit attempts)
@@ -1816,7 +1820,7 @@ namespace SolviTix.Common
             /// </remarks>
             public string GetDropTriggerStatement(string trigger)
             {
-                return string.Format("DROP TRIGGER '{0}'", trigger);
+                return string.Format("DROP TRIGGER {0}", trigger);
             }
 
             /// <summary>
