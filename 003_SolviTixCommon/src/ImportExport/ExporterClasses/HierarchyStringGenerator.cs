@@ -165,7 +165,7 @@ namespace SolviTix.Common.ImportExport.ExporterClasses
 			RowClassValue recursionColumnValue = TransportTools.GetValueByColumn(recursionRow, _recursionParentColumn.Name);
 
 			RowClassValue conditionColumnValue = new RowClassValue(_keyColumn.Name, recursionColumnValue.Value);
-			List<ExportCondition> conditions = TransportTools.GetConditions(_recursionColumn, conditionColumnValue);
+			List<ExportCondition> conditions = TransportTools.GetConditions(_keyColumn, conditionColumnValue);
 
 			return TransportTools.GetRows(_transport, _dbHandler, _table, conditions, false);
 		}
