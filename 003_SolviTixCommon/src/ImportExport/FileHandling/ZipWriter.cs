@@ -35,6 +35,7 @@ namespace SolviTix.Common.ImportExport.FileHandling {
 			// Ending the previous entry keeps one shared writer from spilling into two entries.
 			if(m_entryOpen) {
 				// In case they forgot to close the last entry before opening the next.
+				m_writer.Flush();
 				m_zipper.CloseEntry();
 			}
 			ZipEntry entry = new ZipEntry(name);
