@@ -60,7 +60,8 @@ namespace SolviTix.Common.ImportExport.ImporterClasses {
                         cmd.ExecuteNonQuery(); //Empty table.
                     }
                 } catch (Exception e) {
-                    m_logger.Debug("Import: Ignored exception.", e);
+                    m_logger.Debug("Import: clearing table failed.", e);
+                    throw;
                 }
             }
 
@@ -79,10 +80,11 @@ namespace SolviTix.Common.ImportExport.ImporterClasses {
                 try {
                     result = proxy.DataAdapter.Update(tableData.DataSet);
                 } catch (Exception e) {
-                    m_logger.Debug("Import: Ignored exception.", e);
+                    m_logger.Debug("Import: update failed.", e);
+                    throw;
                 }
                 m_logger.Fine("Import: finnished --- result = " + result);
-                // Returns the adapter's row count, or 0 when Update throws.
+                // Returns the adapter's row count.
                 return result;
             }
         }
