@@ -250,10 +250,10 @@ namespace SolviTix.Common.ImportExport.ImporterClasses
                                     TableClass originRowContentTable = TransportTools.GetPredefinedTable(transport.Definition, originRowcontent.TableRef);
                                     if (manyToOneTable.Name == originRowContentTable.Name && originRowcontent.HasRows)
                                     {
-                                        // The clone keeps the rows that were already present. Each
-                                        // processed container row is appended to it again, whether
-                                        // it matched or not.
+                                        // The clone starts without rows. Each container row is
+                                        // appended to it once, whether it matched or not.
                                         TableContentClass newRows = (TableContentClass)originRowcontent.Clone();
+                                        newRows.Row = new RowClass[0];
                                         
                                         // Each row has a table content, pointing to the export condition table (export origin table)
                                         foreach (RowClass originContainerRow in originRowcontent.Row)
@@ -332,9 +332,9 @@ namespace SolviTix.Common.ImportExport.ImporterClasses
                                                             }
                                                         }
                                                     }
-                                                    newRows.Row = TransportTools.AddItemToArray<RowClass>(newRows.Row, originContainerRow);
                                                 }
                                             }
+                                            newRows.Row = TransportTools.AddItemToArray<RowClass>(newRows.Row, originContainerRow);
                                         }
 
                                         // Replaces the rows of the processed content and stops.
