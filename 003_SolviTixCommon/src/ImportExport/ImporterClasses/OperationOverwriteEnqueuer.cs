@@ -97,10 +97,10 @@ namespace SolviTix.Common.ImportExport.ImporterClasses
                         {
                             case RowState.RowMustBeUpdated:
                             case RowState.NoActionNecessary:
-                                if (foundRow != null && foundRow.HasTableContent)
+                                if (foundRow != null && foundRow.HasTableContent && innerRow.HasTableContent)
                                 {
-                                    importContents = new List<TableContentClass>(foundRow.TableContent);
-                                    ProcessContents(results, importContents, foundRow);
+                                    List<TableContentClass> innerImportContents = new List<TableContentClass>(foundRow.TableContent);
+                                    ProcessContents(results, innerImportContents, innerRow);
                                 }
                                 break;
                             case RowState.RowMustBeImported:
