@@ -130,7 +130,7 @@ namespace SolviTix.Common.ImportExport.ImporterClasses
             // Unknown here.
             if ( keyExists && isIdentExists )
             {  // Beide Komponenten sind identifikatoren und vorhanden
-                if (MustUpdateRow(currentKeyRow))
+                if (MustUpdateRow(currentIsIdentRow))
                 {  // Update auf identifikator
                     _logger.Trace("ProcessRow: Set state to 'RowMustBeUpdated'.");
                     state = RowState.RowMustBeUpdated;
