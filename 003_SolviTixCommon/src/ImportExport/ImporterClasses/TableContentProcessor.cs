@@ -92,9 +92,9 @@ namespace SolviTix.Common.ImportExport.ImporterClasses
 							m_logger.DebugFormat( "Row {0} not imported in table {1}, but OK to ignore.", row.Key, table.Name );
 						}
 						break;
-					// Every branch that touches the database increments the count whether or not
-					// its statement succeeded, because failures are logged and swallowed inside
-					// the helpers.
+					// Every branch that touches the database increments the count; failed inserts
+					// and updates propagate from the helpers, failed deletes are logged and
+					// swallowed.
 					case RowState.RowMustBeImported:
 						{
 							ImportRow( table, row );
@@ -170,9 +170,9 @@ namespace SolviTix.Common.ImportExport.ImporterClasses
 				}
 				catch( Exception ex )
 				{
-					// Any database error is logged at debug and dropped, so the loop continues
-					// with the next row.
+					// Any database error is logged at debug and passed on to the caller.
 					m_logger.Debug( "ImportRow: Ignored exception.", ex );
+					throw;
 				}
 			}
 		}
@@ -232,6 +232,7 @@ namespace SolviTix.Common.ImportExport.ImporterClasses
 				catch( Exception ex )
 				{
 					m_logger.Debug( "UpdateRow: Ignored exception.", ex );
+					throw;
 				}
 			}
 		}
@@ -259,15 +260,14 @@ namespace SolviTix.Common.ImportExport.ImporterClasses
 					{
 						continue;
 					}
-					// The new key is written into the row object itself before the insert, so the
-					// row holds it even if the statement then fails, and later table-reference
-					// processing sees it.
+					// The new key is written into the row object itself before the insert, so
+					// later table-reference processing sees it.
 					if( value.Name == keyColumn.Name )
 					{
 						// replace the old identifier with the new key value..
 						value.SetNewValue( nextValue );
 					}
-					builder.AddColumnValue( value.Name, value.Value );
+					builder.AddColumnValue( value.Name, TransportTools.GetColumnByNameAndConvertValueToColumnType( table, value.Name, value.Value ) );
 				}
 				command.CommandText = builder.ToString();
 				m_logger.Trace( "ImportRowWithNewId: execute " + command.CommandText );
@@ -281,6 +281,7 @@ namespace SolviTix.Common.ImportExport.ImporterClasses
 				catch( Exception ex )
 				{
 					m_logger.Debug( "ImportRowWithNewId: Ignored exception.", ex );
+					throw;
 				}
 			}
 		}
