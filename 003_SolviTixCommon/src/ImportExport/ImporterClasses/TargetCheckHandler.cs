@@ -97,7 +97,11 @@ namespace SolviTix.Common.ImportExport.ImporterClasses
 					continue;
 				}
 				string tableName = contentCheck.TableRef;
-				// CheckSet is iterated without a null test, unlike Row and Value below.
+				if (contentCheck.CheckSet == null)
+				{
+					_logger.Warn("PerformContentChecks: no check sets defined.");
+					continue;
+				}
 				foreach (TargetChecksClassContentCheckCheckSet contentCheckCheckSet in contentCheck.CheckSet)
 				{
 					if (contentCheckCheckSet.Row == null)
