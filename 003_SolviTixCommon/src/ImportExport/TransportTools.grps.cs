@@ -54,6 +54,10 @@ namespace SolviTix.Common.ImportExport
 
 		public static bool IsFollowUpwardsReference(TableClass refTable, TableClass parentTable)
 		{
+			if (parentTable.Set == null)
+			{
+				return false;
+			}
 			List<TableClassSet> sets = new List<TableClassSet>(parentTable.Set);
             TableClassSet set = sets.Find(obj => obj.TableRef.ToUpper() == refTable.Alias.ToUpper());
 			return set != null && set.FollowUpRef;
@@ -799,9 +803,8 @@ namespace SolviTix.Common.ImportExport
 				case DataTypeEnum.@int:
 					return Convert.ToInt32(value);
 				case DataTypeEnum.@long:
-					// Long values are converted to 32-bit, so numbers outside the int range throw
-					// OverflowException.
-					return Convert.ToInt32(value);
+					// Long values are converted to 64-bit.
+					return Convert.ToInt64(value);
 				case DataTypeEnum.@string:
 				case DataTypeEnum.text:
 					return value;
@@ -940,8 +943,14 @@ namespace SolviTix.Common.ImportExport
 						return false;
 					}
 					break;
+				case DataTypeEnum.datetime:
+					if (dbColumn.DataType != typeof(System.DateTime))
+					{
+						return false;
+					}
+					break;
 				default:
-					// Definition types with no case here (for example byte, long and datetime)
+					// Definition types with no case here (for example byte and long)
 					// always count as differing.
 					return false;
 			}
