@@ -357,7 +357,7 @@ namespace SolviTix.Common
             {
                 try
                 {
-                    this.ExecuteSqlOnMyConnection(helper.GetDropConstraintStatement(table, foreignKeyData.Key));
+                    this.ExecuteSqlOnMyConnection(helper.GetDropConstraintStatement(foreignKeyData.Value.TableName, foreignKeyData.Key));
                 }
                 catch (Exception e)
                 {
@@ -707,9 +707,15 @@ namespace SolviTix.Common
             catch (Exception)
             {
                 // try next one
+                if (counter >= 999)
+                {
+                    throw;
+                }
+
                 counter++;
                 // Any failure of the CREATE, not only a name already in use, leads to another
-                // attempt with the next counter value under the same prefix.
+                // attempt with the next counter value under the same prefix, until the counter
+                // reaches 999.
                 this.CreateNextFreeTrigger(table, suffix, triggerInfo, triggerBody, counter);
             }
         }
