@@ -444,14 +444,14 @@ namespace SolviTix.Common.Resources
 
 		/// <summary>
 		/// Registry.GetValue returns the default only when the key exists without the value. With
-		/// no key at all it returns null and ToString throws, which ScanInstalledCultures swallows.
+		/// no key at all it returns null, and the default is used then as well.
 		/// </summary>
 		private static string CommonRoot
 		{
 			get
 			{
 				// get installation DIR
-				string root = Registry.GetValue(REGISTRYKEY_DESIGNER, COMMONROOT_VALUE, COMMONROOT_DEFAULT).ToString();
+				string root = (Registry.GetValue(REGISTRYKEY_DESIGNER, COMMONROOT_VALUE, COMMONROOT_DEFAULT) ?? COMMONROOT_DEFAULT).ToString();
 
 				if (root.Contains(COMMONFILES_PLACEHOLDER))
 				{
