@@ -96,9 +96,9 @@ namespace SolviTix.Common
 				// the point where the original column may already be deleted until the values are
 				// copied back, so a failure in that window keeps the temporary column as the only
 				// copy of the data.
-				fieldAdded = true;
-
 				ReCreateTMPField(dataType, tablename, tempfieldName); // create field with new attributes
+
+				fieldAdded = true;
 
 				// With keepValues true, SQL Server converts each value to dataType during the
 				// UPDATE, and a value that cannot be converted fails the whole statement. With
@@ -1110,11 +1110,11 @@ namespace SolviTix.Common
 			{
 				List<string> columns = GetRows(string.Format("select COLUMN_NAME from INFORMATION_SCHEMA.COLUMNS where TABLE_NAME = '{0}' and COLUMN_NAME = '{1}'", EscapeLiteral(table), EscapeLiteral(tmpField)), "column_name");
 
-				// A failed earlier resize can leave temp_resize_field behind, so it is dropped
-				// before being added again with the new type.
+				// A failed earlier resize can leave temp_resize_field behind as the only copy of a
+				// column's data, so it is kept and the resize stops.
 				if (columns.Count > 0)
 				{
-					ExecuteSqlOnMyConnection(string.Format("ALTER TABLE {0} DROP COLUMN temp_resize_field", table));
+					throw new Exception(string.Format(T.PMC("Column temp_resize_field already exists on table {0}."), table));
 				}
 
 				ExecuteSqlOnMyConnection(string.Format("ALTER TABLE {0} ADD temp_resize_field {1}", table, dataType));
