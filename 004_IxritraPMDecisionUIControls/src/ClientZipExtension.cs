@@ -361,6 +361,9 @@ namespace Ixritra.PM.Decision.UIControls {
                 bytesLeftToRead = readBytes.Length - bytesRead;
             }
 
+            // Drop the unused tail, so only the bytes read are passed on.
+            Array.Resize(ref readBytes, bytesRead);
+
             // This is needed before searching, because the search throws when startIndex is not
             // below the array length, and 0 is not below 0.
             if (readBytes.Length == 0) {
