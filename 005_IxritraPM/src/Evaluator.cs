@@ -387,7 +387,7 @@ namespace Ixritra.PM
 				{
 					// change both but in the previous ratio
 					sqrt = Convert.ToDouble(goal * p1 / p2);
-					sqrt = System.Math.Sqrt(sqrt);
+					sqrt = System.Math.Sqrt(System.Math.Abs(sqrt));
 					p1 = decimal.Round(Convert.ToDecimal(sqrt), 8);
 				}
 				attemptVal = SetElementValue(ee1, p1, true);
@@ -1352,13 +1352,13 @@ namespace Ixritra.PM
 
 			//Save the current
 			List<int> variableList = CreateVariableList(false, false);
-			origValues = CopyVariableValues(variableList, false);
 
 			if (variableList == null || variableList.Count == 0)
 			{
 				result = Convert.ToDecimal(Evaluate(), 0);
 				return Expression.SolveStatus.GoalMissedNoChangeableValues;
 			}
+			origValues = CopyVariableValues(variableList, false);
 
 			// There must be one limit per changeable variable, in variable-list order.
 			if (lowerLimits == null || lowerLimits.Length != variableList.Count)
@@ -1535,7 +1535,7 @@ namespace Ixritra.PM
 					0, -1, true);
 				result = best;
 				// Success needs only to be within 0.01 of the goal, unlike Solve's exact match.
-				if (System.Math.Abs(best - goal) < 0.01m)
+				if (best == goal || ((goal != decimal.MaxValue) && (goal != decimal.MinValue) && System.Math.Abs(best - goal) < 0.01m))
 				{
 					solveStatus = Expression.SolveStatus.GoalReachedByGoalSeek;
 				}
