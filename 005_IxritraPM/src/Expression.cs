@@ -363,7 +363,7 @@ namespace Ixritra.PM
             _operatorTable[(int) SupportedOperators.Ancestor] = new _structoperator("Ancestor", 60, 2, true);
             _operatorTable[(int) SupportedOperators.Ancestors] = new _structoperator("Ancestors", 60, 2, true);
             _operatorTable[(int) SupportedOperators.Cousin] = new _structoperator("Cousin", 60, 2, true);
-            _operatorTable[(int) SupportedOperators.ParallelPeriod] = new _structoperator("ParallelPeriiod", 60, VariableParameters, true);
+            _operatorTable[(int) SupportedOperators.ParallelPeriod] = new _structoperator("ParallelPeriod", 60, VariableParameters, true);
             _operatorTable[(int) SupportedOperators.Generate] = new _structoperator("Generate", 60, VariableParameters, true);
             _operatorTable[(int) SupportedOperators.Intersect] = new _structoperator("Intersect", 60, VariableParameters, true);
             _operatorTable[(int) SupportedOperators.Union] = new _structoperator("Union", 60, VariableParameters, true);
@@ -737,6 +737,11 @@ namespace Ixritra.PM
             // Discard any old RPN lists we may have
             _mainExpressionRPNList = null;
             _setExpressionRPNLists = null;
+            _calcExpressions = null;
+            _newSessionSetExpressionRPNLists = null;
+            _newSessionCalcExpressions = null;
+            _droppedSessionSets = null;
+            _droppedSessionCalcs = null;
 
             if (string.IsNullOrEmpty(expString))
                 throw new ArgumentNullException("expString");
@@ -1039,6 +1044,11 @@ namespace Ixritra.PM
         //
         public object Evaluate(IOLAPRequester requester, Dictionary <string, List<ExpressionElement>> existingSessionSetExpressionRPNLists, Dictionary <string, ParsedMDXCalculation> existingSessionCalcExpressions)
         {
+            Dictionary<string, List<ExpressionElement>> savedSetExpressionRPNLists = _setExpressionRPNLists;
+            Dictionary<string, ParsedMDXCalculation> savedCalcExpressions = _calcExpressions;
+
+            try
+            {
             if (_currentExpressionInputType == SyntaxTypes.MDX && requester != null)
             {
                 if (existingSessionSetExpressionRPNLists != null && existingSessionSetExpressionRPNLists.Count > 0)
@@ -1047,13 +1057,17 @@ namespace Ixritra.PM
                     {
                         _setExpressionRPNLists = new Dictionary<string,List<ExpressionElement>>(existingSessionSetExpressionRPNLists.Count);
                     }
+                    else
+                    {
+                        _setExpressionRPNLists = new Dictionary<string, List<ExpressionElement>>(_setExpressionRPNLists);
+                    }
 
                     Dictionary <string, List<ExpressionElement>>.KeyCollection keys = existingSessionSetExpressionRPNLists.Keys;
 
                     foreach(string setName in keys)
                     {
-                        // A name clash throws partway through, leaving the names added before it
-                        // in the dictionaries.
+                        // A name clash throws partway through; the merged copies are discarded
+                        // when the call ends.
                         if (_setExpressionRPNLists.ContainsKey(setName))
                             throw new MDXEvaluationException("There is already a session set named \"" + setName + "\" defined");
 
@@ -1069,6 +1083,10 @@ namespace Ixritra.PM
                     {
                         _calcExpressions = new Dictionary<string, ParsedMDXCalculation>(existingSessionCalcExpressions.Count);
                     }
+                    else
+                    {
+                        _calcExpressions = new Dictionary<string, ParsedMDXCalculation>(_calcExpressions);
+                    }
 
                     Dictionary <string, ParsedMDXCalculation>.KeyCollection keys = existingSessionCalcExpressions.Keys;
 
@@ -1083,6 +1101,12 @@ namespace Ixritra.PM
             }
 
             return Evaluate(requester);
+            }
+            finally
+            {
+                _setExpressionRPNLists = savedSetExpressionRPNLists;
+                _calcExpressions = savedCalcExpressions;
+            }
         }
 
 
@@ -1772,7 +1796,10 @@ namespace Ixritra.PM
                     // The comparison is strict, so an operator of equal priority on the stack is
                     // emitted first, which makes operators of the same level associate left to
                     // right, e.g. "8 - 3 - 2" becomes "8 3 - 2 -" with value 3.
-                    if (newOperator.Priority > op.Priority || op.ID == SupportedOperators.LeftParen)
+                    // A prefix operator has no operand before it yet, so it never emits what is on
+                    // the stack.
+                    if (newOperator.Priority > op.Priority || op.ID == SupportedOperators.LeftParen ||
+                        newOperator.ID == SupportedOperators.UnaryMinus || newOperator.ID == SupportedOperators.UnaryNot)
                     {
                         lessTopItemsRemain = true;
                     }
