@@ -13,9 +13,9 @@ namespace Ixritra.PM
 		public ExpressionNumericConstant()
 		{
 			Type = ElementTypes.NumericConstant;
-			// The literal 0 is boxed as an int, not a decimal, so code that unboxes Value directly
-			// as decimal would fail for this default.
-			Value = 0;
+			// The literal 0m is boxed as a decimal, so code can unbox Value directly
+			// as decimal for this default.
+			Value = 0m;
 			Locked = true;
 		}
 
@@ -27,7 +27,7 @@ namespace Ixritra.PM
 		public ExpressionNumericConstant(decimal constantValue)
 		{
 			Type = ElementTypes.NumericConstant;
-			// Boxed as a decimal, unlike the parameterless constructor's default.
+			// Boxed as a decimal, like the parameterless constructor's default.
 			Value = constantValue;
 			Locked = true;
 		}
