@@ -1008,7 +1008,7 @@ namespace Ixritra.PM
 					// and 4 give (4+16)/2 - 3^2 = 1.
 					aggValue = runningSumSquared / cellCount - (decimal)System.Math.Pow((double)avg, 2);
 
-					if (aggType == AggregationType.Variance || aggType == AggregationType.StdDev)
+					if ((aggType == AggregationType.Variance || aggType == AggregationType.StdDev) && cellCount > 1)
 					{
 						// initially calculates the variance based on the cell count - but "unbiased" is actually going
 						//  to be more relevant - so we get the "Sum Squared --> sum the squaring of [(each value) - (avg)]" then
