@@ -46,9 +46,9 @@ namespace Ixritra.PM
             // set up the list of expression elements that represent cell values
             List<ExpressionElement> cellValueList = new List<ExpressionElement>(numCells);
 
-            // Cell values are fetched only when there are at least two populated axes or a slicer.
+            // Cell values are fetched only when there is at least one populated axis or a slicer.
             // Otherwise cellValueList stays empty and only the axes are written.
-            if (numAxes > 1 || haveSlicer)
+            if (numAxes > 0 || haveSlicer)
             {
                 // need to retrieve data
 
