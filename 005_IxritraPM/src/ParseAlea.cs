@@ -195,12 +195,11 @@ namespace Ixritra.PM
 				// RULE MODIFIER
 				else if (val.Length==1 && val[0]==':' && i > 0)
 				{
-					// A leading b, B, n or N becomes base-only and c or C consolidated-only; the
-					// first character alone decides, so any word starting with these letters
-					// before a colon matches.
+					// A lone b, B, n or N becomes base-only and c or C consolidated-only; longer
+					// words before a colon are left as dimension names.
 					char firstChar = tokens[i-1][0];
 
-					if (firstChar=='b' || firstChar=='B' || firstChar=='n' || firstChar=='N' || firstChar=='c' || firstChar=='C')
+					if (tokens[i-1].Length==1 && (firstChar=='b' || firstChar=='B' || firstChar=='n' || firstChar=='N' || firstChar=='c' || firstChar=='C'))
 					{
 						string modText;
 						
