@@ -434,7 +434,7 @@ namespace Dorveren.XM
         /// </summary>
         private string GetPropertyRecursive(string propertyName, SPFeatureReceiverProperties properties)
         {
-            using (SPSite rootSite = properties.Feature.Parent as SPSite)
+            SPSite rootSite = properties.Feature.Parent as SPSite;
             {
                 if (rootSite.RootWeb.AllProperties.ContainsKey(propertyName))
                 {
