@@ -374,8 +374,8 @@ namespace Dorveren.CompanyOn.ADFSConfigurationTool
 
         /// <summary>
         /// The token issuer name is taken from the tree position of the selected node. For the
-        /// endpoint header it is the parent. For an orphan node it is the grandparent, which only
-        /// the non-manual branch checks. Otherwise it is the node's own text.
+        /// endpoint header it is the parent. For an orphan node it is the grandparent. Otherwise
+        /// it is the node's own text.
         /// </summary>
         private void ShowNewEndPointDialog(string webAppToAdd)
         {
@@ -396,6 +396,10 @@ namespace Dorveren.CompanyOn.ADFSConfigurationTool
                 if (trvADFSData.SelectedNode.Text.Equals(ConstEndPointHeaderText))
                 {
                     frmNewEndPoint.TokenIssuerName = trvADFSData.SelectedNode.Parent.Text;
+                }
+                else if (trvADFSData.SelectedNode.Parent.Text.Equals(ConstOrphanAppHeaderText))
+                {
+                    frmNewEndPoint.TokenIssuerName = trvADFSData.SelectedNode.Parent.Parent.Text;
                 }
                 else
                 {
