@@ -443,6 +443,14 @@ namespace QuateTo.Controls
 				}
 				catch (System.Exception)
 				{}
+				finally
+				{
+					if (m_refGraphics != null)
+					{
+						m_refGraphics.Dispose();
+						m_refGraphics = null;
+					}
+				}
 			}
 		}
 		#endregion Classes
