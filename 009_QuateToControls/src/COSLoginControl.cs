@@ -274,11 +274,11 @@ namespace QuateTo.Controls
                 cbAuthentication.Enabled = !value;
                 var currentProvider = (COSLoginControlProvider)cbAuthentication.SelectedItem;
                 // Fields the selected provider disables stay disabled when ReadOnly is cleared.
-                if (currentProvider.EnableUserName)
+                if (currentProvider != null && currentProvider.EnableUserName)
                 {
                     tbName.Enabled = !value;
                 }
-                if (currentProvider.EnablePassword)
+                if (currentProvider != null && currentProvider.EnablePassword)
                 {
                     tbPassword.Enabled = !value;
                     chbSavePwd.Enabled = !value;
@@ -402,7 +402,7 @@ namespace QuateTo.Controls
         {
             get
             {
-                return _culture.Name;
+                return _culture == null ? null : _culture.Name;
             }
 
             set
