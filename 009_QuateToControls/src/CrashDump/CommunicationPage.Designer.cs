@@ -139,6 +139,7 @@ namespace QuateTo.Controls.CrashDump
     {
       m_Result = wizardResult;
       cbAllowContact.Checked = m_Result.AllowToContact;
+      cbAllowContact_CheckedChanged( cbAllowContact, System.EventArgs.Empty );
       tbAddress.Text = m_Result.ContactAddress;
       tbFullname.Text = m_Result.Fullname;
     }
