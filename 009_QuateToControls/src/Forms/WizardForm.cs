@@ -527,6 +527,8 @@ namespace QuateTo.Controls.Forms
             {
                 buttonPrevious.Visible = false;
                 buttonNext.Visible = false;
+                buttonCancel.Left += widthDif;
+                buttonFinish.Left += widthDif;
             }
             else
             {
