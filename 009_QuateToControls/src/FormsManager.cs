@@ -62,13 +62,14 @@ namespace QuateTo.Controls
     private void form_Closed(object sender, System.EventArgs e)
     {
       StringBuilder data = new StringBuilder();
-      data.Append(form.Bounds.X.ToString());
+      Rectangle bounds = form.WindowState == FormWindowState.Minimized ? form.RestoreBounds : form.Bounds;
+      data.Append(bounds.X.ToString());
       data.Append(';');
-      data.Append(form.Bounds.Y.ToString());
+      data.Append(bounds.Y.ToString());
       data.Append(';');
-      data.Append(form.Bounds.Width.ToString());
+      data.Append(bounds.Width.ToString());
       data.Append(';');
-      data.Append(form.Bounds.Height.ToString());
+      data.Append(bounds.Height.ToString());
       RegistryKey key = Registry.CurrentUser.CreateSubKey(appKeyPath);
       key.SetValue(form.Name, data.ToString());
     }
