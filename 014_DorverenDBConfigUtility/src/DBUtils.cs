@@ -218,7 +218,11 @@ namespace Dorveren.DBConfig.Utility
                                         if (upgradeOtherSocialDB && database.Equals("socialdb"))
                                         {
                                             if (retVal)
-                                                retVal = UpgradeTenantDatabases(dbName, server, fi, out failureInDbUpgarde);
+                                            {
+                                                bool tenantFailure;
+                                                retVal = UpgradeTenantDatabases(dbName, server, fi, out tenantFailure);
+                                                failureInDbUpgarde = failureInDbUpgarde || tenantFailure;
+                                            }
                                         }
                                         else 
                                         {
@@ -252,9 +256,10 @@ namespace Dorveren.DBConfig.Utility
                 }
                 else
                 {
-                    // This path leaves retVal true, so a missing configuration file is not
+                    // This path sets retVal to false, so a missing configuration file is
                     // reported as a failure to the caller.
                     MessageBox.Show("Could not find the configuration xml file!.", "Dorveren Workspace Installation Wizard", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    retVal = false;
                 }
             }
             catch (Exception ex)
