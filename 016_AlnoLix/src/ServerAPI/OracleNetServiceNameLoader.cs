@@ -60,14 +60,19 @@ namespace AlnoLix.ServerAPI
             {
                 string sLastHome = string.Empty;
                 object oTmpValue = rkOracleAllSubKey.GetValue("LAST_HOME");
+                if (oTmpValue == null)
+                    return string.Empty;
                 sLastHome = oTmpValue.ToString();
 
-                // The HOME key and its ORACLE_HOME value are used without a null check, so a
-                // LAST_HOME that names no key throws here.
+                // A LAST_HOME that names no key, or a HOME key without ORACLE_HOME, gives empty.
                 RegistryKey rkOracleHomeSubKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\ORACLE\\HOME" + sLastHome);
+                if (rkOracleHomeSubKey == null)
+                    return string.Empty;
 
                 string sOracleHome = string.Empty;                
                 oTmpValue = rkOracleHomeSubKey.GetValue("ORACLE_HOME");
+                if (oTmpValue == null)
+                    return string.Empty;
                 m_OracleHome = sOracleHome = oTmpValue.ToString();
                 return sOracleHome;
             }
@@ -176,6 +181,29 @@ namespace AlnoLix.ServerAPI
                 }
             }
             return string.Empty;
+        }
+
+        /// <summary>
+        /// Returns the length of the entry at the front of sText, which ends where its first
+        /// parenthesis closes, or -1 when it never closes.
+        /// </summary>
+        static private int FindEntryEnd(string sText)
+        {
+            int iDepth = 0;
+            for (int i = 0; i < sText.Length; i++)
+            {
+                if (sText[i] == '(')
+                {
+                    iDepth++;
+                }
+                else if (sText[i] == ')')
+                {
+                    iDepth--;
+                    if (iDepth == 0)
+                        return i + 1;
+                }
+            }
+            return -1;
         }
 
         /// <summary>
@@ -337,9 +365,8 @@ namespace AlnoLix.ServerAPI
                 profile.OracleNetServiceID = sID;
                 profile.Protocol = new OracleNetServiceProtocol(sProtocol);
                 profile.Host = ConvertLocalHostToDNSName(sHost);
-                // Convert.ToInt16 throws on ports above 32767, for example 50000, even though Port
-                // is an int.
-                profile.Port = Convert.ToInt16(sPort);
+                // Port is an int, so the full port range is accepted.
+                profile.Port = Convert.ToInt32(sPort);
                 profile.Server = sServer;
                 profile.Pipe = sPipe;
                 profile.Key = sKey;
@@ -393,33 +420,27 @@ namespace AlnoLix.ServerAPI
             // by a line
             while (sTemp.Length > 0)
             {
+                int iPrevLength = sTemp.Length;
                 try
                 {
                     // With > the loop parses up to 501 entries before it stops.
                     if (iEntryCount > iMaxAllowedEnties)
                         break;
-                    // An entry is cut at the second ")))". The first closes ADDRESS_LIST and the
-                    // second closes CONNECT_DATA. For example,
-                    // A=(DESCRIPTION=(ADDRESS_LIST=(ADDRESS=...)))(CONNECT_DATA=(SID=X))) is taken
-                    // whole. An entry with a different nesting depth is split wrongly.
-                    String sEntry = sTemp.Substring(0, sTemp.IndexOf(")))") + 3);
-                    // Replace removes every occurrence of sEntry, so an identical text later in
-                    // the file is dropped too.
-                    string sMainTemp = sTemp.Replace(sEntry, string.Empty);
-                    string sAdditionalParts = sMainTemp.Substring(0, sMainTemp.IndexOf(")))") + 3);
-                    string sFullEntry = sEntry + sAdditionalParts;
-                    // Removes the parsed entry and all exact copies of it from the rest of the
-                    // text.
-                    sTemp = sTemp.Replace(sFullEntry, string.Empty).Trim();
+                    // An entry is cut where its outermost parenthesis closes, so any nesting
+                    // depth is taken whole.
+                    String sEntry = sTemp.Substring(0, FindEntryEnd(sTemp));
+                    string sFullEntry = sEntry;
+                    // Removes the parsed entry from the front of the text.
+                    sTemp = sTemp.Substring(sEntry.Length).Trim();
                     oNSD = GetOracleNetServiceDescription(sFullEntry);
-                    // A repeated alias throws in Add, and the catch then stops parsing, so the
-                    // entries after it are lost.
+                    // A repeated alias throws in Add; the catch skips it and parsing goes on.
                     allEntries.Add(oNSD.OracleNetServiceID, oNSD);
                     iEntryCount++;
                 }
                 catch
                 {
-                    break;
+                    if (sTemp.Length >= iPrevLength)
+                        break;
                 }
             }
 
@@ -480,15 +501,14 @@ namespace AlnoLix.ServerAPI
 
                             while (sTemp1.Length > 0)
                             {
+                                int iPrevLength = sTemp1.Length;
                                 try
                                 {
                                     if (iEntryCount > iMaxAllowedEnties)
                                         break;
-                                    String sEntry = sTemp1.Substring(0, sTemp1.IndexOf(")))") + 3);
-                                    string sMainTemp = sTemp1.Replace(sEntry, string.Empty);
-                                    string sAdditionalParts = sMainTemp.Substring(0, sMainTemp.IndexOf(")))") + 3);
-                                    string sFullEntry = sEntry + sAdditionalParts;
-                                    sTemp1 = sTemp1.Replace(sFullEntry, string.Empty).Trim();
+                                    String sEntry = sTemp1.Substring(0, FindEntryEnd(sTemp1));
+                                    string sFullEntry = sEntry;
+                                    sTemp1 = sTemp1.Substring(sEntry.Length).Trim();
                                     oNSD = GetOracleNetServiceDescription(sFullEntry);
                                     // Remove duplicate keys
                                     if (!allEntries.ContainsKey(oNSD.OracleNetServiceID))
@@ -499,7 +519,8 @@ namespace AlnoLix.ServerAPI
                                 }
                                 catch
                                 {
-                                    break;
+                                    if (sTemp1.Length >= iPrevLength)
+                                        break;
                                 }
                             }
                         }
