@@ -89,7 +89,7 @@ namespace EvroLix.WebServiceDispatcher
 
                 // A candidate that is full or did not answer gives way to any server still below
                 // its limit, before scores are compared.
-                if ((m_Servers[m_NextServer].getSessionCount() == m_Servers[m_NextServer].getMaxSessionCount()) ||
+                if ((m_Servers[m_NextServer].getSessionCount() >= m_Servers[m_NextServer].getMaxSessionCount()) ||
                     ((m_Servers[m_NextServer].getSeverActivation() == false) && (m_Servers[i].getSessionCount() < m_Servers[i].getMaxSessionCount())))
                 {
                     m_NextServer = i;
