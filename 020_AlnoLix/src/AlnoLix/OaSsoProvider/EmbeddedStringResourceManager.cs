@@ -166,6 +166,8 @@ namespace AlnoLix.OaSsoProvider
 			string strResult = String.Empty;
 
 			strResult = GetString(ID);
+			if(strResult == null)
+				return null;
 
 			// Replace new-line code(^) with Carriage-return code(\n)
 			strResult = strResult.Replace('^','\n'); //Replace new-line code(^) with Carriage-return code(\n)
