@@ -77,7 +77,8 @@ namespace AlnoLix.OaSsoProvider
                     }
 
                     string strIdFilter = GetUserIdFilter(User.Identifier);
-                    SearchResultCollection sresultcol = GetSearchResultCollection(strIdFilter, this.m_UserAttributeList);
+                    using (SearchResultCollection sresultcol = GetSearchResultCollection(strIdFilter, this.m_UserAttributeList))
+                    {
                     if (sresultcol.Count > 1)
                     {
                         LOG(LogID.GetUserGroups, LogLevelType.Error, String.Format("{0}.GetUserGroups: OaSsoProviderIdentifierIsNotUniqueException <User.Name:{1}>, <User.Identifier:{2}>", CLASSNAME, User.Name, User.Identifier));
@@ -100,6 +101,7 @@ namespace AlnoLix.OaSsoProvider
                                 if (group.Identifier == memberGroupStr || GetFQN(GetGroupIdFilter(group.Identifier), this.m_GroupAttributeList) == memberGroupStr)
                                 {
                                     sortedResults.Add(memberGroupStr, group);
+                                    break;
                                 }
                             }
                         }
@@ -119,6 +121,7 @@ namespace AlnoLix.OaSsoProvider
                         i = i + 1;
                     }
                     return result;
+                    }
                 }
             }
             catch (Exception ex)
@@ -159,7 +162,8 @@ namespace AlnoLix.OaSsoProvider
                     }
 
                     string strIdFilter = GetGroupIdFilter(Group.Identifier);
-                    SearchResultCollection sresultcol = GetSearchResultCollection(strIdFilter, this.m_GroupAttributeList);
+                    using (SearchResultCollection sresultcol = GetSearchResultCollection(strIdFilter, this.m_GroupAttributeList))
+                    {
                     if (sresultcol.Count > 1)
                     {
                         LOG(LogID.GetGroupUsers, LogLevelType.Error, String.Format("{0}.GetGroupUsers: OaSsoProviderIdentifierIsNotUniqueException <Group.Name:{1}>, <Group.Identifier:{2}>", CLASSNAME, Group.Name, Group.Identifier));
@@ -182,6 +186,7 @@ namespace AlnoLix.OaSsoProvider
                                 if (user.Identifier == memberStr)
                                 {
                                     sortedResults.Add(memberStr, user);
+                                    break;
                                 }
                             }
                         }
@@ -201,6 +206,7 @@ namespace AlnoLix.OaSsoProvider
                         i = i + 1;
                     }
                     return result;
+                    }
                 }
             }
             catch (Exception ex)
@@ -230,7 +236,8 @@ namespace AlnoLix.OaSsoProvider
                     if (Member is SsoGroup)
                     {
                         string strIdFilter = GetGroupIdFilter(Member.Identifier);
-                        SearchResultCollection sresultcol = GetSearchResultCollection(strIdFilter, this.m_GroupAttributeList);
+                        using (SearchResultCollection sresultcol = GetSearchResultCollection(strIdFilter, this.m_GroupAttributeList))
+                        {
                         if (sresultcol.Count > 1)
                         {
                             LOG(LogID.IsValid, LogLevelType.Error, String.Format("{0}.IsValid: OaSsoProviderIdentifierIsNotUniqueException <Member.Name:{1}>, <Member.Identifier:{2}>", CLASSNAME, Member.Name, Member.Identifier));
@@ -245,12 +252,14 @@ namespace AlnoLix.OaSsoProvider
                         if (sresultcol.Count == 1)
                         {
                             result = true;
+                        }
                         }
                     }
                     if (Member is SsoUser)
                     {
                         string strIdFilter = GetUserIdFilter(Member.Identifier);
-                        SearchResultCollection sresultcol = GetSearchResultCollection(strIdFilter, this.m_UserAttributeList);
+                        using (SearchResultCollection sresultcol = GetSearchResultCollection(strIdFilter, this.m_UserAttributeList))
+                        {
                         if (sresultcol.Count > 1)
                         {
                             LOG(LogID.IsValid, LogLevelType.Error, String.Format("{0}.IsValid: OaSsoProviderIdentifierIsNotUniqueException <Member.Name:{1}>, <Member.Identifier:{2}>", CLASSNAME, Member.Name, Member.Identifier));
@@ -265,6 +274,7 @@ namespace AlnoLix.OaSsoProvider
                         if (sresultcol.Count == 1)
                         {
                             result = true;
+                        }
                         }
                     }
                 }
@@ -296,7 +306,8 @@ namespace AlnoLix.OaSsoProvider
             try
             {
                 string strFilter = GetUserNameFilter(strUsername);
-                SearchResultCollection sresultcol = GetSearchResultCollection(strFilter, m_UserAttributeList);
+                using (SearchResultCollection sresultcol = GetSearchResultCollection(strFilter, m_UserAttributeList))
+                {
                 if (sresultcol.Count > 1)
                 {
                     LOG(LogID.GetCurrentUser, LogLevelType.CriticalError, String.Format("{0}.GetCurrentUser: OaSsoProviderIdentifierIsNotUniqueException <m_Username:{1}>", CLASSNAME, this.m_Username));
@@ -312,6 +323,7 @@ namespace AlnoLix.OaSsoProvider
                 string strDescription = GetDescriptionString(sresultcol[0], this.m_userDescriptionAttribute);
                 string strIdentifier = GetIDString(sresultcol[0], this.m_userIdAttribute);
                 user = new SsoUser(((ISsoProviderBase)this).ProviderType, strName, strDescription, strIdentifier);
+                }
             }
             catch (Exception ex)
             {
