@@ -137,10 +137,14 @@ namespace AlnoLix.OaSsoProvider
 			{
 				Parameters = string.Empty;
 			}
-			// Field 26 holds the password, so it is masked before the settings are written to the
-			// log. Split on an empty string yields one element, so the mask applies only when
-			// there are at least 27 fields.
+			// Fields 23, 24 and 26 hold the secret key, the IV and the password, so they are masked
+			// before the settings are written to the log. Split on an empty string yields one
+			// element, so each mask applies only when its field exists.
 			string[] logParameters = Parameters.Split(SETTINGS_DELIMITER);
+			if (logParameters.Length > 23)
+				logParameters[23] = "***";
+			if (logParameters.Length > 24)
+				logParameters[24] = "***";
 			if (logParameters.Length > 26)
 				logParameters[26] = "***";
 			String strMessage = "<parameters:" + String.Join(",", logParameters) + ">";
