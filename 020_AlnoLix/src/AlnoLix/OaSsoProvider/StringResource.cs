@@ -71,7 +71,8 @@ namespace AlnoLix.OaSsoProvider
 					//So, here we use parameter "null" to call it
 					strResult = m_ResManager.GetString(Name,null);
 
-					strResult = strResult.Replace('^','\n'); //Replace new-line code(^) with Carriage-return code(\n)
+					if (strResult != null)
+						strResult = strResult.Replace('^','\n'); //Replace new-line code(^) with Carriage-return code(\n)
 				}
 				catch( InvalidOperationException)
 				{	//Occurrs when there is an error reading the resource data.
@@ -88,6 +89,8 @@ namespace AlnoLix.OaSsoProvider
 			string strResult = String.Empty;
 
 			strResult = GetString(ID);
+			if (strResult == null)
+				return null;
 
 			// Replace new-line code(^) with Carriage-return code(\n)
 			strResult = strResult.Replace('^','\n'); //Replace new-line code(^) with Carriage-return code(\n)
