@@ -18,17 +18,17 @@ namespace PelmeDor.Utilities
             try
             {
                 RegisterEventLog();
-                // The check allows three arguments, but indexes 3 to 5 are read next; fewer than
-                // six throws and shows a message box. "delete" still needs six.
+                // The check allows three arguments; indexes 3 to 5 are read only when present,
+                // so "delete" runs with three.
                 if (args.Length > 2)
                 {
                     // user input
                     string action = args[0];                    
                     string logFilePath = args[1];
                     string userDataPath = args[2];
-                    string dbName = args[3];
-                    string dbServer = args[4];
-                    string protocol = args[5];
+                    string dbName = args.Length > 3 ? args[3] : null;
+                    string dbServer = args.Length > 4 ? args[4] : null;
+                    string protocol = args.Length > 5 ? args[5] : string.Empty;
 
                     if (action == "web")
                     {
