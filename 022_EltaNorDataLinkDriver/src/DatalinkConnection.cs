@@ -117,7 +117,18 @@ namespace EltaNor.DataLinkDriver
                     return true;
 
                 // Outside the web edition, the bridge's own connect result decides the outcome.
-                return bridge.Connect(connectionString.FullString);
+                if (!bridge.Connect(connectionString.FullString))
+                {
+                    if (!agora.Serduct.System.Shutdown(ref sErrorProperty))
+                        throw new Exception(sErrorProperty);
+
+                    if (!agora.System.SessionShutdown(ref sErrorProperty))
+                        throw new Exception(sErrorProperty);
+
+                    return false;
+                }
+
+                return true;
             }
             catch (Exception ex)
             {
