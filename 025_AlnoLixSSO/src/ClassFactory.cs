@@ -319,7 +319,9 @@ namespace AlnoLix.SSO
             }
 
             //check manual group
-            using (DataTable dt = m_DWCoreDataObject.SelectObjects(Const_SsoManualGroup, NamesWhereClause(ticket.Groups), string.Empty, false))
+            string manualGroupsWhere = NamesWhereClause(ticket.Groups);
+            if (manualGroupsWhere.Length > 0)
+            using (DataTable dt = m_DWCoreDataObject.SelectObjects(Const_SsoManualGroup, manualGroupsWhere, string.Empty, false))
             {
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
@@ -349,7 +351,9 @@ namespace AlnoLix.SSO
             }
 
             //check custom group
-            using (DataTable dt = m_DWCoreDataObject.SelectObjects(Const_SsoCustomGroup, NamesTypeWhereClause(ticket.CustomGroups.NamesToStringArray(), ticket.SsoProviderType), string.Empty, false))
+            string customGroupsWhere = NamesTypeWhereClause(ticket.CustomGroups.NamesToStringArray(), ticket.SsoProviderType);
+            if (customGroupsWhere.Length > 0)
+            using (DataTable dt = m_DWCoreDataObject.SelectObjects(Const_SsoCustomGroup, customGroupsWhere, string.Empty, false))
             {
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
@@ -969,7 +973,7 @@ namespace AlnoLix.SSO
                         var subcglist = CopyRange(glist, i * RETRIEVE_MAX_ROWS, RETRIEVE_MAX_ROWS);
                         using (DataTable dtrelated = m_DWCoreDataObject.SelectObjects(Const_SsoCustomGroupManualGroup, IDCustomGroupsWhereClause(subcglist), string.Empty, false))
                         {
-                            if (dtrelated.Rows.Count == 0) { ids = (string[])ids_List.ToArray(typeof(String)); return; }
+                            if (dtrelated.Rows.Count == 0) continue;
 
                             ArrayList slist = new ArrayList();
                             for (int j = 0; j < dtrelated.Rows.Count; j++)
