@@ -36,6 +36,7 @@ namespace AlnoLix.SSO
 		private DatabaseProviderType m_tDBProviderType;
 		private IRepositoryRegistration m_CommonObjectStore;
 		private bool m_bLoginPlain = true;
+		private bool m_bSkipPasswordValidation;
 		private CultureInfo m_oldUICulture;
 		private bool disposed;
 
@@ -442,7 +443,17 @@ namespace AlnoLix.SSO
 				AuthenticationTicket at = TicketFormatter.Deserialize(strTicket);
 				strUserName = at.Name;
 				if (strUserName != authenticationTicket.Name)
-					strTicket = LoginCustom(provider, authenticationTicket.Name, "#AlnoLix.ServerLibrary.SSO$", authenticationTicket.AdditionParameters, authenticationTicket.ApplicationContext);
+				{
+					m_bSkipPasswordValidation = true;
+					try
+					{
+						strTicket = LoginCustom(provider, authenticationTicket.Name, "#AlnoLix.ServerLibrary.SSO$", authenticationTicket.AdditionParameters, authenticationTicket.ApplicationContext);
+					}
+					finally
+					{
+						m_bSkipPasswordValidation = false;
+					}
+				}
 
 				return strTicket;
 			}
@@ -865,7 +876,7 @@ namespace AlnoLix.SSO
 		public string LoginCustom(ISsoProviderInformation SsoCustomProvider, string userName, string password, string[] AdditionalParameters, string applicationContext)
 		{
 			// This is the only way to no validate password (SSO WS)
-			if (password != "#AlnoLix.ServerLibrary.SSO$")
+			if (!m_bSkipPasswordValidation || password != "#AlnoLix.ServerLibrary.SSO$")
 			{
 				if (SsoCustomProvider == null)
 					throw new SsoProviderArgumentException();
