@@ -26,7 +26,16 @@ namespace Ixritra.PM.CUXStyling
 		{
 			if (icon == MessageBoxIcon.Hand)
 			{
+				CUXTitleBarStyle previousStyle = s_cuxMB.CUXTitleBarStyle;
 				s_cuxMB.CUXTitleBarStyle = CUXTitleBarStyle.ErrorDialogStyle;
+				try
+				{
+					return s_cuxMB.Show(message, title, buttons, icon);
+				}
+				finally
+				{
+					s_cuxMB.CUXTitleBarStyle = previousStyle;
+				}
 			}
 			
 			return s_cuxMB.Show(message, title, buttons,icon);
