@@ -67,6 +67,7 @@ namespace Ixritra.PM.CUXStyling
 
 			// Hide ends the modal loop. The form is hidden, not disposed, so the same instance can
 			// be shown again.
+			s_result = DialogResult.Cancel;
 			ShowDialog();
 
 			return s_result;
