@@ -344,7 +344,7 @@ namespace Ixritra.PM.CUXStyling {
                 Pen lowerSpacerPen = new Pen(_bottomAccentColor, 1);
                 System.Drawing.Brush solidBrush;
                 if (_useGradient) {
-                    solidBrush = new System.Drawing.Drawing2D.LinearGradientBrush(e.ClipRectangle, _topGradientColor, _bottomGradientColor, 90, false);
+                    solidBrush = new System.Drawing.Drawing2D.LinearGradientBrush(this.ClientRectangle, _topGradientColor, _bottomGradientColor, 90, false);
                 } else {
                     solidBrush = new SolidBrush(_backColor);
                 }
