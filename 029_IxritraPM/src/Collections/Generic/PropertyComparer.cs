@@ -54,9 +54,16 @@ namespace Ixritra.PM.Collections.Generic
 		private int CompareAscending(object object1, object object2)
 		{
 			int result;
-			// A null value from object1 fails on the Equals call below with
-			// NullReferenceException, while a null object2 is passed straight to CompareTo.
-			if (object1 is IComparable)	// can ask the object compare itself.
+			// Null values sort before non-null values.
+			if (object1 == null)
+			{
+				result = (object2 == null) ? 0 : -1;
+			}
+			else if (object2 == null)
+			{
+				result = 1;
+			}
+			else if (object1 is IComparable)	// can ask the object compare itself.
 			{
 				result = ((IComparable) object1).CompareTo(object2);
 			}
