@@ -762,6 +762,11 @@ namespace Ixritra.PM.Database.Generic
 			this._userId = GetUserID(connectionString);
 			this._password = GetUserPassword(connectionString);
 
+			if (!connectionString.EndsWith(";"))
+			{
+				connectionString += ";";
+			}
+
 			// Removes every "Provider=...;" entry together with its semicolon. Example:
 			// "Provider=MSDAORA;Data Source=db;" becomes "Data Source=db;".
 			connectionString = Regex.Replace(connectionString, ProviderPattern, string.Empty);
