@@ -554,10 +554,7 @@ namespace Ixritra.PM.Database.Generic
 					command.CommandTimeout = commandTimeout;
 				}
 				
-				if (adapter == null)
-				{
-					adapter = new GenericDataAdapter(command);
-				}
+				adapter = new GenericDataAdapter(command);
 
 				if (this._useAddWithKey)
 				{
