@@ -529,9 +529,10 @@ namespace Ixritra.PM.Diagnostics
 
 				EnableGeneralControls( traceOn );
 				// Each tab call also resets its dependent controls, so turning tracing on
-				// re-enables them all regardless of each writer's own Enabled flag.
+				// re-enables them regardless of each writer's own Enabled flag; the memory tab
+				// stays disabled when there is no memory writer.
 				EnableFileTab( traceOn );
-				EnableMemoryTab( traceOn );
+				EnableMemoryTab( traceOn && _detailedTraceListener.MemoryWriter != null );
 				EnableConsoleTab( traceOn );
 			}
 			catch ( Exception ex )
@@ -688,11 +689,14 @@ namespace Ixritra.PM.Diagnostics
 
 		private void PopulateGeneralTab()
 		{
-			o_traceLevel.Items.Add( TraceLevel.Off.ToString() );
-			o_traceLevel.Items.Add( TraceLevel.Error.ToString() );
-			o_traceLevel.Items.Add( TraceLevel.Warning.ToString() );
-			o_traceLevel.Items.Add( TraceLevel.Info.ToString() );
-			o_traceLevel.Items.Add( TraceLevel.Verbose.ToString() );
+			if ( o_traceLevel.Items.Count == 0 )
+			{
+				o_traceLevel.Items.Add( TraceLevel.Off.ToString() );
+				o_traceLevel.Items.Add( TraceLevel.Error.ToString() );
+				o_traceLevel.Items.Add( TraceLevel.Warning.ToString() );
+				o_traceLevel.Items.Add( TraceLevel.Info.ToString() );
+				o_traceLevel.Items.Add( TraceLevel.Verbose.ToString() );
+			}
 
 			// The stored level is matched by its name against the strings added above, and
 			// selecting it fires o_traceLevel_SelectedIndexChanged, which sets the enabled state
@@ -714,6 +718,7 @@ namespace Ixritra.PM.Diagnostics
 
 			ArrayList sortedList = GetSortedCategoryList();
 			Hashtable ignoredList = _detailedTraceListener.IgnoredCategories;
+			this.o_outputCategoriesList.Items.Clear();
 			foreach ( string category in sortedList )
 			{
 				// An item is checked when its category is absent from the ignored list, the
@@ -763,6 +768,7 @@ namespace Ixritra.PM.Diagnostics
 
 			ArrayList sortedList = GetSortedCategoryList();
 			Hashtable dumpCategories = _detailedTraceListener.MemoryWriter.DumpCategories;
+			this.o_dumpCategoriesList.Items.Clear();
 			foreach ( string category in sortedList )
 			{
 				// Unlike the output list, a checked dump category means it is present in the
@@ -920,7 +926,11 @@ namespace Ixritra.PM.Diagnostics
 			}
 			catch ( DirectoryNotFoundException ex )
 			{
-				LogErrorMessageBox.Show( this, "The specified path is not accessible.  This may be because the directory does not exist or because you do not have sufficient rights to open the file.  Please choose a new file.", "Unable to open file", ex );
+				LogErrorMessageBox.Show( this, "The specified path is not accessible because the directory does not exist.  Please choose a new file.", "Unable to open file", ex );
+			}
+			catch ( Exception ex )
+			{
+				LogErrorMessageBox.Show( this, "The specified file could not be opened.  This may be because the path is invalid, because you do not have sufficient rights to open the file, or because the file is in use.  Please choose a new file.", "Unable to open file", ex );
 			}
 			finally
 			{
