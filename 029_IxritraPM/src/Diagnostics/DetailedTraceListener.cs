@@ -295,6 +295,7 @@ namespace Ixritra.PM.Diagnostics
 						{
 							_writers.Remove( (DetailedTraceConsoleWriter)o );
 							o.SettingsChanged -= new EventHandler(WriterSettingsChanged);
+							break;
 						}
 					}
 					if (value != null)
@@ -340,6 +341,7 @@ namespace Ixritra.PM.Diagnostics
 						{
 							_writers.Remove( (DetailedTraceFileWriter)o );
 							o.SettingsChanged -= new EventHandler(WriterSettingsChanged);
+							break;
 						}
 					}
 					if (value != null)
@@ -383,6 +385,7 @@ namespace Ixritra.PM.Diagnostics
 						{
 							_writers.Remove( (DetailedTraceMemoryWriter)o );
 							o.SettingsChanged -= new EventHandler(WriterSettingsChanged);
+							break;
 						}
 					}
 					if (value != null)
