@@ -418,6 +418,8 @@ namespace Ixritra.PM.Diagnostics
 			StreamReader reader = 
 				new StreamReader(circularStream);
 
+			_memoryStream.Flush();
+
 			// Reset the pointer for proper reads
 			circularStream.Seek(0, SeekOrigin.Begin);
 
