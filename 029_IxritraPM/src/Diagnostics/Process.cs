@@ -113,7 +113,7 @@ namespace Ixritra.PM.Diagnostics
 					TraceFormat.Info( "Opening attachment, file = " + fileName + ", path = " + appPath, "Process" );
 
 					// check logic for using the host application
-					if ( ( fileName.ToUpper().StartsWith( "HTTP" ) ) && ( !appPath.ToUpper().EndsWith( hostApplicationName.ToUpper() ) ) )
+					if ( ( fileName.ToUpper().StartsWith( "HTTP" ) ) && ( appPath.ToUpper().EndsWith( hostApplicationName.ToUpper() ) ) )
 					{
 						shellExecute = false;
 					}
