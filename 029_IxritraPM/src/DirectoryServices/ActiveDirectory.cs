@@ -378,15 +378,20 @@ namespace Ixritra.PM.DirectoryServices
                         }
 
 
-						// If the search throws, the impersonation is not undone here, and the
-						// exception leaves the thread as the impersonated user.
-						allUsers = GetAllUsersLDAP(path, _filter, _field);
-
-                        if (_ldapUser != string.Empty && _ldapUser != null &&
-                            _ldapPwd != string.Empty && _ldapPwd != null)
+						// If the search throws, the impersonation is still undone before the
+						// exception leaves.
+                        try
                         {
-                            ldapImpersonateUser.Undo();
-                            ldapImpersonateUser.Dispose();
+						    allUsers = GetAllUsersLDAP(path, _filter, _field);
+                        }
+                        finally
+                        {
+                            if (_ldapUser != string.Empty && _ldapUser != null &&
+                                _ldapPwd != string.Empty && _ldapPwd != null)
+                            {
+                                ldapImpersonateUser.Undo();
+                                ldapImpersonateUser.Dispose();
+                            }
                         }
 
 						break;
@@ -873,9 +878,12 @@ namespace Ixritra.PM.DirectoryServices
                 int totalEntries = 0;                
                 // A 1024-byte preferred length limits how many entries come back in one call;
                 // entriesRead may be less than totalEntries, and only entriesRead are returned.
-                // The return code is not checked, so on failure entriesRead stays 0 and an empty
-                // array comes back.
-                NetUserGetLocalGroups(path, userName, 0, 0, out bufPtr, 1024, out entriesRead, out totalEntries);                                
+                // Any return code other than success or more-data is raised as an exception.
+                int result = NetUserGetLocalGroups(path, userName, 0, 0, out bufPtr, 1024, out entriesRead, out totalEntries);
+                if (result != 0 && result != 234)
+                {
+                    throw new System.ComponentModel.Win32Exception(result);
+                }
 
                 LOCALGROUP_USERS_INFO_0[] localGroups = null;
                 if (entriesRead > 0)
