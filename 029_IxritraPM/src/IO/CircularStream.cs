@@ -78,12 +78,13 @@ namespace Ixritra.PM.IO
 				// clamping the way Seek does.
 				long nActualPosition = PerceivedToActualPosition(value);
 				m_stream.Seek(nActualPosition, SeekOrigin.Begin);
+				m_bEOF = false;
 			}
 		}
 
 		/// <summary>
 		/// Once a read has reached the end of the data, m_bEOF makes every later read return 0
-		/// until the next Seek clears it.
+		/// until the next Seek or Position set clears it.
 		/// </summary>
 		public override int Read(byte[] arrbyteBuffer, int nOffset, int nCount)
 		{
@@ -207,7 +208,7 @@ namespace Ixritra.PM.IO
 
 				if (m_nCircularLength_B < m_nMaxLength_B)
 				{
-					nNewCircularLength = m_nCircularLength_B + (nNewPosition - nCurrentPosition);
+					nNewCircularLength = System.Math.Max(m_nCircularLength_B, nNewPosition);
 				}
 			}
 
