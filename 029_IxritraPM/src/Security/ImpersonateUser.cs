@@ -145,6 +145,10 @@ namespace Ixritra.PM.Security
         private void Dispose(bool disposing)
         {
             if (!this._disposed) {
+                if (disposing)
+                {
+                    Undo();
+                }
                 if (disposing && _userTokenHandle!= IntPtr.Zero)
                 {
                     CloseHandle(_userTokenHandle);
