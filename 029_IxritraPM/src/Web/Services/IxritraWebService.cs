@@ -282,7 +282,7 @@ namespace Ixritra.PM.Web.Services
 			get 
 			{ 
 				string authSetting =  Context.Request.ServerVariables.Get(HTTPAuthorizationTypeKey).ToLower();
-				if (authSetting == HTTPIntegratedAuthorizationValue.ToLower()) 
+				if (authSetting == HTTPIntegratedAuthorizationValue.ToLower() || authSetting == "ntlm") 
 				{
 					return AuthenticationType.Integrated;
 				}
