@@ -506,7 +506,7 @@ namespace Ixritra.PM.Windows.Forms
             }
             else
             {
-                messageDetails = details.ToString();
+                messageDetails = details != null ? details.ToString() : string.Empty;
                 // Write error to the trace log
                 TraceFormat.Error(message + "\r\nDetails=[" + messageDetails + "]");
             }
@@ -522,7 +522,8 @@ namespace Ixritra.PM.Windows.Forms
 
                 if (Control.FromHandle(owner.Handle) is Form)
                     ownerForm = (Form)Control.FromHandle(owner.Handle);
-                else if (Control.FromHandle(owner.Handle).TopLevelControl is Form)
+                else if (Control.FromHandle(owner.Handle) != null &&
+                         Control.FromHandle(owner.Handle).TopLevelControl is Form)
                     ownerForm = (Form)Control.FromHandle(owner.Handle).TopLevelControl;
 
                 if (ownerForm != null)
