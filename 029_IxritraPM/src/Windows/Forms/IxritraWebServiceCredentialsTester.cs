@@ -146,7 +146,7 @@ namespace Ixritra.PM.Windows.Forms
 
 					returnValue = CredentialsState.ValidCredentials;
 
-					if ( (_fullyQualifiedUserName == string.Empty) && ( ((NetworkCredential)_credentials).UserName == string.Empty ) )
+					if ( (_fullyQualifiedUserName == string.Empty) && ( userName == string.Empty ) )
 					{
 						// For whatever strange reason, someone changed credential caching so that 
 						// logging in with Test/Test worked even when the web service wasn't setup
