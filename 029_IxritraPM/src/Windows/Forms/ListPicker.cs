@@ -482,8 +482,8 @@ namespace Ixritra.PM.Windows.Forms
             {
                 ArrayList alSelected = new ArrayList();
 
-                // The result is the last node clicked in the tree. If no node has been clicked or
-                // preselected, m_nLastSelectedIndex is -1 and the indexer throws
+                // The result is the last selectable node clicked in the tree. If no node has been
+                // clicked or preselected, m_nLastSelectedIndex is -1 and the indexer throws
                 // ArgumentOutOfRangeException.
                 if (m_bSingleSelectMode) 
                 {
@@ -607,6 +607,8 @@ namespace Ixritra.PM.Windows.Forms
                 lstSelections.Items.RemoveAt(lstSelections.SelectedIndices[i]);
                 m_bChangesMade = true;
             }
+            for (int i=0;i<lstSelections.Items.Count;i++)
+                ((ListPickerNode) lstSelections.Items[i]).SelectedIndex = i;
             AdjustControlState();
         }
 
@@ -732,9 +734,9 @@ namespace Ixritra.PM.Windows.Forms
 
                     m_bChangesMade = true;     
                 }  
-                // Recorded on every tree click, including clicks on entries skipped by the
-                // IsSelectable test.
-                m_nLastSelectedIndex = nChoiceIdx;
+                // Recorded on every click on a selectable entry.
+                if (lpn.IsSelectable)
+                    m_nLastSelectedIndex = nChoiceIdx;
             }
             AdjustControlState();           
         }
@@ -815,6 +817,7 @@ namespace Ixritra.PM.Windows.Forms
                             nPrevLevel--;
                         }
                         tnPrev.Nodes.Add(tn);                        
+                        nPrevLevel = lpn.Level;
                     }
 
                     if (lpn.SelectedIndex >= 0  && lpn.IsSelectable)
