@@ -140,6 +140,13 @@ namespace Ixritra.PM.Windows.Forms
                         font,
                         brush,
                         x, ( Height - stringSize.Height ) / 2 + stringSize.Height / 20 );
+
+					if ( brush != SystemBrushes.ControlText )
+					{
+						brush.Dispose();
+					}
+					font.Dispose();
+					graphics.Dispose();
 				}
 				catch
 				{
