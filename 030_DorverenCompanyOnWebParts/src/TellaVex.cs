@@ -146,7 +146,7 @@ namespace Dorveren.CompanyOn.WebParts
                 // key=value pairs.
                 objString = string.Format("MS.SP.url={0}, ClientId={1}, ServerRelativeUrl={2}, DefaultVideo={3}, Title={4}", SPContext.Current.Site.Url, "TellaVexControl" + this.ClientID, SPContext.Current.Site.RootWeb.ServerRelativeUrl, this.DefaultVideo,this.Title);
                 // The hash query has the same per-process cache effect as the icon URLs.
-                string xapPath =   "_layouts/TellaVex/TellaVex.Client.xap" + "?resourceVersion=" + this.GetType().Assembly.GetHashCode();
+                string xapPath =   "/_layouts/TellaVex/TellaVex.Client.xap" + "?resourceVersion=" + this.GetType().Assembly.GetHashCode();
                 string culture = System.Globalization.CultureInfo.CurrentUICulture.Name;
                 string cultureCurrent = System.Globalization.CultureInfo.CurrentCulture.Name;
 
