@@ -1061,9 +1061,8 @@ namespace EltaNor.CollapsiblePanels
 
       GraphicsUnit gu = GraphicsUnit.Pixel;
       Rectangle iconRect = GetTitleIconRect();
-      // An out-of-range index skips the icon instead of throwing, but only the upper bound is
-      // tested.
-      if (titleImageList != null && (titleImageIndex < titleImageList.Images.Count))
+      // An out-of-range index skips the icon instead of throwing.
+      if (titleImageList != null && titleImageIndex >= 0 && (titleImageIndex < titleImageList.Images.Count))
       {
         if (iconRect.Width > 0)
         {
@@ -1272,7 +1271,7 @@ namespace EltaNor.CollapsiblePanels
 
       GraphicsUnit gu = GraphicsUnit.Pixel;
       Rectangle iconRect = GetTitleIconRect();
-      if (titleImageList != null && (titleImageIndex < titleImageList.Images.Count))
+      if (titleImageList != null && titleImageIndex >= 0 && (titleImageIndex < titleImageList.Images.Count))
       {
         if (iconRect.Width > 0)
         {
@@ -1612,6 +1611,8 @@ namespace EltaNor.CollapsiblePanels
         optimalTitleWidth += optimalCbTextWidth;
       }
 
+
+      textMeasurementsGraphics.Dispose();
 
       //Collapse/Expand
       optimalExpandCollapseWidth = this.sizeCheckUncheck.Width;
