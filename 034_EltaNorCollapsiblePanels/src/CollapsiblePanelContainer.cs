@@ -640,12 +640,12 @@ namespace EltaNor.CollapsiblePanels
 					foreach (CollapsiblePanel p in panels) {
 						if (p.PanelExpandState != PanelExpandState.Collapsed) {
 							int proposedChange = p.Height - p.MinimalPanelHeight;
-							if (proposedChange + correction > p.MinimalPanelHeight) {
+							if (proposedChange + correction > 0) {
 								p.Height += correction;
 								return 0;
 							} else {
 								p.Height -= proposedChange;
-								correction -= proposedChange;
+								correction += proposedChange;
 							}
 						}
 					}
@@ -773,7 +773,7 @@ namespace EltaNor.CollapsiblePanels
 			base.OnMouseUp (e);
 			this.Capture = false;
 			this.Cursor = Cursors.Default;
-			if (indexResizingPanel != -1) {
+			if (indexResizingPanel != -1 && e.Button == MouseButtons.Left) {
 				if (oldSplitterPosition.X != -1 && oldSplitterPosition.Y != -1) {
 					// The drag line is drawn with DragRectangle.DrawDragRectangle at the last
 					// drawn position before resizing; at line 733 the same call is used on the old
