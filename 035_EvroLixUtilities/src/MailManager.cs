@@ -246,6 +246,8 @@ namespace EvroLix.Utilities
                 _mailMessage.Body = body;
                 // Attachments from the previous message are dropped here, so attach files only
                 // after calling this method.
+                foreach (Attachment attachment in _mailMessage.Attachments)
+                    attachment.Dispose();
                 _mailMessage.Attachments.Clear();
             } catch
             {
@@ -525,6 +527,8 @@ namespace EvroLix.Utilities
         /// </summary>
         public void ClearAttachments()
         {
+            foreach (Attachment attachment in _mailMessage.Attachments)
+                attachment.Dispose();
             _mailMessage.Attachments.Clear();
         }
 
