@@ -486,6 +486,7 @@ namespace EvroLix.ConvertorWizard
 					catch (Exception ex)
 					{
 						EmitMessage(ConvertorMessageLevel.Error, Strings.Error_ReportConversion, report.LocalizedName, report.UniqueName, ex);
+						return false;
 					}
 				}
 				report.Update();
@@ -708,12 +709,18 @@ namespace EvroLix.ConvertorWizard
 								if (bFirst)
 								{
 									bookReport = AddReportToBook(book, indexReport);
-									bookReport.Type = BookReportType.TableOfContent;
+									if (bookReport != null)
+									{
+										bookReport.Type = BookReportType.TableOfContent;
+									}
 									bFirst = false;
 								}
 							}
 							bookReport = AddReportToBook(book, report);
-							ConvertReportPrint(reportPrint, bookReport);
+							if (bookReport != null)
+							{
+								ConvertReportPrint(reportPrint, bookReport);
+							}
 						}
 					}
 				}
@@ -749,7 +756,10 @@ namespace EvroLix.ConvertorWizard
 				if (report != null)
 				{
 					IBookReport br = AddReportToBook(book, report);
-					br.Type = BookReportType.CoverPage;
+					if (br != null)
+					{
+						br.Type = BookReportType.CoverPage;
+					}
 				}
 			}
 			// index
