@@ -156,6 +156,13 @@ namespace EvroLix.ConvertorWizard
             {
                 //Zobrazí okno statickeho konvertoru v každém případě
                 context.Wizard.Show();                
+                try
+                {
+                    File.Delete(tmpConfigFileName);
+                }
+                catch
+                {
+                }
             }
             // This is reached only when an exception was caught above.
             return ConversionResult.Error;
