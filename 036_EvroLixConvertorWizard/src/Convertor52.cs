@@ -490,9 +490,8 @@ namespace EvroLix.ConvertorWizard
                     try
                     {
                         object outobj;
-                        // An exception here is logged only at Debug level, and the report goes on
-                        // with its unconverted stream. A call that returns no IStream stops the
-                        // whole run instead.
+                        // An exception here is logged as an error and stops the whole run, as
+                        // does a call that returns no IStream.
                         this.comConvertor.ConvertReportStreamForJava(source, out outobj);
                         IStream istreamresult = outobj as IStream;
                         if (istreamresult != null)
@@ -506,7 +505,8 @@ namespace EvroLix.ConvertorWizard
                     }
                     catch (Exception ex)
                     {
-                        EmitMessage(ConvertorMessageLevel.Debug, "Conversion failed : " + ex.ToString());
+                        EmitMessage(ConvertorMessageLevel.Error, "Conversion failed for report '{0}':\n{1}", report.UniqueName, ex);
+                        return false;
                     }
 
                     // The converted stream is checked in before UpdateReportDefinition, which
