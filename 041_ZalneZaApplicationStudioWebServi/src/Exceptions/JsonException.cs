@@ -44,8 +44,9 @@ namespace ZalneZa.ApplicationStudio.WebServices.DataContracts.Exceptions
             
             System.Type exType = System.Type.GetType(exception.Type);
             
-            // An unknown type, or one not derived from Exception, falls back to a plain Exception.
-            return exType == null || !typeof(Exception).IsAssignableFrom(exType) ? GetException(exception) : Activator.CreateInstance(exType) as Exception;
+            // An unknown type, one not derived from Exception, or one lacking a public parameterless
+            // constructor falls back to a plain Exception.
+            return exType == null || !typeof(Exception).IsAssignableFrom(exType) || exType.GetConstructor(System.Type.EmptyTypes) == null ? GetException(exception) : Activator.CreateInstance(exType) as Exception;
         } 
 
         private static Exception GetException(JsonException exception)
