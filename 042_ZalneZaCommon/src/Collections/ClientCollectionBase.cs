@@ -19,8 +19,11 @@ namespace ZalneZa.Common.Collections
         protected ClientCollectionBase(IEqualityComparer<TId> keyComparer = null)
         {
             this._serverEnumerated = false;
-            this._objects = new ConcurrentDictionary<TId, ObjectMetadata>(keyComparer ?? EqualityComparer<TId>.Default);
+            this._keyComparer = keyComparer ?? EqualityComparer<TId>.Default;
+            this._objects = new ConcurrentDictionary<TId, ObjectMetadata>(this._keyComparer);
         }
+
+        private readonly IEqualityComparer<TId> _keyComparer;
 
         private readonly ConcurrentDictionary<TId, ObjectMetadata> _objects;
 
@@ -687,7 +690,7 @@ namespace ZalneZa.Common.Collections
                 // Positions come from the server list. If an id appears twice, the later index
                 // wins: for ids [A, B, A], A gets 2 and B gets 1, and the key list holds each id
                 // once.
-                var orderByIdMap = new Dictionary<TId, Int32>();
+                var orderByIdMap = new Dictionary<TId, Int32>(this._keyComparer);
                 for (Int32 i = 0; i < list.Count; i++)
                 {
                     var contract = list[i];
@@ -701,7 +704,7 @@ namespace ZalneZa.Common.Collections
                 // we'll need to ensure that the list of objects matches the server data.
                 // This means we should remove objects not present in server enumerated.
 
-                var serverEnumeratedById = list.ToLookup(d => this.GetId(d));
+                var serverEnumeratedById = list.ToLookup(d => this.GetId(d), this._keyComparer);
 
                 // Only a refresh reconciles. It drops ids the server no longer returns and updates
                 // those it still returns; a first load only adds. Removals here go by id, so the
@@ -709,13 +712,13 @@ namespace ZalneZa.Common.Collections
                 if (this._refreshed)
                 {
                     // Remove all local objects that are not present anymore on the server
-                    foreach (var idToRemove in this._objects.Keys.Except(idsServerEnumerable))
+                    foreach (var idToRemove in this._objects.Keys.Except(idsServerEnumerable, this._keyComparer))
                     {
                         this.TryRemoveLocal(idToRemove);
                     }
 
                     // Update local objects to reflect the server's state
-                    foreach (var id in this._objects.Keys.Intersect(idsServerEnumerable))
+                    foreach (var id in this._objects.Keys.Intersect(idsServerEnumerable, this._keyComparer))
                     {
                         // For a duplicated id, each contract is applied in turn, and all of them
                         // use that id's single order value.
@@ -727,7 +730,7 @@ namespace ZalneZa.Common.Collections
                 }
 
                 // Add new objects that are not present locally
-                foreach (var id in idsServerEnumerable.Except(this._objects.Keys))
+                foreach (var id in idsServerEnumerable.Except(this._objects.Keys, this._keyComparer))
                 {
                     foreach (var k in serverEnumeratedById[id])
                     {
@@ -955,7 +958,7 @@ namespace ZalneZa.Common.Collections
             var id = this.GetId(data);
 
             // Put entity in the collection only if Id is set.
-            if (ReferenceEquals(id, default(TId)) == false)
+            if (EqualityComparer<TId>.Default.Equals(id, default(TId)) == false)
             {
                 var obj = this.Get(id);
                 if (obj != null)
@@ -971,7 +974,7 @@ namespace ZalneZa.Common.Collections
             if (this.IsDelayedAddSupported)
             {
                 // Delayed-add supported. This means that we can work with data in the collection before server-side commit completed. In this case we should make sure that data has a proper id assigned.
-                if (ReferenceEquals(id, default(TId)))
+                if (EqualityComparer<TId>.Default.Equals(id, default(TId)))
                 {
                     // With delayed add the item is stored before the server knows it, so it needs
                     // its final key now.
