@@ -244,9 +244,9 @@ namespace ZalneZa.Common.Collections
                         _internalSet.Add(item);
                     }
                 }
-                // The set is checked again after the add, so the result is true whenever the item
-                // is in the set on return.
-                return _internalSet.Contains(item);
+                // The result is the check taken before the add, so it is true only when the item
+                // already existed.
+                return result;
             }
         }
 
