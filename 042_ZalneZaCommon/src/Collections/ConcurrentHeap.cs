@@ -205,16 +205,19 @@ namespace ZalneZa.Common.Collections
         {
             // Picks the largest key with a non-empty queue; with none, default(TKey) is returned
             // and cached.
-            var priority = (from v in _inner
-                            where v.Value.Count > 0
-                            select v.Key into k
-                                orderby k descending
-                                select k)
-                .ToList()
-                .FirstOrDefault();
+            lock (_syncRoot)
+            {
+                var priority = (from v in _inner
+                                where v.Value.Count > 0
+                                select v.Key into k
+                                    orderby k descending
+                                    select k)
+                    .ToList()
+                    .FirstOrDefault();
 
-            _defaultPriority = priority;
-            return priority;
+                _defaultPriority = priority;
+                return priority;
+            }
         }
     }
 }
