@@ -72,7 +72,14 @@ namespace ZalneZa.Common.Database.Connection
 		/// <summary>
 		/// Gets or sets the connection string.
 		/// </summary>
-		public string ConnectionString { get; set; }
+		public string ConnectionString
+		{
+			get { return _plainConnectionString; }
+			set { _plainConnectionString = value; }
+		}
+
+		[NonSerialized]
+		private string _plainConnectionString;
 
 		/// <summary>
 		/// Updates the object with the connection string builder.
