@@ -120,8 +120,12 @@ namespace ZalneZa.Common.Database.Connection.Postgre
 		protected override void OnInitialized()
 		{
 			// The int read falls back to the key default, so with no port key the port becomes
-			// 5432 (or 0 over ODBC, where the key has no default).
-			DataSource.Port = GetValue<int>(PostgreProperties.Port, "OnInitialized");
+			// 5432; over ODBC, where the key has no default, the port is left unset.
+			int port = GetValue<int>(PostgreProperties.Port, "OnInitialized");
+			if (port != 0 || ContainsProperty(Builder, PostgreProperties.Port))
+			{
+				DataSource.Port = port;
+			}
 			// An explicit Sslmode wins over SSL; SSL on its own maps true to Require and false to
 			// Disable; with neither, SSL is turned off.
 			if (ContainsProperty(Builder, PostgreProperties.SslMode))
