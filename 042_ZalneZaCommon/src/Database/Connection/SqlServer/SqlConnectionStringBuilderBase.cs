@@ -12,13 +12,13 @@ namespace ZalneZa.Common.Database.Connection.SqlServer
     internal abstract class SqlConnectionStringBuilderBase : ConnectionStringBuilderBase, ISqlConnectionStringBuilder
     {
         /// <summary>
-        /// UseNativeProvider is not carried over from the copied builder, so a copy starts on the
-        /// non-native driver until it is set again.
+        /// UseNativeProvider is carried over from the copied builder, so a copy stays on the
+        /// same driver as its source.
         /// </summary>
         protected SqlConnectionStringBuilderBase(SqlConnectionStringBuilderBase other)
             : base(other)
         {
-            UseNativeProvider = false;
+            UseNativeProvider = other.UseNativeProvider;
         }
 
         protected SqlConnectionStringBuilderBase()
