@@ -90,7 +90,7 @@ namespace ZalneZa.Common.Database
 
             if (value is string && (formattingOptions & FormattingOptions.EncloseStringWithQuotes) == FormattingOptions.EncloseStringWithQuotes)
             {
-                return string.Format("'{0}'", value);
+                return string.Format("'{0}'", ((string)value).Replace("'", "''"));
             }
             // Enums are written as their integer value when the BoolAsChar flag is set, for
             // example a member with value 2 is written as "2".
