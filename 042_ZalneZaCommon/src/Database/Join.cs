@@ -65,9 +65,9 @@ namespace ZalneZa.Common.Database
         {
             var builder = new StringBuilder();
 
-            // The criterion format puts no spaces around the operator, so "a", Equal, "b" gives
-            // "a=b", and Like gives "aLIKEb"; ColumnName's ToString supplies the column text.
-            var crit = Criteria.ConvertAll(c => String.Format("{0}{1}{2}", c.Item1, c.Item3.Translate(), c.Item2));
+            // The criterion format puts a space on each side of the operator, so "a", Equal, "b" gives
+            // "a = b", and Like gives "a LIKE b"; ColumnName's ToString supplies the column text.
+            var crit = Criteria.ConvertAll(c => String.Format("{0} {1} {2}", c.Item1, c.Item3.Translate(), c.Item2));
 
             builder.Append(Type.Translate() + " JOIN ");
             builder.Append(Table + " ON ");
