@@ -228,7 +228,7 @@ namespace ZalneZa.Common.Database.Oracle
                     Pipe = pipe,
                     Server = server,
                     Key = key,
-                    Port = Convert.ToInt16(port),
+                    Port = Convert.ToInt32(port),
                     Protocol = new OracleNetServiceProtocol(protocol),
                     ServiceName = serviceName,
                     Sid = sid,
@@ -284,9 +284,9 @@ namespace ZalneZa.Common.Database.Oracle
             else if (Protocol.Value == OracleProtocol.NamedPipes)
             {
                 builder.Append(NamedPipesConnectionTemplate.Replace(KeyProtocol, KeyProtocol + Protocol.Value));
-                // This must run before the connection type step. Once filled, the ADDRESS slot no
-                // longer matches the CONNECT_DATA pattern.
-                builder.Replace(KeyServer, KeyServer + Server);
+                // Only the ADDRESS slot, which is followed by PIPE=, is filled here, so the
+                // CONNECT_DATA slot is left for the connection type step.
+                builder.Replace(KeyServer + ")(" + KeyPipe, KeyServer + Server + ")(" + KeyPipe);
                 builder.Replace(KeyPipe, KeyPipe + Pipe);
                 if (ConnectionType == OracleConnectionType.Default)
                 {
