@@ -90,9 +90,9 @@ namespace ZalneZa.Common.Database.Oracle
                 return true;
             }
 
-            // This match is case-sensitive: only the exact upper-case keywords are accepted, so
-            // "tcps" fails here. A null string matches no case label.
-            switch (value)
+            // The value is upper-cased before matching, so "tcps" is accepted as well. A null
+            // string matches no case label.
+            switch (value == null ? null : value.ToUpperInvariant())
             {
                 case "TCP":
                     protocol = OracleProtocol.Tcp;
