@@ -327,14 +327,14 @@ namespace ZalneZa.Common.Database
             DbConnectionStringBuilder result = ValidateOutput();
             // The password key is kept with an empty value. Changed is not raised because only the
             // copy is altered.
-            SetConnPropertyValue(result, PasswordProperty, string.Empty, true);
+            SetConnPropertyValue(result, PasswordProperty, string.Empty, false);
             return result.ToString();
         }
 
         public string GetWithoutProvider()
         {
             DbConnectionStringBuilder result = ValidateOutput();
-            RemoveProperty(result, ProviderProperty, true);
+            RemoveProperty(result, ProviderProperty, false);
             return result.ToString();
         }
 
@@ -378,7 +378,7 @@ namespace ZalneZa.Common.Database
                 // "Default" is dropped in any letter case, so the emitted string carries a
                 // privilege only when it differs from the default.
                 if (privilege.ToLowerInvariant() == "default")
-                    RemoveProperty(result, DbaPrivilegeProperty, true);
+                    RemoveProperty(result, DbaPrivilegeProperty, false);
             }
 
             return result;
@@ -393,8 +393,8 @@ namespace ZalneZa.Common.Database
             if (ReferenceEquals(this, other))
                 return true;
 
-            // Compares key/value content regardless of key order, but GetHashCode below is
-            // reference-based, so two equal builders may still hash differently.
+            // Compares key/value content regardless of key order; GetHashCode below hashes the
+            // key names, so equal builders share a hash.
             return other._connStrBuilder.EquivalentTo(_connStrBuilder);
         }
 
@@ -414,7 +414,7 @@ namespace ZalneZa.Common.Database
 
         public override int GetHashCode()
         {
-            return _connStrBuilder == null ? 0 : _connStrBuilder.GetHashCode();
+            return _connStrBuilder == null ? 0 : _connStrBuilder.Keys.Cast<string>().Aggregate(0, (h, k) => h ^ StringComparer.OrdinalIgnoreCase.GetHashCode(k));
         }
         #endregion
 
