@@ -76,7 +76,7 @@ namespace ZalneZa.Common.Database
 
 				// This appends the text after the last filled marker. If there are fewer children
 				// than markers, the remaining tokens are still joined without their '@'.
-				result.Append(tokens[currentStatement]);
+				result.Append(string.Concat(tokens.Skip(currentStatement)));
 				return result.ToString();
 			}
 			else
@@ -1037,9 +1037,9 @@ namespace ZalneZa.Common.Database
 				}
 
 				var valueList = new List<string>();
-				// Nulls are filtered before parameters are created, so only non-null values get
-				// placeholders.
-				foreach (T value in Values.Where(o => !Equals(o, null)))
+				// With several values, nulls are filtered before parameters are created, so only
+				// non-null values get placeholders. A single value always gets one.
+				foreach (T value in Values.Length == 1 ? Values : Values.Where(o => !Equals(o, null)))
 				{
 					valueList.Add(context.AddParameter(Column, value, ParameterDirection.Input));
 				}
