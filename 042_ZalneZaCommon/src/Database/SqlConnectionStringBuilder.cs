@@ -293,22 +293,22 @@ namespace ZalneZa.Common.Database
         public string GetWithoutPassword()
         {
             DbConnectionStringBuilder builder = ValidateOutput();
-            // Changed fires on the copy, which has no subscribers, so this instance's listeners
-            // are not told.
-            SetConnPropertyValue(builder, PasswordProperty, string.Empty);
+            // Written without firing Changed because only the throwaway copy is changed, so this
+            // instance's listeners are not told.
+            SetConnPropertyValue(builder, PasswordProperty, string.Empty, false);
             return builder.ToString();
         }
         public string GetWithoutProvider()
         {
             DbConnectionStringBuilder builder = ValidateOutput();
-            RemoveProperty(builder, ProviderProperty);
+            RemoveProperty(builder, ProviderProperty, false);
             return builder.ToString();
         }
 
         public string GetWithoutInitialCatalog()
         {
             DbConnectionStringBuilder builder = ValidateOutput();
-            RemoveProperty(builder, InitialCatalogProperty);
+            RemoveProperty(builder, InitialCatalogProperty, false);
             return builder.ToString();
         }
         /// <summary>
@@ -391,9 +391,9 @@ namespace ZalneZa.Common.Database
 
         public override int GetHashCode()
         {
-            // Uses the inner builder's own hash, which may not match the key-and-value test in
-            // Equals.
-            return _connStrBuilder == null ? 0 : _connStrBuilder.GetHashCode();
+            // Hashes the key names case-insensitively, so builders that Equals treats as equal
+            // share a hash.
+            return _connStrBuilder == null ? 0 : _connStrBuilder.Keys.Cast<string>().Aggregate(0, (h, k) => h ^ StringComparer.OrdinalIgnoreCase.GetHashCode(k));
         }
 
         private void InitDefaultValues()
