@@ -23,9 +23,8 @@ namespace ZalneZa.Common.Extenders
 				{
 					if (subKey != null)
 					{
-						// A missing value name gives null; the cast then yields null for reference
-						// types but throws for value types.
-						value = (T)subKey.GetValue(valueName);
+						// A missing value name gives defaultValue.
+						value = (T)subKey.GetValue(valueName, defaultValue);
 					}
 				}
 			}
