@@ -170,16 +170,18 @@ namespace ZalneZa.Common.Services
             }
 
             /// <summary>
-            /// The asynchronous request path forwards messages as they are. Only the synchronous
-            /// Request overloads add the tenant header.
+            /// The asynchronous request path adds the tenant header in the same way as the
+            /// synchronous Request overloads.
             /// </summary>
             public IAsyncResult BeginRequest(Message message, TimeSpan timeout, AsyncCallback callback, object state)
             {
+                AddTenantHeader(message);
                 return _innerChannel.BeginRequest(message, timeout, callback, state);
             }
 
             public IAsyncResult BeginRequest(Message message, AsyncCallback callback, object state)
             {
+                AddTenantHeader(message);
                 return _innerChannel.BeginRequest(message, callback, state);
             }
 
