@@ -117,7 +117,7 @@ namespace ZalneZa.Common.Services
 
         internal void Validate()
         {
-            if (Id == null)
+            if (Id == null || Id == ObjectId.Empty)
             {
                 throw new FrameworkConfigurationException(GetType(), "Farm configuration is not valid. Farm ID is empty.");
             }
