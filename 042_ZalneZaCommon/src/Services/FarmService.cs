@@ -85,9 +85,8 @@ namespace ZalneZa.Common.Services
 
         public void RemoveAll(Boolean removeInvalidEntries)
         {
-            // Also removes instances with no farm; the removeInvalidEntries flag does not affect
-            // this.
-            var toRemove = _instances.Where(i => i.Farm == null || i.Farm.Id == _farm.Id).ToList();
+            // Also removes instances with no farm, but only when removeInvalidEntries is set.
+            var toRemove = _instances.Where(i => (i.Farm == null && removeInvalidEntries) || (i.Farm != null && i.Farm.Id == _farm.Id)).ToList();
             // Copied to a list first because removing while enumerating the collection would
             // change it mid-loop.
             foreach (var instance in toRemove)
