@@ -8,10 +8,13 @@ namespace ZalneZa.Common.Services
   [ServiceContract(SessionMode = SessionMode.NotAllowed)]
   public interface IInfrastructureContract
   {
+    [OperationContract]
     string GetInfrastructureVersion();
 
+    [OperationContract]
     string GetContractVersion();
 
+    [OperationContract]
     string GetImplementationVersion();
   }
 }
