@@ -52,7 +52,7 @@ namespace ZalneZa.Common.Services
 
         public ProcessStartInfo GetExecutionInfo(ApplicationMode runMode, LogMode logMode, Boolean explicitIdentity)
         {
-            if (Parent == null)
+            if (Parent == null || Parent.Type == null)
             {
                 return null;
             }
