@@ -139,7 +139,7 @@ instance.Save(builder);
 builder.EndElement();
 
 // Up to 10 attempts 100 ms apart while the file is locked; if all 10 fail with IOException, the
-// loop ends without throwing and the file is left unwritten.
+// last one is rethrown and reported as a save failure.
 for(Int32 i = 0; i < 10; i++) {
 try {
 using(var writer = new StreamWriter(_file, false)) {
@@ -147,6 +147,9 @@ writer.Write(builder.Result);
 }
 break;
 } catch(IOException) {
+if(i == 9) {
+throw;
+}
 // Retry...
 Thread.Sleep(100);
 }
