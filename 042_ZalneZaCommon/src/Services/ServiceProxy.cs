@@ -372,9 +372,9 @@ namespace ZalneZa.Common.Services
                 }
 
                 // A false result means a recoverable communication failure, which has already
-                // banned this party, or a swallowed service exception. In both cases the loop
-                // tries again.
-                if (DoExecuteMethod(method, party)) return;
+                // banned this party, or a swallowed service exception. The loop tries again only
+                // when the party was banned.
+                if (DoExecuteMethod(method, party) || party.IsValid) return;
             }
         }
 
