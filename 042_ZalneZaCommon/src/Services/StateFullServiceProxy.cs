@@ -166,11 +166,23 @@ namespace ZalneZa.Common.Services
         protected override void OnProxyClosed()
         {
             base.OnProxyClosed();
-            // A proxy can have several parties, and closing each one disposes the shared timer
-            // again. Stop and Dispose on a timer that is already disposed do not throw.
+            // A proxy can have several parties, and closing each one stops the shared timer.
+            // The timer stays usable, so it can be switched on again for a later party.
             if (_keepAlive != null)
             {
-                _keepAlive.Stop();
+                ChangeKeepAlive(false);
+            }
+        }
+
+        /// <summary>
+        /// Implements <see cref="EasyDispose.DestroyManagedResources"/>.
+        /// </summary>
+        protected override void DestroyManagedResources()
+        {
+            base.DestroyManagedResources();
+            // The keep-alive timer is only stopped when a party closes; it is released here.
+            if (_keepAlive != null)
+            {
                 _keepAlive.Dispose();
             }
         }
