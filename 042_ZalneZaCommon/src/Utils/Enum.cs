@@ -103,6 +103,11 @@ namespace ZalneZa.Common.Utils
                 value = default(T);
                 return false;
             }
+            catch (OverflowException)
+            {
+                value = default(T);
+                return false;
+            }
         }
 
 
