@@ -171,7 +171,9 @@ namespace ZalneZa.Common.Utils
                 return 0;
             }
 
-            return this._propertyValues.GetHashCode();
+            // Equals compares only this snapshot's properties, so snapshots with different
+            // property sets can be equal; a constant hash keeps hashing consistent with Equals.
+            return 0;
         }
     }
 }
