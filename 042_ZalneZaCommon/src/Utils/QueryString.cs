@@ -31,9 +31,22 @@ namespace ZalneZa.Common.Utils
 			ArgumentValidator.IsNotNull(nameof(input), input);
 
 			Clear();
-			// ParseQueryString decodes the input, so values loaded this way are stored decoded,
-			// unlike values added through Add.
-			base.Add(HttpUtility.ParseQueryString(input));
+			// ParseQueryString decodes the input, so each value is encoded again before it is
+			// stored, as values added through Add are.
+			var parsed = HttpUtility.ParseQueryString(input);
+			foreach (var key in parsed.AllKeys)
+			{
+				var parsedValues = parsed.GetValues(key);
+				if (parsedValues == null)
+				{
+					continue;
+				}
+
+				foreach (var parsedValue in parsedValues)
+				{
+					base.Add(key, HttpUtility.UrlEncode(parsedValue));
+				}
+			}
 
 			return this;
 		}
