@@ -153,7 +153,7 @@ namespace ZalneZa.Common.Utils
                                 // Convert.ChangeType needs an IConvertible value. Binary and
                                 // multi-string values are byte[] and string[] and fail here. When
                                 // silent is set, that failure also yields defaultValue.
-                                return (T)Convert.ChangeType(value, typeof(T));
+                                return typeof(T).IsEnum && value is string ? (T)Enum.Parse(typeof(T), (string)value) : (T)Convert.ChangeType(value, typeof(T));
                             }
                         }
                     }
@@ -266,7 +266,7 @@ namespace ZalneZa.Common.Utils
                     // RegistryKey.SetValue converts the value to the requested kind. A value that
                     // does not fit, such as an int for QWord or text for DWord, throws
                     // ArgumentException.
-                    key.SetValue(valueName, value, valueType);
+                    key.SetValue(valueName, valueType == RegistryValueKind.DWord && value is uint ? (object)unchecked((int)(uint)(object)value) : value, valueType);
                     key.Close();
                 }
             }
