@@ -141,9 +141,12 @@ namespace ZalneZa.Common.Utils
         {
             unchecked
             {
-                // The hash comes from list identity, not content, so equal selections can hash
-                // differently.
-                return ((Items != null ? Items.GetHashCode() : 0) * 397) ^ (Ranges != null ? Ranges.GetHashCode() : 0);
+                // The hash comes from the list contents in order, matching Equals.
+                var itemsHash = 0;
+                foreach (var item in Items.EmptyIfNull()) itemsHash = (itemsHash * 397) ^ EqualityComparer<T>.Default.GetHashCode(item);
+                var rangesHash = 0;
+                foreach (var range in Ranges.EmptyIfNull()) rangesHash = (rangesHash * 397) ^ EqualityComparer<SelectionRange<T>>.Default.GetHashCode(range);
+                return (itemsHash * 397) ^ rangesHash;
             }
         }
 
