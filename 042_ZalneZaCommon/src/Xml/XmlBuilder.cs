@@ -58,9 +58,9 @@ namespace ZalneZa.Common.Xml
             _converters.Add(typeof(Uri), (object value) => { return value.ToString(); });
 
             _converters.Add(typeof(byte[]), (object value) => { return Convert.ToBase64String((byte[])value); });
-            // Reads from the stream's current position, and the length must fit in an int. Read
-            // may return fewer bytes than asked, leaving zeros in the tail.
-            _converters.Add(typeof(Stream), (object value) => { Stream stream = value as Stream; byte[] buffer = new byte[(int)stream.Length]; stream.Read(buffer, 0, (int)stream.Length); return Convert.ToBase64String(buffer); });
+            // Reads from the start of the stream when it can seek, and the length must fit in an
+            // int. Reads repeat until the buffer is full or the stream ends.
+            _converters.Add(typeof(Stream), (object value) => { Stream stream = value as Stream; if (stream.CanSeek) { stream.Position = 0; } byte[] buffer = new byte[(int)stream.Length]; int offset = 0; int read; while (offset < buffer.Length && (read = stream.Read(buffer, offset, buffer.Length - offset)) > 0) { offset += read; } return Convert.ToBase64String(buffer); });
 
             // A null of these types gives an empty string, so the element is left without text.
             _converters.Add(typeof(ObjectId), (object value) => { return value != null ? value.ToString() : String.Empty; });
