@@ -642,12 +642,12 @@ namespace ZalneZa.Common.Xml
         /// </remarks>
         public bool ForEachChildElement(Func<bool> action)
         {
-            // Only whitespace nodes are skipped. Comments, text and CDATA children are still
-            // pushed and passed to the callback.
+            // Only element children are pushed and passed to the callback. Whitespace, comments,
+            // text and CDATA children are skipped.
             XmlNodeList list = Stack.Peek().ChildNodes;
             foreach (XmlNode node in list)
             {
-                if (!(node is XmlWhitespace))
+                if (node is XmlElement)
                 {
                     try
                     {
@@ -683,7 +683,7 @@ namespace ZalneZa.Common.Xml
             XmlNodeList list = Stack.Peek().ChildNodes;
             foreach (XmlNode node in list)
             {
-                if (!(node is XmlWhitespace))
+                if (node is XmlElement)
                 {
                     try
                     {
@@ -708,10 +708,14 @@ namespace ZalneZa.Common.Xml
         /// <param name = "value">Element value.</param>
         public bool SetElementValue(String name, String value)
         {
-            // This sets Value on the selected node itself. The effect depends on the node kind,
-            // because Value is null for an element and setting it there throws.
+            // This sets the text content of a selected element, and Value on any other selected
+            // node kind.
             var node = GetNode(name);
-            if (node != null)
+            if (node is XmlElement)
+            {
+                node.InnerText = value;
+            }
+            else if (node != null)
             {
                 node.Value = value;
             }
