@@ -254,6 +254,7 @@ namespace ZalneZa.Common.Console
         internal void Reset()
         {
             _rawArg = null;
+            _value = null;
         }
 
         /// <summary>Validation against this argument's set of acceptable values.</summary>
