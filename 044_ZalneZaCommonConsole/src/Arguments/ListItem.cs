@@ -57,7 +57,7 @@ namespace ZalneZa.Common.Console.Arguments
         {
             // Must stay in step with Equals: same comparer, so names differing only in case hash
             // alike.
-            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(Name);
+            return Name == null ? 0 : StringComparer.InvariantCultureIgnoreCase.GetHashCode(Name);
         }
     }
 }
