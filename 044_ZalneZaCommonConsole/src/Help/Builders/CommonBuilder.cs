@@ -17,7 +17,7 @@ namespace ZalneZa.Common.Console.Help.Builders
     public class CommonBuilder
     {
         private readonly Stack<Stackable> _stack;
-        private readonly Builder _fmt;
+        private Builder _fmt;
         private readonly List<TextUnit> _units;
 
         public CommonBuilder()
@@ -46,12 +46,13 @@ namespace ZalneZa.Common.Console.Help.Builders
             ArgumentValidator.IsNotNull("writer", writer);
             ArgumentValidator.IsNotNull("formatter", formatter);
             // The context points the shared Builder at this builder's own list. Its Dispose sets
-            // the Builder's list to null and its indent to 0, so _fmt takes no units after the
-            // first Write.
+            // the Builder's list to null and its indent to 0, so _fmt is created again afterwards
+            // to keep taking units.
             using (var context = new Builder.FormatterContext(_fmt, _units, 0))
             {
                 formatter.Write(writer, context.Units);
             }
+            _fmt = new Builder(_units, 0);
         }
 
         /// <summary>
