@@ -267,9 +267,8 @@ namespace ZalneZa.Common.Console.Help
 			StringBuilder buffer = new StringBuilder();
 			foreach (TextUnit unit in _units)
 			{
-				// Each unit's text is used as a format string, so literal braces in it must be
-				// doubled, or AppendFormat throws.
-				buffer.AppendFormat(unit.Text);
+				// Each unit's text is appended as it is.
+				buffer.Append(unit.Text);
 			}
 			return buffer.ToString();
 		}
