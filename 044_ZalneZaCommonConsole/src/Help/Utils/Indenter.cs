@@ -21,7 +21,7 @@ namespace ZalneZa.Common.Console.Help.Utils
         private void Set(int count)
         {
             _count = count;
-            _indent = string.Concat(Enumerable.Repeat(_origin, _count));
+            _indent = string.Concat(Enumerable.Repeat(_origin, System.Math.Max(_count, 0)));
         }
 
 		/// <summary>
