@@ -53,9 +53,13 @@ namespace ZalneZa.Common.Content.Tasks
 			: base(ConfigurationTaskTypes.AddToRole, kind, definition)
 		{
 			// _roles is created by LoadDefinition only when the definition is non-empty. With an
-			// empty definition it stays null.
+			// empty definition it is created here.
 			ArgumentValidator.IsNotNullOrEmpty("name", name);
 			this.TargetUniqueName = name;
+			if(_roles == null)
+			{
+				_roles = new List<string>();
+			}
 		}
 
 		/// <summary>
@@ -67,6 +71,10 @@ namespace ZalneZa.Common.Content.Tasks
 			: base(ConfigurationTaskTypes.AddToRole)
 		{
 			ArgumentValidator.IsSame("type", type, ConfigurationTaskTypes.AddToRole, "Invalid task type");
+			if(_roles == null)
+			{
+				_roles = new List<string>();
+			}
 		}
 
 		/// <summary>
