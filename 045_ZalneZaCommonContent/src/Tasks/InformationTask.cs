@@ -30,8 +30,8 @@ namespace ZalneZa.Common.Content.Tasks
 			ArgumentValidator.IsNotNullOrEmpty("name", name);
 			this.TargetUniqueName = name;
 
-			// The loading constructor leaves this list to LoadDefinition, which creates it only
-			// for a non-empty definition.
+			// LoadDefinition creates this list only for a non-empty definition, so the loading
+			// constructor creates it when it is still missing.
 			_texts = new List<Information>();
 		}
 		/// <summary>
@@ -46,6 +46,7 @@ namespace ZalneZa.Common.Content.Tasks
 		{
 			ArgumentValidator.IsNotNullOrEmpty("name", name);			
 			this.TargetUniqueName = name;
+			_texts = _texts ?? new List<Information>();
 		}
 
 		/// <summary>
@@ -57,6 +58,7 @@ namespace ZalneZa.Common.Content.Tasks
 			: base(ConfigurationTaskTypes.Information)
 		{
 			ArgumentValidator.IsSame("type", type, ConfigurationTaskTypes.Information, "Invalid task type");
+			_texts = new List<Information>();
 		}
 
 		/// <summary>
