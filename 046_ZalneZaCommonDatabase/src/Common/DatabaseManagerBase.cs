@@ -256,7 +256,7 @@ namespace ZalneZa.Common.Database.Common
 
 		public void VerifyDatabaseInfo(Version requiredVersion, ApplicationDescriptor application)
 		{
-			DatabaseAccessFactory.VerifyDatabaseInfo(_connectionString, requiredVersion, application);
+			DatabaseAccessFactory.VerifyDatabaseInfo(_connectionString ?? _connection.ConnectionString, requiredVersion, application);
 		}
 
 		public virtual bool TryConnection(bool throwException)
