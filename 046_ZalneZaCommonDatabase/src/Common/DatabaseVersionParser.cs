@@ -26,9 +26,10 @@ namespace ZalneZa.Common.Database.Common
 		{
 			try
 			{
-				// If the regex does not match, all groups are empty and the result is "", which
-				// still counts as success because only null means failure.
-				version = MatchToString(_versionRegex.Match(text));
+				// If the regex does not match, there is no version and the result is null, which
+				// means failure.
+				var match = _versionRegex.Match(text);
+				version = match.Success ? MatchToString(match) : null;
 			}
 			catch
 			{
