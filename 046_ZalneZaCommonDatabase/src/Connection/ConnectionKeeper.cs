@@ -77,6 +77,17 @@ namespace ZalneZa.Common.Database.Connection
 			// while a recovery runs queue here and see the result once it is released.
 			using (this._recoveryLock.WriteLock())
 			{
+				// A recovery is already running. Wait for its result and reopen this connection
+				// instead of starting a second procedure.
+				if (this.IsRecovering)
+				{
+					SpinWait.SpinUntil(() => !this.IsRecovering);
+					if (this.Mode != ConnectionKeeper.ConnectionMode.Lost && this.TryReopenConnection(connection)
+						&& this.Mode == ConnectionKeeper.ConnectionMode.Recovered && this._recoveryLock.WaitingWriteCount == 0)
+						this.Mode = ConnectionKeeper.ConnectionMode.Normal;
+					return;
+				}
+
 				// Once the connection is lost, further failures return at once, and the Lost
 				// executor turns them into ConnectionLostException.
 				if (this.Mode == ConnectionKeeper.ConnectionMode.Lost)
