@@ -272,7 +272,7 @@ namespace ZalneZa.Common.Database.Connection
 
 			// An empty value is written instead of removing the key, so the output still shows a
 			// Password entry but the secret is gone.
-			SetConnPropertyValue(builder, PasswordPropertyDesc, String.Empty);
+			SetConnPropertyValue(builder, PasswordPropertyDesc, String.Empty, fireChanged: false);
 
 			return builder.ToString();
 		}
@@ -281,7 +281,7 @@ namespace ZalneZa.Common.Database.Connection
 		{
 			var builder = ValidateOutput();
 
-			RemoveProperty(builder, ProviderProperty);
+			RemoveProperty(builder, ProviderProperty, fireChanged: false);
 
 			return builder.ToString();
 		}
@@ -339,9 +339,16 @@ namespace ZalneZa.Common.Database.Connection
 
 		public override int GetHashCode()
 		{
-			// The hash is the wrapped builder's reference hash, but Equals compares contents, so
-			// two equal builders can hash differently.
-			return _connStrBuilder != null ? _connStrBuilder.GetHashCode() : 0;
+			// The hash is built from the key names only, independent of order and case, so
+			// builders that Equals treats as equal hash the same.
+			if (_connStrBuilder == null)
+				return 0;
+
+			int hash = 0;
+			foreach (string key in _connStrBuilder.Keys)
+				hash ^= StringComparer.OrdinalIgnoreCase.GetHashCode(key);
+
+			return hash;
 		}
 
 		public override string ToString()
