@@ -245,9 +245,9 @@ namespace ZalneZa.Common.Database.Connection
 					{
 						if (_handleExceptions == false)
 							throw ex.InnerException;
-						// With exception handling on, a lost connection ends the call quietly, and
-						// Call returns default(TReturn).
-						break;
+						// With exception handling on, a lost connection is passed on to the
+						// provider's exception factory.
+						throw;
 					}
 				}
 			}
