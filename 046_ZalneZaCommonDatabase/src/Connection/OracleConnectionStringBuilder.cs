@@ -60,9 +60,9 @@ namespace ZalneZa.Common.Database.Connection
 		/// </summary>
 		public OracleDbaPrivilege DbaPrivilege
 		{
-			// Parsing is case-sensitive and throws when the key holds an unknown name. A missing
+			// Parsing ignores case and throws when the key holds an unknown name. A missing
 			// key gives null, which also throws.
-			get { return (OracleDbaPrivilege)System.Enum.Parse(typeof (OracleDbaPrivilege), GetConnPropertyValue<string>(ConnectionStringBuilder, DbaPrivilegeProperty)); }
+			get { return (OracleDbaPrivilege)System.Enum.Parse(typeof (OracleDbaPrivilege), GetConnPropertyValue<string>(ConnectionStringBuilder, DbaPrivilegeProperty), true); }
 			set { SetConnPropertyValue(ConnectionStringBuilder, DbaPrivilegeProperty, value); }
 		}
 		
