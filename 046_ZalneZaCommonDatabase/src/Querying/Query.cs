@@ -466,7 +466,7 @@ namespace ZalneZa.Common.Database.Querying {
                 bool isOracle = context.DatabaseAccessFactory.ProviderType == ProviderType.Oracle;
 
                 // The column list comes only from the first row's keys. Every row must have the
-                // same keys in the same enumeration order, or values land in the wrong columns.
+                // same keys; each row's values are read in the first row's key order.
                 IList<ColumnName> resultColumns = _values.First().Keys.ToList();
 
                 if (_timeStamp != null)
@@ -482,11 +482,12 @@ namespace ZalneZa.Common.Database.Querying {
                 for (int i = 0, itemCount = _values.Count; i < itemCount; i++)
                 {
                     var tmp = new List<string>();
-                    foreach (KeyValuePair<ColumnName, object> keyValuePair in _values[i])
+                    foreach (ColumnName column in _values[0].Keys)
                     {
                         // In parameter mode every cell adds a parameter, so the parameter count is
                         // rows × columns. For example, 100 rows × 5 columns gives 500 parameters.
-                        tmp.Add(context.EmbedValues ? context.FormatValue(keyValuePair.Value) : context.AddParameter(keyValuePair.Key, keyValuePair.Value));
+                        var cellValue = _values[i][column];
+                        tmp.Add(context.EmbedValues ? context.FormatValue(cellValue) : context.AddParameter(column, cellValue));
                     }
 
                     if (_timeStamp != null)
@@ -614,8 +615,11 @@ namespace ZalneZa.Common.Database.Querying {
 			protected override string GetStatement(ExecutionContext context) {
 			    if (context.EmbedValues)
 			        return string.Format("{0} {1} {2}", FormatColumn(context), TranslateEnums.Translate(Operator), context.FormatValue(_value));
-                // In parameter mode the value always becomes a parameter. Even a ColumnName value,
-                // like the join's second column, is passed to AddParameter.
+                // In parameter mode the value becomes a parameter, except a ColumnName value,
+                // like the join's second column, which is formatted as a column.
+                var valueColumn = _value as ColumnName;
+                if (valueColumn != null)
+                    return string.Format("{0} {1} {2}", FormatColumn(context), TranslateEnums.Translate(Operator), FormatColumn(context, valueColumn));
                 return string.Format("{0} {1} {2}", FormatColumn(context), TranslateEnums.Translate(Operator), context.AddParameter(Column, _value));
 			}
         }
@@ -680,13 +684,13 @@ namespace ZalneZa.Common.Database.Querying {
                 }
 
 			    var arguments = new List<string>();
-			    foreach (T value in Values.Where(o => !Equals(o, null)))
+			    foreach (T value in Values.Where(o => Values.Length == 1 || !Equals(o, null)))
 			    {
 			        arguments.Add(context.AddParameter(Column, value));
 			    }
 
-			    // The single-value branch checks Values.Length, not the filtered arguments. If the
-			    // only value is null, arguments is empty and arguments[0] throws.
+			    // The single-value branch checks Values.Length. A single value is kept even when
+			    // null, as in the embedded branch, so arguments[0] exists.
 			    if (Values.Length == 1)
                 {
                     if (Negate)
