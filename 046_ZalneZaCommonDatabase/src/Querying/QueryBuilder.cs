@@ -292,9 +292,9 @@ namespace ZalneZa.Common.Database.Querying
                 return this;
             }
 
-            // InRange criteria get no Condition here, unlike other criteria, so LastCondition is
-            // not applied to them.
-            Add(new Query.InRangeCriterion<T>(_query, column, values.ToArray()));
+            // InRange criteria get their Condition here, like other criteria, so LastCondition is
+            // applied to them.
+            Add(new Query.InRangeCriterion<T>(_query, column, values.ToArray()) { Condition = LastCondition });
             return this;
         }
 
@@ -310,7 +310,7 @@ namespace ZalneZa.Common.Database.Querying
                 return this;
             }
 
-            Add(new Query.InRangeCriterion<T>(_query, column, values.ToArray()) { Negate = true });
+            Add(new Query.InRangeCriterion<T>(_query, column, values.ToArray()) { Negate = true, Condition = LastCondition });
             return this;
         }
 
