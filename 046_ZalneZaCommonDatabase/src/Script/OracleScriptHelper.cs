@@ -242,8 +242,8 @@ namespace ZalneZa.Common.Database.Script
                     {
                         // closing the comment
                         isCommentActive = false;
-                        // The newline that ends a "--" comment is dropped along with the comment.
-                        commentJustClosed = true;
+                        // The newline that ends a "--" comment is kept, so the next line stays separate.
+                        commentJustClosed = false;
                         quotationCharacterBeingProcessed = null;
                     }
                 }
