@@ -69,7 +69,7 @@ namespace ZalneZa.Common.Database.Script
         {
             // The current session is excluded with pg_backend_pid(), so it does not terminate
             // itself.
-            return string.Format("SELECT pg_terminate_backend(pg_stat_activity.pid) FROM pg_stat_activity WHERE pg_stat_activity.datname = '{0}' AND pid <> pg_backend_pid()", EscapeLiteral(database));
+            return string.Format("SELECT pg_terminate_backend(pg_stat_activity.pid) FROM pg_stat_activity WHERE pg_stat_activity.datname = '{0}' AND pid <> pg_backend_pid()", EscapeLiteral(database.ToLower()));
         }
 
         /// <summary>
@@ -85,7 +85,7 @@ namespace ZalneZa.Common.Database.Script
         /// </summary>
         public static IEnumerable<string> PrepareScript(string sql)
         {
-            char splitTag = '~';
+            char splitTag = '\0';
             var splitTagText = "\n--~~~\n";
 
             sql = sql.Replace("\r\n", "\n");
