@@ -115,7 +115,7 @@ namespace ZalneZa.Common.Database.Script
                 sql = sql.Substring(0, sql.Length - 2);
             }
 
-            var statements = sql.Split(splitTag);
+            var statements = sql.Split(new[] { textTag }, System.StringSplitOptions.None);
 
             return statements.Where(s => !s.IsNullOrEmptyAfterTrim());
         }
