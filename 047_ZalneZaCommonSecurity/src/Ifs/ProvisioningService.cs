@@ -16,12 +16,16 @@ namespace ZalneZa.Common.Security.Ifs
 		public void Dispose()
 		{
 			// Close throws on a faulted channel and is not needed once it is closing or closed, so
-			// those states are skipped.
+			// a faulted channel is aborted and the other two states are skipped.
 			if (this.State != CommunicationState.Closing &&
 				this.State != CommunicationState.Closed &&
 				this.State != CommunicationState.Faulted)
 			{
 				Close();
+			}
+			else if (this.State == CommunicationState.Faulted)
+			{
+				Abort();
 			}
 		}
 
