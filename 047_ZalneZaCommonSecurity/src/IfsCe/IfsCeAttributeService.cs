@@ -35,13 +35,17 @@ namespace ZalneZa.Common.Security.IfsCe
 
         public void Dispose()
         {
-            // Close throws on a faulted channel, so Dispose skips it there and when the channel is
-            // already closing or closed.
+            // Close throws on a faulted channel, so Dispose aborts it there and skips Close when the
+            // channel is already closing or closed.
             if (State != CommunicationState.Closing &&
                 State != CommunicationState.Closed &&
                 State != CommunicationState.Faulted)
             {
                 Close();
+            }
+            else if (State == CommunicationState.Faulted)
+            {
+                Abort();
             }
         }
     }
