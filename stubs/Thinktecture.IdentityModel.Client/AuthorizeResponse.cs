@@ -26,5 +26,10 @@ namespace Thinktecture.IdentityModel.Client
         {
             get { return _values["error"]; }
         }
+
+        public string State
+        {
+            get { return _values["state"]; }
+        }
     }
 }

@@ -129,7 +129,8 @@ namespace ZalneZa.Common.Security.OAuth2
             OAuth2Client authorizationClient = new OAuth2Client(_profile.AuthorizationEndpointUrl);
             // The two trailing arguments are fresh ObjectId values on every call; no scope is
             // requested, which is the null argument.
-            string authenticationUrl = authorizationClient.CreateCodeFlowUrl(_profile.ClientId, null, _profile.RedirectUrl.OriginalString, ObjectId.NewId().ToString(), ObjectId.NewId().ToString());
+            string state = ObjectId.NewId().ToString();
+            string authenticationUrl = authorizationClient.CreateCodeFlowUrl(_profile.ClientId, null, _profile.RedirectUrl.OriginalString, state, ObjectId.NewId().ToString());
 
             // A false result from the window means the user cancelled, and that maps to
             // OperationCanceledException, not AuthenticationException.
@@ -143,6 +144,10 @@ namespace ZalneZa.Common.Security.OAuth2
                     AuthorizeResponse response = new AuthorizeResponse(authenticationResponse.AbsoluteUri);
                     if (!String.IsNullOrWhiteSpace(response.Code))
                     {
+                        if (!String.Equals(response.State, state, StringComparison.Ordinal))
+                        {
+                            throw new AuthenticationException(GetType(), new Exception("Invalid state"), "Authentication has failed");
+                        }
                         return response.Code;
                     }
                     else
