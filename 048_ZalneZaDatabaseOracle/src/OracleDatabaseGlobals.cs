@@ -8,9 +8,9 @@ namespace ZalneZa.Database.Oracle
     {
         public override string TimestampCommand()
         {
-            // The function name is returned as plain text, and the server must be able to resolve
+            // The expression is returned as plain text, and the server must be able to resolve
             // it.
-            return "GetUtcDate";
+            return "SYS_EXTRACT_UTC(SYSTIMESTAMP)";
         }
 
         public override string AddParameterMark(string parameterName)
@@ -23,7 +23,7 @@ namespace ZalneZa.Database.Oracle
         {
             // Formats as a literal with no fractional seconds; 2020-03-05 14:07:09.500 becomes
             // to_date('2020-03-05 14:07:09', 'YYYY-MM-DD HH24:MI:SS').
-            return string.Format("to_date('{0}', 'YYYY-MM-DD HH24:MI:SS')", value.ToString("yyyy-MM-dd HH:mm:ss"));
+            return string.Format("to_date('{0}', 'YYYY-MM-DD HH24:MI:SS')", value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 }
