@@ -51,6 +51,9 @@ namespace ZalneZa.Database.Oracle
                 // stay inside it.
                 var builder = new OracleCommandBuilder((DbDataAdapter)this.DataAdapter as OracleDataAdapter);
                 builder.DataAdapter.SelectCommand.Transaction = this.ServerConnector.Transaction as OracleTransaction;
+                builder.DataAdapter.InsertCommand = builder.GetInsertCommand();
+                builder.DataAdapter.DeleteCommand = builder.GetDeleteCommand();
+                builder.DataAdapter.UpdateCommand = builder.GetUpdateCommand();
                 builder.DataAdapter.InsertCommand.Transaction = this.ServerConnector.Transaction as OracleTransaction;
                 builder.DataAdapter.DeleteCommand.Transaction = this.ServerConnector.Transaction as OracleTransaction;
                 builder.DataAdapter.UpdateCommand.Transaction = this.ServerConnector.Transaction as OracleTransaction;
@@ -147,8 +150,8 @@ namespace ZalneZa.Database.Oracle
         {
             var table = new DataTable();
 
-            // The loop stops before the last field, so a cursor's final column is never copied.
-            for (int columnPosition = 0; columnPosition < (reader.FieldCount - 1); columnPosition++)
+            // Every field of the cursor becomes a column of the table.
+            for (int columnPosition = 0; columnPosition < reader.FieldCount; columnPosition++)
             {
                 table.Columns.Add(reader.GetName(columnPosition));
             }
@@ -158,7 +161,7 @@ namespace ZalneZa.Database.Oracle
                 while (reader.Read())
                 {
                     DataRow row = table.NewRow();
-                    for (int columnPosition = 0; columnPosition < (reader.FieldCount - 1); columnPosition++)
+                    for (int columnPosition = 0; columnPosition < reader.FieldCount; columnPosition++)
                     {
                         row[reader.GetName(columnPosition)] = reader.GetValue(columnPosition);
                     }
