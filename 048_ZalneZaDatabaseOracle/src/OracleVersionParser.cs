@@ -47,7 +47,8 @@ namespace ZalneZa.Database.Oracle
         {
             try
             {
-                version = MatchToString(_versionRegex.Match(text));
+                var match = _versionRegex.Match(text);
+                version = match.Success ? MatchToString(match) : null;
             }
             catch
             {
