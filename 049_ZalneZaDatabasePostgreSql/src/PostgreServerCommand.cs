@@ -68,9 +68,12 @@ namespace ZalneZa.Database.PostgreSql
                 // reads and write-backs see and commit together with other work on that
                 // transaction.
                 DataAdapter.SelectCommand.Transaction = ServerConnector.Transaction as NpgsqlTransaction;
-                DataAdapter.InsertCommand.Transaction = ServerConnector.Transaction as NpgsqlTransaction;
-                DataAdapter.DeleteCommand.Transaction = ServerConnector.Transaction as NpgsqlTransaction;
-                DataAdapter.UpdateCommand.Transaction = ServerConnector.Transaction as NpgsqlTransaction;
+                if (DataAdapter.InsertCommand != null)
+                    DataAdapter.InsertCommand.Transaction = ServerConnector.Transaction as NpgsqlTransaction;
+                if (DataAdapter.DeleteCommand != null)
+                    DataAdapter.DeleteCommand.Transaction = ServerConnector.Transaction as NpgsqlTransaction;
+                if (DataAdapter.UpdateCommand != null)
+                    DataAdapter.UpdateCommand.Transaction = ServerConnector.Transaction as NpgsqlTransaction;
 
                 // The fill goes through the connector's shared error handling rather than letting
                 // provider exceptions escape directly.
