@@ -32,12 +32,15 @@ namespace ZalneZa.Database.SqlServer
             if (DataAdapter == null)
             {
                 DataAdapter = new SqlDataAdapter(Command.CommandText, ServerConnector.Connection as SqlConnection);
-                // The builder registers itself with the adapter and generates its insert, update
-                // and delete commands, which must exist before their transactions are set below.
-                new SqlCommandBuilder(DataAdapter as SqlDataAdapter);
+                // The builder registers itself with the adapter; its insert, update and delete
+                // commands are assigned to the adapter below, before their transactions are set.
+                SqlCommandBuilder commandBuilder = new SqlCommandBuilder(DataAdapter as SqlDataAdapter);
                 // Each generated command needs the transaction explicitly, since SqlClient rejects
                 // a command without it while the connection has a pending transaction.
                 DataAdapter.SelectCommand.Transaction = ServerConnector.Transaction as SqlTransaction;
+                DataAdapter.InsertCommand = commandBuilder.GetInsertCommand();
+                DataAdapter.DeleteCommand = commandBuilder.GetDeleteCommand();
+                DataAdapter.UpdateCommand = commandBuilder.GetUpdateCommand();
                 DataAdapter.InsertCommand.Transaction = ServerConnector.Transaction as SqlTransaction;
                 DataAdapter.DeleteCommand.Transaction = ServerConnector.Transaction as SqlTransaction;
                 DataAdapter.UpdateCommand.Transaction = ServerConnector.Transaction as SqlTransaction;
