@@ -133,7 +133,11 @@ namespace ZalneZa.Log.Administration
 
 		public override int GetHashCode()
 		{
-			return _nameParts.GetHashCode() * 397 ^ _components.GetHashCode();
+			unchecked
+			{
+				return _nameParts.Aggregate(17, (h, s) => h * 397 ^ (s?.GetHashCode() ?? 0)) * 397 ^
+				       _components.Aggregate(17, (h, s) => h * 397 ^ (s?.GetHashCode() ?? 0));
+			}
 		}
 
 		public static bool operator ==(ComponentLookup left, ComponentLookup right)
