@@ -30,7 +30,7 @@ namespace ZalneZa.Log
       // The message is passed as a lambda so that the parameter text is built only if the client
       // evaluates it, for example when Debug is enabled.
       LogClientBase.Instance.Log(
-        args.Instance.GetType(),
+        args.Instance != null ? args.Instance.GetType() : args.Method.DeclaringType,
         LogLevel.Debug,
         EntryType.General,
         50,
@@ -49,7 +49,7 @@ namespace ZalneZa.Log
       // The 51 here pairs with the 50 on entry, so entry and exit records carry different numeric
       // ids.
       LogClientBase.Instance.Log(
-        args.Instance.GetType(),
+        args.Instance != null ? args.Instance.GetType() : args.Method.DeclaringType,
         LogLevel.Debug,
         EntryType.General,
         51,
@@ -71,7 +71,7 @@ namespace ZalneZa.Log
       // The aspect does not change FlowBehavior, so the exception still propagates after it is
       // logged.
       LogClientBase.Instance.Error(
-        args.Instance.GetType(),
+        args.Instance != null ? args.Instance.GetType() : args.Method.DeclaringType,
         args.Exception,
         "Exception occurred while executing {0}.",
         args.Method.Name);
