@@ -222,6 +222,7 @@ namespace ZalneZa.Log.Model
       // Numbers past the end are clamped to the last page; with zero entries TotalPages is 0, so
       // the clamp gives -1.
       if (pageNumber > TotalPages - 1) pageNumber = TotalPages - 1;
+      if (pageNumber == CurrentPage) return true;
       if (pageNumber >= CurrentPage)
         return Next(pageNumber - CurrentPage);
       return Previous(CurrentPage - pageNumber);
@@ -261,6 +262,11 @@ namespace ZalneZa.Log.Model
         // This steps back toward page 0 before the size changes, then Refresh reloads the data at
         // the new size.
         Previous(CurrentPage);
+        if (_currentCursorPosition == CursorPosition.End && _currentEntries.Count > value)
+        {
+          _administration.GetPreviousEntries(RequestId, _currentEntries.Count, 0);
+          _currentCursorPosition = CursorPosition.Start;
+        }
         _pageSize = value;
         Refresh();
       }
