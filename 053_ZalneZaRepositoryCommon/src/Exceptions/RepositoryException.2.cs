@@ -75,7 +75,7 @@ namespace ZalneZa.Repository.Common.Exceptions
         /// <param name="message">Exception message</param>
         /// <param name="args">Format parameters</param>
         public WrongUserTransactionException(Type type, Exception inner, String message, params object[] args)
-            : base(type, (int)RepositoryExceptions.DatabaseConnectionError, inner, message, args)
+            : base(type, (int)RepositoryExceptions.WrongUserTransaction, inner, message, args)
         {
         }
 
