@@ -55,6 +55,7 @@ namespace ZalneZa.Repository.Common.Metadata.Generated
 						internal VisualFrameworkMenuDependencies()
 						{
 							this.VisualFrameworkMenuAction = RegisterDependency (new ObjectDependencyDescriptor(ObjectDescriptors.VisualFrameworkMenu, ObjectDescriptors.VisualFrameworkMenu.Properties.Id, ObjectDescriptors.VisualFrameworkMenuAction, ObjectDescriptors.VisualFrameworkMenuAction.Properties.IDVisualFrameworkMenu));
+							this.VisualFrameworkMenuItem = RegisterDependency (new ObjectDependencyDescriptor(ObjectDescriptors.VisualFrameworkMenu, ObjectDescriptors.VisualFrameworkMenu.Properties.Id, ObjectDescriptors.VisualFrameworkMenuItem, ObjectDescriptors.VisualFrameworkMenuItem.Properties.IDVisualFrameworkMenu));
 						}
 					}
 					#endregion dependencies
