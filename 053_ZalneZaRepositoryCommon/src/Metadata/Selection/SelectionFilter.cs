@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Text;
@@ -538,9 +539,9 @@ namespace ZalneZa.Repository.Common.Metadata.Selection
             }
             if (value is DateTime)
             {
-                // Dates use the fixed format given above and are written without surrounding
-                // apostrophes, for example 2020-01-31 13:05:00.
-                return ((DateTime)value).ToString(DotNetDateFormat);
+                // Dates use the fixed format given above and are written with surrounding
+                // apostrophes, for example '2020-01-31 13:05:00'.
+                return "'" + ((DateTime)value).ToString(DotNetDateFormat, CultureInfo.InvariantCulture) + "'";
             }
             if (value is Guid)
             {
@@ -552,8 +553,8 @@ namespace ZalneZa.Repository.Common.Metadata.Selection
                 return "'" + value + "'";
             }
             // Other types, such as numbers, are written unquoted using their default ToString,
-            // which follows the current culture.
-            return value.ToString();
+            // formatted with the invariant culture.
+            return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
