@@ -344,9 +344,10 @@ namespace ZalneZa.Repository.Common
                 return "'" + value + "'";
             }
 
-            // Numbers and other types use their default ToString under the current culture, so a
-            // decimal separator may come out as a comma.
-            return value.ToString();
+            // Numbers and other formattable types use the invariant culture, so the decimal
+            // separator is always a dot.
+            IFormattable formattable = value as IFormattable;
+            return (formattable != null) ? formattable.ToString(null, CultureInfo.InvariantCulture) : value.ToString();
         }
 
         private string FixStringQuotations(string input)
