@@ -19,13 +19,12 @@ namespace ZalneZa.Repository.Core.Authentication
     #region Constructors
 
     /// <summary>
-    /// Copies every field but starts a fresh empty custom group set, so extended tickets lose the
-    /// custom groups of the original.
+    /// Copies every field, including the custom groups of the original.
     /// </summary>
     private AuthenticationTicket(AuthenticationTicket existing, TimeSpan validityIncrease)
     {
       _authenticationType = existing._authenticationType;
-      _customGroups = new CustomGroups();
+      _customGroups = existing._customGroups;
       _ssoId = existing._ssoId;
       _validMinutes = existing._validMinutes;
       _repository = existing._repository;
