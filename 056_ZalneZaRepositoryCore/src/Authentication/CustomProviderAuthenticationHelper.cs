@@ -131,7 +131,7 @@ namespace ZalneZa.Repository.Core.Authentication
             // We need only the groups in which the user belongs to.
             // These are only the Valid CustomGroups
             var result=
-            allCustomGroupsOfType.Where(row =>
+            (allCustomGroupsOfType ?? new List<ArrayList>()).Where(row =>
                                             memberCustomGroups.Any(
                                                 memberGroup =>
                                                 row.ReadString(ObjectDescriptors.SsoCustomGroup.Properties.Identifier.Index) ==
