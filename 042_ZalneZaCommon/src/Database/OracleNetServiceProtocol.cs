@@ -28,10 +28,10 @@ namespace ZalneZa.Common.Database
         /// <param name="value">"TCP", "TCPS", "NMP" or "IPC"</param>
         public OracleNetServiceProtocol(string value)
         {
-            // Matching is exact and case sensitive; any other string, including "tcp" or null,
-            // leaves Value at the enum's default and yields whatever description that default maps
-            // to.
-            switch (value)
+            // The value is upper-cased before matching, so "tcps" is accepted as well; any other
+            // string, or null, leaves Value at the enum's default and yields whatever description
+            // that default maps to.
+            switch (value == null ? null : value.ToUpperInvariant())
             {
                 case "TCP":
                     this.Value = OracleProtocol.Tcp;
