@@ -123,12 +123,12 @@ namespace ZalneZa.Common.Database.Script
         /// </summary>
         public static IEnumerable<string> PrepareScript(string sql)
         {
-            char splitTag = '~';
+            char splitTag = '\0';
             var splitTagText = "\n--~~~\n";
 
             sql = sql.Replace("\r\n", "\n");
             // A "/" alone on a line ends a statement. It is turned into a marker line and then
-            // into '~', which is the split character.
+            // into '\0', which is the split character.
             sql = sql.Replace("\n/\n", splitTagText);
 
             sql = sql.Replace(splitTagText, "\n" + splitTag + "\n");
@@ -137,7 +137,7 @@ namespace ZalneZa.Common.Database.Script
             sql = RemoveComments(sql);
             sql = sql.Replace("\t", "  ");
 
-            // Any '~' left in the text, even inside a string literal, also splits the statement.
+            // Only the marker splits; a '~' elsewhere in the text stays in its statement.
             var statements = sql.Split(splitTag);
 
             // trim them and remove the trailing semicolon where it is not needed for execution
