@@ -35,13 +35,17 @@ namespace ZalneZa.Common.Security.Ifs
 
         public void Dispose()
         {
-            // Closing a faulted channel throws, so the faulted, closing and closed states bypass
-            // Close.
+            // Closing a faulted channel throws, so a faulted channel is aborted, and the closing
+            // and closed states bypass Close.
             if (State != CommunicationState.Closing &&
                 State != CommunicationState.Closed &&
                 State != CommunicationState.Faulted)
             {
                 Close();
+            }
+            else if (State == CommunicationState.Faulted)
+            {
+                Abort();
             }
         }
     }
