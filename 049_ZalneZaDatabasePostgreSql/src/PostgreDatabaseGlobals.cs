@@ -18,9 +18,9 @@ namespace ZalneZa.Database.PostgreSql
 
         public override string ConvertDateTime(DateTime value)
         {
-            // Formats with 24-hour time in the current culture; the value's Kind is ignored, so no
+            // Formats with 24-hour time in the invariant culture; the value's Kind is ignored, so no
             // time-zone conversion happens.
-            return string.Format("to_timestamp('{0}', 'YYYY-MM-DD HH24:MI:SS')", value.ToString("yyyy-MM-dd HH:mm:ss"));
+            return string.Format("to_timestamp('{0}', 'YYYY-MM-DD HH24:MI:SS')", value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 }

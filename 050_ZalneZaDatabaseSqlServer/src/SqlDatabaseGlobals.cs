@@ -19,7 +19,7 @@ namespace ZalneZa.Database.SqlServer
         public override string ConvertDateTime(DateTime value)
         {
             // Style 120 reads the literal as yyyy-mm-dd hh:mi:ss, whatever the session's language.
-            return string.Format("CONVERT(datetime, '{0}', 120)", value.ToString("yyyy-MM-dd HH:mm:ss"));
+            return string.Format("CONVERT(datetime, '{0}', 120)", value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 }
