@@ -49,6 +49,39 @@ namespace ExpressionParserTests
 		}
 
 		[Fact]
+		public void ProductIsSolvedAcrossSignsAndMinimisedToAStatus()
+		{
+			Dictionary<string, decimal> cells = new Dictionary<string, decimal> { { "Price", 4m }, { "Units", 5m } };
+			Expression expression = new Expression();
+			expression.GetCellValue += (sender, e) => e.CellValue = cells[e.Address];
+			expression.LoadExpression("Price * Units", Expression.SyntaxTypes.MPC);
+
+			// Both factors are free, and the goal has the other sign than the current product.
+			decimal result;
+			Assert.Equal(Expression.SolveStatus.GoalReachedBySolve, expression.Solve(-80m, out result));
+			Assert.Equal(-80m, result);
+			expression.ClearPendingChanges();
+
+			// decimal.MinValue asks GoalSeek to minimise; the best found stays above it.
+			Assert.Equal(Expression.SolveStatus.GoalMissedUnknown, expression.GoalSeek(decimal.MinValue, 5, out result));
+		}
+
+		[Fact]
+		public void DoubleNegationAndDimensionsNamedLikeRuleModifiersAreParsed()
+		{
+			Dictionary<string, decimal> cells = new Dictionary<string, decimal> { { "Sales", 100m } };
+			Expression mpc = new Expression();
+			mpc.GetCellValue += (sender, e) => e.CellValue = cells[e.Address];
+			mpc.LoadExpression("- -Sales", Expression.SyntaxTypes.MPC);
+			Assert.Equal(100m, System.Convert.ToDecimal(mpc.Evaluate()));
+
+			// Costs and Budget begin with the letters of the C: and B: rule modifiers.
+			Expression alea = new Expression();
+			alea.LoadExpression("[Costs:'Rent'] - [Budget:'Rent'];", Expression.SyntaxTypes.Alea);
+			Assert.Equal("(([Costs].[Rent]) - ([Budget].[Rent]))", alea.OutputExpression(Expression.SyntaxTypes.MDX));
+		}
+
+		[Fact]
 		public void MalformedFormulaIsReportedByTheParser()
 		{
 			Expression expression = new Expression();

@@ -51,10 +51,15 @@ namespace SolviTix.Common.Tests
 
         private string WritePackage(string checkType)
         {
-            string file = Path.Combine(_folder, checkType + ".zip");
+            return WritePackage(checkType, string.Format(Package, checkType));
+        }
+
+        private string WritePackage(string name, string tableContent)
+        {
+            string file = Path.Combine(_folder, name + ".zip");
             using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
             using (StreamWriter writer = new StreamWriter(zip.CreateEntry("table-content.xml").Open()))
-                writer.Write(string.Format(Package, checkType));
+                writer.Write(tableContent);
             return file;
         }
 
@@ -92,6 +97,31 @@ namespace SolviTix.Common.Tests
             using (DbHandler designer = new DbHandler(new SqlConnection(SqlServer)))
                 starter.ImportContent(package, designer);
             Assert.Equal(new[] { "Target check for table Category failed." }, progress);
+        }
+
+        [Fact]
+        public void ContentCheckWithoutCheckSetsLetsTheImportGoOn()
+        {
+            // The schema allows a content check without check sets; it has nothing to check.
+            string package = WritePackage("contentcheck", @"<?xml version=""1.0"" encoding=""utf-8""?>
+<Transport>
+  <Definition>
+    <Table Alias=""cat"" Name=""Category"">
+      <Column Name=""Id"" DataType=""int"" IsKey=""true"" AllowNull=""false"" />
+    </Table>
+  </Definition>
+  <TargetChecks>
+    <ContentCheck TableRef=""Category"" />
+  </TargetChecks>
+  <Content />
+</Transport>");
+            IImportStarter starter = ImportFactory.GetImportStarter();
+            System.Collections.Generic.List<string> progress = new System.Collections.Generic.List<string>();
+            starter.Progress += (sender, e) => progress.Add(e.Message);
+
+            using (DbHandler designer = new DbHandler(new SqlConnection(SqlServer)))
+                starter.ImportContent(package, designer);
+            Assert.Empty(progress);
         }
 
         [Fact]

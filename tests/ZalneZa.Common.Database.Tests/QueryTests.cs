@@ -23,6 +23,31 @@ namespace ZalneZa.Common.Database.Tests
             public ColumnName Age { get; private set; }
         }
 
+        /// <summary>
+        /// Rows given as ready-made column-value maps.
+        /// </summary>
+        private sealed class UserRows : Table<IDictionary<ColumnName, object>>
+        {
+            public UserRows() : base("users")
+            {
+                Id = AddColumn("id");
+                Name = AddColumn("name");
+            }
+
+            public ColumnName Id { get; private set; }
+            public ColumnName Name { get; private set; }
+
+            public override IDictionary<ColumnName, object> CreateObject(System.Data.IDataRecord rawData)
+            {
+                throw new System.NotSupportedException();
+            }
+
+            public override IDictionary<ColumnName, object> GetValues(IDictionary<ColumnName, object> obj, bool forUpdate)
+            {
+                return obj;
+            }
+        }
+
         private readonly SqlTextFactory _factory = new SqlTextFactory();
         private readonly Users _users = new Users();
 
@@ -74,6 +99,35 @@ namespace ZalneZa.Common.Database.Tests
             Assert.Equal("INSERT INTO users (id,name,changed) VALUES (:BI_id,:BI_name,now())", sql);
             Assert.Equal(2, context.Parameters.Count);
             Assert.True(context.FullColumnName);
+        }
+
+        [Fact]
+        public void InsertManyWritesEveryValueUnderItsOwnColumn()
+        {
+            var rows = new UserRows();
+            var first = new Dictionary<ColumnName, object> { { rows.Id, 1 }, { rows.Name, "ann" } };
+            var second = new Dictionary<ColumnName, object> { { rows.Name, "bob" }, { rows.Id, 2 } };
+            var context = new ExecutionContext(_factory) { EmbedValues = true };
+
+            var sql = Even(Query.Builder().InsertMany(rows, new IDictionary<ColumnName, object>[] { first, second }).Result().Build(context));
+
+            Assert.Equal("INSERT INTO users (id,name) VALUES (1,'ann'),(2,'bob')", sql);
+        }
+
+        [Fact]
+        public void JoinsAndRangesKeepTheirColumnsAndOperatorsInParameterMode()
+        {
+            var builder = Query.Builder()
+                .Select(_users.Name).From("users").InnerJoin("groups", _users.Id, new ColumnName("groups", "user_id"))
+                .Where().Equal(_users.Name, "ann").Or().InRange(_users.Age, new[] { 30, 40 }).Or().NotInRange(_users.Id, new[] { 1, 2 });
+            var single = Query.Builder().SelectAll().From("users").Where().InRange(_users.Age, new int?[] { null });
+
+            ExecutionContext context;
+            var sql = Build(builder, out context);
+            var singleSql = Build(single, out context);
+
+            Assert.Equal("SELECT users.name FROM users INNER JOIN groups ON users.id = groups.user_id WHERE (users.name = :BI_name OR users.age IN (:BI_age,:BI_age0) OR users.id NOT IN (:BI_id,:BI_id0))", sql);
+            Assert.Equal("SELECT * FROM users WHERE users.age = :BI_age", singleSql);
         }
 
         [Fact]

@@ -100,6 +100,28 @@ namespace ZalneZa.Common.Tests
         }
 
         [Fact]
+        public void PostgreSqlOdbcBuilderWithoutAPortWritesNone()
+        {
+            var builder = ConnectionStrings.GetConnectionStringBuilder(
+                ProviderType.PostgreSql, DataSourceType.Odbc, "Server=db1;Database=sales");
+
+            Assert.Null(builder.DataSource.Port);
+            Assert.False(Parse(builder.GetFull()).ContainsKey("port"));
+        }
+
+        [Fact]
+        public void SqlServerCopyStaysOnTheNativeProvider()
+        {
+            var odbc = (ISqlConnectionStringBuilder)ConnectionStrings.GetConnectionStringBuilder(ProviderType.SqlServer, DataSourceType.Odbc, "Server=srv");
+            odbc.IsClusterEnabled = true;
+
+            var copy = odbc.DeepCopy();
+
+            Assert.True(copy.IsClusterEnabled);
+            Assert.Equal(odbc.GetFull(), copy.GetFull());
+        }
+
+        [Fact]
         public void OracleBuilderTakesAFullDescriptorAsTheAdvancedDescription()
         {
             var builder = ConnectionStrings.GetOracleConnectionStringBuilder(

@@ -77,6 +77,40 @@ namespace ZalneZa.Database.PostgreSql.Tests
             }
         }
 
+        /// <summary>
+        /// The script splits at its "--~~~" lines only, and the edits to a table read for update
+        /// are written back.
+        /// </summary>
+        [Fact]
+        public void ScriptRunsStatementsWholeAndTableReadForUpdateWritesItsEditsBack()
+        {
+            var connectionString = ConnectionString();
+            var factory = Factory;
+            var manager = factory.GetDatabaseManager(connectionString);
+            var items = new Items("zz_update_items");
+            try
+            {
+                manager.ExecuteScript("create table zz_update_items (id int primary key, name varchar(40), qty int);\n--~~~\ninsert into zz_update_items values (1, 'bolt~m6', 5), (2, 'nut', 7);");
+
+                using (var command = factory.CreateCommand(connectionString, "select id, name, qty from zz_update_items order by id"))
+                {
+                    var table = command.RetrieveTableForUpdate();
+                    table.Rows[1]["qty"] = 9;
+                    table.Rows.Add(3, "washer", 4);
+                    command.UpdateTable(table);
+                }
+
+                var rows = new QueryBuilder(factory).Select(items.Id, items.Name, items.Qty).From(items.TableName).OrderBy("id", false)
+                    .Execute(connectionString, r => r.GetInt32(0) + ":" + r.GetString(1) + ":" + r.GetInt32(2)).ToList();
+
+                Assert.Equal(new[] { "1:bolt~m6:5", "2:nut:9", "3:washer:4" }, rows);
+            }
+            finally
+            {
+                manager.ExecuteNonQuery("drop table if exists zz_update_items");
+            }
+        }
+
         [Fact]
         public void SchemaManagerReadsDatabasesRolesAndTables()
         {

@@ -1,0 +1,17 @@
+using ZalneZa.Common.Utils;
+using Xunit;
+
+namespace ZalneZa.Common.Tests
+{
+    public class QueryStringTests
+    {
+        [Fact]
+        public void ParsedValuesReadBackAsSent()
+        {
+            var query = new QueryString("?q=a%2Bb&path=%2Fhome");
+
+            Assert.Equal("a+b", query["q"]);
+            Assert.Equal("/home", query["path"]);
+        }
+    }
+}
