@@ -1,12 +1,14 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text;
 using System.Web;
 using System.Web.Services.Protocols;
 using System.Windows.Forms;
 using Ixritra.PM;
 using Ixritra.PM.Database.Generic;
 using Ixritra.PM.Diagnostics;
+using Ixritra.PM.IO;
 using Ixritra.PM.Web.Services;
 using Xunit;
 
@@ -108,6 +110,49 @@ namespace Ixritra.PM.Tests
 			}
 			Assert.Equal(TraceLevel.Verbose, listener.Level);
 			Assert.Equal(!writeClass, listener.WriteClass);
+		}
+
+		[Fact]
+		public void ConnectionStringWithTheProviderLastOpensWithoutIt()
+		{
+			// The Provider entry stands last, with no semicolon after it.
+			GenericConnection connection = new GenericConnection("Data Source=db;Initial Catalog=planning;User ID=pm;Password=secret;Provider=SQLOLEDB");
+
+			Assert.Equal(DatabaseType.SqlServer, connection.DatabaseType);
+			Assert.DoesNotContain("provider", connection.NativeConnection.ConnectionString.ToLower());
+		}
+
+		[Fact]
+		public void MemoryTraceBufferShowsTheLinesJustWritten()
+		{
+			DetailedTraceMemoryWriter writer = new DetailedTraceMemoryWriter();
+			writer.Enabled = true;
+			writer.WriteLine("Planning loaded.", new DetailedTraceData { Category = "Planning" });
+
+			Assert.Contains("Planning loaded.", writer.GetBufferContents());
+		}
+
+		[Fact]
+		public void CircularStreamRereadsAndOverwritesItsData()
+		{
+			CircularStream stream = new CircularStream(new MemoryStream(), 10);
+			byte[] data = Encoding.ASCII.GetBytes("abcdef");
+			stream.Write(data, 0, data.Length);
+			byte[] buffer = new byte[10];
+
+			// Read to the end, then go back to the start by Position and read again.
+			stream.Position = 0;
+			Assert.Equal(6, stream.Read(buffer, 0, buffer.Length));
+			stream.Position = 0;
+			Assert.Equal(6, stream.Read(buffer, 0, buffer.Length));
+
+			// Overwriting the first bytes keeps the length.
+			stream.Seek(0, SeekOrigin.Begin);
+			stream.Write(Encoding.ASCII.GetBytes("XY"), 0, 2);
+			Assert.Equal(6, stream.Length);
+			stream.Seek(0, SeekOrigin.Begin);
+			int read = stream.Read(buffer, 0, buffer.Length);
+			Assert.Equal("XYcdef", Encoding.ASCII.GetString(buffer, 0, read));
 		}
 	}
 }
