@@ -33,14 +33,14 @@ namespace AlnoLix.ProviderODP
         }
 
         /// <summary>
-        /// Returns false only when matching throws; a text without a version gives true with an
-        /// empty string.
+        /// Returns false with a null version when the text holds no version or matching throws.
         /// </summary>
         public bool TryGet(string text, out string version)
         {
             try
             {
-                version = MatchToString(versionRegex.Match(text));                
+                Match match = versionRegex.Match(text);
+                version = match.Success ? MatchToString(match) : null;
             }
             catch
             {
