@@ -20,7 +20,7 @@ namespace AlnoLix.ProviderODP
     /// </summary>
     public sealed class OracleAdministration : IOracleServerAdministration
     {
-        private const char CbTagCommentMultiStatement = '~';
+        private const char CbTagCommentMultiStatement = '\0';
         private const string YingCommentTag = "--";
         private const string YangCommentTag = "/*";
         private const string YingCommentTag2 = "\n";
