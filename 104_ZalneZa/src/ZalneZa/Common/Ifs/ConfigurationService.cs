@@ -12,7 +12,7 @@ namespace ZalneZa.Common.Security.Ifs {
 
         /// <summary>
         /// Close throws on a faulted channel, so it is only attempted while the channel is still
-        /// open or opening.
+        /// open or opening; a faulted channel is aborted.
         /// </summary>
         public void Dispose()
         {
@@ -20,6 +20,10 @@ namespace ZalneZa.Common.Security.Ifs {
                 State != CommunicationState.Faulted)
             {
                 Close();
+            }
+            else if (State == CommunicationState.Faulted)
+            {
+                Abort();
             }
         }
     }
