@@ -42,7 +42,7 @@ namespace ZalneZa.Common.Database.Common
 
 			if (value is string && formattingOptions.HasFlag(FormattingOptions.EncloseStringWithQuotes))
 			{
-				return string.Format("'{0}'", value);
+				return string.Format("'{0}'", ((string)value).Replace("'", "''"));
 			}
 			// Despite the flag's name, this writes enums as their integer value. For example, an
 			// enum member with value 3 is written as "3".
