@@ -48,8 +48,9 @@ namespace ZalneZa.Common.Database.Querying
 		private string ConvertToString(Common.ExecutionContext context)
 		{
 			StringBuilder sb = new StringBuilder();
-			// No spaces go around the comparison, so columns a and b with Equal give "a=b".
-			List<string> CriteriaStrings = Criteria.ConvertAll(c => string.Format("{0}{1}{2}", context == null ? c.Item1.ToString() : context.FormatColumn(c.Item1), c.Item3.Translate(), context == null ? c.Item2.ToString() : context.FormatColumn(c.Item2)));
+			// No spaces go around a symbol comparison, so columns a and b with Equal give "a=b"; a keyword
+			// comparison gets a space on each side, so Like gives "a LIKE b".
+			List<string> CriteriaStrings = Criteria.ConvertAll(c => string.Format(c.Item3 == CriteriaOperator.Like || c.Item3 == CriteriaOperator.NotLike ? "{0} {1} {2}" : "{0}{1}{2}", context == null ? c.Item1.ToString() : context.FormatColumn(c.Item1), c.Item3.Translate(), context == null ? c.Item2.ToString() : context.FormatColumn(c.Item2)));
 
 			sb.Append(Type.Translate() + " JOIN ");
 			sb.Append(Table + " ON ");
