@@ -13,18 +13,21 @@ namespace ZalneZa.Service.Common
         /// Gets version for shared assemblies (like ZalneZa.Common.dll). In format 0.0.0.0.
         /// </summary>
         /// <returns>Version in format 0.0.0.0.</returns>
+        [OperationContract]
         string GetInfrastructureVersion();
 
         /// <summary>
         /// Gets version for <see cref="T:ZalneZa.Service.Xyz.Contract" /> assembly.
         /// </summary>
         /// <returns>Version in format 0.0.0.0.</returns>
+        [OperationContract]
         string GetContractVersion();
 
         /// <summary>
         /// Gets version for <see cref="T:ZalneZa.Service.Xyz.Service" /> assembly.
         /// </summary>
         /// <returns>Version in format 0.0.0.0.</returns>
+        [OperationContract]
         string GetImplementationVersion();
     }
 }
