@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using QuateTo.Tools.Xml;
 using Xunit;
@@ -36,6 +37,19 @@ namespace QuateTo.Tools.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void ForEachChildElementWalksOnlyTheElementsPastCommentsAndText()
+        {
+            // A comment and loose text stand between the entries.
+            XmlLoader loader = new XmlLoader("<Manifest><!-- exported --><Item Name=\"a\"/>note<Item Name=\"b\"/></Manifest>", false);
+            List<string> names = new List<string>();
+
+            Assert.True(loader.ForEachChildElement(() => { string name; loader.ReadAttribute("Name", out name); names.Add(name); return true; }));
+            loader.ForEachChildElement(() => { string name; loader.ReadAttribute("Name", out name); names.Add(name); });
+
+            Assert.Equal(new[] { "a", "b", "a", "b" }, names);
         }
     }
 }

@@ -307,10 +307,10 @@ namespace QuateTo.Tools.Xml
         /// </summary>
         public bool ForEachChildElement(Func<bool> action)
         {
-            // ChildNodes holds text and comment nodes as well as elements, and each one becomes
-            // the current node in turn.
+            // ChildNodes holds text and comment nodes as well as elements; only the elements
+            // become the current node in turn.
             XmlNodeList nodes = stack.Peek().ChildNodes;
-            foreach (XmlNode node in nodes)
+            foreach (XmlNode node in nodes.OfType<XmlElement>())
                 try
                 {
                     stack.Push(node);
@@ -335,7 +335,7 @@ namespace QuateTo.Tools.Xml
         public bool ForEachChildElement(Action action)
         {
             XmlNodeList nodes = stack.Peek().ChildNodes;
-            foreach (XmlNode node in nodes)
+            foreach (XmlNode node in nodes.OfType<XmlElement>())
                 try
                 {
                     stack.Push(node);
