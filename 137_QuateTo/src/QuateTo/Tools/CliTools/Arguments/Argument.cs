@@ -221,8 +221,8 @@ namespace QuateTo.Tools.CliTools.Arguments
 
     internal void Reset()
     {
-      // _value is kept, and Value returns it until the next RawArg assignment.
       _rawArg = null;
+      _value = null;
       _job = null;
     }
 
