@@ -59,5 +59,14 @@ namespace ZalneZa.ApplicationStudio.WebServices.DataContracts.Tests
                 handler.Wait(10000);
             }
         }
+
+        [Fact]
+        public void AServerErrorOfTheNotLoggedInTypeBecomesAnExceptionWithItsMessage()
+        {
+            // The client turns the answer's error into an exception this way; the type has no parameterless constructor.
+            var error = (Exception)new JsonException { Message = "Not logged in", Type = typeof(UserIsNotLoggedInException).FullName };
+
+            Assert.Equal("Not logged in", error.Message);
+        }
     }
 }

@@ -25,6 +25,25 @@ namespace ZalneZa.Repository.Common.Tests
         }
 
         [Fact]
+        public void DatesAndDecimalsAreSqlLiteralsWhateverTheCulture()
+        {
+            var role = ObjectDescriptors.SsoRole.Properties;
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var filter = new SelectionFilter(role.Name, CompareLogic.GreaterOrEqual, new System.DateTime(2020, 1, 31, 13, 5, 0))
+                    .AndIn(role.Id, new object[] { 1.5m, 2.25 });
+
+                Assert.Equal("@@Name >= '2020-01-31 13:05:00' AND @@Id IN (1.5,2.25)", filter.ToString());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
         public void FilterBetweenTwoPropertiesNamesTheOwnerOfEachSide()
         {
             var permission = ObjectDescriptors.SsoRolePermission.Properties;

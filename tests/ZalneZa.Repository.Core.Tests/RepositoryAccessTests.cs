@@ -160,5 +160,33 @@ namespace ZalneZa.Repository.Core.Tests
                 }
             }
         }
+
+        [Fact]
+        public void AUserAdmittedThroughACustomGroupKeepsItWhenTheTicketIsExtended()
+        {
+            var root = Path.GetDirectoryName(typeof(RepositoryAccessTests).Assembly.Location);
+            var folder = Directory.CreateDirectory(Path.Combine(root, "Provider", "SOP", "1.14")).FullName;
+            File.Copy(Path.Combine(root, "ZalneZa.Repository.SopSsoProvider.dll"), Path.Combine(folder, "ZalneZa.Repository.SopSsoProvider.dll"), true);
+
+            using (var repository = new Repository())
+            {
+                var connection = repository.Connect(Repository.SystemPassword);
+                using ((IDisposable)connection.Access)
+                using (RepositoryUserContext.WithUser(repository.Registration.Id, connection.SystemUser.User))
+                {
+                    var access = connection.Access;
+                    var sop = AuthenticationSystems.DorverenSop.Id;
+                    ((IRepositoryAdmin)access).RegisterSsoProvider(sop);
+                    // No custom user for bob: only the provider's group, registered as a custom group, lets him in.
+                    access.Insert(ObjectDescriptors.SsoCustomGroup, new ArrayList { null, "Every S&OP User", null, null, "_EverySopUser", sop, 0, null }, false, true);
+
+                    var token = Convert.ToBase64String(MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("bob#_EverySopUser")));
+                    var bob = access.Authenticate(sop, new AuthenticationContext("bob", token), null);
+                    var extended = ((ICachedTicketAuthenticationHandler)access).Authenticate(bob, DateTime.UtcNow.AddMinutes(-10));
+
+                    Assert.Equal("bob", access.AuthenticateTicket(extended.UserAuthentication.Ticket).UserAuthentication.User.Name);
+                }
+            }
+        }
     }
 }
