@@ -253,7 +253,9 @@ namespace AlnoLix.ServerLibrary.SSO
                 }
             }
 
-            using(DataTable dt = m_DWCoreDataObject.SelectObjects(Const_SsoManualGroup, NamesWhereClause(ticket.Groups), string.Empty, false))
+            string manualGroupsWhere = NamesWhereClause(ticket.Groups);
+            if (manualGroupsWhere.Length > 0)
+            using(DataTable dt = m_DWCoreDataObject.SelectObjects(Const_SsoManualGroup, manualGroupsWhere, string.Empty, false))
             {
                 for(int i = 0; i < dt.Rows.Count; i++)
                 {
@@ -283,7 +285,9 @@ namespace AlnoLix.ServerLibrary.SSO
             }
 
 
-            using(System.Data.DataTable dt = m_DWCoreDataObject.SelectObjects(Const_SsoCustomGroup, NamesTypeWhereClause(ticket.CustomGroups.NamesToStringArray(), ticket.SsoProviderType), string.Empty, false))
+            string customGroupsWhere = NamesTypeWhereClause(ticket.CustomGroups.NamesToStringArray(), ticket.SsoProviderType);
+            if (customGroupsWhere.Length > 0)
+            using(System.Data.DataTable dt = m_DWCoreDataObject.SelectObjects(Const_SsoCustomGroup, customGroupsWhere, string.Empty, false))
             {
                 for(int i = 0; i < dt.Rows.Count; i++)
                 {
@@ -874,8 +878,7 @@ namespace AlnoLix.ServerLibrary.SSO
 						{
 						    if(dtWindowsGroupManualGroup.Rows.Count == 0)
 						    {
-							    ids = (string[])customncustomIDs.ToArray(typeof(string));
-							    return;
+							    continue;
 						    }
 
 						    //Get the list all the IDs of ManualGroups

@@ -58,6 +58,7 @@ namespace AlnoLix.ServerLibrary.SSO
 
     #region Aditional
     bool m_bLoginPlain = true;
+    bool m_bSkipPasswordValidation;
 
     System.Globalization.CultureInfo m_oldUICulture = null;
     #endregion
@@ -461,7 +462,15 @@ namespace AlnoLix.ServerLibrary.SSO
         AuthenticationTicket retTick = TicketFormatter.Deserialize(strTicket);
         if (retTick.Name != authenticationTicket.Name)
         {
-          strTicket = LoginCustom(ssoProvider, authenticationTicket.Name, "#AlnoLix.ServerLibrary.SSO$", authenticationTicket.AdditionParameters, authenticationTicket.ApplicationContext);
+          this.m_bSkipPasswordValidation = true;
+          try
+          {
+            strTicket = LoginCustom(ssoProvider, authenticationTicket.Name, "#AlnoLix.ServerLibrary.SSO$", authenticationTicket.AdditionParameters, authenticationTicket.ApplicationContext);
+          }
+          finally
+          {
+            this.m_bSkipPasswordValidation = false;
+          }
         }
 
         return strTicket;
@@ -908,7 +917,7 @@ namespace AlnoLix.ServerLibrary.SSO
     public string LoginCustom(ZalneZa.Repository.Sso.ISsoProviderInformation SsoCustomProvider, string userName, string password, string[] AdditionalParameters, string applicationContext)
     {
 
-      if (password != "#AlnoLix.ServerLibrary.SSO$")
+      if (!m_bSkipPasswordValidation || password != "#AlnoLix.ServerLibrary.SSO$")
       {
         if (SsoCustomProvider == null)
         {
