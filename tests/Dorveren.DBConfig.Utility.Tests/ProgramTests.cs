@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -40,6 +41,32 @@ namespace Dorveren.DBConfig.Utility.Tests
 
             Assert.Equal(1, exitCode);
             Assert.Contains(messages, m => m.StartsWith("Dorveren Workspace Installation Wizard: "));
+        }
+
+        [Fact]
+        public void ScriptsWhoseConfigurationXmlIsMissingAreReportedAsFailed()
+        {
+            List<string> messages = new List<string>();
+            string extractLocation = Path.Combine(Path.GetTempPath(), "dbconfig-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(extractLocation, "dbscripts"));
+            try
+            {
+                bool failureInDbUpgarde;
+                bool returnValue;
+                using (var timer = new System.Windows.Forms.Timer { Interval = 200 })
+                {
+                    timer.Tick += (sender, e) => CloseMessageBoxes(messages);
+                    timer.Start();
+                    returnValue = new DBUtils().RunScripts("DorverenTestDb", "localhost,1", extractLocation, true, false, out failureInDbUpgarde);
+                }
+
+                Assert.False(returnValue);
+                Assert.Contains(messages, m => m.Contains("Could not find the configuration xml file"));
+            }
+            finally
+            {
+                Directory.Delete(extractLocation, true);
+            }
         }
     }
 

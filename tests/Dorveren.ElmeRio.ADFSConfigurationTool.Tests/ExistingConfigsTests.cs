@@ -76,6 +76,54 @@ namespace Dorveren.ElmeRio.ADFSConfigurationTool.Tests
         }
 
         [Fact]
+        public void ManualModeAddsTheEndPointForAnOrphanApplicationToItsIssuer()
+        {
+            string issuerName = "ADFS-" + Guid.NewGuid().ToString("N");
+            SPTrustedClaimTypeInformation email = new SPTrustedClaimTypeInformation("EmailAddress", "urn:email", "urn:email");
+            SPSecurityTokenServiceManager.Local.TrustedLoginProviders.Add(issuerName, "test issuer", new Uri("https://adfs.example.com/adfs/ls/"),
+                "urn:sharepoint:default", null, email, new[] { email });
+            string host = "adfs" + Guid.NewGuid().ToString("N");
+            SPWebApplication webApp = new SPWebApplication("Claims - " + host, new Uri("https://" + host + "/")) { UseClaimsAuthentication = true };
+            webApp.IisSettings[SPUrlZone.Default].SecureBindings.Add(new SPSecureBinding());
+
+            Form window = new FrmADFSExistingConfigs(FrmADFSExistingConfigs.MANUAL_MODE);
+            window.Show();
+            TreeView tree = Field<TreeView>(window, "trvADFSData");
+            TreeNode issuer = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == issuerName);
+            tree.SelectedNode = issuer.Nodes[2].Nodes.Cast<TreeNode>().Single(n => n.Text == webApp.Url.AbsoluteUri);
+            string target = null;
+            using (var timer = new System.Windows.Forms.Timer { Interval = 500, Enabled = true })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    FrmNewEndPoint dialog = Application.OpenForms.OfType<FrmNewEndPointManual>().FirstOrDefault();
+                    if (dialog == null)
+                        return;
+                    // A dialog on any other issuer is closed unanswered.
+                    target = dialog.TokenIssuerName;
+                    if (target != issuerName)
+                    {
+                        dialog.Close();
+                        return;
+                    }
+                    // The dialog's controls are fields of its base class.
+                    FieldInfo realm = typeof(FrmNewEndPoint).GetField("txtRealm", BindingFlags.NonPublic | BindingFlags.Instance);
+                    FieldInfo ok = typeof(FrmNewEndPoint).GetField("btnOK", BindingFlags.NonPublic | BindingFlags.Instance);
+                    dialog.BeginInvoke(new Action(() =>
+                    {
+                        ((TextBox)realm.GetValue(dialog)).Text = "urn:sharepoint:" + host;
+                        ((Button)ok.GetValue(dialog)).PerformClick();
+                    }));
+                };
+                Field<ToolStripMenuItem>(window, "addToEndPoint").PerformClick();
+            }
+
+            Assert.Equal(issuerName, target);
+            Assert.Equal("urn:sharepoint:" + host, SPSecurityTokenServiceManager.Local.TrustedLoginProviders[issuerName].ProviderRealms[webApp.Url]);
+            window.Dispose();
+        }
+
+        [Fact]
         public void AddsAnEndPointForTheInstalledWorkspaceWebApplication()
         {
             // The farm as the installation leaves it, as the host the README starts the tool through provisions it.

@@ -70,6 +70,58 @@ namespace EvroLix.WebServiceDispatcher.Tests
             }
         }
 
+        [Fact]
+        public void NewSessionGoesToANodeWithRoomWhenTheBetterScoredNodeIsOverFull()
+        {
+            // The first node reports more sessions than its maximum; the second has room but a lower weight per session.
+            int fullPort = FreePort(), openPort = FreePort();
+            HttpListener full = AnswerSessionCount(fullPort, 5), open = AnswerSessionCount(openPort, 3);
+            string folder = Path.Combine(Path.GetTempPath(), "ServerNodes." + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            try
+            {
+                File.WriteAllText(Path.Combine(folder, "ServerNodes.xml"), "<servernodes>" +
+                    "<nodename requestTimeoutMS=\"5000\" maxSessions=\"2\">http://localhost:" + fullPort + "/</nodename>" +
+                    "<nodename requestTimeoutMS=\"5000\" weight=\"10\">http://localhost:" + openPort + "/</nodename></servernodes>");
+                ServerNodes nodes = new ServerNodes(folder + Path.DirectorySeparatorChar);
+                nodes.retrieveSessionCounts();
+
+                Assert.Equal("http://localhost:" + openPort + "/", nodes.getNextServer());
+            }
+            finally
+            {
+                full.Close();
+                open.Close();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>A node whose SessionCount.asmx answers the given count, as the web services' getSessionCount does.</summary>
+        private static HttpListener AnswerSessionCount(int port, int sessions)
+        {
+            var node = new HttpListener();
+            node.Prefixes.Add("http://localhost:" + port + "/");
+            node.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    while (node.IsListening)
+                    {
+                        HttpListenerContext c = node.GetContext();
+                        byte[] answer = Encoding.UTF8.GetBytes("<?xml version=\"1.0\" encoding=\"utf-8\"?><soap:Envelope xmlns:soap=\"http://schemas.xmlsoap.org/soap/envelope/\"><soap:Body>" +
+                            "<getSessionCountResponse xmlns=\"http://tempuri.org/\"><getSessionCountResult>" + sessions + "</getSessionCountResult></getSessionCountResponse></soap:Body></soap:Envelope>");
+                        c.Response.ContentType = "text/xml; charset=utf-8";
+                        c.Response.OutputStream.Write(answer, 0, answer.Length);
+                        c.Response.Close();
+                    }
+                }
+                catch (HttpListenerException) { }
+                catch (ObjectDisposedException) { }
+            }) { IsBackground = true }.Start();
+            return node;
+        }
+
         private static string Task(System.Threading.Tasks.Task<string> line)
         {
             Assert.True(line.Wait(60000), "the host did not start");

@@ -75,6 +75,20 @@ namespace QuateTo.Controls.Tests
             }
         }
 
+        [Fact]
+        public void LoginControlWithoutAnApplicationNameCanBeMadeReadOnly()
+        {
+            // Without an application name the provider list stays empty, so no provider is selected.
+            using (COSLoginControl login = new COSLoginControl(string.Empty, "repository"))
+            {
+                login.ReadOnly = true;
+
+                Assert.True(login.ReadOnly);
+                Assert.False(login.Controls.Find("cbAuthentication", true).Single().Enabled);
+                Assert.Null(login.Culture);
+            }
+        }
+
         private static void AssertInsideAndApart(Form form, params string[] names)
         {
             System.Drawing.Rectangle client = form.RectangleToScreen(form.ClientRectangle);
