@@ -572,7 +572,7 @@ namespace Dorveren.SyteLine
         /// </summary>
         private string GetPropertyRecursive(string propertyName, SPFeatureReceiverProperties properties)
         {
-            using (SPSite siteCollection = properties.Feature.Parent as SPSite)
+            SPSite siteCollection = properties.Feature.Parent as SPSite;
             {
                 if (siteCollection.RootWeb.AllProperties.ContainsKey(propertyName))
                 {

@@ -37,7 +37,7 @@ namespace Dorveren.WebParts.Twitter.Features.Twitter
         {
             try
             {
-                using (SPSite site = properties.Feature.Parent as SPSite)
+                SPSite site = properties.Feature.Parent as SPSite;
                 {
                     SPWeb web = site.RootWeb;
                     site.AllowUnsafeUpdates = true;

@@ -37,9 +37,9 @@ namespace Dorveren.WebParts.Banner
             try
             {
                
-                // Activation assumes site scope; the using block disposes the site taken from the
-                // feature.
-                using (SPSite site = properties.Feature.Parent as SPSite)
+                // Activation assumes site scope; the site taken from the feature belongs to the
+                // platform and is not disposed.
+                SPSite site = properties.Feature.Parent as SPSite;
                 {
                     SPWeb web = site.RootWeb;
 
