@@ -71,13 +71,14 @@ namespace ZalneZa.Common.UserInterface.Forms
         private void OnFormClosed(object sender, EventArgs e)
         {
             StringBuilder sb = new StringBuilder();
-            sb.Append(_form.Bounds.X);
+            Rectangle bounds = _form.WindowState == FormWindowState.Minimized ? _form.RestoreBounds : _form.Bounds;
+            sb.Append(bounds.X);
             sb.Append(';');
-            sb.Append(_form.Bounds.Y);
+            sb.Append(bounds.Y);
             sb.Append(';');
-            sb.Append(_form.Bounds.Width);
+            sb.Append(bounds.Width);
             sb.Append(';');
-            sb.Append(_form.Bounds.Height);
+            sb.Append(bounds.Height);
 
             RegistryKey fk = Registry.CurrentUser.CreateSubKey(_registryKey);
             // The value is keyed by the form's Name, so forms sharing a Name and registry key
