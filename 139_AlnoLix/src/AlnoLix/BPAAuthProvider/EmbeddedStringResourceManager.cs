@@ -146,6 +146,8 @@ namespace AlnoLix.BPAAuthProvider
 			String strRetVal = String.Empty;
 
 			strRetVal = GetString(ID);
+			if (strRetVal == null)
+				return null;
 			// '^' in a resource text stands for a line break; a failing Format keeps the text with
 			// only this first replacement.
 			strRetVal = strRetVal.Replace('^', '\n');

@@ -67,7 +67,8 @@ namespace AlnoLix.BPAAuthProvider
                 {
                     strResult = m_ResManager.GetString(Name, null);
                     // A '^' in a stored string stands for a line break.
-                    strResult = strResult.Replace('^', '\n');
+                    if (strResult != null)
+                        strResult = strResult.Replace('^', '\n');
                 }
                 catch (InvalidOperationException)
                 {
@@ -83,6 +84,8 @@ namespace AlnoLix.BPAAuthProvider
             string strResult = string.Empty;
 
             strResult = GetString(ID);
+            if (strResult == null)
+                return null;
             strResult = strResult.Replace('^', '\n');
 
             // If the format string and the parameters do not fit, the text is returned

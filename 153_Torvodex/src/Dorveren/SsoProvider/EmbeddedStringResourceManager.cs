@@ -150,6 +150,8 @@ namespace Torvodex.Dorveren.SsoProvider
             string value = string.Empty;
 
             value = GetString(ID);
+            if (value == null)
+                return null;
 
             // A '^' in the stored text stands for a line break.
             value = value.Replace('^', '\n');

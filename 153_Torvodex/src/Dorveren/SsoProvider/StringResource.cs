@@ -63,7 +63,8 @@ namespace Torvodex.Dorveren.SsoProvider
 				{
 					ret = m_ResManager.GetString(Name, null);
 					// A caret in a stored string stands for a line break.
-					ret = ret.Replace('^', '\n');
+					if (ret != null)
+						ret = ret.Replace('^', '\n');
 				}
 				catch (InvalidOperationException)
 				{
@@ -75,13 +76,15 @@ namespace Torvodex.Dorveren.SsoProvider
 		}
 
 		/// <summary>
-		/// Format errors are swallowed and the unformatted text is returned; a missing string makes
-		/// the Replace call throw.
+		/// Format errors are swallowed and the unformatted text is returned; a missing string gives
+		/// null.
 		/// </summary>
 		public string GetStringWithReplace(string ID, params string[] strParameters)
 		{
 			string str = String.Empty;
 			str = GetString(ID);
+			if (str == null)
+				return null;
 			str = str.Replace('^', '\n');
 			try
 			{
