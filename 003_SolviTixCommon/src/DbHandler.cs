@@ -1065,13 +1065,12 @@ namespace SolviTix.Common
                         // by the alias x_. With target T, source S, join "T.id = S.id" and fields
                         // {A: "S.A"}, this gives "update T x_ set (A) = (select distinct S.A from
                         // S where x_.id = S.id)".
-                        result.AppendFormat(" from {0} where {1}", srcTable,
-                            Regex.Replace(joinCondition, "(?<!\\w)" + Regex.Escape(trgTable) + "(?!\\w)", alias));
+                        string trgTableName = "(?<!\\w)" + Regex.Escape(trgTable) + "(?!\\w)";
+                        result.AppendFormat(" from {0} where {1}", srcTable, Regex.Replace(joinCondition, trgTableName, alias));
 
                         // The extra conditions get the same alias replacement as the join
                         // condition, because they run inside the correlated subquery.
-                        if (!conditions.Equals(""))  result.AppendFormat(" and ({0})",
-                            Regex.Replace(conditions, "(?<!\\w)" + Regex.Escape(trgTable) + "(?!\\w)", alias));
+                        if (!conditions.Equals(""))  result.AppendFormat(" and ({0})", Regex.Replace(conditions, trgTableName, alias));
                         result.Append(")");
 
                         //on Oracle we have to create an "in" expression with all the PK Columns

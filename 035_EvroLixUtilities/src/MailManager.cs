@@ -246,9 +246,7 @@ namespace EvroLix.Utilities
                 _mailMessage.Body = body;
                 // Attachments from the previous message are dropped here, so attach files only
                 // after calling this method.
-                foreach (Attachment attachment in _mailMessage.Attachments)
-                    attachment.Dispose();
-                _mailMessage.Attachments.Clear();
+                ClearAttachments();
             } catch
             {
                 result = false;

@@ -28,17 +28,7 @@ namespace SolviTix.Common.ContentImport {
         /// validation before anything is imported.
         /// </summary>
         public void ImportContent(String importFile, DbHandler dbHandler) {
-            _importFile = new ZipReader(importFile);
-            Transport importDefinition;
-            try {
-                using (StreamReader sr = _importFile.TryGetEntry("table-content.xml")) {
-                    importDefinition
-                        = XMLHandler.LoadValidatedByResource<Transport>(sr, RESOURCE_TRANSPORT_SCHEMA);
-                }
-            } finally {
-                _importFile.Close();
-            }
-            ImportContent(importFile, importDefinition, dbHandler);
+            ImportContent(importFile, GetTransportFromFile(importFile), dbHandler);
         }
 
         public void ImportContent(String importFile, Transport importDefinition,

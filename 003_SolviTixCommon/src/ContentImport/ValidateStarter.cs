@@ -55,18 +55,7 @@ namespace SolviTix.Common.ContentImport
     {
       // The transport definition is read from the table-content.xml entry and checked against the
       // embedded schema before any validation starts.
-      ZipReader reader = new ZipReader(importFile);
-      Transport importDefinition;
-      try
-      {
-        StreamReader tableContent = reader.TryGetEntry(TABLE_CONTENT);
-        importDefinition = XMLHandler.LoadValidatedByResource<Transport>(tableContent, RESOURCE_TRANSPORT_SCHEMA);
-      }
-      finally
-      {
-        reader.Close();
-      }
-
+      Transport importDefinition = new ImportStarter().GetTransportFromFile(importFile);
       return ValidateImportDefinition(importDefinition, dbHandler);
     }
 

@@ -429,10 +429,9 @@ namespace AlnoLix.ServerAPI
                     // An entry is cut where its outermost parenthesis closes, so any nesting
                     // depth is taken whole.
                     String sEntry = sTemp.Substring(0, FindEntryEnd(sTemp));
-                    string sFullEntry = sEntry;
                     // Removes the parsed entry from the front of the text.
                     sTemp = sTemp.Substring(sEntry.Length).Trim();
-                    oNSD = GetOracleNetServiceDescription(sFullEntry);
+                    oNSD = GetOracleNetServiceDescription(sEntry);
                     // A repeated alias throws in Add; the catch skips it and parsing goes on.
                     allEntries.Add(oNSD.OracleNetServiceID, oNSD);
                     iEntryCount++;
@@ -507,9 +506,8 @@ namespace AlnoLix.ServerAPI
                                     if (iEntryCount > iMaxAllowedEnties)
                                         break;
                                     String sEntry = sTemp1.Substring(0, FindEntryEnd(sTemp1));
-                                    string sFullEntry = sEntry;
                                     sTemp1 = sTemp1.Substring(sEntry.Length).Trim();
-                                    oNSD = GetOracleNetServiceDescription(sFullEntry);
+                                    oNSD = GetOracleNetServiceDescription(sEntry);
                                     // Remove duplicate keys
                                     if (!allEntries.ContainsKey(oNSD.OracleNetServiceID))
                                     {

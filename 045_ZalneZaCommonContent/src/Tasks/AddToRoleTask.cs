@@ -71,10 +71,7 @@ namespace ZalneZa.Common.Content.Tasks
 			: base(ConfigurationTaskTypes.AddToRole)
 		{
 			ArgumentValidator.IsSame("type", type, ConfigurationTaskTypes.AddToRole, "Invalid task type");
-			if(_roles == null)
-			{
-				_roles = new List<string>();
-			}
+			_roles = new List<string>();
 		}
 
 		/// <summary>

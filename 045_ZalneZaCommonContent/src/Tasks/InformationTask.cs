@@ -30,8 +30,6 @@ namespace ZalneZa.Common.Content.Tasks
 			ArgumentValidator.IsNotNullOrEmpty("name", name);
 			this.TargetUniqueName = name;
 
-			// LoadDefinition creates this list only for a non-empty definition, so the loading
-			// constructor creates it when it is still missing.
 			_texts = new List<Information>();
 		}
 		/// <summary>
@@ -46,6 +44,8 @@ namespace ZalneZa.Common.Content.Tasks
 		{
 			ArgumentValidator.IsNotNullOrEmpty("name", name);			
 			this.TargetUniqueName = name;
+			// LoadDefinition creates this list only for a non-empty definition, so it is created
+			// here when it is still missing.
 			_texts = _texts ?? new List<Information>();
 		}
 
