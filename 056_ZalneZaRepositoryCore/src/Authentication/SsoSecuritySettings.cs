@@ -39,9 +39,8 @@ namespace ZalneZa.Repository.Core.Authentication
         {
             _id = (ObjectId)settings["ID"];
             _name = settings["Name"].ToString();
-            // Description is filled from the PasswordMaximumLength key, not from a description
-            // key.
-            _description = settings["PasswordMaximumLength"].ToString();
+            // Description is filled from the Description key.
+            _description = settings["Description"] as string;
             _ssoGuid = (ObjectId)settings["SSOGuid"];
             _ticketTimeout = Convert.ToInt32(settings["TicketTimeout"]);
             _passwordMinimumLength = Convert.ToInt32(settings["PasswordMinimumLength"]);
