@@ -39,9 +39,10 @@ namespace ZalneZa.Repository.Core
             foreach (ObjectId objectId in objectIds)
             {
                 Lazy<CacheEntry> dataRow;
-                if (_cachedData.TryGetValue(new EntryKey(objectType, objectId, loadingType, returnType), out dataRow))
+                ArrayList values;
+                if (_cachedData.TryGetValue(new EntryKey(objectType, objectId, loadingType, returnType), out dataRow) && (values = dataRow.Value.Values) != null)
                 {
-                    cachedRows.Add(dataRow.Value.Values);
+                    cachedRows.Add(values);
                 }
                 else
                 {
@@ -81,9 +82,15 @@ namespace ZalneZa.Repository.Core
             try
             {
                 EntryKey key = new EntryKey(objectType, objectId, loadingType, returnType);
-                Lazy<CacheEntry> lazyEntry = new Lazy<CacheEntry>(() => CreateNewEntry(objectId, loader(), loadingType, returnType), true);
-                CacheEntry dataRow = _cachedData.GetOrAdd(key, lazyEntry).Value;
-                return dataRow.Values;
+                Lazy<CacheEntry> lazyEntry = new Lazy<CacheEntry>(() => CreateNewEntry(objectId, loader(), loadingType, returnType), LazyThreadSafetyMode.PublicationOnly);
+                Lazy<CacheEntry> cachedEntry = _cachedData.GetOrAdd(key, lazyEntry);
+                ArrayList values = cachedEntry.Value.Values;
+                if (values == null && cachedEntry != lazyEntry)
+                {
+                    return AddOrUpdate(loader(), objectType, loadingType, returnType);
+                }
+
+                return values;
             }
             catch (OverflowException ex)
             {
@@ -229,6 +236,11 @@ namespace ZalneZa.Repository.Core
         private bool IsEntryExpired(KeyValuePair<EntryKey, Lazy<CacheEntry>> entry, TimeSpan expirationIntervalLazyValues, TimeSpan expirationInterval)
         {
             DateTime now = DateTime.UtcNow;
+            if (!entry.Value.IsValueCreated)
+            {
+                return false;
+            }
+
             if (entry.Key.LoadType.ContainsLazyData())
             {
                 return (now - entry.Value.Value.TimeStamp) > expirationIntervalLazyValues;
