@@ -1100,7 +1100,7 @@ namespace ZalneZa.Repository.Core
         private ObjectId GetMappedObject(Dictionary<string, string> objMap, ArrayList data, int index)
         {
             string mapped;
-            if (objMap.TryGetValue(data[index].ToString(), out mapped))
+            if (objMap.TryGetValue(data[index].ToString().ToUpperInvariant(), out mapped))
                 return new ObjectId(mapped);
             else
                 return (ObjectId)data[index];
