@@ -203,7 +203,7 @@ namespace ZalneZa.Repository.Core.Objects
         /// </summary>
         private void LoadObjects()
         {
-            _objects = new Dictionary<ObjectDescriptor, List<EncryptedProperty>>();
+            var objects = new Dictionary<ObjectDescriptor, List<EncryptedProperty>>();
 
             try
             {
@@ -225,10 +225,10 @@ namespace ZalneZa.Repository.Core.Objects
 
                             // Find the object index, create it if necessary.
                             List<EncryptedProperty> properties;
-                            if (!_objects.TryGetValue(type, out properties))
+                            if (!objects.TryGetValue(type, out properties))
                             {
                                 properties = new List<EncryptedProperty>();
-                                _objects.Add(type, properties);
+                                objects.Add(type, properties);
                             }
 
                             // Add the property to the list.
@@ -257,10 +257,10 @@ namespace ZalneZa.Repository.Core.Objects
 
                             // Find the object index, create it if necessary.
                             List<EncryptedProperty> properties;
-                            if (!_objects.TryGetValue(type, out properties))
+                            if (!objects.TryGetValue(type, out properties))
                             {
                                 properties = new List<EncryptedProperty>();
-                                _objects.Add(type, properties);
+                                objects.Add(type, properties);
                             }
 
                             // Add the property to the list.
@@ -269,6 +269,8 @@ namespace ZalneZa.Repository.Core.Objects
                     }
                 }
             }
+
+            _objects = objects;
         }
 
         /// <summary>
