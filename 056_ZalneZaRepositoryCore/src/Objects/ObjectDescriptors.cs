@@ -296,9 +296,9 @@ namespace ZalneZa.Repository.Core.Objects
             {
                 get
                 {
-                    // Seven slots, while Descriptors lists eight entries. The copy checks the row
+                    // Eight slots, one for each of the eight Descriptors entries. The copy checks the row
                     // length against the descriptor count.
-                    return ArrayList.Repeat(null, 7);
+                    return ArrayList.Repeat(null, 8);
 
                 }
             }
@@ -674,9 +674,9 @@ namespace ZalneZa.Repository.Core.Objects
             {
                 get
                 {
-                    // Fifteen slots, while Descriptors lists fourteen. The copy's first check
+                    // Fourteen slots, matching the fourteen Descriptors entries. The copy's first check
                     // compares these two numbers.
-                    return ArrayList.Repeat(null, 15);
+                    return ArrayList.Repeat(null, 14);
 
                 }
             }
@@ -2278,10 +2278,10 @@ namespace ZalneZa.Repository.Core.Objects
             {
                 get
                 {
-                    // Twenty-three slots. The three trailing XML columns, raw 27 to 29, take slots
+                    // Twenty-two slots. The three trailing XML columns, raw 27 to 29, take slots
                     // 19 to 21. Descriptors lists twenty-two entries, and the copy checks that
                     // count against this length.
-                    return ArrayList.Repeat(null, 23);
+                    return ArrayList.Repeat(null, 22);
 
                 }
             }
@@ -2723,9 +2723,9 @@ namespace ZalneZa.Repository.Core.Objects
             {
                 get
                 {
-                    // Thirty-one slots, while Descriptors lists thirty. Raw 31 to 37 map to slots
+                    // Thirty slots, matching the thirty Descriptors entries. Raw 31 to 37 map to slots
                     // 23 to 29.
-                    return ArrayList.Repeat(null, 31);
+                    return ArrayList.Repeat(null, 30);
 
                 }
             }
