@@ -120,6 +120,8 @@ namespace ZalneZa.Repository.Core.Permissions
             _maxLevelOfPermission = null;
 
             _permissionResult = null;
+
+            _showUser = true;
         }
 
         public void InitializeCosOverview(ObjectId authObjId, string authObjName)
@@ -1131,7 +1133,7 @@ namespace ZalneZa.Repository.Core.Permissions
         {
             StringBuilder content = new StringBuilder();
             content.Append("<value>");
-            content.Append(text);
+            content.Append(System.Security.SecurityElement.Escape(text));
             content.Append("</value>");
             return content.ToString();
         }
@@ -1140,7 +1142,7 @@ namespace ZalneZa.Repository.Core.Permissions
         {
             StringBuilder content = new StringBuilder();
             content.Append("<value bold=\"1\">");
-            content.Append(text);
+            content.Append(System.Security.SecurityElement.Escape(text));
             content.Append("</value>");
             return content.ToString();
         }
