@@ -980,9 +980,9 @@ namespace ZalneZa.Repository.Core.Permissions {
         {
             var xml = new StringBuilder();
             xml.Append("<value>");
-            // The text is added as-is with no XML escaping. Names containing characters such as <
-            // or & end up in the output unchanged.
-            xml.Append(text);
+            // The text is XML-escaped. Names containing characters such as <
+            // or & are written as entity references.
+            xml.Append(System.Security.SecurityElement.Escape(text));
             xml.Append("</value>");
 
             return xml.ToString();
@@ -1117,9 +1117,9 @@ namespace ZalneZa.Repository.Core.Permissions {
         private string CreateMismatchColumn(string message)
         {
             var xml = new StringBuilder();
-            // The message is put into the attribute without escaping. A double quote or < in an
-            // exception message ends up inside the attribute unchanged.
-            xml.Append("<column color=\"red\" message=\"{0}\">".Replace("{0}", message));
+            // The message is XML-escaped before it is put into the attribute. A double quote or < in an
+            // exception message is written as an entity reference.
+            xml.Append("<column color=\"red\" message=\"{0}\">".Replace("{0}", System.Security.SecurityElement.Escape(message)));
             xml.Append(this.CreateMismatchValue());
             xml.Append("</column>");
 
