@@ -27,8 +27,8 @@ namespace ZalneZa.Repository.Core
     {
         /// <summary>
         /// Loads the objects of one type that the current user can see, filtered by the selection
-        /// settings. Only the first where clause from QueryBuilder is used here, unlike
-        /// SelectObjectsForRefresh.
+        /// settings. Each where clause from QueryBuilder is queried and the results are appended,
+        /// as in SelectObjectsForRefresh.
         /// </summary>
         public ArrayList SelectVisibleObjects(ObjectDescriptorPacket objectTypePacket, SelectionSettings settings,
             bool allPermissions)
@@ -57,6 +57,22 @@ namespace ZalneZa.Repository.Core
             // scalars. A null result is passed back to the caller without change.
             ArrayList arrList = GetConnector(objectType).CallSpToScalars(spName, userId, ref parameter,
                 dt => CodedCache.DecryptProperties(objectType, dt));
+            for (int n = 1; n < whereClauseList.Count; n++)
+            {
+                var nextParameter = new SpParameter(StoredProcedureType.SelectVisibleWP, false, whereClauseList[n])
+                {
+                    UserId = RepositoryUserContext.UserDescriptor.Id,
+                    AllPermissions = allPermissions
+                };
+                ArrayList nextList = GetConnector(objectType).CallSpToScalars(spName, userId, ref nextParameter,
+                    dt => CodedCache.DecryptProperties(objectType, dt));
+                if (nextList != null)
+                {
+                    if (arrList == null)
+                        arrList = new ArrayList();
+                    arrList.AddRange(nextList);
+                }
+            }
             if (arrList != null)
             {
                 Log.Debug(2801, "{0} records loaded for object type {1} from DB using '{2}'", arrList.Count, objectType, whereClauseList);
