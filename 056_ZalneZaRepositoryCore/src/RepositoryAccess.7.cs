@@ -585,9 +585,9 @@ namespace ZalneZa.Repository.Core
 
                 // Rows whose status is still 0 after the update are taken as stale lock entries
                 // and removed from sCheckout. Objects that had no stamp status property keep the
-                // default status, so they are deleted here as well. A failed delete is only
+                // default status, so they are left out of this check. A failed delete is only
                 // logged, and that object stays in the result.
-                foreach (var lostObj in results.Where(o => o.Status == 0).ToList())
+                foreach (var lostObj in results.Where(o => o.Status == 0 && ObjectTypes[o.ObjectTypePacket.Unwrap()].StampStatusProperty != null).ToList())
                 {
                     try
                     {
