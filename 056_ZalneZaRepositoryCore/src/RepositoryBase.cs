@@ -982,9 +982,9 @@ namespace ZalneZa.Repository.Core
                 this.SsoProviders.Dispose();
                 this.SsoProviders = null;
             }
-            // The providers are rebuilt against this instance, even when they were previously
-            // built against the sso repository.
-            this.SsoProviders = new SsoProviders(this);
+            // The providers are rebuilt against the sso repository, which is this instance when
+            // no sso link is defined.
+            this.SsoProviders = new SsoProviders(SsoRepository);
         }
 
         public bool IsInitialized
