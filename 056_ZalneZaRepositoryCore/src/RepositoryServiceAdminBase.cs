@@ -288,7 +288,7 @@ namespace ZalneZa.Repository.Core
                 UpdateMode(existing, adminInfo);
 
                 adminInfo.UniqueName = newInternalId.ToString();
-                adminInfo.AuthenticationSystems = TryExtractAuthenticationProviders(adminInfo.Id);
+                adminInfo.AuthenticationSystems = TryExtractAuthenticationProviders(adminInfo.Connection);
                 DoUpdateRegistration(descriptor, adminInfo, oldInternalId, newInternalId);
             }
             else
@@ -398,6 +398,14 @@ namespace ZalneZa.Repository.Core
             CreateDatabaseDescriptor createDescriptor)
         {
             ArgumentValidator.IsNotNull("createDescriptor", createDescriptor);
+
+            if (UserContext.Tenant != _tenantProvider.SystemTenant)
+            {
+                throw new ZalneZa.Common.Security.SecurityException(
+                    GetType(),
+                    SecurityCode.UserUnauthorized,
+                    "Only system user can create repository schema.");
+            }
 
             try
             {
