@@ -173,7 +173,7 @@ namespace ZalneZa.Repository.Core
             {
                 if (!Instance._serviceMode)
                 {
-                    var tempCtxt = Instance._nonServiceModeTemporaryContext;
+                    var tempCtxt = Instance._nonServiceModeTemporaryContext.Value;
                     return tempCtxt != null ? tempCtxt.UserDescriptor : Instance.ContextService.CurrentUser;
                 }
                 else
@@ -362,13 +362,14 @@ namespace ZalneZa.Repository.Core
         //Service mode vs. Direct usage
         private readonly bool _serviceMode;
         private IRepositoryUserContext _contextService;
-        private TemporaryUserContext _nonServiceModeTemporaryContext;
+        private readonly ThreadLocal<TemporaryUserContext> _nonServiceModeTemporaryContext = new ThreadLocal<TemporaryUserContext>();
 
         /// <summary>Temporary user switch on the current thread.</summary>
         private class TemporaryUserContext : IDisposable
         {
             private readonly UserDescriptor _currentUser;
             private readonly UserDescriptor _oldUser;
+            private readonly TemporaryUserContext _previousContext;
 
             public TemporaryUserContext(UserDescriptor user)
             {
@@ -376,7 +377,8 @@ namespace ZalneZa.Repository.Core
 
                 if (!RepositoryUserContext.Instance._serviceMode)
                 {
-                    RepositoryUserContext.Instance._nonServiceModeTemporaryContext = this;                    
+                    _previousContext = RepositoryUserContext.Instance._nonServiceModeTemporaryContext.Value;
+                    RepositoryUserContext.Instance._nonServiceModeTemporaryContext.Value = this;
                 }
                 else
                 {
@@ -393,7 +395,7 @@ namespace ZalneZa.Repository.Core
             {
                 if (!RepositoryUserContext.Instance._serviceMode)
                 {
-                    RepositoryUserContext.Instance._nonServiceModeTemporaryContext = null;
+                    RepositoryUserContext.Instance._nonServiceModeTemporaryContext.Value = _previousContext;
                 }
                 else
                 {
