@@ -87,7 +87,17 @@ namespace ZalneZa.Repository.Core.Sso
 
             _parent = parent;
             Definition = definition;
-            _entries = new Lazy<Dictionary<ObjectId, SsoProviderEntry>>(LoadEntries);
+            _entries = new Lazy<Dictionary<ObjectId, SsoProviderEntry>>(() =>
+            {
+                // The current entry made from the Load record is created first, so the loaded
+                // entries reuse it.
+                if (data != null)
+                {
+                    var current = _current.Value;
+                }
+
+                return LoadEntries();
+            });
             // When Load already holds the record for the current interface, that record becomes
             // the current entry, so the provider can be configured without a query for all
             // entries. With null data the current entry is looked up among the loaded entries.
