@@ -84,6 +84,10 @@ namespace ZalneZa.Repository.Core.Sso
       SsoProviderVersion sourceVersion = _versions.FirstOrDefault(v => v.BelongsTo(databaseVersion));
       if(sourceVersion == null)
       {
+        if(throwException)
+        {
+          throw new SsoProviderException(typeof(SsoProviderVersions), "Provider assembly not found for provider '{0}' and version '{1}'", provider.Definition.Type.DisplayName, databaseVersion);
+        }
         return null;
       }
 
