@@ -551,8 +551,16 @@ namespace ZalneZa.Repository.Core.Sso
                                             customObjectUpdated = _sso.Update(ObjectDescriptors.SsoCustomUser, objId, customObject, true, false, false);
                                         }
                                     }
-                                    catch (Exception)
+                                    catch (Exception ex)
                                     {
+                                        Log.Error(3011, ex, "Updating custom user '{0}' failed.", origUserIdentifier);
+                                        userName = origUserName;
+                                        userDescription = row.ReadString(ObjectDescriptors.SsoCustomUser.Properties.Description.Index, string.Empty);
+                                        if (bolCheckedOut)
+                                        {
+                                            bolCheckedOut = false;
+                                            _sso.UndoCheckout(ObjectDescriptors.SsoCustomUser, objId, false);
+                                        }
                                     }
                                     finally
                                     {
@@ -624,9 +632,11 @@ namespace ZalneZa.Repository.Core.Sso
                         // Remove by the name and identifier read from the row, not by the values
                         // the provider may have returned. The dictionaries were keyed from the
                         // database before the update, so the new values would miss the entry, and
-                        // it would then be deactivated.
+                        // it would then be deactivated. The entry under the object's stored
+                        // identity is removed too, since a match by name may carry another identity.
                         _authenticationObjectsByName.Remove(objectSsoTypeIdentifier + (origUserName.ToLowerInvariant()));
                         _authenticationObjects.Remove(objectSsoTypeIdentifier + (origUserIdentifier.ToLowerInvariant()));
+                        _authenticationObjects.Remove(objectSsoTypeIdentifier + authenticationObject.Identifier.ToLowerInvariant());
                     }
                     // The identifier key is recorded so SyncCustomGroupsUsers recognises this
                     // user. Its entry has already been removed from _authenticationObjects, and
@@ -725,9 +735,16 @@ namespace ZalneZa.Repository.Core.Sso
                                             customObjectUpdated = _sso.Update(ObjectDescriptors.SsoCustomGroup, objId, customObject, true, false, false);
                                         }
                                     }
-                                    catch (Exception)
+                                    catch (Exception ex)
                                     {
-                                        // Nothing!
+                                        Log.Error(3011, ex, "Updating custom group '{0}' failed.", origGroupIdentifier);
+                                        groupName = origGroupName;
+                                        groupDescription = row.ReadString(ObjectDescriptors.SsoCustomGroup.Properties.Description.Index, string.Empty);
+                                        if (bolCheckedOut)
+                                        {
+                                            bolCheckedOut = false;
+                                            _sso.UndoCheckout(ObjectDescriptors.SsoCustomGroup, objId, false);
+                                        }
                                     }
                                     finally
                                     {
@@ -784,9 +801,11 @@ namespace ZalneZa.Repository.Core.Sso
                         }
                         // Keys are removed by the original row values for the same reason as with
                         // custom users: the loaded dictionaries still hold the pre-update name and
-                        // identifier.
+                        // identifier. The entry under the object's stored identity is removed too,
+                        // since a match by name may carry another identity.
                         _authenticationObjectsByName.Remove(objectSsoTypeIdentifier + (origGroupName.ToLowerInvariant()));
                         _authenticationObjects.Remove(objectSsoTypeIdentifier + (origGroupIdentifier.ToLowerInvariant()));
+                        _authenticationObjects.Remove(objectSsoTypeIdentifier + authenticationObject.Identifier.ToLowerInvariant());
                     }
                     _customObjects.Add(objectAuthenticationKeyId);
 
@@ -930,6 +949,7 @@ namespace ZalneZa.Repository.Core.Sso
         private void EnsureAuthorizationObjectTypes()
         {
             GetCurrentAuthorizationObjectTypes();
+            _providers.Clear();
             var bolRegister = false;
             foreach (SsoProvider provider in _sso.SsoProviders)
             {
@@ -994,6 +1014,9 @@ namespace ZalneZa.Repository.Core.Sso
         /// </summary>
         private void GetCurrentAuthorizationObjects()
         {
+            _authenticationObjects.Clear();
+            _authenticationObjectsByName.Clear();
+            _customObjects.Clear();
             List<ArrayList> authObjects = _connection.SelectObjects(ObjectDescriptors.AuthorizationObject, new SelectionSettings(), DataLoadingType.LoadDataOnly, DataReturnType.DataRows);
             if (authObjects != null)
             {
@@ -1055,7 +1078,11 @@ namespace ZalneZa.Repository.Core.Sso
                     else
                     {
                         DeleteAuthorizationObject(sa.Id);
-                        _authenticationObjects.Remove(saTypeId + iden);
+                        SAuthentication byIdentity;
+                        if (_authenticationObjects.TryGetValue(saTypeId + iden, out byIdentity) && byIdentity == sa)
+                        {
+                            _authenticationObjects.Remove(saTypeId + iden);
+                        }
                     }
                 }
             }
@@ -1178,15 +1205,18 @@ namespace ZalneZa.Repository.Core.Sso
 
                 updatedAo = _connection.Update(ObjectDescriptors.AuthorizationObject, ao.Id, editedAo, true, false, false);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Log.Error(3011, ex, "Updating authorization object '{0}' failed.", ao.Id);
+                if (bolCheckedOut)
+                {
+                    bolCheckedOut = false;
+                    _connection.UndoCheckout(ObjectDescriptors.AuthorizationObject, ao.Id, false);
+                }
             }
             finally
             {
-                // Check-in and the notifications happen only if checkout succeeded, even when the
-                // update failed. In that case the update notification carries the edited data with
-                // a stamp taken from a null update result.
+                // Check-in and the notifications happen only if checkout and update succeeded.
                 if (bolCheckedOut)
                 {
                     try
