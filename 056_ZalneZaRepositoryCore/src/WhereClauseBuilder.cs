@@ -39,7 +39,7 @@ namespace ZalneZa.Repository.Core
                     returnValues.Add(string.Format("{0}='{1}' AND {2}='{3}'", settings.Property.Key.Identifier, FixString(settings.Property.Value), settings.Property2.Key.Identifier, FixString(settings.Property2.Value)));
                     break;
                 case SelectionType.Filter:
-                    returnValues.Add(string.Format(settings.Filter.FilterDefinition));
+                    returnValues.Add(settings.Filter.FilterDefinition);
                     break;
                 case SelectionType.Filters:
                     SelectByFilters(settings.Filters, returnValues);
