@@ -99,9 +99,10 @@ namespace ZalneZa.Repository.FsSsoProvider
 		/// </summary>
 		protected override void ConfigureInternal()
 		{
-			// Dropping the admin service makes the next admin call reconnect with the new
-			// credentials and URL; the descriptor is kept.
+			// Dropping the admin service and descriptor makes the next admin call reconnect with
+			// the new credentials and URL.
 			_adminService = null;
+			_descriptor = null;
 		}
 
 		/// <summary>
@@ -145,20 +146,23 @@ namespace ZalneZa.Repository.FsSsoProvider
 		protected override SsoAuthentication AuthenticateUserInternal(string user, string password, params string[] additionalData)
 		{
 			AttributeServiceEx userService = CreateUserService(user, password);
-			// The claims must include identity, tenant and security roles; a sign-in missing any
-			// of them is rejected even if the service was created.
-			var claims = userService.Claims;
-
-			// check if the required claims are present
-			if (!claims.ContainsKey(ClaimType.Identity) || !claims.ContainsKey(ClaimType.Tenant) || !claims.ContainsKey(ClaimType.SecurityRole))
+			using (userService)
 			{
-				throw new SsoProviderException(GetType(), Strings_Exceptions.Exp_SsoProvider_Authentication);
+				// The claims must include identity, tenant and security roles; a sign-in missing any
+				// of them is rejected even if the service was created.
+				var claims = userService.Claims;
+
+				// check if the required claims are present
+				if (!claims.ContainsKey(ClaimType.Identity) || !claims.ContainsKey(ClaimType.Tenant) || !claims.ContainsKey(ClaimType.SecurityRole))
+				{
+					throw new SsoProviderException(GetType(), Strings_Exceptions.Exp_SsoProvider_Authentication);
+				}
+				var userSso = IfsHelper.ToSsoUser(userService.CurrentUser);
+				// Roles are converted in the order the service returns them; no duplicates are
+				// removed.
+				var groupsSso = userService.CurrentUserRoles.Select(IfsHelper.ToSsoGroup).ToList();
+				return new SsoAuthentication(userSso, groupsSso);
 			}
-			var userSso = IfsHelper.ToSsoUser(userService.CurrentUser);
-			// Roles are converted in the order the service returns them; no duplicates are
-			// removed.
-			var groupsSso = userService.CurrentUserRoles.Select(IfsHelper.ToSsoGroup).ToList();
-			return new SsoAuthentication(userSso, groupsSso);
 		}
 
 		/// <summary>
@@ -400,8 +404,8 @@ namespace ZalneZa.Repository.FsSsoProvider
 		/// </summary>
 		private void AssureDescriptor()
 		{
-			// The descriptor is fetched once from the federation server and cached for the
-			// provider's lifetime, including across reconfiguration.
+			// The descriptor is fetched once from the federation server and cached until the
+			// provider is reconfigured.
 			if (_descriptor != null)
 			{
 				return;
