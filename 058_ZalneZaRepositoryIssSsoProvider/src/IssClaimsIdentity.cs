@@ -147,7 +147,9 @@ namespace ZalneZa.Repository.IssSsoProvider {
 
 			if (upn == null) {
 				SsoUser user = service.FindUser(identity.Value);
-				// If FindUser returns null for an unknown identity, reading user.Name throws.
+				// FindUser returns null for an unknown identity, which fails authentication.
+				if (user == null)
+					throw new SsoProviderException(GetType(), Resources.Strings_Exceptions.Exp_SsoProvider_Authentication);
 				upn = new ClaimValue(Claims.Upn, user.Name);
 
 				_claims.Add(upn);
