@@ -179,14 +179,20 @@ namespace ZalneZa.Repository.LdapSsoProvider
                 // give (&(|(cn=jo*)(uid=jo*))(objectClass=user)). The comparison ignores case, so
                 // "CN" and "cn" take the single id filter below.
                 filter = string.Format("(&(|({0}={2})({1}={2})){3})", attributes.Name, attributes.Id,
-                    EscapeFilterValue(searchPattern), attributes.AllMembers);
+                    EscapeFilterValue(searchPattern), WrapFilter(attributes.AllMembers));
             }
             else
             {
                 // searching group id will find group name as well...
-                filter = GetIdFilter(searchPattern, attributes);
+                filter = string.Format("(&{0}({1}={2}))", WrapFilter(attributes.AllMembers), attributes.Id,
+                    EscapeFilterValue(searchPattern));
             }
             return filter;
+        }
+
+        private static string WrapFilter(string filter)
+        {
+            return filter.StartsWith("(") && filter.EndsWith(")") ? filter : "(" + filter + ")";
         }
 
 
@@ -238,7 +244,7 @@ namespace ZalneZa.Repository.LdapSsoProvider
                 // This branch matches the group's membership attribute against the user's full
                 // path, so if GetUserFqn finds no user the escaped value is null and the filter
                 // becomes (attr=).
-                string filter = string.Format("(&{0}({1}={2}))", attributes.AllMembers, attributes.Membership, EscapeFilterValue(userFqn));
+                string filter = string.Format("(&{0}({1}={2}))", WrapFilter(attributes.AllMembers), attributes.Membership, EscapeFilterValue(userFqn));
                 result = SearchMembers<SsoGroup>(filter, attributes);
             }
             else
@@ -264,7 +270,7 @@ namespace ZalneZa.Repository.LdapSsoProvider
         private static string CreateGetUsersGroupsFilter(string[] rawGroupNames, MemberAttributes attributes)
         {
             var builder = new StringBuilder();
-            builder.AppendFormat("(&{0}", attributes.AllMembers);
+            builder.AppendFormat("(&{0}", WrapFilter(attributes.AllMembers));
             // An OR group is opened only for two or more names; one name gives
             // (&AllMembers(attr=value)), while an empty array would give (&AllMembers) and is
             // prevented by the caller's Length check.
@@ -302,7 +308,7 @@ namespace ZalneZa.Repository.LdapSsoProvider
                         var userFqn = GetUserFqn(user.Identifier);
                         // Exact, case-sensitive string comparison; a difference in case or spacing
                         // between the member value and the looked-up path drops the user.
-                        if (userFqn.Equals(rawUser))
+                        if (rawUser.Equals(userFqn))
                         {
                             result.Add(user);
                             Log.Debug(LogMessageId, "GetGroupUsers: result = '{0}'", user);
@@ -320,7 +326,8 @@ namespace ZalneZa.Repository.LdapSsoProvider
             // user is member of groups - sr.Properties["MemberOf"] has type CollectionValueType
             var filter = GetIdFilter(member.Identifier, attributes);
 
-            var searchResult = GetSearchResultCollection(filter, attributes);
+            using (var searchResult = GetSearchResultCollection(filter, attributes))
+            {
             string[] rawGroups;
             // More than one hit on an id filter means the id attribute is not unique for this
             // member type, which is reported as an error rather than picking one.
@@ -343,6 +350,7 @@ namespace ZalneZa.Repository.LdapSsoProvider
                     .Cast<string>().ToArray();
             }
             return rawGroups;
+            }
         }
 
         private SearchResultCollection GetSearchResultCollection(string filter, MemberAttributes attributes, string username = null, string password = null)
@@ -391,12 +399,15 @@ namespace ZalneZa.Repository.LdapSsoProvider
                             catch (Exception retryException)
                             {
                                 Log.Debug(LogMessageId, "GetSearchResultCollection: FindAll retry failed.\n{0}", retryException);
+                                throw;
                             }
                         }
-                        // The retry result is overwritten: a third FindAll with the current
-                        // searcher settings always runs after any failure, so its exception is the
-                        // one that escapes and the paged or unpaged result above is discarded.
-                        searchResultCollection = searcher.FindAll();
+                        else
+                        {
+                            // Without paging the search is run once more, and its exception is the
+                            // one that escapes.
+                            searchResultCollection = searcher.FindAll();
+                        }
                     }
                     // The collection is returned after the root entry and searcher are disposed at
                     // the end of this method; callers enumerate and dispose it themselves
