@@ -57,13 +57,13 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// stay identical; Invalid (4) exists only here.
 		/// </summary>
 		[System.Runtime.Serialization.EnumMember]
-		Normal = EReasonType.Normal,
+		Normal = (int)EReasonType.Normal,
 		[System.Runtime.Serialization.EnumMember]
-		Deleted = EReasonType.Deleted,
+		Deleted = (int)EReasonType.Deleted,
 		[System.Runtime.Serialization.EnumMember]
-		Checkedout = EReasonType.Checkedout,
+		Checkedout = (int)EReasonType.Checkedout,
 		[System.Runtime.Serialization.EnumMember]
-		Inserted = EReasonType.Inserted,
+		Inserted = (int)EReasonType.Inserted,
 		[System.Runtime.Serialization.EnumMember]
 		Invalid = 4,
 	}
