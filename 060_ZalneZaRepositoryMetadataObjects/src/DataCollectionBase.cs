@@ -270,23 +270,26 @@ namespace ZalneZa.Repository.Metadata.Objects
         internal void Invalidate(
             bool recursive = false, bool keepPrivateData = true, InvalidationType invalidationType = InvalidationType.Normal)
         {
-            // set out-outdated status
-            _status |= CollectionStatus.Outdated;
-            if (keepPrivateData)
+            lock (_syncReload)
             {
-                _status |= CollectionStatus.KeepPrivateData;
-            }
-
-            // step down to child objects
-            if (recursive && !_status.HasFlag(CollectionStatus.RecursiveRefresh))
-            {
-                // setup recursive refresh
-                _status |= CollectionStatus.RecursiveRefresh;
-                // This walks _innerCollection directly, not the InnerCollection property, because
-                // the property would call OnAccess and start a reload during invalidation.
-                foreach (KeyValuePair<ObjectId, T> collectionMember in _innerCollection)
+                // set out-outdated status
+                _status |= CollectionStatus.Outdated;
+                if (keepPrivateData)
                 {
-                    collectionMember.Value.Invalidate(true, keepPrivateData, invalidationType);
+                    _status |= CollectionStatus.KeepPrivateData;
+                }
+
+                // step down to child objects
+                if (recursive && !_status.HasFlag(CollectionStatus.RecursiveRefresh))
+                {
+                    // setup recursive refresh
+                    _status |= CollectionStatus.RecursiveRefresh;
+                    // This walks _innerCollection directly, not the InnerCollection property, because
+                    // the property would call OnAccess and start a reload during invalidation.
+                    foreach (KeyValuePair<ObjectId, T> collectionMember in _innerCollection)
+                    {
+                        collectionMember.Value.Invalidate(true, keepPrivateData, invalidationType);
+                    }
                 }
             }
         }
