@@ -41,7 +41,8 @@ namespace ZalneZa.Repository.Metadata.Objects
             get
             {
                 // The first non-blank value ever set or loaded as a single element wins over every
-                // culture, so later sets in other cultures never change what this getter returns.
+                // culture, so later sets in other cultures never change what this getter returns;
+                // a later set in the culture that supplied it replaces it.
                 if (_primaryText != null)
                     return _primaryText;
                 // Falls back to the current user's culture; returns null when no text exists for
@@ -56,7 +57,9 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // be removed through this setter.
                 if (string.IsNullOrWhiteSpace(value))
                     return;
-                if (_primaryText == null)
+                string current;
+                if (_primaryText == null ||
+                    (_texts.TryGetValue(UserContext.Culture, out current) && current == _primaryText))
                     _primaryText = value;
                 _texts.AddOrUpdate(UserContext.Culture, value);
             }
