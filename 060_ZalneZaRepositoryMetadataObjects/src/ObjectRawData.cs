@@ -724,7 +724,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 }
 
                 // load data from database if not done yet and create private data
-                PrivateData = GetDataLoadMissing(false, true);
+                PrivateData = CloneArrayList(GetDataLoadMissing(false, true));
                 
                 if (!IsLazyValue(property))
                 {
@@ -734,7 +734,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 else
                 {
                     // load lazy part
-                    PrivateLazyData = GetDataLoadMissing(true, true);
+                    PrivateLazyData = CloneArrayList(GetDataLoadMissing(true, true));
 
                     // set new value on required cell and overwrite changed status
                     SetValueInternal(PrivateLazyData, property, value);
@@ -1221,10 +1221,11 @@ namespace ZalneZa.Repository.Metadata.Objects
             return DoReadWriteAccessForInvalidation(
                 () =>
                 {
-                    // When a plain refresh is already pending, the recovery flag is not added, so
-                    // an existing refresh is never turned into recovery mode.
+                    // When a plain refresh is already pending, only the recovery flag is added, so
+                    // an existing refresh is turned into recovery mode.
                     if (CheckStatusNoLock(RawDataStatus.RefreshRequested))
                     {
+                        SetStatus(RawDataStatus.RefreshRecoveryMode);
                         return;
                     }
 
