@@ -469,7 +469,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             // The new value is pushed into the cache of every reporting of the project.
             foreach (Reporting reporting in Reportings)
             {
-                ProjectVariableValueFactory.Instance.Replace(SessionData, reporting, variable.Id, new ProjectVariableValue(value.Id, value));
+                ProjectVariableValueFactory.Instance.Replace(SessionData, reporting, variable.Id, new ProjectVariableValue(variable.Id, value));
             }
         }
 
