@@ -25,10 +25,11 @@ namespace ZalneZa.Repository.Metadata.Objects
             xml.AddElement("ServerName", this.ServerName);
             // The timeout is stored as seconds under "ConnectionTimeOutSec".
             xml.AddElement("ConnectionTimeOutSec", this.ConnectionTimeOut);
+            xml.AddElement("CommandTimeOutSec", this.CommandTimeOut);
             xml.AddElement("KeepConnectionAlive", this.KeepConnectionAlive);
             xml.AddElement("ConnectionRecoveryAttempts", this.ConnectionRecoveryAttempts);
             // The interval is saved as TotalSeconds, which can be fractional: 1.5 s is written as
-            // 1.5. Deserialize reads this element as an int.
+            // 1.5. Deserialize reads this element as a double.
             xml.AddElement("ConnectionRecoveryInterval", ConnectionRecoveryInterval.TotalSeconds);
             xml.AddElement("CustomProperties", this.CustomProperties);
             xml.EndElement();
@@ -54,13 +55,12 @@ namespace ZalneZa.Repository.Metadata.Objects
                     loader.SelectElement("Common");
                     loader.ReadElement<string>("ServerName", value => ServerName = value);
                     loader.ReadElement<int>("ConnectionTimeOutSec", value => ConnectionTimeOut = value);
-                    // Deserialize reads "CommandTimeOutSec", but Serialize above has no AddElement
-                    // for it.
+                    // Deserialize reads "CommandTimeOutSec", which Serialize above writes.
                     loader.ReadElement<int>("CommandTimeOutSec", value => CommandTimeOut = value);
                     loader.ReadElement<bool>("KeepConnectionAlive", value => KeepConnectionAlive = value);
                     // The final 0 is passed as the default for documents that lack these elements.
                     loader.ReadElement<int>("ConnectionRecoveryAttempts", value => ConnectionRecoveryAttempts = value, 0);
-                    loader.ReadElement<int>("ConnectionRecoveryInterval", value => ConnectionRecoveryInterval = TimeSpan.FromSeconds(value), 0);
+                    loader.ReadElement<double>("ConnectionRecoveryInterval", value => ConnectionRecoveryInterval = TimeSpan.FromSeconds(value), 0);
                     loader.ReadElement<string>("CustomProperties", value => CustomProperties = value);
                     // Common must be unselected before subclass parsing, which starts from the
                     // root.
