@@ -161,6 +161,12 @@ namespace ZalneZa.Repository.Metadata.Objects
             var languages = new List<ProjectLanguage>();
 
 			//Desired language, have to check both...
+			var exactLanguage = TryGetByCulture(culture);
+			if (exactLanguage != null)
+			{
+				languages.Add(exactLanguage);
+			}
+
             var desiredLanguage = FindSurrogateProjectLanguage(culture);
 			if (desiredLanguage != null)
 			{
