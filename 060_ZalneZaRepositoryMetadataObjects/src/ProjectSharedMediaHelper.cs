@@ -97,11 +97,13 @@ namespace ZalneZa.Repository.Metadata.Objects
 #pragma warning disable
             // Bitmap formats are tried first. Any decode failure falls through to the SVG attempt,
             // but a decoded raster of an unlisted format returns Unknown at once.
+            long start = stream.CanSeek ? stream.Position : 0;
+            Image image = null;
             try
             {
-                // The decoded image is never disposed, and the stream is left positioned wherever
+                // The decoded image is disposed in finally, and the stream is left positioned wherever
                 // GDI+ stopped reading.
-                Image image = Image.FromStream(stream);
+                image = Image.FromStream(stream);
                 if (ImageFormat.Bmp.Equals(image.RawFormat))
                 {
                     return ProjectSharedMediaImageType.Bitmap;
@@ -132,6 +134,13 @@ namespace ZalneZa.Repository.Metadata.Objects
             catch
             {
             }
+            finally
+            {
+                if (image != null)
+                {
+                    image.Dispose();
+                }
+            }
 
             // The thread culture is saved and restored in finally, so SVG parsing cannot leave it
             // changed for the caller.
@@ -140,8 +149,13 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 try
                 {
-                    // The stream is not rewound after the raster attempt. A non-seekable stream or
-                    // a moved position can make SVG detection fail even for valid SVG.
+                    // A seekable stream is rewound after the raster attempt. A non-seekable stream
+                    // can make SVG detection fail even for valid SVG.
+                    if (stream.CanSeek)
+                    {
+                        stream.Position = start;
+                    }
+
                     SvgDocument document = SvgDocument.Open<SvgDocument>(stream);
                     if (document != null)
                     {
