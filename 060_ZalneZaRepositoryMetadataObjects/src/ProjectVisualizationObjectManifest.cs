@@ -102,8 +102,11 @@ namespace ZalneZa.Repository.Metadata.Objects
         public string Save()
         {
             var builder = new XmlBuilder("WebExtensionManifest");
-            _name.Save(builder, "Name");
-            _description.Save(builder, "Description");
+            // A name or description never set nor loaded is left out, as Load reads a missing element.
+            if (_name != null)
+                _name.Save(builder, "Name");
+            if (_description != null)
+                _description.Save(builder, "Description");
             builder.AddElement("Version", Version);
             builder.AddElement("Author", Author);
             builder.AddElement("MainJavaScript", JavaScriptEntryPoint);
