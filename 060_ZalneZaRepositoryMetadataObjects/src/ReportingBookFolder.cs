@@ -159,8 +159,9 @@ namespace ZalneZa.Repository.Metadata.Objects
                 else
                 {
                     // Clearing the parent writes null straight to the raw data, so
-                    // ValidatePropertyValue and OnObjectParentChanged are not run for this case.
+                    // ValidatePropertyValue is not run for this case; the parent change is still applied.
                     SetValue<ObjectId>(ObjectType.Properties.IDReportingParentBookFolder, null);
+                    OnObjectParentChanged(CurrentUser);
                 }
             }
         }
