@@ -69,9 +69,9 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 			var id = new ObjectId(data[ObjectProperties.IdProperty.Index].ToString());
 			var obj = this.Repository.Factory.CreateReportingFolderUserPermission(id);
-			// An instance that is already valid keeps its current data; only a fresh one is filled
-			// from this row.
-			if (obj != null && !obj.IsValid)
+			// An instance that is already valid keeps its current data unless this is a full refresh;
+			// a fresh one is always filled from this row.
+			if (obj != null && (!obj.IsValid || loadingType == DataLoadingType.FullRefresh))
 				obj.InitObjectData(data, loadingType);
 			return obj;
 		}
