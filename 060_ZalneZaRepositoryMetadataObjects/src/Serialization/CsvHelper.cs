@@ -80,15 +80,15 @@ namespace ZalneZa.Repository.Metadata.Objects.Serialization
             {
                 return null;
             }
-             // Leading whitespace is trimmed before detection and splitting; trailing whitespace
-             // is kept in the last value.
-             _csvLine = _csvLine.TrimStart();
             // Settings are detected from the first non-empty line only and kept for every later
             // line.
             if (_csv == null)
             {
                 InitializeSettings(_csvLine);
             }
+             // Leading whitespace is trimmed before splitting, except tabs when they are the
+             // separator; trailing whitespace is kept in the last value.
+             _csvLine = _csv.Separator == TabDelimiter ? _csvLine.TrimStart(' ') : _csvLine.TrimStart();
             _wasRead = false;
             _values = new List<string>();
             char currentChar = '\0';
