@@ -103,9 +103,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 useCaseSensitivePassword = userSecurity.UseCaseSensitivePassword.Value;
             }
 
-            Password = useCaseSensitivePassword
-                ? ZalneZa.Common.Cryptography.CodePassword(Name, password, useCaseSensitivePassword, Culture)
-                : password;
+            Password = ZalneZa.Common.Cryptography.CodePassword(Name, password, useCaseSensitivePassword, Culture);
         }
 
         /// <summary>
