@@ -237,8 +237,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         public SsoManualUserPropertyValueBulk CreateBulk()
         {
-            // Starts an empty bulk with no parent; fill it, then pass it to AddMany.
-            return new SsoManualUserPropertyValueBulk(-1, null);
+            // Starts an empty bulk owned by the collection's parent; fill it, then pass it to AddMany.
+            return new SsoManualUserPropertyValueBulk(ObjectDescriptors.SsoManualUserPropertyValue.Properties.IDCombAuthObj.OrdinalIndex, () => ParentObject != null ? ParentObject.Id : null);
         }
 
         #endregion // CreateBulk()
