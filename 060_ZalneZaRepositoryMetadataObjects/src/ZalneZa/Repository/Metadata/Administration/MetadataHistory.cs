@@ -69,8 +69,8 @@ namespace ZalneZa.Repository.Metadata.Administration
 		}
 
 		/// <summary>
-		/// The null check runs outside the lock, and the list is assigned before it is filled. A
-		/// second caller can therefore see a partial list, or the list can be loaded twice.
+		/// The null check is repeated inside the lock, and the list is assigned only after it is
+		/// filled, so callers never see a partial list and the list is loaded once.
 		/// </summary>
 		private void OnAccess()
 		{
@@ -81,11 +81,16 @@ namespace ZalneZa.Repository.Metadata.Administration
 
 			lock (this)
 			{
-				_history = new List<ObjectHistoryInformation>();
+				if (_history != null)
+				{
+					return;
+				}
+				var history = new List<ObjectHistoryInformation>();
 				foreach (var info in _administration.Data.GetObjectHistory(null, false, DateTime.MinValue))
 				{
-					_history.Add(new ObjectHistoryInformation(_administration, info));
+					history.Add(new ObjectHistoryInformation(_administration, info));
 				}
+				System.Threading.Volatile.Write(ref _history, history);
 			}
 		}
 	}
