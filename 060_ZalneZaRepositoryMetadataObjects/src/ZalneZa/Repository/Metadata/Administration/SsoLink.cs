@@ -166,9 +166,9 @@ namespace ZalneZa.Repository.Metadata.Administration
 			// false.
 			this.AuditChanges();
 
-			// Only the repository id is reset, so a later save can still see a connection change
-			// from the construction-time value.
+			// The baseline is reset to the saved values, so a later save only audits newer edits.
 			_oldRepositoryId = _link.RepositoryId;
+			_oldConnectionString = _link.Connection;
 		}
 
 
