@@ -83,7 +83,7 @@ namespace ZalneZa.Repository.Metadata.Cache
             // The factory is handed to the underlying cache, so only the cache decides whether it
             // runs; the stored object is converted afterwards like any other hit.
             DataObjectBase dataObject = _cache.GetOrAddObject(objectId, dataObjectFactory);
-            return Convert<TObject>(dataObject, checkTypeConsistency);
+            return dataObject == null ? default(TObject) : Convert<TObject>(dataObject, checkTypeConsistency);
         }
 
         public void RemoveObject(ObjectId objectId)
