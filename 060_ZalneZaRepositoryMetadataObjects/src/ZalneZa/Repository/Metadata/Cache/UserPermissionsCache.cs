@@ -20,6 +20,9 @@ namespace ZalneZa.Repository.Metadata.Cache
 		private readonly ConcurrentDictionary<ObjectId, UserObjectPermissions> _innerCollection;
 		private readonly ConcurrentHashSetSlim<object> _permissionCollections;
 		private IRepositoryMetadata _metadata;
+		private readonly object _totalControlLock = new object();
+		private int _totalControlScopes;
+		private bool _totalControlBeforeScopes;
 		protected bool HasTotalControl { get; private set; }
 		public UserPermissionsCache(IRepositoryMetadata metadata)
 		{
@@ -99,14 +102,25 @@ namespace ZalneZa.Repository.Metadata.Cache
 		}
 		public IDisposable WithTotalControl()
 		{
-			// The prior value is restored on dispose rather than reset to false, so nested scopes
-			// unwind correctly. Disposing out of order restores whichever value that scope
-			// captured.
-			bool original = HasTotalControl;
-			HasTotalControl = true;
+			// The value held before the first open scope is restored when the last scope is
+			// disposed, so nested or overlapping scopes unwind correctly in any order.
+			lock (_totalControlLock)
+			{
+				if (_totalControlScopes++ == 0)
+				{
+					_totalControlBeforeScopes = HasTotalControl;
+				}
+				HasTotalControl = true;
+			}
 			return new EasyDispose(delegate
 			{
-				HasTotalControl = original;
+				lock (_totalControlLock)
+				{
+					if (--_totalControlScopes == 0)
+					{
+						HasTotalControl = _totalControlBeforeScopes;
+					}
+				}
 			});
 		}
 		/// <summary>
