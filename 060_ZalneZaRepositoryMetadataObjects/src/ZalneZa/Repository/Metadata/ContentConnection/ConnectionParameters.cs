@@ -33,9 +33,9 @@ namespace ZalneZa.Repository.Metadata.ContentConnection
                 using (var stream = new MemoryStream())
                 {
                     serializer.WriteObject(stream, this);
-                    // Encoding.Default is the system ANSI code page, so non-ASCII text can differ
-                    // from what Deserialize decodes, since it reads the string back as UTF-16.
-                    return Encoding.Default.GetString(stream.ToArray());
+                    // The serializer writes UTF-8 bytes, so they are decoded as UTF-8 and the
+                    // string matches what Deserialize reads back.
+                    return Encoding.UTF8.GetString(stream.ToArray());
                 }
             }
             catch (Exception ex)
