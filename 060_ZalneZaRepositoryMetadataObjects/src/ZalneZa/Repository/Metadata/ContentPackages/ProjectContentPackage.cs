@@ -322,6 +322,12 @@ namespace ZalneZa.Repository.Metadata.ContentPackages
                 model.GetImportConflict(conflicts);
             }
 
+            var datalink = new DataLinkModelContent(loader, project, this);
+            if (datalink.IsLoaded)
+            {
+                datalink.GetImportConflict(conflicts);
+            }
+
             ApplicationRoles roles = new ApplicationRoles(project, this);
             roles.GetImportConflicts(loader, conflicts);
 
