@@ -26,6 +26,8 @@ namespace ZalneZa.Repository.Metadata
         private readonly NotificationBlocker _blocker;
 
         private volatile bool _isProcessing;
+        private readonly object _processingSync = new object();
+        private bool _processingRequested;
 
         public NotificationQueue(Repository repository)
         {
@@ -130,13 +132,19 @@ namespace ZalneZa.Repository.Metadata
         }
 
         /// <summary>
-        /// The flag check is only a cheap early exit; ProcessNotificationsSafe checks it again on
-        /// the worker thread.
+        /// While a loop is running, the request is recorded so that the loop runs again once it
+        /// ends; ProcessNotificationsSafe checks the flag again on the worker thread.
         /// </summary>
         private void ProcessNotificationsInBackgroundSafe()
         {
-            if (_isProcessing)
-                return;
+            lock (_processingSync)
+            {
+                if (_isProcessing)
+                {
+                    _processingRequested = true;
+                    return;
+                }
+            }
             if (!_queue.HasNotifications)
                 return;
             Task.Run(() =>
@@ -157,8 +165,15 @@ namespace ZalneZa.Repository.Metadata
         /// </summary>
         private void ProcessNotificationsSafe(CancellationToken cancellation)
         {
-            if (_isProcessing)
-                return;
+            lock (_processingSync)
+            {
+                if (_isProcessing)
+                {
+                    _processingRequested = true;
+                    return;
+                }
+                _isProcessing = true;
+            }
             try
             {
                 if (!_queue.HasNotifications)
@@ -208,7 +223,15 @@ namespace ZalneZa.Repository.Metadata
             {
                 // Cleared even on early return or failure so that later enqueues or unlocks can
                 // start processing again.
-                _isProcessing = false;
+                bool runAgain;
+                lock (_processingSync)
+                {
+                    runAgain = _processingRequested;
+                    _processingRequested = false;
+                    _isProcessing = false;
+                }
+                if (runAgain)
+                    ProcessNotificationsInBackgroundSafe();
             }
         }
 
@@ -390,8 +413,10 @@ namespace ZalneZa.Repository.Metadata
                 int currentLocking;
                 foreach (var objectDescriptor in blockedObjects.Objects)
                 {
-                    if (_locks.TryGetValue(objectDescriptor, out currentLocking))
-                        _locks[objectDescriptor] = currentLocking - 1;
+                    while (_locks.TryGetValue(objectDescriptor, out currentLocking)
+                           && !_locks.TryUpdate(objectDescriptor, currentLocking - 1, currentLocking))
+                    {
+                    }
                 }
                 _queue.ProcessNotificationsSafe(_queue._cancellation.Token);
             }
