@@ -38,9 +38,6 @@ namespace ZalneZa.Repository.Metadata.Proxy
         protected override void OnProxyOpened(IRepositoryAdmin proxy)
         {
 
-            // This first call is outside the try, so a RepositoryActivationException thrown here
-            // is not routed to the reconnect path.
-            proxy.InitializeAdmin(ApplicationContext.Descriptor.Realm.Id, Factory == null ? null : Factory.ServiceInstanceId, RepositoryId, SystemUser);
             // Set before the guarded call, so if both attempts below fail the closing hook still
             // calls DestroyAdmin.
             _initialized = true;
