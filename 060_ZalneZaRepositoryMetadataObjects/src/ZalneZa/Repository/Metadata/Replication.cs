@@ -344,6 +344,7 @@ namespace ZalneZa.Repository.Metadata {
          ArgumentValidator.IsNotNull("metadata", metadata);
          ArgumentValidator.IsNotNull("targetMetadata", targetMetadata);
          CheckPermissions(metadata.Repository, PermissionID.RepositoryPermission.AdministerCOS, PermissionID.SsoPermission.AdministerSSO);
+         CheckPermissions(targetMetadata.Repository, PermissionID.RepositoryPermission.AdministerCOS, PermissionID.SsoPermission.AdministerSSO);
 
          ReplicationConfiguration parameters = new ReplicationConfiguration();
          parameters.Area = ReplicationArea.All;
@@ -432,7 +433,10 @@ namespace ZalneZa.Repository.Metadata {
          }
          else {
            CheckObjectPermission(dataObject, PermissionTypeID.ObjectPermission, PermissionID.ObjectPermission.Edit);
-           CheckPermissions(targetMetadata.Repository, PermissionID.ObjectPermission.Edit);
+           if (parentObject != null)
+             CheckObjectPermission(parentObject, PermissionTypeID.ObjectPermission, PermissionID.ObjectPermission.Edit);
+           else
+             CheckPermissions(targetMetadata.Repository, PermissionID.ObjectPermission.Edit);
          }
          ReplicationConfiguration parameters = new ReplicationConfiguration();
          parameters.Area = ReplicationArea.Objects;
@@ -446,7 +450,7 @@ namespace ZalneZa.Repository.Metadata {
          parameters.ParentTypePacket = parentObject != null ? parentObject.GetObjectType() : null;
          ExecuteCopy(metadata, targetMetadata, parameters);
 
-         UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser(metadata.Repository.Registration.Id);
+         UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser(targetMetadata.Repository.Registration.Id);
          // The copy is looked up in the target under the name it was given there: the new name if
          // supplied, otherwise the source name.
          string copiedObjectName = newObjectName ?? GetObjectName(dataObject);
