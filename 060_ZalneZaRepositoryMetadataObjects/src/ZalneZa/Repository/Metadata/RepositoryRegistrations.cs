@@ -620,7 +620,10 @@ namespace ZalneZa.Repository.Metadata
         /// </summary>
         public void VerifyAdminAccess()
         {
-            IsSystemAdmin();
+            if (IsSystemAdmin() == false)
+            {
+                throw new UnauthorizedAccessException("Current user doesn't have admin privilege.");
+            }
         }
 
         #region Refresh
