@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 
@@ -187,7 +188,7 @@ namespace ZalneZa.Repository.Metadata
 					else if (Value is DateTime)
 					{
 						valueString = string.Format(_databaseDateConverter,
-							((DateTime)Value).ToString("yyyy-MM-dd HH:mm:ss"),
+							((DateTime)Value).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture),
 							_databaseDateFormat);
 					}
 					else if (Value is Guid)
@@ -201,7 +202,7 @@ namespace ZalneZa.Repository.Metadata
 					}
 					else
 					{
-						valueString = Value.ToString();
+						valueString = Convert.ToString(Value, CultureInfo.InvariantCulture);
 					}
 
 					switch (CompareLogic)
@@ -306,11 +307,13 @@ namespace ZalneZa.Repository.Metadata
 						// Chuyển từ 'text' thành N'text'
 						valueString = "N'" + item.ToString().Replace("'", "''") + "'";
 					else if (item is DateTime)
-						valueString = "'" + item + "'";
+						valueString = "'" + ((DateTime)item).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
+					else if (item is Guid)
+						valueString = "'" + item.ToString().ToUpper() + "'";
 					else if (item is ObjectId)
 						valueString = "'" + item.ToString().ToUpper() + "'";
 					else
-						valueString = item.ToString();
+						valueString = Convert.ToString(item, CultureInfo.InvariantCulture);
 
 					if (i > 0)
 						valuesText.Append(",");
