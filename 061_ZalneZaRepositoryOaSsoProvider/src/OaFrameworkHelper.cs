@@ -14,15 +14,23 @@ namespace ZalneZa.Repository.OaSsoProvider {
 		}
 
 		public string GetGroupIdFilter(string identifier) {
-			return "(&(" + _configuration.AllGroupsQuery + "(" + _configuration.GroupIdAttribute + "=" + identifier + ")))";
+			return "(&(" + _configuration.AllGroupsQuery + "(" + _configuration.GroupIdAttribute + "=" + EscapeFilterValue(identifier) + ")))";
 		}
 
 		public string GetUserIdFilter(string identifier) {
-			return "(&(" + _configuration.AllUsersQuery + "(" + _configuration.UserIdAttribute + "=" + identifier + ")))";
+			return "(&(" + _configuration.AllUsersQuery + "(" + _configuration.UserIdAttribute + "=" + EscapeFilterValue(identifier) + ")))";
 		}
 
 		public string GetUserNameFilter(string name) {
-			return "(&(" + _configuration.AllUsersQuery + "(" + _configuration.UserNameAttribute + "=" + name + ")))";
+			return "(&(" + _configuration.AllUsersQuery + "(" + _configuration.UserNameAttribute + "=" + EscapeFilterValue(name) + ")))";
+		}
+
+		// Backslashes are kept so that ids already written as escaped hex pairs still match.
+		private static string EscapeFilterValue(string value) {
+			if(value == null) {
+				return value;
+			}
+			return value.Replace("*", "\\2a").Replace("(", "\\28").Replace(")", "\\29").Replace("\0", "\\00");
 		}
 
 		public List<SsoUser> GetAllUsers() {
