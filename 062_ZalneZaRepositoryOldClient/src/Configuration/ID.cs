@@ -79,6 +79,7 @@ namespace ZalneZa.Repository.OldClient.Configuration
                 // From is set before To; setting To first could reject a valid range against the
                 // previous From.
                 TryParse(value.Trim(), ref usedFrom, ref usedTo);
+                _to = 0;
                 From = usedFrom;
                 To = usedTo;
             }
