@@ -184,6 +184,9 @@ namespace ZalneZa.Repository.OldClient.Configuration
                 }
 
                 ID.TryParse(line, ref usedFrom, ref usedTo);
+                // The ID constructor checks the pair as Load does, so a negative ID such as "-5"
+                // throws before Load clears the list.
+                new ID(usedFrom, usedTo);
             }
         }
 
