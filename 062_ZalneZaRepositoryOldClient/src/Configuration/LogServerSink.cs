@@ -98,10 +98,17 @@ namespace ZalneZa.Repository.OldClient.Configuration
 
 			string url = string.Format("tcp://{0}:{1}/{2}", ComputerName, TcpPort, "AlnoLix.LogService.LogServiceSink");
 			// Activator.GetObject only builds a proxy; the LogType read below makes the first real
-			// remote call, so an unreachable server throws there instead of returning false.
-			var logService = Activator.GetObject(typeof(ILogSink), url) as ILogSink;
-			LogType distributorLogType = logService.LogType;
-			return true;
+			// remote call, so an unreachable server throws there and is reported as false.
+			try
+			{
+				var logService = Activator.GetObject(typeof(ILogSink), url) as ILogSink;
+				LogType distributorLogType = logService.LogType;
+				return true;
+			}
+			catch (Exception)
+			{
+				return false;
+			}
 		}
 		#endregion
 		#region Internal methods
