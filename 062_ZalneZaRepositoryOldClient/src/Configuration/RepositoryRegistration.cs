@@ -353,9 +353,8 @@ namespace ZalneZa.Repository.OldClient.Configuration
 
 		public override int GetHashCode()
 		{
-			// Hashes by name while Equals compares Id, so two registrations with the same Id but
-			// different names hash differently.
-			return Name.GetHashCode();
+			// Hashes by Id, matching Equals.
+			return Id.GetHashCode();
 		}
 
 		public T Service<T>() where T : class
