@@ -64,8 +64,8 @@ namespace ZalneZa.Repository.OldClient.Log
         };
         /// <summary>
         /// This tracks the kind of the client singleton. InitFileWatcher and
-        /// ReInitializeConfiguration read it to pick user or machine configuration. Because it is
-        /// static, the service router also reads this field, not logRouterServiceType.
+        /// ReInitializeConfiguration read it for a client router to pick user or machine
+        /// configuration. A service router reads logRouterServiceType instead.
         /// </summary>
         private static LogRouterType logRouterType = LogRouterType.Unknown;
 
@@ -140,7 +140,7 @@ namespace ZalneZa.Repository.OldClient.Log
         private void InitFileWatcher()
         {
             IRepositoryConfiguration config = null;
-            switch (logRouterType)
+            switch (runningAsClient ? logRouterType : logRouterServiceType)
             {
                 case LogRouterType.User:
                     config = LogConfiguration.UserConfiguration;
@@ -353,14 +353,14 @@ namespace ZalneZa.Repository.OldClient.Log
         /// </summary>
         internal bool FilterDefined
         {
-            // Both locks are taken in the order initLock, then this. Always use the same order so
+            // Both locks are taken in the order this, then initLock. Always use the same order so
             // that this cannot deadlock with other paths.
             get
             {
                 bool returnValue;
-                lock (initLock)
+                lock (this)
                 {
-                    lock (this)
+                    lock (initLock)
                     {
                         if (configChanged)
                         {
@@ -404,6 +404,10 @@ namespace ZalneZa.Repository.OldClient.Log
             // The worker drains whatever is still queued before it exits. The loop condition also
             // checks queue.Count.
             workerStopped = true;
+            if (worker != null && worker != Thread.CurrentThread)
+            {
+                worker.Join(2 * MaxWait);
+            }
             Flush();
         }
         #endregion
@@ -461,7 +465,8 @@ namespace ZalneZa.Repository.OldClient.Log
                     try
                     {
                         IRepositoryConfiguration config = null;
-                        switch (logRouterType)
+                        LogRouterType routerType = runningAsClient ? logRouterType : logRouterServiceType;
+                        switch (routerType)
                         {
                             case LogRouterType.User:
                                 config = LogConfiguration.UserConfiguration;
@@ -471,11 +476,11 @@ namespace ZalneZa.Repository.OldClient.Log
                                 config = LogConfiguration.MachineConfiguration;
                                 break;
                         }
-                        // This throws when logRouterType is Unknown, because config is then null.
+                        // This throws when the router type is Unknown, because config is then null.
                         // The catch below swallows it.
                         config.Refresh();
 
-                        switch (logRouterType)
+                        switch (routerType)
                         {
                             case LogRouterType.User:
                             case LogRouterType.Machine:
@@ -743,6 +748,17 @@ namespace ZalneZa.Repository.OldClient.Log
                 if (configChanged)
                 {
                     ReInitializeConfiguration();
+                }
+            }
+
+            // flush the text pool before the worker exits
+            if (textSinkUsed)
+            {
+                textSinkUsed = false;
+                TextPoolSink textPool = GetSink(LogType.TextFilePool) as TextPoolSink;
+                if (textPool != null)
+                {
+                    textSinkUsed = !textPool.Flush();
                 }
             }
 
