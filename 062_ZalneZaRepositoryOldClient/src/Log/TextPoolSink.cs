@@ -294,8 +294,18 @@ namespace ZalneZa.Repository.OldClient.Log
                                 // a later call and gives up after a single try.
                                 if (!force)
                                 {
-                                    m_TextCache[m_TextCacheSize] = text;
-                                    m_TextCacheSize++;
+                                    lock (m_TextLock)
+                                    {
+                                        if (m_TextCacheSize < Const_MaxTextCacheSize)
+                                        {
+                                            m_TextCache[m_TextCacheSize] = text;
+                                            m_TextCacheSize++;
+                                        }
+                                        else
+                                        {
+                                            m_TextCache[m_TextCacheSize - 1] += text;
+                                        }
+                                    }
                                     tryFinished = true;
                                 }
                                 else
@@ -415,7 +425,7 @@ namespace ZalneZa.Repository.OldClient.Log
         }
 
         /// <summary>
-        /// Each FileName_N.txt raises the count to at least N + 1, and the current file adds one.
+        /// Each FileName_N.txt raises the count to at least N + 1, and the current file raises it to at least 1.
         /// Names with a non-numeric suffix are ignored. For example, with FileName.txt listed
         /// first, then FileName_1.txt and FileName_2.txt, the result is 3.
         /// </summary>
@@ -432,7 +442,10 @@ namespace ZalneZa.Repository.OldClient.Log
 
                 if (strFileName == m_refTextFileSinkConfig.FileName)
                 {
-                    count++;
+                    if (count < 1)
+                    {
+                        count = 1;
+                    }
                     continue;
                 }
                 else if (strFileName.StartsWith(m_refTextFileSinkConfig.FileName + "_"))
