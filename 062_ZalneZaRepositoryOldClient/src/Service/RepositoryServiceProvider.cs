@@ -42,6 +42,7 @@ namespace ZalneZa.Repository.OldClient.Service
 		private RepositoryAccessFactory _factory;
 		private IRepositoryConfiguration _currentConfiguration;
 		private ConcurrentDictionary<ObjectId, Repository> _repositories;
+		private readonly object _activationLock = new object();
 		#endregion
 
 		#region Constructor
@@ -107,7 +108,7 @@ namespace ZalneZa.Repository.OldClient.Service
 
 		public RepositoryConnectionResult ConnectRepository(RepositoryConnectionDescriptor descriptor)
 		{
-			var registration = Configuration.RepositoryRegistrations.First(item => item.Id == descriptor.RegistrationId);
+			var registration = Configuration.RepositoryRegistrations.FirstOrDefault(item => item.Id == descriptor.RegistrationId);
 			if (registration == null)
 				throw new RepositoryRegistrationNotFound(GetType(), descriptor.RegistrationId);
 
@@ -134,31 +135,34 @@ namespace ZalneZa.Repository.OldClient.Service
 		internal Repository GetOrActivateRepository(RepositoryConnectionDescriptor descriptor)
 		{
 			Repository repository;
-			// A cached repository whose initializer is destroyed is treated as absent and replaced
-			// by a fresh connection.
-			if ((!_repositories.TryGetValue(descriptor.RegistrationId, out repository))
-				|| repository.RepositoryInitializer.IsDestroyed)
+			lock (_activationLock)
 			{
-				// Close possible disconnected repository
-				if (repository != null)
-					repository.TryClose(true);
+				// A cached repository whose initializer is destroyed is treated as absent and replaced
+				// by a fresh connection.
+				if ((!_repositories.TryGetValue(descriptor.RegistrationId, out repository))
+					|| repository.RepositoryInitializer.IsDestroyed)
+				{
+					// Close possible disconnected repository
+					if (repository != null)
+						repository.TryClose(true);
 
-				var result = _factory.ConnectRepository(descriptor);
+					var result = _factory.ConnectRepository(descriptor);
 
-				repository = new Repository(result);
-				// Indexer assignment overwrites any stale entry for the same registration id.
-				_repositories[descriptor.RegistrationId] = repository;
-			}
-			else
-			{
-				var initializer = repository.RepositoryInitializer;
-				if (initializer == null)
-					throw new RepositoryException(GetType(), 2200, "Error creating connection to repository '{0}'", descriptor.RegistrationId);
+					repository = new Repository(result);
+					// Indexer assignment overwrites any stale entry for the same registration id.
+					_repositories[descriptor.RegistrationId] = repository;
+				}
+				else
+				{
+					var initializer = repository.RepositoryInitializer;
+					if (initializer == null)
+						throw new RepositoryException(GetType(), 2200, "Error creating connection to repository '{0}'", descriptor.RegistrationId);
 
-				// A reused connection must match the descriptor before its connection count is
-				// raised.
-				initializer.Validate(descriptor);
-				repository.IncreaseConnectionsCount();
+					// A reused connection must match the descriptor before its connection count is
+					// raised.
+					initializer.Validate(descriptor);
+					repository.IncreaseConnectionsCount();
+				}
 			}
 
 			return repository;
