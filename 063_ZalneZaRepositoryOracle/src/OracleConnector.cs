@@ -574,7 +574,7 @@ namespace ZalneZa.Repository.Oracle
             // The cutoff is computed in UTC. For example, a lifetime of 30 days at 2:00 UTC
             // deletes every entry older than 2:00 UTC thirty days earlier.
             var dropBoundTime = DateTime.UtcNow - lifetime;
-            string sql = string.Format("delete from sAudit where Time < '{0}'", dropBoundTime.ToString("yyyy-MM-dd HH:mm:ss"));
+            string sql = string.Format("delete from sAudit where Time < to_date('{0}','yyyy-mm-dd hh24:mi:ss')", dropBoundTime.ToString("yyyy-MM-dd HH:mm:ss"));
             RetrieveNoValue(CurrentTransaction, sql);
         }
 
