@@ -105,9 +105,7 @@ namespace ZalneZa.Repository.Oracle
         /// <returns></returns>
         public int Update(DataSet data, string tableName)
         {
-            bool wasUniqueConstraintExThrown;
-
-            return this.Update(data, tableName, out wasUniqueConstraintExThrown);
+            return this.m_Adapter.Update(data, tableName);
         }
 
         /// <summary>
