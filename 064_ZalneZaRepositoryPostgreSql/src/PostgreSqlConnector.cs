@@ -942,8 +942,9 @@ namespace ZalneZa.Repository.PostgreSql
             {
                 Log.Error(ex);
                 transaction.RollbackTransaction();
+                throw;
             }
-
+            finally
             {
                 // We always destroy the bulk container in any case:
                 // Even if it does not fail, the destroy method exists
