@@ -172,8 +172,8 @@ namespace ZalneZa.Repository.RegistrationService
         #endregion
 
         /// <summary>
-        /// A load failure is only logged; entries read before the failure are kept and the service
-        /// starts with them.
+        /// A load failure is logged, the file is released and the error is passed on, so the service
+        /// does not start with a partial set.
         /// </summary>
         private void Load()
         {
@@ -197,6 +197,8 @@ namespace ZalneZa.Repository.RegistrationService
             catch (Exception ex)
             {
                 Log.Error("Cannot load registrations file because: {0}", ex.Message);
+                Dispose();
+                throw;
             }
         }
 
