@@ -325,8 +325,7 @@ namespace ZalneZa.Repository.RegistrationService
                         if (loader.SelectElement("User"))
                         {
                             // Decryption runs inside Load's try block. If the stored value is
-                            // corrupt, the error is only logged and the later settings keep their
-                            // defaults.
+                            // corrupt, the error is logged and rethrown.
                             loader.ReadAttribute<String>("ID", value => AdminUser = DWCryptography.Decrypt(value));
                             loader.ReadAttribute<String>("Password", value => AdminPassword = DWCryptography.Decrypt(value));
                             loader.UnselectElement();
@@ -338,6 +337,8 @@ namespace ZalneZa.Repository.RegistrationService
             catch (Exception ex)
             {
                 Log.Error("Cannot load configuration because: {0}", ex.Message);
+                Dispose();
+                throw;
             }
         }
 
