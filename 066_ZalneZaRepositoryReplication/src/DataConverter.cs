@@ -201,6 +201,10 @@ namespace ZalneZa.Repository.Replication
                 return sourceGuid.ToUpper();
             }
             // sonst Umformatierung des Spaltenwertes über Guid
+            if (m_ConvDir == ConversionDirection.SQLToOracle)
+            {
+                return (new System.Guid(sourceGuid)).ToString().ToUpper();
+            }
             return (new System.Guid(sourceGuid)).ToString();
         }
 
