@@ -265,6 +265,7 @@ namespace ZalneZa.Repository.Replication
                 // GetBuffer returns the underlying array, which may be larger than the data, so
                 // only Length bytes are copied.
                 _fileStream.Write(_memoryStream.GetBuffer(), 0, (int)_memoryStream.Length);
+                _fileStream.Position = _memoryStream.Position;
 
                 // _stream is swapped only after the data has been copied, so a failure while
                 // writing the file leaves the memory stream in use.
