@@ -399,7 +399,7 @@ namespace ZalneZa.Repository.Replication
                             {
                                 foreach (DataRow row in dst.Tables[0].Rows)
                                 {
-                                    string parentid = row[refinfo.RefFieldName].ToString().ToUpper();
+                                    string parentid = row[refinfo.FieldName].ToString().ToUpper();
                                     if (!m_ParentOID.Contains(parentid))
                                     {
                                         m_ParentOID.Add(parentid);
@@ -832,7 +832,7 @@ namespace ZalneZa.Repository.Replication
                         {
 
                             //Parent OIDs sammeln
-                            ObjectRefInfo[] refinfos = GetObjectRefInfo(ObjectInfoType.Source, m_ObjectType, ReferenceType.Parent);
+                            ObjectRefInfo[] refinfos = GetObjectRefInfo(ObjectInfoType.Source, objectname, ReferenceType.Parent);
                             foreach (ObjectRefInfo refinfo in refinfos)
                             {
                                 foreach (DataRow row in ds.Tables[0].Rows)
@@ -1213,7 +1213,7 @@ namespace ZalneZa.Repository.Replication
                             if (objectname == (string)m_ParentType.GetByIndex(i))
                             {
                                 string key = (string)m_ParentType.GetKey(i);
-                                if (!m_SourceTransfer.ContainsValue(key))
+                                if (!m_SourceTransfer.ContainsKey(key))
                                 {
                                     m_SourceTransfer.Add(key, objectid);
                                 }
@@ -1526,7 +1526,7 @@ namespace ZalneZa.Repository.Replication
                             if (columnName.Equals(FIELD_STAMPACTOR, StringComparison.InvariantCultureIgnoreCase))
                             {
                                 string key = value.ToString().ToUpper();
-                                if (value is Guid)
+                                if (value is Guid && m_mUserGuid.ContainsKey(key))
                                 {
                                     value = new Guid((string)m_mUserGuid[key]);
                                 }
@@ -1665,7 +1665,7 @@ namespace ZalneZa.Repository.Replication
                                 }
                                 else
                                 {
-                                    string idKey = GenerateTransferIdKey(masterTable, sourceId);
+                                    string idKey = GenerateTransferIdKey(masterTable ?? destTableName, sourceId);
                                     targetId = m_IDTransfer.ContainsKey(idKey) ? (long)m_IDTransfer[idKey] : sourceId;
                                 }
                             }
