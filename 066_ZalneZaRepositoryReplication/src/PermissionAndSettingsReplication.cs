@@ -549,6 +549,7 @@ namespace ZalneZa.Repository.Replication
                 tempRow = commitTable.Rows.Add(r.ItemArray);
                 if (deleted)
                 {
+                    tempRow.AcceptChanges();
                     tempRow.Delete();
                     commitAdapter.Update(WorkingSet, tablename);
                     r.Delete();
