@@ -139,6 +139,13 @@ namespace ZalneZa.Repository.Replication
                 {
                     m_SourceConnect.RollbackTransaction();
                 }
+            }
+            catch // Fehler sind hier nicht zu gebrauchen, das ursprüngliche Problem aufdecken
+            {
+
+            }
+            try
+            {
                 if (m_TargetConnect != null)
                 {
                     m_TargetConnect.RollbackTransaction();
