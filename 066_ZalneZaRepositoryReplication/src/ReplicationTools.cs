@@ -307,9 +307,6 @@ namespace ZalneZa.Repository.Replication
                                 col.AutoIncrement = false;
                                 col.ReadOnly = false;
                             }
-                            // This disposes every column that is still in the table, not only the
-                            // ones it unlocked.
-                            col.Dispose();
                         }
                     }
                 }
