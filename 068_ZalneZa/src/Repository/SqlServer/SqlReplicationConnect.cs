@@ -201,9 +201,9 @@ namespace ZalneZa.Repository.SqlServer
         /// <returns>True if operation is a success.</returns>
         public bool GetPastRowId(ref long id)
         {
-            // SCOPE_IDENTITY is scoped to this batch, which is a different scope from the earlier
-            // insert, so NULL is a normal outcome and is reported as false.
-            using (DatabaseCommand command = CreateCommand("select SCOPE_IDENTITY()", CommandType.Text))
+            // @@IDENTITY is scoped to the session, so it sees the earlier insert made in another
+            // batch; NULL means no identity was generated and is reported as false.
+            using (DatabaseCommand command = CreateCommand("select @@IDENTITY", CommandType.Text))
             {
                 var value = command.ExecuteScalar();
                 if (value is DBNull)
