@@ -614,7 +614,7 @@ namespace ZalneZa.Repository.SqlServer
         {
             var storedProcedureCommand = CreateStoredProcedureCommand("sfGetStringValueEx");
 
-            var returnValParameter = new SqlParameter("RetVal", SqlDbType.NVarChar) {Direction = ParameterDirection.ReturnValue};
+            var returnValParameter = new SqlParameter("RetVal", SqlDbType.NVarChar, -1) {Direction = ParameterDirection.ReturnValue};
             storedProcedureCommand.AddParameter(returnValParameter);
 
             storedProcedureCommand.AddParameter(new SqlParameter("@sSharedStringID", SqlDbType.Char, 36)
@@ -1771,7 +1771,7 @@ namespace ZalneZa.Repository.SqlServer
             var str = storProcName.Substring(2, storProcName.Length - 4);
             // A retry is allowed only when all four conditions hold. Any other error goes to the
             // exception factory.
-            if (createUniqueName && ex.Number == 2627 && _listUniques.ContainsKey(str) && _countRecursionsCallVoidSp < 100)
+            if (!createUniqueName && ex.Number == 2627 && _listUniques.ContainsKey(str) && _countRecursionsCallVoidSp < 100)
             {
                 _countRecursionsCallVoidSp++;
                 return;
