@@ -603,26 +603,21 @@ namespace ZalneZa.Repository.WindowsSsoProvider
         // next byte is the count of sub-authorities (we're expecting 15 or less)
         // next 6 bytes form the IdentifierAuthority - typically 0 for
         // security principles from our own domains
-        if (bytes[6] != 0 || bytes[5] != 0)
+        if (bytes[2] != 0 || bytes[3] != 0)
         {
           sidString.Append("-");
-          sidString.AppendFormat("0x{0:2x}{1:2x}{2:2x}{3:2x}{4:2x}{5:2x}", (short)bytes[1], (short)bytes[2], (short)bytes[3], (short)bytes[4], (short)bytes[5], (short)bytes[6]);
+          sidString.AppendFormat("0x{0:x2}{1:x2}{2:x2}{3:x2}{4:x2}{5:x2}", bytes[2], bytes[3], bytes[4], bytes[5], bytes[6], bytes[7]);
         }
         else
         {
           sidString.Append("-");
-          // The four bytes are combined little-endian.
-          Int64 shiftAmount = bytes[1] + (bytes[2] << 8) + (bytes[3] << 16) + (bytes[4] << 24);
-          if (shiftAmount == 2)
-          {
-            shiftAmount = 5;
-          }
-
+          // The low four authority bytes are combined big-endian.
+          Int64 shiftAmount = ((Int64)bytes[4] << 24) + (bytes[5] << 16) + (bytes[6] << 8) + bytes[7];
           sidString.Append(shiftAmount.ToString());
         }
 
-        // Save SID security authority type
-        UInt32 securityAuthority = Convert.ToUInt32(bytes[7]);
+        // Save SID sub-authority count
+        UInt32 securityAuthority = Convert.ToUInt32(bytes[1]);
         for (var i = 0; i < securityAuthority; i++)
         {
           // Find position of subauthority and add block.
@@ -691,8 +686,13 @@ namespace ZalneZa.Repository.WindowsSsoProvider
 
         var first = path.IndexOf(DomainSeparator);
         var last = path.LastIndexOf(DomainSeparator);
-        // Returns the text between the first and last separators, so DOM\PC1\bob gives PC1. The
-        // path needs at least two separators, or Substring throws.
+        // Returns the text between the first and last separators, so DOM\PC1\bob gives PC1. With a
+        // single separator the text before it is returned, so PC1\bob gives PC1.
+        if (first == last)
+        {
+          return path.Substring(0, first);
+        }
+
         return path.Substring(first + 1, last - first - 1); 
       }
 
