@@ -490,7 +490,7 @@ namespace ZalneZa.Service.Common
 		{
 			ArgumentValidator.IsGreaterThan("connectionTimeout", connectionTimeout, 0);
 			ArgumentValidator.IsGreaterThan("longOperationTimeout", longOperationTimeout, 0);
-			ArgumentValidator.IsGreaterThan("connectionTimeout", connectionTimeout, longOperationTimeout);
+			ArgumentValidator.IsGreaterThanOrEqual("longOperationTimeout", longOperationTimeout, connectionTimeout);
 			ConnectionTimeout = connectionTimeout;
 			LongOperationTimeout = longOperationTimeout;
 		}
