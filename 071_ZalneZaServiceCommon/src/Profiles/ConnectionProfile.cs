@@ -241,7 +241,7 @@ namespace ZalneZa.Service.Common.Profiles
 		{
 			// Hash and equality both depend only on Name, so the hash must not change while a
 			// profile sits in a hashed collection. A null Name throws here.
-			return Name.GetHashCode();
+			return StringComparer.CurrentCultureIgnoreCase.GetHashCode(Name);
 		}
 
 		/// <summary>
