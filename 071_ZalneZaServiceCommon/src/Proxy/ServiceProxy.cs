@@ -182,6 +182,8 @@ namespace ZalneZa.Service.Common.Proxy {
                                     var result = default(T);
                                     if (DoExecuteMethod(proxy => result = method(proxy), p.Value)) {
                                         callback?.ProcessResult(p.Key, result);
+                                    } else {
+                                        callback?.CallFailure(p.Key);
                                     }
                                 } catch (Exception) {
                                     callback?.CallFailure(p.Key);
@@ -209,7 +211,9 @@ namespace ZalneZa.Service.Common.Proxy {
             // Party ids are the upper-cased urls, so partyId must be given in that form. The call
             // is made once, with no failover.
             if (Proxies.TryGetValue(partyId, out proxies)) {
-                DoExecuteMethod(method, proxies);
+                if (!DoExecuteMethod(method, proxies)) {
+                    throw new ServiceProxyException(GetType(), "Call to party '{0}' failed.", partyId);
+                }
             } 
             else {
                 throw new ServiceProxyException(GetType(), "Unknown party: '{0}'", partyId);
