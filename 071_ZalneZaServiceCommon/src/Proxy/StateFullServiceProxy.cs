@@ -276,13 +276,14 @@ namespace ZalneZa.Service.Common.Proxy
 		/// </summary>
 		protected override void OnProxyClosed()
 		{
-			// Dispose the keep-alive timer.
+			// Stop the keep-alive timer; it is kept so that a reopened proxy can enable it again.
 			if (_keepAlive != null)
 			{
-				// The timer is stopped before it is disposed, so no further Elapsed events probe a
-				// closed proxy.
-				_keepAlive.Stop();
-				_keepAlive.Dispose();
+				// The timer is stopped, so no further Elapsed events probe a closed proxy.
+				lock (_syncRoot)
+				{
+					_keepAlive.Stop();
+				}
 			}
 
 			base.OnProxyClosed();
