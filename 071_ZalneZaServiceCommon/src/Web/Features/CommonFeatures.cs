@@ -146,9 +146,12 @@ namespace ZalneZa.Service.Common.Web.Features
 																				   : FeatureStatusType.Unavailable;
 												status = new FeatureStatus(statusType);
 											}
-											// Only the first package whose name matches the prefix
-											// is examined, whatever its state.
-											break;
+											// Packages whose names match the prefix are examined
+											// until one is found in the installed state.
+											if (status != null && status.Type == FeatureStatusType.Available)
+											{
+												break;
+											}
 										}
 									}
 								}
