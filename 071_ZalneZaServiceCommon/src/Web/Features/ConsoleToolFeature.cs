@@ -61,13 +61,14 @@ namespace ZalneZa.Service.Common.Web.Features
 						try
 						{
 							var toolOutputLines = new List<string>();
-							// Output is read only after the process exits; output large enough to
-							// fill the pipe buffer would block the tool before it exits.
-							process.WaitForExit();
+							// Output is read before waiting for the process to exit, and error output is
+							// drained asynchronously, so a full pipe buffer cannot block the tool.
+							process.BeginErrorReadLine();
 							while (!process.StandardOutput.EndOfStream)
 							{
 								toolOutputLines.Add(process.StandardOutput.ReadLine());
 							}
+							process.WaitForExit();
 							status = GetStatus(toolOutputLines);
 						}
 						catch (Exception exception)
@@ -168,8 +169,8 @@ namespace ZalneZa.Service.Common.Web.Features
 					if (Version.TryParse(version, out serverVersion))
 					{
 						// Version(4,0,30319) is not equal to Version(4,0), because the comparison
-						// includes build and revision.
-						if (serverVersion == AspNetRequiredVersion)
+						// includes build and revision, so only major and minor are compared.
+						if (serverVersion.Major == AspNetRequiredVersion.Major && serverVersion.Minor == AspNetRequiredVersion.Minor)
 						{
 							if (status == null) { status = new FeatureStatus(FeatureStatusType.Available); }
 							status.AddExtendedInfo(moduleName, string.Empty);
