@@ -1739,7 +1739,7 @@ namespace Dorveren.CompanyOn
                     // Everything except the one content type passed in is removed, so the list
                     // offers a single content type. The default Item type added at list creation
                     // is removed here too.
-                    if (!contenttype.Equals(workspaceContentType))
+                    if (!contenttype.Id.IsChildOf(workspaceContentType.Id))
                     {
                         listSpContentTypes.Add(contenttype);
                     }

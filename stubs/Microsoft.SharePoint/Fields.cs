@@ -409,6 +409,12 @@ namespace Microsoft.SharePoint
             return obj is SPContentTypeId && string.Equals(id, ((SPContentTypeId)obj).id, StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>True for the id itself and for every id derived from it.</summary>
+        public bool IsChildOf(SPContentTypeId id)
+        {
+            return this.id.StartsWith(id.id, StringComparison.OrdinalIgnoreCase);
+        }
+
         public override int GetHashCode()
         {
             return id.ToUpperInvariant().GetHashCode();
