@@ -54,17 +54,18 @@ namespace Dorveren.CompanyOn
         //Override the ItemAdding method
         public override void ItemAdding(SPItemEventProperties properties)
         {
+            bool isSiteAdmin = IsCurrentUserSiteAdmin(properties);
             // && binds tighter than ||, so each clause pairs "not a site admin" with one guarded
             // list. A non-admin editing any other list skips this branch and goes on to validation
             // like an admin would.
-            if (!properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationDeploymentListName) ||
-                 !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.DorverenApplicationGenericViews) ||
-                 !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationHelpLibraryMapping) ||
-                 !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationLanguageFallbackViewName) ||
-                 !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationLogicalIdFallbackListName) ||
-                 !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationVersionCompatibiltyViewName) ||
-                 !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationViewsListName) ||
-                 !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationsListName))
+            if (!isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationDeploymentListName) ||
+                 !isSiteAdmin && properties.ListTitle.Equals(Constants.DorverenApplicationGenericViews) ||
+                 !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationHelpLibraryMapping) ||
+                 !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationLanguageFallbackViewName) ||
+                 !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationLogicalIdFallbackListName) ||
+                 !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationVersionCompatibiltyViewName) ||
+                 !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationViewsListName) ||
+                 !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationsListName))
             {
                 string errorMessage = Utilities.GetLocalizedString(NOT_AUTHORIZED_ADD_ERROR, Constants.CompanyOnResourceFile);
                 properties.Cancel = true;
@@ -111,7 +112,7 @@ namespace Dorveren.CompanyOn
         private void ValidateApplicationHelpLibraryMapping(SPItemEventProperties properties)
         {
             Logger.TraceToDeveloper("Validatating " + properties.ListTitle, 0, TraceSeverity.Medium, Constants.DorverenCompanyOnLoggingAreaCategory);
-            SPWeb web = properties.OpenWeb();
+            using (SPWeb web = properties.OpenWeb())
             if (web != null)
             {
                 SPListCollection listCollection = web.Lists;
@@ -166,7 +167,7 @@ namespace Dorveren.CompanyOn
         private void ValidateApplicationGenericViews(SPItemEventProperties properties)
         {
             Logger.TraceToDeveloper("Validatating " + properties.ListTitle, 0, TraceSeverity.Medium, Constants.DorverenCompanyOnLoggingAreaCategory);
-            SPWeb web = properties.OpenWeb();
+            using (SPWeb web = properties.OpenWeb())
             if (web != null)
             {
                 SPListCollection listCollection = web.Lists;
@@ -182,7 +183,7 @@ namespace Dorveren.CompanyOn
 
                     // The key is the combination of prefix, version and view id. An item differing
                     // in any one of them is not a duplicate.
-                    query.Query = "<Where><And><And><Eq>>" +
+                    query.Query = "<Where><And><And><Eq>" +
                                       "<FieldRef Name='LogicalID_x0020_Prefix'/>" +
                                       "<Value Type='Text'>" + System.Security.SecurityElement.Escape(logicalIdPrefix) + "</Value>" +
                                       "</Eq><Eq>" +
@@ -229,7 +230,7 @@ namespace Dorveren.CompanyOn
             // through the lookup is never compared against the applications list.
             if (string.IsNullOrEmpty(siteLookup))
             {
-                SPWeb web = properties.OpenWeb();
+                using (SPWeb web = properties.OpenWeb())
                 if (web != null)
                 {
                     SPListCollection listCollection = web.Lists;
@@ -412,14 +413,15 @@ namespace Dorveren.CompanyOn
         //Override the ItemUpdating method
         public override void ItemUpdating(SPItemEventProperties properties)
         {
-            if (!properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationDeploymentListName) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.DorverenApplicationGenericViews) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationHelpLibraryMapping) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationLanguageFallbackViewName) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationLogicalIdFallbackListName) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationVersionCompatibiltyViewName) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationViewsListName) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationsListName))
+            bool isSiteAdmin = IsCurrentUserSiteAdmin(properties);
+            if (!isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationDeploymentListName) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.DorverenApplicationGenericViews) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationHelpLibraryMapping) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationLanguageFallbackViewName) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationLogicalIdFallbackListName) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationVersionCompatibiltyViewName) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationViewsListName) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationsListName))
             {
                 string errorMessage = Utilities.GetLocalizedString(NOT_AUTHORIZED_UPDATE_ERROR, Constants.CompanyOnResourceFile);
                 properties.Cancel = true;
@@ -457,14 +459,15 @@ namespace Dorveren.CompanyOn
         //Override the ItemDeleting method
         public override void ItemDeleting(SPItemEventProperties properties)
         {
-            if (!properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationDeploymentListName) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.DorverenApplicationGenericViews) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationHelpLibraryMapping) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationLanguageFallbackViewName) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationLogicalIdFallbackListName) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationVersionCompatibiltyViewName) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationViewsListName) ||
-                !properties.OpenWeb().CurrentUser.IsSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationsListName))
+            bool isSiteAdmin = IsCurrentUserSiteAdmin(properties);
+            if (!isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationDeploymentListName) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.DorverenApplicationGenericViews) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationHelpLibraryMapping) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationLanguageFallbackViewName) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationLogicalIdFallbackListName) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationVersionCompatibiltyViewName) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationViewsListName) ||
+                !isSiteAdmin && properties.ListTitle.Equals(Constants.ApplicationsListName))
             {
                 string errorMessage = Utilities.GetLocalizedString(NOT_AUTHORIZED_DELETE_ERROR, Constants.CompanyOnResourceFile);
                 properties.Cancel = true;
@@ -483,6 +486,14 @@ namespace Dorveren.CompanyOn
         #endregion
 
         #region Helper Methods
+
+        private static bool IsCurrentUserSiteAdmin(SPItemEventProperties properties)
+        {
+            using (SPWeb web = properties.OpenWeb())
+            {
+                return web.CurrentUser.IsSiteAdmin;
+            }
+        }
 
         /// <summary>
         /// Validate the logical id against the id
@@ -534,7 +545,7 @@ namespace Dorveren.CompanyOn
         private bool LogicalIdExistsInApplications(SPItemEventProperties properties, string logicalId)
         {
             bool idExists = false;
-            SPWeb web = properties.OpenWeb();
+            using (SPWeb web = properties.OpenWeb())
             if (web != null)
             {
                 SPListCollection listCollection = web.Lists;
@@ -600,13 +611,15 @@ namespace Dorveren.CompanyOn
         {
             bool result = true;
             Logger.TraceToDeveloper("Validating FallbackLogicalId for list  " + Constants.ApplicationLogicalIdFallbackListName + " and logicalid " + fallbackId, 0, TraceSeverity.Verbose, Constants.DorverenCompanyOnLoggingAreaCategory);
-            SPWeb web = properties.OpenWeb();
-            SPListItemCollection items = GetDeploymentItemsForLogicalId(web, fallbackId);
-            // False when no deployment carries the fallback id, which cancels the item.
-            if (items == null || items.Count == 0)
+            using (SPWeb web = properties.OpenWeb())
             {
-                Logger.TraceToDeveloper("Cannot find deployment item for logicalid " + fallbackId, 0, TraceSeverity.Verbose, Constants.DorverenCompanyOnLoggingAreaCategory);
-                result = false;
+                SPListItemCollection items = GetDeploymentItemsForLogicalId(web, fallbackId);
+                // False when no deployment carries the fallback id, which cancels the item.
+                if (items == null || items.Count == 0)
+                {
+                    Logger.TraceToDeveloper("Cannot find deployment item for logicalid " + fallbackId, 0, TraceSeverity.Verbose, Constants.DorverenCompanyOnLoggingAreaCategory);
+                    result = false;
+                }
             }
             return result;
         }
@@ -615,13 +628,15 @@ namespace Dorveren.CompanyOn
         {
             bool result = true;
             Logger.TraceToDeveloper("Validating incomingLogicalId for list  " + Constants.ApplicationLogicalIdFallbackListName + " and logicalid " + incomingLogicalId, 0, TraceSeverity.Verbose, Constants.DorverenCompanyOnLoggingAreaCategory);
-            SPWeb web = properties.OpenWeb();
-            SPListItemCollection items = GetDeploymentItemsForLogicalId(web, incomingLogicalId);
-            // False when a deployment already carries the incoming id, which cancels the item.
-            if (items != null && items.Count > 0)
+            using (SPWeb web = properties.OpenWeb())
             {
-                Logger.TraceToDeveloper("Cannot find deployment item for logicalid " + incomingLogicalId, 0, TraceSeverity.Verbose, Constants.DorverenCompanyOnLoggingAreaCategory);
-                result = false;
+                SPListItemCollection items = GetDeploymentItemsForLogicalId(web, incomingLogicalId);
+                // False when a deployment already carries the incoming id, which cancels the item.
+                if (items != null && items.Count > 0)
+                {
+                    Logger.TraceToDeveloper("Cannot find deployment item for logicalid " + incomingLogicalId, 0, TraceSeverity.Verbose, Constants.DorverenCompanyOnLoggingAreaCategory);
+                    result = false;
+                }
             }
             return result;
         }
