@@ -23,7 +23,7 @@ namespace Dorveren.CompanyOn
             // Manipulate the grading of the top navigation to set the visibility.
             // !!! Visual Designers - Leave this section alone unless you know
             // what you are doing!
-            if (!SPContext.Current.Web.CurrentUser.IsSiteAdmin)
+            if (SPContext.Current.Web.CurrentUser == null || !SPContext.Current.Web.CurrentUser.IsSiteAdmin)
             {
                 bool enable_Top_SP_Nav = Utilities.GetPropertyRecursiveForBooleanPropertyName(Constants.Dorveren_Workspace_Enable_Conditional_SPNav_Toggle);
                 if (!Utilities.IsCurrentUserSiteOwner())
