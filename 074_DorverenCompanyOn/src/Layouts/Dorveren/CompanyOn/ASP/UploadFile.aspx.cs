@@ -8,6 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
+using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint.WebControls;
 using Microsoft.SharePoint.WebPartPages;
 using Dorveren.CompanyOn.Core; 
@@ -51,6 +52,12 @@ namespace Dorveren.CompanyOn.Layouts.Dorveren.CompanyOn.ASP
                     {
                         SPList graphicsLibrary = web.Lists["Dorveren Graphics Library"];
                         SPFolder rootFolder = graphicsLibrary.RootFolder;
+
+                        //Check the form digest of the request before changing anything.
+                        if (!SPUtility.ValidateFormDigest())
+                        {
+                            throw new SPException("The security validation for this page is invalid.");
+                        }
 
                         //Allow unsafe updates that our code can save.
                         web.AllowUnsafeUpdates = true;
