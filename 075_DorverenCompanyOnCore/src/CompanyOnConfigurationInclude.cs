@@ -39,14 +39,15 @@ namespace Dorveren.CompanyOn.Core
             }
             catch (Exception newexcep)
             {
-                // On failure only the trace is written; the page still renders whatever was
-                // appended before the exception.
+                // On failure only the trace is written; anything appended before the exception
+                // is discarded so no partial script block reaches the page.
                 Logger.TraceToDeveloper(newexcep, "Exception while adding CompanyOn Meta Tag Include.", 0, TraceSeverity.High,
                     Constants.DorverenCompanyOnLoggingAreaCategory);
+                resultantConfigMeta.Length = 0;
             }
 
 
-            // Written even after an exception, so the output can be a partial script block or
+            // Written even after an exception, so the output can be a complete script block or
             // empty, never a thrown error.
             output.Write(resultantConfigMeta.ToString());
         }
