@@ -22,6 +22,10 @@ namespace Dorveren.CompanyOn.Core
     [DefaultProperty("Text")]
     public class CompanyOnMetaTagInclude : WebControl
     {
+        protected override void Render(HtmlTextWriter writer)
+        {
+            RenderContents(writer);
+        }
 
         protected override void RenderContents(HtmlTextWriter output)
         {
