@@ -374,9 +374,12 @@ namespace Dorveren.CompanyOn.Core
                 var listItems = fallBackList.GetItems();
                 foreach (SPListItem item in listItems)
                 {
-                    string logicalId = item["Logical_x0020_ID"].ToString();
-                    string fallbackLogicalID = item["FallbackLogicalID"].ToString();
-                    fallbackInfo.Add(logicalId, fallbackLogicalID);
+                    string logicalId = Convert.ToString(item["Logical_x0020_ID"]);
+                    string fallbackLogicalID = Convert.ToString(item["FallbackLogicalID"]);
+                    if (!string.IsNullOrEmpty(logicalId) && !fallbackInfo.ContainsKey(logicalId))
+                    {
+                        fallbackInfo.Add(logicalId, fallbackLogicalID);
+                    }
                 }
             }
 
