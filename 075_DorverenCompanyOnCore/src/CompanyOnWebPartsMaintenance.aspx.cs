@@ -156,7 +156,7 @@ namespace Dorveren.CompanyOn.Core
             try
             {
                 string persScope = Request.QueryString["scope"];
-                if ((PersonalizationScope)Enum.Parse(typeof(PersonalizationScope), persScope) == PersonalizationScope.Shared)
+                if ((PersonalizationScope)Enum.Parse(typeof(PersonalizationScope), persScope, true) == PersonalizationScope.Shared)
                 {
                     using (SPSite oSiteCollection = new SPSite(SPContext.Current.Site.Url))
                     {
@@ -224,6 +224,7 @@ namespace Dorveren.CompanyOn.Core
 
                         // Clone a limited webpart manager (this can be used to get the webparts, zone ids, worth instantiating rather than reusing)
                         using (SPLimitedWebPartManager limitedManager = file.GetLimitedWebPartManager(GetPersonalizationScope()))
+                        using (SPWeb managerWeb = limitedManager.Web)
                         {
                             currentSolutionPageName = limitedManager.Web.Title;
                             return currentSolutionPageName;
@@ -259,6 +260,7 @@ namespace Dorveren.CompanyOn.Core
 
                         // Clone a limited webpart manager (this can be used to get the webparts, zone ids, worth instantiating rather than reusing)
                         using (SPLimitedWebPartManager limitedManager = file.GetLimitedWebPartManager(GetPersonalizationScope()))
+                        using (SPWeb managerWeb = limitedManager.Web)
                         {
                             //Remove all web parts first for selected zone
                             try
@@ -407,6 +409,7 @@ namespace Dorveren.CompanyOn.Core
                             {
                                 // Clone a limited webpart manager (this can be used to get the webparts, zone ids, worth instantiating rather than reusing)
                                 using (SPLimitedWebPartManager limitedManager = file.GetLimitedWebPartManager(GetPersonalizationScope()))
+                                using (SPWeb managerWeb = limitedManager.Web)
                                 {
                                     foreach (SPListItem listItem in oWebPartLibrary.GetItems())
                                     {
@@ -482,6 +485,7 @@ namespace Dorveren.CompanyOn.Core
 
                         // Clone a limited webpart manager (this can be used to get the webparts, zone ids, worth instantiating rather than reusing)
                         using (SPLimitedWebPartManager limitedManager = file.GetLimitedWebPartManager(GetPersonalizationScope()))
+                        using (SPWeb managerWeb = limitedManager.Web)
                         {
                             string imageUrl = string.Empty;
 
