@@ -104,10 +104,11 @@ namespace Dorveren.CompanyOn.Core
         /// <param name="id"> Entity Mapping ID</param>
         private void DisplayEntityTypeMap(string action, string id)
         {
-            // The message is placed inside a single-quoted JavaScript string without escaping
-            // quotes. The list page escapes the same message first.
+            // The message is placed inside a single-quoted JavaScript string, so backslashes and
+            // quotes are escaped. The list page escapes the same message first.
             string delMsg = Utilities.GetLocalizedString("$Resources:Shell_EntityTypeMap_ConfirmDelEntityTypeMap",
                                                                      Constants.CompanyOnResourceFile);
+            delMsg = delMsg.Replace("\\", "\\\\").Replace("'", "\\'");
 
             //Populate Drop downs
             List<ListItem> logIDPfx = SPOperations.GetLogIDPrefix();
@@ -310,8 +311,14 @@ namespace Dorveren.CompanyOn.Core
                     EntityTypeMap editEMap = new EntityTypeMap(sItemId, this.etMappingDesc.Value, this.etMappingLogIDPfx.SelectedItem.Text,
                                                                this.etMappingAppEType.Value, this.etMappingValue.SelectedItem.Text, 0);
                     // The dropdown value must be an integer lookup id, or int.Parse throws. The
-                    // "nothing chosen" item at index 0 would do the same, and nothing on this path
-                    // checks for it.
+                    // "nothing chosen" item at index 0 would do the same, so it is rejected first.
+                    if (this.etMappingValue.SelectedIndex == 0)
+                    {
+                        this.savingMessage.ForeColor = System.Drawing.Color.Red;
+                        this.savingMessage.Text = Utilities.GetLocalizedString("$Resources:Shell_EntityTypeMapping_MissingData",
+                                                                              Constants.CompanyOnResourceFile);
+                        break;
+                    }
                     editEMap.LookupID = int.Parse(this.etMappingValue.SelectedValue);
                     success = SPOperations.SaveUpdateEntityTypeMap("edit", editEMap);
                     if (success)
