@@ -63,7 +63,7 @@ namespace Dorveren.CompanyOn.Core
             try
             {
                 DeployedApps.Clear();
-                using (SPWeb web = SPContext.Current.Site.RootWeb)
+                SPWeb web = SPContext.Current.Site.RootWeb;
                 {
                     SPList operationsList = web.Lists.Cast<SPList>().FirstOrDefault(list => list.Title == Constants.ApplicationDeploymentListName);
 
