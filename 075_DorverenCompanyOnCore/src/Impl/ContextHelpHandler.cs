@@ -159,9 +159,9 @@ namespace Dorveren.CompanyOn.Core.Impl
 
                 if (!logicalIdPrefixExists)
                 {
-                    // This handles a url with no '&', where the parameter follows '?' directly, as
+                    // This handles a url where the parameter follows '?' directly, as
                     // in "page?logicalIdPrefix=AB" giving "AB".
-                    breakURlNameVal = url.Split('?');
+                    breakURlNameVal = url.Split('?', '&');
                     foreach (string nameValPair in breakURlNameVal)
                     {
                         if (Utilities.StringStartsWith(Utilities.StringToLower(nameValPair), Utilities.StringToLower(logicalIdParamName)))
