@@ -215,7 +215,7 @@ namespace Dorveren.CompanyOn.Core
                     SPList webPartGalleryList = SPContext.Current.Site.RootWeb.Lists["Web Part Gallery"];
                     int itemId = Convert.ToInt32(Request.Form["hdnWebpartId"]);
                     SPListItem itemToDelet = webPartGalleryList.GetItemById(itemId);
-                    if (itemToDelet.Title != txtTitle.Text) // in case if the file name is changed, delete the existing webpart
+                    if (itemToDelet.Title != txtTitle.Text && !string.IsNullOrEmpty(string.Join("", fileNameValue)) && !string.IsNullOrEmpty(txtDescription.Text) && !string.IsNullOrEmpty(txtUrlToShow.Text)) // in case if the file name is changed, delete the existing webpart
                     {
                         DeleteWebpartItem();
                     }
