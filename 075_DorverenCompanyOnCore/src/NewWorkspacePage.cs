@@ -68,6 +68,8 @@ namespace Dorveren.CompanyOn.Core
                                     throw new CompanyOnException("Target folder be null.", "$Resources:Shell_NewWorkspacePage_CannotFindTargetFolder", targetFolderName);
                                 }
 
+                                targetFolder = web.GetFolder(targetFolder.ServerRelativeUrl);
+
                                 string fileNameInput = this.GetFileName();
                                 if (string.IsNullOrEmpty(fileNameInput))
                                 {
@@ -303,7 +305,7 @@ namespace Dorveren.CompanyOn.Core
         {
             foreach (SPFile file in targetFolder.Files)
             {
-                if (file.Name.Equals(fileNameInput) && !this.OverwriteFile())
+                if (file.Name.Equals(fileNameInput, StringComparison.OrdinalIgnoreCase) && !this.OverwriteFile())
                 {
                     throw new CompanyOnException("File exists in the target folder " + targetFolder.Name, "$Resources:Shell_NewWorkspacePage_PageExists", fileNameInput, targetFolder.Name);
                 }
