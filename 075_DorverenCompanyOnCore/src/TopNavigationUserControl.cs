@@ -264,9 +264,12 @@ namespace Dorveren.CompanyOn.Core
             bool currentAppIsSharepointApp = true;
             string curWebId = SPContext.Current.Web.ID.ToString();
             ApplicationInfo appInfo = null;
-            // Web IDs are stored with braces, e.g. "{" + id + "}"; when the current web is missing
-            // from the map, it is treated as a SharePoint app.
-            appInfoMap.TryGetValue("{" + curWebId + "}", out appInfo);
+            // Web IDs are stored with braces, e.g. "{" + id + "}", in either case; when the current
+            // web is missing from the map, it is treated as a SharePoint app.
+            if (!appInfoMap.TryGetValue("{" + curWebId + "}", out appInfo))
+            {
+                appInfoMap.TryGetValue("{" + curWebId.ToUpper() + "}", out appInfo);
+            }
             if (appInfo != null)
             {
                 currentAppIsSharepointApp = appInfo.IsSharepointApp;
@@ -461,15 +464,15 @@ namespace Dorveren.CompanyOn.Core
                         string webIconUrl = web.SiteLogoUrl;
                         string siteTitle = web.Name;
 
-                        // Entries are keyed by the web's Name, so a second navigation node that
+                        // Entries are keyed by the web's ID, so a second navigation node that
                         // resolves to the same web is skipped; this is also why the root site is
                         // not added twice when "/" is already in the navigation settings.
-                        if (!navNodeMap.ContainsKey(siteTitle))
+                        if (!navNodeMap.ContainsKey(web.ID.ToString()))
                         {
-                            // The current site is matched by web Name ignoring case, but
-                            // CurrentSiteName is set to the node title, because RenderContents
-                            // selects a node by comparing its Title against this value.
-                            if (siteTitle.Equals(currentSiteName, StringComparison.CurrentCultureIgnoreCase))
+                            // The current site is matched by web ID, but CurrentSiteName is set
+                            // to the node title, because RenderContents selects a node by
+                            // comparing its Title against this value.
+                            if (web.ID.Equals(SPContext.Current.Web.ID))
                             {
                                 navInfo.CurrentSiteName = nodeTitle;
                             }
@@ -525,7 +528,7 @@ namespace Dorveren.CompanyOn.Core
                                 navInfo.NavInfos.Add(navNodeInfo);
                             }
 
-                            navNodeMap.Add(siteTitle, navNodeInfo);
+                            navNodeMap.Add(web.ID.ToString(), navNodeInfo);
                         }
                     }
                 }
@@ -592,8 +595,17 @@ namespace Dorveren.CompanyOn.Core
                     SPList userInformationList = SPContext.Current.Site.RootWeb.SiteUserInfoList;
                     // Set before reading the user information list, whose access may otherwise
                     // fail on a GET request.
+                    bool allowUnsafeUpdates = SPContext.Current.Site.RootWeb.AllowUnsafeUpdates;
                     SPContext.Current.Site.RootWeb.AllowUnsafeUpdates = true;
-                    SPListItem item = userInformationList.GetItemById(SPContext.Current.Web.CurrentUser.ID);
+                    SPListItem item;
+                    try
+                    {
+                        item = userInformationList.GetItemById(SPContext.Current.Web.CurrentUser.ID);
+                    }
+                    finally
+                    {
+                        SPContext.Current.Site.RootWeb.AllowUnsafeUpdates = allowUnsafeUpdates;
+                    }
                     string userIsInformed = null;
                     // The field is checked first because the user information list may not have
                     // this column; without it the preference counts as unset.
