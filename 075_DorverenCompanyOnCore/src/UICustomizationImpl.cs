@@ -121,14 +121,14 @@ namespace Dorveren.CompanyOn.Core
             {
                 SPSecurity.RunWithElevatedPrivileges(delegate()
                 {
-                    using (SPSite site = SPContext.Current.Site)
+                    using (SPSite site = new SPSite(SPContext.Current.Site.ID))
                     {
                         Guid applicationId = new Guid("{" + settings.appInfo.WebGuid + "}");
                         using (SPWeb web = site.OpenWeb(applicationId))
                         {
                             
                             web.AllowUnsafeUpdates = true;
-                            SPNavigationNodeCollection navNodes = SPContext.Current.Site.RootWeb.Navigation.TopNavigationBar;
+                            SPNavigationNodeCollection navNodes = site.RootWeb.Navigation.TopNavigationBar;
 
                             SPNavigationNode deleteNode = null;
                             foreach (SPNavigationNode navNode in navNodes)
@@ -169,7 +169,7 @@ namespace Dorveren.CompanyOn.Core
             {
                 SPSecurity.RunWithElevatedPrivileges(delegate()
                 {
-                    using (SPSite site = SPContext.Current.Site)
+                    using (SPSite site = new SPSite(SPContext.Current.Site.ID))
                     {
                         Guid applicationId = new Guid("{" + settings.appInfo.WebGuid + "}");
                         using (SPWeb web = site.OpenWeb(applicationId))
@@ -178,7 +178,7 @@ namespace Dorveren.CompanyOn.Core
                             web.Title = settings.appInfo.Title;
                             web.AllowUnsafeUpdates = true;
 
-                            SPNavigationNodeCollection navNodes = SPContext.Current.Site.RootWeb.Navigation.TopNavigationBar;
+                            SPNavigationNodeCollection navNodes = site.RootWeb.Navigation.TopNavigationBar;
                             foreach (SPNavigationNode navNode in navNodes)
                             {
                                 if (navNode.Id == settings.appInfo.Id)
@@ -227,7 +227,7 @@ namespace Dorveren.CompanyOn.Core
 
                 SPSecurity.RunWithElevatedPrivileges(delegate()
                 {
-                    using (SPSite site = SPContext.Current.Site)
+                    using (SPSite site = new SPSite(SPContext.Current.Site.ID))
                     {
                         SPWebApplication webApp = site.WebApplication;
                         Utilities.UpdateProperty(webApp, constants.CompanyOnIconURL, imageUrl);
@@ -258,12 +258,13 @@ namespace Dorveren.CompanyOn.Core
                     SPSecurity.RunWithElevatedPrivileges(delegate()
                     {
                         var navItems = new List<SPNavigationNode>();
-                        var navNodes = SPContext.Current.Site.RootWeb.Navigation.TopNavigationBar;
+                        SPNavigationNodeCollection navNodes = null;
 
-                        using (SPSite site = SPContext.Current.Site)
+                        using (SPSite site = new SPSite(SPContext.Current.Site.ID))
                         {
-                            using (SPWeb web = site.RootWeb)
+                            using (SPWeb web = site.OpenWeb())
                             {
+                                navNodes = web.Navigation.TopNavigationBar;
                                 web.AllowUnsafeUpdates = true;
                                 foreach (SPNavigationNode navNode in navNodes)
                                 {
@@ -278,7 +279,10 @@ namespace Dorveren.CompanyOn.Core
                                 foreach (Applicaiton app in settings.applications)
                                 {
                                     SPNavigationNode node = navItems.Where(p => p.Url.ToLower().Trim().Equals(app.Url.ToLower().Trim())).FirstOrDefault();
-                                    navNodes.AddAsLast(node);
+                                    if (node != null)
+                                    {
+                                        navNodes.AddAsLast(new SPNavigationNode(node.Title, node.Url, node.IsExternal));
+                                    }
                                 }
 
                                 web.AllowUnsafeUpdates = false;

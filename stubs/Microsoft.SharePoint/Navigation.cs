@@ -25,9 +25,11 @@ namespace Microsoft.SharePoint.Navigation
         {
             Title = title;
             Url = url;
+            IsExternal = isExternal;
         }
 
         public int Id { get; internal set; }
+        public bool IsExternal { get; private set; }
         public string Title { get; set; }
         public string Url { get; set; }
         public SPUserResource TitleResource { get; } = new SPUserResource();
