@@ -240,12 +240,12 @@ namespace Dorveren.CompanyOn.Core.Util
                     {
                         return false;
                     }
-                    UpdateEntityType(item, entityValue, entityDesc, entityClass);
+                    return UpdateEntityType(item, entityValue, entityDesc, entityClass);
                 }
                 else if (item != null && action != "new")
                 {
                     //Update item
-                    UpdateEntityType(item, entityValue, entityDesc, entityClass);
+                    return UpdateEntityType(item, entityValue, entityDesc, entityClass);
                 }
                 else if (item != null && action == "new") //duplicate entry, weird but possible scenario.
                 {
@@ -254,11 +254,13 @@ namespace Dorveren.CompanyOn.Core.Util
             }
             catch (Exception ex)
             {
+                ErrorMessage = ex.Message;
                 Logger.LogToOperations(ex, "Error updating entity type mapping");
+                return false;
             }
 
-            // Returns true even when the update failed or threw; only a failed create returns
-            // false. Callers check ErrorMessage for update failures.
+            // Returns false when the create or update failed or threw. Callers check ErrorMessage
+            // for the reason.
             return true;
         }
 
@@ -450,12 +452,12 @@ namespace Dorveren.CompanyOn.Core.Util
                     {
                         return false;
                     }
-                    UpdateEntityTypeMap(item, em);
+                    return UpdateEntityTypeMap(item, em);
                 }
                 else if (item != null && action != "new")
                 {
                     //Update item
-                    UpdateEntityTypeMap(item, em);
+                    return UpdateEntityTypeMap(item, em);
                 }
                 else if (item != null && action == "new") //duplicate entry, weird but possible scenario.
                 {
@@ -464,7 +466,9 @@ namespace Dorveren.CompanyOn.Core.Util
             }
             catch (Exception ex)
             {
+                ErrorMessage = ex.Message;
                 Logger.LogToOperations(ex, "Error updating entity type mapping");
+                return false;
             }
 
             return true;
