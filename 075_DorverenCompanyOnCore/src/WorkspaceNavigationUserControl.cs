@@ -222,7 +222,10 @@ namespace Dorveren.CompanyOn.Core
             bool isSharepointApp = true;
             string currentWebId = SPContext.Current.Web.ID.ToString();
             ApplicationInfo appInfo = null;
-            appInfoMap.TryGetValue("{" + currentWebId + "}", out appInfo);
+            if (!appInfoMap.TryGetValue("{" + currentWebId + "}", out appInfo))
+            {
+                appInfoMap.TryGetValue("{" + currentWebId.ToUpper() + "}", out appInfo);
+            }
             if (appInfo != null)
             {
                 isSharepointApp = appInfo.IsSharepointApp;
@@ -401,9 +404,9 @@ namespace Dorveren.CompanyOn.Core
 
                         string iconUrl = currWeb.SiteLogoUrl;
                         string siteName = currWeb.Name;
-                        if (!navNodeMap.ContainsKey(siteName))
+                        if (!navNodeMap.ContainsKey(currWeb.ID.ToString()))
                         {
-                            if (siteName.Equals(currentSiteName, StringComparison.CurrentCultureIgnoreCase))
+                            if (currWeb.ID.Equals(SPContext.Current.Web.ID))
                             {
                                 navInfo.CurrentSiteName = nodeTitle;
                             }
@@ -453,7 +456,7 @@ namespace Dorveren.CompanyOn.Core
                                 navInfo.NavInfos.Add(navNodeInfo);
                             }
 
-                            navNodeMap.Add(siteName, navNodeInfo);
+                            navNodeMap.Add(currWeb.ID.ToString(), navNodeInfo);
                         }
                     }
                 }
