@@ -956,15 +956,17 @@ namespace Dorveren.ElmeRio.SharePoint.Utilities
                 // Wait up to 100 × 30 s, i.e. 50 minutes per solution, for the pending timer job
                 // to finish.
                 int timeout = 100;
-                while (sol.JobExists && timeout > 0)
+                SPSolution current = SPFarm.Local.Solutions[sol.SolutionId] ?? sol;
+                while (current.JobExists && timeout > 0)
                 {
                     timeout--;
                     System.Threading.Thread.Sleep(30000);
+                    current = SPFarm.Local.Solutions[sol.SolutionId] ?? sol;
                 }
 
                 // A solution still deployed after the wait is not removed and is recorded as a
                 // removal failure.
-                if (!sol.Deployed)
+                if (!current.Deployed)
                 {
                     try
                     {
