@@ -215,9 +215,13 @@ namespace Dorveren.CompanyOn.WebParts
                     // being empty after a download error, is logged and reported as false so the
                     // change is not applied.
                     CurrencyConverterWebPart dicer = (CurrencyConverterWebPart)WebPartToEdit;
-                    dicer.DefaultBaseCurrency = BaseCurrencyDropDown.SelectedValue;
-                    dicer.DefaultTargetCurrency = TargetCurrencyDropDown.SelectedValue;
-                    success = true;
+                    EnsureChildControls();
+                    if (!errorFetchingData)
+                    {
+                        dicer.DefaultBaseCurrency = BaseCurrencyDropDown.SelectedValue;
+                        dicer.DefaultTargetCurrency = TargetCurrencyDropDown.SelectedValue;
+                        success = true;
+                    }
                 }
                 catch (Exception exception)
                 {
@@ -233,6 +237,7 @@ namespace Dorveren.CompanyOn.WebParts
             public override void SyncChanges()
             {
                 CurrencyConverterWebPart dicer = (CurrencyConverterWebPart)WebPartToEdit;
+                BaseCurrencyDropDown.ClearSelection();
                 foreach (ListItem i in BaseCurrencyDropDown.Items)
                 {
                     if (i.Value == dicer.defaultBaseCurrency)
@@ -241,6 +246,7 @@ namespace Dorveren.CompanyOn.WebParts
                         break;
                     }
                 }
+                TargetCurrencyDropDown.ClearSelection();
                 foreach (ListItem i in TargetCurrencyDropDown.Items)
                 {
                     if (i.Value == dicer.defaultTargetCurrency)
