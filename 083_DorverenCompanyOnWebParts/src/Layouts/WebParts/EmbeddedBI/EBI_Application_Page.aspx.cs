@@ -53,6 +53,7 @@ namespace Dorveren.CompanyOn.WebParts.Layouts.WebParts.EmbeddedBI
                         properties.Add(webPartID, status);
                     }
                 }
+                webApp.Update();
             }
             catch (Exception ex)
             {
