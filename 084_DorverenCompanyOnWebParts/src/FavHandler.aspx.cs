@@ -2,6 +2,7 @@ using System;
 using System.Web;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebControls;
+using Microsoft.SharePoint.Utilities;
 
 namespace Dorveren.CompanyOn.WebParts
 {
@@ -39,6 +40,7 @@ namespace Dorveren.CompanyOn.WebParts
                     case "Edit":
                     // Request[...] searches query string, form, cookies and server variables, so
                     // backendRequest may arrive by GET or POST.
+                    SPUtility.ValidateFormDigest();
                     string editRequest = Request["backendRequest"];
                     content = model.SaveFavorite(editRequest);
                     Response.ContentType = "text/plain";
@@ -46,6 +48,7 @@ namespace Dorveren.CompanyOn.WebParts
                     break;
 
                     case "Delete":
+                    SPUtility.ValidateFormDigest();
                     string DeleteRequest = Request["backendRequest"];
                     content = model.DeleteFavorites(DeleteRequest);
                     Response.ContentType = "text/plain";
