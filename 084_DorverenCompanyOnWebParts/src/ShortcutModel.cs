@@ -80,7 +80,9 @@ namespace Dorveren.CompanyOn.WebParts
                 // Items are still read afterwards under the user's own context.
                 SPSecurity.RunWithElevatedPrivileges(delegate()
                 {
-                    SPWeb elevatedWeb = SPContext.Current.Site.RootWeb;
+                    using (SPSite elevatedSite = new SPSite(SPContext.Current.Site.ID))
+                    {
+                    SPWeb elevatedWeb = elevatedSite.RootWeb;
                     SPList list = elevatedWeb.Lists[Constants.FavoritesListName];
                     // Add the URLExtended field to the favorites list if it is not present
                     SPField fieldUrlExtended = list.Fields.Cast<SPField>().Where(f => f.Title == "URLExtended").FirstOrDefault();
@@ -98,6 +100,7 @@ namespace Dorveren.CompanyOn.WebParts
                         view.ViewFields.Add("URLExtended");
                         view.Update();
                         elevatedWeb.AllowUnsafeUpdates = false;
+                    }
                     }
                 });
 
@@ -122,7 +125,16 @@ namespace Dorveren.CompanyOn.WebParts
                             // Older items get URLExtended filled from the URL field once, on first
                             // load. Reads after that use the stored copy.
                             item["URLExtended"] = value.Url;
-                            item.Update();
+                            bool previousUnsafeUpdates = item.Web.AllowUnsafeUpdates;
+                            item.Web.AllowUnsafeUpdates = true;
+                            try
+                            {
+                                item.Update();
+                            }
+                            finally
+                            {
+                                item.Web.AllowUnsafeUpdates = previousUnsafeUpdates;
+                            }
                         }
                         listobj.Url = item["URLExtended"].ToString();
                         // If Notes does not exist then copy from shortcut name
