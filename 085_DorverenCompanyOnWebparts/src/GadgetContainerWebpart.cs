@@ -401,7 +401,9 @@ namespace Dorveren.CompanyOn.Webparts
                     this.errorMessage = Utilities.GetLocalizedString("$Resources:WebParts_GadgetContainer_XML", Constants.GadgetContainerResourceName, "url");
                     return false;
                 }
-                StreamReader sr = new StreamReader(WebRequest.Create(gadgetUri).GetResponse().GetResponseStream(), Encoding.GetEncoding("iso-8859-1"));
+                using (WebResponse response = WebRequest.Create(gadgetUri).GetResponse())
+                using (StreamReader sr = new StreamReader(response.GetResponseStream(), Encoding.GetEncoding("iso-8859-1")))
+                {
                 XmlTextReader reader = new XmlTextReader(sr);
                 reader.XmlResolver = null;
                 reader.WhitespaceHandling = WhitespaceHandling.None;
@@ -478,6 +480,7 @@ namespace Dorveren.CompanyOn.Webparts
                     }
                 }
                 MergeParameters(lstUserPref);
+                }
             }
             catch (Exception ex)
             {
