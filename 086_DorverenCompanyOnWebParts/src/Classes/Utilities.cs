@@ -22,8 +22,8 @@ namespace Dorveren.CompanyOn.WebParts.Classes
     {
         #region Variables
         /// <summary>
-        /// Shared static fields, reassigned on every call, so the last list fetched by any request
-        /// is the one held.
+        /// Static list fields; each method below fetches its list into a local variable of the
+        /// same name.
         /// </summary>
         static SPList lstDeploymentList;
         static SPList lstApplicationViewList;
@@ -57,7 +57,7 @@ namespace Dorveren.CompanyOn.WebParts.Classes
             SPListItemCollection items = null;
             #region Get all items from the list
             SPWeb web = SPContext.Current.Site.RootWeb;
-            lstApplicationList = web.Lists.TryGetList(Dorveren.CompanyOn.Core.Constants.DorverenApplicationGenericViews);
+            SPList lstApplicationList = web.Lists.TryGetList(Dorveren.CompanyOn.Core.Constants.DorverenApplicationGenericViews);
             if (lstApplicationList != null)
             {
                 SPQuery query = new SPQuery();
@@ -107,7 +107,7 @@ namespace Dorveren.CompanyOn.WebParts.Classes
             SPListItemCollection items = null;
             #region Get all items from the list
             SPWeb web = SPContext.Current.Site.RootWeb;
-            lstDeploymentList = web.Lists.TryGetList(Dorveren.CompanyOn.Core.Constants.ApplicationDeploymentListName);
+            SPList lstDeploymentList = web.Lists.TryGetList(Dorveren.CompanyOn.Core.Constants.ApplicationDeploymentListName);
             if (lstDeploymentList != null)
             {
                 SPQuery query = new SPQuery();
@@ -153,7 +153,7 @@ namespace Dorveren.CompanyOn.WebParts.Classes
             SPListItemCollection items = null;
             #region Get all items from the list
             SPWeb web = SPContext.Current.Site.RootWeb;
-            lstDeploymentList = web.Lists.TryGetList(Dorveren.CompanyOn.Core.Constants.DorverenApplicationGenericViews);
+            SPList lstDeploymentList = web.Lists.TryGetList(Dorveren.CompanyOn.Core.Constants.DorverenApplicationGenericViews);
             if (lstDeploymentList != null)
             {
                 SPQuery query = new SPQuery();
@@ -191,7 +191,7 @@ namespace Dorveren.CompanyOn.WebParts.Classes
             SPListItemCollection items = null;
             #region Get all items from the list
             SPWeb web = SPContext.Current.Site.RootWeb;
-            lstDeploymentList = web.Lists.TryGetList(Dorveren.CompanyOn.Core.Constants.DorverenApplicationGenericViews);
+            SPList lstDeploymentList = web.Lists.TryGetList(Dorveren.CompanyOn.Core.Constants.DorverenApplicationGenericViews);
             if (lstDeploymentList != null)
             {
                 SPQuery query = new SPQuery();
@@ -200,7 +200,7 @@ namespace Dorveren.CompanyOn.WebParts.Classes
                 query.Query = "<Where>" +
                                 "<And>" +
                                    "<And>" +
-                                      "<Eq>>" +
+                                      "<Eq>" +
                                          "<FieldRef Name='LogicalID_x0020_Prefix'/>" +
                                          "<Value Type='Text'>" + System.Security.SecurityElement.Escape(logicalIdPrefix) + "</Value>" +
                                       "</Eq>" +
@@ -266,7 +266,7 @@ namespace Dorveren.CompanyOn.WebParts.Classes
             SPListItemCollection items = null;
             #region Get all items from the list
             SPWeb web = SPContext.Current.Site.RootWeb;
-            lstApplicationViewList = web.Lists.TryGetList(Dorveren.CompanyOn.Core.Constants.ApplicationViewsListName);
+            SPList lstApplicationViewList = web.Lists.TryGetList(Dorveren.CompanyOn.Core.Constants.ApplicationViewsListName);
             if (lstApplicationViewList != null)
             {
                 SPQuery query = new SPQuery();
@@ -338,7 +338,7 @@ namespace Dorveren.CompanyOn.WebParts.Classes
             string appViewUrl = string.Empty;
             #region Get all items from the list
             SPWeb web = SPContext.Current.Site.RootWeb;
-            lstDeploymentList = web.Lists.TryGetList(Dorveren.CompanyOn.Core.Constants.ApplicationDeploymentListName);
+            SPList lstDeploymentList = web.Lists.TryGetList(Dorveren.CompanyOn.Core.Constants.ApplicationDeploymentListName);
             if (lstDeploymentList != null)
             {
                 //Create the query to get the item from the Application Deployment List
