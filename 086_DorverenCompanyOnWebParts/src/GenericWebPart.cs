@@ -653,7 +653,10 @@ namespace Dorveren.CompanyOn.WebParts
                                                                 "Dorveren.CompanyOn", "Required field");
                 // The cast assumes the editor runs inside the SharePoint tool pane. The client
                 // validation function wired to Apply and OK is expected to come from the script
-                // registered by the web part, and a false result from it cancels the postback.
+                // registered below under the same key the web part uses, and a false result from
+                // it cancels the postback.
+                Page.ClientScript.RegisterClientScriptInclude(
+                    "dorveren-companyon-generic", "/_layouts/Dorveren.Generic/js/dorveren-webpart-generic.js?resourceVersion=" + this.GetType().Assembly.GetHashCode());
                 ToolPane toolPane = (ToolPane)Zone;
                 toolPane.Apply.OnClientClick = "return ValidateEditorDropDown()";
                 toolPane.OK.OnClientClick = "return ValidateEditorDropDown()";
