@@ -838,11 +838,15 @@ namespace Dorveren.CompanyOn.WebParts.TellaVex.Client
 
         private void LoadMarkers()
         {
-            timelineMarkers.Clear();
+            if (timelineMarkers != this.DorverenPlayer.Markers)
+            {
+                timelineMarkers.Clear();
+            }
             // This replaces the field with the player's own Markers collection. The Clear above
-            // therefore empties the previous collection object.
+            // therefore empties only a previous, separate collection object.
             timelineMarkers = this.DorverenPlayer.Markers;
             totalMarkers = this.timelineMarkers.Count;
+            currentMarker = 0;
         }
 
         private void LoadImages()
@@ -927,7 +931,6 @@ namespace Dorveren.CompanyOn.WebParts.TellaVex.Client
             // maximum is set here.
             timeLineSlider.Maximum = DorverenPlayer.NaturalDuration.TimeSpan.TotalMilliseconds;
             lblSeekEnd.Text = FormatTime(DorverenPlayer.NaturalDuration.TimeSpan);
-            mediaEnded = false;
         }
 
         private void DorverenPlayer_MediaEnded(object sender, RoutedEventArgs e)
@@ -943,7 +946,7 @@ namespace Dorveren.CompanyOn.WebParts.TellaVex.Client
             rating4Checked = false;
             rating5Checked = false;
             // Only while this flag is true do the star images accept a vote. Each vote clears it,
-            // so one vote is allowed per completed playback. MediaOpened also clears it.
+            // so one vote is allowed per completed playback. Starting playback again also clears it.
             mediaEnded = true;
 
             this.DorverenPlayer.Stop();
@@ -1012,9 +1015,9 @@ namespace Dorveren.CompanyOn.WebParts.TellaVex.Client
 
         private void DorverenPlayer_MarkerReached(object sender, TimelineMarkerRoutedEventArgs e)
         {
-            // The count only goes up. MediaOpened does not reset it, so it carries across videos
-            // and seeks.
-            currentMarker++;
+            // The count is the number of markers at or before the one reached, so it follows
+            // seeks. LoadMarkers resets it for each opened video.
+            currentMarker = timelineMarkers.Count(m => m.Time <= e.Marker.Time);
         }
 
         private void BtnRewindChapter_Click(object sender, RoutedEventArgs e)
@@ -1043,12 +1046,13 @@ namespace Dorveren.CompanyOn.WebParts.TellaVex.Client
         {
             if (totalMarkers > 0)
             {
-                // This skips ahead two places from the last one passed, e.g. currentMarker 1 seeks
-                // to markers[2]. It is inert until a marker has been reached.
-                if (currentMarker + 1 < totalMarkers && currentMarker > 0)
+                // This seeks to the next marker not yet passed, e.g. currentMarker 1 seeks to
+                // markers[1].
+                if (currentMarker < totalMarkers)
                 {
-                    this.DorverenPlayer.Position = timelineMarkers[currentMarker + 1].Time;
+                    this.DorverenPlayer.Position = timelineMarkers[currentMarker].Time;
                     this.timeLineSlider.Value = this.DorverenPlayer.Position.TotalMilliseconds;
+                    currentMarker++;
                 }
             }
             else
@@ -1170,6 +1174,7 @@ namespace Dorveren.CompanyOn.WebParts.TellaVex.Client
                     }
 
                     timer.Start();
+                    mediaEnded = false;
 
                     break;
 
