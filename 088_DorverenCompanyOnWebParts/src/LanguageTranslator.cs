@@ -476,6 +476,7 @@ namespace Dorveren.CompanyOn.WebParts
             var fromLanguage = _webPart.FromLanguage;
             var toLanguage = _webPart.ToLanguage;
 
+            FromDropDown.ClearSelection();
             foreach (ListItem item in FromDropDown.Items)
             {
                 if (item.Value == fromLanguage)
@@ -484,6 +485,7 @@ namespace Dorveren.CompanyOn.WebParts
                     break;
                 }
             }
+            ToDropDown.ClearSelection();
             foreach (ListItem item in ToDropDown.Items)
             {
                 if (item.Value == toLanguage)
