@@ -80,6 +80,8 @@ namespace Dorveren.Configuration.Pages
         private List<DorverenFeature> Dorveren10WorkspacePlugInList { get; set; }
         private List<DorverenFeature> Dorveren10WorkspaceWebPartList { get; set; }
         private List<DorverenFeature> Dorveren10WorkspaceOtherList { get; set; }
+
+        private bool contextChanged;
         #endregion
 
         /// <summary>
@@ -103,6 +105,7 @@ namespace Dorveren.Configuration.Pages
         }
 
         protected void Selector_ContextChange(Object sender, EventArgs e) {
+            contextChanged = true;
             LoadValues();
         }
 
@@ -193,9 +196,9 @@ namespace Dorveren.Configuration.Pages
         #region "Internal Methods"
 
         private void LoadValues() {
-            // Values are filled only on the first request; a postback would otherwise overwrite
-            // the user's edits.
-            if (this.IsPostBack) return;
+            // Values are filled only on the first request or after a change of web application;
+            // any other postback would otherwise overwrite the user's edits.
+            if (this.IsPostBack && !contextChanged) return;
 
             if (Selector.CurrentItem == null) return;
 
@@ -299,6 +302,8 @@ namespace Dorveren.Configuration.Pages
                             root.ChildNodes.Add(siteNode);
                         } catch (Exception ex) {
                             Logger.LogToOperations(ex, "Exception while looping through Site Collection nodes", 1, EventSeverity.Error, Constants.DorverenCompanyOnLoggingCategory);
+                        } finally {
+                            site.Dispose();
                         }
                     }
 
