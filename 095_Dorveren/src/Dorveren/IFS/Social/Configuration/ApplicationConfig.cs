@@ -98,8 +98,8 @@ namespace Dorveren.IFS.Social.Configuration
                     XmlNode modulesNode = confXmlDoc.SelectSingleNode("/configuration/system.webServer/modules");
                     XmlNamespaceManager ns = new XmlNamespaceManager(confXmlDoc.NameTable);
                     // Check if preconfigured to avoid double configuration
-                    XmlNode wfItemNode = modulesNode.SelectSingleNode("add[@name='WSFederationAuthenticationModule']", ns);
-                    if (wfItemNode == null)
+                    XmlNode wfItemNode = modulesNode == null ? null : modulesNode.SelectSingleNode("add[@name='WSFederationAuthenticationModule']", ns);
+                    if (modulesNode != null && wfItemNode == null)
                     {
                         List<Dictionary<string, string>> attributes = new List<Dictionary<string, string>>();
                         Dictionary<string, string> attribute = new Dictionary<string, string>();
