@@ -141,7 +141,7 @@ namespace Dorveren.IFS.Social.Configuration
             var url = string.Empty;
             try
             {
-                var config = WebConfigurationManager.OpenWebConfiguration("/" + currentCollaborationSite.Name);
+                var config = WebConfigurationManager.OpenWebConfiguration("/", currentCollaborationSite.Name, null, Environment.MachineName);
 
                 var webConfigPath = config.FilePath;
                 XmlDocument confXmlDoc = new XmlDocument();
