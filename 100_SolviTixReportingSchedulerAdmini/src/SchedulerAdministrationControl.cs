@@ -971,6 +971,8 @@ namespace SolviTix.Reporting.SchedulerAdministration
             ldtCatalogs.Update = false;
             try
             {
+                ldtCatalogs.RemoveAll();
+
                 if ( settings.Catalogs != null )
                 {
                     foreach ( SchedulerCatalog schedulerCatalog in settings.Catalogs )
