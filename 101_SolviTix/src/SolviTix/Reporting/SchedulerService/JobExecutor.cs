@@ -77,7 +77,15 @@ namespace SolviTix.Reporting.SchedulerService
                                                         executorPath,
                                                         args);
 
-                    Process process = Process.GetProcessById(processID);
+                    Process process = null;
+                    try
+                    {
+                        process = Process.GetProcessById(processID);
+                    }
+                    catch (ArgumentException)
+                    {
+                        // The process has already exited and can no longer be looked up by id.
+                    }
 
                     if (process == null)
                     {
