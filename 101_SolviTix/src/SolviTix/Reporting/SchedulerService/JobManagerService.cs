@@ -29,6 +29,7 @@ namespace SolviTix.Reporting.SchedulerService
         
         private Dictionary<Guid, JobExecutor> jobs = new Dictionary<Guid, JobExecutor>();
         private List<JobExecutor> pendingJobs = new List<JobExecutor>();
+        private readonly object jobsLock = new object();
 
         private Root cos = new AlnoLix.Tree.Root();
         private TimeZoneCache timeZoneCache = new TimeZoneCache();
@@ -71,10 +72,11 @@ namespace SolviTix.Reporting.SchedulerService
 
             // Catches up on minutes missed within the hour. With lastMinute 57 and now 59, minutes
             // 58 and 59 are checked. After 59 the loop restarts at 0.
-            for (int min = lastMinute == 59 ? 0 : lastMinute + 1; min <= now.Minute; min++)
+            int missed = (now.Minute - lastMinute + 59) % 60 + 1;
+            for (int back = missed - 1; back >= 0; back--)
             {
                 // Local wall-clock time with seconds zeroed. Its Kind is Unspecified.
-                DateTime referenceTime = new DateTime(now.Year, now.Month, now.Day, now.Hour, min, 0);
+                DateTime referenceTime = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0).AddMinutes(-back);
                 
                 foreach (SchedulerCatalog catalog in this.settings.Catalogs)
                 {
@@ -265,8 +267,11 @@ namespace SolviTix.Reporting.SchedulerService
         {
             JobExecutor job = new JobExecutor(jobInfo, this.settings.JobTimeout);
             // Dictionary.Add throws if the JobId is already present.
-            jobs.Add(job.Status.JobId, job);
-            pendingJobs.Add(job);
+            lock (jobsLock)
+            {
+                jobs.Add(job.Status.JobId, job);
+                pendingJobs.Add(job);
+            }
 
             EventLog.WriteEntry("DorverenSchedulingService", "Job '" + jobInfo.ScheduleId + "' of scheduled task '" + jobInfo.ScheduleName + "' was created.");
         }
@@ -276,6 +281,14 @@ namespace SolviTix.Reporting.SchedulerService
         /// It then starts pending jobs in queue order, up to the limit.
         /// </summary>
         public void CheckJobs() 
+        {
+            lock (jobsLock)
+            {
+                CheckJobsLocked();
+            }
+        }
+
+        private void CheckJobsLocked()
         {
             int runningJobs = 0;
             List<JobExecutor> toRemove = new List<JobExecutor>();
@@ -325,6 +338,14 @@ namespace SolviTix.Reporting.SchedulerService
         /// </summary>
         private void KillAllJobs()
         {
+            lock (jobsLock)
+            {
+                KillAllJobsLocked();
+            }
+        }
+
+        private void KillAllJobsLocked()
+        {
             foreach (JobExecutor job in pendingJobs)
             {
                 EventLog.WriteEntry("DorverenSchedulingService", "Job '" + job.Info.ScheduleId + "' execution was canceled.");
@@ -347,40 +368,49 @@ namespace SolviTix.Reporting.SchedulerService
         public JobInfo GetJobInfo(Guid id)
         {
             JobExecutor jobInfo;
-            if (jobs.TryGetValue(id, out jobInfo))
+            lock (jobsLock)
             {
-                return jobInfo.Info;
-            }
-            else
-            {
-                return null;
+                if (jobs.TryGetValue(id, out jobInfo))
+                {
+                    return jobInfo.Info;
+                }
+                else
+                {
+                    return null;
+                }
             }
         }
 
         public JobStatus[] GetRunningJobs()
         {
             // The array is sized to all jobs, so entries after the running ones are null.
-            JobStatus[] statusInfo = new JobStatus[jobs.Count];
-            int i = 0;
-            foreach (KeyValuePair<Guid, JobExecutor> job in jobs)
+            lock (jobsLock)
             {
-                if (job.Value.Status.State == JobState.Running)
+                JobStatus[] statusInfo = new JobStatus[jobs.Count];
+                int i = 0;
+                foreach (KeyValuePair<Guid, JobExecutor> job in jobs)
                 {
-                    statusInfo[i++] = job.Value.Status;
+                    if (job.Value.Status.State == JobState.Running)
+                    {
+                        statusInfo[i++] = job.Value.Status;
+                    }
                 }
+                return statusInfo;
             }
-            return statusInfo;
         }
 
         public JobStatus[] GetActiveJobs()
         {
-            JobStatus[] statusInfo = new JobStatus[jobs.Count];
-            int i = 0;
-            foreach(KeyValuePair<Guid, JobExecutor> job in jobs)
+            lock (jobsLock)
             {
-                statusInfo[i++] = job.Value.Status;
+                JobStatus[] statusInfo = new JobStatus[jobs.Count];
+                int i = 0;
+                foreach(KeyValuePair<Guid, JobExecutor> job in jobs)
+                {
+                    statusInfo[i++] = job.Value.Status;
+                }
+                return statusInfo;
             }
-            return statusInfo;
         }
 
         /// <summary>
@@ -390,10 +420,13 @@ namespace SolviTix.Reporting.SchedulerService
         public void KillJob(Guid id)
         {
             JobExecutor job;
-            if(jobs.TryGetValue(id, out job))
+            lock (jobsLock)
             {
-                job.Kill();
-                CheckJobs();
+                if(jobs.TryGetValue(id, out job))
+                {
+                    job.Kill();
+                    CheckJobsLocked();
+                }
             }
         }
 
