@@ -75,12 +75,13 @@ namespace SolviTix.Reporting.SchedulerService
         protected void ServiceMain()
         {
             // Service is now getting ready to start
+            ManualResetEvent stopEvent = this.shutdownEvent;
             while (true)
             {
                 // Wait for the Service Stop event (if signalled) or the
                 // reoccurence interval (10 seconds) defined for the 
                 // service and then run the service logic.
-                bool shutdown = this.shutdownEvent.WaitOne(checkReoccurence, true);
+                bool shutdown = stopEvent.WaitOne(checkReoccurence, true);
 
                 if (shutdown == true)
                 {
