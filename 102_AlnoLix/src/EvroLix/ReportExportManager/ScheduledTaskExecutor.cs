@@ -12,8 +12,8 @@ namespace EvroLix.ReportExportManager
       #region RunJob
 
       /// <summary>
-      /// Every failure is silent. That covers an unknown job, a failed login, a missing project or
-      /// catalog, and any exception. The process gives no sign that the task did not run.
+      /// An unknown job or a failed login is silent. A missing project or catalog, or any other
+      /// exception, is written to the standard error stream and the task does not run.
       /// </summary>
       public void RunJob(Guid jobId)
       {
@@ -33,7 +33,7 @@ namespace EvroLix.ReportExportManager
                using (ApplicationStudio oAppStudio = new ApplicationStudio(true))
                {
                   // The project and catalog indexers run before Connect. If a lookup fails, the
-                  // exception goes to the empty catch and the task is skipped.
+                  // exception is written to the standard error stream and the task is skipped.
                   if (oAppStudio.Connect(jobInfo.CatalogInfo.Repository, cos.Ticket, cos.Projects[jobInfo.CatalogInfo.Project].ID, cos.Projects[jobInfo.CatalogInfo.Project].Reportings[jobInfo.CatalogInfo.Catalog].ID))
                   {
                      IReportBookService oRpt = (IReportBookService)oAppStudio.GetService(ApplicationStudioServiceType.ReportBook);
@@ -45,8 +45,9 @@ namespace EvroLix.ReportExportManager
                }
             }
          }
-         catch (Exception)
+         catch (Exception ex)
          {
+            Console.Error.WriteLine(ex);
          }
 
          return;
@@ -89,8 +90,9 @@ namespace EvroLix.ReportExportManager
                }
             }
          }
-         catch (Exception)
+         catch (Exception ex)
          {
+            Console.Error.WriteLine(ex);
          }
 
          return;
