@@ -11,7 +11,7 @@ namespace SolviTix.Repository.AdminTools.Common
             // A value that holds a quote or semicolon is wrapped in double quotes; a value with
             // none of them is left as it is.
             escaped = ( escaped.IndexOfAny( new[] {'\'', '"', ';'} ) > -1 ) ?
-                        string.Format( "\"{0}\"", escaped ) :
+                        string.Format( "\"{0}\"", escaped.Replace( "\"", "\"\"" ) ) :
                         escaped;
 
             // This is special escaping for SQl because any "=" in the
