@@ -132,8 +132,8 @@ namespace ZalneZa.Repository.SsoProvider
         /// </summary>
         protected Icon LoadIcon(string name)
         {
-            Icon result;
-            if (!_icons.TryGetValue(name, out result))
+            Icon result = null;
+            if (name != null && !_icons.TryGetValue(name, out result))
             {
                 try
                 {
@@ -156,8 +156,8 @@ namespace ZalneZa.Repository.SsoProvider
         /// </summary>
         protected Image LoadImage(string name)
         {
-            Image result;
-            if (!_images.TryGetValue(name, out result))
+            Image result = null;
+            if (name != null && !_images.TryGetValue(name, out result))
             {
                 try
                 {
