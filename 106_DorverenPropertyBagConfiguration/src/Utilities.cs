@@ -294,7 +294,7 @@ namespace Dorveren.PropertyBagConfiguration.Tool
 
                         if (site.AllProperties.ContainsKey(propertyName))
                         {
-                            site.AllProperties.Remove(propertyName);
+                            site.DeleteProperty(propertyName);
                             site.Update();
                         }
                         break;
