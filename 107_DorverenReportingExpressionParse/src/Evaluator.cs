@@ -53,10 +53,10 @@ namespace Dorveren.Reporting.ExpressionParser
 				return;
 			}
 
-			// A null operand reads as 1 here, so a missing side neither zeroes nor cancels the
-			// arithmetic below; the null checks that follow still treat it as the side to fill.
-			decimal ee1Val = Convert.ToDecimal(ee1.Value, 1m);
-			decimal ee2Val = Convert.ToDecimal(ee2.Value, 1m);
+			// A null operand reads as 0 here, as it does in evaluation; the null checks that
+			// follow still treat it as the side to fill.
+			decimal ee1Val = Convert.ToDecimal(ee1.Value, 0m);
+			decimal ee2Val = Convert.ToDecimal(ee2.Value, 0m);
 			decimal ee1NewVal;
 			decimal ee2NewVal;
 
@@ -159,8 +159,8 @@ namespace Dorveren.Reporting.ExpressionParser
 				return;
 			}
 
-			decimal ee1Val = Convert.ToDecimal(ee1.Value, 1m);
-			decimal ee2Val = Convert.ToDecimal(ee2.Value, 1m);
+			decimal ee1Val = Convert.ToDecimal(ee1.Value, 0m);
+			decimal ee2Val = Convert.ToDecimal(ee2.Value, 0m);
 			decimal ee1NewVal;
 			decimal ee2NewVal;
 
@@ -325,7 +325,7 @@ namespace Dorveren.Reporting.ExpressionParser
 					// Keeping the ratio a/b while a*b moves to the goal gives a = sqrt(goal * a /
 					// b): 2 * 8 = 16 moved to 64 gives a = sqrt(64 * 2 / 8) = 4 and then b = 16.
 					tempVal = Convert.ToDouble(newGoal * ee1Val / ee2Val);
-					tempVal = Math.Sqrt(tempVal);
+					tempVal = Math.Sqrt(Math.Abs(tempVal));
 					ee1Val = Decimal.Round(Convert.ToDecimal(tempVal), DecimalPrecision);
 				}
 
@@ -1240,13 +1240,14 @@ namespace Dorveren.Reporting.ExpressionParser
 			decimal baseResult = Convert.ToDecimal(this.Evaluate(), 0);
 
 			List<int> variableList = this.CreateVariableList(false, false);
-			decimal[] originalVariableValues = this.CopyVariableValues(variableList, false);
 
 			if (variableList == null || variableList.Count == 0)
 			{
 				result = Convert.ToDecimal(this.Evaluate(), 0);
 				return Expression.SolveStatus.GoalMissedNoChangeableValues;
 			}
+
+			decimal[] originalVariableValues = this.CopyVariableValues(variableList, false);
 
 			if (lowerLimits == null || lowerLimits.Length != variableList.Count)
 			{
@@ -1384,7 +1385,7 @@ namespace Dorveren.Reporting.ExpressionParser
 
 				// Goal seek counts as reaching the target within 0.01; the exact check above only
 				// ends the search early.
-				if (Math.Abs(outputValue - goal) < 0.01m)
+				if (outputValue == goal || (goal != Decimal.MinValue && goal != Decimal.MaxValue && Math.Abs(outputValue - goal) < 0.01m))
 				{
 					retVal = Expression.SolveStatus.GoalReachedByGoalSeek;
 				}
