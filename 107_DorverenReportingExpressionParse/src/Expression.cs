@@ -1145,10 +1145,11 @@ namespace Dorveren.Reporting.ExpressionParser
 					}
 					case ExpressionElement.ElementTypes.Operator:
 					{
+						SupportedOperators srcID = ((ExpressionOperator)ee).ID;
 						SupportedOperators opID = HandleOperatorElement(parser, rpnList, (ExpressionOperator)ee);
 
 						//special case, an argseparator directly after a left paren or another argseparator indicates a missing field
-						if (_lastElementType == ExpressionElement.ElementTypes.Operator && opID == SupportedOperators.ArgSeparator)
+						if (_lastElementType == ExpressionElement.ElementTypes.Operator && opID == SupportedOperators.ArgSeparator && srcID == SupportedOperators.ArgSeparator)
 						{
 							// A ";" right after "(" or another ";" marks an empty argument. A
 							// variable with an empty name fills the slot so the later parameter
@@ -1209,11 +1210,11 @@ namespace Dorveren.Reporting.ExpressionParser
 			{
 				// When the subformula is a single variable, its bounds are only narrowed: the
 				// minimum is raised and the maximum is lowered. For example [0,100] with a cell
-				// range of [10,200] gives [10,100]. Convert.ToDecimal treats a null bound as 0 in
-				// these comparisons.
+				// range of [10,200] gives [10,100]. A variable with no maximum takes the cell's
+				// maximum. Otherwise Convert.ToDecimal treats a null bound as 0 in these comparisons.
 				if (Convert.ToDecimal(min) > Convert.ToDecimal(last.MinConstraint))
 				   last.MinConstraint = min;
-				if (Convert.ToDecimal(max) < Convert.ToDecimal(last.MaxConstraint))
+				if (last.MaxConstraint == null || Convert.ToDecimal(max) < Convert.ToDecimal(last.MaxConstraint))
 					last.MaxConstraint = max;
 			}
 		}
