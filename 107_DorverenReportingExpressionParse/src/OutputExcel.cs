@@ -286,6 +286,9 @@ namespace Dorveren.Reporting.ExpressionParser
             switch ( eo.ID )
             {
                 case Expression.SupportedOperators.Null:
+                case Expression.SupportedOperators.IsNull:
+                case Expression.SupportedOperators.IsNotNull:
+                case Expression.SupportedOperators.IsTrue:
                     for ( int i = 0; i < eo.ParameterCount; i++ )
                     {
                         _opStack.Pop();
@@ -296,7 +299,8 @@ namespace Dorveren.Reporting.ExpressionParser
                 case Expression.SupportedOperators.Minus:
                     // Plus and Minus remove their operands' outer parentheses before wrapping the
                     // whole in one pair, so nested sums do not pile up redundant brackets.
-                    rhs = RemoveOuterParens( _opStack.Pop() );
+                    // The right operand of a subtraction keeps its parentheses.
+                    rhs = ( eo.ID == Expression.SupportedOperators.Minus ) ? _opStack.Pop() : RemoveOuterParens( _opStack.Pop() );
                     lhs = RemoveOuterParens( _opStack.Pop() );
                     str.Append( "(" );
                     str.Append( lhs );
@@ -510,9 +514,6 @@ namespace Dorveren.Reporting.ExpressionParser
                 case Expression.SupportedOperators.ArgSeparator:
                 case Expression.SupportedOperators.Assignment:
                 case Expression.SupportedOperators.Unknown:
-                case Expression.SupportedOperators.IsNull:
-                case Expression.SupportedOperators.IsNotNull:
-                case Expression.SupportedOperators.IsTrue:
                     break;
             } // switch
 
