@@ -616,14 +616,14 @@ namespace Dorveren.Reporting.ExpressionParser
                     rhs = GetDimFromReference( lhs );
                     str.Append( "((" );
                     str.Append( rhs );
-                    str.Append( ".CurrentMember)" );
+                    str.Append( ".CurrentMember" );
                     str.Append( " IS " );
                     str.Append( lhs );
                     str.Append( ") OR (" );
                     str.Append( lhs );
                     str.Append( ".Parent IS " );
                     str.Append( rhs );
-                    str.Append( ".CurrentMember)" );
+                    str.Append( ".CurrentMember))" );
                     break;
 
                 case Expression.SupportedOperators.LeafChildOf:
