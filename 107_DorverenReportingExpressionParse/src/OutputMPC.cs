@@ -25,7 +25,7 @@ namespace Dorveren.Reporting.ExpressionParser
             // prepend the assignment to the current member IFF it is defined AND the expression is not and IF statement
             if (
                 ((_currentMember != null) && _currentMember != string.Empty) &&
-                ((retVal.Length > 3) && retVal.Substring(0, 4).CompareTo(" if ") != 0)
+                ((retVal.Length <= 3) || retVal.Substring(0, 4).CompareTo(" if ") != 0)
                 )
             {
                 retVal = "[" + _currentMember + "] = " + retVal;
@@ -171,7 +171,7 @@ namespace Dorveren.Reporting.ExpressionParser
                         // an ElseIf expression
                         if (
                             ((_currentMember != null) && _currentMember != string.Empty) &&
-                            ((arg3.Length > 3) && (arg3.Substring(0, 4).CompareTo(" if ") != 0))
+                            ((arg3.Length <= 3) || (arg3.Substring(0, 4).CompareTo(" if ") != 0))
                             )
                         {
                             sBuilder.Append("[");
@@ -314,7 +314,7 @@ namespace Dorveren.Reporting.ExpressionParser
                     }
                     else
                     {
-                        return AddToSubstitutionParamList(dataString.Substring(0, iFind + 1));
+                        return AddToSubstitutionParamList(dataString.Substring(iFind + 2));
                     }
                 }
             }
