@@ -302,10 +302,12 @@ namespace Dorveren.Reporting.ExpressionParser {
             switch (et) {
             case ExpressionElement.ElementTypes.NumericConstant:
                   ExpressionNumericConstant enc = new ExpressionNumericConstant();
-                  // Numbers are always converted with the en-US format, so a token is read with
-                  // '.' as its decimal point whatever DecimalSeparator is set to.
+                  // Numbers are converted with the en-US format, but with DecimalSeparator as
+                  // their decimal point.
                   System.Globalization.CultureInfo culture = new System.Globalization.CultureInfo("en-US");
-                  enc.Value = System.Convert.ToDecimal(currentToken, culture.NumberFormat); 
+                  System.Globalization.NumberFormatInfo numberFormat = (System.Globalization.NumberFormatInfo) culture.NumberFormat.Clone();
+                  numberFormat.NumberDecimalSeparator = this._decimalChar.ToString();
+                  enc.Value = System.Convert.ToDecimal(currentToken, numberFormat); 
                   element = enc;
                   break;
             case ExpressionElement.ElementTypes.StringConstant:
@@ -559,7 +561,7 @@ namespace Dorveren.Reporting.ExpressionParser {
             // Comments are not nested. Each start marker is matched to the first end marker after
             // it. An unterminated comment drops everything from its start marker to the end of the
             // string.
-            int startOfMatch = expression.IndexOf(commentStartString, currentPosition);
+            int startOfMatch = this.IndexOfOutsideQuotes(expression, commentStartString, currentPosition);
             if (startOfMatch >= 0) {
                // we found some beginning comment tags, so we should find an ending comment tag
                trimmedString.Append(expression.Substring(currentPosition, startOfMatch - currentPosition));
@@ -580,6 +582,36 @@ namespace Dorveren.Reporting.ExpressionParser {
          }
          trimmedString.Append(expression.Substring(currentPosition));
          return trimmedString.ToString();
+      }
+
+      private int IndexOfOutsideQuotes(String expression, String value, int startIndex) {
+         char closingQuoteChar = '\0';
+         Boolean inQuote = false;
+         for (int i = startIndex; i < expression.Length; i++) {
+            char c = expression[i];
+            if (inQuote) {
+               if (c == closingQuoteChar) {
+                  if (i + 1 < expression.Length && expression[i + 1] == closingQuoteChar) {
+                     i++;
+                  } else {
+                     inQuote = false;
+                  }
+               }
+            } else if (String.CompareOrdinal(expression, i, value, 0, value.Length) == 0) {
+               return i;
+            } else if (this.OpenBlockCommentCharacters != String.Empty && String.CompareOrdinal(expression, i, this.OpenBlockCommentCharacters, 0, this.OpenBlockCommentCharacters.Length) == 0) {
+               // A block comment is passed over whole, so a quote inside it opens no string.
+               int endOfComment = expression.IndexOf(this.CloseBlockCommentCharacters, i + this.OpenBlockCommentCharacters.Length);
+               i = endOfComment < 0 ? expression.Length : endOfComment + this.CloseBlockCommentCharacters.Length - 1;
+            } else if (this.IsOpenStringQuoteChar(c)) {
+               inQuote = true;
+               closingQuoteChar = this.GetClosingStringQuoteChar();
+            } else if (this.IsOpenReferenceQuoteChar(c)) {
+               inQuote = true;
+               closingQuoteChar = this.GetClosingReferenceQuoteChar();
+            }
+         }
+         return -1;
       }
 
       protected String MakeQuotedString(String inputString) {
