@@ -508,7 +508,7 @@ namespace Dorveren.Reporting.ExpressionParser
                         }
 
                     // An expression ends at a quoted string or at the keyword of the next
-                    // definition. An unquoted expression is its tokens glued together with no
+                    // definition. An unquoted expression is its tokens joined with single
                     // spaces.
                     case ConvertState.ASFound:
                         // check for string, SET, CALCULATED or MEMBER
@@ -519,7 +519,7 @@ namespace Dorveren.Reporting.ExpressionParser
                             tokens.RemoveAt(i--);
                             state = ConvertState.WithFound;
                         }
-                        else if (string.Compare(token, "SET", StringComparison.InvariantCultureIgnoreCase) == 0 ||
+                        else if ((string.Compare(token, "SET", StringComparison.InvariantCultureIgnoreCase) == 0 && (i + 1 >= tokens.Count || tokens[i + 1] != "(")) ||
                                     string.Compare(token, "CALCULATED", StringComparison.InvariantCultureIgnoreCase) == 0 ||
                                     string.Compare(token, "MEMBER", StringComparison.InvariantCultureIgnoreCase) == 0)
                         {
@@ -531,6 +531,8 @@ namespace Dorveren.Reporting.ExpressionParser
                         }
                         else
                         {
+                            if (variableExpression.Length > 0)
+                                variableExpression += " ";
                             variableExpression += token;
                             tokens.RemoveAt(i--);
                         }
