@@ -144,9 +144,8 @@ namespace Dorveren.Reporting.ExpressionParser
           }
           else
           {
-            // A value that does not parse leaves val at 0, so the command silently gets Value 0
-            // instead of failing.
-            double.TryParse(sVal, out val);
+            // A value that does not parse throws, so the command fails through the catch below.
+            val = double.Parse(sVal);
 
             command.Value = val;
             if (negativeValue)
