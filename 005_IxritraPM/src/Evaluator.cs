@@ -182,8 +182,8 @@ namespace Ixritra.PM
 				}
 			}
 
-			decimal p1 = Convert.ToDecimal(ee1.Value, 1);
-			decimal p2 = Convert.ToDecimal(ee2.Value, 1);
+			decimal p1 = Convert.ToDecimal(ee1.Value, 0);
+			decimal p2 = Convert.ToDecimal(ee2.Value, 0);
 
 			TraceFormat.Info("Reversing addition with goal of " + goal.ToString() + " and current value of " + result.ToString() +
 				" : P1=" + p1.ToString() + "locked:" + locked1.ToString() + " P2=" + p2.ToString() + "locked:" + locked2.ToString(), "Expression");
@@ -262,8 +262,8 @@ namespace Ixritra.PM
 				}
 			}
 
-			decimal p1 = Convert.ToDecimal(ee1.Value, 1);
-			decimal p2 = Convert.ToDecimal(ee2.Value, 1);
+			decimal p1 = Convert.ToDecimal(ee1.Value, 0);
+			decimal p2 = Convert.ToDecimal(ee2.Value, 0);
 
 			TraceFormat.Info("Reversing subtraction with goal of " + goal.ToString() + " and current value of " + result.ToString() +
 				" : P1=" + p1.ToString() + "locked:" + locked1.ToString() + " P2=" + p2.ToString() + "locked:" + locked2.ToString(), "Expression");
