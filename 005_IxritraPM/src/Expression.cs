@@ -1517,11 +1517,12 @@ namespace Ixritra.PM
                         break;
 
                     case ExpressionElement.ElementTypes.Operator:
+                        SupportedOperators srcID = ((ExpressionOperator) ee).ID;
                         SupportedOperators opID = HandleOperatorElement(rpnList, (ExpressionOperator) ee);
 
                         // A separator right after "(" or another separator marks an empty argument
                         // (as in a writeback command's "12.5; ; WBTouple(...)"): an unnamed variable fills it.
-                        if (_lastElementType == ExpressionElement.ElementTypes.Operator && opID == SupportedOperators.ArgSeparator &&
+                        if (_lastElementType == ExpressionElement.ElementTypes.Operator && opID == SupportedOperators.ArgSeparator && srcID == SupportedOperators.ArgSeparator &&
                             (_lastOperatorID == SupportedOperators.ArgSeparator || _lastOperatorID == SupportedOperators.LeftParen))
                             rpnList.Add(new ExpressionVariable { Name = "" });
                         _lastOperatorID = opID;
@@ -1582,7 +1583,7 @@ namespace Ixritra.PM
                         topMostElement.MinConstraint = min;
                     }
 
-                    if (Convert.ToDecimal(max) < Convert.ToDecimal(topMostElement.MaxConstraint))
+                    if (topMostElement.MaxConstraint == null || Convert.ToDecimal(max) < Convert.ToDecimal(topMostElement.MaxConstraint))
                     {
                         topMostElement.MaxConstraint = max;
                     }
