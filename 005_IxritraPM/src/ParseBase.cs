@@ -237,10 +237,11 @@ namespace Ixritra.PM
                         ExpressionNumericConstant newNumberConstant = new ExpressionNumericConstant();
                         CultureInfo info;
                         info = System.Globalization.CultureInfo.InvariantCulture;
-                        // Invariant culture is used because IsNumber has already checked digits
-                        // against the configured decimal separator. A separator other than '.'
-                        // therefore still fails to convert here.
-                        newNumberConstant.Value = System.Convert.ToDecimal(token, info.NumberFormat);
+                        // Invariant culture is used, with the configured decimal separator that
+                        // IsNumber has already checked the digits against.
+                        NumberFormatInfo numberFormat = (NumberFormatInfo) info.NumberFormat.Clone();
+                        numberFormat.NumberDecimalSeparator = _decimalChar.ToString();
+                        newNumberConstant.Value = System.Convert.ToDecimal(token, numberFormat);
                         retVal = newNumberConstant;
                         break;
                     case ExpressionElement.ElementTypes.StringConstant:
@@ -566,9 +567,16 @@ namespace Ixritra.PM
             bool done = false;
             StringBuilder newString = new StringBuilder();
 
+            // A start marker inside a quoted string or reference is text, not a comment.
+            Regex commentStartRegex = new Regex(QuotedTextPattern() + Regex.Escape(commentStartString));
             while (position < expression.Length && !done)
             {
-                int commentStart = expression.IndexOf(commentStartString, position);
+                Match commentStartMatch = commentStartRegex.Match(expression, position);
+                while (commentStartMatch.Success && commentStartMatch.Groups["quoted"].Success)
+                {
+                    commentStartMatch = commentStartMatch.NextMatch();
+                }
+                int commentStart = commentStartMatch.Success ? commentStartMatch.Index : -1;
                 if (commentStart >= 0)
                 {
                     //got the start of a comment, so copy what we have so far into the new string
@@ -616,11 +624,33 @@ namespace Ixritra.PM
                 return expression;
             }
             RegexOptions regexOptions = RegexOptions.None;
-            // The pattern is compiled on every call.
-            Regex comment = new Regex(commentRegExString, regexOptions);
+            // The pattern is compiled on every call. Quoted strings, references and block comments
+            // are matched first and kept, so a comment marker or quote inside them stays text.
+            string blockComment = String.IsNullOrEmpty(OpenBlockCommentCharacters) ? String.Empty :
+                "(?<quoted>" + Regex.Escape(OpenBlockCommentCharacters) + "[\\s\\S]*?(?:" + Regex.Escape(CloseBlockCommentCharacters) + "|\\z))|";
+            Regex comment = new Regex(QuotedTextPattern() + blockComment + commentRegExString, regexOptions);
             string StringToDelete = String.Empty;
-            string NewString = comment.Replace(expression, StringToDelete);
+            string NewString = comment.Replace(expression, match => match.Groups["quoted"].Success ? match.Value : StringToDelete);
             return NewString;
+        }
+
+        /// <summary>
+        /// A pattern for a quoted string or reference, in the group "quoted" and followed by "|",
+        /// that stands ahead of a comment pattern; empty when the parser has no quotes.
+        /// </summary>
+        private string QuotedTextPattern()
+        {
+            string pattern = String.Empty;
+            foreach (char[] quote in new[] { new[] { OpenStringQuoteChar, GetClosingStringQuoteChar() }, new[] { OpenReferenceQuoteChar, GetClosingReferenceQuoteChar() } })
+            {
+                if (quote[0] != '\0')
+                {
+                    // A doubled closing quote inside the text is an escaped quote.
+                    string close = Regex.Escape(quote[1].ToString());
+                    pattern += "(?<quoted>" + Regex.Escape(quote[0].ToString()) + "(?:" + close + close + "|(?!" + close + ")[\\s\\S])*" + close + ")|";
+                }
+            }
+            return pattern;
         }
 
         /// <summary>
