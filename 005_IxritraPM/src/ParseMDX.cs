@@ -1240,7 +1240,7 @@ namespace Ixritra.PM
 
 						}
 
-						else if (String.Compare(token, "SET", StringComparison.InvariantCultureIgnoreCase) == 0 ||
+						else if ((String.Compare(token, "SET", StringComparison.InvariantCultureIgnoreCase) == 0 && (index + 1 >= tokens.Count || tokens[index + 1] != "(")) ||
 
 							String.Compare(token, "CALCULATED", StringComparison.InvariantCultureIgnoreCase) == 0 ||
 
@@ -1287,8 +1287,9 @@ namespace Ixritra.PM
 
 						{
 
-							// Unquoted expression tokens are joined with no separators, so spacing
-							// between tokens is not kept in the stored expression.
+							// Unquoted expression tokens are joined with single spaces.
+							if (variableExpression.Length > 0)
+								variableExpression += " ";
 							variableExpression += token;
 
 
