@@ -396,11 +396,15 @@ namespace ZalneZa.Common.Services
                 try
                 {
                     T result = default(T);
-                    // The callback gets a result only when the call succeeded. A swallowed
-                    // exception or a recoverable failure reports neither a result nor a failure.
+                    // The callback gets a result when the call succeeded, and a failure when a
+                    // recoverable error was swallowed.
                     if (DoExecuteMethod(proxy => result = method(proxy), item.Value) && (callback != null))
                     {
                         callback.ProcessResult(item.Key, result);
+                    }
+                    else if (callback != null)
+                    {
+                        callback.CallFailure(item.Key);
                     }
                 }
                 catch
@@ -440,9 +444,11 @@ namespace ZalneZa.Common.Services
             // moment ago can be gone by now.
             if (Proxies.TryGetValue(partyId, out RemotePartyProxies party))
             {
-                // There is no retry and the result is ignored. A communication failure on a
-                // recoverable proxy just leaves the value at default.
-                DoExecuteMethod(method, party);
+                // There is no retry; a communication failure on a recoverable proxy is reported.
+                if (!DoExecuteMethod(method, party))
+                {
+                    throw new ServiceProxyException(GetType(), "Call to party '{0}' failed.", partyId);
+                }
                 return;
             }
             throw new ServiceProxyException(
