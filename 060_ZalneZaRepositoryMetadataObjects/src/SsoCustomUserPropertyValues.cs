@@ -238,8 +238,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <returns> New empty bulk object. </returns>
         public SsoCustomUserPropertyValueBulk CreateBulk()
         {
-            // The -1 and null passed here mark the bulk as new and empty.
-            return new SsoCustomUserPropertyValueBulk(-1, null);
+            // Starts an empty bulk owned by the collection's parent; fill it, then pass it to AddMany.
+            return new SsoCustomUserPropertyValueBulk(ObjectDescriptors.SsoCustomUserPropertyValue.Properties.IDCombAuthObj.OrdinalIndex, () => ParentObject != null ? ParentObject.Id : null);
         }
 
         /// <summary>
