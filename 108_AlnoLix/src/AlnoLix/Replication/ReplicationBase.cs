@@ -93,8 +93,8 @@ namespace AlnoLix.Replication
         /// </summary>
         public void RollbackTransaction()
         {
-            if (m_SourceConnect != null) m_SourceConnect.RollbackTransaction();
-            if (m_TargetConnect != null) m_TargetConnect.RollbackTransaction();
+            try { if (m_SourceConnect != null) m_SourceConnect.RollbackTransaction(); }
+            finally { if (m_TargetConnect != null) m_TargetConnect.RollbackTransaction(); }
         }
 
         #endregion
