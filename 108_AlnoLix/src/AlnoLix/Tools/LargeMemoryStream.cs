@@ -259,9 +259,8 @@ namespace AlnoLix.Tools
                 m_FileStream = new FileStream(m_FileStreamPath, FileMode.Create);
                 // GetBuffer may be longer than the data, so only Length bytes are copied.
                 m_FileStream.Write(m_MemoryStream.GetBuffer(), 0, (int)m_MemoryStream.Length);
+                m_FileStream.Position = m_MemoryStream.Position;
 
-                // The file position is now at the end of the copied data, not at the old memory
-                // position, so a later write after a seek does not resume where it was.
                 m_Stream = m_FileStream;
 
                 if (m_MemoryStream != null)
