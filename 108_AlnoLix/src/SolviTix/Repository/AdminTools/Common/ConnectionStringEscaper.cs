@@ -20,7 +20,7 @@ namespace ZalneZa.Common.Console.Common
         public static string Escape(string connStr)
         {
             string escaped = connStr;
-            string res = escaped.IndexOfAny(new[] { '\'', '"', ';' }) > -1 ? string.Format("\"{0}\"", escaped) : escaped;
+            string res = escaped.IndexOfAny(new[] { '\'', '"', ';' }) > -1 ? string.Format("\"{0}\"", escaped.Replace("\"", "\"\"")) : escaped;
             res = res.Replace("=", "==");
             return res;
         }
