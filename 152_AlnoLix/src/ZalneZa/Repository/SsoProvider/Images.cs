@@ -194,8 +194,8 @@ namespace ZalneZa.Repository.SsoProvider
         /// </summary>
         protected Icon LoadIcon(string name)
         {
-            Icon icon;
-            if (!_icons.TryGetValue(name, out icon))
+            Icon icon = null;
+            if (name != null && !_icons.TryGetValue(name, out icon))
             {
                 try
                 {
@@ -220,8 +220,8 @@ namespace ZalneZa.Repository.SsoProvider
         /// </summary>
         protected Image LoadImage(string name)
         {
-            Image image;
-            if (!_images.TryGetValue(name, out image))
+            Image image = null;
+            if (name != null && !_images.TryGetValue(name, out image))
             {
                 // Tries to load new image only if the image is not found in the cache
                 try
