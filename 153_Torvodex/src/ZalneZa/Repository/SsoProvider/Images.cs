@@ -134,8 +134,8 @@ namespace ZalneZa.Repository.SsoProvider
 		/// </summary>
 		protected Icon LoadIcon(string name)
 		{
-			Icon icon;
-			if (!_icons.TryGetValue(name, out icon))
+			Icon icon = null;
+			if (name != null && !_icons.TryGetValue(name, out icon))
 			{
 				try
 				{
@@ -156,8 +156,8 @@ namespace ZalneZa.Repository.SsoProvider
 		/// </summary>
 		protected Image LoadImage(string name)
 		{
-			Image image;
-			if (!_images.TryGetValue(name, out image))
+			Image image = null;
+			if (name != null && !_images.TryGetValue(name, out image))
 			{
 				try
 				{
