@@ -626,10 +626,7 @@ namespace AlnoLix.ProviderODP
         /// <returns></returns>
         public int Update(DataSet data, string tableName)
         {
-            // The unique-constraint flag is discarded here, so callers of this overload cannot
-            // tell a duplicate key from an update that changed no rows.
-            bool wasUniqueConstraintExThrown = false;
-            return Update(data, tableName, out wasUniqueConstraintExThrown);
+            return m_Adapter.Update(data, tableName);
         }
 
         public int Update(DataSet data, string tableName, out bool wasUniqueConstraintExThrown)
