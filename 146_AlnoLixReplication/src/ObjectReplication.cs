@@ -721,7 +721,7 @@ namespace AlnoLix.Replication
                             {
                                 foreach (DataRow row in data.Tables[0].Rows)
                                 {
-                                    string parentID = row[info.RefFieldName].ToString().ToUpper();
+                                    string parentID = row[info.FieldName].ToString().ToUpper();
                                     if (!m_ParentOID.Contains(parentID))
                                     {
                                         m_ParentOID.Add(parentID);
@@ -1313,7 +1313,7 @@ namespace AlnoLix.Replication
                     {
                         if (data.Tables.Count == 1 && data.Tables[0].Rows.Count > 0)
                         {
-                            ObjectRefInfo[] refinfo = this.GetObjectRefInfo(m_ObjectType, ReferenceType.Parent);
+                            ObjectRefInfo[] refinfo = this.GetObjectRefInfo(objectname, ReferenceType.Parent);
 
                             foreach (ObjectRefInfo info in refinfo)
                             {
@@ -1734,7 +1734,7 @@ namespace AlnoLix.Replication
                             {
                                 string realParentname = (string)m_ParentType.GetKey(i);
 
-                                if (!m_SourceTransfer.ContainsValue(realParentname))
+                                if (!m_SourceTransfer.ContainsKey(realParentname))
                                 {
                                     m_SourceTransfer.Add(realParentname, objectid);
                                 }
@@ -2149,7 +2149,7 @@ namespace AlnoLix.Replication
                     {
                         string guid = (string)m_mUserGuid[sourceRow[FIELD_STAMPACTOR].ToString().ToUpper()];
 
-                        if (targetTable.Columns[columnname].DataType == typeof(Guid))
+                        if (targetTable.Columns[columnname].DataType == typeof(Guid) && guid != null)
                         {
                             cols[i] = new Guid(guid);
                         }
@@ -2295,7 +2295,7 @@ namespace AlnoLix.Replication
                             }
                             else if (id != -1)
                             {
-                                string key = string.Format("{0}:{1}", masterTable.ToUpper(), id.ToString());
+                                string key = string.Format("{0}:{1}", (masterTable ?? destTableName).ToUpper(), id.ToString());
 
                                 try
                                 {
