@@ -614,6 +614,7 @@ namespace AlnoLix.Replication
 				newRow = targetTable.Rows.Add(sourceRow.ItemArray);
 				if (isDelete)
 				{
+					newRow.AcceptChanges();
 					newRow.Delete();
 					commitAdapter.Update(WorkingSet, targetMerge);
 					sourceRow.Delete();
