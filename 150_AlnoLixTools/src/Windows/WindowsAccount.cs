@@ -188,27 +188,27 @@ namespace AlnoLix.Tools.Windows
                 sidString.Append(sidBytes[0].ToString());
 
                 // Next six bytes are SID authority value.
-                if (sidBytes[6] != 0 || sidBytes[5] != 0)
+                if (sidBytes[2] != 0 || sidBytes[3] != 0)
                 {
-                    String temp = String.Format("0x{0:2x}{1:2x}{2:2x}{3:2x}{4:2x}{5:2x}",
-                        (Int16)sidBytes[1],
-                        (Int16)sidBytes[2],
-                        (Int16)sidBytes[3],
-                        (Int16)sidBytes[4],
-                        (Int16)sidBytes[5],
-                        (Int16)sidBytes[6]);
+                    String temp = String.Format("0x{0:x2}{1:x2}{2:x2}{3:x2}{4:x2}{5:x2}",
+                        sidBytes[2],
+                        sidBytes[3],
+                        sidBytes[4],
+                        sidBytes[5],
+                        sidBytes[6],
+                        sidBytes[7]);
                     sidString.Append("-");
                     sidString.Append(temp);
                 }
                 else
                 {
-                    Int64 shift = sidBytes[1] + (sidBytes[2] << 8) + (sidBytes[3] << 16) + (sidBytes[4] << 24);
+                    Int64 shift = ((Int64)sidBytes[4] << 24) + (sidBytes[5] << 16) + (sidBytes[6] << 8) + sidBytes[7];
                     sidString.Append("-");
                     sidString.Append(shift.ToString());
                 }
 
                 // Get sub authority count...
-                int subAuthorityCount = Convert.ToInt32(sidBytes[7]);
+                int subAuthorityCount = Convert.ToInt32(sidBytes[1]);
                 int sub = 0;
 
                 // Loop through Sub Authorities.
