@@ -1250,33 +1250,33 @@ namespace AlnoLix.WindowsSsoProvider
                 // Add SID revision.
                 strSid.Append(sidBytes[0].ToString());
                 // Next six bytes are SID authority value.
-                if (sidBytes[6] != 0 || sidBytes[5] != 0)
+                if (sidBytes[2] != 0 || sidBytes[3] != 0)
                 {
                     string strAuth =
                         String.Format
-                        ("0x{0:2x}{1:2x}{2:2x}{3:2x}{4:2x}{5:2x}",
-                        (Int16)sidBytes[1],
-                        (Int16)sidBytes[2],
-                        (Int16)sidBytes[3],
-                        (Int16)sidBytes[4],
-                        (Int16)sidBytes[5],
-                        (Int16)sidBytes[6]);
+                        ("0x{0:x2}{1:x2}{2:x2}{3:x2}{4:x2}{5:x2}",
+                        sidBytes[2],
+                        sidBytes[3],
+                        sidBytes[4],
+                        sidBytes[5],
+                        sidBytes[6],
+                        sidBytes[7]);
                     strSid.Append("-");
                     strSid.Append(strAuth);
                 }
                 else
                 {
                     Int64 iVal =
-                        (Int32)(sidBytes[1]) +
-                        (Int32)(sidBytes[2] << 8) +
-                        (Int32)(sidBytes[3] << 16) +
-                        (Int32)(sidBytes[4] << 24);
+                        ((Int64)sidBytes[4] << 24) +
+                        (Int32)(sidBytes[5] << 16) +
+                        (Int32)(sidBytes[6] << 8) +
+                        (Int32)(sidBytes[7]);
                     strSid.Append("-");
                     strSid.Append(iVal.ToString());
                 }
 
                 // Get sub authority count...
-                int iSubCount = Convert.ToInt32(sidBytes[7]);
+                int iSubCount = Convert.ToInt32(sidBytes[1]);
                 int idxAuth = 0;
                 for (int i = 0; i < iSubCount; i++)
                 {
