@@ -78,6 +78,41 @@ namespace AlnoLix.Admin.SnapIn.Tests
         }
 
         [Fact]
+        public void SchedulerPageShownAgainListsEachStoredCatalogOnce()
+        {
+            // The scheduler service's settings, which the page reads and writes.
+            string file = Path.Combine(new EltaNor.Common.ApplicationInfo(EltaNor.Common.ApplicationType.SchedulingService).Path, "SolviTix.Reporting.SchedulerService.xml");
+            SolviTix.Reporting.Scheduler.SchedulerSettings settings = new SolviTix.Reporting.Scheduler.SchedulerSettings();
+            foreach (string catalog in new[] { "Books", "Forecast" })
+                settings.Catalogs.Add(new SolviTix.Reporting.Scheduler.SchedulerCatalog
+                {
+                    Enabled = true,
+                    CatalogInfo = new SolviTix.Reporting.Scheduler.CatalogInfo { Repository = "Sales", Project = "Planning", Catalog = catalog },
+                    AuthenticationInfo = new SolviTix.Reporting.Scheduler.AuthenticationInfo(Guid.Empty, "ann", string.Empty)
+                });
+            settings.SaveSettings(file);
+            try
+            {
+                // The console shows the page, hides it for another node and shows it again.
+                using (SchedulerAdministrationControl page = new SchedulerAdministrationControl())
+                {
+                    page.OnShow();
+                    page.OnHide();
+                    page.OnShow();
+
+                    QuaneRaControls.ListDocTree catalogs = (QuaneRaControls.ListDocTree)typeof(SchedulerAdministrationControl)
+                        .GetField("ldtCatalogs", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(page);
+                    Assert.Equal(2, catalogs.Count);
+                    Assert.Equal(2, SolviTix.Reporting.Scheduler.SchedulerSettings.LoadSettings(file).Catalogs.Count);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void ConnectingToAnUnreachableRepositoryReportsTheConnectError()
         {
             SnapinEnvironment.Singleton.MessageStack.Clear();

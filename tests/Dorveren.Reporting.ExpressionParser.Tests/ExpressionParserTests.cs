@@ -56,5 +56,71 @@ namespace ExpressionParserTests
 			Assert.False(WritebackCommandParser.ParseAllowInvalid("#( @( +; 10 ", '.', out command, ref error));
 			Assert.Null(command);
 		}
+
+		[Fact]
+		public void WritebackValueIsReadWithTheGivenDecimalSeparatorAndAnUnreadableValueFailsTheCommand()
+		{
+			WritebackCommand command;
+			string error = null;
+
+			Assert.True(WritebackCommandParser.ParseAllowInvalid("#( @( +; 12,5; % ); No?() )", ',', out command, ref error), error);
+			Assert.Equal(12.5, command.Value);
+
+			Assert.False(WritebackCommandParser.ParseAllowInvalid("#( @( +; twelve; % ); No?() )", '.', out command, ref error));
+			Assert.Null(command);
+		}
+
+		[Fact]
+		public void FormulasKeepTheirMeaningWhenTranslated()
+		{
+			Expression sum = new Expression();
+			sum.LoadExpression("Sales - (Costs + Tax)", Expression.SyntaxTypes.MPC);
+			Assert.Equal("=Sales-(Costs+Tax)", sum.OutputExpression(Expression.SyntaxTypes.Excel));
+
+			Expression parent = new Expression();
+			parent.LoadExpression("iparentof([Product]:[A]) and Sales > 1", Expression.SyntaxTypes.MPC);
+			Assert.Equal("((([Product].CurrentMember IS [Product].[A]) OR ([Product].[A].Parent IS [Product].CurrentMember)) AND (Sales > 1))",
+				parent.OutputExpression(Expression.SyntaxTypes.MDX));
+
+			// A rule for a member assigns to it in both branches, and a single constant too.
+			Expression rule = new Expression();
+			rule.CurrentMember = "Total";
+			rule.LoadExpression("if Sales > 1 then Sales else 3 endif", Expression.SyntaxTypes.MPC);
+			Assert.Equal(" if Sales>1 then [Total] = Sales; else [Total] = 3; endif", rule.OutputExpression(Expression.SyntaxTypes.MPC));
+			Expression constant = new Expression();
+			constant.CurrentMember = "Total";
+			constant.LoadExpression("3", Expression.SyntaxTypes.MPC);
+			Assert.Equal("[Total] = 3", constant.OutputExpression(Expression.SyntaxTypes.MPC));
+
+			Expression tuple = new Expression();
+			tuple.LoadExpression("tuple([A]:[B], +[C]:[D])", Expression.SyntaxTypes.MPC);
+			Assert.Equal("([A].[B],[C].[D])", tuple.OutputExpression(Expression.SyntaxTypes.MDX));
+
+			// Comment markers inside a string or a member name are text.
+			Expression text = new Expression();
+			text.LoadExpression("\"a//b\" + c // note", Expression.SyntaxTypes.MPC);
+			Assert.Equal("\"a//b\"+c", text.OutputExpression(Expression.SyntaxTypes.MPC));
+			Expression member = new Expression();
+			member.LoadExpression("[Product].[A--B] + 1 -- note", Expression.SyntaxTypes.MDX);
+			Assert.Equal("([Product].[A--B] + 1)", member.OutputExpression(Expression.SyntaxTypes.MDX));
+		}
+
+		[Fact]
+		public void ASumOrDifferenceWithAnEmptyCellIsSolvedToTheGoal()
+		{
+			// The empty cell is the one the solve fills.
+			foreach (var sheet in new[] { new { Formula = "Sales + Costs", Sales = (object)null, Costs = (object)40m }, new { Formula = "Sales - Costs", Sales = (object)100m, Costs = (object)null } })
+			{
+				Dictionary<string, object> cells = new Dictionary<string, object> { { "Sales", sheet.Sales }, { "Costs", sheet.Costs } };
+				Expression expression = new Expression();
+				expression.GetCellValue += (sender, e) => e.CellValue = cells[e.Address];
+				expression.LoadExpression(sheet.Formula, Expression.SyntaxTypes.MPC);
+
+				decimal result;
+				Assert.Equal(Expression.SolveStatus.GoalReachedBySolve, expression.Solve(80m, out result));
+				Assert.Equal(80m, result);
+				Assert.Equal(80m, System.Convert.ToDecimal(expression.Evaluate()));
+			}
+		}
 	}
 }

@@ -107,5 +107,41 @@ namespace SolviTix.Reporting.SchedulerService.Tests
                 Call(service, "OnStop");
             }
         }
+
+        [Fact]
+        public void APassThatComesLateAfterTheHourChecksTheMinutesItMissed()
+        {
+            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(folder, "eventlog"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
+            SchedulerSettings settings = new SchedulerSettings();
+            settings.Catalogs.Add(new SchedulerCatalog
+            {
+                Enabled = true,
+                CatalogInfo = new CatalogInfo { Repository = "Sales", Project = "Planning", Catalog = "Books" },
+                AuthenticationInfo = new AuthenticationInfo(Guid.Empty, "ann", Encrypt("pw"))
+            });
+            settings.SaveSettings(settingsFile);
+
+            Assembly service = Type.GetType("SolviTix.Reporting.SchedulerService.SchedulerService, SolviTix.Reporting.SchedulerService", true).Assembly;
+            Activator.CreateInstance(service.GetType("SolviTix.Reporting.SchedulerService.SchedulerApplicationContext", true), true);
+            try
+            {
+                object manager = Activator.CreateInstance(service.GetType("SolviTix.Reporting.SchedulerService.JobManagerService", true), true);
+                // The last pass handled the minute after this one, an hour ago: the pass now runs over the hour's end.
+                int minute = DateTime.Now.Minute;
+                manager.GetType().GetField("lastMinute", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager, (minute + 1) % 60);
+                manager.GetType().GetMethod("ScheduleJobs", Type.EmptyTypes).Invoke(manager, null);
+                Assert.Equal(minute, (int)manager.GetType().GetField("lastMinute", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager));
+
+                // Each missed minute, the current one included, takes the catalog once; its repository is not there.
+                string[] logged = Directory.GetFiles(Path.Combine(folder, "eventlog"), "*.log", SearchOption.AllDirectories).Select(File.ReadAllText).ToArray();
+                Assert.Equal(59, logged.Count(text => text.Contains("The repository Sales is missing.")));
+                ((IDisposable)manager).Dispose();
+            }
+            finally
+            {
+                ZalneZa.Common.Application.ApplicationContext.Close();
+            }
+        }
     }
 }

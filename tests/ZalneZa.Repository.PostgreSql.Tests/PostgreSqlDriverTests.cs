@@ -1,11 +1,15 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common;
 using ZalneZa.Repository.Common.Exceptions;
+using ZalneZa.Repository.Common.Metadata;
 using ZalneZa.Repository.Common.Metadata.Selection;
 using ZalneZa.Repository.Connector;
 using Xunit;
+using ObjectDescriptor = ZalneZa.Repository.Common.Metadata.ObjectDescriptor;
 
 namespace ZalneZa.Repository.PostgreSql.Tests
 {
@@ -88,6 +92,27 @@ namespace ZalneZa.Repository.PostgreSql.Tests
                 var row = connector.CallSpToRows("t_select_version", null, ref parameter).Single();
                 Assert.Equal("Name = 'SALES'", row[0]);
                 Assert.Equal((int)DataLoadingType.EagerLoading, Convert.ToInt32(row[1]));
+            }
+        }
+
+        [Fact]
+        public void BulkLoadPassesOnAProcedureErrorAndStillDestroysTheBulk()
+        {
+            using (var connector = _repository.CreateConnector())
+            {
+                // The bulk procedures as the engine calls them: loading one object type fails.
+                connector.RunSqlVoid("create table t_destroyed (idbulkload varchar(36))", false, false);
+                connector.RunSqlVoid("create function bulk_load_perform(p_idbulkload varchar, p_rank integer) returns table (id varchar) " +
+                    "language plpgsql as $$ begin raise exception 'bulk % rank % failed', p_idbulkload, p_rank; end $$", false, false);
+                connector.RunSqlVoid("create function bulk_load_destroy(p_idbulkload varchar) returns void " +
+                    "language sql as $$ insert into t_destroyed values (p_idbulkload) $$", false, false);
+                var bulkId = ObjectId.NewId();
+                var loaded = new List<ArrayList>();
+
+                Assert.ThrowsAny<Exception>(() => connector.LoadDataInBulk(bulkId, new List<ObjectDescriptor> { ObjectDescriptors.ProjectOrModelRole },
+                    type => row => new ArrayList { row[0] }, (type, index, data) => loaded.Add(data)));
+                Assert.Empty(loaded);
+                Assert.Equal(1L, Convert.ToInt64(connector.RunSqlScalar("select count(*) from t_destroyed where idbulkload = {0}", bulkId.ToString())));
             }
         }
 

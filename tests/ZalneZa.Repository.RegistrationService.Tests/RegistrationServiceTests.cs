@@ -143,5 +143,21 @@ namespace ZalneZa.Repository.RegistrationService.Tests
             Assert.Equal(3, Configuration("secret").GetAllRegistrations().Count);
             Assert.ThrowsAny<CommunicationException>(() => Configuration(string.Empty).GetAllRegistrations());
         }
+
+        [Fact]
+        public void ARegistrationsFileWithADuplicateNameStopsTheStartAndIsKept()
+        {
+            IRepositoryConfigurationService configuration = Configuration(string.Empty);
+            configuration.AddRegistration(new RepositoryRegistration { Name = "Sales" });
+            configuration.AddRegistration(new RepositoryRegistration { Name = "Finance" });
+            Stop();
+            string file = Path.Combine(Folder, "ZalneZa.Repository.RegistrationService.Registrations.config");
+            string registrations = File.ReadAllText(file).Replace("Finance", "Sales");
+            File.WriteAllText(file, registrations, System.Text.Encoding.Unicode);
+
+            // The service does not run with the part of the file read before the duplicate, whose next save would drop the rest.
+            Assert.Throws<TargetInvocationException>(() => Start());
+            Assert.Equal(registrations, File.ReadAllText(file));
+        }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using ZalneZa.Common;
 using ZalneZa.Repository.Common.Exceptions;
 using ZalneZa.Repository.Connector;
@@ -77,6 +78,35 @@ namespace ZalneZa.Repository.Replication.Tests
             {
                 var refused = Assert.Throws<ReplicationObjectImportException>(() => import.ImportAudit(new MemoryStream(new byte[] { 1, 2, 3, 4, 5, 6 })));
                 Assert.IsType<ReplicationInvalidImportFileException>(refused.InnerException);
+            }
+        }
+
+        [Fact]
+        public void AnObjectIsExportedWithItsParentAndTheParentsOfItsParent()
+        {
+            string project = ObjectId.NewId().ToString().ToUpper();
+            string catalog = ObjectId.NewId().ToString().ToUpper();
+            string report = ObjectId.NewId().ToString().ToUpper();
+            using (var source = _repositories.Source.CreateConnector())
+            {
+                // A report type whose parent is a dashboard catalog, itself a child of a project; the report's
+                // reference field is named otherwise than the catalog's key.
+                source.RunSqlVoid("select rdf_object_type('6c1f3a52-97d4-4a0e-8e43-5b0f2d7c9a11', 'CatalogReport', 'CatReport', 'idcatalog varchar(36) not null, name varchar(50) not null')");
+                source.RunSqlVoid("insert into objectrefinfo (objname, fieldname, reffieldname, reftablename, refobjname, isparent) values "
+                    + "('DashboardCatalog', 'idproject', 'idproject', 'oproject', 'Project', '1'), ('CatalogReport', 'idcatalog', 'iddashcatalog', 'odashcatalog', 'DashboardCatalog', '1')");
+                source.RunSqlVoid("insert into oproject (idproject, name) values ({0}, 'Sales')", project);
+                source.RunSqlVoid("insert into odashcatalog (iddashcatalog, idproject, name) values ({0}, {1}, 'Boards')", catalog, project);
+                source.RunSqlVoid("insert into ocatreporto (idcatreport) values ({0})", report);
+                source.RunSqlVoid("insert into ocatreport (idcatreport, idcatalog, name) values ({0}, {1}, 'Revenue')", report, catalog);
+            }
+
+            using (var export = new ObjectReplication { SourceConnection = SourceConnection() })
+            using (var objects = new MemoryStream())
+            using (var auditStream = new MemoryStream())
+            {
+                export.StartExport(objects, auditStream);
+                Assert.True(export.SaveObject("CatalogReport", new ObjectId(report)));
+                Assert.Contains(project, Encoding.UTF8.GetString(objects.ToArray()));
             }
         }
 

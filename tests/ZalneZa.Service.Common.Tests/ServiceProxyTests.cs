@@ -33,16 +33,39 @@ namespace ZalneZa.Service.Common.Tests
         public string Echo(string text) { return "echo:" + text; }
     }
 
+    public class VersionService : IInfrastructureContract
+    {
+        public string GetInfrastructureVersion() { return "1.0.0.0"; }
+        public string GetContractVersion() { return "2.0.0.0"; }
+        public string GetImplementationVersion() { return "3.0.0.0"; }
+    }
+
     public class ReportProxy : StateLessServiceProxy<IReportContract>
     {
         public ReportProxy(IServiceFactory factory) : base(factory, ApplicationRealm.Repository, "Reports", false) { }
         public string Echo(string text) { return ExecuteMethod(p => p.Echo(text)); }
+        public string EchoAt(string party, string text) { return ExecuteMethodSpecific(p => p.Echo(text), party); }
+
+        public List<string> EchoEverywhere(string text)
+        {
+            var outcome = new Outcome();
+            ExecuteMethodEverywhere(p => p.Echo(text), outcome);
+            return outcome.Lines;
+        }
+
+        private class Outcome : IExecutionCallback<string>
+        {
+            public readonly List<string> Lines = new List<string>();
+            public void ProcessResult(string proxyId, string result) { lock (Lines) Lines.Add(result); }
+            public void CallFailure(string proxyId) { lock (Lines) Lines.Add("failed:" + proxyId); }
+        }
     }
 
     public class ReportSessionProxy : StateFullServiceProxy<IReportContract>
     {
-        public ReportSessionProxy(IServiceFactory factory) : base(factory, ApplicationRealm.Repository, "Reports", false, false) { }
+        public ReportSessionProxy(IServiceFactory factory, bool keepSessionAlive = false) : base(factory, ApplicationRealm.Repository, "Reports", false, keepSessionAlive) { }
         public string Echo(string text) { return ExecuteMethod(p => p.Echo(text)); }
+        public string EchoAt(string party, string text) { return ExecuteMethodSpecific(p => p.Echo(text), party); }
     }
 
     /// <summary>
@@ -126,6 +149,31 @@ namespace ZalneZa.Service.Common.Tests
         }
 
         [Fact]
+        public void AnInfrastructureServiceAnswersItsVersionsToTheClientTheInfrastructureBuilds()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            var host = new ServiceHost(typeof(VersionService));
+            host.AddServiceEndpoint(typeof(IInfrastructureContract), Infrastructure.CreateBinding(ContractType.Infrastructure, EndpointSecurityMode.None),
+                Infrastructure.GetEndpointUrl(EndpointSecurityMode.None, "localhost", port, Manager, "Versions", ContractType.Infrastructure));
+            host.Open();
+            try
+            {
+                ChannelFactory<IInfrastructureContract> factory = Infrastructure.CreateInfrastructureClientFactory<IInfrastructureContract>(EndpointSecurityMode.None, "localhost", port, Manager, "Versions");
+                IInfrastructureContract client = factory.CreateChannel();
+                Assert.Equal("2.0.0.0", client.GetContractVersion());
+                Assert.Equal("3.0.0.0", client.GetImplementationVersion());
+                factory.Close();
+            }
+            finally
+            {
+                host.Close();
+            }
+        }
+
+        [Fact]
         public void SessionProxyToAnAbsentServiceEndsInAProxyException()
         {
             using (var proxy = new ReportSessionProxy(new FarmParties(new[] { EndpointUrl() })))
@@ -133,6 +181,41 @@ namespace ZalneZa.Service.Common.Tests
                 var error = Assert.Throws<ServiceProxyException>(() => proxy.Echo("q1"));
                 Assert.Equal("Proxy failed to initialize a channel.", error.Message);
                 Assert.IsAssignableFrom<EndpointNotFoundException>(error.InnerException);
+            }
+        }
+
+        [Fact]
+        public void ACallToOneOrEveryPartyThatCannotBeReachedIsReportedAsFailed()
+        {
+            string url = EndpointUrl();
+            using (var proxy = new ReportProxy(new FarmParties(new[] { url })))
+            {
+                var error = Assert.Throws<ServiceProxyException>(() => proxy.EchoAt(url.ToUpper(), "q1"));
+                Assert.Equal("Call to party '" + url.ToUpper() + "' failed.", error.Message);
+                Assert.Equal(new[] { "failed:" + url.ToUpper() }, proxy.EchoEverywhere("q2"));
+            }
+        }
+
+        [Fact]
+        public void AKeepAliveSessionProxyGoesOnServingWhenAPartyItUsedLeavesTheFarm()
+        {
+            string first = EndpointUrl();
+            string second = EndpointUrl();
+            ServiceHost firstHost = Host(first);
+            ServiceHost secondHost = Host(second);
+            try
+            {
+                using (var proxy = new ReportSessionProxy(new FarmParties(new[] { first, second }, new[] { first }), true))
+                {
+                    Assert.Equal("echo:a", proxy.EchoAt(second.ToUpper(), "a"));
+                    Assert.Equal("echo:b", proxy.Echo("b"));
+                    Assert.Equal("echo:c", proxy.Echo("c"));
+                }
+            }
+            finally
+            {
+                firstHost.Close();
+                secondHost.Close();
             }
         }
     }
