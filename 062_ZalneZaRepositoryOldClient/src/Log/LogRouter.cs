@@ -382,16 +382,23 @@ namespace ZalneZa.Repository.OldClient.Log
             // if the worker thread is not running (@runningAsClient)
             if (worker == null)
             {
-                // flush the out buffer only if the system and the listener
-                // detect and have the TextPoolSink being used
-                if (textSinkUsed)
+                FlushTextPool();
+            }
+        }
+
+        /// <summary>
+        /// Flushes the out buffer only if the system and the listener detect and have the
+        /// TextPoolSink being used.
+        /// </summary>
+        private void FlushTextPool()
+        {
+            if (textSinkUsed)
+            {
+                textSinkUsed = false;
+                TextPoolSink sink = GetSink(LogType.TextFilePool) as TextPoolSink;
+                if (sink != null)
                 {
-                    textSinkUsed = false;
-                    TextPoolSink sink = GetSink(LogType.TextFilePool) as TextPoolSink;
-                    if (sink != null)
-                    {
-                        textSinkUsed = !sink.Flush();
-                    }
+                    textSinkUsed = !sink.Flush();
                 }
             }
         }
@@ -752,15 +759,7 @@ namespace ZalneZa.Repository.OldClient.Log
             }
 
             // flush the text pool before the worker exits
-            if (textSinkUsed)
-            {
-                textSinkUsed = false;
-                TextPoolSink textPool = GetSink(LogType.TextFilePool) as TextPoolSink;
-                if (textPool != null)
-                {
-                    textSinkUsed = !textPool.Flush();
-                }
-            }
+            FlushTextPool();
 
             // This runs after the loop exits, to release any producer still waiting and to detach
             // the watcher and the exit hook.
