@@ -276,17 +276,23 @@ namespace ZalneZa.Service.Common.Proxy
 		/// </summary>
 		protected override void OnProxyClosed()
 		{
-			// Stop the keep-alive timer; it is kept so that a reopened proxy can enable it again.
-			if (_keepAlive != null)
-			{
-				// The timer is stopped, so no further Elapsed events probe a closed proxy.
-				lock (_syncRoot)
-				{
-					_keepAlive.Stop();
-				}
-			}
+			// Stop the keep-alive timer, so no further Elapsed events probe a closed proxy; it is
+			// kept so that a reopened proxy can enable it again.
+			this.ChangeKeepAlive(enabled: false);
 
 			base.OnProxyClosed();
+		}
+
+		/// <summary>
+		/// Releases the keep-alive timer, which a closing party only stops.
+		/// </summary>
+		protected override void DestroyManagedResources()
+		{
+			base.DestroyManagedResources();
+			if (_keepAlive != null)
+			{
+				_keepAlive.Dispose();
+			}
 		}
 
 		/// <summary>
