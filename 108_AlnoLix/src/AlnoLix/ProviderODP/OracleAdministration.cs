@@ -544,7 +544,11 @@ namespace AlnoLix.ProviderODP
                 string cmd = "exp " + exportConnectionString + " FILE=\"" + StripQuotes(dataFileName) + "\" OWNER=" + SanitizeIdentifier(schemaName);
                 string StdOut = string.Empty;
                 string StdErr = string.Empty;
-                Executor.ExecWaitWithCapture(cmd, tempFiles, ref StdOut, ref StdErr);
+                int exitCode = Executor.ExecWaitWithCapture(cmd, tempFiles, ref StdOut, ref StdErr);
+                if (exitCode != 0)
+                {
+                    throw new DWCoreException("Export of schema '{0}' failed with exit code {1}", schemaName, exitCode);
+                }
             }
             catch (Exception e)
             {
@@ -570,7 +574,11 @@ namespace AlnoLix.ProviderODP
                 string cmd = "imp " + importConnectionString + " FILE=\"" + StripQuotes(dataFileName) + "\" FROMUSER=" + SanitizeIdentifier(schemaName) + " TOUSER=" + SanitizeIdentifier(schemaName);
                 string StdOut = string.Empty;
                 string StdErr = string.Empty;
-                Executor.ExecWaitWithCapture(cmd, tempFiles, ref StdOut, ref StdErr);
+                int exitCode = Executor.ExecWaitWithCapture(cmd, tempFiles, ref StdOut, ref StdErr);
+                if (exitCode != 0)
+                {
+                    throw new DWCoreException("Import of schema '{0}' failed with exit code {1}", schemaName, exitCode);
+                }
             }
             catch (Exception e)
             {
@@ -591,8 +599,8 @@ namespace AlnoLix.ProviderODP
                     // This rebuilds the connection string with the imported schema's user and the
                     // password from the last CreateSchema call. Each entry is split on "=", so a
                     // value that itself contains "=" or ";" is cut short. The admin connection
-                    // string is not restored afterwards. Init then uses m_ConnectionString only
-                    // when m_ConnectionStringBuilder is null; otherwise the builder overwrites it.
+                    // string is not restored afterwards. Init takes the connection string from the
+                    // builder, so the builder is rebuilt for the schema user as well.
                     string[] data = m_ConnectionString.Split(';');
                     for (int i = 0; i < data.Length; i++)
                     {
@@ -613,6 +621,10 @@ namespace AlnoLix.ProviderODP
                             m_ConnectionString += ";" + column[0] + "=" + column[1];
                         }
                     }
+                    m_ConnectionStringBuilder = new OracleConnectionStringBuilder(m_ConnectionStringBuilder.ToString(true));
+                    m_ConnectionStringBuilder.UserId = schemaName;
+                    m_ConnectionStringBuilder.Password = m_Password;
+                    m_ConnectionStringBuilder.DbaPrivilege = OracleDBAPrivileg.Default;
                     Init("de-DE");
 
                     // The block recompiles only when the DWBASIC package body exists and is valid
@@ -688,7 +700,7 @@ namespace AlnoLix.ProviderODP
         private static IEnumerable<string> PrepareStatements(string sql)
         {
             // replace \n/\n before replacing line-breacks
-            sql = sql.Replace("\r\n", "\n");
+            sql = sql.Replace("\r\n", "\n") + "\n";
             // A line holding only "/" ends a PL/SQL block in the script. It is first turned into a
             // marker line "--~~~", so it survives the later steps, and then into a single "~".
             // That "~" becomes the statement separator once all line breaks are flattened to
@@ -834,7 +846,7 @@ namespace AlnoLix.ProviderODP
                 // fallback. The fallback skips the first two bytes as a byte order mark. If both
                 // fail, the result is empty and no statements run.
                 UTF8Encoding enc = new UTF8Encoding(true, true);
-                ret = enc.GetString(data);
+                ret = enc.GetString(data).TrimStart('\uFEFF');
                 setToRet = true;
             }
             catch
