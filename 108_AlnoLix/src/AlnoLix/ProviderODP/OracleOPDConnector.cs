@@ -205,13 +205,13 @@ namespace AlnoLix.ProviderODP
 		public DateTime GetDbDate()
 		{
 			//create the sql string
-			string sql = "select NEW_TIME(sysdate,'GMT', 'GMT') from dual";
+			string sql = "select CAST(SYS_EXTRACT_UTC(SYSTIMESTAMP) AS DATE) from dual";
 
-			// NEW_TIME from GMT to GMT leaves sysdate unchanged, so the value returned is in the
+			// SYS_EXTRACT_UTC converts the server's current timestamp to UTC, whatever the
 			// server's own time zone. An empty result falls back to the client's UTC now.
 			using (DataTable table = this.RunSql(sql))
 			{
-				//return NEW_TIME(sysdate,'GMT', 'GMT')=UTC now. We need this because other
+				//return SYS_EXTRACT_UTC(SYSTIMESTAMP)=UTC now. We need this because other
 				//providers may be empty instead of UTC now, but we need always UTC now!
 				//return the datatime value in UTC
 				if (table.Rows.Count > 0)
