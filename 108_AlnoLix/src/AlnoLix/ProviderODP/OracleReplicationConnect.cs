@@ -105,7 +105,8 @@ namespace AlnoLix.ProviderODP
         throw new ReplicationConnectNotInitializedException();
 
 			var command = m_Connection.CreateCommand();
-			command.CommandTimeout = GetCommandTimeout();
+			var timeout = GetCommandTimeout();
+			if (timeout >= 0) command.CommandTimeout = timeout;
 
 			return command;
     }
@@ -150,7 +151,8 @@ namespace AlnoLix.ProviderODP
     {
       using (var comm = CreateCommand())
       {
-				comm.CommandTimeout = GetCommandTimeout();
+				var timeout = GetCommandTimeout();
+				if (timeout >= 0) comm.CommandTimeout = timeout;
         comm.CommandText = "SFINITSEQUENCES";
         comm.CommandType = CommandType.StoredProcedure;
         comm.ExecuteNonQuery();
@@ -166,7 +168,8 @@ namespace AlnoLix.ProviderODP
     {
       using (var comm = CreateCommand())
       {
-				comm.CommandTimeout = GetCommandTimeout();
+				var timeout = GetCommandTimeout();
+				if (timeout >= 0) comm.CommandTimeout = timeout;
         comm.CommandText = "select Name from sTable where (Upper(Name)=:pName) or (Upper(NameH)=:pNameH)";
         AddStringParameter(comm, "pName", tableName.ToUpper());
         AddStringParameter(comm, "pNameH", tableName.ToUpper());
