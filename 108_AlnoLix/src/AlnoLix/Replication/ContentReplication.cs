@@ -735,7 +735,7 @@ namespace AlnoLix.Replication
 	            {
                     for ( int i = 0; i < parsDirect.Length; i ++)
                     {
-                        parsDirect[i] = "'" + data.ItemArray[i].ToString().ToUpper().Replace("'", "''") + "'";
+                        parsDirect[i] = ToSqlLiteral(data.ItemArray[i]);
                     }
                     cmd.CommandText = "INSERT INTO sCheckout (" + String.Join(", ", fieldList) + ") VALUES (" + String.Join(", ", parsDirect) + ")";
                     cmd.ExecuteNonQuery();
@@ -748,6 +748,25 @@ namespace AlnoLix.Replication
         }
       }
 
+    }
+
+    // builds a literal for the direct insert statement
+    private static string ToSqlLiteral(object value)
+    {
+      if (value == null || value == DBNull.Value)
+      {
+        return "NULL";
+      }
+      if (value is DateTime)
+      {
+        return "TO_DATE('" + ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "', 'YYYY-MM-DD HH24:MI:SS')";
+      }
+      string text = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+      if (value is Guid)
+      {
+        text = text.ToUpperInvariant();
+      }
+      return "'" + text.Replace("'", "''") + "'";
     }
 
     private Hashtable GetFillCountHashTable()
