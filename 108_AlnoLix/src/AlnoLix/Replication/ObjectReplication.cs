@@ -494,7 +494,7 @@ namespace AlnoLix.Replication
                             {
                                 foreach (DataRow row in datasetTable.Tables[0].Rows)
                                 {
-                                    string oid = row[parent.RefFieldName].ToString().ToUpper();
+                                    string oid = row[parent.FieldName].ToString().ToUpper();
                                     if (!m_ParentOID.Contains(oid))
                                     {
                                         m_ParentOID.Add(oid);
@@ -953,7 +953,7 @@ namespace AlnoLix.Replication
                     {
                         if ((dataTable.Tables.Count == 1) && (dataTable.Tables[0].Rows.Count > 0))
                         {
-                            ObjectRefInfo[] parents = GetObjectRefInfo(m_ObjectType, ReferenceType.Parent);
+                            ObjectRefInfo[] parents = GetObjectRefInfo(objectname, ReferenceType.Parent);
                             foreach (ObjectRefInfo parent in parents)
                             {
                                 foreach (DataRow row in dataTable.Tables[0].Rows)
@@ -1231,7 +1231,7 @@ namespace AlnoLix.Replication
                             if (objectname == (string)m_ParentType.GetByIndex(index))
                             {
                                 string key = (string)m_ParentType.GetKey(index);
-                                if (!m_SourceTransfer.ContainsValue(key))
+                                if (!m_SourceTransfer.ContainsKey(key))
                                 {
                                     m_SourceTransfer.Add(key, objectid);
                                 }
