@@ -1,5 +1,6 @@
 using System;
 using System.Data.SqlClient;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 
@@ -77,7 +78,7 @@ namespace AlnoLix.Replication
         /// <returns></returns>
         public static ObjectReplicationInformation LoadInfo(string filename)
         {
-            using(FileStream fs = new FileStream(filename, FileMode.Open))
+            using(FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
             {
                 using (ZipInputStream zipInputStream = new ZipInputStream(fs))
                 {
@@ -105,7 +106,7 @@ namespace AlnoLix.Replication
 
         public static string GetFileContentType(string filePath)
         {
-            using (FileStream fs = new FileStream(filePath, FileMode.Open))
+            using (FileStream fs = new FileStream(filePath, FileMode.Open, FileAccess.Read))
             {
                 using (ZipInputStream zipInputStream = new ZipInputStream(fs))
                 {
@@ -232,9 +233,9 @@ namespace AlnoLix.Replication
             // those fields will not be read back.
             writer.WriteStartElement("Information");
             writer.WriteElementString("ForceUpdate", ForceUpdate.ToString());
-            // The timestamp is written as text in this fixed pattern, and ReadXml parses it back
-            // with Convert.ToDateTime.
-            writer.WriteElementString("LastTimestamp", LastTimestamp.ToString("dd/MM/yyyy hh:mm:ss"));
+            // The timestamp is written as text in this fixed pattern with the invariant culture,
+            // and ReadXml parses it back with the same pattern.
+            writer.WriteElementString("LastTimestamp", LastTimestamp.ToString("dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
 		    writer.WriteElementString("SchemaDB", SchemaDB.ToString());
             writer.WriteElementString("ObjectID", ObjectID.ToString());
             writer.WriteElementString("ObjectType", ObjectType.ToString());
@@ -270,11 +271,14 @@ namespace AlnoLix.Replication
                             // for backwards compatibility
                             try
                             {
-                                // Timestamps are first parsed as a culture-dependent date string,
-                                // the format WriteXml produces. If that throws, the value is read
-                                // as a Windows file time, and DateTime.MinValue is used only if
-                                // that also fails.
-                                value.SetLastTimestamp = Convert.ToDateTime(reader.Value);
+                                // Timestamps are first parsed in the invariant pattern WriteXml
+                                // produces, then as a culture-dependent date string. If that throws,
+                                // the value is read as a Windows file time, and DateTime.MinValue is
+                                // used only if that also fails.
+                                DateTime parsed;
+                                if (!DateTime.TryParseExact(reader.Value, "dd/MM/yyyy HH:mm:ss", CultureInfo.InvariantCulture, DateTimeStyles.None, out parsed))
+                                    parsed = Convert.ToDateTime(reader.Value);
+                                value.SetLastTimestamp = parsed;
                             }
                             catch
                             {
