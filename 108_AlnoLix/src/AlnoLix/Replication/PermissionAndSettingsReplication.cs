@@ -630,6 +630,7 @@ namespace AlnoLix.Replication
                 targetRow = table.Rows.Add(row.ItemArray);
                 if (isDeleted)
                 {
+                    targetRow.AcceptChanges();
                     targetRow.Delete();
                     commitAdapter.Update(WorkingSet, tempTable);
                     row.Delete();
