@@ -185,6 +185,7 @@ namespace AlnoLix.Replication
                 // order, so setting a target recomputes any order info that was taken from the
                 // source or was never filled.
                 m_TargetConnect = value;
+                ResetSourceInfo();
                 ResetTargetInfo();
                 RefreshInternalInfo();
                 LoadTargetInfo();
