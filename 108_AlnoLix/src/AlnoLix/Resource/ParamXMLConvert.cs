@@ -112,9 +112,8 @@ namespace AlnoLix.Resource {
                     // The resource key is "DBError" plus the Err attribute, so Err="12" looks up
                     // "DBError12".
                     string ErrCode = "DBError" + node.Attributes.GetNamedItem("Err").Value;
-                    // The Proc attribute must be present, since reading its Value on a missing
-                    // attribute throws and the method returns null.
-                    string Proc = node.Attributes.GetNamedItem("Proc").Value;
+                    // The Proc attribute is optional; when it is missing, Proc is null.
+                    string Proc = node.Attributes.GetNamedItem("Proc") != null ? node.Attributes.GetNamedItem("Proc").Value : null;
                     string ErrText = Strings_Database_Errors.ResourceManager.GetString(ErrCode);
                     // An Err with no resource text yields null rather than an empty message.
                     if (ErrText == null) return null;
@@ -176,7 +175,7 @@ namespace AlnoLix.Resource {
                         // Each %ID% placeholder becomes the value in angle brackets, e.g. "%Table%
                         // missing" with ID="Table" Val="Orders" gives "<Orders> missing"; a later
                         // placeholder with the same ID finds nothing left to replace.
-                        result = result.Replace("%" + ParamId + "%", "<" + ParamVal + ">");
+                        result = result.Replace("%" + ParamId + "%", "<" + ParamVal.Replace("{", "{{").Replace("}", "}}") + ">");
                         paramVals.SetValue(ParamVal, paramCount);
                         paramCount++;
                     }
