@@ -252,7 +252,9 @@ namespace AlnoLix.SSO
                 }
             }
 
-            using (DataTable dtMG = m_DWCoreDataObject.SelectObjects(Const_SsoManualGroup, NamesWhereClause(ticket.Groups), string.Empty, false))
+            string strGroupsWhere = NamesWhereClause(ticket.Groups);
+            if (strGroupsWhere.Length > 0)
+            using (DataTable dtMG = m_DWCoreDataObject.SelectObjects(Const_SsoManualGroup, strGroupsWhere, string.Empty, false))
             {
                 for (int i = 0; i < dtMG.Rows.Count; i++)
                 {
@@ -275,7 +277,9 @@ namespace AlnoLix.SSO
             }
 
 
-            using (DataTable dtCG = m_DWCoreDataObject.SelectObjects(Const_SsoCustomGroup, NamesTypeWhereClause(ticket.CustomGroups.NamesToStringArray(), ticket.SsoProviderType), string.Empty, false))
+            string strCustomGroupsWhere = NamesTypeWhereClause(ticket.CustomGroups.NamesToStringArray(), ticket.SsoProviderType);
+            if (strCustomGroupsWhere.Length > 0)
+            using (DataTable dtCG = m_DWCoreDataObject.SelectObjects(Const_SsoCustomGroup, strCustomGroupsWhere, string.Empty, false))
             {
                 for (int i = 0; i < dtCG.Rows.Count; i++)
                 {
@@ -818,7 +822,7 @@ namespace AlnoLix.SSO
                             if (dtCustomGrouptMG.Rows.Count == 0)
                             {
                                 ids = (string[])alstAllObjIds.ToArray(typeof(System.String));
-                                return;
+                                continue;
                             }
 
                             ArrayList alstStrIDManualGroup = new ArrayList();
