@@ -166,7 +166,7 @@ namespace AlnoLix.ServerAPI
                     description = m_DESCRIPTIONTEMPLATE_TCP.Replace("PROTOCOL=", "PROTOCOL=" + this.Protocol.Value);
                     description = description.Replace("HOST=", "HOST=" + this.Host);
                     description = description.Replace("PORT=", "PORT=" + this.Port.ToString());
-                    if (this.ConnectionType == OracleConnectionType.None)
+                    if (this.ConnectionType == OracleConnectionType.Default)
                     {
                         // With no connection type, the whole SERVER element is dropped rather than
                         // left empty.
@@ -200,7 +200,7 @@ namespace AlnoLix.ServerAPI
                     // inside ADDRESS.
                     description = description.Replace("Server=", "Server=" + this.Server);
                     description = description.Replace("Pipe=", "Pipe=" + this.Pipe);
-                    if (this.ConnectionType == OracleConnectionType.None)
+                    if (this.ConnectionType == OracleConnectionType.Default)
                     {
                         // The CONNECT_DATA prefix is matched together with SERVER, so the
                         // replacement touches only the connect-data element.
@@ -229,7 +229,7 @@ namespace AlnoLix.ServerAPI
                 {
                     description = m_DESCRIPTIONTEMPLATE_IPC.Replace("PROTOCOL=", "PROTOCOL=" + this.Protocol.Value);
                     description = description.Replace("Key=", "Key=" + this.Key);
-                    if (this.ConnectionType == OracleConnectionType.None)
+                    if (this.ConnectionType == OracleConnectionType.Default)
                     {
                         description = description.Replace("(SERVER=)", String.Empty);
                     }
