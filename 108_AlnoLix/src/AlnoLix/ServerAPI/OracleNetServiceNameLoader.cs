@@ -290,8 +290,8 @@ namespace AlnoLix.ServerAPI
         }
 
         /// <summary>
-        /// Splits the prepared text into entries, each taken as two consecutive chunks ending in
-        /// ")))". Stops at the first entry that fails to parse or on a duplicate name, since Add
+        /// Splits the prepared text into entries, each running to the parenthesis that closes its
+        /// first group. Stops at the first entry that fails to parse or on a duplicate name, since Add
         /// throws and the catch breaks; at most 501 entries.
         /// </summary>
         public static Dictionary<string, OracleNetServiceDescription> GetOracleNetServiceDescriptions()
@@ -309,17 +309,8 @@ namespace AlnoLix.ServerAPI
                     if (iLoop > iMaxRecords)
                         break;
 
-                    // First part of the Oracle Net Service Names
-                    string sStringPart1 = sTempString.Substring(0, sTempString.IndexOf(")))") + 3);
-
-                    // Rest of the Oracle Net Service Names
-                    string sStringPart2 = sTempString.Replace(sStringPart1, string.Empty);
-
-                    // Second part of the Oracle Net Service Names
-                    string sStringPart3 = sStringPart2.Substring(0, sStringPart2.IndexOf(")))") + 3);
-
-                    // Second part of the Oracle Net Service Names
-                    string sConfigFileContent = sStringPart1 + sStringPart3;
+                    // One whole Oracle Net Service Name entry, up to its closing parenthesis
+                    string sConfigFileContent = sTempString.Substring(0, GetEntryLength(sTempString));
 
                     // Replace removes every occurrence of the entry text, not only the first.
                     sTempString = sTempString.Replace(sConfigFileContent, string.Empty).Trim();
@@ -335,6 +326,19 @@ namespace AlnoLix.ServerAPI
                 }
             }
             return oDict;
+        }
+
+        private static int GetEntryLength(string sText)
+        {
+            int iDepth = 0;
+            for (int i = 0; i < sText.Length; i++)
+            {
+                if (sText[i] == '(')
+                    iDepth++;
+                else if (sText[i] == ')' && --iDepth == 0)
+                    return i + 1;
+            }
+            return sText.Length;
         }
 
         /// <summary>
@@ -381,17 +385,8 @@ namespace AlnoLix.ServerAPI
                                     if (iLoop > iMaxRecords)
                                         break;
 
-                                    // First part of the Oracle Net Service Names
-                                    string sStringPart1 = sTempString1.Substring(0, sTempString1.IndexOf(")))") + 3);
-
-                                    // Rest of the Oracle Net Service Names
-                                    string sStringPart2 = sTempString1.Replace(sStringPart1, string.Empty);
-
-                                    // Second part of the Oracle Net Service Names
-                                    string sStringPart3 = sStringPart2.Substring(0, sStringPart2.IndexOf(")))") + 3);
-
-                                    // Second part of the Oracle Net Service Names
-                                    string sConfigFileContent = sStringPart1 + sStringPart3;
+                                    // One whole Oracle Net Service Name entry, up to its closing parenthesis
+                                    string sConfigFileContent = sTempString1.Substring(0, GetEntryLength(sTempString1));
 
                                     sTempString1 = sTempString1.Replace(sConfigFileContent, string.Empty).Trim();
 
