@@ -538,7 +538,7 @@ namespace AlnoLix.ServerLibrary
                                         if (bResults)
                                         {
                                             bResults = ValidatePT(username, CAS.SERVICE);
-                                            bResults = GetPT(CAS.SERVICE);
+                                            bResults = bResults && GetPT(CAS.SERVICE);
                                         }
                                     }
                                 }
@@ -549,7 +549,7 @@ namespace AlnoLix.ServerLibrary
                                 switch ((CAS.LogonType) this.m_Version)
                                 {
                                     case CAS.LogonType.Password:
-                                        bResults = ValidateST();
+                                        bResults = ValidateST(username);
                                         if (bResults)
                                         {
                                             bResults = GetST();
