@@ -1216,11 +1216,11 @@ namespace AlnoLix.ServerLibrary
                         }
                         else if (sourceCopyObjectName == CopyObjectNames.SsoCustomGroupToRole)
                         {
-                            param = cField == "IDCombAuthObj" ? GetMappedObject(_manualUserMap, matchHelperString) : matchHelperString;
+                            param = cField == "IDCombAuthObj" ? GetMappedObject(_customUserMap, matchHelperString) : matchHelperString;
                         }
                         else if (sourceCopyObjectName == CopyObjectNames.SsoCustomUserToRole)
                         {
-                            param = cField == "IDCombAuthObj" ? GetMappedObject(_manualUserMap, matchHelperString) : matchHelperString;
+                            param = cField == "IDCombAuthObj" ? GetMappedObject(_customUserMap, matchHelperString) : matchHelperString;
                         }
                         else if (sourceCopyObjectName == CopyObjectNames.SsoManualUserManualGroup)
                         {
@@ -1558,7 +1558,7 @@ namespace AlnoLix.ServerLibrary
                                     {
                                         if (colName == "IDCOMBAUTHOBJ")
                                         {
-                                            newRow[colNr] = GetMappedObject(_manualUserMap, sourceRow, newTable.Columns[colNr], colName);
+                                            newRow[colNr] = GetMappedObject(_customUserMap, sourceRow, newTable.Columns[colNr], colName);
                                         }
                                         else
                                         {
@@ -1569,7 +1569,7 @@ namespace AlnoLix.ServerLibrary
                                     {
                                         if (colName == "IDCOMBAUTHOBJ")
                                         {
-                                            newRow[colNr] = GetMappedObject(_manualUserMap, sourceRow, newTable.Columns[colNr], colName);
+                                            newRow[colNr] = GetMappedObject(_customUserMap, sourceRow, newTable.Columns[colNr], colName);
                                         }
                                         else
                                         {
@@ -1843,7 +1843,7 @@ namespace AlnoLix.ServerLibrary
                                             {
                                                 if (colName == "IDCOMBAUTHOBJ")
                                                 {
-                                                    updateTable.Rows[0][colNr] = GetMappedObject(_manualUserMap, sourceRow, updateTable.Columns[colNr], colName);
+                                                    updateTable.Rows[0][colNr] = GetMappedObject(_customUserMap, sourceRow, updateTable.Columns[colNr], colName);
                                                 }
                                                 else
                                                 {
@@ -1854,7 +1854,7 @@ namespace AlnoLix.ServerLibrary
                                             {
                                                 if (colName == "IDCOMBAUTHOBJ")
                                                 {
-                                                    updateTable.Rows[0][colNr] = GetMappedObject(_manualUserMap, sourceRow, updateTable.Columns[colNr], colName);
+                                                    updateTable.Rows[0][colNr] = GetMappedObject(_customUserMap, sourceRow, updateTable.Columns[colNr], colName);
                                                 }
                                                 else
                                                 {
