@@ -1309,9 +1309,12 @@ namespace AlnoLix.ServerLibrary
 	public void Close()
 	{
 		ApplicationContext.Log.EnterFunctionWithName(GetType(), "DWCoreObject.Close");
-		while(TempConnectionCache.ContainsValue(_databaseConnections))
+		lock(TempConnectionCache)
 		{
-			TempConnectionCache.RemoveAt(TempConnectionCache.IndexOfValue(_databaseConnections));
+			while(TempConnectionCache.ContainsValue(_databaseConnections))
+			{
+				TempConnectionCache.RemoveAt(TempConnectionCache.IndexOfValue(_databaseConnections));
+			}
 		}
 		if(_databaseConnections!=null)
 		{
@@ -1712,19 +1715,29 @@ namespace AlnoLix.ServerLibrary
 			linkCn.Init(connectionString, ssoDatabaseType, string.Empty, false);
 			sourceConnections = linkCn;
 		}
-		object ssoGuid = sourceConnections.ExecuteScalar("select SSOGuid from oSetting #NOLOCKHINT#");
-		string code;
-		if(ssoGuid==null)
+		try
 		{
-			InitialSsoRecord();
-			ssoGuid = sourceConnections.ExecuteScalar("select SSOGuid from oSetting #NOLOCKHINT#");
-			code = ssoGuid.ToString();
+			object ssoGuid = sourceConnections.ExecuteScalar("select SSOGuid from oSetting #NOLOCKHINT#");
+			string code;
+			if(ssoGuid==null)
+			{
+				InitialSsoRecord();
+				ssoGuid = sourceConnections.ExecuteScalar("select SSOGuid from oSetting #NOLOCKHINT#");
+				code = ssoGuid.ToString();
+			}
+			else
+			{
+				code = ssoGuid.ToString();
+			}
+			return code;
 		}
-		else
+		finally
 		{
-			code = ssoGuid.ToString();
+			if(sourceConnections!=_databaseConnections)
+			{
+				sourceConnections.Close();
+			}
 		}
-		return code;
 	}
 
 	private bool LoginHelper(IRepositoryRegistration commonObjectStore, string repositoryName, string ticket, string culture)
