@@ -40,7 +40,7 @@ namespace AlnoLix.ServerLibrary
 							{
 								if (document.DocumentElement.ChildNodes[i].Name == "DisplayName")
 								{
-									result = GetValue(document.DocumentElement.ChildNodes[i], culture);
+									result = GetValue(document.DocumentElement.ChildNodes[i], culture) ?? result;
 									break;
 								}
 							}
@@ -81,7 +81,7 @@ namespace AlnoLix.ServerLibrary
 							{
 								if (document.DocumentElement.ChildNodes[i].Name == "Description")
 								{
-									result = GetValue(document.DocumentElement.ChildNodes[i], culture);
+									result = GetValue(document.DocumentElement.ChildNodes[i], culture) ?? result;
 									break;
 								}
 							}
