@@ -270,6 +270,7 @@ namespace AlnoLix.ServerLibrary.SSO
             }
 
             // check manual groups
+            if (NamesWhereClause(ticket.Groups).Length > 0)
             using (DataTable dtbl = this.m_DWCoreDataObject.SelectObjects(Const_SsoManualGroup,
                                                                    NamesWhereClause(ticket.Groups),
                                                                    string.Empty, false))
@@ -303,6 +304,7 @@ namespace AlnoLix.ServerLibrary.SSO
             }
 
             // check custom groups
+            if (NamesTypeWhereClause(ticket.CustomGroups.NamesToStringArray(), ticket.SsoProviderType).Length > 0)
             using (DataTable dtbl = this.m_DWCoreDataObject.SelectObjects(Const_SsoCustomGroup,
                                                                    NamesTypeWhereClause(ticket.CustomGroups.NamesToStringArray(), ticket.SsoProviderType),
                                                                    string.Empty, false))
@@ -979,7 +981,7 @@ namespace AlnoLix.ServerLibrary.SSO
                             if (dtblCustomGroupAndManualGroup.Rows.Count == 0)
                             {
                                 ids = lstGroupIDs.ToArray(typeof(string)) as string[];
-                                return;
+                                continue;
                             }
                             ArrayList IDManualGroupsArrayList = new ArrayList();
                             for (int j = 0; j < dtblCustomGroupAndManualGroup.Rows.Count; j++)
