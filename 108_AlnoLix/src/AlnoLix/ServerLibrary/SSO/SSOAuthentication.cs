@@ -230,7 +230,6 @@ namespace AlnoLix.ServerLibrary.SSO
  
     public void Close() 
     { 
-      m_CommonObjectStore = null; 
       if (m_refClassFactory != null) 
       { 
         ApplicationContext.Log.EnterFunctionWithName(GetType(), "SSOAuthentication.Close"); 
@@ -378,10 +377,16 @@ namespace AlnoLix.ServerLibrary.SSO
         {
           // The password in an incoming ticket is passed through as it is. With m_bLoginPlain
           // false, the nested Login neither processes it nor checks password policy. The flag is
-          // set back to true only after that Login returns.
+          // set back to true once that Login has returned or thrown.
           m_bLoginPlain = false;
-          ticket = this.Login(authenticationTicket.Name, authenticationTicket.Password, authenticationTicket.ApplicationContext);
-          m_bLoginPlain = true;
+          try
+          {
+            ticket = this.Login(authenticationTicket.Name, authenticationTicket.Password, authenticationTicket.ApplicationContext);
+          }
+          finally
+          {
+            m_bLoginPlain = true;
+          }
         }
         else
         {
