@@ -320,6 +320,7 @@ namespace AlnoLix.ServerLibrary
                             // name lookup.
                             _authenticationObjectsByName.Remove(uppertypeid + oldname.ToLowerInvariant());
                             _authenticationObjects.Remove(uppertypeid + oldidentifier.ToLowerInvariant());
+                            _authenticationObjects.Remove(uppertypeid + obj.Identifier.ToLowerInvariant());
                         }
                         // Records that this user was handled here. SyncCustomGroupsUsers then does
                         // not re-add it once it is gone from _authenticationObjects.
@@ -439,6 +440,7 @@ namespace AlnoLix.ServerLibrary
                             }
                             _authenticationObjectsByName.Remove(uppertypeid + oldname.ToLowerInvariant());
                             _authenticationObjects.Remove(uppertypeid + oldidentifier.ToLowerInvariant());
+                            _authenticationObjects.Remove(uppertypeid + obj.Identifier.ToLowerInvariant());
                         }
                         _customObjects.Add(keyId);
                         // The name and identifier recorded here come after any full-sync update.
