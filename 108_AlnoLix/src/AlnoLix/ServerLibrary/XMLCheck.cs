@@ -265,7 +265,7 @@ namespace AlnoLix.ServerLibrary
             rSettings.ValidationType = System.Xml.ValidationType.Schema;
             rSettings.Schemas.Add(null,
                 new XmlTextReader(
-                    new System.IO.MemoryStream(System.Text.ASCIIEncoding.Default.GetBytes(xsd))) { XmlResolver = null });
+                    new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(xsd))) { XmlResolver = null });
 
             System.Xml.XmlReader validate = System.Xml.XmlReader.Create(xmlReader, rSettings);
             try
