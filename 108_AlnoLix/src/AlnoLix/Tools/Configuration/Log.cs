@@ -115,6 +115,7 @@ namespace AlnoLix.Tools.Configuration
             {
                 int from = 0, to = 0;
                 TryParse(value.Trim(), ref from, ref to);
+                _to = 0;
                 From = from;
                 To = to;
             }
