@@ -20,8 +20,9 @@ namespace AlnoLix.Tools
         public static string ToString(object Obj)
         {
             string ret = null;
-            // Obj is dereferenced before any null check, so a null argument throws
-            // NullReferenceException rather than returning null.
+            // A null argument returns null.
+            if (Obj == null)
+                return ret;
             if (Obj.GetType() == typeof(string))
             { 
                 ret = Obj.ToString();
@@ -148,8 +149,10 @@ namespace AlnoLix.Tools
 
             for (int i = 0; i < 4; i++)
             {
-                if (int.Parse(scriptVersionArr[i]) > int.Parse(neededVersionArr[i])) break;
-                if (int.Parse(scriptVersionArr[i]) < int.Parse(neededVersionArr[i])) { isVersionCorrect = false; break; }
+                int scriptPart = i < scriptVersionArr.Length ? int.Parse(scriptVersionArr[i]) : 0;
+                int neededPart = i < neededVersionArr.Length ? int.Parse(neededVersionArr[i]) : 0;
+                if (scriptPart > neededPart) break;
+                if (scriptPart < neededPart) { isVersionCorrect = false; break; }
             }
 
             return isVersionCorrect;
