@@ -208,11 +208,11 @@ namespace AlnoLix.Tools.Log
 		{
 			get
 			{
-				lock (initLock)
+				lock (this)
 				{
-					// The order is initLock first, then this. ReInitializeConfiguration takes
+					// The order is this first, then initLock, as on the write paths. ReInitializeConfiguration takes
 					// initLock again, which is reentrant on the same thread.
-					lock (this)
+					lock (initLock)
 					{
 						if (configChanged)
 						{
@@ -233,9 +233,20 @@ namespace AlnoLix.Tools.Log
 		/// </summary>
 		public void Flush()
 		{
-			// With a worker, flushing belongs to the worker loop. Only the direct-write service
-			// router flushes here.
-			if (worker == null && textSinkUsed)
+			// With a worker, flushing belongs to the worker loop and its exit. Only the
+			// direct-write service router flushes here.
+			if (worker == null)
+			{
+				FlushTextPool();
+			}
+		}
+
+		/// <summary>
+		/// Flushes the text pool sink if it was used.
+		/// </summary>
+		private void FlushTextPool()
+		{
+			if (textSinkUsed)
 			{
 				// The flag is cleared before flushing. A failed flush sets it again so a later
 				// call retries.
@@ -255,8 +266,12 @@ namespace AlnoLix.Tools.Log
 		public void Close()
 		{
 			// Setting this stops new enqueues and lets the worker loop exit once the queue is
-			// empty.
+			// empty; the worker flushes the text pool as it exits.
 			workerStopped = true;
+			if (worker != null && worker != Thread.CurrentThread)
+			{
+				worker.Join(2 * MaxWait);
+			}
 			Flush();
 		}
 		#endregion
@@ -315,10 +330,10 @@ namespace AlnoLix.Tools.Log
 			{
 				if (logRouter == null)
 				{
-					// The flag is set before the configuration read. If that read throws, later
-					// Singleton calls skip this branch and never build a router.
-					logRouterInitialized = true;
+					// The flag is set after the configuration read. If that read throws, a later
+					// Singleton call tries again.
 					runningInServer = LogConfiguration.Processes.IsCurrentProcessServer();
+					logRouterInitialized = true;
 				}
 
 				// User config has higher precedence than machine config.
@@ -376,8 +391,7 @@ namespace AlnoLix.Tools.Log
 					logRouterService.Close();
 				}
 
-				// The type is set before construction because the constructor's InitFileWatcher
-				// picks the configuration from it.
+				// The type is set before construction.
 				logRouterServiceType = LogRouterType.Service;
 				logRouterService = new LogRouter(GetServiceSinks(conigClient), conigClient.LogService.Filters, false);
 
@@ -393,9 +407,8 @@ namespace AlnoLix.Tools.Log
 		{
 			conf.IRepositoryConfiguration conigClient = null;
 
-			// The switch reads the static logRouterType. A router is therefore tied to whichever
-			// side most recently initialized.
-			switch (logRouterType)
+			// The switch reads the type of this router, derived from its own client or service side.
+			switch (GetRouterType())
 			{
 				case LogRouterType.User:
 					conigClient = LogConfiguration.UserConfiguration;
@@ -437,6 +450,16 @@ namespace AlnoLix.Tools.Log
 			// arrived while the watcher was being set up.
 			ReInitializeConfiguration();
 		}
+		/// <summary>Gets the type of this router from its own side.</summary>
+		private LogRouterType GetRouterType()
+		{
+			if (!runningAsClient)
+			{
+				return LogRouterType.Service;
+			}
+			return runningInServer ? LogRouterType.Machine : LogRouterType.User;
+		}
+
 		/// <summary>
 		/// Reinitialize the configuration from XML file.
 		/// </summary>
@@ -450,7 +473,7 @@ namespace AlnoLix.Tools.Log
 					{
 						// reload the configuration from its source
 						conf.IRepositoryConfiguration conigClient = null;
-						switch (logRouterType)
+						switch (GetRouterType())
 						{
 							case LogRouterType.User:
 								conigClient = LogConfiguration.UserConfiguration;
@@ -466,7 +489,10 @@ namespace AlnoLix.Tools.Log
 						// every write.
 						conigClient.Refresh();
 
-						switch (logRouterType)
+						// The text pool of the sinks about to be replaced is written out first.
+						FlushTextPool();
+
+						switch (GetRouterType())
 						{
 							case LogRouterType.User:
 							case LogRouterType.Machine:
@@ -746,21 +772,16 @@ namespace AlnoLix.Tools.Log
 				{
 					emptyLoopCount = 0;
 
-					if (textSinkUsed)
-					{
-						textSinkUsed = false;
-						TextPoolSink tpSink = GetSink(logAPI.LogType.TextFilePool) as TextPoolSink;
-						if (tpSink != null)
-						{
-							textSinkUsed = !tpSink.Flush();
-						}
-					}
+					FlushTextPool();
 				}
 				if (configChanged)
 				{
 					ReInitializeConfiguration();
 				}
 			}
+
+			// flush the text pool before the worker exits
+			FlushTextPool();
 
 			// Final clean up of any pending writes
 			try
