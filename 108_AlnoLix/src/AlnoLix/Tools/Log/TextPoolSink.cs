@@ -34,8 +34,8 @@ namespace AlnoLix.Tools.Log
 
 		private const int Const_MaxTextCacheSize = 50;
 
-        private static string[] m_TextCache	= new string[Const_MaxTextCacheSize];
-		private static int m_TextCacheSize	= 0;
+        private string[] m_TextCache	= new string[Const_MaxTextCacheSize];
+		private int m_TextCacheSize	= 0;
 		private static readonly object m_TextLock = new object();
 
         private TextFileSink m_refTextFileSinkConfig = null;
@@ -132,8 +132,8 @@ namespace AlnoLix.Tools.Log
         /// <returns>True if cache is empty</returns>
         public bool Flush()
         {
-            // The cache is static, so a flush empties entries queued by every sink instance into
-            // this instance's file.
+            // The cache belongs to this sink instance, so a flush writes only its own queued
+            // entries into this instance's file.
             bool bIsEmpty = true;
             bool locked = false;
 
@@ -322,13 +322,22 @@ namespace AlnoLix.Tools.Log
                             }
                             catch (IOException)
                             {
-                                // Without force, a busy lock puts the text back into the cache and
-                                // gives up; this runs outside m_TextLock and does not check that a
-                                // slot is free.
+                                // Without force, a busy lock puts the text back into the cache under
+                                // m_TextLock and gives up; a full cache takes it in its last slot.
                                 if(!force)
                                 {
-                                    m_TextCache[m_TextCacheSize] = text;
-                                    m_TextCacheSize++;
+                                    lock (m_TextLock)
+                                    {
+                                        if (m_TextCacheSize < Const_MaxTextCacheSize)
+                                        {
+                                            m_TextCache[m_TextCacheSize] = text;
+                                            m_TextCacheSize++;
+                                        }
+                                        else
+                                        {
+                                            m_TextCache[m_TextCacheSize - 1] += text;
+                                        }
+                                    }
                                     aquired = true;
                                     canWrite = false;
                                 }
