@@ -148,6 +148,7 @@ namespace AlnoLix.Tools.SSO
             m_expirationDate                                    = m_creationDate.AddMinutes((double)m_validMinutes);
 
             m_strApplicationContexts                            = appcontext;
+            m_strAdditionParameters                             = AdditionalParameters;
         }
 
         private void CheckRoleBasedSecurity()
@@ -324,7 +325,7 @@ namespace AlnoLix.Tools.SSO
         {
             get
             {
-                // Never assigned in either constructor, so this always returns null.
+                // Assigned only by the user based constructor; credential tickets return null.
                 return m_strAdditionParameters;
             }
         }
