@@ -125,7 +125,7 @@ namespace AlnoLix.Tools
 
 				serializer.Serialize(sw, this);
 
-				// Failures are swallowed, so the caller gets no sign that the save failed. The
+				// Failures close the writer and are passed on to the caller. The
 				// file may be left partly written.
 				sw.Close();
 
@@ -142,6 +142,7 @@ namespace AlnoLix.Tools
 				catch (Exception)
 				{
 				}
+				throw;
 			}
 		}
 
