@@ -193,26 +193,26 @@ namespace AlnoLix.Tools.Windows
             {
                 // Add SID revision.
                 strSid.Append(sidBytes[0].ToString());
-                // Next six bytes are SID authority value.
-                if (sidBytes[6] != 0 || sidBytes[5] != 0)
+                // Bytes 2 to 7 are the SID authority value, high byte first.
+                if (sidBytes[2] != 0 || sidBytes[3] != 0)
                 {
-                    string strAuth = String.Format("0x{0:2x}{1:2x}{2:2x}{3:2x}{4:2x}{5:2x}",
-                        (Int16)sidBytes[1], (Int16)sidBytes[2], (Int16)sidBytes[3],
-                        (Int16)sidBytes[4], (Int16)sidBytes[5], (Int16)sidBytes[6]);
+                    string strAuth = String.Format("0x{0:x2}{1:x2}{2:x2}{3:x2}{4:x2}{5:x2}",
+                        (Int16)sidBytes[2], (Int16)sidBytes[3], (Int16)sidBytes[4],
+                        (Int16)sidBytes[5], (Int16)sidBytes[6], (Int16)sidBytes[7]);
                     strSid.Append("-");
                     strSid.Append(strAuth);
                 }
                 else
                 {
-                    // The authority is read from bytes 1 to 4 only, low byte first, when bytes 5
-                    // and 6 are zero.
-                    Int64 iVal = sidBytes[1] + (sidBytes[2] << 8) + (sidBytes[3] << 16) + (sidBytes[4] << 24);
+                    // The authority is read from bytes 4 to 7 only, high byte first, when bytes 2
+                    // and 3 are zero.
+                    Int64 iVal = ((Int64)sidBytes[4] << 24) + (sidBytes[5] << 16) + (sidBytes[6] << 8) + sidBytes[7];
                     strSid.Append("-");
                     strSid.Append(iVal.ToString());
                 }
 
                 // Get sub authority count...
-                int iSubCount = Convert.ToInt32(sidBytes[7]);
+                int iSubCount = Convert.ToInt32(sidBytes[1]);
                 int idxAuth = 0;
                 // Sub-authorities follow byte 7 as 4-byte little-endian values starting at offset
                 // 8; the length check stops at the array end even if the count claims more.
