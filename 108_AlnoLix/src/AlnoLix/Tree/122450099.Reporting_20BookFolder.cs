@@ -621,7 +621,7 @@ namespace AlnoLix.Tree
 				}
 				return EReportingBookFolderType.Unknown;
 			}
-			// Unlike the other setters, this one does not call CanChange. An enum value with no
+			// Like the other setters, this one calls CanChange. An enum value with no
 			// attribute leaves the type as it was and does not mark a change.
 			set
 			{
@@ -629,7 +629,7 @@ namespace AlnoLix.Tree
 					OnAccess();
 				Type _Type = value.GetType();
 				System.Reflection.FieldInfo _FieldInfo = _Type.GetField(value.ToString(), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
-				if (null != _FieldInfo)
+				if (CanChange(true) && null != _FieldInfo)
 				{
 					object[] _Object = _FieldInfo.GetCustomAttributes(false);
 					for (int i = 0; i < _Object.Length; i++)
