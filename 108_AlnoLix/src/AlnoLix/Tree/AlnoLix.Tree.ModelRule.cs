@@ -283,6 +283,8 @@ namespace AlnoLix.Tree
             this.m_IsAccelerator = false;
             this.m_Target = null;
             this.m_Formula = null;
+            this.m_Lazy_Formula = false;
+            this.m_Changed_Formula = false;
             // SetNull keeps the same BoolValue instance instead of assigning a new one.
             this.m_AleaStyle.SetNull();
             this.m_IDProjectCommand = Guid.Empty;
