@@ -845,7 +845,7 @@ namespace AlnoLix.Tree
 				// cast integer. In that case m_IDBookingType stays as it was and the record is not
 				// marked changed.
 				System.Reflection.FieldInfo enumValue = enumType.GetField(((EApplicationBookingType)value).ToString(), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
-				if (enumValue != null)
+				if (enumValue != null && CanChange(true))
 				{
 					object[] attributes = enumValue.GetCustomAttributes(false);
 					for (int i = 0; i < attributes.Length; i++)
