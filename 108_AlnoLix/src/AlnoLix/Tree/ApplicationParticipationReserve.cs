@@ -824,8 +824,7 @@ namespace AlnoLix.Tree
         }
 
         /// <summary>
-        /// Resets every member except m_ID, m_Value and m_Amortization, which keep their previous
-        /// values after this runs.
+        /// Resets every member except m_ID, which keeps its previous value after this runs.
         /// </summary>
         protected internal override void Clear()
         {
@@ -834,6 +833,8 @@ namespace AlnoLix.Tree
             m_ReserveNumber = 0;
             m_Account = null;
             m_ContraAccount = null;
+            m_Value = 0;
+            m_Amortization = 0;
             m_AmortizationType = 0;
             // SetNull is used instead of replacing the instance, so the IntValue object the
             // property hands out stays the same.
