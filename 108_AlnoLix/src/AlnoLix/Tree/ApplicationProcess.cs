@@ -104,8 +104,8 @@ namespace AlnoLix.Tree
         #endregion
 
         /// <summary>
-        /// Cached wrapper for Oid; built from m_ID on first read and never rebuilt, so it keeps the
-        /// first ID even if Identification(Guid) assigns a new one later.
+        /// Cached wrapper for Oid; built from m_ID on first read and rebuilt on the next read after
+        /// Identification(Guid) assigns a new ID.
         /// </summary>
         ObjectId _id;
 		#region Members
@@ -171,6 +171,7 @@ namespace AlnoLix.Tree
         internal override void Identification(Guid ID)
         {
             m_ID = ID;
+            _id = null;
         }
         internal override string IdentificationColumn()
         {
