@@ -185,7 +185,7 @@ namespace AlnoLix.Tree
             // Only direct rows are returned here: the filter matches this dashboard and the exact
             // authorization object, with no role expansion.
             DashboardUserPermissions result = Root().Factory.CreateDashboardUserPermissions(this, IsReadOnly);
-			string where = "(" + WC_PREFIX + "IDCombDashboard='" + Identification().ToString().ToUpper() + "') and (" + WC_PREFIX + "IDAuthorizationObject='" + user.Identification().ToString().ToUpper() + "')";
+			string where = "(" + WC_PREFIX + "IDFolderOrDashboard='" + Identification().ToString().ToUpper() + "') and (" + WC_PREFIX + "IDAuthorizationObject='" + user.Identification().ToString().ToUpper() + "')";
 			result.Init(where);
 			return result;
 		}
