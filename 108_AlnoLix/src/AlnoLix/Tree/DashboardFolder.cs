@@ -133,7 +133,7 @@ namespace AlnoLix.Tree
                 return null;
             }
             DashboardFolderUserPermissions result = this.Root().Factory.CreateDashboardFolderUserPermissions(this, IsReadOnly);
-            String where = "(" + WC_PREFIX + "IDCombDashboard='" + this.Identification().ToString().ToUpper() + "') and (" + WC_PREFIX + "IDAuthorizationObject='" + user.Identification().ToString().ToUpper() + "')";
+            String where = "(" + WC_PREFIX + "IDFolderOrDashboard='" + this.Identification().ToString().ToUpper() + "') and (" + WC_PREFIX + "IDAuthorizationObject='" + user.Identification().ToString().ToUpper() + "')";
             result.Init(where);
             return result;
         }
