@@ -210,6 +210,7 @@ namespace AlnoLix.Tree
 			// Null rather than an empty string, so that an unloaded theme cannot be mistaken for
 			// an empty one.
 			m_XMLTheme = null;
+			m_Lazy_XMLTheme = false;
 			m_IDXMLThemeDefinition = System.Guid.Empty;
 			m_DashboardWidgetLayouts = null;
 		}
