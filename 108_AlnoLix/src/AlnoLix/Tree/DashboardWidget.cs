@@ -295,6 +295,8 @@ namespace AlnoLix.Tree
 			m_IDCaptionProjectSharedString = System.Guid.Empty;
 			m_IDProjectContentConnection = System.Guid.Empty;
 			m_XMLConfiguration = "";
+			m_Lazy_XMLConfiguration = false;
+			m_Changed_XMLConfiguration = false;
 			m_IDXMLConfigurationDefinition = System.Guid.Empty;
 			m_IDDescProjectSharedString = System.Guid.Empty;
 
