@@ -1064,7 +1064,8 @@ namespace AlnoLix.Tree
                 if (!IsDeleted)
                 {
                     // Update if not Deleted - if deleted then Update has no use
-                    UpdateWithChildCollections(recursive, throwException);
+                    if (!UpdateWithChildCollections(recursive, throwException))
+                        return false;
                 }
 
                 IDWCoreDataObject DataDB = null;
@@ -1389,6 +1390,7 @@ namespace AlnoLix.Tree
                     }
                     m_Root = null;
                     _parent = null;
+                    return IsDeleted;
                 }
                 else
                 {
