@@ -120,6 +120,7 @@ namespace AlnoLix.Tree
 		internal override void Identification(Guid ID)
 		{
 			m_ID = ID;
+			_id = null;
 		}
 
 		internal override string IdentificationColumn()
@@ -184,6 +185,7 @@ namespace AlnoLix.Tree
 		internal override void RefreshMember(DataRow dr)
 		{
 			m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+			_id = null;
 			// The Name and Enum columns must be non-null in the row, because the cast and the
 			// conversion throw on DBNull.
 			m_Name = (string) dr[MEMBER_NAME];
