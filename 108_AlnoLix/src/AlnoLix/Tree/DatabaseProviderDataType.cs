@@ -177,6 +177,7 @@ namespace AlnoLix.Tree {
 		/// <param name="ID">ID</param>
 		internal override void Identification(System.Guid ID) {
 			m_ID = ID;
+			_id = null;
 		}
 
 		/// <summary>
@@ -282,6 +283,7 @@ namespace AlnoLix.Tree {
 			// Only Description is checked for DBNull; the other columns must hold values, or the
 			// casts and Convert.ToInt32 fail.
 			m_ID = ((System.Guid)Tools.DWConvertion.ToGuid(dr[MEMBER_ID].ToString()));
+			_id = null;
 			m_IDDatabaseProvider = ((System.Guid)Tools.DWConvertion.ToGuid(dr[MEMBER_IDDATABASEPROVIDER].ToString()));
 			m_Name = ((string)dr[MEMBER_NAME]);
 			if (!(dr[MEMBER_DESCRIPTION] is System.DBNull)) {
@@ -364,7 +366,7 @@ namespace AlnoLix.Tree {
 
 		public global::ZalneZa.Common.ObjectId Oid {
 			get {
-				// The ObjectId is made once from m_ID and reused on later reads.
+				// The ObjectId is made from m_ID and reused on later reads until the ID changes.
 				if ((_id == null)) {
 					_id = new global::ZalneZa.Common.ObjectId(m_ID);
 				}
