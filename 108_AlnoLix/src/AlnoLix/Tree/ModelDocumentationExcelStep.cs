@@ -488,8 +488,8 @@ namespace AlnoLix.Tree {
 		/// </summary>
 		public ModelDocumentationExcel ModelDocumentationExcel {
 			get {
-				// This getter does not call OnAccess, unlike ProjectCommand; it reads whatever ID
-				// is loaded.
+				// Like ProjectCommand, this getter calls OnAccess so the ID is loaded before use.
+				OnAccess();
 				if ((m_IDModelDocumentationExcel != System.Guid.Empty)) {
 					// The cache is checked first; a database load happens only on a miss or when
 					// the cached object is of another type.
