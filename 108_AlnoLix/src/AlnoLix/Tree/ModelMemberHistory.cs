@@ -39,15 +39,21 @@ namespace AlnoLix.Tree
             // Unlike ModelReplicationItem, the raw row value is passed to ToGuid without ToString.
             this.m_ID = DWConvertion.ToGuid(dr["ID"]);
             this.m_IDModelDimension = DWConvertion.ToGuid(dr["IDModelDimension"]);
-            // Name and Type are cast without DBNull checks, so a NULL in either column throws
+            // Type is cast without a DBNull check, so a NULL in that column throws
             // InvalidCastException.
-            this.m_Name = (string)dr["Name"];
+            if (!(dr["Name"] is System.DBNull))
+                this.m_Name = (string)dr["Name"];
+            else
+                this.m_Name = string.Empty;
             if (!(dr["Description"] is System.DBNull))
                 this.m_Description = (string)dr["Description"];
             else
                 this.m_Description = null;
-            // DBNull in Ordinal makes Convert.ToInt32 throw.
-            this.m_Ordinal = System.Convert.ToInt32(dr["Ordinal"]);
+            // DBNull in Ordinal yields the default int value.
+            if (!(dr["Ordinal"] is System.DBNull))
+                this.m_Ordinal = System.Convert.ToInt32(dr["Ordinal"]);
+            else
+                this.m_Ordinal = default(int);
             this.m_Type = (string)dr["Type"];
             // No Lazy Loading: Always refresh
         }
