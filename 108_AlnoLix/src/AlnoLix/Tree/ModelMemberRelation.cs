@@ -309,8 +309,7 @@ namespace AlnoLix.Tree
             #region public & internal methods
 
             /// <summary>
-            /// Weight is not reset here, so after Clear it keeps its last value while the other
-            /// members go back to defaults.
+            /// Resets the members, Weight included, back to their defaults.
             /// </summary>
             protected internal override void Clear()
             {
@@ -319,6 +318,7 @@ namespace AlnoLix.Tree
                 #pragma warning disable 0219
                 m_ParentMember = System.Guid.Empty;
                 m_ChildMember = System.Guid.Empty;
+                m_Weight = 0;
                 m_Ordinal = 0;
             }
 
