@@ -356,7 +356,7 @@ namespace AlnoLix.Tree
       
       public Model Model
       {
-         get {
+         get { OnAccess();
             // Guid.Empty yields null, unlike ModelAttributeTableMap, whose link getters throw on
             // an empty id.
             if (m_IDModel!=Guid.Empty)
