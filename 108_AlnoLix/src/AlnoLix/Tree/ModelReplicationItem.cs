@@ -355,9 +355,11 @@ namespace AlnoLix.Tree
             m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
             m_IDModelReplication = DWConvertion.ToGuid(dr[MEMBER_IDMODELREPLICATION].ToString());
             m_IDReplicationItemType = DWConvertion.ToGuid(dr[MEMBER_IDREPLICATIONITEMTYPE].ToString());
-            // Name is cast without a DBNull check, so a NULL Name in the row throws
-            // InvalidCastException.
-            m_Name = (string)dr[MEMBER_NAME];
+            // A NULL Name in the row is read as an empty string.
+            if (!(dr[MEMBER_NAME] is System.DBNull))
+                m_Name = (string)dr[MEMBER_NAME];
+            else
+                m_Name = "";
             if (!(dr[MEMBER_DESCRIPTION] is System.DBNull))
                 m_Description = (string)dr[MEMBER_DESCRIPTION];
             else
@@ -605,7 +607,7 @@ namespace AlnoLix.Tree
                     info = type.GetField(value.ToString(), BindingFlags.Public | BindingFlags.Static);
                 // A value that is not a named member, for example a cast integer, has no field;
                 // the setter then leaves the type unchanged and raises no error.
-                if (info != null)
+                if (info != null && CanChange(true) /* throws exception */)
                 {
                     var attributes = info.GetCustomAttributes(false);
                     for (int i = 0;
@@ -614,8 +616,7 @@ namespace AlnoLix.Tree
                     {
                         if (attributes[i].GetType() == typeof(EnumMetaIdentificationAttribute))
                         {
-                            // This enum setter does not call CanChange, unlike the other setters,
-                            // so it can change the type ID without checkout.
+                            // CanChange is checked above, as in the other setters.
                             this.m_IDReplicationItemType = new System.Guid(((EnumMetaIdentificationAttribute)attributes[i]).ID);
                             this.SetChanged();
                         }
