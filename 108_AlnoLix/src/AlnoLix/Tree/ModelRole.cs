@@ -99,6 +99,7 @@ namespace AlnoLix.Tree
         internal override void Identification(Guid ID)
         {
             m_ID = ID;
+            _id = null;
         }
 
         internal override string IdentificationColumn()
@@ -164,6 +165,7 @@ namespace AlnoLix.Tree
             m_ModelRoleSettings = null;
             m_RolePermissions = null;
             m_RoleAuthorizationObjects = null;
+            _id = null;
         }
 
 
@@ -285,8 +287,7 @@ namespace AlnoLix.Tree
 		}
 
         /// <summary>
-        /// Built once from the current ID and then reused, so it does not follow a later change of
-        /// ID.
+        /// Built from the current ID and reused until Identification(Guid) or Clear resets it.
         /// </summary>
         public ZalneZa.Common.ObjectId Oid
         {
