@@ -603,6 +603,7 @@ namespace AlnoLix.Tree
         { 
 			get
 			{
+				this.OnAccess();
 				// Guid.Empty means no dimension, and returns null without touching the cache or
 				// database.
 				if (this.m_IDModelDimension != Guid.Empty)
