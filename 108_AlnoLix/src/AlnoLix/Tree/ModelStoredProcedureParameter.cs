@@ -226,7 +226,7 @@ namespace AlnoLix.Tree
       m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
       m_IDDataType = DWConvertion.ToGuid(dr[MEMBER_IDDATATYPE].ToString());
       m_IDModelStoredProcedure = DWConvertion.ToGuid(dr[MEMBER_IDMODELSTOREDPROCEDURE].ToString());
-      // Name and DefaultValue are cast directly and throw on DBNull. Only Description accepts
+      // Name is cast directly and throws on DBNull. Description and DefaultValue accept
       // null.
       m_Name = (String) dr[MEMBER_NAME];
       if (!(dr[MEMBER_DESCRIPTION] is DBNull))
@@ -240,7 +240,14 @@ namespace AlnoLix.Tree
       // Convert.ToInt32 throws on DBNull, so Ordinal and Direction must be non-null in the row.
       m_Ordinal = Convert.ToInt32(dr[MEMBER_ORDINAL]);
       m_Direction = Convert.ToInt32(dr[MEMBER_DIRECTION]);
-      m_DefaultValue = (String) dr[MEMBER_DEFAULTVALUE];
+      if (!(dr[MEMBER_DEFAULTVALUE] is DBNull))
+      {
+        m_DefaultValue = (String) dr[MEMBER_DEFAULTVALUE];
+      }
+      else
+      {
+        m_DefaultValue = null;
+      }
     }
 
     protected override void UpdateMember(DataTable dt, ref object[] arr)
@@ -442,6 +449,8 @@ namespace AlnoLix.Tree
     {
       get
       {
+        OnAccess();
+
         // An empty key gives null here, unlike DataType, which throws.
         if (m_IDModelStoredProcedure != Guid.Empty)
         {
