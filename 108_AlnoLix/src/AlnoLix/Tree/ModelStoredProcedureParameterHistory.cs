@@ -64,9 +64,13 @@ namespace AlnoLix.Tree
 			// InvalidCastException.
 			m_Ordinal = Convert.ToInt32(dr["Ordinal"]);
 			m_Direction = Convert.ToInt32(dr["Direction"]);
-			// Unlike Description, DefaultValue has no DBNull check; a null default in the row
-			// throws InvalidCastException.
-			m_DefaultValue = (string)(dr["DefaultValue"]);
+			// Like Description, a DBNull DefaultValue in the row is stored as null.
+			if (!(dr["DefaultValue"] is System.DBNull)) {
+				m_DefaultValue = (string)(dr["DefaultValue"]);
+			}
+			else {
+				m_DefaultValue = null;
+			}
 		}
 		#region Properties
 
