@@ -358,6 +358,7 @@ namespace AlnoLix.Tree
 			get
 			{
 				// The cache is tried first; only on a miss is a one-row query built by ID.
+				OnAccess();
 				if (m_IDModel == Guid.Empty)
 					return null;
 
