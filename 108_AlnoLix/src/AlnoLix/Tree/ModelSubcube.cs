@@ -140,6 +140,8 @@ namespace AlnoLix.Tree
 			m_UseZeroOut = false;
 			m_FactFill = false;
 			m_Definition = null;
+			m_Lazy_Definition = false;
+			m_Changed_Definition = false;
 			m_FillCheck = false;
 			// Dropping the steps collection makes the next ModelSubcubeSteps access rebuild it
 			// from the database.
