@@ -235,7 +235,8 @@ namespace AlnoLix.Tree
         /// <summary>
         /// Writes the snapshot values back into the object's "m_" fields. The current field value
         /// decides the target type: for a wrapper, a null snapshot value becomes the wrapper's null
-        /// state and any other value is cast to the wrapped type.
+        /// state, a value already of the field's type is kept, and any other value is cast to the
+        /// wrapped type.
         /// </summary>
         private void UpdateObjectData(ref DataObjectBase obj, AlnoLix.Replication.ObjectData data)
         {
@@ -255,7 +256,7 @@ namespace AlnoLix.Tree
 
                     // When the current field holds null, its type cannot be learned, so the
                     // snapshot value is assigned unconverted.
-                    if (val_org != null)
+                    if (val_org != null && (val_new == null || val_new.GetType() != val_org.GetType()))
                     {
                         if (val_org.GetType() == typeof(IntValue))
                         {
