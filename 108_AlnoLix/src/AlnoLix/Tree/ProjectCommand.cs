@@ -167,6 +167,8 @@ namespace AlnoLix.Tree
 			m_Name = "";
 			m_Description = null;
 			m_CommandStatement = null;
+			m_Lazy_CommandStatement = false;
+			m_Changed_CommandStatement = false;
 			m_HasResult = false;
 			m_IDSourceDatabaseProvider = Guid.Empty;
 			m_IDTargetDatabaseProvider = Guid.Empty;
