@@ -407,6 +407,7 @@ namespace AlnoLix.Tree
 		{
 			get 
 			{ 
+				OnAccess();
 				if (m_IDApplicationBookingStore != Guid.Empty) 
 				{ 
 					// The cache is tried first; on a miss, a separate collection filtered on the
