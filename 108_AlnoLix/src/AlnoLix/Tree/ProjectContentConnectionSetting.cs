@@ -1024,8 +1024,8 @@ namespace AlnoLix.Tree
             }
 			set
 			{
-			// These setters never call SetChanged, so changing only the role or authorization does
-			// not by itself mark the object as changed.
+			// These setters call SetChanged, so changing only the role or authorization marks the
+			// object as changed.
 			if (CanChange(true)) 
 			{
 				if (value != null)
@@ -1043,6 +1043,7 @@ namespace AlnoLix.Tree
 		      {
 					m_IDRoleOrAuthorization = Guid.Empty;
 		      }
+				SetChanged();
 		   	}
 			} // set
         }
@@ -1100,6 +1101,7 @@ namespace AlnoLix.Tree
                     {
                         m_IDRoleOrAuthorization = Guid.Empty;
                     }
+                    SetChanged();
                 }
             }
         }
