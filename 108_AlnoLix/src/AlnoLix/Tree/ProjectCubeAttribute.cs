@@ -495,8 +495,7 @@ namespace AlnoLix.Tree
 				}
 				return (EProjectCacheType.Unknown);
 			}
-			// This setter does not call CanChange, so it changes the object even when it is not
-			// editable; a value with no matching field changes nothing.
+			// A value with no matching field changes nothing.
 			set
 			{
 				if (Root().AllowSetterToRefreshMember)
@@ -504,7 +503,7 @@ namespace AlnoLix.Tree
 
 				Type e = value.GetType();
 				FieldInfo fi = e.GetField(value.ToString(), BindingFlags.Static | BindingFlags.Public);
-				if (!(fi == null))
+				if (CanChange(true) && !(fi == null))
 				{
 					Object[] attrs = fi.GetCustomAttributes(false);
 					for (int i= 0; i < attrs.Length; i++)
