@@ -110,6 +110,7 @@ namespace AlnoLix.Tree
 					ITreeBase obj = Root().Cache.GetObject(new System.Guid(psid));
 					if (obj is ProjectDataSourceSetting) return (ProjectDataSourceSetting)obj;
 				}
+				if (string.IsNullOrEmpty(psid)) return null;
 				ProjectDataSourceSettings dchc = Root().Factory.CreateProjectDataSourceSettings(null, this.IsReadOnly);
 				string strFilter = WC_PREFIX + "ID = '" + psid.ToUpper() + "'";
 				dchc.Init(strFilter);
@@ -135,7 +136,7 @@ namespace AlnoLix.Tree
 			if (filterString.Length > 0)
 			{
 				ProjectDataSourceSettings result = Root().Factory.CreateProjectDataSourceSettings(null, false);
-				result.Init(WC_PREFIX + "IDProjectDataSource='" + this.Identification().ToString().ToUpper() + "'" + " AND " + filterString);
+				result.Init(WC_PREFIX + "IDProjectDataSource='" + this.Identification().ToString().ToUpper() + "'" + " AND (" + filterString + ")");
 				return result;
 			}
 			else
@@ -374,6 +375,8 @@ namespace AlnoLix.Tree
 			m_PlatoPlaceHolder.SetNull();
 			m_PlatoUIDGeneration.SetNull();
 			m_XML = null;
+			m_Lazy_XML = false;
+			m_Changed_XML = false;
 			m_IDXMLDefinition = Guid.Empty;
 			m_IDDatabaseAuthenticationType = Guid.Empty;
 			m_IDDatabaseProviderType = Guid.Empty;
@@ -1287,7 +1290,7 @@ namespace AlnoLix.Tree
 				// stored Guid unchanged and does not call SetChanged.
 				Type typeValue = value.GetType();
 				FieldInfo fieldInfo = typeValue.GetField(value.ToString(), BindingFlags.Public | BindingFlags.Static);
-				if (fieldInfo != null)
+				if (CanChange() && fieldInfo != null)
 				{
 					object[] customAttributes = fieldInfo.GetCustomAttributes(false);
 					for (int i = 0; i < customAttributes.Length; i++)
