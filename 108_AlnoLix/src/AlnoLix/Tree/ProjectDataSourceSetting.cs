@@ -110,6 +110,7 @@ namespace AlnoLix.Tree
                     {
                         m_IDRoleOrAuthorization = Guid.Empty;
                     }
+                    SetChanged();
                 }
             }
         }
@@ -160,6 +161,7 @@ namespace AlnoLix.Tree
                     {
                         m_IDRoleOrAuthorization = Guid.Empty;
                     }
+                    SetChanged();
                 }
             }
         }
@@ -985,7 +987,7 @@ namespace AlnoLix.Tree
                 // A value that names no enum field, such as a cast number, gives null here and the
                 // stored ID stays unchanged.
                 FieldInfo fi = t.GetField(value.ToString(), BindingFlags.Public | BindingFlags.Static);
-                if(fi != null)
+                if(fi != null && CanChange(true) == true)
                 {
                     Object[] attributes = fi.GetCustomAttributes(false);
                     for (int i = 0; i < attributes.Length; i++)
