@@ -609,9 +609,10 @@ namespace  AlnoLix.Tree
              }
              set
              {
-                 // Unlike the other setters this one does not call CanChange(), so the cache type
-                 // is written even when the object would otherwise refuse changes.
+                 // Like the other setters this one calls CanChange(), so the cache type is not
+                 // written when the object refuses changes.
                  if (Root().AllowSetterToRefreshMember) OnAccess();
+                 if (!CanChange()) return;
 
                  Type T = value.GetType();
                  FieldInfo fI = T.GetField(value.ToString(), BindingFlags.Public | BindingFlags.Static);
