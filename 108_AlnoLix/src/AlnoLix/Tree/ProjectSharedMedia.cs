@@ -157,8 +157,8 @@ namespace AlnoLix.Tree
 		/// </summary>
 		protected internal override void Clear() {
 
-			// The base class clears first, then the fields are reset. m_ID and the lazy flags are
-			// left as they are.
+			// The base class clears first, then the fields and the lazy flags are reset. m_ID is
+			// left as it is.
 			base.Clear ();
 
 			m_IDProject = Guid.Empty;
@@ -166,6 +166,8 @@ namespace AlnoLix.Tree
 			m_Description = null;
 			m_IDProjectMediaType = Guid.Empty;
 			m_MediaStream = null;
+			m_Lazy_MediaStream = false;
+			m_Changed_MediaStream = false;
 			m_Filename = null;
 			m_IDProjectContent = Guid.Empty;
 			m_ProjectContentState = 0;
