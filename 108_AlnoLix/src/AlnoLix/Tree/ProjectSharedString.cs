@@ -503,9 +503,8 @@ namespace AlnoLix.Tree
                 }
                 return EProjectSharedStringType.Unknown;
             }
-            // Unlike the other setters, this one does not call CanChange, so it changes the type
-            // even when the object is not open for changes; a value without the attribute is
-            // silently ignored.
+            // Like the other setters, this one calls CanChange before changing the type; a value
+            // without the attribute is silently ignored.
             set
             {
                 // DW-959
@@ -514,7 +513,7 @@ namespace AlnoLix.Tree
                 
                 System.Reflection.FieldInfo fi = t.GetField (value.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
                 
-                if (fi != null)
+                if (CanChange(true) && fi != null)
                 {
                     object[] attrs = fi.GetCustomAttributes(false);
                     for (int counter = 0; counter < attrs.Length; counter++)
