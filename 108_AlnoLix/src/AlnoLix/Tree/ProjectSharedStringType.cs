@@ -84,6 +84,7 @@ namespace AlnoLix.Tree
         internal override void Identification(System.Guid ID)
         {
             this.m_ID = ID;
+            this._id = null;
         }
 
         internal override string IdentificationColumn()
@@ -131,6 +132,7 @@ namespace AlnoLix.Tree
             protected internal override void Clear()
             {
                 base.Clear();
+                this._id = null;
 				this.m_Name = "";
 				this.m_Description = null;
 				this.m_Enum = 0;
@@ -148,6 +150,7 @@ namespace AlnoLix.Tree
             internal override void RefreshMember(System.Data.DataRow dr)
             {
                 this.m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+                this._id = null;
 				// Name is cast directly, so a DBNull Name column throws, while Description maps
 				// DBNull to null.
 				this.m_Name = (string)dr[MEMBER_NAME];
