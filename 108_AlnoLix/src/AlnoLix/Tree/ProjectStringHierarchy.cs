@@ -263,6 +263,7 @@ namespace AlnoLix.Tree
 			this.m_Name = "";
 			this.m_Description = null;
 			this.m_XML = null;
+			this.m_Lazy_XML = false;
 			this.m_IDXMLDefinition = Guid.Empty;
 			this.m_IDProjectContent = Guid.Empty;
 			this.m_ProjectContentState = 0;
