@@ -142,6 +142,7 @@ public class ProjectTask: DataObjectBase
 		m_Periodical.SetNull();
 		m_DayOfWeek = null;
 		m_XML = null;
+		m_Lazy_XML = false;
 		m_IDXMLDefinition = Guid.Empty;
 
 		m_ReportingTaskReports = null;
