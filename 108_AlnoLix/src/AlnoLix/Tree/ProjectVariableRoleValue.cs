@@ -476,6 +476,7 @@ namespace AlnoLix.Tree
 							m_IDRole = System.Guid.Empty; 
 					}
 					else m_IDRole = System.Guid.Empty; 
+					SetChanged();
 				}
 			}
 		}
