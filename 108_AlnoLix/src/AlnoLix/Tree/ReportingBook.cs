@@ -612,6 +612,7 @@ namespace AlnoLix.Tree
 		{
                        get 
                        {
+				OnAccess();
                                if(this.m_IDReportingParentBookFolder != Guid.Empty)
 				{
 					ITreeBase cachedObject = this.Root().Cache.GetObject(m_IDReportingParentBookFolder);
@@ -1053,7 +1054,7 @@ namespace AlnoLix.Tree
 	           }
 	           return AlnoLix.Tree.EReportingBookType.Unknown;
 	           }
-	           // The setter skips CanChange, unlike the other setters. If the chosen member has no
+	           // The setter checks CanChange, like the other setters. If the chosen member has no
 	           // EnumMetaIdentificationAttribute, nothing changes and SetChanged is not called.
 	           set 
 	           {
@@ -1061,7 +1062,7 @@ namespace AlnoLix.Tree
 				OnAccess();
 	           Type enumType = value.GetType();
 	           System.Reflection.FieldInfo field = enumType.GetField(value.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
-	           if (field != null)
+	           if (this.CanChange(true) && field != null)
 	           {
 	                 object[] attrs = field.GetCustomAttributes(false);
 	
