@@ -355,6 +355,7 @@ MEMBER_IDSETTING,MEMBER_VALUE};
 			{
 				// An empty folder ID returns null here, while ReportingRole and Setting throw for
 				// an empty ID.
+				OnAccess();
 				if (m_IDFolderReport != Guid.Empty) 
 				{
 					// The cache is tried first. A miss queries a one-row collection by the
