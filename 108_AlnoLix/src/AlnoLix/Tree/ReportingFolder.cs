@@ -1174,8 +1174,9 @@ public bool GetInheritedPermission(Guid  permissionID)
 			{
 				if (Root().AllowSetterToRefreshMember)
 					OnAccess();
-				// This setter doesn't call CanChange, unlike the other setters. A value without
+				// This setter returns early when CanChange fails, like the other setters. A value without
 				// the attribute leaves the ID unchanged and doesn't call SetChanged.
+				if (!CanChange()) return;
 				Type enumType = value.GetType();
 				System.Reflection.FieldInfo pi = enumType.GetField(value.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
 				if (pi != null)
