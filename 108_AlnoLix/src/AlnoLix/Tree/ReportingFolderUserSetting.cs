@@ -299,6 +299,7 @@ namespace AlnoLix.Tree
 		{
 			get
 			{		
+				OnAccess();
                 // An empty folder ID yields null; otherwise the cache is tried before a one-row
                 // query.
                 if (this.m_IDFolderReport != global::System.Guid.Empty)
