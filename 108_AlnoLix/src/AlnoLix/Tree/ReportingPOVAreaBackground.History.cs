@@ -30,8 +30,8 @@ namespace AlnoLix.Tree
 		internal override void RefreshMember( DataRow dr ) {
 			m_ID = DWConvertion.ToGuid(dr[ "ID" ]);
 			m_IDReporting = DWConvertion.ToGuid(dr[ "IDReporting" ]);
-			// Name and Stream are cast directly, so a DBNull in either column throws
-			// InvalidCastException; only Description may be null.
+			// Name is cast directly, so a DBNull in that column throws
+			// InvalidCastException; Description and Stream may be null.
 			m_Name = (String)dr[ "Name" ];
 			if (!(dr["Description"] is DBNull)) {
 				m_Description = (String)dr["Description"];
@@ -39,7 +39,7 @@ namespace AlnoLix.Tree
 			else {
 				m_Description = null;
 			}
-			m_Stream = (byte[])dr[ "Stream" ];
+			m_Stream = (dr[ "Stream" ] is DBNull) ? null : (byte[])dr[ "Stream" ];
 		}
 
 
