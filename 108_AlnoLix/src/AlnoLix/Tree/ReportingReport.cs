@@ -440,7 +440,7 @@ namespace AlnoLix.Tree
 
 			// The report condition always comes first, so the caller's filter can only narrow the
 			// result to this report's variables.
-			tmp.Init(wcFilter + " AND " + filter);
+			tmp.Init(wcFilter + " AND (" + filter + ")");
 			return tmp;
 		}
 
@@ -1786,7 +1786,7 @@ namespace AlnoLix.Tree
 				// A value that is not a named enum member, such as a combined or cast number,
 				// finds no field. The stored ID is then left unchanged.
 				FieldInfo fi = httype.GetField((value).ToString(), BindingFlags.Public | BindingFlags.Static);
-				if (fi != null)
+				if (fi != null && CanChange(true))
 				{
 					object[] o = fi.GetCustomAttributes(false);
 					for (int i = 0; i < o.Length; i++)
