@@ -388,6 +388,7 @@ namespace AlnoLix.Tree
 			{
 				get
 				{
+					OnAccess();
 					// Checks the root cache first; on a miss it loads a one-row collection
 					// filtered by the upper-case ID and indexes it by the same Guid.
 					if (m_IDReportingSchedule != Guid.Empty)
