@@ -173,6 +173,8 @@ namespace AlnoLix.Tree
             this.m_IDReportingScriptLanguage = Guid.Empty;
             this.m_IDReportingScriptEvent = Guid.Empty;
             this.m_Script = null;
+            this.m_Lazy_Script = false;
+            this.m_Changed_Script = false;
         }
         #endregion Public base class method
 
