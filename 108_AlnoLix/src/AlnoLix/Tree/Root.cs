@@ -845,6 +845,18 @@ namespace AlnoLix.Tree
             // Clearing the ticket here means the SsoData getter never logs in with a stale ticket
             // during this login.
             this.m_Ticket = string.Empty;
+            this.m_Connected = false;
+            if ((this.m_SsoData != null) && (!ReferenceEquals(this.m_SsoData, this.m_Data)))
+            {
+                this.m_SsoData.Close();
+            }
+            this.m_SsoData = null;
+            if (this.m_Data != null)
+            {
+                this.m_Data.Close();
+                this.m_Data = null;
+                this.ClearInternal();
+            }
             if (this.m_UseConnString)
             {
                 this.m_CosName = String.Empty;
@@ -888,7 +900,10 @@ namespace AlnoLix.Tree
                     success = false;
                     this.Logout();
                 }
-                this.SetUseLocalSso(false);
+                if (this.m_Data != null)
+                {
+                    this.SetUseLocalSso(false);
+                }
             }
 
             // Session state is committed only on success. A failed ticket login leaves Connected
@@ -900,6 +915,11 @@ namespace AlnoLix.Tree
                 this.m_UserID = this.m_Data.UserId();
                 this.m_Connected = true;
                 return true;
+            }
+            if (this.m_Data != null)
+            {
+                this.m_Data.Close();
+                this.m_Data = null;
             }
             return false;
         }
