@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 
 namespace AlnoLix.Tree
@@ -121,7 +122,7 @@ namespace AlnoLix.Tree
                 {
                     // Dates use a fixed invariant pattern, yyyy-MM-dd HH:mm:ss, so the database
                     // converter always receives the same layout.
-                    value = String.Format(databaseDateConverter, ((DateTime)m_Value).ToString(dotNetDateFormat), databaseDateFormat);
+                    value = String.Format(databaseDateConverter, ((DateTime)m_Value).ToString(dotNetDateFormat, CultureInfo.InvariantCulture), databaseDateFormat);
                 }
                 else if (m_Value is Guid)
                 {
@@ -270,9 +271,9 @@ namespace AlnoLix.Tree
                     }
                     else if (obj is DateTime)
                     {
-                        // Here dates use the current culture's ToString, not the fixed pattern
-                        // used by SelectionFilter.
-                        value = "'" + obj.ToString() + "'";
+                        // Here dates use the same fixed pattern as SelectionFilter, with the
+                        // invariant culture.
+                        value = "'" + ((DateTime)obj).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
                     }
                     else if (obj is Guid)
                     {
@@ -367,7 +368,7 @@ namespace AlnoLix.Tree
                     }
                     else if (obj is DateTime)
                     {
-                        value = "'" + obj.ToString() + "'";
+                        value = "'" + ((DateTime)obj).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
                     }
                     else if (obj is Guid)
                     {
