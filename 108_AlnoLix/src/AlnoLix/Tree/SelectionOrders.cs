@@ -105,7 +105,7 @@ namespace AlnoLix.Tree
                 string s = this[i].ToString();
                 if (s.Length > 0)
                 {
-                    if (i > 0)
+                    if (Result.Length > 0)
                         Result.Append(",");
                     Result.Append(s);
                 }
