@@ -146,6 +146,8 @@ MEMBER_IDXMLDEFINITION
             m_Name = "";
             m_Description = null;
             m_XMLDefinition = null;
+            m_Lazy_XMLDefinition = false;
+            m_Changed_XMLDefinition = false;
             m_IDXMLDefinition = Guid.Empty;
             m_SsoRolePermissions = null;        
         }
