@@ -393,14 +393,13 @@ internal const string MEMBER_IDSSOPROPERTYDATATYPE = @"IDSsoPropertyDataType";
 			}
 			set
 			{
-				// Unlike the other setters, this one skips CanChange, so it changes the value even
-				// on an object that cannot be edited.
+				// Like the other setters, this one checks CanChange before it changes the value.
 				if (this.Root().AllowSetterToRefreshMember) 
 				OnAccess();
 				Type enumType = value.GetType();				
 				System.Reflection.FieldInfo info = enumType.GetField(value.ToString(), 
 					System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public); 
-				if (info != null)
+				if (CanChange(true) && info != null)
 				{
 					object[] o = info.GetCustomAttributes(false);
 					for (int i = 0; i < o.Length; i++)
