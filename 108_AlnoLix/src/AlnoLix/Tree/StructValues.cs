@@ -54,12 +54,12 @@ namespace AlnoLix.Tree
 		}
 
 		/// <summary>
-		/// The hash ignores the null flag, so a null wrapper and a non-null one that hold the same
-		/// value share a hash, which is allowed since Equals is still false.
+		/// All null wrappers share one hash, so a null wrapper and a non-null one may share a
+		/// hash, which is allowed since Equals is still false.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 
 	}
@@ -113,7 +113,7 @@ namespace AlnoLix.Tree
 
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 
 	}
@@ -166,7 +166,7 @@ namespace AlnoLix.Tree
 
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 
 	}
@@ -219,7 +219,7 @@ namespace AlnoLix.Tree
 
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 
 	}
@@ -273,7 +273,7 @@ namespace AlnoLix.Tree
 
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 
 	}
@@ -326,7 +326,7 @@ namespace AlnoLix.Tree
 
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 
 	}
@@ -383,7 +383,7 @@ namespace AlnoLix.Tree
 
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 
 	}
