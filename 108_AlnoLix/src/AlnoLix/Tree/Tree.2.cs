@@ -98,10 +98,11 @@ namespace AlnoLix.Tree
             if (!base.IsNew)
             {
                 // The update addresses the row by this object's ID, which is why the column is
-                // IDRepVar rather than the variable reference. Single quotes in the content are
-                // doubled so a value like O'Brien becomes O''Brien inside the literal, and the
-                // GUID is upper-cased to match how the other queries in this file format IDs.
-                string command = string.Format("UPDATE coRepVarVal SET Content='{0}' WHERE IDRepVar='{1}'", this.m_Content.Replace("'", "''"), this.m_ID.ToString().ToUpper());
+                // the table's key IDRepVarVal rather than the variable reference IDRepVar. Single
+                // quotes in the content are doubled so a value like O'Brien becomes O''Brien
+                // inside the literal, and the GUID is upper-cased to match how the other queries
+                // in this file format IDs.
+                string command = string.Format("UPDATE coRepVarVal SET Content='{0}' WHERE IDRepVarVal='{1}'", this.m_Content.Replace("'", "''"), this.m_ID.ToString().ToUpper());
                 try
                 {
                     ((ISqlExec)this.Root().Data).ExecuteNonQuery(command);
