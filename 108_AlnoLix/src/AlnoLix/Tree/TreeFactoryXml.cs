@@ -466,7 +466,7 @@ namespace AlnoLix.Tree
 				}
 				return EProjectListType.Unknown;
 			}
-			// This setter skips CanChange and changes nothing when the enum value has no
+			// This setter changes nothing when the enum value has no
 			// attribute, for example a value outside the declared members.
 			set
 			{
@@ -477,7 +477,7 @@ namespace AlnoLix.Tree
 				FieldInfo fieldInfo = t.GetField(value.ToString(),
 				BindingFlags.Public | BindingFlags.Static);
 
-				if (fieldInfo != null)
+				if (CanChange(true) && fieldInfo != null)
 				{
 					object[] attr = fieldInfo.GetCustomAttributes(false);
 					for (int a = 0; a < attr.Length; a++)
