@@ -969,7 +969,7 @@ namespace AlnoLix.Tree.VFPump
 				string appCaptionId = "{994cc684-d1ca-40ed-9027-bddbd4436d91}";
                 // A fixed Guid makes every run reuse the same application caption string.
                 Guid id = new Guid(appCaptionId);
-                vf.Name = _project.Name;
+                vf.Name = _visualFrameworkName;
                 vf.ProjectSharedString = CreateString(id, "VFApplicationCaption", "The caption of the configured application.", pl.Names);
                 vf.Description = _project.Name + ", Version " + pl.Version;
                 vf.Checkin(true);
