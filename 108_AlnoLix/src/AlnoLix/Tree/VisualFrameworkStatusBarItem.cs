@@ -715,10 +715,11 @@ namespace AlnoLix.Tree
 			}
 			set
 			{
-                // Unlike the other setters, this one does not check CanChange, so it writes even
-                // when the object cannot be changed.
+                // Like the other setters, this one writes only when CanChange allows it.
                 if (Root().AllowSetterToRefreshMember)
                     OnAccess();
+                if (!CanChange())
+                    return;
 
 				Type type = value.GetType();
 				System.Reflection.FieldInfo fi = type.GetField(value.ToString(), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
