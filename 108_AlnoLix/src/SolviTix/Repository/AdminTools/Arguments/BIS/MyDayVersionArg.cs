@@ -34,7 +34,7 @@ namespace SolviTix.Repository.AdminTools.Arguments.BIS
         protected override bool IsValueValid(string value)
         {
             // Validation ignores case, because the last argument to IsOneOf is true, so "myday11"
-            // passes here even though TryGetEnum matches it case-sensitively.
+            // passes here and TryGetEnum matches it case-insensitively too.
             return ArgumentValueValidator.IsOneOf(value, supportedValues, true);
         }
 
@@ -48,14 +48,14 @@ namespace SolviTix.Repository.AdminTools.Arguments.BIS
         public bool TryGetEnum(ref SecurityVersionEnum ver)
         {
             bool result;
-            // string.Compare with ignoreCase false means a lower-case spelling that passed
-            // validation still ends in the false branch, and ver keeps its incoming value.
-            if (string.Compare(Value, MyDay11, false) == 0)
+            // string.Compare with ignoreCase true matches any spelling that passed
+            // validation; otherwise ver keeps its incoming value.
+            if (string.Compare(Value, MyDay11, true) == 0)
             {
                 result = true;
                 ver = SecurityVersionEnum.Security22x;
             }
-            else if (string.Compare(Value, MyDay12, false) == 0)
+            else if (string.Compare(Value, MyDay12, true) == 0)
             {
                 result = true;
                 ver = SecurityVersionEnum.Security23x;
