@@ -33,7 +33,12 @@ namespace SolviTix.Repository.AdminTools.Common
                 {
                     sb = SqlServerLoader.GetConnectionStringBuilder(null);
 
-                    sb.DataSource = GetValue(DBServerArg.ID);
+                    string server = GetValue(DBServerArg.ID);
+                    if (IsPresent(DBServerPortArg.ID))
+                    {
+                        server = string.Format("{0},{1}", server, GetValue(DBServerPortArg.ID));
+                    }
+                    sb.DataSource = server;
 
                     if (IsPresent(DBInitCatalogArg.ID))
                     {
@@ -55,6 +60,11 @@ namespace SolviTix.Repository.AdminTools.Common
                     {
                         sb.UserId = GetValue(DBUserArg.ID);
                         sb.Password = this.GetArgument<DBPasswordArg>().Password;
+                    }
+
+                    if (IsPresent(EnlistArg.ID))
+                    {
+                        sb.Enlist = this.GetArgument<EnlistArg>().IsTrue;
                     }
 
                     if (IsPresent(PersistSecInfoArg.ID))
