@@ -150,7 +150,10 @@ namespace SolviTix.Repository.AdminTools.Jobs.Repository
                         // The password is reread from the argument object before it is passed to
                         // SetAdministrationAccess.
                         password = arguments.GetArgument<SourceAdminPasswordArg>().Password;
-                        _source.SetAdministrationAccess(username, password);
+                        if (_source != null)
+                        {
+                            _source.SetAdministrationAccess(username, password);
+                        }
                     }
                     else
                     {
