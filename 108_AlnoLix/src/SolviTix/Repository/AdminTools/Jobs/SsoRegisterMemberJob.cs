@@ -435,6 +435,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 					if (member != null)
 					{
 						_current = member;
+						_lastIdx = idx;
 						break;
 					}
 				}
