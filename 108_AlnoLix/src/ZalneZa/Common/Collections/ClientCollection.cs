@@ -386,7 +386,7 @@ namespace ZalneZa.Common.Collections
             TId id = AddServer(data);
 
             // A default id means the server did not create the object, and no local entry is made.
-            if (!ReferenceEquals(id, default(TId)))
+            if (!EqualityComparer<TId>.Default.Equals(id, default(TId)))
             {
               using (Lock.WriteLock())
               {
@@ -783,9 +783,9 @@ namespace ZalneZa.Common.Collections
       {
         EnsureLoaded();
 
-        // The live value collection is returned after the lock is released, so enumerating it
-        // while others write is not protected.
-        return _objects.Values;
+        // A copy of the values is taken while the lock is held, so callers can enumerate it after
+        // the lock is released.
+        return _objects.Values.ToList();
       }
     }
 
