@@ -229,7 +229,7 @@ namespace ZalneZa.Common.Collections
         /// </remarks>
         public void CopyTo(KeyValuePair<TKey, TValue>[] array, int arrayIndex)
         {
-            ((IDictionary)this._dictionary).CopyTo(array, arrayIndex);
+            this._dictionary.CopyTo(array, arrayIndex);
         }
 
         /// <summary>
