@@ -92,11 +92,12 @@ namespace ZalneZa.Common.Collections.Storable
       {
         // The switch puts every property into update mode for the updater and takes them all out
         // when disposed, even if the updater throws.
-        using (var switcher = new UpdateModeSwitch(_properties))
+        var switcher = new UpdateModeSwitch(_properties);
+        using (switcher)
         {
           updater.Update();
-          return switcher.IsUpdated;
         }
+        return switcher.IsUpdated;
       }
     }
 
