@@ -214,12 +214,13 @@ namespace ZalneZa.Common.CommandLine
 		}
 
 		/// <summary>
-		/// Only the raw argument is cleared; a value already stored in _value stays, so a later
-		/// Value call does not go back to the default.
+		/// The raw argument and the stored value are cleared, so a later Value call goes back
+		/// to the default.
 		/// </summary>
 		internal void Reset()
 		{
 			_rawArg = null;
+			_value = null;
 		}
 
 		/// <summary>
