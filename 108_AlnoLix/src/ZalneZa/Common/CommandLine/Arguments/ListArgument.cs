@@ -223,13 +223,14 @@ namespace ZalneZa.Common.CommandLine.Arguments
 
             protected virtual bool IsValid(IListItem<T> item)
             {
-                // Membership is decided by the items' Equals.
-                bool isValid = this.Any(unitem => unitem.Equals(item));
+                // Membership is decided by the items' Equals or, where the converter keeps the typed
+                // text as the name, by the item's value.
+                bool isValid = this.Any(unitem => unitem.Equals(item) || Equals(unitem.Value, item.Value));
                 return isValid;
             }
 
             /// <summary>
-            /// Keeps input order and silently skips values the converter rejects.
+            /// Keeps input order and silently skips values the converter rejects or the universe does not contain.
             /// </summary>
             public IListItem<T>[] ConvertValues(IEnumerable<string> values)
             {
@@ -237,7 +238,7 @@ namespace ZalneZa.Common.CommandLine.Arguments
                 foreach (var value in values)
                 {
                     IListItem<T> item;
-                    if (Converter.TryConvert(value, out item))
+                    if (Converter.TryConvert(value, out item) && IsValid(item))
                     {
                         items.Add(item);
                     }
