@@ -116,8 +116,8 @@ namespace ZalneZa.Common.CommandLine.Help
                 for (int i = 0; i < columnTexts.Length; i++)
                 {
                     // Each cell is padded to its column's widest text plus two spaces. The cell
-                    // text is used as a format string, so braces in it are interpreted.
-                    _sb.AppendFormat(columnTexts[i].PadRight(sizes[i] + 2));
+                    // text is appended verbatim, so braces in it are kept as written.
+                    _sb.Append(columnTexts[i].PadRight(sizes[i] + 2));
                 }
                 _sb.AppendLine();
             }
