@@ -15,7 +15,7 @@ namespace ZalneZa.Common.CommandLine.Logging.Internal.Decorators
     public override Decoration Prepend()
     {
       // Ids are padded to two characters so ids 1 to 99 line up, for example "[ 7] " and "[12] ".
-      return new Decoration("[{0}] ", Thread.CurrentThread.ManagedThreadId.ToString().PadLeft(2));
+      return new Decoration("[{0}] ", new object[] { Thread.CurrentThread.ManagedThreadId.ToString().PadLeft(2) });
     }
   }
 }
