@@ -91,7 +91,7 @@ namespace ZalneZa.Common.CommandLine
 		}
 
 		/// <summary>
-		/// Indexes rawArg[0], and rawArg[1] after a dash, without a length check. A "/" or a single
+		/// Indexes rawArg[0], and rawArg[1] after a dash, when present. A "/" or a single
 		/// "-" marks a short name and "--" a long one. Without a prefix the name stays null unless
 		/// mustHavePrefix is false.
 		/// </summary>
@@ -99,14 +99,14 @@ namespace ZalneZa.Common.CommandLine
 		{
 			var nameStartIdx = 0;
 
-			if (rawArg[0] == '/')
+			if (rawArg.Length > 0 && rawArg[0] == '/')
 			{
 				_isShortName = true;
 				nameStartIdx = 1;
 			}
-			else if (rawArg[0] == '-')
+			else if (rawArg.Length > 0 && rawArg[0] == '-')
 			{
-				if (rawArg[1] == '-')
+				if (rawArg.Length > 1 && rawArg[1] == '-')
 				{
 					_isLongName = true;
 					nameStartIdx = 2;
