@@ -188,7 +188,7 @@ namespace ZalneZa.Common.Database
 
 			if (Protocol.Value == OracleProtocol.Tcp || Protocol.Value == OracleProtocol.TcpSecured)
 			{
-				tns.Append(TcpConnectionTemplate.Replace(KeyProtocol, KeyProtocol + Protocol.Value));
+				tns.Append(TcpConnectionTemplate.Replace(KeyProtocol, KeyProtocol + GetProtocolKeyword(Protocol.Value)));
 				tns.Replace(KeyHost, KeyHost + Host);
 				tns.Replace(KeyPort, KeyPort + Port);
 
@@ -217,7 +217,7 @@ namespace ZalneZa.Common.Database
 			}
 			else if (Protocol.Value == OracleProtocol.NamedPipes)
 			{
-				tns.Append(NamedPipesConnectionTemplate.Replace(KeyProtocol, KeyProtocol + Protocol.Value));
+				tns.Append(NamedPipesConnectionTemplate.Replace(KeyProtocol, KeyProtocol + GetProtocolKeyword(Protocol.Value)));
 				tns.Replace("Server=", "Server=" + Server);
 				tns.Replace("Pipe=", "Pipe=" + Pipe);
 
@@ -247,7 +247,7 @@ namespace ZalneZa.Common.Database
 			}
 			else if (Protocol.Value == OracleProtocol.Ipc)
 			{
-				tns.Append(IpcConnectionTemplate.Replace(KeyProtocol, KeyProtocol + Protocol.Value));
+				tns.Append(IpcConnectionTemplate.Replace(KeyProtocol, KeyProtocol + GetProtocolKeyword(Protocol.Value)));
 				tns.Replace("Key=", "Key=" + Key);
 
 				if (ConnectionType == OracleConnectionType.Default)
@@ -283,6 +283,23 @@ namespace ZalneZa.Common.Database
 		private static string ConvertLocalHostToDnsName(string hostName)
 		{
 			return hostName.ToLower() == "localhost" || hostName.ToLower() == "(local)" || hostName.ToLower() == "local" ? Dns.GetHostName() : hostName;
+		}
+
+		private static string GetProtocolKeyword(OracleProtocol protocol)
+		{
+			switch (protocol)
+			{
+				case OracleProtocol.Tcp:
+					return "TCP";
+				case OracleProtocol.TcpSecured:
+					return "TCPS";
+				case OracleProtocol.NamedPipes:
+					return "NMP";
+				case OracleProtocol.Ipc:
+					return "IPC";
+				default:
+					return protocol.ToString();
+			}
 		}
 	}
 
