@@ -49,6 +49,17 @@ namespace ZalneZa.Common.Exceptions
         protected CannotDeserializeException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+            this.AssemblyName = info.GetString("AssemblyName");
+            this.ExceptionType = info.GetString("ExceptionType");
+            this.ExceptionMessage = info.GetString("ExceptionMessage");
+        }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("AssemblyName", this.AssemblyName);
+            info.AddValue("ExceptionType", this.ExceptionType);
+            info.AddValue("ExceptionMessage", this.ExceptionMessage);
         }
     }
 }
