@@ -15,6 +15,7 @@ namespace ZalneZa.Common.Exceptions
         public DatabaseDriverNotFoundException(Type type, ProviderType provider, Exception innerException)
             : base(type, 30, innerException, "Failed to load database driver for {0}.", provider)
         {
+            Provider = provider;
         }
 
         protected DatabaseDriverNotFoundException(SerializationInfo info, StreamingContext context)
