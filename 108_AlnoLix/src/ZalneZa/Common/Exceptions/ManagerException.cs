@@ -31,7 +31,7 @@ namespace ZalneZa.Common.Exceptions
 		}
 
 		public ManagerException(Type type, int eventId, DbException ex, string message, params object[] args)
-			: base(type, eventId, ex, message, ex, args)
+			: base(type, eventId, ex, message, args)
 		{
 		}
 
