@@ -109,6 +109,8 @@ namespace ZalneZa.Common.Ifs {
         public void Dispose() {
             if (this.State != System.ServiceModel.CommunicationState.Closing && this.State != System.ServiceModel.CommunicationState.Closed && this.State != System.ServiceModel.CommunicationState.Faulted) {
                 this.Close();
+            } else if (this.State == System.ServiceModel.CommunicationState.Faulted) {
+                this.Abort();
             }
         }
     }
