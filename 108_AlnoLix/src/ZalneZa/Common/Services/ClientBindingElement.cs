@@ -171,16 +171,18 @@ namespace ZalneZa.Common.Services
 			}
 
 			/// <summary>
-			/// The asynchronous overloads send without the tenant header; only the synchronous
-			/// Request overloads add it.
+			/// The asynchronous overloads add the tenant header as the synchronous Request
+			/// overloads do.
 			/// </summary>
 			public IAsyncResult BeginRequest(Message message, TimeSpan timeout, AsyncCallback callback, object state)
 			{
+				AddTenantHeader(message);
 				return _innerChannel.BeginRequest(message, timeout, callback, state);
 			}
 
 			public IAsyncResult BeginRequest(Message message, AsyncCallback callback, object state)
 			{
+				AddTenantHeader(message);
 				return _innerChannel.BeginRequest(message, callback, state);
 			}
 
