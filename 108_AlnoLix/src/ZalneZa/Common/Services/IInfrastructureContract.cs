@@ -10,14 +10,17 @@ namespace ZalneZa.Common.Services {
         /// <summary>
         /// Version of the hosting infrastructure.
         /// </summary>
+        [OperationContract]
         string GetInfrastructureVersion();
         /// <summary>
         /// Version of the service contract.
         /// </summary>
+        [OperationContract]
         string GetContractVersion();
         /// <summary>
         /// Version of the concrete implementation.
         /// </summary>
+        [OperationContract]
         string GetImplementationVersion();
     }
 }
