@@ -270,7 +270,7 @@ namespace ZalneZa.Common.Services
 
 			binding.ReliableSession.Enabled = allowSession;
 
-			binding.Security.Mode = ((security == MessageCredentialType.None) ? SecurityMode.None : SecurityMode.TransportWithMessageCredential);
+			binding.Security.Mode = ((security == MessageCredentialType.None) ? SecurityMode.None : SecurityMode.Message);
 			binding.Security.Transport.Realm = string.Empty;
 			binding.Security.Message.NegotiateServiceCredential = true;
 			binding.Security.Message.ClientCredentialType = security;
