@@ -165,7 +165,7 @@ namespace ZalneZa.Common.Services
 		/// </summary>
 		protected void ExecuteMethodEverywhere<T>(Func<TProxy, T> method, IExecutionCallback<T> callback = null)
 		{
-			foreach(KeyValuePair<string, RemotePartyProxies> entry in Proxies.AsParallel())
+			foreach(KeyValuePair<string, RemotePartyProxies> entry in ProxiesSnapshot().AsParallel())
 			{
 				try
 				{
@@ -173,6 +173,10 @@ namespace ZalneZa.Common.Services
 					if(DoExecuteMethod(proxy => { result = method.Invoke(proxy); }, entry.Value) && callback != null)
 					{
 						callback.ProcessResult(entry.Key, result);
+					}
+					else if(callback != null)
+					{
+						callback.CallFailure(entry.Key);
 					}
 				}
 				catch
@@ -185,6 +189,14 @@ namespace ZalneZa.Common.Services
 			}
 		}
 
+		private List<KeyValuePair<string, RemotePartyProxies>> ProxiesSnapshot()
+		{
+			lock(this)
+			{
+				return Proxies.ToList();
+			}
+		}
+
 		/// <summary>
 		/// Executes a method on a specifically giving instance.
 		/// </summary>
@@ -193,7 +205,10 @@ namespace ZalneZa.Common.Services
 			RemotePartyProxies proxies;
 			if(Proxies.TryGetValue(partyId, out proxies))
 			{
-				DoExecuteMethod(method, proxies);
+				if(!DoExecuteMethod(method, proxies))
+				{
+					throw new CommonException(GetType(), 60, "Call to party '{0}' could not be executed.", partyId);
+				}
 			}
 			else
 			{
@@ -331,6 +346,10 @@ namespace ZalneZa.Common.Services
 
 					if(deactivate && _isValid)
 					{
+						foreach(RemotePartyProxy idle in _proxies.Where(p => !p.InUse))
+						{
+							idle.Proxy.Abort();
+						}
 						_proxies.RemoveAll(p => p.InUse == false);
 						_invalidTime = DateTime.UtcNow.Ticks;
 						_isValid = false;
