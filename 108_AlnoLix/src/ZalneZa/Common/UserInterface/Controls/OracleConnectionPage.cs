@@ -90,7 +90,17 @@ namespace ZalneZa.Common.UserInterface.Controls
         public bool IsAdvancedDescription
         {
             get { return this._radioAdvanceDesc.Checked; }
-            set { this._radioAdvanceDesc.Checked = value; }
+            set
+            {
+                if (value)
+                {
+                    this._radioAdvanceDesc.Checked = true;
+                }
+                else
+                {
+                    this._radioNetServiceName.Checked = true;
+                }
+            }
         }
 
         /// <summary>
@@ -165,7 +175,7 @@ namespace ZalneZa.Common.UserInterface.Controls
             ArgumentValidator.IsNotNull("source", source);
 
             this._comboBoxDbaPrivileges.Text = source.DbaPrivilege.ToString();
-            this._radioAdvanceDesc.Checked = source.AdvanceDataSource;
+            this.IsAdvancedDescription = source.AdvanceDataSource;
             this._textBoxUsername.Text = source.UserId;
             this._textBoxPassword.Text = source.Password;
 
@@ -204,9 +214,9 @@ namespace ZalneZa.Common.UserInterface.Controls
                 if (this._textBoxServicename.Text.Length > 0)
                 {
                     this._textBoxSid.Enabled = false;
+                    this._textBoxServicename.Enabled = true;
                 }
-
-                if (this._textBoxSid.Text.Length > 0)
+                else if (this._textBoxSid.Text.Length > 0)
                 {
                     this._textBoxServicename.Enabled = false;
                 }
@@ -639,7 +649,7 @@ namespace ZalneZa.Common.UserInterface.Controls
 
             // Only enabled boxes are written. Text in either the service name or the SID disables
             // the other, so at most one reaches the description. If both arrive filled from
-            // LoadData, both are disabled and neither is written.
+            // LoadData, the service name stays enabled and is written.
             if (this._textBoxSid.Enabled)
             {
                 description.Sid = this._textBoxSid.Text;
