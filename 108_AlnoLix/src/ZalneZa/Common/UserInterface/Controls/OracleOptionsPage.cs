@@ -393,6 +393,7 @@ namespace ZalneZa.Common.UserInterface.Controls
             ArgumentValidator.IsNotNull("source", source, null);
 
             this._checkBoxPersistSecInfo.Checked = source.PersistSecurityInfo;
+            this._checkBoxEnlist.Checked = source.Enlist;
 
             // Assigning Value throws ArgumentOutOfRangeException outside Minimum..Maximum. Timeout
             // and lifetime allow 0..9999.
@@ -401,9 +402,11 @@ namespace ZalneZa.Common.UserInterface.Controls
 
             // Disable first, then set Checked. Setting Checked to true raises
             // PoolingCheckedChanged, which enables the pool controls. When Pooling is false the
-            // event does not fire, so this call is what leaves them disabled.
+            // event does not fire, so this call is what leaves them disabled. Either way they are
+            // then set to match the box, as the event does not fire when Checked is unchanged.
             EnablePooling(false);
             this._checkBoxPooling.Checked = source.Pooling;
+            EnablePooling(this._checkBoxPooling.Checked);
             // Pool values load even when pooling is off; disabled controls keep their values and
             // Save still writes them. Increment, decrement and min pool size use the default range
             // 0..100, so a MinPoolSize of 150 throws, while MaxPoolSize allows up to 9999.
