@@ -201,9 +201,10 @@ namespace ZalneZa.Common.UserInterface.Controls
             _checkBoxEncrypt.Checked = connectionStringBuilder.Encrypt;
             // Disable the pool controls first. CheckedChanged fires only when the check state
             // changes, so if pooling stays off the handler never runs. If Pooling turns the box
-            // on, the handler enables them again.
+            // on, the handler enables them again. Either way they are then set to match the box.
             EnablePooling(false);
             _checkBoxPooling.Checked = connectionStringBuilder.Pooling;
+            EnablePooling(_checkBoxPooling.Checked);
             // Pool sizes are loaded even when pooling is off, so Save writes them back unchanged.
             _numericMaxPoolSize.Value = Convert.ToDecimal(connectionStringBuilder.MaxPoolSize);
             _numericMinPoolSize.Value = Convert.ToDecimal(connectionStringBuilder.MinPoolSize);
