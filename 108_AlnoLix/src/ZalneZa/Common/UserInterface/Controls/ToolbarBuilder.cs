@@ -129,6 +129,10 @@ namespace ZalneZa.Common.UserInterface.Controls {
                 item.DropDownItems.Add(child);
             if (_toolbar != null) {
                 _toolbar.Items.Add(item);
+                // The children's image indexes resolve against the toolbar's list; like
+                // ToolStripEx, the drop-down lets go of the shared list when disposed.
+                item.DropDown.ImageList = _toolbar.ImageList;
+                item.DropDown.Disposed += (s, e) => ((ToolStrip)s).ImageList = null;
                 // Drop-down items do not raise the toolbar's ItemClicked, so the same handler is
                 // hooked here. In container mode no handler is attached, and the one held is from
                 // the last CreateToolbar call.
@@ -151,6 +155,8 @@ namespace ZalneZa.Common.UserInterface.Controls {
             }
             if (_toolbar != null) {
                 _toolbar.Items.Add(item);
+                item.DropDown.ImageList = _toolbar.ImageList;
+                item.DropDown.Disposed += (s, e) => ((ToolStrip)s).ImageList = null;
                 item.DropDownItemClicked += _handler;
             } else if (_container != null)
                 _container.Add(item);
