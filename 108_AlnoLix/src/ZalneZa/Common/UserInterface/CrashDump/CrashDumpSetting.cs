@@ -100,7 +100,7 @@ namespace ZalneZa.Common.UserInterface.CrashDump
 
             _crashDumpDataType = dumpType;
 
-            _crashDumpData = MiniCrashDump.MiniCreateDump(_process, _crashDumpDataType);
+            CrashDump = MiniCrashDump.MiniCreateDump(_process, _crashDumpDataType);
 
             // Success means the dump produced at least one byte. A null or empty result counts as
             // failure.
@@ -121,7 +121,7 @@ namespace ZalneZa.Common.UserInterface.CrashDump
 
             _crashDumpDataType = dumpType;
 
-            _crashDumpData = MiniCrashDump.MiniCreateDump(_process, _crashDumpDataType, exception);
+            CrashDump = MiniCrashDump.MiniCreateDump(_process, _crashDumpDataType, exception);
 
             return (_crashDumpData != null && _crashDumpData.Length > 0);
         }
