@@ -492,6 +492,8 @@ namespace ZalneZa.Common.UserInterface.Forms
       {
         buttonPrevious.Visible = false;
         buttonNext.Visible = false;
+        buttonCancel.Left += widthAlign;
+        buttonFinish.Left += widthAlign;
       }
       else
       {//or align
@@ -714,7 +716,8 @@ namespace ZalneZa.Common.UserInterface.Forms
         // form stays open.
         if(!FakeMode)
           buttonPrevious.Enabled = false;
-        DialogResult = DialogResult.OK;
+        if(CloseOnFinish || !Modal)
+          DialogResult = DialogResult.OK;
         if(CloseOnFinish)
           Close();
       }
