@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
@@ -106,7 +107,18 @@ namespace ZalneZa.Common.UserInterface
 			if (img == null)
 				return null;
 
-			return Icon.FromHandle((img as Bitmap).GetHicon());
+			IntPtr hIcon = (img as Bitmap).GetHicon();
+			try
+			{
+				using (Icon icon = Icon.FromHandle(hIcon))
+					return (Icon)icon.Clone();
+			}
+			finally
+			{
+				// The icon handle is a native HICON only on Windows.
+				if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+					ImageManagerNativeMethods.DestroyIcon(hIcon);
+			}
 		}
 
 		/// <summary>
@@ -253,5 +265,11 @@ namespace ZalneZa.Common.UserInterface
 
 		//*************************************************
 		#endregion Private members
+	}
+
+	internal static class ImageManagerNativeMethods
+	{
+		[DllImport("user32.dll", SetLastError = true)]
+		internal static extern bool DestroyIcon(IntPtr hIcon);
 	}
 }
