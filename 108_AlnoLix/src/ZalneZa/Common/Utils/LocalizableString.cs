@@ -91,8 +91,9 @@ namespace ZalneZa.Common.Utils
 			}
 			string text;
 			// A missing culture falls back to the default culture's text. If that is missing too,
-			// the DefaultString getter calls back here and recurses without end.
-			return _translations.TryGetValue(cultureInfo.IetfLanguageTag, out text) ? text : DefaultString;
+			// null is returned.
+			return _translations.TryGetValue(cultureInfo.IetfLanguageTag, out text)
+				|| _translations.TryGetValue(DefaultCulture.IetfLanguageTag, out text) ? text : null;
 		}
 
 		public void SetLocalizedString(string text, CultureInfo cultureInfo)
