@@ -142,14 +142,14 @@ namespace ZalneZa.Common.Utils
 		}
         
 		/// <summary>
-		/// Each segment loses leading and trailing separators so Path.Combine does not treat a
-		/// later segment as rooted and drop the earlier ones. "C:\data\" plus "\sub\" gives
+		/// Each later segment loses leading and trailing separators so Path.Combine does not treat
+		/// it as rooted and drop the earlier ones. "C:\data\" plus "\sub\" gives
 		/// "C:\data\sub".
 		/// </summary>
 		public static string CombinePath(string path, params string[] paths)
 		{
             string[] AllString = new string[paths.Length + 1];
-            AllString[0] = TrimDirectorySeparator(path);
+            AllString[0] = path;
             int i;
             for (i = 0; i < paths.Length; i++)
             {
