@@ -47,7 +47,14 @@ namespace ZalneZa.Common.Utils
 			Clear();
 			// https://msdn.microsoft.com/en-us/library/78h3yc1d(v=vs.110).aspx
 			// ParseQueryString - Creates a new NameValueCollection and fills it with the name/value pairs contained in the specified query string.
-			Add(HttpUtility.ParseQueryString(input));
+			var parsed = HttpUtility.ParseQueryString(input);
+			foreach (string key in parsed.AllKeys)
+			{
+				foreach (var item in parsed.GetValues(key))
+				{
+					this.Add(key, item, false);
+				}
+			}
 			return this;
 		}
 
@@ -158,7 +165,7 @@ namespace ZalneZa.Common.Utils
 				}
 				else
 				{
-					this.Add(name, value, false);
+					this.Add(name, value, true);
 				}
 			}
 		}
