@@ -44,8 +44,13 @@ namespace ZalneZa.Common
         /// <summary>
         /// Returns the HRESULT as IntPtr; guid is valid only when it signals success.
         /// </summary>
-        [DllImport(OleDll, CharSet = CharSet.Unicode)]
-        public static extern IntPtr CLSIDFromProgID([MarshalAs(UnmanagedType.LPWStr)] string progID, out Guid guid);
+        public static IntPtr CLSIDFromProgID(string progID, out Guid guid)
+        {
+            return new IntPtr(CLSIDFromProgIDNative(progID, out guid));
+        }
+
+        [DllImport(OleDll, CharSet = CharSet.Unicode, EntryPoint = "CLSIDFromProgID")]
+        private static extern int CLSIDFromProgIDNative([MarshalAs(UnmanagedType.LPWStr)] string progID, out Guid guid);
 
         [DllImport(UserDll)]
         public static extern int SetForegroundWindow(IntPtr hwnd);
