@@ -97,20 +97,24 @@ namespace ZalneZa.Log {
         protected override void Log( Type type, LogLevel level, EntryType entryType, int id, int componentId,
             Func<string> formatMessage ) {
             if ( !this._initialized ) {
-                // Calls made before BeginInitialize throw instead of being queued.
-                if ( this._logCallQueue == null )
-                    throw new InvalidOperationException( "Log client is not initialized yet." );
-                // copy this message locally in case of threading issue
-                string logMessage = formatMessage();
-                // The replayed call re-enters Log after _initialized is true, so it goes through
-                // base.Log and the filters at that point.
-                this._logCallQueue.Add( ( ) => {
-                    this.Log( type, level, entryType, id, componentId, ( ) => logMessage );
-                    return;
-                } );
+                lock ( this ) {
+                    if ( !this._initialized ) {
+                        // Calls made before BeginInitialize throw instead of being queued.
+                        if ( this._logCallQueue == null )
+                            throw new InvalidOperationException( "Log client is not initialized yet." );
+                        // copy this message locally in case of threading issue
+                        string logMessage = formatMessage();
+                        // The replayed call re-enters Log after _initialized is true, so it goes through
+                        // base.Log and the filters at that point.
+                        this._logCallQueue.Add( ( ) => {
+                            this.Log( type, level, entryType, id, componentId, ( ) => logMessage );
+                            return;
+                        } );
+                        return;
+                    }
+                }
             }
-            else
-                base.Log( type, level, entryType, id, componentId, formatMessage );
+            base.Log( type, level, entryType, id, componentId, formatMessage );
         }
 
         /// <summary>
@@ -163,11 +167,10 @@ namespace ZalneZa.Log {
                 }
                 // filter for event id
                 logfilters = filtersLevel.Where(p => p.EventType.Count == 0).ToList();
-                // Only the range ends match: a range From 10 To 20 accepts ids 10 and 20, but not
-                // 15.
+                // The whole range matches: a range From 10 To 20 accepts ids 10 through 20.
                 logfilters.AddRange(filtersLevel
                     .SelectMany(h => h.EventType, (h, k) => new { h, k })
-                        .Where(a => a.k.From == id || a.k.To == id).Select(a => a.h));
+                        .Where(a => a.k.From <= id && id <= a.k.To).Select(a => a.h));
                 filtersLevel = logfilters;
                 // filter for component type
                 if ( type != null ) {
