@@ -672,17 +672,19 @@ namespace ZalneZa.Log
 			// The cache is filled lazily. The first request for a type creates its logger and
 			// stores it, and later requests only read it.
 			ILogger logger;
-			// The lookup and the Add are two separate steps with no lock around them. Two callers
-			// that request a new type at the same moment can both miss the lookup. The second Add
-			// would then throw, because Dictionary.Add rejects a duplicate key.
-			if(!_loggers.TryGetValue(type,out logger))
+			// The lookup and the Add run together under a lock on the cache, so two callers that
+			// request a new type at the same moment cannot both miss the lookup and add it twice.
+			lock (_loggers)
 			{
-				// The Logger holds nothing but the type. Creating one is cheap, and all the state
-				// stays in LogClientBase.Instance.
-				logger = new Logger(type);
-				// After this Add, the logger for the type stays in the cache for the lifetime of
-				// the process. No code here ever removes an entry.
-				_loggers.Add(type, logger);
+				if(!_loggers.TryGetValue(type,out logger))
+				{
+					// The Logger holds nothing but the type. Creating one is cheap, and all the state
+					// stays in LogClientBase.Instance.
+					logger = new Logger(type);
+					// After this Add, the logger for the type stays in the cache for the lifetime of
+					// the process. No code here ever removes an entry.
+					_loggers.Add(type, logger);
+				}
 			}
 			return logger;
 		}
@@ -783,46 +785,45 @@ namespace ZalneZa.Log
 		}
 
 		/// <summary>
-		/// The client call made here receives only _type and the message. The exception argument is
-		/// not forwarded.
+		/// The client call made here receives _type, the exception and the message.
 		/// </summary>
 		public void Error(Exception exception, string message)
 		{
-			ZalneZa.Log.LogClientBase.Instance.Error(_type, message);
+			ZalneZa.Log.LogClientBase.Instance.Error(_type, exception, message);
 		}
 
 		/// <summary>
-		/// Only _type, format and values are forwarded. The exception argument is not passed on.
+		/// _type, the exception, format and values are forwarded.
 		/// </summary>
 		public void Error(Exception exception, string format, params object[] values)
 		{
-			ZalneZa.Log.LogClientBase.Instance.Error(_type, format, values);
+			ZalneZa.Log.LogClientBase.Instance.Error(_type, exception, format, values);
 		}
 
 		/// <summary>
-		/// The id and message are forwarded, but the exception is not.
+		/// The id, exception and message are forwarded.
 		/// </summary>
 		public void Error(int id, Exception exception, string message)
 		{
-			ZalneZa.Log.LogClientBase.Instance.Error(_type, id, message);
+			ZalneZa.Log.LogClientBase.Instance.Error(_type, id, exception, message);
 		}
 
 		public void Error(int id, Exception exception, string format, params object[] values)
 		{
-			ZalneZa.Log.LogClientBase.Instance.Error(_type, id, format, values);
+			ZalneZa.Log.LogClientBase.Instance.Error(_type, id, exception, format, values);
 		}
 
 		/// <summary>
-		/// The two int ids are forwarded in the same order as they arrive, followed by the message.
+		/// The two int ids are forwarded in the same order as they arrive, followed by the exception and the message.
 		/// </summary>
 		public void Error(int id, int  componentId, Exception exception, string message)
 		{
-			ZalneZa.Log.LogClientBase.Instance.Error(_type, id, componentId, message);
+			ZalneZa.Log.LogClientBase.Instance.Error(_type, id, componentId, exception, message);
 		}
 
 		public void Error(int id, int  componentId, Exception exception, string format, params object[] values)
 		{
-			ZalneZa.Log.LogClientBase.Instance.Error(_type, id, componentId, format, values);
+			ZalneZa.Log.LogClientBase.Instance.Error(_type, id, componentId, exception, format, values);
 		}
 
 		public void Error(string message)
