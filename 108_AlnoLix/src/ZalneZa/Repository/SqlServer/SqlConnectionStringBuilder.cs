@@ -187,9 +187,9 @@ namespace ZalneZa.Repository.SqlServer
             foreach (var keyValue in keyValues)
             {
                 // split the connection string into key=value
-                var kvc = keyValue.Split(new[] { '=' });
+                var kvc = keyValue.Split(new[] { '=' }, 2);
                 // check if the left part is a key
-                if (kvc.GetValue(0).ToString().ToLowerInvariant().Trim().Length > 0 && supportedKeys.Contains(kvc.GetValue(0).ToString().ToLowerInvariant().Trim()))
+                if (kvc.Length > 1 && kvc.GetValue(0).ToString().ToLowerInvariant().Trim().Length > 0 && supportedKeys.Contains(kvc.GetValue(0).ToString().ToLowerInvariant().Trim()))
                 {
                     // add it with trimmed chars to the generator
                     _connStrBuilder.Add(kvc.GetValue(0).ToString().Trim(), kvc.GetValue(1).ToString().Trim());
@@ -222,6 +222,18 @@ namespace ZalneZa.Repository.SqlServer
                 return Dns.GetHostName();
             }
             return hostName;
+        }
+
+        private static bool ToBooleanValue(object value)
+        {
+            var text = value as string;
+            if (text != null)
+            {
+                var lowered = text.Trim().ToLowerInvariant();
+                if (lowered == "yes") { return true; }
+                if (lowered == "no") { return false; }
+            }
+            return Convert.ToBoolean(value);
         }
 
         /// <summary>
@@ -262,9 +274,9 @@ namespace ZalneZa.Repository.SqlServer
         /// <inheritdoc /> 
         public bool Enlist
         {
-            // Convert.ToBoolean parses strings such as "true"/"False"; other text throws
+            // Strings such as "true"/"False" or "yes"/"no" are parsed; other text throws
             // FormatException.
-            get { return Convert.ToBoolean(GetConnPropertyValue(SupportedKeys.Enlist)); }
+            get { return ToBooleanValue(GetConnPropertyValue(SupportedKeys.Enlist)); }
             set { SetConnPropertyValue(SupportedKeys.Enlist, value); }
         }
 
@@ -274,7 +286,7 @@ namespace ZalneZa.Repository.SqlServer
         /// <inheritdoc /> 
         public bool PersistSecurityInfo
         {
-            get { return Convert.ToBoolean(GetConnPropertyValue(SupportedKeys.PersistSecurityInfo)); }
+            get { return ToBooleanValue(GetConnPropertyValue(SupportedKeys.PersistSecurityInfo)); }
             set { SetConnPropertyValue(SupportedKeys.PersistSecurityInfo, value); }
         }
 
@@ -284,7 +296,7 @@ namespace ZalneZa.Repository.SqlServer
         /// <inheritdoc /> 
         public bool Pooling
         {
-            get { return Convert.ToBoolean(GetConnPropertyValue(SupportedKeys.Pooling)); }
+            get { return ToBooleanValue(GetConnPropertyValue(SupportedKeys.Pooling)); }
             set { SetConnPropertyValue(SupportedKeys.Pooling, value); }
         }
 
@@ -335,7 +347,7 @@ namespace ZalneZa.Repository.SqlServer
         /// <inheritdoc /> 
         public bool ConnectionReset
         {
-            get { return Convert.ToBoolean(GetConnPropertyValue(SupportedKeys.ConnectionReset)); }
+            get { return ToBooleanValue(GetConnPropertyValue(SupportedKeys.ConnectionReset)); }
             set { SetConnPropertyValue(SupportedKeys.ConnectionReset, value); }
         }
 
@@ -345,7 +357,7 @@ namespace ZalneZa.Repository.SqlServer
         /// <inheritdoc /> 
         public bool Encrypt
         {
-            get { return Convert.ToBoolean(GetConnPropertyValue(SupportedKeys.Encrypt)); }
+            get { return ToBooleanValue(GetConnPropertyValue(SupportedKeys.Encrypt)); }
             set { SetConnPropertyValue(SupportedKeys.Encrypt, value); }
         }
 
