@@ -615,13 +615,14 @@ namespace ZalneZa.Repository.SqlServer
 
                 // Deletes the data and log files after a failed attach. When no copy was made,
                 // original_file_path_mdf is the caller's own dataFileName, so that file is deleted
-                // as well.
+                // as well. The <name>_data.mdf file is deleted only when it is that same file,
+                // since this call never creates it.
                 if (File.Exists(original_file_path_mdf))
                 {
                     File.Delete(original_file_path_mdf);
                 }
 
-                if (File.Exists(original_file_path_mdf2))
+                if (File.Exists(original_file_path_mdf2) && original_file_path_mdf2.ToUpper() == original_file_path_mdf.ToUpper())
                 {
                     File.Delete(original_file_path_mdf2);
                 }
