@@ -40,9 +40,11 @@ namespace ZalneZa.Repository.Sso
 
         public SsoUser GetCurrentUser(out string providerTicket)
         {
-            // providerTicket is always set to empty, and any value the provider writes to it is
-            // not read back.
-            return (SsoUser)_propInfo.PropertyType.GetMethod("GetCurrentUser").Invoke(_object, new Object[] { providerTicket = String.Empty });
+            // providerTicket starts empty and receives the value the provider writes to it.
+            Object[] args = new Object[] { String.Empty };
+            SsoUser user = (SsoUser)_propInfo.PropertyType.GetMethod("GetCurrentUser").Invoke(_object, args);
+            providerTicket = (string)args[0];
+            return user;
         }
 
         public SsoGroup[] GetUserGroups(SsoUser user, SsoGroup[] registeredGroups)
