@@ -275,15 +275,15 @@ namespace ZalneZa.Repository.Sso
                         {
                             String value = _providerUi.GetConfiguration((_data.Manager.Connection as IGeneralAdministration).CurrentDatabaseInterface.Name);
                             Int32 begin = value.IndexOf("Tenant=");
-                            // The test is greater than zero, not -1, so a "Tenant=" at the very
-                            // start of the value is skipped and no tenant is saved.
-                            if(begin > 0)
+                            // A "Tenant=" anywhere in the value, including at the very start,
+                            // is read.
+                            if(begin >= 0)
                             {
                                 // The tenant runs from just past the seven-character "Tenant="
-                                // marker up to the next newline, trimmed. The value must have a
-                                // newline after the marker, or Substring gets a negative length
-                                // and throws, which surfaces as DWCoreSsoProviderException.
-                                String tenant = value.Substring(begin + 7, value.IndexOf("\n", begin) - begin - 7).Trim();
+                                // marker up to the next newline, or to the end of the value when
+                                // no newline follows, trimmed.
+                                Int32 end = value.IndexOf("\n", begin);
+                                String tenant = value.Substring(begin + 7, (end < 0 ? value.Length : end) - begin - 7).Trim();
                                 // The tenant is stored and saved on the repository only when the
                                 // parent grants administration access; otherwise the value is
                                 // dropped without notice.
