@@ -5,6 +5,7 @@ using System.Linq;
 using System.Drawing;
 using System.IO;
 using System.Threading;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.ServiceModel;
 
@@ -960,8 +961,24 @@ namespace ZalneZa.Repository.Sso
             }
             // The icon is turned into a bitmap, then into a GDI handle, and a new image is built
             // from that handle, so the result no longer depends on the plug-in's icon object.
-            return Image.FromHbitmap(icon.ToBitmap().GetHbitmap());
+            using (Bitmap bitmap = icon.ToBitmap())
+            {
+                IntPtr hBitmap = bitmap.GetHbitmap();
+                try
+                {
+                    return Image.FromHbitmap(hBitmap);
+                }
+                finally
+                {
+                    // The handle is a native HBITMAP only on Windows.
+                    if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                        DeleteObject(hBitmap);
+                }
+            }
         }
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         #endregion
 
