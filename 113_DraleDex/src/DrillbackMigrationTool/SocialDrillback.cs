@@ -33,6 +33,11 @@ namespace DraleDex.DrillbackMigrationTool
         private const string searchString = "rel=\"";
 
         /// <summary>
+        /// Messages whose links could not be parsed; their containers are kept.
+        /// </summary>
+        private readonly HashSet<long> failedMsgIds = new HashSet<long>();
+
+        /// <summary>
         /// First fills DrillBackLink for matching messages, then strips the container blocks from
         /// every message that still has one. TrimDrillbackContainerInMsgText runs even in a test
         /// run and in that case only reports.
@@ -40,6 +45,7 @@ namespace DraleDex.DrillbackMigrationTool
         public void UpdateSocialDrillback(TenantInfo tenantInfo)
         {
             Utilities.LogTextAndConsoleHeading("Update DrillBackLink:");
+            failedMsgIds.Clear();
             List<MessageModel> originalList = new List<MessageModel>();
             string sqlGetAllMessageText = "select MsgId, MsgText, DrillBackLink from Message ";
             // Selects only rows with a null DrillBackLink, so rows already set are skipped on a
@@ -104,6 +110,7 @@ namespace DraleDex.DrillbackMigrationTool
                     }
                     catch (Exception ex)
                     {
+                        failedMsgIds.Add(msgModel.MsgId);
                         Utilities.LogText(msgModel.MsgId + ">>> " + msgModel.MsgText);
                         Utilities.LogText("ERROR - " + ex.Message);
                     }
@@ -345,7 +352,7 @@ namespace DraleDex.DrillbackMigrationTool
 
                         // Null means no container was found in this exact form; case and quoting
                         // must match the start tag.
-                        if (trimmedMsgText != null)
+                        if (trimmedMsgText != null && !failedMsgIds.Contains(msgModel.MsgId))
                         {
                             string sql = "update Message set MsgText = '" + trimmedMsgText + "' ";
                             sql += " where MsgId = " + msgModel.MsgId + " ";
@@ -425,7 +432,7 @@ namespace DraleDex.DrillbackMigrationTool
                     sourceMsgText = trimmedMsgText + "";
                 }
 
-                trimmedMsgText = TrimHtmlTags(trimmedMsgText).Trim();
+                trimmedMsgText = trimmedMsgText.Trim();
             }
             else
             {
