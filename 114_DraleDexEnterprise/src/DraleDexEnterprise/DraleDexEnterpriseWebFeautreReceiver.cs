@@ -156,9 +156,19 @@ namespace DraleDexEnterprise
         /// </summary>
         public override void FeatureInstalled(Microsoft.SharePoint.SPFeatureReceiverProperties properties)
         {
-            // The "as" cast yields null when the feature is not site-scoped, and the next call
-            // receives that null.
-            SPSite parentSite = properties.Feature.Parent as SPSite;
+            // A web-scoped parent resolves to its containing site; without a site there is nothing
+            // to look up.
+            SPFeature feature = properties.Feature;
+            if (feature == null)
+            {
+                return;
+            }
+            SPWeb parentWeb = feature.Parent as SPWeb;
+            SPSite parentSite = parentWeb != null ? parentWeb.Site : feature.Parent as SPSite;
+            if (parentSite == null)
+            {
+                return;
+            }
             
             // The locator and its config are fetched for the parent site, but neither result is
             // used afterwards.
@@ -180,9 +190,10 @@ namespace DraleDexEnterprise
             base.FeatureActivated(properties);
             try
             {
-                // Null when the feature parent is not an SPSite; the resulting exception is caught
+                // A web parent resolves to its containing site; any resulting exception is caught
                 // and logged below.
-                SPSite theSite = properties.Feature.Parent as SPSite;
+                SPWeb parentWeb = properties.Feature.Parent as SPWeb;
+                SPSite theSite = parentWeb != null ? parentWeb.Site : properties.Feature.Parent as SPSite;
                 
                 // Give access to the new group
                 List<SPRoleDefinition> permissionsForNewGroup = new List<SPRoleDefinition>();
