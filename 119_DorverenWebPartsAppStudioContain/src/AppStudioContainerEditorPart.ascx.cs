@@ -240,6 +240,7 @@ namespace Dorveren.WebParts.AppStudioContainer
                 this.HiddenRepository.Value = webpart.Repository;
                 this.HiddenProject.Value = webpart.Project;
                 this.HiddenReportCatalog.Value = webpart.ReportCatalog;
+                this.HiddenReport.Value = webpart.Report;
                 this.txtclientTimeOut.Text = webpart.ClientTimeOut;
                 this.enableloggincheckBox.Checked = webpart.EnableLoggin;
                 if (string.IsNullOrEmpty(this.txtclientTimeOut.Text))
