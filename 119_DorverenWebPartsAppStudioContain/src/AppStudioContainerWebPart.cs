@@ -418,8 +418,9 @@ namespace Dorveren.WebParts.AppStudioContainer
             // that the localized texts below were resolved in.
             dataInit.Add("currentCulture", System.Threading.Thread.CurrentThread.CurrentUICulture.Name);
             dataInit.Add("clientTimeOut", ClientTimeOut);
-            // isEditMode only becomes true in OnEditModeChanged. A request that never raises that
-            // event sends false here.
+            // isEditMode is read from the current display mode, so every request sends the state
+            // the page is actually in.
+            isEditMode = WebPartManager != null && WebPartManager.DisplayMode == WebPartManager.EditDisplayMode;
             dataInit.Add("isEditMode", isEditMode);                       
           
         // Everything added inside this try block is either the full configuration set or a single
@@ -574,9 +575,8 @@ namespace Dorveren.WebParts.AppStudioContainer
         /// <param name="e">Event args</param>
         protected override void OnEditModeChanged(EventArgs e)
         {           
-                // The flag is set but never cleared, so within one request it stays true after the
-                // first edit-mode change.
-                isEditMode = true;                     
+                // The flag follows the display mode of the page, so it is cleared when edit mode ends.
+                isEditMode = WebPartManager != null && WebPartManager.DisplayMode == WebPartManager.EditDisplayMode;                     
         }
         #endregion
     }
