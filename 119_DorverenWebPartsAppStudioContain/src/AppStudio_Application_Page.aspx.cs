@@ -51,6 +51,7 @@ namespace Dorveren.WebParts.AppStudioContainer
                     }
                    
                 }
+                webApplication.Update();
             }
             catch (Exception exception)
             {
