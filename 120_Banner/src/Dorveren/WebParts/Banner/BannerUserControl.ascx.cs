@@ -46,7 +46,8 @@ namespace Dorveren.WebParts.Banner
             }
             else
             {
-                SPLinqDataContext context = new SPLinqDataContext(SPContext.Current.Site.RootWeb.Url);
+                using (SPLinqDataContext context = new SPLinqDataContext(SPContext.Current.Site.RootWeb.Url))
+                {
                 EntityList<BannerList> itemsFromList = context.GetList<BannerList>(ConstantsBanner.CustomListName);
                 var query = from bannerItem in itemsFromList
                                where (bannerItem.Industry == this.Industry)
@@ -95,6 +96,7 @@ namespace Dorveren.WebParts.Banner
                         rightImageStatic = bannerFromList.RightImage;
                     }
                    
+                }
                 }
                 // A non-empty static value replaces the whole joined list for that slot.
                 leftImage = !string.IsNullOrEmpty(leftImageStatic) ? leftImageStatic : leftImage;
