@@ -93,7 +93,9 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Core
                 // Runs against an elevated root web so the check also works for users who cannot
                 // see the library. Titles are compared case-insensitively, and only document
                 // libraries count.
-                using (SPWeb web = GetElevatedRootWeb().Site.OpenWeb(ContentConstants.ContentAssistantSiteURL))
+                using (SPWeb rootWeb = GetElevatedRootWeb())
+                using (SPSite site = rootWeb.Site)
+                using (SPWeb web = site.OpenWeb(ContentConstants.ContentAssistantSiteURL))
                 {
                     foreach (SPList list in web.Lists)
                     {
