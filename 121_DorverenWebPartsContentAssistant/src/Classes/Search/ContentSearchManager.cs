@@ -54,10 +54,10 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Search
                     }
                 }
 
-                // The trim runs after the cache merge, so the total never goes above
-                // numberOfSearchResults. With a limit of 10, 8 hits and 4 new cached documents, 12
+                // The trim runs after the cache merge, so the total never goes above the row
+                // limit. With a limit of 10, 8 hits and 4 new cached documents, 12
                 // entries become 10.
-                TrimExtraResults(searchResultsList, numberOfSearchResults);
+                TrimExtraResults(searchResultsList, (numberOfSearchResults == 0) ? ContentConstants.DefaultSearchResults : numberOfSearchResults);
             }
             catch (System.IO.FileNotFoundException ex)
             {
@@ -159,7 +159,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Search
                         }
 
                         // Trim the extra search results to increase the performance, extra results are added due to filtering of any search results.
-                        TrimExtraResults(entityResultDocs, numberOfSearchResults);
+                        TrimExtraResults(entityResultDocs, (numberOfSearchResults == 0) ? ContentConstants.DefaultSearchResults : numberOfSearchResults);
 
                         // Set the search result
                         entityResult.documentsList = entityResultDocs;
