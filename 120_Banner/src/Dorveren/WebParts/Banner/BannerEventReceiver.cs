@@ -52,8 +52,8 @@ namespace Dorveren.WebParts.Banner
                     
                     // Reactivation leaves an existing list untouched, so fields added here later
                     // never reach older sites.
-                    if (CheckIfListExists(spLists, ConstantsBanner.CustomListName))
-                        return;
+                    if (!CheckIfListExists(spLists, ConstantsBanner.CustomListName))
+                    {
 
                     //Creating the list "Dorveren Banner Configuration"
                     
@@ -94,6 +94,7 @@ namespace Dorveren.WebParts.Banner
                     // Shows 100 rows per page, paged, and is made the default view.
                     spLists[listId].Views.Add("Default View", myViewFields, query, 100, true, true);
                     spLists[listId].Update();
+                    }
                     
 
                 }
