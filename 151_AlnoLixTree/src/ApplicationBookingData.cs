@@ -805,9 +805,8 @@ namespace AlnoLix.Tree
 			}
 			// Looks up the attribute on the field named by the enum value. A value with no
 			// matching field, or a field without the attribute, leaves the GUID unchanged and
-			// marks nothing as changed. Unlike the other setters, this one does not call
-			// CanChange, so it writes even when the object cannot change. The attribute ID must
-			// parse as a GUID, or the Guid constructor throws.
+			// marks nothing as changed. Like the other setters, this one calls CanChange. The
+			// attribute ID must parse as a GUID, or the Guid constructor throws.
 			set
 			{
 				if (Root().AllowSetterToRefreshMember)
@@ -816,7 +815,7 @@ namespace AlnoLix.Tree
 				}
 				Type t = value.GetType();
 				System.Reflection.FieldInfo fi = t.GetField(value.ToString(), System.Reflection.BindingFlags.Public|System.Reflection.BindingFlags.Static);
-				if(fi!=null)
+				if(fi!=null && CanChange(true))
 				{
 					object[] oAttributes = (object[])fi.GetCustomAttributes(false);
 					for(int i=0;i<oAttributes.Length;i++)
