@@ -405,7 +405,7 @@ namespace AlnoLix.Tree
 				// SelectionFilters gives the plain parent filter.
 				if (strFilterExplicit.Length > 0)
 				{
-					strFilter += " AND " + strFilterExplicit;
+					strFilter += " AND (" + strFilterExplicit + ")";
 				}
 			}
 
