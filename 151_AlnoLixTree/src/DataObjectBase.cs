@@ -1215,9 +1215,9 @@ namespace AlnoLix.Tree
 			{
 				if ( !IsDeleted )
 				{
-					// The result of UpdateWithChildCollections is not checked here; when
-					// throwException is false a failed update does not stop the checkin.
-					UpdateWithChildCollections( recursive, throwException );
+					// A failed update stops the checkin, so the local changes stay checked out.
+					if ( !UpdateWithChildCollections( recursive, throwException ) )
+						return false;
 				}
 				
 				IDWCoreDataObject dwCoreData = null;
@@ -1561,6 +1561,7 @@ namespace AlnoLix.Tree
 						m_Status = EObjectStatus.Deleted;
 					m_Root = null;
 					m_Parent = null;
+					return IsDeleted;
 				}
 				else if ( AllowDelete() )
 				{
