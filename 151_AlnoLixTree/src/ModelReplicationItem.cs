@@ -354,7 +354,7 @@ namespace AlnoLix.Tree
 				return EModelReplicationItemType.Unknown;
 			}
 		
-			// Unlike the other setters this one skips CanChange, and an enum member without the
+			// Like the other setters this one calls CanChange, and an enum member without the
 			// attribute leaves the type unchanged.
 			set
 			{
@@ -362,7 +362,7 @@ namespace AlnoLix.Tree
 					OnAccess();
 				Type typeEnum = value.GetType();
 				System.Reflection.FieldInfo fiValue = typeEnum.GetField(value.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
-				if(fiValue != null)
+				if(fiValue != null && CanChange(true))
 				{
 					object [] attrs = fiValue.GetCustomAttributes(false);
 					for(int i = 0; i < attrs.Length ; i++)
