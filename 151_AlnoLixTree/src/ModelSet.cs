@@ -439,7 +439,7 @@ namespace AlnoLix.Tree
 		}
 
         /// <summary>
-        /// This getter does not call OnAccess, so it uses whatever dimension ID is already held.
+        /// This getter calls OnAccess first, like the other getters.
         /// The cache is checked first; if that misses, a one-row collection filtered by ID is
         /// loaded.
         /// </summary>
@@ -447,6 +447,7 @@ namespace AlnoLix.Tree
 		{
 			get
 			{
+				this.OnAccess();
 				if(m_IDModelDimension != Guid.Empty)
 				{
 
