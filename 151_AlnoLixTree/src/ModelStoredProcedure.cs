@@ -406,6 +406,7 @@ namespace AlnoLix.Tree
 		{
 			get
 			{
+				OnAccess();
 				if(m_IDModel != Guid.Empty)
 				{
 					ITreeBase dwObj = this.Root().Cache.GetObject(m_IDModel);
