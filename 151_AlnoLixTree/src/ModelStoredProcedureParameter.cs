@@ -225,8 +225,8 @@ namespace AlnoLix.Tree
 		}
 		
 		/// <summary>
-		/// Name and DefaultValue are cast straight to string, so a DBNull in either column throws
-		/// InvalidCastException; only Description is allowed to be null.
+		/// Name is cast straight to string, so a DBNull Name throws InvalidCastException;
+		/// Description and DefaultValue are allowed to be null.
 		/// </summary>
 		internal override void RefreshMember(DataRow dr)
 		{
@@ -248,7 +248,14 @@ namespace AlnoLix.Tree
 			// a value.
 			m_Ordinal = System.Convert.ToInt32(dr[ModelStoredProcedureParameter.MEMBER_ORDINAL]);
 			m_Direction = System.Convert.ToInt32(dr[ModelStoredProcedureParameter.MEMBER_DIRECTION]);
-			m_DefaultValue = ((string)(dr[ModelStoredProcedureParameter.MEMBER_DEFAULTVALUE]));
+			if (!(dr[ModelStoredProcedureParameter.MEMBER_DEFAULTVALUE] is System.DBNull))
+			{
+				m_DefaultValue = ((string)(dr[ModelStoredProcedureParameter.MEMBER_DEFAULTVALUE]));
+			}
+			else
+			{
+				m_DefaultValue = null;
+			}
 		}
 		
 		/// <summary>
@@ -459,11 +466,11 @@ namespace AlnoLix.Tree
 		/// </summary>
 		public ModelStoredProcedure ModelStoredProcedure
 		{
-			// Unlike DataType, this getter does not call OnAccess, and it returns null rather than
-			// throwing when no ID is set.
+			// Unlike DataType, this getter returns null rather than throwing when no ID is set.
 			get
 			{
 				
+				OnAccess();
 				if (m_IDModelStoredProcedure != Guid.Empty)
 				{
 					ITreeBase obj = this.Root().Cache.GetObject(m_IDModelStoredProcedure);
