@@ -22,8 +22,8 @@ namespace AlnoLix.Tree
         {
         }
         /// <summary>
-        /// Name and DefaultValue are cast directly, so a DBNull in either column throws
-        /// InvalidCastException. Only Description maps DBNull to null.
+        /// Name is cast directly, so a DBNull Name throws InvalidCastException. Description and
+        /// DefaultValue map DBNull to null.
         /// </summary>
         internal override void RefreshMember(DataRow dr)
         {
@@ -41,7 +41,14 @@ namespace AlnoLix.Tree
 			}
 			m_Ordinal = Convert.ToInt32(dr["Ordinal"]);
 			m_Direction = Convert.ToInt32(dr["Direction"]);
-			m_DefaultValue = (string)(dr["DefaultValue"]);
+			if (!(dr["DefaultValue"] is DBNull))
+			{
+				m_DefaultValue = (string)(dr["DefaultValue"]);
+			}
+			else
+			{
+			    m_DefaultValue = null;
+			}
         }
 		
 		/// <summary>
