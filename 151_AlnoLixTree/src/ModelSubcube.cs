@@ -507,6 +507,8 @@ namespace AlnoLix.Tree
       m_UseZeroOut = false;
       m_FactFill = false;
       m_Definition = null;
+      m_Lazy_Definition = false;
+      m_Changed_Definition = false;
       m_FillCheck = false;
       m_ModelSubcubeSteps = null;
     }
