@@ -173,6 +173,8 @@ namespace AlnoLix.Tree
             // keeps it non-null.
             this.m_Description = null;
             this.m_CommandStatement = null;
+            this.m_Lazy_CommandStatement = false;
+            this.m_Changed_CommandStatement = false;
             this.m_HasResult = false;
             this.m_IDSourceDatabaseProvider = Guid.Empty;
             this.m_IDTargetDatabaseProvider = Guid.Empty;
