@@ -1010,7 +1010,7 @@ namespace AlnoLix.Tree
 				
 				// A value with no named enum field, such as a cast integer, yields no FieldInfo,
 				// and the stored id stays as it was.
-				if(fieldInfo != null)
+				if(CanChange(true) && fieldInfo != null)
 				{
 					object[] attribs = fieldInfo.GetCustomAttributes(false);
 					for(int i=0; i < attribs.Length; i++)
@@ -1159,6 +1159,7 @@ namespace AlnoLix.Tree
 					{
 						m_IDRoleOrAuthorization = System.Guid.Empty;
 					}
+					SetChanged();
 				}
 			}
 		}
@@ -1206,6 +1207,7 @@ namespace AlnoLix.Tree
 					{
 						m_IDRoleOrAuthorization = System.Guid.Empty;
 					}
+					SetChanged();
 				}
 			}
 		}
