@@ -707,14 +707,12 @@ namespace AlnoLix.Tree
 			}
 			set 
 			{
-				// This setter never calls CanChange, so it changes the value even when CanChange
-				// would refuse it.
 				if (Root().AllowSetterToRefreshMember) OnAccess();
 
                 System.Type myType = value.GetType();
                 FieldInfo info = myType.GetField(value.ToString(), BindingFlags.Public | BindingFlags.Static);
 
-                if (info != null)
+                if (CanChange(true) && info != null)
 				{
 					object[] attribArray = info.GetCustomAttributes(false);
 
