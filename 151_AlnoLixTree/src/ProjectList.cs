@@ -467,14 +467,14 @@ namespace AlnoLix.Tree
                 // An enum value with no named field, such as a combined or cast number, is ignored
                 // silently. So is a field without the attribute: nothing is set and no change is
                 // marked.
-                if (fieldInfo != null)
+                if (fieldInfo != null && CanChange(true))
                 {
                     object[] attribs = fieldInfo.GetCustomAttributes(false);
                     for (int i=0; i<attribs.Length;i++)
                     {                        
                         if (attribs[i].GetType() == typeof(EnumMetaIdentificationAttribute))
                         {
-                            // This setter skips CanChange, unlike the other setters, and marks a
+                            // Like the other setters, this one has passed CanChange; it marks a
                             // change for each matching attribute.
                             m_IDProjectListType = new Guid(((EnumMetaIdentificationAttribute)attribs[i]).ID);
                             SetChanged();
