@@ -196,6 +196,8 @@ namespace AlnoLix.Tree
 			m_Description = null;
 			m_IDProjectMediaType = System.Guid.Empty;
 			m_MediaStream = null;
+			m_Lazy_MediaStream = false;
+			m_Changed_MediaStream = false;
 			m_Filename = null;
 			m_IDProjectContent = System.Guid.Empty;
 			m_ProjectContentState = 0;
