@@ -438,7 +438,7 @@ namespace AlnoLix.Tree
 				}
 				return EProjectSharedStringType.Unknown;
 			}
-			// Unlike the other setters this one does not call CanChange, and a member without the
+			// Like the other setters this one calls CanChange, and a member without the
 			// attribute leaves the type unchanged.
 			set
 			{
@@ -446,7 +446,7 @@ namespace AlnoLix.Tree
 					OnAccess();
 				System.Type enumType = value.GetType();
 				System.Reflection.FieldInfo fi = enumType.GetField(value.ToString(), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
-				if (fi != null)
+				if (CanChange(true) && fi != null)
 				{
 					object[] attributes = fi.GetCustomAttributes(false);
 					for (int i = 0; i < attributes.Length; i++)
