@@ -162,6 +162,7 @@ namespace AlnoLix.Tree
 			m_Name = string.Empty;
 			m_Description = null;
 			m_XML = null;
+			m_Lazy_XML = false;
 			m_IDXMLDefinition = System.Guid.Empty;
 			m_IDProjectContent = System.Guid.Empty;
 			m_ProjectContentState = 0;
