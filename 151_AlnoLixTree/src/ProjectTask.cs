@@ -184,6 +184,7 @@ namespace AlnoLix.Tree
 			m_DayOfWeek = null;
 
 			m_XML = null;
+			m_Lazy_XML = false;
 			m_IDXMLDefinition = System.Guid.Empty;
 
 			m_ReportingTaskReports = null;
