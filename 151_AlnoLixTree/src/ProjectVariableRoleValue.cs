@@ -552,6 +552,7 @@ namespace AlnoLix.Tree
 					{
 						m_IDRole = System.Guid.Empty;
 					}
+					SetChanged();
 				}
 			}
 		}
