@@ -744,6 +744,7 @@ MEMBER_IDPROJECTDESCSHAREDSTRING      };
     {
       get
       {
+        OnAccess();
         // An empty folder ID gives null, and no lookup is made.
         if (m_IDReportingParentBookFolder != System.Guid.Empty)
         {
@@ -1318,7 +1319,7 @@ MEMBER_IDPROJECTDESCSHAREDSTRING      };
         Type t = value.GetType();
         // only need to check one value, which we can get directly from a FieldInfo
         FieldInfo fi = t.GetField(value.ToString(), BindingFlags.Public | BindingFlags.Static);
-        if (fi != null)
+        if (CanChange(true) && fi != null)
         {
           object[] cAtts = fi.GetCustomAttributes(false);
           for (int i = 0; i < cAtts.Length; i++)
