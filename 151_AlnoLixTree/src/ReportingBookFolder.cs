@@ -652,7 +652,7 @@ namespace AlnoLix.Tree
 
 				System.Reflection.FieldInfo fieldInfo = enumType.GetField(value.ToString(), global::System.Reflection.BindingFlags.Public 
 					| global::System.Reflection.BindingFlags.Static);
-				if (fieldInfo != null )
+				if (this.CanChange(true) && fieldInfo != null )
 				{
 					object[] attr = fieldInfo.GetCustomAttributes(false);
 					for (int i = 0; i < attr.Length; i++)
