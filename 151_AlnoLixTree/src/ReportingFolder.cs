@@ -1268,7 +1268,7 @@ namespace AlnoLix.Tree
 				}
 				System.Type enumType=value.GetType();
 				System.Reflection.FieldInfo fi=enumType.GetField(value.ToString(), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
-				if (fi!=null)
+				if (fi!=null && CanChange(true))
 				{
 					object [] aclAttributes=fi.GetCustomAttributes(false);
 					for(int i=0;i<aclAttributes.Length;i++)
