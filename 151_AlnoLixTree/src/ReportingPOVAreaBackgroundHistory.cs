@@ -34,8 +34,8 @@ namespace AlnoLix.Tree
 			// GetMembers while Loaded is false.
 			m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr["ID"]);
 			m_IDReporting = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDReporting"]);
-			// Name and Stream are cast directly, so a DBNull in either column throws
-			// InvalidCastException.
+			// Name is cast directly, so a DBNull in that column throws
+			// InvalidCastException; Description and Stream may be null.
 			m_Name = (string) dr["Name"];
 			// A DBNull description becomes null rather than empty text.
 			if (!(dr["Description"] is System.DBNull))
@@ -46,8 +46,8 @@ namespace AlnoLix.Tree
 			{
 				m_Description = null;
 			}
-			// The image bytes are kept exactly as returned in the row.
-			m_Stream = (byte[])(dr["Stream"]);
+			// The image bytes are kept exactly as returned in the row; a DBNull stream becomes null.
+			m_Stream = (dr["Stream"] is System.DBNull) ? null : (byte[])(dr["Stream"]);
 		}
 		#endregion
 
