@@ -1021,7 +1021,7 @@ public class ReportingReport : DataObjectBase
 			// If the value has no named field, or the field has no identification attribute,
 			// nothing is changed and SetChanged is not called.
 			System.Reflection.FieldInfo fieldInfo = enumType.GetField(value.ToString(), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
-			if(fieldInfo != null)
+			if(fieldInfo != null && CanChange(true))
 			{
 				object []	attrs = fieldInfo.GetCustomAttributes(false);
 				for(int i=0; i<attrs.Length; i++)
@@ -2135,7 +2135,7 @@ public class ReportingReport : DataObjectBase
 		// The report restriction is always ANDed in front, so a caller filter can only narrow this
 		// report's variables.
 		string fixedFilter = WC_PREFIX + "IDReportingReport='" + Identification().ToString().ToUpper() + "'";
-		cReportingReportVariables.Init(fixedFilter + " AND " + filter);
+		cReportingReportVariables.Init(fixedFilter + " AND (" + filter + ")");
 		return cReportingReportVariables;
 	}
 	#endregion
