@@ -834,6 +834,18 @@ namespace AlnoLix.Tree
             // Cleared first so a failed attempt leaves no ticket behind; it is set again only on
             // success.
             this.m_Ticket = string.Empty;
+            this.m_Connected = false;
+            if ((this.m_SsoData != null) && (this.m_SsoData != this.m_Data))
+            {
+                this.m_SsoData.Close();
+            }
+            this.m_SsoData = null;
+            if (this.m_Data != null)
+            {
+                this.m_Data.Close();
+                this.m_Data = null;
+                this.ClearInternal();
+            }
             if (this.m_UseConnString)
             {
                 this.m_CosName = string.Empty;
@@ -887,7 +899,10 @@ namespace AlnoLix.Tree
                     this.Logout();
                 }
 
-                this.SetUseLocalSso(false);
+                if (this.m_Data != null)
+                {
+                    this.SetUseLocalSso(false);
+                }
             }
 
             // These values are set only after every check has passed, so Connected is never true
@@ -901,6 +916,11 @@ namespace AlnoLix.Tree
                 this.m_UserID = this.m_Data.UserID();
                 this.m_Connected = true;
                 return true;
+            }
+            if (this.m_Data != null)
+            {
+                this.m_Data.Close();
+                this.m_Data = null;
             }
             return false;
         }
