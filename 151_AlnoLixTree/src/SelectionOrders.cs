@@ -83,7 +83,7 @@ namespace AlnoLix.Tree
 				// a comma and no space.
 				if (strFilter.Length > 0)
 				{
-					if (i > 0)
+					if (sb.Length > 0)
 					{
 						sb.Append(",");
 					}
