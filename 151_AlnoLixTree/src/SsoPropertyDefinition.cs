@@ -515,12 +515,12 @@ namespace AlnoLix.Tree
 					OnAccess();
 				// The enum value is mapped to its attribute's ID. A value outside the declared
 				// members has no named field, so fi is null and the stored ID stays unchanged. So
-				// does a member without the attribute. This setter does not go through CanChange.
+				// does a member without the attribute. Like the other setters, it goes through CanChange.
 				Type tt = value.GetType ();
 				System.Reflection.FieldInfo fi = tt.GetField (value.ToString(), 
 					System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
 
-				if(fi != null)
+				if(fi != null && CanChange(true))
 				{
 					object[] o = fi.GetCustomAttributes (false);
 					for(int i=0;i<o.Length;i++)
