@@ -54,12 +54,11 @@ namespace AlnoLix.Tree
 		}
 
 		/// <summary>
-		/// The hash uses the stored number even when null, so equal nulls holding different numbers
-		/// hash apart.
+		/// All null values share one hash, so equal nulls holding different numbers hash alike.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 	}
 	//fin Structura para indicar valores con NULL para INT
@@ -119,7 +118,7 @@ namespace AlnoLix.Tree
 		}
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 	}
 	//fin Structura para indicar valores con NULL para booleanos
@@ -176,7 +175,7 @@ namespace AlnoLix.Tree
 		}
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 	}
 	//fin Structura para indicar valores con NULL para INT64
@@ -230,7 +229,7 @@ namespace AlnoLix.Tree
 		}
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 	}
 	//fin Structura para indicar valores con NULL para Longs
@@ -288,7 +287,7 @@ namespace AlnoLix.Tree
 		}
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 	}
 	//fin Structura para indicar valores con NULL para double
@@ -342,7 +341,7 @@ namespace AlnoLix.Tree
 		}
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 	}
 	//fin Structura para indicar valores con NULL para float
@@ -403,7 +402,7 @@ namespace AlnoLix.Tree
 		}
 		public override int GetHashCode()
 		{
-			return m_Member.GetHashCode();
+			return m_Null ? 0 : m_Member.GetHashCode();
 		}
 
 	}
