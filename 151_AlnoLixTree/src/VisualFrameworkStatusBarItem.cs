@@ -401,7 +401,7 @@ namespace AlnoLix.Tree
 				System.Reflection.FieldInfo fi = enumType.GetField(value.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
 				// A value that is not a named enum member, such as a cast integer, finds no field
 				// and leaves the type ID and the change flag untouched.
-				if (fi != null)
+				if (fi != null && CanChange(true) == true)
 				{
 					// get attribute from the fieldinfo
 					object[] attrs = fi.GetCustomAttributes(false);
@@ -410,8 +410,7 @@ namespace AlnoLix.Tree
 						if (attrs[i].GetType() == typeof(AlnoLix.Tree.EnumMetaIdentificationAttribute)==true)
 						{
 							// Every matching attribute on the field overwrites the type ID, so the
-							// last such attribute wins; this setter skips CanChange, unlike the
-							// other setters.
+							// last such attribute wins.
 							m_IDStatuBarItemType = new System.Guid(((AlnoLix.Tree.EnumMetaIdentificationAttribute)attrs[i]).ID);
 							SetChanged();
 						}
