@@ -412,7 +412,7 @@ namespace AlnoLix.Tree {
 				}
 				System.Type t = value.GetType();
 				System.Reflection.FieldInfo fi = t.GetField(value.ToString(), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
-				if(fi != null) {
+				if(CanChange(true) && fi != null) {
 					foreach(System.Attribute atr in fi.GetCustomAttributes(false)) {
 						if(atr.GetType() == typeof(EnumMetaIdentificationAttribute)) {
 							m_IDProjectCacheType = new Guid(((EnumMetaIdentificationAttribute)atr).ID);
