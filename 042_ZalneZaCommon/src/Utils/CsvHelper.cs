@@ -80,10 +80,8 @@ namespace ZalneZa.Common.Utils
                 }
                 else if (Settings.UseQuote && chr == Settings.QuoteChar)
                 {
+                    // The value keeps its start, so text before the quote in the same field stays.
                     isQuoted = true;
-                    // The value restarts at the opening quote, so text before it in the same field
-                    // is dropped.
-                    start = i;
                 }
             }
 
