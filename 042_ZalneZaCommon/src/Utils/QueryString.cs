@@ -105,15 +105,15 @@ namespace ZalneZa.Common.Utils
 			get { return HttpUtility.UrlDecode(base[name]); }
 			set
 			{
-				// Assigning null removes the key; any other value goes through Add and is appended
-				// to an existing value, not put in its place.
+				// Assigning null removes the key; any other value goes through Add and is put in
+				// the place of an existing value.
 				if (value == null)
 				{
 					Remove(name);
 				}
 				else
 				{
-					Add(name, value);
+					Add(name, value, true);
 				}
 			}
 		}
