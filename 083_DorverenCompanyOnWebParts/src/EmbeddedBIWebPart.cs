@@ -281,9 +281,8 @@ namespace Dorveren.CompanyOn.WebParts
         /// </summary>
         protected override void OnEditModeChanged(EventArgs e)
         {
-            // Edit mode is only ever switched on here, never back off, so isEditMode stays true
-            // for the rest of this instance's life.
-            this.isEditMode = true;
+            // Raised on entering and on leaving edit mode, so each call flips the flag.
+            this.isEditMode = !this.isEditMode;
         }
 
         /// <summary>
