@@ -89,7 +89,7 @@ namespace AlnoLix.Replication
         {
             // Only the first entry named "Information.xml" is read. A file without one yields an
             // empty instance whose ContainsInformation is false.
-            using (System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Open))
+            using (System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Open, System.IO.FileAccess.Read))
             {
                 using (ZipInputStream z = new ZipInputStream(fs))
                 {
@@ -119,7 +119,7 @@ namespace AlnoLix.Replication
         public static string GetFileContentType(string filePath)
         {
             // Returns an empty string when there is no "Content.xml" entry.
-            using (System.IO.FileStream fs = new System.IO.FileStream(filePath, System.IO.FileMode.Open))
+            using (System.IO.FileStream fs = new System.IO.FileStream(filePath, System.IO.FileMode.Open, System.IO.FileAccess.Read))
             {
                 using (ZipInputStream z = new ZipInputStream(fs))
                 {
@@ -244,10 +244,9 @@ namespace AlnoLix.Replication
             // ToString is called on every string field, so a null ObjectType, ObjectName or
             // AdditionalComment throws NullReferenceException.
             writer.WriteElementString("ForceUpdate", this.ForceUpdate.ToString());
-            // The format uses 12-hour "hh" with no AM/PM marker and the current culture's date
-            // separator, so afternoon times are read back twelve hours early. For example, 14:30
-            // is written as 02:30:00.
-            writer.WriteElementString("LastTimestamp", this.LastTimestamp.ToString("dd/MM/yyyy hh:mm:ss"));
+            // The format uses 24-hour "HH" and the invariant culture, and ReadXml parses it back
+            // with the same pattern.
+            writer.WriteElementString("LastTimestamp", this.LastTimestamp.ToString("dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture));
             writer.WriteElementString("SchemaDB", this.SchemaDB.ToString());
             writer.WriteElementString("ObjectID", this.ObjectID.ToString());
             writer.WriteElementString("ObjectType", this.ObjectType.ToString());
@@ -287,9 +286,13 @@ namespace AlnoLix.Replication
                         {
                             try
                             {
-                                // The culture-dependent parse comes first. If it fails, the value
-                                // is read as a FILETIME number.
-                                obj.SetLastTimestamp = Convert.ToDateTime(reader.Value);
+                                // The invariant pattern WriteXml produces comes first, then the
+                                // culture-dependent parse. If that fails, the value is read as a
+                                // FILETIME number.
+                                DateTime parsed;
+                                if (!DateTime.TryParseExact(reader.Value, "dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out parsed))
+                                    parsed = Convert.ToDateTime(reader.Value);
+                                obj.SetLastTimestamp = parsed;
                             }
                             catch
                             {
