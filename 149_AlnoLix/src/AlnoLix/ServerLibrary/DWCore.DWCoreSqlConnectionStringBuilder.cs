@@ -232,7 +232,7 @@ namespace AlnoLix.ServerLibrary
 
             foreach (string sConnPart in asConnParts)
             {
-                keyValue = sConnPart.Split('=');
+                keyValue = sConnPart.Split(new[] { '=' }, 2);
                 // keyValue can be null or just one element if there is problem with the key/value detection
                 // in that case, just do not add anything
                 if (keyValue.Length > 1 && keyValue.GetValue(0).ToString().ToLowerInvariant().Trim().Length > 0 && supportedKeys.Contains(keyValue.GetValue(0).ToString().ToLowerInvariant().Trim()))
@@ -266,6 +266,21 @@ namespace AlnoLix.ServerLibrary
             return sHostName;
         }
 
+        /// <summary>
+        /// Accepts "yes"/"no" as well as what Convert.ToBoolean parses.
+        /// </summary>
+        private static bool ToBooleanValue(object value)
+        {
+            string text = value as string;
+            if (text != null)
+            {
+                string lowered = text.Trim().ToLowerInvariant();
+                if (lowered == "yes") { return true; }
+                if (lowered == "no") { return false; }
+            }
+            return System.Convert.ToBoolean(value);
+        }
+
         #endregion
         #region BASE CLASS PROPERTY
         public override string ConnectionLifetime
@@ -290,19 +305,19 @@ namespace AlnoLix.ServerLibrary
 
         public override bool Enlist
         {
-            get { return System.Convert.ToBoolean(GetConnPropertyValue(SupportedKeys.Enlist)); }
+            get { return ToBooleanValue(GetConnPropertyValue(SupportedKeys.Enlist)); }
             set { SetConnPropertyValue(SupportedKeys.Enlist, value); }
         }
 
         public override bool PersistSecurityInfo
         {
-            get { return System.Convert.ToBoolean(GetConnPropertyValue(SupportedKeys.PersistSecurityInfo)); }
+            get { return ToBooleanValue(GetConnPropertyValue(SupportedKeys.PersistSecurityInfo)); }
             set { SetConnPropertyValue(SupportedKeys.PersistSecurityInfo, value); }
         }
 
         public override bool Pooling
         {
-            get { return System.Convert.ToBoolean(GetConnPropertyValue(SupportedKeys.Pooling)); }
+            get { return ToBooleanValue(GetConnPropertyValue(SupportedKeys.Pooling)); }
             set { SetConnPropertyValue(SupportedKeys.Pooling, value); }
         }
 
@@ -332,13 +347,13 @@ namespace AlnoLix.ServerLibrary
 
         public override bool ConnectionReset
         {
-            get { return System.Convert.ToBoolean(GetConnPropertyValue(SupportedKeys.ConnectionReset)); }
+            get { return ToBooleanValue(GetConnPropertyValue(SupportedKeys.ConnectionReset)); }
             set { SetConnPropertyValue(SupportedKeys.ConnectionReset, value); }
         }
 
         public override bool Encrypt
         {
-            get { return System.Convert.ToBoolean(GetConnPropertyValue(SupportedKeys.Encrypt)); }
+            get { return ToBooleanValue(GetConnPropertyValue(SupportedKeys.Encrypt)); }
             set { SetConnPropertyValue(SupportedKeys.Encrypt, value); }
         }
 
