@@ -1492,17 +1492,27 @@ namespace AlnoLix.ServerLibrary {
 
             string sql = "select SSOGuid from oSetting #NOLOCKHINT#";
             string ssoId = string.Empty;
-            object result = connection.ExecuteScalar(sql);
+            try
+            {
+                object result = connection.ExecuteScalar(sql);
 
-            if (result == null)
-            {
-                InitialSSORecord();
-                result = connection.ExecuteScalar(sql);
-                ssoId = result.ToString();
+                if (result == null)
+                {
+                    InitialSSORecord();
+                    result = connection.ExecuteScalar(sql);
+                    ssoId = result.ToString();
+                }
+                else
+                {
+                    ssoId = result.ToString();
+                }
             }
-            else
+            finally
             {
-                ssoId = result.ToString();
+                if (connection != this.m_DBConnections)
+                {
+                    connection.Close();
+                }
             }
             return ssoId;
         }
@@ -1636,9 +1646,12 @@ namespace AlnoLix.ServerLibrary {
             LOG.WriteDebug(LogDWCore.Debug, "DWCoreObject.Close");
 
             //remove my self from the list where to a shared connection can be found
-            while (m_tempConnectionCache.ContainsValue(m_DBConnections))
+            lock (m_tempConnectionCache)
             {
-                m_tempConnectionCache.RemoveAt(m_tempConnectionCache.IndexOfValue(m_DBConnections));
+                while (m_tempConnectionCache.ContainsValue(m_DBConnections))
+                {
+                    m_tempConnectionCache.RemoveAt(m_tempConnectionCache.IndexOfValue(m_DBConnections));
+                }
             }
 
             if (this.m_DBConnections != null)
