@@ -41,7 +41,10 @@ namespace ZalneZa.Repository.Sso
 		public SsoUser GetCurrentUser(out string ProviderTicket)
 		{
 			MethodInfo getCurrentUser = m_propInfo.PropertyType.GetMethod("GetCurrentUser");
-			return (SsoUser)getCurrentUser.Invoke(m_object, new object[] { ProviderTicket = string.Empty });
+			object[] args = new object[] { string.Empty };
+			SsoUser user = (SsoUser)getCurrentUser.Invoke(m_object, args);
+			ProviderTicket = (string)args[0];
+			return user;
 		}
 
 		/// <summary>
