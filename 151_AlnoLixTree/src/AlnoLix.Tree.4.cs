@@ -526,7 +526,7 @@ namespace AlnoLix.Tree
 				}
 				else if (m_Value is DateTime)
 				{
-					strValue = string.Format(databaseDateConverter, ((DateTime)m_Value).ToString(dotNetDateFormat), databaseDateFormat);
+					strValue = string.Format(databaseDateConverter, ((DateTime)m_Value).ToString(dotNetDateFormat, System.Globalization.CultureInfo.InvariantCulture), databaseDateFormat);
 				}
 				else if (m_Value is Guid)
 				{
@@ -644,7 +644,7 @@ namespace AlnoLix.Tree
 					}
 					else if (val is DateTime)
 					{
-						strValue = "'" + val.ToString() + "'";
+						strValue = "'" + ((DateTime)val).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
 					}
 					else if (val is Guid)
 					{
@@ -711,7 +711,7 @@ namespace AlnoLix.Tree
 					}
 					else if (val is DateTime)
 					{
-						strValue = "'" + val.ToString() + "'";
+						strValue = "'" + ((DateTime)val).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
 					}
 					else if (val is Guid)
 					{
