@@ -395,11 +395,10 @@ namespace AlnoLix.Tree {
         /// <summary>
         /// Looks up the booking store in the shared cache first; on a miss it builds a new
         /// collection filtered on the ID and returns the matching entry. An empty ID gives null.
-        /// Unlike the other references, this getter does not call OnAccess first and reads the
-        /// field as it stands.
         /// </summary>
         public ApplicationBookingStore ApplicationBookingStore {
             get {
+                OnAccess();
                 if ((m_IDApplicationBookingStore != System.Guid.Empty)) {
                     ITreeBase tmp = this.Root().Cache.GetObject(m_IDApplicationBookingStore);
                     if ((tmp is ApplicationBookingStore)) {
