@@ -232,6 +232,8 @@ namespace AlnoLix.Tree
             m_PlatoPlaceHolder.SetNull();
             m_PlatoUIDGeneration.SetNull();
             m_XML = null;
+            m_Lazy_XML = false;
+            m_Changed_XML = false;
             m_IDXMLDefinition = Guid.Empty;
             m_IDDatabaseAuthenticationType = Guid.Empty;
             m_IDDatabaseProviderType = Guid.Empty;
@@ -943,7 +945,7 @@ namespace AlnoLix.Tree
                 System.Type type = value.GetType();
                 System.Reflection.FieldInfo fi = type.GetField(value.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
 
-                if (fi != null)
+                if (CanChange(true) && fi != null)
                 {
                     object[] attributes = fi.GetCustomAttributes(false);
                     for (int i = 0; i < attributes.Length; i++)
@@ -1246,9 +1248,9 @@ namespace AlnoLix.Tree
             ProjectDataSourceSettings c = this.Root().Factory.CreateProjectDataSourceSettings(null /* No parent */, false); // Collection by foreign key 
 						// Defines foreign key filter for retrieving
             string wcFk = WC_PREFIX + ProjectDataSourceSetting.MEMBER_IDPROJECTDATASOURCE + "='" + (this.Identification()).ToString().ToUpper() + "'";
-            // The foreign key filter is joined with AND, so the result can never contain settings
-            // of other data sources.
-            c.Init(wcFk + " AND " + select);
+            // The foreign key filter is joined with AND and the filter is put in parentheses, so the
+            // result can never contain settings of other data sources.
+            c.Init(wcFk + " AND (" + select + ")");
             return c;
         }
 
