@@ -307,6 +307,8 @@ namespace AlnoLix.Tree {
             m_ReserveNumber = 0;
             m_Account = null;
             m_ContraAccount = null;
+            m_Value = 0;
+            m_Amortization = 0;
             m_AmortizationType = 0;
             m_AmortizationStartYear.SetNull();
             m_AmortizationStartPeriod = null;
