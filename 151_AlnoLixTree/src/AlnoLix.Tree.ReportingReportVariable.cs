@@ -396,7 +396,7 @@ namespace AlnoLix.Tree
 			{
 				ReportingReportVariableVars myCol = Root().Factory.CreateReportingReportVariableVars(null, false);
 				string wherestr = WC_PREFIX + "IDReportingReportVariable='" + this.Identification().ToString().ToUpper() + "'";
-				myCol.Init(wherestr + " AND " + filter);
+				myCol.Init(wherestr + " AND (" + filter + ")");
 				return myCol;
 			}
 		}
