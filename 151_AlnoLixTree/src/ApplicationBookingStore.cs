@@ -1017,7 +1017,7 @@ namespace AlnoLix.Tree
 					string extraWClause = filters.ToString();
 					if (extraWClause.Length > 0) 
 					{
-						filterString += " AND " + extraWClause;
+						filterString += " AND (" + extraWClause + ")";
 					}			
                 }
 				string ordersString = string.Empty;
@@ -1061,7 +1061,7 @@ namespace AlnoLix.Tree
 					string extraWClause = filters.ToString();
 					if (extraWClause.Length > 0) 
 					{
-						filterString += " AND " + extraWClause;
+						filterString += " AND (" + extraWClause + ")";
 					}			
                 }
 				string ordersString = string.Empty;
@@ -1110,7 +1110,7 @@ namespace AlnoLix.Tree
 					string extraWClause = filters.ToString();
 					if (extraWClause.Length > 0) 
 					{
-						filterString += " AND " + extraWClause;
+						filterString += " AND (" + extraWClause + ")";
 					}			
                 }
 				string ordersString = string.Empty;
