@@ -717,7 +717,7 @@ namespace AlnoLix.Tree
 			if(sFilter.Length <= 0) return this.ApplicationPlanningActivityLogs;
 			ApplicationPlanningActivityLogs i = this.Root().Factory.CreateApplicationPlanningActivityLogs(null, this.IsReadOnly);
 			string sDefault = AlnoLix.Tree.DataObjectBase.WC_PREFIX + "IDApplicationPlanning='" + this.Identification().ToString().ToUpper() + "'";
-			i.Init(sDefault + " AND " + sFilter);
+			i.Init(sDefault + " AND (" + sFilter + ")");
 			return i;
 		}
 
@@ -734,8 +734,8 @@ namespace AlnoLix.Tree
 			string sValue2 = string.Empty;
 			if(orders != null) sValue2 = orders.ToString();
 			// The planning application condition always comes first, so a caller's filter can only
-			// narrow the rows, and is joined with AND.
-			if(sValue1.Length > 0) sFilter = sFilter + " AND " + sValue1;
+			// narrow the rows, and is joined with AND in parentheses.
+			if(sValue1.Length > 0) sFilter = sFilter + " AND (" + sValue1 + ")";
 			i.Init(sFilter, sValue2);
 			return i;
 		}
