@@ -393,13 +393,13 @@ namespace AlnoLix.Tree
 
 		/// <summary>
 		/// Returns the cached object when the cache holds one of the right type. Otherwise it loads
-		/// it from the database by ID. Guid.Empty yields null. This getter does not call OnAccess
-		/// first.
+		/// it from the database by ID. Guid.Empty yields null. This getter calls OnAccess first.
 		/// </summary>
 		public ModelDocumentationExcel ModelDocumentationExcel
 		{
 			get
 			{
+				this.OnAccess();
 				if (m_IDModelDocumentationExcel != Guid.Empty)
 				{
 					ITreeBase o = this.Root().Cache.GetObject(m_IDModelDocumentationExcel);
