@@ -129,6 +129,7 @@ namespace AlnoLix.Tree
 
 			m_ParentMember = Guid.Empty;
 			m_ChildMember = Guid.Empty;
+			m_Weight = 0;
 			m_Ordinal = 0;
 		}
 
