@@ -208,6 +208,8 @@ namespace AlnoLix.Tree
             m_IsAccelerator = false;
             m_Target = null;
             m_Formula = null;
+            m_Lazy_Formula = false;
+            m_Changed_Formula = false;
             m_AleaStyle.SetNull();
             m_IDProjectCommand = Guid.Empty;
             m_CellType = null;
