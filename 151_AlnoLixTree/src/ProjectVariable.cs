@@ -689,7 +689,7 @@ namespace AlnoLix.Tree
             {
                 ProjectVariableRoleValues ProjectVariableRolesValues = Root().Factory.CreateProjectVariableRoleValues(null, false);
                 string Where =WC_PREFIX + "IDProjectVariable='" + this.Identification().ToString().ToUpper() + "'";
-                ProjectVariableRolesValues.Init(Where + " AND " + filtersString);
+                ProjectVariableRolesValues.Init(Where + " AND (" + filtersString + ")");
                 return ProjectVariableRolesValues;
             }
             else
