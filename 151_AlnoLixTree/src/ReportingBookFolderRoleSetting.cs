@@ -161,11 +161,9 @@ Member: Value, Type: System.String
 		{
 			get
 			{
-
+				OnAccess();
 				if (m_IDFolderReport != Guid.Empty)
 				{
-					// Unlike the other member getters, this one does not call OnAccess before
-					// reading m_IDFolderReport.
 					ITreeBase obj = this.Root().Cache.GetObject(m_IDFolderReport);
 					if (obj is ReportingBookFolder)
 					{
