@@ -193,6 +193,7 @@ namespace AlnoLix.Tree
         {
             get
             {
+                OnAccess();
                 if (m_IDFolderReport != System.Guid.Empty)
                 {
                     ITreeBase res = this.Root().Cache.GetObject(m_IDFolderReport);
