@@ -460,7 +460,7 @@ namespace AlnoLix.Tree
       if (!IsNew)
       {
         // Single quotes are doubled so the content fits inside the SQL string literal.
-        string sQuery = String.Format("UPDATE coRepVarVal SET Content='{0}' WHERE IDRepVar='{1}'", m_Content.Replace("'", "''"), m_ID.ToString().ToUpper());
+        string sQuery = String.Format("UPDATE coRepVarVal SET Content='{0}' WHERE IDRepVarVal='{1}'", m_Content.Replace("'", "''"), m_ID.ToString().ToUpper());
         // On a database error the method returns false, while m_Content keeps the new value.
         try
         {
