@@ -354,6 +354,7 @@ namespace AlnoLix.Tree
         {
             get
             {
+                OnAccess();
                 if ((m_IDReportingSchedule != Guid.Empty))
                 {
                     ITreeBase obj;
