@@ -173,8 +173,7 @@ namespace AlnoLix.Tree
         #region Overriden Methods
 
         /// <summary>
-        /// Resets every member except m_ID and the lazy flags. If the lazy state is not reset
-        /// elsewhere, a cleared object can report a null Script as already loaded.
+        /// Resets every member except m_ID; the lazy flags of Script are reset too.
         /// </summary>
         protected internal override void Clear()
         {
@@ -186,6 +185,8 @@ namespace AlnoLix.Tree
             m_IDReportingScriptLanguage = System.Guid.Empty;
             m_IDReportingScriptEvent = System.Guid.Empty;
             m_Script = null;
+            m_Lazy_Script = false;
+            m_Changed_Script = false;
         }
 
         internal override bool SupportLazyLoading()
