@@ -125,6 +125,8 @@ namespace AlnoLix.Tree
 			m_Name=string.Empty;
 			m_Description=null;
 			m_XMLDefinition=null;
+			m_Lazy_XMLDefinition=false;
+			m_Changed_XMLDefinition=false;
 			m_IDXMLDefinition=System.Guid.Empty;
 			// Dropping the collection makes the next SsoRolePermissions access rebuild it for the
 			// current ID.
