@@ -761,6 +761,7 @@ namespace AlnoLix.Tree
       m_Bit2.SetNull();
       m_Text1 = string.Empty;
       m_Text2 = null;
+      m_Binary1 = null;
       m_Binary2 = null;
       m_Date2.SetNull();
       m_Guid1 = Guid.Empty;
