@@ -837,7 +837,7 @@ namespace AlnoLix.Tree {
 				string sf = filters.ToString();
 				// An empty filter string is ignored, so only the store restriction applies.
 				if (sf.Length>0)
-					filter += " AND " + sf;
+					filter += " AND (" + sf + ")";
 			}
 			string order = string.Empty;
 			if (orders!=null)
@@ -873,7 +873,7 @@ namespace AlnoLix.Tree {
 			if (filters!=null) {
 				string sf = filters.ToString();
 				if (sf.Length>0)
-					filter += " AND " + sf;
+					filter += " AND (" + sf + ")";
 			}
 			string order = string.Empty;
 			if (orders!=null)
@@ -914,7 +914,7 @@ namespace AlnoLix.Tree {
                 SelectionFilter.SetDatabaseDateConverter(Root().GetDBDateConverter(), Root().GetDBDateFormat());
                 string sf = filters.ToString();
 				if (sf.Length > 0)
-					filter += " AND " + sf;
+					filter += " AND (" + sf + ")";
 			}
 			string order = string.Empty;
 			if (orders!=null)
