@@ -660,7 +660,7 @@ namespace AlnoLix.Tree
 
             ApplicationPlanningActivityLogs oCol = Root().Factory.CreateApplicationPlanningActivityLogs(null, IsReadOnly);
             string whereClause = DataObjectBase.WC_PREFIX + "IDApplicationPlanning='" + Identification().ToString().ToUpper() + "'";
-            oCol.Init(whereClause + " AND " + filter);
+            oCol.Init(whereClause + " AND (" + filter + ")");
             return oCol;
         }
 
@@ -682,7 +682,7 @@ namespace AlnoLix.Tree
             if (orders != null)
                 order = orders.ToString();
             if (filter.Length > 0)
-                whereClause = whereClause + " AND " + filter;
+                whereClause = whereClause + " AND (" + filter + ")";
             oCol.Init(whereClause, order);
             return oCol;
         }
