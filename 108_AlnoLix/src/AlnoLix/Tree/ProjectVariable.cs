@@ -602,7 +602,7 @@ namespace AlnoLix.Tree
 				return this.ProjectVariableRoleValues;
 			// We will have to refresh the child collections
 			ProjectVariableRoleValues collNew = this.Root().Factory.CreateProjectVariableRoleValues(null, false);
-            collNew.Init(DataObjectBase.WC_PREFIX + "IDProjectVariable='" + Identification().ToString().ToUpper() + "'" + " AND " + wcFilter);
+            collNew.Init(DataObjectBase.WC_PREFIX + "IDProjectVariable='" + Identification().ToString().ToUpper() + "'" + " AND (" + wcFilter + ")");
 			return collNew;
 		}
 
