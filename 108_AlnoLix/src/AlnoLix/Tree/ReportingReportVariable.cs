@@ -376,7 +376,7 @@ namespace AlnoLix.Tree
 			if( sqlSelectionFilters.Length > 0)
 			{
 				ReportingReportVariableVars members = this.Root().Factory.CreateReportingReportVariableVars(null, false);
-				members.Init(WC_PREFIX + "IDReportingReportVariable='" + Identification().ToString().ToUpper() + "'" + " AND " + sqlSelectionFilters );
+				members.Init(WC_PREFIX + "IDReportingReportVariable='" + Identification().ToString().ToUpper() + "'" + " AND (" + sqlSelectionFilters + ")");
 				return members;
 			}
 			else
