@@ -318,7 +318,7 @@ namespace AlnoLix.Tree
                 // AND.
                 if (uc_filters.Length > 0)
                 {
-                    Filter += " AND " + uc_filters;
+                    Filter += " AND (" + uc_filters + ")";
                 }
             }
             string Order = "";
