@@ -347,10 +347,6 @@ namespace AlnoLix.SSO
         /// </summary>
         public void Close()
         {
-            // With the registration cleared, a reconnect through Initialize() uses the stored
-            // connection string or repository name.
-            m_CommonObjectStore = null;
-
             // close the Database if the Factory was created
             if (m_refClassFactory != null)
             {
