@@ -128,7 +128,7 @@ namespace AlnoLix.ServerLibrary
                             {
                                 if (doc.DocumentElement.ChildNodes[i].Name == "DisplayName")
                                 {
-                                    newNamename = GetValue(doc.DocumentElement.ChildNodes[i], culture);
+                                    newNamename = GetValue(doc.DocumentElement.ChildNodes[i], culture) ?? newNamename;
                                     break;
                                 }
                             }
@@ -160,7 +160,7 @@ namespace AlnoLix.ServerLibrary
                             {
                                 if (doc.DocumentElement.ChildNodes[i].Name == "Description")
                                 {
-                                    newDescription = GetValue(doc.DocumentElement.ChildNodes[i], culture);
+                                    newDescription = GetValue(doc.DocumentElement.ChildNodes[i], culture) ?? newDescription;
                                     break;
                                 }
                             }
@@ -174,8 +174,8 @@ namespace AlnoLix.ServerLibrary
             }
             /// <summary>
             /// Tries the exact culture element first, then its parent culture (for example "de-CH"
-            /// then "de"), then "en". Returns null when none exists, so callers may receive null
-            /// instead of their fallback.
+            /// then "de"), then "en". Returns null when none exists, and the callers then keep
+            /// their fallback.
             /// </summary>
             private static string GetValue(XmlNode node, string culture)
             {
