@@ -235,7 +235,6 @@ namespace AlnoLix.SSO
 		/// </summary>
 		public void Close()
 		{
-			m_CommonObjectStore = null;
 		    if (m_refClassFactory != null)
 		    {
 		        LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Close");
