@@ -390,8 +390,14 @@ namespace ZalneZa.Common.Services
             AssureValid();
 
             // Runs the call on each party in parallel. Results and failures reach the callback
-            // from several threads, so the callback must be thread-safe.
-            foreach (var item in Proxies.AsParallel())
+            // from several threads, so the callback must be thread-safe. The parties are copied
+            // under the lock, so a refresh on another thread cannot change them mid-loop.
+            List<KeyValuePair<string, RemotePartyProxies>> parties;
+            lock (this)
+            {
+                parties = Proxies.ToList();
+            }
+            foreach (var item in parties.AsParallel())
             {
                 try
                 {
