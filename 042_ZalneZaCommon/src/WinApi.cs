@@ -94,8 +94,13 @@ namespace ZalneZa.Common
         /// The HRESULT comes back as an IntPtr: zero means success, and only then does guid hold
         /// the CLSID.
         /// </summary>
+        public static IntPtr CLSIDFromProgID(string progId, out Guid guid)
+        {
+            return new IntPtr(CLSIDFromProgIDNative(progId, out guid));
+        }
+
         [DllImport(OleDll, EntryPoint = "CLSIDFromProgID")]
-        public static extern IntPtr CLSIDFromProgID([MarshalAs(UnmanagedType.LPWStr)] string progId, out Guid guid);
+        private static extern int CLSIDFromProgIDNative([MarshalAs(UnmanagedType.LPWStr)] string progId, out Guid guid);
         
         [Flags]
         public enum ProcessAccess : int
