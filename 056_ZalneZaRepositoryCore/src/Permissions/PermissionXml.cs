@@ -26,7 +26,7 @@ namespace ZalneZa.Repository.Core.Permissions
                         {
                             if (document.DocumentElement.ChildNodes[idx].Name == "DisplayName")
                             {
-                                ret = GetValue(document.DocumentElement.ChildNodes[idx], culture);
+                                ret = GetValue(document.DocumentElement.ChildNodes[idx], culture) ?? ret;
                                 break;
                             }
                         }
@@ -52,7 +52,7 @@ namespace ZalneZa.Repository.Core.Permissions
                         {
                             if (document.DocumentElement.ChildNodes[idx].Name == "Description")
                             {
-                                ret = GetValue(document.DocumentElement.ChildNodes[idx], culture);
+                                ret = GetValue(document.DocumentElement.ChildNodes[idx], culture) ?? ret;
                                 break;
                             }
                         }
