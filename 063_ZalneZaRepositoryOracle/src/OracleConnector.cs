@@ -104,9 +104,9 @@ namespace ZalneZa.Repository.Oracle
         {
             get
             {
-                // NEW_TIME from GMT to GMT leaves sysdate unchanged. The value is the server's
-                // clock in whatever time zone the server runs in.
-                using (DataTable tab = RunSql(CurrentTransaction, "select NEW_TIME(sysdate,'GMT', 'GMT') from dual"))
+                // SYS_EXTRACT_UTC converts the server's current timestamp to UTC, whatever the
+                // server's own time zone.
+                using (DataTable tab = RunSql(CurrentTransaction, "select CAST(SYS_EXTRACT_UTC(SYSTIMESTAMP) AS DATE) from dual"))
                 {
                     if (tab.Rows.Count > 0)
                     {
