@@ -212,6 +212,7 @@ namespace ZalneZa.Repository.Replication
                     // Same order as for the source; the target is preferred when dependency info
                     // is reloaded.
                     m_TargetConnect = value;
+                    ResetSourceInfo();
                     // Target werte löschen
                     ResetTargetInfo();
                     // Info ggf. reinladen
