@@ -31,18 +31,18 @@ namespace SolviTix.Repository.AdminTools.Arguments.BIS
         }
 
         /// <summary>
-        /// Comparison here is case-sensitive, so a value like "myday11" can pass validation yet
-        /// return false, leaving ver unchanged.
+        /// Comparison here ignores case, as validation does, so a value like "myday11" maps too;
+        /// otherwise ver is left unchanged.
         /// </summary>
         public bool TryGetEnum(ref PmSecurityVersion ver)
         {
             bool result;
-            if (string.Compare(Value, MyDay11, false) == 0)
+            if (string.Compare(Value, MyDay11, true) == 0)
             {
                 result = true;
                 ver = PmSecurityVersion.Security22;
             }
-            else if (string.Compare(Value, MyDay12, false) == 0)
+            else if (string.Compare(Value, MyDay12, true) == 0)
             {
                 result = true;
                 ver = PmSecurityVersion.Security23;
