@@ -193,7 +193,8 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Search
 
                 // Any failure, including an empty Keywords column, counts as no match rather than
                 // an error.
-                using (SPWeb web = new SPSite(documentUrl).OpenWeb())
+                using (SPSite site = new SPSite(documentUrl))
+                using (SPWeb web = site.OpenWeb())
                 {
                     SPFile spFile = web.GetFile(documentUrl);
                     // The Keywords column holds a JSON business context, and the document matches
