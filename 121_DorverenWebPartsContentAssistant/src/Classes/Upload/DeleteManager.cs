@@ -31,7 +31,8 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
             {
                 // The site is opened from the document URL itself, so the file may live in a
                 // different site collection than the current context.
-                using (SPWeb spWeb = new SPSite(documentUrl).OpenWeb())
+                using (SPSite site = new SPSite(documentUrl))
+                using (SPWeb spWeb = site.OpenWeb())
                 {
                     // current logged in user should have permission to delete
                     spFile = spWeb.GetFile(documentUrl);
