@@ -31,7 +31,8 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
             {
                 // The site and web are taken from the document URL, so this works for documents
                 // outside the current web.
-                using (SPWeb spWeb = new SPSite(documentUrl).OpenWeb())
+                using (SPSite site = new SPSite(documentUrl))
+                using (SPWeb spWeb = site.OpenWeb())
                 {
                     spWeb.AllowUnsafeUpdates = true;
                     spFile = spWeb.GetFile(documentUrl);
@@ -80,7 +81,8 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
             Boolean isAuthorized;
             try
             {
-                using (SPWeb spWeb = new SPSite(documentUrl).OpenWeb())
+                using (SPSite site = new SPSite(documentUrl))
+                using (SPWeb spWeb = site.OpenWeb())
                 {
                     spFile = spWeb.GetFile(documentUrl);
 
