@@ -567,7 +567,11 @@ namespace AlnoLix.ProviderODP
                 string cmd = "exp " + ExportConnectionString + " FILE=" + DataFileName + " OWNER=" + SchemaName;
                 string stdout = string.Empty;
                 string stderr = string.Empty;
-                Executor.ExecWaitWithCapture(cmd, exeFile, ref stdout, ref stderr);
+                int exitCode = Executor.ExecWaitWithCapture(cmd, exeFile, ref stdout, ref stderr);
+                if (exitCode != 0)
+                {
+                    throw new DWCoreException("Export of schema '{0}' failed with exit code {1}", SchemaName, exitCode);
+                }
             }
             catch (Exception ex)
             {
@@ -590,7 +594,11 @@ namespace AlnoLix.ProviderODP
                 string cmd = "imp " + ImportConnectionString + " FILE=\"" + DataFileName + "\" FROMUSER=" + SchemaName + " TOUSER=" + SchemaName;
                 string stdout = string.Empty;
                 string stderr = string.Empty;
-                Executor.ExecWaitWithCapture(cmd, exeFile, ref stdout, ref stderr);
+                int exitCode = Executor.ExecWaitWithCapture(cmd, exeFile, ref stdout, ref stderr);
+                if (exitCode != 0)
+                {
+                    throw new DWCoreException("Import of schema '{0}' failed with exit code {1}", SchemaName, exitCode);
+                }
             }
             catch (Exception ex)
             {
@@ -643,6 +651,10 @@ namespace AlnoLix.ProviderODP
                         }
                     }
 
+                    m_ConnectionStringBuilder = new DWCoreOracleConnectionStringBuilder(m_ConnectionStringBuilder.ToString(true));
+                    m_ConnectionStringBuilder.UserID = SchemaName;
+                    m_ConnectionStringBuilder.Password = m_Password;
+                    m_ConnectionStringBuilder.DBAPrivilege = OracleDBAPrivileg.Default;
                     Init("de-DE");
 
                     stmt += "\t" + "SELECT COUNT(*) INTO iCount FROM USER_OBJECTS" + "\n";
@@ -744,7 +756,7 @@ namespace AlnoLix.ProviderODP
             //then we can easy parse the whole sql-file line by line
             //also we have to remove comments...
             //but first of all use an other lineandrowdelimiter, in case "/" is in the first line
-            sql = sql.Replace("\r\n", "\n");
+            sql = sql.Replace("\r\n", "\n") + "\n";
             sql = sql.Replace("\n/\n", "\n--~~~\n");
             sql = sql.Replace("\n--~~~\n", "\n" + CbTagCommentMultiStatement + "\n");
 
@@ -888,7 +900,7 @@ namespace AlnoLix.ProviderODP
             try
             {
                 var encoder = new UTF8Encoding(true, true);
-                content = encoder.GetString(bin);
+                content = encoder.GetString(bin).TrimStart('\uFEFF');
                 result = true;
             }
             catch
