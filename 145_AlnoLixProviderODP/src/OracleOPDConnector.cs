@@ -214,9 +214,9 @@ namespace AlnoLix.ProviderODP
         /// <returns></returns>
         public DateTime GetDBDate()
         {
-            // NEW_TIME from GMT to GMT leaves sysdate unchanged. It only makes the value a date
-            // expression.
-            string sSql = "select NEW_TIME(sysdate,'GMT', 'GMT') from dual";
+            // SYS_EXTRACT_UTC converts the server's current timestamp to UTC, whatever the
+            // server's own time zone.
+            string sSql = "select CAST(SYS_EXTRACT_UTC(SYSTIMESTAMP) AS DATE) from dual";
             using (DataTable DataTable = RunSql(sSql))
             {
                 if (DataTable.Rows.Count > 0)
