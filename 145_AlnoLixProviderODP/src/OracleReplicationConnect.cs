@@ -141,7 +141,8 @@ namespace AlnoLix.ProviderODP
             var command = m_Connection.CreateCommand();
             // Every command from here calls GetCommandTimeout, which may run a query on the same
             // connection the first time.
-            command.CommandTimeout = GetCommandTimeout();
+            var timeout = GetCommandTimeout();
+            if (timeout >= 0) command.CommandTimeout = timeout;
             return command;
         }
 
