@@ -184,9 +184,9 @@ namespace AlnoLix.Resource
                 if (node != null)
                 {
                     // Database error keys are prefixed, e.g. Err="17" looks up "DBError17". A
-                    // missing Err or Proc attribute throws and the method returns null.
+                    // missing Err attribute throws and the method returns null; Proc is optional.
                     string Err = "DBError" + node.Attributes.GetNamedItem("Err").Value;
-                    string Proc = node.Attributes.GetNamedItem("Proc").Value;
+                    string Proc = node.Attributes.GetNamedItem("Proc") != null ? node.Attributes.GetNamedItem("Proc").Value : null;
 
                     string msg = Strings_Database_Errors.ResourceManager.GetString(Err);
                     if (msg == null) {
@@ -280,7 +280,7 @@ namespace AlnoLix.Resource
                     {
                         string Id = prm.Attributes.GetNamedItem("ID").Value;
                         string Val = prm.Attributes.GetNamedItem("Val").Value;
-                        sb = sb.Replace("%" + Id + "%", "<" + Val + ">");
+                        sb = sb.Replace("%" + Id + "%", "<" + Val.Replace("{", "{{").Replace("}", "}}") + ">");
                         prmArray.SetValue(Val, i);
                         i++;
                     }
