@@ -676,7 +676,7 @@ namespace AlnoLix.ServerLibrary
                             {
                                 if ((LogonType)m_Version == LogonType.Password)
                                 {
-                                    f = ValidateST();
+                                    f = ValidateST(username);
                                     if (f == true)
                                     {
                                         f = GetST();
