@@ -1586,7 +1586,7 @@ public class DWCoreCopyData
 						{
 							if (compareField == "IDCombAuthObj")
 							{
-								compareValue = GetMappedObject(m_ManualUserMap, fieldValue);
+								compareValue = GetMappedObject(m_CustomUserMap, fieldValue);
 							}
 							else
 							{
@@ -1597,7 +1597,7 @@ public class DWCoreCopyData
 						{
 							if (compareField == "IDCombAuthObj")
 							{
-								compareValue = GetMappedObject(m_ManualUserMap, fieldValue);
+								compareValue = GetMappedObject(m_CustomUserMap, fieldValue);
 							}
 							else
 							{
@@ -1939,7 +1939,7 @@ public class DWCoreCopyData
 								{
 									if (columnName == "IDCOMBAUTHOBJ")
 									{
-										newRow[k] = GetMappedObject(m_ManualUserMap, sourceRow, blankTable.Columns[k], columnName);
+										newRow[k] = GetMappedObject(m_CustomUserMap, sourceRow, blankTable.Columns[k], columnName);
 									}
 									else
 									{
@@ -1951,7 +1951,7 @@ public class DWCoreCopyData
 								{
 									if (columnName == "IDCOMBAUTHOBJ")
 									{
-										newRow[k] = GetMappedObject(m_ManualUserMap, sourceRow, blankTable.Columns[k], columnName);
+										newRow[k] = GetMappedObject(m_CustomUserMap, sourceRow, blankTable.Columns[k], columnName);
 									}
 									else
 									{
@@ -2219,7 +2219,7 @@ public class DWCoreCopyData
 									{
 										if (columnName == "IDCOMBAUTHOBJ")
 										{
-											objectTable.Rows[0][l] = GetMappedObject(m_ManualUserMap, sourceRow, objectTable.Columns[l], columnName);
+											objectTable.Rows[0][l] = GetMappedObject(m_CustomUserMap, sourceRow, objectTable.Columns[l], columnName);
 										}
 										else
 										{
@@ -2230,7 +2230,7 @@ public class DWCoreCopyData
 									{
 										if (columnName == "IDCOMBAUTHOBJ")
 										{
-											objectTable.Rows[0][l] = GetMappedObject(m_ManualUserMap, sourceRow, objectTable.Columns[l], columnName);
+											objectTable.Rows[0][l] = GetMappedObject(m_CustomUserMap, sourceRow, objectTable.Columns[l], columnName);
 										}
 										else
 										{
