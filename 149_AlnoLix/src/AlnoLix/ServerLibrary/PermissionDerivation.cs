@@ -2058,7 +2058,7 @@ namespace AlnoLix.ServerLibrary
                             {
                                 if(document.DocumentElement.ChildNodes[i].Name == "DisplayName")
                                 {
-                                    value = GetValue(document.DocumentElement.ChildNodes[i], culture);
+                                    value = GetValue(document.DocumentElement.ChildNodes[i], culture) ?? value;
                                     break;
                                 }
                             }
@@ -2088,7 +2088,7 @@ namespace AlnoLix.ServerLibrary
                             {
                                 if(document.DocumentElement.ChildNodes[i].Name == "Description")
                                 {
-                                    value = GetValue(document.DocumentElement.ChildNodes[i], culture);
+                                    value = GetValue(document.DocumentElement.ChildNodes[i], culture) ?? value;
                                     break;
                                 }
                             }
