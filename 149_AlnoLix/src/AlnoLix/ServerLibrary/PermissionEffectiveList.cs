@@ -276,11 +276,11 @@ namespace AlnoLix.ServerLibrary
 							for (int i = 0; i < doc.DocumentElement.ChildNodes.Count; i++)
 							{
 								// The first DisplayName child wins. If it exists but has no child
-								// for the culture, its parent culture or "en", the result becomes
-								// null rather than the passed-in name.
+								// for the culture, its parent culture or "en", the passed-in name
+								// is kept.
 								if (doc.DocumentElement.ChildNodes[i].Name == "DisplayName")
 								{
-									Result = GetValue(doc.DocumentElement.ChildNodes[i], culture);
+									Result = GetValue(doc.DocumentElement.ChildNodes[i], culture) ?? Result;
 									break;
 								}
 							}
@@ -316,7 +316,7 @@ namespace AlnoLix.ServerLibrary
 								// This mirrors Name, but it reads the first Description child.
 								if (doc.DocumentElement.ChildNodes[i].Name == "Description")
 								{
-									Result = GetValue(doc.DocumentElement.ChildNodes[i], culture);
+									Result = GetValue(doc.DocumentElement.ChildNodes[i], culture) ?? Result;
 									break;
 								}
 							}
