@@ -231,7 +231,6 @@ namespace AlnoLix.ServerLibrary.SSO
     /// </summary>
     public void Close()
     {
-      this.m_CommonObjectStore = null;
       if (m_refClassFactory != null)
       {
         LOG.WriteDebug(LogDWCore.Login, "SSOAuthentication.Close");
