@@ -358,6 +358,7 @@ namespace AlnoLix.ServerLibrary {
 							// Update collection
 							this._authenticationObjectsByName.Remove(oid + cName.ToLowerInvariant());
 							this._authenticationObjects.Remove(oid + cIdentifier.ToLowerInvariant());
+							this._authenticationObjects.Remove(oid + a.Identifier.ToLowerInvariant());
 						}
 						// The key is recorded even when no entry was added. Group membership then
 						// treats this user as already handled.
@@ -465,6 +466,7 @@ namespace AlnoLix.ServerLibrary {
 							// Update collection
 							this._authenticationObjectsByName.Remove(oid + cName.ToLowerInvariant());
 							this._authenticationObjects.Remove(oid + cIdentifier.ToLowerInvariant());
+							this._authenticationObjects.Remove(oid + a.Identifier.ToLowerInvariant());
 						}
 						this._customObjects.Add(authkey);
 
