@@ -199,8 +199,7 @@ namespace AlnoLix.ServerLibrary
         /// <returns>Valid Return True, Invalid Return False </returns>
         private static bool Validate(ref String xml, ref string xsd)
         {
-            // The XML is read as UTF-8 while the schema uses the system default code page, so
-            // non-ASCII characters in the schema depend on the machine settings.
+            // The XML and the schema are both read as UTF-8.
             XmlTextReader xmlReader
                 = new XmlTextReader(new MemoryStream(Encoding.UTF8.GetBytes(xml)));
             // Resolvers are null so neither document fetches external entities or included
@@ -209,7 +208,7 @@ namespace AlnoLix.ServerLibrary
             XmlReaderSettings xmlReaderSettings = new XmlReaderSettings();
             xmlReaderSettings.ValidationType = ValidationType.Schema;
             xmlReaderSettings.XmlResolver = null;
-            XmlTextReader xsdReader = new XmlTextReader(new MemoryStream(Encoding.Default.GetBytes(xsd)));
+            XmlTextReader xsdReader = new XmlTextReader(new MemoryStream(Encoding.UTF8.GetBytes(xsd)));
             xsdReader.XmlResolver = null;
             xmlReaderSettings.Schemas.Add(null, xsdReader);
 
