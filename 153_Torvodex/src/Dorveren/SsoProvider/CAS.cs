@@ -575,7 +575,7 @@ namespace Torvodex.Dorveren.SsoProvider
                             {
                                 case CAS.LogonType.Unknown: break;
                                 case CAS.LogonType.Password:
-                                    validated = ValidateST();
+                                    validated = ValidateST(username);
                                     if (validated)
                                     {
                                         //- Because we validate the ticket our store goes to the front of the line.  Get another ticket.
