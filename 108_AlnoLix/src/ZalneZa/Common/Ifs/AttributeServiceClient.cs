@@ -185,6 +185,10 @@ namespace ZalneZa.Common.Ifs
             {
                 Close();
             }
+            else if (State == System.ServiceModel.CommunicationState.Faulted)
+            {
+                Abort();
+            }
         }
     }
 }
