@@ -20,6 +20,10 @@ namespace ZalneZa.Common.Ifs
 			{
 				Close();
 			}
+			else if (State == CommunicationState.Faulted)
+			{
+				Abort();
+			}
 		}
 	}
 }
