@@ -809,7 +809,10 @@ namespace QuateTo.Controls.Forms
                 {
                     this.buttonPrevious.Enabled = false;
                 }
-                this.DialogResult = DialogResult.OK;
+                if (closeWizard || !this.Modal)
+                {
+                    this.DialogResult = DialogResult.OK;
+                }
                 if (closeWizard)
                 {
                     this.Close();
