@@ -245,15 +245,15 @@ namespace ZalneZa.Common.Database.Oracle
         /// Builds the descriptor from the template for the protocol, prefixed with "alias=" when an
         /// id is set. For a protocol with no template, only the alias form or an empty string comes
         /// out. Example: Tcp, host db1, port 1521, service ORCL, Default gives
-        /// "(DESCRIPTION=(ADDRESS_LIST=(ADDRESS=(PROTOCOL=Tcp)(HOST=db1)(PORT=1521)))(CONNECT_DATA=(SERVICE_NAME=ORCL)))".
+        /// "(DESCRIPTION=(ADDRESS_LIST=(ADDRESS=(PROTOCOL=TCP)(HOST=db1)(PORT=1521)))(CONNECT_DATA=(SERVICE_NAME=ORCL)))".
         /// </summary>
         public override string ToString()
         {
             var builder = new StringBuilder();
             if (Protocol.Value == OracleProtocol.Tcp || Protocol.Value == OracleProtocol.TcpSecured)
             {
-                // The protocol is written as the enum name, not as the UI caption.
-                builder.Append(TcpConnectionTemplate.Replace(KeyProtocol, KeyProtocol + Protocol.Value));
+                // The protocol is written as the Oracle keyword (TCP, TCPS), not as the enum name.
+                builder.Append(TcpConnectionTemplate.Replace(KeyProtocol, KeyProtocol + GetProtocolKeyword(Protocol.Value)));
                 builder.Replace(KeyHost, KeyHost + Host);
                 builder.Replace(KeyPort, KeyPort + Port);
                 if (ConnectionType == OracleConnectionType.Default)
@@ -283,7 +283,7 @@ namespace ZalneZa.Common.Database.Oracle
             }
             else if (Protocol.Value == OracleProtocol.NamedPipes)
             {
-                builder.Append(NamedPipesConnectionTemplate.Replace(KeyProtocol, KeyProtocol + Protocol.Value));
+                builder.Append(NamedPipesConnectionTemplate.Replace(KeyProtocol, KeyProtocol + GetProtocolKeyword(Protocol.Value)));
                 // Only the ADDRESS slot, which is followed by PIPE=, is filled here, so the
                 // CONNECT_DATA slot is left for the connection type step.
                 builder.Replace(KeyServer + ")(" + KeyPipe, KeyServer + Server + ")(" + KeyPipe);
@@ -313,7 +313,7 @@ namespace ZalneZa.Common.Database.Oracle
             }
             else if (Protocol.Value == OracleProtocol.Ipc)
             {
-                builder.Append(IpcConnectionTemplate.Replace(KeyProtocol, KeyProtocol + Protocol.Value));
+                builder.Append(IpcConnectionTemplate.Replace(KeyProtocol, KeyProtocol + GetProtocolKeyword(Protocol.Value)));
                 builder.Replace(KeyKey, KeyKey + Key);
                 if (ConnectionType == OracleConnectionType.Default)
                 {
@@ -342,6 +342,23 @@ namespace ZalneZa.Common.Database.Oracle
                 return builder.ToString();
             }
             return string.Format("{0}={1}", OracleNetServiceId, builder);
+        }
+
+        private static string GetProtocolKeyword(OracleProtocol protocol)
+        {
+            switch (protocol)
+            {
+                case OracleProtocol.Tcp:
+                    return "TCP";
+                case OracleProtocol.TcpSecured:
+                    return "TCPS";
+                case OracleProtocol.NamedPipes:
+                    return "NMP";
+                case OracleProtocol.Ipc:
+                    return "IPC";
+                default:
+                    return protocol.ToString();
+            }
         }
     }
 }
