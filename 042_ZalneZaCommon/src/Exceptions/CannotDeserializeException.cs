@@ -37,6 +37,18 @@ namespace ZalneZa.Common.Exceptions
 
         protected CannotDeserializeException(SerializationInfo info, StreamingContext context)
             : base(info, context)
-        { } // Constructor
+        {
+            AssemblyName = info.GetString("AssemblyName");
+            ExceptionType = info.GetString("ExceptionType");
+            ExceptionMessage = info.GetString("ExceptionMessage");
+        } // Constructor
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("AssemblyName", AssemblyName);
+            info.AddValue("ExceptionType", ExceptionType);
+            info.AddValue("ExceptionMessage", ExceptionMessage);
+        }
     }
 }
