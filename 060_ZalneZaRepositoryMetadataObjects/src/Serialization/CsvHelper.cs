@@ -129,9 +129,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Serialization
                 else if ((_csv.UseQuote) && (currentChar == _csv.QChar))
                 {
                     quotedMode = true;
-                    // The field is restarted at the quote itself, so any text before the quote in
-                    // the same field is dropped and the quotes reach DecodeValue.
-                    currentFieldStart = currentIndex;
+                    // The field keeps its start, so text before the quote in the same field stays.
                 }
             }
             // A line ending in a separator still yields a trailing entry, so "a,b," gives three
