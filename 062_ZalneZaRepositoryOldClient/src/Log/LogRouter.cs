@@ -252,9 +252,9 @@ namespace ZalneZa.Repository.OldClient.Log
             {
                 if (logRouter == null)
                 {
+                    runningInServer = LogConfiguration.Processes.IsCurrentProcessServer();
                     // break recursion
                     logRouterInitialized = true;
-                    runningInServer = LogConfiguration.Processes.IsCurrentProcessServer();
                 }
                 // Rebuilding happens only when the process kind differs from the current router
                 // type: a server gets Machine, otherwise User.
@@ -486,6 +486,9 @@ namespace ZalneZa.Repository.OldClient.Log
                         // This throws when the router type is Unknown, because config is then null.
                         // The catch below swallows it.
                         config.Refresh();
+
+                        // The text pool of the sinks about to be replaced is written out first.
+                        FlushTextPool();
 
                         switch (routerType)
                         {
