@@ -10,8 +10,8 @@ using ZalneZa.Common.Application;
 namespace ZalneZa.Repository.OldClient.Log
 {
     /// <summary>
-    /// Appends log text to FileName.txt in FileFolder. Text is buffered in a static cache that all
-    /// instances share, and the file is guarded across processes by locking the first 100 bytes of
+    /// Appends log text to FileName.txt in FileFolder. Text is buffered in a cache of each
+    /// instance, and the file is guarded across processes by locking the first 100 bytes of
     /// FileName.sync. When the file would exceed MaximumFileSize MB, it rolls into FileName_1.txt,
     /// FileName_2.txt and so on.
     /// </summary>
@@ -71,13 +71,12 @@ namespace ZalneZa.Repository.OldClient.Log
 
         #region Private Members
         /// <summary>
-        /// These fields are static, so the cache, its size and the on/off flag are shared by every
-        /// instance in the AppDomain. Any access outside m_TextLock can interleave with other
-        /// sinks.
+        /// The cache and its size belong to this instance; the on/off flag and the lock are static
+        /// and shared by every instance in the AppDomain.
         /// </summary>
         private static bool m_UseTextCache = true;
-        private static string[] m_TextCache = new string[Const_MaxTextCacheSize];
-        private static int m_TextCacheSize = 0;
+        private string[] m_TextCache = new string[Const_MaxTextCacheSize];
+        private int m_TextCacheSize = 0;
         private static readonly Object m_TextLock = new Object();
         #endregion
 
