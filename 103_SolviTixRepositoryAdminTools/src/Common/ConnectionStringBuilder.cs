@@ -132,6 +132,11 @@ namespace SolviTix.Repository.AdminTools.Common
                     _sb.Password = GetArgument<DbPasswordArg>().Password;
                 }
 
+                if ( IsPresent( EnlistArg.ID ) )
+                {
+                    _sb.Enlist = GetArgument<EnlistArg>().IsTrue;
+                }
+
                 if ( IsPresent( PersistSecInfoArg.ID ) )
                 {
                     _sb.PersistSecurityInfo = GetArgument<PersistSecInfoArg>().IsTrue;
