@@ -362,6 +362,7 @@ namespace SolviTix.Repository.AdminTools.Jobs {
                     requestedMember = _helper.GetMember(requestedMember);
                     if (requestedMember != null) {
                         _current = requestedMember;
+                        _lastIdx = i;
                         break;
                     }
                 }
