@@ -80,7 +80,7 @@ namespace QuateTo.Tools
 
 			m_CrashDumpType = dumpType;
 
-			m_CrashDump = MiniCrashDump.MiniCreateDump(m_Process, m_CrashDumpType);
+			CrashDump = MiniCrashDump.MiniCreateDump(m_Process, m_CrashDumpType);
 			// Success means a dump with at least one byte came back. An empty array counts as
 			// failure.
 			return ((m_CrashDump != null) && (m_CrashDump.Length > 0));
@@ -105,7 +105,7 @@ namespace QuateTo.Tools
 
 			m_CrashDumpType = dumpType;
 
-			m_CrashDump = MiniCrashDump.MiniCreateDump(m_Process, m_CrashDumpType, exception);
+			CrashDump = MiniCrashDump.MiniCreateDump(m_Process, m_CrashDumpType, exception);
 			return ((m_CrashDump != null) && (m_CrashDump.Length > 0));
 		}
 
