@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Reflection;
@@ -32,7 +33,18 @@ namespace QuateTo.Tools
         /// <summary>The image of the first size as an icon.</summary>
         public Icon GetImageAsIcon(T image)
         {
-            return Icon.FromHandle(((Bitmap)GetImage(image)).GetHicon());
+            IntPtr hIcon = ((Bitmap)GetImage(image)).GetHicon();
+            try
+            {
+                using (Icon icon = Icon.FromHandle(hIcon))
+                    return (Icon)icon.Clone();
+            }
+            finally
+            {
+                // The icon handle is a native HICON only on Windows.
+                if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                    WinApi.DestroyIcon(hIcon);
+            }
         }
 
         /// <summary>The images of the first (smallest) size.</summary>
