@@ -48,11 +48,19 @@ namespace QuateTo.Tools
     /// <summary>
     /// The return value is an HRESULT, and zero means success. Use guid only after a zero result.
     /// </summary>
-    [DllImport(OleDll)]
-    public static extern IntPtr CLSIDFromProgID([MarshalAs(UnmanagedType.LPWStr)] string progID, out Guid guid);
+    public static IntPtr CLSIDFromProgID(string progID, out Guid guid)
+    {
+      return new IntPtr(CLSIDFromProgIDNative(progID, out guid));
+    }
+
+    [DllImport(OleDll, EntryPoint = "CLSIDFromProgID")]
+    private static extern int CLSIDFromProgIDNative([MarshalAs(UnmanagedType.LPWStr)] string progID, out Guid guid);
 
     [DllImport(UserDll)]
     public static extern int SetForegroundWindow(IntPtr hWnd);
+
+    [DllImport(UserDll, SetLastError = true)]
+    public static extern bool DestroyIcon(IntPtr hIcon);
     
     [DllImport(UserDll)]
     public static extern int SetWindowPos(IntPtr hWnd, IntPtr hWndInsertAfter, int x, int y, int cx, int cy, uint uFlags);
