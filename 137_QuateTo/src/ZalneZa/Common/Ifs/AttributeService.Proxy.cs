@@ -141,6 +141,8 @@ public class AttributeService : AttributeServiceClient, IDisposable
 			(this.State != System.ServiceModel.CommunicationState.Closed) &&
 			(this.State != System.ServiceModel.CommunicationState.Faulted))
 			this.Close();
+		else if (this.State == System.ServiceModel.CommunicationState.Faulted)
+			this.Abort();
 	}
 }
 
