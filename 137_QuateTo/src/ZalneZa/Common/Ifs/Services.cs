@@ -176,6 +176,10 @@ namespace ZalneZa.Common.Ifs
             {
                 Close();
             }
+            else if (State == CommunicationState.Faulted)
+            {
+                Abort();
+            }
         }
     }
 }
