@@ -78,7 +78,6 @@ namespace AlnoLix.Controls
           else if( csv.UseQuote && Char == csv.QChar )
           {
             quoteOpened = true;
-            startpos = i;
           }
         }
       }
