@@ -693,7 +693,7 @@ namespace AlnoLix.Replication
 							{
 								for (int j = 0; j < parColOdbc.Length; j++)
 								{
-                                    parColOdbc[j] = "'" + dr.ItemArray[j].ToString().ToUpper().Replace("'", "''") + "'";
+                                    parColOdbc[j] = ToSqlLiteral(dr.ItemArray[j]);
 								}
 								cmd.CommandText = "INSERT INTO sCheckout (" + string.Join(", ", columns) + ") VALUES (" + string.Join(", ", parColOdbc) + ")";
 								cmd.ExecuteNonQuery();
@@ -702,6 +702,25 @@ namespace AlnoLix.Replication
 					}
 				}
 			}
+		}
+
+		// builds a literal for the direct insert statement
+		private static string ToSqlLiteral(object value)
+		{
+			if (value == null || value == DBNull.Value)
+			{
+				return "NULL";
+			}
+			if (value is DateTime)
+			{
+				return "TO_DATE('" + ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "', 'YYYY-MM-DD HH24:MI:SS')";
+			}
+			string text = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+			if (value is Guid)
+			{
+				text = text.ToUpperInvariant();
+			}
+			return "'" + text.Replace("'", "''") + "'";
 		}
 
 		private Hashtable GetFillCountHashTable()
