@@ -558,12 +558,13 @@ namespace AlnoLix.ServerLibrary
                 }
                 // On any other attach failure the files at the target names are deleted. When no
                 // copy happened, sourceDataFile is the caller's own file, so that file is deleted
-                // too.
+                // too. The <name>_data.mdf file is deleted only when it is that same file, since
+                // this call never creates it.
                 if (File.Exists(sourceDataFile))
                 {
                     File.Delete(sourceDataFile);
                 }
-                if (File.Exists(sourceDataFile2))
+                if (File.Exists(sourceDataFile2) && sourceDataFile2.ToUpper() == sourceDataFile.ToUpper())
                 {
                     File.Delete(sourceDataFile2);
                 }
