@@ -481,10 +481,9 @@ namespace ZalneZa.Repository.Sso
                         {
                             // get tenant
                             string pluginConfig = _providerUi.GetConfiguration(((IDWCoreAdministration)this._data.Manager.Connection).CurrentDatabaseInterface.Name);
-                            // A key at index 0 is skipped because of the greater-than-zero test;
-                            // only a key after other text is read.
+                            // A key anywhere in the value, including at index 0, is read.
                             int indexTenant = pluginConfig.IndexOf("Tenant=");
-                            if (indexTenant > 0)
+                            if (indexTenant >= 0)
                             {
                                 int indexEnd = pluginConfig.IndexOf("\n", indexTenant);
                                 if (indexEnd < 0)
