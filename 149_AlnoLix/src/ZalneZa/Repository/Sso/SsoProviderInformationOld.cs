@@ -3,6 +3,7 @@ namespace ZalneZa.Repository.Sso
 	using System;
 	using System.Collections.Generic;
 	using System.Linq;
+	using System.Runtime.InteropServices;
 	using Typ = System.Tuple<string, System.Type>;
 	using Value = System.Tuple<string, string>;
 	using AlnoLix.ServerAPI.Database;
@@ -835,9 +836,25 @@ namespace ZalneZa.Repository.Sso
 			{
 				// Converts through a GDI bitmap handle, so the result is a separate Image rather
 				// than the icon itself. A null icon gives the default SSO image.
-				return System.Drawing.Image.FromHbitmap(icon.ToBitmap().GetHbitmap());
+				using (System.Drawing.Bitmap bitmap = icon.ToBitmap())
+				{
+					IntPtr hBitmap = bitmap.GetHbitmap();
+					try
+					{
+						return System.Drawing.Image.FromHbitmap(hBitmap);
+					}
+					finally
+					{
+						// The handle is a native HBITMAP only on Windows.
+						if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+							DeleteObject(hBitmap);
+					}
+				}
 			}
 		}
+
+		[DllImport("gdi32.dll")]
+		private static extern bool DeleteObject(IntPtr hObject);
 
 		/// <summary>
 		/// Converts a core object to external object.
