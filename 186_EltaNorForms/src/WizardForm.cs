@@ -583,11 +583,12 @@ namespace EltaNor.Forms
             {
                 buttonPrevious.Visible = false;
                 buttonNext.Visible = false;
+                buttonCancel.Left += diffWidth;
+                buttonFinish.Left += diffWidth;
             }
             else
             {
-                // The buttons are only moved when they stay visible; the Help button on the left
-                // keeps its place.
+                // The Help button on the left keeps its place.
                 buttonPrevious.Left += diffWidth;
                 buttonNext.Left += diffWidth;
                 buttonCancel.Left += diffWidth;
@@ -901,9 +902,10 @@ namespace EltaNor.Forms
             {
                 if (!fakeMode)
                     buttonPrevious.Enabled = false;
-                DialogResult = DialogResult.OK;
-                // With CloseOnFinish off the result is set to OK but the form stays open until
+                // With CloseOnFinish off a modal form gets no result, so it stays open until
                 // closed some other way.
+                if (closeWizard || !Modal)
+                    DialogResult = DialogResult.OK;
                 if (closeWizard)
                     Close();
             }
