@@ -114,6 +114,56 @@ namespace AlnoLix.ServerLibrary.Tests
         }
 
         [Fact]
+        public void CasTicketResumptionAcceptsTheTicketOnlyForItsOwnUser()
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+
+            // The CAS server validates ST-ALICE as alice's ticket and hands out a new one for TGT-ALICE.
+            HttpListener server = new HttpListener();
+            server.Prefixes.Add("http://localhost:" + port + "/");
+            server.Start();
+            Thread serving = new Thread(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext context;
+                    try { context = server.GetContext(); }
+                    catch (Exception) { return; }
+                    string path = context.Request.Url.AbsolutePath;
+                    var query = context.Request.QueryString;
+                    string answer = string.Empty;
+                    if (path == "/cas/proxyValidate" && query["ticket"] == "ST-ALICE")
+                        answer = "<cas:serviceResponse><cas:authenticationSuccess><cas:user>alice</cas:user></cas:authenticationSuccess></cas:serviceResponse>";
+                    else if (path == "/cas/proxy" && query["pgt"] == "TGT-ALICE")
+                        answer = "<cas:serviceResponse><cas:proxySuccess><cas:proxyTicket>ST-NEXT</cas:proxyTicket></cas:proxySuccess></cas:serviceResponse>";
+                    byte[] body = Encoding.UTF8.GetBytes(answer);
+                    context.Response.ContentLength64 = body.Length;
+                    context.Response.OutputStream.Write(body, 0, body.Length);
+                    context.Response.Close();
+                }
+            });
+            serving.IsBackground = true;
+            serving.Start();
+            try
+            {
+                CASSettings settings = new CASSettings { CasProtocol = "http", CasServerName = "localhost", CasPort = port.ToString() };
+                string ticket = "1~ST-ALICE~~TGT-ALICE";
+                string[] resume = { ((int)CAS.ADDITIONALPARAMETERTYPE.Ticket).ToString(), ticket };
+
+                Assert.False(new CAS(settings.Serialize(), ticket).Authenticate("mallory", resume));
+                Assert.True(new CAS(settings.Serialize(), ticket).Authenticate("alice", resume));
+            }
+            finally
+            {
+                server.Stop();
+                serving.Join(5000);
+            }
+        }
+
+        [Fact]
         public void ProviderFolderListsItsPluginsAndReportsAFolderWithoutTheDll()
         {
             string root = Path.Combine(Path.GetTempPath(), "ServerLibraryTests" + Guid.NewGuid().ToString("N"));

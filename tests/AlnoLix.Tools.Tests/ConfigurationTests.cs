@@ -70,5 +70,38 @@ namespace AlnoLix.Tools.Tests
             string text = File.ReadAllText(Path.Combine(_folder, "alnolix" + TextPoolSink.Const_FileExtension));
             Assert.Contains("repository opened", text);
         }
+
+        [Fact]
+        public void TwoTextSinksEachWriteOnlyTheirOwnLinesToTheirOwnFile()
+        {
+            Directory.CreateDirectory(_folder);
+            TextPoolSink first = new TextPoolSink(new TextFileSink("first", _folder, 2, 1));
+            TextPoolSink second = new TextPoolSink(new TextFileSink("second", _folder, 2, 1));
+            first.Write(new LogObject(Environment.MachineName, "tests", 1, "tester", 100, false, LogLevelType.Info, "first line"));
+            second.Write(new LogObject(Environment.MachineName, "tests", 1, "tester", 100, false, LogLevelType.Info, "second line"));
+            first.Flush();
+            second.Flush();
+
+            string firstText = File.ReadAllText(Path.Combine(_folder, "first" + TextPoolSink.Const_FileExtension));
+            Assert.Contains("first line", firstText);
+            Assert.DoesNotContain("second line", firstText);
+            Assert.Contains("second line", File.ReadAllText(Path.Combine(_folder, "second" + TextPoolSink.Const_FileExtension)));
+        }
+
+        [Fact]
+        public void AFilterIdRangeTakesANewRangeAboveItsOldOne()
+        {
+            ID id = new ID(1, 5);
+            id.DisplayValue = "10-20";
+            Assert.Equal(10, id.From);
+            Assert.Equal(20, id.To);
+        }
+
+        [Fact]
+        public void ADatabaseVersionOfTwoPartsIsComparedWithAScriptVersionOfFour()
+        {
+            Assert.True(DWConvertion.CheckDBVersion("10.5", "10.5.0.1"));
+            Assert.False(DWConvertion.CheckDBVersion("10.5", "10.4.9.9"));
+        }
     }
 }

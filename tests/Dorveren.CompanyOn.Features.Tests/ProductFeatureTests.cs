@@ -166,6 +166,20 @@ namespace Dorveren.CompanyOn.Features.Tests
         }
 
         [Fact]
+        public void EnterpriseWebFeatureOnASubSiteCreatesTheClaimBoundGroup()
+        {
+            Type receiver = typeof(DraleDexEnterprise.DraleDexEnterpriseWebFeautreReceiver);
+            SPFarm.Local.FeatureDefinitions.Add(new SPFeatureDefinition(receiver.GUID, "DraleDexEnterpriseWeb", SPFeatureScope.Web, receiver.Assembly.GetName().Name, receiver.FullName));
+            SPSite site = Program.CreateWorkspace("/sites/w" + Guid.NewGuid().ToString("N"));
+            SPWeb subSite = site.RootWeb.Webs.Add("Enterprise", "Enterprise", "", site.RootWeb.Language, "STS#0", false, false);
+
+            subSite.Features.Add(receiver.GUID);
+
+            SPGroup group = site.RootWeb.SiteGroups[DraleDexEnterprise.Constants.SocialEnterpriseSharePointGroupName];
+            Assert.Equal(DraleDexEnterprise.Constants.SocialEnterpriseClaimNote, group.Users.Cast<SPUser>().Single().Notes);
+        }
+
+        [Fact]
         public void ActivationOnASiteWithoutCompanyOnLogsTheMissingLists()
         {
             Guid featureId = Program.InstallProductFeature("IACM");

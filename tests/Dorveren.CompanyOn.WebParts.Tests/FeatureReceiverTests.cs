@@ -40,5 +40,17 @@ namespace Dorveren.CompanyOn.WebParts.Tests
             Assert.True(new[] { "EventTitle3", "EventDate3", "ShowEvent3", "UserId" }.All(countDown.Fields.ContainsField));
             Assert.Equal("Default View", countDown.DefaultView.Title);
         }
+
+        [Fact]
+        public void BannerFeatureOnASiteThatHasItsListStillAddsItsSwitch()
+        {
+            SPSite site = Program.CreateWorkspace("/sites/w" + Guid.NewGuid().ToString("N"));
+            site.RootWeb.Lists.Add("Dorveren Banner Configuration", "Dorveren Banner Configuration", SPListTemplateType.CustomGrid);
+            SPFarm.Local.Properties.Remove("Dorveren_Infrastructure_WebPart_Banner_Enabled");
+
+            WebPartHost.ActivatePartFeatures(WebPartHost.FindType("BannerWebPart").Assembly, site);
+
+            Assert.True(Utilities.CheckInfrastructureProperty("Dorveren_Infrastructure_WebPart_Banner_Enabled"));
+        }
     }
 }

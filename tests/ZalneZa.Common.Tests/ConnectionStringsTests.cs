@@ -139,6 +139,15 @@ namespace ZalneZa.Common.Tests
         }
 
         [Fact]
+        public void OracleDescriptorIsWrittenWithTheProtocolKeywordOracleKnows()
+        {
+            var builder = ConnectionStrings.GetOracleConnectionStringBuilder(
+                "Data Source=(DESCRIPTION=(ADDRESS_LIST=(ADDRESS=(PROTOCOL=TCPS)(HOST=orahost)(PORT=2484)))(CONNECT_DATA=(SERVICE_NAME=orcl)));User ID=scott;Password=tiger");
+
+            Assert.Contains("(PROTOCOL=TCPS)(HOST=", (string)Parse(builder.GetFull())["data source"]);
+        }
+
+        [Fact]
         public void DeepCopyIsIndependentOfTheOriginal()
         {
             var builder = ConnectionStrings.GetPostgreConnectionStringBuilder("Host=db1;User ID=one");

@@ -13,5 +13,15 @@ namespace ZalneZa.Common.Tests
             Assert.Equal("a+b", query["q"]);
             Assert.Equal("/home", query["path"]);
         }
+
+        [Fact]
+        public void AValueSetThroughTheIndexerReplacesTheOldOne()
+        {
+            var query = new QueryString("?page=1");
+
+            query["page"] = "2";
+
+            Assert.Equal("2", query["page"]);
+        }
     }
 }

@@ -122,6 +122,23 @@ namespace ZalneZa.Log.Tests
         }
 
         [Fact]
+        public void TheLoggerOfATypeHandsTheExceptionOfAnErrorOn()
+        {
+            var client = CreateClient(c => c.LogFileName = "logger");
+            try
+            {
+                Logger.GetLogger(GetType()).Error(new IOException("Disk full"), "Saving failed");
+            }
+            finally
+            {
+                client.Close();
+            }
+
+            var lines = File.ReadAllLines(Path.Combine(_folder, "logger.log"));
+            Assert.Contains(lines, line => line.EndsWith("0 -> IOException: Disk full"));
+        }
+
+        [Fact]
         public void AppendKeepsTheFileAndOtherwiseItStartsAnew()
         {
             File.WriteAllText(Path.Combine(_folder, "Log.log"), "earlier entry" + Environment.NewLine);

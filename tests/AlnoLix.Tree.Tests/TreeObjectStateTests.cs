@@ -1,0 +1,101 @@
+using System;
+using System.Data;
+using AlnoLix.ServerAPI.Database;
+using AlnoLix.Tree;
+using Xunit;
+
+namespace AlnoLix.Tree.Tests
+{
+    public class TreeObjectStateTests
+    {
+        static T WithStatus<T>(T obj, EObjectStatus status) where T : DataObjectBase
+        {
+            obj.InitStatus(status, false);
+            return obj;
+        }
+
+        [Fact]
+        public void TypeEnumSettersRefuseObjectNotCheckedOut()
+        {
+            var root = new Root();
+            var bookFolder = WithStatus(root.Factory.CreateReportingBookFolder(Guid.NewGuid(), Guid.Empty, null, false), EObjectStatus.Normal);
+            var booking = WithStatus(root.Factory.CreateApplicationBookingData(Guid.NewGuid(), null, false), EObjectStatus.Normal);
+            var replicationItem = WithStatus(root.Factory.CreateModelReplicationItem(Guid.NewGuid(), null, false), EObjectStatus.Normal);
+            var folder = WithStatus(root.Factory.CreateReportingFolder(Guid.NewGuid(), Guid.Empty, null, false), EObjectStatus.Normal);
+            var report = WithStatus(root.Factory.CreateReportingReport(Guid.NewGuid(), Guid.Empty, null, false), EObjectStatus.Normal);
+            var definition = WithStatus(root.Factory.CreateSsoPropertyDefinition(Guid.NewGuid(), null, false), EObjectStatus.Normal);
+            var list = WithStatus(root.Factory.CreateProjectList(Guid.NewGuid(), Guid.Empty, null, false), EObjectStatus.Normal);
+            var statusItem = WithStatus(root.Factory.CreateVisualFrameworkStatusBarItem(Guid.NewGuid(), null, false), EObjectStatus.Normal);
+            var cube = WithStatus(root.Factory.CreateProjectCubeAttribute(Guid.NewGuid(), null, false), EObjectStatus.Normal);
+            var dimension = WithStatus(root.Factory.CreateProjectDimensionAttribute(Guid.NewGuid(), null, false), EObjectStatus.Normal);
+            var text = WithStatus(root.Factory.CreateProjectSharedString(Guid.NewGuid(), Guid.Empty, null, false), EObjectStatus.Normal);
+            var source = WithStatus(root.Factory.CreateProjectDataSource(Guid.NewGuid(), Guid.Empty, null, false), EObjectStatus.Normal);
+            var setting = WithStatus(root.Factory.CreateProjectDataSourceSetting(Guid.NewGuid(), null, false), EObjectStatus.Normal);
+            var book = WithStatus(root.Factory.CreateReportingBook(Guid.NewGuid(), Guid.Empty, null, false), EObjectStatus.Normal);
+
+            Assert.Throws<MemberIsNotCheckedOutException>(() => cube.ProjectCacheTypeEnum = EProjectCacheType.User);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => dimension.ProjectCacheTypeEnum = EProjectCacheType.User);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => text.ProjectSharedStringTypeEnum = EProjectSharedStringType.BookName);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => source.DatabaseAuthenticationTypeEnum = EDatabaseAuthenticationType.Basic);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => setting.DatabaseAuthenticationTypeEnum = EDatabaseAuthenticationType.Basic);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => book.ReportingBookTypeEnum = EReportingBookType.Standard);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => bookFolder.ReportingBookFolderTypeEnum = EReportingBookFolderType.Standard);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => booking.BookingTypeEnum = EApplicationBookingType.Company);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => replicationItem.ReplicationItemTypeEnum = EModelReplicationItemType.DataArea);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => folder.ReportingFolderTypeEnum = EReportingFolderType.StandardFolder);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => report.ReportingReportTypeEnum = EReportingReportType.TemplateReport);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => definition.SsoPropertyDataTypeEnum = ESsoPropertyDataType.String);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => list.ProjectListTypeEnum = EProjectListType.RelationalList);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => statusItem.StatuBarItemTypeEnum = EVisualFrameworkStatusBarItemType.Text);
+            Assert.False(cube.IsChanged || dimension.IsChanged || text.IsChanged || source.IsChanged || setting.IsChanged || book.IsChanged);
+            Assert.False(bookFolder.IsChanged || booking.IsChanged || replicationItem.IsChanged || folder.IsChanged || report.IsChanged || definition.IsChanged || list.IsChanged || statusItem.IsChanged);
+        }
+
+        [Fact]
+        public void DeletingNewObjectReportsSuccess()
+        {
+            var root = new Root();
+            Projects projects = root.Factory.CreateProjects(null, false);
+            Project project = projects.Add();
+
+            Assert.True(project.Delete());
+            Assert.True(project.IsDeleted);
+            Assert.Equal(0, projects.Count);
+        }
+
+        [Fact]
+        public void RoleSettersMarkCheckedOutObjectChanged()
+        {
+            var root = new Root();
+            var byAuthorization = WithStatus(root.Factory.CreateProjectDataSourceSetting(Guid.NewGuid(), null, false), EObjectStatus.Checkedout);
+            var byRole = WithStatus(root.Factory.CreateProjectDataSourceSetting(Guid.NewGuid(), null, false), EObjectStatus.Checkedout);
+            var variableValue = WithStatus(root.Factory.CreateProjectVariableRoleValue(Guid.NewGuid(), null, false), EObjectStatus.Checkedout);
+
+            byAuthorization.AuthorizationObject = null;
+            byRole.ReportingRole = null;
+            variableValue.ProjectRole = null;
+
+            Assert.True(byAuthorization.IsChanged);
+            Assert.True(byRole.IsChanged);
+            Assert.True(variableValue.IsChanged);
+        }
+
+        [Fact]
+        public void StoredProcedureParameterWithoutDefaultValueLoads()
+        {
+            var table = new DataTable();
+            foreach (string column in new[] { "ID", "IDDataType", "IDModelStoredProcedure", "Name", "Description", "Ordinal", "Direction", "DefaultValue" })
+                table.Columns.Add(column, typeof(object));
+            Guid id = Guid.NewGuid();
+            DataRow row = table.Rows.Add(id.ToString(), Guid.NewGuid().ToString(), Guid.NewGuid().ToString(), "p_year", DBNull.Value, 1, 0, DBNull.Value);
+
+            var root = new Root();
+            var parameter = root.Factory.CreateModelStoredProcedureParameter(id, null, false);
+            parameter.RefreshMember(row);
+            new ModelStoredProcedureParameterHistory(parameter).RefreshMember(row);
+
+            Assert.Null(parameter.DefaultValue);
+            Assert.Equal("p_year", parameter.Name);
+        }
+    }
+}
