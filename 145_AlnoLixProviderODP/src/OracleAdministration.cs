@@ -619,38 +619,6 @@ namespace AlnoLix.ProviderODP
                     stmt += "\t" + "iCount integer;" + "\n";
                     stmt += "BEGIN" + "\n";
 
-                    //split the connection string in to args and args in to pair
-                    string[] csArgs = this.m_ConnectionString.Split(';');
-
-                    //iterate can conn paramers
-                    for (var x = 0; x < csArgs.Length; x++)
-                    {
-                        //csarg = User ID=sys
-                        string[] args = csArgs[x].Split('=');
-
-                        //set user id
-                        if (args[0].Equals("User ID"))
-                        {
-                            args[1] = SchemaName;
-                        }
-
-                        //set our password for new connectionstring
-                        if (args[0].Equals("Password"))
-                        {
-                            args[1] = m_Password;
-                        }
-
-                        //create connectionstring
-                        if (x == 0)
-                        {
-                            this.m_ConnectionString = args[0] + "=" + args[1];
-                        }
-                        else
-                        {
-                            this.m_ConnectionString += ";" + args[0] + "=" + args[1];
-                        }
-                    }
-
                     m_ConnectionStringBuilder = new DWCoreOracleConnectionStringBuilder(m_ConnectionStringBuilder.ToString(true));
                     m_ConnectionStringBuilder.UserID = SchemaName;
                     m_ConnectionStringBuilder.Password = m_Password;

@@ -596,31 +596,9 @@ namespace AlnoLix.ProviderODP
                 {
                     string sql = "DECLARE\n\tiCount integer;\nBEGIN\n";
 
-                    // This rebuilds the connection string with the imported schema's user and the
-                    // password from the last CreateSchema call. Each entry is split on "=", so a
-                    // value that itself contains "=" or ";" is cut short. The admin connection
-                    // string is not restored afterwards. Init takes the connection string from the
-                    // builder, so the builder is rebuilt for the schema user as well.
-                    string[] data = m_ConnectionString.Split(';');
-                    for (int i = 0; i < data.Length; i++)
-                    {
-                        string[] column = data[i].Split('=');
-                        if (column[0].Equals("User ID"))
-                        {
-                            column[1] = schemaName;
-                        }
-                        if (column[0].Equals("Password"))
-                        {
-                            column[1] = m_Password;
-                        }
-                        if (i == 0)
-                        {
-                            m_ConnectionString = column[0] + "=" + column[1];
-                        }
-                        else {
-                            m_ConnectionString += ";" + column[0] + "=" + column[1];
-                        }
-                    }
+                    // The builder is rebuilt with the imported schema's user and the password from
+                    // the last CreateSchema call; Init takes the connection string from it. The admin
+                    // connection string is not restored afterwards.
                     m_ConnectionStringBuilder = new OracleConnectionStringBuilder(m_ConnectionStringBuilder.ToString(true));
                     m_ConnectionStringBuilder.UserId = schemaName;
                     m_ConnectionStringBuilder.Password = m_Password;
