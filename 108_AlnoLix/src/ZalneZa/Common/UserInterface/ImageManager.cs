@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using System.Collections.Generic;
 
@@ -117,7 +116,7 @@ namespace ZalneZa.Common.UserInterface
 			{
 				// The icon handle is a native HICON only on Windows.
 				if (Environment.OSVersion.Platform == PlatformID.Win32NT)
-					ImageManagerNativeMethods.DestroyIcon(hIcon);
+					QuateTo.Tools.WinApi.DestroyIcon(hIcon);
 			}
 		}
 
@@ -265,11 +264,5 @@ namespace ZalneZa.Common.UserInterface
 
 		//*************************************************
 		#endregion Private members
-	}
-
-	internal static class ImageManagerNativeMethods
-	{
-		[DllImport("user32.dll", SetLastError = true)]
-		internal static extern bool DestroyIcon(IntPtr hIcon);
 	}
 }
