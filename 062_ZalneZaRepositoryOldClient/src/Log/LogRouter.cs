@@ -737,20 +737,8 @@ namespace ZalneZa.Repository.OldClient.Log
                 {
                     emptyLoopCount = 0;
 
-                    ILogSink sink;
-
                     // worker thread got iddle, flush if some item remains in the buffer
-                    // flush the out buffer only if the system and the listener
-                    // detect and have the TextPoolSink being used
-                    if (textSinkUsed)
-                    {
-                        textSinkUsed = false;
-                        sink = GetSink(LogType.TextFilePool);
-                        if (sink is TextPoolSink)
-                        {
-                            textSinkUsed = !((TextPoolSink)sink).Flush();
-                        }
-                    }
+                    FlushTextPool();
 
                 }
 
