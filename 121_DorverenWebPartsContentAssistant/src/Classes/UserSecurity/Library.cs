@@ -78,10 +78,10 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.UserSecurity
                 return this.polId;
             }
 
-            // The setter ignores the value passed in and always stores an empty string.
+            // The setter stores the value passed in.
             set
             {
-                this.polId = string.Empty;
+                this.polId = value;
             }
         }
     }
