@@ -906,7 +906,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.UserSecurity
             {
                 try
                 {
-                    un = SPContext.Current.Site.OpenWeb().SiteUsers[login];
+                    un = SPContext.Current.Web.SiteUsers[login];
                     if (lst.DoesUserHavePermissions(un, mask[key]))
                     {
                         retLst.Add(login);
@@ -1515,7 +1515,11 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.UserSecurity
                                     try
                                     {
                                         var displayName = (string)entity.EntityData["DisplayName"];
-                                        web.AllUsers.Add(entity.Key, string.Empty, displayName, string.Empty);
+                                        using (var elevSite = new SPSite(web.Site.ID))
+                                        using (var elevWeb = elevSite.OpenWeb(web.ID))
+                                        {
+                                            elevWeb.AllUsers.Add(entity.Key, string.Empty, displayName, string.Empty);
+                                        }
                                         user = web.AllUsers[entity.Key];
                                     }
                                     catch (Exception ex)
