@@ -220,8 +220,8 @@ namespace Dorveren.WebParts.ContentAssistant
             bootstrapInfo.Add("WebParts_ContentAssistant_Versioning_Download", FormatResourceText("$Resources:Dorveren.ContentAssistant,WebParts_ContentAssistant_Versioning_Download", "Dorveren.ContentAssistant", "Download"));
             bootstrapInfo.Add("WebParts_ContentAssistant_Versioning_Current", FormatResourceText("$Resources:Dorveren.ContentAssistant,WebParts_ContentAssistant_Versioning_Current", "Dorveren.ContentAssistant", "Current"));
             bootstrapInfo.Add("WebParts_ContentAssistant_Versioning_Cancel", FormatResourceText("$Resources:Dorveren.ContentAssistant,WebParts_ContentAssistant_Versioning_Cancel", "Dorveren.ContentAssistant", "Cancel"));
-            // The count is sent before the default lookup below, so a zero here is what the
-            // browser sees even when a default is found afterwards.
+            // The count is added here and updated after the default lookup below, so the browser
+            // sees the default when one is found.
             bootstrapInfo.Add("NumberOfSearchResults", webPart.NumberOfSearchResultsReturned.ToString());
             bootstrapInfo.Add("ContentManagementProfile", webPart.ContentManagementProfile);
             bootstrapInfo.Add("ContentTabFileDetails", FormatResourceText("$Resources:Dorveren.ContentAssistant,WebParts_ContentAssistant_ContentTab_FileDetails", "Dorveren.ContentAssistant", "File Details"));
@@ -287,6 +287,7 @@ namespace Dorveren.WebParts.ContentAssistant
                 catch
                 {
                 }
+                bootstrapInfo["NumberOfSearchResults"] = webPart.NumberOfSearchResultsReturned.ToString();
             }
 
             // The browser script is told not to render when there is still no result count or no
