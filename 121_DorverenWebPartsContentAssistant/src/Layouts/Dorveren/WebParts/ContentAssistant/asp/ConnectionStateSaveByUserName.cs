@@ -37,6 +37,7 @@ namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAs
                         properties.Add(key, value);
                     }
                 }
+                webApplication.Update();
             }
             catch (Exception ex)
             {
