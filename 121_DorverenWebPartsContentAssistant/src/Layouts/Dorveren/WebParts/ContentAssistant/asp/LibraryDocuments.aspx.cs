@@ -30,9 +30,9 @@ namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAs
         /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
         protected void Page_Load(object sender, EventArgs e)
         {
-            // Filling the list only outside callbacks keeps a callback from appending a second
+            // Filling the list only on the first request keeps a postback from appending a second
             // copy of the libraries.
-            if (!IsCallback)
+            if (!IsPostBack)
             {
                 litLibraries.Text = "Content Assistant Libraries";
                 litDocuments.Text = "Library Documents";
@@ -94,8 +94,8 @@ namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAs
             string id = ddlLibraries.SelectedItem.Value;
             Dictionary<string, int> lstDocs = SPOperations.GetLibraryDocuments(id);
 
-            // Documents are appended without clearing, so every library change adds to entries
-            // already in the list.
+            // The list is cleared first, so it holds only the selected library's documents.
+            ddlDocs.Items.Clear();
             foreach (string key in lstDocs.Keys)
             {
                 // The item id is kept as text in the option value and parsed back to an int when
