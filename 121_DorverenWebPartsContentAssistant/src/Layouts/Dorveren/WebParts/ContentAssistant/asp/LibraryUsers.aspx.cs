@@ -80,12 +80,11 @@ namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAs
 
                             DisplayGrid(libraryTable);
                         }
-                    }
 
-                    // The counter rises for every library, listed or not, so once a library
-                    // without a policy id is skipped, SelectedIndex no longer matches the dropdown
-                    // position.
-                    count++;
+                        // The counter rises only for listed libraries, so SelectedIndex matches
+                        // the dropdown position.
+                        count++;
+                    }
                 }
             }
         }
@@ -129,11 +128,11 @@ namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAs
                     }
 
                     // The last row gets a non-breaking-space marker that DocLibs_RowDataBound uses
-                    // to draw the closing line; with a single permission it replaces the library
+                    // to draw the closing line; with a single permission it follows the library
                     // name.
                     if (x == permissions.Count - 1)
                     {
-                        row["DocumentLibrary"] = "&nbsp;&nbsp;";
+                        row["DocumentLibrary"] = (x == 0 ? lib.LibName : string.Empty) + "&nbsp;&nbsp;";
                     }
 
                     row["Permissions"] = item;
@@ -178,7 +177,7 @@ namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAs
                     var rowView = (System.Data.DataRowView)e.Row.DataItem;
                     // Index 1 is DocumentLibrary; the marker set by PopulateLibGrid flags a
                     // library's last row.
-                    if (rowView.Row.ItemArray.ElementAt(1).ToString() == "&nbsp;&nbsp;")
+                    if (rowView.Row.ItemArray.ElementAt(1).ToString().EndsWith("&nbsp;&nbsp;"))
                     {
                         e.Row.CssClass = "bottomGridLine";
                     }
