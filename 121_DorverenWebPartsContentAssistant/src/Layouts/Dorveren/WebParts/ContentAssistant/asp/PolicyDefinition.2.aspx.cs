@@ -78,11 +78,12 @@ namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAs
 
         /// <summary>
         /// Rebinding in PreRender runs after ItemCommand, so any sort change made by a command is
-        /// applied to this render. base.OnPreRender is not called.
+        /// applied to this render. base.OnPreRender is called after rebinding.
         /// </summary>
         protected override void OnPreRender(EventArgs e)
         {
             RefreshData();
+            base.OnPreRender(e);
         }
 
         /// <summary>
@@ -112,7 +113,7 @@ namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAs
             if (e.Item.ItemType == ListItemType.Item || e.Item.ItemType == ListItemType.AlternatingItem)
             {
                 Policy item = e.Item.DataItem as Policy;
-                ((Literal)e.Item.FindControl("spDesc")).Text = item.PolDesc;
+                ((Literal)e.Item.FindControl("spDesc")).Text = SPHttpUtility.HtmlEncode(item.PolDesc);
                 LinkButton lnkPolID = (LinkButton)e.Item.FindControl("policyID");
                 lnkPolID.Text = item.PolName;
                 LinkButton lnkEdit = (LinkButton)e.Item.FindControl("lnkButtonEdit");
@@ -139,7 +140,7 @@ namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAs
                     }
                     else
                     {
-                        lnkDelete.OnClientClick = string.Format("return confirm('{0}')", confirmDelete);
+                        lnkDelete.OnClientClick = string.Format("return confirm('{0}')", SPHttpUtility.EcmaScriptStringLiteralEncode(confirmDelete));
                         imageDelete.Src = ContentConstants.DelEnabledIcon;
                     }
 
