@@ -188,7 +188,7 @@ namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAs
             #region VARS
 
             object formatArg = new object();
-            string confirmMessage = ContentUtilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_ConfirmDelete", "Dorveren.ContentAssistant", "Confirm delete", new object[] { formatArg });
+            string confirmMessage = ContentUtilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_ConfirmDelete", "Dorveren.ContentAssistant", "Confirm delete", new object[] { formatArg }).Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
 
             // Dictionary
             Dictionary<string, PeopleEditor> dictPeople = new Dictionary<string, PeopleEditor>
