@@ -119,9 +119,9 @@ namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAs
 
                     editButton.Attributes.Add("onClick", "EditProfile('edit','" + p.ID.ToString() + "');return false;");
                     delImg.Src = Classes.Core.ContentConstants.EditIcon;
-                    // The confirm text is placed inside a single-quoted script string without
+                    // The confirm text is placed inside a single-quoted script string with
                     // encoding.
-                    delButton.OnClientClick = string.Format("return confirm('{0}')", Classes.Core.ContentUtilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_Sure_Delete_Profile", "Dorveren.ContentAssistant", "Are you sure you want to delete this profile?", new object()));
+                    delButton.OnClientClick = string.Format("return confirm('{0}')", SPHttpUtility.EcmaScriptStringLiteralEncode(Classes.Core.ContentUtilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_Sure_Delete_Profile", "Dorveren.ContentAssistant", "Are you sure you want to delete this profile?", new object())));
                     delButton.CommandArgument = p.ID.ToString();
 
                     // While IsProfileBound() returns true, delete stays disabled for every
