@@ -74,8 +74,8 @@ namespace Dorveren.WebParts.ContentAssistant.ListEvents
         {
             try
             {
-                // Both the site and the web are disposed when these blocks end.
-                using (SPSite spSite = properties.List.ParentWeb.Site)
+                // The site belongs to the event context; only the web opened here is disposed.
+                SPSite spSite = properties.List.ParentWeb.Site;
                 {
                     using (SPWeb spWeb = spSite.OpenWeb(ContentConstants.ContentAssistantSiteURL))
                     {
