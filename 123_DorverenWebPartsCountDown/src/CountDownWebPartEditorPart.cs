@@ -332,7 +332,7 @@ namespace Dorveren.WebParts.CountDown
                     {
                         // An unparsable or empty date text leaves the calendar on its previous
                         // selection; the FormatException is swallowed on purpose.
-                        DateTime dt = Convert.ToDateTime(eventDate);
+                        DateTime dt = Convert.ToDateTime(eventDate, datetimeFormat);
                         countdownDate1.SelectedDate = countdownDate1.VisibleDate = dt;
                     }
                     catch (FormatException)
@@ -349,7 +349,7 @@ namespace Dorveren.WebParts.CountDown
                 {
                     try
                     {
-                        DateTime dt = Convert.ToDateTime(txtDate2.Text);
+                        DateTime dt = Convert.ToDateTime(txtDate2.Text, datetimeFormat);
                         countdownDate2.SelectedDate = countdownDate2.VisibleDate = dt;
                     }
                     catch (FormatException)
@@ -366,7 +366,7 @@ namespace Dorveren.WebParts.CountDown
                 {
                     try
                     {
-                        DateTime dt = Convert.ToDateTime(txtDate3.Text);
+                        DateTime dt = Convert.ToDateTime(txtDate3.Text, datetimeFormat);
                         countdownDate3.SelectedDate = countdownDate3.VisibleDate = dt;
                     }
                     catch (FormatException)
@@ -570,9 +570,9 @@ namespace Dorveren.WebParts.CountDown
                     dt = dt.AddMinutes(int.Parse(eventMinute.SelectedItem.Value));
                     // Round-trips through text with the site format, which drops sub-second
                     // precision before comparing.
-                    dt = Convert.ToDateTime(dt.ToString(),datetimeFormat);
+                    dt = Convert.ToDateTime(dt.ToString(datetimeFormat),datetimeFormat);
                     
-                    DateTime Today = Convert.ToDateTime(DateTime.UtcNow.ToString(),datetimeFormat);
+                    DateTime Today = Convert.ToDateTime(DateTime.UtcNow.ToString(datetimeFormat),datetimeFormat);
                     // The entered time is treated as server local time and converted to UTC to
                     // compare with the current UTC time.
                     dt = TimeZoneInfo.ConvertTimeToUtc(dt);
