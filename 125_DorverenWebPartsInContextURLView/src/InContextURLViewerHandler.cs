@@ -38,6 +38,7 @@ namespace Dorveren.WebParts.InContextURLViewer
                         weblobjDictionary.Add(UserControlID.ToString(), UserControlStatus);
                     }
                 }
+                webApp.Update();
             }
             catch (Exception ex)
             {
