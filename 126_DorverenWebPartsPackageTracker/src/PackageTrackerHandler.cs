@@ -386,9 +386,10 @@ namespace Dorveren.WebParts.PackageTracker
                     {
                         case "ActivityLocation":
                             {
-                                // The Activity is created only here, so ActivityLocation must come
-                                // before Status in the element.
-                                activity = new Activity();
+                                // The Activity is created by whichever of ActivityLocation and
+                                // Status comes first in the element.
+                                if (activity == null)
+                                    activity = new Activity();
                                 ActivityLocation activityLocation = new ActivityLocation();
                                 XPathNodeIterator childNodes1 = childNodes.Current.SelectChildren(XPathNodeType.Element);
                                 while (childNodes1.MoveNext())
@@ -450,9 +451,10 @@ namespace Dorveren.WebParts.PackageTracker
                         case "Status":
                             {
                                 activityStatus = new ActivityStatus();
-                                // Throws NullReferenceException if Status comes before
-                                // ActivityLocation or there is none, which makes the whole request
-                                // fail.
+                                // The Activity is created here when no ActivityLocation came
+                                // before Status.
+                                if (activity == null)
+                                    activity = new Activity();
                                 activity.PackageActivityStatus = activityStatus;
                                 XPathNodeIterator statusNodes = childNodes.Current.SelectChildren(XPathNodeType.Element);
                                 while (statusNodes.MoveNext())
@@ -526,8 +528,8 @@ namespace Dorveren.WebParts.PackageTracker
                             }
                     }
                 }
-                // A null is appended when the element had no ActivityLocation, so consumers must
-                // allow null entries.
+                // A null is appended when the element had neither ActivityLocation nor Status, so
+                // consumers must allow null entries.
                 packageTrackerResponse.PackageActivity.Add(activity);
             }
             //Return the data
