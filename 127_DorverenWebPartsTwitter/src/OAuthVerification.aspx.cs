@@ -14,7 +14,7 @@ namespace Dorveren.WebParts.Twitter
         protected void Page_Load(object sender, EventArgs e)
         {
             string consumerKey = Request.QueryString["TwitterConsumerKey"];
-            string consumerSecret = Request.QueryString["TwitterConsumerSecret"];
+            string consumerSecret = Constants.TwitterConsumerSecret;
             try
             {
                 TwitterOAuth oauth = new TwitterOAuth(consumerKey.Trim(), consumerSecret.Trim());

@@ -27,10 +27,10 @@ namespace Dorveren.WebParts.Twitter
         protected void Page_Load(object sender, EventArgs e)
         {
             string consumerKey = Request.QueryString["TwitterConsumerKey"];
-            string consumerSecret = Request.QueryString["TwitterConsumerSecret"];
+            string consumerSecret = Constants.TwitterConsumerSecret;
             string webPartId = Request.QueryString["webPartId"] == null ? "" : Request.QueryString["webPartId"];
             string callBackUrl = SPContext.Current.Web.Url + "/_layouts/Dorveren.WebParts/TwitterTracker/ASP/OAuthVerification.aspx?webPartId=" + webPartId;
-            callBackUrl = callBackUrl + "&TwitterConsumerKey=" + consumerKey + "&TwitterConsumerSecret=" + consumerSecret;
+            callBackUrl = callBackUrl + "&TwitterConsumerKey=" + consumerKey;
             TwitterOAuth oAuth = new TwitterOAuth(consumerKey.Trim(), consumerSecret.Trim());
             oAuth.CallBackUrl = callBackUrl;
             OAuthToken token = oAuth.GetAuthenticationToken();
@@ -42,6 +42,7 @@ namespace Dorveren.WebParts.Twitter
         public static string PostTweet(bool reTweet, string uniqueID, String tweetMessage, string twitterConsumerKey, string twitterConsumerSecret)
         {
             tweetMessage = tweetMessage.Trim();
+            twitterConsumerSecret = Constants.TwitterConsumerSecret;
             string sAccessToken = GetTwitterCookieValue("Dorveren_WebParts_Twitter_AccessToken");
             string sAccessTokenSecret = GetTwitterCookieValue("Dorveren_WebParts_Twitter_AccessTokenSecret");
             bool isValid = true;

@@ -86,7 +86,7 @@ namespace Dorveren.WebParts.Twitter
             viewModal.Add("WebParts_Twitter_MyTrackingToolTip", Utilities.GetLocalizedString("$Resources:WebParts_Twitter_MyTrackingToolTip", "Dorveren.Twitter", new object[] { "My Tracking" }));
             viewModal.Add("WebParts_Twitter_ContextualToolTip", Utilities.GetLocalizedString("$Resources:WebParts_Twitter_ContextualToolTip", "Dorveren.Twitter", new object[] { "In Contexts" }));
             viewModal.Add("TwitterConsumerKey", Constants.TwitterConsumerKey);
-            viewModal.Add("TwitterConsumerSecret", Constants.TwitterConsumerSecret);
+            viewModal.Add("TwitterConsumerSecret", string.Empty);
             viewModal.Add("followingField", Constants.FollowingSiteColumn);
             viewModal.Add("CustomListName", Constants.CustomListName);
             viewModal.Add("holderid", holderid.ToString());
