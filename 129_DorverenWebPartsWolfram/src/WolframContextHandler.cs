@@ -40,6 +40,7 @@ namespace Dorveren.WebParts.Wolfram
                         userwebPartStatus.Add(webPartId, webPartStatus);
                     }
                 }
+                webApp.Update();
             }
             catch (System.Exception ex)
             {
