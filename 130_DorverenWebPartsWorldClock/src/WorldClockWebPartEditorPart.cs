@@ -198,10 +198,9 @@ namespace Dorveren.WebParts.WorldClock
             "<Where><Eq><FieldRef Name='UserId'/><Value Type='Text'>" + iUserID.ToString() + "</Value></Eq></Where>";
             SPListItemCollection items = oList.GetItems(qry);
 
-            foreach (SPListItem item in items)
+            for (int i = items.Count - 1; i >= 0; i--)
             {
-                item.Delete();
-                item.Update();
+                items[i].Delete();
             }
         }
 
