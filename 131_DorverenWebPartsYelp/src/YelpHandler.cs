@@ -49,6 +49,8 @@ namespace Dorveren.WebParts.Yelp
                         userProperty.Add(webPartId, status);
                     }
                 }
+
+                webaapp.Update();
             }
             catch (Exception ex)
             {
