@@ -204,7 +204,7 @@ namespace Dorveren.WebParts.Yelp
                         this.control.SearchResults = defaultSearchResults;
                     }
 
-                    if (defaultSearchResults == 0)
+                    if (this.SearchResults == 0 && defaultSearchResults == 0)
                     {
                         this.Controls.Clear();
                         this.Controls.Add(Utilities.GetErrorControl(new Exception(), "WebParts_User_Setting_Not_Configured", Constants.ResourceName, "This WebPart is not configured properly. Please configure the number of search results by editing the settings of this Web part."));
