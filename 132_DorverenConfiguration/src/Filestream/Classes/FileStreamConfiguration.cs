@@ -322,12 +322,12 @@ namespace Dorveren.Configuration.Filestream.Classes
 
             //Create a new RBS Node
             nameNode = xDoc.CreateAttribute("connectionString");
-            // &quot; is put in as literal text, and the XML writer escapes the ampersand again
-            // when it writes the attribute.
+            // Plain quote characters are put in, and the XML writer escapes them when it writes
+            // the attribute.
             nameNode.Value = "Data Source=" + fsDatabaseInstanceName
                             + ";Initial Catalog=" + fsDatabaseContentDBName
-                            + ";Integrated Security=True;Application Name=&quot;Remote Blob Storage Maintainer for "
-                            + fsDatabaseContentDBName + "&quot;";
+                            + ";Integrated Security=True;Application Name=\"Remote Blob Storage Maintainer for "
+                            + fsDatabaseContentDBName + "\"";
             newNode.Attributes.Append(nameNode);
 
             nameNode = xDoc.CreateAttribute("providerName");
