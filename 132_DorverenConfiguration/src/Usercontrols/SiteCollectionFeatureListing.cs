@@ -203,6 +203,8 @@ namespace Dorveren.Configuration.Usercontrols
                         while (dr.Read())
                         {
                             Path = dr[0].ToString();
+                            this.BlobStorePath = Path;
+                            this.IsFileStreamEnabled = !string.IsNullOrEmpty(Path);
                             break;
                         }
                     }
@@ -582,7 +584,7 @@ namespace Dorveren.Configuration.Usercontrols
                 // Each recorded site collection is kept only if its name equals the Url of some
                 // site collection in some web application on the farm. The match is an exact
                 // string comparison, so a trailing slash or a different case counts as missing.
-                foreach (SiteCollectionTypeSiteCollection tempSiteCollection in applicationTypes.SiteCollections)
+                foreach (SiteCollectionTypeSiteCollection tempSiteCollection in applicationTypes.SiteCollections.ToList())
                 {
                     siteCollection = tempSiteCollection;
                     bool siteCollectionExists=false;
@@ -608,9 +610,8 @@ namespace Dorveren.Configuration.Usercontrols
                     if (!siteCollectionExists)
                     {
 
-                        // A missing entry is set to null rather than removed, so the list keeps
-                        // its length and indexes. Later passes must expect null entries, which the
-                        // null check below skips.
+                        // A missing entry is removed from the list. The outer loop walks a copy,
+                        // so the removal does not disturb it.
                         foreach (SiteCollectionTypeSiteCollection deleteTempSitecollection in applicationTypes.SiteCollections)
                         {
                             if (deleteTempSitecollection != null)
@@ -618,7 +619,7 @@ namespace Dorveren.Configuration.Usercontrols
                                 if (deleteTempSitecollection.SiteCollectionName == attachedSiteCollectionUrl.ToString())
                                 {
                                     int index = applicationTypes.SiteCollections.IndexOf(deleteTempSitecollection);
-                                    applicationTypes.SiteCollections[index] = null;
+                                    applicationTypes.SiteCollections.RemoveAt(index);
                                     break;
                                 }
                             }
