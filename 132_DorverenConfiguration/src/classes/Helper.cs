@@ -83,11 +83,11 @@ namespace Dorveren.Configuration.classes
                 foreach (SPListItem indListItem in listItemcollection)
                 {
                     string logicalIdValue = indListItem["Logical_x0020_ID"].ToString();
-                    // A single item with no site lookup ends the whole search with null, even if a
-                    // later item would have matched.
+                    // An item with no site lookup is skipped and the search goes on with the next
+                    // item.
                     if (indListItem["DorverenSiteLookup"] == null)
                     {
-                        return null;
+                        continue;
                     }
                     string dorverenSiteValue = indListItem["DorverenSiteLookup"].ToString();
                     SPWeb indSpWeb = null;
@@ -103,10 +103,12 @@ namespace Dorveren.Configuration.classes
                             indSpWeb = web;
                             break;
                         }
+                        web.Dispose();
                     }
                     if (indSpWeb != null)
                     {
                         string url = indSpWeb.Url;
+                        indSpWeb.Dispose();
                         if (logicalIdValue.ToUpper().Contains(logicalId.ToUpper() + ".") && url.ToUpper().Contains(siteUrl.ToUpper()))
                         {
                             indDeploymentDetail = new DeploymentDetails();
@@ -231,11 +233,11 @@ namespace Dorveren.Configuration.classes
                 {
                     foreach (SPWeb web in webCollection)
                     {
-                        // The last segment keeps any trailing slash, as in "sales/" for
-                        // ".../sales/", which will not equal a web name. Spaces in web names are
+                        // Any trailing slash is trimmed from the last segment, as in "sales/" for
+                        // ".../sales/", so it can equal a web name. Spaces in web names are
                         // encoded as %20 to match the escaped form Uri gives.
                         string[] siteSegments = new Uri(indDeploymnetdtails.SiteUrl).Segments;
-                        string siteName = siteSegments[siteSegments.Length - 1];
+                        string siteName = siteSegments[siteSegments.Length - 1].TrimEnd('/');
                         string webName = web.Name.Replace(" ", "%20");
                         if (webName.ToUpper().Equals(siteName.ToUpper()))
                         {
@@ -251,7 +253,7 @@ namespace Dorveren.Configuration.classes
                     foreach (SPListItem indListItem in listItemcollection)
                     {
                         string logicalIdValue = indListItem["Logical_x0020_ID"].ToString();
-                        string dorverenSiteValue = indListItem["DorverenSiteLookup"].ToString();
+                        string dorverenSiteValue = Convert.ToString(indListItem["DorverenSiteLookup"]);
                         // An existing item is reused when either its logical id matches, ignoring
                         // case, or its site lookup already points at the resolved web. One web
                         // therefore holds at most one entry, and that entry is overwritten with
