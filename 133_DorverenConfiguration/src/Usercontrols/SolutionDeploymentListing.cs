@@ -490,6 +490,7 @@ namespace Dorveren.Configuration.Usercontrols
                                         if (solutionTypeSolution.WebApplications == null)
                                         {
                                             solutionTypeSolution.WebApplications = new List<SolutionTypeSolutionWebApplication>();
+                                            item1.WebApplications = solutionTypeSolution.WebApplications;
 
                                         }
 
@@ -546,6 +547,8 @@ namespace Dorveren.Configuration.Usercontrols
             {
                 Logger.WriteLogFile("DeploySolution", ex.Message, ex.StackTrace);
                 MessageBox.Show(ex.Message + "\n" + ex.StackTrace, "Dorveren Workspace Configuration Wizard", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                pnlDeployMsg.Visible = false;
+                return false;
             }
 
             return true;
