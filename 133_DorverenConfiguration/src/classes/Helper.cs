@@ -65,7 +65,7 @@ namespace Dorveren.Configuration.classes
         {
             DeploymentDetails details = null;
             SPSite spSite = new SPSite(siteCollectionName);
-            SPWebCollection webs = new SPSite(siteCollectionName).AllWebs;
+            SPWebCollection webs = spSite.AllWebs;
             SPList list = spSite.RootWeb.Lists[Constants.ApplicationDeploymentListName];
             SPListItemCollection items = list.GetItems();
             if (items != null && items.Count >= 0)
@@ -76,10 +76,10 @@ namespace Dorveren.Configuration.classes
                     // Use_x0020_HTTPS are read with ToString, so a matching item with any of these
                     // empty throws. Context and TenantId fall back to an empty string.
                     string csLogicalId = indItem["Logical_x0020_ID"].ToString();
-                    // The first item with no site lookup ends the search with null, even if a
-                    // later item would have matched.
+                    // An item with no site lookup is skipped, and the search goes on with the
+                    // next item.
                     if (indItem["DorverenSiteLookup"] == null)
-                        return null;
+                        continue;
 
                     string sSplitValue = indItem["DorverenSiteLookup"].ToString();
 
@@ -93,11 +93,13 @@ namespace Dorveren.Configuration.classes
                             spWeb = indWeb;
                             break;
                         }
+                        indWeb.Dispose();
                     }
 
                     if (spWeb != null)
                     {
                         string csSiteUrl = spWeb.Url;
+                        spWeb.Dispose();
                         // check for the logical Id. and url using the contains as unpredictable results are seem to occur otherwise
                         if (csLogicalId.ToUpper().Contains(logicalId.ToUpper() + ".") && csSiteUrl.ToUpper().Contains(siteUrl.ToUpper()))
                         {
@@ -119,6 +121,7 @@ namespace Dorveren.Configuration.classes
                     }
                 }
             }
+            spSite.Dispose();
             return details;
         }
         /// <summary>
@@ -197,7 +200,7 @@ namespace Dorveren.Configuration.classes
             List<string> nonDeployableSites = new List<string>();
 
             SPSite spSite = new SPSite(siteCollectionName);
-            SPWebCollection webs = new SPSite(siteCollectionName).AllWebs;
+            SPWebCollection webs = spSite.AllWebs;
             SPList list = spSite.RootWeb.Lists[Constants.ApplicationDeploymentListName];
             SPListItemCollection items = list.GetItems();
             foreach (var item in Dorveren10DeploymentList)
@@ -207,15 +210,17 @@ namespace Dorveren.Configuration.classes
                 foreach (SPWeb indWeb in webs)
                 {
                     string[] strUrlList = new Uri(item.SiteUrl).Segments;
-                    string filteredUrl = strUrlList[strUrlList.Length - 1];
+                    string filteredUrl = strUrlList[strUrlList.Length - 1].TrimEnd('/');
                     //the last segment of the site url has to match the name of a web site
                     string alternateValue = indWeb.Name.Replace(" ", "%20");
 
                     if (alternateValue.ToUpper().Equals(filteredUrl.ToUpper()))
                     {
                         siteToSave = indWeb.ID.ToString();
+                        indWeb.Dispose();
                         break;
                     }
+                    indWeb.Dispose();
                 }
                 SPItem spListItem = null;
                 bool isExistingItem = false;
@@ -224,11 +229,9 @@ namespace Dorveren.Configuration.classes
                     foreach (SPListItem indItem in items)
                     {
                         // A list entry is reused when either its logical id matches
-                        // case-insensitively or its site lookup matches the braced web id. So
-                        // saving one application can overwrite the entry of another application
-                        // that already points at the same web. This reads DorverenSiteLookup with
-                        // ToString, so an item with no site lookup throws here.
-                        if (indItem["Logical_x0020_ID"].ToString().ToUpper().Equals(item.LogicalId.ToUpper()) || indItem["DorverenSiteLookup"].ToString().ToUpper().Equals("{" + siteToSave.ToString().ToUpper() + "}"))
+                        // case-insensitively or its site lookup matches the braced web id, so one
+                        // web keeps one entry. An item with no site lookup matches by logical id only.
+                        if (indItem["Logical_x0020_ID"].ToString().ToUpper().Equals(item.LogicalId.ToUpper()) || Convert.ToString(indItem["DorverenSiteLookup"]).ToUpper().Equals("{" + siteToSave.ToString().ToUpper() + "}"))
                         {
                             spListItem = indItem;
                             isExistingItem = true;
@@ -276,6 +279,7 @@ namespace Dorveren.Configuration.classes
                 }
             }
 
+            spSite.Dispose();
             return nonDeployableSites;
         }
         public static DeploymentDetails CheckIfDeploymentEntryExists(Guid featureId)
