@@ -74,7 +74,7 @@ namespace CalnoVik
                     using (ServerManager iis = ServerManager.OpenRemote("localhost"))
                     {
                         LogComment(sr, "Info: The Site selected is " + siteName.ToLower());
-                        var site = iis.Sites.FirstOrDefault(p => p.Name.ToLower() == siteName.ToLower());
+                        var site = iis.Sites.FirstOrDefault(p => p.Name.ToLower() == CleanupNulls(siteName).ToLower());
                        
                         if (site != null)
                         {
@@ -155,7 +155,7 @@ namespace CalnoVik
                                                ",Path" + physicalPath.Trim());
                         
                         
-                        site = serverManager.Sites.Add(siteName.Trim(), protocol.Trim(), bindingInfo.Trim(), physicalPath.Trim());
+                        site = serverManager.Sites.Add(webSite.Trim(), protocol.Trim(), bindingInfo.Trim(), physicalPath.Trim());
                         LogComment(sr, "Info:Site Created successfully...");
 
                         //-- Authethentication
@@ -234,7 +234,7 @@ namespace CalnoVik
                 {
                     using (ServerManager serverManager = ServerManager.OpenRemote("localhost"))
                     {
-                        var site = serverManager.Sites.FirstOrDefault(p => p.Name.ToLower() == siteName.ToLower());
+                        var site = serverManager.Sites.FirstOrDefault(p => p.Name.ToLower() == CleanupNulls(siteName).ToLower());
 
                         // Deletion Code 
                         if (site != null)
@@ -284,7 +284,7 @@ namespace CalnoVik
                 {
                     using (ServerManager serverManager = ServerManager.OpenRemote("localhost"))
                     {
-                        var site = serverManager.Sites.FirstOrDefault(p => p.Name.ToLower() == siteName.ToLower());
+                        var site = serverManager.Sites.FirstOrDefault(p => p.Name.ToLower() == CleanupNulls(siteName).ToLower());
                         if (site == null)
                         {
                             return 0;
@@ -319,7 +319,7 @@ namespace CalnoVik
                 {
                     using (ServerManager serverManager = ServerManager.OpenRemote("localhost"))
                     {
-                        var site = serverManager.Sites.FirstOrDefault(p => p.Name.ToLower() == siteName.ToLower());
+                        var site = serverManager.Sites.FirstOrDefault(p => p.Name.ToLower() == CleanupNulls(siteName).ToLower());
                         if (site != null)
                         {
                             return EnumBindings(site.Bindings[0].BindingInformation);
@@ -352,7 +352,7 @@ namespace CalnoVik
                 {
                     using (ServerManager serverManager = ServerManager.OpenRemote("localhost"))
                     {
-                        var site = serverManager.Sites.FirstOrDefault(p => p.Name.ToLower() == siteName.ToLower());
+                        var site = serverManager.Sites.FirstOrDefault(p => p.Name.ToLower() == CleanupNulls(siteName).ToLower());
                         if (site != null)
                         {
                             Binding b = site.Bindings[0];
@@ -410,7 +410,7 @@ namespace CalnoVik
 
                     if (site != null)
                     {
-                        site.Applications[0].ApplicationPoolName = name;
+                        site.Applications[0].ApplicationPoolName = poolName;
                         LogComment(sr, poolName + " - Applicaiton Pool Assigned Successfully"); 
                     }
                     
