@@ -11,6 +11,7 @@ namespace QuateTo.SplashScreen
     public partial class AboutForm : Form
     {
         private Action actionRegisterButton;
+        private bool registerButtonShown = true;
 
         #region " IDisposable Support "
 
@@ -77,6 +78,7 @@ namespace QuateTo.SplashScreen
             set
             {
                 buttonRegister.Visible = value;
+                registerButtonShown = value;
                 // Copy sits 6 pixels right of Register when Register shows, or takes its place at
                 // the text box's left edge. UpdateControls repeats this rule, so keep both in
                 // step.
@@ -121,7 +123,7 @@ namespace QuateTo.SplashScreen
         private void UpdateControls()
         {
             buttonRegister.Left = productInfo.Left;
-            buttonCopy.Left = buttonRegister.Visible ? buttonRegister.Right + 6 : productInfo.Left;
+            buttonCopy.Left = registerButtonShown ? buttonRegister.Right + 6 : productInfo.Left;
             buttonClose.Left = productInfo.Right - buttonClose.Width;
         }
 
