@@ -148,7 +148,7 @@ namespace QuateTo.Tools.Authentication
 								data.SsoProviderType = ReadGuid(reader);
 							}
 
-							if (version == DATA_VERSION_4)
+							if (version == DATA_VERSION_3 || version == DATA_VERSION_4)
 							{
 								data.SecureIdentifier = string.Empty;
 							}
@@ -329,7 +329,7 @@ namespace QuateTo.Tools.Authentication
 		{
 			try
 			{
-				using (RegistryKey key = GetMachineRegisterKey())
+				using (RegistryKey key = Registry.LocalMachine.OpenSubKey(GetRootPath(LOCALMACHINE_APPLICATION)))
 				{
 					if (key != null)
 					{
