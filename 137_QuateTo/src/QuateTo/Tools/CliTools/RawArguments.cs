@@ -54,7 +54,7 @@ namespace QuateTo.Tools.CliTools
             if (argument == null)
                 return false;
 
-            if (!_rawArgs.ContainsKey(rawArg.Name))
+            if (!_rawArgs.ContainsKey(rawArg.Name) && !_rawArgsId.ContainsKey(argument.Id))
             {
                 _rawArgs.Add(rawArg.Name, rawArg);
                 _rawArgsId.Add(argument.Id, rawArg.Name);
