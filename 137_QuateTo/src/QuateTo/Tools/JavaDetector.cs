@@ -105,7 +105,7 @@ namespace QuateTo.Tools
         {
           versionToReturn = desc;
         }
-        if (ver.MajorVersion == requiredMajor)
+        if (ver.MajorVersion == requiredMajor && requiredMajor != JavaVersion.JavaMajorVersion.Unknown)
         {
           if (lastVersion == null)
           {
