@@ -68,9 +68,9 @@ namespace QuateTo.Tools
 
         public static NodeItem<CultureInfo> GetNode(CultureInfo info)
         {
-            // CultureInfo does not overload ==, so this compares references. It matches the cached
-            // instances from GetCultureInfo, not an equal instance created some other way.
-            return _nodes.FirstOrDefault(n => n.Value == info);
+            // CultureInfo.Equals compares the culture, not the reference, so an equal instance
+            // created some other way also matches the cached instances from GetCultureInfo.
+            return _nodes.FirstOrDefault(n => n.Value.Equals(info));
         }
     }
 }
