@@ -530,9 +530,11 @@ namespace QuateTo.Tools.Xml
 
         private string GetAttributeValue(string name)
         {
-            // Only attributes of the current node are searched. The current node must be an
-            // element, because other node kinds have no attribute collection.
-            XmlAttribute attrib = stack.Peek().Attributes[name];
+            // Only attributes of the current node are searched. Other node kinds than elements
+            // have no attribute collection and give no value.
+            XmlAttributeCollection attribs = stack.Peek().Attributes;
+            if (attribs == null) return null;
+            XmlAttribute attrib = attribs[name];
             if (attrib == null) return null;
             else return attrib.Value;
         }
