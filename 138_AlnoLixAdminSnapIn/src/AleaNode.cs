@@ -425,11 +425,11 @@ namespace AlnoLix.Admin.SnapIn
 				//no deleting when list is not loaded
 				ctlPermissionManagement m_ctlPermissionManagement;
 				// The control may be null. Then only the permission result applies; otherwise the
-				// loading state decides.
+				// loading state also applies.
 				m_ctlPermissionManagement = (ctlPermissionManagement)this.m_refFormNode.UserControl;
 				if (m_ctlPermissionManagement!=null)
 				{
-					m_mnuDelete.Enabled = !m_ctlPermissionManagement.IsLoading;
+					m_mnuDelete.Enabled = m_mnuDelete.Enabled && !m_ctlPermissionManagement.IsLoading;
 				}
 			} 
 			catch (Exception) 
