@@ -172,7 +172,7 @@ namespace AlnoLix.Admin.SnapIn
                       AleaNode nodAlea = new AleaNode(this, alea);
                       nodAlea.BaseNode.Insert(m_nodAleasNode);
                       // A refresh can already have added this ID, so it is only added once.
-                      if (!this.m_AllLoadedAleas.ContainsKey(alea.ID.ToString()))
+                      if (this.m_AllLoadedAleas != null && !this.m_AllLoadedAleas.ContainsKey(alea.ID.ToString()))
                       {
                           this.m_AllLoadedAleas.Add(alea.ID.ToString(), alea);
                       }
@@ -266,12 +266,13 @@ namespace AlnoLix.Admin.SnapIn
                 this.m_mnuRefresh.Enabled = true;
                 this.m_AleaDataLoaded = true;
                 OnLoadingComplete();
-                // If an exception escapes the loop, this flag stays true and later first loads
-                // return at once.
+                // If an exception escapes the loop, the catch below clears this flag so a later
+                // first load can run again.
                 m_FirstAleaDataLoading = false;
             }
             catch (Exception ex)
             {
+                m_FirstAleaDataLoading = false;
                 SnapinEnvironment.Singleton.MessageStack.Add(ex);
                 SnapinEnvironment.Singleton.Messages.Error(Strings_Snapin.Error_RefreshAlea);
             }
@@ -373,13 +374,18 @@ namespace AlnoLix.Admin.SnapIn
             try
             {
                 DWFormsUtilities.SetClientBusy();
-                // Unlike LoadAleas, this neither records the ID nor hooks the delete event, so a
-                // later LoadAleas can add a second node for the same area.
+                // Like LoadAleas, this records the ID and hooks the delete event, so a later
+                // LoadAleas does not add a second node for the same area.
                 m_refProjectNode.ProjectObject.Aleas.Refresh(true);
                 AleaNode newAleaNode = new AleaNode(this, oAlea);
                 if (m_nodAleasNode.HScopeItem != 0)
                 {
+                    newAleaNode.DeleteAlea += aleaNode_DeleteAlea;
                     newAleaNode.BaseNode.Insert(m_nodAleasNode);
+                    if (m_AllLoadedAleas != null && !m_AllLoadedAleas.ContainsKey(oAlea.ID.ToString()))
+                    {
+                        m_AllLoadedAleas.Add(oAlea.ID.ToString(), oAlea);
+                    }
                 }
             }
             catch (Exception ex)
