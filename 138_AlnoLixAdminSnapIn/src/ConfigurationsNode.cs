@@ -71,8 +71,8 @@ namespace AlnoLix.Admin.SnapIn
         }
 
         /// <summary>
-        /// Runs on every show event, so the double-click handler and both columns are added again
-        /// each time the node is shown.
+        /// Runs on every show event, so the double-click handler is added again each time the node
+        /// is shown, while the rows and both columns are rebuilt.
         /// </summary>
         private void InitializeResultView()
         {
@@ -91,6 +91,7 @@ namespace AlnoLix.Admin.SnapIn
 
                 // Rows are loaded before the columns are added; each row carries an empty sub-item
                 // so the Description column shows blank.
+                this._listView.Clear();
                 LoadResultViewTree();
 
                 ColumnHeader h = new ColumnHeader();
