@@ -103,8 +103,8 @@ namespace AlnoLix.Admin.SnapIn
 		{
 			try
 			{
-				// If an exception is thrown, this flag is never reset, so every later first load
-				// is skipped.
+				// The flag is reset on success and on an exception, so a failed first load can
+				// be retried.
 				if ( m_FirstConsolidationDataLoading == false )
 				{
 					m_FirstConsolidationDataLoading = true;
@@ -141,6 +141,7 @@ namespace AlnoLix.Admin.SnapIn
 			}
 			catch (Exception ex)
 			{
+				m_FirstConsolidationDataLoading = false;
 				SnapinEnvironment.Singleton.MessageStack.Add(ex);
 				SnapinEnvironment.Singleton.Messages.Error( Strings_Snapin.Error_RefreshConsolidations );
 			}
