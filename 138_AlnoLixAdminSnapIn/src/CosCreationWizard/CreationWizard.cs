@@ -609,8 +609,8 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
 					}
 				}
 
-				// Errors in this block are only logged (DWCoreException not at all). The
-				// authentication update and the tree node below still run.
+				// Errors in this block are reported to the user. The authentication update and
+				// the tree node below still run.
 				repC.RegistrationLogin();
 			}
 			catch (Exception exAny)
@@ -619,6 +619,8 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
 				{
 					LOG.WriteError(exAny);
 				}
+				SnapinEnvironment.Singleton.MessageStack.Add(exAny);
+				SnapinEnvironment.Singleton.Messages.Error(Strings_Snapin_Forms.Error_CosRegistrationFailedRegisterAnway);
 			}
 			repC.UpdateAuthenticationSystems(true);
 			RememberAuthenticationInfo();
