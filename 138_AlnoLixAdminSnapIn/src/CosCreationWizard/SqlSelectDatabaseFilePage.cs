@@ -102,7 +102,8 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
             sqladm.Close();
 
             // This block runs after the host check and overrides it: an existing database always
-            // forces script mode. For a new database, the previously stored file type is restored.
+            // forces script mode. For a new database, the previously stored file type is restored
+            // when the host check allows it.
             if (!m_Result.DatabaseNew)
             {
                 rdoCreateEmptyDatabase.Enabled = true;
@@ -112,7 +113,7 @@ namespace AlnoLix.Admin.SnapIn.CosCreationWizard
             }
             else
             {
-                if (m_Result.SQLFileType == SQLFileType.Script)
+                if (m_Result.SQLFileType == SQLFileType.Script || !rdoCreateFullDatabase.Enabled)
                 {
                     rdoCreateEmptyDatabase.Checked = true;
                 }
