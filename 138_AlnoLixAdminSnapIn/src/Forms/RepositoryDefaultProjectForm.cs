@@ -363,9 +363,14 @@ namespace AlnoLix.Admin.SnapIn.Forms
         {
             if (!_catalogsLoaded && _root.Connected)
             {
+                var currentSelection = _catalogComboDoc.GetSelection();
+                Guid currentCatalogId = (currentSelection != null && currentSelection.Count > 0)
+                    ? (Guid)currentSelection[0].UserData : Guid.Empty;
+
                 _catalogComboDoc.RemoveAll();
 
                 _allCatalogsNodeId = AddCatalogComboItem(string.Empty, Guid.Empty).ID;
+                int selectedNodeId = _allCatalogsNodeId;
 
                 // SelectedProject is Guid.Empty when the checkbox is cleared or "all projects" is
                 // chosen. The list then holds only the "all catalogs" node.
@@ -374,10 +379,15 @@ namespace AlnoLix.Admin.SnapIn.Forms
                     Project project = _root.Projects[SelectedProject];
                     foreach (Reporting reporting in project.Reportings)
                     {
-                        AddCatalogComboItem(reporting.Name, reporting.ID);
+                        var catalogNode = AddCatalogComboItem(reporting.Name, reporting.ID);
+                        if (reporting.ID == currentCatalogId)
+                        {
+                            selectedNodeId = catalogNode.ID;
+                        }
                     }
                 }
 
+                _catalogComboDoc.SelectNode(selectedNodeId);
                 _catalogsLoaded = true;
             }
         }
