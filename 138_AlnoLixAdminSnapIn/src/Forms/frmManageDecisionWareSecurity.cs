@@ -64,8 +64,9 @@ namespace AlnoLix.Admin.SnapIn.Forms
 
         private void InitializeControls()
         {
-            // A stored value outside a control's range throws during loading. The catch then stops
-            // loading, so every control after that point keeps its designer state.
+            // A stored value outside a control's range is moved to the nearest bound, so loading
+            // goes on. Any other exception stops loading, so every control after that point keeps
+            // its designer state.
             try
             {
                 this.SetSettingCode();
@@ -84,7 +85,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
                 }
                 else
                 {
-                    this.numMinPwd.Value = (decimal)iMinPwd;
+                    this.numMinPwd.Value = ClampToRange(this.numMinPwd, iMinPwd);
                     this.cbxMinPwdLenght.Checked = true;
                 }
 
@@ -96,7 +97,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
                 }
                 else
                 {
-                    this.numMaxPwd.Value = (decimal)iMaxPwd;
+                    this.numMaxPwd.Value = ClampToRange(this.numMaxPwd, iMaxPwd);
                     this.cbxMaxPwdLenght.Checked = true;
                 }
 
@@ -110,7 +111,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
                 {
                     // Value is set before cbxBadLogin is checked. The box's handler then raises
                     // Minimum to 3, which lifts a stored 1 or 2 to 3.
-                    this.numBadLogin.Value = (decimal)iMaxLogonAttempt;
+                    this.numBadLogin.Value = ClampToRange(this.numBadLogin, iMaxLogonAttempt);
                     this.cbxBadLogin.Checked = true;
                 }
 
@@ -122,7 +123,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
                 }
                 else
                 {
-                    this.numMaxLifetime.Value = (decimal)iMaxLifeTime;
+                    this.numMaxLifetime.Value = ClampToRange(this.numMaxLifetime, iMaxLifeTime);
                     this.cbxMaxLifetime.Checked = true;
                 }
 
@@ -134,7 +135,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
                 }
                 else
                 {
-                    this.numMaxRepeatedChars.Value = (decimal)iMaxChars;
+                    this.numMaxRepeatedChars.Value = ClampToRange(this.numMaxRepeatedChars, iMaxChars);
                     this.cbxMaxRepeatedChars.Checked = true;
                 }
 
@@ -146,7 +147,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
                 }
                 else
                 {
-                    this.numSizeOfHistory.Value = (decimal)iHistorySize;
+                    this.numSizeOfHistory.Value = ClampToRange(this.numSizeOfHistory, iHistorySize);
                     this.cbxHistorySize.Checked = true;
                 }
 
@@ -171,6 +172,14 @@ namespace AlnoLix.Admin.SnapIn.Forms
                 return;
             }
            
+        }
+
+        /// <summary>
+        /// Returns the value moved into the control's Minimum to Maximum range.
+        /// </summary>
+        private static decimal ClampToRange(NumericUpDown oControl, int iValue)
+        {
+            return Math.Max(oControl.Minimum, Math.Min(oControl.Maximum, (decimal)iValue));
         }
 
         /// <summary>
