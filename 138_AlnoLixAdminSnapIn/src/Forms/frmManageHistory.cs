@@ -663,14 +663,26 @@ namespace AlnoLix.Admin.SnapIn.Forms
 					node.SetColumnText(0, val.ToString());
 					node.CheckState = val ? CheckboxState.Checked : CheckboxState.Unchecked;
 				}
-				m_refHistoryObjectsListDocTree.Update = true;
-				m_refHistoryObjectsListViewTree.Update();
 			}
-			catch{}
+			catch (Exception ex)
+			{
+				if (!(ex is DWCoreException))
+				{
+					LOG.WriteError(ex);  // Write only not expected errors which are real errors.
+				}
+				CommonBox.ShowWarning(
+					SnapinEnvironment.Singleton.ProductName,
+					StringResource.Singleton.GetString("Msg_ObjectHistory_Failed"),
+					ex,
+					CommonBoxButtons.OK,
+					null);
+			}
 			finally
 			{
 				// The cursor is reset on both success and failure.
 				Cursor.Current = Cursors.Default;
+				m_refHistoryObjectsListDocTree.Update = true;
+				m_refHistoryObjectsListViewTree.Update();
 			}
 		}
 
@@ -727,6 +739,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
 				node.SetColumnText(0, e.Node.CheckState == CheckboxState.Unchecked ? "False" : "True");
 				node.CheckState = e.Node.CheckState == CheckboxState.Unchecked ? CheckboxState.Unchecked : CheckboxState.Checked;
 			}
+			m_refHistoryObjectsListDocTree.Update = true;
 			m_refHistoryObjectsListViewTree.Update();
 
 			e.Node.Selected = false;
