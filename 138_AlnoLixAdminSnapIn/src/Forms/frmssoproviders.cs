@@ -241,8 +241,8 @@ namespace AlnoLix.Admin.SnapIn.Forms
         #region Properties
 
         /// <summary>
-        /// Set to true after a successful removal or upgrade. After a registration it reflects
-        /// whether the item count grew.
+        /// Set to true after a successful removal or upgrade. After a registration it is also set
+        /// to true if the item count grew.
         /// </summary>
         public bool ProvidersChanged{ get; private set; }
 
@@ -373,10 +373,10 @@ namespace AlnoLix.Admin.SnapIn.Forms
                 InitializeProvidersListView();
                 FillControls();
 
-                // ProvidersChanged is true only when the rebuilt list has more items than before
-                // the wizard, so a registration that adds nothing sets it to false. The item count
-                // is taken before the wizard opens for this comparison.
-                ProvidersChanged = lvwProvidres.Items.Count > iCount;
+                // ProvidersChanged becomes true when the rebuilt list has more items than before
+                // the wizard, and a registration that adds nothing keeps its earlier value. The item
+                // count is taken before the wizard opens for this comparison.
+                ProvidersChanged = ProvidersChanged || lvwProvidres.Items.Count > iCount;
                 DWFormsUtilities.SetClientReady();
             }
 
