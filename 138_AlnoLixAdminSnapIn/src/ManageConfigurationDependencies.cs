@@ -44,6 +44,10 @@ namespace AlnoLix.Admin.SnapIn
         /// rebuilt.
         /// </summary>
         private System.Collections.ArrayList m_HeaderLables = new ArrayList();
+        /// <summary>
+        /// Configurations on the current path while a tooltip list is built.
+        /// </summary>
+        private System.Collections.ArrayList m_CosListPath = new ArrayList();
 
         #endregion
 
@@ -412,6 +416,7 @@ namespace AlnoLix.Admin.SnapIn
         {
             ToolTip oCosListToopTip = new ToolTip();
             var sbCos = new StringBuilder();
+            this.m_CosListPath.Clear();
             this.AddCosListToToolTip(oConfig, eConfigurationScope, false, 0, ref sbCos);
             oCosListToopTip.ToolTipTitle = StringResource.Singleton.GetStringWithReplace("ManageConfigurationFiles_COSOverView",GetConfigurationName(eConfigurationScope, oConfig.Name));
             if (sbCos.ToString().Length > 0)
@@ -433,6 +438,11 @@ namespace AlnoLix.Admin.SnapIn
         /// </summary>
         private void AddCosListToToolTip(IRepositoryConfiguration oConfig, ConfigurationScope eConfigurationScope, bool bInherited, int iLevel, ref StringBuilder oStringBuilder)
         {
+            if (this.m_CosListPath.Contains(oConfig))
+            {
+                return;
+            }
+            this.m_CosListPath.Add(oConfig);
             StringBuilder sbSpace = new StringBuilder();
             string sConfigName = string.Empty;
             sConfigName = GetConfigurationName(eConfigurationScope,oConfig.Name);
@@ -483,6 +493,7 @@ namespace AlnoLix.Admin.SnapIn
                 }
                 catch {/*Do noting, just ommit*/ }
             }
+            this.m_CosListPath.Remove(oConfig);
         }
 
         /// <summary>
@@ -677,7 +688,8 @@ namespace AlnoLix.Admin.SnapIn
 
         /// <summary>
         /// Appends every configuration reachable through Links, depth first, so an ancestor reached
-        /// by two paths appears twice. Links whose Configuration is null are skipped. A null list
+        /// by two paths appears twice, though its own links are followed only once. Links whose
+        /// Configuration is null are skipped. A null list
         /// is replaced, and the ref makes the new list visible to the caller.
         /// </summary>
         private void GetParentConfigurations(IRepositoryConfiguration startConfig, ref ArrayList alstParents)
@@ -693,8 +705,12 @@ namespace AlnoLix.Admin.SnapIn
                 oResultConfig = oLink.Configuration;
                 if (oResultConfig != null)
                 {
+                    bool bSeen = alstParents.Contains(oResultConfig);
                     alstParents.Add(oResultConfig);
-                    GetParentConfigurations(oResultConfig, ref alstParents);
+                    if (!bSeen)
+                    {
+                        GetParentConfigurations(oResultConfig, ref alstParents);
+                    }
                 }
             }
         }
