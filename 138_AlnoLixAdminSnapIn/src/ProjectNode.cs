@@ -67,6 +67,8 @@ namespace AlnoLix.Admin.SnapIn
 
 		private bool m_RepCatsAdded;
 
+		private bool m_bDeletePermitted;
+
 		#endregion
 
 		#region Public properties
@@ -306,6 +308,7 @@ namespace AlnoLix.Admin.SnapIn
 				// still run.
 				try { m_mnuDelete.Enabled = m_refRepoConnection.HasPermission_Delete(m_refObjectTreeProject); }
 				catch (Exception) { m_mnuDelete.Enabled = false; }
+				m_bDeletePermitted = m_mnuDelete.Enabled;
 
 				try { m_mnuRename.Enabled = m_refRepoConnection.HasPermission_Edit(m_refObjectTreeProject); }
 				catch (Exception) { m_mnuRename.Enabled = false; }
@@ -378,6 +381,15 @@ namespace AlnoLix.Admin.SnapIn
 						{
 							SnapinEnvironment.Singleton.MessageStack.Add(exc);
 							SnapinEnvironment.Singleton.Messages.Error(Strings_Snapin.Error_ProjectProperties);
+							try
+							{
+								m_refObjectTreeProject.UndoCheckout(false);
+								m_refObjectTreeProject.Refresh();
+							}
+							catch (Exception)
+							{
+								// ignored
+							}
 							// After a failed check-in, this return skips the Dispose below, while
 							// the finally block still resets the busy state.
 							return;
@@ -711,7 +723,7 @@ namespace AlnoLix.Admin.SnapIn
 			ctlPermissionManagement refPM = (ctlPermissionManagement) m_refFormNode.UserControl;
 			if (refPM != null)
 			{
-				m_mnuDelete.Enabled = !refPM.IsLoading;
+				m_mnuDelete.Enabled = m_bDeletePermitted && !refPM.IsLoading;
 			}
 		}
 
