@@ -46,7 +46,7 @@ namespace AlnoLix.Admin.SnapIn
         private bool m_ProjectsLoaded;
         /// <summary>
         /// Guards against FirstLoadProjects re-entering itself while it is already running. If the
-        /// load throws, it is never reset, so later first-load attempts return at once.
+        /// load throws, it is reset, so a later first-load attempt runs again.
         /// </summary>
         private bool m_FirstProjectsLoading;
 
@@ -241,7 +241,7 @@ namespace AlnoLix.Admin.SnapIn
 
 	                // The ID is checked before adding because a reload may already have registered
 	                // it. A duplicate key would make Hashtable.Add throw.
-	                if (!m_AllLoadedProjects.ContainsKey(refNewProject.ID.ToString()))
+	                if (m_AllLoadedProjects != null && !m_AllLoadedProjects.ContainsKey(refNewProject.ID.ToString()))
 		                m_AllLoadedProjects.Add(refNewProject.ID.ToString(), refNewProject);
                 }
                 catch (Exception Ex)
@@ -396,6 +396,7 @@ namespace AlnoLix.Admin.SnapIn
             }
             catch (Exception Ex)
             {
+                m_FirstProjectsLoading = false;
                 SnapinEnvironment.Singleton.MessageStack.Add(Ex);
                 SnapinEnvironment.Singleton.Messages.Error(Resource.Strings_Snapin.Error_ListProjects);
             }
