@@ -224,6 +224,8 @@ namespace AlnoLix.Admin.SnapIn
 						{
 							SnapinEnvironment.Singleton.MessageStack.Add(exc);
 							SnapinEnvironment.Singleton.Messages.Error(Strings_Snapin.Error_ReportingProperties);
+							m_refReporting.UndoCheckout(false);
+							m_refReporting.Refresh();
 							return;
 						}					
 					}
@@ -389,14 +391,13 @@ namespace AlnoLix.Admin.SnapIn
 			{
 				DWFormsUtilities.SetClientBusy();
 
-				// The delete permission is overwritten when the permission control exists: then
-				// only its loading state decides, so an item may be enabled without delete
-				// permission.
+				// The delete permission is combined with the loading state of the permission
+				// control when it exists, so the item stays disabled while loading.
 				m_refDeleteMenuItem.Enabled = m_refReportingsNode.RepoConnection.HasPermission(m_refReporting, PermissionID.ObjectPermission.Delete);
 				ctlPermissionManagement c = (ctlPermissionManagement) m_refFormNode.UserControl;
 				if(c != null)
 				{
-					m_refDeleteMenuItem.Enabled = !c.IsLoading;
+					m_refDeleteMenuItem.Enabled = m_refDeleteMenuItem.Enabled && !c.IsLoading;
 				}
 			}
 			catch(Exception)
