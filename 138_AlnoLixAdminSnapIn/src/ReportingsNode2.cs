@@ -162,7 +162,7 @@ namespace AlnoLix.Admin.SnapIn
 					refReportingNode.BaseNode.Insert(m_nodReportingsNode);
 					// The ID may already be present if a refresh picked up the new catalog first;
 					// the guard avoids a duplicate-key exception from Hashtable.Add.
-					if (!m_AllLoadedReportings.ContainsKey(newReporting.ID.ToString()))
+					if (m_AllLoadedReportings != null && !m_AllLoadedReportings.ContainsKey(newReporting.ID.ToString()))
 						m_AllLoadedReportings.Add(newReporting.ID.ToString(), newReporting);
 				}
 				catch (Exception exc)
@@ -211,8 +211,8 @@ namespace AlnoLix.Admin.SnapIn
 					m_mnuRefresh.Enabled = true;
 					m_ReportDataLoaded = true;
 					OnLoadingComplete();
-					// If an exception escapes the loop, this flag stays true, the guard blocks
-					// every later first load, and m_ReportDataLoaded stays false.
+					// If an exception escapes the loop, the catch clears this flag so a later
+					// first load can run again, and m_ReportDataLoaded stays false.
 					m_FirstReportDataLoading = false;
 				}
 			}
@@ -220,7 +220,7 @@ namespace AlnoLix.Admin.SnapIn
 			{
 				SnapinEnvironment.Singleton.MessageStack.Add(exc);
 				SnapinEnvironment.Singleton.Messages.Error(Strings_Snapin.Error_RefreshReporting);
-
+				m_FirstReportDataLoading = false;
 			}
 			finally
 			{
