@@ -215,9 +215,9 @@ namespace AlnoLix.Admin.SnapIn
 						    SnapinEnvironment.Singleton.SnapinSubCulture);
 
 					    // Builds host name plus the instance part from the last backslash on, so
-					    // "srv" and "ORA\PROD" give "srv\PROD"; if the instance name has no
-					    // backslash, LastIndexOf returns -1 and Substring throws.
-					    string strName = objDBAdmin.HostName + objDBAdmin.InstanceName.Substring(objDBAdmin.InstanceName.LastIndexOf('\\'));
+					    // "srv" and "ORA\PROD" give "srv\PROD"; for SQL Server the instance name
+					    // is taken as it is.
+					    string strName = (DatabaseProviderType == DatabaseProviderType.SQLServer) ? objDBAdmin.InstanceName : objDBAdmin.HostName + objDBAdmin.InstanceName.Substring(objDBAdmin.InstanceName.LastIndexOf('\\'));
 					    // For SQL Server the full instance name is shown as the database name;
 					    // every other provider gets the host-plus-instance form.
 					    strDBName = (DatabaseProviderType == DatabaseProviderType.SqlServer2000) ? objDBAdmin.InstanceName : strName;
@@ -271,9 +271,8 @@ namespace AlnoLix.Admin.SnapIn
                                         // so the schema and server checks repeat with the new
                                         // state.
                                         this.Login();
-                                        // Forces the connected flag to true after the nested
-                                        // login, whatever that login set.
-                                        this.m_blnLoggedIn = true;
+                                        // The connected flag keeps the value set by the nested
+                                        // login.
                                         // SSO providers are refreshed only after the new login, so
                                         // they are read from the updated database.
                                         myForm.UpdateSsoProviders();
