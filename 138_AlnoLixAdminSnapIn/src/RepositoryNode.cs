@@ -782,6 +782,7 @@ namespace AlnoLix.Admin.SnapIn
             {
                 SnapinEnvironment.Singleton.MessageStack.Add(e);
                 SnapinEnvironment.Singleton.Messages.Error(Strings_Snapin.Error_RepositoryConnect.RTranslate(), m_nodRepository.DisplayName);
+                abort = true;
             }
             return abort;
         }
