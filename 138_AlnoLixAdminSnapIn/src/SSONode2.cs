@@ -470,13 +470,17 @@ namespace AlnoLix.Admin.SnapIn
         /// <summary>
         /// Stops a running load first, then saves settings and authorization objects from the
         /// control. m_refSsoControl is set only by RefreshSsoPage, so a deselect before the page
-        /// was shown meets a null control.
+        /// was shown has nothing to save.
         /// </summary>
         private void nodSSO_OnDeselectScopeEvent(object sender, Ironring.Management.MMC.NodeEventArgs args)
         {
             try
             {
                 DWFormsUtilities.SetClientBusy();
+                if (m_refSsoControl == null)
+                {
+                    return;
+                }
                 m_refSsoControl.StopLoad();
                 m_refSsoControl.SaveUserSettings();
                 m_refSsoControl.TransferAuthorizationObjects();
