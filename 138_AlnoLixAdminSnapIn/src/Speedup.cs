@@ -39,8 +39,9 @@ namespace AlnoLix.Admin.SnapIn
         /// </remarks>
         public void Close()
         {
-            // Deactivates fast load on the plain data object only.
+            // Deactivates fast load on the plain and the SSO data object.
             m_IDWCoreDataObject.DeactivateFastLoad();
+            m_IDWCoreDataObjectSso.DeactivateFastLoad();
         }
 
         /// <summary>
