@@ -288,8 +288,8 @@ namespace AlnoLix.Admin.SnapIn.TransferWizard
 				}
 				else
 				{
-					// For COS and SSO a null Tag (a scope heading) gives a null target, because
-					// IsValid does not check the node type for those transfers.
+					// For COS, SSO and Project, IsValid has already ensured the selected node is a
+					// repository node.
 					m_Result.TargetRepoNode = tvwDestination.SelectedNode.Tag as RepositoryNode;
 				}
 					
@@ -316,8 +316,7 @@ namespace AlnoLix.Admin.SnapIn.TransferWizard
 				return false;
 			}
 
-			// Only AleaPerm and Project need a particular node type; any non-null selection passes
-			// for the other transfer types.
+			// AleaPerm needs a project node; COS, SSO and Project need a repository node.
 			switch (m_Result.TransferObjectType)
 			{
 				case TransferObjectType.AleaPerm:
@@ -329,6 +328,8 @@ namespace AlnoLix.Admin.SnapIn.TransferWizard
 					}
 					break;
 
+				case TransferObjectType.COS:
+				case TransferObjectType.SSO:
 				case TransferObjectType.Project:
 					// ensure COS is selected
 					if (!(tvwDestination.SelectedNode.Tag is RepositoryNode))
@@ -404,8 +405,8 @@ namespace AlnoLix.Admin.SnapIn.TransferWizard
 				// repositories of one scope only
 				if(repositoryNode.RepositoryConnectionManager.CommonObjectStore.Parent.Type == configScopeEnum && mmcBaseNode.HScopeItem != bn.HScopeItem && repositoryNode.RepositoryConnectionManager.Connected && HasCopyPermission(repositoryNode))
 				{
-					// Only AleaPerm and Project add nodes here, so for COS and SSO the scope
-					// headings stay empty.
+					// AleaPerm adds repositories with their projects; COS, SSO and Project add
+					// the repository itself.
 					switch (m_Result.TransferObjectType)
 					{
 						case TransferObjectType.AleaPerm:
@@ -453,6 +454,8 @@ namespace AlnoLix.Admin.SnapIn.TransferWizard
                             }
 							break;
 
+						case TransferObjectType.COS:
+						case TransferObjectType.SSO:
 						case TransferObjectType.Project:
 							TreeNode newNode2 = CreateTreeNode(bn.DisplayName, 7, 7, repositoryNode);
 							nod.Nodes.Add(newNode2);
