@@ -73,8 +73,8 @@ namespace AlnoLix.Admin.SnapIn
 
         /// <summary>
         /// Creates one node for each exported type that implements IAdminExtension. Such a type
-        /// needs a public parameterless constructor, because a missing one leaves constrAdmExt null
-        /// and makes Invoke throw.
+        /// needs a public parameterless constructor; abstract types and types without one are
+        /// skipped.
         /// </summary>
         private void CreateAdminExtensionNodes()
         {
@@ -89,6 +89,10 @@ namespace AlnoLix.Admin.SnapIn
                         if (inter.Equals(typeof(IAdminExtension)))
                         {
                             ConstructorInfo constrAdmExt = t.GetConstructor(new Type[] { });
+                            if (t.IsAbstract || constrAdmExt == null)
+                            {
+                                break;
+                            }
                             IAdminExtension adm = constrAdmExt.Invoke(new object[] { }) as IAdminExtension;                            
                             new AdminExtensionNode(this, adm);
                             // Stops checking interfaces once a match is found, so each type gets
@@ -104,6 +108,10 @@ namespace AlnoLix.Admin.SnapIn
         {
             RegistryKey registryKey = OpenRegistryKey();
             List<Assembly> result = new List<Assembly>();
+            if (registryKey == null)
+            {
+                return result;
+            }
             Assembly newAssembly;
             string assemblyLocation;
             FileInfo file;
@@ -145,12 +153,24 @@ namespace AlnoLix.Admin.SnapIn
 
         private static RegistryKey OpenRegistryKey()
         {
-            // Creates the key when it is missing, so the value enumeration always has a key to
-            // read, which then holds no values. Creating it under HKLM needs write access there.
+            // Creates the key when it is missing, so the value enumeration has a key to read,
+            // which then holds no values. Creating it under HKLM needs write access there; without
+            // it, null is returned.
             RegistryKey khr = Registry.LocalMachine.OpenSubKey(SnapinEnvironment.Singleton.AdministrationExtensionsRegistryKey);
             if (khr == null)
             {
-                khr = Registry.LocalMachine.CreateSubKey(SnapinEnvironment.Singleton.AdministrationExtensionsRegistryKey);
+                try
+                {
+                    khr = Registry.LocalMachine.CreateSubKey(SnapinEnvironment.Singleton.AdministrationExtensionsRegistryKey);
+                }
+                catch (UnauthorizedAccessException)
+                {
+                    khr = null;
+                }
+                catch (System.Security.SecurityException)
+                {
+                    khr = null;
+                }
             }
             return khr;
         }
