@@ -400,18 +400,21 @@ namespace AlnoLix.Admin.SnapIn
                     this.m_NewExtendedProperties.Add(frmExtProp.ExtendedProperty);
                     // Writes the queued property to the repository and empties the queue. The tree
                     // is then rebuilt from the repository.
-                    this.SaveData();
+                    bool bSaved = this.SaveData();
                     m_refListDoc.RemoveAll();
                     LoadControl();
 
                     UpdateState();
 
-                    // 'Refresh' muss deaktiviert werden, denn sonst wird nach SavenDatenWerden noch einmal Data geladen
-                    tbRefresh.Enabled = false;
-
-                    if (OnAddExtendedProperty != null)
+                    if (bSaved)
                     {
-                        OnAddExtendedProperty(this, new EventArgs());
+                        // 'Refresh' muss deaktiviert werden, denn sonst wird nach SavenDatenWerden noch einmal Data geladen
+                        tbRefresh.Enabled = false;
+
+                        if (OnAddExtendedProperty != null)
+                        {
+                            OnAddExtendedProperty(this, new EventArgs());
+                        }
                     }
                 }
             }
