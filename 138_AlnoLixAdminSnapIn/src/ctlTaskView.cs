@@ -681,9 +681,11 @@ namespace AlnoLix.Admin.SnapIn
                     LinkLabel lblName;
                     RichTextBox rtxtDescription;
 
-                    // Hashtable key order is not insertion order, so tasks may not appear in the
-                    // order they were added.
-                    foreach (int taskID in this.m_refTasksHashtable.Keys)
+                    // Hashtable key order is not insertion order, so the IDs are sorted to lay
+                    // tasks out in the order they were added.
+                    ArrayList sortedTaskIDs = new ArrayList(this.m_refTasksHashtable.Keys);
+                    sortedTaskIDs.Sort();
+                    foreach (int taskID in sortedTaskIDs)
                     {
                         //Get controls
                         this.GetTaskControls(taskID, out rtxtName, out lblName, out rtxtDescription);
