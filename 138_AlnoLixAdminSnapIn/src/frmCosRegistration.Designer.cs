@@ -67,6 +67,10 @@ namespace AlnoLix.Admin.SnapIn
 
             if (configuration != null)
             {
+                // Simple mode shows no access level combo; an unshown one keeps the given
+                // configuration for the save.
+                if (m_AccessLevelComboBox == null)
+                    m_AccessLevelComboBox = new AccessLevelComboBox(configuration);
                 m_AccessLevelComboBox.SelectedConfiguration = configuration;
                 m_AccessLevelComboBox.Enabled = false;
             }
@@ -560,7 +564,9 @@ namespace AlnoLix.Admin.SnapIn
 
                     if (ConnectionTest(m_repoConnection))
                     {
-                        IRepositoryConfiguration appConfiguration = m_AccessLevelComboBox.SelectedConfiguration;
+                        IRepositoryConfiguration appConfiguration = (m_AccessLevelComboBox != null)
+                            ? m_AccessLevelComboBox.SelectedConfiguration
+                            : (IRepositoryConfiguration)DWCoreConfiguration.Singleton.MachineConfiguration;
                         appConfiguration.Registrations.Add(cos);
 
                         // need to update the authentication system
@@ -594,10 +600,13 @@ namespace AlnoLix.Admin.SnapIn
                                         this.m_repoConnection.SsoProviderID = m_ctlLogin.SelectedSsoProvider.ProviderType;
                                         this.m_repoConnection.UserName = m_ctlLogin.UserName;
                                         this.m_repoConnection.Password = m_ctlLogin.Password;
+                                        bContinue = true;
                                     }
                                 }
                             }
                         }
+                        else
+                            bContinue = true;
                     }
                     else
                     {
