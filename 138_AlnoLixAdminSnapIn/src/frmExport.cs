@@ -682,13 +682,21 @@ namespace AlnoLix.Admin.SnapIn
 
                 try
                 {
-                    // Tests if it can create the destination file. You never know about user attributes.
-                    sw = File.CreateText(this.m_frmDialog.StepDestination_txtPath.Text);
-                    sw.WriteLine("test only");
-                    sw.Close();
+                    if (File.Exists(this.m_frmDialog.StepDestination_txtPath.Text))
+                    {
+                        // Tests write access to the existing file without changing its contents.
+                        File.Open(this.m_frmDialog.StepDestination_txtPath.Text, FileMode.Open, FileAccess.Write).Close();
+                    }
+                    else
+                    {
+                        // Tests if it can create the destination file. You never know about user attributes.
+                        sw = File.CreateText(this.m_frmDialog.StepDestination_txtPath.Text);
+                        sw.WriteLine("test only");
+                        sw.Close();
 
-                    // Deletes the file.
-                    File.Delete(this.m_frmDialog.StepDestination_txtPath.Text);
+                        // Deletes the file.
+                        File.Delete(this.m_frmDialog.StepDestination_txtPath.Text);
+                    }
                 }
                 catch (Exception exc)
                 {
