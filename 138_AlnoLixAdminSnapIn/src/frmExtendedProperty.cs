@@ -111,6 +111,14 @@ namespace AlnoLix.Admin.SnapIn
                 return false;
             }
 
+            // A name from the reserved list cannot be used.
+            if (m_slstReservedNames != null &&
+                (m_slstReservedNames.Contains(this.txtName.Text) || m_slstReservedNames.ContainsValue(this.txtName.Text)))
+            {
+                errorProvider.SetError(this.txtName,
+                    ((UICultureResourceManager)StringResource.Singleton).GetString("Err_ExtendedProperty_InvalidName"));
+                return false;
+            }
 
             return true;
         }
