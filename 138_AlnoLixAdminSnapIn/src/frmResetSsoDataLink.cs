@@ -207,6 +207,7 @@ namespace AlnoLix.Admin.SnapIn
 			}
 			catch (System.Exception)
 			{
+				throw;
 			}
 			finally
 			{
