@@ -199,15 +199,15 @@ namespace AlnoLix.Admin.SnapIn
 			errorProvider.SetError(SystemLog_txtName, string.Empty);
 
 			// Validate text file sink parameters, skip if no file name
-			TextFile_txtFileName.Text = TextFile_txtFileName.Text.Trim();
-			TextFile_txtPath.Text = TextFile_txtPath.Text.Trim();
-			if (!string.IsNullOrEmpty(TextFile_txtFileName.Text))
+			string fileName = TextFile_txtFileName.Text.Trim();
+			string fileFolder = TextFile_txtPath.Text.Trim();
+			if (!string.IsNullOrEmpty(fileName))
 			{
                 TextFileSink temp = null;
 				try 
 				{		
 					// Temporary store name if can't set file name property, because of invalid folder
-					temp = new TextFileSink(TextFile_txtFileName.Text);
+					temp = new TextFileSink(fileName);
 				}
 				catch(Exception ex) 
 				{
@@ -216,7 +216,7 @@ namespace AlnoLix.Admin.SnapIn
 				}
 				try 
 				{
-                    temp.FileFolder = TextFile_txtPath.Text;
+                    temp.FileFolder = fileFolder;
 				}
 				catch(Exception ex) 
 				{
@@ -226,7 +226,7 @@ namespace AlnoLix.Admin.SnapIn
 				}
 				// Checked after the FileFolder setter has accepted the path, so a path with valid
 				// syntax that does not exist still fails.
-				if (!Directory.Exists(TextFile_txtPath.Text))
+				if (!Directory.Exists(fileFolder))
 				{
                     errorProvider.SetError(TextFile_btnBrowse, AlnoLix.Resource.Strings_Snapin_Forms.Error_FolderDoesNotExist);
 					return false;
@@ -319,19 +319,19 @@ namespace AlnoLix.Admin.SnapIn
 			try
 			{
 				// Text File
-				if (!string.IsNullOrEmpty(TextFile_txtFileName.Text))			
+				if (!string.IsNullOrEmpty(TextFile_txtFileName.Text.Trim()))			
 				{					
 					// An empty file name removes the text file sink. Otherwise an existing sink is
 					// updated in place rather than replaced. The system log and log service sinks
 					// follow the same rule below.
 					if (m_refConfiguration.Log.Sinks.TextFileSink == null)					
-                        m_refConfiguration.Log.Sinks.TextFileSink = new TextFileSink(TextFile_txtFileName.Text,
-													TextFile_txtPath.Text, (int)TextFile_updFileCount.Value, 
+                        m_refConfiguration.Log.Sinks.TextFileSink = new TextFileSink(TextFile_txtFileName.Text.Trim(),
+													TextFile_txtPath.Text.Trim(), (int)TextFile_updFileCount.Value, 
 													(int)TextFile_updFileSize.Value);						
 					else						
 					{						
-						m_refConfiguration.Log.Sinks.TextFileSink.FileName = TextFile_txtFileName.Text;						
-						m_refConfiguration.Log.Sinks.TextFileSink.FileFolder = TextFile_txtPath.Text;
+						m_refConfiguration.Log.Sinks.TextFileSink.FileName = TextFile_txtFileName.Text.Trim();						
+						m_refConfiguration.Log.Sinks.TextFileSink.FileFolder = TextFile_txtPath.Text.Trim();
                         m_refConfiguration.Log.Sinks.TextFileSink.MaximumFileCount = (int)TextFile_updFileCount.Value;
                         m_refConfiguration.Log.Sinks.TextFileSink.MaximumFileSize = (int)TextFile_updFileSize.Value;
 					}				
