@@ -217,10 +217,10 @@ namespace AlnoLix.Admin.SnapIn
 			// ServiceController caches Status, so it must be refreshed before each read.
 			m_LogServiceController.Refresh();
 
-			// Each pending state recurses at once, with no wait, and bumps the counter. After five
-			// consecutive pending readings the guard skips every update, including
-			// m_Parent.Refresh, and the last pending text stays shown. Only a Stopped, Running or
-			// Paused reading resets the counter.
+			// Each pending state waits up to a second for the state it leads to, then recurses
+			// and bumps the counter. After five consecutive pending readings the guard skips the
+			// update, the last pending text stays shown, and the counter is reset so the next call
+			// reads the status afresh. A Stopped, Running or Paused reading also resets it.
 			if (m_PendingRetryCount < m_MaxPendiongRetryCount)
 			{
 				switch(m_LogServiceController.Status)
@@ -242,6 +242,7 @@ namespace AlnoLix.Admin.SnapIn
 						this.btnPause.Enabled = false;
 						this.btnContinue.Enabled = false;
 						m_PendingRetryCount ++;
+						this.WaitForPendingStatus(System.ServiceProcess.ServiceControllerStatus.Stopped);
 						this.SetLogServiceStatus();
 						break;
 
@@ -262,6 +263,7 @@ namespace AlnoLix.Admin.SnapIn
 						this.btnPause.Enabled = false;
 						this.btnContinue.Enabled = false;
 						m_PendingRetryCount ++;
+						this.WaitForPendingStatus(System.ServiceProcess.ServiceControllerStatus.Running);
 						this.SetLogServiceStatus();
 						break;
 
@@ -282,6 +284,7 @@ namespace AlnoLix.Admin.SnapIn
 						this.btnPause.Enabled = false;
 						this.btnContinue.Enabled = false;
 						m_PendingRetryCount ++;
+						this.WaitForPendingStatus(System.ServiceProcess.ServiceControllerStatus.Paused);
 						this.SetLogServiceStatus();
 						break;
 
@@ -292,6 +295,7 @@ namespace AlnoLix.Admin.SnapIn
 						this.btnPause.Enabled = false;
 						this.btnContinue.Enabled = true;
 						m_PendingRetryCount ++;
+						this.WaitForPendingStatus(System.ServiceProcess.ServiceControllerStatus.Running);
 						this.SetLogServiceStatus();
 						break;
 				}
@@ -299,6 +303,21 @@ namespace AlnoLix.Admin.SnapIn
 				// Runs once per recursion level as the calls unwind. The constructor's parent must
 				// not be null whenever a controller exists.
 				m_Parent.Refresh();
+			}
+			else
+			{
+				m_PendingRetryCount = 0;
+			}
+		}
+
+		private void WaitForPendingStatus(System.ServiceProcess.ServiceControllerStatus eTarget)
+		{
+			try
+			{
+				m_LogServiceController.WaitForStatus(eTarget, new TimeSpan(0, 0, 1));
+			}
+			catch (System.ServiceProcess.TimeoutException)
+			{
 			}
 		}
 
