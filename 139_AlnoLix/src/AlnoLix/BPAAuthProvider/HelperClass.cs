@@ -341,7 +341,7 @@ namespace AlnoLix.BPAAuthProvider
 		{
 			SsoGroup[] Groups = new SsoGroup[1];
 
-			Groups[0] = new SsoGroup(ProviderType, Group_AllBPAUser, string.Empty, "BPA-GROUP-AllBPAUser");
+			Groups[0] = new SsoGroup(ProviderType, Group_AllBPAUser, string.Empty, IDENTIFIERTAG_GROUP + Group_AllBPAUser);
 			return Groups;
 		}
 
