@@ -143,11 +143,12 @@ namespace AlnoLix_ComTree60
 				// attribute.
 				return EAuthorizationObjectType.Unknown;
 			}
-			// The setter skips CanChange, unlike the other setters, and an enum value with no
+			// The setter checks CanChange like the other setters, and an enum value with no
 			// field or no attribute leaves the type unchanged without raising an error.
 			set
 			{    
 				Type t = value.GetType();    
+				if (!CanChange(true)) return;
 				System.Reflection.FieldInfo fieldInfo = t.GetField(value.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
 				if (fieldInfo!=null)  
 				{            
