@@ -154,6 +154,7 @@ namespace FendeZo
 			m_AccountDisabled = false;
 			m_BadLoginCount = 0;
 			m_PasswordHistory = null;
+			m_Lazy_PasswordHistory = false;
 			m_Culture = null;
 			m_UserSecurity = null;
 			m_Validity = null;
