@@ -291,9 +291,9 @@ namespace FendeZo
             {
                 Type type = value.GetType();
                 // If the value has no named field, for example a numeric value outside the enum,
-                // nothing changes. Unlike the other setters, this one never calls CanChange.
+                // nothing changes. Like the other setters, this one calls CanChange first.
                 FieldInfo field = type.GetField(value.ToString(), BindingFlags.Static | BindingFlags.Public);
-                if (field != null)
+                if (field != null && this.CanChange(true))
                 {
                     foreach (Attribute attribute in field.GetCustomAttributes(false))
                     {
