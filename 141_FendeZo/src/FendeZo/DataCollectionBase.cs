@@ -236,6 +236,10 @@ namespace FendeZo
 			if (m_Collection[guid] != null)
 				return false;
 
+			//make sure this guid is in the trashcan
+			if (m_trashcan[guid] == null)
+				return false;
+
 			//make sure this guid is currently checked out to the 
 			//user executing this method
 			if (! ((DataObjectBase) m_trashcan[guid]).IsCheckedout)
@@ -445,12 +449,12 @@ namespace FendeZo
                         DataObjectBase Obj = this.CreateMember(dr);
 						if(Obj != null)
 							this.AddMemberToCollection(Obj);
-						// When CreateMember returns null, DO is null and Refreshed() throws, which
-						// becomes false or a COMTreeException.
+						// When CreateMember returns null, DO is null and the row is skipped.
 						DO = ( DataObjectBase ) Obj;
 					}
 
-					DO.Refreshed();
+					if (DO != null)
+						DO.Refreshed();
 				}
 
 
@@ -589,6 +593,8 @@ namespace FendeZo
 					DataObjectBase trashed = (DataObjectBase) m_trashcan[guid];
 					// A guid in neither list makes trashed null, so Clear throws and the catch
 					// below handles it.
+					if (trashed != null && !AlsoTrashCan)
+						return true;
 					m_trashcan.Remove(guid);
 					//clear the trashed object
 					trashed.Clear();
