@@ -278,6 +278,11 @@ namespace FendeZo
 				DataTable dt = Data.SelectObject(ObjectType(),Identification().ToString().ToUpper(), true);
 				// Loading proceeds on the first row returned. A missing member detaches the object
 				// and the method returns false.
+				if (dt.Rows.Count == 0)
+				{
+					RemoveInvalidMember();
+					return false;
+				}
 				DataRow dr = dt.Rows[0];
 				LoadLazy (dr, false);
 				m_LazyLoading = true;
