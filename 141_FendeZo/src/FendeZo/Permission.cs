@@ -153,8 +153,7 @@ namespace FendeZo
             m_Name = String.Empty;
             m_Description = null;
             m_XMLDefinition = null;
-            // m_Lazy_XMLDefinition is not reset here, so a cleared object keeps reporting its XML
-            // definition as loaded.
+            m_Lazy_XMLDefinition = false;
             m_IDXMLDefinition = Guid.Empty;
         }
         
@@ -438,11 +437,11 @@ namespace FendeZo
             }
             set
             {
-                // The setter does not call CanChange, unlike the Type setter, and a value without
+                // The setter calls CanChange like the Type setter, and a value without
                 // the attribute leaves m_Type unchanged with no change flag set.
                 Type type = value.GetType();
                 FieldInfo field = type.GetField(value.ToString(), BindingFlags.Static | BindingFlags.Public);
-                if (field != null)
+                if (CanChange(true) && field != null)
                     foreach (object attr in field.GetCustomAttributes(false))
                         if (attr.GetType() == typeof(EnumMetaIdentificationAttribute)) 
                         {
