@@ -41,11 +41,11 @@ namespace FendeZo
 		}
 
 		/// <summary>
-		/// Keys are boxed int versions, so a long key never matches and this returns false.
+		/// Keys are boxed int versions, so the long key is converted to int before the lookup.
 		/// </summary>
 		[Description("Tests if the member with the long/Key key is contained in this collection.")]
 		[DispId(50000)]
-		public bool Contains(long key) { return m_diction.Contains(key); }
+		public bool Contains(long key) { return key >= int.MinValue && key <= int.MaxValue && m_diction.Contains((int)key); }
 
 		/// <summary>
 		/// Left empty so that COM clients cannot wipe the loaded history.
