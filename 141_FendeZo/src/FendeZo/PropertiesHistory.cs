@@ -34,9 +34,8 @@ namespace FendeZo
         [DispId(300000), Description("Tests if the member with the long/Key is contained in this collection.")]
         public new bool Contains(long key)
         {
-            // Keys are property name strings, so a boxed long key never matches and this returns
-            // false for every entry the collection loads.
-            return m_diction.Contains(key);
+            // Keys are property name strings, so the long key is taken as the position used by Item.
+            return key >= 0 && key < Count;
         }
         #endregion
 
