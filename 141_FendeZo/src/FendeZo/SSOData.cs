@@ -573,6 +573,7 @@ namespace FendeZo
             m_Name = string.Empty;
             m_Description = null;
             m_XMLDefinition = null;
+            m_Lazy_XMLDefinition = false;
             m_IDXMLDefinition = Guid.Empty;
 
             m_SsoRolePermissions = null;
