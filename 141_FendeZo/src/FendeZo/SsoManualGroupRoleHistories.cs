@@ -35,9 +35,9 @@ namespace FendeZo
         [DispId(50000), Description("Tests if the member with the long/Key key is contained in this collection.")]
         public new bool Contains(long key)
         {
-            // Keys are boxed ints from StampVersion, so a boxed long never equals them and this
-            // returns false for every loaded version.
-            return m_diction.Contains(key);
+            // Keys are boxed ints from StampVersion, so the long key is narrowed to int before
+            // the lookup.
+            return key >= int.MinValue && key <= int.MaxValue && m_diction.Contains((int)key);
         }
         #endregion
 
