@@ -141,8 +141,11 @@ namespace FendeZo
 			m_IDSsoPropertyDefinition = System.Guid.Empty;
 			m_IDCombAuthObj = System.Guid.Empty;
 			m_StringValue = null;
+			m_Lazy_StringValue = false;
 			m_XmlValue = null;
+			m_Lazy_XmlValue = false;
 			m_BinaryValue = null;
+			m_Lazy_BinaryValue = false;
 		}
 
 		/// <summary>
