@@ -119,15 +119,18 @@ namespace FendeZo
             m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
             m_SSOType = DWConvertion.ToGuid(dr[MEMBER_SSOTYPE].ToString());
             // Path and Version are cast directly, so a DBNull in either column throws
-            // InvalidCastException; only Parameter tolerates DBNull.
+            // InvalidCastException; only Parameter and Information tolerate DBNull.
             m_Path = (String)dr[MEMBER_PATH];
             m_Version = (String)dr[MEMBER_VERSION];
             if (!(dr[MEMBER_PARAMETER] is DBNull))
                 m_Parameter = (String)dr[MEMBER_PARAMETER];
             else
                 m_Parameter = null;
-            // Information is cast without a DBNull check, so a null column throws here.
-            m_Information = (byte[])dr[MEMBER_INFORMATION];
+            // A DBNull Information column is read as null.
+            if (!(dr[MEMBER_INFORMATION] is DBNull))
+                m_Information = (byte[])dr[MEMBER_INFORMATION];
+            else
+                m_Information = null;
         }
 
         protected override void UpdateMember(DataTable dt, ref object[] arr)
