@@ -118,8 +118,7 @@ namespace FendeZo
 		}
 		
 		/// <summary>
-		/// The lazy flags are not reset here, so a cleared object keeps reporting XSD and
-		/// DefaultXML as loaded.
+		/// The lazy flags are reset here, so XSD and DefaultXML are loaded again on the next read.
 		/// </summary>
 		protected internal override void Clear()
 		{
@@ -130,6 +129,8 @@ namespace FendeZo
 
             m_XSD = String.Empty;
 			m_DefaultXML = null;
+			m_Lazy_XSD = false;
+			m_Lazy_DefaultXML = false;
 
 		}
 		
