@@ -610,12 +610,13 @@ namespace AlnoLix.Controls
                     {
                         // get the default - aliases
                         oDataSourceSettings = new DataSourceSettings(Reporting, true);
-                        // bDefault is never reset inside the loop, so once a default row has been
-                        // seen, every later row also passes the check below.
+                        // bDefault marks a default row and is cleared again for user and role
+                        // rows, so only default rows pass the check below unconditionally.
                         bDefault = true;
                     }
                     else
                     {
+                        bDefault = false;
                         if (sUser.Length > 0)
                         {
                             // A user name that matches nothing leaves oDataSourceSettings null,
@@ -662,6 +663,10 @@ namespace AlnoLix.Controls
                                 string sCrypted = GetStringValueFromAttribute(node.ChildNodes[2].Attributes, "Crypted");
                                 string sStoreUserName = GetStringValueFromAttribute(node.ChildNodes[2].Attributes, "Store");
                                 string sUserName = GetStringValueFromNode(node.ChildNodes[2]);
+                                if (sCrypted.ToLower() == "true")
+                                {
+                                    sUserName = DeCrypt(sUserName);
+                                }
 
                                 //Password
                                 sCrypted = GetStringValueFromAttribute(node.ChildNodes[3].Attributes, "Crypted");
@@ -688,7 +693,8 @@ namespace AlnoLix.Controls
 
                                 if (oDataSourceSetting.StoreUserName)
                                 {
-                                    // The user name is taken as written in the file.
+                                    // The user name is taken as read from the file, decoded when
+                                    // it was written with Crypted="True".
                                     oDataSourceSetting.UserName = sUserName;
                                 }
 
