@@ -122,9 +122,12 @@ namespace AlnoLix.Controls
 		public void Clear()
 		{
 			// Iterates a copy because removing controls while enumerating the live collection is
-			// not allowed. Each element is cast to ColumnControl.
-			foreach(ColumnControl oColumn in new ArrayList(parentRow.Controls))
+			// not allowed. Elements that are not a ColumnControl are skipped.
+			foreach(object oControl in new ArrayList(parentRow.Controls))
 			{
+				ColumnControl oColumn = oControl as ColumnControl;
+				if( oColumn == null )
+					continue;
 				OnRemoveColumn(oColumn);
 				if( oColumn != null )
 					parentRow.Controls.Remove(oColumn);
