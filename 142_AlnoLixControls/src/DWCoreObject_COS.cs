@@ -762,6 +762,11 @@ namespace AlnoLix.Controls
                                 nRoleAoRole.Delete(false);
                                 nRoleAoRole.Checkin(false);
                             }
+                            else
+                            {
+                                nRoleAoRole.UndoCheckout(false);
+                                throw ex;
+                            }
                         }
                         catch (Exception ex)
                         {
