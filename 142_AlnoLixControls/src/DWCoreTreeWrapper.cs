@@ -998,6 +998,9 @@ namespace AlnoLix.Controls
                                 manualGroupRole.Checkin(false);
                                 continue;
                             }
+                            manualGroupRole.Delete(false);
+                            manualGroupRole.Checkin(false);
+                            throw ex;
                         }
                         catch (Exception ex)
                         {
@@ -1619,7 +1622,7 @@ namespace AlnoLix.Controls
                     {
                         m_bSecond = false;
                         manualGroup.Refresh();
-                        GetManualUsers(manualGroup);
+                        return GetManualUsers(manualGroup);
                     }
                 }
             }
@@ -1659,7 +1662,7 @@ namespace AlnoLix.Controls
                     {
                         m_bSecond = false;
                         role.Refresh();
-                        GetManualUsers(role);
+                        return GetManualUsers(role);
                     }
                 }
             }
