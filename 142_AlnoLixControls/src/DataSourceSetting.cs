@@ -778,10 +778,14 @@ namespace AlnoLix.Controls
                 // we have to add a new one or edit the orig settings
                 if (m_AuthorizationObject != null)
                 {
-                    // With no entry of its own yet, a new one is added and owned by this user. A
-                    // new entry is not checked out or deleted below.
+                    // With no entry of its own yet and no inheritance, a new one is added and owned
+                    // by this user. A new entry is not checked out or deleted below.
                     if (GetProjectDataSourceSettingByAuthorizationObject(m_AuthorizationObject) == null)
                     {
+                        if (Inherit)
+                        {
+                            return true;
+                        }
                         // set to the new one
                         ProjectDataSourceSetting = ProjectDataSourceSetting.ProjectDataSource.ProjectDataSourceSettings.Add();
                         ProjectDataSourceSetting.AuthorizationObject = m_AuthorizationObject;
@@ -792,6 +796,10 @@ namespace AlnoLix.Controls
                 {
                     if (GetProjectDataSourceSettingByAuthorizationObject(m_ReportingRole) == null)
                     {
+                        if (Inherit)
+                        {
+                            return true;
+                        }
                         // set to the new one
                         ProjectDataSourceSetting = ProjectDataSourceSetting.ProjectDataSource.ProjectDataSourceSettings.Add();
                         ProjectDataSourceSetting.ReportingRole = m_ReportingRole;
