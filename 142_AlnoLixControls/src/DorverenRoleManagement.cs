@@ -43,7 +43,7 @@ namespace AlnoLix.Controls
                 index++;
             }
             index = 0;
-            while (index < this.m_Root.AuthorizationObjects.Count)
+            while ((objectToRemove != null) && (index < this.m_Root.AuthorizationObjects.Count))
             {
                 // Same three-field match as in CheckOrAdd, but taken from the custom group found
                 // above rather than from inforrole.
