@@ -199,8 +199,9 @@ namespace AlnoLix.Controls
                 }
                 else
                 {
-                    // Unlike the ticket overloads, an unrecognised error type only shows the
-                    // message here and leaves the result true.
+                    // As in the ticket overloads, an unrecognised error type shows the
+                    // message here and makes the result false.
+                    bValidateResult = false;
                     CommonBox.ShowCritical(
                         StringResource.Singleton.GetString("Err_ErrorTitle"),
                         secExp.Message,
@@ -310,7 +311,7 @@ namespace AlnoLix.Controls
         }
         /// <summary>
         /// This matches the overload without a ticket, plus control over the save-password option.
-        /// Unrecognised error types also leave the result true here.
+        /// Unrecognised error types make the result false here.
         /// </summary>
         public static bool Validate(SSOSecurityValidatorException secExp, AuthenticationCredentials cred, SSOAuthentication oSSOAuth, out String sNewPassword, out bool bSavePassword, bool bShowSavePassword)
         {
@@ -380,8 +381,9 @@ namespace AlnoLix.Controls
                 }
                 else
                 {
-                    // An unrecognised error type shows the message without setting the result to
+                    // An unrecognised error type shows the message and sets the result to
                     // false.
+                    bValidateResult = false;
                     CommonBox.ShowCritical(
                         StringResource.Singleton.GetString("Err_ErrorTitle"),
                         secExp.Message,
