@@ -475,19 +475,19 @@ namespace AlnoLix.Controls
         /// </summary>
         private void SetDeleteChangeMediaButton()
         {
-            if (m_refHistoryObjectsListDocTree.GetSelection().Count == 0)
+            if (m_refHistoryObjectsListDocTree.GetSelection().Count == 0 || !m_hasEditPermission)
             {
                 _toolbar.ButtonReplaceMedia.Enabled = false;
                 _toolbar.ButtonDeleteMedia.Enabled = false;
                 _toolbar.ButtonExportMedia.Enabled = false;
             }
-            if (m_refHistoryObjectsListDocTree.GetSelection().Count == 1)
+            if (m_refHistoryObjectsListDocTree.GetSelection().Count == 1 && m_hasEditPermission)
             {
                 _toolbar.ButtonReplaceMedia.Enabled = true;
                 _toolbar.ButtonDeleteMedia.Enabled = true;
                 _toolbar.ButtonExportMedia.Enabled = true;
             }
-            if (m_refHistoryObjectsListDocTree.GetSelection().Count > 1)
+            if (m_refHistoryObjectsListDocTree.GetSelection().Count > 1 && m_hasEditPermission)
             {
                 _toolbar.ButtonReplaceMedia.Enabled = false;
                 _toolbar.ButtonDeleteMedia.Enabled = true;
@@ -575,11 +575,12 @@ namespace AlnoLix.Controls
         {
             ProjectSharedMedia projMedia = null;
             string name = String.Empty;
+            for (int i = 0; i < fileDialog.FileNames.Length; i++)
+            {
+            string file = fileDialog.FileNames[i];
             try
             {
-                for (int i = 0; i < fileDialog.FileNames.Length; i++)
                 {
-                    string file = fileDialog.FileNames[i];
                     name = Path.GetFileNameWithoutExtension(file);
                     // The name is the file name without extension, so "C:\img\logo.png" gives
                     // "logo". Duplicates are rejected only when adding; that file is skipped and
@@ -646,6 +647,8 @@ namespace AlnoLix.Controls
                 else
                 {
                     projMedia.Name = name;
+                    projMedia.MediaStream = GetMediaStream(file);
+                    projMedia.Filename = file;
                     projMedia.Checkin(true);
                 }
             }
@@ -657,6 +660,7 @@ namespace AlnoLix.Controls
             {
                 // Runs on success and failure so the list always mirrors the store.
                 Reload();
+            }
             }
         }
 
@@ -931,6 +935,10 @@ namespace AlnoLix.Controls
             m_refHistoryObjectsListViewTree.Refresh();
             foreach (ITreeNode parentNode in m_refHistoryObjectsListDocTree.GetSelection())
             {
+                if (!ReferenceEquals(parentNode, e.Node))
+                {
+                    continue;
+                }
                 ITreeNodeExt itemExt = (ITreeNodeExt)parentNode;
                 string objectName = itemExt.GetColumnText(1);
                 string newDescription = itemExt.GetColumnText(2);
