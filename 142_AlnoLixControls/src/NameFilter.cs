@@ -51,7 +51,7 @@ namespace AlnoLix.Controls
             m_blnMatchCustom = matchCustom;
 
             // Each ;-separated, trimmed segment becomes one anchored pattern. For example "KF*;
-            // Q*" gives "^KF(.)*$" and "^Q(.)*$", and a name passes if any one of them matches.
+            // Q*" gives "^(?:KF(.)*)$" and "^(?:Q(.)*)$", and a name passes if any one of them matches.
             if (!string.IsNullOrEmpty(nameFormat))
             {
                 m_alstMatchPatterns.Clear();
@@ -67,7 +67,7 @@ namespace AlnoLix.Controls
                     if (!string.IsNullOrEmpty(physicalName.Trim()))
                     {
                         // A segment containing | stays one pattern with alternatives: "KF*|Q*"
-                        // becomes "^KF(.)*|Q(.)*$".
+                        // becomes "^(?:KF(.)*|Q(.)*)$".
                         m_strTemp = physicalName.Trim();
 
                         //Force the non-wildcard characters into a valid Regular Expression that will use equality checking
@@ -82,11 +82,11 @@ namespace AlnoLix.Controls
 
                         //Start match at the beginning of the string.  Or, if you do not use "^", the regular expression engine will attempt to start its search for a match from the first character of the input string. 
                         //   For example, by default the regular expression a will match the string "abc" at the character position 0, while using ^a will not.  
-                        m_strTemp = "^" + m_strTemp;
+                        m_strTemp = "^(?:" + m_strTemp;
 
                         //End match at the end of the string. This matches the end of the string or immediately before the newline at the end of the string. 
                         //   For example, by default the Regular Expression(a$) will match both "1) a" and "2) a<CRLF>", while using a$ will only match the first. Furthermore, $ matches at the end of every line when the multiline option is used. 
-                        m_strTemp = m_strTemp + "$";
+                        m_strTemp = m_strTemp + ")$";
 
                         //Add this match string to a collection so that first in collection can be searched/matched first
                         m_alstMatchPatterns.Add(m_strTemp);
@@ -145,7 +145,7 @@ namespace AlnoLix.Controls
         private bool DoesCustomMatch(bool isStatic, bool isInitial)
         {
             // Custom objects are neither static nor initial, and only they depend on MatchCustom.
-            return ((isStatic || isInitial) == false || m_blnMatchCustom);            
+            return ((isStatic || isInitial) == true || m_blnMatchCustom);            
         }
 
 
