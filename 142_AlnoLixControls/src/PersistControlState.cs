@@ -114,7 +114,7 @@ namespace AlnoLix.Controls
         /// for the static RemoveControlState. Each construction resets it to Const_RegistryPath, so
         /// a custom path has to be set again after an instance is created.
         /// </summary>
-        private static string m_regPath = null;
+        private static string m_regPath = Const_RegistryPath;
         private string m_UniqueControlKey = null;
         #endregion
 
