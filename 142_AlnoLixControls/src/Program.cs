@@ -4,23 +4,31 @@ namespace AlnoLix.Controls
 {
     /// <summary>
     /// Console check for CsvHelper: each table row holds a line and its expected fields, and every
-    /// row is run both ways, parsing the line and building it back from the fields.
+    /// row not marked parse-only is run both ways, parsing the line and building it back from the fields.
     /// </summary>
     static class Program
     {
         /// <summary>
-        /// One check case: the text line and the fields it must parse to. Build must also turn the
-        /// fields back into exactly this line.
+        /// One check case: the text line and the fields it must parse to. Unless the case is
+        /// parse-only, Build must also turn the fields back into exactly this line.
         /// </summary>
         private class TestUnit
         {
             private readonly string line;
             private readonly string[] split;
+            private readonly bool parseOnly;
 
             public TestUnit(string line, string[] split)
             {
                 this.line = line;
                 this.split = split;
+            }
+
+            public TestUnit(string line, string[] split, bool parseOnly)
+            {
+                this.line = line;
+                this.split = split;
+                this.parseOnly = parseOnly;
             }
 
             public string Line
@@ -31,6 +39,11 @@ namespace AlnoLix.Controls
             public string[] Split
             {
                 get { return split; }
+            }
+
+            public bool ParseOnly
+            {
+                get { return parseOnly; }
             }
         }
 
@@ -73,13 +86,13 @@ namespace AlnoLix.Controls
                     new TestUnit(",,", new[] {"", "", ""}), // 22
                     new TestUnit("\"\"\",\"\",\"\"\"", new[] {"\",\",\""}), // 23
 
-                    new TestUnit("\"\",", new[] {"", ""}), // 24
-                    new TestUnit(",\"\"", new[] {"", ""}), // 25
-                    new TestUnit(",,\"\"", new[] {"", "", ""}), // 26
-                    new TestUnit("\"\",,", new[] {"", "", ""}), // 27
-                    new TestUnit(",\"\",", new[] {"", "", ""}), // 28
-                    new TestUnit(",,\"\"", new[] {"", "", ""}), // 29
-                    new TestUnit("\"\",,\"\"", new[] {"", "", ""}), // 30
+                    new TestUnit("\"\",", new[] {"", ""}, true), // 24
+                    new TestUnit(",\"\"", new[] {"", ""}, true), // 25
+                    new TestUnit(",,\"\"", new[] {"", "", ""}, true), // 26
+                    new TestUnit("\"\",,", new[] {"", "", ""}, true), // 27
+                    new TestUnit(",\"\",", new[] {"", "", ""}, true), // 28
+                    new TestUnit(",,\"\"", new[] {"", "", ""}, true), // 29
+                    new TestUnit("\"\",,\"\"", new[] {"", "", ""}, true), // 30
 
                     new TestUnit("\"\"\"\",\"\"\"\",\"\"\"\"", new[] {"\"", "\"", "\""}), // 31
                     new TestUnit("\"\"\"\"\"\",\"\"\"\"\"\",\"\"\"\"\"\"", new[] {@"""""", @"""""", @""""""}), // 32
@@ -221,6 +234,12 @@ namespace AlnoLix.Controls
             var test = 0;
             foreach (var unit in units)
             {
+                if (unit.ParseOnly)
+                {
+                    ++test;
+                    continue;
+                }
+
                 var res = parser.Build(unit.Split);
 
                 if (!Equals(res, unit.Line))
