@@ -618,6 +618,11 @@ namespace AlnoLix.Controls
 								roleAuthorizationObject.Delete(false);
 								roleAuthorizationObject.Checkin(false);
 							}
+							else
+							{
+								roleAuthorizationObject.UndoCheckout(false);
+								throw e;
+							}
 						}
 						catch (Exception e)
 						{
