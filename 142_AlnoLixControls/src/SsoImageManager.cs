@@ -40,8 +40,8 @@ namespace AlnoLix.Controls
             allIcons.Images.Add(ImageResource.Singleton.GetImage(Images.SsoUserGroup));
             allIcons.Images.Add(ImageResource.Singleton.GetImage(Images.SsoUser));
             allIcons.Images.Add(ImageResource.Singleton.GetImage(Images.SsoUserNoSecurityServer));
-            // indexBasic is 4, the first basic icon, so Basic-provider lookups add SsoImageKind to
-            // 4.
+            // indexBasic is 4, the first basic icon; SsoImageKind values are already strip
+            // indices, so Basic-provider lookups use them as they are.
             instance.indexBasic = allIcons.Images.Count;
 
             // basic icons
@@ -60,8 +60,8 @@ namespace AlnoLix.Controls
         {
             if (provider == SsoDefinition.Provider.Basic)
             {
-                // Example: indexBasic 4 plus Warning (5) gives index 9.
-                return GetImage(indexBasic + (int)type, 0);
+                // Example: Warning (5) gives index 5.
+                return GetImage((int)type, 0);
             }
             int iconIndex;
             if (providerIconIndices.TryGetValue(SsoDefinition.GetProviderId(provider), out iconIndex))
@@ -78,7 +78,7 @@ namespace AlnoLix.Controls
             // Guid.Empty stands for the basic provider in these overloads.
             if (provider == Guid.Empty)
             {
-                return GetImage(indexBasic + (int)type, 0);
+                return GetImage((int)type, 0);
             }
             int iconIndex;
             if (providerIconIndices.TryGetValue(provider, out iconIndex))
@@ -92,7 +92,7 @@ namespace AlnoLix.Controls
         {
             if (provider == global::ZalneZa.Repository.Sso.SsoDefinition.Provider.Basic)
             {
-                return indexBasic + (int)type;
+                return (int)type;
             }
             int iconIndex;
             if (providerIconIndices.TryGetValue(SsoDefinition.GetProviderId(provider), out iconIndex))
@@ -107,7 +107,7 @@ namespace AlnoLix.Controls
         {
             if (provider == Guid.Empty)
             {
-                return indexBasic + (int)type;
+                return (int)type;
             }
             int iconIndex;
             if (providerIconIndices.TryGetValue(provider, out iconIndex))
