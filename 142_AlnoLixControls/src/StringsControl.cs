@@ -887,7 +887,7 @@ namespace AlnoLix.Controls
                         // symbols stay literal.
                         modifiedSearch = modifiedSearch.Replace(@"\*", @"(.)*");
                         modifiedSearch = modifiedSearch.Replace(@"\|", @"|");
-                        moreModifiedSearch = "^" + modifiedSearch + "$";
+                        moreModifiedSearch = "^(?:" + modifiedSearch + ")$";
 
                         res.Add(moreModifiedSearch); ;
                     }
