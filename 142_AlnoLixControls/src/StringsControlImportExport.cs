@@ -379,13 +379,17 @@ namespace AlnoLix.Controls
 					if (blName && oWorksheetNode.FirstChild != null)
 					{
 						// In name mode the shared string ID is read from the first cell's data
-						// element, not from the row. If that attribute is missing the ID stays
-						// empty, so a second such row fails on the duplicate key when it is added
-						// to oSharedStrings.
+						// element, not from the row. If that attribute is missing the row gets a
+						// placeholder ID, as a new row does.
 						XmlAttribute pChildOElement = oWorksheetNode.FirstChild.FirstChild.Attributes["sharedstringid"];
 						if (pChildOElement != null)
 						{
 							sSharedStringId = pChildOElement.Value;
+						}
+						else
+						{
+							sSharedStringId = NEW_SHARED_STRING_ID_PREFIX + iNewCounterForOID.ToString();
+							++iNewCounterForOID;
 						}
 					}
 					else if (oWorksheetNode.Attributes.GetNamedItem("sharedstringid") != null)
@@ -479,7 +483,7 @@ namespace AlnoLix.Controls
 
 			XmlDocument resource = new XmlDocument();
 			resource.XmlResolver = null;
-			using (FileStream stream = file.Open(FileMode.Open))
+			using (FileStream stream = file.Open(FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
 			{
 				resource.Load(stream);
 			}
