@@ -272,9 +272,9 @@ namespace AlnoLix.Controls
 							helper.LocalizedValues[culture]);
 					}
 
-					// A new string goes through the else branch even in immediate mode;
-					// AddNewString has already checked it in or queued it in addedStrings.
-					if (ImmediateUpdate && !str.IsNew)
+					// In immediate mode the pasted properties are checked in at once, new string
+					// or not; otherwise they are queued for Commit.
+					if (ImmediateUpdate)
 					{
 						// Check in string immediatelly ?
 						str.CheckinRecursive();
