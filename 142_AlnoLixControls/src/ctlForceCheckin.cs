@@ -829,6 +829,20 @@ namespace AlnoLix.Controls
             {
                 DWFormsUtilities.SetClientReady();
             }
+
+            if (exceptionList.Count == 1)
+            {
+                CommonBox.ShowCritical(tbtnCheckin.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceCheckin"), exceptionList[0], null);
+            }
+            else if (exceptionList.Count > 1)
+            {
+                string[] messages = new string[exceptionList.Count];
+                for (int i = 0; i < exceptionList.Count; i++)
+                {
+                    messages[i] = exceptionList[i].Message;
+                }
+                CommonBox.ShowCritical(tbtnCheckin.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceCheckin"), messages, null);
+            }
         }
 
         internal void UndoCheckout()
@@ -1342,6 +1356,8 @@ namespace AlnoLix.Controls
                 if (objectMissed)
                 {
                     ITreeNodeExt systemNode = CreateSystemNode("System", string.Empty, root);
+                    parentValue = null;
+                    grandparentValue = null;
                     switch (m_eSortorder)
                     {
                     case SortOrder.User:
@@ -1652,6 +1668,7 @@ namespace AlnoLix.Controls
                 // gets its own call.
                 if ((result != null) && (result.Rows.Count == 0))
                 {
+                    result = null;
                     ((IDWCoreAdmin)m_refFlatRoot).SetNextUserID(data.UserID);
                     string filter = "@@ID='" + data.ObjectID + "'";
                     result = m_refFlatRoot.SelectCheckedOutObjects(data.ObjectTypeName, ECheckoutType.CheckinPrivateObjects, filter, false);
