@@ -465,6 +465,7 @@ namespace AlnoLix.Controls
                     oReportingUserSetting.Setting = this.m_Setting;
                     oReportingUserSetting.Value = oProjectVariableValue.ProjectVariable.ID.ToString();
                     oReportingUserSetting.Checkin(true);
+                    this.m_LanguageReportingSetting = oReportingUserSetting;
                 }
                 else if (oProjectVariableValue.ProjectVariable.ID.ToString() != this.m_LanguageReportingSetting.Value)
                 {
