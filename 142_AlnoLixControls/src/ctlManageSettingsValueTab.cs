@@ -233,7 +233,7 @@ namespace AlnoLix.Controls
       switch (m_refTab)
       {
         case SettingsValueTab.User:
-          foreach (AlnoLix.Tree.AuthorizationObject authObj in m_refReporting.Root().AuthorizationObjects)
+          foreach (AlnoLix.Tree.AuthorizationObject authObj in (m_refCallObj == CallingObject.Reporting ? m_refReporting.Root() : m_refProject.Root()).AuthorizationObjects)
           {
             if ((authObj.AuthorizationObjectType.Type == 1) && (authObj.Active))
             {
@@ -370,7 +370,8 @@ namespace AlnoLix.Controls
         Carrier<AuthorizationObject> CarrierUser = (Carrier<AuthorizationObject>)cbRoleOrUser.SelectedItem;
         AuthorizationObject user = CarrierUser.Object;
 
-        m_refReporting.ReportingPreferredRoles.Refresh(false);
+        if (m_refCallObj == CallingObject.Reporting)
+          m_refReporting.ReportingPreferredRoles.Refresh(false);
         user.Refresh(false);
 
         switch (m_refCallObj)
@@ -523,10 +524,9 @@ namespace AlnoLix.Controls
               if (((Carrier<Setting>)CategoryNode.UserData).Object.ID == SettingRow.Value)
               {
                 ESettingDataType setType = SettingRow.Key.Object.SettingDataTypeEnum;
+                HaveFound = true;
                 if (setType != ESettingDataType.Separator)
                 {
-                  HaveFound = true;
-
                   // Key is the value shown in column 2. Value is the state of the inherit checkbox
                   // in column 1, where true means there is no own value at this level.
                   KeyValuePair<string, bool> SettingValue = new KeyValuePair<string, bool>(SettingRow.Key.Object.DefaultValue, true);
@@ -1052,7 +1052,7 @@ namespace AlnoLix.Controls
 
     /// <summary>
     /// Lookup order: first the user's own value (not inherited). With the inherit entry chosen as
-    /// preferred role, it is a stored user setting with this ID or else the default. Otherwise it
+    /// preferred role, it is the global value with this ID or else the default. Otherwise it
     /// follows the preferred role's chain through GetRoleSettingValue.
     /// </summary>
     private KeyValuePair<string, bool> GetUserSettingValue(Setting sett)
@@ -1079,7 +1079,7 @@ namespace AlnoLix.Controls
           {
             foreach (ReportingUserSetting userSett in m_refReporting.ReportingUserSettings)
             {
-              if (sett.ID == userSett.SettingID)
+              if (sett.ID == userSett.SettingID && userSett.AuthorizationObject == null)
               {
                 return new KeyValuePair<string, bool>(userSett.Value, true);
               }
@@ -1105,7 +1105,7 @@ namespace AlnoLix.Controls
           {
             foreach (ProjectUserSetting userSett in m_refProject.ProjectUserSettings)
             {
-              if (sett.ID == userSett.SettingID)
+              if (sett.ID == userSett.SettingID && userSett.AuthorizationObject == null)
               {
                 return new KeyValuePair<string, bool>(userSett.Value, true);
               }
@@ -1470,7 +1470,7 @@ namespace AlnoLix.Controls
                 bool found2 = false;
                 foreach (ProjectUserSetting us in m_refProject.ProjectUserSettings)
                 {
-                  if (settID == us.SettingID)
+                  if (settID == us.SettingID && us.AuthorizationObject == user)
                   {
                     found2 = true;
                     us.Checkout(true);
@@ -1483,6 +1483,7 @@ namespace AlnoLix.Controls
                 {
                   ProjectUserSetting newUserSetting = m_refProject.ProjectUserSettings.Add();
                   newUserSetting.Value = settingValue;
+                  newUserSetting.AuthorizationObject = user;
                   newUserSetting.Setting = carrier.Object;
                   newUserSetting.Checkin(true);
                 }
@@ -1759,7 +1760,8 @@ namespace AlnoLix.Controls
         Carrier<AuthorizationObject> CarrierUser = (Carrier<AuthorizationObject>)cbRoleOrUser.SelectedItem;
         AuthorizationObject user = CarrierUser.Object;
 
-        m_refReporting.ReportingPreferredRoles.Refresh(false);
+        if (m_refCallObj == CallingObject.Reporting)
+          m_refReporting.ReportingPreferredRoles.Refresh(false);
         user.Refresh(false);
 
         switch (m_refCallObj)
