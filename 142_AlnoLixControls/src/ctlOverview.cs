@@ -156,7 +156,13 @@ namespace AlnoLix.Controls
         /// </summary>
         public void ClearView()
         {
+            Control[] oOldControls = new Control[parent.Controls.Count];
+            parent.Controls.CopyTo(oOldControls, 0);
             parent.Controls.Clear();
+            foreach (Control oOldControl in oOldControls)
+            {
+                oOldControl.Dispose();
+            }
             m_LastTablePos = new LastControlPosition(0, 0);
         }
 
