@@ -202,7 +202,7 @@ namespace AlnoLix.Controls
                 r = m_refRolesListViewTree.Columns.AddColumn(4, Resource.StringResource.Singleton.GetString("Cap_RoleRanking"), 80);
                 r.IsSortable = true;
                 r.HeaderColor = SystemColors.ControlText;
-                m_refRolesListDocTree.SortingComparer = new PermissionManagementComparer(m_refSsoObjectsListViewTree);
+                m_refRolesListDocTree.SortingComparer = new PermissionManagementComparer(m_refRolesListViewTree);
                 m_refRolesListViewTree.ColumnSorted += RolesListViewTree_ColumnSorted;
                 m_refRolesListViewTree.ColumnSorting += RolesListViewTree_ColumnSorting;
             }
