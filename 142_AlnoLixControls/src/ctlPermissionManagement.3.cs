@@ -595,15 +595,15 @@ namespace AlnoLix.Controls
             String strHelpDescription = this.ReplaceLineFeedAndCarriageReturns(m_refDWCoreObject.GetRoleDescription(role));
             
             // The column count tells which layout CreateNode_Role used: 3 for no ranking, 4 for
-            // ranking, 1 for the permission tree. A 5-value role row has its ranking left
-            // unchanged here.
+            // ranking, 5 for ranking on the SSO-object tab (its fifth column is left as it is), 1
+            // for the permission tree.
             if (nodRole.ColumnCount == 3)
             {
                 nodRole.SetColumnText(1, String.Empty);
                 nodRole.SetColumnText(2, String.Empty);
                 nodRole.SetColumnText(3, strHelpDescription);
             }
-            else if (nodRole.ColumnCount == 4)
+            else if (nodRole.ColumnCount == 4 || nodRole.ColumnCount == 5)
             {
                 nodRole.SetColumnText(1, String.Empty);
                 nodRole.SetColumnText(2, String.Empty);
