@@ -93,15 +93,10 @@ namespace AlnoLix.Controls {
 					// listing.
 					allAOCount = m_refSsoObjectsListDocTree.RootNode.ChildCount;
 
-					// While the filter is visible the list always covers every filtered root child
-					// of the authorization-object tree, even if some are selected. Otherwise only
-					// the selected nodes count, so an empty selection gives an empty list.
-					if (this.m_refSsoObjectFilterControl.IsVisible) {
-						aoListPermissions = GetListofAuthorizationObjetcts((ITreeNodeCollection)m_refSsoObjectsListDocTree.RootNode.GetChilds(false));
-					}
-					else {
-						aoListPermissions = GetListofAuthorizationObjetcts(m_refSsoObjectsListDocTree.GetSelection());
-					}
+					// The list uses the nodes chosen for the active tab above: the selection, or
+					// every filtered root child while the filter is visible and nothing is
+					// selected. An empty result gives an empty list.
+					aoListPermissions = GetListofAuthorizationObjetcts(selectedNodes);
 
 					// No AOs selected so assume the user wants to list permissions for all AOs
 					if (aoListPermissions.Count > 0) {
