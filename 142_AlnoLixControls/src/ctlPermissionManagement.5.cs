@@ -396,6 +396,7 @@ namespace AlnoLix.Controls
             ArrayList allAuthObjList2 = new ArrayList();
             Hashtable authObjList = new Hashtable();
             bool isMember = false;
+            bool hasFolderNode = false;
             int processedItems = 0;
             
             
@@ -426,16 +427,15 @@ namespace AlnoLix.Controls
                         && (nodes[i] as ITreeNodeExt2).UserData != null)
                     {
                         role = (nodes[i] as ITreeNodeExt2).UserData;
-                        // isMember keeps only the value from the last selected node, so the update
-                        // branch below assumes every selected node is of the same kind as the last
-                        // one.
+                        // isMember records that at least one role node is selected; each update
+                        // branch below handles only the nodes of its own kind.
                         isMember = true;
 
                     }
                     else
                     {
                         role = ((nodes[i] as ITreeNodeExt2).Parent as ITreeNodeExt2).UserData;
-                        isMember = false;
+                        hasFolderNode = true;
                     }
                     // Despite the variable name, this list holds the objects not yet assigned to
                     // the role; objects missing from it count as already assigned.
@@ -528,6 +528,8 @@ namespace AlnoLix.Controls
                     {
                         if (m_Progress.Stop || m_StopLoading)
                             break;
+                        if (!IsRoleTreeNode(node))
+                            continue;
 
                         foreach (ITreeNode fnode in node.GetChilds(false))
                         {
@@ -576,13 +578,15 @@ namespace AlnoLix.Controls
                         }
                     }
                 }
-                else
+                if (hasFolderNode)
                 {
                     DWFormsUtilities.SetClientBusy();
                     foreach (ITreeNode node in nodes)
                     {
                         if (m_Progress.Stop || m_StopLoading)
                             break;
+                        if (IsRoleTreeNode(node))
+                            continue;
                         foreach (object unselectedAuthObject in unselectedAuthObjects)
                         {
                             if (m_Progress.Stop || m_StopLoading)
@@ -640,6 +644,7 @@ namespace AlnoLix.Controls
             ArrayList allPermList3 = new ArrayList();
             Hashtable permList = new Hashtable();
             bool isMember = false;
+            bool hasFolderNode = false;
             try
             {
                 ITreeNodeCollection nodes = m_refRolesListDocTree.GetSelection();
@@ -661,7 +666,7 @@ namespace AlnoLix.Controls
                     else
                     {
                         role = ((nodes[i] as ITreeNodeExt2).Parent as ITreeNodeExt2).UserData;
-                        isMember = false;
+                        hasFolderNode = true;
                     }
                     // As with authorization objects, this list holds the permissions the role does
                     // not have yet.
@@ -722,13 +727,15 @@ namespace AlnoLix.Controls
                 }
                 #region updata to roles
 
-                // isMember comes from the last selected node, and role is the last role found, so
-                // AddToPermissionsFolderNode receives that role for every node.
+                // As above, each branch handles only the selected nodes of its own kind, and
+                // AddToPermissionsFolderNode receives the role that owns each folder node.
                 if (isMember)
                 {
                     DWFormsUtilities.SetClientBusy();
                     foreach (ITreeNode node in nodes)
                     {
+                        if (!IsRoleTreeNode(node))
+                            continue;
                         foreach (ITreeNode fnode in node.GetChilds(false))
                         {
                             // Only the permissions folder of each role is changed; other folders
@@ -752,16 +759,18 @@ namespace AlnoLix.Controls
                                         ShowDeleteAdminPermissionWarning(exAdmin.Message);
                                     }
                                 }
-                                AddToPermissionsFolderNode(fnode, frm.SelectedObjects , role);
+                                AddToPermissionsFolderNode(fnode, frm.SelectedObjects , (fnode.Parent as ITreeNode).UserData);
                             }
                         }
                     }
                 }
-                else
+                if (hasFolderNode)
                 {
                     DWFormsUtilities.SetClientBusy();
                     foreach (ITreeNode node in nodes)
                     {
+                        if (IsRoleTreeNode(node))
+                            continue;
                         foreach (object obj in frm.UnSelectedObjects)
                         {
                             try
@@ -777,7 +786,7 @@ namespace AlnoLix.Controls
                                 ShowDeleteAdminPermissionWarning(exAdmin.Message);
                             }
                         }
-                        AddToPermissionsFolderNode(node, frm.SelectedObjects , role);
+                        AddToPermissionsFolderNode(node, frm.SelectedObjects , (node.Parent as ITreeNode).UserData);
                     }
                 }
 
@@ -795,6 +804,12 @@ namespace AlnoLix.Controls
             {
                 DWFormsUtilities.SetClientReady();
             }
+        }
+
+        private static bool IsRoleTreeNode(ITreeNode node)
+        {
+            object data = node.UserData;
+            return data != null && data.GetType() != typeof(AuthorizationObject) && data.GetType() != typeof(Permission) && data.GetType() != typeof(NodeTypesEnum);
         }
         #endregion
     }
