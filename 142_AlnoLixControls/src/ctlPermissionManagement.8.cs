@@ -861,14 +861,14 @@ namespace AlnoLix.Controls
                     strSubkey = "P";
                     return;
                 }
-                // This list has no VisualFrameworkRole, unlike the one in
-                // CreateMessage_DeleteParnets.
+                // This list matches the one in CreateMessage_DeleteParnets.
                 if (node.UserData is RepositoryRole
                     || node.UserData is ProjectRole
                     || node.UserData is ModelRole
                     || node.UserData is ReportingRole
                     || node.UserData is AleaRole
-                    || node.UserData is ApplicationBookingStoreRole)
+                    || node.UserData is ApplicationBookingStoreRole
+                    || node.UserData is VisualFrameworkRole)
                 {
                     strName = (string)node.UserData.GetType().GetProperty("Name").GetValue(node.UserData, null);
                     strSubkey = "R";
