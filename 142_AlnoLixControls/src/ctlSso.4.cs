@@ -530,6 +530,8 @@ namespace AlnoLix.Controls
 				{
 					m_Progress.Dispose();
 				}
+
+				DWFormsUtilities.SetClientReady();
 			}
 		}
 
