@@ -708,7 +708,7 @@ namespace AlnoLix.Controls
                     RefreshNode_Member(node as ITreeNodeExt2);
                 }
             }
-            nodeCollection = m_refMembersListDocTree.GetNodes(2, 2);
+            nodeCollection = m_refRolesListDocTree.GetNodes(2, 2);
             foreach (ITreeNode node in nodeCollection)
             {
                 if (node.UserData is SsoObject && (node.UserData as SsoObject).ID == ssoObject.ID)
