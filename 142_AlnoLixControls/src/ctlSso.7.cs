@@ -203,6 +203,10 @@ namespace AlnoLix.Controls
                         if (strMessage == null)
                             strMessage = this.m_strShouldTheManualGroupsBeDeleted;
                     }
+                    else if (node.UserData is SsoRole)
+                    {
+                        name = ((SsoRole)node.UserData).Name;
+                    }
 
                     if (oMessageBuilder.Length > 0)
                         oMessageBuilder.Append(Const_Separator);
@@ -210,7 +214,10 @@ namespace AlnoLix.Controls
                 }
 
                 // Complete the messages...
-                oMessageBuilderTemp.AppendFormat(strMessage, oMessageBuilder.ToString());
+                if (strMessage != null)
+                    oMessageBuilderTemp.AppendFormat(strMessage, oMessageBuilder.ToString());
+                else
+                    oMessageBuilderTemp.Append(oMessageBuilder.ToString());
                 oMessageBuilderTemp.Append("\n\n");
                 return oMessageBuilderTemp.ToString();
             }
@@ -235,6 +242,8 @@ namespace AlnoLix.Controls
 
                 foreach (ITreeNode node in nodes)
                 {
+                    if (node.Parent.Parent == null)
+                        continue;
                     GetParentChildKey(node, ref strChild, ref strParent, ref key);
                     if (!countByParentAndChild.ContainsKey(key))
                         countByParentAndChild.Add(key, new Hashtable());
