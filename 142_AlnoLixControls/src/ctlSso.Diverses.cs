@@ -90,12 +90,14 @@ namespace AlnoLix.Controls
 
 		private void SsoCustomUserGroupProperties(ITreeNodeExt2 node)
 		{
+			bool bCheckedOut = false;
 			try
 			{
 				// The check-out must come first. Each path after it either checks the object in on
 				// OK or undoes the check-out on Cancel, so a dialog closed any other way would
 				// leave the object checked out.
 				m_refDWCoreTreeWrapper.CheckoutSsoObject((SsoObject)node.UserData);
+				bCheckedOut = true;
 				if (((SsoObject)node.UserData).DWCoreTreeNativeObject is SsoCustomUser)
 				{
 					frmCustomUser dlgCustomUser = new frmCustomUser(m_refDWCoreTreeWrapper.GetNameDescriptionDialogTitle((SsoObject)node.UserData), FormMode.Edit, new ArrayList(), m_refDWCoreTreeWrapper.GetNameMaximumLength((SsoObject)node.UserData), m_refDWCoreTreeWrapper.GetDescriptionMaximumLength((SsoObject)node.UserData), m_refDialogIcon);
@@ -116,6 +118,7 @@ namespace AlnoLix.Controls
 					{
 						m_refDWCoreTreeWrapper.SetSsoObjectNameDescription((SsoObject)node.UserData, dlgCustomUser.ObjectName, dlgCustomUser.ObjectDescription, dlgCustomUser.AccountDisabled, dlgCustomUser.Validity);
 						m_refDWCoreTreeWrapper.CheckinSsoObject((SsoObject)node.UserData);
+						bCheckedOut = false;
 						RefreshNode_Member(node);
 
 					}
@@ -140,6 +143,7 @@ namespace AlnoLix.Controls
 					{
 						m_refDWCoreTreeWrapper.SetSsoObjectNameDescription((SsoObject)node.UserData, dlgCustomGroup.ObjectName, dlgCustomGroup.ObjectDescription, dlgCustomGroup.AccountDisabled, dlgCustomGroup.Validity);
 						m_refDWCoreTreeWrapper.CheckinSsoObject((SsoObject)node.UserData);
+						bCheckedOut = false;
 						RefreshNode_Member(node);
 
 					}
@@ -153,6 +157,17 @@ namespace AlnoLix.Controls
 			{
 				LOG.WriteError(Exc);
 				ShowWarning(StringResource.Singleton.GetString("Sso_Msg_MemberPropertiesFailed"), Exc);
+				if (bCheckedOut)
+				{
+					try
+					{
+						m_refDWCoreTreeWrapper.UndocheckoutSsoObject((SsoObject)node.UserData, false);
+					}
+					catch (Exception ex)
+					{
+						LOG.WriteError(ex);
+					}
+				}
 				try
 				{
 					if (((SsoObject)node.UserData).DWCoreTreeNativeObject is SsoCustomUser)
@@ -239,6 +254,14 @@ namespace AlnoLix.Controls
 						{
 							LOG.WriteError(ex);
 							ShowWarning(StringResource.Singleton.GetString("Sso_Msg_GroupPropertiesFailed"), ex);
+							try
+							{
+								refSsoManualGroup.UndoCheckout(true);
+							}
+							catch (Exception exUndo)
+							{
+								LOG.WriteError(exUndo);
+							}
 						}
 						break;
 				}
