@@ -801,7 +801,7 @@ namespace AlnoLix.Controls
                     // The catalog list depends on the project, so it is rebuilt before the project
                     // choice is recorded.
                     LoadRCCombo(lv_strProjectName);
-                    ((AvailableCOS)cboCOSName.SelectedItem).CurrentProject = lv_strProjectName;
+                    ((AvailableCOS)cboCOSName.SelectedItem).CurrentProject = (lv_strProjectName == Const_AllProjects ? string.Empty : lv_strProjectName);
                     if (lv_strProjectName == Const_AllProjects)
                     {
                         // An empty ProjectName is what "all projects" is saved as. Catalog choice
@@ -832,7 +832,7 @@ namespace AlnoLix.Controls
                 if (!isInitialize)
                 {
                     string lv_strRCName = (string)cboRCName.SelectedItem;
-                    ((AvailableCOS)cboCOSName.SelectedItem).CurrentRC = lv_strRCName;
+                    ((AvailableCOS)cboCOSName.SelectedItem).CurrentRC = (lv_strRCName == Const_AllRC ? string.Empty : lv_strRCName);
                     // The all-catalogs placeholder is saved as an empty string.
                     settings.ReportCatalogName = (lv_strRCName == Const_AllRC ? string.Empty : lv_strRCName);
                     if (lv_strRCName != Const_AllRC)
@@ -881,7 +881,7 @@ namespace AlnoLix.Controls
                         cboProjectName.Items.Add(coi.ProjectName);
                     }
 
-                    cboProjectName.SelectedItem = ac.CurrentProject;
+                    cboProjectName.SelectedItem = (ac.CurrentProject == string.Empty ? Const_AllProjects : ac.CurrentProject);
                     cboProjectName.Enabled = true;
                     cboRCName.Enabled = true;
                 }
