@@ -60,7 +60,7 @@ namespace AlnoLix.Controls
             // The form's limits are the builder's limits plus room for the frame. For example, a
             // 400x300 builder minimum gives a 420x350 form minimum.
             this.MinimumSize = new Size(m_ConnBuilder.MinimumSize.Width + 20, m_ConnBuilder.MinimumSize.Height + 50);
-            this.MaximumSize = new Size(m_ConnBuilder.MaximumSize.Width + 20, m_ConnBuilder.MaximumSize.Height + 30);
+            this.MaximumSize = new Size(m_ConnBuilder.MaximumSize.Width + 20, m_ConnBuilder.MaximumSize.Height + 50);
 
             // Place the builder in the main panel.
             pnlMain.Controls.Add(m_ConnBuilder);
