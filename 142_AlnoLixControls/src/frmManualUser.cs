@@ -384,8 +384,8 @@ namespace AlnoLix.Controls
 				cbxPasswordExpires.Enabled = false;
 				cbxForcePWChange.Enabled = false;
 				// Index PasswordSettings points at tbSettings only while tpPassword is still in
-				// front of it.
-				tabControl.TabPages.RemoveAt( (int)TabPages.PasswordSettings );
+				// front of it, so the page is removed by reference.
+				tabControl.TabPages.Remove( tbSettings );
 			}
 		}
 
@@ -657,8 +657,9 @@ namespace AlnoLix.Controls
 			errProvider.SetError( this.txtPassword, string.Empty );
 			errProvider.SetError( this.numMinPwd, string.Empty );
 
-			// SaveForm sets this flag after the first successful validation; from then on only the
-			// error markers are cleared and true is returned.
+			// SaveForm sets this flag after a successful validation and clears it when the save is
+			// refused or fails before a new user reached the server; while set, only the error
+			// markers are cleared and true is returned.
 			if ( m_AlreadyValidated )
 			{
 				return true;
@@ -683,7 +684,7 @@ namespace AlnoLix.Controls
 				// The lifted comparison on int? is false when either side is null, so this check
 				// applies only when both lengths are per-user overrides. Example: minimum 12 and
 				// maximum 8 puts the error on numMinPwd and opens the settings tab.
-				if ( maxpwd < minpwd && maxpwd.HasValue && minpwd.HasValue )
+				if ( maxpwd < minpwd && maxpwd.HasValue && minpwd.HasValue && maxpwd.Value > 0 )
 				{
 					this.errProvider.SetIconAlignment( this.numMinPwd, ErrorIconAlignment.MiddleLeft );
 					this.errProvider.SetError( this.numMinPwd,
@@ -829,6 +830,7 @@ namespace AlnoLix.Controls
 								// Leaves the user unchanged on the server and the dialog open, so
 								// the passwords can be corrected.
 								this.m_refSsoManualUser.UndoCheckout( false );
+								this.m_AlreadyValidated = false;
 								//ok, do not change anything this time.
 								return;
 							}
@@ -865,6 +867,7 @@ namespace AlnoLix.Controls
 							StringResource.Singleton.GetString( Res_Msg_OldPasswordError ),
 							CommonBoxButtons.OK,
 							CommonBoxDefaultButton.Button1, this.Icon );
+						this.m_AlreadyValidated = false;
 						return;
 					}
 				}
@@ -913,6 +916,7 @@ namespace AlnoLix.Controls
 
 									m_refSsoManualUser.Checkout(false);
 									m_refSsoManualUser.AccountDisabled = false;
+									m_refSsoManualUser.Update( true );
 									// Left checked out here; the IsCheckedout test after the
 									// e-mail step checks it in.
 									m_refSsoManualUser.Refresh();
@@ -1021,6 +1025,9 @@ namespace AlnoLix.Controls
             }
             catch (Exception ex)
             {
+                // Unless a new user already reached the server, nothing is kept, so the next OK
+                // validates again.
+                this.m_AlreadyValidated = bDeleteisNotNeeded;
                 try
                 {
                     // Edit undoes the checkout; Add also deletes the user that was never
