@@ -66,8 +66,8 @@ namespace AlnoLix.Controls
 
         #region Constructor & Dispose
         /// <summary>
-        /// Stores the list only. LoadData later reads the Hashtable, which is null after this
-        /// constructor.
+        /// Stores the list only. LoadData then shows this list as the available objects, and the
+        /// Hashtable stays null after this constructor.
         /// </summary>
         public frmSelectNameDescriptionObjects(ArrayList objects, string dialogTitleText, string availableObjectsLabelText, string selectedObjectsLabeltext, Images objectIcon)
         {
@@ -378,10 +378,11 @@ namespace AlnoLix.Controls
 
                 this.lvwObjects.Items.Clear();
 
-                // Requires the Hashtable constructor. The table must hold ArrayLists under
-                // "unassigned" and "assigned". The available list is always rebuilt from the
-                // table, so the ArrayList passed to the other constructor is replaced here.
-                this.m_alstObjects = (ArrayList)this.m_htData["unassigned"];
+                // With the Hashtable constructor, the table must hold ArrayLists under
+                // "unassigned" and "assigned", and the available list is rebuilt from the table.
+                // With the ArrayList constructor, the passed list is used as it is.
+                if (this.m_htData != null)
+                    this.m_alstObjects = (ArrayList)this.m_htData["unassigned"];
 
                 bool bStatic = true;
                 foreach (object obj in m_alstObjects)
@@ -434,7 +435,7 @@ namespace AlnoLix.Controls
 
                 // A search rebuilds only the available list. The assigned list keeps its current
                 // rows, including moves the user has not confirmed yet.
-                if (!bSearch)
+                if (!bSearch && this.m_htData != null)
                 {
                     foreach (object obj in (ArrayList) this.m_htData["assigned"])
                     {
