@@ -383,6 +383,7 @@ namespace AlnoLix.Controls
 			try
 			{
 				m_UpdateInProgress = true;
+				string scriptPath = (string)this.Invoke(new Func<string>(() => txtScriptPath.Text));
 				// For any other database type no script runs, and _updateSuccessful stays false,
 				// so UpdateSsoProviders does nothing.
 				switch(m_refCommonObjectStore.Database.Type)
@@ -391,7 +392,7 @@ namespace AlnoLix.Controls
                     {
 						ISqlServerAdministration administrationAPI;
                         administrationAPI = (ISqlServerAdministration)AlnoLix.ServerLibrary.Administration.DatabaseAdministration(m_refCommonObjectStore.Database.ConnectionString, DatabaseProviderType.SQLServer, String.Empty);
-						administrationAPI.ExecuteNonQueries(txtScriptPath.Text , true);
+						administrationAPI.ExecuteNonQueries(scriptPath , true);
 						_updateSuccessful = true;
 						break;
                     }
@@ -402,7 +403,7 @@ namespace AlnoLix.Controls
                         // Both Oracle provider types are administered through the OracleODP
                         // provider.
                         administrationAPI = (IOracleServerAdministration)AlnoLix.ServerLibrary.Administration.DatabaseAdministration(m_refCommonObjectStore.Database.ConnectionString, DatabaseProviderType.OracleODP, String.Empty);
-						administrationAPI.ExecuteNonQueries(txtScriptPath.Text , true);
+						administrationAPI.ExecuteNonQueries(scriptPath , true);
 						_updateSuccessful = true;
 						break;
                     }
@@ -411,21 +412,29 @@ namespace AlnoLix.Controls
                 // SSO providers are refreshed only after the script ran. UpdateSsoProviders
                 // catches its own exceptions, so an SSO failure shows a warning but still reports
                 // the database update as succeeded.
-                UpdateSsoProviders();
+                this.Invoke(new MethodInvoker(UpdateSsoProviders));
 
-				DataBaseUpdated(true);
+				this.Invoke(new MethodInvoker(() => DataBaseUpdated(true)));
 			}
 			catch (DWCoreDatabaseException e)
 			{				
-				this.HideBusyBar();
-				CommonBox.ShowWarning(m_ProductName, StringResource.Singleton.GetString("Msg_Update_COS_DB_Failed"), e, m_Icon, this);
-				this.Close();
+				this.Invoke(new MethodInvoker(() =>
+				{
+					this.HideBusyBar();
+					CommonBox.ShowWarning(m_ProductName, StringResource.Singleton.GetString("Msg_Update_COS_DB_Failed"), e, m_Icon, this);
+					m_UpdateInProgress = false;
+					this.Close();
+				}));
 			}
 			catch (Exception e)
 			{
-				this.HideBusyBar();
-				CommonBox.ShowWarning(m_ProductName, StringResource.Singleton.GetString("Msg_Update_COS_DB_Failed"), e, m_Icon, this);
-				this.Close();
+				this.Invoke(new MethodInvoker(() =>
+				{
+					this.HideBusyBar();
+					CommonBox.ShowWarning(m_ProductName, StringResource.Singleton.GetString("Msg_Update_COS_DB_Failed"), e, m_Icon, this);
+					m_UpdateInProgress = false;
+					this.Close();
+				}));
 			}
 			finally
 			{
