@@ -1567,15 +1567,20 @@ namespace AlnoLix.Controls
             FireOnMessageDialog(msgDialogArgs);
 
             // The handler can suppress the built-in prompt by clearing ShowDefaultDialog and
-            // supplying CustomDialogResult itself. With the built-in box, only Yes changes the
-            // result. No and Cancel both leave it at None, so both return false.
+            // supplying CustomDialogResult itself. With the built-in box, Yes and Cancel change
+            // the result. No leaves it at None, so it returns false.
             if (msgDialogArgs.ShowDefaultDialog)
             {
-                if (QuateTo.Controls.CommonBox.ShowWarning(StringResource.Singleton.GetString("ManageDBAlias_SaveQTitle"),
+                QuateTo.Controls.CommonBoxResult boxResult = QuateTo.Controls.CommonBox.ShowWarning(StringResource.Singleton.GetString("ManageDBAlias_SaveQTitle"),
                    StringResource.Singleton.GetString("ManageDBAlias_SaveQText"),
-                   QuateTo.Controls.CommonBoxButtons.YesNoCancel, null) == QuateTo.Controls.CommonBoxResult.Yes)
+                   QuateTo.Controls.CommonBoxButtons.YesNoCancel, null);
+                if (boxResult == QuateTo.Controls.CommonBoxResult.Yes)
                 {
                     msgDialogArgs.CustomDialogResult = DialogResult.Yes;
+                }
+                else if (boxResult == QuateTo.Controls.CommonBoxResult.Cancel)
+                {
+                    msgDialogArgs.CustomDialogResult = DialogResult.Cancel;
                 }
                 this.tvAuthObjects.Update();
                 this.Invalidate();
