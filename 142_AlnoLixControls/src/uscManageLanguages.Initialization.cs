@@ -838,16 +838,14 @@ namespace AlnoLix.Controls
                                     if (!bIsCheckedoutOriginal)
                                         oProjectSharedString.Checkin(true);
                                 }
+
+                                // this will commit the transaction, the recursive updates from above have been put into the the transaction log
+                                m_Project.Root().CommitTransaction();
                             }
                             catch (Exception)
                             {
                                 m_Project.Root().RollbackTransaction();
                                 throw;
-                            }
-                            finally
-                            {
-                                // this will commit the transaction, the recursive updates from above have been put into the the transaction log
-                                m_Project.Root().CommitTransaction();
                             }
 
 
@@ -1259,7 +1257,7 @@ namespace AlnoLix.Controls
         private void lvAvailableLanguages_KeyDown(object sender, KeyEventArgs e)
         {
             // Remove language on delete key
-            if (e.KeyData == Keys.Delete)
+            if (e.KeyData == Keys.Delete && m_DeleteAvailableLanguagesButton.Enabled)
             {
                 RemoveLanguage();
             }
