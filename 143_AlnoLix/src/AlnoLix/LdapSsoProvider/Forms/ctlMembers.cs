@@ -159,21 +159,21 @@ namespace AlnoLix.LdapSsoProvider.Forms
 						// Existing top-level nodes are moved under the new headings. Because
 						// usersNode and groupsNode carry no SsoMember tag, they stay at the root.
 						SsoMember ssoMember;
-						foreach (TreeNode child in this.view.Nodes) {
+						foreach (TreeNode child in this.view.Nodes.Cast<TreeNode>().ToList()) {
 							ssoMember = (child.Tag as SsoMember);
 							if (ssoMember != null) {
 								if (ssoMember.MemberType == SsoMemberType.User)
-									this.usersNode.Nodes.Add(child);
+									{ child.Remove(); this.usersNode.Nodes.Add(child); }
 								else if (ssoMember.MemberType == SsoMemberType.Group)
-									this.groupsNode.Nodes.Add(child);
+									{ child.Remove(); this.groupsNode.Nodes.Add(child); }
 							}
 						}
 					}
 					else {
 						// The headings' children are moved back to the root before the headings
 						// are removed, so members are not dropped along with them.
-						foreach (TreeNode child in this.groupsNode.Nodes) { this.view.Nodes.Add(child); };
-						foreach (TreeNode child in this.usersNode.Nodes) { this.view.Nodes.Add(child); };
+						foreach (TreeNode child in this.groupsNode.Nodes.Cast<TreeNode>().ToList()) { child.Remove(); this.view.Nodes.Add(child); };
+						foreach (TreeNode child in this.usersNode.Nodes.Cast<TreeNode>().ToList()) { child.Remove(); this.view.Nodes.Add(child); };
 						
 						((INodesUpdater)this).Remove(this.usersNode);
 						((INodesUpdater)this).Remove(this.groupsNode);
@@ -295,6 +295,7 @@ namespace AlnoLix.LdapSsoProvider.Forms
 			// Only root-level nodes are removed from this collection. A node under a heading is
 			// looked up at the root level, which may not match how it was added.
 			this.view.Nodes.Remove(node);
+			this.selectedNodes.Remove(node);
             
 			SsoMember ssoMember = (node.Tag as SsoMember);
 			if (ssoMember is SsoUser)
@@ -358,6 +359,7 @@ namespace AlnoLix.LdapSsoProvider.Forms
 				// Clearing drops the heading nodes, so CreateGroupNodes has to rebuild them and
 				// reset the references.
 				this.view.Nodes.Clear();
+				this.selectedNodes.Clear();
 				
 				this.usersTotal = 0;
 				this.groupsTotal = 0;
