@@ -582,15 +582,15 @@ using AlnoLix.LogAPI;
             // objectsid.
             identifier = EscapeFilterValue(identifier, "\\");
 
-            // A scope that is already parenthesised is ANDed as it stands. A bare expression gets
-            // an extra pair of parentheses around it and the id term.
+            // A scope that is already parenthesised is ANDed as it stands. A bare expression is
+            // wrapped in its own pair of parentheses before it is ANDed with the id term.
             if (filterExpression.StartsWith("(") && filterExpression.EndsWith(")"))
             {
                 returnValue = "(&" + filterExpression + "(" + m_groupAttributes.Id + "=" + identifier + "))";
             }
             else
             {
-                returnValue = "(&(" + filterExpression + "(" + m_groupAttributes.Id + "=" + identifier + ")))";
+                returnValue = "(&(" + filterExpression + ")(" + m_groupAttributes.Id + "=" + identifier + "))";
             }
 
             LOG(LogID.InformationalFunction, LogLevelType.Debug, string.Format(CLASSNAME + ".GetGroupIdFilter: <filter:{0}>", returnValue));
@@ -611,7 +611,7 @@ using AlnoLix.LogAPI;
             }
             else
             {
-                returnValue = "(&(" + filterExpression + "(" + m_userAttributes.Id + "=" + identifier + ")))";
+                returnValue = "(&(" + filterExpression + ")(" + m_userAttributes.Id + "=" + identifier + "))";
             }
 
             LOG(LogID.InformationalFunction, LogLevelType.Debug, string.Format(CLASSNAME + ".GetUserIdFilter: <filter:{0}>", returnValue));
@@ -634,7 +634,7 @@ using AlnoLix.LogAPI;
             }
             else
             {
-                returnValue = "(&(" + filterExpression + "(" + m_userAttributes.Name + "=" + name + ")))";
+                returnValue = "(&(" + filterExpression + ")(" + m_userAttributes.Name + "=" + name + "))";
             }
 
             LOG(LogID.InformationalFunction, LogLevelType.Debug, string.Format(CLASSNAME + ".GetUserNameFilter: <filter:{0}>", returnValue));
@@ -694,6 +694,8 @@ using AlnoLix.LogAPI;
                 // octet-escaped ids. When Name and Id are the same attribute (compared ignoring
                 // case), the OR is dropped.
                 searchPattern = EscapeFilterValue(searchPattern, "*\\");
+                if (!(geAllQuery.StartsWith("(") && geAllQuery.EndsWith(")")))
+                    geAllQuery = "(" + geAllQuery + ")";
                 if (String.Compare(attributes.Name, attributes.Id, true) != 0)
                     filter = string.Format("(&(|({0}={2})({1}={2})){3})", attributes.Name, attributes.Id, searchPattern, geAllQuery);
                 else
@@ -709,7 +711,7 @@ using AlnoLix.LogAPI;
                     // server's result limit.
                     search.PageSize = 1000; // this must be set, ortherwise only 1'000 users will be found, and this might affect that the requested user will not be in the list
 
-                    SearchResultCollection result = search.FindAll();
+                    using (SearchResultCollection result = search.FindAll())
                     foreach (SearchResult sr in result)
                     {
                         string name = GetNameString(sr, attributes.Name);
