@@ -365,9 +365,9 @@ namespace AlnoLix.LdapSsoProvider
             i++;
           }
 
-          // This indexes without a length check, so input that ends right after a consumed paging
-          // entry throws here.
-          setting = settingsValues[i];
+          // When the input ends right after a consumed paging entry, an empty setting is used so
+          // nothing more is consumed.
+          setting = settingsValues.Length > i ? settingsValues[i] : string.Empty;
           int pageSize;
           if (setting.StartsWith("pageSize=") && int.TryParse(setting.Substring("pageSize=".Length), out pageSize))
           {
@@ -375,7 +375,7 @@ namespace AlnoLix.LdapSsoProvider
             i++;
           }
 
-          setting = settingsValues[i];
+          setting = settingsValues.Length > i ? settingsValues[i] : string.Empty;
           int sizeLimit;
           if (setting.StartsWith("sizeLimit=") && int.TryParse(setting.Substring("sizeLimit=".Length), out sizeLimit))
           {
