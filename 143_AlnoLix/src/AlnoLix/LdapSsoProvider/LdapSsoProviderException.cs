@@ -26,7 +26,7 @@ namespace AlnoLix.LdapSsoProvider
         /// are formatted once here and not again downstream.
         /// </summary>
         public LdapSsoProviderException(string message, params object[] args) :
-                                                    this(LdapExceptionType.General, string.Format(message, args))
+                                                    this(string.Format(message, args), LdapExceptionType.General)
         { }
 
         public LdapSsoProviderException(LdapExceptionType ldapExceptionType, string message, params object[] args) : base(string.Format(message, args))
