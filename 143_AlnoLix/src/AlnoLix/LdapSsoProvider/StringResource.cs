@@ -80,7 +80,8 @@ namespace AlnoLix.LdapSsoProvider
                     // A null culture makes the lookup use the current UI culture.
                     strRet = m_ResManager.GetString(Name, null);
                     // Resource text stores line breaks as '^'.
-                    strRet = strRet.Replace('^', '\n');
+                    if (strRet != null)
+                        strRet = strRet.Replace('^', '\n');
                 }
                 catch (InvalidOperationException) { /* do nothing */}
 
@@ -99,6 +100,8 @@ namespace AlnoLix.LdapSsoProvider
             string strTemp = "";
 
             strTemp = GetString(ID);
+            if (strTemp == null)
+                return null;
             strTemp = strTemp.Replace('^', '\n');
             try
             {
