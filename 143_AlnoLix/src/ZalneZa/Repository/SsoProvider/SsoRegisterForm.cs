@@ -45,6 +45,8 @@ namespace ZalneZa.Repository.SsoProvider
 
         private int _idGroupsNode;
         private int _idUsersNode;
+        private bool _groupsLoaded;
+        private bool _usersLoaded;
 
 
         protected SsoProviderUi ProviderUi { get; private set; }
@@ -366,6 +368,7 @@ namespace ZalneZa.Repository.SsoProvider
                                 _form.AddNode(_form._listAll, id, member);
                             }
                         }
+                        _form._groupsLoaded = true;
                     }
                     else if (id == _form._idUsersNode)
                     {
@@ -376,6 +379,7 @@ namespace ZalneZa.Repository.SsoProvider
                                 _form.AddNode(_form._listAll, id, member);
                             }
                         }
+                        _form._usersLoaded = true;
                     }
                 }
                 catch (Exception e)
@@ -596,8 +600,11 @@ namespace ZalneZa.Repository.SsoProvider
                 foreach (MemberNode member in _listSelected.Selection.Where(o => o != null).ToList())
                 {
                     // A member returns under the Groups or Users node by its IsGroup flag, not by
-                    // where it came from.
-                    AddNode(_listAll, member.IsGroup ? _idGroupsNode : _idUsersNode, member);
+                    // where it came from. A category not yet loaded gets it when it is expanded.
+                    if (member.IsGroup ? _groupsLoaded : _usersLoaded)
+                    {
+                        AddNode(_listAll, member.IsGroup ? _idGroupsNode : _idUsersNode, member);
+                    }
                     _listSelected.RemoveNode(member);
                 }
             }
@@ -623,6 +630,8 @@ namespace ZalneZa.Repository.SsoProvider
             {
                 _listAll.Update = false;
                 _listAll.RemoveAll();
+                _groupsLoaded = false;
+                _usersLoaded = false;
                 // The ids are kept because NodeExpanding and the remove handler match on them.
                 // Image index 0 marks groups and 1 marks users, the same indices AddNode uses.
                 _idGroupsNode = _listAll.AddNode(-1, Strings.Register_Node_Groups, true, null, 0, null);
