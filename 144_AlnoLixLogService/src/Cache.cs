@@ -91,8 +91,8 @@ namespace AlnoLix.Log.Service
                     //Set worker thread flag to stop
                     m_workerThreadStopped = true;
 
-                    //Wait a while for worker thread to process the outstanding log objects
-                    Thread.Sleep(5000);
+                    //Wait for worker thread to process the outstanding log objects
+                    m_refThread.Join();
                     
                     //Dispose worker thread
                     m_refThread = null;
