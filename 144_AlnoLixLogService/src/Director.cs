@@ -57,7 +57,10 @@ namespace AlnoLix.Log.Service
                 m_refCache = new Cache();
             }
             catch (Exception e) 
-            { }
+            {
+                System.Diagnostics.Trace.TraceError(e.ToString());
+                throw;
+            }
 		}
 
 		public void Start()

@@ -113,12 +113,13 @@ namespace AlnoLix.Log.Service
         {
             try
             {
-               // Any exception from Start is discarded, so the service still reports as started
-               // even if the director did not start.
+               // An exception from Start is passed on, so the service does not report as
+               // started when the director did not start, and the error is logged.
                m_refDirector.Start();
             }
             catch(System.Exception)
             {
+                throw;
             }
         }
         /// <summary>
