@@ -123,14 +123,16 @@ namespace AlnoLix
             }
 
             MethodInfo method;
-            // Method lookups are cached by name; the cache is a plain Dictionary, so concurrent
-            // first calls from several threads are not guarded.
-            if(!methods.TryGetValue(name, out method)) {
-                method = cryptographyType.GetMethod(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
-                if(method == null) {
-                    throw new InvalidOperationException("Cryptography not available");
+            // Method lookups are cached by name; the cache is a plain Dictionary, so access to it
+            // is serialized by a lock.
+            lock(methods) {
+                if(!methods.TryGetValue(name, out method)) {
+                    method = cryptographyType.GetMethod(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
+                    if(method == null) {
+                        throw new InvalidOperationException("Cryptography not available");
+                    }
+                    methods.Add(name, method);
                 }
-                methods.Add(name, method);
             }
             // Static methods are invoked with no target; exceptions thrown inside arrive wrapped
             // in TargetInvocationException.
