@@ -196,11 +196,11 @@ namespace AlnoLix.ProviderODP
                 }
 
                 // A data source holding a full "(DESCRIPTION=" network descriptor marks the
-                // builder as advanced; the check ignores case but not spaces, so "(DESCRIPTION ="
-                // is not detected.
+                // builder as advanced; the check ignores case and spaces, so "(DESCRIPTION ="
+                // is detected as well.
                 if (_ConnStrBuilder.ContainsKey(SupportedKeys.DataSource))
                 {
-                    string sDSWithoutSpaces = _ConnStrBuilder[SupportedKeys.DataSource].ToString();
+                    string sDSWithoutSpaces = _ConnStrBuilder[SupportedKeys.DataSource].ToString().Replace(" ", "");
                     if (sDSWithoutSpaces.ToUpperInvariant().IndexOf("(DESCRIPTION=") > -1)
                     {
                         this.AdvanceDataSource = true;
@@ -316,10 +316,9 @@ namespace AlnoLix.ProviderODP
                 string[] arNameValue = param.Split('=');
                 // Key matching ignores case, but the key is added with the casing found in the
                 // input.
-                if (arNameValue.GetValue(0).ToString().ToLowerInvariant().Trim().Length > 0 && liKnowKeys.Contains(arNameValue.GetValue(0).ToString().ToLowerInvariant().Trim()))
+                if (arNameValue.Length > 1 && arNameValue.GetValue(0).ToString().ToLowerInvariant().Trim().Length > 0 && liKnowKeys.Contains(arNameValue.GetValue(0).ToString().ToLowerInvariant().Trim()))
                 {
-                    // A part without '=' makes index 1 fail with IndexOutOfRangeException, which
-                    // is not caught here or in Initialize's catch.
+                    // A part without '=' is skipped, as it carries no value.
                     _ConnStrBuilder.Add(arNameValue.GetValue(0).ToString().Trim(), arNameValue.GetValue(1).ToString().Trim());
                 }
             }
@@ -384,8 +383,8 @@ namespace AlnoLix.ProviderODP
             set
             {
                 // Setting the data source always recomputes AdvanceDataSource, so it follows the
-                // last value assigned; a null value throws NullReferenceException.
-                if (value.ToUpperInvariant().IndexOf("(DESCRIPTION=") > -1)
+                // last value assigned; spaces are ignored; a null value throws NullReferenceException.
+                if (value.Replace(" ", "").ToUpperInvariant().IndexOf("(DESCRIPTION=") > -1)
                 {
                     this.AdvanceDataSource = true;
                 }
@@ -509,8 +508,8 @@ namespace AlnoLix.ProviderODP
                 if (this.AdvanceDataSource)
                 {
                     // Only an advanced data source is parsed as a net service description; a
-                    // simple alias or host name returns null.
-                    return OracleNetServiceNameLoader.GetOracleNetServiceDescription(this.DataSource);
+                    // simple alias or host name returns null. The parser takes spaceless text.
+                    return OracleNetServiceNameLoader.GetOracleNetServiceDescription(this.DataSource.Replace(" ", ""));
                 }
                 else
                 {
