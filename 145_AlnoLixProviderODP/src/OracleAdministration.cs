@@ -115,7 +115,12 @@ namespace AlnoLix.ProviderODP
             {
                 var result = true;
                 string[] minVersion = MinimalSupportedVersion.Split('.');
-                string[] version = Version.Split('.');
+                string currentVersion = Version;
+                if (string.IsNullOrEmpty(currentVersion))
+                {
+                    return false;
+                }
+                string[] version = currentVersion.Split('.');
                 for (int i = 0; i < minVersion.Length && i < version.Length; i++)
                 {
                     if (int.Parse(version[i]) > int.Parse(minVersion[i]))
