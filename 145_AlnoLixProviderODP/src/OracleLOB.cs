@@ -198,6 +198,7 @@ namespace AlnoLix.ProviderODP
 			m_cmdGetBlob = null;
 
 
+			m_Offset = 0;
 			m_InitType = InitType.write;
 			m_WriteInitialized = true;
 			return true;
@@ -223,7 +224,7 @@ namespace AlnoLix.ProviderODP
 					m_cmdGetBlob.ExecuteNonQuery();
 
 					m_OracleBlob = (OracleBlob)m_prmGetBlob.Value;
-					// Chunks are appended at m_Offset, which only Close resets to 0. For example,
+					// Chunks are appended at m_Offset, which InitWrite resets to 0. For example,
 					// two 86016-byte chunks put the third at 172032.
 					m_OracleBlob.Seek(m_Offset, SeekOrigin.Begin);
 					m_OracleBlob.Write(data, 0, data.Length);
