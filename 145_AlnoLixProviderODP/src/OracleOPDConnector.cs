@@ -2321,8 +2321,9 @@ namespace AlnoLix.ProviderODP
                 Parameter.Direction = ParameterDirection.Output;
 
                 Command.ExecuteNonQuery();
-                // Only DBNull is checked here. A CLOB object that holds null is read directly.
-                if (Parameter.Value != DBNull.Value)
+                // Both checks are needed. The output can be DBNull or a CLOB object whose value is
+                // null.
+                if (Parameter.Value != DBNull.Value && !((OracleClob)Parameter.Value).IsNull)
                 {
                     sReturn = ((OracleClob)Parameter.Value).Value;
                 }
