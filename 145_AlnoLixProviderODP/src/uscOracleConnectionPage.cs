@@ -170,9 +170,9 @@ namespace AlnoLix.ProviderODP
           }
           else
           {
-            // FindString is a case-insensitive prefix match and returns the first hit. With no hit
-            // it returns -1, and setting -1 clears the selection.
-            iIndex  = cbxOracleServiceNames.FindString(oDWCoreConStr.DataSource);
+            // FindStringExact is a case-insensitive whole-name match and returns the first hit. With
+            // no hit it returns -1, and setting -1 clears the selection.
+            iIndex  = cbxOracleServiceNames.FindStringExact(oDWCoreConStr.DataSource);
             cbxOracleServiceNames.SelectedIndex = iIndex;
           }
         }
@@ -296,6 +296,7 @@ namespace AlnoLix.ProviderODP
 
 			gbxServerName.Controls.Add(m_KeyLable);
       gbxServerName.Controls.Add(m_KeyText);
+      cbxProtocol.SelectedIndexChanged += new EventHandler(cbxProtocol_SelectedIndexChanged);
       FillComboBoxes();
       // Matches the designer default, where the net service name option is checked.
       EnableAdvanceDataSourceCreation(false);
@@ -403,6 +404,27 @@ namespace AlnoLix.ProviderODP
           return;
         }
       }
+    }
+    #endregion
+
+    #region private void cbxProtocol_SelectedIndexChanged(object sender, EventArgs e)
+    private void cbxProtocol_SelectedIndexChanged(object sender, EventArgs e)
+    {
+      OracleNetServiceProtocol oProtocol = cbxProtocol.SelectedItem as OracleNetServiceProtocol;
+      bool bPipe = oProtocol != null && oProtocol.Value == OracleProtocol.NMP;
+      bool bIpc  = oProtocol != null && oProtocol.Value == OracleProtocol.IPC;
+      bool bTcp  = !bPipe && !bIpc;
+
+      lblHostName.Visible     = bTcp;
+      txtHost.Visible         = bTcp;
+      lblPort.Visible         = bTcp;
+      numPort.Visible         = bTcp;
+      m_ServerLable.Visible   = bPipe;
+      m_ServerText.Visible    = bPipe;
+      m_PipeLable.Visible     = bPipe;
+      m_PipeText.Visible      = bPipe;
+      m_KeyLable.Visible      = bIpc;
+      m_KeyText.Visible       = bIpc;
     }
     #endregion
     #endregion
