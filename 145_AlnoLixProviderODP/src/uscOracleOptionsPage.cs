@@ -44,8 +44,8 @@ namespace AlnoLix.ProviderODP
         }
         /// <summary>
         /// A null string loads the builder's defaults. Setting Value outside a NumericUpDown's
-        /// range throws ArgumentOutOfRangeException. The pool size fields keep the control's
-        /// default Maximum of 100, so a Min Pool Size of 150 throws. Timeout, lifetime and max pool
+        /// range throws ArgumentOutOfRangeException. The min, increment and decrement pool size
+        /// fields take the max pool size field's Maximum. Timeout, lifetime and max pool
         /// size allow up to 9999.
         /// </summary>
         public void LoadOracleConnectionStringValues(string connectionString)
@@ -73,6 +73,9 @@ namespace AlnoLix.ProviderODP
         private void InitiliazeControls()
         {
             Dock = DockStyle.Fill;
+            numMinPoolSize.Maximum = numMaxPoolSize.Maximum;
+            numIncPoolSize.Maximum = numMaxPoolSize.Maximum;
+            numDecPoolSize.Maximum = numMaxPoolSize.Maximum;
             numDecPoolSize.Enabled = false;
             numIncPoolSize.Enabled = false;
             numMaxPoolSize.Enabled = false;
