@@ -19,7 +19,7 @@ namespace AlnoLix.Replication
 		private const string IDENTITY_INSERT_COLUMN_INT64	= "Int64";
 
 		private DataSet m_InitialFill;
-		private Hashtable m_EmptyCheckExceptions;
+		private Hashtable m_EmptyCheckExceptions = new Hashtable();
 
 
 		public ContentReplication(string sourceConnectString, DatabaseProviderType sourceDBType, string targetConnectString, DatabaseProviderType targetDBType, ReplicationArea usageType) 
