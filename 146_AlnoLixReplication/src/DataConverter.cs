@@ -228,10 +228,11 @@ namespace AlnoLix.Replication
         /// <returns>string representation of guid in SQL and Oracle provider format</returns>
         public string ConvertGuid(string sourceGuid)
         {
-            // Outside OracleToSQL the string is reparsed to normalise it to the lowercase
-            // hyphenated form, which throws if sourceGuid is not a guid; for OracleToSQL it is
-            // only uppercased.
-            string result = m_ConvDir != ConversionDirection.OracleToSQL ? new System.Guid(sourceGuid).ToString() : sourceGuid.ToUpper() ;
+            // Outside OracleToSQL the string is reparsed to normalise it to the hyphenated form,
+            // uppercased for SQLToOracle to match ConvertedValue and lowercase otherwise, which
+            // throws if sourceGuid is not a guid; for OracleToSQL it is only uppercased.
+            string result = m_ConvDir == ConversionDirection.SQLToOracle ? new System.Guid(sourceGuid).ToString().ToUpper() :
+                m_ConvDir != ConversionDirection.OracleToSQL ? new System.Guid(sourceGuid).ToString() : sourceGuid.ToUpper() ;
 
             return result;
         }
