@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using AlnoLix.ServerAPI.Database;
 
 namespace AlnoLix.Replication
@@ -214,6 +215,12 @@ namespace AlnoLix.Replication
                 {
                     Type type = value.GetType();
                     string sType = type.ToString();
+                    // Types without a tag of their own are stored as invariant text.
+                    if (!IsTaggedType(sType))
+                    {
+                        value = Convert.ToString(value, CultureInfo.InvariantCulture);
+                        sType = "System.String";
+                    }
                     binarywriter.Write(sType);
                     switch(sType)
                     {
@@ -249,6 +256,22 @@ namespace AlnoLix.Replication
                     binarywriter.Write(sType);
                 }
             }
+        }
+
+        private static bool IsTaggedType(string sType)
+        {
+            switch (sType)
+            {
+                case "System.Boolean":
+                case "System.Int32":
+                case "System.Int64":
+                case "System.String":
+                case "System.Guid":
+                case "System.Double":
+                case "System.DateTime":
+                    return true;
+            }
+            return false;
         }
     }
 }
