@@ -752,7 +752,8 @@ namespace AlnoLix.Replication
 					string idField = GetPKFieldName(tableName);
 					string parentTable = (useTargetNameSpace ? "Target" : string.Empty) + tableRow["NameO"].ToString();
 					string relName = parentTable + "RelO";
-					WorkingSet.Relations.Add(relName, WorkingSet.Tables[parentTable].Columns[idField], WorkingSet.Tables[tnn].Columns[idField], true);
+					if (!WorkingSet.Relations.Contains(relName))
+						WorkingSet.Relations.Add(relName, WorkingSet.Tables[parentTable].Columns[idField], WorkingSet.Tables[tnn].Columns[idField], true);
 				}
 			}
 		}
