@@ -452,6 +452,7 @@ namespace AlnoLix.Replication
                 {
                     da.Fill(ds, "Level0");
                     int level = 0;
+                    System.Collections.Generic.HashSet<string> seenTables = new System.Collections.Generic.HashSet<string>();
                     // The loop stops once a level returns no rows; the empty last level adds
                     // nothing to the result.
                     while (ds.Tables[level].Rows.Count > 0)
@@ -463,6 +464,13 @@ namespace AlnoLix.Replication
                             // Names are quoted and embedded quotes doubled to build the IN list
                             // for the next level's query.
                             selectList.Append(", '" + row["Name"].ToString().Replace("'", "''") + "'");
+                            seenTables.Add(row["Name"].ToString());
+                        }
+                        // Without cycles a level number stays below the count of distinct tables
+                        // found so far; reaching it means the relations loop back on themselves.
+                        if (level >= seenTables.Count)
+                        {
+                            break;
                         }
                         // remove first comma
                         selectList.Remove(0, 2);
