@@ -168,7 +168,7 @@ namespace AlnoLix.Resource
 		/// <summary>
 		/// Assign Report Catalog Permissions to selected Role Objects;
 		/// </summary>
-		public const string Mnu_ManagePermissions_Role_AssignReportCatalogPermissions  = "Mnu_ManagePermissions_Role_AssignReportCatalogPermissions	";
+		public const string Mnu_ManagePermissions_Role_AssignReportCatalogPermissions  = "Mnu_ManagePermissions_Role_AssignReportCatalogPermissions";
 
 		/// <summary>
 		/// Remove selected SSO Object.
@@ -265,7 +265,7 @@ namespace AlnoLix.Resource
 		/// <summary>
 		/// Assign Report Catalog Roles to selected Permissions.
 		/// </summary>
-		public const string Mnu_ManagePermissions_Permission_AssignReportCatalogRoles = "Mnu_ManagePermissions_Permission_AssignReportCatalogRoles	";		
+		public const string Mnu_ManagePermissions_Permission_AssignReportCatalogRoles = "Mnu_ManagePermissions_Permission_AssignReportCatalogRoles";		
 		/// <summary>
 		/// Remove selected Cos Role.
 		/// </summary>
