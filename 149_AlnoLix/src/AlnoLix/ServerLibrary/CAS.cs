@@ -294,14 +294,15 @@ namespace AlnoLix.ServerLibrary
             bool f = false;
             try
             {
-                string url = m_Settings.CasApplicationAddress + "/login?username={0}&password={1}&lt={2}&service={3}&_eventId=submit";
+                string url = m_Settings.CasApplicationAddress + "/login?service={0}";
+                string body = "username={0}&password={1}&lt={2}&_eventId=submit";
 
-                string location = string.Format
-                    (url
+                string location = string.Format(url, HttpUtility.UrlEncode(string.Empty));
+                byte[] content = Encoding.UTF8.GetBytes(string.Format
+                    (body
                     , HttpUtility.UrlEncode(username)
                     , HttpUtility.UrlEncode(password)
-                    , HttpUtility.UrlEncode(m_LT)
-                    , HttpUtility.UrlEncode(string.Empty));
+                    , HttpUtility.UrlEncode(m_LT)));
                
                 ServicePointManager.CertificatePolicy = new AcceptAllCertificatePolicy();
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(location);
@@ -315,6 +316,14 @@ namespace AlnoLix.ServerLibrary
 
                 request.CookieContainer = container;
                 request.MaximumAutomaticRedirections = 10;
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentLength = content.Length;
+
+                using (Stream requestStream = request.GetRequestStream())
+                {
+                    requestStream.Write(content, 0, content.Length);
+                }
 
                 using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 {
@@ -359,15 +368,16 @@ namespace AlnoLix.ServerLibrary
             bool f = false;
             try
             {
-                string url = m_Settings.CasApplicationAddress + "/login?username={0}:{1}&password={2}&lt={3}&service={4}&_eventId=submit";
+                string url = m_Settings.CasApplicationAddress + "/login?service={0}";
+                string body = "username={0}:{1}&password={2}&lt={3}&_eventId=submit";
 
-                string location = string.Format
-                    (url
+                string location = string.Format(url, HttpUtility.UrlEncode(string.Empty));
+                byte[] content = Encoding.UTF8.GetBytes(string.Format
+                    (body
                     , HttpUtility.UrlEncode(tenant)
                     , HttpUtility.UrlEncode(username)
                     , HttpUtility.UrlEncode(password)
-                    , HttpUtility.UrlEncode(m_LT)
-                    , HttpUtility.UrlEncode(string.Empty));
+                    , HttpUtility.UrlEncode(m_LT)));
                
                 ServicePointManager.CertificatePolicy = new AcceptAllCertificatePolicy();
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(location);
@@ -381,6 +391,14 @@ namespace AlnoLix.ServerLibrary
 
                 request.CookieContainer = container;
                 request.MaximumAutomaticRedirections = 10;
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentLength = content.Length;
+
+                using (Stream requestStream = request.GetRequestStream())
+                {
+                    requestStream.Write(content, 0, content.Length);
+                }
 
                 using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
                 {
@@ -404,7 +422,6 @@ namespace AlnoLix.ServerLibrary
                             {
                                 m_COCKIE_CASTGC = response.Cookies[CASTGC];
                                 m_TGT = m_COCKIE_CASTGC.Value;
-                                f = false;
                             }
                         }
                     }
