@@ -46,10 +46,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Upload
                         spWeb.AllowUnsafeUpdates = true;
 
                         SPListItem listItem = spFile.Item;
-                        // Delete removes the item; the following Update call runs on an item that
-                        // has already been deleted.
                         listItem.Delete();
-                        listItem.Update();
                         spWeb.AllowUnsafeUpdates = true;
 
                         string uploadSuccessMessage = "Successfully deleted the '" + documentUrl + "' document.";
