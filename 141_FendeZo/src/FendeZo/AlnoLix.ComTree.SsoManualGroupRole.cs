@@ -422,8 +422,11 @@ namespace FendeZo
 			// Text, XML and binary data are reset to null together with the references. The ID is
 			// left to base.Clear.
 			m_StringValue = null;
+			m_Lazy_StringValue = false;
 			m_XmlValue = null;
+			m_Lazy_XmlValue = false;
 			m_BinaryValue = null;
+			m_Lazy_BinaryValue = false;
 		}
 
 		/// <summary>Refresh the member properties from database into the member variables.</summary>
