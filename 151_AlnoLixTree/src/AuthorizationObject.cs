@@ -432,8 +432,7 @@ public EAuthorizationObjectType AuthorizationObjectTypeEnum
     }
     set
     {
-        // This setter skips CanChange, unlike the other setters, and changes the type ID and marks
-        // it changed whatever the read-only or checkout state is.
+        // Like the other setters, this one changes the type ID only when CanChange allows it.
         if (Root().AllowSetterToRefreshMember)
         {
             OnAccess();
@@ -443,7 +442,7 @@ public EAuthorizationObjectType AuthorizationObjectTypeEnum
         // Get the field information for the class
         System.Reflection.FieldInfo info = enumType.GetField(value.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
         // Get the Attributes
-        if (info != null)
+        if (CanChange(true) && info != null)
         {
             object[] attributes = info.GetCustomAttributes(false);
             for (int i = 0; i < attributes.Length; i++)
