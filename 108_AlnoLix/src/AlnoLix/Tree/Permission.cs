@@ -187,8 +187,7 @@ namespace AlnoLix.Tree
 		}
 
 		/// <summary>
-		/// Resets every field except m_ID and the lazy flags. A later XMLDefinition read therefore
-		/// does not reload after Clear.
+		/// Resets every field except m_ID, so a later XMLDefinition read loads it again.
 		/// </summary>
 		protected internal override void Clear()
 		{
@@ -197,6 +196,7 @@ namespace AlnoLix.Tree
 			m_Name = "";
 			m_Description = null;
 			m_XMLDefinition =  null;
+			this.m_Lazy_XMLDefinition = false;
 			m_IDXMLDefinition = System.Guid.Empty;
 		}
 
@@ -370,7 +370,7 @@ namespace AlnoLix.Tree
 				FieldInfo @field = t.GetField (value.ToString(),BindingFlags.Public|BindingFlags.Static);
 				// A value with no named field, such as a cast integer, leaves m_Type unchanged and
 				// does not mark the object as changed.
-				if (@field != null)
+				if (CanChange(true) && @field != null)
 				{
 					// get the metadata
 
