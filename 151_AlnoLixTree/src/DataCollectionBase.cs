@@ -264,8 +264,9 @@ namespace AlnoLix.Tree
             // the trash can returns.
             if (this.m_diction[guid] != null) //if already found
                 return false;
-            // The indexer returns null for an unknown key, so a guid that is in neither list
-            // throws NullReferenceException here.
+            // A guid that is not in the trash can cannot be undeleted.
+            if (m_trashcan[guid] == null)
+                return false;
             if (!((DataObjectBase)(m_trashcan[guid])).IsCheckedout)
                 return false;
             if (!((DataObjectBase)(m_trashcan[guid])).IsDeleted)
@@ -425,6 +426,8 @@ namespace AlnoLix.Tree
                         else
                         {
                             obj2 = this.CreateMember(dr);
+                            if (obj2 == null)
+                                continue;
                             AddMemberToCollection(obj2);
                             obj = obj2;
                         }
@@ -570,9 +573,11 @@ namespace AlnoLix.Tree
                 else
                 {
                     // A guid not in the dictionary is assumed to be in the trash can and is
-                    // removed and cleared; if it is in neither, obj2 is null and the catch below
-                    // handles it.
+                    // removed and cleared only with AlsoTrashCan; if it is in neither, obj2 is
+                    // null and the catch below handles it.
                     DataObjectBase obj2 = (DataObjectBase)(this.m_trashcan[guid]);
+                    if (obj2 != null && !AlsoTrashCan)
+                        return true;
                     this.m_trashcan.Remove(guid);
                     obj2.Clear();
                 }
