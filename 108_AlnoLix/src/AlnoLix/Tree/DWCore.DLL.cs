@@ -785,6 +785,9 @@ namespace AlnoLix.Tree {
 								current.Refresh(dr);
 						} else {
 							var member = CreateMember(dr);
+							if (member == null) {
+								continue;
+							}
 							AddMemberToCollection(member);
 							current = member;
 						}
@@ -907,8 +910,11 @@ namespace AlnoLix.Tree {
 			if (_innerDictionary.TryGetValue(guid, out member) && member != null) {
 				return false;
 			}
-			// The trash can indexer throws KeyNotFoundException when the id is in neither store.
+			// An id that is not in the trash can cannot be restored.
 			// Only items that are checked out and deleted can be restored.
+			if (!_trashcan.ContainsKey(guid)) {
+				return false;
+			}
 			var current = _trashcan[guid];
 			if (!current.IsCheckedout) {
 				return false;
@@ -954,6 +960,9 @@ namespace AlnoLix.Tree {
 						_innerDictionary.Remove(guid);
 					}
 				} else {
+					if (!alsoTrashCan && _trashcan.ContainsKey(guid)) {
+						return true;
+					}
 					var current = _trashcan[guid];
 					_trashcan.Remove(guid);
 					current.Clear();
