@@ -617,10 +617,14 @@ namespace AlnoLix.Tree
 				{
 					if ( IsSsoMember() )	dwCoreData = Root().SsoData;
 					else					dwCoreData = Root().Data;
-					// Rows[0] is taken without a count check; an empty result throws, and that
-					// exception is passed to HandleDWCoreExceptions.
+					// A member whose row is gone is removed like one the server reports missing.
 					using( DataTable dt = dwCoreData.SelectObject( ObjectType(), Identification().ToString().ToUpper(), true ) )
 					{
+						if ( dt.Rows.Count == 0 )
+						{
+							RemoveInvalidMember();
+							return false;
+						}
 						DataRow dr = dt.Rows[0];
 						LoadLazy( dr, false );
 					}
