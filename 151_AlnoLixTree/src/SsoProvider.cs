@@ -150,8 +150,8 @@ namespace AlnoLix.Tree
             m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
             m_SSOType = DWConvertion.ToGuid(dr[MEMBER_SSOTYPE].ToString());
 						
-			// The casts throw on DBNull, so Path, Version and Information must be non-null in the
-			// row; only Parameter may be null.
+			// The casts throw on DBNull, so Path and Version must be non-null in the row;
+			// Parameter and Information may be null.
 			m_Path = ((string)(dr[MEMBER_PATH]));
 			m_Version = ((string)(dr[MEMBER_VERSION]));
 			if (!(dr[MEMBER_PARAMETER]is DBNull)) {
@@ -159,7 +159,11 @@ namespace AlnoLix.Tree
 			}else{
 				m_Parameter = null;
 			}
-			m_Information = ((Byte[])(dr[MEMBER_INFORMATION]));
+			if (!(dr[MEMBER_INFORMATION]is DBNull)) {
+				m_Information = ((Byte[])(dr[MEMBER_INFORMATION]));
+			}else{
+				m_Information = null;
+			}
 			return;
 		}
 
