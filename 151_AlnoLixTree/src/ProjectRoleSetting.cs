@@ -87,11 +87,11 @@ namespace AlnoLix.Tree
 			m_diction = this;
 		}
 		/// <summary>
-		/// The key must be boxed as the same type as StampVersion, or Contains finds nothing.
+		/// Keys are int StampVersion values, so the long key is narrowed to int before the lookup.
 		/// </summary>
 		public bool Contains(long key)
 		{
-			return m_diction.Contains(key);
+			return key >= int.MinValue && key <= int.MaxValue && m_diction.Contains((int)key);
 		}
 		
 		public void Clear()
