@@ -27,12 +27,11 @@ namespace AlnoLix.Tree
 		}
 
 		/// <summary>
-		/// Keys are StampVersion values, so Contains matches only a key of the same boxed type. A
-		/// long argument does not match an int key.
+		/// Keys are int StampVersion values, so the long key is narrowed to int before the lookup.
 		/// </summary>
 		public bool Contains(long key)
 		{
-			return m_diction.Contains(key);
+			return key >= int.MinValue && key <= int.MaxValue && m_diction.Contains((int)key);
 		}
 
         /// <summary>
