@@ -27,9 +27,10 @@ namespace AlnoLix.Tree
 			m_Root = root;
 		}
 
+		// Keys are property name strings, so the long key is taken as the position the int indexer uses.
 		public bool Contains(long key)
 		{
-			return m_diction.Contains(key);
+			return key >= 0 && key < Count;
 		}
 
 		/// <summary>
