@@ -278,8 +278,8 @@ namespace AlnoLix.Tree
         }
 
         /// <summary>
-        /// m_ID, m_PasswordDate and the lazy PasswordHistory flags keep their values. The child
-        /// collections are dropped and rebuilt on next access.
+        /// m_ID and m_PasswordDate keep their values; the lazy PasswordHistory flag is reset. The
+        /// child collections are dropped and rebuilt on next access.
         /// </summary>
         protected internal override void Clear()
         {
@@ -292,6 +292,7 @@ namespace AlnoLix.Tree
             m_AccountDisabled = false;
             m_BadLoginCount = 0;
             m_PasswordHistory = null;
+            m_Lazy_PasswordHistory = false;
             m_Culture = null;
             m_UserSecurity = null;
             m_Validity = null;
