@@ -201,8 +201,11 @@ namespace AlnoLix.Tree
             m_IDSsoPropertyDefinition = Guid.Empty; 
             m_IDCombAuthObj = Guid.Empty;
             m_StringValue = null;
+            m_Lazy_StringValue = false;
             m_XmlValue = null;
+            m_Lazy_XmlValue = false;
             m_BinaryValue = null;
+            m_Lazy_BinaryValue = false;
         }
 
         internal override bool SupportLazyLoading()
