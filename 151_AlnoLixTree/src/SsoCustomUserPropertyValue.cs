@@ -201,18 +201,21 @@ namespace AlnoLix.Tree
 		/// </summary>
 		protected internal override void Clear()
 		{
-			// m_ID and the Lazy/Changed flags are kept. A field still flagged as loaded therefore
-			// reads as null until it is reloaded or set again.
+			// m_ID and the Changed flags are kept; the Lazy flags are reset, so a field is read
+			// again on its next access.
 			base.Clear ();
 			
 			m_IDSsoPropertyDefinition=System.Guid.Empty;
 			m_IDCombAuthObj=System.Guid.Empty;
 		
 			m_StringValue=null;
+			m_Lazy_StringValue=false;
 		
 			m_XmlValue=null;
+			m_Lazy_XmlValue=false;
 		
 			m_BinaryValue=null;
+			m_Lazy_BinaryValue=false;
 		
 		}
 		
