@@ -219,7 +219,7 @@ namespace AlnoLix.Tree
 		#endregion
 		#region clear
 		/// <summary>
-		/// m_ID and the lazy and changed flags are not reset here.
+		/// m_ID and the changed flags are not reset here; the lazy flags are.
 		/// </summary>
 		protected internal override void Clear()
 		{
@@ -228,8 +228,11 @@ namespace AlnoLix.Tree
 			m_IDSsoPropertyDefinition = Guid.Empty;
 			m_IDCombAuthObj = Guid.Empty;
 			m_StringValue = null;
+			m_Lazy_StringValue = false;
 			m_XmlValue = null;
+			m_Lazy_XmlValue = false;
 			m_BinaryValue = null;
+			m_Lazy_BinaryValue = false;
 		}
 		#endregion
 		#region init lazy
