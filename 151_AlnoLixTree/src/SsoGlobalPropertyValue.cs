@@ -190,7 +190,9 @@ namespace AlnoLix.Tree
             m_IDSsoPropertyDefinition = Guid.Empty;
             m_StringValue = null;
             m_XmlValue = null;
+            m_Lazy_XmlValue = false;
             m_BinaryValue = null;
+            m_Lazy_BinaryValue = false;
         }
         #endregion
 
