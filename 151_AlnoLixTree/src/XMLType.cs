@@ -149,6 +149,8 @@ namespace AlnoLix.Tree
             m_Description = null;
             m_XSD = string.Empty;
             m_DefaultXML = null;
+            m_Lazy_XSD = false;
+            m_Lazy_DefaultXML = false;
         }
 
         // This class supports lazy loading
