@@ -127,10 +127,10 @@ namespace AlnoLix.Controls
                         // characters) and '|' (alternation) are turned back into regex syntax.
                         this.m_strTemp = Regex.Escape(this.m_strTemp);
                         this.m_strTemp = this.m_strTemp.Replace("\\*", "(.)*");
-                        // The anchors then bind only to the outer alternatives: "a|b" becomes
-                        // "^a|b$", which matches names starting with "a" or ending with "b".
+                        // The anchors bind to the whole group of alternatives: "a|b" becomes
+                        // "^(?:a|b)$", which matches only the names "a" and "b".
                         this.m_strTemp = this.m_strTemp.Replace("\\|", "|");
-                        this.m_strTemp = "^" + this.m_strTemp + "$";
+                        this.m_strTemp = "^(?:" + this.m_strTemp + ")$";
 
                         this.m_alstPatterns.Add(this.m_strTemp);
                     }
