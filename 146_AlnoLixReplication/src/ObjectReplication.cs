@@ -650,7 +650,7 @@ namespace AlnoLix.Replication
             {
                 try
                 {
-                    command.CommandText = "Select StampTime from cApp where (UPPER(IDApp)='" + m_ObjectID + "')";
+                    command.CommandText = "Select StampTime from cApp where (UPPER(IDApp)='" + m_ObjectID.ToString().ToUpper() + "')";
                     m_RepInfo.SetLastTimestamp = (DateTime)command.ExecuteScalar();
                 }
                 catch (Exception)
@@ -1867,15 +1867,15 @@ namespace AlnoLix.Replication
                                 break;
 
                             case DataType.UserRecord:
-                                if (save) this.LoadUserObject(reader);
+                                if (save) this.LoadUserObject(reader); else this.LoadDataSet(reader);
                                 break;
 
                             case DataType.ReferenceStart:
-                                if (save) this.LoadReferenceObject(reader, saveSuccess);
+                                this.LoadReferenceObject(reader, save && saveSuccess);
                                 break;
 
                             case DataType.ChildStart:
-                                if (save) this.LoadChildObject(reader, saveSuccess);
+                                this.LoadChildObject(reader, save && saveSuccess);
                                 break;
 
                             case DataType.TablesObjInitial:
