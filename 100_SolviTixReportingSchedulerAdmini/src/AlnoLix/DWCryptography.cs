@@ -138,6 +138,7 @@ namespace AlnoLix
             MethodInfo method;
             // MethodInfo lookups are cached by name. A name that is not found is never cached and
             // throws on every call.
+            lock (methods)
             if (!methods.TryGetValue(name, out method))
             {
                 // Matches by name alone, so overloads of that name in the target type make
