@@ -118,6 +118,7 @@ namespace AlnoLix
             }
 
             MethodInfo method;
+            lock (DWCryptography.methods)
             if (!DWCryptography.methods.TryGetValue(name, out method))
             {
                 method = DWCryptography.cryptographyType.GetMethod(
