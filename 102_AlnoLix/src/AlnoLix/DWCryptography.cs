@@ -129,6 +129,7 @@ namespace AlnoLix
          MethodInfo mi;
          // Lookups are cached by name, so overloads cannot be told apart. GetMethod throws
          // AmbiguousMatchException if the target has more than one method with that name.
+         lock (methods)
          if (!methods.TryGetValue(name, out mi))
          {
             mi = cryptographyType.GetMethod(name,
@@ -138,8 +139,6 @@ namespace AlnoLix
                throw new InvalidOperationException("Cryptography not available");
             }
 
-            // The dictionary has no locking. Concurrent first calls for the same name can make Add
-            // throw on a duplicate key.
             methods.Add(name, mi);
          }
 
