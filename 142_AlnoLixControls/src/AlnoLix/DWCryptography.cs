@@ -144,6 +144,7 @@ namespace AlnoLix
             // Methods are cached by name only, so each name binds to one method whatever the
             // argument types. GetMethod throws AmbiguousMatchException if the type has overloads
             // with that name.
+            lock (methods)
             if (!methods.TryGetValue(name, out method))
             {
                 method = cryptographyType.GetMethod(name, System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
