@@ -165,6 +165,7 @@ namespace AlnoLix
             MethodInfo method;
             // The cache is keyed by name only. GetMethod by name throws AmbiguousMatchException if
             // the target has overloads with that name.
+            lock (methods)
             if (!methods.TryGetValue(name, out method))
             {
                 method = cryptographyType.GetMethod(name, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic);
