@@ -48,7 +48,7 @@ namespace AlnoLix
 		private const string CryptographyTypeName = "AlnoLix.Tools.DWCryptographyInternal";
 		private static Type cryptographyType;
 		/// <summary>
-		/// Caches MethodInfo by name; the Dictionary has no lock around its use.
+		/// Caches MethodInfo by name; its use is serialized by a lock.
 		/// </summary>
 		private static Dictionary<string, MethodInfo> methods;
 		#endregion
@@ -239,14 +239,13 @@ namespace AlnoLix
 				throw new InvalidOperationException("Cryptography not available");
 
 			MethodInfo info;
+			lock (methods)
 			if (!methods.TryGetValue(name, out info))
 			{
 				// GetMethod throws AmbiguousMatchException if the name is overloaded.
 				info = cryptographyType.GetMethod(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static);
 				if (info == null)
 					throw new InvalidOperationException("Cryptography not available");
-				// Two threads missing the cache together can both call Add, and the second throws
-				// ArgumentException.
 				methods.Add(name, info);
 			}
 
