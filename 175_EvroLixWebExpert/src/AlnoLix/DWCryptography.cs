@@ -258,6 +258,7 @@ namespace AlnoLix
       }
 
       MethodInfo method;
+      lock (methods)
       if (!methods.TryGetValue(name, out method))
       {
         // The lookup is by name only and includes non-public members. If the target type has more
