@@ -138,8 +138,8 @@ namespace AlnoLix
             }
 
             MethodInfo method;
-            // The MethodInfo cache is a plain Dictionary without a lock, so concurrent first calls
-            // can race when they add entries.
+            // The MethodInfo cache is a plain Dictionary, so its use is serialized by a lock.
+            lock (methods)
             if (!methods.TryGetValue(name, out method))
             {
                 // Overloads are not told apart; if a method name is ambiguous GetMethod throws.
