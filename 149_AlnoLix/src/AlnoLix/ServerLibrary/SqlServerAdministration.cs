@@ -48,8 +48,8 @@ namespace AlnoLix.ServerLibrary
                 string version;
                 DataTable fvs = Execute(@"SELECT SERVERPROPERTY('productversion') as version;");
                 // SERVERPROPERTY returns sql_variant. The value counts only when it arrives as a
-                // string. Otherwise Version is empty, and IsVersionSupported then fails on parsing
-                // it.
+                // string. Otherwise Version is empty, and IsVersionSupported then reports it as
+                // unsupported.
                 if (!TryReadSingleValue(fvs.Rows[0], out version))
                 {
                     version = string.Empty;
@@ -77,6 +77,7 @@ namespace AlnoLix.ServerLibrary
                 bool isSupported = true;
                 string[] minimalSupportedVersion = MinimalSupportedVersion.Split('.');
                 string[] currentVersion = Version.Split('.');
+                if (currentVersion[0].Length == 0) return false;
                 // Versions are compared part by part as integers. For example, current 10.50.1600
                 // against minimum 10.0 gives 50 > 0, so it is supported. Extra parts on either
                 // side are ignored, so 10.0 matches 10.0.1 as equal. A non-numeric part makes
