@@ -214,6 +214,11 @@ namespace AlnoLix.LdapSsoProvider
             return filter;
         }
 
+        private static string WrapFilter(string filter)
+        {
+            return filter.StartsWith("(") && filter.EndsWith(")") ? filter : "(" + filter + ")";
+        }
+
         internal static string GetIdFilter(string identifier, MemberAttributes attributes)
         {
             string filter;
@@ -276,7 +281,7 @@ namespace AlnoLix.LdapSsoProvider
                     {
                         Log.Singleton.WriteDebug(LogId.UserGroups, "{0}.GetUserGroups: Getting user-groups from groups.  <User.Name:{1}>, <User.Identifier:{2}>", ClassName, user.Name, user.Identifier);
                         var fqn = GetUserFqn(user.Identifier);
-                        filter = string.Format("(&{0}({1}={2}))", GroupAttributes.AllMembers, GroupAttributes.Membership, fqn);
+                        filter = string.Format("(&{0}({1}={2}))", WrapFilter(GroupAttributes.AllMembers), GroupAttributes.Membership, fqn);
                         Log.Singleton.WriteDebug(LogId.UserGroups, "{0}.GetUserGroups: Filter: <{1}>", ClassName, filter);
 
                         var groupResults = GetSearchResultCollection(filter, GroupAttributes, _configuration.AdminUserName, _configuration.AdminPassword);
@@ -643,6 +648,7 @@ namespace AlnoLix.LdapSsoProvider
         private void SearchMembers<T>(MemberAttributes attributes, string searchPattern, string allMembers, List<T> members) where T : SsoMember
         {
             string filter;
+            allMembers = WrapFilter(allMembers);
             if (string.Compare(attributes.Name, attributes.Id, true) != 0)
             {
                 filter = string.Format("(&(|({0}={2})({1}={2})){3})", attributes.Name, attributes.Id, searchPattern, allMembers);
