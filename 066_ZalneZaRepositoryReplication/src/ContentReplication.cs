@@ -35,7 +35,7 @@ namespace ZalneZa.Repository.Replication
         private DataSet            m_InitialFill = null;
         
         // transitional exception list while not having SQL Script to make proper exceptions
-        private Hashtable m_EmptyCheckExceptions = null;
+        private Hashtable m_EmptyCheckExceptions = new Hashtable();
         /// <summary>
         /// Konstruktor, erstellt Replikation im gewünschten Objektumfang.
         /// </summary>
@@ -163,8 +163,6 @@ namespace ZalneZa.Repository.Replication
             bool isEmpty = true;
             foreach (string dependTable in importTableInfo)
             {
-                // m_EmptyCheckExceptions is never assigned here; it must be set before this call
-                // or Contains throws.
                 if (!m_EmptyCheckExceptions.Contains(dependTable))
                 {
                     string hTableName = GetNameH(dependTable);
