@@ -1302,14 +1302,14 @@ namespace ZalneZa.Repository.Replication
                             case DataType.UserRecord:
                                 if (save)
                                     LoadUserObject(reader);
+                                else
+                                    LoadDataSet(reader);
                                 break;
                             case DataType.ReferenceStart:
-                                if (save)
-                                    LoadReferenceObject(reader, save2);
+                                LoadReferenceObject(reader, save && save2);
                                 break;
                             case DataType.ChildStart:
-                                if (save)//Only if necessary
-                                    LoadChildObject(reader, save2);
+                                LoadChildObject(reader, save && save2);//Saves only if necessary
                                 break;
                             case DataType.TablesObjInitial:
                                 LoadObjInitial(reader);
