@@ -682,6 +682,7 @@ namespace ZalneZa.Repository.Replication
                     string pk_field = GetPKFieldName(tableName);
                     string tableNameO = (useTargetNameSpace ? "Target" : string.Empty) + tabInfo["NameO"].ToString();
                     string relName = tableNameO + "RelO";
+                    if (!WorkingSet.Relations.Contains(relName))
                     WorkingSet.Relations.Add(
                         relName,
                         WorkingSet.Tables[tableNameO].Columns[pk_field],
