@@ -523,8 +523,9 @@ namespace ZalneZa.Repository.Replication
 
                     // create the recursive table from the anchor
                     int i = 0;
-                    // The loop stops when a level returns no rows. A cycle in TableRelations would
-                    // never produce an empty level, so the loop would not end.
+                    var seenNames = new System.Collections.Generic.HashSet<string>();
+                    // The loop stops when a level returns no rows, or, for a cycle in
+                    // TableRelations, when the level number reaches the count of distinct names.
                     while (ds.Tables[i].Rows.Count > 0)
                     {
                         StringBuilder strSelectName = new StringBuilder(4096);
@@ -533,6 +534,11 @@ namespace ZalneZa.Repository.Replication
                         {
                             // add the key values
                             strSelectName.Append(", '" + DoubleQuotation(row["Name"].ToString()) + "'");
+                            seenNames.Add(row["Name"].ToString());
+                        }
+                        if (i >= seenNames.Count)
+                        {
+                            break;
                         }
 
                         // Strips the leading ", " left by the first append. This is only reached
