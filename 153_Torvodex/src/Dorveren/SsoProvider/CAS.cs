@@ -256,8 +256,9 @@ namespace Torvodex.Dorveren.SsoProvider
             bool loggedOn = false;
             try
             {                
-                string url = m_Settings.CasApplicationAddress + "/login?username={0}&password={1}&lt={2}&service={3}&_eventId=submit";
-                string logon = string.Format(url, HttpUtility.UrlEncode(username), HttpUtility.UrlEncode(password), HttpUtility.UrlEncode(m_LT), HttpUtility.UrlEncode(string.Empty));
+                string url = m_Settings.CasApplicationAddress + "/login?service={0}";
+                string logon = string.Format(url, HttpUtility.UrlEncode(string.Empty));
+                byte[] body = Encoding.UTF8.GetBytes(string.Format("username={0}&password={1}&lt={2}&_eventId=submit", HttpUtility.UrlEncode(username), HttpUtility.UrlEncode(password), HttpUtility.UrlEncode(m_LT)));
                 ServicePointManager.CertificatePolicy = new AcceptAllCertificatePolicy();
                 HttpWebRequest wrLogon = (HttpWebRequest)WebRequest.Create(logon);
                 CookieContainer cookies = new CookieContainer();  //for persistantance of cookies
@@ -265,6 +266,10 @@ namespace Torvodex.Dorveren.SsoProvider
                 if (m_COCKIE_CASTGC != null) cookies.Add(m_COCKIE_CASTGC);
                 wrLogon.CookieContainer = cookies;
                 wrLogon.MaximumAutomaticRedirections = 10;
+                wrLogon.Method = "POST";
+                wrLogon.ContentType = "application/x-www-form-urlencoded";
+                wrLogon.ContentLength = body.Length;
+                using (Stream strmBody = wrLogon.GetRequestStream()) strmBody.Write(body, 0, body.Length);
                 using (HttpWebResponse resLogon = (HttpWebResponse)wrLogon.GetResponse())
                     using (Stream strmLogon = resLogon.GetResponseStream())
                     using (StreamReader strmrdrLogon = new StreamReader(strmLogon))
@@ -300,8 +305,9 @@ namespace Torvodex.Dorveren.SsoProvider
             bool loggedOn = false;
             try
             {                
-                string url = m_Settings.CasApplicationAddress + "/login?username={0}:{1}&password={2}&lt={3}&service={4}&_eventId=submit";
-                string logon = string.Format(url, HttpUtility.UrlEncode(tenant), HttpUtility.UrlEncode(username), HttpUtility.UrlEncode(password), HttpUtility.UrlEncode(m_LT), HttpUtility.UrlEncode(string.Empty));
+                string url = m_Settings.CasApplicationAddress + "/login?service={0}";
+                string logon = string.Format(url, HttpUtility.UrlEncode(string.Empty));
+                byte[] body = Encoding.UTF8.GetBytes(string.Format("username={0}:{1}&password={2}&lt={3}&_eventId=submit", HttpUtility.UrlEncode(tenant), HttpUtility.UrlEncode(username), HttpUtility.UrlEncode(password), HttpUtility.UrlEncode(m_LT)));
                 ServicePointManager.CertificatePolicy = new AcceptAllCertificatePolicy();
                 HttpWebRequest wrLogon = (HttpWebRequest)WebRequest.Create(logon);
                 CookieContainer cookies = new CookieContainer();  //for persistantance of cookies
@@ -309,6 +315,10 @@ namespace Torvodex.Dorveren.SsoProvider
                 if (m_COCKIE_CASTGC != null) cookies.Add(m_COCKIE_CASTGC);
                 wrLogon.CookieContainer = cookies;
                 wrLogon.MaximumAutomaticRedirections = 10;                
+                wrLogon.Method = "POST";
+                wrLogon.ContentType = "application/x-www-form-urlencoded";
+                wrLogon.ContentLength = body.Length;
+                using (Stream strmBody = wrLogon.GetRequestStream()) strmBody.Write(body, 0, body.Length);
                 using (HttpWebResponse resLogon = (HttpWebResponse)wrLogon.GetResponse())
                     using (Stream strmLogon = resLogon.GetResponseStream())
                     using (StreamReader strmrdrLogon = new StreamReader(strmLogon))
@@ -329,7 +339,6 @@ namespace Torvodex.Dorveren.SsoProvider
                         {
                             m_COCKIE_CASTGC = resLogon.Cookies[CASTGC];
                             m_TGT = m_COCKIE_CASTGC.Value;
-                            loggedOn = false;
                         }
                     }
             }
