@@ -254,6 +254,42 @@ namespace AlnoLix.Admin.SnapIn.Tests
             }
         }
 
+        [Fact]
+        public void ExportToAnExistingFileKeepsItsContentsWhenTheDestinationIsChecked()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "earlier export");
+            try
+            {
+                // The user picks an existing file as the destination and presses Next.
+                using (frmExport form = new frmExport(AlnoLix.Replication.ReplicationArea.ReplicateDWCore, "Sales", null))
+                {
+                    ((TextBox)typeof(frmExport).GetField("StepDestination_txtPath", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).Text = file;
+                    typeof(frmExport).GetMethod("Next", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null);
+                }
+                Assert.Equal("earlier export", File.ReadAllText(file));
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void TaskViewListsTasksInTheOrderTheyWereAdded()
+        {
+            using (ctlTaskView view = new ctlTaskView())
+            {
+                view.InitializeTaskView("Default view");
+                foreach (string name in new[] { "Connect", "Properties", "Export", "Import" })
+                    view.Tasks.Add(new Task(name, name + " the repository", name));
+
+                string[] shown = view.Controls.Find("pnlTasks", true)[0].Controls.OfType<LinkLabel>()
+                    .Where(l => l.Tag is int).OrderBy(l => l.Top).Select(l => l.Text).ToArray();
+                Assert.Equal(new[] { "Connect", "Properties", "Export", "Import" }, shown);
+            }
+        }
+
         // Clicks the menu item while a timer plays the user at the dialog it opens.
         private static void ClickWhileOpen(MenuItem item, BaseNode node, int interval, EventHandler user)
         {

@@ -158,5 +158,51 @@ namespace AlnoLix.Controls.Tests
             }
             Assert.Equal("Utilities", AlnoLix.Resource.StringResource.Singleton.GetString("Cap_UtilityNode"));
         }
+
+        /// <summary>An Excel XML file in name mode whose two rows carry no shared string id is read as two new strings.</summary>
+        [Fact]
+        public void ExcelXmlNameRowsWithoutIdAreReadAsNewStrings()
+        {
+            ProjectLanguage german, english;
+            Project project = NewProject(out german, out english);
+            var strings = new StringsControl();
+            Form form = Show(strings);
+            string file = Path.Combine(Path.GetTempPath(), "strings" + Guid.NewGuid().ToString("N") + ".xml");
+            try
+            {
+                strings.Project = project;
+                strings.Fill(StringType.Text);
+                File.WriteAllText(file, "<Workbook xmlns=\"urn:schemas-microsoft-com:office:spreadsheet\"><Worksheet projectid=\"" + project.ID + "\"><Table>"
+                    + "<Row><Cell><Data>Name</Data></Cell><Cell><Data projectlanguageid=\"1\">German</Data></Cell></Row>"
+                    + "<Row><Cell><Data>First</Data></Cell><Cell><Data>Erste</Data></Cell></Row>"
+                    + "<Row><Cell><Data>Second</Data></Cell><Cell><Data>Zweite</Data></Cell></Row></Table></Worksheet></Workbook>");
+                Type type = typeof(StringsControl).Assembly.GetType("AlnoLix.Controls.StringsControlImportExport");
+                object import = Activator.CreateInstance(type, Field<object>(strings, "stringsControlTreeDocument"));
+                var args = new object[] { new FileInfo(file), null, null };
+                type.GetMethod("ImportExcelXml", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(import, args);
+
+                Assert.Equal(new[] { "First", "Second" }, ((System.Collections.Generic.Dictionary<string, string>)args[2]).Values.ToArray());
+            }
+            finally
+            {
+                form.Close();
+                File.Delete(file);
+            }
+        }
+
+        /// <summary>A name format with alternatives matches whole names only, and MatchCustom false leaves out
+        /// custom objects (neither static nor initial), not system ones.</summary>
+        [Fact]
+        public void NameFilterMatchesWholeAlternativesAndLeavesOutCustomObjects()
+        {
+            var filter = new NameFilter("KF*|Q*");
+            Assert.True(filter.DoesMatchFilter("KF1", false, false));
+            Assert.True(filter.DoesMatchFilter("Q1", false, false));
+            Assert.False(filter.DoesMatchFilter("AQ", false, false));
+
+            filter.Initialize("*", true, true, false);
+            Assert.False(filter.DoesMatchFilter("Sales", false, false));
+            Assert.True(filter.DoesMatchFilter("Admin", true, true));
+        }
     }
 }

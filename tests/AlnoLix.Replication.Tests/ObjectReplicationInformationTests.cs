@@ -21,5 +21,19 @@ namespace AlnoLix.Replication.Tests
             using (XmlReader reader = XmlReader.Create(new StringReader(xml.ToString())))
                 Assert.Equal(new DateTime(2026, 12, 14, 15, 30, 0), ObjectReplicationInformation.ReadXml(reader).LastTimestamp);
         }
+
+        [Fact]
+        public void ADecimalPropertyOfExternalObjectDataIsReadBackWithItsValue()
+        {
+            ObjectData data = new ObjectData("Report", "Map", 1);
+            data.AddData("Amount", 12.5m);
+            MemoryStream stream = new MemoryStream();
+            data.SaveData(new BinaryWriter(stream));
+
+            stream.Position = 0;
+            ObjectData read = new ObjectData();
+            read.LoadData(new BinaryReader(stream));
+            Assert.Equal(12.5m, Convert.ToDecimal(read.GetObject("Amount"), System.Globalization.CultureInfo.InvariantCulture));
+        }
     }
 }

@@ -150,5 +150,13 @@ namespace AlnoLix.SsoProviders.Tests
                 Assert.False(string.IsNullOrEmpty(shown.Text));
             }
         }
+
+        [Fact]
+        public void BpaProvidersOwnGroupPassesItsIdentifierCheck()
+        {
+            SsoGroup group = AlnoLix.BPAAuthProvider.HelperClass.GetGroups(Guid.NewGuid(), null)[0];
+
+            Assert.True(AlnoLix.BPAAuthProvider.HelperClass.IsGroupIdentifierValid(group.Name, group.Identifier, null));
+        }
     }
 }

@@ -97,5 +97,49 @@ namespace AlnoLix.Tree.Tests
             Assert.Null(parameter.DefaultValue);
             Assert.Equal("p_year", parameter.Name);
         }
+
+        [Fact]
+        public void AuthorizationAndPermissionTypeEnumSettersRefuseObjectNotCheckedOut()
+        {
+            var root = new Root();
+            var authorization = WithStatus(root.Factory.CreateAuthorizationObject(Guid.NewGuid(), null, false), EObjectStatus.Normal);
+            var permission = WithStatus(root.Factory.CreatePermission(Guid.NewGuid(), null, false), EObjectStatus.Normal);
+
+            Assert.Throws<MemberIsNotCheckedOutException>(() => authorization.AuthorizationObjectTypeEnum = EAuthorizationObjectType.ManualUser);
+            Assert.Throws<MemberIsNotCheckedOutException>(() => permission.TypeEnum = EPermissionType.RepositoryPermission);
+            Assert.False(authorization.IsChanged || permission.IsChanged);
+        }
+
+        [Fact]
+        public void SsoProviderWithoutInformationLoads()
+        {
+            var table = new DataTable();
+            foreach (string column in new[] { "ID", "SSOType", "Path", "Version", "Assembly", "Parameter", "Information" })
+                table.Columns.Add(column, typeof(object));
+            Guid id = Guid.NewGuid();
+            DataRow row = table.Rows.Add(id.ToString(), Guid.NewGuid().ToString(), "Sso.dll", "1.0", DBNull.Value, DBNull.Value, DBNull.Value);
+
+            var provider = WithStatus(new Root().Factory.CreateSsoProvider(id, null, false), EObjectStatus.Normal);
+            provider.RefreshMember(row);
+
+            Assert.Null(provider.Information);
+            Assert.Equal("Sso.dll", provider.Path);
+        }
+
+        [Fact]
+        public void HistoryContainsAStoredVersion()
+        {
+            var table = new DataTable();
+            foreach (string column in new[] { "StampVersion", "StampActor", "StampStatus", "StampTime", "StampComment" })
+                table.Columns.Add(column, typeof(object));
+            DataRow row = table.Rows.Add(3, "admin", 0, new DateTime(2026, 1, 1), "");
+            var history = new SsoManualGroupRoleHistory(null);
+            history.RefreshStamp(row);
+            var histories = new SsoManualGroupRoleHistories();
+            histories.AddMemberToCollection(history);
+
+            Assert.True(histories.Contains(3L));
+            Assert.False(histories.Contains(4L));
+        }
     }
 }

@@ -72,6 +72,33 @@ namespace Dorveren.CompanyOn.WebParts.Tests
         }
 
         [Fact]
+        public void PackageTrackerHandlerReturnsAnActivityWithAStatusButNoLocation()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "ups-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            string delivered = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "answers", "ups-track.xml"));
+            File.WriteAllText(Path.Combine(folder, "ups-track.xml"), System.Text.RegularExpressions.Regex.Replace(delivered, "<ActivityLocation>.*?</ActivityLocation>", string.Empty));
+            File.WriteAllText(Path.Combine(folder, "rules.txt"), "/ups.app/xml/Track * ups-track.xml");
+            HttpListener ups = WebServices.Host.Program.Start("http://localhost:8091/", Path.Combine(folder, "rules.txt"), new StringWriter());
+            try
+            {
+                using (var site = new WebPartHost.HostedSite("PackageTrackerHandler", "Dorveren_WebParts_PackageTracker_UPSTrackingServiceUrl=http://localhost:8091/ups.app/xml/Track",
+                                                             "Dorveren_WebParts_PackageTracker_UPSUserId=shipper", "Dorveren_WebParts_PackageTracker_UPSPassword=secret",
+                                                             "Dorveren_WebParts_PackageTracker_UPSAccessLicenseNumber=LICENSE1"))
+                {
+                    string answer = site.Request("PackageTrackerHandler", "carrier=UPS&op=track&trackingnumber=1Z12345E0205271688&cultureInfo=en-US", null);
+                    Assert.Contains("\"PackageResponseStatusCode\":\"1\"", answer);
+                    Assert.Contains("DELIVERED", answer);
+                }
+            }
+            finally
+            {
+                ups.Close();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void TranslatorHandlerReturnsTheServiceToken()
         {
             using (var site = new WebPartHost.HostedSite("LangTransHandler", "Dorveren_WebParts_BingTranslator_ClientId=workspace",

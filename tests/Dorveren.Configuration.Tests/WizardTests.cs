@@ -92,5 +92,44 @@ namespace Dorveren.Configuration.Tests
             SiteCollectionTypeSiteCollection recorded = inventory.SiteCollections.Single(s => s.SiteCollectionName == site.Url);
             Assert.Equal(featureId.ToString("B"), recorded.Features.Single().FeatureGUID);
         }
+
+        [Fact]
+        public void SavingTheFeaturePageDropsARecordedSiteCollectionThatIsGoneFromTheFarm()
+        {
+            SPWebApplication webApp = NewWebApplication();
+            SPSite site = webApp.Sites.Add("/", "owner", "owner@example.com");
+            SPSolution solution = SPFarm.Local.Solutions.Add(typeof(SiteCollectionFeatureListing).Assembly.Location);
+            solution.Deploy(DateTime.Now, true, true);
+            Guid featureId = Guid.NewGuid();
+            SPFarm.Local.FeatureDefinitions.Add(new SPFeatureDefinition(featureId, "Workspace " + featureId, SPFeatureScope.Site, null, null) { SolutionId = solution.SolutionId });
+            SPFarm.Local.Properties["Dorveren_Workspace_Feature_" + featureId] = featureId + "|Workspace|Workspace " + featureId + "|The workspace|MainCategory|/|lid://dorveren.workspace|dorveren";
+            SiteCollectionFeatureListing features = new SiteCollectionFeatureListing { WebApplicationGuid = webApp.Id, SiteCollectionName = site.Url, SiteCollectionGuid = site.ID };
+            typeof(UserControl).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(features, new object[] { EventArgs.Empty });
+            Field<TreeView>(features, "treeFeatures").Nodes.Cast<TreeNode>().Single(n => n.Text == "Workspace " + featureId).Checked = true;
+            WorkSpaceApplicationType inventory = new WorkSpaceApplicationType();
+            inventory.SiteCollections.Add(new SiteCollectionTypeSiteCollection { SiteCollectionName = "http://gone.example/sites/old" });
+
+            Assert.Equal("000", features.saveInformation(ref inventory));
+
+            Assert.Equal(new[] { site.Url }, inventory.SiteCollections.Select(s => s == null ? null : s.SiteCollectionName));
+        }
+
+        [Fact]
+        public void ADeploymentRowWithoutASiteLookupNeitherStopsTheSaveNorHidesTheSavedRow()
+        {
+            SPSite site = global::CompanyOn.Host.Program.CreateWorkspace("/sites/deployments" + Guid.NewGuid().ToString("N"));
+            SPWeb sales = site.RootWeb.Webs.Add("sales", "Sales", "", 1033, "STS#0", false, false);
+            SPListItem loose = site.RootWeb.Lists[global::Dorveren.CompanyOn.Core.Constants.ApplicationDeploymentListName].Items.Add();
+            loose["Title"] = "Another application";
+            loose["Logical_x0020_ID"] = "lid://dorveren.other.1";
+            loose.Update();
+            Helper.Dorveren10DeploymentList.Clear();
+            Helper.Dorveren10DeploymentList.Add(new DeploymentDetails { FeatureId = Guid.NewGuid(), Title = "Sales", LogicalId = "lid://dorveren.xa.1", SiteUrl = sales.Url, ApplicationVersion = "9.1", HostName = "erp", Port = "80" });
+
+            Assert.Empty(Helper.AddToDeploymentList(site.Url));
+            Helper.Dorveren10DeploymentList.Clear();
+
+            Assert.Equal("erp", Helper.GetDeploymentmentListDetails(site.Url, "sales", "lid://dorveren.xa").HostName);
+        }
     }
 }

@@ -97,5 +97,14 @@ namespace QuateTo.Tools.Tests
             Assert.Contains("There were problems validating arguments.", output);
             Assert.DoesNotContain("Hello", output);
         }
+
+        [Fact]
+        public void AnArgumentGivenTwiceUnderTwoSpellingsKeepsTheFirst()
+        {
+            int exitCode;
+            string output = Run(out exitCode, "--job=greet", "--greet-name=World", "--GREET-NAME=Moon");
+            Assert.Equal(0, exitCode);
+            Assert.Contains("Message: Hello World", output);
+        }
     }
 }
