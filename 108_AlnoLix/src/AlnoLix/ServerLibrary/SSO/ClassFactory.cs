@@ -270,9 +270,10 @@ namespace AlnoLix.ServerLibrary.SSO
             }
 
             // check manual groups
-            if (NamesWhereClause(ticket.Groups).Length > 0)
+            string groupsWhere = NamesWhereClause(ticket.Groups);
+            if (groupsWhere.Length > 0)
             using (DataTable dtbl = this.m_DWCoreDataObject.SelectObjects(Const_SsoManualGroup,
-                                                                   NamesWhereClause(ticket.Groups),
+                                                                   groupsWhere,
                                                                    string.Empty, false))
             {
                 for (int i = 0; i < dtbl.Rows.Count; i++)
@@ -304,9 +305,10 @@ namespace AlnoLix.ServerLibrary.SSO
             }
 
             // check custom groups
-            if (NamesTypeWhereClause(ticket.CustomGroups.NamesToStringArray(), ticket.SsoProviderType).Length > 0)
+            string customGroupsWhere = NamesTypeWhereClause(ticket.CustomGroups.NamesToStringArray(), ticket.SsoProviderType);
+            if (customGroupsWhere.Length > 0)
             using (DataTable dtbl = this.m_DWCoreDataObject.SelectObjects(Const_SsoCustomGroup,
-                                                                   NamesTypeWhereClause(ticket.CustomGroups.NamesToStringArray(), ticket.SsoProviderType),
+                                                                   customGroupsWhere,
                                                                    string.Empty, false))
             {
                 for (int i = 0; i < dtbl.Rows.Count; i++)
