@@ -151,8 +151,6 @@ namespace AlnoLix.ProviderODP
     {
       using (var comm = CreateCommand())
       {
-				var timeout = GetCommandTimeout();
-				if (timeout >= 0) comm.CommandTimeout = timeout;
         comm.CommandText = "SFINITSEQUENCES";
         comm.CommandType = CommandType.StoredProcedure;
         comm.ExecuteNonQuery();
@@ -168,8 +166,6 @@ namespace AlnoLix.ProviderODP
     {
       using (var comm = CreateCommand())
       {
-				var timeout = GetCommandTimeout();
-				if (timeout >= 0) comm.CommandTimeout = timeout;
         comm.CommandText = "select Name from sTable where (Upper(Name)=:pName) or (Upper(NameH)=:pNameH)";
         AddStringParameter(comm, "pName", tableName.ToUpper());
         AddStringParameter(comm, "pNameH", tableName.ToUpper());
