@@ -846,17 +846,7 @@ namespace AlnoLix.Tree
             // during this login.
             this.m_Ticket = string.Empty;
             this.m_Connected = false;
-            if ((this.m_SsoData != null) && (!ReferenceEquals(this.m_SsoData, this.m_Data)))
-            {
-                this.m_SsoData.Close();
-            }
-            this.m_SsoData = null;
-            if (this.m_Data != null)
-            {
-                this.m_Data.Close();
-                this.m_Data = null;
-                this.ClearInternal();
-            }
+            this.CloseConnections();
             if (this.m_UseConnString)
             {
                 this.m_CosName = String.Empty;
@@ -965,28 +955,37 @@ namespace AlnoLix.Tree
                 this.m_Ticket = string.Empty;
                 this.m_UserID = Guid.Empty;
                 this.m_UserObjectID = Guid.Empty;
-                // SsoData is closed only when it is a separate connection. When it is the same
-                // instance as m_Data, it is closed once, below.
-                if ((this.m_SsoData != null) && (!ReferenceEquals(this.m_SsoData, this.m_Data)))
-                {
-                    this.m_SsoData.Close();
-                }
-                this.m_SsoData = null;
-                if (this.m_Data != null)
-                {
-                    this.m_Data.Close();
-                    this.m_Data = null;
-                    // Cached collections are cleared only when a main data object existed.
-                    // Otherwise they are left as they are.
-                    this.ClearInternal();
-                    return true;
-                }
-                return false;
+                return this.CloseConnections();
             }
             catch (Exception e)
             {
                 throw e;
             }
+        }
+
+        /// <summary>
+        /// Closes and drops both data objects and the cached collections; shared by Logout and by a
+        /// new ticket login. Returns true only when a main data object existed and was closed.
+        /// </summary>
+        private bool CloseConnections()
+        {
+            // SsoData is closed only when it is a separate connection. When it is the same
+            // instance as m_Data, it is closed once, below.
+            if ((this.m_SsoData != null) && (!ReferenceEquals(this.m_SsoData, this.m_Data)))
+            {
+                this.m_SsoData.Close();
+            }
+            this.m_SsoData = null;
+            if (this.m_Data != null)
+            {
+                this.m_Data.Close();
+                this.m_Data = null;
+                // Cached collections are cleared only when a main data object existed.
+                // Otherwise they are left as they are.
+                this.ClearInternal();
+                return true;
+            }
+            return false;
         }
 
         public string Ticket
