@@ -104,13 +104,11 @@ namespace AlnoLix.Tree
 				AlnoLix.ServerAPI.Database.IDWCoreDataObject dataObj = Root().Data;
 				string idStr = this.m_IDProject.ToString().ToUpper();
 				string psid = dataObj.GetProjectDataSourceSetting(idStr, this.Identification().ToString().ToUpper());
-				if (!string.IsNullOrEmpty(psid)) {
-					// The cache is tried first. A cached object of another type falls through to
-					// the database query.
-					ITreeBase obj = Root().Cache.GetObject(new System.Guid(psid));
-					if (obj is ProjectDataSourceSetting) return (ProjectDataSourceSetting)obj;
-				}
 				if (string.IsNullOrEmpty(psid)) return null;
+				// The cache is tried first. A cached object of another type falls through to
+				// the database query.
+				ITreeBase obj = Root().Cache.GetObject(new System.Guid(psid));
+				if (obj is ProjectDataSourceSetting) return (ProjectDataSourceSetting)obj;
 				ProjectDataSourceSettings dchc = Root().Factory.CreateProjectDataSourceSettings(null, this.IsReadOnly);
 				string strFilter = WC_PREFIX + "ID = '" + psid.ToUpper() + "'";
 				dchc.Init(strFilter);
