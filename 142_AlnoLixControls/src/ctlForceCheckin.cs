@@ -749,21 +749,8 @@ namespace AlnoLix.Controls
                 DWFormsUtilities.SetClientReady();
             }
 
-            // Errors are shown only after the busy state ends. One error shows the whole
-            // exception; several show only their messages, in a single dialog.
-            if (exceptionList.Count == 1)
-            {
-                CommonBox.ShowCritical(tbtnCheckin.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceCheckin"), exceptionList[0], null);
-            }
-            else if (exceptionList.Count > 1)
-            {
-                string[] messages = new string[exceptionList.Count];
-                for (int i = 0; i < exceptionList.Count; i++)
-                {
-                    messages[i] = exceptionList[i].Message;
-                }
-                CommonBox.ShowCritical(tbtnCheckin.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceCheckin"), messages, null);
-            }
+            // Errors are shown only after the busy state ends.
+            ShowErrors(tbtnCheckin.ToolTipText, "Msg_Error_ForceCheckin", exceptionList);
         }
 
         internal void CheckinAll()
@@ -830,19 +817,7 @@ namespace AlnoLix.Controls
                 DWFormsUtilities.SetClientReady();
             }
 
-            if (exceptionList.Count == 1)
-            {
-                CommonBox.ShowCritical(tbtnCheckin.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceCheckin"), exceptionList[0], null);
-            }
-            else if (exceptionList.Count > 1)
-            {
-                string[] messages = new string[exceptionList.Count];
-                for (int i = 0; i < exceptionList.Count; i++)
-                {
-                    messages[i] = exceptionList[i].Message;
-                }
-                CommonBox.ShowCritical(tbtnCheckin.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceCheckin"), messages, null);
-            }
+            ShowErrors(tbtnCheckin.ToolTipText, "Msg_Error_ForceCheckin", exceptionList);
         }
 
         internal void UndoCheckout()
@@ -892,9 +867,18 @@ namespace AlnoLix.Controls
                 DWFormsUtilities.SetClientReady();
             }
 
+            ShowErrors(tbtnUndo.ToolTipText, "Msg_Error_ForceUndoCheckout", exceptionList);
+        }
+
+        /// <summary>
+        /// Shows the errors collected by a command, if any. One error shows the whole exception;
+        /// several show only their messages, in a single dialog.
+        /// </summary>
+        private void ShowErrors(string title, string messageKey, List<Exception> exceptionList)
+        {
             if (exceptionList.Count == 1)
             {
-                CommonBox.ShowCritical(tbtnUndo.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceUndoCheckout"), exceptionList[0], null);
+                CommonBox.ShowCritical(title, ((StringResource)this.StringResource).GetString(messageKey), exceptionList[0], null);
             }
             else if (exceptionList.Count > 1)
             {
@@ -903,7 +887,7 @@ namespace AlnoLix.Controls
                 {
                     messages[i] = exceptionList[i].Message;
                 }
-                CommonBox.ShowCritical(tbtnUndo.ToolTipText, ((StringResource)this.StringResource).GetString("Msg_Error_ForceUndoCheckout"), messages, null);
+                CommonBox.ShowCritical(title, ((StringResource)this.StringResource).GetString(messageKey), messages, null);
             }
         }
 
