@@ -129,8 +129,7 @@ namespace AlnoLix.Controls
 				if( oColumn == null )
 					continue;
 				OnRemoveColumn(oColumn);
-				if( oColumn != null )
-					parentRow.Controls.Remove(oColumn);
+				parentRow.Controls.Remove(oColumn);
 			}
 		}
 		#endregion
