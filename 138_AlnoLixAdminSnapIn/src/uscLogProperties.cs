@@ -319,19 +319,21 @@ namespace AlnoLix.Admin.SnapIn
 			try
 			{
 				// Text File
-				if (!string.IsNullOrEmpty(TextFile_txtFileName.Text.Trim()))			
+				string fileName = TextFile_txtFileName.Text.Trim();
+				string fileFolder = TextFile_txtPath.Text.Trim();
+				if (!string.IsNullOrEmpty(fileName))			
 				{					
 					// An empty file name removes the text file sink. Otherwise an existing sink is
 					// updated in place rather than replaced. The system log and log service sinks
 					// follow the same rule below.
 					if (m_refConfiguration.Log.Sinks.TextFileSink == null)					
-                        m_refConfiguration.Log.Sinks.TextFileSink = new TextFileSink(TextFile_txtFileName.Text.Trim(),
-													TextFile_txtPath.Text.Trim(), (int)TextFile_updFileCount.Value, 
+                        m_refConfiguration.Log.Sinks.TextFileSink = new TextFileSink(fileName,
+													fileFolder, (int)TextFile_updFileCount.Value, 
 													(int)TextFile_updFileSize.Value);						
 					else						
 					{						
-						m_refConfiguration.Log.Sinks.TextFileSink.FileName = TextFile_txtFileName.Text.Trim();						
-						m_refConfiguration.Log.Sinks.TextFileSink.FileFolder = TextFile_txtPath.Text.Trim();
+						m_refConfiguration.Log.Sinks.TextFileSink.FileName = fileName;						
+						m_refConfiguration.Log.Sinks.TextFileSink.FileFolder = fileFolder;
                         m_refConfiguration.Log.Sinks.TextFileSink.MaximumFileCount = (int)TextFile_updFileCount.Value;
                         m_refConfiguration.Log.Sinks.TextFileSink.MaximumFileSize = (int)TextFile_updFileSize.Value;
 					}				
