@@ -835,17 +835,7 @@ namespace AlnoLix.Tree
             // success.
             this.m_Ticket = string.Empty;
             this.m_Connected = false;
-            if ((this.m_SsoData != null) && (this.m_SsoData != this.m_Data))
-            {
-                this.m_SsoData.Close();
-            }
-            this.m_SsoData = null;
-            if (this.m_Data != null)
-            {
-                this.m_Data.Close();
-                this.m_Data = null;
-                this.ClearInternal();
-            }
+            this.CloseConnections();
             if (this.m_UseConnString)
             {
                 this.m_CosName = string.Empty;
@@ -961,30 +951,39 @@ namespace AlnoLix.Tree
                 this.m_Ticket = string.Empty;
                 this.m_UserID = Guid.Empty;
 	            this.m_UserObjectID = Guid.Empty;
-                // The SSO object is closed only when it is a separate connection; when it aliases
-                // m_Data, m_Data is closed below instead.
-                if ((this.m_SsoData != null) && (this.m_SsoData != this.m_Data))
-                {
-                    this.m_SsoData.Close();
-                }
-                this.m_SsoData = null;
-                // With no data object there is nothing to close, so the cached collections are not
-                // cleared on this path and false is returned.
-                if (this.m_Data == null)
-                {
-                    return false;
-                }
-                this.m_Data.Close();
-                this.m_Data = null;
-                // Runs after the connection is closed so the next login rebuilds every lazily
-                // loaded collection against the new session.
-                this.ClearInternal();
-                return true;
+                return this.CloseConnections();
             }
             catch (Exception exception)
             {
                 throw exception;
             }
+        }
+
+        /// <summary>
+        /// Closes and drops both data objects and the cached collections; shared by Logout and by a
+        /// new ticket login. Returns false when there was no data object to close.
+        /// </summary>
+        private bool CloseConnections()
+        {
+            // The SSO object is closed only when it is a separate connection; when it aliases
+            // m_Data, m_Data is closed below instead.
+            if ((this.m_SsoData != null) && (this.m_SsoData != this.m_Data))
+            {
+                this.m_SsoData.Close();
+            }
+            this.m_SsoData = null;
+            // With no data object there is nothing to close, so the cached collections are not
+            // cleared on this path and false is returned.
+            if (this.m_Data == null)
+            {
+                return false;
+            }
+            this.m_Data.Close();
+            this.m_Data = null;
+            // Runs after the connection is closed so the next login rebuilds every lazily
+            // loaded collection against the new session.
+            this.ClearInternal();
+            return true;
         }
        
         public string Ticket => this.m_Ticket;
