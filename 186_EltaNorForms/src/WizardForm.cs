@@ -583,17 +583,15 @@ namespace EltaNor.Forms
             {
                 buttonPrevious.Visible = false;
                 buttonNext.Visible = false;
-                buttonCancel.Left += diffWidth;
-                buttonFinish.Left += diffWidth;
             }
             else
             {
-                // The Help button on the left keeps its place.
                 buttonPrevious.Left += diffWidth;
                 buttonNext.Left += diffWidth;
-                buttonCancel.Left += diffWidth;
-                buttonFinish.Left += diffWidth;
             }
+            // The Help button on the left keeps its place.
+            buttonCancel.Left += diffWidth;
+            buttonFinish.Left += diffWidth;
 
             if (showWizard)
             {
