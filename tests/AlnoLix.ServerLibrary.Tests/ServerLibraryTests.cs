@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -49,16 +50,15 @@ namespace AlnoLix.ServerLibrary.Tests
             Policy(true).ValidatePassword("a", "a");
         }
 
-        [Fact]
-        public void CasSessionOfTheLogonTicketHandsOutProxyTicketsThroughOneProxyGrantingTicket()
+        // Runs test against a CAS server on a free local port; answer gives the body of each reply from the
+        // port, the request's path and its query. The server is stopped when test ends.
+        private static void WithCasServer(Func<int, string, NameValueCollection, string> answer, Action<int> test)
         {
             TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
 
-            // The CAS server and the ticket receptor on this machine, answering as CAS does.
-            List<string> requests = new List<string>();
             HttpListener server = new HttpListener();
             server.Prefixes.Add("http://localhost:" + port + "/");
             server.Start();
@@ -69,17 +69,7 @@ namespace AlnoLix.ServerLibrary.Tests
                     HttpListenerContext context;
                     try { context = server.GetContext(); }
                     catch (Exception) { return; }
-                    string path = context.Request.Url.AbsolutePath;
-                    var query = context.Request.QueryString;
-                    lock (requests) requests.Add(path);
-                    string answer = string.Empty;
-                    if (path == "/cas/proxyValidate" && query["ticket"] == "PT-LOGON" && query["pgtUrl"] == "http://localhost:" + port + "/proxyTicketReceptor/save")
-                        answer = "<cas:serviceResponse><cas:authenticationSuccess><cas:proxyGrantingTicket>PGTIOU-1</cas:proxyGrantingTicket></cas:authenticationSuccess></cas:serviceResponse>";
-                    else if (path == "/proxyTicketReceptor/retrieve" && query["pgtIou"] == "PGTIOU-1")
-                        answer = "<cas:proxySuccess><cas:proxyGrantingTicket>PGT-1</cas:proxyGrantingTicket></cas:proxySuccess>";
-                    else if (path == "/cas/proxy" && query["pgt"] == "PGT-1")
-                        answer = "<cas:serviceResponse><cas:proxySuccess><cas:proxyTicket>PT-" + query["targetService"] + "</cas:proxyTicket></cas:proxySuccess></cas:serviceResponse>";
-                    byte[] body = Encoding.UTF8.GetBytes(answer);
+                    byte[] body = Encoding.UTF8.GetBytes(answer(port, context.Request.Url.AbsolutePath, context.Request.QueryString));
                     context.Response.ContentLength64 = body.Length;
                     context.Response.OutputStream.Write(body, 0, body.Length);
                     context.Response.Close();
@@ -88,6 +78,32 @@ namespace AlnoLix.ServerLibrary.Tests
             serving.IsBackground = true;
             serving.Start();
             try
+            {
+                test(port);
+            }
+            finally
+            {
+                server.Stop();
+                serving.Join(5000);
+            }
+        }
+
+        [Fact]
+        public void CasSessionOfTheLogonTicketHandsOutProxyTicketsThroughOneProxyGrantingTicket()
+        {
+            // The CAS server and the ticket receptor on this machine, answering as CAS does.
+            List<string> requests = new List<string>();
+            WithCasServer((port, path, query) =>
+            {
+                lock (requests) requests.Add(path);
+                if (path == "/cas/proxyValidate" && query["ticket"] == "PT-LOGON" && query["pgtUrl"] == "http://localhost:" + port + "/proxyTicketReceptor/save")
+                    return "<cas:serviceResponse><cas:authenticationSuccess><cas:proxyGrantingTicket>PGTIOU-1</cas:proxyGrantingTicket></cas:authenticationSuccess></cas:serviceResponse>";
+                if (path == "/proxyTicketReceptor/retrieve" && query["pgtIou"] == "PGTIOU-1")
+                    return "<cas:proxySuccess><cas:proxyGrantingTicket>PGT-1</cas:proxyGrantingTicket></cas:proxySuccess>";
+                if (path == "/cas/proxy" && query["pgt"] == "PGT-1")
+                    return "<cas:serviceResponse><cas:proxySuccess><cas:proxyTicket>PT-" + query["targetService"] + "</cas:proxyTicket></cas:proxySuccess></cas:serviceResponse>";
+                return string.Empty;
+            }, port =>
             {
                 CASSettings settings = new CASSettings
                 {
@@ -105,49 +121,21 @@ namespace AlnoLix.ServerLibrary.Tests
                     // The proxy granting ticket is fetched once for the session.
                     Assert.Equal(1, requests.FindAll(r => r == "/proxyTicketReceptor/retrieve").Count);
                 }
-            }
-            finally
-            {
-                server.Stop();
-                serving.Join(5000);
-            }
+            });
         }
 
         [Fact]
         public void CasTicketResumptionAcceptsTheTicketOnlyForItsOwnUser()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-
             // The CAS server validates ST-ALICE as alice's ticket and hands out a new one for TGT-ALICE.
-            HttpListener server = new HttpListener();
-            server.Prefixes.Add("http://localhost:" + port + "/");
-            server.Start();
-            Thread serving = new Thread(() =>
+            WithCasServer((port, path, query) =>
             {
-                while (true)
-                {
-                    HttpListenerContext context;
-                    try { context = server.GetContext(); }
-                    catch (Exception) { return; }
-                    string path = context.Request.Url.AbsolutePath;
-                    var query = context.Request.QueryString;
-                    string answer = string.Empty;
-                    if (path == "/cas/proxyValidate" && query["ticket"] == "ST-ALICE")
-                        answer = "<cas:serviceResponse><cas:authenticationSuccess><cas:user>alice</cas:user></cas:authenticationSuccess></cas:serviceResponse>";
-                    else if (path == "/cas/proxy" && query["pgt"] == "TGT-ALICE")
-                        answer = "<cas:serviceResponse><cas:proxySuccess><cas:proxyTicket>ST-NEXT</cas:proxyTicket></cas:proxySuccess></cas:serviceResponse>";
-                    byte[] body = Encoding.UTF8.GetBytes(answer);
-                    context.Response.ContentLength64 = body.Length;
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                }
-            });
-            serving.IsBackground = true;
-            serving.Start();
-            try
+                if (path == "/cas/proxyValidate" && query["ticket"] == "ST-ALICE")
+                    return "<cas:serviceResponse><cas:authenticationSuccess><cas:user>alice</cas:user></cas:authenticationSuccess></cas:serviceResponse>";
+                if (path == "/cas/proxy" && query["pgt"] == "TGT-ALICE")
+                    return "<cas:serviceResponse><cas:proxySuccess><cas:proxyTicket>ST-NEXT</cas:proxyTicket></cas:proxySuccess></cas:serviceResponse>";
+                return string.Empty;
+            }, port =>
             {
                 CASSettings settings = new CASSettings { CasProtocol = "http", CasServerName = "localhost", CasPort = port.ToString() };
                 string ticket = "1~ST-ALICE~~TGT-ALICE";
@@ -155,12 +143,7 @@ namespace AlnoLix.ServerLibrary.Tests
 
                 Assert.False(new CAS(settings.Serialize(), ticket).Authenticate("mallory", resume));
                 Assert.True(new CAS(settings.Serialize(), ticket).Authenticate("alice", resume));
-            }
-            finally
-            {
-                server.Stop();
-                serving.Join(5000);
-            }
+            });
         }
 
         [Fact]
