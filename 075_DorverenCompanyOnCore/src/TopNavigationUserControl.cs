@@ -285,7 +285,7 @@ namespace Dorveren.CompanyOn.Core
             // read throws and is caught per node instead of ending the request.
             SPContext.Current.Site.CatchAccessDeniedException = false;
             
-            string currentSiteName = SPContext.Current.Web.Name;
+            Guid currentWebId = SPContext.Current.Web.ID;
             bool processRootSite = false;
             IDictionary<string, NavNodeInfo> navNodes = new Dictionary<string, NavNodeInfo>();
 
@@ -307,7 +307,7 @@ namespace Dorveren.CompanyOn.Core
                 {
                     // A failure on one node is logged and the loop goes on, so the remaining sites
                     // are still shown.
-                    ProcessNavNodeList(navURL, currentSiteName, topNavInfo, node.Title, appInfoMap, navNodes, false);
+                    ProcessNavNodeList(navURL, currentWebId, topNavInfo, node.Title, appInfoMap, navNodes, false);
                 }
                 catch (System.Exception ex)
                 {
@@ -329,7 +329,7 @@ namespace Dorveren.CompanyOn.Core
                 navURL = "/";
                 try
                 {
-                    ProcessNavNodeList(navURL, currentSiteName, topNavInfo, "Home", appInfoMap, navNodes, true);
+                    ProcessNavNodeList(navURL, currentWebId, topNavInfo, "Home", appInfoMap, navNodes, true);
                 }
                 catch (System.Exception ex)
                 {
@@ -442,13 +442,13 @@ namespace Dorveren.CompanyOn.Core
         /// Processes the nav node list.
         /// </summary>
         /// <param name="targetUrl">The target URL.</param>
-        /// <param name="currentSiteName">Name of current site.</param>
+        /// <param name="currentWebId">ID of the current web.</param>
         /// <param name="navInfo">The nav info.</param>
         /// <param name="nodeTitle">The node title.</param>
         /// <param name="appInfoMap">App Info Hashmap</param>
         /// <param name="navNodeMap">Nav Node list HashMap</param>
         /// <param name="isFirstIdx">if true add the NavInfo as the first element in the list</param>
-        private void ProcessNavNodeList(string targetUrl, string currentSiteName, TopNavInfo navInfo, string nodeTitle, IDictionary<string, ApplicationInfo> appInfoMap, IDictionary<string, NavNodeInfo> navNodeMap, bool isFirstIdx)
+        private void ProcessNavNodeList(string targetUrl, Guid currentWebId, TopNavInfo navInfo, string nodeTitle, IDictionary<string, ApplicationInfo> appInfoMap, IDictionary<string, NavNodeInfo> navNodeMap, bool isFirstIdx)
         {
             // Opens a separate SPSite for each navigation URL so the web behind that URL can be
             // read; the using block disposes it even when OpenWeb fails, and failures inside are
@@ -472,7 +472,7 @@ namespace Dorveren.CompanyOn.Core
                             // The current site is matched by web ID, but CurrentSiteName is set
                             // to the node title, because RenderContents selects a node by
                             // comparing its Title against this value.
-                            if (web.ID.Equals(SPContext.Current.Web.ID))
+                            if (web.ID.Equals(currentWebId))
                             {
                                 navInfo.CurrentSiteName = nodeTitle;
                             }

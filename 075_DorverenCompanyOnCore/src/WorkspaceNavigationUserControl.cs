@@ -236,7 +236,6 @@ namespace Dorveren.CompanyOn.Core
 
             string targetUrl = string.Empty;
             SPContext.Current.Site.CatchAccessDeniedException = false;
-            string currentSiteName = SPContext.Current.Web.Name;
 
             this.isHomeMenuItemIncluded = false;
 
@@ -276,7 +275,7 @@ namespace Dorveren.CompanyOn.Core
 
                 try
                 {
-                    this.ProcessNavNodeList(targetUrl, currentSiteName, navInfo, "Home", 0, appInfoMap, navNodeMap, true);
+                    this.ProcessNavNodeList(targetUrl, SPContext.Current.Web.ID, navInfo, "Home", 0, appInfoMap, navNodeMap, true);
                 }
                 catch (Exception exception)
                 {
@@ -308,7 +307,7 @@ namespace Dorveren.CompanyOn.Core
                     // Populate the site nodes
                     try
                     {
-                        this.ProcessNavNodeList(targetUrl, SPContext.Current.Web.Name, navInfo, node.Title, node.Id, appInfoMap, navNodeMap, false);
+                        this.ProcessNavNodeList(targetUrl, SPContext.Current.Web.ID, navInfo, node.Title, node.Id, appInfoMap, navNodeMap, false);
                     }
                     catch (Exception exception)
                     {
@@ -385,14 +384,14 @@ namespace Dorveren.CompanyOn.Core
         /// that has been modified to be displayed as site under Start Menu.
         /// </summary>
         /// <param name="targetUrl">It has the targetUrl of the site. This is built off the the SPNavigationNode's targedUrl.</param>
-        /// <param name="currentSiteName">It has the currentSiteName of the current Sharepoint site.</param>
+        /// <param name="currentWebId">The ID of the current Sharepoint site.</param>
         /// <param name="navInfo">The top navigation information being built.</param>
         /// <param name="nodeTitle">The Title.</param>
         /// <param name="nodeId">The node ID in the native SPNavigationNodeCollection</param>
         /// <param name="appInfoMap">The IDictionary containing the webId and the corresponding application information.</param>
         /// <param name="navNodeMap">The IDictionary containing the navigation information.</param>
         /// <param name="isFirstIdx">If true, the item is to be displayed as the first item</param>
-        private void ProcessNavNodeList(string targetUrl, string currentSiteName, TopNavInfo navInfo, string nodeTitle, int nodeId, IDictionary<string, ApplicationInfo> appInfoMap, IDictionary<string, NavNodeInfo> navNodeMap, bool isFirstIdx)
+        private void ProcessNavNodeList(string targetUrl, Guid currentWebId, TopNavInfo navInfo, string nodeTitle, int nodeId, IDictionary<string, ApplicationInfo> appInfoMap, IDictionary<string, NavNodeInfo> navNodeMap, bool isFirstIdx)
         {
             using (SPSite siteCollection = new SPSite(SPContext.Current.Site.MakeFullUrl(targetUrl)))
             {
@@ -406,7 +405,7 @@ namespace Dorveren.CompanyOn.Core
                         string siteName = currWeb.Name;
                         if (!navNodeMap.ContainsKey(currWeb.ID.ToString()))
                         {
-                            if (currWeb.ID.Equals(SPContext.Current.Web.ID))
+                            if (currWeb.ID.Equals(currentWebId))
                             {
                                 navInfo.CurrentSiteName = nodeTitle;
                             }
