@@ -57,7 +57,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Search
                 // The trim runs after the cache merge, so the total never goes above the row
                 // limit. With a limit of 10, 8 hits and 4 new cached documents, 12
                 // entries become 10.
-                TrimExtraResults(searchResultsList, (numberOfSearchResults == 0) ? ContentConstants.DefaultSearchResults : numberOfSearchResults);
+                TrimExtraResults(searchResultsList, numberOfSearchResults);
             }
             catch (System.IO.FileNotFoundException ex)
             {
@@ -159,7 +159,7 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Search
                         }
 
                         // Trim the extra search results to increase the performance, extra results are added due to filtering of any search results.
-                        TrimExtraResults(entityResultDocs, (numberOfSearchResults == 0) ? ContentConstants.DefaultSearchResults : numberOfSearchResults);
+                        TrimExtraResults(entityResultDocs, numberOfSearchResults);
 
                         // Set the search result
                         entityResult.documentsList = entityResultDocs;
@@ -444,7 +444,11 @@ namespace Dorveren.WebParts.ContentAssistant.Classes.Search
         private static void TrimExtraResults(List<ContentSearchResult> searchResultList, int numberOfSearchResults)
         {
             // Keeps the first numberOfSearchResults entries and drops the rest. A list at or under
-            // the limit is left unchanged.
+            // the limit is left unchanged. Zero means the default row limit, as for the query.
+            if (numberOfSearchResults == 0)
+            {
+                numberOfSearchResults = ContentConstants.DefaultSearchResults;
+            }
             if (searchResultList.Count > numberOfSearchResults)
             {
                 int searchResultCount = searchResultList.Count - numberOfSearchResults;
