@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
+using Microsoft.SharePoint.Utilities;
 using Microsoft.SharePoint.WebControls;
 
 using Dorveren.WebParts.ContentAssistant.Classes.Core;
@@ -188,7 +189,7 @@ namespace Dorveren.WebParts.ContentAssistant.Layouts.Dorveren.WebParts.ContentAs
             #region VARS
 
             object formatArg = new object();
-            string confirmMessage = ContentUtilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_ConfirmDelete", "Dorveren.ContentAssistant", "Confirm delete", new object[] { formatArg }).Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
+            string confirmMessage = SPHttpUtility.EcmaScriptStringLiteralEncode(ContentUtilities.GetLocalizedStringWithDefault("$Resources:WebParts_ContentAssistant_ConfirmDelete", "Dorveren.ContentAssistant", "Confirm delete", new object[] { formatArg }));
 
             // Dictionary
             Dictionary<string, PeopleEditor> dictPeople = new Dictionary<string, PeopleEditor>
