@@ -74,7 +74,7 @@ namespace CalnoVik
                     using (ServerManager iis = ServerManager.OpenRemote("localhost"))
                     {
                         LogComment(sr, "Info: The Site selected is " + siteName.ToLower());
-                        var site = iis.Sites.FirstOrDefault(p => p.Name.ToLower() == CleanupNulls(siteName).ToLower());
+                        var site = FindSite(iis, siteName);
                        
                         if (site != null)
                         {
@@ -234,7 +234,7 @@ namespace CalnoVik
                 {
                     using (ServerManager serverManager = ServerManager.OpenRemote("localhost"))
                     {
-                        var site = serverManager.Sites.FirstOrDefault(p => p.Name.ToLower() == CleanupNulls(siteName).ToLower());
+                        var site = FindSite(serverManager, siteName);
 
                         // Deletion Code 
                         if (site != null)
@@ -284,7 +284,7 @@ namespace CalnoVik
                 {
                     using (ServerManager serverManager = ServerManager.OpenRemote("localhost"))
                     {
-                        var site = serverManager.Sites.FirstOrDefault(p => p.Name.ToLower() == CleanupNulls(siteName).ToLower());
+                        var site = FindSite(serverManager, siteName);
                         if (site == null)
                         {
                             return 0;
@@ -319,7 +319,7 @@ namespace CalnoVik
                 {
                     using (ServerManager serverManager = ServerManager.OpenRemote("localhost"))
                     {
-                        var site = serverManager.Sites.FirstOrDefault(p => p.Name.ToLower() == CleanupNulls(siteName).ToLower());
+                        var site = FindSite(serverManager, siteName);
                         if (site != null)
                         {
                             return EnumBindings(site.Bindings[0].BindingInformation);
@@ -352,7 +352,7 @@ namespace CalnoVik
                 {
                     using (ServerManager serverManager = ServerManager.OpenRemote("localhost"))
                     {
-                        var site = serverManager.Sites.FirstOrDefault(p => p.Name.ToLower() == CleanupNulls(siteName).ToLower());
+                        var site = FindSite(serverManager, siteName);
                         if (site != null)
                         {
                             Binding b = site.Bindings[0];
@@ -602,6 +602,15 @@ namespace CalnoVik
                 }
             }
             return returnFlag;
+        }
+
+        /// <summary>
+        /// The site whose name equals siteName, null characters trimmed, ignoring case; null if none
+        /// </summary>
+        private Site FindSite(ServerManager serverManager, string siteName)
+        {
+            string name = CleanupNulls(siteName);
+            return serverManager.Sites.FirstOrDefault(p => p.Name.ToLower() == name.ToLower());
         }
 
         /// <summary>
