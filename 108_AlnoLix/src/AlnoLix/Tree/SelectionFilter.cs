@@ -76,7 +76,7 @@ namespace AlnoLix.Tree
             }
         }
 
-        private const String dotNetDateFormat = @"yyyy-MM-dd HH:mm:ss";
+        internal const String dotNetDateFormat = @"yyyy-MM-dd HH:mm:ss";
         private static String databaseDateConverter = @"'{0}'";
         private static String databaseDateFormat = String.Empty;
 
@@ -273,7 +273,7 @@ namespace AlnoLix.Tree
                     {
                         // Here dates use the same fixed pattern as SelectionFilter, with the
                         // invariant culture.
-                        value = "'" + ((DateTime)obj).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
+                        value = "'" + ((DateTime)obj).ToString(SelectionFilter.dotNetDateFormat, CultureInfo.InvariantCulture) + "'";
                     }
                     else if (obj is Guid)
                     {
@@ -368,7 +368,7 @@ namespace AlnoLix.Tree
                     }
                     else if (obj is DateTime)
                     {
-                        value = "'" + ((DateTime)obj).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + "'";
+                        value = "'" + ((DateTime)obj).ToString(SelectionFilter.dotNetDateFormat, CultureInfo.InvariantCulture) + "'";
                     }
                     else if (obj is Guid)
                     {
