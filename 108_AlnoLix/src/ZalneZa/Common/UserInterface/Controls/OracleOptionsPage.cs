@@ -400,11 +400,8 @@ namespace ZalneZa.Common.UserInterface.Controls
             this._numericConnTimeout.Value = System.Convert.ToDecimal(source.ConnectTimeout);
             this._numericLifetime.Value = System.Convert.ToDecimal(source.ConnectionLifetime);
 
-            // Disable first, then set Checked. Setting Checked to true raises
-            // PoolingCheckedChanged, which enables the pool controls. When Pooling is false the
-            // event does not fire, so this call is what leaves them disabled. Either way they are
-            // then set to match the box, as the event does not fire when Checked is unchanged.
-            EnablePooling(false);
+            // The pool controls are set to match the box after Checked is set, as
+            // PoolingCheckedChanged does not fire when Checked is unchanged.
             this._checkBoxPooling.Checked = source.Pooling;
             EnablePooling(this._checkBoxPooling.Checked);
             // Pool values load even when pooling is off; disabled controls keep their values and

@@ -199,10 +199,8 @@ namespace ZalneZa.Common.UserInterface.Controls
             _checkBoxPersistSecInfo.Checked = connectionStringBuilder.PersistSecurityInfo;
             _checkBoxEnlist.Checked = connectionStringBuilder.Enlist;
             _checkBoxEncrypt.Checked = connectionStringBuilder.Encrypt;
-            // Disable the pool controls first. CheckedChanged fires only when the check state
-            // changes, so if pooling stays off the handler never runs. If Pooling turns the box
-            // on, the handler enables them again. Either way they are then set to match the box.
-            EnablePooling(false);
+            // The pool controls are set to match the box after Checked is set, as CheckedChanged
+            // fires only when the check state changes.
             _checkBoxPooling.Checked = connectionStringBuilder.Pooling;
             EnablePooling(_checkBoxPooling.Checked);
             // Pool sizes are loaded even when pooling is off, so Save writes them back unchanged.
