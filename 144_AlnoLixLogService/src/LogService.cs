@@ -111,16 +111,9 @@ namespace AlnoLix.Log.Service
         /// <param name="args"></param>
         protected override void OnStart(string[] args)
         {
-            try
-            {
-               // An exception from Start is passed on, so the service does not report as
-               // started when the director did not start, and the error is logged.
-               m_refDirector.Start();
-            }
-            catch(System.Exception)
-            {
-                throw;
-            }
+            // An exception from Start is passed on, so the service does not report as
+            // started when the director did not start, and the error is logged.
+            m_refDirector.Start();
         }
         /// <summary>
         /// OnStop event handler
