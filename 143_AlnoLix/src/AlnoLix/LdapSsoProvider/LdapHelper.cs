@@ -102,15 +102,7 @@ namespace AlnoLix.LdapSsoProvider
             string filter;
 
             var value = EscapeFilterValue(name);
-            var all = attributes.AllMembers;
-            if (all.StartsWith("(") && all.EndsWith(")"))
-            {
-                filter = "(&" + all + "(" + attributes.Name + "=" + value + "))";
-            }
-            else
-            {
-                filter = "(&(" + all + ")(" + attributes.Name + "=" + value + "))";
-            }
+            filter = "(&" + WrapFilter(attributes.AllMembers) + "(" + attributes.Name + "=" + value + "))";
             Log.Singleton.WriteDebug(LogId.InformationalFunction, "{0}.GetNameFilter: <filter:{1}>", typeof(LdapHelper).FullName, filter);
 
             return filter;
@@ -223,15 +215,7 @@ namespace AlnoLix.LdapSsoProvider
         {
             string filter;
 
-            var all = attributes.AllMembers;
-            if (all.StartsWith("(") && all.EndsWith(")"))
-            {
-                filter = "(&" + all + "(" + attributes.Id + "=" + identifier + "))";
-            }
-            else
-            {
-                filter = "(&(" + all + ")(" + attributes.Id + "=" + identifier + "))";
-            }
+            filter = "(&" + WrapFilter(attributes.AllMembers) + "(" + attributes.Id + "=" + identifier + "))";
             Log.Singleton.WriteDebug(LogId.InformationalFunction, "{0}.GetGroupIdFilter: <filter:{1}>", typeof(LdapHelper).FullName, filter);
 
             return filter;
