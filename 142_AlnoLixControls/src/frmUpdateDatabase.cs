@@ -416,16 +416,6 @@ namespace AlnoLix.Controls
 
 				this.Invoke(new MethodInvoker(() => DataBaseUpdated(true)));
 			}
-			catch (DWCoreDatabaseException e)
-			{				
-				this.Invoke(new MethodInvoker(() =>
-				{
-					this.HideBusyBar();
-					CommonBox.ShowWarning(m_ProductName, StringResource.Singleton.GetString("Msg_Update_COS_DB_Failed"), e, m_Icon, this);
-					m_UpdateInProgress = false;
-					this.Close();
-				}));
-			}
 			catch (Exception e)
 			{
 				this.Invoke(new MethodInvoker(() =>
