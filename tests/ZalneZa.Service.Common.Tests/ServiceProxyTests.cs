@@ -107,13 +107,18 @@ namespace ZalneZa.Service.Common.Tests
     {
         private static readonly ApplicationDescriptor Manager = Applications.Get(ApplicationRealm.Repository, ApplicationType.Manager);
 
-        private static string EndpointUrl()
+        private static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int port = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            return Infrastructure.GetEndpointUrl(EndpointSecurityMode.None, "localhost", port, Manager, "Reports", ContractType.Application);
+            return port;
+        }
+
+        private static string EndpointUrl()
+        {
+            return Infrastructure.GetEndpointUrl(EndpointSecurityMode.None, "localhost", FreePort(), Manager, "Reports", ContractType.Application);
         }
 
         private static ServiceHost Host(string url)
@@ -151,10 +156,7 @@ namespace ZalneZa.Service.Common.Tests
         [Fact]
         public void AnInfrastructureServiceAnswersItsVersionsToTheClientTheInfrastructureBuilds()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            int port = FreePort();
             var host = new ServiceHost(typeof(VersionService));
             host.AddServiceEndpoint(typeof(IInfrastructureContract), Infrastructure.CreateBinding(ContractType.Infrastructure, EndpointSecurityMode.None),
                 Infrastructure.GetEndpointUrl(EndpointSecurityMode.None, "localhost", port, Manager, "Versions", ContractType.Infrastructure));
