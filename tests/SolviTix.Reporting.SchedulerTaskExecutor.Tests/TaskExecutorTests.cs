@@ -10,27 +10,41 @@ namespace SolviTix.Reporting.SchedulerTaskExecutor.Tests
 {
     public class TaskExecutorTests
     {
+        /// <summary>
+        /// Runs the executor with the arguments, as the scheduler service starts it, with XDG_CONFIG_HOME set to
+        /// configHome unless that is null; returns what it printed (its output, then its errors).
+        /// </summary>
+        private static string Run(string arguments, string configHome, out int exitCode)
+        {
+            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SolviTix.Reporting.SchedulerTaskExecutor.exe");
+            var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + arguments)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true
+            };
+            if (configHome != null)
+                info.EnvironmentVariables["XDG_CONFIG_HOME"] = configHome;
+            using (var process = Process.Start(info))
+            {
+                var error = process.StandardError.ReadToEndAsync();
+                var output = process.StandardOutput.ReadToEnd() + error.Result;
+                Assert.True(process.WaitForExit(60000));
+                exitCode = process.ExitCode;
+                return output;
+            }
+        }
+
         [Fact]
         public void AJobTheSchedulerDoesNotKnowEndsQuietly()
         {
-            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SolviTix.Reporting.SchedulerTaskExecutor.exe");
             foreach (var command in new[] { "-runjob", "-jobkilled" })
             {
-                var info = new ProcessStartInfo("mono", "\"" + exe + "\" " + command + " " + Guid.NewGuid())
-                {
-                    UseShellExecute = false,
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true
-                };
-                using (var process = Process.Start(info))
-                {
-                    var error = process.StandardError.ReadToEndAsync();
-                    var output = process.StandardOutput.ReadToEnd() + error.Result;
-                    Assert.True(process.WaitForExit(60000));
-                    // The job's lookup finds nothing (no scheduler answers for it): no task runs, nothing is printed.
-                    Assert.Equal(0, process.ExitCode);
-                    Assert.Equal("", output);
-                }
+                int exitCode;
+                var output = Run(command + " " + Guid.NewGuid(), null, out exitCode);
+                // The job's lookup finds nothing (no scheduler answers for it): no task runs, nothing is printed.
+                Assert.Equal(0, exitCode);
+                Assert.Equal("", output);
             }
         }
 
@@ -64,22 +78,9 @@ namespace SolviTix.Reporting.SchedulerTaskExecutor.Tests
             host.Open();
             try
             {
-                var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SolviTix.Reporting.SchedulerTaskExecutor.exe");
-                var info = new ProcessStartInfo("mono", "\"" + exe + "\" -runjob " + job.ScheduleId)
-                {
-                    UseShellExecute = false,
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true
-                };
                 // No repository is registered for the user the job runs as.
-                info.EnvironmentVariables["XDG_CONFIG_HOME"] = home;
-                using (var process = Process.Start(info))
-                {
-                    var error = process.StandardError.ReadToEndAsync();
-                    var output = process.StandardOutput.ReadToEnd() + error.Result;
-                    Assert.True(process.WaitForExit(60000));
-                    Assert.Contains("The repository Sales is missing.", output);
-                }
+                int exitCode;
+                Assert.Contains("The repository Sales is missing.", Run("-runjob " + job.ScheduleId, home, out exitCode));
             }
             finally
             {
