@@ -36,13 +36,14 @@ namespace SolviTix.Reporting.SchedulerService.Tests
                 .Invoke(null, new object[] { text });
         }
 
-        [Fact]
-        public void StartedServiceServesItsJobsAndLogsACatalogWhoseRepositoryIsNotThere()
+        /// <summary>
+        /// Saves the settings with one enabled catalog, of repository Sales, where the service reads them. Mono writes the
+        /// service's event log to files of the test's own; the user's repository configuration (none) stands there too.
+        /// </summary>
+        private SchedulerSettings SaveSettings(SchedulerSettings settings)
         {
-            // Mono writes the service's event log to files of the test's own; the user's repository configuration stands there too.
             Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(folder, "eventlog"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
-            SchedulerSettings settings = new SchedulerSettings { JobTimeout = 60, MaximumConcurrentJobs = 2 };
             settings.Catalogs.Add(new SchedulerCatalog
             {
                 Enabled = true,
@@ -50,6 +51,19 @@ namespace SolviTix.Reporting.SchedulerService.Tests
                 AuthenticationInfo = new AuthenticationInfo(Guid.Empty, "ann", Encrypt("pw"))
             });
             settings.SaveSettings(settingsFile);
+            return settings;
+        }
+
+        /// <summary>The texts of the event log's entry files.</summary>
+        private string[] Logged()
+        {
+            return Directory.GetFiles(Path.Combine(folder, "eventlog"), "*.log", SearchOption.AllDirectories).Select(File.ReadAllText).ToArray();
+        }
+
+        [Fact]
+        public void StartedServiceServesItsJobsAndLogsACatalogWhoseRepositoryIsNotThere()
+        {
+            SchedulerSettings settings = SaveSettings(new SchedulerSettings { JobTimeout = 60, MaximumConcurrentJobs = 2 });
 
             // As mono-service starts it: the service class the program runs, then OnStart.
             ServiceBase service = (ServiceBase)Activator.CreateInstance(
@@ -65,9 +79,7 @@ namespace SolviTix.Reporting.SchedulerService.Tests
                     for (int i = 0; i < 40 && string.IsNullOrEmpty(logged); i++)
                     {
                         Thread.Sleep(500);
-                        logged = Directory.Exists(Path.Combine(folder, "eventlog"))
-                            ? Directory.GetFiles(Path.Combine(folder, "eventlog"), "*.log", SearchOption.AllDirectories).Select(File.ReadAllText).FirstOrDefault(text => text.Length > 0)
-                            : null;
+                        logged = Directory.Exists(Path.Combine(folder, "eventlog")) ? Logged().FirstOrDefault(text => text.Length > 0) : null;
                     }
                     Assert.NotNull(logged);
                     Assert.Contains("Source: DorverenSchedulingService", logged);
@@ -95,7 +107,7 @@ namespace SolviTix.Reporting.SchedulerService.Tests
                     for (int i = 0; i < 120 && !logged.Contains(finished); i++)
                     {
                         Thread.Sleep(500);
-                        logged = string.Concat(Directory.GetFiles(Path.Combine(folder, "eventlog"), "*.log", SearchOption.AllDirectories).Select(File.ReadAllText));
+                        logged = string.Concat(Logged());
                     }
                     Assert.Contains("Job '" + scheduleId + "' execution was started.", logged);
                     Assert.Contains(finished, logged);
@@ -111,16 +123,7 @@ namespace SolviTix.Reporting.SchedulerService.Tests
         [Fact]
         public void APassThatComesLateAfterTheHourChecksTheMinutesItMissed()
         {
-            Environment.SetEnvironmentVariable("MONO_EVENTLOG_TYPE", "local:" + Path.Combine(folder, "eventlog"));
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", folder);
-            SchedulerSettings settings = new SchedulerSettings();
-            settings.Catalogs.Add(new SchedulerCatalog
-            {
-                Enabled = true,
-                CatalogInfo = new CatalogInfo { Repository = "Sales", Project = "Planning", Catalog = "Books" },
-                AuthenticationInfo = new AuthenticationInfo(Guid.Empty, "ann", Encrypt("pw"))
-            });
-            settings.SaveSettings(settingsFile);
+            SaveSettings(new SchedulerSettings());
 
             Assembly service = Type.GetType("SolviTix.Reporting.SchedulerService.SchedulerService, SolviTix.Reporting.SchedulerService", true).Assembly;
             Activator.CreateInstance(service.GetType("SolviTix.Reporting.SchedulerService.SchedulerApplicationContext", true), true);
@@ -134,8 +137,7 @@ namespace SolviTix.Reporting.SchedulerService.Tests
                 Assert.Equal(minute, (int)manager.GetType().GetField("lastMinute", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(manager));
 
                 // Each missed minute, the current one included, takes the catalog once; its repository is not there.
-                string[] logged = Directory.GetFiles(Path.Combine(folder, "eventlog"), "*.log", SearchOption.AllDirectories).Select(File.ReadAllText).ToArray();
-                Assert.Equal(59, logged.Count(text => text.Contains("The repository Sales is missing.")));
+                Assert.Equal(59, Logged().Count(text => text.Contains("The repository Sales is missing.")));
                 ((IDisposable)manager).Dispose();
             }
             finally
