@@ -9,6 +9,15 @@ namespace ExpressionParserTests
 {
 	public class ExpressionParserTests
 	{
+		/// <summary>The formula loaded in one syntax, for the member given (none by default), and written out in another.</summary>
+		private static string Translate(string formula, Expression.SyntaxTypes from, Expression.SyntaxTypes to, string currentMember = null)
+		{
+			Expression expression = new Expression();
+			expression.CurrentMember = currentMember;
+			expression.LoadExpression(formula, from);
+			return expression.OutputExpression(to);
+		}
+
 		[Fact]
 		public void ReportFormulaIsParsedEvaluatedAndTranslated()
 		{
@@ -73,36 +82,21 @@ namespace ExpressionParserTests
 		[Fact]
 		public void FormulasKeepTheirMeaningWhenTranslated()
 		{
-			Expression sum = new Expression();
-			sum.LoadExpression("Sales - (Costs + Tax)", Expression.SyntaxTypes.MPC);
-			Assert.Equal("=Sales-(Costs+Tax)", sum.OutputExpression(Expression.SyntaxTypes.Excel));
+			Assert.Equal("=Sales-(Costs+Tax)", Translate("Sales - (Costs + Tax)", Expression.SyntaxTypes.MPC, Expression.SyntaxTypes.Excel));
 
-			Expression parent = new Expression();
-			parent.LoadExpression("iparentof([Product]:[A]) and Sales > 1", Expression.SyntaxTypes.MPC);
 			Assert.Equal("((([Product].CurrentMember IS [Product].[A]) OR ([Product].[A].Parent IS [Product].CurrentMember)) AND (Sales > 1))",
-				parent.OutputExpression(Expression.SyntaxTypes.MDX));
+				Translate("iparentof([Product]:[A]) and Sales > 1", Expression.SyntaxTypes.MPC, Expression.SyntaxTypes.MDX));
 
 			// A rule for a member assigns to it in both branches, and a single constant too.
-			Expression rule = new Expression();
-			rule.CurrentMember = "Total";
-			rule.LoadExpression("if Sales > 1 then Sales else 3 endif", Expression.SyntaxTypes.MPC);
-			Assert.Equal(" if Sales>1 then [Total] = Sales; else [Total] = 3; endif", rule.OutputExpression(Expression.SyntaxTypes.MPC));
-			Expression constant = new Expression();
-			constant.CurrentMember = "Total";
-			constant.LoadExpression("3", Expression.SyntaxTypes.MPC);
-			Assert.Equal("[Total] = 3", constant.OutputExpression(Expression.SyntaxTypes.MPC));
+			Assert.Equal(" if Sales>1 then [Total] = Sales; else [Total] = 3; endif",
+				Translate("if Sales > 1 then Sales else 3 endif", Expression.SyntaxTypes.MPC, Expression.SyntaxTypes.MPC, "Total"));
+			Assert.Equal("[Total] = 3", Translate("3", Expression.SyntaxTypes.MPC, Expression.SyntaxTypes.MPC, "Total"));
 
-			Expression tuple = new Expression();
-			tuple.LoadExpression("tuple([A]:[B], +[C]:[D])", Expression.SyntaxTypes.MPC);
-			Assert.Equal("([A].[B],[C].[D])", tuple.OutputExpression(Expression.SyntaxTypes.MDX));
+			Assert.Equal("([A].[B],[C].[D])", Translate("tuple([A]:[B], +[C]:[D])", Expression.SyntaxTypes.MPC, Expression.SyntaxTypes.MDX));
 
 			// Comment markers inside a string or a member name are text.
-			Expression text = new Expression();
-			text.LoadExpression("\"a//b\" + c // note", Expression.SyntaxTypes.MPC);
-			Assert.Equal("\"a//b\"+c", text.OutputExpression(Expression.SyntaxTypes.MPC));
-			Expression member = new Expression();
-			member.LoadExpression("[Product].[A--B] + 1 -- note", Expression.SyntaxTypes.MDX);
-			Assert.Equal("([Product].[A--B] + 1)", member.OutputExpression(Expression.SyntaxTypes.MDX));
+			Assert.Equal("\"a//b\"+c", Translate("\"a//b\" + c // note", Expression.SyntaxTypes.MPC, Expression.SyntaxTypes.MPC));
+			Assert.Equal("([Product].[A--B] + 1)", Translate("[Product].[A--B] + 1 -- note", Expression.SyntaxTypes.MDX, Expression.SyntaxTypes.MDX));
 		}
 
 		[Fact]
