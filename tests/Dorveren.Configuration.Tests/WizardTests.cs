@@ -31,6 +31,23 @@ namespace Dorveren.Configuration.Tests
             return new SPWebApplication("Workspace - " + name, new Uri("http://wizard" + name + "/"));
         }
 
+        /// <summary>
+        /// Deploys the solution of the file and installs in it a Workspace feature of the id and display name, as the
+        /// installation registers one (its farm property).
+        /// </summary>
+        private static void InstallWorkspaceFeature(string solutionFile, Guid featureId, string displayName)
+        {
+            SPSolution solution = SPFarm.Local.Solutions.Add(solutionFile);
+            solution.Deploy(DateTime.Now, true, true);
+            SPFarm.Local.FeatureDefinitions.Add(new SPFeatureDefinition(featureId, displayName, SPFeatureScope.Site, null, null) { SolutionId = solution.SolutionId });
+            SPFarm.Local.Properties["Dorveren_Workspace_Feature_" + featureId] = featureId + "|Workspace|" + displayName + "|The workspace|MainCategory|/|lid://dorveren.workspace|dorveren";
+        }
+
+        private static void Load(UserControl control)
+        {
+            typeof(UserControl).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { EventArgs.Empty });
+        }
+
         [Fact]
         public void TheWizardListsTheInstalledWebApplicationAndDeploysTheInstalledSolutionToIt()
         {
@@ -70,19 +87,16 @@ namespace Dorveren.Configuration.Tests
         {
             SPWebApplication webApp = NewWebApplication();
             SPSite site = webApp.Sites.Add("/", "owner", "owner@example.com");
-            SPSolution solution = SPFarm.Local.Solutions.Add(typeof(WizardTests).Assembly.Location);
-            solution.Deploy(DateTime.Now, true, true);
             Guid featureId = Guid.NewGuid();
-            SPFarm.Local.FeatureDefinitions.Add(new SPFeatureDefinition(featureId, "Dorveren Workspace", SPFeatureScope.Site, null, null) { SolutionId = solution.SolutionId });
-            SPFarm.Local.Properties["Dorveren_Workspace_Feature_" + featureId] = featureId + "|Workspace|Dorveren Workspace|The workspace|MainCategory|/|lid://dorveren.workspace|dorveren";
+            InstallWorkspaceFeature(typeof(WizardTests).Assembly.Location, featureId, "Dorveren Workspace");
 
             SiteCollectionListing sites = new SiteCollectionListing { WebApplicationGuid = webApp.Id };
             sites.CreateControl();
-            typeof(UserControl).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(sites, new object[] { EventArgs.Empty });
+            Load(sites);
             Assert.Equal(new[] { site.Url }, sites.SiteCollectionList.Select(s => s.SiteCollectionName));
 
             SiteCollectionFeatureListing features = new SiteCollectionFeatureListing { WebApplicationGuid = webApp.Id, SiteCollectionName = site.Url, SiteCollectionGuid = site.ID };
-            typeof(UserControl).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(features, new object[] { EventArgs.Empty });
+            Load(features);
             Field<TreeView>(features, "treeFeatures").Nodes.Cast<TreeNode>().Single(n => n.Text == "Dorveren Workspace").Checked = true;
             WorkSpaceApplicationType inventory = new WorkSpaceApplicationType();
 
@@ -98,13 +112,10 @@ namespace Dorveren.Configuration.Tests
         {
             SPWebApplication webApp = NewWebApplication();
             SPSite site = webApp.Sites.Add("/", "owner", "owner@example.com");
-            SPSolution solution = SPFarm.Local.Solutions.Add(typeof(SiteCollectionFeatureListing).Assembly.Location);
-            solution.Deploy(DateTime.Now, true, true);
             Guid featureId = Guid.NewGuid();
-            SPFarm.Local.FeatureDefinitions.Add(new SPFeatureDefinition(featureId, "Workspace " + featureId, SPFeatureScope.Site, null, null) { SolutionId = solution.SolutionId });
-            SPFarm.Local.Properties["Dorveren_Workspace_Feature_" + featureId] = featureId + "|Workspace|Workspace " + featureId + "|The workspace|MainCategory|/|lid://dorveren.workspace|dorveren";
+            InstallWorkspaceFeature(typeof(SiteCollectionFeatureListing).Assembly.Location, featureId, "Workspace " + featureId);
             SiteCollectionFeatureListing features = new SiteCollectionFeatureListing { WebApplicationGuid = webApp.Id, SiteCollectionName = site.Url, SiteCollectionGuid = site.ID };
-            typeof(UserControl).GetMethod("OnLoad", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(features, new object[] { EventArgs.Empty });
+            Load(features);
             Field<TreeView>(features, "treeFeatures").Nodes.Cast<TreeNode>().Single(n => n.Text == "Workspace " + featureId).Checked = true;
             WorkSpaceApplicationType inventory = new WorkSpaceApplicationType();
             inventory.SiteCollections.Add(new SiteCollectionTypeSiteCollection { SiteCollectionName = "http://gone.example/sites/old" });
