@@ -190,6 +190,10 @@ namespace ZalneZa.Repository.LdapSsoProvider
             return filter;
         }
 
+        /// <summary>
+        /// AllMembers may be configured with or without outer parentheses; a bare
+        /// "objectClass=group" is wrapped so the combined filter stays well formed.
+        /// </summary>
         private static string WrapFilter(string filter)
         {
             return filter.StartsWith("(") && filter.EndsWith(")") ? filter : "(" + filter + ")";
@@ -542,21 +546,9 @@ namespace ZalneZa.Repository.LdapSsoProvider
 
         private static string GetIdFilter(string identifier, MemberAttributes attributes)
         {
-            string filter;
             identifier = EscapeFilterLiteral(identifier);
 
-            // validate ldap settings
-            var allMembers = attributes.AllMembers;
-            // AllMembers may be configured with or without outer parentheses; a bare
-            // "objectClass=group" is wrapped so the combined filter stays well formed.
-            if (allMembers.StartsWith("(") && allMembers.EndsWith(")"))
-            {
-                filter = "(&" + allMembers + "(" + attributes.Id + "=" + identifier + "))";
-            }
-            else
-            {
-                filter = "(&(" + allMembers + ")(" + attributes.Id + "=" + identifier + "))";
-            }
+            var filter = "(&" + WrapFilter(attributes.AllMembers) + "(" + attributes.Id + "=" + identifier + "))";
             Log.Debug(LogMessageId, "GetIdFilter: <filter:{0}>", filter);
             return filter;
         }
@@ -575,19 +567,9 @@ namespace ZalneZa.Repository.LdapSsoProvider
 
         private static string GetNameFilter(string name, MemberAttributes attributes)
         {
-            string filter;
             name = EscapeFilterLiteral(name);
 
-            // validate ldap settings
-            var allMembers = attributes.AllMembers;
-            if (allMembers.StartsWith("(") && allMembers.EndsWith(")"))
-            {
-                filter = "(&" + allMembers + "(" + attributes.Name + "=" + name + "))";
-            }
-            else
-            {
-                filter = "(&(" + allMembers + ")(" + attributes.Name + "=" + name + "))";
-            }
+            var filter = "(&" + WrapFilter(attributes.AllMembers) + "(" + attributes.Name + "=" + name + "))";
             Log.Debug(LogMessageId, "GetNameFilter: <filter:{0}>", filter);
             return filter;
         }
