@@ -15,18 +15,18 @@ namespace ZalneZa.Repository.OaSsoProvider
         public OaSsoProviderConfiguration() : base(SsoProviderDefinitions.OaFramework)
         {
             RegisterProperty(nameof(AllUsersQuery), typeof(string), false, () => AllUsersQuery, value => AllUsersQuery = value);
-            RegisterProperty(nameof(MemberOfAttribute), typeof(string), false, () => MemberOfAttribute, value => { MemberOfAttribute = value; UpdateDerivedProperties(); });
-            RegisterProperty(nameof(UserIdAttribute), typeof(string), false, () => UserIdAttribute, value => { UserIdAttribute = value; UpdateDerivedProperties(); });
-            RegisterProperty(nameof(UserNameAttribute), typeof(string), false, () => UserNameAttribute, value => { UserNameAttribute = value; UpdateDerivedProperties(); });
-            RegisterProperty(nameof(UserDescriptionAttribute), typeof(string), false, () => UserDescriptionAttribute, value => { UserDescriptionAttribute = value; UpdateDerivedProperties(); });
+            RegisterProperty(nameof(MemberOfAttribute), typeof(string), false, () => MemberOfAttribute, value => MemberOfAttribute = value);
+            RegisterProperty(nameof(UserIdAttribute), typeof(string), false, () => UserIdAttribute, value => UserIdAttribute = value);
+            RegisterProperty(nameof(UserNameAttribute), typeof(string), false, () => UserNameAttribute, value => UserNameAttribute = value);
+            RegisterProperty(nameof(UserDescriptionAttribute), typeof(string), false, () => UserDescriptionAttribute, value => UserDescriptionAttribute = value);
             RegisterProperty(nameof(AllGroupsQuery), typeof(string), false, () => AllGroupsQuery, value => AllGroupsQuery = value);
-            RegisterProperty(nameof(MembersAttribute), typeof(string), false, () => MembersAttribute, value => { MembersAttribute = value; UpdateDerivedProperties(); });
-            RegisterProperty(nameof(GroupIdAttribute), typeof(string), false, () => GroupIdAttribute, value => { GroupIdAttribute = value; UpdateDerivedProperties(); });
-            RegisterProperty(nameof(GroupNameAttribute), typeof(string), false, () => GroupNameAttribute, value => { GroupNameAttribute = value; UpdateDerivedProperties(); });
-            RegisterProperty(nameof(GroupDescriptionAttribute), typeof(string), false, () => GroupDescriptionAttribute, value => { GroupDescriptionAttribute = value; UpdateDerivedProperties(); });
-            RegisterProperty(nameof(LdapServerName), typeof(string), false, () => LdapServerName, value => { LdapServerName = value; UpdateDerivedProperties(); });
-            RegisterProperty(nameof(LdapPort), typeof(int), false, () => LdapPort, value => { LdapPort = int.Parse(value); UpdateDerivedProperties(); });
-            RegisterProperty(nameof(RootEntryDn), typeof(string), false, () => RootEntryDn, value => { RootEntryDn = value; UpdateDerivedProperties(); });
+            RegisterProperty(nameof(MembersAttribute), typeof(string), false, () => MembersAttribute, value => MembersAttribute = value);
+            RegisterProperty(nameof(GroupIdAttribute), typeof(string), false, () => GroupIdAttribute, value => GroupIdAttribute = value);
+            RegisterProperty(nameof(GroupNameAttribute), typeof(string), false, () => GroupNameAttribute, value => GroupNameAttribute = value);
+            RegisterProperty(nameof(GroupDescriptionAttribute), typeof(string), false, () => GroupDescriptionAttribute, value => GroupDescriptionAttribute = value);
+            RegisterProperty(nameof(LdapServerName), typeof(string), false, () => LdapServerName, value => LdapServerName = value);
+            RegisterProperty(nameof(LdapPort), typeof(int), false, () => LdapPort, value => LdapPort = int.Parse(value));
+            RegisterProperty(nameof(RootEntryDn), typeof(string), false, () => RootEntryDn, value => RootEntryDn = value);
             RegisterProperty(nameof(AuthenticationType), typeof(string), false, () => AuthenticationType.ToString(), value => AuthenticationType = value.SafeParse<AuthenticationTypes>(AuthenticationTypes.None));
             RegisterProperty(nameof(AdminUserName), typeof(string), true, () => AdminUserName, value => AdminUserName = value);
             RegisterProperty(nameof(AdminUserPassword), typeof(string), true, () => AdminUserPassword, value => AdminUserPassword = value);
@@ -59,10 +59,45 @@ namespace ZalneZa.Repository.OaSsoProvider
         public string SecretKey { get; set; }
         public string InitVector { get; set; }
 
-        public string Address { get; private set; }
-        public string[] AttributeList { get; private set; }
-        public string[] UserAttributeList { get; private set; }
-        public string[] GroupAttributeList { get; private set; }
+        // Derived from the properties above on each read, so any change to them is seen.
+        public string Address
+        {
+            get
+            {
+                string path = "/";
+                if (!string.IsNullOrEmpty(LdapServerName))
+                    path += $"{LdapServerName}:{LdapPort}/";
+                return $"LDAP:/{path}{RootEntryDn}";
+            }
+        }
+
+        public string[] AttributeList => new[]
+        {
+            MemberOfAttribute,
+            UserNameAttribute,
+            UserIdAttribute,
+            UserDescriptionAttribute,
+            MembersAttribute,
+            GroupNameAttribute,
+            GroupIdAttribute,
+            GroupDescriptionAttribute
+        };
+
+        public string[] UserAttributeList => new[]
+        {
+            MemberOfAttribute,
+            UserNameAttribute,
+            UserIdAttribute,
+            UserDescriptionAttribute
+        };
+
+        public string[] GroupAttributeList => new[]
+        {
+            MembersAttribute,
+            GroupNameAttribute,
+            GroupIdAttribute,
+            GroupDescriptionAttribute
+        };
 
         #endregion
 
@@ -136,7 +171,6 @@ namespace ZalneZa.Repository.OaSsoProvider
                 AdminUserPassword = parts[26];
             if (parts.Length > 27)
                 ShowUsersOfGroup = Convert.ToBoolean(parts[27]);
-            UpdateDerivedProperties();
 
             return true;
         }
@@ -204,39 +238,6 @@ namespace ZalneZa.Repository.OaSsoProvider
         #endregion
 
         #region Private helper functions
-
-        private void UpdateDerivedProperties()
-        {
-            AttributeList = new[]
-            {
-                MemberOfAttribute,
-                UserNameAttribute,
-                UserIdAttribute,
-                UserDescriptionAttribute,
-                MembersAttribute,
-                GroupNameAttribute,
-                GroupIdAttribute,
-                GroupDescriptionAttribute
-            };
-            UserAttributeList = new[]
-            {
-                MemberOfAttribute,
-                UserNameAttribute,
-                UserIdAttribute,
-                UserDescriptionAttribute
-            };
-            GroupAttributeList = new[]
-            {
-                MembersAttribute,
-                GroupNameAttribute,
-                GroupIdAttribute,
-                GroupDescriptionAttribute
-            };
-            string path = "/";
-            if (!string.IsNullOrEmpty(LdapServerName))
-                path += $"{LdapServerName}:{LdapPort}/";
-            Address = $"LDAP:/{path}{RootEntryDn}";
-        }
 
         private object GetAllUsersQuery()
         {
