@@ -45,33 +45,25 @@ namespace ZalneZa.Repository.Core
 
             string spName = ObjectTypes.GenerateSpName(SelectSpCode.SelectVisible, objectType);
 
-            var parameter = new SpParameter(StoredProcedureType.SelectVisibleWP, false, whereClauseList[0])
-            {
-                UserId = RepositoryUserContext.UserDescriptor.Id,
-                AllPermissions = allPermissions
-            };
             // The id passed to the connector comes from GetUserId for this object type, which can
             // differ from the descriptor id placed in the parameter.
             ObjectId userId = GetUserId(objectType, RepositoryUserContext.UserDescriptor);
             // Property values are decrypted through CodedCache before the rows are turned into
-            // scalars. A null result is passed back to the caller without change.
-            ArrayList arrList = GetConnector(objectType).CallSpToScalars(spName, userId, ref parameter,
-                dt => CodedCache.DecryptProperties(objectType, dt));
-            for (int n = 1; n < whereClauseList.Count; n++)
+            // scalars. When every clause gives a null result, null is passed back to the caller.
+            ArrayList arrList = null;
+            foreach (string whereClause in whereClauseList)
             {
-                var nextParameter = new SpParameter(StoredProcedureType.SelectVisibleWP, false, whereClauseList[n])
+                var parameter = new SpParameter(StoredProcedureType.SelectVisibleWP, false, whereClause)
                 {
                     UserId = RepositoryUserContext.UserDescriptor.Id,
                     AllPermissions = allPermissions
                 };
-                ArrayList nextList = GetConnector(objectType).CallSpToScalars(spName, userId, ref nextParameter,
+                ArrayList clauseResult = GetConnector(objectType).CallSpToScalars(spName, userId, ref parameter,
                     dt => CodedCache.DecryptProperties(objectType, dt));
-                if (nextList != null)
-                {
-                    if (arrList == null)
-                        arrList = new ArrayList();
-                    arrList.AddRange(nextList);
-                }
+                if (arrList == null)
+                    arrList = clauseResult;
+                else if (clauseResult != null)
+                    arrList.AddRange(clauseResult);
             }
             if (arrList != null)
             {
