@@ -178,7 +178,6 @@ namespace ZalneZa.Repository.Metadata
             {
                 if (!_queue.HasNotifications)
                     return;
-                _isProcessing = true;
                 try
                 {
                     // Forces synchronous operation calls for everything done while applying items.
