@@ -1221,14 +1221,8 @@ namespace ZalneZa.Repository.Metadata.Objects
             return DoReadWriteAccessForInvalidation(
                 () =>
                 {
-                    // When a plain refresh is already pending, only the recovery flag is added, so
-                    // an existing refresh is turned into recovery mode.
-                    if (CheckStatusNoLock(RawDataStatus.RefreshRequested))
-                    {
-                        SetStatus(RawDataStatus.RefreshRecoveryMode);
-                        return;
-                    }
-
+                    // Both flags are set, so a plain refresh already pending is turned into
+                    // recovery mode.
                     SetStatus(RawDataStatus.RefreshRequested);
                     SetStatus(RawDataStatus.RefreshRecoveryMode);
                 }, invalidationType);
