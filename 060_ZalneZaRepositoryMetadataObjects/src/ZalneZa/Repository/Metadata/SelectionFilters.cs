@@ -100,9 +100,9 @@ namespace ZalneZa.Repository.Metadata
 					{
 						if (i > 0)
 						{
-							if (this[i] is SelectionFilter || this[i] is SelectionFilterIn || this[i] is SelectionFilterNotIn)
+							if (this[i] is SelectionFilter || this[i] is SelectionFilterList)
 							{
-								if (this[i - 1] is SelectionFilter || this[i - 1] is SelectionFilterIn || this[i - 1] is SelectionFilterNotIn ||
+								if (this[i - 1] is SelectionFilter || this[i - 1] is SelectionFilterList ||
 									((this[i - 1].Equals(SelectionFilter.CloseBracket))))
 								{
 									result.Add(SelectionFilter.And.Filter);
@@ -131,9 +131,9 @@ namespace ZalneZa.Repository.Metadata
 				{
 					if (i > 0)
 					{
-						if (this[i] is SelectionFilter || this[i] is SelectionFilterIn || this[i] is SelectionFilterNotIn)
+						if (this[i] is SelectionFilter || this[i] is SelectionFilterList)
 						{
-							if (this[i-1] is SelectionFilter || this[i-1] is SelectionFilterIn || this[i-1] is SelectionFilterNotIn || 
+							if (this[i-1] is SelectionFilter || this[i-1] is SelectionFilterList || 
 								((this[i-1].Equals(SelectionFilter.CloseBracket))))
 							{
 								result.Append(" AND ");
