@@ -141,7 +141,7 @@ namespace AlnoLix.ServerLibrary
 				if (m_bCacheSql == true)
 				{
 					// Use cached results
-					string sSqlCommand = string.Format("{0}:{1}:{2}:{3}", objectType, whereClause.ToString(), orderDefinition.ToString(), withLazyProperties.ToString());
+					string sSqlCommand = string.Format("{0}:{1}:{2}:{3}", objectType, whereClause, orderDefinition, withLazyProperties.ToString());
 					if (m_SqlList.ContainsKey(sSqlCommand))
 						result = ((DataTable) m_SqlList[sSqlCommand]).Copy();
 					else
@@ -476,6 +476,7 @@ namespace AlnoLix.ServerLibrary
 		public void LoadChildren(string objectType, bool withLazyProperties)
 		{
 			m_getAllChildren = true;
+			m_visitedTypes.Clear();
 			LoadRecursive(objectType, -1, withLazyProperties);
 			m_getAllChildren = false;
 		}
@@ -551,6 +552,12 @@ namespace AlnoLix.ServerLibrary
 		{
 			if (endlevel <= 0 && m_getAllChildren == false)
 				return;
+			if (m_getAllChildren == true)
+			{
+				if (m_visitedTypes.ContainsKey(objType))
+					return;
+				m_visitedTypes.Add(objType, null);
+			}
 			m_levelCount ++;
 
 			// A full view forces the complete relation to be read if only a reduced one is held.
@@ -636,10 +643,10 @@ namespace AlnoLix.ServerLibrary
 						}
 						else																	// No data for this type has been stored yet.
 						{
-							// Even a filtered first load is stored with an empty filter, so
-							// GetObjects will later apply any filter to these partial rows as if
-							// the type were complete.
-							t_directives.WhereClause = string.Empty;
+							// A filtered first load keeps its filter, so GetObjects serves only
+							// that same filter from these partial rows.
+							if (t_directives.WhereClause == null)
+								t_directives.WhereClause = string.Empty;
 							// Without an ID column, Primarykey stays empty. The ID lookup below
 							// then throws after the tables are stored, and the catch swallows it.
 							if (normalTable.Columns.Contains("ID"))
@@ -1296,6 +1303,7 @@ namespace AlnoLix.ServerLibrary
 
 		int m_levelCount = 0;
 		bool m_getAllChildren = false;
+		SortedList m_visitedTypes = new System.Collections.SortedList();
 
 		// Dispose this Object
 		private bool disposed = false; 
