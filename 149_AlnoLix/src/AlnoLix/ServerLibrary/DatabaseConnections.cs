@@ -145,9 +145,9 @@ namespace AlnoLix.ServerLibrary
                 // The provider type argument is ignored here because a non-null list makes each
                 // entry's own Type win inside InitialProvider.
                 this.InitialProvider(new ArrayList { cos.Database }, DatabaseProviderType.SqlServer2000, null);
-                // Index 0 must exist. A DSQLClient registration leaves an empty array and this
-                // line would throw.
-                String serverInfo = m_arrConnectors[0].GetProviderInformation();
+                // A DSQLClient registration leaves an empty array, which gives empty provider
+                // information.
+                String serverInfo = m_arrConnectors.Length > 0 ? m_arrConnectors[0].GetProviderInformation() : string.Empty;
                 cos.Database.ServerVersion = GetServerVersion(serverInfo);
                 cos.Database.CheckServerVersion();
 
@@ -242,9 +242,8 @@ namespace AlnoLix.ServerLibrary
                 {
                     case DatabaseProviderType.Combined:
                     {
-                        // Replacing the whole array with an empty one for DSQLClient means index i
-                        // no longer exists. The null check below would then throw IndexOutOfRange
-                        // for that slot.
+                        // DSQLClient replaces the whole array with an empty one, so index i no
+                        // longer exists. The check below tests the length before the slot.
                         m_arrConnectors = new IDatabaseConnector[0];
                     }
                         break;
@@ -279,7 +278,7 @@ namespace AlnoLix.ServerLibrary
                         break;
                 }
 
-                if (m_arrConnectors[i] != null)
+                if (i < m_arrConnectors.Length && m_arrConnectors[i] != null)
                 {
                     // Init gets the culture already chosen by Init(...), so m_Culture must be set
                     // before InitialProvider is called.
