@@ -14,9 +14,9 @@ namespace AlnoLix.ServerLibrary
             this.List.Add(exception);
         }
 
-        public virtual SSOSecurityValidatorExceptions this[int index]
+        public virtual SSOSecurityValidatorException this[int index]
         {
-            get { return (SSOSecurityValidatorExceptions)this.List[index]; }
+            get { return (SSOSecurityValidatorException)this.List[index]; }
         }
     }
 }
