@@ -171,10 +171,11 @@ namespace AlnoLix.ServerLibrary
 
             try
             {
-                //Change database
-                connectionStringBuilder.InitialCatalog = sDataBaseName;
+                //Change database on a copy, so the control's own connection string is kept
+                DWCoreSqlConnectionStringBuilder probeBuilder = new DWCoreSqlConnectionStringBuilder(ConnectionString);
+                probeBuilder.InitialCatalog = sDataBaseName;
 
-                conn = new SqlConnection(ConnectionString);
+                conn = new SqlConnection(probeBuilder.ToString(true));
                 conn.Open();
 
                 SqlCommand cmd = new SqlCommand
