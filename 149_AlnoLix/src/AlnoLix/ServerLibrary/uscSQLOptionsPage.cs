@@ -96,12 +96,12 @@ namespace AlnoLix.ServerLibrary
 				cbxPersistSecInfo.Checked = SqlConnStrBuilder.PersistSecurityInfo;
 				cbxEnlist.Checked = SqlConnStrBuilder.Enlist;
 				cbxEncrypt.Checked = SqlConnStrBuilder.Encrypt;
-				// CheckedChanged fires only when the value changes. If Pooling is false and the
-				// box is already unchecked, no event would disable the pool-size controls, so they
-				// are disabled first; the event re-enables them when Pooling is true.
-				EnablePooling(false);
+				// CheckedChanged fires only when the value changes. If the box already matches
+				// Pooling, no event would update the pool-size controls, so they are set first.
+				EnablePooling(SqlConnStrBuilder.Pooling);
 				cbxPooling.Checked = SqlConnStrBuilder.Pooling;
 				numMaxPoolSize.Value= Convert.ToDecimal(SqlConnStrBuilder.MaxPoolSize);
+				numMinPoolSize.Maximum = numMaxPoolSize.Maximum;
 				numMinPoolSize.Value=Convert.ToDecimal(SqlConnStrBuilder.MinPoolSize);
 			}
 		}
