@@ -184,7 +184,11 @@ namespace Torvodex.Dorveren.Security
             // The buffer is sized from the stream's full Length, so the stream must support
             // Length.
             byte[] bytes = new byte[value.Length];
-            value.Read(bytes, 0, (int)value.Length);
+            int total = 0, read;
+            while (total < bytes.Length && (read = value.Read(bytes, total, bytes.Length - total)) > 0)
+                total += read;
+            if (total < bytes.Length)
+                Array.Resize(ref bytes, total);
             // The bytes are stored as Base64 text. XmlLoader.ReadElement(string, Stream) decodes
             // it.
             node.InnerText = Convert.ToBase64String(bytes);
@@ -414,18 +418,23 @@ namespace Torvodex.Dorveren.Security
         /// <summary> Adds xml fragment to the current parent node </summary>
         public void AddXmlFragment(XmlNode fragment, bool clone)
         {
-            // Setting InnerXml replaces every existing child of the current node. The markup is
-            // parsed again from the fragment's OuterXml.
-            stack.Peek().InnerXml = fragment.OuterXml;
+            // The fragment is appended after any existing children of the current node. A node
+            // from another document is imported.
+            XmlNode node = fragment.OwnerDocument == document
+                ? (clone ? fragment.CloneNode(true) : fragment)
+                : document.ImportNode(fragment, true);
+            stack.Peek().AppendChild(node);
         }
         //---------------------------------------------------------------------
 
         /// <summary> Adds xml fragment to the current parent node </summary>
         public void AddXmlFragment(string fragment, bool clone)
         {
-            // The string must be well-formed XML content, or setting InnerXml throws. Any existing
-            // children are replaced.
-            stack.Peek().InnerXml = fragment;
+            // The string must be well-formed XML content, or setting InnerXml throws. It is
+            // appended after any existing children.
+            XmlDocumentFragment frag = document.CreateDocumentFragment();
+            frag.InnerXml = fragment;
+            stack.Peek().AppendChild(frag);
         }
         //---------------------------------------------------------------------
     }
