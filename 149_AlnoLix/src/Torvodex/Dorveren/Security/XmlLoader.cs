@@ -605,9 +605,9 @@ namespace Torvodex.Dorveren.Security
             
             stack.Pop();
 
-            // The new element is found again through an XPath search by name from the parent. The
-            // first sibling with that name is selected.
-            bool retVal = SelectElement(newName);
+            // The new element itself is selected, so it becomes the current node.
+            stack.Push(newElement);
+            bool retVal = true;
 
             return retVal;
         }
