@@ -201,7 +201,7 @@ namespace AlnoLix.Replication {
             } finally {
                 // If the connection did not end up open, the field is cleared so IsValid reports
                 // false. Any exception from Open still propagates.
-                if ((m_Connection.State & ConnectionState.Open) != ConnectionState.Open) {
+                if (m_Connection != null && (m_Connection.State & ConnectionState.Open) != ConnectionState.Open) {
                     m_Connection = null;
                 }
             }
