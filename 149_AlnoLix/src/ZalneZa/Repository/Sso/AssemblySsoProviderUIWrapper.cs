@@ -39,11 +39,13 @@ namespace ZalneZa.Repository.Sso
         public DialogResult ShowSettingsDialog(string Culture, ISsoProviderHelp providerHelp, out string ParametersOut)
         {
             MethodInfo mi = m_propInfo.PropertyType.GetMethod("ShowSettingsDialog");
-            // The out value is set to empty in the caller and never taken back from the invoked
+            // The out value is set to empty first and then taken back from the invoked
             // method's argument array.
             object[] parameters = new object[] { Culture, providerHelp, ParametersOut = string.Empty };
-            return (DialogResult)mi.Invoke(m_object,
+            DialogResult result = (DialogResult)mi.Invoke(m_object,
                 parameters);
+            ParametersOut = (string)parameters[2];
+            return result;
         }
         /// <summary>
         /// This is used to create the user interface that is used to define members for this provider.
@@ -57,8 +59,8 @@ namespace ZalneZa.Repository.Sso
         public DialogResult ShowAddDialog(SsoMember[] KnownMembers, string Culture, ISsoProviderHelp providerHelp, out SsoMember[] NewMembers, out string ParametersOut)
         {
             MethodInfo mi = m_propInfo.PropertyType.GetMethod("ShowAddDialog");
-            // Out parameters are likewise returned as null and empty; only the dialog result comes
-            // from the provider.
+            // Out parameters are likewise set to null and empty first, then taken back from the
+            // argument array after the provider returns.
             object[] parameters = new object[] {
                 KnownMembers,
                 Culture, 
@@ -66,7 +68,10 @@ namespace ZalneZa.Repository.Sso
                 NewMembers = null,
                 ParametersOut =string.Empty
             };
-            return (DialogResult)mi.Invoke(m_object, parameters);
+            DialogResult result = (DialogResult)mi.Invoke(m_object, parameters);
+            NewMembers = (SsoMember[])parameters[3];
+            ParametersOut = (string)parameters[4];
+            return result;
         }
         /// <summary>
         /// This property indicates if this provider needs access to the user name.
