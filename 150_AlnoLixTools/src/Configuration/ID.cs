@@ -88,6 +88,7 @@ namespace AlnoLix.Tools.Configuration
 				// From is set before To because each setter checks against the other's current
 				// value.
 				TryParse(value.Trim(), ref from, ref to);
+				_to = 0;
 				From = from;
 				To = to;
 			}
