@@ -52,7 +52,7 @@ namespace AlnoLix.Tools
             { 
                 // The catalogue is filled only on first use. Checking it here makes the property
                 // usable before any other member has been called.
-                if(m_DWCoreCultureInfos == null)
+                if(m_Ret == null)
                 {
                     Init();
                 }
@@ -482,7 +482,7 @@ namespace AlnoLix.Tools
         {
             // Lazy fill, so the first caller of any public member pays for building every
             // CultureInfo and loading every flag.
-            if(m_DWCoreCultureInfos == null)
+            if(m_Ret == null)
             {
                 Init();
             }
@@ -501,7 +501,7 @@ namespace AlnoLix.Tools
         public static DWCoreCultureInfo GetDWCoreCultureInfo(string sCulterID)
         {
             // Same lazy fill as the other public members.
-            if(m_DWCoreCultureInfos == null)
+            if(m_Ret == null)
             {
                 Init();
             }           
@@ -516,7 +516,7 @@ namespace AlnoLix.Tools
             {
                 // Matching is case-insensitive only in the sense that the input is lowered. For
                 // example "EN-US" and "en-us" both find the "en-us" key.
-                if(!m_DWCoreCultureInfos.ContainsKey(sCulterID.ToLower()))
+                if(!m_DWCoreCultureInfos.ContainsKey(sCulterID.ToLower(CultureInfo.InvariantCulture)))
                 {                  
                     //Exception
                     throw new DWCoreException(AlnoLix.Resource.Strings_Exceptions.Exp_DWCoreCulterInfo_CultureNotPartOfCollection,new object[]{sCulterID});
@@ -524,7 +524,7 @@ namespace AlnoLix.Tools
 
                 // The cast is guaranteed to succeed because Init stores only DWCoreCultureInfo
                 // values.
-                oDWCoreCultureInfo = (DWCoreCultureInfo)m_DWCoreCultureInfos[sCulterID.ToLower()];
+                oDWCoreCultureInfo = (DWCoreCultureInfo)m_DWCoreCultureInfos[sCulterID.ToLower(CultureInfo.InvariantCulture)];
             }
             catch(System.Exception oException)
             {          
@@ -551,20 +551,20 @@ namespace AlnoLix.Tools
 
             // Lazy fill as elsewhere. GetDWCoreCultureInfos and GetDWCoreCultureInfo repeat the
             // same check, but it finds the catalogue already filled.
-            if(m_DWCoreCultureInfos == null)
+            if(m_Ret == null)
             {
                 Init();
             }
             
             // The key is checked first so an unknown code gives -1 instead of the exception
             // GetDWCoreCultureInfo would throw. A null code still throws here.
-            if(m_DWCoreCultureInfos.ContainsKey(sCulterID.ToLower()))
+            if(m_DWCoreCultureInfos.ContainsKey(sCulterID.ToLower(CultureInfo.InvariantCulture)))
             {
                 // IndexOf compares against the same object instances stored in m_Ret, so the
                 // result is the entry's position there and equals its index in ImageList. For
                 // example, an entry at position 3 of GetDWCoreCultureInfos() gives 3, the index of
                 // its flag image.
-                imgIdx = GetDWCoreCultureInfos().IndexOf(GetDWCoreCultureInfo(sCulterID.ToLower()));
+                imgIdx = GetDWCoreCultureInfos().IndexOf(GetDWCoreCultureInfo(sCulterID.ToLower(CultureInfo.InvariantCulture)));
             }
 
             return imgIdx;  
