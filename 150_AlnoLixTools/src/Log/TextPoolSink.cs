@@ -346,8 +346,18 @@ namespace AlnoLix.Tools.Log
 								// most 1000 times.
 								if(!force)
 								{
-									m_TextCache[m_TextCacheSize] = text;
-									m_TextCacheSize++;
+									lock(m_TextLock)
+									{
+										if(m_TextCacheSize < Const_MaxTextCacheSize)
+										{
+											m_TextCache[m_TextCacheSize] = text;
+											m_TextCacheSize++;
+										}
+										else
+										{
+											m_TextCache[Const_MaxTextCacheSize - 1] += text;
+										}
+									}
 									loop = true;
 								}
 								else
