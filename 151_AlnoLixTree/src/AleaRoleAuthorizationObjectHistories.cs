@@ -23,9 +23,9 @@ namespace AlnoLix.Tree
 
         public bool Contains(long key)
         {
-            // Keys are added as int StampVersion values, so a boxed long never equals them and
-            // this returns false for every key.
-            return this.m_diction.Contains(key);
+            // Keys are added as int StampVersion values, so the key is looked up as an int; values
+            // outside the int range cannot be present.
+            return (key >= int.MinValue) && (key <= int.MaxValue) && this.m_diction.Contains((int) key);
         }
 
         /// <summary>
