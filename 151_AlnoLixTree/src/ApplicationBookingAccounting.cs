@@ -799,6 +799,8 @@ namespace AlnoLix.Tree {
             // Account is reset to an empty string rather than null, matching its field
             // initializer, because RefreshMember and the cast on load expect a non-null value.
             m_Account = string.Empty;
+            m_Debit = 0;
+            m_Credit = 0;
             m_IDApplicationAccountProperty = System.Guid.Empty;
             m_Inner = false;
             m_Schedule = null;
@@ -1217,9 +1219,9 @@ namespace AlnoLix.Tree {
         /// </summary>
         /// <returns>The referenced object, or null if no reference is set.</returns>
         public ApplicationBookingData ApplicationBookingData {
-            // Unlike ApplicationAccountProperty, this getter does not call OnAccess before reading
-            // the key.
+            // Like ApplicationAccountProperty, this getter calls OnAccess before reading the key.
             get {
+                this.OnAccess();
                 // Prevent from Pointer against null
                 if ((this.m_IDApplicationBookingData != System.Guid.Empty)) {
                     // get object from cache if possible
