@@ -1245,10 +1245,9 @@ namespace AlnoLix.Tree
 				// exists. Reordering these statements changes which rows count as orphans.
 				string sql = string.Format("DELETE FROM aAccountingX WHERE ID IN (SELECT ID FROM aAccounting WHERE IDBookingData IN( SELECT IDBookingData FROM aBookingData WHERE IDBookingStore='{0}'))", ID.ToString().ToUpper());
 				((IDWCoreSQL)(object)Root().Data).ExecuteNonQuery(sql);
-				// Removes every accounting row with no aAccountingX row left. This is not limited
-				// to this store, so it also takes out any accounting row elsewhere that has no
-				// aAccountingX row.
-				sql = "DELETE FROM aAccounting WHERE ID NOT IN (SELECT ID FROM aAccountingX)";
+				// Removes every accounting row of this store's booking datas with no aAccountingX
+				// row left. Accounting rows of other stores are not touched.
+				sql = string.Format("DELETE FROM aAccounting WHERE ID NOT IN (SELECT ID FROM aAccountingX) AND IDBookingData IN (SELECT IDBookingData FROM aBookingData WHERE IDBookingStore='{0}')", ID.ToString().ToUpper());
 				((IDWCoreSQL)(object)Root().Data).ExecuteNonQuery(sql);
 				// Runs after the aAccounting delete so that the NOT IN check sees the reduced
 				// accounting table. Done earlier, it would miss rows whose parent is removed in
