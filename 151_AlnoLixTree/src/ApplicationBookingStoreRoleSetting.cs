@@ -268,12 +268,13 @@ arr[dt.Columns.IndexOf(MEMBER_VALUE)] = this.m_Value;
         }
         /// <summary>
         /// An empty IDRole gives null, whereas Setting throws in the same case. This getter also
-        /// skips OnAccess.
+        /// calls OnAccess first.
         /// </summary>
         public ApplicationBookingStoreRole Role
         {
             get
             {
+                this.OnAccess();
                 if (m_IDRole != System.Guid.Empty)
                 {
                     // The root cache is tried first; roles are loaded by ID only on a miss.
