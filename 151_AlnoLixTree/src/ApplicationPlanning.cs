@@ -433,6 +433,7 @@ namespace AlnoLix.Tree
 		{
 			get
 			{
+				this.OnAccess();
 				if(m_IDProject != System.Guid.Empty)
 				{
 					ITreeBase i = this.Root().Cache.GetObject(m_IDProject);
