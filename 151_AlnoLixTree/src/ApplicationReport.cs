@@ -574,6 +574,8 @@ namespace AlnoLix.Tree
 			{
 				// The booking store ID may be empty, and the property then returns null even
 				// though the column is documented as mandatory.
+				OnAccess();
+
 				if (m_IDApplicationBookingStore != Guid.Empty)
 				{ 
 					ITreeBase t = Root().Cache.GetObject(m_IDApplicationBookingStore);
