@@ -333,7 +333,7 @@ namespace AlnoLix.Tree
 				}
 			}
 			// rolefound is null when no reporting role has the collected name. Folders are still
-			// walked, and the folder and report walks read role.ID.
+			// walked, and the folder and report walks then add no role permissions.
 			ret &= Collect(rolefound, reporting.ReportingFolders, level + 1);
 			return ret;
 		}
@@ -354,7 +354,7 @@ namespace AlnoLix.Tree
 			bool ret = false;
 			ret = m_ObjDatas.AddObject(folder, level);
 			for (int i = 0; i < folder.ReportingFolderRolePermissions.Count; i++) {
-				if (folder.ReportingFolderRolePermissions[i].ReportingRoleID == role.ID) {
+				if (role != null && folder.ReportingFolderRolePermissions[i].ReportingRoleID == role.ID) {
 					ret &= Collect(folder.ReportingFolderRolePermissions[i], level + 1);
 				}
 			}
@@ -376,7 +376,7 @@ namespace AlnoLix.Tree
 			// Reports are recorded through AddReport rather than AddObject.
 			ret = m_ObjDatas.AddReport(report, level);
 			for (int i = 0; i < report.ReportingReportRolePermissions.Count; i++) {
-				if (report.ReportingReportRolePermissions[i].ReportingRoleID == role.ID) {
+				if (role != null && report.ReportingReportRolePermissions[i].ReportingRoleID == role.ID) {
 					ret &= Collect(report.ReportingReportRolePermissions[i], level + 1);
 				}
 			}
