@@ -49,9 +49,10 @@ namespace AlnoLix.Tree
             var builder = new XmlBuilder("ConnectionProperties");
             builder.BeginElement("Common");
             builder.AddElement("ServerName", this.ServerName);
-            // CommandTimeOut is not written here even though it is read from Common; only a
-            // derived Serialize writes it.
+            // CommandTimeOut is written here because it is read from Common; a derived Serialize
+            // may write it again.
             builder.AddElement("ConnectionTimeOutSec", this.ConnectionTimeOut);
+            builder.AddElement("CommandTimeOutSec", this.CommandTimeOut);
             builder.AddElement("KeepConnectionAlive", this.KeepConnectionAlive);            
             builder.AddElement("CustomProperties", this.CustomProperties);
             builder.EndElement();
@@ -101,7 +102,7 @@ namespace AlnoLix.Tree
             builder.BeginElement("Relational");
             builder.AddElement("Driver", this.Driver);
             builder.AddElement("Provider", this.Provider);
-            // This is the only place CommandTimeOut gets written, so for the base class it is lost
+            // CommandTimeOut is written again here, so the Relational value matches the Common one
             // on save.
             builder.AddElement("CommandTimeOutSec", this.CommandTimeOut);
             builder.EndElement();            
