@@ -403,6 +403,8 @@ namespace AlnoLix.Tree
 		{
 			get
 			{
+				OnAccess();
+
 				if (m_IDProject != Guid.Empty)
 				{ 
 					// The root cache is consulted first; only on a miss is a collection loaded,
