@@ -760,6 +760,7 @@ namespace AlnoLix.Tree{
 		{ 
 			get
 			{
+				OnAccess();
 				if ( m_IDProject != System.Guid.Empty ) 
 				{
 					// The cached instance is preferred. Only on a cache miss is a one-row
