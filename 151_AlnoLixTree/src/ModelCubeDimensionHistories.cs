@@ -107,7 +107,7 @@ namespace AlnoLix.Tree
             {
                 int i = -1;
 
-                foreach (ModelCubeDimensionHistory cur in this)
+                foreach (ModelCubeDimensionHistory cur in m_diction.Values)
                 {
                     i++;
                     if (i == index) { return cur; }
@@ -119,9 +119,9 @@ namespace AlnoLix.Tree
         #region Enumerator :Enumerator
 
         /// <summary>
-        /// Being private, this is used only by foreach inside this class, which is what lets those
-        /// loops get typed histories. Callers outside get the DictionaryEntry items of
-        /// DictionaryBase.
+        /// Being private, this is not used by foreach; the loops in this class walk
+        /// m_diction.Values to get typed histories. Callers outside get the DictionaryEntry items
+        /// of DictionaryBase.
         /// </summary>
         private ModelCubeDimensionHistoriesEnumerator GetEnumerator()
         {
@@ -173,7 +173,7 @@ namespace AlnoLix.Tree
         {
             ModelCubeDimensionHistory history = null;
 
-            foreach (ModelCubeDimensionHistory h in this)
+            foreach (ModelCubeDimensionHistory h in m_diction.Values)
             {
 
                 history = h;
@@ -196,7 +196,7 @@ namespace AlnoLix.Tree
         public ModelCubeDimensionHistory GetHistoryByVersion(int Version)
         {
             ModelCubeDimensionHistory history = null;
-            foreach (ModelCubeDimensionHistory h in this)
+            foreach (ModelCubeDimensionHistory h in m_diction.Values)
             {
                 history = h;
                 if (history.StampVersion == Version)
