@@ -342,6 +342,7 @@ namespace AlnoLix.Tree
 			{
         // Looks in the Root cache first. On a miss it loads a collection filtered on the
         // upper-case ID and returns the matching entry.
+        OnAccess();
         if (m_IDModelCube != System.Guid.Empty)
 				{
 					ITreeBase objChildTmp = Root().Cache.GetObject(m_IDModelCube);
