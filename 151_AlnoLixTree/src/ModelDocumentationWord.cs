@@ -403,12 +403,13 @@ namespace AlnoLix.Tree
 
 		/// <summary>
 		/// Looks in the root cache first and only queries the server on a miss. Returns null for
-		/// Guid.Empty, and this getter reads m_IDModel without calling OnAccess.
+		/// Guid.Empty, and this getter calls OnAccess before reading m_IDModel.
 		/// </summary>
 		public Model Model 
 		{
 			get
 			{
+				OnAccess();
                 if (m_IDModel != Guid.Empty)
                 {
 					ITreeBase objBase = Root().Cache.GetObject(m_IDModel);
