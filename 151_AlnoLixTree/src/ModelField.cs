@@ -488,7 +488,8 @@ namespace AlnoLix.Tree
         {
             get
             {
-                // Unlike the other getters this one does not call OnAccess first.
+                // Like the other getters this one calls OnAccess first.
+                OnAccess();
                 if (m_IDTable != Guid.Empty)
                 {
                     // Uses the cached ModelTable when present; otherwise loads it with a query on
