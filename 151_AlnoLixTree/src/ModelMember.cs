@@ -356,6 +356,7 @@ namespace AlnoLix.Tree
 		{
 			get
 			{
+				OnAccess();
 				if (m_IDModelDimension != Guid.Empty)
 				{
 					// The cache is tried first; on a miss a separate collection is read holding
