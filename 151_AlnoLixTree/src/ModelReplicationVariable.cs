@@ -131,6 +131,8 @@ namespace AlnoLix.Tree
 			m_Name = String.Empty;
 			m_Description = null;
 			m_Value = null;
+			m_Lazy_Value = false;
+			m_Changed_Value = false;
 			;
 		}
 
