@@ -144,6 +144,8 @@ namespace AlnoLix.Tree
 			m_Name = String.Empty;
 			m_Description = null;
 			m_Script = null;
+			m_Lazy_Script = false;
+			m_Changed_Script = false;
 			m_IsSubMain = false;
 			m_ModelScriptParameters = null;
 		}
