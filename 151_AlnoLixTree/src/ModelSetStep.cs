@@ -320,6 +320,7 @@ namespace AlnoLix.Tree
 			get {
 				// The cached object is tried first; on a miss, a filtered collection is loaded by
 				// the upper-case ID. The lookup returns null when the ID is Guid.Empty.
+				this.OnAccess();
 				if (this.m_IDModelSet != System.Guid.Empty) {
 					ITreeBase tmp = this.Root().Cache.GetObject(this.m_IDModelSet);
 					if (tmp is ModelSet) {
