@@ -312,6 +312,7 @@ namespace AlnoLix.Tree
 			{
 				// The cache is tried first. On a miss, a one-off collection filtered by the
 				// upper-cased ID is loaded. An empty ID returns null.
+				OnAccess();
 				if (m_IDModelSubcube != Guid.Empty)
 				{
 					ITreeBase obj = this.Root().Cache.GetObject(m_IDModelSubcube);
