@@ -315,6 +315,7 @@ namespace AlnoLix.Tree
             get
             {
                 // Get the Parent object from DWRoot
+                OnAccess();
                 if (m_IDModel != System.Guid.Empty)
                 {
                     ITreeBase Obj = this.Root().Cache.GetObject(m_IDModel);
