@@ -51,7 +51,7 @@ namespace AlnoLix.Tree
                             else
                                 oValue = oInt.Value;
                         }
-                        if (oValue.GetType() == typeof(AlnoLix.Tree.Int64Value))
+                        else if (oValue.GetType() == typeof(AlnoLix.Tree.Int64Value))
                         {
                             Int64Value oInt = (AlnoLix.Tree.Int64Value)oValue;
                             if (oInt.Null)
@@ -59,7 +59,7 @@ namespace AlnoLix.Tree
                             else
                                 oValue = oInt.Value;
                         }
-                        if (oValue.GetType() == typeof(AlnoLix.Tree.BoolValue))
+                        else if (oValue.GetType() == typeof(AlnoLix.Tree.BoolValue))
                         {
                             BoolValue oBool = (AlnoLix.Tree.BoolValue)oValue;
                             if (oBool.Null)
@@ -67,7 +67,7 @@ namespace AlnoLix.Tree
                             else
                                 oValue = oBool.Value;
                         }
-                        if (oValue.GetType() == typeof(AlnoLix.Tree.LongValue))
+                        else if (oValue.GetType() == typeof(AlnoLix.Tree.LongValue))
                         {
                             LongValue oLong = (AlnoLix.Tree.LongValue)oValue;
                             if (oLong.Null)
@@ -75,7 +75,7 @@ namespace AlnoLix.Tree
                             else
                                 oValue = oLong.Value;
                         }
-                        if (oValue.GetType() == typeof(AlnoLix.Tree.DoubleValue))
+                        else if (oValue.GetType() == typeof(AlnoLix.Tree.DoubleValue))
                         {
                             DoubleValue oShort = (AlnoLix.Tree.DoubleValue)oValue;
                             if (oShort.Null)
@@ -83,7 +83,7 @@ namespace AlnoLix.Tree
                             else
                                 oValue = oShort.Value;
                         }
-                        if (oValue.GetType() == typeof(AlnoLix.Tree.FloatValue))
+                        else if (oValue.GetType() == typeof(AlnoLix.Tree.FloatValue))
                         {
                             FloatValue oFloat = (AlnoLix.Tree.FloatValue)oValue;
                             if (oFloat.Null)
@@ -91,7 +91,7 @@ namespace AlnoLix.Tree
                             else
                                 oValue = oFloat.Value;
                         }
-                        if (oValue.GetType() == typeof(AlnoLix.Tree.DateTimeValue))
+                        else if (oValue.GetType() == typeof(AlnoLix.Tree.DateTimeValue))
                         {
                             DateTimeValue oDateTime = (AlnoLix.Tree.DateTimeValue)oValue;
                             if (oDateTime.Null)
