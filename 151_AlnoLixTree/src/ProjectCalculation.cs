@@ -391,6 +391,7 @@ namespace AlnoLix.Tree
 		{
 			get
 			{
+				OnAccess();
 				// The alias is optional, so an empty ID gives null rather than an exception.
 				if (m_IDProjectAlias != Guid.Empty)
 				{
