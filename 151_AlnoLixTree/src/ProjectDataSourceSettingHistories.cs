@@ -21,9 +21,9 @@ namespace AlnoLix.Tree
 		//Contains
 		public bool Contains(long key)
 		{
-			// Contains compares against the boxed StampVersion keys, so a long never matches an
-			// int key even with the same value.
-			return m_diction.Contains(key);
+			// The keys are int StampVersion values, so the long key is narrowed to int before the
+			// lookup.
+			return key >= int.MinValue && key <= int.MaxValue && m_diction.Contains((int)key);
 		}
 
 		//Clear
