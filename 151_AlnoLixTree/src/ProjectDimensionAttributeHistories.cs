@@ -23,7 +23,7 @@ namespace AlnoLix.Tree
 		{
 			// The key must match the boxed type of StampVersion; a long argument does not equal a
 			// boxed int of the same value.
-			return m_diction.Contains(key);
+			return key >= int.MinValue && key <= int.MaxValue && m_diction.Contains((int)key);
 		}
 
 		//Clear
