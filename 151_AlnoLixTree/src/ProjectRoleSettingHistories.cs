@@ -100,9 +100,9 @@ namespace AlnoLix.Tree
             get
             {
                 int i = -1;
-                // Foreach binds to the private typed enumerator below, so each item is the entry
-                // value and not a DictionaryEntry.
-                foreach (ProjectRoleSettingHistory II in this)
+                // Walks the dictionary values, so each item is the entry value and not a
+                // DictionaryEntry.
+                foreach (ProjectRoleSettingHistory II in Dictionary.Values)
                 {
                     i++;
                     if (i == index)
@@ -163,7 +163,7 @@ namespace AlnoLix.Tree
         private ProjectRoleSettingHistory TimeStamp(DateTime TimeStamp)
         {
             ProjectRoleSettingHistory II = null;
-            foreach (ProjectRoleSettingHistory tempLoopVar_II in this)
+            foreach (ProjectRoleSettingHistory tempLoopVar_II in Dictionary.Values)
             {
                 II = tempLoopVar_II;
                 if (II != null)
@@ -183,7 +183,7 @@ namespace AlnoLix.Tree
         public ProjectRoleSettingHistory GetHistoryByVersion(int Version)
         {
             ProjectRoleSettingHistory II = null;
-            foreach (ProjectRoleSettingHistory tempLoopVar_II in this)
+            foreach (ProjectRoleSettingHistory tempLoopVar_II in Dictionary.Values)
             {
                 II = tempLoopVar_II;
                 if (II.StampVersion == Version)
