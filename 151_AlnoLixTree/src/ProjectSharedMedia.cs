@@ -400,8 +400,8 @@ namespace AlnoLix.Tree
 		{ 	
 			get 
 			{ 
-				// This getter does not call OnAccess, so on an unloaded object it reads the field
-				// as it stands.
+				// Loads the members first, so the field is current on an unloaded object.
+				OnAccess();
 				if (m_IDProject != System.Guid.Empty)
 				{
 					// The root's cache is tried first; the database query runs only when the
@@ -496,8 +496,9 @@ namespace AlnoLix.Tree
 				if(Root().AllowSetterToRefreshMember)
 					OnAccess();
 
-				// This setter skips CanChange, so it applies even when other setters would refuse
-				// the change.
+				// Like the other setters, this one applies only when CanChange allows it.
+				if(!CanChange(true))
+					return;
 				Type enumType = value.GetType();  
 				System.Reflection.FieldInfo enumItem = enumType.GetField(value.ToString(),System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
 				if(enumItem !=null)
