@@ -144,6 +144,8 @@ namespace AlnoLix.Tree
             m_IDProjectSharedString = Guid.Empty;
             m_IDProjectLanguage = Guid.Empty;
             m_Content = null;
+            m_Lazy_Content = false;
+            m_Changed_Content = false;
         }
 
         #endregion
