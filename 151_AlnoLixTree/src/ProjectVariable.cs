@@ -597,7 +597,7 @@ namespace AlnoLix.Tree
         /// </summary>
         public ProjectVariableValue CreateVariableValue(string content)
         {
-            if (m_UserVariableValue == null)
+            if (m_UserVariableValue == null || !m_UserVariableValue.IsValid)
             {
                 ProjectVariableValue value = CurrentUserValue();
                 if (value == null)
