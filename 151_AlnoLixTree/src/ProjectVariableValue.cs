@@ -193,6 +193,8 @@ MEMBER_ID
 
 
             this.m_Content = null;
+            this.m_Lazy_Content = false;
+            this.m_Changed_Content = false;
 
         }
 
