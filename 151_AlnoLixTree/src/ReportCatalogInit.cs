@@ -54,8 +54,7 @@ namespace AlnoLix.Tree
 		/// <returns>true if the initialization succeed else false.</returns>
 		public bool Initialize(Reporting reportCatalog, bool throwException)
 		{
-			// Stays false for any reporting type other than ApplicationStudio, so an OfficePlus
-			// catalog reports false even after its folders are created.
+			// Stays false for any reporting type other than ApplicationStudio or OfficePlus.
 			bool result = false;
 
 			m_Reporting = reportCatalog;
@@ -175,6 +174,8 @@ namespace AlnoLix.Tree
 						Description = "Templates folder",
 						Type = EReportingFolderType.TemplateFolder
 					});
+
+					result = true;
 				}
 			}
 
