@@ -410,16 +410,16 @@ namespace AlnoLix.Tree
 				{
 					if (!Update(throwException)) return false;
 				}
-				if (recursive && m_ReportingPreferredRoles != null)
-				{
-					if (!m_ReportingPreferredRoles.UpdateChilds(recursive, throwException)) return false;
-				}
 				// Roles are saved even when recursive is false, unlike every other child
-				// collection. They are also saved right after preferred roles, before user
-				// settings and user permissions.
+				// collection. They are also saved before preferred roles, user settings and
+				// user permissions.
 				if (m_ReportingRoles != null)
 				{
 					if (!m_ReportingRoles.UpdateChilds(recursive, throwException)) return false;
+				}
+				if (recursive && m_ReportingPreferredRoles != null)
+				{
+					if (!m_ReportingPreferredRoles.UpdateChilds(recursive, throwException)) return false;
 				}
 				if (recursive && m_ReportingUserSettings != null)
 				{
