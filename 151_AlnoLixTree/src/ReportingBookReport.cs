@@ -483,7 +483,7 @@ namespace AlnoLix.Tree
 				// A value that is not a named member, such as a cast integer, gives no field here
 				// and leaves the type unchanged.
 				System.Reflection.FieldInfo _CheckedInfo = _CheckedEnum.GetField(value.ToString(), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
-				if (_CheckedInfo != null)
+				if (CanChange(true) && _CheckedInfo != null)
 				{
 					for (int i=0; i<_CheckedInfo.GetCustomAttributes(false).Length; i++)
 					{
