@@ -89,6 +89,8 @@ namespace AlnoLix.Tree {
 			m_IDReportingBook = Guid.Empty;
 			m_IDReportingReport = Guid.Empty;
 			m_XMLAction = null;
+			m_Lazy_XMLAction = false;
+			m_Changed_XMLAction = false;
 			m_IDXMLActionDefinition = Guid.Empty;
 		}
 		internal override bool SupportLazyLoading() {
