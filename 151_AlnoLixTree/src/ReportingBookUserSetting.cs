@@ -171,7 +171,8 @@ namespace AlnoLix.Tree
         {
 			get
 			{
-				// There is no OnAccess call here, so the lookup uses the id as currently held. An
+				OnAccess();
+				// The lookup uses the id after OnAccess has loaded it. An
 				// empty id means no book and gives null.
 				if(m_IDFolderReport != System.Guid.Empty)
 				{
