@@ -449,6 +449,7 @@ namespace AlnoLix.Tree
 		{ 
 			get 
 			{ 
+				OnAccess();
 				// The cache is checked first. On a miss, a one-row query by the upper-cased id
 				// loads the report. An empty id returns null.
 				if( m_IDFolderReport != Guid.Empty )
