@@ -227,6 +227,7 @@ namespace AlnoLix.Tree
 			{
 				// An empty role ID gives null. Otherwise the cache is tried first, then a one-row
 				// lookup by upper-case ID.
+				OnAccess();
 				if ( m_IDRole != Guid.Empty )
 				{
 					ITreeBase o = Root().Cache.GetObject( m_IDRole );
