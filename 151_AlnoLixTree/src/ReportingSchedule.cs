@@ -297,8 +297,12 @@ namespace AlnoLix.Tree
 			m_EndTime.SetNull();
 
 			m_XMLDelivery = null;
+			m_Lazy_XMLDelivery = false;
+			m_Changed_XMLDelivery = false;
 			m_IDXMLDeliveryDefinition = Guid.Empty;
 			m_XMLNotification = null;
+			m_Lazy_XMLNotification = false;
+			m_Changed_XMLNotification = false;
 
 			m_IDXMLNotificationDefinition = Guid.Empty;
 			m_TimeZone.SetNull();
