@@ -53,8 +53,8 @@ namespace AlnoLix.Tree
 
         protected virtual Boolean InitializeCollection()
         {
-            // Only an empty collection is loaded, so calling Init again adds nothing.
-            if (this.Count == 0)
+            // Only an empty collection with a parent is loaded, so calling Init again adds nothing.
+            if (this.Count == 0 && this.m_Parent != null)
             {
                 this.GetMembers();
                 return true;
@@ -67,7 +67,7 @@ namespace AlnoLix.Tree
         {
             try
             {
-				// Needs a parent; without one m_Parent stays null and this call throws.
+				// Needs a parent; InitializeCollection calls this only when one was given.
 				System.Data.DataTable dt = m_Root.Data.SelectHistoryIDs(m_Parent.ObjectType(), m_Parent.Identification().ToString().ToUpper());
                 foreach (System.Data.DataRow dr in dt.Rows)
                 {
