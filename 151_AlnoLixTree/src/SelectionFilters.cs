@@ -120,29 +120,31 @@ namespace AlnoLix.Tree
         public override string ToString()
         {
             System.Text.StringBuilder retVal = new System.Text.StringBuilder();
+            SelectionFilterBase previous = null;
 
             for (int i = 0; i < Count; i++)
             {
                 String selectionFilterString = this[i].ToString();
 
-                // Terms that render empty are skipped, but the next term still checks the raw
-                // preceding item when deciding on AND.
+                // Terms that render empty are skipped, and the next term checks the last rendered
+                // item when deciding on AND.
                 if (selectionFilterString.Length > 0)
                 {
-                    if (i > 0)
+                    if (previous != null)
                     {
                         // AND is inserted only between a filter term and a preceding filter term
                         // or closing bracket. For example, [A, B] gives "A AND B", while [A, OR,
                         // B] relies on the OR item's own text.
                         if (this[i] is SelectionFilter || this[i] is SelectionFilterIN)
                         {
-                            if (this[i - 1] is SelectionFilter || this[i - 1] is SelectionFilterIN || this[i - 1] is SelectionCloseBracket)
+                            if (previous is SelectionFilter || previous is SelectionFilterIN || previous is SelectionCloseBracket)
                             {
                                 retVal.Append(" AND ");
                             }
                         }
                     }
                     retVal.Append(selectionFilterString);
+                    previous = this[i];
                 }
             }
 
