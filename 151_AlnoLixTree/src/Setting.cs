@@ -329,9 +329,13 @@ namespace AlnoLix.Tree
 			m_Name = string.Empty;
 			m_Description = null;
 			m_DefaultValue = null;
+			m_Lazy_DefaultValue = false;
+			m_Changed_DefaultValue = false;
 			m_FromVersion = null;
 			m_ToVersion = null;
 			m_XMLDefinition = null;
+			m_Lazy_XMLDefinition = false;
+			m_Changed_XMLDefinition = false;
 			m_IDXMLDefinition = System.Guid.Empty;
 			// Dropping the child collection makes the Settings property create and load it again
 			// on next access.
