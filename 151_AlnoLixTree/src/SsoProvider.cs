@@ -135,6 +135,9 @@ namespace AlnoLix.Tree
 			m_Path = string.Empty;
 			m_Version = string.Empty;
 			m_Parameter = null;
+			m_Assembly = null;
+			m_Lazy_Assembly = false;
+			m_Changed_Assembly = false;
 		}
 		
 		internal override bool SupportLazyLoading(){
