@@ -172,13 +172,14 @@ namespace AlnoLix.Tree
 
                     default:
                         obj = GetNextDataObj();
+                        bmove = true;
                         break;
                 }
                 
                 // A nested merge has already moved the cursor onto the first object outside its
                 // subtree, so that object is re-read instead of skipped. The default case has
-                // advanced once already and the else advances again, so an object following an
-                // unrecognised top-level object is skipped.
+                // advanced once already, so it also re-reads the current object instead of
+                // advancing again.
                 if (bmove == true)
                 { 
                     obj = GetCurrentDataObj();
