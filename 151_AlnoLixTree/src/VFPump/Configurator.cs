@@ -490,6 +490,8 @@ namespace AlnoLix.Tree.VFPump
 		{
 			logger.WriteLine("Creating toolbars");
 
+			if (nodes == null) return;
+
 			double index = 0;
 			foreach (System.Xml.XmlNode tb in nodes)
 			{
@@ -530,6 +532,8 @@ namespace AlnoLix.Tree.VFPump
 		private void CreateStatusBars(VisualFramework vf, XmlNodeList nodes)
 		{
 			logger.WriteLine("Creating statusbars");
+
+			if (nodes == null) return;
 
 			double index = 0;
 
@@ -589,6 +593,7 @@ namespace AlnoLix.Tree.VFPump
 		{
 			double index = 0;
 			logger.WriteLine("Creating navigation tree");
+			if (nodes == null) return;
 			foreach (System.Xml.XmlNode node in nodes)
 			{
 				if (node.LocalName.Equals("name") == false && node.LocalName.Equals("icon") == false && node.LocalName.Equals("#comment") == false)
@@ -645,6 +650,7 @@ namespace AlnoLix.Tree.VFPump
 
 		private void CreateSubsystems(VisualFramework vf, XmlNodeList nodes, VisualFrameworkSubSystem parent)
 		{
+			if (nodes == null) return;
 			foreach (System.Xml.XmlNode node in nodes)
 			{
 				// Only vf-subsystem elements count and other children are ignored. A nested
