@@ -346,8 +346,9 @@ namespace AlnoLix.Tree
 		{
 			get 
 			{
-				// Unlike the other link getters, this one does not call OnAccess, so the ID it
-				// uses may not have been loaded yet.
+				// Like the other link getters, this one calls OnAccess so that the ID it uses has
+				// been loaded.
+				OnAccess();
 				if (m_IDVisualFramework != Guid.Empty) 
 				{
 					// The cache is tried first. On a miss, a one-row collection is loaded with a
