@@ -301,7 +301,7 @@ namespace AlnoLix.Tree
                       // (for example a combined or cast integer) yields null and leaves the stored
                       // type unchanged.
                       FieldInfo fi = ta.GetField(value.ToString(), BindingFlags.Static | BindingFlags.Public);
-                      if (fi != null)
+                      if (CanChange(true) && fi != null)
                       {
                           object[] data = fi.GetCustomAttributes(false);
                           for (int i = 0; i < data.Length; i++)
