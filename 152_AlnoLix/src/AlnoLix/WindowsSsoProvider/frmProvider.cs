@@ -694,6 +694,8 @@ namespace AlnoLix.WindowsSsoProvider
 							break;
 					}
 				}
+				// Null slots are dropped so every row of the list has an item.
+				m_UserGroupItems = Array.FindAll(m_UserGroupItems, delegate(ListViewItem lvi) { return lvi != null; });
 				if (m_UserGroupItems != null)
 				{
 					if (lvwUsersGroups.Visible)
@@ -706,7 +708,7 @@ namespace AlnoLix.WindowsSsoProvider
 						// through the Query callbacks, which index m_UserGroupItems.
 						vlvwUsersGroups.ItemCount = m_UserGroupItems.Length;
 					}
-					// The count shown is the array length, which includes any null slots.
+					// The count shown is the number of users and groups returned.
 					lblDomainMembers.Text = EmbeddedStringResourceManager.Singleton.GetString("lblDomainMembers") + " " + m_UserGroupItems.Length.ToString();
 				}
 			}
