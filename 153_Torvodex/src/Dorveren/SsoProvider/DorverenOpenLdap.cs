@@ -333,9 +333,9 @@ namespace Torvodex.Dorveren.SsoProvider
                     using (DirectorySearcher ds = new DirectorySearcher(de))
                     {
                         // The DN is put in the filter with every '=' written as \3D, since the
-                        // value side of a filter takes the DN as plain text. Other special
-                        // characters in the DN pass through as they are.
-                        string users = user.DN.Replace("=", @"\3D");
+                        // value side of a filter takes the DN as plain text. The filter
+                        // metacharacters in the DN are escaped as well.
+                        string users = EscapeFilterValue(user.DN).Replace("=", @"\3D");
                         string filter = string.Format("(&({0}={1}))", ROLEOCCUPANT, users);
                         ds.Filter = filter;
                         roles = AddRoles(ds);
