@@ -110,7 +110,7 @@ namespace Torvodex.Dorveren.SsoProvider
             // Check and display AdditionalParameter input.
             if (AdditionalParameters != null)
             {
-                // Only exactly two additional parameters are kept. Any other count is logged and
+                // Only two or three additional parameters are kept. Any other count is logged and
                 // ignored, so m_AdditionalParameters keeps its previous value, which starts as an
                 // empty array. Values are logged only as "***" or empty.
                 if (AdditionalParameters.Length > 0)
@@ -119,6 +119,7 @@ namespace Torvodex.Dorveren.SsoProvider
                     {
                             // Added Parameters.
                         case 2:
+                        case 3:
                             for (int i = 0; i < AdditionalParameters.Length; i++)
                             {
                                 LOG(LogID.ID_WriteSsoProviderLog, LogLevelType.Debug,
