@@ -311,6 +311,9 @@ namespace Torvodex.Dorveren.SsoProvider
 						}
 					}
 
+					// Null slots are dropped so every row of the list has an item.
+					m_UserGroupItems = Array.FindAll(m_UserGroupItems, delegate(ListViewItem lvi) { return lvi != null; });
+
 					if (m_UserGroupItems != null)
 					{
 						if (lvwUsersGroups.Visible)
@@ -327,7 +330,7 @@ namespace Torvodex.Dorveren.SsoProvider
 							}
 						}
 
-					    // The count includes every slot the directory returned.
+					    // The count includes every user and group the directory returned.
 					    this.lblDomainMembers.Text = EmbeddedStringResourceManager.Singleton.GetString("lblDomainMembers") + " " + m_UserGroupItems.Length.ToString();
 					}
 				}
