@@ -9,7 +9,7 @@ namespace Torvodex.Win32.VirtualListView
 	internal struct NMHDR
 	{
 		public IntPtr hwndFrom;
-		public int idFrom;
+		public IntPtr idFrom;
 		public int code;
 	}
 
