@@ -168,9 +168,9 @@ namespace QuaneRa.Designers.Bis
                 if (_list == null)
                     return false;
 
-                // True when the model holds no formula values, or when AllowFormulas is false. For
-                // example, 3 formula properties with AllowFormulas true gives false.
-                return GetFormulasCountInList() <= 0 || !_dataProvider.AllowFormulas;
+                // True when the model holds no formula values, or when AllowFormulas is true. For
+                // example, 3 formula properties with AllowFormulas false gives false.
+                return GetFormulasCountInList() <= 0 || _dataProvider.AllowFormulas;
             }
         }
         /// <summary>
