@@ -136,8 +136,9 @@ namespace QuaneRa.Designers.Bis
             }
             set
             {
-                // Setting this needs an existing column block, which Clean removes once the list
+                // Builds any missing column block first, since Clean removes it once the list
                 // is empty.
+                Initialize();
                 _model.Columns.Enable = value;
             }
         }
