@@ -146,8 +146,9 @@ namespace QuaneRa.Designers.Bis
             }
             set
             {
-                // Assumes the parameter block exists; setting Enable after the last parameter was
-                // removed finds Parameters null.
+                // Builds any missing parts first, so setting Enable after the last parameter was
+                // removed recreates the parameter block.
+                Initialize();
                 _model.Parameters.Enable = (TypedBool)value;
             }
         }
