@@ -30,9 +30,8 @@ namespace QuaneRa.Designers.Bis
         /// </summary>
         public void AddSeparator()
         {
-            // All separators share one key, so a second AddSeparator call throws because the key
-            // is already present.
-            _menuItems.Add(SeparatorID, _menuBuilder.AddSeparator());
+            // Each separator gets its own negative key, starting at SeparatorID and counting down.
+            _menuItems.Add(_nextSeparatorId--, _menuBuilder.AddSeparator());
         }
 
         /// <summary>
@@ -43,7 +42,7 @@ namespace QuaneRa.Designers.Bis
         public void AddCommand(string caption, int command)
         {
             // The command number is the dictionary key; adding the same command twice throws, and
-            // it must not be -1, which separators use.
+            // it must not match a negative key that separators use.
             _menuItems.Add(command, _menuBuilder.AddItem(caption, command));
         }
 
@@ -155,6 +154,7 @@ namespace QuaneRa.Designers.Bis
         #region Private data
 
         private const int SeparatorID = -1;
+        private int _nextSeparatorId = SeparatorID;
         private readonly Dictionary<int, ToolStripItem> _menuItems = new Dictionary<int, ToolStripItem>();
         private readonly MenuBuilder _menuBuilder;
         private int _columnId;
