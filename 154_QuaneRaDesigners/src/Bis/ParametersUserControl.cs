@@ -2201,7 +2201,7 @@ namespace QuaneRa.Designers.Bis
 						listModelListParameter.List[node.Index].Value = GetTypedString(_currentExportServiceParameter, GetEditorColumnText(node, (int) EditorColumn.Values)).Value;
 						if (_currentEditorMode == EditorMode.HierarchyNodes)
 						{
-							SetEditorColumnText(node, EditorColumn.Values, GetHierarchyNodeCaption(_currentExportServiceParameter, listModelListParameter.List[node.Index].Value));
+							SetEditorColumnText(node, EditorColumn.Values, GetHierarchyNodeCaption(_currentExportServiceParameter, listModelListParameter.List[node.Index]));
 						}
 					}
 					break;
