@@ -2393,7 +2393,10 @@ namespace QuaneRa.Designers
                             item--;
                         }
 
-                        var tmpProperty = _dataManager.DatabaseMemberProperties[item];
+                        var tmpProperty = _dataManager.DatabaseMemberProperties.Items.Cast<DatabaseMemberProperty>()
+                            .Where(x => _dataManager.IsListCapableTo(ListCapabilities.CanFilterWithIntrinsicAttributes)
+                                        || x.PropertyType == MemberPropertyType.String)
+                            .ElementAt(item);
                         filter.MemberProperty.Type = tmpProperty.PropertyType;
                         filter.MemberProperty.Value.Type = ValueType.Value;
                         filter.MemberProperty.Value.Value = tmpProperty.UniqueName;
