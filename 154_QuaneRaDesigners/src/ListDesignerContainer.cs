@@ -145,11 +145,10 @@ namespace QuaneRa.Designers
             {
                 _appConnection = value;
 
-                if (_activeDesigner != null)
+                // Every already created designer, active or cached, gets the new connection.
+                foreach (var designer in _designers.Values)
                 {
-                    // An already created designer gets the new connection; inactive cached ones
-                    // keep the one they were built with.
-                    _activeDesigner.Connection = _appConnection;
+                    designer.Connection = _appConnection;
                 }
             }
         }
@@ -172,8 +171,7 @@ namespace QuaneRa.Designers
             {
                 _autoApply = value;
                 // Apply and Discard are pointless when every valid change is saved at once.
-                _toolbarButtons[CommandIDs.Apply].Enabled = !_autoApply;
-                _toolbarButtons[CommandIDs.Discard].Enabled = !_autoApply;
+                UpdateToolbar();
             }
         }
 
