@@ -609,8 +609,14 @@ namespace QuaneRa.Designers
                 {
                     // Localized captions are set before GetSortingCaption uses them.
                     // Variable-backed values keep their own caption.
-                    SortingControl.TranslateCaption(criteria.Order);
-                    SortingControl.TranslateCaption(criteria.Type);
+                    if (criteria.Order != null)
+                    {
+                        SortingControl.TranslateCaption(criteria.Order);
+                    }
+                    if (criteria.Type != null)
+                    {
+                        SortingControl.TranslateCaption(criteria.Type);
+                    }
                     ITreeNode nodeFilter = this._docSorting.RootNode.AddChild(this.GetSortingCaption(criteria));
                     UpdateCriteriaNodeIcon(nodeFilter, criteria);
                     nodeFilter.UserData = criteria;
