@@ -161,7 +161,7 @@ namespace QuaneRa.Designers
 				{
 					// Prefills the dialog with a copy of the current Children member, so
 					// cancelling leaves the stored structure unchanged.
-					if (_structure != null && _structure.Selections.Count > 0 && 1 == _structure.Selections.Count)
+					if (_structure != null && _structure.Selections != null && _structure.Selections.Count > 0 && 1 == _structure.Selections.Count)
 					{
 						var children = _structure.Selections[0] as Children;
 
@@ -199,7 +199,7 @@ namespace QuaneRa.Designers
 				// its current caption.
 				if (isEmpty)
 				{
-					if (_structure != null && _structure.Selections.Count > 0)
+					if (_structure != null && _structure.Selections != null && _structure.Selections.Count > 0)
 					{
 						if (_structure.Selections[0] is Children)
 						{
@@ -249,7 +249,11 @@ namespace QuaneRa.Designers
 						_structure.Selections.Add(new Children());
 					}
 
-					((Children) _structure.Selections[0]).MemberUName = structureUName.DeepCopy();
+					var firstChildren = _structure.Selections[0] as Children;
+					if (firstChildren != null)
+					{
+						firstChildren.MemberUName = structureUName.DeepCopy();
+					}
 
 					// Picking a member re-enables a structure that was disabled.
 					_structure.Enable = true;
