@@ -155,7 +155,7 @@ namespace QuaneRa.Executor
         /// Combines the enabled child filters with the group's And, Or or Not. Disabled filters are
         /// skipped, and a group with no enabled filter yields false. And stops at the first miss,
         /// Or at the first hit, and Not returns true at the first miss. Otherwise the result is the
-        /// outcome of the last filter checked.
+        /// outcome of the last filter checked, negated for Not.
         /// </summary>
         private bool FitsToFilter(ComplexFilter complexFilter, IMember member)
         {
@@ -280,6 +280,10 @@ namespace QuaneRa.Executor
                         break;
                     }
                     ret = fits;
+                    if (complexFilter.Function == (TypedEnum)LogicalOperator.Not)
+                    {
+                        ret = false;
+                    }
                 }
             }
             return ret;
