@@ -182,10 +182,10 @@ namespace QuaneRa.Executor
                         break;
 
                     }
-                    // Indexes Members[0] without a count check, so a Set dimension here is
-                    // expected to have at least one member.
+                    // Reads Members[0] only after checking the count, so a Set dimension without
+                    // members does not switch to crossjoin output.
                     if ((dimension.Members != null) && (dimension.EntryType != DimensionEntryType.Element) &&
-                        (dimension.Members[0].Value.Length != 0)
+                        (dimension.Members.Count > 0) && (dimension.Members[0].Value.Length != 0)
                         && (dimension.EntryType == DimensionEntryType.Set))
                     {
                         _usingCrossjoin =
@@ -237,6 +237,7 @@ namespace QuaneRa.Executor
             string tuple = ExtractTuple(elements, out hasSingleMembers);
             // Built from the list's own hierarchy, not from any selection dimension.
             string currentMember = string.Format("{0}.CurrentMember", _parent.OlapList.HierarchyUName.Value);
+            string setsArgument = hasSets ? ", " + sets : string.Empty;
             if (NewAleaFilterFunctionsUsed)
             {
                 // Use newer mdx
@@ -246,17 +247,17 @@ namespace QuaneRa.Executor
                     {
                         // Gives "(tuple, hierarchy.CurrentMember), {set}", the set being braced
                         // because the newer functions are in use.
-                        result.AppendFormat("({0}, {1}), {2}", tuple, currentMember, sets);
+                        result.AppendFormat("({0}, {1}){2}", tuple, currentMember, setsArgument);
                         SingleMembers.Add(currentMember);
                     }
                     else
                     {
-                        result.AppendFormat("({0}), {1}", tuple,  sets);
+                        result.AppendFormat("({0}){1}", tuple,  setsArgument);
                     }
                 }
                 else if (_addCurrentMember)
                 {
-                    result.AppendFormat("({0}), {1}", currentMember, sets);
+                    result.AppendFormat("({0}){1}", currentMember, setsArgument);
                     SingleMembers.Add(currentMember);
                 }
                 else
