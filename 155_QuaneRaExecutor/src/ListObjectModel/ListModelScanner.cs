@@ -195,10 +195,10 @@ namespace QuaneRa.Executor.ListObjectModel
             {
                 if (list != null)
                 {
-                    ListPropertyValueType _listModelPropertyValueType = GetListModelPropertyValueType(listModelProperty);
+                    ListPropertyValueType _listModelPropertyValueType = parentListModelPropertyValueType ?? GetListModelPropertyValueType(listModelProperty);
                     foreach (object item in list)
                     {
-                        if (item.GetType().IsClass)
+                        if (item != null && item.GetType().IsClass)
                         {
                             ScanListModelProperty(null, item, _listModelPropertyValueType);
                         }
