@@ -915,7 +915,7 @@ namespace QuaneRa.Executor.ListObjectModel
 
 		#region Public methods
 		/// <summary>
-		/// EntryType is not copied; the clone derives it again from the copied names on first read.
+		/// EntryType is carried over as it is, so an explicitly set or deserialized value is kept.
 		/// </summary>
 		public Dimension DeepCopy()
 		{
@@ -933,6 +933,7 @@ namespace QuaneRa.Executor.ListObjectModel
 				dimClone.members = members.DeepCopy();
 
 			// all enums are without type
+			dimClone.entryType = entryType;
 
 			// GenericList
 			if(ranges != null)
