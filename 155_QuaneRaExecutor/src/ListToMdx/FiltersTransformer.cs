@@ -80,7 +80,15 @@ namespace QuaneRa.Executor.ListToMdx
                             mdx.Append(strInputSet);
 
                             if (!listTransformer.MakeOneSet)
-                                mdx.Append("'");
+                            {
+                                mdx.Append(listTransformer.DynamicMode ? "\"" : "'");
+                                if (listTransformer.DynamicMode)
+                                {
+                                    m_strNamedSet = "StrToSet(CStr(" + mdx + "))";
+                                    m_strMdx = "";
+                                    return true;
+                                }
+                            }
 
                             m_strMdx = mdx.ToString();
                             return true;
@@ -300,7 +308,15 @@ namespace QuaneRa.Executor.ListToMdx
                             mdx.Append(strInputSet);
 
                             if (!listTransformer.MakeOneSet)
-                                mdx.Append("'");
+                            {
+                                mdx.Append(listTransformer.DynamicMode ? "\"" : "'");
+                                if (listTransformer.DynamicMode)
+                                {
+                                    m_strNamedSet = "StrToSet(CStr(" + mdx + "))";
+                                    m_strMdx = "";
+                                    return true;
+                                }
+                            }
 
                             m_strMdx = mdx.ToString();
                             return true;
@@ -844,7 +860,7 @@ namespace QuaneRa.Executor.ListToMdx
                     // For All/Any, each dataspace result is tested separately and the tests are
                     // joined with And or Or. If no list of results exists, it falls back to the
                     // single Result.
-                    if (valueFilter.Dataspace.AggregationFunction == AggregationFunction.All || valueFilter.Dataspace.AggregationFunction == AggregationFunction.Any)
+                    if (valueFilter.Dataspace != null && (valueFilter.Dataspace.AggregationFunction == AggregationFunction.All || valueFilter.Dataspace.AggregationFunction == AggregationFunction.Any))
                     {
                         // All or Any..., we need to use the full comma separated list of values to aggregate by All or Any
                         if (dataspaceTransformer.Results != null)
@@ -1510,16 +1526,19 @@ namespace QuaneRa.Executor.ListToMdx
                     sb.Append(strOther1);
                     sb.Append(strEndIIF);
                     sb.Append(" And ");
-                    sb.Append(strSwitchValues);
+                    if (strSwitchValues.Length > 0)
+                    {
+                        sb.Append(strSwitchValues);
 
-                    if (isNull == 1)
-                        sb.Append(" < ");
-                    else
-                        sb.Append(" >= ");
+                        if (isNull == 1)
+                            sb.Append(" < ");
+                        else
+                            sb.Append(" >= ");
 
-                    sb.Append(strOther2);
+                        sb.Append(strOther2);
 
-                    sb.Append(",");
+                        sb.Append(",");
+                    }
 
                     sb.Append(strAddValueCheckToIIF);
                     sb.Append(strLevelFeet);
