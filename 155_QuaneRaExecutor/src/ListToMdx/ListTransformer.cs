@@ -3016,9 +3016,13 @@ namespace QuaneRa.Executor.ListToMdx {
                     sb.Append(listTransform.DimensionProperties);
                 }
                 sb.Append(" on columns,   {} on rows From ");
-                sb.Append("[");
-                sb.Append(listTransform.CubeName);
-                sb.Append("]");
+                if(listTransform.CubeName != null && listTransform.CubeName.StartsWith("[", StringComparison.Ordinal))
+                    sb.Append(listTransform.CubeName);
+                else {
+                    sb.Append("[");
+                    sb.Append(listTransform.CubeName);
+                    sb.Append("]");
+                }
                 strResult = sb.ToString();
                 break;
             case QuaneRa.Executor.ListToMdx.MdxFormat.SetsOnly:
