@@ -298,12 +298,13 @@ namespace QuaneRa.Executor.ListToMdx
                                 bFound = true;
                         }
 
-                        // DESC is prefixed before ASC. If ASC comes after DESC, its index is now
-                        // one short, so the "B" lands one character early.
+                        // DESC is prefixed before ASC. If ASC comes after DESC, its index is
+                        // shifted by one to account for the inserted "B".
                         if (iDescIndex > 0)
                             strCustomMdx = strCustomMdx.Insert(iDescIndex, "B");
                         if (iAscIndex > 0)
-                            strCustomMdx = strCustomMdx.Insert(iAscIndex, "B");
+                            strCustomMdx = strCustomMdx.Insert(
+                                iAscIndex + ((iDescIndex > 0 && iDescIndex < iAscIndex) ? 1 : 0), "B");
 
                         if (iDescIndex < 0 && iAscIndex < 0)
                             strCustomMdx = strCustomMdx + ", BASC";
