@@ -163,6 +163,7 @@ namespace QuaneRa.Executor.ListToMdx
                                                 case DescendantsFlag.Leaves:
                                                 case DescendantsFlag.BeforeAndAfter:
                                                 case DescendantsFlag.SelfAndBefore:
+                                                case DescendantsFlag.SelfBeforeAfter:
                                                     listTransformer.OneDescendants = null;
                                                     listTransformer.UsePossibleOptimization =
                                                         ListTransformer.PossibleOptimization.NoOptimization;
