@@ -115,7 +115,7 @@ namespace QuaneRa.Executor
                 sbMdx.Append("Set ");
                 sbMdx.Append(set);
                 sbMdx.Append(" As 'Intersect(Descendants(");
-                sbMdx.Append(parameters.ExpandedMemberDrillPath);
+                sbMdx.Append(parameters.ExpandedMemberDrillPath.Replace("'", "''"));
                 sbMdx.Append("),");
                 sbMdx.Append(listTransformer.Set);
                 sbMdx.Append(")'");
@@ -311,7 +311,7 @@ namespace QuaneRa.Executor
             List<string> listResult = new List<string>();
             if (memberDataReader != null)
                 {
-                // The reader is read to the end here but not closed.
+                // The reader is read to the end here and then closed.
                 while (memberDataReader.Read() == true)
                     {
                     if (dictOfMembers.ContainsKey(memberDataReader.MEMBER_UNIQUE_NAME) == true)
@@ -319,6 +319,7 @@ namespace QuaneRa.Executor
                         listResult.Add(memberDataReader.MEMBER_UNIQUE_NAME);
                         }
                     }
+                memberDataReader.Close();
                 }
 
             return listResult;
@@ -444,11 +445,11 @@ namespace QuaneRa.Executor
             sbMdx.Append(" As '{");
             for (int i = 0; i < parameters.DrilledDownMembers.Length; ++i )
                 {
-                // Null entries are skipped, but the separator check uses the index, so a null
-                // first entry leaves a leading comma.
+                // Null entries are skipped, and a separator is added only after a member already
+                // written to the set.
                 if (parameters.DrilledDownMembers[i] != null)
                     {
-                    if (i > 0)
+                    if (sbMdx[sbMdx.Length - 1] != '{')
                         sbMdx.Append(", ");
                     // Single quotes are doubled because the set is defined inside a quoted string.
                     string escapedMemberName = parameters.DrilledDownMembers[i].Replace("'", "''");
