@@ -86,6 +86,7 @@ namespace QuaneRaControls.Common
             else
             {
                 Logger.Log("BlinkTimer: Stop");
+                Tick = null;
                 Stop();
             }
         }
