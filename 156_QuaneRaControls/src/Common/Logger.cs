@@ -13,7 +13,7 @@ namespace QuaneRaControls.Common
   {
     public static void Log(string message)
     {
-      Instance.WriteLog(message);
+      Instance.WriteLog("{0}", message);
     }
 
     public static void Log(string format, params object[] args)
@@ -59,7 +59,7 @@ namespace QuaneRaControls.Common
       // advance.
       if (Instance.GetCache.Length > 0)
       {
-        Instance.WriteLog(Instance.GetCache.ToString());
+        Instance.WriteLog("{0}", Instance.GetCache.ToString());
         Instance.GetCache.Clear();
       }
     }
@@ -210,9 +210,8 @@ namespace QuaneRaControls.Common
           s.AppendFormat(decoration.Format, decoration.Args);
         }
 
-        // The caller's text is always used as a format string, even through Log(message) and
-        // Flush. A literal brace in a message or in cached text must be doubled, or AppendFormat
-        // throws FormatException.
+        // The caller's text is used as a format string only through the overloads that take
+        // arguments; Log(message) and Flush pass their text as an argument, so braces stay literal.
         s.AppendFormat(format, args);
         foreach (var decorator in _decorators)
         {
