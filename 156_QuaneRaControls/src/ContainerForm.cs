@@ -15,6 +15,7 @@ namespace QuaneRaControls
 
         private readonly PopupListView _view;
         private readonly ListViewCombo _parentView;
+        private bool _wasShown;
 
         #endregion
 
@@ -78,6 +79,7 @@ namespace QuaneRaControls
             // Notifies the combo that the drop-down opened and was not cancelled.
             _parentView.OnDropDownChanged(
                 new ListControlDropDownEventArgs(true, false));
+            _wasShown = true;
         }
 
         protected override void OnVisibleChanged(EventArgs e)
@@ -89,6 +91,10 @@ namespace QuaneRaControls
                 // becomes visible.
                 _view.Select();
                 _view.InitSelection();
+                // Shown fires only once, so later openings notify the combo here.
+                if (_wasShown)
+                    _parentView.OnDropDownChanged(
+                        new ListControlDropDownEventArgs(true, false));
             }
         }
         #endregion
