@@ -413,7 +413,7 @@ namespace QuaneRaControls.Data
                 {
                     _comboData.Add(color);
                 }
-                else if (webColors && color.IsKnownColor)
+                else if (webColors && color.IsKnownColor && !color.IsSystemColor)
                 {
                     _comboData.Add(color);
                 }
