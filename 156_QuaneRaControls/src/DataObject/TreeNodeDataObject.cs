@@ -58,8 +58,8 @@ internal class TreeNodeDataObject : IDataObject
         object ret = null;
         // Throws on an empty list, so callers must pass at least one node.
         object node = nodes[0];
-        // The most derived interface is tested first; requesting a less derived format for such a
-        // node returns null.
+        // The most derived interface is tested first; a less derived format requested for such a
+        // node falls through to the matching base interface.
         if (node is ITreeNodeExt2)
         {
             if (format == typeof(ITreeNodeExt2[]))
@@ -74,7 +74,7 @@ internal class TreeNodeDataObject : IDataObject
                 ret = nodes[0];
             }
         }
-        else if (node is ITreeNodeExt)
+        if (ret == null && node is ITreeNodeExt)
         {
             if (format == typeof(ITreeNodeExt[]))
             {
@@ -87,7 +87,7 @@ internal class TreeNodeDataObject : IDataObject
                 ret = nodes[0];
             }
         }
-        else if (node is ITreeNode)
+        if (ret == null && node is ITreeNode)
         {
             if (format == typeof(ITreeNode[]))
             {
