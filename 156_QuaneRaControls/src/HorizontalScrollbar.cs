@@ -80,7 +80,7 @@ namespace QuaneRaControls {
 			Rectangle ntr = new Rectangle(thumbLeft, 0, (int) thumbWidth, CornerWidth);
 			// Shifts the thumb left so that it does not overlap the end button.
 			if(ntr.Right >= EndButton.Left)
-				ntr.Offset(EndButton.Left - ThumbButton.Right, 0);
+				ntr.Offset(EndButton.Left - ntr.Right, 0);
 
 			ThumbButton.Rect = ntr;
 
