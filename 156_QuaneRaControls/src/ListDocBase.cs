@@ -1072,7 +1072,7 @@ namespace QuaneRaControls
 				if (this.DocMode == DocDataMode.External)
 				{
 					// Enumerate through all nodes in the document
-					foreach (TreeNode item in _nodes.Values)
+					foreach (TreeNode item in _nodes.Values.ToList())
 					{
 						// Closed nodes drop their children. For external data they are expected to
 						// be loaded again when the node opens.
