@@ -196,6 +196,16 @@ namespace QuaneRaControls {
             // Per-node view flags are removed at the same index, so they stay aligned with the
             // positions in _viewRegistered.
             _viewRegistered.Remove(listView);
+            if (_dataCurrentView == view) {
+                _dataCurrentView = -1;
+            } else if (_dataCurrentView > view) {
+                --_dataCurrentView;
+            }
+            if (_drawCurrentView == view) {
+                _drawCurrentView = -1;
+            } else if (_drawCurrentView > view) {
+                --_drawCurrentView;
+            }
             foreach (TreeNodeExt node in Nodes) {
                 node.RemoveNodeFlags(view);
             }
@@ -271,7 +281,10 @@ namespace QuaneRaControls {
                     ++pos;
                 } else if (items[pos].Level > parent.Level + 1) {
                     // subtree
-                    AddChilds(items, node != null ? node : parent, ref pos);
+                    if (node == null) {
+                        throw new InvalidOperationException();
+                    }
+                    AddChilds(items, node, ref pos);
                 } else if (items[pos].Level <= parent.Level) {
                     // done
                     return;
