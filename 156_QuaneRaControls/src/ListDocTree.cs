@@ -367,7 +367,9 @@ namespace QuaneRaControls {
 				} else if(items[pos].Level > (parent.Level + 1)) {
 					// A deeper item nests under the node added last at this level, and the nested
 					// call consumes items until the level drops back.
-					AddChilds(items, newParent == null ? parent : newParent, ref pos);
+					if(newParent == null)
+						throw new ArgumentException();
+					AddChilds(items, newParent, ref pos);
 				} else if(items[pos].Level <= parent.Level) {
 					// An item at or above this parent's level belongs to an ancestor, so control
 					// returns without advancing pos.
@@ -390,6 +392,9 @@ namespace QuaneRaControls {
 					int i = 0;
 					AddChilds(items, RootNode as ITreeNodeExt2, ref i);
 				} catch(InvalidOperationException) {
+					RootNode.RemoveChilds(true);
+					return false;
+				} catch(ArgumentException) {
 					RootNode.RemoveChilds(true);
 					return false;
 				}
