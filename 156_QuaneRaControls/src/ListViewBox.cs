@@ -1497,6 +1497,8 @@ namespace QuaneRaControls
 					for (int i = lastColVisible - 1; i >= 0; i--)
 					{
 						var col = ((ColumnNode)this._rootColumn[i]);
+						if (!col.Visible)
+							continue;
 						// Take the whole remainder from this column if it keeps at least
 						// MinColumnWidth, and stop.
 						if (col.AdaptedWidth - newWidth >= MinColumnWidth)
@@ -1763,7 +1765,7 @@ namespace QuaneRaControls
 				{
 					Rectangle columnRect = GetColumnRectangle(columnID);
 					if(!columnRect.IsEmpty)
-						area = new Rectangle((columnID == 0 ? vn.TextX : columnRect.X) - this.HorSB.Position, vn.Rect.Top,
+						area = new Rectangle(columnID == 0 ? vn.TextX - this.HorSB.Position : columnRect.X, vn.Rect.Top,
 									columnRect.Width, this.RowHeight);
 				}
 
