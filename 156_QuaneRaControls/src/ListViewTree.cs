@@ -849,6 +849,7 @@ namespace QuaneRaControls
 				while (_innerCCStack.Count > 0)
 				{
 					var ctrl = _innerCCStack.Pop() as Control;
+					ctrl.GotFocus -= InnerCustomControl_GotFocus;
 					Controls.Remove(ctrl);
 				}
 				// After a full redraw the old editor position is no longer valid, so the next edit
