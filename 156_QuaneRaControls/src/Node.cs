@@ -690,7 +690,8 @@ namespace QuaneRaControls
                 childCount = ChildCount - _children.Count;
             }
 
-            foreach (Node child in _children)
+            var removed = new List<Node>(_children);
+            foreach (Node child in removed)
             {
                 // Only the direct child's own row is counted here; a recursive exclude removes
                 // deeper rows through its own RemoveChilds.
@@ -700,7 +701,7 @@ namespace QuaneRaControls
 
             // The children are excluded one by one first, since Exclude needs _parent and the list
             // links intact.
-            _children.Clear();
+            _children.RemoveAll(new HashSet<Node>(removed).Contains);
             _container.LockCount = false;
 
             if (childCount != 0) _container.VisibilityChanged(0 - childCount);
@@ -733,9 +734,10 @@ namespace QuaneRaControls
             int childCount = 0;
             bool isNodeDetached = IsAnyParentClosed() || !GetFlag(NodeStateBits.bitOpen);
             _container.LockCount = true;
-            for (int i = startIndex; i <= endIndex; i++)
+            var removed = _children.GetRange(startIndex, endIndex - startIndex + 1);
+            foreach (Node item in removed)
             {
-                node = _children[i];
+                node = item;
                 if (!isNodeDetached && node.GetFlag(NodeStateBits.bitVisible))
                 {
                     childCount++;
@@ -745,7 +747,7 @@ namespace QuaneRaControls
             }
             // The count is endIndex - startIndex + 1 because both ends are inclusive. Example: 2
             // to 4 removes 3 children.
-            _children.RemoveRange(startIndex, endIndex - startIndex + 1);
+            _children.RemoveAll(new HashSet<Node>(removed).Contains);
             _container.LockCount = false;
 
             if (childCount != 0) _container.VisibilityChanged(0 - childCount);
@@ -1527,6 +1529,12 @@ namespace QuaneRaControls
             return null;
         }
 
+        private void ShiftLevel(int delta)
+        {
+            _level += delta;
+            foreach (Node child in _children) child.ShiftLevel(delta);
+        }
+
         /// <summary>
         /// Excludes node from tree hierarchy.
         /// </summary>
@@ -1559,6 +1567,12 @@ namespace QuaneRaControls
                     {
                         child._parent = _parent;
                     }
+                }
+                int at = _parent._children.IndexOf(this);
+                foreach (Node child in _children)
+                {
+                    _parent._children.Insert(++at, child);
+                    child.ShiftLevel(-1);
                 }
             }
 
