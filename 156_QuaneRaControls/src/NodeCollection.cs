@@ -440,11 +440,11 @@ namespace QuaneRaControls
 					break;
 
 				case SortType.UserDataComparer:
-					// The test and CompareTo are done on the node x itself, not on its UserData.
-					var compInt = x as IComparable;
+					// The test and CompareTo are done on the UserData of the nodes.
+					var compInt = nx.UserData as IComparable;
 					if (compInt == null)
 						throw new InvalidOperationException("Sort error: Node user data does not implement IComparable interface.");
-					comp = compInt.CompareTo(y);
+					comp = compInt.CompareTo(ny.UserData);
 					break;
 
 				default:
