@@ -31,7 +31,7 @@ namespace QuaneRaControls.NodeStyles
             // SystemBrushes hands out SolidBrush instances, so these casts hold.
             textBrush = (SolidBrush)SystemBrushes.ControlText;
             textBrushSelected = (SolidBrush)SystemBrushes.HighlightText;
-            textBrushDisabled = (SolidBrush)SystemBrushes.InactiveBorder;
+            textBrushDisabled = (SolidBrush)SystemBrushes.GrayText;
 
             textHorizontalAlignment = HorizontalAlignment.Left;
         }
