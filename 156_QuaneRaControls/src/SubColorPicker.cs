@@ -238,6 +238,8 @@ namespace QuaneRaControls
         protected override void OnDeactivate(EventArgs e)
         {
             base.OnDeactivate(e);
+            if (_colorDlg != null)
+                return;
             this.Hide();
 
             _view.HideEditingSubControl(Keys.Escape);
