@@ -267,11 +267,11 @@ namespace QuaneRaControls
 
       for (int index = 0; index < _document.ColumnCount; ++index)
       {
-        // The flag is stored on the new child, while the inherited column is copied into this
-        // node's data from its own parent.
+        // The flag is stored on the new child, and an inherited column is copied into the
+        // child's data from this node.
         parent._inheritFlags[index] = inheritation[index];
         if (inheritation[index])
-          ((TreeItemExt)_columnData).ColumnFromParent((int)_document.ColumnIDs[index], (TreeItemExt)((TreeNodeExt)Parent)._columnData);
+          ((TreeItemExt)parent._columnData).ColumnFromParent((int)_document.ColumnIDs[index], (TreeItemExt)_columnData);
         else
           ((TreeItemExt)parent._columnData).AddColumn((int)_document.ColumnIDs[index]);
       }
@@ -427,8 +427,8 @@ namespace QuaneRaControls
       // With no data view (-1) nodes start expanded and visible; otherwise only visible.
       NodeStateBits  stateFlags = _document.ViewIndexForData == -1 ? 
         NodeStateBits.bitExpanded | NodeStateBits.bitVisible : NodeStateBits.bitVisible;
-      // The loop stops one short of RegisteredViewCount, so the last slot keeps zero here.
-      for (int index = 0; index < _document.RegisteredViewCount - 1; ++index)
+      // Every registered view's slot starts with these flags.
+      for (int index = 0; index < _document.RegisteredViewCount; ++index)
         _registerFlags[index] = stateFlags;
 
       // The data view's slot is always made visible.
