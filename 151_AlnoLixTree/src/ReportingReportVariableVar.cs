@@ -111,6 +111,8 @@ namespace AlnoLix.Tree
       m_IDReportingReportVariable = Guid.Empty;
       m_IDRoleOrAuthorization = Guid.Empty;
       m_Content = null;
+      m_Lazy_Content = false;
+      m_Changed_Content = false;
     }
     internal override bool SupportLazyLoading() { return true; }
     internal override void RefreshMember(DataRow dr)
