@@ -455,10 +455,10 @@ namespace AlnoLix.Tree
                     OnAccess();
                 }
                 // Values that name no enum field, such as combined or out-of-range numbers, change
-                // nothing. This setter does not call CanChange.
+                // nothing. Nothing changes unless CanChange allows it.
                 Type aType = value.GetType();
                 System.Reflection.FieldInfo fi = aType.GetField(value.ToString(), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
-                if ((fi != null))
+                if ((CanChange(true) == true) && (fi != null))
                 {
                     Object[] objs = fi.GetCustomAttributes(false);
                     for (int i = 0; i < objs.Length; i++)
