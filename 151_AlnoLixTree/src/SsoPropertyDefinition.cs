@@ -458,6 +458,7 @@ namespace AlnoLix.Tree
 				// An empty set ID gives null. Otherwise the cache is tried first, and on a miss
 				// one row is queried by the upper-case ID text. The result is whatever the indexer
 				// returns for that ID.
+				OnAccess();
 				if(m_IDSsoPropertyDefinitionSet != Guid.Empty)
 				{
 					ITreeBase iTree;
