@@ -107,9 +107,10 @@ namespace FendeZo
             m_SSOType = Guid.Empty;
             m_Path = String.Empty;
             m_Version = String.Empty;
-            // m_Assembly, m_Lazy_Assembly and m_Information are not reset here, so a cleared
-            // object keeps its loaded binary and lazy flag.
+            // m_Information is not reset here.
             m_Parameter = null;
+            m_Assembly = null;
+            m_Lazy_Assembly = false;
         }
 
         internal override void RefreshMember(DataRow dr)
