@@ -605,9 +605,10 @@ namespace AlnoLix.Tree
             {
                 // The flag is raised only around this check so that a timestamp refresh cannot
                 // reload the collection in the middle of a deletion.
+                bool wasTrash = this.m_isTrash;
                 this.m_isTrash = true;
                 CheckTimeStamp();
-                this.m_isTrash = false;
+                this.m_isTrash = wasTrash;
             }
 
             return true;
