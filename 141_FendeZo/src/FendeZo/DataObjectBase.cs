@@ -646,8 +646,8 @@ namespace FendeZo
 			{
 				// Changes are written before check-in because the member can no longer be changed
 				// once the lock is released. A deleted member has nothing to write.
-				if (!IsDeleted)
-					UpdateWithChildCollections(false, throwException);
+				if (!IsDeleted && !UpdateWithChildCollections(false, throwException))
+					return false;
 
 				IDWCoreDataObject Data = null;
 				if (IsSsoMember())
@@ -708,8 +708,8 @@ namespace FendeZo
 
 			try
 			{
-				if (!IsDeleted)
-					UpdateWithChildCollections(true, throwException);
+				if (!IsDeleted && !UpdateWithChildCollections(true, throwException))
+					return false;
 
 				IDWCoreDataObject Data = null;
 				if (IsSsoMember())
