@@ -107,7 +107,7 @@ namespace AlnoLix.Tree
             {
                 int i = -1;
 
-                foreach (DatabaseProviderAuthenticationHistory cur in this)
+                foreach (DatabaseProviderAuthenticationHistory cur in m_diction.Values)
                 {
                     i++;
                     if (i == index) { return cur; }
@@ -119,8 +119,9 @@ namespace AlnoLix.Tree
         #region Enumerator :Enumerator
 
         /// <summary>
-        /// Private, so only foreach inside this class uses it and gets typed histories. Outside
-        /// callers enumerate the DictionaryEntry items of DictionaryBase.
+        /// Private, so foreach does not bind to it; the loops in this class walk m_diction.Values
+        /// to get typed histories. Outside callers enumerate the DictionaryEntry items of
+        /// DictionaryBase.
         /// </summary>
         private DatabaseProviderAuthenticationHistoriesEnumerator GetEnumerator()
         {
@@ -172,7 +173,7 @@ namespace AlnoLix.Tree
         {
             DatabaseProviderAuthenticationHistory history = null;
 
-            foreach (DatabaseProviderAuthenticationHistory h in this)
+            foreach (DatabaseProviderAuthenticationHistory h in m_diction.Values)
             {
 
                 history = h;
@@ -195,7 +196,7 @@ namespace AlnoLix.Tree
         public DatabaseProviderAuthenticationHistory GetHistoryByVersion(int Version)
         {
             DatabaseProviderAuthenticationHistory history = null;
-            foreach (DatabaseProviderAuthenticationHistory h in this)
+            foreach (DatabaseProviderAuthenticationHistory h in m_diction.Values)
             {
                 history = h;
                 if (history.StampVersion == Version)

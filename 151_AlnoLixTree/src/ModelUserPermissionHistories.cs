@@ -101,7 +101,7 @@ namespace AlnoLix.Tree
                 // A linear scan in hash order, not in version order. An index out of range returns
                 // null.
                 int i=-1;
-                foreach (ModelUserPermissionHistory item in this)
+                foreach (ModelUserPermissionHistory item in m_diction.Values)
                 {
                     i++;
                     if (i==index)
@@ -165,7 +165,7 @@ namespace AlnoLix.Tree
 		{              
 			ModelUserPermissionHistory objHist =null;
 
-			foreach(ModelUserPermissionHistory item in this)
+			foreach(ModelUserPermissionHistory item in m_diction.Values)
 			{
 				objHist = item;
 				if (objHist != null)
@@ -187,7 +187,7 @@ namespace AlnoLix.Tree
 		{
 			ModelUserPermissionHistory Hist = null;
                 
-			foreach(ModelUserPermissionHistory item in this)
+			foreach(ModelUserPermissionHistory item in m_diction.Values)
 			{
 				Hist = (ModelUserPermissionHistory)item;
 				// An int is compared with the stamp version; the first match wins and a miss

@@ -108,7 +108,7 @@ namespace AlnoLix.Tree
 				// order; an index out of range gives null.
 				int i = -1;
 				ModelUserSettingHistory obj = null;
-				foreach (ModelUserSettingHistory oObj in this)
+				foreach (ModelUserSettingHistory oObj in m_diction.Values)
 				{
 					i++;
 					obj =  (ModelUserSettingHistory)oObj;
@@ -139,7 +139,7 @@ namespace AlnoLix.Tree
 		private ModelUserSettingHistory TimeStamp(System.DateTime TimeStamp)
 		{
 			ModelUserSettingHistory Obj = null;
-			foreach (Object OObj in this)
+			foreach (Object OObj in m_diction.Values)
 			{
 				Obj =  (ModelUserSettingHistory)OObj;
 				if(Obj != null)
@@ -155,7 +155,7 @@ namespace AlnoLix.Tree
 		public ModelUserSettingHistory GetHistoryByVersion(int Version)
 		{
 			ModelUserSettingHistory Obj = null;
-			foreach (Object OObj in this)
+			foreach (Object OObj in m_diction.Values)
 			{
 				Obj =  (ModelUserSettingHistory)OObj;
 				if(Obj.StampVersion == Version)

@@ -99,7 +99,7 @@ namespace AlnoLix.Tree
 				ProjectCommandHistory o;
 				o = null;
 										
-				foreach(ProjectCommandHistory o_loopVariable in this) {
+				foreach(ProjectCommandHistory o_loopVariable in m_diction.Values) {
 					o = o_loopVariable;
 					i++;
 					if (i == index) 
@@ -132,7 +132,7 @@ namespace AlnoLix.Tree
 			ProjectCommandHistory o;
 			o = null;
 			
-			foreach(ProjectCommandHistory o_loopVariable in this) {
+			foreach(ProjectCommandHistory o_loopVariable in m_diction.Values) {
 				o = o_loopVariable;
 				if ((o != null)) {
 					if (o.StampTime.Equals(TimeStamp)) 
@@ -149,7 +149,7 @@ namespace AlnoLix.Tree
 			ProjectCommandHistory o;
 			o = null;
 			
-			foreach(ProjectCommandHistory o_loopVariable in this) {
+			foreach(ProjectCommandHistory o_loopVariable in m_diction.Values) {
 				o = o_loopVariable;
 				if (o.StampVersion == Version) 
 				{

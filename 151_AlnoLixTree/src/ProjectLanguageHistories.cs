@@ -64,7 +64,7 @@ namespace AlnoLix.Tree {
 			get {
 				int i=-1;
 				ProjectLanguageHistory ret=null;
-				foreach(ProjectLanguageHistory obj in this){
+				foreach(ProjectLanguageHistory obj in m_diction.Values){
 					i++;
 					ret=obj;
 					if(i==index){return ret;}
@@ -87,7 +87,7 @@ namespace AlnoLix.Tree {
 		ProjectLanguageHistory TimeStamp(DateTime TimeStamp)
 		{
 			ProjectLanguageHistory ret=null;
-			foreach (ProjectLanguageHistory obj in this) {
+			foreach (ProjectLanguageHistory obj in m_diction.Values) {
 				ret=obj;
 				if(ret!=null){
 					if(ret.StampTime.Equals(TimeStamp)){return ret;}
@@ -101,7 +101,7 @@ namespace AlnoLix.Tree {
 		public ProjectLanguageHistory GetHistoryByVersion(int Version)
 		{
 			ProjectLanguageHistory ret=null;
-			foreach (ProjectLanguageHistory obj in this) {
+			foreach (ProjectLanguageHistory obj in m_diction.Values) {
 				ret=obj;
 				if(ret.StampVersion == Version){return ret;}
 			}

@@ -64,7 +64,7 @@ namespace AlnoLix.Tree {
 			get {
 				int i=-1;
 				ProjectRoleHistory ret=null;
-				foreach(ProjectRoleHistory obj in this){
+				foreach(ProjectRoleHistory obj in m_diction.Values){
 					i++;
 					ret=obj;
 					if(i==index){return ret;}
@@ -87,7 +87,7 @@ namespace AlnoLix.Tree {
 		ProjectRoleHistory TimeStamp(DateTime TimeStamp)
 		{
 			ProjectRoleHistory ret=null;
-			foreach (ProjectRoleHistory obj in this) {
+			foreach (ProjectRoleHistory obj in m_diction.Values) {
 				ret=obj;
 				if(ret!=null){
 					if(ret.StampTime.Equals(TimeStamp)){return ret;}
@@ -101,7 +101,7 @@ namespace AlnoLix.Tree {
 		public ProjectRoleHistory GetHistoryByVersion(int Version)
 		{
 			ProjectRoleHistory ret=null;
-			foreach (ProjectRoleHistory obj in this) {
+			foreach (ProjectRoleHistory obj in m_diction.Values) {
 				ret=obj;
 				if(ret.StampVersion == Version){return ret;}
 			}

@@ -110,7 +110,7 @@ namespace AlnoLix.Tree
 				ProjectSharedStringValueHistory o;
 				o = null;
 										
-				foreach(ProjectSharedStringValueHistory o_loopVariable in this) {
+				foreach(ProjectSharedStringValueHistory o_loopVariable in m_diction.Values) {
 					o = o_loopVariable;
 					i++;
 					if (i == index) 
@@ -143,7 +143,7 @@ namespace AlnoLix.Tree
 			ProjectSharedStringValueHistory o;
 			o = null;
 			
-			foreach(ProjectSharedStringValueHistory o_loopVariable in this) {
+			foreach(ProjectSharedStringValueHistory o_loopVariable in m_diction.Values) {
 				o = o_loopVariable;
 				if ((o != null)) {
 					if (o.StampTime.Equals(TimeStamp)) 
@@ -160,7 +160,7 @@ namespace AlnoLix.Tree
 			ProjectSharedStringValueHistory o;
 			o = null;
 			
-			foreach(ProjectSharedStringValueHistory o_loopVariable in this) {
+			foreach(ProjectSharedStringValueHistory o_loopVariable in m_diction.Values) {
 				o = o_loopVariable;
 				if (o.StampVersion == Version) 
 				{

@@ -64,7 +64,7 @@ namespace AlnoLix.Tree {
 			get {
 				int i=-1;
 				ProjectStringHierarchyHistory ret=null;
-				foreach(ProjectStringHierarchyHistory obj in this){
+				foreach(ProjectStringHierarchyHistory obj in m_diction.Values){
 					i++;
 					ret=obj;
 					if(i==index){return ret;}
@@ -87,7 +87,7 @@ namespace AlnoLix.Tree {
 		ProjectStringHierarchyHistory TimeStamp(DateTime TimeStamp)
 		{
 			ProjectStringHierarchyHistory ret=null;
-			foreach (ProjectStringHierarchyHistory obj in this) {
+			foreach (ProjectStringHierarchyHistory obj in m_diction.Values) {
 				ret=obj;
 				if(ret!=null){
 					if(ret.StampTime.Equals(TimeStamp)){return ret;}
@@ -101,7 +101,7 @@ namespace AlnoLix.Tree {
 		public ProjectStringHierarchyHistory GetHistoryByVersion(int Version)
 		{
 			ProjectStringHierarchyHistory ret=null;
-			foreach (ProjectStringHierarchyHistory obj in this) {
+			foreach (ProjectStringHierarchyHistory obj in m_diction.Values) {
 				ret=obj;
 				if(ret.StampVersion == Version){return ret;}
 			}

@@ -92,7 +92,7 @@ namespace AlnoLix.Tree
             {
                 int num = -1;
                 ReportingFolderRolePermissionHistory retVal = null;
-                foreach ( ReportingFolderRolePermissionHistory tempLoopVar_retVal in this )
+                foreach ( ReportingFolderRolePermissionHistory tempLoopVar_retVal in m_diction.Values )
                 {
                     retVal = tempLoopVar_retVal;
                     num++;
@@ -106,8 +106,8 @@ namespace AlnoLix.Tree
         }
 
         /// <summary>
-        /// foreach inside this class binds to this typed enumerator, so the loops receive history
-        /// objects instead of DictionaryEntry values.
+        /// Private, so foreach does not bind to it; the loops in this class walk m_diction.Values
+        /// to receive history objects instead of DictionaryEntry values.
         /// </summary>
         private ReportingFolderRolePermissionHistoriesEnumerator GetEnumerator()
         {
@@ -125,7 +125,7 @@ namespace AlnoLix.Tree
         private ReportingFolderRolePermissionHistory TimeStamp(DateTime TimeStamp)
         {
             ReportingFolderRolePermissionHistory retVal = null;
-            foreach ( ReportingFolderRolePermissionHistory tempLoopVar_retVal in this )
+            foreach ( ReportingFolderRolePermissionHistory tempLoopVar_retVal in m_diction.Values )
             {
                 retVal = tempLoopVar_retVal;
                 if (retVal != null)
@@ -143,7 +143,7 @@ namespace AlnoLix.Tree
         public ReportingFolderRolePermissionHistory GetHistoryByVersion(int Version)
         {
             ReportingFolderRolePermissionHistory retVal = null;
-            foreach ( ReportingFolderRolePermissionHistory tempLoopVar_retVal in this )
+            foreach ( ReportingFolderRolePermissionHistory tempLoopVar_retVal in m_diction.Values )
             {
                 retVal = tempLoopVar_retVal;
                 if (retVal.StampVersion == Version)

@@ -109,7 +109,7 @@ namespace AlnoLix.Tree
             {
                 int i = -1;
                 ModelRoleHistory hItem = null;
-                foreach (ModelRoleHistory hItem_loopVariable in this)
+                foreach (ModelRoleHistory hItem_loopVariable in m_diction.Values)
                 {
                     hItem = hItem_loopVariable;
                     i = (i + 1);
@@ -124,7 +124,7 @@ namespace AlnoLix.Tree
         
         /// <summary>
         /// Private, so a foreach over the collection still uses the base enumerator; the loops
-        /// below cast each entry as a snapshot through their loop variable.
+        /// below walk m_diction.Values, so each item is a snapshot.
         /// </summary>
         private new ModelRoleHistoriesEnumerator GetEnumerator()
         {
@@ -146,7 +146,7 @@ namespace AlnoLix.Tree
         private ModelRoleHistory TimeStamp(DateTime TimeStamp)
         {
             ModelRoleHistory hItem = null;
-            foreach (ModelRoleHistory hItem_loopVariable in this)
+            foreach (ModelRoleHistory hItem_loopVariable in m_diction.Values)
             {
                 hItem = hItem_loopVariable;
                 if ((hItem == null) == false)
@@ -167,7 +167,7 @@ namespace AlnoLix.Tree
         public ModelRoleHistory GetHistoryByVersion(int Version)
         {
             ModelRoleHistory hItem = null;
-            foreach (ModelRoleHistory hItem_loopVariable in this)
+            foreach (ModelRoleHistory hItem_loopVariable in m_diction.Values)
             {
                 hItem = hItem_loopVariable;
                 if ((hItem.StampVersion == Version))
@@ -311,7 +311,7 @@ namespace AlnoLix.Tree
             {
                 int i = -1;
                 ModelReplicationVariableHistory hItem = null;
-                foreach (ModelReplicationVariableHistory hItem_loopVariable in this)
+                foreach (ModelReplicationVariableHistory hItem_loopVariable in m_diction.Values)
                 {
                     hItem = hItem_loopVariable;
                     i = (i + 1);
@@ -343,7 +343,7 @@ namespace AlnoLix.Tree
         private ModelReplicationVariableHistory TimeStamp(DateTime TimeStamp)
         {
             ModelReplicationVariableHistory hItem = null;
-            foreach (ModelReplicationVariableHistory hItem_loopVariable in this)
+            foreach (ModelReplicationVariableHistory hItem_loopVariable in m_diction.Values)
             {
                 hItem = hItem_loopVariable;
                 if ((hItem == null) == false)
@@ -360,7 +360,7 @@ namespace AlnoLix.Tree
         public ModelReplicationVariableHistory GetHistoryByVersion(int Version)
         {
             ModelReplicationVariableHistory hItem = null;
-            foreach (ModelReplicationVariableHistory hItem_loopVariable in this)
+            foreach (ModelReplicationVariableHistory hItem_loopVariable in m_diction.Values)
             {
                 hItem = hItem_loopVariable;
                 if ((hItem.StampVersion == Version))
