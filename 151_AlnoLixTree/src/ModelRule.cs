@@ -467,6 +467,7 @@ namespace AlnoLix.Tree
         {
             get
             {
+                this.OnAccess();
                 if (this.m_IDModel != Guid.Empty)
                 {
                     ITreeBase TF = this.Root().Cache.GetObject(this.m_IDModel);
