@@ -491,6 +491,7 @@ namespace AlnoLix.Tree
 			{
 				// Tries the root cache first. On a miss it loads a one-row collection filtered on
 				// the upper-case ID and returns its entry for that ID.
+				this.OnAccess();
 				if (m_IDReporting != System.Guid.Empty)
 				{
 					ITreeBase tmpObject = Root().Cache.GetObject(m_IDReporting);
