@@ -411,6 +411,20 @@ public class ReportingReport : DataObjectBase
 		m_IDProjectContent = Guid.Empty;
 		m_ProjectContentState = 0;
 		m_IDProjectDescSharedString = Guid.Empty;
+		m_Lazy_KeyStream = false;
+		m_Changed_KeyStream = false;
+		m_Lazy_FileStream = false;
+		m_Changed_FileStream = false;
+		m_Lazy_XMLReport = false;
+		m_Changed_XMLReport = false;
+		m_Lazy_XMLObjectRef = false;
+		m_Changed_XMLObjectRef = false;
+		m_Lazy_XMLContext = false;
+		m_Changed_XMLContext = false;
+		m_Lazy_XMLTemplate = false;
+		m_Changed_XMLTemplate = false;
+		m_Lazy_XMLTemplateContext = false;
+		m_Changed_XMLTemplateContext = false;
 		m_ReportingReportVariables = null;
 		m_ReportingReportScripts = null;
 		m_ReportingBookReports = null;
@@ -923,6 +937,7 @@ public class ReportingReport : DataObjectBase
 	{
 		get
 		{
+			OnAccess();
 			// References resolve through the root cache first and only query when the cached node
 			// is missing or of another type. The query filters on the ID in upper case.
 			if(m_IDReportingParentFolder != Guid.Empty)
