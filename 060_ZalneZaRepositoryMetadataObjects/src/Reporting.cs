@@ -988,17 +988,17 @@ namespace ZalneZa.Repository.Metadata.Objects
                         return false;
                 }
 
-                if (recursive && _collReportingPreferredRoles != null)
-                {
-                    if (!_collReportingPreferredRoles.UpdateChilds(recursive, throwException, immediateCheckin))
-                        return false;
-                }
-
                 // Unlike the other collections, roles are saved whenever they are loaded, even
                 // when recursive is false.
                 if (_collReportingRoles != null)
                 {
                     if (!_collReportingRoles.UpdateChilds(recursive, throwException, immediateCheckin))
+                        return false;
+                }
+
+                if (recursive && _collReportingPreferredRoles != null)
+                {
+                    if (!_collReportingPreferredRoles.UpdateChilds(recursive, throwException, immediateCheckin))
                         return false;
                 }
 
