@@ -111,9 +111,10 @@ namespace AlnoLix.ServerLibrary
             }
             set
             {
-                // Only the builder is replaced. m_ConnectionString, which all queries use, and the
-                // cached timeout keep their values from the constructor.
+                // The builder and m_ConnectionString, which all queries use, are replaced. The
+                // cached timeout keeps its value from the constructor.
                 m_sqlConnStringBuilder = new DWCoreSqlConnectionStringBuilder(value);
+                m_ConnectionString = m_sqlConnStringBuilder.ToString(true);
             }
         }
 
@@ -126,6 +127,7 @@ namespace AlnoLix.ServerLibrary
             set
             {
                 m_sqlConnStringBuilder = (DWCoreSqlConnectionStringBuilder)value;
+                m_ConnectionString = m_sqlConnStringBuilder.ToString(true);
             }
         }
 
@@ -497,6 +499,7 @@ namespace AlnoLix.ServerLibrary
             // then not match.
             String sourceDataFile2 = dataPath + Path.DirectorySeparatorChar + DBName + "_data.mdf";
             String sourceLogFile = LogFile;
+            bool bCopied = false;
             // The file is copied only when it is not already the default-named file in the
             // server's data folder. The copy does not overwrite, so an existing target file makes
             // File.Copy throw before any attach.
@@ -506,6 +509,7 @@ namespace AlnoLix.ServerLibrary
                 // Always copy mdf and log files to database physical home path folder 
                 // for C, D drive issue.
                 System.IO.File.Copy(DataFileName, sourceDataFile, false);
+                bCopied = true;
                 if (bHasLogFile)
                 {
                     string logPath = GetLogPath();
@@ -557,19 +561,13 @@ namespace AlnoLix.ServerLibrary
                     {
                     }
                 }
-                // On any other attach failure the files at the target names are deleted. When no
-                // copy happened, sourceDataFile is the caller's own file, so that file is deleted
-                // too. The <name>_data.mdf file is deleted only when it is that same file, since
-                // this call never creates it.
-                if (File.Exists(sourceDataFile))
+                // On any other attach failure only the files this method copied are deleted.
+                // When no copy happened, the files are the caller's own and are kept.
+                if (bCopied && File.Exists(sourceDataFile))
                 {
                     File.Delete(sourceDataFile);
                 }
-                if (File.Exists(sourceDataFile2) && sourceDataFile2.ToUpper() == sourceDataFile.ToUpper())
-                {
-                    File.Delete(sourceDataFile2);
-                }
-                if (File.Exists(sourceLogFile))
+                if (bCopied && File.Exists(sourceLogFile))
                 {
                     File.Delete(sourceLogFile);
                 }
