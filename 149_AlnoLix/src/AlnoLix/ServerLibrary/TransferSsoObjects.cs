@@ -708,7 +708,8 @@ namespace AlnoLix.ServerLibrary {
                     if (Convert.ToInt32(row[MEMBER_STAMPSTATUS]) == 0)
                     {
 
-                        this._authenticationObjects.Add(typeid + identity, a);
+                        if (this._authenticationObjects.ContainsKey(typeid + identity) == false)
+                            this._authenticationObjects.Add(typeid + identity, a);
                     }
 
 					string name = row[MEMBER_NAME].ToString().ToLowerInvariant();
@@ -723,8 +724,9 @@ namespace AlnoLix.ServerLibrary {
 						// Delete AuthorizationObject due to duplicate name
 						this.DeleteAuthorizationObject(a.Id);
 
-						// Remove from authentication objects too
-						this._authenticationObjects.Remove(typeid + identity);
+						// Remove from authentication objects too, unless the entry there is the kept object
+						if (this._authenticationObjects.ContainsKey(typeid + identity) && this._authenticationObjects[typeid + identity].Id == a.Id)
+							this._authenticationObjects.Remove(typeid + identity);
 					}
 				}
 			}
