@@ -347,9 +347,10 @@ namespace ZalneZa.Repository.Sso
 
 				if (!GetProviderImplementation(_data.Assembly, out _provider, out _providerUi, out _providerLog, out _providerUiLog))
 				{
-					// On failure CloseProvider has already cleared every field. The stored
-					// credentials keep their old values, so the next call with the same arguments
-					// tries to load again.
+					// On failure any partly loaded instances are closed and every field is
+					// cleared. The stored credentials keep their old values, so the next call
+					// with the same arguments tries to load again.
+					this.CloseProvider();
 					return false;
 				}
 
@@ -367,10 +368,18 @@ namespace ZalneZa.Repository.Sso
 				_password = ssoPassword;
 				_additionalParameters = ssoAdditionalParameters;
 
-				// Init runs after the credentials are stored. If Init throws, a later call with
-				// the same credentials will not re-run Init on these instances.
-				_provider.Init(_data.Configuration, _userName, _password, _additionalParameters);
-				_providerUi.Init(_data.Configuration, _userName, _password, _additionalParameters);
+				// Init runs after the credentials are stored. If Init throws, the instances are
+				// closed, so a later call with the same credentials loads and initializes again.
+				try
+				{
+					_provider.Init(_data.Configuration, _userName, _password, _additionalParameters);
+					_providerUi.Init(_data.Configuration, _userName, _password, _additionalParameters);
+				}
+				catch
+				{
+					this.CloseProvider();
+					throw;
+				}
 			}
 
 			return true;
