@@ -427,7 +427,8 @@ namespace QuateTo.Tools.Xml
             parentNode.RemoveChild(stack.Peek());
             stack.Pop();
 
-            return SelectElement(newName);
+            stack.Push(newElement);
+            return true;
         }
 
         /// <summary>
