@@ -608,7 +608,7 @@ namespace QuaneRaControls {
                 if (sysColors && color.IsSystemColor && color.A > 0) {
                     items.Add(color);
                 }
-                else if (webColors && color.IsKnownColor) {
+                else if (webColors && color.IsKnownColor && !color.IsSystemColor) {
                     items.Add(color);
                 }
             }
