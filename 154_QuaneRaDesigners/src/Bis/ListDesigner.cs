@@ -142,6 +142,7 @@ namespace QuaneRa.Designers.Bis
             set
             {
                 _connection = value;
+                _dataProvider.ApplicationConnection = value;
             }
         }
 
