@@ -122,14 +122,14 @@ namespace QuaneRa.Designers.Bis
         {
             get
             {
-                // Missing sorting or a missing flag counts as enabled. The setter needs an
-                // existing Sorting.
+                // Missing sorting or a missing flag counts as enabled.
                 return _model.Sorting == null
                        || _model.Sorting.Enable == null
                        || _model.Sorting.Enable;
             }
             set
             {
+                Initialize();
                 _model.Sorting.Enable = value;
             }
         }
