@@ -33,10 +33,9 @@ namespace AlnoLix.Tools.Windows
             {
                 String Path = ConvertCanonicalToPath(UserAccountName) + PATH_USERTRAILER;
                 DirectoryEntry Entry = new DirectoryEntry(Path, Username, Password, AuthenticationTypes.ReadonlyServer);
-                // A constructor result is never null and DirectoryEntry binds lazily, so this
-                // returns true even when the account does not exist; only a failure in path
-                // building reaches the catch.
-                if (Entry != null)
+                // DirectoryEntry binds lazily; reading NativeObject forces the bind, so a
+                // missing account throws here and is logged.
+                if (Entry.NativeObject != null)
                 {
                     return true;
                 }
@@ -59,7 +58,7 @@ namespace AlnoLix.Tools.Windows
             {
                 String Path = ConvertCanonicalToPath(GroupAccountName) + PATH_GROUPTRAILER;
                 DirectoryEntry Entry = new DirectoryEntry(Path, Username, Password, AuthenticationTypes.ReadonlyServer);
-                if (Entry != null)
+                if (Entry.NativeObject != null)
                 {
                     return true;
                 }
