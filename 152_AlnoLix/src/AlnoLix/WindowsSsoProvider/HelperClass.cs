@@ -99,10 +99,9 @@ namespace AlnoLix.WindowsSsoProvider
                             // converter, which then returns the bare prefix.
                             string identifier = ConvertByteToStringSid((byte[])Sid);
 
-                            // The canonical name comes from the bound path, which includes any
-                            // "/GlobalPDC" suffix. The trailer is stripped only when it ends the
-                            // path.
-                            string Name = ConvertPathToCanonical(root.Path);
+                            // The canonical name comes from the path without any "/GlobalPDC"
+                            // suffix. The trailer is stripped only when it ends the path.
+                            string Name = ConvertPathToCanonical(ConvertCanonicalToPath(User) + PATH_USERTRAILER);
 
                             object FullName = properties["fullName"].Value;
                             object Description = properties["description"].Value;
@@ -141,7 +140,7 @@ namespace AlnoLix.WindowsSsoProvider
 		
         /// <summary>
         /// This returns false only when an exception occurs while the path is built or while the
-        /// entry is created or closed. Any exception is logged and never rethrown.
+        /// entry is created, bound or closed. Any exception is logged and never rethrown.
         /// </summary>
         public static bool IsNameValid(ILog log, 
                                         string GlobalPDC, 
@@ -161,6 +160,7 @@ namespace AlnoLix.WindowsSsoProvider
                 {
                     if (root != null)
                     {
+                        object native = root.NativeObject;
                         root.Close();
                         return true;
                     }
