@@ -367,7 +367,7 @@ namespace Torvodex.Dorveren.SsoProvider
                     {
                         // Escapes the DN the same way as LoadRole(People) before matching it
                         // against roleOccupant.
-                        string users = user.DN.Replace("=", @"\3D");
+                        string users = EscapeFilterValue(user.DN).Replace("=", @"\3D");
                         string filter = string.Format("(&({0}={1}))", ROLEOCCUPANT, users);
                         ds.Filter = filter;
 
@@ -732,7 +732,7 @@ namespace Torvodex.Dorveren.SsoProvider
 
                     using (DirectorySearcher ds = new DirectorySearcher(de))
                     {
-                        string roles = role.DN.Replace("=", @"\3D");
+                        string roles = EscapeFilterValue(role.DN).Replace("=", @"\3D");
                         string filter = string.Format("(&({0}={1}))", SEEALSO, roles);
                         ds.Filter = filter;
                         combinations = AddCombinations(ds);
@@ -771,7 +771,7 @@ namespace Torvodex.Dorveren.SsoProvider
 
                         for (int i = 0; i < roles.Count; i++)
                         {
-                            string roleDN = roles[i].DN.Replace("=", @"\3D");
+                            string roleDN = EscapeFilterValue(roles[i].DN).Replace("=", @"\3D");
                             string filter = string.Format("({0}={1})", SEEALSO, roleDN);
                             totalFilter.Append(filter);
                         }
