@@ -50,6 +50,17 @@ namespace AlnoLix.ServerLibrary.Tests
             Policy(true).ValidatePassword("a", "a");
         }
 
+        [Fact]
+        public void SqlOptionsPageLoadsAMinimumPoolSizeAboveOneHundred()
+        {
+            using (uscSQLOptionsPage page = new uscSQLOptionsPage("Data Source=db01;Initial Catalog=repo;Pooling=true;Min Pool Size=150;Max Pool Size=200"))
+            {
+                Assert.True(page.Pooling);
+                Assert.Equal(150, page.MinPoolSize);
+                Assert.Equal(200, page.MaxPoolSize);
+            }
+        }
+
         // Runs test against a CAS server on a free local port; answer gives the body of each reply from the
         // port, the request's path and its query. The server is stopped when test ends.
         private static void WithCasServer(Func<int, string, NameValueCollection, string> answer, Action<int> test)

@@ -127,6 +127,17 @@ namespace AlnoLix.Tree.Tests
         }
 
         [Fact]
+        public void ObjectDataCopiesTaskWithoutPeriod()
+        {
+            var task = WithStatus(new Root().Factory.CreateProjectTask(Guid.NewGuid(), null, false), EObjectStatus.Checkedout);
+            task.Periodical = IntValue.NullValue;
+            var datas = new ObjectDatas();
+
+            Assert.True(datas.AddObject(task, 0));
+            Assert.Null(datas.Objects[0].GetObject("Periodical"));
+        }
+
+        [Fact]
         public void HistoryContainsAStoredVersion()
         {
             var table = new DataTable();
@@ -140,6 +151,45 @@ namespace AlnoLix.Tree.Tests
 
             Assert.True(histories.Contains(3L));
             Assert.False(histories.Contains(4L));
+        }
+
+        [Fact]
+        public void HistoryReadsAStoredVersionByPositionTimeAndVersion()
+        {
+            var table = new DataTable();
+            foreach (string column in new[] { "StampVersion", "StampActor", "StampStatus", "StampTime", "StampComment" })
+                table.Columns.Add(column, typeof(object));
+            var stamp = new DateTime(2026, 1, 1);
+            DataRow row = table.Rows.Add(3, "admin", 0, stamp, "");
+            var history = new ModelCubeDimensionHistory(null);
+            history.RefreshStamp(row);
+            var histories = new ModelCubeDimensionHistories();
+            histories.AddMemberToCollection(history);
+
+            Assert.Same(history, histories[0]);
+            Assert.Same(history, histories[stamp]);
+            Assert.Same(history, histories.GetHistoryByVersion(3));
+        }
+
+        [Fact]
+        public void ProjectHistoriesFindAStoredVersion()
+        {
+            var table = new DataTable();
+            foreach (string column in new[] { "StampVersion", "StampActor", "StampStatus", "StampTime", "StampComment" })
+                table.Columns.Add(column, typeof(object));
+            DataRow row = table.Rows.Add(3, "admin", 0, new DateTime(2026, 1, 1), "");
+            var roleSetting = new ProjectRoleSettingHistory(null);
+            roleSetting.RefreshStamp(row);
+            var roleSettings = new ProjectRoleSettingHistories();
+            roleSettings.AddMemberToCollection(roleSetting);
+            var attribute = new ProjectDimensionAttributeHistory(null);
+            attribute.RefreshStamp(row);
+            var attributes = new ProjectDimensionAttributeHistories();
+            attributes.AddMemberToCollection(attribute);
+
+            Assert.Same(roleSetting, roleSettings[0]);
+            Assert.True(attributes.Contains(3L));
+            Assert.False(attributes.Contains(4L));
         }
     }
 }

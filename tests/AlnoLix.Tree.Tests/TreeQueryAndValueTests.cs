@@ -41,6 +41,16 @@ namespace AlnoLix.Tree.Tests
         }
 
         [Fact]
+        public void ConnectionPropertiesKeepCommandTimeOutThroughSave()
+        {
+            var saved = new ProjectDataSourceDriverSpecificPropertiesBase { ServerName = "db1", CommandTimeOut = 90 };
+            var loaded = new ProjectDataSourceDriverSpecificPropertiesBase();
+
+            Assert.True(loaded.Deserialize(saved.Serialize()));
+            Assert.Equal(90, loaded.CommandTimeOut);
+        }
+
+        [Fact]
         public void OrdersSkipLeadingEmptyOrder()
         {
             var orders = new SelectionOrders();
@@ -48,6 +58,16 @@ namespace AlnoLix.Tree.Tests
             orders.Add("Name", false);
 
             Assert.Equal(DataObjectBase.WC_PREFIX + "Name DESC", orders.ToString());
+        }
+
+        [Fact]
+        public void FiltersSkipLeadingEmptyFilter()
+        {
+            var filters = new SelectionFilters();
+            filters.Add("", CompareLogic.Equal, 1);
+            filters.Add("Year", CompareLogic.Equal, 2020);
+
+            Assert.Equal(new SelectionFilter("Year", CompareLogic.Equal, 2020).ToString(), filters.ToString());
         }
 
         [Fact]

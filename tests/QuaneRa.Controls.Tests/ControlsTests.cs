@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using QuaneRaControls;
@@ -120,6 +121,50 @@ namespace QuaneRa.Controls.Tests
                 Assert.False(second.Selected);
                 Assert.True(first.Selected && first.Active);
             }
+        }
+
+        [Fact]
+        public void ANodeRemovedAloneHandsItsChildrenToItsParent()
+        {
+            var doc = new ListDocTree();
+            ITreeNode europe = doc.RootNode.AddChild("Europe", true, 0);
+            ITreeNode prague = europe.AddChild("Prague", false, 1);
+            ITreeNode vienna = europe.AddChild("Vienna", false, 1);
+            doc.RootNode.AddChild("Asia", false, 0);
+
+            doc.RootNode.RemoveChild(0, false);
+
+            Assert.Equal(3, doc.RootNode.ChildCount);
+            Assert.Same(prague, doc.RootNode[0]);
+            Assert.Same(vienna, doc.RootNode[1]);
+            Assert.Equal(1, vienna.Index);
+            Assert.Equal(0, vienna.Level);
+        }
+
+        [Fact]
+        public void SortingByUserDataComparesTheUserData()
+        {
+            var doc = new ListDocTree();
+            doc.RootNode.AddChild("a", false, 0, 3);
+            doc.RootNode.AddChild("b", false, 0, 1);
+            doc.RootNode.AddChild("c", false, 0, 2);
+
+            INodeCollection nodes = doc.RootNode.GetChilds(false);
+            nodes.Sort(SortType.UserDataComparer);
+
+            Assert.Equal(new[] { "b", "c", "a" }, new[] { 0, 1, 2 }.Select(i => ((ITreeNode)nodes[i]).Text));
+        }
+
+        [Fact]
+        public void ANodesStructureThatSkipsALevelIsRefused()
+        {
+            var box = new ListDocBox();
+            Assert.False(box.AddNodesStructure(new[] { new TreeItemDataExt(0, "A"), new TreeItemDataExt(2, "B") }));
+            Assert.Equal(0, box.RootNode.ChildCount);
+
+            var tree = new ListDocTree { AllowSubControls = true, ShareSubControls = true };
+            Assert.False(tree.AddNodesStructure(new[] { new TreeItemDataExt2(1, "A", null, null) }));
+            Assert.Equal(0, tree.RootNode.ChildCount);
         }
     }
 }

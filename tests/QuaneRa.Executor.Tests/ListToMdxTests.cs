@@ -30,6 +30,16 @@ namespace QuaneRaExecutorTests
 			Assert.EndsWith("Select   [__Product.Category] Dimension Properties PARENT_UNIQUE_NAME, CHILDREN_CARDINALITY, PARENT_LEVEL, MEMBER_TYPE on columns,   {} on rows From [Adventure Works]", mdx);
 		}
 
+		// A cube named with its brackets goes into the From clause as it is, not bracketed again.
+		[Fact]
+		public void BracketedCubeNameIsNotBracketedAgain()
+		{
+			ServerListModel list = (ServerListModel)ListModel.Deserialize(ListXml.Replace("<CubeUName>Adventure Works</CubeUName>", "<CubeUName>[Adventure Works]</CubeUName>"));
+			IListTransformer transformer = new ListExecutorFactory(null, null).GetServerListTransformer(null);
+			string mdx = transformer.GetMDXStatement(list, MdxFormat.Complete, new DatabaseDescriptor(ProviderType.AS, ServerVersion.AS2005));
+			Assert.EndsWith("{} on rows From [Adventure Works]", mdx);
+		}
+
 		// A definition that is empty, cut off or of no list kind is refused as the list model's
 		// deserializer refuses it.
 		[Fact]
