@@ -700,7 +700,8 @@ namespace QuaneRaControls
             }
 
             // The children are excluded one by one first, since Exclude needs _parent and the list
-            // links intact.
+            // links intact. Only they are taken out; the grandchildren a non-recursive exclude
+            // moved up into this list stay.
             _children.RemoveAll(new HashSet<Node>(removed).Contains);
             _container.LockCount = false;
 
@@ -730,14 +731,14 @@ namespace QuaneRaControls
                 throw new ArgumentOutOfRangeException();
             }
 
-            Node node;
             int childCount = 0;
             bool isNodeDetached = IsAnyParentClosed() || !GetFlag(NodeStateBits.bitOpen);
             _container.LockCount = true;
+            // The count is endIndex - startIndex + 1 because both ends are inclusive. Example: 2
+            // to 4 removes 3 children.
             var removed = _children.GetRange(startIndex, endIndex - startIndex + 1);
-            foreach (Node item in removed)
+            foreach (Node node in removed)
             {
-                node = item;
                 if (!isNodeDetached && node.GetFlag(NodeStateBits.bitVisible))
                 {
                     childCount++;
@@ -745,8 +746,8 @@ namespace QuaneRaControls
 
                 node.Exclude(recursive);
             }
-            // The count is endIndex - startIndex + 1 because both ends are inclusive. Example: 2
-            // to 4 removes 3 children.
+            // Only the excluded children are taken out; the grandchildren a non-recursive exclude
+            // moved up into this list stay.
             _children.RemoveAll(new HashSet<Node>(removed).Contains);
             _container.LockCount = false;
 
