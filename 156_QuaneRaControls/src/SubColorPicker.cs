@@ -233,7 +233,8 @@ namespace QuaneRaControls
         }
 
         /// <summary>
-        /// Losing focus counts as Escape, so editing ends without a new colour.
+        /// Losing focus counts as Escape, so editing ends without a new colour. Focus lost to the
+        /// colour dialog does not count; the dialog's choice ends the editing.
         /// </summary>
         protected override void OnDeactivate(EventArgs e)
         {
