@@ -171,15 +171,12 @@ namespace AlnoLix.Tree
                         break;
 
                     default:
-                        obj = GetNextDataObj();
-                        bmove = true;
                         break;
                 }
                 
                 // A nested merge has already moved the cursor onto the first object outside its
-                // subtree, so that object is re-read instead of skipped. The default case has
-                // advanced once already, so it also re-reads the current object instead of
-                // advancing again.
+                // subtree, so that object is re-read instead of skipped. An unrecognised object is
+                // passed over by the one advance in the else.
                 if (bmove == true)
                 { 
                     obj = GetCurrentDataObj();
