@@ -497,11 +497,9 @@ namespace AlnoLix.Tree
 					OnAccess();
 
 				// Like the other setters, this one applies only when CanChange allows it.
-				if(!CanChange(true))
-					return;
 				Type enumType = value.GetType();  
 				System.Reflection.FieldInfo enumItem = enumType.GetField(value.ToString(),System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static);
-				if(enumItem !=null)
+				if(CanChange(true) && enumItem !=null)
 				{
 					object[] Attributes = enumItem.GetCustomAttributes(false);
 					for(int i = 0; i < Attributes.Length; i++) 
