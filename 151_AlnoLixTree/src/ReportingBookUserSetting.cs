@@ -172,8 +172,8 @@ namespace AlnoLix.Tree
 			get
 			{
 				OnAccess();
-				// The lookup uses the id after OnAccess has loaded it. An
-				// empty id means no book and gives null.
+				// The lookup uses the id after OnAccess has loaded it. An empty id means no book
+				// and gives null.
 				if(m_IDFolderReport != System.Guid.Empty)
 				{
 					
