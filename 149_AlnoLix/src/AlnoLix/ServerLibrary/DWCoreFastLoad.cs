@@ -255,7 +255,7 @@ namespace AlnoLix.ServerLibrary
 				if (m_bCacheSql == true)
 				{
 					// Use cached results
-					string sSqlCommand = string.Format("{0}:{1}:{2}", objectType, whereClause.ToString(), withLazyProperties.ToString());
+					string sSqlCommand = string.Format("{0}:{1}:{2}", objectType, whereClause, withLazyProperties.ToString());
 					if (m_SqlDeletedList.ContainsKey(sSqlCommand))
 						result = ((DataTable) m_SqlDeletedList[sSqlCommand]).Copy();
 					else
