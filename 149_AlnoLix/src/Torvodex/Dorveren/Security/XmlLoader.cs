@@ -607,9 +607,7 @@ namespace Torvodex.Dorveren.Security
 
             // The new element itself is selected, so it becomes the current node.
             stack.Push(newElement);
-            bool retVal = true;
-
-            return retVal;
+            return true;
         }
         //---------------------------------------------------------------------
 
