@@ -572,10 +572,9 @@ namespace AlnoLix.Tree
 		{
 			get
 			{
+				OnAccess();
 				// The booking store ID may be empty, and the property then returns null even
 				// though the column is documented as mandatory.
-				OnAccess();
-
 				if (m_IDApplicationBookingStore != Guid.Empty)
 				{ 
 					ITreeBase t = Root().Cache.GetObject(m_IDApplicationBookingStore);
