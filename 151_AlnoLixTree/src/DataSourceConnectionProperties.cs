@@ -49,9 +49,9 @@ namespace AlnoLix.Tree
             var builder = new XmlBuilder("ConnectionProperties");
             builder.BeginElement("Common");
             builder.AddElement("ServerName", this.ServerName);
+            builder.AddElement("ConnectionTimeOutSec", this.ConnectionTimeOut);
             // CommandTimeOut is written here because it is read from Common; a derived Serialize
             // may write it again.
-            builder.AddElement("ConnectionTimeOutSec", this.ConnectionTimeOut);
             builder.AddElement("CommandTimeOutSec", this.CommandTimeOut);
             builder.AddElement("KeepConnectionAlive", this.KeepConnectionAlive);            
             builder.AddElement("CustomProperties", this.CustomProperties);
