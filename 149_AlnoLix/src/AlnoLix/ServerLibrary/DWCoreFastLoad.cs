@@ -571,8 +571,7 @@ namespace AlnoLix.ServerLibrary
 				{
 					foreach (string child in childObjectTypes)
 					{
-						// A type listed as its own child is not followed, which would otherwise
-						// recurse without end.
+						// A type listed as its own child is not followed.
 						if (objType != child)
 							LoadRecursive(child, endlevel, withLazyProperties);
 					}
