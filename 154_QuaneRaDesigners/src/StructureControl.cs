@@ -2577,7 +2577,6 @@ namespace QuaneRa.Designers
 					DataDialogs.EditEnum(_dataManager.ApplicationConnection, node, columnID, (selection as Descendants).Flag);
 					break;
 				case (int)Column.Method:
-					{
 					Descendants desc = selection as Descendants;
 					TypedDescendantsMethod dm = new TypedDescendantsMethod();
 					// Formula flags are passed through as text; constants are mapped to the method
@@ -2616,7 +2615,6 @@ namespace QuaneRa.Designers
 						desc.LevelUName.Value = desc.MemberUName.Value + (desc.MemberUName.Type == ValueType.Value ? ".Level" : "&\".Level\"");
 					}
 					break;
-					}
 			}
 			if (structNode != null)
 			{
