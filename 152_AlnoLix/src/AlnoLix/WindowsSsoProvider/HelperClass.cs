@@ -100,7 +100,7 @@ namespace AlnoLix.WindowsSsoProvider
                             string identifier = ConvertByteToStringSid((byte[])Sid);
 
                             // The canonical name comes from the path without any "/GlobalPDC"
-                            // suffix. The trailer is stripped only when it ends the path.
+                            // suffix, so the ",user" trailer ends it and is stripped.
                             string Name = ConvertPathToCanonical(ConvertCanonicalToPath(User) + PATH_USERTRAILER);
 
                             object FullName = properties["fullName"].Value;
