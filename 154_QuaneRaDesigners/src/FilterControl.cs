@@ -2393,7 +2393,7 @@ namespace QuaneRa.Designers
                             item--;
                         }
 
-                        var tmpProperty = _dataManager.DatabaseMemberProperties.Items.Cast<DatabaseMemberProperty>()
+                        var tmpProperty = _dataManager.DatabaseMemberProperties.Items
                             .Where(x => _dataManager.IsListCapableTo(ListCapabilities.CanFilterWithIntrinsicAttributes)
                                         || x.PropertyType == MemberPropertyType.String)
                             .ElementAt(item);
