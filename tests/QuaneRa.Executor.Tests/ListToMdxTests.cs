@@ -16,14 +16,20 @@ namespace QuaneRaExecutorTests
 			"<SimpleSet><StructureSelection><Children><MemberUName>[Product].[Category].[All]</MemberUName></Children></StructureSelection></SimpleSet>" +
 			"</ServerList>";
 
+		// The statement the factory's server list transformer writes for the definition.
+		static string Mdx(string listXml)
+		{
+			ServerListModel list = (ServerListModel)ListModel.Deserialize(listXml);
+			IListTransformer transformer = new ListExecutorFactory(null, null).GetServerListTransformer(null);
+			return transformer.GetMDXStatement(list, MdxFormat.Complete, new DatabaseDescriptor(ProviderType.AS, ServerVersion.AS2005));
+		}
+
 		// 192's lists and 197's view executor take the transformer from the factory and ask it for
 		// the statement; the database is only asked for the cube's measures (none here).
 		[Fact]
 		public void ServerListDefinitionBecomesMdx()
 		{
-			ServerListModel list = (ServerListModel)ListModel.Deserialize(ListXml);
-			IListTransformer transformer = new ListExecutorFactory(null, null).GetServerListTransformer(null);
-			string mdx = transformer.GetMDXStatement(list, MdxFormat.Complete, new DatabaseDescriptor(ProviderType.AS, ServerVersion.AS2005));
+			string mdx = Mdx(ListXml);
 			Assert.StartsWith("With   Set [__Product.Category_selection] as   '{ {[Product].[Category].[All].Children} }'", mdx);
 			Assert.Contains("{ Distinct([__Product.Category_selection]) }", mdx);
 			Assert.Contains("{Hierarchize([__Product.Category_main])}", mdx);
@@ -34,10 +40,7 @@ namespace QuaneRaExecutorTests
 		[Fact]
 		public void BracketedCubeNameIsNotBracketedAgain()
 		{
-			ServerListModel list = (ServerListModel)ListModel.Deserialize(ListXml.Replace("<CubeUName>Adventure Works</CubeUName>", "<CubeUName>[Adventure Works]</CubeUName>"));
-			IListTransformer transformer = new ListExecutorFactory(null, null).GetServerListTransformer(null);
-			string mdx = transformer.GetMDXStatement(list, MdxFormat.Complete, new DatabaseDescriptor(ProviderType.AS, ServerVersion.AS2005));
-			Assert.EndsWith("{} on rows From [Adventure Works]", mdx);
+			Assert.EndsWith("{} on rows From [Adventure Works]", Mdx(ListXml.Replace("<CubeUName>Adventure Works</CubeUName>", "<CubeUName>[Adventure Works]</CubeUName>")));
 		}
 
 		// A definition that is empty, cut off or of no list kind is refused as the list model's
