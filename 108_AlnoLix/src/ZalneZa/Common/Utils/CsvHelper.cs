@@ -145,7 +145,7 @@ namespace ZalneZa.Common.Utils
                         // however this way we'll skip the setting UseQuote/quote strings. I.e.  111;aa;b"1"c;"1"2"3";abc
                         // The fourth field is variuos assemble of strings, start and closing chars are quotes
                         // return "1"2"3"; instead of 1"2"3 (without change) or "1"23 (with removing first and last quote)
-                        start = Math.Min(start, pos);
+                        // The value keeps its start, so text before the quote in the same field stays.
                     }
                 }
             }
