@@ -163,8 +163,7 @@ namespace DraleDexEnterprise
             {
                 return;
             }
-            SPWeb parentWeb = feature.Parent as SPWeb;
-            SPSite parentSite = parentWeb != null ? parentWeb.Site : feature.Parent as SPSite;
+            SPSite parentSite = GetParentSite(feature);
             if (parentSite == null)
             {
                 return;
@@ -174,6 +173,15 @@ namespace DraleDexEnterprise
             // used afterwards.
             IServiceLocator serviceLocator = SharePointServiceLocator.GetCurrent(parentSite);
             IServiceLocatorConfig serviceLocatorConfig = serviceLocator.GetInstance<IServiceLocatorConfig>();
+        }
+
+        /// <summary>
+        /// The site of the feature's parent: a web parent resolves to its containing site.
+        /// </summary>
+        private static SPSite GetParentSite(SPFeature feature)
+        {
+            SPWeb parentWeb = feature.Parent as SPWeb;
+            return parentWeb != null ? parentWeb.Site : feature.Parent as SPSite;
         }
 
         public override void FeatureDeactivating(SPFeatureReceiverProperties properties)
@@ -192,8 +200,7 @@ namespace DraleDexEnterprise
             {
                 // A web parent resolves to its containing site; any resulting exception is caught
                 // and logged below.
-                SPWeb parentWeb = properties.Feature.Parent as SPWeb;
-                SPSite theSite = parentWeb != null ? parentWeb.Site : properties.Feature.Parent as SPSite;
+                SPSite theSite = GetParentSite(properties.Feature);
                 
                 // Give access to the new group
                 List<SPRoleDefinition> permissionsForNewGroup = new List<SPRoleDefinition>();
