@@ -821,7 +821,6 @@ namespace AlnoLix.SSO
                         {
                             if (dtCustomGrouptMG.Rows.Count == 0)
                             {
-                                ids = (string[])alstAllObjIds.ToArray(typeof(System.String));
                                 continue;
                             }
 

@@ -982,7 +982,6 @@ namespace AlnoLix.ServerLibrary.SSO
                         {
                             if (dtblCustomGroupAndManualGroup.Rows.Count == 0)
                             {
-                                ids = lstGroupIDs.ToArray(typeof(string)) as string[];
                                 continue;
                             }
                             ArrayList IDManualGroupsArrayList = new ArrayList();
