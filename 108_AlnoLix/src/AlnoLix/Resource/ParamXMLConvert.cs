@@ -112,8 +112,7 @@ namespace AlnoLix.Resource {
                     // The resource key is "DBError" plus the Err attribute, so Err="12" looks up
                     // "DBError12".
                     string ErrCode = "DBError" + node.Attributes.GetNamedItem("Err").Value;
-                    // The Proc attribute is optional; when it is missing, Proc is null.
-                    string Proc = node.Attributes.GetNamedItem("Proc") != null ? node.Attributes.GetNamedItem("Proc").Value : null;
+                    // The Proc attribute is optional and its value is not used, so it is not read.
                     string ErrText = Strings_Database_Errors.ResourceManager.GetString(ErrCode);
                     // An Err with no resource text yields null rather than an empty message.
                     if (ErrText == null) return null;
