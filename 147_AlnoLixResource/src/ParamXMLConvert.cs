@@ -184,9 +184,8 @@ namespace AlnoLix.Resource
                 if (node != null)
                 {
                     // Database error keys are prefixed, e.g. Err="17" looks up "DBError17". A
-                    // missing Err attribute throws and the method returns null; Proc is optional.
+                    // missing Err attribute throws and the method returns null; Proc is optional and not read.
                     string Err = "DBError" + node.Attributes.GetNamedItem("Err").Value;
-                    string Proc = node.Attributes.GetNamedItem("Proc") != null ? node.Attributes.GetNamedItem("Proc").Value : null;
 
                     string msg = Strings_Database_Errors.ResourceManager.GetString(Err);
                     if (msg == null) {
