@@ -418,13 +418,9 @@ namespace AlnoLix.Controls
 
                 for (int i = 0; i < nodes.Count; i++)
                 {
-                    // A node is treated as a role when its UserData is none of
-                    // AuthorizationObject, Permission or NodeTypesEnum; otherwise it is a child or
-                    // folder node and the role is taken from its parent. If UserData is null, the
-                    // GetType calls run before the null check and throw, so the null test never
-                    // protects anything.
-                    if ((nodes[i] as ITreeNodeExt2).UserData.GetType() != typeof(AuthorizationObject) && (nodes[i] as ITreeNodeExt2).UserData.GetType() != typeof(Permission) && (nodes[i] as ITreeNodeExt2).UserData.GetType() != typeof(NodeTypesEnum)
-                        && (nodes[i] as ITreeNodeExt2).UserData != null)
+                    // A role node carries the role itself; a child or folder node takes the role
+                    // from its parent.
+                    if (IsRoleTreeNode(nodes[i] as ITreeNodeExt2))
                     {
                         role = (nodes[i] as ITreeNodeExt2).UserData;
                         // isMember records that at least one role node is selected; each update
@@ -656,8 +652,7 @@ namespace AlnoLix.Controls
 
                 for (int i = 0; i < nodes.Count; i++)
                 {
-                    if ((nodes[i] as ITreeNodeExt2).UserData.GetType() != typeof(AuthorizationObject) && (nodes[i] as ITreeNodeExt2).UserData.GetType() != typeof(Permission) && (nodes[i] as ITreeNodeExt2).UserData.GetType() != typeof(NodeTypesEnum)
-                        && (nodes[i] as ITreeNodeExt2).UserData != null)
+                    if (IsRoleTreeNode(nodes[i] as ITreeNodeExt2))
                     {
                         role = (nodes[i] as ITreeNodeExt2).UserData;
                         isMember = true;
@@ -806,10 +801,15 @@ namespace AlnoLix.Controls
             }
         }
 
+        /// <summary>
+        /// A node is treated as a role when its UserData is none of AuthorizationObject,
+        /// Permission or NodeTypesEnum; otherwise it is a child or folder node. A null UserData
+        /// throws, so a selection holding such a node fails in the first pass over it.
+        /// </summary>
         private static bool IsRoleTreeNode(ITreeNode node)
         {
-            object data = node.UserData;
-            return data != null && data.GetType() != typeof(AuthorizationObject) && data.GetType() != typeof(Permission) && data.GetType() != typeof(NodeTypesEnum);
+            Type type = node.UserData.GetType();
+            return type != typeof(AuthorizationObject) && type != typeof(Permission) && type != typeof(NodeTypesEnum);
         }
         #endregion
     }
