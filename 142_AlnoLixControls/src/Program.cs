@@ -25,9 +25,8 @@ namespace AlnoLix.Controls
             }
 
             public TestUnit(string line, string[] split, bool parseOnly)
+                : this(line, split)
             {
-                this.line = line;
-                this.split = split;
                 this.parseOnly = parseOnly;
             }
 
