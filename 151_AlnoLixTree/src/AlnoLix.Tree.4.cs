@@ -445,7 +445,7 @@ namespace AlnoLix.Tree
 	/// </summary>
 	public class SelectionFilter : SelectionFilterBase
 	{
-		const string dotNetDateFormat = "yyyy-MM-dd HH:mm:ss"; //dotNet datetime format (DateTime.ToString())
+		internal const string dotNetDateFormat = "yyyy-MM-dd HH:mm:ss"; //dotNet datetime format (DateTime.ToString())
 
 		public SelectionFilter(string propertyName, CompareLogic compareLogic, object value)
 		{
@@ -644,7 +644,7 @@ namespace AlnoLix.Tree
 					}
 					else if (val is DateTime)
 					{
-						strValue = "'" + ((DateTime)val).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
+						strValue = "'" + ((DateTime)val).ToString(SelectionFilter.dotNetDateFormat, System.Globalization.CultureInfo.InvariantCulture) + "'";
 					}
 					else if (val is Guid)
 					{
@@ -711,7 +711,7 @@ namespace AlnoLix.Tree
 					}
 					else if (val is DateTime)
 					{
-						strValue = "'" + ((DateTime)val).ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture) + "'";
+						strValue = "'" + ((DateTime)val).ToString(SelectionFilter.dotNetDateFormat, System.Globalization.CultureInfo.InvariantCulture) + "'";
 					}
 					else if (val is Guid)
 					{
