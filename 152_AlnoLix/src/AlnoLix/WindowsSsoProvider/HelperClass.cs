@@ -77,7 +77,8 @@ namespace AlnoLix.WindowsSsoProvider
             {
                 try
                 {
-                    string AdsPath = ConvertCanonicalToPath(User) + PATH_USERTRAILER;
+                    string UserPath = ConvertCanonicalToPath(User) + PATH_USERTRAILER;
+                    string AdsPath = UserPath;
                     if ((GlobalPDC != null) && (GlobalPDC.Length > 0))
                     {
                         AdsPath = AdsPath + PATH_SEPERATOR + GlobalPDC;
@@ -101,7 +102,7 @@ namespace AlnoLix.WindowsSsoProvider
 
                             // The canonical name comes from the path without any "/GlobalPDC"
                             // suffix, so the ",user" trailer ends it and is stripped.
-                            string Name = ConvertPathToCanonical(ConvertCanonicalToPath(User) + PATH_USERTRAILER);
+                            string Name = ConvertPathToCanonical(UserPath);
 
                             object FullName = properties["fullName"].Value;
                             object Description = properties["description"].Value;
