@@ -609,14 +609,8 @@ namespace QuaneRa.Designers
                 {
                     // Localized captions are set before GetSortingCaption uses them.
                     // Variable-backed values keep their own caption.
-                    if (criteria.Order != null)
-                    {
-                        SortingControl.TranslateCaption(criteria.Order);
-                    }
-                    if (criteria.Type != null)
-                    {
-                        SortingControl.TranslateCaption(criteria.Type);
-                    }
+                    SortingControl.TranslateCaption(criteria.Order);
+                    SortingControl.TranslateCaption(criteria.Type);
                     ITreeNode nodeFilter = this._docSorting.RootNode.AddChild(this.GetSortingCaption(criteria));
                     UpdateCriteriaNodeIcon(nodeFilter, criteria);
                     nodeFilter.UserData = criteria;
@@ -751,7 +745,7 @@ namespace QuaneRa.Designers
 
         private static void TranslateCaption(TypedSortOrder enumValue)
         {
-            if (enumValue.Type != ValueType.Value)
+            if (enumValue == null || enumValue.Type != ValueType.Value)
             {
                 return;
             }
@@ -772,7 +766,7 @@ namespace QuaneRa.Designers
 
         private static void TranslateCaption(TypedDataType enumValue)
         {
-            if (enumValue.Type != ValueType.Value)
+            if (enumValue == null || enumValue.Type != ValueType.Value)
             {
                 return;
             }
