@@ -188,7 +188,7 @@ namespace QuaneRa.Executor
                 }
 
             sbMdx.Append("} on rows From ");
-            sbMdx.Append(listTransformer.CubeName != null && listTransformer.CubeName.StartsWith("[") ? listTransformer.CubeName : "[" + listTransformer.CubeName + "]");
+            sbMdx.Append(QuaneRa.Executor.ListToMdx.ListTransformer.BracketCubeName(listTransformer.CubeName));
 
             DataTable properties = new DataTable();
             // Property columns are not requested for expand-all, which reads only unique names.
@@ -380,7 +380,7 @@ namespace QuaneRa.Executor
             else
                 sbMdx.Append("}");
             sbMdx.Append(" on columns, {} on rows From ");
-            sbMdx.Append(listTransformer.CubeName != null && listTransformer.CubeName.StartsWith("[") ? listTransformer.CubeName : "[" + listTransformer.CubeName + "]");
+            sbMdx.Append(QuaneRa.Executor.ListToMdx.ListTransformer.BracketCubeName(listTransformer.CubeName));
 
             IDataSet result = null;
             ITupleDataReader tupleDataReader = null;
@@ -513,7 +513,7 @@ namespace QuaneRa.Executor
                 sbMdx.Append("} ");    
                 }
             sbMdx.Append("on columns,   {} on rows From ");
-            sbMdx.Append(serverList.CubeUName.Value != null && serverList.CubeUName.Value.StartsWith("[") ? serverList.CubeUName.Value : "[" + serverList.CubeUName.Value + "]");
+            sbMdx.Append(QuaneRa.Executor.ListToMdx.ListTransformer.BracketCubeName(serverList.CubeUName.Value));
             CalcProperties calcProperties = new CalcProperties(serverList.Alias.Value, serverList.CubeUName.Value, serverList.Cacheable, listTransformer.DependsOnData, null);
             IMemberDataReader memberDataReader = m_database.ExecuteQuery(sbMdx.ToString(), calcProperties);
             if (memberDataReader == null)

@@ -2989,6 +2989,13 @@ namespace QuaneRa.Executor.ListToMdx {
         public static Boolean Compare(String strA, String strB) {
             return String.Compare(strA, strB, true) == 0;
         }
+        /// <summary>
+        /// Wraps a cube name in brackets unless it already starts with one, so a bracketed name is
+        /// not bracketed twice.
+        /// </summary>
+        internal static String BracketCubeName(String cubeName) {
+            return cubeName != null && cubeName.StartsWith("[", StringComparison.Ordinal) ? cubeName : "[" + cubeName + "]";
+        }
         public String GetMDXStatement(QuaneRa.Executor.ListObjectModel.ServerListModel list, MdxFormat format, EltaNor.DatabaseInterfaces.DatabaseDescriptor descriptor) {
             return GetMDXStatement(list, format, descriptor, null);
         }
@@ -3016,13 +3023,7 @@ namespace QuaneRa.Executor.ListToMdx {
                     sb.Append(listTransform.DimensionProperties);
                 }
                 sb.Append(" on columns,   {} on rows From ");
-                if(listTransform.CubeName != null && listTransform.CubeName.StartsWith("[", StringComparison.Ordinal))
-                    sb.Append(listTransform.CubeName);
-                else {
-                    sb.Append("[");
-                    sb.Append(listTransform.CubeName);
-                    sb.Append("]");
-                }
+                sb.Append(BracketCubeName(listTransform.CubeName));
                 strResult = sb.ToString();
                 break;
             case QuaneRa.Executor.ListToMdx.MdxFormat.SetsOnly:
