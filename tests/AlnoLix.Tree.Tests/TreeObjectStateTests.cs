@@ -14,6 +14,15 @@ namespace AlnoLix.Tree.Tests
             return obj;
         }
 
+        // A stored version 3 by admin, stamped at the given time.
+        static DataRow StampRow(DateTime time)
+        {
+            var table = new DataTable();
+            foreach (string column in new[] { "StampVersion", "StampActor", "StampStatus", "StampTime", "StampComment" })
+                table.Columns.Add(column, typeof(object));
+            return table.Rows.Add(3, "admin", 0, time, "");
+        }
+
         [Fact]
         public void TypeEnumSettersRefuseObjectNotCheckedOut()
         {
@@ -140,10 +149,7 @@ namespace AlnoLix.Tree.Tests
         [Fact]
         public void HistoryContainsAStoredVersion()
         {
-            var table = new DataTable();
-            foreach (string column in new[] { "StampVersion", "StampActor", "StampStatus", "StampTime", "StampComment" })
-                table.Columns.Add(column, typeof(object));
-            DataRow row = table.Rows.Add(3, "admin", 0, new DateTime(2026, 1, 1), "");
+            DataRow row = StampRow(new DateTime(2026, 1, 1));
             var history = new SsoManualGroupRoleHistory(null);
             history.RefreshStamp(row);
             var histories = new SsoManualGroupRoleHistories();
@@ -156,11 +162,8 @@ namespace AlnoLix.Tree.Tests
         [Fact]
         public void HistoryReadsAStoredVersionByPositionTimeAndVersion()
         {
-            var table = new DataTable();
-            foreach (string column in new[] { "StampVersion", "StampActor", "StampStatus", "StampTime", "StampComment" })
-                table.Columns.Add(column, typeof(object));
             var stamp = new DateTime(2026, 1, 1);
-            DataRow row = table.Rows.Add(3, "admin", 0, stamp, "");
+            DataRow row = StampRow(stamp);
             var history = new ModelCubeDimensionHistory(null);
             history.RefreshStamp(row);
             var histories = new ModelCubeDimensionHistories();
@@ -174,10 +177,7 @@ namespace AlnoLix.Tree.Tests
         [Fact]
         public void ProjectHistoriesFindAStoredVersion()
         {
-            var table = new DataTable();
-            foreach (string column in new[] { "StampVersion", "StampActor", "StampStatus", "StampTime", "StampComment" })
-                table.Columns.Add(column, typeof(object));
-            DataRow row = table.Rows.Add(3, "admin", 0, new DateTime(2026, 1, 1), "");
+            DataRow row = StampRow(new DateTime(2026, 1, 1));
             var roleSetting = new ProjectRoleSettingHistory(null);
             roleSetting.RefreshStamp(row);
             var roleSettings = new ProjectRoleSettingHistories();
