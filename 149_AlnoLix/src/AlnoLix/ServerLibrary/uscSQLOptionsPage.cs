@@ -77,6 +77,7 @@ namespace AlnoLix.ServerLibrary
 			this.Dock = DockStyle.Fill;
 			numMaxPoolSize.Enabled = false;
 			numMinPoolSize.Enabled = false;
+			numMinPoolSize.Maximum = numMaxPoolSize.Maximum;
 		}
 		#endregion
 		/// <summary>
@@ -101,7 +102,6 @@ namespace AlnoLix.ServerLibrary
 				EnablePooling(SqlConnStrBuilder.Pooling);
 				cbxPooling.Checked = SqlConnStrBuilder.Pooling;
 				numMaxPoolSize.Value= Convert.ToDecimal(SqlConnStrBuilder.MaxPoolSize);
-				numMinPoolSize.Maximum = numMaxPoolSize.Maximum;
 				numMinPoolSize.Value=Convert.ToDecimal(SqlConnStrBuilder.MinPoolSize);
 			}
 		}
