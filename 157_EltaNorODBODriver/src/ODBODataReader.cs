@@ -68,7 +68,7 @@ namespace EltaNor.ODBODriver
             m_isClosed = false;
 
             int i;
-            int columnsCount = dataTableIn.Columns.Count;
+            int columnsCount = (dataTableIn != null) ? dataTableIn.Columns.Count : 0;
             m_columnsCount = columnsCount;
 
             m_recordResult = new ArrayList(columnsCount);
