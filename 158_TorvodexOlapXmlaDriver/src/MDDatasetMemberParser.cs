@@ -92,6 +92,7 @@ namespace Torvodex.Olap.XmlaDriver
             base(data, null, null)
         {
             m_tableIn = new DataTable();
+            m_convertTable = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
             m_readColumns = true;
         }
 
@@ -370,13 +371,13 @@ namespace Torvodex.Olap.XmlaDriver
                     {
                         Type xType = XsdHelper.ConvertFromXsdType(colTypeAttrib);
 
-                        if (colType != null)
+                        if (xType != null)
                         {
                             // @conversiontype="set"
 
                             m_tableIn.Columns[columnIndex].DataType = xType;
+                            colType = xType;
                         }
-                        colType = xType;
                     }
                     rowData[columnIndex] = XsdHelper.ObjectFromXML(colType, m_reader.ReadString());
                 }
