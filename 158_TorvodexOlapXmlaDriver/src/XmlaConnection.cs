@@ -411,6 +411,7 @@ namespace Torvodex.Olap.XmlaDriver
 				m_connection = new Connection(connectionString, catalogDescriptor.XmlaUrl, catalogDescriptor.XmlaCatalog);
 				m_proxy.Url = m_connection.Url;
 				m_proxy.SetCredentials(m_connection);
+				m_proxy.ConnectionGroupName = this.ConnectionGroupName;
 
 				// Make sure the Exception list is empty.
 				SetLastError(null);
@@ -1626,7 +1627,7 @@ namespace Torvodex.Olap.XmlaDriver
                 string[] Columns = new string[] { "DIMENSION_UNIQUE_NAME", "HIERARCHY_UNIQUE_NAME", "LEVEL_UNIQUE_NAME" };
 
                 Restriction r1 = new Restriction(RestrictionColumnName.CubeName, cube);
-                Restriction r2 = new Restriction(RestrictionColumnName.LevelUniqueName, elementFor);
+                Restriction r2 = new Restriction(RestrictionColumnName.DimensionUniqueName, dim);
 
                 Restriction[] restrictions = new Restriction[] { r1, r2 };
 
