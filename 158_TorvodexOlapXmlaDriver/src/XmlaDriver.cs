@@ -234,6 +234,8 @@ namespace Torvodex.Olap.XmlaDriver
                 if (sslPolicyErrors != System.Net.Security.SslPolicyErrors.None)
                 {
                     var list = new List<string>();
+                    if ((sslPolicyErrors & System.Net.Security.SslPolicyErrors.RemoteCertificateNameMismatch) != 0)
+                        list.Add("Certificate name doesn't match the server.");
                     foreach (var status in chain.ChainStatus)
                     {
                         // Only an untrusted root on a self-issued certificate is forgiven, and
