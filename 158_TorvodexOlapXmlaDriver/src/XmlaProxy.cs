@@ -243,8 +243,8 @@ namespace Torvodex.Olap.XmlaDriver
                 // already point at the target server, or these entries never match.
                 newCache.Add(new System.Uri(this.Url), "Basic", netCred);
                 newCache.Add(new System.Uri(this.Url), "Digest", netCred);
-                // Negotiate uses the process identity, not the supplied user name and password.
-                newCache.Add(new System.Uri(this.Url), "Negotiate", System.Net.CredentialCache.DefaultNetworkCredentials);
+                // Negotiate uses the supplied user name and password as well.
+                newCache.Add(new System.Uri(this.Url), "Negotiate", netCred);
                 Credentials = newCache;
             }
         }
