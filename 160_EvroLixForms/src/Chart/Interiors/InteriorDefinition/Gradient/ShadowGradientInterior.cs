@@ -99,8 +99,8 @@ namespace EvroLix.Forms.Chart.Interiors.InteriorDefinition.Gradient
 			float shadowBlurInPixels = Painter.TransformPointWidthToPixelWidth(graphics, _shadow.Blur);
 
 			// The blur width as a fraction of the shape height. For example, a 10 pixel blur on a
-			// 100 pixel high shape gives 0.1. The result is not clamped to 1.
-			float shadowPos = shadowBlurInPixels / shapeBoundsRect.Height;
+			// 100 pixel high shape gives 0.1. The result is clamped to 1.
+			float shadowPos = Math.Min(1f, shadowBlurInPixels / shapeBoundsRect.Height);
 
 			// Draws recolour the shared stop list, so the last shape drawn decides the stored
 			// stops.
