@@ -236,8 +236,8 @@ namespace EvroLix.Forms.Chart.Interiors.InteriorDefinition
 		}
 
 		/// <summary>
-		/// Only the alpha channel is multiplied by alpha. Gray pixels go through the second matrix,
-		/// which is the identity.
+		/// Only the alpha channel is multiplied by alpha. Gray pixels go through the same first
+		/// matrix as all other pixels.
 		/// </summary>
 		private ImageAttributes GetImageAttributes(float alpha)
 		{
@@ -262,7 +262,7 @@ namespace EvroLix.Forms.Chart.Interiors.InteriorDefinition
 			ColorMatrix colorMatrixGray = new ColorMatrix(colorMatrixElementsGray);
 		
 		  	ImageAttributes imageAttributes = new ImageAttributes();
-			imageAttributes.SetColorMatrices(colorMatrix, colorMatrixGray, ColorMatrixFlag.SkipGrays);
+			imageAttributes.SetColorMatrices(colorMatrix, colorMatrixGray, ColorMatrixFlag.Default);
 
 			return imageAttributes;
 		}
