@@ -298,7 +298,7 @@ namespace EvroLix.Forms.Chart.Renderers
         /// Builds a copy of the path scaled about its centre so that it grows by one pen width in
         /// each direction, and the pen gradient then covers the whole stroke. For example, a width
         /// of 100 with a 4 px pen gives scaleX = 104 / 100 = 1.04. A zero-width or zero-height
-        /// bound divides by zero.
+        /// bound keeps a scale of 1 on that axis.
         /// </summary>
         private static GraphicsPath GetBorderPenPath(Graphics graphics, Border border, GraphicsPath shapePath)
         {
@@ -307,8 +307,8 @@ namespace EvroLix.Forms.Chart.Renderers
             
             // shape width + border line width
             RectangleF normalizedShapeBounds = shapePath.GetBounds();
-            float scaleX = (penWidth + normalizedShapeBounds.Width) / normalizedShapeBounds.Width;
-            float scaleY = (penWidth + normalizedShapeBounds.Height) / normalizedShapeBounds.Height;
+            float scaleX = normalizedShapeBounds.Width > 0 ? (penWidth + normalizedShapeBounds.Width) / normalizedShapeBounds.Width : 1f;
+            float scaleY = normalizedShapeBounds.Height > 0 ? (penWidth + normalizedShapeBounds.Height) / normalizedShapeBounds.Height : 1f;
 
             // shape center coordinates
             float centerX = normalizedShapeBounds.X + normalizedShapeBounds.Width / 2;
