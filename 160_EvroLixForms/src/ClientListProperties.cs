@@ -750,6 +750,8 @@ namespace EvroLix.Forms
           }
           if (alias != null)
           {
+            _aliasName = new TypedString(alias.UniqueName);
+            _aliasName.Caption = alias.UniqueName;
             comboAlias.SelectItem(alias);
           }
           else
