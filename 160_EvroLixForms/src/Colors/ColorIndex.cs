@@ -85,7 +85,7 @@ namespace EvroLix.Forms.Colors
             }
         }
 
-        [XmlAttribute("trans"), DefaultValue(1d)]
+        [XmlAttribute("trans"), DefaultValue(0f)]
         public float Transparency
         {
             // This is the inverse of the byte: byte 255 gives 0 (opaque) and byte 0 gives 1 (fully
@@ -291,7 +291,13 @@ namespace EvroLix.Forms.Colors
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                int hash = _index;
+                hash = (hash * 397) ^ _color.GetHashCode();
+                hash = (hash * 397) ^ _transparencyByte;
+                return hash;
+            }
         }
 
         #endregion
