@@ -36,8 +36,8 @@ namespace EvroLix.Forms
         #region Constructors
 
         /// <summary>
-        /// Without multiPage there is no TabControl, so AddPage and the error-tab selection in Save
-        /// cannot be used.
+        /// Without multiPage there is no TabControl, so AddPage cannot be used and Save selects no
+        /// error tab.
         /// </summary>
         protected Editor(IApplicationContext context, bool multiPage, bool helpButton)
         {
@@ -131,7 +131,10 @@ namespace EvroLix.Forms
 
             if (errorIx >= 0)
             {
-                _tabControl.SelectedIndex = errorIx;
+                if (_tabControl != null)
+                {
+                    _tabControl.SelectedIndex = errorIx;
+                }
                 return ActionResult.Error;
             }
 
