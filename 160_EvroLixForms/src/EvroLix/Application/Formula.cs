@@ -303,6 +303,7 @@ namespace EvroLix.Application
             StringBuilder sb = new StringBuilder(64);
             sb.Append("=");
             int argumentsCount = 0;
+            Stack<int> outerArgumentsCounts = new Stack<int>();
             bool prevObjectOrProperty = false;
             foreach (FormulaRecord record in _records)
             {
@@ -325,6 +326,7 @@ namespace EvroLix.Application
 
                     if (record.Type == FormulaRecordType.Function)
                     {
+                        outerArgumentsCounts.Push(argumentsCount);
                         argumentsCount = 0;
                         sb.Append("(");
                     }
@@ -353,7 +355,7 @@ namespace EvroLix.Application
                     }
                     else if (record.Type == FormulaRecordType.FunctionExec)
                     {
-                        argumentsCount = 0;
+                        argumentsCount = outerArgumentsCounts.Count > 0 ? outerArgumentsCounts.Pop() : 0;
                         sb.Append(")");
                         // A closed call counts as a value, so an object or function right after it
                         // gets the "&" join.
