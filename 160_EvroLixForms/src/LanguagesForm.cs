@@ -161,16 +161,21 @@ namespace EvroLix.Forms
             {
                 try
                 {
-                    RegistryKey objHBLM = Registry.LocalMachine.CreateSubKey("Software\\TORVODEX AG\\OlapStudio\\Settings");
-                    objTemp = objHBLM.GetValue("UILanguage");
+                    RegistryKey objHBLMRead = Registry.LocalMachine.OpenSubKey("Software\\TORVODEX AG\\OlapStudio\\Settings");
+                    if (objHBLMRead != null)
+                    {
+                        objTemp = objHBLMRead.GetValue("UILanguage");
+                        objHBLMRead.Close();
+                    }
 
                     if (objTemp == null)
                         objTemp = 9;
 
+                    objHKCU.SetValue("UILanguage", objTemp);
+
+                    RegistryKey objHBLM = Registry.LocalMachine.CreateSubKey("Software\\TORVODEX AG\\OlapStudio\\Settings");
                     objHBLM.SetValue("UILanguage", objTemp);
                     objHBLM.Close();
-
-                    objHKCU.SetValue("UILanguage", objTemp);
                 }
                 catch (System.UnauthorizedAccessException)
                 { }
