@@ -870,7 +870,11 @@ namespace EvroLix.Forms.ReportBooks
             var importer = new ReportExportManagerPackageImporter();
             var errors = new List<string>();
 
-            importer.LoadDataFromFile(openFileDialog.FileName, errors);
+            if (!importer.LoadDataFromFile(openFileDialog.FileName, errors))
+            {
+                connection.Parent.Messages.Error(string.Join(Environment.NewLine, errors.ToArray()));
+                return false;
+            }
 
             IReportCatalog reportCatalog = connection.ReportCatalog.RealReporting;
             importer.LoadRepositoryObjects(reportCatalog);
