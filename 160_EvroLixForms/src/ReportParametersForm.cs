@@ -814,8 +814,8 @@ namespace EvroLix.Forms
 			addLastSubNodes.Clear();
 
 			// No column other than the variable can be edited while the row's variable selection
-			// is 0.
-			if (e.CurrentColumnID != (Int32)ColumnIDs.MappedVariable && lastSubNodeID == 0)
+			// is below 1.
+			if (e.CurrentColumnID != (Int32)ColumnIDs.MappedVariable && lastSubNodeID < 1)
 			{
 				e.CancelAction = true;
 			}
@@ -843,7 +843,8 @@ namespace EvroLix.Forms
 					Int32 selectedCBOXIndex = (Int32)(itn.GetComboSelection((Int32)ColumnIDs.MappedVariable));
 					// The chosen variable is hidden so no other row can pick it, and the previous
 					// one is shown again.
-					GetSubControlCBChild(selectedCBOXIndex).Visible = false;
+					if (selectedCBOXIndex != -1)
+						GetSubControlCBChild(selectedCBOXIndex).Visible = false;
 					if (lastSubNodeID > 0)
 						GetSubControlCBChild(lastSubNodeID).Visible = true;
 					
@@ -1075,7 +1076,7 @@ namespace EvroLix.Forms
 			DialogResult tableResult = stringTable.ShowDialog(connection.Parent.MainWindow);
 
 			// Datenbasis updaten
-			if (tableResult == DialogResult.OK)
+			if (tableResult == DialogResult.OK && parameter != null)
 			{
 				IReportParameter srcParam = e.Node.UserData as IReportParameter;
 				if (e.CurrentColumnID == (Int32)ColumnIDs.TemplateName)
@@ -2104,7 +2105,10 @@ namespace EvroLix.Forms
 					{
 						IString storedName = storedParameters[parameter.Variable][0];
 						if (storedName != null)
+						{
+							cachedStrings.Delete(parameter.Name);
 							parameter.Name = storedName;
+						}
 						parameter.Description = storedParameters[parameter.Variable][1];
 					}
 				}
