@@ -679,8 +679,9 @@ namespace EvroLix.Forms.ReportWizard
         {
           if (memberReader.MEMBER_UNIQUE_NAME == caption)
           {
+            caption = memberReader.MEMBER_CAPTION;
             memberReader.Close();
-            return memberReader.MEMBER_CAPTION;
+            return caption;
           }
         }
 
@@ -3847,7 +3848,7 @@ namespace EvroLix.Forms.ReportWizard
     /// <returns>"true" if the objects have the parent/child relationship</returns>
     private bool ParentTest(object parent, object child)
     {
-      if (child == null)
+      if ((child == null) || (parent == null))
       {
         return false;
       }
