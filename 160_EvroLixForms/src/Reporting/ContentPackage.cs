@@ -398,12 +398,13 @@ namespace EvroLix.Forms.Reporting
                 // Level 9 is the highest compression level of the zip stream.
                 zip.SetLevel(9);
 
-                // The bool results of WriteReportPackages and WriteAliases are not checked, so
-                // Save still returns true when one of these steps fails and skips its entry. In
-                // that case only the message stack records the failure.
-                WriteReportPackages(zip);
+                // When WriteReportPackages or WriteAliases fails, the exception thrown here is
+                // handled by the catch block, which removes the partly written file.
+                if (!WriteReportPackages(zip))
+                    throw new InvalidOperationException("Writing the report packages failed.");
 
-                WriteAliases(zip);
+                if (!WriteAliases(zip))
+                    throw new InvalidOperationException("Writing the alias package failed.");
 
                 WriteMedia(zip);
 
@@ -522,7 +523,7 @@ namespace EvroLix.Forms.Reporting
             sb.AppendFormatLine("{0}={1}", KeyUniqueName, UniqueName);
             sb.AppendFormatLine("{0}={1}", KeyName, Name);
             if(!String.IsNullOrEmpty(Description))
-                sb.AppendFormatLine("{0}={1}", KeyDescription, Description);
+                sb.AppendFormatLine("{0}={1}", KeyDescription, Description.Replace("\r\n", " ").Replace('\r', ' ').Replace('\n', ' '));
             sb.AppendFormatLine("{0}={1}", KeyContentVersion, Version);
             if(DependsOnVersion!=null)
                 sb.AppendFormatLine("{0}={1}", KeyContentVersionDependency, DependsOnVersion);
