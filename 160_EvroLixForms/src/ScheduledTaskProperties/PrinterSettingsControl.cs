@@ -265,6 +265,10 @@ namespace EvroLix.Forms.ScheduledTaskProperties
             {
                 Definition.File = tbFileName.Text.Trim();
             }
+            else
+            {
+                Definition.File = string.Empty;
+            }
 
             Definition.PageMode = this.GetComboSelection(cbWhat, default(PageMode));
 
