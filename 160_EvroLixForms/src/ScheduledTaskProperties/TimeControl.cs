@@ -167,8 +167,8 @@ namespace EvroLix.Forms.ScheduledTaskProperties
             }
 
             // A to-time earlier than the from-time is flagged on tbTimeTo. This check is skipped
-            // once either box has already failed to parse.
-            if (timeEnableled && this.tbTimeTo.GetTime() < this.tbTimeFrom.GetTime())
+            // when either box is disabled or has already failed to parse.
+            if (timeEnableled && this.tbTimeFrom.Enabled && this.tbTimeTo.Enabled && this.tbTimeTo.GetTime() < this.tbTimeFrom.GetTime())
                 this.AddError(tbTimeTo);
 
             // At least one month must be ticked unless every month is chosen.
