@@ -183,7 +183,13 @@ namespace EvroLix.Forms.Settings
         private void OnOkClick(object sender, EventArgs e)
         {
             // Only pages that were opened are saved. Pages never created keep their stored values
-            // untouched.
+            // untouched. Nothing is saved while an opened page is invalid; the closing handler
+            // then cancels the close and shows that page.
+            if (GetSettingsControls().Any(settingsControl => settingsControl.IsValueCreated && !settingsControl.Value.IsValid()))
+            {
+                return;
+            }
+
             foreach (var settingsControl in GetSettingsControls().Where(settingsControl => settingsControl.IsValueCreated))
             {
                 settingsControl.Value.SaveSettings();
