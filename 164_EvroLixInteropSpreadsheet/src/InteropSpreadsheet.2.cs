@@ -56,7 +56,7 @@ namespace EvroLix.InteropSpreadsheet {
         [TypeLibFunc(TypeLibFuncFlags.FHidden)]
         void GetObjectOffset(ref int pX, ref int pY);
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
-        [DispId(3)]
+        [DispId(65562)]
         bool SavePicture([MarshalAs(UnmanagedType.BStr)]  string FileName, int FileFormat);
     }
 
