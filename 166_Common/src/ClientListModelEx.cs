@@ -55,9 +55,9 @@ internal unsafe partial class ClientListModelEx : QuaneRa.Executor.ListObjectMod
         Convert(pSource.TextFilterCube, (CTypedString*)(pTarget) + 7);
         Convert(pSource.TextFilterEnabled, (CTypedString*)(pTarget) + 8);
         Convert(pSource.DataFilterEnabled, (CTypedString*)(pTarget) + 9);
-        // DataFilterCube is addressed by a byte offset of 84, not as slot 10; both directions use
-        // this same offset and must change together.
-        Convert(pSource.DataFilterCube, (CTypedString*)((byte*)(pTarget) + 84));
+        // DataFilterCube is addressed as slot 10; both directions use this same slot and must
+        // change together.
+        Convert(pSource.DataFilterCube, (CTypedString*)(pTarget) + 10);
     }
 
     /// <summary>
@@ -103,7 +103,7 @@ internal unsafe partial class ClientListModelEx : QuaneRa.Executor.ListObjectMod
         pTarget.TextFilterCube = Convert((CTypedString*)(pSource) + 7);
         pTarget.TextFilterEnabled = Convert((CTypedString*)(pSource) + 8);
         pTarget.DataFilterEnabled = Convert((CTypedString*)(pSource) + 9);
-        pTarget.DataFilterCube = Convert((CTypedString*)((byte*)(pSource) + 84));
+        pTarget.DataFilterCube = Convert((CTypedString*)(pSource) + 10);
         return (pTarget);
     }
 
