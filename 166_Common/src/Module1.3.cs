@@ -77,9 +77,9 @@ internal partial class Module1
     GetElementCount(std.dy* vector)
     {
         // The size is the distance in bytes from the first pointer (offset 0) to the pointer at
-        // offset 8, shifted right by 2 for 4-byte elements. With 0x1000 and 0x1010 the size is 16
+        // offset 4, shifted right by 2 for 4-byte elements. With 0x1000 and 0x1010 the size is 16
         // >> 2 = 4.
-        return (uint)((*(((int*)((int)vector + 8))) - *(((int*)vector))) >> 2);
+        return (uint)((*(((int*)((int)vector + 4))) - *(((int*)vector))) >> 2);
     }
     
     internal static unsafe uint
@@ -99,8 +99,8 @@ internal partial class Module1
     internal static unsafe uint
     GetElementCapacity(std.dy* vector)
     {
-        // Uses the pointer at offset 4 rather than 8, so the same 4-byte stride applies to a
-        // different end.
+        // Uses the pointer at offset 4 rather than 8, with the same 4-byte stride as the element
+        // count.
         return (uint)((*(((int*)((int)vector + 4))) - *(((int*)vector))) >> 2);
     }
     
