@@ -1136,7 +1136,7 @@ internal partial class Module1
 				}
 			}
 		}
-		return true;
+		return left < right;
 	}
 
 	internal static unsafe void ReleaseSubSystemContainer(CReportingSubSystem* subSystem)
