@@ -7,7 +7,7 @@ namespace EltaNor.ApplicationStudio.Model
 {
     /// <summary>
     /// Wraps the repository's alias collection and caches one DatabaseAlias per ID, so callers get
-    /// the same wrapper for the same alias until the cache is rebuilt.
+    /// the same wrapper for the same alias while the repository still holds it.
     /// </summary>
     class DatabaseAliases : IDatabaseAliases
     {
@@ -108,18 +108,28 @@ namespace EltaNor.ApplicationStudio.Model
 
         private void RefreshInternal()
         {
-            // Old wrappers are disposed so they detach their login handlers and stop forwarding
-            // events.
-            foreach (DatabaseAlias alias in aliases.Values)
-            {
-                alias.Dispose();
-            }
-
-            aliases.Clear();
+            // Wrappers for IDs the repository still holds are kept; the others are disposed so
+            // they detach their login handlers and stop forwarding events.
+            Dictionary<Guid, DatabaseAlias> old = aliases;
+            aliases = new Dictionary<Guid, DatabaseAlias>();
 
             foreach (Torvodex.Olap.ObjectModel.IDatabaseAlias alias in mtAliases)
             {
-                aliases.Add(alias.ID, new DatabaseAlias(alias));
+                DatabaseAlias existing;
+                if (old.TryGetValue(alias.ID, out existing))
+                {
+                    old.Remove(alias.ID);
+                    aliases.Add(alias.ID, existing);
+                }
+                else
+                {
+                    aliases.Add(alias.ID, new DatabaseAlias(alias));
+                }
+            }
+
+            foreach (DatabaseAlias alias in old.Values)
+            {
+                alias.Dispose();
             }
         }
 
