@@ -6,6 +6,7 @@ namespace EltaNor.ApplicationStudio.Services
 	using EvroLix.Application;
     using AlnoLix.ObjectModel;
     using EltaNor.ObjectModel.bridaLor;
+    using EltaNor.ObjectModel.bridaLor.Engine;
 
     internal sealed class ReportWizardService : IReportWizardService
 	{
@@ -243,8 +244,12 @@ namespace EltaNor.ApplicationStudio.Services
             if (report == null)
                 return false;
 
+            // The engine is only read in report view, so a definition view context is enough here.
+            ReportWizard.ReportWizardInfo info = new ReportWizard.ReportWizardInfo(application.Session,
+                new EngineContextID(new EngineID(0), PageID.DefinitionView), false);
+            info.Report = report as IReport;
             ReportWizard.ReportWizard wizard = new ReportWizard.ReportWizard(
-                null, true);
+                info, true);
 
             // True means only that the dialog was closed with OK.
             return wizard.ShowDialog(application.Application.Context.MainWindow)
