@@ -56,7 +56,10 @@ namespace EvroLix.ObjectModel.DrawObjects
 
                     // Saving in the image's own RawFormat keeps its original encoding instead of
                     // converting it.
+                    // In-memory bitmaps have no encoder of their own, so they are stored as PNG.
                     System.Drawing.Imaging.ImageFormat format = value.RawFormat;
+                    if (format.Guid == System.Drawing.Imaging.ImageFormat.MemoryBmp.Guid)
+                        format = System.Drawing.Imaging.ImageFormat.Png;
 
                     value.Save(memstream, format);
 
