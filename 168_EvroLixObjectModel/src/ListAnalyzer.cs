@@ -454,11 +454,11 @@ namespace EvroLix.ObjectModel
                     uniqueName = _commonSubSystem.ObjectModelRoot.FormulaParser.ToUniqueName(listModelPropertyTypedValue.Caption, this._contextObject);                    
                 }
                 // Names that contain '&' are not resolved to variables.
-                if (uniqueName.Contains("&"))
+                if (uniqueName != null && uniqueName.Contains("&"))
                 {
                     return;
                 }
-                // If the formula parser returns null, the Contains check above already throws.
+                // A null name from the formula parser is skipped here.
                 if (!string.IsNullOrEmpty(uniqueName))
                 {
                     if (uniqueName[0] == '=')
