@@ -1034,6 +1034,8 @@ namespace EvroLix.ObjectModel
 			foreach (var wsReport in wsBook.Reports)
 			{
 				IReportBase report = catalog.FindReport(wsReport.ID);
+				if (report == null)
+					continue;
 
 				IBookReport bookReport;
 				switch (report.Type)
@@ -1100,8 +1102,9 @@ namespace EvroLix.ObjectModel
 			caption.Separator = wsCaption.UseLineSeparator;
 
 			var font = System.Drawing.SystemFonts.GetFontByName(wsCaption.Font.Name);
-			if (font != null)
-				caption.Font = new Font(font.FontFamily, wsCaption.Font.Size, wsCaption.Font.Style, GraphicsUnit.Point);
+			var family = (font != null) ? font.FontFamily : FontFamily.Families.FirstOrDefault(f => string.Equals(f.Name, wsCaption.Font.Name, StringComparison.OrdinalIgnoreCase));
+			if (family != null)
+				caption.Font = new Font(family, wsCaption.Font.Size, wsCaption.Font.Style, GraphicsUnit.Point);
 		}
 
 		/// <summary>
@@ -1153,9 +1156,9 @@ namespace EvroLix.ObjectModel
 		{
 			Torvodex.Olap.ObjectModel.IOlapList olapList = null;
 			if (parameter.ContextID.Type == ContextObjectType.PointOfView)
-				olapList = parameter.PointOfView.List as Torvodex.Olap.ObjectModel.IOlapList;
+				olapList = (parameter.PointOfView != null) ? parameter.PointOfView.List as Torvodex.Olap.ObjectModel.IOlapList : null;
 			else
-				olapList = parameter.ReportObject.List as Torvodex.Olap.ObjectModel.IOlapList;
+				olapList = (parameter.ReportObject != null) ? parameter.ReportObject.List as Torvodex.Olap.ObjectModel.IOlapList : null;
 
 			if (parameter.SelectionMode == ParameterSelectionMode.List)
 			{
