@@ -216,6 +216,7 @@ namespace EvroLix.Panes.ContentPane
 				factory.Dispose();
 				factory=null;
 			}
+			base.Dispose(disposing);
 		}
 
 		protected override bool ProcessKeyPreview(ref Message m)
@@ -225,7 +226,7 @@ namespace EvroLix.Panes.ContentPane
 				// WParam carries the key code. ModifierKeys adds the held Shift, Ctrl or Alt, so
 				// that Shift+Tab keeps its modifier.
 				var key=(Keys)unchecked((int)(long)m.WParam)|ModifierKeys;
-				if((key&Keys.Tab)==Keys.Tab)
+				if((key&Keys.KeyCode)==Keys.Tab)
 				{
 					// ProcessDialogKey is protected, so it is called by reflection on the focused
 					// child, and its return value reports the key as handled.
@@ -756,7 +757,7 @@ namespace EvroLix.Panes.ContentPane
 			{
 				UIHelper.WithWaitCursor(()=>
 										{
-											editor.ScriptManager.SaveScripts(ScriptManager.ScriptType.Current);
+											editor.ScriptManager.SaveScripts(ScriptManager.ScriptType.Global);
 										});
 			}
 			if(activeEditor==null || !activeEditor.IsDirty)
