@@ -154,8 +154,8 @@ namespace EvroLix.Panes.ContentPane
                 filtering.ItemColor = SystemColors.ControlDark;
                 filtering.ItemFontStyle = FontStyle.Bold;
                 filtering.BackgroundStyle = SystemBrushes.Control;
-                // "All" goes in first and both lists are sorted later, so its place in the combo
-                // is set by that sort and not kept at the top.
+                // "All" goes in first and only the entries after it are sorted later, so it stays
+                // at the top of the combo.
                 usernames.Add(Resources.Strings.TaskList_Filter_All);
                 owners.Add(Resources.Strings.TaskList_Filter_All);
 
@@ -196,12 +196,12 @@ namespace EvroLix.Panes.ContentPane
                     // compares DateTime.Now with EndTime.
                     texts[7] = DateTime.Now < task.EndTimeInLocalTime ? Resources.Strings.TaskList_Task_Enabled : Resources.Strings.TaskList_Task_Disabled;
 
-                    // The next-run value stored here is DateTime.MinValue, so sorting by Next run
-                    // compares equal values and leaves rows unordered.
+                    // Tasks with no next run store DateTime.MinValue, so they sort before any task
+                    // that has one.
                     ITreeNodeExt2 node = root.AddChild(task.LocalizedName, texts, types, false, 0,
                         new NodeData(
                         task,
-                        lastActivity, DateTime.MinValue));
+                        lastActivity, next ?? DateTime.MinValue));
                     // Empty user names stay out of the combo; repeats are added only once.
                     if (!string.IsNullOrEmpty(task.RunAsUserName) && !usernames.Contains(task.RunAsUserName))
                     {
@@ -222,8 +222,8 @@ namespace EvroLix.Panes.ContentPane
                     }
                 }
 
-                usernames.Sort();
-                owners.Sort();
+                usernames.Sort(1, usernames.Count - 1, null);
+                owners.Sort(1, owners.Count - 1, null);
                 // Combos are set up after the loop so the user and owner lists hold every name;
                 // index 0 selects the first entry of each list.
                 filtering.SetColumnType((int)ColumnIDs.Enabled, ColumnType.Combo);
