@@ -94,7 +94,7 @@ namespace EvroLix.Panes.ContentPane
                items[0] = duration.ToString("g");
                items[1] = entry.Status.Caption();
                items[2] = entry.Message != null ? entry.Message : "";
-               // The columns array is reused for every entry, so each entry must set slots 2 and 3
+               // The columns array is reused for every entry, so each entry must set slots 2, 3 and 5
                // again. Otherwise a Button flag from an earlier row would carry over. A button
                // appears only when there is text to show.
                columns[2] = string.IsNullOrEmpty(entry.Message) ? ColumnType.IMG : ColumnType.Button;
@@ -104,6 +104,7 @@ namespace EvroLix.Panes.ContentPane
                // Only the first report is shown in the row. The cell is empty when the entry has
                // no reports.
                items[5] = entry.ExtendedInformation.Reports.Count > 0 ? entry.ExtendedInformation.Reports[0] : "";
+               columns[5] = entry.ExtendedInformation.Reports.Count > 0 ? ColumnType.Button : ColumnType.IMG;
 
                (ldLogs.RootNode as ITreeNodeExt2).AddChild(entry.StartedAt.ToString(), items, columns, false, ImageID.Default, entry);
             }
