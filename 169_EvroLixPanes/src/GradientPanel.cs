@@ -176,7 +176,10 @@ namespace EvroLix.Panes
 
             // Width and height are reduced by one so the right and bottom edges of the border fall
             // inside the client area.
-            g.DrawRectangle(this.penBorder, r.Left, r.Top, r.Width - 1, r.Height - 1);
+            if (this.border)
+            {
+                g.DrawRectangle(this.penBorder, r.Left, r.Top, r.Width - 1, r.Height - 1);
+            }
 
             int space = 0;
             int space2 = 0;
