@@ -107,21 +107,23 @@ namespace EvroLix.Panes.ReportBookExecution
 		public bool DeliverAllResults(IScheduledTaskExport settings, List<IExecutionResult> results, Dictionary<BurstingInfo, List<IExecutionResult>> burstingResults)
 		{
 			// Plain results take priority over bursting results. When both are given, the bursting
-			// results are ignored. With bursting, each group is delivered separately, the
-			// per-group outcomes are not combined, and true is returned.
+			// results are ignored. With bursting, each group is delivered separately, and true is
+			// returned only when every group was delivered.
 			if (results != null)
 			{
 				return DeliverResults(settings, results, FillBurstingInfo(settings, null));
 			}
 
+			bool result = true;
+
 			if (burstingResults != null)
 			{
 				foreach (KeyValuePair<BurstingInfo, List<IExecutionResult>> pair in burstingResults)
 				{
-					DeliverResults(settings, pair.Value, FillBurstingInfo(settings, pair.Key));
+					result &= DeliverResults(settings, pair.Value, FillBurstingInfo(settings, pair.Key));
 				}
 			}
-			return true;
+			return result;
 		}
 
 		/// <summary>
@@ -166,6 +168,7 @@ namespace EvroLix.Panes.ReportBookExecution
 				{
 					archiveStream = MailManager.PackStreams(outputFiles);
 					result &= StoreFile(settings, info.Directory, archiveName, archiveStream, out displayName);
+					archiveStream.Seek(0, SeekOrigin.Begin);
 					deliveredFiles.Add(displayName);
 				}
 				else
