@@ -72,8 +72,8 @@ namespace EvroLix.Panes.ReportBookExecution
                 if (bookReport.IsChild)
                 {
                     // If the first sorted report is a child, lastParentOrRoot is still null, and
-                    // parent.children below throws.
-                    parent = lastParentOrRoot;
+                    // the report is attached to the root.
+                    parent = lastParentOrRoot != null ? lastParentOrRoot : root;
                 }
                 else if (lastParent != null)
                 {
@@ -440,7 +440,7 @@ namespace EvroLix.Panes.ReportBookExecution
                     {
                         executor.EndDocument();
 
-                        string reportName = executor.ReportFileNames != null?executor.ReportFileNames[this]:bookReport.ReportFileName;
+                        string reportName = executor.ReportFileNames != null && executor.ReportFileNames.ContainsKey(this)?executor.ReportFileNames[this]:bookReport.ReportFileName;
                         executor.NewDocument(reportName);
 
                         if (!parent.ExecuteUpTo(executor, this))
@@ -455,7 +455,7 @@ namespace EvroLix.Panes.ReportBookExecution
                         executor.EndDocument();
 
                         // If Splitting_mode, close document and open new document with parent name as 'suffix'
-                        string reportName = (executor.ReportFileNames != null?executor.ReportFileNames[this]:bookReport.ReportFileName) + "_" + allMember.Caption;
+                        string reportName = (executor.ReportFileNames != null && executor.ReportFileNames.ContainsKey(this)?executor.ReportFileNames[this]:bookReport.ReportFileName) + "_" + allMember.Caption;
                         executor.NewDocument(reportName);
 
                         if (!parent.ExecuteUpTo(executor, this))
