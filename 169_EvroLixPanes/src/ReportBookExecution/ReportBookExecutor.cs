@@ -401,8 +401,8 @@ namespace EvroLix.Panes.ReportBookExecution
 				return false;
 			}
 
-			// Stays true unless some accessible book report is a Message or Script item; a book
-			// with none of these is rejected as having nothing to show.
+			// Stays true unless some accessible book report is neither a Message nor a Script item;
+			// a book with no such report is rejected as having nothing to show.
 			bool IsRealTimeExportPrintPdf = true;
 
 			// Schedulability is only checked for tasks that are already saved.
@@ -424,8 +424,8 @@ namespace EvroLix.Panes.ReportBookExecution
 
 				if (bookReport.Report != null)
 				{
-					if (bookReport.Type == BookReportType.Message ||
-						bookReport.Type == BookReportType.Script)
+					if (bookReport.Type != BookReportType.Message &&
+						bookReport.Type != BookReportType.Script)
 					{
 						IsRealTimeExportPrintPdf = false;
 					}
