@@ -193,8 +193,8 @@ namespace EvroLix.Panes.ReportBookExecution
 				}
 				currentDocumentName = null;
 				currentBurstingInfo = null;
-				// Only the document just closed counts, not earlier ones.
-				hasOutPut = (currentResults.Count > 0);
+				// Output from any closed document counts, including earlier ones.
+				hasOutPut = hasOutPut || (currentResults.Count > 0);
 				currentResults.Clear();
 			}
 			else
