@@ -29,6 +29,7 @@ namespace EvroLix.ScheduledTasks.Commands
                 // succeeds, fails or is cancelled.
                 ViewModel.IsLocked = true;
 
+                UnregisterEvent();
                 // The handler is stored so UnregisterEvent can detach it from the shared client.
                 Client.AddScheduledTaskForBookCompleted += _handler = (s, e) =>
                     {
