@@ -38,6 +38,7 @@ namespace EvroLix.ScheduledTasks.Commands
                 // it.
                 ViewModel.IsLocked = true;
 
+                UnregisterEvent();
                 Client.AddScheduledTaskForReportCompleted += _handler = (s, e) =>
                     {
                         try
