@@ -59,14 +59,11 @@ namespace EvroLix.ScheduledTasks.Commands
             {
                 // A synchronous throw from the first command goes straight to the view model's
                 // failed callback.
-                _viewModelFailed(this, new AsyncCompletedEventArgs(ex, true, null));
-            }
-            finally
-            {
                 if (command != null)
                 {
                     UnregisterEvents(command);
                 }
+                _viewModelFailed(this, new AsyncCompletedEventArgs(ex, true, null));
             }
         }
 
@@ -111,6 +108,7 @@ namespace EvroLix.ScheduledTasks.Commands
             {
                 UnregisterEvents(failedCommand);
             }
+            _viewModelFailed(this, e);
         }
 
         private void RegisterEvents(CommandBase command)
