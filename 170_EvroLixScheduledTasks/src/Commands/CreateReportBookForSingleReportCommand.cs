@@ -24,6 +24,7 @@ namespace EvroLix.ScheduledTasks.Commands
             try
             {
                 ViewModel.IsLocked = true;
+                UnregisterEvent();
                 // The handler is kept in a field so that UnregisterEvent can detach it from the
                 // shared client.
                 Client.CreateReportBookForSingleReportCompleted += _handler = new EventHandler<CreateReportBookForSingleReportCompletedEventArgs>((s, e) =>
