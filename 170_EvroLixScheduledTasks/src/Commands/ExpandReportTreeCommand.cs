@@ -27,8 +27,15 @@ namespace EvroLix.ScheduledTasks.Commands
         {
             try
             {
-                // The handler is attached on every Execute, even when the node check below decides
-                // not to call the service.
+                // Only a node whose single child is the LOADING placeholder is fetched. A null or
+                // non-node parameter, or a node already loaded, makes no call, attaches no handler
+                // and raises no event.
+                LodReportTreeNode node = param as LodReportTreeNode;
+                if (!(node != null && node.Children != null && node.Children.Count == 1 && node.Children[0] == LodReportTreeNode.LOADING))
+                {
+                    return;
+                }
+
                 Client.ExpandReportTreeCompleted += _handler = delegate (object s, ExpandReportTreeCompletedEventArgs e)
                 {
                     try
@@ -66,14 +73,8 @@ namespace EvroLix.ScheduledTasks.Commands
                     }
                 };
 
-                // Only a node whose single child is the LOADING placeholder is fetched. A null or
-                // non-node parameter, or a node already loaded, makes no call and raises no event.
-                LodReportTreeNode node = param as LodReportTreeNode;
-                if (node != null && node.Children != null && node.Children.Count == 1 && node.Children[0] == LodReportTreeNode.LOADING)
-                {
-                    // Expand the node further, add async children...
-                    Client.ExpandReportTreeAsync(ViewModel.InstanceId, node.ID);
-                }
+                // Expand the node further, add async children...
+                Client.ExpandReportTreeAsync(ViewModel.InstanceId, node.ID);
             }
             catch (Exception ex)
             {
