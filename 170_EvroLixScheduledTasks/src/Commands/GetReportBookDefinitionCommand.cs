@@ -67,6 +67,7 @@ namespace EvroLix.ScheduledTasks.Commands
             }
             catch (Exception ex)
             {
+                ViewModel.IsLocked = false;
                 OnExecuteFailed(new AsyncCompletedEventArgs(ex, false, null));
             }
         }
