@@ -27,8 +27,8 @@ namespace EvroLix.ScheduledTasks.Commands
         {
             try
             {
-                // The lock is released only in the reply handler's finally block, so it stays on
-                // for the whole round trip.
+                // The lock stays on for the whole round trip: the reply handler's finally block
+                // releases it, or the catch below if the call cannot be started.
                 ViewModel.IsLocked = true;
 
                 // Succeeded
@@ -65,6 +65,7 @@ namespace EvroLix.ScheduledTasks.Commands
             }
             catch (Exception ex)
             {
+                ViewModel.IsLocked = false;
                 OnExecuteFailed(new AsyncCompletedEventArgs(ex, false, null));
             }
         }
