@@ -27,7 +27,7 @@ namespace EvroLix.ScheduledTasks.Commands
         {
             try
             {
-                // Unlocked only in the reply handler's finally block.
+                // Unlocked in the reply handler's finally block, or below if the call cannot start.
                 ViewModel.IsLocked = true;
 
                 // Succeeded
@@ -64,6 +64,7 @@ namespace EvroLix.ScheduledTasks.Commands
             }
             catch (Exception ex)
             {
+                ViewModel.IsLocked = false;
                 OnExecuteFailed(new AsyncCompletedEventArgs(ex, false, null));
             }
         }
