@@ -51,14 +51,14 @@ namespace EvroLix.ScheduledTasks.Commands
                 // clears the lock even if handling throws.
                 ViewModel.IsLocked = true;
                 // A new handler is attached on every Execute, and _handler keeps only the latest
-                // one. Earlier handlers stay attached unless UnregisterEvent runs between
-                // executions.
+                // one. The earlier handler is detached before the new one is attached.
+                UnregisterEvent();
                 Client.SaveScheduledTaskCompleted += _handler = (object s, SaveScheduledTaskCompletedEventArgs e) =>
                 {
                     try
                     {
                         if (!e.Cancelled)
-                            if (e.Error == null)
+                            if (e.Error == null && e.Result != null)
                             {
                                 // A new task gets its server-assigned ID here. Later saves then
                                 // update that task instead of creating another.
@@ -87,7 +87,8 @@ namespace EvroLix.ScheduledTasks.Commands
             }
             catch (Exception e)
             {
-                // Failures raised before the call is sent leave IsLocked set to true.
+                // Failures raised before the call is sent clear IsLocked here.
+                ViewModel.IsLocked = false;
                 OnExecuteFailed(new AsyncCompletedEventArgs(e, false, null));
             }
         }
