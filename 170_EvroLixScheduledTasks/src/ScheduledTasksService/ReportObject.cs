@@ -102,7 +102,11 @@ namespace EvroLix.ScheduledTasks.ScheduledTasksService {
         }
         
         public override int GetHashCode() {
-            return base.GetHashCode();
+            if ((ID == System.Guid.Empty))
+            {
+                return base.GetHashCode();
+            }
+            return ID.GetHashCode();
         }
         
         public static System.Collections.Generic.Dictionary<string, string> CreateLocalizedValuesDictionary(System.Collections.Generic.IEnumerable<EvroLix.ScheduledTasks.ScheduledTasksService.CosProjectLanguage> languages, string defaultValue) {
@@ -252,6 +256,10 @@ namespace EvroLix.ScheduledTasks.ScheduledTasksService {
         
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1045:DoNotPassTypesByReference", MessageId="2#")]
         public static void SetLocalizedName(ReportObject ro, System.Globalization.CultureInfo culture, string value) {
+            if ((ro.LocalizedNamesField == null))
+            {
+                ro.LocalizedNamesField = new System.Collections.Generic.Dictionary<string, string>();
+            }
             SetLocalizedValue(ro, ro.LocalizedNamesField, culture, value);
         }
         
@@ -324,7 +332,7 @@ namespace EvroLix.ScheduledTasks.ScheduledTasksService {
                 {
                     if ((string.Compare(l.Culture, culture.TwoLetterISOLanguageName, System.StringComparison.CurrentCultureIgnoreCase) == 0))
                     {
-                        values[culture.Name] = value;
+                        values[l.Culture] = value;
                         return;
                     }
                 }
@@ -333,7 +341,7 @@ namespace EvroLix.ScheduledTasks.ScheduledTasksService {
             {
                 if ((string.Compare(l.Culture, "en-US", System.StringComparison.CurrentCultureIgnoreCase) == 0))
                 {
-                    values[culture.Name] = value;
+                    values[l.Culture] = value;
                     return;
                 }
             }
@@ -341,7 +349,7 @@ namespace EvroLix.ScheduledTasks.ScheduledTasksService {
             {
                 if ((string.Compare(l.Culture, "en", System.StringComparison.CurrentCultureIgnoreCase) == 0))
                 {
-                    values[culture.Name] = value;
+                    values[l.Culture] = value;
                     return;
                 }
             }
