@@ -328,7 +328,7 @@ namespace EvroLix.ScheduledTasks.ScheduledTasksService {
                 if (foundValues.Count == 0)
                 {
                     var lesserValues = values.Where(repeatValue => repeatValue <= repeat);
-                    if (lesserValues == null)
+                    if (!lesserValues.Any())
                     {
                         var greaterValues = values.Where(repeatValue => repeatValue >= repeat);
                         foundValue = greaterValues.First();
