@@ -104,8 +104,8 @@ namespace System.Windows.Controls
         /// </summary>
         public static object ItemFromContainer(this TreeView treeView, TreeViewItem container)
         {
-            var item = (TreeViewItem)treeView.ItemContainerGenerator.ItemFromContainer(container);
-            if (item != null)
+            var item = treeView.ItemContainerGenerator.ItemFromContainer(container);
+            if (item != null && item != DependencyProperty.UnsetValue)
             {
                 return item;
             }
@@ -123,15 +123,15 @@ namespace System.Windows.Controls
                     return null;
                 }
 
-                // The result is cast to TreeViewItem, so a data item that is not a TreeViewItem
-                // comes back as null here.
-                var item = (TreeViewItem)parentContainer.ItemContainerGenerator.ItemFromContainer(container);
-                if (item != null)
+                // The generator returns the unset marker when the container is not one of its own,
+                // so that result is skipped here.
+                var item = parentContainer.ItemContainerGenerator.ItemFromContainer(container);
+                if (item != null && item != DependencyProperty.UnsetValue)
                 {
                     return item;
                 }
 
-                var item2 = ItemFromContainer(parentContainer.ItemContainerGenerator, parentContainer.Items, container) as TreeViewItem;
+                var item2 = ItemFromContainer(parentContainer.ItemContainerGenerator, parentContainer.Items, container);
 
                 if (item2 != null)
                 {
