@@ -43,15 +43,15 @@ namespace EvroLix.ScheduledTasks.Validators
         #region Methods
         public void Clear()
         {
-            Dictionary<string, List<ValidationErrorInfo>>.KeyCollection keys;
-            // Keys is a live view of _errors, so its Count drops as emptied properties are
-            // removed. Each pass notifies the property it touched.
+            List<string> keys = _errors.Keys.ToList();
+            // Works on a copy of the keys taken up front, each key visited once, since emptied
+            // properties are removed from _errors. Each pass notifies the property it touched.
             do
             {
-                keys = _errors.Keys;
                 if (keys.Count > 0)
                 {
                     var keyName = keys.First();
+                    keys.RemoveAt(0);
 
                     //eliminam validarile pentru toate proprietatile de tip required
                     RemoveErrorFromPropertyIfErrorCodeAlreadyExist(keyName, ERROR_CODE);
