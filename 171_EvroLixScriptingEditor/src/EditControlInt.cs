@@ -106,7 +106,7 @@ namespace EvroLix.ScriptingEditor {
                 // When FindText leaves a selection that differs from the search text, the first
                 // match on the current line is selected instead (the column here is the index plus
                 // 1).
-                if(this.SelectedText != text) {
+                if(!string.Equals(this.SelectedText, text, caseSensitive ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase)) {
                     int num = this.CurrentLineText.IndexOf(text,0) + 1;
                     if(num >= 1) {
                         this.SetSelection(num, this.Selection.Start.VirtualLine, num + text.Length, this.Selection.End.VirtualLine);
