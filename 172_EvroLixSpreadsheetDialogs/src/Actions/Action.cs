@@ -1017,11 +1017,11 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 
             builder.BeginElement(XmlText.This, XmlText.Type, this.Type);
             builder.AddAttribute(XmlText.Mode, this.Mode);
-            // Only WhenPrinted actions store the book report id. BookReport must be set in this
-            // mode, since its Parent.ID is read directly.
+            // Only WhenPrinted actions store the book report id. An empty id is written when
+            // BookReport or its parent is not set.
             if (_mode == ActionModes.WhenPrinted)
             {
-                builder.AddElement(XmlText.BookReport, BookReport.Parent.ID);
+                builder.AddElement(XmlText.BookReport, (null != BookReport && null != BookReport.Parent) ? BookReport.Parent.ID : Guid.Empty);
             }
 
             string converted;
