@@ -1277,6 +1277,8 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 						return;
 					}
 					action.Mode = actionMode;
+					if (actionMode == ActionModes.WhenPrinted)
+						action.BookReport = ((ModeUserData)cData.UserData).BookReport;
 					// У каждой модели действия есть свой необходимый набор режимов; здесь идет установка 
 					// необходимого для смены модели набора
 					ICollection nodes = node.GetComboItems(e.ColumnID);
@@ -2583,7 +2585,8 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 
 			_actionsList.RemoveAction(node.UserData as IAction);
 			_ldtActions.RemoveNode(node.ID, true);
-			_currentAction = RestoreLVSelection(_ldtActions, node).UserData as IAction;
+			ITreeNodeExt2 nextNode = RestoreLVSelection(_ldtActions, node);
+			_currentAction = nextNode != null ? nextNode.UserData as IAction : null;
 			UpdateToolbar();
 		}
 
