@@ -149,9 +149,9 @@ namespace EvroLix.SpreadsheetDialogs.Actions
                 }
 
                 int selection = ComboSelection;
-                // Index 0 and negative indexes skip the plain list caption. Attribute outputs then
+                // Negative indexes skip the plain list caption. Attribute outputs then
                 // fall back to the stored captions or names.
-                if (selection > 0)
+                if (selection >= 0)
                 {
                     // The index comes from GetDisplayFormatIndex, so it points into the same
                     // StringList.
@@ -282,7 +282,8 @@ namespace EvroLix.SpreadsheetDialogs.Actions
             // Cleared first so a stale caption never outlives a change of selection.
             _lastCaption = null;
             EOutputCellValue value = _displayFormats.GetOutputCellValue(newSelection);
-            if (value == EOutputCellValue.UserDefinedFormula)
+            if (value == EOutputCellValue.UserDefinedFormula
+                || value == EOutputCellValue.UserDefinedIndentFormula)
             {
                 string caption;
 
