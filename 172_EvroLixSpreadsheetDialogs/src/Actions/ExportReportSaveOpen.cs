@@ -98,8 +98,16 @@ namespace EvroLix.SpreadsheetDialogs.Actions
             if (_exportType == ExportType.Pdf)
             {
                 // The chosen path may already exist because the dialog allows it, so the move
-                // overwrites. The move's result is ignored and true is returned.
-                RenameFile(_data, dlg.FileName, true);
+                // overwrites. The move's result is ignored and true is returned, unless the
+                // delete or move throws, in which case false is returned.
+                try
+                {
+                    RenameFile(_data, dlg.FileName, true);
+                }
+                catch (Exception)
+                {
+                    return false;
+                }
                 return true;
             }
 
