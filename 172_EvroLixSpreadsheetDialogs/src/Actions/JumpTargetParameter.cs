@@ -360,9 +360,10 @@ namespace EvroLix.SpreadsheetDialogs.Actions
         private void Init(IAction action, IReportBase report)
         {
             this._formula = new FormulaParameter(action);
-            // Only whether a report is given picks the starting mode; the report name stays null
-            // until Report or ReportUniqueName is set.
+            // Whether a report is given picks the starting mode; a given report's unique name is
+            // stored as the report name.
             this._validMember = report == null ? ValidMembers.Formula : ValidMembers.IReport;
+            this._reportTechnicalName = report == null ? null : report.UniqueName;
         }
         #endregion
     }
