@@ -117,7 +117,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 
         public IReportBase Report
         {
-            get { return SourceReport; }
+            get { return _report; }
         }
 
         #region Methods Overriden
