@@ -245,7 +245,9 @@ namespace EvroLix.SpreadsheetDialogs {
 				return null;
 			}
 			Bitmap result = null;
-			result = new Bitmap( stream );
+			using (Bitmap source = new Bitmap( stream )) {
+				result = new Bitmap( source );
+			}
 			// The stream is disposed whichever source supplied it. Callers of get_Image_Stream get
 			// the stream instead and must dispose it themselves.
 			stream.Dispose();
