@@ -600,10 +600,12 @@ namespace EvroLix.SpreadsheetDialogs
                     drawButtonObject.Data.PickListDefinition = "";
                 }
 
-                // Reaching here clears ErrorTab to -1 even if the name check above set it to 1;
-                // the name was then already refused and not stored, but the caller no longer sees
-                // that error.
-                e.ErrorTab = -1;
+                // Reaching here clears ErrorTab to -1 unless the name check above set it to 1;
+                // a refused name is not stored and the caller still sees that error.
+                if (e.ErrorTab != 1)
+                {
+                    e.ErrorTab = -1;
+                }
             }
 
             // A disabled writeback box always saves false, whatever its checked state.
@@ -622,7 +624,7 @@ namespace EvroLix.SpreadsheetDialogs
             // A backspace with the caret at position 0 deletes nothing, so the link to the string
             // table entry is kept. Any other key press is treated as an edit and drops the link,
             // so the caption becomes plain typed text.
-            if (e.KeyChar.Equals('\b') && textBoxCaption.SelectionStart == 0)
+            if (e.KeyChar.Equals('\b') && textBoxCaption.SelectionStart == 0 && textBoxCaption.SelectionLength == 0)
             {
                 return;
             }
@@ -646,7 +648,7 @@ namespace EvroLix.SpreadsheetDialogs
         {
             // Same rule as for the caption: a backspace at position 0 changes nothing and keeps
             // the tooltip's string table link.
-            if (e.KeyChar.Equals('\b') && textTooltip.SelectionStart == 0)
+            if (e.KeyChar.Equals('\b') && textTooltip.SelectionStart == 0 && textTooltip.SelectionLength == 0)
             {
                 return;
             }
