@@ -134,6 +134,8 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.ChartDrawingObjects
 
 			_brush = new SolidBrush(_actualColor);
 			_pen = new Pen(_actualColor);
+
+			_model.Changed += new ChangedHandler(_model_Changed);
 		}
 
 		public void Invalidate()
@@ -272,8 +274,8 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.ChartDrawingObjects
 				{
                     Color color2=_colorTable.GetColor(_model.Constant);
 					// The blend factor is the share of 90 degrees, e.g. angle -45 gives 0.5,
-					// halfway from Constant to Positive. Angles beyond 90 push the factor above 1.
-					double b = Math.Abs(_angel / 90);
+					// halfway from Constant to Positive. Angles beyond 90 hold the factor at 1.
+					double b = Math.Min(1.0, Math.Abs(_angel / 90));
 					int r = (int)Math.Round(color2.R + b * (arrowColor.R - color2.R));
 					int g = (int)Math.Round(color2.G + b * (arrowColor.G - color2.G));
 					int bl = (int)Math.Round(color2.B + b * (arrowColor.B - color2.B));
