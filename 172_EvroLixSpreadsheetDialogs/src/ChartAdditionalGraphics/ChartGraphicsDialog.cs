@@ -904,12 +904,14 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
             }
 
             this.listDocTreeLineGraphics.Update = false;
+            this.listDocTreeLineGraphics.RemoveAll();
 
             string[] names = new string[5];
             ColumnType[] types = new ColumnType[5] {ColumnType.Text, ColumnType.CustomControl, ColumnType.ExtendedComboBox,
             ColumnType.Text, ColumnType.ExtendedComboBox};
             
             this._conditionsTypes.Update = false;
+            this._conditionsTypes.RemoveAll();
 
             // The condition list starts with all eight choices. AddLineInLVTree then removes the
             // single-use ones that loaded lines already hold.
@@ -1009,6 +1011,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
             this._variables.SortingOrder = QuaneRaControls.SortOrder.Ascending;
 
             this._variables.Update = false;
+            this._variables.RemoveAll();
 
             // Global variables are listed first, then report variables, and both share one sorted
             // list. Each node keeps its variable object in UserData for the Definition edit.
