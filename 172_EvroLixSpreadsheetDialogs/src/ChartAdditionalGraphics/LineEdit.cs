@@ -412,7 +412,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
 
       // Report variables.
       _reportVaraibles = _ldComboCustomLabel.RootNode.AddChild(Strings.LCHG_ReportVariables);
-      if (_reportContext.ReportVariables.Count > 0)
+      if (_reportContext != null && _reportContext.ReportVariables.Count > 0)
       {
         _reportVaraibles.IsParent = true;
       }
@@ -433,7 +433,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
       // customValue.
       if (label.LabelType != LabelType.customValue && label.TextGuid != Guid.Empty)
       {
-        actualNodeToSel = this.FillustomCustomStrings(label);
+        actualNodeToSel = this.FillustomCustomStrings(label) ?? actualNodeToSel;
       }
 
       // Select actual item.
@@ -571,7 +571,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
       bool stringExsist = false;
 
       // Look if same string not exsit.
-      foreach (ITreeNode node in _ldComboCustomLabel.RootNode.GetChilds(false))
+      foreach (ITreeNode node in _customStrings.GetChilds(false))
       {
         if (node.UserData is IString)
         {
@@ -583,7 +583,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
         }
       }
 
-      // A root child holding an IString with the same localized text means nothing is created.
+      // A custom strings child holding an IString with the same localized text means nothing is created.
       if (!stringExsist)
       {
         // Strings repository.
