@@ -72,19 +72,18 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
             get { return _model; }
             set 
             {
-                // The old model is unhooked before the checks below, so assigning the same
-                // instance again leaves it unhooked, and assigning null leaves the previous model
-                // set but no longer listened to.
-                if (_model != null)
-                {
-                    _model.Changed -= new ChangedHandler(_model_Changed);
-                }
-
+                // The checks run before the old model is unhooked, so assigning the same
+                // instance again or assigning null keeps the current model set and listened to.
                 if (object.ReferenceEquals(_model, value))
                     return;
 
                 if (value == null)
                     return;
+
+                if (_model != null)
+                {
+                    _model.Changed -= new ChangedHandler(_model_Changed);
+                }
 
                 this._model = value;
 
@@ -182,6 +181,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
             base.OnMouseEnter(e);
 
             _mouseOwer = true;
+            Invalidate();
         }
 
         protected override void OnMouseLeave(EventArgs e)
@@ -189,6 +189,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
             base.OnMouseLeave(e);
 
             _mouseOwer = false;
+            Invalidate();
         }
         #endregion //OVERRIDES
 
