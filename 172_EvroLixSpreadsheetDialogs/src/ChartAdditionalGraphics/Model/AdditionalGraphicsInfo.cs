@@ -162,8 +162,8 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.Model
         }
 
         /// <summary>
-        /// Any failure (path, access, serialization) is swallowed, so the caller gets no sign that
-        /// the file was not written.
+        /// Any failure (path, access, serialization) is passed on to the caller, so a file that
+        /// was not written is reported.
         /// </summary>
         public void SerializeToFile(string fileName)
         {
@@ -179,6 +179,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.Model
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
