@@ -345,8 +345,9 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.Model
                 if (_variableContextObjectID != value)
                 {
                     _variableContextObjectID = value;
-                    // Clears the text guid to keep text and variable exclusive. _variableGuid is
-                    // left alone, so the next get may regenerate the ID.
+                    // Clears the text guid to keep text and variable exclusive. _variableGuid
+                    // follows the assigned ID, so the next get keeps it.
+                    _variableGuid = value.ID;
                     _textGuid = Guid.Empty;
                     OnObjectChanged();
                 }
