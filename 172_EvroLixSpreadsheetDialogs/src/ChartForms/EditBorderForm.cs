@@ -51,11 +51,11 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
             if (border != null && border.Interior != null)
             {
                 this.border = border;
-                // A non-gradient interior is replaced by a new linear gradient. The border keeps
-                // its old interior until OK is pressed.
+                // When a factory is given, a non-gradient interior is replaced by a new linear
+                // gradient. The border keeps its old interior until OK is pressed.
                 if (border.Interior is IGradientInterior)
                     gradientSettings.GradientInterior = (IGradientInterior)border.Interior;
-                else
+                else if (factory != null)
                     gradientSettings.GradientInterior = factory.CreateLinearGradient();
                 // NumericUpDown.Value throws ArgumentOutOfRangeException if the value is outside
                 // the Minimum..Maximum range set from resources.
@@ -86,9 +86,11 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
         private void btnOK_Click(object sender, EventArgs e)
         {
 
-            // The border is changed only here, so Cancel and Escape leave it as it was. Radius
+            // The border is changed only here, so Cancel and Escape leave it as it was. Without a
+            // gradient (no factory for a non-gradient interior) the interior is kept. Radius
             // drops any fraction, so 2.7 becomes 2.
-            border.Interior = gradientSettings.GradientInterior;
+            if (gradientSettings.GradientInterior != null)
+                border.Interior = gradientSettings.GradientInterior;
             border.Width = (float)numUDWidth.Value;
             border.Radius = (int)numUDRound.Value;
 
