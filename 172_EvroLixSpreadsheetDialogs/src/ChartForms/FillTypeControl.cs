@@ -97,55 +97,61 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
         /// </summary>
         private void rbFillAutomatic_CheckedChanged(object sender, EventArgs e)
         {
-            if (Changed != null && this.rbFillAutomatic.Checked)
+            if (this.rbFillAutomatic.Checked)
             {
                 this.defType = InteriorDefinitionType.Automatic;
-                Changed(this, new FillTypeEventArgs(InteriorDefinitionType.Automatic));
+                if (Changed != null)
+                    Changed(this, new FillTypeEventArgs(InteriorDefinitionType.Automatic));
             }
         }
 
         private void rbFillSolid_CheckedChanged(object sender, EventArgs e)
         {
-            if (Changed != null && this.rbFillSolid.Checked)
+            if (this.rbFillSolid.Checked)
             {
                 this.defType = InteriorDefinitionType.Solid;
-                Changed(this, new FillTypeEventArgs(InteriorDefinitionType.Solid));
+                if (Changed != null)
+                    Changed(this, new FillTypeEventArgs(InteriorDefinitionType.Solid));
             }
         }
 
         private void rbFillNo_CheckedChanged(object sender, EventArgs e)
         {
-            if (Changed != null && this.rbFillNo.Checked)
+            if (this.rbFillNo.Checked)
             {
                 this.defType = InteriorDefinitionType.None;
-                Changed(this, new FillTypeEventArgs(InteriorDefinitionType.None));
+                if (Changed != null)
+                    Changed(this, new FillTypeEventArgs(InteriorDefinitionType.None));
             }
         }
 
         private void rbFillGradient_CheckedChanged(object sender, EventArgs e)
         {
-            if (Changed != null && this.rbFillGradient.Checked)
+            if (this.rbFillGradient.Checked)
             {
                 this.defType = InteriorDefinitionType.Gradient;
-                Changed(this, new FillTypeEventArgs(InteriorDefinitionType.Gradient));
+                if (Changed != null)
+                    Changed(this, new FillTypeEventArgs(InteriorDefinitionType.Gradient));
             }
         }
 
         private void rbFillPatern_CheckedChanged(object sender, EventArgs e)
         {
-            if (Changed != null && this.rbFillPattern.Checked)
+            if (this.rbFillPattern.Checked)
             {
                 this.defType = InteriorDefinitionType.Pattern;
-                Changed(this, new FillTypeEventArgs(InteriorDefinitionType.Pattern));
+                if (Changed != null)
+                    Changed(this, new FillTypeEventArgs(InteriorDefinitionType.Pattern));
             }
         }
 
         private void rbFillImage_CheckedChanged(object sender, EventArgs e)
         {
-            if (Changed != null && this.rbFillImage.Checked)
+            if (this.rbFillImage.Checked)
             {
                 this.defType = InteriorDefinitionType.Image;
-                Changed(this, new FillTypeEventArgs(InteriorDefinitionType.Image));
+                if (Changed != null)
+                    Changed(this, new FillTypeEventArgs(InteriorDefinitionType.Image));
             }
         }
     }
