@@ -138,6 +138,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
             this.trackBarPositionY.Enabled = bEnabled;
             this.numUDAngle.Enabled = bEnabled;
             this.lblAngle.Enabled = bEnabled;
+            this.checkBoxCommonCenter.Enabled = bEnabled;
         }
 
         private void InitializeInterior(IGradientInterior interior)
