@@ -471,9 +471,16 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
                 {
                     IInteriorDefinition iDef = (IInteriorDefinition)p;
 
-                    // The pasted layer takes the color table of the first interior in the list, so
-                    // the list must not be empty.
-                    iDef.ColorTable = _interiors[0].ColorTable;
+                    // The pasted layer takes the color table of the first interior in the list, or
+                    // the factory's when the list is empty.
+                    if (_interiors.Count > 0)
+                    {
+                        iDef.ColorTable = _interiors[0].ColorTable;
+                    }
+                    else
+                    {
+                        iDef.ColorTable = _interiorFactory.ColorTable;
+                    }
                     AddListViewItem(iDef);
 
                     UpdatePreview();
