@@ -140,12 +140,16 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
             // through GradientInterior.
             gradientStopsEditor.RemoveCurrent();
             this.gradientInterior.CopyColorsFrom(gradientStopsEditor.LinearGradientInterior);
+            btnMinus.Enabled = this.gradientInterior.Count > 2;
+            btnPlus.Enabled = this.gradientInterior.Count < MaxStops;
         }
 
         private void btnPlus_Click(object sender, EventArgs e)
         {
             gradientStopsEditor.AddNewNearToCurrent();
             this.gradientInterior.CopyColorsFrom(gradientStopsEditor.LinearGradientInterior);
+            btnMinus.Enabled = this.gradientInterior.Count > 2;
+            btnPlus.Enabled = this.gradientInterior.Count < MaxStops;
         }
 
         /// <summary>
