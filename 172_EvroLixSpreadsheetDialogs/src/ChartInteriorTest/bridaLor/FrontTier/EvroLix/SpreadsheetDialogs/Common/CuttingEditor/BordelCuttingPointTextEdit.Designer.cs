@@ -11,6 +11,7 @@ namespace ChartInteriorTest.bridaLor.FrontTier.EvroLix.SpreadsheetDialogs.Common
         private const string pixels = "px";
 
         private CuttingPoint _cuttingPoint;
+        private bool _isXValueUsed;
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label labelX;
@@ -45,6 +46,7 @@ namespace ChartInteriorTest.bridaLor.FrontTier.EvroLix.SpreadsheetDialogs.Common
             {
                 return;
             }
+            _isXValueUsed = IsXValueUsed();
             SetXLabelText();
             if (_cuttingPoint is CuttingPointRelative)
             {
@@ -125,7 +127,7 @@ namespace ChartInteriorTest.bridaLor.FrontTier.EvroLix.SpreadsheetDialogs.Common
                 return;
             }
             float value = GetValueFromControl();
-            if (IsXValueUsed())
+            if (_isXValueUsed)
             {
                 if (value != _cuttingPoint.Point.X)
                 {
@@ -145,7 +147,7 @@ namespace ChartInteriorTest.bridaLor.FrontTier.EvroLix.SpreadsheetDialogs.Common
 
         private float GetValueFromControl()
         {
-            bool isX = IsXValueUsed();
+            bool isX = _isXValueUsed;
             float value = 0f;
             if (_cuttingPoint is CuttingPointRelative)
             {
