@@ -186,6 +186,9 @@ namespace ChartInteriorTest.bridaLor.FrontTier.EvroLix.SpreadsheetDialogs.Common
 
         private void textBoxX_TextChanged(object sender, EventArgs e)
         {
+            if (_cuttingPoint == null)
+                return;
+
             float value = 0.0F;
             // Text that does not parse leaves value at zero, so zero is passed on to the point.
             Single.TryParse(textBoxX.Text, out value);
@@ -196,6 +199,9 @@ namespace ChartInteriorTest.bridaLor.FrontTier.EvroLix.SpreadsheetDialogs.Common
 
         private void textBoxY_TextChanged(object sender, EventArgs e)
         {
+            if (_cuttingPoint == null)
+                return;
+
             float value = 0.0F;
             Single.TryParse(textBoxY.Text, out value);
 
