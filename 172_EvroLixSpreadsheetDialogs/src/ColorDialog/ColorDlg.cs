@@ -573,10 +573,10 @@ namespace EvroLix.SpreadsheetDialogs.ColorDialog
                     reader.ReadStartElement("Workbook");									//Workbook
                     // Skips sibling elements until the settings element; if it is never found,
                     // reading fails and the catch returns false.
-                    while (reader.Name != "OfficeDocumentSettings")
+                    while (!reader.EOF && reader.Name != "OfficeDocumentSettings")
                         reader.Skip();
                     reader.ReadStartElement("OfficeDocumentSettings");					//OfficeDocumentSettings
-                    while (reader.Name != "Colors")
+                    while (!reader.EOF && reader.Name != "Colors")
                         reader.Skip();
                     reader.ReadStartElement("Colors");									//Colors
                     while (reader.Name == "Color")
