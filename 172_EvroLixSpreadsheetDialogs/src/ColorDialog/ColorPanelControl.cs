@@ -143,8 +143,8 @@ namespace EvroLix.SpreadsheetDialogs.ColorDialog
                 return;
             }
             var panelIndex = 0;
-            var x_current = 0;
-            var y_current = 0;
+            var x_current = _xPos;
+            var y_current = _yPos;
             // Panels are read in the same row-major order they were created in.
             for (var y = 0; y < _y_count; y++)
             {
@@ -156,7 +156,7 @@ namespace EvroLix.SpreadsheetDialogs.ColorDialog
                     p.ClientSize = new Size(x_size, y_size);
                     x_current += x_distance + x_size;
                 }
-                // Each new row restarts at x_pos, but the first row starts at 0.
+                // Each new row restarts at x_pos, like the first row.
                 x_current = _xPos;
                 y_current += y_distance + y_size;
             }
