@@ -97,7 +97,10 @@ namespace EvroLix.SpreadsheetDialogs.Common
             // Raised before Show so DropDown handlers can fill the control before it becomes
             // visible.
             OnDropDown(EventArgs.Empty);
-            _popupForm.Show(FindForm());
+            if (!_popupForm.Visible)
+            {
+                _popupForm.Show(FindForm());
+            }
         }
 
         /// <summary>
