@@ -253,6 +253,10 @@ namespace EvroLix.SpreadsheetDialogs.Common.CuttingEditor
 
         protected override void OnMouseMove(MouseEventArgs e)
         {
+            // Point positions are known only after a paint has built the transform.
+            if (_transform == null)
+                return;
+
             IMementable mementable = _cutting as IMementable;
             Memento memento = mementable.CreateMemento();
 
@@ -333,10 +337,10 @@ namespace EvroLix.SpreadsheetDialogs.Common.CuttingEditor
             {
                 graphics.SmoothingMode = SmoothingMode.AntiAlias;
                 graphics.Transform = GetTransformMatrix(graphics, rect);
-                // The shape is a fixed fraction of the control. For a 300x200 control at the
-                // origin it is 100 wide and 140 high.
-                _shapeWidth = (int)(rect.Width * PartialWidth) - rect.Left;
-                _shapeHeight = (int)(rect.Height * PartialHeight) - rect.Top;
+                // The shape is a fixed fraction of the control, wherever the control stands. For a
+                // 300x200 control it is 100 wide and 140 high.
+                _shapeWidth = (int)(rect.Width * PartialWidth);
+                _shapeHeight = (int)(rect.Height * PartialHeight);
                     
                 // The shape is centred on the translated origin. With a 100x140 shape the
                 // rectangle starts at (-50, -70).
