@@ -79,7 +79,11 @@ namespace EvroLix.SpreadsheetDialogs.Common.CuttingEditor
         internal bool Pressed
         {
             get { return _pressed; }
-            set { _pressed = value; }
+            set
+            {
+                if (_pressed != value) _lastMousePosition = Point.Empty;
+                _pressed = value;
+            }
         }
 
         internal CuttingPoint CuttingPoint
