@@ -64,7 +64,7 @@ namespace EvroLix.SpreadsheetDialogs.Common.GradientEditor
             get { return _linearGradientInterior; }
             set
             {
-                if (null == value) _linearGradientInterior = null;
+                if (null == value) { _linearGradientInterior = null; _stepColorThumbs.Clear(); _selectedGradientStepsEditorColorThumb = null; }
                 else
                 {
                     // Only the linear form of the interior is kept, and its angle is forced to 0
