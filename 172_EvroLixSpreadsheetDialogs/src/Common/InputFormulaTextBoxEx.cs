@@ -172,7 +172,7 @@ namespace EvroLix.SpreadsheetDialogs.Common
 				e.Valid = false;
 				return;
 			}
-			string expression = e.CustomDataCollection[0].ID;
+			string expression = e.CustomDataCollection[0].Text;
 			FormulaValidationEventArgs ea = new FormulaValidationEventArgs(expression);
 			OnFormulaValidation(ea);
 			// Hosts reject an expression by setting Cancel on the forwarded args.
