@@ -79,9 +79,9 @@ namespace EvroLix.SpreadsheetDialogs.Common
             }
             set
             {
-                // A width outside (0, 100] falls back to 1 and always raises LineWidthChanged,
+                // A width outside [0.25, 100] falls back to 1 and always raises LineWidthChanged,
                 // even when the width is already 1.
-                if (value <= 0.0f || value > 100.0f)
+                if (value < 0.25f || value > 100.0f)
                 {
                     lineWidthListBox.LineWidth = 1.0f;
                     numericUpDown.Value = 1;
