@@ -28,7 +28,7 @@ namespace EvroLix.SpreadsheetDialogs
 
         /// <summary>
         /// Links a list column's unique name to whether that column is a formula. The entries match
-        /// the list columns one for one, in column order.
+        /// the list columns whose captions are shown, in column order.
         /// </summary>
         private class CustomAttribute
         {
@@ -192,16 +192,22 @@ namespace EvroLix.SpreadsheetDialogs
                     t="";
                 _displayFormats.Add(Strings.HYPERBLOCK_DISPLAYFORMAT_Attrib3 + t);
                 
-                // Duplicate or null captions are not added, so display indexes can drift away from
-                // positions in _customAttribUniqueNames.
+                // Duplicate or null captions are not added, and their entries are dropped from
+                // _customAttribUniqueNames so display indexes stay in step with its positions.
                 _firstCustomIndex = _displayFormats.Count;
                 if (cas != null)
                 {
                     // All captions are added here, including any column skipped by use or already
                     // used as an Attrib1-3 label.
+                    int mapIndex = 0;
                     foreach (string ca in cas)
                         if(ca != null && !_displayFormats.Contains(ca))
+                        {
                             _displayFormats.Add(ca);
+                            mapIndex++;
+                        }
+                        else
+                            _customAttribUniqueNames.RemoveAt(mapIndex);
                 }
                 if(AllowUserDefined)
                     _displayFormats.Add(Strings.HYPERBLOCK_DISPLAYFORMAT_UserDefined);
