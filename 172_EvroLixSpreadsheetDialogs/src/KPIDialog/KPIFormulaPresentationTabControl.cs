@@ -273,8 +273,8 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			ITreeNode root1 = lDBGraphics.RootNode.AddChild(Resources.Strings.KPIDIALOG_STANDARDSTYLE, new int[]{22, 22, 23, 23}, false);
 			ITreeNode root2 = lDBGraphics.RootNode.AddChild(Resources.Strings.KPIDIALOG_WINDOWSSTYLE, new int[]{22, 22, 23, 23}, false);
 			
-			AddGraphics(windowsInfos, root1);
-			AddGraphics(standardInfos, root2);
+			AddGraphics(standardInfos, root1);
+			AddGraphics(windowsInfos, root2);
 
 			lDBGraphics.RootNode[0].ExpandChildren();
 		}
