@@ -80,7 +80,7 @@ namespace EvroLix.SpreadsheetDialogs.PropertyDialogs
             // Offers only calculation formula variables, one at a time.
             comboBoxVariableOutput.Document.StructureMode = ContextStructureMode.CalculationFormulaVariables | ContextStructureMode.SelectionSingle;
             comboBoxVariableOutput.SelectionMode = SelectionMode.One;
-            comboBoxVariableOutput.Document.StructureContext = iReportContext.ContextObject;
+            comboBoxVariableOutput.Document.StructureContext = iReportContext != null ? iReportContext.ContextObject : null;
             comboBoxVariableOutput.Reload();
             comboBoxVariableOutput.SelectionChanged += comboBoxVariableOutput_SelectionChanged;
         }
@@ -189,7 +189,7 @@ namespace EvroLix.SpreadsheetDialogs.PropertyDialogs
 
             set
             {
-                sOldVariable = value;
+                sOldVariable = value ?? "";
 
                 ContextObjectID expression = null;
                 IContextObject ex = null;
