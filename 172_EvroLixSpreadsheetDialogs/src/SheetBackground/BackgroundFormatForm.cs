@@ -340,7 +340,7 @@ namespace EvroLix.SpreadsheetDialogs.SheetBackground
         {
             // An empty tile size would never move the loop position forward, so nothing is drawn
             // in that case.
-            if (_source == null || _previewImageSize == Size.Empty)
+            if (_source == null || previewImageSize.Width <= 0 || previewImageSize.Height <= 0)
             {
                 return;
             }
@@ -399,6 +399,7 @@ namespace EvroLix.SpreadsheetDialogs.SheetBackground
                 // missing stream leaves no image.
                 if (_data.SourceType == SourceType.File && _data.ImageStream != null && _data.ImageStream.Length > 0L)
                 {
+                    _data.ImageStream.Position = 0L;
                     retVal = Image.FromStream(_data.ImageStream);
                 }
 
@@ -408,6 +409,11 @@ namespace EvroLix.SpreadsheetDialogs.SheetBackground
                     ISharedMedium medium = manager[_data.MediumUniqueName];
                     if (medium != null && medium.Stream != null)
                     {
+                        if (medium.Stream.CanSeek)
+                        {
+                            medium.Stream.Position = 0L;
+                        }
+
                         retVal = Image.FromStream(medium.Stream);
                     }
                 }
