@@ -10,7 +10,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines
 		/// <summary>
 		/// Empty axis data: no items, IndexOf always returns -1, and enumeration yields nothing.
 		/// </summary>
-		public RenderData.RenderData RenderData { get { return this.RenderData;} }
+		public RenderData.RenderData RenderData { get { return null;} }
 		
 		public override int Count { get { return 0; } }
 		public override int IndexOf(Object value) { return -1; }
