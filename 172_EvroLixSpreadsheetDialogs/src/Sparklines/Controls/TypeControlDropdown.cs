@@ -101,7 +101,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Controls
 			base.OnDeactivate(e);
 		}
 
-		protected override bool ShowWithoutActivation => true;
+		protected override bool ShowWithoutActivation => false;
 
 		public TypeControl Types => typeControl;
 
