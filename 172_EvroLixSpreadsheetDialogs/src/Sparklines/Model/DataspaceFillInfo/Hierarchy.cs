@@ -145,7 +145,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo
             // A new GUID gives every imaginary hierarchy a distinct name.
             var uniqeHierarchyName = "ImHierarchy_" + Guid.NewGuid().ToString();
             var imaginaryHierachy = new ImaginaryHierarchy(new ElementDefinitionName(uniqeHierarchyName));
-            if (hierarchy != null)
+            if (hierarchy != null && hierarchy.CurrentElement != null)
                 imaginaryHierachy.m_currentElement = hierarchy.CurrentElement.Clone();
             else
                 imaginaryHierachy.m_currentElement = new ElementDefinitionCustomFormula();
