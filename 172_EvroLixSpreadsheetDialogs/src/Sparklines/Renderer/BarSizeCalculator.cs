@@ -185,11 +185,10 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Renderer
             rangeWidth = this.renderData.Max - this.renderData.Min;
 
             // exit calculation if range is infinity
-            if (double.IsInfinity(rangeWidth) || rangeWidth == 0.0f)
+            if (double.IsInfinity(rangeWidth))
             {
-                // A zero or infinite range returns an unscaled copy of the input. Because of this
-                // the fallback branches below are never reached, and currentTransform and
-                // onePxSize keep their earlier values.
+                // An infinite range returns an unscaled copy of the input, and currentTransform
+                // and onePxSize keep their earlier values.
                 return transform.Clone();
             }
 
