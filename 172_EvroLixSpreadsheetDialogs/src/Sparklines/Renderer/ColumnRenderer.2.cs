@@ -43,7 +43,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Renderer
                 if (style.ShowAxis)
                 {
                     // The pen width is in transformed units, so OnePxSize is passed rather than 1.
-                    graphics.DrawLine(AxisPen(columnSizeCalculator.OnePxSize), 0, 0, 0, renderContext.RenderArea.Height);
+                    graphics.DrawLine(AxisPen(columnSizeCalculator.OnePxSize), 0, 0, renderContext.RenderArea.Width, 0);
                 }
                 foreach (object axisValue in axisData)
                 {
