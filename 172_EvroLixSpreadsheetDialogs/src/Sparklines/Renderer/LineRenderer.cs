@@ -88,7 +88,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Renderer
                     if (prevPoint.IsEmpty)
                     {
                         prevPoint = GetDispalyPoint(index, _linePointCalculator.GetPoint(index));
-                        if (Double.IsNaN(currPoint.Y))
+                        if (Double.IsNaN(prevPoint.Y))
                         {
                             prevPoint = PointF.Empty;
                         }
