@@ -47,6 +47,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Renderer
                     _colorTable.Invalidated -= _colorTable_Invalidated;
                     _colorTable = value;
                     _colorTable.Invalidated += _colorTable_Invalidated;
+                    ClearPensAndBrushes();
                 }
             }
         }
@@ -183,6 +184,11 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Renderer
 				brush.Dispose();
 			}
             _seriesBrushes.Clear();
+            if (_negativeBrush != null)
+            {
+                _negativeBrush.Dispose();
+                _negativeBrush = null;
+            }
 		}
 
 		protected Pen GetMarkerPen(int index)
