@@ -25,7 +25,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines
         /// </remarks>
         /// <returns> TRUE if the message has been processed, and</returns>
         /// <returns>FALSE if the message has not been processed.</returns>
-        [DllImport("user32.dll", EntryPoint = "IsDialogMessage", ExactSpelling = true, CharSet = CharSet.Auto)] public static extern bool IsDialogMessage(IntPtr hWndDlg, [In, Out] ref System.Windows.Interop.MSG msg);
+        [DllImport("user32.dll", EntryPoint = "IsDialogMessage", ExactSpelling = false, CharSet = CharSet.Auto)] public static extern bool IsDialogMessage(IntPtr hWndDlg, [In, Out] ref System.Windows.Interop.MSG msg);
 
         public ToolbarForm() {
             InitializeComponent();
