@@ -427,7 +427,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
             if (e.Node.UserData == null)
             {
                 // this is the custom data node
-                ICustomData customData = ShowCustomDataDialog(dataspaceFillInfoHelper.CurrentHierarchy.UniqueName);
+                ICustomData customData = ShowCustomDataDialog(dataspaceFillInfoHelper.CurrentHierarchy != null ? dataspaceFillInfoHelper.CurrentHierarchy.UniqueName : null);
 
                 if (customData == null)
                 {
@@ -446,9 +446,11 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
                     // case-insensitively. If they resolve to the same hierarchy, a clone of the
                     // chosen parent element is kept. Otherwise the new imaginary hierarchy starts
                     // with no parent.
-                    string oldEvaluatedDefinition = dataspaceFillInfoHelper.Evaluate(dataspaceFillInfoHelper.CurrentHierarchy.UniqueName);
+                    string oldEvaluatedDefinition = dataspaceFillInfoHelper.CurrentHierarchy != null ? dataspaceFillInfoHelper.Evaluate(dataspaceFillInfoHelper.CurrentHierarchy.UniqueName) : null;
                     string newEvaluatedDefinition = dataspaceFillInfoHelper.Evaluate(elementDefinition);
-                    if (String.Compare(newEvaluatedDefinition, oldEvaluatedDefinition, true) == 0)
+                    if (dataspaceFillInfoHelper.CurrentHierarchy != null
+                        && dataspaceFillInfoHelper.CurrentHierarchy.CurrentElement != null
+                        && String.Compare(newEvaluatedDefinition, oldEvaluatedDefinition, true) == 0)
                     {
                         newImaginaryHierarchy.CurrentElement = (dataspaceFillInfoHelper.CurrentHierarchy.CurrentElement).Clone();
                     }
@@ -457,6 +459,10 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
                 else
                 {
                     //not a fomula
+                    if (dataspaceFillInfoHelper.CurrentHierarchy == null)
+                    {
+                        return;
+                    }
                     dataspaceFillInfoHelper.CurrentHierarchy.UniqueName = elementDefinition;
                     dataspaceFillInfoHelper.CurrentHierarchy.Caption = dataspaceFillInfoHelper.CurrentHierarchy.UniqueName.Definition;
                 }
