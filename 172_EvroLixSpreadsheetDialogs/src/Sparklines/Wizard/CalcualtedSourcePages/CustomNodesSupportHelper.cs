@@ -8,10 +8,9 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
     class CustomNodesSupportHelper : ICustomNodesSupport
     {
         /// <summary>
-        /// The field is set up at type load without a caption; the caption is assigned only if the
-        /// getter has to rebuild it after it was nulled.
+        /// The field is built lazily by the getter, which assigns the caption when it creates the entry.
         /// </summary>
-        static private TypedString _editFormulaText = new TypedString(StringResources.Browsers_Item_CustomData);
+        static private TypedString _editFormulaText = null;
 
         protected static TypedString EditFormulaText
         {
