@@ -235,8 +235,8 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
 
         /// <summary>
         /// Looks up fill info stored for the active sparkline's cell under the evaluated alias and
-        /// cube. An empty result keeps the original; otherwise it is merged into the current fill
-        /// info, not the original, then filled again.
+        /// cube. An empty result keeps the original; otherwise it is merged into the original, then
+        /// filled again.
         /// </summary>
         private DataspaceFillInfo TryToRegetInfoFromSpreadsheet(DataspaceFillInfo originalDataspaceFillInfo)
         {
@@ -246,7 +246,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
             DataspaceFillInfo restartedDataspaceFillInfo = _wizard.SparklineWizardCallbacks.GetDataspaceFillInfo(activeSparkView, alias, cube);
             if (restartedDataspaceFillInfo.Dimensions.Count == 0 )
                 return originalDataspaceFillInfo;
-            restartedDataspaceFillInfo = _dataspaceFillInfo.GetMergedWith(restartedDataspaceFillInfo);
+            restartedDataspaceFillInfo = originalDataspaceFillInfo.GetMergedWith(restartedDataspaceFillInfo);
             restartedDataspaceFillInfo = _dsFillInfoFiller.CreateByTemplate(restartedDataspaceFillInfo);
             return restartedDataspaceFillInfo;
         }
