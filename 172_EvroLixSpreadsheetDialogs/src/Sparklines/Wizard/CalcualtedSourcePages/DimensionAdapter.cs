@@ -70,7 +70,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard.CalcualtedSourcePages
 
         private void Clear()
         {
-            if (_hierarchy != null) return;
+            if (_hierarchy == null) return;
             _dimensionUName = null;
             _hierarchyUName = null;
             Members.Clear();
