@@ -40,6 +40,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard
         private System.Windows.Forms.Button buttonOpenCustomDataDialog;
 
         readonly SparklineWizard _wizard;
+        bool _applyingStoredType;
 
         public MethodOfCreationPage(SparklineWizard wizard)
         {
@@ -62,7 +63,9 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard
                 // handler and show them again.
                 ShowHideBenchmarkValue(SparklineType.Line);
                 sparklineTypeControl.BorderStyle = BorderStyle.None;
+                _applyingStoredType = true;
                 sparklineTypeControl.SparklineType = _wizard.Model.Style.Type;
+                _applyingStoredType = false;
                 // Only the first activation copies the model into the controls, so returning to
                 // this page keeps what the user already chose.
                 SetRadiobuttons(_wizard.Model.ActiveSparkline.DataspaceFillInfo.Property);
@@ -319,13 +322,15 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard
         /// <summary>
         /// Switching type resets markers and negative-point display, then turns on only the default
         /// for the new type: markers for Line, negative points for Benchmark. Any earlier choice
-        /// for these two is lost.
+        /// for these two is lost, except while Activate applies the stored type.
         /// </summary>
         private void OnSparklineTypeChanged(object sender, EventArgs e)
         {
             SparklineStyle style = _wizard.Model.Style;
             style.Type = sparklineTypeControl.SparklineType;
             ShowHideBenchmarkValue(style.Type);
+            if (_applyingStoredType)
+                return;
             style.Markers.Display = false;
             style.Negative.Display = false;
             switch (style.Type)
