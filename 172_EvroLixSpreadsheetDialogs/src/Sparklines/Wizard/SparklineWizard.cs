@@ -176,6 +176,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard
 		/// </summary>
 		private Model.SparklineGroup ShowWizardDialog()
 		{
+			Model.SparklineGroup preChangeClone = null;
 			try
 			{
 				if (_isModelProvided)
@@ -184,7 +185,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard
 				}
 
 				// clone the model in case the user cancels
-				Model.SparklineGroup preChangeClone = (Model.SparklineGroup)_model.Clone();
+				preChangeClone = (Model.SparklineGroup)_model.Clone();
 
 				// now we can open the wizard and return the result
 				if (ShowDialog(_connection.Parent.MainWindow) == DialogResult.OK)
@@ -201,6 +202,10 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Wizard
 			}
 			catch (System.Exception)
 			{
+				if (_isModelProvided && preChangeClone != null)
+				{
+					_model.ShallowCopyFrom(preChangeClone);
+				}
 			}
 			return null;
 		}
