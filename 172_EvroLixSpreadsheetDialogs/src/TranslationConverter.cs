@@ -71,10 +71,10 @@ namespace EvroLix.SpreadsheetDialogs
         {
           // The resource key is "AxObjectProperties_" plus the original name, upper-cased, e.g.
           // "Font" becomes "AXOBJECTPROPERTIES_FONT". A property with no matching resource entry
-          // gets whatever GetString returns for a missing key.
+          // keeps its original name.
           string sResourceString = "AxObjectProperties_" + innerDescriptor.DisplayName;
-          sResourceString = sResourceString.ToUpper();
-          return Strings.ResourceManager.GetString(sResourceString);
+          sResourceString = sResourceString.ToUpperInvariant();
+          return Strings.ResourceManager.GetString(sResourceString) ?? innerDescriptor.DisplayName;
         }
       }
 
