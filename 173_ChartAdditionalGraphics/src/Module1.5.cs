@@ -472,11 +472,11 @@ internal partial class Module1
         {
             return minimum - range / 100.0;
         }
-        // An all-negative range pads below the maximum, e.g. min -50, max -10 gives -10 - 40/100 =
-        // -10.4. A range that spans zero, or one with a bound exactly 0, keeps 0.0 as the base.
+        // An all-negative range pads above the maximum, e.g. min -50, max -10 gives -10 + 40/100 =
+        // -9.6. A range that spans zero, or one with a bound exactly 0, keeps 0.0 as the base.
         if (minimum < 0.0 && maximum < 0.0)
         {
-            return maximum - range / 100.0;
+            return maximum + range / 100.0;
         }
         return 0.0;
     }
