@@ -20,8 +20,8 @@ internal partial class Module1
 		std.ahb* valueAllocator = (std.ahb*)((byte*)tree + 13);
 		std.ahb* nodeAllocator = (std.ahb*)((byte*)tree + 12);
 		std.aiu._Node* current = _Rootnode;
-		// The loop stops at a node whose byte at +93 is nonzero. That is the second of the two
-		// flag bytes LinkHeadNode clears for this node kind (92 + 1). Recursion follows the link
+		// The loop stops at a node whose byte at +93 is nonzero. That is the end-marker byte
+		// LinkHeadNode sets on a head for this node kind (92 + 1). Recursion follows the link
 		// at +8 and the loop follows the link at +0, so stack depth grows only with the links at
 		// +8.
 		while (*(sbyte*)((byte*)current + 93) == 0)
@@ -521,15 +521,15 @@ internal partial class Module1
 	private static unsafe void LinkHeadNode(byte* node, byte* tree, int colorOffset)
 	{
 		// Every tree keeps its head node pointer at +4. A new head has all three links (+0, +4,
-		// +8) pointing at that stored pointer, and both flag bytes at colorOffset and colorOffset
-		// + 1 set to zero. colorOffset differs per node kind because the value at +12 has a
-		// different size.
-		int head = *(int*)(tree + 4);
+		// +8) pointing at the head itself, the flag byte at colorOffset set to zero and the
+		// end-marker byte at colorOffset + 1 set to one. colorOffset differs per node kind because
+		// the value at +12 has a different size.
+		int head = (int)node;
 		*(int*)node = head;
 		*(int*)(node + 4) = head;
 		*(int*)(node + 8) = head;
 		*(sbyte*)(node + colorOffset) = 0;
-		*(sbyte*)(node + colorOffset + 1) = 0;
+		*(sbyte*)(node + colorOffset + 1) = 1;
 	}
 
 	internal static unsafe std.aim._Node* BuyStringTreeHead(std.ahp* tree)
