@@ -344,8 +344,8 @@ internal partial class Module1
     internal static unsafe CUIBridgeCallbacks* AssignCallbacks(CUIBridgeCallbacks* target, CUIBridgeCallbacks* source)
     {
         *(int*)target = *(int*)(source);
-        cop((std.kr*)((byte*)target + 4), (std.kr*)((byte*)source + 4));
-        cot((std.ks*)((byte*)target + 20), (std.ks*)((byte*)source + 20));
+        coo((std.kr*)((byte*)target + 4), (std.kr*)((byte*)source + 4));
+        cos((std.ks*)((byte*)target + 20), (std.ks*)((byte*)source + 20));
         *(int*)((byte*)target + 36) = *(int*)((byte*)source + 36);
         return target;
     }
@@ -570,8 +570,8 @@ internal partial class Module1
 
     internal static unsafe std.km* AssignSet(std.km* target, std.km* _Right)
     {
-        // Assign and copy use different helpers; CopySet is what the callbacks assignment uses for
-        // its set.
+        // Assign and copy use different helpers; AssignSet's helper is what the callbacks
+        // assignment uses for its set.
         coo((std.kr*)(target), ((std.kr*)(_Right)));
         return target;
     }
