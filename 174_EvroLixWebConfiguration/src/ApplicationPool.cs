@@ -989,7 +989,7 @@ namespace EvroLix.WebConfiguration
             get
             {
                 string strDescription = Strings.Singleton.GetStringByID("IIS_Identity_ApplicationPoolIdentity_UserPassword");
-                string strValue = Identity_ApplicationPoolIdentityPassword;
+                string strValue = (string.IsNullOrEmpty(Identity_ApplicationPoolIdentityPassword) ? "" : "********");
 
                 return new WSPropertyInfo(strDescription, strValue, WSPropertyInfoValueType.Info, null);
             }
