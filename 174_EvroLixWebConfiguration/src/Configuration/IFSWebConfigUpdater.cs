@@ -154,11 +154,11 @@ namespace EvroLix.WebConfiguration.Configuration
             serviceCertificate.SetAttributeValue("findValue", issuerCertificateThumbprint);
             serviceCertificate.SetAttributeValue("storeLocation", "LocalMachine");
             serviceCertificate.SetAttributeValue("storeName", "My");
-            serviceCertificate.SetAttributeValue("x509FindType", "FindByThumbPrint");
+            serviceCertificate.SetAttributeValue("x509FindType", "FindByThumbprint");
 
-            XElement protocolMapping = GetElementCreateIfNotExists(serviceCredentials, "protocolMapping");
+            XElement protocolMapping = GetElementCreateIfNotExists(systemServiceModel, "protocolMapping");
             keys = GetByAttribute(protocolMapping, Element_Add, Attribute_Scheme, "http");
-            AddElementOrSetAttributePair(protocolMapping, keys, Element_Add, Attribute_Scheme, "http", Attribute_Type, "ws2007FederationHttpBinding");
+            AddElementOrSetAttributePair(protocolMapping, keys, Element_Add, Attribute_Scheme, "http", "binding", "ws2007FederationHttpBinding");
 
             XElement bindings = GetElementCreateIfNotExists(systemServiceModel, "bindings");
             XElement fedBinding = GetElementCreateIfNotExists(bindings, "ws2007FederationHttpBinding");
@@ -319,9 +319,10 @@ namespace EvroLix.WebConfiguration.Configuration
             }
 
             XElement protocolMapping;
-            if (behaviors != null && TryGetElement(behaviors, "protocolMapping", out protocolMapping))
+            if (TryGetElement(systemServicemodeles, "protocolMapping", out protocolMapping))
             {
-                protocolMapping.Remove();
+                RemoveFirstElement(GetByAttribute(protocolMapping, Element_Add, Attribute_Scheme, "http"));
+                RemoveWhenNoChildrenAndNoAttributes(protocolMapping);
             }
 
             XElement bindings;
@@ -386,8 +387,12 @@ namespace EvroLix.WebConfiguration.Configuration
 
         public IFSWebConfigUpdater RemoveDenyUsers(XElement root)
         {
-            XElement authorization = GetElementCreateIfNotExists(SystemWeb, "authorization");
-            authorization.Remove();
+            XElement authorization;
+            if (TryGetElement(root, "authorization", out authorization))
+            {
+                RemoveFirstElement(GetByAttribute(authorization, "deny", "users", "?"));
+                RemoveWhenNoChildrenAndNoAttributes(authorization);
+            }
             return this;
         }
 
@@ -482,7 +487,7 @@ namespace EvroLix.WebConfiguration.Configuration
             foreach (string claimType in claimTypes)
             {
                 var keys = GetByAttribute(parent, elementName, attributeName, claimType);
-                AddElementOrSetAttributePair (parent, keys, elementName, attributeName, claimType, "optional", "true");
+                AddElementOrSetAttributePair (parent, keys, elementName, attributeName, claimType, elementName == Element_Add ? "isOptional" : "optional", "true");
             }
         }
 
