@@ -661,7 +661,7 @@ namespace EvroLix.WebConfiguration.Configuration
 		{
 			get
 			{
-				return !string.IsNullOrEmpty( IfsApplicationCertificateThumbprint );
+				return !string.IsNullOrEmpty( IfsIssuerCertificateThumbprint );
 			}
 		}
 
