@@ -30,9 +30,9 @@ namespace EvroLix.WebConfiguration
             int minor = Environment.OSVersion.Version.Minor;
             int build = Environment.OSVersion.Version.Build;
             int servicePackMinor = OSInfo.GetServicePackNumber();
-            // A major version of 6 with minor 0 fails this test, so sm_bExtSecurity keeps its
-            // default of false there. A major version of 5 with minor 0 also stays false.
-            if (major >= 5 && minor >= 1) // XP
+            // A major version of 5 with minor 0 fails this test, so sm_bExtSecurity keeps its
+            // default of false there.
+            if (major > 5 || (major == 5 && minor >= 1)) // XP
             {
                 if (major > 5 || (major == 5 && minor > 2)) // Vista
                   sm_bExtSecurity = true;
@@ -71,7 +71,7 @@ namespace EvroLix.WebConfiguration
                 // A disabled server path comes back from LocalPath wrapped in parentheses. The
                 // parentheses are stripped here so that a disabled but installed executable still
                 // counts as registered.
-                filePath = filePath.Trim(new char[] {'(', ')'});
+                filePath = filePath.Trim(new char[] {'(', ')', '"'});
                 return File.Exists(filePath);
             }
         }
@@ -317,9 +317,9 @@ namespace EvroLix.WebConfiguration
                 string keyName = @"APPID\" + ApplicationId;
                 using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(keyName))
                 {
-                    // The APPID key is not null-checked before use. A missing key throws
-                    // NullReferenceException here, and the same is true in RemoteServerName,
-                    // ActivateAtRemoteServer and Identity.
+                    // A missing APPID key reads as false.
+                    if (key == null)
+                        return false;
                     object value = key.GetValue("ActivateAtStorage");
                     if (value != null)
                     {
@@ -343,6 +343,8 @@ namespace EvroLix.WebConfiguration
                 string keyName = @"APPID\" + ApplicationId;
                 using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(keyName, true))
                 {
+                    if (key == null)
+                        return;
                     if (value)
                         key.SetValue("ActivateAtStorage", "Y");
                     else
@@ -378,6 +380,8 @@ namespace EvroLix.WebConfiguration
                 string keyName = @"APPID\" + ApplicationId;
                 using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(keyName, true))
                 {
+                    if (key == null)
+                        return;
                     if (value == null || value.Length == 0)
                         key.DeleteValue("RemoteServerName", false); // set it to NULL
                     else
@@ -482,6 +486,8 @@ namespace EvroLix.WebConfiguration
                 string keyName = @"APPID\" + ApplicationId;
                 using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(keyName))
                 {
+                    if (key == null)
+                        return null;
                     object value = key.GetValue("RemoteServerName");
                     if (value != null)
                     {
@@ -606,8 +612,7 @@ namespace EvroLix.WebConfiguration
                     }
                     else
                         value += " ( " + exc.Message + " )";
-                    // Every path returns the Info type, so the computed foreground flag never
-                    // reaches the result.
+                    // The error paths return the Info type.
                     return new WSPropertyInfo(key, value, WSPropertyInfoValueType.Info);
                 }
                 catch (Exception exc)
@@ -616,7 +621,7 @@ namespace EvroLix.WebConfiguration
                     value += " ( " + exc.Message + " )";
                     return new WSPropertyInfo(key, value, WSPropertyInfoValueType.Info);
                 }
-                return new WSPropertyInfo(key, value, WSPropertyInfoValueType.Info);
+                return new WSPropertyInfo(key, value, foreground);
             }
         }
 
@@ -704,7 +709,7 @@ namespace EvroLix.WebConfiguration
                     value += " ( " + exc.Message + " )";
                     return new WSPropertyInfo(key, value, WSPropertyInfoValueType.Info);
                 }
-                return new WSPropertyInfo(key, value, WSPropertyInfoValueType.Info);
+                return new WSPropertyInfo(key, value, foreground);
             }
         }
 
@@ -779,6 +784,8 @@ namespace EvroLix.WebConfiguration
                 string keyName = @"APPID\" + ApplicationId;
                 using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(keyName))
                 {
+                    if (key == null)
+                        return null;
                     object value = key.GetValue("RunAs");
                     if (value != null)
                     {
@@ -794,6 +801,8 @@ namespace EvroLix.WebConfiguration
                 string keyName = @"APPID\" + ApplicationId;
                 using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(keyName, true))
                 {
+                    if (key == null)
+                        return;
                     if (value == null)
                         key.DeleteValue("RunAs", false);
                     else
@@ -890,8 +899,8 @@ namespace EvroLix.WebConfiguration
             }
             // explicitly set 'launch using launching user'
             Identity = null;
-            // This returns false even after successful configuration.
-            return false;
+            // This returns true after successful configuration.
+            return true;
         }
     }
 }
