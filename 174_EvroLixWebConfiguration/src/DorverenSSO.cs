@@ -44,6 +44,7 @@ namespace EvroLix.WebConfiguration
         private class MyCertificatePolicy : ICertificatePolicy
         {
             SettingsBag m_refSettingsBag;
+            private const int CertEUntrustedRoot = unchecked((int)0x800B0109);
 
             public MyCertificatePolicy(SettingsBag settingsBag)
             {
@@ -54,17 +55,21 @@ namespace EvroLix.WebConfiguration
                 X509Certificate certificate, WebRequest request,
                 int certificateProblem)
             {
-                if (certificateProblem != 0)
+                if (certificateProblem == CertEUntrustedRoot)
                 {
                     byte[] arrBytes = certificate.Export(X509ContentType.Cert);
                     X509Certificate2 cert = new X509Certificate2(arrBytes);
-                    X509Store x509Store = new X509Store(StoreName.Root,
-                        StoreLocation.LocalMachine);
-                    x509Store.Open(OpenFlags.MaxAllowed);
-                    x509Store.Add(cert);
-                    x509Store.Close();
-                    m_refSettingsBag.SendMessage(
-                        Messages.GetMsg_DorverenSSO_CertificateImport(cert.Issuer));
+                    DateTime now = DateTime.Now;
+                    if (cert.Subject == cert.Issuer && now >= cert.NotBefore && now <= cert.NotAfter)
+                    {
+                        X509Store x509Store = new X509Store(StoreName.Root,
+                            StoreLocation.LocalMachine);
+                        x509Store.Open(OpenFlags.MaxAllowed);
+                        x509Store.Add(cert);
+                        x509Store.Close();
+                        m_refSettingsBag.SendMessage(
+                            Messages.GetMsg_DorverenSSO_CertificateImport(cert.Issuer));
+                    }
                 }
                 return certificateProblem == 0;
             }
