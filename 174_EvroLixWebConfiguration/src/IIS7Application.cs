@@ -402,14 +402,14 @@ namespace EvroLix.WebConfiguration
             get
             {
                 // The parent path is the path with its last segment dropped. "/a/b" splits into
-                // "", "a", "b" and becomes "/a". "/a" leaves only "" and becomes an empty path.
+                // "", "a", "b" and becomes "/a". "/a" leaves only "" and has no parent.
                 string[] parts = m_strPath.Split('/');
                 List<string> temp = new List<string>(parts);
                 //ParentSite(s):   0,   /section, /section/section
                 temp.RemoveAt(temp.Count - 1);
                 // The list keeps at least the leading empty segment for any path starting with
-                // "/". The parent is then built with the path joined from what remains.
-                if (temp.Count > 0)
+                // "/". The parent is built only when a segment beyond that one remains.
+                if (temp.Count > 1)
                 {
                     string parentsPath = string.Join("/", temp);
                     // Each call constructs, and so refreshes, a new instance.
@@ -559,7 +559,9 @@ namespace EvroLix.WebConfiguration
 
                     // The application's web.config is opened as an exe-style configuration file
                     // from the physical folder.
-                    System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenExeConfiguration(vDir.PhysicalPath + "\\web.config");
+                    System.Configuration.ExeConfigurationFileMap fileMap = new System.Configuration.ExeConfigurationFileMap();
+                    fileMap.ExeConfigFilename = vDir.PhysicalPath + "\\web.config";
+                    System.Configuration.Configuration config = System.Configuration.ConfigurationManager.OpenMappedExeConfiguration(fileMap, System.Configuration.ConfigurationUserLevel.None);
                     // The result only says whether this named section resolves in that file.
                     var child = config.GetSection("configSections/sections");
                     return (child != null);
@@ -1191,10 +1193,10 @@ namespace EvroLix.WebConfiguration
                 iis.CommitChanges();
 
                 Microsoft.Web.Administration.Configuration config = iis.GetApplicationHostConfiguration();
-                // The location path is built from the site and the plain name, for example
+                // The location path is built from the site and the application path, for example
                 // "Default Web Site/reports".
-                ConfigurationSection anonAuthenticationSection = config.GetSection("system.webServer/security/authentication/anonymousAuthentication", webSiteName + "/" + virtualDirectoryName);
-                ConfigurationSection winAuthenticationSection = config.GetSection("system.webServer/security/authentication/windowsAuthentication", webSiteName + "/" + virtualDirectoryName);
+                ConfigurationSection anonAuthenticationSection = config.GetSection("system.webServer/security/authentication/anonymousAuthentication", webSiteName + path);
+                ConfigurationSection winAuthenticationSection = config.GetSection("system.webServer/security/authentication/windowsAuthentication", webSiteName + path);
 
 
                 // set value
