@@ -774,8 +774,8 @@ namespace EvroLix.WebConfiguration
 				DirectoryEntry comVDir =
 					new DirectoryEntry( string.Format( IISConfiguration.Const_VirtualDirectoryPathTemplate, computerName, "1", virtualDirectoryName ) );
 
-				// add the app with a COM+ protection level of low.
-				comVDir.Invoke( Const_AppCreate2, 0 );
+				// add the app with the requested COM+ protection level.
+				comVDir.Invoke( Const_AppCreate2, ( int ) protectionType );
 
 				// get the friendly name of the virtual directory and set it.
 				comVDir.Properties[IISConfiguration.Const_AppFriendlyName][0] = virtualDirectoryName;
