@@ -57,7 +57,7 @@ namespace EvroLix.WebConfiguration
                         {
                             // Clears the modifier bits so that only the base protection is
                             // compared. For example, 0x104 becomes 0x04, which is PAGE_READWRITE.
-                            UInt32 protectResult = (mbi.AllocationProtect & (PAGE_MODIFIERS^0xFFFFFFFF) );
+                            UInt32 protectResult = (mbi.Protect & (PAGE_MODIFIERS^0xFFFFFFFF) );
                             if (protectResult != PAGE_NOACCESS)
                             {
                                 // Mapped views count as perhaps sharable. Other non-private
