@@ -24,6 +24,9 @@ namespace EvroLix.WebConfiguration.Tools
         [DllImport("advapi32.dll", EntryPoint = "RegQueryValueExW", CharSet = CharSet.Unicode, SetLastError = true)]
         public static extern Int32 RegQueryValueEx(UIntPtr hKey, string lpValueName, Int32 lpReserved, out uint lpType, StringBuilder lpData, ref Int32 lpcbData);
 
+        [DllImport("advapi32.dll", SetLastError = true)]
+        private static extern Int32 RegCloseKey(UIntPtr hKey);
+
         public static string GetLocalMachineKeyValue( string keyPath, string valueName )
         {
             UIntPtr result;
@@ -40,12 +43,13 @@ namespace EvroLix.WebConfiguration.Tools
                 // the buffer, 1024 chars, is offered to the API.
                 int size = data.Capacity;
                 int queryValue = RegQueryValueEx(result, valueName, 0, out type, data, ref size);
+                RegCloseKey(result);
                 // The type is not checked. Non-string data is read as UTF-16 text.
                 if (queryValue == 0) // success
                     return data.ToString();
             }
             // Open or query failure returns an empty string, not null. The opened key handle is
-            // never closed.
+            // closed after the query.
             return string.Empty;
         }
     }
