@@ -692,7 +692,7 @@ namespace EvroLix.WebConfiguration
             // Get a DirectorySecurity object that represents the current security settings.
             try
             {
-                DirectorySecurity dSecurity = Directory.GetAccessControl(publicTempFolder, AccessControlSections.Group);
+                DirectorySecurity dSecurity = Directory.GetAccessControl(publicTempFolder, AccessControlSections.Access);
                 // ContainerInherit with ObjectInherit and InheritOnly makes the rule apply to the
                 // subfolders and files below temp, not to the temp folder entry itself.
                 // SetAccessRule replaces any earlier Allow rule for the same account rather than
