@@ -165,7 +165,7 @@ namespace EvroLix.WebConfiguration
 				out strCmdResult, out strLogMsg, out objValue);
 
 			// Check for error
-			if (strCmdResult.Contains("<type>Error</typeof>"))
+			if (strCmdResult.Contains("<type>Error</type>"))
 			{
 				webHostDocument = null;
 				throw new ContextDataCommandFailedException();
@@ -184,7 +184,7 @@ namespace EvroLix.WebConfiguration
 				out strCmdResult, out strLogMsg, out objValue);
 
 			// Check for error
-			if (strCmdResult.Contains("<type>Error</typeof>"))
+			if (strCmdResult.Contains("<type>Error</type>"))
 			{
 				webHostDocument = null;
 				throw new LoginCommandFailedException();
@@ -201,7 +201,7 @@ namespace EvroLix.WebConfiguration
 				out strCmdResult, out strLogMsg, out objValue);
 
 			// Check for error
-			if (strCmdResult.Contains("<type>Error</typeof>"))
+			if (strCmdResult.Contains("<type>Error</type>"))
 			{
 				webHostDocument = null;
 				throw new LogoutCommandFailedException();
