@@ -405,8 +405,8 @@ namespace EvroLix.WebExpert
 			try
 			{
 				// Must be set before SetBusyDisplay and SetReadyDisplay, which both read its Name.
-				// A null application makes them throw, and that exception is reported by the catch
-				// below.
+				// A null application makes SetBusyDisplay throw, and that exception is reported by
+				// the catch below.
 				m_refIIsApplication = iisApplication;
 				SetBusyDisplay();
 				FillListView(iisApplication);
@@ -421,6 +421,7 @@ namespace EvroLix.WebExpert
 			{
 				// Re-enables the buttons and hides the busy picture even after a failure, so the
 				// user can retry with Refresh.
+				m_blnEnvironmentValid = false;
 				SetReadyDisplay();
 				Console.Log2Console(exc);
 
@@ -476,16 +477,18 @@ namespace EvroLix.WebExpert
 			btnRefresh.Enabled = true;
 			btnSave.Enabled = true;
 		
+			string strName = (m_refIIsApplication != null) ? m_refIIsApplication.Name : String.Empty;
+
 			// Header text and status picture follow the flag left behind by the last fill.
 			if (m_blnEnvironmentValid == true)
 			{
-				lblHeader.Text = String.Format(Strings.Msg_EnvironmentOK, m_refIIsApplication.Name);
+				lblHeader.Text = String.Format(Strings.Msg_EnvironmentOK, strName);
 				picOK.Visible = true;
 				picNotOK.Visible = false;
 			}
 			else
 			{
-				lblHeader.Text = String.Format(Strings.Msg_EnvironmentNotOK, m_refIIsApplication.Name);
+				lblHeader.Text = String.Format(Strings.Msg_EnvironmentNotOK, strName);
 				picOK.Visible = false;
 				picNotOK.Visible = true;
 			}
