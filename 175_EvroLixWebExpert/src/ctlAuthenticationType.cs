@@ -370,18 +370,18 @@ namespace EvroLix.WebExpert {
   }
 
   /// <summary>
-  /// Clicking a description label checks its option, so the text acts as part of the radio button.
+  /// Clicking a description label checks its option when that option is enabled, so the text acts as part of the radio button.
   /// </summary>
   private void lblAnonymousAuthenticationDescription_Click( object sender, EventArgs e ) {
    if ( !rdoAnonymousAuthentication.Checked ) rdoAnonymousAuthentication.Checked = true;
   }
 
   private void lblDorverenSSO_Click( object sender, EventArgs e ) {
-   if ( !rdoDorverenSSO.Checked ) rdoDorverenSSO.Checked = true;
+   if ( rdoDorverenSSO.Enabled && !rdoDorverenSSO.Checked ) rdoDorverenSSO.Checked = true;
   }
 
   private void lblWindowsAuthenticationDescription_Click( object sender, EventArgs e ) {
-   if ( !rdoWindowsAuthentication.Checked ) rdoWindowsAuthentication.Checked = true;
+   if ( rdoWindowsAuthentication.Enabled && !rdoWindowsAuthentication.Checked ) rdoWindowsAuthentication.Checked = true;
   }
 
   private void lblDorverenFederationServices_Click( object sender, EventArgs e ) {
