@@ -35,7 +35,7 @@ namespace EvroLix.WebExpert
         }
 
         /// <summary>
-        /// The comparison reads m_refDumpOneCollection, so btnDump1 must have run before this.
+        /// The comparison reads m_refDumpOneCollection, so it runs only once btnDump1 has run.
         /// </summary>
         private void btnDump2AndCompare_Click(object sender, System.EventArgs e)
         {
@@ -53,6 +53,11 @@ namespace EvroLix.WebExpert
                 richTextBox2.AppendText("\t");
                 richTextBox2.AppendText((string)m_refDumpTwoCollection[key]);
                 richTextBox2.AppendText("\r\n");
+            }
+
+            if (m_refDumpOneCollection == null)
+            {
+                return;
             }
 
             // iterate keys in dump2
