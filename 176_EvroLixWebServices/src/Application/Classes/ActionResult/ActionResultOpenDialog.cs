@@ -1,5 +1,6 @@
 #region Using Directives
 
+using System.Security;
 using System.Text;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -120,10 +121,10 @@ namespace EvroLix.WebServices.Application.Classes.ActionResult
 					builder.Append(this._engineId.ToString());
 				builder.Append("</EngineId>");
 				builder.Append("<ReportName>");
-					builder.Append(this._reportName);
+					builder.Append(SecurityElement.Escape(this._reportName));
 				builder.Append("</ReportName>");
 				builder.Append("<DialogTitle>");
-					builder.Append(this._dialogTitle);
+					builder.Append(SecurityElement.Escape(this._dialogTitle));
 				builder.Append("</DialogTitle>");
 				builder.Append("<Width>");
 					builder.Append(this._width.ToString());
@@ -138,7 +139,7 @@ namespace EvroLix.WebServices.Application.Classes.ActionResult
 					builder.Append(this._row.ToString());
 				builder.Append("</Row>");
 				builder.Append("<ObjectName>");
-					builder.Append(this._objectName);
+					builder.Append(SecurityElement.Escape(this._objectName));
 				builder.Append("</ObjectName>");
 				builder.Append("<Scrollbars>");
 					// bool.ToString yields "True" or "False", capitalized.
