@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 
 namespace EvroLix.WebServices.Application.Classes.Document
 {
@@ -180,9 +181,9 @@ namespace EvroLix.WebServices.Application.Classes.Document
                         _longVal = Int64.Parse(value);
                         break;
                     case ElementValueType.Double:
-                        // Double.Parse uses the current culture, so "1.5" can fail or parse
-                        // differently under a culture whose decimal separator is a comma.
-                        _doubleVal = Double.Parse(value);
+                        // Parsed with the invariant culture, so "1.5" reads the same under a
+                        // culture whose decimal separator is a comma.
+                        _doubleVal = Double.Parse(value, CultureInfo.InvariantCulture);
                         break;
                     case ElementValueType.String:
                         _stringVal = value;
