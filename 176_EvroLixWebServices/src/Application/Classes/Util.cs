@@ -73,7 +73,7 @@ namespace EvroLix.WebServices.Application.Classes
         /// <returns>Java script string with converted special characters</returns>
         public static string EscapeJsString(string jsString)
         {
-            return jsString.Replace("'", "\\'").Replace("\"", "\\\"");
+            return jsString.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\"", "\\\"");
         }
 
         /// <summary>
@@ -183,7 +183,7 @@ namespace EvroLix.WebServices.Application.Classes
         {
             try
             {
-                string returnValue = server.UrlDecode(request.QueryString.Get(query));
+                string returnValue = request.QueryString.Get(query);
                 return returnValue;
             }
             catch (Exception e)
