@@ -584,7 +584,7 @@ public class DirectLink
 
 			// check if setting is report dependent, other settings
 			// are not of interest in this function
-			if (!IsReportDependentSetting(key))
+			if (key != null && !IsReportDependentSetting(key))
 			{
 				dictionary.Add(key, value);
 			}
@@ -777,7 +777,7 @@ public class DirectLink
 			// check if setting is a regional setting, do not update
 			// settings that are already present, settings from the
 			// querystring take precedence
-			if (IsRegionalSettingsDependentSetting(key) && !dictionary.ContainsKey(key))
+			if (key != null && IsRegionalSettingsDependentSetting(key) && !dictionary.ContainsKey(key))
 			{
 				dictionary.Add(key, value);
 			}
