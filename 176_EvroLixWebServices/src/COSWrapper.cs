@@ -588,12 +588,13 @@ namespace EvroLix.WebServices {
                     try {
                         if(EvroLix.WebServices.Services.IFSProvider.IsFederationAuthentication) {
                             IFSProvider fProvider = ServiceLocator.Instance.GetService<IFSProvider>();
-                            // Federation login returns right away: m_refCosRoot is not set and
-                            // Logout is not called here.
-                            return fProvider.Login(m_CurrentCOS.Name);
+                            // The user signed in through the IFS provider logs in to the repository
+                            // through its provider, as LoginIFS does, so that the root is cached.
+                            connected = fProvider.Login(m_CurrentCOS.Name) && m_Root.Login(m_CurrentCOS.Name, provider);
                         }
-
-                        connected = m_Root.Login(m_CurrentCOS.Name, provider, m_UserName, m_Password, m_AdditionalLogonParametersArray);
+                        else {
+                            connected = m_Root.Login(m_CurrentCOS.Name, provider, m_UserName, m_Password, m_AdditionalLogonParametersArray);
+                        }
                     }
                     catch (DWCoreException dwEx) {
                         Log.WriteDebug(dwEx);
