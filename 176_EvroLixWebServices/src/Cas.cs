@@ -232,7 +232,7 @@ namespace EvroLix.WebServices
             if (this.isDirectLink)
             {
                 string encodedDirectLink = Util.ConvertUtf8StringToBase64(Util.GetQueryString(HttpContext.Current.Request));
-                redirectURL = string.Format("{0}/login?service={1}?directLinkBase64={2}", m_strCasRootURL, Util.GetRootUrl(), encodedDirectLink);
+                redirectURL = string.Format("{0}/login?service={1}", m_strCasRootURL, Uri.EscapeDataString(Util.GetRootUrl() + "?directLinkBase64=" + Uri.EscapeDataString(encodedDirectLink)));
             }
             else
             {
@@ -301,7 +301,10 @@ namespace EvroLix.WebServices
             {
                 string pgtIou = GetPgtIouFromCookie();
                 pgt = GetPGT(pgtIou);
-                HttpContext.Current.Session[SESSION_PGT] = pgt;
+                if (!string.IsNullOrEmpty(pgt))
+                {
+                    HttpContext.Current.Session[SESSION_PGT] = pgt;
+                }
             }
 
             return GetProxyTicket(pgt);
@@ -329,7 +332,7 @@ namespace EvroLix.WebServices
         /// <returns>String containing only the username</returns>
         private string GetCas3UserName(string tenantAndUserName)
         {
-            int indexOfColon = tenantAndUserName.IndexOf(":");
+            int indexOfColon = tenantAndUserName == null ? -1 : tenantAndUserName.IndexOf(":");
             if (indexOfColon > 0)
             {
                 return tenantAndUserName.Substring(indexOfColon + 1);
