@@ -28,9 +28,8 @@ namespace EvroLix.WebServices.Commands
 			base.OnWriteParametersNodeChildren(ref buffer);
 
 			buffer.Append("<position>");
-			// The position is written without escaping, so it must contain no XML markup
-			// characters.
-			buffer.Append(m_sPosition);
+			// The position is escaped so that XML markup characters are written as text.
+			buffer.Append(System.Security.SecurityElement.Escape(m_sPosition));
 			buffer.Append("</position>");
 		}
 	}
