@@ -43,10 +43,10 @@ namespace EvroLix.WebServices.Commands
         {
             base.OnWriteParametersNodeChildren(ref buffer);
             buffer.Append("<position>");
-            buffer.Append(m_sPosition);
+            buffer.Append(System.Security.SecurityElement.Escape(m_sPosition));
             buffer.Append("</position>");
             buffer.Append("<mousebutton>");
-            buffer.Append(m_sMouseButton);
+            buffer.Append(System.Security.SecurityElement.Escape(m_sMouseButton));
             buffer.Append("</mousebutton>");
         }
         #endregion
