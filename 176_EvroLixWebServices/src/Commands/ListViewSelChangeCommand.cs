@@ -19,11 +19,11 @@ namespace EvroLix.WebServices.Commands
         {
             base.OnWriteParametersNodeChildren(ref buffer);
             buffer.Append("<name>");
-            buffer.Append(m_sListViewName);
+            buffer.Append(System.Security.SecurityElement.Escape(m_sListViewName));
             buffer.Append("</name>");
 
             buffer.Append("<index>");
-            buffer.Append(m_sIndex);
+            buffer.Append(System.Security.SecurityElement.Escape(m_sIndex));
             buffer.Append("</index>");
         }
     }
