@@ -1,3 +1,4 @@
+using System.Security;
 using System.Text;
 
 namespace EvroLix.WebServices.Commands
@@ -77,11 +78,11 @@ namespace EvroLix.WebServices.Commands
       base.OnWriteParametersNodeChildren(ref buffer);
 
       buffer.Append("<button_name>");
-      buffer.Append(m_sButtonName);
+      buffer.Append(SecurityElement.Escape(m_sButtonName));
       buffer.Append("</button_name>");
 
       buffer.Append("<mousebutton>");
-      buffer.Append(m_sMouseButton);
+      buffer.Append(SecurityElement.Escape(m_sMouseButton));
       buffer.Append("</mousebutton>");
 
       buffer.Append("<button_mode>");
@@ -90,7 +91,7 @@ namespace EvroLix.WebServices.Commands
       buffer.Append("</button_mode>");
 
       buffer.Append("<LastCell>");
-      buffer.Append(m_sLastCell);
+      buffer.Append(SecurityElement.Escape(m_sLastCell));
       buffer.Append("</LastCell>");
     }
   }
