@@ -31,7 +31,7 @@ namespace EvroLix.WebServices.Commands
             base.OnWriteParametersNodeChildren(ref buffer);
 
             buffer.Append("<button_name>");
-            buffer.Append(m_strButtonName);
+            buffer.Append(System.Security.SecurityElement.Escape(m_strButtonName));
             buffer.Append("</button_name>");
         }
 
