@@ -45,10 +45,10 @@ namespace EvroLix.WebServices.Commands
         {
             base.OnWriteParametersNodeChildren(ref buffer);
             buffer.Append("<pov_id>");
-            buffer.Append(m_sPovID);
+            buffer.Append(System.Security.SecurityElement.Escape(m_sPovID));
             buffer.Append("</pov_id>");
             buffer.Append("<index>");
-            buffer.Append(m_sIndex);
+            buffer.Append(System.Security.SecurityElement.Escape(m_sIndex));
             buffer.Append("</index>");
         }
 
