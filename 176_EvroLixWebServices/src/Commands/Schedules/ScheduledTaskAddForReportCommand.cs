@@ -38,7 +38,7 @@ namespace EvroLix.WebServices.Commands.Schedules
         {
             base.OnWriteParametersNodeChildren(ref buffer);
             buffer.Append("<ReportID>");
-            buffer.Append(m_sReportID);
+            buffer.Append(System.Security.SecurityElement.Escape(m_sReportID));
             buffer.Append("</ReportID>");
 
         }
