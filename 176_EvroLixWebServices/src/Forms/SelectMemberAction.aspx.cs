@@ -191,9 +191,9 @@ namespace EvroLix.WebServices.Forms
 
             List<Member> lastMemberList = TORVODEXSessionVariables.Instance.SelectMemberDialogList;
 
-            // The search text is XML-encoded before it is handed to the command. An input made
-            // only of spaces trims to empty and is rejected below.
-            string search = xmlEncode(txtSearchString.Text.Trim());
+            // The search text is handed to the command as typed, and the command XML-encodes it.
+            // An input made only of spaces trims to empty and is rejected below.
+            string search = txtSearchString.Text.Trim();
 
             if (search.Length == 0)
             {
@@ -257,7 +257,7 @@ namespace EvroLix.WebServices.Forms
 
             List<Member> lastMemberList = TORVODEXSessionVariables.Instance.SelectMemberDialogList;
 
-            string search = xmlEncode(txtSearchString.Text.Trim());
+            string search = txtSearchString.Text.Trim();
 
             if (search.Length == 0)
             {
@@ -315,7 +315,7 @@ namespace EvroLix.WebServices.Forms
 
             List<Member> lastMemberList = TORVODEXSessionVariables.Instance.SelectMemberDialogList;
 
-            string search = xmlEncode(txtSearchString.Text.Trim());
+            string search = txtSearchString.Text.Trim();
 
             if (search.Length == 0)
             {
@@ -370,7 +370,7 @@ namespace EvroLix.WebServices.Forms
 
             List<Member> lastMemberList = TORVODEXSessionVariables.Instance.SelectMemberDialogList;
 
-            string search = xmlEncode(txtSearchString.Text.Trim());
+            string search = txtSearchString.Text.Trim();
 
             if (search.Length == 0)
             {
