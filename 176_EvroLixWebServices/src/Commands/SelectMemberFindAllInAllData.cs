@@ -22,7 +22,7 @@ namespace EvroLix.WebServices.Commands
         {
             base.OnWriteParametersNodeChildren(ref buffer);
             buffer.Append("<searchstring>");
-            buffer.Append(m_sSearchString);
+            buffer.Append(System.Security.SecurityElement.Escape(m_sSearchString));
             buffer.Append("</searchstring>");
         }
 
