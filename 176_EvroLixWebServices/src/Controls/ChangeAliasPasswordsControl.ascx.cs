@@ -155,8 +155,8 @@ namespace EvroLix.WebServices.Controls
             {
                 Log.WriteDebug(cEx);
                 // When the start report cannot load, this control is hidden and the page is
-                // replaced with the general error view. Any other exception is only logged,
-                // leaving the page as it is.
+                // replaced with the general error view. Any other exception is logged and
+                // shown as an error message.
                 TORVODEXSessionVariables.Instance.ShowLogin = false;
                 TORVODEXSessionVariables.Instance.GeneralErrorMessage = cEx.Message;
                 this.Visible = false;
@@ -170,6 +170,7 @@ namespace EvroLix.WebServices.Controls
             catch (Exception exp)
             {
                 Log.WriteDebug(exp);
+                ShowErrorMessage(exp.Message);
             }
 
             Log.WriteInfo(LogIDs.CAPCtrlLeaveFunction, "B_Skip_Click()");
@@ -1220,7 +1221,7 @@ namespace EvroLix.WebServices.Controls
                 bNTAuth = true;
 
             string sNewUserName = Request.Form["ChangeAliasPasswordsControl1:TB_UserName" + index.ToString()];
-            // The comparison ignores case, so changing only the case of a user name or password
+            // The comparison ignores case, so changing only the case of a user name
             // does not count as a change.
             if (String.Compare(item.UserName, sNewUserName, true) != 0)
             {
@@ -1249,9 +1250,9 @@ namespace EvroLix.WebServices.Controls
             }
 
             string sNewPwd = Request.Form["ChangeAliasPasswordsControl1:TB_Password" + index.ToString()];
-            // The password check also ignores case. A new password that differs from the stored
-            // one only in letter case is not saved.
-            if (String.Compare(item.Password, sNewPwd, true) != 0)
+            // The password check is exact, so a new password that differs from the stored
+            // one only in letter case is saved.
+            if (String.CompareOrdinal(item.Password, sNewPwd) != 0)
             {
                 if (bNTAuth)
                 {
