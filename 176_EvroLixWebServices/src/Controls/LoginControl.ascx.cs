@@ -248,9 +248,8 @@ namespace EvroLix.WebServices.Controls
 				var mispWrapper = TORVODEXSessionVariables.Instance.CurrentCOSWrapper;
 				string repository = AddRepositories(connector, mispWrapper, mispWrapper.DORVEREN_PROVIDER_GUID);
 
-				LoginToCOSUsingDorverenSSO(mispWrapper, dorverenUser, repository);
-
-				AddProjects(connector, mispWrapper);
+				if (LoginToCOSUsingDorverenSSO(mispWrapper, dorverenUser, repository))
+					AddProjects(connector, mispWrapper);
 			}
 			catch (DorverenSSOAuthenticationException ex)
 			{
@@ -441,6 +440,8 @@ namespace EvroLix.WebServices.Controls
 			}
 
 			LV_Project.Items.Clear();
+			if (tempSelectedCosProject == null)
+				return;
 			ListItem li = createListItem(tempSelectedCosProject.Name, tempSelectedCosProject.Guid.ToString());
 			LV_Project.Items.Add(li);
 			LV_Project.SelectedIndex = 0;
@@ -468,6 +469,11 @@ namespace EvroLix.WebServices.Controls
 			}
 
 			SelectProject();
+			if (LV_Project.SelectedIndex == -1)
+			{
+				LV_ReportCatalog.Items.Clear();
+				return;
+			}
 
 			var project = cosWrapper.getCosProjectByGuid(LV_Project.SelectedValue);
 
@@ -2029,6 +2035,8 @@ namespace EvroLix.WebServices.Controls
 			if(count == 0)
 			{
 				LV_Project.SelectedIndex = -1;
+				LV_Project.Attributes["title"] = String.Empty;
+				return;
 			}
 			else
 			{
