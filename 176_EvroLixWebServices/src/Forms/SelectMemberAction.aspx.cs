@@ -207,8 +207,8 @@ namespace EvroLix.WebServices.Forms
             SelectMemberFindAllInAllData command = new SelectMemberFindAllInAllData(search);
             command.InstanceId = instanceId;
             // Status starts as Error so an exception in Execute falls into the failure branch, and
-            // the previous tree is drawn there as well. The previous tree can therefore be
-            // rendered twice together with two messages.
+            // the previous tree is drawn there as well. That drawing and its message replace the
+            // ones from the catch block.
             CommandStatus status = CommandStatus.Error;
             string selectedMember = string.Empty;
             List<Member> newMemberList = new List<Member>();
@@ -901,7 +901,7 @@ namespace EvroLix.WebServices.Forms
 
             if (member.Children.Count == 1)
             {
-                if (member.IsDummy == true)
+                if (member.Children[0].IsDummy == true)
                 {
                     return true;
                 }
@@ -1007,6 +1007,9 @@ namespace EvroLix.WebServices.Forms
         private void BuildASPTable(List<Member> memberList, string selectedMember)
         {
             Log.WriteDebug("BuildASPTable started...");
+
+            // Rows drawn earlier in the same request are replaced, not appended.
+            this.TableDetail.Rows.Clear();
 
             // An empty or null list disables OK and returns early without storing it in the
             // session or registering the highlight script, so the previous session list remains.
