@@ -365,10 +365,12 @@ public class Forms_BatchPrintingDialog : Page
 
 	private void SetSessionVariables()
     {
-		// This runs on every request, postbacks included, so ShowWizard is set back to true each
-		// time until SetSessionVariablesForBookPrintWizard reads the query string on the first
-		// load.
-		TORVODEXSessionVariables.Instance.BookPrintWizardShowWizard = true;
+		// This runs on every request, postbacks included; ShowWizard is set back to true only on
+		// the first load, before SetSessionVariablesForBookPrintWizard reads the query string.
+		if (IsPostBack == false)
+        {
+			TORVODEXSessionVariables.Instance.BookPrintWizardShowWizard = true;
+		}
 		TORVODEXSessionVariables.Instance.GetReportBookSettingsError = false;
 	}
 
@@ -927,12 +929,16 @@ public class Forms_BatchPrintingDialog : Page
 					}
 					break;
 
-				// A failed save on page settings or layout does not return early, so the session
-				// state below is still reset even though the wizard stays on that page.
+				// A failed save on page settings or layout returns early, so the session state
+				// below is kept while the wizard stays on that page.
 				case BookPrintWizardStep.DefinePageSettings:
 					if (SavePageSettingsControlSettings())
                     {
 						PrepareLastControl();
+					}
+                    else
+                    {
+						return;
 					}
 					break;
 
@@ -940,6 +946,10 @@ public class Forms_BatchPrintingDialog : Page
 					if (SaveLayoutControlSettings())
                     {
 						PrepareLastControl();
+					}
+                    else
+                    {
+						return;
 					}
 					break;
 
