@@ -727,7 +727,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
 
             if (label.LabelType != LabelType.customValue && label.TextGuid != Guid.Empty)
             {
-                nodeToSelect = this.FillustomCustomStrings(label);
+                nodeToSelect = this.FillustomCustomStrings(label) ?? nodeToSelect;
             }
             
             if (nodeToSelect != null)
