@@ -1275,9 +1275,9 @@ namespace QuaneRaControls {
                 return ((IEventCallbackExt2)_document.Events).NodeEditing(this, columnId);
             }
 
-            // Here ID 0 is treated as the name-edit case, and other ids fall back to
+            // Here column ID 0 is treated as the name-edit case, and other ids fall back to
             // AllowColumnEdit.
-            if (this.ID != 0) {
+            if (columnId != 0) {
                 return _document.AllowColumnEdit;
             }
             return _document.AllowNodeEdit;
@@ -1451,7 +1451,7 @@ namespace QuaneRaControls {
             }
             if (_itemEditEvents != null) {
                 if (fromCut) {
-                    if (!_itemCopyEvents.NodeCutting(ref recursive)) {
+                    if (_itemCopyEvents != null && !_itemCopyEvents.NodeCutting(ref recursive)) {
                         return false;
                     }
                 }
@@ -1744,6 +1744,7 @@ namespace QuaneRaControls {
                     if (parent != this) {
                         childNode.Index = index++;
                     }
+                    bool refused = false;
                     // Move notices are only raised for nodes that came from this document.
                     if (node._document == _document) {
                         foundNodes = new TreeNodeCollection(_document, CollectionType.FoundNodes);
@@ -1752,6 +1753,7 @@ namespace QuaneRaControls {
                             if(!childNode._itemEditEvents.NodeDataMoving(parent, childNode.Index, ref data2)) {
                                 node.ItemData.SetTreeNode(node);
                                 parent.RemoveChild(childNode.Index, true);
+                                refused = true;
                             }
                             else {
                                 if(!object.ReferenceEquals(data2, childNode.ItemData)) {
@@ -1765,7 +1767,7 @@ namespace QuaneRaControls {
                         }
                     }
                     childNode.Visible = true;
-                    if (moveSource || !_document.AllowNodeCopyAndMove) {
+                    if (!refused && (moveSource || !_document.AllowNodeCopyAndMove)) {
                         ((Node)node.Parent).RemoveChild(node.Index, true);
                     }
                 }
