@@ -45,7 +45,7 @@ namespace EvroLix.InteropSpreadsheet
         /// The DispId and every member's order are fixed by the component's type library;
         /// reordering or renumbering breaks dispatch calls.
         /// </summary>
-        [DispId(3), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [DispId(0x1001a), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         public virtual extern bool SavePicture([MarshalAs(UnmanagedType.BStr)] string FileName, int FileFormat);
     }
     /// <summary>
