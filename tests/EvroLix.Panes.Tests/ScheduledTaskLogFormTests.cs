@@ -39,5 +39,25 @@ namespace EvroLix.Panes.Tests
                 Assert.Equal(1, list.UsedDocument.RootNode.ChildCount);
             }
         }
+
+        [Fact]
+        public void ARunWithReportsGetsAButtonInItsReportsCell()
+        {
+            ScheduleTaskActivityInformation information = new ScheduleTaskActivityInformation();
+            information.Reports.AddRange(new[] { "Sales", "Costs" });
+            Mock<IScheduledTaskActivity> run = new Mock<IScheduledTaskActivity> { DefaultValue = DefaultValue.Mock };
+            run.Setup(a => a.ExtendedInformation).Returns(information);
+            Mock<IScheduledTask> task = new Mock<IScheduledTask> { DefaultValue = DefaultValue.Mock };
+            task.Setup(t => t.Activities).Returns(new[] { run.Object });
+
+            Type type = typeof(EvroLix.Panes.ContentPane.ContentPane).Assembly.GetType("EvroLix.Panes.ContentPane.ScheduledTaskLogForm");
+            using (Form log = (Form)Activator.CreateInstance(type, task.Object))
+            {
+                ListViewTree list = log.Controls.Find("lvLogs", true).OfType<ListViewTree>().Single();
+                ITreeNodeExt2 row = (ITreeNodeExt2)list.UsedDocument.RootNode.GetChild<IScheduledTaskActivity>(a => a == run.Object);
+                // The button of the Reports column (ID 6) opens the list of all the run's reports.
+                Assert.Equal(ColumnType.Button, row.GetColumnType(6));
+            }
+        }
     }
 }

@@ -38,6 +38,23 @@ namespace EvroLix.ScriptingEditor.Tests
             }
         }
 
+        // Replace all ignoring case replaces a match that differs in case where it was found, not the line's exact-case one.
+        [Fact]
+        public void ReplaceAllIgnoringCaseReplacesEachMatchWhereItIsFound()
+        {
+            using (var editor = new ScriptEditor(null))
+            {
+                var edit = editor.Controls.OfType<EditControlInt>().Single();
+                edit.ReplaceAllInfo += (s, e) => e.Continue = false;
+                edit.Text = "b = A + a";
+                edit.SetSelection(1, 1, 1, 1);
+
+                Assert.True(edit.ReplaceAll("a", false, false, false, "x"));
+
+                Assert.Equal("b = x + x", edit.Text);
+            }
+        }
+
         // The settings dialog refuses OK while highlighting names a file that is not there, and saves the settings once it is.
         [Fact]
         public void SettingsDialogSavesOnlyWithAnExistingSyntaxFile()

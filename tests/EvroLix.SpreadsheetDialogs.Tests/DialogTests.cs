@@ -2,6 +2,8 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using EvroLix.Forms.Chart;
 using EvroLix.Forms.Chart.Interfaces.Interiors.InteriorDefinition;
@@ -51,6 +53,26 @@ namespace EvroLix.SpreadsheetDialogs.Tests
         }
 
         [Fact]
+        public void ColourImportOfAWorkbookWithoutColoursReturnsFalse()
+        {
+            string file = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(file, "<?xml version=\"1.0\"?><Workbook><Styles /></Workbook>");
+                using (ColorDlg dlg = new ColorDlg(null))
+                {
+                    Task<bool> import = Task.Run(() => dlg.XMLImport(file));
+                    Assert.True(import.Wait(TimeSpan.FromSeconds(10)), "the import did not return");
+                    Assert.False(import.Result);
+                }
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void FillDialogReturnsTheGradientChosenForTheLayer()
         {
             Fill fill = new Fill();
@@ -79,6 +101,20 @@ namespace EvroLix.SpreadsheetDialogs.Tests
                 ShowAndDo(form, f => shown = ((GradientValue)Find<ComboBox>(f, "cbGradient").SelectedItem).Type, "btnOK");
                 Assert.Equal(GradientType.RadialFixed, shown);
             }
+        }
+
+        [Fact]
+        public void BorderDialogWithoutFactoryKeepsTheBorderInterior()
+        {
+            IInteriorDefinition solid = new InteriorFactory(new ColorTableEmpty()).CreateSimple(Color.Red);
+            Border border = new Border { Interior = solid, Width = 2 };
+            using (EditBorderForm form = new EditBorderForm())
+            {
+                form.Initialize(border, null);
+                Assert.Equal(DialogResult.OK, ShowAndDo(form, f => { }, "btnOK"));
+            }
+            Assert.Same(solid, border.Interior);
+            Assert.Equal(2f, border.Width);
         }
 
         [Fact]
@@ -143,6 +179,17 @@ namespace EvroLix.SpreadsheetDialogs.Tests
                 Assert.True(control.DisplayHidden);
                 Assert.True(changes > 0);
             }
+        }
+
+        [Fact]
+        public void SparklineSavedWithAFullyTransparentColourLoadsItTransparent()
+        {
+            SparklineGroup group = SparklineGroup.CreateColumnSparkline();
+            group.Style.ColorAxis = new ColorIndex(2, 1f);
+
+            SparklineGroup loaded = SparklineGroup.Deserialize(group.Serialize());
+
+            Assert.Equal(1f, loaded.Style.ColorAxis.Transparency);
         }
     }
 }

@@ -204,6 +204,15 @@ namespace EvroLix.WebServices.Tests
         }
 
         [Fact]
+        public void DirectLinkWithABareFlagInItsQueryStringLoadsItsParameters()
+        {
+            // "Print" has no "=value", so the query string holds it under no key.
+            string page = WebServicesSite.Read(WebServicesSite.Send(site.Url + "default.aspx?DirectLink=1&InstanceId=1&ShowLogin=1&Print", new CookieContainer()));
+            Assert.DoesNotContain("showErrorMessage", page);
+            Assert.Contains("empty.aspx", page);
+        }
+
+        [Fact]
         public void ScheduledTasksOfASessionThatIsNotLoggedInAnswerTheUserIsNotLoggedInFault()
         {
             HttpWebResponse response = WebServicesSite.Send(site.Url + "ScheduledTasksService.svc", new CookieContainer(),
