@@ -7,6 +7,7 @@ using Xunit;
 namespace EvroLix.SpreadsheetDialogs.Tests
 {
     // 172's editing controls given the values a stored object hands them.
+    [Collection("Spreadsheet dialogs")]
     public class ControlValueTests
     {
         [Fact]

@@ -18,6 +18,8 @@ using Xunit;
 namespace EvroLix.SpreadsheetDialogs.Tests
 {
     // 172's dialogs as the spreadsheet opens them: each is shown, edited the way a user clicks it, and closed.
+    // The tests of this assembly share Windows Forms, which must not run on two threads at once.
+    [Collection("Spreadsheet dialogs")]
     public class DialogTests
     {
         private static DialogResult ShowAndDo(Form form, Action<Form> edit, string closeButton)
