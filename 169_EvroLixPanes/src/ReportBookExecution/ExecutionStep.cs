@@ -61,8 +61,9 @@ namespace EvroLix.Panes.ReportBookExecution
             ExecutionStep root = new ExecutionStep(null);
             // The last top-level node is where child reports attach. The last Parent-type report
             // is where non-child reports attach once a parent exists. Example: with positions
-            // A(Parent), B(child), C, B goes under A and C also goes under A.
-            ExecutionStep lastParentOrRoot = null;
+            // A(Parent), B(child), C, B goes under A and C also goes under A. Until a top-level
+            // node exists, child reports attach to the root.
+            ExecutionStep lastParentOrRoot = root;
             ExecutionStep lastParent = null;
 
             foreach (IBookReport bookReport in sortedBookReports)
@@ -71,9 +72,7 @@ namespace EvroLix.Panes.ReportBookExecution
 
                 if (bookReport.IsChild)
                 {
-                    // If the first sorted report is a child, lastParentOrRoot is still null, and
-                    // the report is attached to the root.
-                    parent = lastParentOrRoot != null ? lastParentOrRoot : root;
+                    parent = lastParentOrRoot;
                 }
                 else if (lastParent != null)
                 {
