@@ -99,7 +99,7 @@ namespace EvroLix.WebConfiguration.Configuration
             XElement appService = GetElementCreateIfNotExists(service, "applicationService");
             XElement claimTypeRequired = GetElementCreateIfNotExists(appService, "claimTypeRequired");
 
-            AddClaims (claimTypeRequired, Element_ClaimType, Attribute_Type);
+            AddClaims (claimTypeRequired, Element_ClaimType, Attribute_Type, "optional");
 
             XElement audienceUris = GetElementCreateIfNotExists(service, "audienceUris");
             var keys = GetByAttribute (audienceUris, Element_Add, Attribute_Value, audienceUri);
@@ -170,7 +170,7 @@ namespace EvroLix.WebConfiguration.Configuration
             issuerMetadata.SetAttributeValue("address", issureMexAddress);
             XElement claimTypeRequirements = GetElementCreateIfNotExists(message, "claimTypeRequirements");
 
-            AddClaims (claimTypeRequirements, Element_Add, Element_ClaimType);
+            AddClaims (claimTypeRequirements, Element_Add, Element_ClaimType, "isOptional");
 
             XElement serviceHostingEnvironment = GetElementCreateIfNotExists(systemServiceModel, "serviceHostingEnvironment");
             serviceHostingEnvironment.SetAttributeValue("aspNetCompatibilityEnabled", "true");
@@ -450,7 +450,7 @@ namespace EvroLix.WebConfiguration.Configuration
             samlSecurityToken.SetAttributeValue ("useWindowsTokenService", "true");
         }
 
-        private void AddClaims (XElement parent, string elementName, string attributeName)
+        private void AddClaims (XElement parent, string elementName, string attributeName, string optionalAttributeName)
         {
             var claimTypes = new string[]
             {
@@ -487,7 +487,7 @@ namespace EvroLix.WebConfiguration.Configuration
             foreach (string claimType in claimTypes)
             {
                 var keys = GetByAttribute(parent, elementName, attributeName, claimType);
-                AddElementOrSetAttributePair (parent, keys, elementName, attributeName, claimType, elementName == Element_Add ? "isOptional" : "optional", "true");
+                AddElementOrSetAttributePair (parent, keys, elementName, attributeName, claimType, optionalAttributeName, "true");
             }
         }
 
