@@ -236,8 +236,8 @@ namespace EvroLix.Forms.Chart.Interiors.InteriorDefinition
 		}
 
 		/// <summary>
-		/// Only the alpha channel is multiplied by alpha. Gray pixels go through the same first
-		/// matrix as all other pixels.
+		/// Only the alpha channel is multiplied by alpha. Gray pixels go through the same matrix as
+		/// all other pixels.
 		/// </summary>
 		private ImageAttributes GetImageAttributes(float alpha)
 		{
@@ -252,17 +252,8 @@ namespace EvroLix.Forms.Chart.Interiors.InteriorDefinition
 
 			ColorMatrix colorMatrix = new ColorMatrix(colorMatrixElements);
 			
-			float[][] colorMatrixElementsGray = {
-                                             new float[] {1, 0, 0, 0, 0},
-                                             new float[] {0, 1, 0, 0, 0},
-                                             new float[] {0, 0, 1, 0, 0},      
-                                             new float[] {0, 0, 0, 1, 0},       
-                                             new float[] {0, 0, 0, 0, 1} };
-
-			ColorMatrix colorMatrixGray = new ColorMatrix(colorMatrixElementsGray);
-		
 		  	ImageAttributes imageAttributes = new ImageAttributes();
-			imageAttributes.SetColorMatrices(colorMatrix, colorMatrixGray, ColorMatrixFlag.Default);
+			imageAttributes.SetColorMatrix(colorMatrix, ColorMatrixFlag.Default);
 
 			return imageAttributes;
 		}
