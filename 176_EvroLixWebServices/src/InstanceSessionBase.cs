@@ -19,7 +19,7 @@ public abstract class InstanceSessionBase : System.Web.UI.Page
     }
     private string NewSequenceID()
     {
-        return DateTime.Now.ToString();
+        return Guid.NewGuid().ToString();
     }
     private object GetFormData(string sid)
     {
