@@ -267,7 +267,7 @@ namespace EvroLix.WebServices
             }
 
             //execute command
-            using (Log.WriteTimed(LogIDs.OVCommandExecutionTime, "Executing web command {0}.", command))
+            using (Log.WriteTimed(LogIDs.OVCommandExecutionTime, "Executing web command."))
             {
                 try
                 {
