@@ -97,7 +97,7 @@ var LABEL_PRINT_FOLDER_ERROR4 = '" + Resources.Strings.LABEL_PRINT_FOLDER_ERROR4
             //ajax call to show progress and start monitoring the process
             string sProgressScript = @"<script language=""javascript"">nPrintSteps  = " + stepsNumber.ToString() +
                                      @";
-sDownloadPDFFile = '" + TORVODEXSessionVariables.Instance.BookPrintOutputFileName + @"';
+sDownloadPDFFile = '" + HttpUtility.JavaScriptStringEncode(TORVODEXSessionVariables.Instance.BookPrintOutputFileName) + @"';
 </script>";
             Page.ClientScript.RegisterClientScriptBlock(GetType(), "showPrintProgress", sProgressScript);
             return;
