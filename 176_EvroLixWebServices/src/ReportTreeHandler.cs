@@ -63,9 +63,9 @@ namespace EvroLix.WebServices
           _cache.Load(nodeFolder, false);
         }
 
-        // Only the direct children are copied, so deeper nodes stay unloaded until they are asked
-        // for.
-        LoadSubNodes(report.Children, nodeFolder.Children, false);
+        // In recursive mode the whole subtree is copied; otherwise only the direct children are
+        // copied, so deeper nodes stay unloaded until they are asked for.
+        LoadSubNodes(report.Children, nodeFolder.Children, recursive);
 
         // add to list
         lsRoot.Add(report);
