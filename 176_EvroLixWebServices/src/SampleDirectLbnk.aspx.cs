@@ -284,7 +284,7 @@ namespace EvroLix.WebServices
                 i++;
             }
 
-            Page.ClientScript.RegisterStartupScript(GetType(), "povs", "<script>" + script + "\n</script>");
+            Page.ClientScript.RegisterStartupScript(GetType(), "povs", "<script>" + script.Replace("<", "\\u003c") + "\n</script>");
         }
 
         /// <summary>
@@ -851,7 +851,7 @@ namespace EvroLix.WebServices
                     //  3. RC not configured in profile
                     //          OR
                     //  4. RC configured in profile and it matches current RC
-                    if (InsertProject(project.Name) || InsertReportCatalog(reportCatalog.Name))
+                    if (InsertProject(project.Name) && InsertReportCatalog(reportCatalog.Name))
                         loginReportCatalogGuid.Items.Add(CreateListItem(reportCatalog.Name, reportCatalog.ID.ToString()));
                 }
             }
