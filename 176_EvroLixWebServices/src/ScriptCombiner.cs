@@ -175,6 +175,7 @@ namespace EvroLix.WebServices
 
             if (isCompressed)
                 response.AppendHeader("Content-Encoding", "gzip");
+            response.AppendHeader("Vary", "Accept-Encoding");
 
             context.Response.Cache.SetCacheability(HttpCacheability.Public);
             context.Response.Cache.SetExpires(DateTime.Now.Add(CACHE_DURATION));
