@@ -99,7 +99,7 @@ public partial class Controls_SelectReportBookControl : System.Web.UI.UserContro
 
         //Are there a current report?
         String reportGuid = TORVODEXSessionVariables.Instance.CurrentTorvodexConnector.CurrentReportGUID;
-        if(String.IsNullOrEmpty(reportGuid))
+        if(!String.IsNullOrEmpty(reportGuid))
         {
             this.hiddenHasCurrentReport.Value = "1";
         }
