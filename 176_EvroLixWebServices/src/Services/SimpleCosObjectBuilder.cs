@@ -40,7 +40,7 @@ namespace EvroLix.WebServices.Services
 
             List<SimpleProject> projects = new List<SimpleProject>();
             List<CosProject> cosProjects = cosHandler.GetCosProjects(credentials, repositoryName);
-            if (projects != null)
+            if (cosProjects != null)
             {
                 foreach (CosProject prj in cosProjects)
                 {
