@@ -609,7 +609,7 @@ namespace EvroLix.WebServices
 				if(!string.IsNullOrEmpty(errorPage))
 				{
 					string mapPath = Server.MapPath(errorPage);
-					if(File.Exists(mapPath))
+					if(File.Exists(mapPath) && Regex.IsMatch(Path.GetExtension(mapPath), @"^\.html?$", RegexOptions.IgnoreCase))
 					{
 						try
 						{
@@ -1538,7 +1538,7 @@ namespace EvroLix.WebServices
                 string continueWBValue = Request["_querystring"];
                 if (!string.IsNullOrEmpty(continueWBValue))
                 {
-                    continueWB = "&ContinueWB=" + continueWBValue;
+                    continueWB = "&ContinueWB=" + HttpUtility.JavaScriptStringEncode(continueWBValue);
                 }
                 result = result + "?sessionId=" + Session.SessionID
                     + "&POVWidth=" + m_Connector.RepositorySettings.MinimumPOVWidth + continueWB;
@@ -2042,25 +2042,25 @@ namespace EvroLix.WebServices
 
 			if (Request.QueryString.Get("token") != null)
 			{
-				if(this.Application["SUtoken"] != null)
+				if(this.Session["SUtoken"] != null)
 				{
-					this.Application.Set("SUtoken", Request.QueryString.Get("token"));
+					this.Session["SUtoken"] = Request.QueryString.Get("token");
 				}
 				else
 				{
-					this.Application.Add("SUtoken", Request.QueryString.Get("token"));
+					this.Session["SUtoken"] = Request.QueryString.Get("token");
 				}
 			}
 
 			if(Request.QueryString.Get("failURL") != null)
 			{
-				if (this.Application["SUfailURL"] != null)
+				if (this.Session["SUfailURL"] != null)
 				{
-					this.Application.Set("SUfailURL", Request.QueryString.Get("failURL"));
+					this.Session["SUfailURL"] = Request.QueryString.Get("failURL");
 				}
 				else
 				{
-					this.Application.Add("SUfailURL", Request.QueryString.Get("failURL"));
+					this.Session["SUfailURL"] = Request.QueryString.Get("failURL");
 				}
 			}
 		}
@@ -2073,10 +2073,10 @@ namespace EvroLix.WebServices
 		{
             Log.WriteInfo(LogIDs.EmptySaveValuePortalIntegration);
 
-			if (Application["SUtoken"] != null && Application["SUfailURL"] != null  )
+			if (Session["SUtoken"] != null && Session["SUfailURL"] != null  )
 			{
-				string SUfailURL = Application["SUfailURL"].ToString();
-				string SUtoken = Application["SUtoken"].ToString();
+				string SUfailURL = Session["SUfailURL"].ToString();
+				string SUtoken = Session["SUtoken"].ToString();
 
 				Response.Redirect(SUfailURL + "?msg=Error Incorrect Username or Password&token="+SUtoken);
 
