@@ -145,12 +145,12 @@ namespace EvroLix.WebServices
 
                     if (proceed)
                     {
-                        loginNameQS = "&loginName=" + loginName;
+                        loginNameQS = "&loginName=" + Uri.EscapeDataString(loginName);
                     }
 
                     if (proceed)
                     {
-                        loginPasswordQS = "&loginPassword=" + loginPassword;
+                        loginPasswordQS = "&loginPassword=" + Uri.EscapeDataString(loginPassword);
                     } 
 
                     if (proceed)
@@ -240,6 +240,10 @@ namespace EvroLix.WebServices
                         Response.Redirect(callString);
                     }
                 }
+            }
+            catch (System.Threading.ThreadAbortException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
