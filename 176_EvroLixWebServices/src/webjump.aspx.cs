@@ -90,7 +90,7 @@ using AlnoLix.Tree;
         Response.Write( "    if ( btn == null)\n" );
         Response.Write( "        return;\n" );
         Response.Write( "    var anchor = btn.parentNode;\n" );
-        Response.Write( "    var insert = null;\n" );
+        Response.Write( "    var insert = btn;\n" );
         Response.Write( "    while ( anchor != null )\n" );
         Response.Write( "    {\n" );
         Response.Write( "        // here we search for a parent TD element\n" );
@@ -136,8 +136,8 @@ using AlnoLix.Tree;
         Response.Write( "            btnMenu.removeNode(true);\n" );
         Response.Write( "        }\n" );
         Response.Write( "    }catch(ex){} \n" );
-        // insert holds the last element visited. If the loop left it null, for example when the
-        // button's direct parent is a TD, this call throws.
+        // insert holds the last element visited, or the button itself when the button's direct
+        // parent is a TD.
         Response.Write( "    insert.insertAdjacentHTML( 'afterEnd', document.getElementById('wj').innerHTML );\n" );
         Response.Write( "    var btnMenu = reportFrameDoc.getElementById('ie5menu" + jsBtnName + "');\n" );
         Response.Write( "    if ( btnMenu )\n" );
