@@ -1,5 +1,6 @@
 using System.Runtime.Serialization;
 using System.Drawing;
+using System.Globalization;
 
 using QuateTo.Tools.Xml;
 
@@ -49,7 +50,13 @@ namespace EvroLix.WSDataProvider.Books
 			// value, Empty for a new caption.
 			if (loader.ReadElement<string>("Color", out color))
 			{
-				Color = System.Drawing.Color.FromName(color);
+				System.Drawing.Color parsed = System.Drawing.Color.FromName(color);
+				int argb;
+				if (!parsed.IsKnownColor && int.TryParse(color, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out argb))
+				{
+					parsed = System.Drawing.Color.FromArgb(argb);
+				}
+				Color = parsed;
 			}
 
 			if (loader.SelectElement("Font"))
