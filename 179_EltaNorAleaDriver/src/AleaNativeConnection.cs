@@ -88,6 +88,7 @@ namespace EltaNor.AleaDriver
                 return true;
             // The match is case-insensitive on both the server name and the database name. The
             // first entry that matches wins.
+            server = null;
             foreach (IServer _server in parent.AleaStore.Servers)
             {
                 if ((string.Compare(_server.ServerName, connectionString.DataSource, true) == 0) &&
