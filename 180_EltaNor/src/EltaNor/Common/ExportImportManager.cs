@@ -403,11 +403,17 @@ namespace EltaNor.Common
                         // sibling.
                         Loader.UnselectElement();
                         if (Loader.SelectElement(NameDependencies) == false)
+                        {
+                            Project.Parent.RollbackTransaction();
                             return false;
-                        // Returning false here and at the updates below leaves the transaction
-                        // open; only an exception rolls it back.
+                        }
+                        // Returning false here and at the updates below rolls the transaction
+                        // back first.
                         if (ImportDependencies() == false)
+                        {
+                            Project.Parent.RollbackTransaction();
                             return false;
+                        }
                         Loader.UnselectElement();
                     }
                     catch (InvalidOperationException e)
@@ -422,7 +428,10 @@ namespace EltaNor.Common
                     // loop.
                     foreach (IRepositoryObject ro in Objects)
                         if (ro.Update() == false)
+                        {
+                            Project.Parent.RollbackTransaction();
                             return false;
+                        }
 
                     Project.Parent.CommitTransaction();
                     return true;
