@@ -101,6 +101,7 @@ namespace QuateTo.ObjectModel
         {
 
             IList<IVariable> incomingVariables = new List<IVariable>();
+            Dictionary<string, IVariable> pastedVariables = new Dictionary<string, IVariable>();
 
             IVariable variable = null;
             string oldCoID = null;
@@ -140,10 +141,12 @@ namespace QuateTo.ObjectModel
                                 // references to the same source ID in this paste are not created
                                 // twice.
                                 coManager.Add(coID, variable.ContextObject.ID);
+                                pastedVariables[oldCoID] = variable;
                             }
                             else
                             {
-                                variable = this[coID.ID];
+                                if (!pastedVariables.TryGetValue(oldCoID, out variable))
+                                    variable = this[coID.ID];
                             }
                         }
                         else
