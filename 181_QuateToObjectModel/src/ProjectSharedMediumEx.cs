@@ -309,15 +309,19 @@ namespace QuateTo.ObjectModel
 
 		#region Helpers
 		/// <summary>
-		/// Reads the whole stream from its current position in one call, then closes it. Any
+		/// Reads the rest of the stream from its current position until it ends, then closes it. Any
 		/// exception gives null instead of being thrown.
 		/// </summary>
 		internal static byte[] ReadStream(Stream stream)
 		{
 			try
 			{
-				var streamBuffer = new byte[stream.Length];
-				stream.Read(streamBuffer, 0, (int)stream.Length);
+				var streamBuffer = new byte[stream.Length - stream.Position];
+				int total = 0, read;
+				while (total < streamBuffer.Length && (read = stream.Read(streamBuffer, total, streamBuffer.Length - total)) > 0)
+					total += read;
+				if (total < streamBuffer.Length)
+					Array.Resize(ref streamBuffer, total);
 				stream.Close();
 				return streamBuffer;
 			}
