@@ -472,7 +472,7 @@ namespace QuateTo.ObjectModel
           if (kvp.Key == defaultLanguage)
           {
             ProjectSharedStringValueEx defaultLangProjectString = this.Texts[this.DefaultLanguage] as ProjectSharedStringValueEx;
-            if (String.IsNullOrEmpty(defaultLangProjectString.Text))
+            if (defaultLangProjectString != null && String.IsNullOrEmpty(defaultLangProjectString.Text))
             {
               defaultLangProjectString.Text = kvp.Value;
             }
