@@ -244,7 +244,7 @@ namespace QuateTo.ObjectModel
 
                         IString newStr = this[newID.ID];
 
-                        if (newStr == null)
+                        if (newStr == null && updater != null)
                         {
                             // verify if updater will update the new paste index
                             updater.Update(ref newID);
@@ -334,7 +334,7 @@ namespace QuateTo.ObjectModel
                         newStr.Overwrite(loader);
 
                         // updater may be null; the single-string branch then does no id mapping,
-                        // and in the list branch Update above is called without a null check.
+                        // and the list branch then skips the Update remapping above.
                         if (updater != null)
                         {
                             updater.Add(oldID, newStr.ContextObject.ID);
