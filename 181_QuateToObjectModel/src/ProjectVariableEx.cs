@@ -916,8 +916,8 @@ namespace QuateTo.ObjectModel
       }
 
       /// <summary>
-      /// Only the cache matching the kind of value that was set is cleared: the default value for
-      /// the global value, otherwise the effective value.
+      /// Setting the global value clears both the default value and the effective value, since the
+      /// effective value may fall back to it; otherwise only the effective value is cleared.
       /// </summary>
       internal void OnValueSet(IVariableValue value)
       {
@@ -925,6 +925,7 @@ namespace QuateTo.ObjectModel
          if (value.IsDefault)
          {
             cachedDefaultValue = null;
+            cachedValue = null;
          }
          else
          {
