@@ -403,7 +403,7 @@ namespace EltaNor.Common
                              }
                          }
                      }
-                     if (preferredRoleUsable)
+                     if (preferredRoleUsable && role != null)
                      {
                          Parent.ApplicationLog.Info(LogId.ApplicationManager, "Setting preffered role '{0}' for user '{1}'", role.Name, user.Name);
                          try
