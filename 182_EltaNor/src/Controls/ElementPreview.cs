@@ -633,6 +633,7 @@ namespace EltaNor.Controls
                 _mdxStatement = "";
 
                 _level = value;
+                _beforeSearchData = null;
                 if (this.elementBrowser.Document.HasPickedMemberAttributes)
                     this.elementBrowser.Document.PickedMemberAttributes.Clear();
                 elementBrowser.Level = _level;
@@ -1191,6 +1192,7 @@ namespace EltaNor.Controls
 
         private void UpdateControls()
         {
+            ReloadSearchCombo();
             // With no source (or only half of the cube/MDX pair), the toolbar and browser are
             // disabled. The check marks are cleared without touching _autoCalculate or
             // _showSearch, so they return once a source is set.
@@ -1215,7 +1217,6 @@ namespace EltaNor.Controls
                 if (_autoCalculate)
                     Calculate();
             }
-            ReloadSearchCombo();
         }
 
         private void ShowCalculateToolbar(bool show)
