@@ -1059,6 +1059,10 @@ namespace EltaNor.Controls
         internal void CopySelection()
         {
             IDataObject dataToCopy = SetDragAndCopyData(_listView.UsedDocument.GetSelection());
+            if (dataToCopy == null)
+            {
+                return;
+            }
             Clipboard.SetDataObject(dataToCopy);
         }
 
