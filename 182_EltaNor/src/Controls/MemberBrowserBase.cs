@@ -854,7 +854,7 @@ namespace EltaNor.Controls
 
                     if (itemToCheck != null)
                     {
-                        SelectNode(node, true, itemToCheck.ReadOnly);
+                        SelectNode(node, true, itemToCheck.ReadOnly, false);
                         items.Remove(itemToCheck);
                     }
                 }
