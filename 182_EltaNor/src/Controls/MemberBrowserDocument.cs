@@ -158,7 +158,10 @@ namespace EltaNor.Controls
                     // The branch must be loaded before its children can be searched, since
                     // just-in-time loading leaves them empty.
                     if (!EnterBranch(node))
+                    {
+                        node = null;
                         break; // error
+                    }
 
                     parenttNode = node;
                     node = null;
