@@ -191,7 +191,10 @@ namespace EltaNor.Controls
 		public override void Clear()
 		{
 			base.Clear();
+			_selectedText = String.Empty;
+			_editMode = true;
 			_listViewCombo.Text = String.Empty;
+			_editMode = false;
 			_listViewCombo.Icon = -1;
 			_customDataItemActive = false;
 		}
