@@ -310,11 +310,13 @@ namespace EltaNor.Controls {
             // current, which ends the loop.
             while (current != null || lastNode == null) {
                 if (lastNode != null) {
-                    if (!EnterBranch(lastNode))
-                        break;
-                    if (current != null)
-                        iteratorStack.Push(current);
-                    current = (lastNode as ITreeNode).GetChilds(false).GetEnumerator();
+                    // A branch that cannot be opened is passed over, and the scan goes on with the
+                    // remaining siblings on the same level.
+                    if (EnterBranch(lastNode)) {
+                        if (current != null)
+                            iteratorStack.Push(current);
+                        current = (lastNode as ITreeNode).GetChilds(false).GetEnumerator();
+                    }
                     lastNode = null;
                 }
                 else if (current == null) {
