@@ -294,7 +294,7 @@ namespace EltaNor.Controls
 				}
 				else if ((nodeData.ItemType & OlapStructureMode.HierarchyFolder) == OlapStructureMode.HierarchyFolder)
 				{
-					if ((object) nodeData.Dimension == (object) hierarchy.Parent &&
+					if ((object) nodeData.ParentObject == (object) hierarchy.Parent &&
 						ContainsHierarchy(nodeData.HierarchyDisplayFolder, hierarchy))
 					{
 						return true;
