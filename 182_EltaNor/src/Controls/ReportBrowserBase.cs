@@ -289,6 +289,8 @@ namespace EltaNor.Controls {
 			// Checked and visually selected lists come from different document calls, so the
 			// cached list is dropped.
 			_selectedItems = null;
+			_activeItem = null;
+			_activeItemSelected = false;
 			// Leaving checkbox mode also clears the document's selection via DeselectAll.
 			if (!_checkboxSelectionMode) {
 				_document.DeselectAll();
