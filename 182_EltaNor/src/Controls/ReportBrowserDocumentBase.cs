@@ -553,7 +553,7 @@ namespace EltaNor.Controls
                             treeNode.OpenedIcon = treeNode.OpenedHighlightIcon = 96;
                             treeNode.StandardIcon = treeNode.HighlightIcon = 97;
 
-                            bool allowSelect = (this._selectionStructureMode & ReportingStructureMode.StyleFolderPath) == ReportingStructureMode.StyleFolderPath;
+                            bool allowSelect = (this._selectionStructureMode & ReportingStructureMode.StyleFolder) == ReportingStructureMode.StyleFolder;
                             treeNode.IsSelectable = AllowVisualSelect ? true : allowSelect;
                             treeNode.HasCheckBox = _allowCheckboxes ? allowSelect : false;
                             treeNode.CheckBoxDisabled = this._readOnlySelect;
