@@ -320,7 +320,7 @@ namespace EltaNor.Controls
         /// height becomes the whole control height.
         /// </summary>
         [Localizable(false)]
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         public bool FullModeOnly
             {
             get { return this._fullModeOnly; }
