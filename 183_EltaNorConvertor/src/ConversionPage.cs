@@ -253,7 +253,7 @@ namespace EltaNor.Convertor
 			}
 
 			foreach (KeyValuePair<ConvertorType, Convertor> pair in convertors)
-				if (!pair.Value.BeforeConversion(this.context.COS, this.context.Context.Messages))
+				if (pair.Value != null && !pair.Value.BeforeConversion(this.context.COS, this.context.Context.Messages))
 					return ConversionResult.Cancel;
 			ConversionResult result = ConversionResult.Success;
 			bool isInTransaction = false;
