@@ -188,15 +188,16 @@ namespace EltaNor.DatabaseInterfaces
             {
                 case "xsd:boolean":
                     // bool.Parse accepts only "True" or "False", in any case and with surrounding
-                    // whitespace. The XML forms "1" and "0" throw FormatException, and a null
+                    // whitespace. The XML forms "1" and "0" are mapped before it, and a null
                     // value throws ArgumentNullException.
-                    return FromBoolean(bool.Parse(value));
+                    string trimmedBoolean = (value == null) ? null : value.Trim();
+                    return FromBoolean(trimmedBoolean == "1" || (trimmedBoolean != "0" && bool.Parse(value)));
                 case "xsd:time":
                 case "xsd:date":
                 case "xsd:dateTime":
                     // Dates are parsed with the invariant provider, so the result does not depend
                     // on the current culture.
-                    return FromDate(DateTime.Parse(value, _invariantNumberFormat));
+                    return FromDate(DateTime.Parse(value, CultureInfo.InvariantCulture));
                 case "xsd:decimal":
                     // A decimal goes through System.Decimal first, so text in a form that
                     // decimal.Parse rejects throws here. The result then loses precision beyond
