@@ -113,8 +113,8 @@ namespace EltaNor.DatabaseInterfaces
                     b.Append(")");
 
                     // The properties list is kept parallel to the axis list, with null entries for
-                    // "no properties". Leaves adds an axis without a property entry, so the bounds
-                    // check is needed.
+                    // "no properties". Every added axis also adds a property entry; the bounds
+                    // check guards against a missing one.
                     if ((i < axisDimensionProperties.Count)
                          && (axisDimensionProperties[i] != null))
                     {
@@ -345,9 +345,10 @@ namespace EltaNor.DatabaseInterfaces
 
             builder.Append(",leaves)}");
 
-            // No dimension property entry is added here, so the two lists fall out of step for the
+            // A null dimension property entry is added so the two lists stay in step for the
             // axes that follow.
             axisDefinitions.Add(builder.ToString());
+            axisDimensionProperties.Add(null);
 
             return true;
         }
@@ -443,9 +444,9 @@ namespace EltaNor.DatabaseInterfaces
                 sb.Append(" SET (");
                 sb.Append(MakeSet(destinationCell, false));
                 sb.Append(") = ");
-                // Uses the current culture's number format, so the decimal separator depends on
-                // the thread's culture.
-                sb.Append(newValue.ToString());
+                // Uses the invariant culture's number format, so the decimal separator is always
+                // a point.
+                sb.Append(newValue.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 sb.Append(" ");
 
                 // A Distribution value outside these cases adds no spreading clause, leaving a
@@ -556,7 +557,7 @@ namespace EltaNor.DatabaseInterfaces
                     sb.Append(MakeSet(splasherCommand.SourceTuple, false));
                     sb.Append("),");
                 }
-                sb.Append(newValue.ToString());
+                sb.Append(newValue.ToString(System.Globalization.CultureInfo.InvariantCulture));
                 // BaseValues omits the trailing arguments that every other mode appends.
                 if (splasherCommand.Distribution != WritebackDistribution.BaseValues)
                 {
