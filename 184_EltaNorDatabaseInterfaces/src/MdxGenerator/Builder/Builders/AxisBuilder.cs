@@ -74,7 +74,7 @@ namespace EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Builders
 
         public virtual IAxis CreateAxis(IAxisName axisName, ISet set, IProperties properties)
         {
-            return new Axis(axisName, set);
+            return new Axis(axisName, set, properties);
         }
 
         /// <summary>
