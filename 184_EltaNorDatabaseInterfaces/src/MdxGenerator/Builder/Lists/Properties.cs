@@ -16,7 +16,7 @@ namespace EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Lists
 
         internal Properties()
         {
-            _membersEnumerator = null;
+            _membersEnumerator = new List<string>().GetEnumerator();
         }
 
         internal Properties(IEnumerator<string> membersEnumerator)
