@@ -177,9 +177,8 @@ namespace EltaNor.DatabaseObjectModel.AleaNative
 
         public IMemberDataReader GetSiblings(string memberName, bool addCalculatedMembers, bool supressEmptyElements)
         {
-            // This overload calls itself with the same argument types, so it recurses until the
-            // stack overflows.
-            return GetSiblings(memberName, addCalculatedMembers, false);
+            // Siblings are not provided by this native hierarchy, so no reader is returned.
+            return null;
         }
 
         public IMemberDataReader GetSiblings(string memberName, bool addCalculatedMembers)
