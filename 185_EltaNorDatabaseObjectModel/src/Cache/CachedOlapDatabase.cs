@@ -88,7 +88,7 @@ namespace EltaNor.DatabaseObjectModel.Cache
             return result;
         }
 
-        public bool ExecuteQueryNoResult(string sMDX)
+        public override bool ExecuteQueryNoResult(string sMDX)
         {
             bool result = base.ExecuteQueryNoResult(sMDX);
             var reason = _cache.ClearAliasCache(name, false);
