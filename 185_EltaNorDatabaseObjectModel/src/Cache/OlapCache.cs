@@ -439,6 +439,7 @@ namespace EltaNor.DatabaseObjectModel.Cache
             if (oldNode != null && _customCache.Contains(oldNode.Value))
             {
                _customCache.Remove(oldNode);
+               _currentSize = _currentSize - oldNode.Value.Size;
                _root.ApplicationLog.Debug((LogId)CommonLogIds.CACHE_ACTIVITY_LOG_ID, "Cache: Dataset updated in the cache.");
                return true;
             }
@@ -556,13 +557,14 @@ namespace EltaNor.DatabaseObjectModel.Cache
                _cacheSize = value;
                _aliases.Clear();
                _customCache.Clear();
+               _currentSize = 0;
             }
             else if (value > 0)
             {
                try
                {
                   // The value is in megabytes and is stored in bytes, so 100 becomes 104,857,600.
-                  _cacheSize = value * 1024 * 1024;
+                  _cacheSize = checked(value * 1024 * 1024);
                   if (_currentSize > _cacheSize)
                   {
                      // Eviction runs until the remaining total plus the original excess fits the
@@ -576,6 +578,7 @@ namespace EltaNor.DatabaseObjectModel.Cache
                   _cacheSize = -1;
                   _aliases.Clear();
                   _customCache.Clear();
+                  _currentSize = 0;
 
                   _root.ApplicationLog.Debug((LogId)CommonLogIds.CACHE_ACTIVITY_LOG_ID, "Cache size value is invalid!");
                }
