@@ -375,7 +375,7 @@ namespace EltaNor.DatabaseObjectModel.Custom
 
 		public Type GetFieldType(int i)
 		{
-			return m_SchemaTable.Columns[i].GetType();
+			return m_SchemaTable.Columns[i].DataType;
 		}
 
 		public string GetDataTypeName(int i)
