@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 using QuateTo.Tools;
@@ -258,7 +259,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
             {
                 destinationTuple.Add(ParseMember(member));
             }
-            GetMembersAndHierarchies(command.CubeName, command.OriginalCommand.SourceTuple, out destinationMembers, out destinationHierarchies, false);
+            GetMembersAndHierarchies(command.CubeName, destinationTuple, out destinationMembers, out destinationHierarchies, false);
 
             #region remove common members
             {
@@ -375,9 +376,9 @@ namespace EltaNor.DatabaseObjectModel.Olap
                 sb.Append(GetTupleMdx(command.DestinationTuple));
 
             sb.Append(" = ");
-            // The double is appended with the current culture's formatting, so in some cultures a
-            // comma can appear as the decimal separator.
-            sb.Append(command.CommandValue);
+            // The double is appended with invariant formatting, so the decimal separator is always
+            // a period.
+            sb.Append(Convert.ToString(command.CommandValue, CultureInfo.InvariantCulture));
 
 
             switch (azCommand.UpdateMethod)
