@@ -415,7 +415,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
     public bool UpdateCell(IList<string> memberNames, double newValue, CellUpdateMethod updateMethod,
         string weightValueExpression)
     {
-      return UpdateCell(memberNames, newValue.ToString(), updateMethod, weightValueExpression);
+      return UpdateCell(memberNames, newValue.ToString(System.Globalization.CultureInfo.InvariantCulture), updateMethod, weightValueExpression);
     }
 
     /// <summary>
