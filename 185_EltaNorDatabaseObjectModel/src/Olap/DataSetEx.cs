@@ -244,8 +244,11 @@ namespace EltaNor.DatabaseObjectModel.Olap
         {
             if (disposing)
             {
-                m_OdboDataSet.Close();
-                m_OdboDataSet = null;
+                if (m_OdboDataSet != null)
+                {
+                    m_OdboDataSet.Close();
+                    m_OdboDataSet = null;
+                }
 
                 if (m_cachedCellDataReader != null)
                 {
@@ -266,7 +269,10 @@ namespace EltaNor.DatabaseObjectModel.Olap
 
         public void Serialize(System.Xml.XmlWriter writer)
         {
-            this.InitializeAxesInfo();
+            if (!this.m_fAxisInfoInitilized)
+            {
+                this.InitializeAxesInfo();
+            }
             writer.WriteStartDocument(true);
             writer.WriteStartElement("Root");
             writer.WriteStartElement("Axes");
