@@ -538,7 +538,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                 {
                     cmdText += "AddCalculatedMembers(";
                 }
-                cmdText += m_parentDim.UniqueName + ".Members";
+                cmdText += UniqueName + ".Members";
                 if (addCalculatedMembers)
                 {
                     cmdText += ")";
