@@ -196,7 +196,7 @@ namespace EltaNor.DatabaseObjectModel.Olap.MetadataCache
 
             // A different cube count, or a changed input timestamp, means cubes were added,
             // removed or changed, so everything is rebuilt.
-            if(rows.Count != m_cubeCaches.Count)
+            if(rows.Count != m_cubeCaches.Count || m_cubes == null)
                 renew = true;
 
             if(m_lastHighestCubeTimestamp != m_currentHighestCubeTimestamp)
