@@ -48,10 +48,9 @@ namespace EltaNor.DatabaseObjectModel.Olap
                         Restriction rHierarchy = new Restriction(RestrictionColumnName.HIERARCHY_NAME,
                             Hierarchy.UniqueName);
 
-                        // The level's unique name is matched against the LEVEL_CAPTION restriction
-                        // column, so the provider must accept a unique name there for a row to
-                        // come back.
-                        Restriction rLevel = new Restriction(RestrictionColumnName.LEVEL_CAPTION,
+                        // The level's unique name is matched against the LEVEL_UNIQUE_NAME
+                        // restriction column.
+                        Restriction rLevel = new Restriction(RestrictionColumnName.LEVEL_UNIQUE_NAME,
                             UniqueName);
 
                         Restriction[] restrictions = new Restriction[] { rCatalog, rCube, rDim, rHierarchy, rLevel };
@@ -59,10 +58,17 @@ namespace EltaNor.DatabaseObjectModel.Olap
                         ISchemaRows theData;
 
                         // On success only the first row's first column is read; a successful call
-                        // that returns no rows is not handled here.
+                        // that returns no rows yields 0.
                         if (Hierarchy.Dimension.Cube.Database.Connection.GetSchemaMetaData(OlapSchemaType.LEVELS,
                             columns, restrictions, out theData))
-                            m_customRollupSettings = theData[0].Int32(0);
+                        {
+                            m_customRollupSettings = 0;
+                            foreach (ISchemaRow row in theData)
+                            {
+                                m_customRollupSettings = row.Int32(0);
+                                break;
+                            }
+                        }
                         else
                             m_customRollupSettings = 0;
                     }
@@ -97,7 +103,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                         Restriction rHierarchy = new Restriction(RestrictionColumnName.HIERARCHY_NAME,
                             Hierarchy.UniqueName);
 
-                        Restriction rLevel = new Restriction(RestrictionColumnName.LEVEL_CAPTION,
+                        Restriction rLevel = new Restriction(RestrictionColumnName.LEVEL_UNIQUE_NAME,
                             UniqueName);
 
                         Restriction[] restrictions = new Restriction[] { rCatalog, rCube, rDim, rHierarchy, rLevel };
