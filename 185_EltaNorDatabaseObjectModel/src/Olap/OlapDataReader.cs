@@ -76,7 +76,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
         /// </summary>
         public bool IsClosed
         {
-            get { return m_reader.IsClosed;}
+            get { return m_reader == null || m_reader.IsClosed;}
         }
 
         /// <summary>
@@ -199,8 +199,8 @@ namespace EltaNor.DatabaseObjectModel.Olap
         [DebuggerStepThrough]
         public Type GetFieldType(int i)
         {
-            // Every column reports string, whatever the stored value is.
-            return typeof( string );
+            // The type is the DataType of the matching column in the schema table.
+            return this.m_reader.GetSchemaTable().Columns[i].DataType;
         }
 
         [DebuggerStepThrough]
