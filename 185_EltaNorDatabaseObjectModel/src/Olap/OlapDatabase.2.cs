@@ -380,6 +380,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                                     level -= 1;
                                 }
 
+                                stringValue = level.ToString();
                                 return level;
                             }
                         }
