@@ -1410,7 +1410,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                 }
                 else if (toInd < 0)
                 {
-                    toInd = toIndNextLine;
+                    toInd = toIndNextLine >= 0 ? toIndNextLine : query.Length - 1;
                 }
                 // This turns the end index into a length that includes the terminator character.
                 // For example, with fromIndex 10 and "]" at 15, the length is 6.
@@ -1419,7 +1419,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                 //Remove characters \n and \r from cube name, it should not be there
                 String cubeName = query.Substring(fromIndex, toInd);
                 cubeName = cubeName.Replace("\n", "");
-                cubeName = cubeName.Replace("\r", "");
+                cubeName = cubeName.Replace("\r", "").TrimEnd(' ');
                 // Brackets and line breaks are stripped so the name can be used as a key into the
                 // cube collection. "[Sales]" becomes "Sales".
                 if (cubeName.Contains("]"))
@@ -1513,7 +1513,8 @@ namespace EltaNor.DatabaseObjectModel.Olap
 
             // The member caption cache is shared with the batched caption and attribute queries.
             // It is cleared by Connect, Disconnect and Refresh.
-            if (schema == OlapSchemaType.Members && memberCaptions.ContainsKey(value))
+            bool captionColumn = columns[0] == "MEMBER_CAPTION";
+            if (schema == OlapSchemaType.Members && captionColumn && memberCaptions.ContainsKey(value))
             {
                 result = memberCaptions[value];
                 return true;
@@ -1535,10 +1536,10 @@ namespace EltaNor.DatabaseObjectModel.Olap
                     {
                         if (rdr.Read())
                         {
-                            result = rdr.MEMBER_CAPTION;
+                            result = captionColumn ? rdr.MEMBER_CAPTION : value;
                             rdr.Close();
                             // remember the member's caption
-                            memberCaptions[value] = result;
+                            if (captionColumn) memberCaptions[value] = result;
                             return true;
                         }
                         rdr.Close();
@@ -1557,7 +1558,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                     {
                         result = row[0];
                         // remember the member's caption
-                        memberCaptions[value] = result;
+                        if (captionColumn) memberCaptions[value] = result;
                         return true;
                     }
                 }
