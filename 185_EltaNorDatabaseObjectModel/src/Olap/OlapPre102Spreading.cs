@@ -216,6 +216,9 @@ namespace EltaNor.DatabaseObjectModel.Olap
     {
       OlapPre102WritebackCommand cmd = (OlapPre102WritebackCommand)command;
 
+      if (cmd.NothingToDo)
+        return true;
+
       // Each leaf is written in its own query. bOk ends false if any leaf fails, but the leaves
       // written earlier are not undone.
       if (cmd.AllocationMode == BASEVALUESALTERATION)
