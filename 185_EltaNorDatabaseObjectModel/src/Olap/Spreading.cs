@@ -603,7 +603,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                     // One returned member is the target itself, so each listed member must have
                     // come back exactly once. Members that fell outside the siblings make the
                     // counts differ.
-                    if (useReallocationSet && (siblingMembers.Count - 1) != command.OriginalCommand.ReallocateMembers.Count)
+                    if (useReallocationSet && command.OriginalCommand.ReallocateMembers.Count > 1 && (siblingMembers.Count - 1) != command.OriginalCommand.ReallocateMembers.Count)
                     {
                         database.Root.MessageStack.Add(MessageLevel.Error, "Reallocation siblings check failed.");
                         return false;
@@ -1154,7 +1154,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
 
             if (command.OriginalCommand.SourceCube != null && command.OriginalCommand.SourceCube != command.CubeName)
             {
-                GetMembersAndHierarchies(command.CubeName, command.OriginalCommand.SourceTuple, out sourceTuple, out sourceHier, true);
+                GetMembersAndHierarchies(command.OriginalCommand.SourceCube, command.OriginalCommand.SourceTuple, out sourceTuple, out sourceHier, true);
                 hierarchyNames = ToList(sourceHier);
 
                 return ToList(sourceTuple);
@@ -1169,7 +1169,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
             {
                 members.Add(ParseMember(mname));
             }
-            GetMembersAndHierarchies(command.CubeName, command.OriginalCommand.SourceTuple, out tMembers, out tHierarchies, false);
+            GetMembersAndHierarchies(command.CubeName, members, out tMembers, out tHierarchies, false);
 
             ArrayList fullSourceTuple = new ArrayList();
             for (int i = 0; i < destinationHierars.Count; i++)
