@@ -378,13 +378,13 @@ namespace EltaNor.DatabaseObjectModel.Olap
         public int GetPropertyCount(int dimIndex)
         {
             ArrayList _arrTemp = (ArrayList)m_dimensionProperties[dimIndex];
-            return _arrTemp.Count;
+            return _arrTemp.Count - ((m_iMandatoryColumnsCount == 7 && _arrTemp.Count > 0) ? 1 : 0);
         }
 
         public int GetPropertyCount(string dimName)
         {
             ArrayList _arrTemp = (ArrayList)m_dimensionProperties[m_parentAxis.DimensionNames.IndexOf(dimName)];
-            return _arrTemp.Count;
+            return _arrTemp.Count - ((m_iMandatoryColumnsCount == 7 && _arrTemp.Count > 0) ? 1 : 0);
         }
 
         public string GetPropertyName(string dimName, int propertyIndex)
@@ -505,9 +505,9 @@ namespace EltaNor.DatabaseObjectModel.Olap
             if (m_dimOffsets == null)
                 return 0;
 
-            // The column before the properties holds display info. Only its low 16 bits are the
-            // child count.
-            dimIndex = m_dimOffsets[dimIndex] + m_iMandatoryColumnsCount - 1 + m_iFirstElementShift;
+            // The display-info column sits at offset 4 in the 7-column layout, otherwise it is the
+            // column before the properties. Only its low 16 bits are the child count.
+            dimIndex = m_dimOffsets[dimIndex] + (m_iMandatoryColumnsCount == 7 ? 4 : m_iMandatoryColumnsCount - 1) + m_iFirstElementShift;
             int _iChildenCount = (int)System.Convert.ToInt32(m_reader.GetItem(dimIndex));
             _iChildenCount &= 0x0000FFFF;
             return _iChildenCount;
@@ -528,7 +528,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
             if (m_dimOffsets == null)
                 return false;
 
-            dimIndex = m_dimOffsets[dimIndex] + m_iMandatoryColumnsCount - 1 + m_iFirstElementShift;
+            dimIndex = m_dimOffsets[dimIndex] + (m_iMandatoryColumnsCount == 7 ? 4 : m_iMandatoryColumnsCount - 1) + m_iFirstElementShift;
             return ((int)System.Convert.ToInt32(m_reader.GetItem(dimIndex)) & m_bitMaskMDDISPINFO_PARENT_SAME_AS_PREV) > 0;
         }
 
