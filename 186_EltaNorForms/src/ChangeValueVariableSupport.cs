@@ -376,8 +376,13 @@ namespace EltaNor.Forms
 				foreach (var security in securityChanged)
 				{
 					IVariableValue exist = varChanged.Variable.Values[security.SecurityEntity];
-					// A missing existing value is added even when the record says delete or
-					// update, because there is nothing to update.
+					// A missing existing value is added even when the record says update,
+					// because there is nothing to update; a deletion of it is skipped.
+					if (security.Delete && exist == null)
+					{
+						continue;
+					}
+
 					if (security.Added || exist == null)
 					{
 						varChanged.Variable.Values.Add(security.SecurityEntity, security.NewValue);
