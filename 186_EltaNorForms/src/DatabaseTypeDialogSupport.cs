@@ -30,7 +30,7 @@ namespace EltaNor.Forms
         // type on first edit.
         UniqueName = String.Empty;
         Caption = String.Empty;
-        Description = null;
+        Description = dataBaseType.Description;
         NodeId = nodeId;
       }
 
