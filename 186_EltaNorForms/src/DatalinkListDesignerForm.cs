@@ -792,7 +792,7 @@ namespace EltaNor.Forms {
                     customData.Type = ValueType.Value;
                     customData.Value = customObject.Text;
                     customData.Caption = customObject.Text;
-                    return false;
+                    return true;
                 }
             }
             return false;
@@ -978,9 +978,9 @@ namespace EltaNor.Forms {
                     }
                 }
                 else {
-                    // Query and DatalinkQuery now refer to the same TypedString object, so a later
-                    // change to one shows in the other.
-                    listModel.Query = listModel.DatalinkQuery;
+                    // Query receives its own copy of DatalinkQuery, so a later change to one does
+                    // not show in the other.
+                    listModel.Query = (TypedString)listModel.DatalinkQuery.DeepCopy();
                 }
             }
 
