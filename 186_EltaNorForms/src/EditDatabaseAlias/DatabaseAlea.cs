@@ -47,6 +47,11 @@ namespace EltaNor.Forms.EditDatabaseAlias
 
         private ErrorProvider _epDatabaseName;
 
+        // Caption shown for the stored catalog and the unique name it stands for.
+        private string _shownCaption;
+
+        private string _shownUniqueName;
+
         #endregion Variables
 
         #region Constructors
@@ -103,6 +108,8 @@ namespace EltaNor.Forms.EditDatabaseAlias
                     if (!(string.IsNullOrEmpty(uniquename)))
                     {
                         comboDatabaseName.Text = uniquename;
+                        _shownCaption = uniquename;
+                        _shownUniqueName = databaseName;
                     }
                     else 
                     {
@@ -381,7 +388,8 @@ namespace EltaNor.Forms.EditDatabaseAlias
                 return false;
             }
 
-            // A selected catalog gives its UniqueName; otherwise the typed text is used unchanged.
+            // A selected catalog gives its UniqueName; otherwise the typed text is used, except that
+            // the caption shown for the stored catalog gives back its unique name.
             string databaseName = null;
             CatalogDescriptor catalogSelected = comboDatabaseName.SelectedItem as CatalogDescriptor;
             if (catalogSelected != null)
@@ -392,6 +400,10 @@ namespace EltaNor.Forms.EditDatabaseAlias
             {
                 // Items may all be removed if error occurs during enumeration
                 databaseName = comboDatabaseName.Text;
+                if (_shownCaption != null && databaseName == _shownCaption)
+                {
+                    databaseName = _shownUniqueName;
+                }
                 if (string.IsNullOrEmpty(databaseName))
                 {
                     // An empty database field triggers a catalog reload. The first catalog it
