@@ -1057,6 +1057,13 @@ namespace EltaNor.Forms.EditDatabaseAlias
 
         private void OnEventOK(object sender, EventArgs e)
         {
+            if (_innerDatabaseAlias == null)
+            {
+                this.DialogResult = DialogResult.None;
+                _appConnection.Parent.Messages.Error(Strings.EDA_AliasNotCreatedError);
+                return;
+            }
+
             if (!CheckErrors(false))
             {
                 // With DialogResult set to None the OK button does not close the form, so the user
@@ -1335,15 +1342,10 @@ namespace EltaNor.Forms.EditDatabaseAlias
             // Detached for the same reason: the driver handler would swap sub-controls and notify
             // the advanced settings, which is not wanted while only mirroring the given alias.
             cbDriver.SelectedValueChanged -= new EventHandler(cbDriver_SelectedValueChanged);
-            for (int i = 0; i < cbDriver.Items.Count; i++)
-            {
-                if ((cbDriver.Items[i] as ItemInfo<ProviderDriver>).Type == alias.Driver)
-                {
-                    cbDriver.SelectedIndex = i;
-                    done = true;
-                    break;
-                }
-            }
+            FillDrivers();
+            // SetDriver also matches the version items a BIS alias lists.
+            SetDriver();
+            done = cbDriver.SelectedItem != null;
             cbDriver.SelectedValueChanged += new EventHandler(cbDriver_SelectedValueChanged);
             //Termina se o driver não for encontrado
             if (!done)
