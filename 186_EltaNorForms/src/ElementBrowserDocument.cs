@@ -2790,6 +2790,10 @@ namespace EltaNor.Forms
 					{
 						// Dimensions with no hierarchy are added to the forbidden list before
 						// PostAddNode, so they come out disabled.
+						if (_forbiddenElements == null)
+						{
+							_forbiddenElements = new ArrayList();
+						}
 						_forbiddenElements.Add(new SelectedElement(dimension.DisplayName, dimension.UniqueName));
 					}
 
@@ -2801,7 +2805,7 @@ namespace EltaNor.Forms
 						{
 							LoadDisplayFolders(dimension.RootHierarchyFolder.Folders, node);
 						}
-						if (dimension.RootHierarchyFolder.Hierarchies != null)
+						if (dimension.RootHierarchyFolder != null && dimension.RootHierarchyFolder.Hierarchies != null)
 						{
 							LoadHierarchies(dimension.RootHierarchyFolder.Hierarchies, node);
 						}                        
@@ -2826,6 +2830,10 @@ namespace EltaNor.Forms
 
 					if (dimension.Hierarchies.Count == 0)
 					{
+						if (_forbiddenElements == null)
+						{
+							_forbiddenElements = new ArrayList();
+						}
 						_forbiddenElements.Add(new SelectedElement(dimension.DisplayName, dimension.UniqueName));
 					}
 
@@ -2837,7 +2845,7 @@ namespace EltaNor.Forms
 						{
 							LoadDisplayFolders(dimension.RootHierarchyFolder.Folders, node);
 						}
-						if (dimension.RootHierarchyFolder.Hierarchies != null)
+						if (dimension.RootHierarchyFolder != null && dimension.RootHierarchyFolder.Hierarchies != null)
 						{
 							LoadHierarchies(dimension.RootHierarchyFolder.Hierarchies, node);
 						}
@@ -2976,7 +2984,7 @@ namespace EltaNor.Forms
 				{
 					if (alias.Type == DatabaseAliasType.DataLink)
 					{
-						LoadLists(parentNode, ((IDataLinkDatabaseAlias)alias).Lists);
+						LoadLists(node, ((IDataLinkDatabaseAlias)alias).Lists);
 					}
 					else if (alias.Type == DatabaseAliasType.ExportService)
 					{
