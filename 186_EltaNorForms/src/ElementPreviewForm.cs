@@ -148,7 +148,7 @@ namespace EltaNor.Forms
 
         ~ElementPreviewForm()
         {
-            Dispose();
+            Dispose(false);
         }
 		#endregion
 
@@ -208,7 +208,9 @@ namespace EltaNor.Forms
 
         private void SelectElementForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            // Reload stays suspended from here on so closing does not trigger recalculation.
+            // Reload is suspended from here on so closing does not trigger recalculation; a
+            // cancelled close restores the previous state.
+            var oldSuspendReload = selectElementControl.SuspendReload;
             selectElementControl.SuspendReload = true;
             if (DialogResult == DialogResult.OK)
             {
@@ -222,6 +224,7 @@ namespace EltaNor.Forms
 						RS.Strings.TooManyMembersInStructureSelectionWarning) == QuestionResult.No)
 					{
 						e.Cancel = true;
+						selectElementControl.SuspendReload = oldSuspendReload;
 					}
 				}
 				// Navigation search mode is left only once the close is certain, so a vetoed close
