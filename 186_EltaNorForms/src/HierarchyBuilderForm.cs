@@ -1028,16 +1028,16 @@ namespace EltaNor.Forms
 			// SECONDLY, do the BACK-END work
 			// update the hierarchy member
 			hierarchyMemberOne.Parent = hierarchyMemberTwo;
-			if (node.Nodes.Count > 0)
+			if (node.Nodes.Count > 1)
 			{
 
 				switch (direction)
 				{
 					case MoveDirection.Down:
-						hierarchyMemberOne.Next = node.Nodes[0].Tag as IStringHierarchyMember;
+						hierarchyMemberOne.Next = node.Nodes[1].Tag as IStringHierarchyMember;
 						break;
 					case MoveDirection.Up:
-						hierarchyMemberOne.Prev = node.Nodes[node.Nodes.Count - 1].Tag as
+						hierarchyMemberOne.Prev = node.Nodes[node.Nodes.Count - 2].Tag as
 							IStringHierarchyMember;
 						break;
 					default:
