@@ -279,10 +279,10 @@ namespace EltaNor.Forms
 			FillDbList(connection);
 
 			if (db != null) {
-				// Setting SelectedItem from code doesn't raise SelectionChangeCommitted, so this
-				// only moves the combo selection. It doesn't call DbSelected, log in or load
-				// cubes.
+				// Setting SelectedItem from code doesn't raise SelectionChangeCommitted, so
+				// DbSelected is called here to log in and load cubes.
 				SelectDb(db);
+				DbSelected(db);
 				if (cube != null) {
 					SelectCube(cube);
 				}
