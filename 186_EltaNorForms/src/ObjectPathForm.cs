@@ -351,7 +351,7 @@ namespace EltaNor.Forms
 			{
 				btnOK.Enabled = SelectedFolder != null;
 			}
-			else if (ShowReport || ShowAdhocReport)
+			else if (ShowReport || ShowAdhocReport || ShowBISAdHocReport)
 			{
 				btnOK.Enabled = SelectedReport != null;
 			}
