@@ -434,6 +434,8 @@ namespace EltaNor.Forms
                     {
                         appContext.MessageStack.Clear();
                         appContext.Messages.Error(Strings.Report_Saving_Error_Nesting_Level_Reached);
+                        this.DialogResult = DialogResult.None;
+                        bAlreadySaving = false;
                         return;
                     }
                 }
@@ -469,6 +471,7 @@ namespace EltaNor.Forms
             catch (Exception exc)
             {
                 bAlreadySaving = false;
+                this.DialogResult = DialogResult.None;
                 appContext.Messages.Error(Strings.Msg_CreateReportFailed, exc);
             }
         }
@@ -680,14 +683,14 @@ namespace EltaNor.Forms
                             if (item.Tag is IFolder)
                             {
                                 IFolder folder = item.Tag as IFolder;
-                                // A non-empty folder needs a second confirmation, and only a
-                                // Cancel answer aborts. Returning from inside the try still runs
+                                // A non-empty folder needs a second confirmation, and any answer
+                                // but Yes aborts. Returning from inside the try still runs
                                 // the finally block, so the dialog is refreshed and the cursor
                                 // restored.
                                 if (folder.Folders.Count > 0 || folder.Reports.Count > 0)
                                 {
                                     if (appContext.Messages.Question(Strings.Msg_NoneEmptyFolderDeleting, item.Name)
-                                        == QuestionResult.Cancel)
+                                        != QuestionResult.Yes)
                                     {
                                         return;
                                     }
@@ -713,7 +716,7 @@ namespace EltaNor.Forms
                                 if (directory.GetFileSystemInfos().Length > 0)
                                 {
                                     if (appContext.Messages.Question(Strings.Msg_NoneEmptyFolderDeleting, item.Name)
-                                        == QuestionResult.Cancel)
+                                        != QuestionResult.Yes)
                                     {
                                         return;
                                     }
@@ -988,7 +991,8 @@ namespace EltaNor.Forms
                 if (item != null)
                 {
                     if (item.Tag as IFolder != null || item.Tag as DirectoryInfo != null
-                        || item.Tag as DriveInfo != null || item.Tag as OpenSaveAsDialog.ShortcutInfo != null)
+                        || item.Tag as DriveInfo != null || item.Tag as SharedNetwork.SharedComputerInfo != null
+                        || item.Tag as OpenSaveAsDialog.ShortcutInfo != null)
                     {
                         FolderChanged(item.Tag, false);
                     }
