@@ -47,7 +47,7 @@ namespace EltaNor.Forms
                     // Folder-like tags navigate into the item and every other tag is treated as a
                     // report or file to open. Setting cbName first matters because btnOpen_Click
                     // reads the name from the combo box.
-                    if (item.Tag is IFolder || item.Tag is DirectoryInfo || item.Tag is DriveInfo || item.Tag is ShortcutInfo)
+                    if (item.Tag is IFolder || item.Tag is DirectoryInfo || item.Tag is DriveInfo || item.Tag is SharedNetwork.SharedComputerInfo || item.Tag is ShortcutInfo)
                         FolderChanged(item.Tag, false);
                     else
                     {
@@ -87,7 +87,7 @@ namespace EltaNor.Forms
 			 ListViewItem item = SelectedItem;
 			 if (item != null)
 			{
-				// Unlike the Return key handler, a double click also navigates into
+				// Like the Return key handler, a double click also navigates into
 				// SharedNetwork.SharedComputerInfo items.
 				if (item.Tag is IFolder || item.Tag is DirectoryInfo || item.Tag is DriveInfo || item.Tag is SharedNetwork.SharedComputerInfo || item.Tag is ShortcutInfo)
 					FolderChanged(item.Tag, false);
@@ -871,7 +871,7 @@ namespace EltaNor.Forms
                 while (networkFolders_Enum.MoveNext())
                 {
                     ManagementBaseObject networks_Instance = networkFolders_Enum.Current;
-                    drive = networks_Instance.GetPropertyValue("LocalName").ToString().Trim();
+                    drive = Convert.ToString(networks_Instance.GetPropertyValue("LocalName")).Trim();
                     // Connections without a LocalName are not mapped to a drive and are skipped.
                     if (String.IsNullOrEmpty(drive)) continue;
                     strFullPath = drive + "\\";
