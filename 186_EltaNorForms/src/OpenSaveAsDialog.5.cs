@@ -285,9 +285,9 @@ namespace EltaNor.Forms
 
                     // Probes real write access by creating a scratch file in the folder;
                     // DeleteOnClose removes it when the stream closes, so nothing is left behind.
-                    // A name clash with an existing tmp.txt that cannot be replaced also makes
-                    // this return false.
-                    using (System.IO.FileStream fs = new System.IO.FileStream(dir.FullName + @"\tmp.txt", System.IO.FileMode.Create, System.Security.AccessControl.FileSystemRights.Modify, System.IO.FileShare.None, 8, System.IO.FileOptions.DeleteOnClose))
+                    // The scratch file gets a unique name and is only ever newly created, so
+                    // no existing file in the folder is touched.
+                    using (System.IO.FileStream fs = new System.IO.FileStream(dir.FullName + @"\" + Guid.NewGuid().ToString("N") + ".tmp", System.IO.FileMode.CreateNew, System.Security.AccessControl.FileSystemRights.Modify, System.IO.FileShare.None, 8, System.IO.FileOptions.DeleteOnClose))
                     {
                         using (System.IO.TextWriter tw = new System.IO.StreamWriter(fs))
                         {
