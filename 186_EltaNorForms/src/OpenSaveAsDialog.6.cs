@@ -321,18 +321,17 @@ namespace EltaNor.Forms
 					switch ( DefaultExtension )
 					{
 						case ".xls"  :  selectedIndex = 0;  break;
-						case ".xlsx" :  selectedIndex = 1;  break;
-						case ".xlsm" :  selectedIndex = 2;  break;
+						case ".xlsx" :  selectedIndex = (bSupportXL2k7Formats ? 1 : 0);  break;
+						case ".xlsm" :  selectedIndex = (bSupportXL2k7Formats ? 2 : 0);  break;
 						// The combo index depends on how many items
 						// GetAvailableExtensionsForReportType added. Without the 2007 formats the
 						// list is xls, xlt, xml, csv, txt, so .xlt is at 1 and .xml at 2. This
 						// switch must stay in step with that list order.
 						case ".xlt"  :  selectedIndex = (bSupportXL2k7Formats ? 3 : 1);  break;
 						// .xlsx, .xlsm, .xltx and .xltm only exist when bSupportXL2k7Formats is
-						// set. Without it, indices 1, 2, 4 and 5 point at other entries, or past
-						// the end of the list.
-						case ".xltx" :  selectedIndex = 4;  break;
-						case ".xltm" :  selectedIndex = 5;  break;
+						// set. Without it, they fall back to index 0.
+						case ".xltx" :  selectedIndex = (bSupportXL2k7Formats ? 4 : 0);  break;
+						case ".xltm" :  selectedIndex = (bSupportXL2k7Formats ? 5 : 0);  break;
 						case ".xml"  :  selectedIndex = (bSupportXL2k7Formats ? 6 : 2);  break;
 						case ".csv"  :  selectedIndex = (bSupportXL2k7Formats ? 7 : 3);  break;
 						case ".txt"  :  selectedIndex = (bSupportXL2k7Formats ? 8 : 4);  break;
@@ -866,12 +865,15 @@ namespace EltaNor.Forms
 
 			try
 			{
-				// Only direct children are deleted. A subdirectory that is not empty makes Delete
-				// throw, and any failure is swallowed, which can leave the directory partly
-				// emptied.
+				// Subdirectories are deleted with their contents. Any failure is swallowed, which
+				// can leave the directory partly emptied.
 				foreach (FileSystemInfo childFile in directory.GetFileSystemInfos())
 				{
-					childFile.Delete();
+					DirectoryInfo childDir = childFile as DirectoryInfo;
+					if (childDir != null)
+						childDir.Delete(true);
+					else
+						childFile.Delete();
 				}
 
 				directory.Delete();
