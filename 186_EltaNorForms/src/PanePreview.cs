@@ -298,10 +298,12 @@ namespace EltaNor.Forms {
 					this.toolStrip1.Items[i].Enabled = false;
 				}
 			}
-			// This throws if the connection was null and no context was set beforehand, because
-			// the application info is read from the context. Setting AutoCalculate here may
+			// The stored setting is only read when a context is available, because the
+			// application info is read from the context. Setting AutoCalculate here may
 			// trigger a calculation immediately.
-			AutoCalculate = GetRegistryAutoCalcStatus(_appContext.ApplicationInfo);
+			if (_appContext != null) {
+				AutoCalculate = GetRegistryAutoCalcStatus(_appContext.ApplicationInfo);
+			}
 		}
 
 		protected override void Dispose(bool disposing) {
