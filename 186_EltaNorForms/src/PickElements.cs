@@ -129,7 +129,10 @@ namespace EltaNor.Forms
 
 			// Window placement is stored under the registry root joined with the short version, so
 			// each version keeps its own settings.
-			this._formsManager = new QuateTo.Controls.FormsManager(this, this._context.ApplicationInfo.RegistryRoot + this._context.ApplicationInfo.ShortVersion);
+			if (this._context != null)
+			{
+				this._formsManager = new QuateTo.Controls.FormsManager(this, this._context.ApplicationInfo.RegistryRoot + this._context.ApplicationInfo.ShortVersion);
+			}
 
 		}
 
@@ -138,8 +141,17 @@ namespace EltaNor.Forms
 		/// </summary>
 		~PickElementsForm()
 		{
-			SuspendLayout();
-			this.PanePreview.Dispose();
+			Dispose(false);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				SuspendLayout();
+				this.PanePreview.Dispose();
+			}
+			base.Dispose(disposing);
 		}
 
 		protected override CreateParams CreateParams
@@ -378,7 +390,7 @@ namespace EltaNor.Forms
 		/// <summary>
 		/// Moves the form back inside the working area of the screen holding its top-left corner,
 		/// unless InitiallyShowWithinScreenBounds was turned off before showing. Example: Y = 700,
-		/// height 200 and working height 768 give 900 &gt; 768, so Y becomes 568.
+		/// height 200 and working-area bottom 768 give 900 &gt; 768, so Y becomes 568.
 		/// </summary>
 		private void PickMembersForm_Load(object sender, System.EventArgs e)
 		{
@@ -386,13 +398,13 @@ namespace EltaNor.Forms
 			{
 				Point desiredLocation = this.Location;
 				Screen current = Screen.FromPoint(desiredLocation);
-				if ((checked(desiredLocation.Y + this.Bounds.Height) ) > current.WorkingArea.Height)
+				if ((checked(desiredLocation.Y + this.Bounds.Height) ) > current.WorkingArea.Bottom)
 				{
-					desiredLocation.Y = checked(current.WorkingArea.Height - this.Bounds.Height);
+					desiredLocation.Y = checked(current.WorkingArea.Bottom - this.Bounds.Height);
 				}
-				if ((checked(desiredLocation.X + this.Bounds.Width )) > current.WorkingArea.Width)
+				if ((checked(desiredLocation.X + this.Bounds.Width )) > current.WorkingArea.Right)
 				{
-					desiredLocation.X = checked(current.WorkingArea.Width - this.Bounds.Width);
+					desiredLocation.X = checked(current.WorkingArea.Right - this.Bounds.Width);
 				}
 				// Clamping to 0 runs after the right and bottom checks. A form larger than the
 				// working area therefore keeps its top-left edge visible and overflows to the
@@ -515,7 +527,7 @@ namespace EltaNor.Forms
 		/// </summary>
 		public new DialogResult ShowDialog()
 		{
-			return base.ShowDialog(this._context.MainWindow);
+			return this._context != null ? base.ShowDialog(this._context.MainWindow) : base.ShowDialog();
 		}
 	}
 
