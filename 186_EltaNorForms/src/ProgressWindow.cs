@@ -370,6 +370,7 @@ namespace EltaNor.Forms
             this.buttonCancel.Visible = this.cancelVisible;
             this.labelCurrent.Visible = this.detailsVisible;
             this.progressCurrent.Visible = this.detailsVisible;
+            this.OnSizeChanged(EventArgs.Empty);
         }
 
         private void buttonCancel_Click(object sender, EventArgs e)
