@@ -469,6 +469,8 @@ namespace EltaNor.Forms
             }
             string objName = EltaNor.Forms.Resources.Strings.CAPTION_TYPE_DATABASEALIAS;
             SelectObject(objectProperties, objName);
+            _objectHashCode = -1;
+            _caption = "";
         }
 
         public void SelectDatabaseAliasObject(Torvodex.Olap.ObjectModel.IDatabaseAlias databaseAlias)
@@ -480,6 +482,8 @@ namespace EltaNor.Forms
             }
             string objName = EltaNor.Forms.Resources.Strings.CAPTION_TYPE_DATABASEALIAS;
             SelectObject(objectProperties, objName);
+            _objectHashCode = -1;
+            _caption = "";
         }
 
         public void RefreshView()
