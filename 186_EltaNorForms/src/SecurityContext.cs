@@ -79,6 +79,8 @@ namespace EltaNor.Forms
         }
         securityParent = null;
       }
+      else if (permissions == null)
+        permissions = CreateOwnPermissions();
     }
   }
 }
