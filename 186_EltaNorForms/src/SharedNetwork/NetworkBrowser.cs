@@ -125,7 +125,7 @@ namespace SharedNetwork
                 int nRet = NetServerEnum(null, 101, ref bufptr, -1, out entriesread, out totalentries, SV_TYPE_ALL, null, out resume_handle);
                 if (nRet == 0)
                 {
-                    for (int i = 0; i < totalentries; ++i)
+                    for (int i = 0; i < entriesread; ++i)
                     {
                         // Entries lie back to back in the buffer; for example, with an entry size
                         // of 24 bytes, entry 3 starts at offset 72.
@@ -176,7 +176,7 @@ namespace SharedNetwork
                 int nRet = NetShareEnum(serverName, 1, ref pDataBuff, -1, out entriesread, out totalentries, out resume_handle);
                 if (nRet == 0)
                 {
-                    for (int i = 0; i < totalentries; ++i)
+                    for (int i = 0; i < entriesread; ++i)
                     {
                         lPtr = new IntPtr(pDataBuff.ToInt64() + (i * strucSize));
                         _SHARE_INFO_1 item = (_SHARE_INFO_1)Marshal.PtrToStructure(lPtr, typeof(_SHARE_INFO_1));
