@@ -865,9 +865,9 @@ namespace EltaNor.FormulaEditor
                 return;
             }
             // The list is rebuilt from the collection on every call, which includes every Added
-            // event. Editor text is appended rather than replaced, so each call adds the entries
-            // again.
+            // event. Editor text is cleared first, so each call rebuilds the entries once.
             _docMultipleTree.RemoveAll();
+            mdxEditor.Text = "";
             bool bFoundViewer = false;
             for (int counter = 0; counter < _customDataCollection.Count; counter++)
             {
@@ -1011,7 +1011,7 @@ namespace EltaNor.FormulaEditor
             }
 
             // Events are switched off while the collection is rebuilt, because each Added event
-            // calls InitializeDialogFormData, which would clear the list and append to the editor
+            // calls InitializeDialogFormData, which would clear the list and rewrite the editor
             // text while it is being read.
             _customDataCollection.FireEvent = false;
 
@@ -1447,9 +1447,9 @@ namespace EltaNor.FormulaEditor
                 DataObject newDataObect = new DataObject(DataFormats.Text, strDisplayName);
                 e.DragDropData = newDataObect;
 
-                // Starting a drag also adds the variable to the list, with a second "=" on top of
-                // any added above. This happens even if the drop never takes place.
-                strDisplayName = "=" + strDisplayName;
+                // Starting a drag also adds the variable to the list, with a single "=" like a
+                // double-click entry. This happens even if the drop never takes place.
+                strDisplayName = "=" + activeItem.ContextName + ".Text";
                 strUniqueName = "=" + strUniqueName;
 
                 if (_bMultipleSelection)
