@@ -7,7 +7,7 @@ namespace EltaNor.MdxEditor.Document
 	internal class SyntaxParser
 	{
 		/// <summary>
-		/// This is the fixed capacity of ParsedSymbols. Each symbol, newline, tab and run of spaces
+		/// This is the initial capacity of ParsedSymbols. Each symbol, newline, tab and run of spaces
 		/// takes one slot.
 		/// </summary>
 		public const int BUFFER_LEN = 16000;
@@ -215,6 +215,21 @@ namespace EltaNor.MdxEditor.Document
 			return ch > 0XFF;
 		}
 
+		private void AppendRtfText(string s)
+		{
+			for(int i = 0; i < s.Length; i++)
+			{
+				if(IsUnicodeCharacter(s[i]))
+				{
+					strRtf.Append(@"{\uc1 \u");
+					strRtf.Append((UInt16)s[i]);
+					strRtf.Append("}");
+				}
+				else
+					strRtf.Append(s[i]);
+			}
+		}
+
 		/// <summary>
 		/// Classifies the character at position and returns eUnknown past the end. As a side effect
 		/// it records whether that character is above 0xFF. ParseDirecToRtf reads that through
@@ -302,6 +317,8 @@ namespace EltaNor.MdxEditor.Document
 			// matches, and the loop exits.
 			while(position < inputLength)
 			{
+				if(count + 4 > ParsedSymbols.Length)
+					Array.Resize(ref ParsedSymbols, ParsedSymbols.Length * 2);
 				if(position < inputLength && parsedString[position] == '\n')
 				{
 					symbolBuffer.Length = 0;
@@ -576,7 +593,7 @@ namespace EltaNor.MdxEditor.Document
 									ecSyTypePrev = ESymbolType.eIdentifier;
 									strRtf.Append(colIdent);
 								}
-								strRtf.Append(symbolBuffer.ToString());
+								AppendRtfText(symbolBuffer.ToString());
 							}
 						}
 						else
@@ -725,7 +742,7 @@ namespace EltaNor.MdxEditor.Document
 									strRtf.Append(symbolBuffer.ToString());
 									break;
 								default:
-									strRtf.Append(symbolBuffer.ToString());
+									AppendRtfText(symbolBuffer.ToString());
 									break;
 							}
 						}
