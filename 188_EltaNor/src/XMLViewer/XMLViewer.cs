@@ -173,6 +173,7 @@ namespace EltaNor.XMLViewer
 
             // because '{' and '}' are used on Rtf tags they must be translated on Rtf 
             // syntaxwithin internal string.
+            xmlDefinition = xmlDefinition.Replace("\\", "\\\\");
             xmlDefinition = xmlDefinition.Replace("{", "\\{");
             xmlDefinition = xmlDefinition.Replace("}", "\\}");
             
