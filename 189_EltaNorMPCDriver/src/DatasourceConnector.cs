@@ -132,6 +132,8 @@ namespace EltaNor.MPCDriver
                 // Reflection wraps the connector's own exception in TargetInvocationException, so
                 // the inner one is rethrown to surface the real error; its original stack trace is
                 // not kept.
+                if (e.InnerException == null)
+                    throw;
                 throw e.InnerException;
             }
         }
