@@ -42,8 +42,8 @@ namespace EltaNor.MPCDriver
 		private IReportingExceptionBuilder m_exceptions;
 
 		private static Dictionary<string, ISchemaRows> s_RowsCache = new Dictionary<string, ISchemaRows>();
-		private static string s_CatalogName = "";
-		private static string s_CubeName = "";
+		private string s_CatalogName = "";
+		private string s_CubeName = "";
 
 		private EltaNor.DatabaseInterfaces.MdxGenerator.MDXGenerator _mdxGenerator;
 
@@ -307,7 +307,7 @@ namespace EltaNor.MPCDriver
 						string				cubeName	= (string)cubeNames.Tables[0].Rows[0]["CUBE_NAME"];
 						DateTime			lastSchemaUpdate = (DateTime)cubeNames.Tables[0].Rows[0]["LAST_SCHEMA_UPDATE"];
 						DateTime			lastDataUpdate = (DateTime)cubeNames.Tables[0].Rows[0]["LAST_DATA_UPDATE"];
-						// These static names become the cache key in GetDataset, so the CUBES or
+						// These per-connection names become the cache key in GetDataset, so the CUBES or
 						// CATALOGS schema has to be read before dimension rows are cached for the
 						// right cube.
 						s_CatalogName = catalogName;
@@ -1820,27 +1820,36 @@ namespace EltaNor.MPCDriver
 			{
 				ISchemaRows rows;
 				// The cache is static, so every connection shares it, and its key joins the
-				// catalog and cube names that the last CUBES or CATALOGS schema call stored. For
-				// example, catalog "C" and cube "X" give the key "CX". The dimension rows are
-				// cached only when the lookup succeeds, so a failed lookup is tried again on the
-				// next call.
-				if (s_RowsCache.ContainsKey(s_CatalogName + s_CubeName))
+				// catalog and cube names that this connection's last CUBES or CATALOGS schema
+				// call stored. For example, catalog "C" and cube "X" give the key "CX". The
+				// dimension rows are cached only when the lookup succeeds, so a failed lookup is
+				// tried again on the next call.
+				string catalogName = s_CatalogName;
+				string cubeName = s_CubeName;
+				string cacheKey = catalogName + cubeName;
+				bool cached;
+				lock (s_RowsCache)
 				{
-					rows = s_RowsCache[s_CatalogName + s_CubeName];
+					cached = s_RowsCache.TryGetValue(cacheKey, out rows);
 				}
-				else
+				if (!cached)
 				{
 					string[] cols = new string[2];
 					cols[0] = "DIMENSION_NAME";
 					cols[1] = "DIMENSION_UNIQUE_NAME";
-					Restriction catalog = new Restriction(RestrictionColumnName.CATALOG, s_CatalogName);
-					Restriction cube = new Restriction(RestrictionColumnName.CUBE, s_CubeName);
+					Restriction catalog = new Restriction(RestrictionColumnName.CATALOG, catalogName);
+					Restriction cube = new Restriction(RestrictionColumnName.CUBE, cubeName);
 					Restriction[] restr = { catalog, cube };
 
 					bool ok = GetSchemaMetaData(OlapSchemaType.MDSCHEMA_DIMENSIONS, cols, restr, out rows);
 					// save the rows, so that GetSchemaMetaData is called oly once
 					if (ok)
-						s_RowsCache[s_CatalogName + s_CubeName] = rows;
+					{
+						lock (s_RowsCache)
+						{
+							s_RowsCache[cacheKey] = rows;
+						}
+					}
 				}
 
 				
