@@ -424,7 +424,7 @@ namespace EltaNor.ObjectModel.Internal
                         if (xmlDoc != null)
                             report.Definition = xmlDoc;
                         else
-                            report.XMLReport = "</xml>";
+                            report.XMLReport = "<xml></xml>";
                         break;
                     case EReportingReportType.Unknown:
                         break;
