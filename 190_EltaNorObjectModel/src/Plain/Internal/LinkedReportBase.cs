@@ -867,7 +867,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
 		{
 			if(obj==null || GetType() != obj.GetType())
 				return false;
-			return ID==((LinkedReportEx)obj).ID;
+			return ID==((LinkedReportBase)obj).ID;
 		}
 
 		public override string ToString()
