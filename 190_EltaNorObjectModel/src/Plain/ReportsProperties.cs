@@ -485,7 +485,7 @@ namespace EltaNor.ObjectModel.Plain
             // ignoring case, has that prefix removed, so absolute and relative forms map to the
             // same key. Example: "D:\Local\Sales\Q1.rep" with folder "D:\Local" becomes
             // "\Sales\Q1.rep".
-            if (path.IndexOf(localPath, StringComparison.InvariantCultureIgnoreCase)== 0)
+            if (localPath != null && path.IndexOf(localPath, StringComparison.InvariantCultureIgnoreCase)== 0)
             {
                 path = path.Remove(0, localPath.Length);
             }
@@ -515,7 +515,7 @@ namespace EltaNor.ObjectModel.Plain
         public ReportProperty GetReportProperty(string path)
         {
             string localPath = GetLocalFolderPath(false);
-            if (path.IndexOf(localPath, StringComparison.InvariantCultureIgnoreCase) == 0)
+            if (localPath != null && path.IndexOf(localPath, StringComparison.InvariantCultureIgnoreCase) == 0)
             {
                 path = path.Remove(0, localPath.Length);
             }
@@ -531,17 +531,19 @@ namespace EltaNor.ObjectModel.Plain
         public void RemoveReportProperty(string path)
         {
             string localPath = GetLocalFolderPath(false);
-            if (path.IndexOf(localPath, StringComparison.InvariantCultureIgnoreCase) == 0)
+            if (localPath != null && path.IndexOf(localPath, StringComparison.InvariantCultureIgnoreCase) == 0)
             {
                 path = path.Remove(0, localPath.Length);
             }
 
-            // The removal changes memory only. Nothing is written here, and the next Update will
-            // merge the entry back in from the file if it is still stored there.
+            // The file is merged in first and the removal is then written to it, so the next
+            // Update does not merge the entry back in and other entries in the file are kept.
             ReportProperty reportProp = null;
             if(_reportsProperties.TryGetValue(path, out reportProp))
             {
+                Update();
                 _reportsProperties.Remove(path);
+                Serialize();
             }
         }
         #endregion
