@@ -992,6 +992,16 @@ namespace EltaNor.ObjectModel.bridaLor {
                 if ((this.List != null)) {
                     builder.AddXmlFragment("List", list.Value.Definition.DocumentElement);
                 }
+                else if (!String.IsNullOrEmpty(this.listDefinition)) {
+                    try {
+                        XmlDocument definitionDocument = new XmlDocument();
+                        definitionDocument.LoadXml(this.listDefinition);
+                        builder.AddXmlFragment("List", definitionDocument.DocumentElement);
+                    }
+                    catch (XmlException) {
+                        // definition is not well-formed xml and cannot be written as a fragment
+                    }
+                }
             }
             if ((this.isPickList == true)) {
                 builder.BeginElement("PickedMembers");
