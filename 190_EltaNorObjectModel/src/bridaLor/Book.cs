@@ -360,7 +360,10 @@ namespace EltaNor.ObjectModel.bridaLor
     public bool Refresh()
     {
       RefreshInternal();
-      Name.Refresh();
+      if (Name != null)
+      {
+        Name.Refresh();
+      }
       if (LocalizedDescription != null)
       {
         LocalizedDescription.Refresh();
