@@ -434,7 +434,10 @@ namespace EltaNor.ObjectModel.bridaLor
 				root.CommitTransaction();
 
 				// We can't do this within a transaction because the trash can will be reloaded behind our back
-				parent.Folders.Refresh();
+				if (parent != null)
+					parent.Folders.Refresh();
+				else
+					Catalog.BookFolders.Refresh();
 			}
 			catch
 			{
@@ -602,7 +605,7 @@ namespace EltaNor.ObjectModel.bridaLor
 			{
 				// EndImport is told whether the import succeeded. If it reports failure, the
 				// result is discarded and null is returned.
-				if (!manager.EndImport(ret != null))
+				if ((manager != null) && !manager.EndImport(ret != null))
 					ret = null;
 
 				DWCoreObjectUpdater.AutoCheckIn = true;
@@ -631,7 +634,7 @@ namespace EltaNor.ObjectModel.bridaLor
 				case CheckOutFlag.SelfAndChildren:
 					foreach (BookFolder folder in Folders)
 					{
-						if (!folder.CanCheckOut(flag))
+						if (!folder.CanCheckOut(CheckOutFlag.SelfAndChildren))
 							return false;
 					}
 					foreach (Book book in Books)
