@@ -279,6 +279,10 @@ namespace EltaNor.ObjectModel.bridaLor
                 loader.UnselectElement();
             }
 
+            loader.ReadElement<string>("CellArea", delegate(string value) { this.CellArea = value; });
+            loader.ReadElement<string>("RowsToRepeat", delegate(string value) { this.RowsToRepeat = value; });
+            loader.ReadElement<string>("ColumnsToRepeat", delegate(string value) { this.ColumnsToRepeat = value; });
+
             if (loader.SelectElement("Header") == true)
             {
                 header.LoadXml(loader);
@@ -324,6 +328,19 @@ namespace EltaNor.ObjectModel.bridaLor
             builder.AddAttribute<ScalingMode>("Mode", this.ScaleMode);
             builder.AddAttribute<int>("Factor", this.ScaleFactor);
             builder.EndElement();
+
+            if (this.CellArea != null)
+            {
+                builder.AddElement<string>("CellArea", this.CellArea);
+            }
+            if (this.RowsToRepeat != null)
+            {
+                builder.AddElement<string>("RowsToRepeat", this.RowsToRepeat);
+            }
+            if (this.ColumnsToRepeat != null)
+            {
+                builder.AddElement<string>("ColumnsToRepeat", this.ColumnsToRepeat);
+            }
 
             // Header and Footer are always written, each wrapped in its own element, so LoadXml
             // can select them by name and let PageCaption read the children.
