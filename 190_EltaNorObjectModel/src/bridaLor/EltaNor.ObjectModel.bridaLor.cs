@@ -265,9 +265,9 @@ namespace EltaNor.ObjectModel.bridaLor
 
             BookReportParameter parameter = new BookReportParameter(this);
             parameter.ContextID = reportObject.ContextObject.ID;
-            // The new parameter takes the current count as its position. With three parameters it
-            // gets Position 3.
-            parameter.Position = parameters.Count;
+            // The new parameter takes the current count as its position, or the next unused one
+            // above it. With three parameters at positions 0 to 2 it gets Position 3.
+            parameter.Position = NextPosition();
             // New parameters start automatic, visible and editable.
             parameter.SelectionMode = ParameterSelectionMode.Automatic;
             parameter.IsVisible = true;
@@ -283,7 +283,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
             BookReportParameter parameter = new BookReportParameter(this);
             parameter.ContextID = pov.ContextObject.ID;
-            parameter.Position = parameters.Count;
+            parameter.Position = NextPosition();
             parameter.SelectionMode = ParameterSelectionMode.Automatic;
             parameter.IsVisible = true;
             parameter.IsEditable = true;
@@ -320,6 +320,13 @@ namespace EltaNor.ObjectModel.bridaLor
         internal bool IsPositionUsed(int position)
         {
             return (this[position] != null);
+        }
+        private int NextPosition()
+        {
+            int position = parameters.Count;
+            while (IsPositionUsed(position))
+                position++;
+            return position;
         }
         internal void Remove(BookReportParameter parameter)
         {
