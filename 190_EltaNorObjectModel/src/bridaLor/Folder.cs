@@ -2234,7 +2234,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 UpdateInternal();
             }
 
-            foreach (Folder folder in subFolders)
+            foreach (Folder folder in Folders)
             {
                 if (!folder.OnChangeParentType(toType, update))
                 {
@@ -2242,7 +2242,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 }
             }
 
-            foreach (ReportBase report in reports)
+            foreach (ReportBase report in Reports)
             {
                 if (!report.OnChangeParentType(toType))
                 {
