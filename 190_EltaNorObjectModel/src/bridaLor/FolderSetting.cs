@@ -105,6 +105,7 @@ namespace EltaNor.ObjectModel.bridaLor
             if (setting != null)
             {
                 setting.Refresh();
+                cachedValue = setting.Value;
             }
         }
 
