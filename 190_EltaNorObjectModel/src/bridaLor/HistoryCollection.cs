@@ -259,8 +259,10 @@ namespace EltaNor.ObjectModel.bridaLor
         {
             History objectHistory = history as History;
             // Auto check-in stays off while the report and its children are rolled back together.
-            // A failing child returns early and leaves it off.
+            // It is turned back on however the rollback ends.
             DWCoreObjectUpdater.AutoCheckIn = false;
+            try
+            {
 
             ReportingReportHistory reportHistory = objectHistory.Records[0] as ReportingReportHistory;
             report.CheckOutInternal();
@@ -304,8 +306,12 @@ namespace EltaNor.ObjectModel.bridaLor
                 if (!child.Rollback())
                     return false;
             }
-            DWCoreObjectUpdater.AutoCheckIn = true;
             return true;
+            }
+            finally
+            {
+                DWCoreObjectUpdater.AutoCheckIn = true;
+            }
         }
         protected override void FillCollection()
         {
@@ -394,6 +400,8 @@ namespace EltaNor.ObjectModel.bridaLor
             History objectHistory = history as History;
             // Auto check-in is held off during the grouped rollback, as for reports.
             DWCoreObjectUpdater.AutoCheckIn = false;
+            try
+            {
             ReportingFolderHistory folderHistory = objectHistory.Records[0] as ReportingFolderHistory;
 
             folder.CheckOutInternal();
@@ -405,8 +413,12 @@ namespace EltaNor.ObjectModel.bridaLor
                 if (!child.Rollback())
                     return false;
             }
-            DWCoreObjectUpdater.AutoCheckIn = true;
             return true;
+            }
+            finally
+            {
+                DWCoreObjectUpdater.AutoCheckIn = true;
+            }
         }
         protected override void FillCollection()
         {
