@@ -111,7 +111,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
             if( name != null )
             {
-                ( this.Name as ICheckable ).CheckIn( comment );
+                ( name as ICheckable ).CheckIn( comment );
             }
 
             return true;
