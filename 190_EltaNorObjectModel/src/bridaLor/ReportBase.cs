@@ -755,10 +755,27 @@ namespace EltaNor.ObjectModel.bridaLor
         // SAVE STREAM
         public void SetStream(Stream stream)
         {
-            // Reads the source from its current position into a buffer sized to its total length.
+            // Reads the source from its start into a buffer sized to its total length.
             // The buffer then replaces the stored content.
             byte[] stream2 = new byte[stream.Length];
-            stream.Read(stream2, 0, (int)stream.Length);
+            stream.Position = 0;
+            int total = 0;
+            while (total < stream2.Length)
+            {
+                int n = stream.Read(stream2, total, stream2.Length - total);
+                if (n <= 0)
+                {
+                    break;
+                }
+
+                total += n;
+            }
+
+            if (total < stream2.Length)
+            {
+                Array.Resize(ref stream2, total);
+            }
+
             report.FileStream = stream2;
         }
 
