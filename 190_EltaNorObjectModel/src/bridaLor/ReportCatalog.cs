@@ -799,7 +799,7 @@ namespace EltaNor.ObjectModel.bridaLor
         {
             // A request for IReportCatalog returns the underlying Reporting object cast to T, not
             // this wrapper, and so gives null if that cast fails.
-            if (typeof(T) == typeof(IReportCatalog))
+            if (typeof(T) == typeof(EltaNor.ObjectModel.IReportCatalog))
             {
                 return reporting as T;
             }
