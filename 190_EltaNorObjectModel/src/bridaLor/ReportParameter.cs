@@ -148,10 +148,9 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 if (parent == null)
                     return;
-                // The upper bound allows Count because the item is removed before the insert, so
-                // Count - 1 slots remain and Count is rejected by the list itself when the item is
-                // the last child.
-                if (value < 0 || value > parent.children.Count)
+                // The upper bound excludes Count because the item is removed before the insert, so
+                // only Count - 1 siblings remain and the last valid position is Count - 1.
+                if (value < 0 || value >= parent.children.Count)
                     return;
                 parent.children.Remove(this);
                 parent.children.Insert(value, this);
@@ -173,9 +172,9 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 foreach (ReportParameter child in children)
                 {
-                    // Matches direct children only; a child whose variable has been cleared would
-                    // throw here because the raw field is read.
-                    if (child.variable.ID == id)
+                    // Matches direct children only; a child whose variable has been cleared is
+                    // skipped.
+                    if (child.variable != null && child.variable.ID == id)
                         return child;
                 }
                 return null;
