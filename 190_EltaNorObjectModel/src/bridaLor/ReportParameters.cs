@@ -347,9 +347,8 @@ namespace EltaNor.ObjectModel.bridaLor
 
                     if (false == parameter.LoadXml(loader, updater))
                     {
-                        // A failed parameter leaves root null, so later enumeration of root fails
-                        // until a successful reload.
-                        root = null;
+                        // A failed parameter leaves root empty until a successful reload.
+                        root.RemoveAll();
                         return false;
                     }
 
