@@ -240,10 +240,10 @@ namespace EltaNor.ObjectModel.bridaLor
           // ignored here.
           if (templateID.Type == ContextObjectType.String)
           {
-            IString MergeDelimiterTemplate = commonnew.Strings[templateID.ID];
+            IString MergeDelimiterTemplate = commontemplate.Strings[templateID.ID];
             if (MergeDelimiterTemplate != null)
             {
-              IString MergeDelimiterNew = commontemplate.Strings.Add(MergeDelimiterTemplate);
+              IString MergeDelimiterNew = commonnew.Strings.Add(MergeDelimiterTemplate);
               idManager.Add(MergeDelimiterTemplate.ContextObject.ID, MergeDelimiterNew.ContextObject.ID);
             }
           }
