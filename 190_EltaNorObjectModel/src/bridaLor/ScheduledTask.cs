@@ -325,7 +325,7 @@ namespace EltaNor.ObjectModel.bridaLor
         #region ReportingSchedule
         protected override void OnRefreshComplete()
         {
-            base.OnRefreshComplete(); ((IRepositoryObject)Name).Refresh();
+            base.OnRefreshComplete(); if (Name != null) { ((IRepositoryObject)Name).Refresh(); }
             if (LocalizedDescription != null) { ((IRepositoryObject)LocalizedDescription).Refresh(); }
             // The cached objects are dropped so they are rebuilt from the refreshed XML.
             notification = null; delivery = null; cron = null;
