@@ -93,7 +93,7 @@ namespace EltaNor.ObjectProperties
 			{
 				DatabaseObjectModel.Olap.ICellDataReader cellDataReader = ( ( CellDataReaderGroup )component ).cellDataReader;
 
-				if ( cellDataReader.FormatString != null )
+				if ( cellDataReader != null && cellDataReader.FormatString != null )
 				{
 					FormatString = cellDataReader.FormatString; ;
 				}
@@ -151,6 +151,8 @@ namespace EltaNor.ObjectProperties
 			public override object GetValue( object component )
 			{
 				DatabaseObjectModel.Olap.ICellDataReader cellDataReader = ( ( CellDataReaderGroup )component ).cellDataReader;
+
+				if ( cellDataReader == null ) return Value;
 
 				switch ( cellDataReader.GetValueStatus )
 				{
@@ -224,7 +226,7 @@ namespace EltaNor.ObjectProperties
 			{
 				DatabaseObjectModel.Olap.ICellDataReader cellDataReader = ( ( CellDataReaderGroup )component ).cellDataReader;
 
-				if ( cellDataReader.CellEvaluationList != null )
+				if ( cellDataReader != null && cellDataReader.CellEvaluationList != null )
 				{
 					CellEvaluationList = cellDataReader.CellEvaluationList; ;
 				}
