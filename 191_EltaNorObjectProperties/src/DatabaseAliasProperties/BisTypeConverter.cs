@@ -18,9 +18,10 @@ namespace EltaNor.ObjectProperties.DatabaseAliasProperties
             IDatabaseAliasPropertiesBase databAliasProps = value as IDatabaseAliasPropertiesBase;
             if (databAliasProps != null)
             {
-                // Keeps the last alias passed to GetProperties. The Changed handler saves that
-                // alias, not necessarily the one being edited.
+                // Keeps the last alias passed to GetProperties. Each Port descriptor restores its
+                // own alias before the Changed handler saves it.
                 _alias = databAliasProps.IDatabaseAlias;
+                var alias = _alias;
                 Torvodex.Olap.ObjectModel.IBISSettings settings = _alias.Settings as Torvodex.Olap.ObjectModel.IBISSettings;
                 if (settings != null)
                 {
@@ -32,7 +33,7 @@ namespace EltaNor.ObjectProperties.DatabaseAliasProperties
                         EltaNor.ObjectProperties.Resources.Strings.PortPropertyDescription,
                         EltaNor.ObjectProperties.Resources.Strings.SW_Category_Required);
                     // A new descriptor and handler are made on every GetProperties call.
-                    portDescriptor.Changed += portDescriptor_Changed;
+                    portDescriptor.Changed += (s, e) => { _alias = alias; portDescriptor_Changed(s, e); };
                     propDescCol.Add(portDescriptor);
                 }
             }
