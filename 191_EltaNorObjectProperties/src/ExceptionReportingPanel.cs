@@ -171,19 +171,20 @@ namespace EltaNor.ObjectProperties
 		{
 			ExceptionRange exp = new ExceptionRange();
 			exp.Measure = exceptionReporting.Measure;
+			double bound;
 
 			exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.None;
-			// The upper bound is read only for the two range conditions. Bounds must be numeric
-			// text, or double.Parse throws.
+			// The upper bound is read only for the two range conditions. Text that is not numeric
+			// keeps the previous bound.
 			if(exceptionReporting.Condition == Strings.CONDITION_BETWEEN)
 			{
 				exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.Between;
-				exp.UBound = double.Parse(exceptionReporting.UpperBound);
+				exp.UBound = double.TryParse(exceptionReporting.UpperBound, out bound) ? bound : element.UBound;
 			}
 			if(exceptionReporting.Condition == Strings.CONDITION_NOT_BETWEEN)
 			{
 				exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.NotBetween;
-				exp.UBound = double.Parse(exceptionReporting.UpperBound);
+				exp.UBound = double.TryParse(exceptionReporting.UpperBound, out bound) ? bound : element.UBound;
 			}
 			if(exceptionReporting.Condition == Strings.CONDITION_EQUAL)
 				exp.Condition = QuaneRa.Executor.ListObjectModel.ComparisonOperator.Equals;
@@ -203,7 +204,7 @@ namespace EltaNor.ObjectProperties
 			if(exceptionReporting.ValueType == Strings.VALUE_TYPE_PERCENT)
 				exp.ValueType = EltaNor.ViewExecutor.ViewObjectModel.BoundaryType.Percent;
 			
-			exp.LBound = double.Parse(exceptionReporting.LowerBound);
+			exp.LBound = double.TryParse(exceptionReporting.LowerBound, out bound) ? bound : element.LBound;
 			
 			element.Measure    = exp.Measure;
 			element.BColorBegin   = exceptionReporting.BegBgrClr;
