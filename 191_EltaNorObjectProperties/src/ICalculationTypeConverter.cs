@@ -38,8 +38,8 @@ namespace EltaNor.ObjectProperties
         {
             get
             {
-                // Permission is read once per converter and reused; it is not reread when _type
-                // changes in a later GetProperties call.
+                // Permission is read once per calculation and reused; GetProperties clears it so
+                // it is reread when _type changes.
                 if(this._cachedPermission == null)
                     this._cachedPermission = ((IRepositoryObject)_type).Permission;
                 // Unboxes the stored value; its type must be ObjectPermissionAccess or the cast
@@ -70,6 +70,7 @@ namespace EltaNor.ObjectProperties
                 PropertyDescriptors;
 
             this._type = ((ICalculationPropertiesBase)context.Instance).ICalculation;
+            this._cachedPermission = null;
 
             // Row order here is the order the grid receives, Name before Description.
             System.Collections.ArrayList list = new System.Collections.ArrayList();
