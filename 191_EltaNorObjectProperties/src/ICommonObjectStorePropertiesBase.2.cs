@@ -452,8 +452,8 @@ namespace EltaNor.ObjectProperties
             /// </summary>
             public override bool IsReadOnly
             {
-                // Allows edits in the grid, but SetValue does nothing with the value entered.
-                get { return false; }
+                // Shown for reference only; it cannot be edited from this page.
+                get { return true; }
             }
 
             /// <summary>
