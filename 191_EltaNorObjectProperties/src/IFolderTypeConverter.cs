@@ -27,7 +27,7 @@ namespace EltaNor.ObjectProperties
         /// <summary>
         /// Reads the folder's permission once and reuses it for every IsReadOnly check. The field
         /// is boxed so that null can mean "not read yet". It is filled from whichever folder _type
-        /// held at the first read.
+        /// held at the first read after the latest GetProperties call.
         /// </summary>
         internal virtual AlnoLix.ObjectModel.ObjectPermissionAccess CachedPermission
         {
@@ -51,6 +51,7 @@ namespace EltaNor.ObjectProperties
             // _type is replaced on each call, and the descriptors below capture the folder current
             // at this moment.
             _type = ((IFolderPropertiesBase)context.Instance).IFolder;
+            _cachedPermission = null;
 
             // The order of this array is the order the grid shows the properties in, because the
             // collection is built from it as given.
