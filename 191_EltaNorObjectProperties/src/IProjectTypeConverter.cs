@@ -11,7 +11,7 @@ namespace EltaNor.ObjectProperties
     {
         private IProject _type;
         /// <summary>
-        /// Held as object so null means "not read yet"; it is read once per converter.
+        /// Held as object so null means "not read yet"; it is read once per project.
         /// </summary>
         private object _cachedPermission;
 
@@ -50,8 +50,13 @@ namespace EltaNor.ObjectProperties
         public override PropertyDescriptorCollection GetProperties(ITypeDescriptorContext context, object value, Attribute[] attributes)
         {
             // The project is taken from the grid's selected page object on every call, and the
-            // cached permission is kept.
-            _type = ((IProjectPropertiesBase)context.Instance).IProject;
+            // cached permission is cleared when the project changes.
+            IProject project = ((IProjectPropertiesBase)context.Instance).IProject;
+            if (!ReferenceEquals(project, _type))
+            {
+                _cachedPermission = null;
+            }
+            _type = project;
             PropertyDescriptor[] Name = new PropertyDescriptor[] {
 				new NamePropertyDescriptor(this, _type),
 				new DescriptionPropertyDescriptor(this, _type)
