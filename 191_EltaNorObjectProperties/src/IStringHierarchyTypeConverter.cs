@@ -20,8 +20,8 @@ namespace EltaNor.ObjectProperties
 		private IStringHierarchy _type;
 
 		/// <summary>
-		/// Boxed so that null can mean "not yet fetched". The first value read is kept for the life
-		/// of this converter, even if GetProperties later switches _type to another hierarchy.
+		/// Boxed so that null can mean "not yet fetched". The value read is kept until GetProperties
+		/// switches _type to another hierarchy.
 		/// </summary>
 		object _cachedPermission = null;
 		/// <summary>
@@ -51,7 +51,10 @@ namespace EltaNor.ObjectProperties
 		{
 			// Must run before any IsReadOnly check on the descriptors below, because
 			// CachedPermission reads _type.
-			_type = ((IStringHierarchyPropertiesBase)(context.Instance)).IStringHierarchy;
+			IStringHierarchy newType = ((IStringHierarchyPropertiesBase)(context.Instance)).IStringHierarchy;
+			if (!object.ReferenceEquals(newType, _type))
+				_cachedPermission = null;
+			_type = newType;
 			PropertyDescriptor[] propertyListValues = (PropertyDescriptor[])new ArrayList() {
 				new NamePropertyDescriptor(this, _type),
 				new DescriptionPropertyDescriptor(this, _type),
