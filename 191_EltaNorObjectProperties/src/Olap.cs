@@ -159,7 +159,7 @@ namespace EltaNor.ObjectProperties
         {
             get
             {
-                // The permission is read from the variable only once per converter instance. It is
+                // The permission is read from the variable only once per selected variable. It is
                 // kept boxed in an object field, so null means it has not been read yet. Every
                 // read-only check on the name and description then reuses that first value.
                 if (this._cachedPermission == null)
@@ -196,6 +196,7 @@ namespace EltaNor.ObjectProperties
             // variable is stored on the converter because every descriptor and the permission
             // cache read it from here.
             this._type = ((IVariablePropertiesBase)context.Instance).IVariable;
+            this._cachedPermission = null;
             ArrayList properties = new ArrayList();
             properties.Add(new NamePropertyDescriptor(this, this._type));
             properties.Add(new DescriptionPropertyDescriptor(this, this._type));
@@ -1063,7 +1064,7 @@ namespace EltaNor.ObjectProperties
         {
             get
             {
-                // The permission is read from the alias once per converter instance and then
+                // The permission is read from the alias once per selected alias and then
                 // reused by the name and description read-only checks. Null in the object field
                 // means it has not been read yet.
                 if (this._cachedPermission == null)
@@ -1096,6 +1097,7 @@ namespace EltaNor.ObjectProperties
         {
             // The grid instance must be an IDatabaseAliasPropertiesBase, or this cast throws.
             this._type = ((IDatabaseAliasPropertiesBase)context.Instance).IDatabaseAlias;
+            this._cachedPermission = null;
             PropertyDescriptor[] propertyCollection = (PropertyDescriptor[])new ArrayList
             {
                 // This order sets the row order: name, description, connection state and database
