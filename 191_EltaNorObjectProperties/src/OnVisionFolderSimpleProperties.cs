@@ -32,8 +32,8 @@ namespace EltaNor.ObjectProperties
 
         #region typeconverter members
         /// <summary>
-        /// Reads the folder permission once and boxes it; later reads reuse the cache even after
-        /// GetProperties swaps _folder to another folder.
+        /// Reads the folder permission once and boxes it; GetProperties clears the cache whenever
+        /// it swaps _folder to another folder.
         /// </summary>
         internal ObjectPermissionAccess CachedPermission
         {
@@ -53,6 +53,7 @@ namespace EltaNor.ObjectProperties
             // Each call rebinds _folder, and the new descriptors capture this folder, so rows
             // always refer to the instance being shown.
             _folder = ((OnVisionFolderProperties)context.Instance).Folder;
+            _cachedPermission = null;
             ArrayList props = new ArrayList();
 
             props.Add(new NamePropertyDescriptor(this, _folder));
