@@ -103,6 +103,10 @@ namespace EltaNor.ObjectProperties
         /// Held as object so that null can mean "not read yet"; the enum itself has no such value.
         /// </summary>
         private object _cachedPermission;
+        /// <summary>
+        /// The report that _cachedPermission was read from.
+        /// </summary>
+        private IReportBase _cachedPermissionReport;
 
         /// <summary>
         /// Turns the escaped text from the grid editor into stored text: a backslash followed by n
@@ -220,11 +224,12 @@ namespace EltaNor.ObjectProperties
             [System.Diagnostics.DebuggerStepThrough]
             get
             {
-                // Permission is read from the report once per converter; later checks reuse it
-                // even if _report changes.
-                if (_cachedPermission == null)
+                // Permission is read from the report once per report; it is read again when
+                // _report changes.
+                if (_cachedPermission == null || !object.ReferenceEquals(_cachedPermissionReport, _report))
                 {
                     _cachedPermission = _report.Permission;
+                    _cachedPermissionReport = _report;
                 }
                 return (ObjectPermissionAccess)_cachedPermission;
             }
