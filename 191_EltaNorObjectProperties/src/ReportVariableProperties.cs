@@ -96,9 +96,9 @@ namespace EltaNor.ObjectProperties
         #region Internal Type Properties
 
         /// <summary>
-        /// Permission is read from the variable only once per converter and then reused by every
-        /// read-only check. A permission change after the first read is not seen until a new
-        /// converter is used.
+        /// Permission is read from the variable only once per shown variable and then reused by every
+        /// read-only check. A permission change after the first read is not seen until another
+        /// variable is shown or a new converter is used.
         /// </summary>
         internal virtual ObjectPermissionAccess CachedPermission
         {
@@ -125,7 +125,12 @@ namespace EltaNor.ObjectProperties
         {
             // context.Instance must be a ReportVariableProperties; any other instance throws
             // InvalidCastException here.
-            _type = ((ReportVariableProperties)context.Instance).IReportVariable;
+            IReportVariable variable = ((ReportVariableProperties)context.Instance).IReportVariable;
+            if (!object.ReferenceEquals(variable, _type))
+            {
+                _cachedPermission = null;
+            }
+            _type = variable;
 
             ArrayList arrayList = new ArrayList();
 
