@@ -34,7 +34,7 @@ namespace EltaNor.ObjectProperties
         private IExcelReport _type;
         object _cachedPermission;
         /// <summary>
-        /// The report's permission is read at most once and then kept. Holding it as object lets
+        /// The report's permission is read at most once per report and then kept. Holding it as object lets
         /// null mean "not read yet", so the value is fetched from the report only on first use.
         /// </summary>
         internal ObjectPermissionAccess CachedPermission
@@ -60,6 +60,8 @@ namespace EltaNor.ObjectProperties
             ArrayList arrProp = new ArrayList();
 
             ViewGroup CurrentObj = context.Instance as ViewGroup;
+            if (!ReferenceEquals(_type, CurrentObj.report))
+                _cachedPermission = null;
             _type = CurrentObj.report;
 
             // Each capability of the database alias adds its own group of entries. An alias
