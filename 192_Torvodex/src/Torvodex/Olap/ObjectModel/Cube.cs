@@ -259,8 +259,8 @@ namespace Torvodex.Olap.ObjectModel
                 }
             }
 
-            // After a case-insensitive sort, each parent path comes immediately before its
-            // descendants. The loop below depends on this order.
+            // After a case-insensitive sort, each parent path comes before its descendants. The
+            // loop below depends on this order.
             validKpiFolder.Sort(StringComparer.InvariantCultureIgnoreCase);
             {
                 KpiFolder parent = (KpiFolder)rootKpiFolder;
@@ -268,18 +268,12 @@ namespace Torvodex.Olap.ObjectModel
 
                 foreach (string uniqueName in validKpiFolder)
                 {
-                    // Walks up from the last folder created until it reaches the first ancestor
-                    // whose unique name is a prefix of this path. A null parent ends the walk.
-                    while (parent != null && !uniqueName.StartsWith(parent.UniqueName))
-                    {
-                        parent = parent.Parent as KpiFolder;
-                    }
+                    // The parent is the folder whose path is this path without its last part, or
+                    // the root for a top-level folder. A parent that is not found gives null.
+                    int cut = uniqueName.LastIndexOf('\\');
+                    parent = (cut == 0) ? (KpiFolder)rootKpiFolder : rootKpiFolder.Find(uniqueName.Substring(0, cut));
 
                     child = new KpiFolder(parent, uniqueName);
-
-                    // The new folder becomes the starting point when searching for the next path's
-                    // parent.
-                    parent = child;
                 }
             }
         }
