@@ -293,8 +293,9 @@ namespace Torvodex.Olap.ObjectModel
 				// Update user settings (if a Default setting, if not update Current setting)
 				GetDefaultUserSettings().Update();
 				// Inherited settings belong to another object and are not written from here.
-				if (!GetCurrentUserSettings().IsInherited)
-					GetCurrentUserSettings().Update();
+				DatabaseAliasUserSettings current = GetCurrentUserSettings();
+				if (current != null && !current.IsInherited)
+					current.Update();
 
 				DWCoreObjectUpdater.Update(TheOnlyAlias);
 
@@ -401,10 +402,10 @@ namespace Torvodex.Olap.ObjectModel
 			{
 				// Only default settings can be retrieved (remote object is not existed anymore).
 				this.currentUserSettings = new DatabaseAliasUserSettings(this, 
-					this.defaultUserSettings.DWSettings,
+					GetDefaultUserSettings().DWSettings,
 					DatabaseAliasUserSettings.SettingsMode.Inheritted);
 
-				this.defaultUserSettings.Copy(this.currentUserSettings);
+				GetDefaultUserSettings().Copy(this.currentUserSettings);
 				return this.currentUserSettings;
 			}
 
