@@ -432,7 +432,7 @@ namespace Torvodex.Olap.ObjectModel
       builder.EndElement();
 
       // CustomProperties is written twice: inside the provider fragment and as an attribute. On
-      // import it is read as an element after the fragment, so that value wins.
+      // import it is read as an attribute after the fragment, so that value wins.
       builder.AddXmlFragment("ProviderSpecificSettings", this.SaveSpecificSettings());
       builder.AddAttribute("CustomProperties", _customProperties);
 
@@ -470,7 +470,7 @@ namespace Torvodex.Olap.ObjectModel
       // The fragment sets custom properties, the AS log file, the ALEA state and the SAP values.
       loader.GetXmlFragment("ProviderSpecificSettings", this.LoadSpecificSettings); // load AS log file name and SAP values
 
-      loader.ReadElement("CustomProperties", out _customProperties);
+      loader.ReadAttribute("CustomProperties", out _customProperties);
 
       loader.UnselectElement();
 
