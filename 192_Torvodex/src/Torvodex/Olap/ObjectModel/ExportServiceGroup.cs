@@ -89,6 +89,8 @@ namespace Torvodex.Olap.ObjectModel
          // rebuilds them, even when the refresh fails.
          groups = null;
          services = null;
+         if (group == null)
+            return false;
          try
          {
             group.Refresh();
