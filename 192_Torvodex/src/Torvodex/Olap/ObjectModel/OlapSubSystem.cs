@@ -46,7 +46,7 @@ namespace Torvodex.Olap.ObjectModel
 		private IObjectModelRoot rootOM;
 		/// <summary>
 		/// Both this and databaseFactory are created only inside SetCallback, so they stay null
-		/// until Callback has been read once.
+		/// until Callback has been read once or a list executor or transformer is requested.
 		/// </summary>
 		private ListExecutorFactory listExecutor;
 		private DatabaseFactory databaseFactory;
@@ -451,6 +451,8 @@ namespace Torvodex.Olap.ObjectModel
 
 		public IListTransformer GetListTransformer(IOlapDatabase database)
 		{
+			if (this.callback == null)
+				this.SetCallback(null);
 			return listExecutor.GetServerListTransformer(database);
 		}
 
@@ -516,6 +518,8 @@ namespace Torvodex.Olap.ObjectModel
 		/// <exception cref="ArgumentException"><c>ArgumentException</c>.</exception>
 		public QuaneRa.Executor.IListExecutor GetListExecutor(ListType type, string parentName)
 		{
+			if (this.callback == null)
+				this.SetCallback(null);
 			// Here the order is Server, String, Client, Relational, DataLink, BIS; a value
 			// carrying several flags resolves to the first one.
 			if((type & ListType.Server) == ListType.Server)
