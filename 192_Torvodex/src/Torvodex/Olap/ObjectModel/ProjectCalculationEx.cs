@@ -176,9 +176,10 @@ namespace Torvodex.Olap.ObjectModel
                         "Calculation: Hierarchy cannot be set to null.");
                 }
 
-                // Only the model and OwnerID change here. The cube keeps the old member until
-                // Update drops and recreates it.
+                // The old member is dropped while the model still names the old hierarchy; Update
+                // creates it again on the new one.
                 CheckOut();
+                Drop();
                 HierarchyUniquePath path = (value as Hierarchy).HierarchyUniquePath;
                 CalculationModel model = CalculationModel;
                 model.Cube = path.CubeUniqueName;
