@@ -1129,7 +1129,7 @@ namespace Torvodex.Olap.ObjectModel
         /// </summary>
         private IDatabaseAlias GetAlias(bool fixVariables)
         {
-            HierarchyResolver resolvedParent = new HierarchyResolver(model.Value, ContextObject, parent.ObjectModelRoot.FormulaEvaluator, fixVariables);
+            HierarchyResolver resolvedParent = new HierarchyResolver(Model, ContextObject, parent.ObjectModelRoot.FormulaEvaluator, fixVariables);
             IDatabaseAlias alias = null;
 
             if (resolvedParent.AliasName != string.Empty)
