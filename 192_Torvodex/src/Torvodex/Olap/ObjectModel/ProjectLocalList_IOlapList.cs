@@ -51,9 +51,9 @@ namespace Torvodex.Olap.ObjectModel
 
 		public override bool Equals(object obj)
 		{
-			// Object.Equals(this, obj) ends in reference equality here, which agrees with the
+			// Object.ReferenceEquals(this, obj) is reference equality, which agrees with the
 			// ID-based hash.
-			return Object.Equals(this, obj);
+			return Object.ReferenceEquals(this, obj);
 		}
 
 		public override string ToString()
@@ -89,8 +89,8 @@ namespace Torvodex.Olap.ObjectModel
 					{
 						dependencies.Add(co);
 						// The recursion casts to the same generic ProjectLocalList<T>; a list of
-						// another T gives null at this point.
-						if (recursive && co.Type == ContextObjectType.List)
+						// another T is not followed.
+						if (recursive && co.Type == ContextObjectType.List && co.InnerObject is ProjectLocalList<T>)
 							(co.InnerObject as ProjectLocalList<T>).ScanDependencies(dependencies, true);
 					}
 				}
@@ -111,7 +111,7 @@ namespace Torvodex.Olap.ObjectModel
 					if (!collector.Contains(co.ID))
 					{
 						collector.Add(co.ID);
-						if (recursive && co.Type == ContextObjectType.List)
+						if (recursive && co.Type == ContextObjectType.List && co.InnerObject is ProjectLocalList<T>)
 							(co.InnerObject as ProjectLocalList<T>).ScanDependencies2(collector, true);
 					}
 				}
