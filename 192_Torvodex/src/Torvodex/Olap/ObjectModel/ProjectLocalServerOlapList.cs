@@ -249,9 +249,12 @@ namespace Torvodex.Olap.ObjectModel {
 			if (IsVariable || (this.Type & ListType.Server) == ListType.Client) {
 				return null;
 			}
-			string hierUName = Hierarchy.UniqueName;
-			string parentDimUName = Hierarchy.Parent.UniqueName;
-			ICube cube = Hierarchy.Parent.Parent;
+			IHierarchy hierarchy = Hierarchy;
+			if (hierarchy == null)
+				return null;
+			string hierUName = hierarchy.UniqueName;
+			string parentDimUName = hierarchy.Parent.UniqueName;
+			ICube cube = hierarchy.Parent.Parent;
 			DatabaseAlias alias = cube.Parent as DatabaseAlias;
 			IOlapDatabase idb = alias.Database as IOlapDatabase;
 			string firstHierUName = String.Empty;
