@@ -241,8 +241,9 @@ namespace EltaNor.Panes
 											// element.
 											return;
 										default:
-											hierarchy = null;
-											break;
+											// Skipping keeps the existing hierarchy and pastes
+											// nothing for this element.
+											return;
 									}
 								}
 							}
