@@ -233,9 +233,13 @@ namespace EltaNor.Panes.DatabasePane.BridaLor
                             // A dimension that is not directly under the cube node is looked for
                             // under the cube's Measures node.
                             curNode = curNode.FindChildByInternalObject(cube.Measures);
+                            if (curNode == null)
+                                return null;
                             curNode.TreeNode.Opened = true;
                             curNode = curNode.FindChildByInternalObject(dim);
                         }
+                        if (curNode == null)
+                            return null;
                         curNode.TreeNode.Opened = true;
                         node = curNode.FindChildByInternalObject(hier);
                         // A list can sit directly under its dimension or folder when there is no
