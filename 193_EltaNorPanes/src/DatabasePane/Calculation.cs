@@ -299,7 +299,9 @@ namespace EltaNor.Panes.DatabasePane {
 
 		#region MiscProtected
 		protected override void UnsubscribeEvents() {
-			_calculation.Updated -= OnCalculationUpdated;
+			if(_calculation != null) {
+				_calculation.Updated -= OnCalculationUpdated;
+			}
 		}
 
 		protected override void UnsubscribeEventsForChild(PaneObjectBase child) {
