@@ -555,10 +555,10 @@ namespace EltaNor.Panes.DatabasePane {
                 return false;
             }
 
-            // If logout fails, true is returned without deleting the alias, and LogOut has already
+            // If logout fails, false is returned without deleting the alias, and LogOut has already
             // told the user.
             if (!LogOut())
-                return true;
+                return false;
 
             // Keep the ID before Delete, so the deleted event can still name the alias after it is
             // gone.
