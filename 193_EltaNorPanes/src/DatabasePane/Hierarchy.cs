@@ -675,7 +675,13 @@ namespace EltaNor.Panes.DatabasePane
 		/// pozorovanych objektu.
 		/// </summary>
 		protected override void UnsubscribeEvents()
-		{}
+		{
+			ILists lists = Document.ApplicationConnection.OlapSubSystem.Lists;
+			if (lists != null)
+			{
+				lists.Added -= lists_Added;
+			}
+		}
 
 		/// <summary>
 		/// Zrusi prihlaseni listeneru (pokud nejake provadi) k udalostem praveho potomka.
