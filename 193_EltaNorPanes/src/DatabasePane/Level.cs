@@ -227,7 +227,8 @@ namespace EltaNor.Panes.DatabasePane
 			// Text is answered before the base class is asked, so plain text is always the level's
 			// unique name.
 			if (format == DataFormats.UnicodeText
-				|| format == DataFormats.Text)
+				|| format == DataFormats.Text
+				|| format == CustomDataFormats.LevelUniqueName)
 			{
 				return _level.UniqueName;
 			}
