@@ -456,6 +456,9 @@ namespace EltaNor.Panes.DatabasePane
 
         protected override void UnsubscribeEvents()
         {
+            ILists lists = Document.ApplicationConnection.OlapSubSystem.Lists;
+            if (lists != null)
+                lists.Added -= lists_Added;
         }
 
         protected override void UnsubscribeEventsForChild(PaneObjectBase child)
