@@ -402,6 +402,9 @@ namespace EltaNor.Panes.DatabasePane
 				folder = stack.Pop();
 				childPo = FindChildByInternalObject(folder, m_children);
 
+				if (childPo == null)
+					return false;
+
 				childPo.TreeNode.Opened = true;
 
 				while (stack.Count > 0)
