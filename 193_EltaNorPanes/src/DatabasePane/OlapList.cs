@@ -167,6 +167,7 @@ namespace EltaNor.Panes.DatabasePane
             }
             else
             {
+                if (cubePaneObject == null) return null;
                 cubePaneObject.TreeNode.Opened = true;
                 cubePaneObject = cubePaneObject.FindChildByInternalObject(dimension);
                 if(cubePaneObject == null)
@@ -174,6 +175,7 @@ namespace EltaNor.Panes.DatabasePane
                     // A dimension not found under the cube is looked up under the node for the
                     // cube's Measures.
                     PaneObjectBase na = aliasPaneObject.FindChildByInternalObject(cube.Measures);
+                    if (na == null) return null;
                     na.TreeNode.Opened = true;
                     cubePaneObject = na.FindChildByInternalObject(dimension);
                 }
