@@ -228,7 +228,7 @@ namespace EltaNor.Panes.DatabasePane.Plain
 								authentication,
 								iConnectionTimeout,
 								unStyle,
-								true,
+								bDisplayPlaceholder,
 								rLocation,
 								iLocaleIdentifier,
 								iCommandTimeout,
@@ -523,7 +523,11 @@ namespace EltaNor.Panes.DatabasePane.Plain
 							bInvokeEditAlias = !newDBalias.ModifyCurrentUserSettings(ref property, false, 0) || !newDBalias.TestConnection();
 							if (!bInvokeEditAlias)
 							{
-                                this.RemoveAlias(dbAlias, bShowUI);
+                                if (!this.RemoveAlias(dbAlias, bShowUI))
+                                {
+                                    dbAlias.UniqueName = sName;
+                                    return false;
+                                }
 								newDBalias.Update();
 								DatabaseAlias alias = new DatabaseAlias(this._document, newDBalias);
 								store.AddNewAlias(alias);
