@@ -371,7 +371,7 @@ namespace EltaNor.Panes
         {
             if (OpenActiveObject != null)
             {
-                OpenActiveObject(this, new PaneEventArgs<TCommand>(node.Provider as IPaneObjectAccessor<TCommand>));
+                OpenActiveObject(this, new PaneEventArgs<TCommand>(node == null ? null : node.Provider as IPaneObjectAccessor<TCommand>));
             }
         }
 
@@ -384,7 +384,7 @@ namespace EltaNor.Panes
         }
 
         /// <summary>
-        /// This is the only Fire method that tolerates a null node; settings can be requested with
+        /// Like FireOpenActiveObject, this Fire method tolerates a null node; settings can be requested with
         /// nothing selected and then PaneObject is null.
         /// </summary>
         internal void FireShowSettings(ITreeNode node)
