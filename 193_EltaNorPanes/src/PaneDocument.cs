@@ -91,11 +91,21 @@ namespace EltaNor.Panes
         IEnumerator ITreeItemLocalMenu.GetEnumerator()
         {
             // Execute optimized command map to create menu and initialize enabled possibilities.
+            if (!commands.HasMenu(this.GetType()))
+            {
+                commands.BeginMenu();
+                RegisterMenuCommands(commands);
+                commands.EndMenu(this.GetType());
+            }
             
             List<ToolStripItem> items = commands.GetMenu(this.GetType());
             // A null map falls back to the manager's empty items, so the tree always gets an
             // enumerator, never null.
-            if (items != null) return items.GetEnumerator();
+            if (items != null)
+            {
+                UpdateCommands(items);
+                return items.GetEnumerator();
+            }
 
             return commands.EmptyItems;
         }
