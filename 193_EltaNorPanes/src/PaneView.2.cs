@@ -58,8 +58,8 @@ namespace EltaNor.Panes
                     break;
                 case System.Windows.Forms.Keys.D:
                     // Ctrl+D duplicates the active node only when its provider supports
-                    // duplication; this assumes an active node exists.
-                    if ((Control.ModifierKeys & System.Windows.Forms.Keys.Control) == System.Windows.Forms.Keys.Control)// CTRL+D
+                    // duplication; nothing happens when there is no active node.
+                    if ((Control.ModifierKeys & System.Windows.Forms.Keys.Control) == System.Windows.Forms.Keys.Control && this.ActiveNode != null)// CTRL+D
                     {
                         ITreeItemDuplicateEvents provider = this.ActiveNode.Provider as ITreeItemDuplicateEvents;
                         if(provider != null)
