@@ -156,7 +156,7 @@ namespace EltaNor.Panes
         /// <summary>
         /// The duplicate is taken to be the last child of the parent node after the parent
         /// refreshes. The loop just walks to the final element. If the parent has no children, null
-        /// is passed to NodeDuplicated.
+        /// is passed to OnNodeDuplicated.
         /// </summary>
         public void InvokeDuplicateOperation()
         {
@@ -165,13 +165,23 @@ namespace EltaNor.Panes
             if (((ITreeItemDuplicateEvents)this).NodeDuplicating(out data, out newParentNode))
             {
                 ITreeNodeExt2 currentNode = null;
-                // The foreach enumerates the parent's children before NodeDuplicated refreshes the
-                // parent, so it sees the tree as it was right after DoDuplicateNode.
-                foreach (ITreeNodeExt2 node in this.Parent.treeNode.GetChilds(false))
+                PaneObject<TDocument, TCommand> parent = this.Parent;
+                try
                 {
-                    currentNode = node;
+                    // The parent is refreshed first, so the foreach enumerates the rebuilt
+                    // children, which include the duplicate.
+                    parent.Refresh(true);
+                    foreach (ITreeNodeExt2 node in parent.treeNode.GetChilds(false))
+                    {
+                        currentNode = node;
+                    }
+                    this.OnNodeDuplicated(currentNode);
                 }
-                ((ITreeItemDuplicateEvents)this).NodeDuplicated(currentNode);
+                catch (Exception ex)
+                {
+                    Messages.Stack.Add(ex);
+                    Messages.Error(GetErrorMessage(Operation.Duplicate));
+                }
             }
         }
         /// <summary>
@@ -195,10 +205,10 @@ namespace EltaNor.Panes
                     try
                     {
                         StartOperation();
-                        // The result of DoDuplicateNode is ignored. Once CanDuplicateNode agrees,
-                        // the operation always reports success.
-                        this.DoDuplicateNode(ref itemData, ref newParentNode, ref showMessage);
-                        return true;
+                        // DoDuplicateNode may clear showMessage to suppress the generic error when
+                        // it has already reported its own.
+                        if (this.DoDuplicateNode(ref itemData, ref newParentNode, ref showMessage))
+                            return true;
                     }
                     finally
                     {
@@ -430,9 +440,11 @@ namespace EltaNor.Panes
 					return false;
 				}
 				
-				// The override may rewrite newText, but the change is not copied back into
+				// The override may rewrite newText, and the change is copied back into
 				// newValue.
-				return this.OnValidateNodeChange(ref newText);
+				bool valid = this.OnValidateNodeChange(ref newText);
+				newValue = newText;
+				return valid;
 			}
 			catch (Exception ex)
 			{
