@@ -268,6 +268,7 @@ namespace EltaNor.Panes
 						subModel.Name = hierarchy.DisplayName + " - " + subList.UniqueName;
 					}
 					tokens[(int)Tokens.OlapList] = subModel.UName;
+					list = subList;
 				}
 			}
 			catch (System.Exception)
