@@ -209,7 +209,7 @@ namespace EltaNor.Panes.UtilityPane
             {
                 return baseData;
             }
-            if (format == CustomDataFormats.ReportObjectMember)
+            if (format == CustomDataFormats.ReportObject)
             {
                 return _reportObject.Name;
             }
