@@ -258,11 +258,15 @@ namespace EltaNor.Panes.UtilityPane
         {
             // Built-in hierarchies sort before everything else. A built-in argument puts this node
             // after it, and a built-in this node goes before the argument. When both are built in,
-            // the argument check wins and the result is 1.
+            // their names are compared.
             if( paneObjectBase is StringHierarchy )
             {
                 if( ( ( StringHierarchy )paneObjectBase )._stringHierarchy.IsBuiltIn() )
                 {
+                    if( _stringHierarchy.IsBuiltIn() )
+                    {
+                        return( string.Compare( Name, paneObjectBase.Name, false, System.Threading.Thread.CurrentThread.CurrentUICulture ) );
+                    }
                     return( 1 );
                 }
             }
