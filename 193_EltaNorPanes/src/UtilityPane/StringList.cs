@@ -177,6 +177,11 @@ namespace EltaNor.Panes.UtilityPane
             {
                 return CustomDataFormats.Encode(_globalList.ID.ToString());
             }
+
+            if (format == CustomDataFormats.ListID)
+            {
+                return _globalList.ID;
+            }
             return null;
         }
 
