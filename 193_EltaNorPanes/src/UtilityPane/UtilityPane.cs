@@ -73,12 +73,20 @@ namespace EltaNor.Panes.UtilityPane
         {
             engines.OnEngineAdded -= OnEngineAdded;
             engines.OnEngineRemoved -= OnEngineRemoved;
+            IEngineContext engine = engines.FindEngineContext(engineID);
+            if (engine != null)
+            {
+                engine.OnPageChanged -= OnEnginePageChanged;
+                engine.OnReportChanged -= OnEngineReportChanged;
+            }
             engines = null;
 
-            reportObjects.Dispose();
+            if (reportObjects != null)
+                reportObjects.Dispose();
             reportObjects = null;
 
-            reportVariables.Dispose();
+            if (reportVariables != null)
+                reportVariables.Dispose();
             reportVariables = null;
 
             base.Dispose(disposing);
