@@ -83,7 +83,7 @@ namespace Torvodex.OLAP.ServerExtension
 
 							//convert wildcard tokens (? and *) to regular expression search tokens (. and .*) respectively
 							newMask = newMask.Replace("\\*", "(.)*");
-							newMask = newMask.Replace("\\?", "(.)?");
+							newMask = newMask.Replace("\\?", "(.)");
 
 							// the evaluation has to be performed on the entire input string
 							// instead of on a part of it.
