@@ -77,6 +77,7 @@ namespace Torvodex.OLAP.ServerExtension
 	{
 		#region Private Fields
 		static ArrayList	regExps;
+		static readonly object	regExpsLock = new object();
 		#endregion
 
 		#region Public methods
@@ -115,31 +116,34 @@ namespace Torvodex.OLAP.ServerExtension
 		/// <returns> a regular expression.</returns>
 		public Regex GetExpression(string expression)
 		{
-			// search an existisn expression
-			for (int i=0; i < regExps.Count; ++i)
+			lock (regExpsLock)
 			{
-				// get a temporary expression from the alive list
-				string aliveStr = regExps[i].ToString();
-
-				if (expression.CompareTo(aliveStr)==0)
+				// search an existisn expression
+				for (int i=0; i < regExps.Count; ++i)
 				{
-					// return if we already have one inside.
-					return (Regex)regExps[i];
+					// get a temporary expression from the alive list
+					string aliveStr = regExps[i].ToString();
+
+					if (expression.CompareTo(aliveStr)==0)
+					{
+						// return if we already have one inside.
+						return (Regex)regExps[i];
+					}
 				}
+
+				// once the list grows exceeding 30, we then clear them out and recreate them.
+				if (regExps.Count > 30)
+				{
+					regExps.Clear();
+				}
+
+				Regex re = new Regex(expression);
+
+				// add the new one into the list.
+				regExps.Add(re);
+
+				return re;
 			}
-
-			// once the list grows exceeding 30, we then clear them out and recreate them.
-			if (regExps.Count > 30)
-			{
-				regExps.Clear();
-			}
-
-			Regex re = new Regex(expression);
-
-			// add the new one into the list.
-			regExps.Add(re);
-
-			return re;
 		}
 
 		#endregion
