@@ -169,6 +169,7 @@ namespace EltaNor.ViewExecutor.ViewObjectModel
 			}
 			catch (Exception )
 			{
+				return null;
 			}
 
 			//return serialized view
