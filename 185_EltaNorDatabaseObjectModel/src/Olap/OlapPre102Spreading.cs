@@ -236,7 +236,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
         mdx.Append(" WHERE WriteValue(");
         mdx.Append(GetTupleMdx(command.DestinationTuple));
         mdx.Append(", ");
-        mdx.Append(cmd.CommandValue);
+        mdx.Append(Convert.ToString(cmd.CommandValue, System.Globalization.CultureInfo.InvariantCulture));
         mdx.Append(")");
 
         return this.database.ExecuteUpdateQuery(mdx.ToString());
@@ -256,7 +256,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
           mdx.Append(GetTupleMdx(cmd.SourceTuple));
         }
         mdx.Append(", ");
-        mdx.Append(cmd.CommandValue);
+        mdx.Append(Convert.ToString(cmd.CommandValue, System.Globalization.CultureInfo.InvariantCulture));
         // Mode 4 takes no rounding, precision or consolidation arguments.
         if (cmd.AllocationMode != 4)
         {
@@ -321,7 +321,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
       {
         // calculate base_value * (1 + value / 100.00)
         commandBuilder.Append("((1+(");
-        commandBuilder.Append(mainCommand.CommandValue);
+        commandBuilder.Append(Convert.ToString(mainCommand.CommandValue, System.Globalization.CultureInfo.InvariantCulture));
         commandBuilder.Append("/100))*");
         commandBuilder.Append(GetTupleMdx(tuple));
         commandBuilder.Append(")");
@@ -329,7 +329,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
       else
       {
         commandBuilder.Append("(");
-        commandBuilder.Append(mainCommand.CommandValue);
+        commandBuilder.Append(Convert.ToString(mainCommand.CommandValue, System.Globalization.CultureInfo.InvariantCulture));
         // Any value type other than RelativePercent is added to the leaf's current value.
         commandBuilder.Append("+");
         commandBuilder.Append(GetTupleMdx(tuple));
