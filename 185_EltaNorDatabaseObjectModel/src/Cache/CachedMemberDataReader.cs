@@ -477,11 +477,12 @@ namespace EltaNor.DatabaseObjectModel.Cache
                                 {
                                     iValue = Int32.Parse(value.ToString());
                                 }
+                                stringValue = (iValue > 0 ? iValue - 1 : iValue).ToString();
                                 if (iValue > 0)
                                 {
                                     // PARENT_LEVEL is derived as one less than LEVEL_NUMBER, never
-                                    // below zero: level 3 gives 2, level 0 gives 0. Only the
-                                    // returned object carries the number; stringValue stays null.
+                                    // below zero: level 3 gives 2, level 0 gives 0. stringValue
+                                    // carries the same number as text.
                                     return iValue - 1;
                                 }
                                 else
