@@ -115,6 +115,8 @@ namespace Torvodex.Olap.ObjectModel
             parameters = null;
             columns = null;
             lists = null;
+            if (service == null)
+                return false;
 
             try
             {
