@@ -1284,8 +1284,9 @@ namespace Torvodex.Olap.ObjectModel
             if (IsVariable || (Type & ListType.Client) == ListType.Client)
                 return null;
 
-            // The lines from here to the try block need the hierarchy to resolve, because the
-            // getter yields null otherwise and these lines are outside the try.
+            // The getter yields null for an unresolved hierarchy, and so does this method.
+            if (this.Hierarchy == null)
+                return null;
             string selectedMemberName = this.Hierarchy.UniqueName;
             string selectedMemberDimName = this.Hierarchy.Parent.UniqueName;
 
