@@ -796,8 +796,10 @@ namespace EltaNor.Controls
 		protected virtual void OnCheckboxSelectionModeChanged(EventArgs e)
 		{
 			// The cache was filled from checked or selected items for the old mode, so it must be
-			// rebuilt from the other source. The active-item cache is kept.
+			// rebuilt from the other source. The active-item cache is dropped too.
 			_selectedItems = null;
+			_activeItem = null;
+			_activeItemSelected = false;
 
 			// Leaving checkbox mode clears everything so ticks from that mode do not remain as
 			// selection. Entering it keeps the current selection.
