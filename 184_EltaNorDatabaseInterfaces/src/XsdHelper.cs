@@ -35,7 +35,7 @@ namespace EltaNor.DatabaseInterfaces {
       }
       // Any other value goes through Convert.ChangeType. A value that does not fit the target type
       // throws.
-      return Convert.ChangeType(value, type, XsdHelper.InvariantNumberFormat);
+      return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
     }
 
     /// <summary>
@@ -52,7 +52,7 @@ namespace EltaNor.DatabaseInterfaces {
         case "xsd:time":
         case "xsd:date":
         case "xsd:dateTime":
-          return DateTime.Parse(value, XsdHelper.InvariantNumberFormat);
+          return DateTime.Parse(value, CultureInfo.InvariantCulture);
         case "xsd:decimal":
           return Decimal.Parse(value, XsdHelper.InvariantNumberFormat);
         case "xsd:float":
