@@ -10,7 +10,7 @@ namespace EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Atoms
 
 		internal Members()
 		{
-			this._membersEnumerator = null;
+			this._membersEnumerator = new List<string>().GetEnumerator();
 		}
 
 		internal Members(IEnumerator<string> membersEnumerator)
@@ -35,7 +35,7 @@ namespace EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Atoms
 		public IEnumerator<IMember> GetVolatileMemberEnumerator()
 		{
 			// Reset lets the enumerator be walked again; an enumerator that does not support Reset
-			// throws here. The parameterless constructor leaves it null, which fails here.
+			// throws here.
 			this._membersEnumerator.Reset();
 			IMemberVolatile memberVolatile = EltaNor.DatabaseInterfaces.MdxGenerator.Builder.Lists.Member.CreateVolatileMember();
 			while (this._membersEnumerator.MoveNext())
