@@ -414,12 +414,13 @@ namespace EltaNor.Forms
         #endregion
         #endregion
         /// <summary>
-        /// Call this after construction and before loading data. The connection must not be null,
-        /// because its Parent is read before the document is initialised.
+        /// Call this after construction and before loading data. A null connection leaves the
+        /// context unset, as the document does.
         /// </summary>
         public void Initalize(BrowserType type, IApplicationConnection connection)
         {
-            this._applicationContext = connection.Parent;
+            if (connection != null)
+                this._applicationContext = connection.Parent;
             browserDocument.Initalize(type, connection);
         }
 
