@@ -387,6 +387,7 @@ namespace SolviTix.Repository.LogAnalyzer
             buttonCancel.Visible = this.cancelVisible;
             labelCurrent.Visible = this.detailsVisible;
             progressCurrent.Visible = this.detailsVisible;
+            this.OnSizeChanged(EventArgs.Empty);
         }
 
         #endregion
