@@ -515,7 +515,7 @@ namespace EvroLix.WebServices.Controls
 			var reportCatalogs = cosWrapper.getCosReportCatalogsByProjectGuid(project.Name, project.Guid.ToString());
 			foreach (CosReportCatalog cosReportCatalog in reportCatalogs)
 			{
-				if (InsertProject(project.Name) || InsertReportCatalog(cosReportCatalog.Name))
+				if (InsertProject(project.Name) && InsertReportCatalog(cosReportCatalog.Name))
 				{
 					LV_ReportCatalog.Items.Add(createListItem(cosReportCatalog.Name, cosReportCatalog.ID.ToString()));
 				}
@@ -2075,7 +2075,7 @@ namespace EvroLix.WebServices.Controls
 			var reportCatalogs = cosWrapper.getCosReportCatalogsByProjectGuid(project.Name, project.Guid.ToString());
 			foreach(CosReportCatalog cosReportCatalog in reportCatalogs)
 			{
-				if (InsertProject (project.Name) || InsertReportCatalog(cosReportCatalog.Name))
+				if (InsertProject (project.Name) && InsertReportCatalog(cosReportCatalog.Name))
 				{
 					LV_ReportCatalog.Items.Add(createListItem(cosReportCatalog.Name, cosReportCatalog.ID.ToString()));
 				}
