@@ -154,7 +154,7 @@ namespace EltaNor.ObjectModel.bridaLor
                             else
                             {
                                 // If the coID is found in coManager, we return that variable
-                                variable = variables[id.ID];
+                                variable = variables[coManager.Contains(id) ? coManager[id].ID : id.ID];
                             }
                         }
 
