@@ -1,10 +1,17 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using EltaNor.Common;
 using EltaNor.Common.Tests;
 using EltaNor.DatabaseInterfaces;
+using EltaNor.DatabaseInterfaces.ODBO;
+using EltaNor.DatabaseInterfaces.Writeback;
 using EltaNor.DatabaseObjectModel;
+using EltaNor.DatabaseObjectModel.Olap;
 using Xunit;
 using ZalneZa.Common;
 using ApplicationType = EltaNor.Common.ApplicationType;
@@ -62,6 +69,72 @@ namespace DatabaseObjectModelTests
 
 			Assert.Contains("Driver assembly 'EltaNor.RelationalDriver' could not be found or loaded.", log.ToString());
 			Assert.Contains("Driver assembly 'Torvodex.Olap.XmlaDriver' could not be found or loaded.", log.ToString());
+		}
+
+		// Spreading 1.5 over a cell writes the number with a point, whatever the thread's culture.
+		[Fact]
+		public void SpreadingWritesTheValueWithAPointUnderAGermanCulture()
+		{
+			CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+			Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				MDXBuilder builder = new MDXBuilder(new DatabaseDescriptor(ProviderType.AS, ServerVersion.AS2005));
+				builder.Cube = "Sales";
+				WritebackCommand command = new WritebackCommand { Type = WritebackType.Allocate, Distribution = WritebackDistribution.Equal };
+				Assert.True(builder.Spreading(command, new List<string> { "[Measures].[Amount]" }, 1.5, 0));
+				Assert.Contains(") = 1.5 USE_EQUAL_ALLOCATION", builder.GetMDX());
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentCulture = culture;
+			}
+		}
+
+		// A query result with no axes that counts how often it is closed.
+		private sealed class ClosingDataSet : IODBODataSet
+		{
+			public int Closed;
+			public IODBODataReader GetTupleDataReader(int iAxisOrdinal) { return null; }
+			public IOlapCellDataReader GetCellDataReader() { return null; }
+			public List<AxisInfo> GetAxisInfo() { return new List<AxisInfo>(); }
+			public void Close() { Closed++; }
+			public void Dispose() { }
+		}
+
+		// The object model's own classes are internal; the factory's assembly holds them.
+		private static object Create(string typeName, params object[] arguments)
+		{
+			Type type = typeof(DatabaseFactory).Assembly.GetType(typeName, true);
+			return Activator.CreateInstance(type, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
+				null, arguments, null);
+		}
+
+		[Fact]
+		public void DataSetClosedAndThenDisposedClosesItsResultOnce()
+		{
+			ClosingDataSet result = new ClosingDataSet();
+			IDataSet dataSet = (IDataSet)Create("EltaNor.DatabaseObjectModel.Olap.DataSetEx", result, null);
+
+			dataSet.Close();
+			dataSet.Dispose();
+
+			Assert.Equal(1, result.Closed);
+		}
+
+		[Fact]
+		public void CachedMemberGivesItsParentLevelFromTheLevelNumber()
+		{
+			DataSet cached = new DataSet();
+			DataTable members = cached.Tables.Add("Table");
+			members.Columns.Add("MEMBER_UNIQUE_NAME");
+			members.Columns.Add("LEVEL_UNIQUE_NAME");
+			members.Columns.Add("LEVEL_NUMBER", typeof(int));
+			members.Rows.Add("[Time].[2010].[Q1]", "[Time].[Quarter]", 2);
+			IMemberDataReader reader = (IMemberDataReader)Create("EltaNor.DatabaseObjectModel.Cache.CachedMemberDataReader", cached);
+
+			Assert.True(reader.Read());
+			Assert.Equal("1", reader.DIMENSION_PROPERTY("PARENT_LEVEL"));
 		}
 	}
 }

@@ -7,10 +7,12 @@ using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using Agora.CommonUI;
 using Agora.Gateway;
+using AlnoLix.ObjectModel;
 using EltaNor.Common;
 using EltaNor.Common.Tests;
 using EltaNor.DataLinkDriver;
 using QuaneRa.Executor.ListObjectModel;
+using QuateTo.ObjectModel;
 using Torvodex.Olap.ObjectModel;
 using Xunit;
 using ZalneZa.Common;
@@ -187,6 +189,64 @@ namespace EltaNor.Forms.Tests
                 Assert.Equal("=Region", model.Query.Caption);
                 Assert.Equal(1, updates);
             }
+        }
+
+        // The variable-values dialog: a user's value is deleted after the variable was cleared; applying the changes
+        // adds no value for that user.
+        [Fact]
+        public void ADeletedValueThatNoLongerExistsIsNotAddedBack()
+        {
+            List<string> added = new List<string>();
+            IVariableValues values = Fake.Of<IVariableValues>(new Dictionary<string, Func<object[], object>>
+            {
+                { "Add", a => { added.Add((string)a[1]); return null; } },
+            });
+            IVariableBase variable = Fake.Of<IVariableBase>(new Dictionary<string, Func<object[], object>>
+            {
+                { "get_Values", a => values },
+            });
+            ISecurityEntity user = Fake.Of<ISecurityEntity>(new Dictionary<string, Func<object[], object>>());
+
+            ChangeValueVariableSupport support = new ChangeValueVariableSupport();
+            support.ClearVariable(variable);
+            support.Add(true, variable, user);
+            support.RefreshOrUpdateValues(false);
+
+            Assert.Empty(added);
+        }
+
+        // The database types dialog: a stored type whose caption alone is edited keeps its description when saved.
+        [Fact]
+        public void ACaptionEditKeepsTheStoredDescription()
+        {
+            IDatabaseProvider relational = Fake.Of<IDatabaseProvider>(new Dictionary<string, Func<object[], object>>
+            {
+                { "get_Type", a => DatabaseAliasType.Relational },
+            });
+            List<IDatabaseProvider> providers = new List<IDatabaseProvider> { relational };
+            IDatabaseProviders databaseProviders = Fake.Of<IDatabaseProviders>(new Dictionary<string, Func<object[], object>>
+            {
+                { "GetEnumerator", a => ((IEnumerable<IDatabaseProvider>)providers).GetEnumerator() },
+            });
+            IOlapSubSystem olap = Fake.Of<IOlapSubSystem>(new Dictionary<string, Func<object[], object>> { { "get_Providers", a => databaseProviders } });
+            IApplicationConnection connection = Fake.Of<IApplicationConnection>(new Dictionary<string, Func<object[], object>>
+            {
+                { "get_OlapSubSystem", a => olap },
+            });
+            string description = "Orders in EUR";
+            IDatabaseProviderType stored = Fake.Of<IDatabaseProviderType>(new Dictionary<string, Func<object[], object>>
+            {
+                { "get_UniqueName", a => "Sales" },
+                { "get_Caption", a => "Sales" },
+                { "get_Description", a => description },
+                { "set_Description", a => { description = (string)a[0]; return null; } },
+            });
+
+            DatabaseTypeDialogSupport support = new DatabaseTypeDialogSupport(connection);
+            support.AddCaption(stored, "Sales DB", 1);
+            support.UpdateDataBasesTypes();
+
+            Assert.Equal("Orders in EUR", description);
         }
     }
 }

@@ -1,4 +1,8 @@
+using System;
 using System.Drawing;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
 using EltaNor.MdxEditor;
 using Xunit;
 
@@ -30,6 +34,39 @@ namespace EltaNor.MdxEditor.Tests
                 Assert.Equal(Color.Red.ToArgb(), ColourAt(editor, mdx, "Avg").ToArgb());
                 Assert.Equal(Color.Green.ToArgb(), ColourAt(editor, mdx, "12").ToArgb());
                 Assert.Equal(SystemColors.WindowText.ToArgb(), ColourAt(editor, mdx, "Sales").ToArgb());
+            }
+        }
+
+        // The editor parses the caret's whole line; a one-line query of more than 16000 symbols is parsed whole.
+        [Fact]
+        public void AOneLineQueryOfMoreThan16000SymbolsIsParsedWhole()
+        {
+            StringBuilder mdx = new StringBuilder("select {");
+            for (int i = 0; i < 2000; i++)
+                mdx.Append("[Product].[P" + i + "], ");
+            mdx.Append("[Product].[All]} on columns from Sales");
+
+            Type parserType = typeof(ColouredMDXEditor).Assembly.GetType("EltaNor.MdxEditor.Document.SyntaxParser");
+            object parser = Activator.CreateInstance(parserType);
+            parserType.GetMethod("Parse").Invoke(parser, new object[] { mdx.ToString(), 0 });
+
+            BindingFlags field = BindingFlags.Instance | BindingFlags.NonPublic;
+            int count = (int)parserType.GetField("count", field).GetValue(parser);
+            object last = ((Array)parserType.GetField("ParsedSymbols", field).GetValue(parser)).GetValue(count - 1);
+            Assert.Equal(18019, count);
+            Assert.Equal("Sales", last.GetType().GetField("Symbol").GetValue(last));
+        }
+
+        // A file path in the XML is shown with its backslashes.
+        [Fact]
+        public void XmlTextWithAFilePathIsShownWhole()
+        {
+            using (EltaNor.XMLViewer.XMLViewer viewer = new EltaNor.XMLViewer.XMLViewer())
+            {
+                viewer.SetXmlDocument(@"<report><file>C:\temp\new\sales.xml</file></report>");
+
+                RichTextBox box = (RichTextBox)viewer.Controls[0];
+                Assert.Contains(@"C:\temp\new\sales.xml", box.Text);
             }
         }
     }

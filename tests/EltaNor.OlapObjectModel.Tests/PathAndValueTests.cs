@@ -45,6 +45,30 @@ namespace EltaNor.OlapObjectModel.Tests
             Assert.Null(new ExportServiceParameter(null, new Parameter(DP.DataType.STRING)).DefaultValue);
         }
 
+        [Fact]
+        public void RefreshOfADeletedGroupOrServiceAgainReturnsFalse()
+        {
+            // The provider reports the group and the service as deleted; the first Refresh marks them so.
+            var group = new ExportServiceGroup(null, null, new DeletedGroup());
+            Assert.False(group.Refresh());
+            Assert.True(group.IsDeleted);
+            Assert.False(group.Refresh());
+
+            var service = new ExportService(group, new DeletedService());
+            Assert.False(service.Refresh());
+            Assert.False(service.Refresh());
+        }
+
+        [Fact]
+        public void ALocalListEqualsOnlyItself()
+        {
+            // Two report lists of one model: each is equal to itself only.
+            var a = new ProjectLocalStringList(null, null, "A", new QuaneRa.Executor.ListObjectModel.StringListModel(), false);
+            var b = new ProjectLocalStringList(null, null, "B", new QuaneRa.Executor.ListObjectModel.StringListModel(), false);
+            Assert.True(a.Equals(a));
+            Assert.False(a.Equals(b));
+        }
+
         // The provider's parameter and values, as the BIS provider hands them over.
         private sealed class Parameter : DP.IExportServiceParameter
         {
@@ -77,6 +101,27 @@ namespace EltaNor.OlapObjectModel.Tests
             public DP.ITypedValue MinimumValue { get; set; }
             public DP.ITypedValue MaximumValue { get; set; }
             public IEnumerable<DP.ITypedValue> Values { get; set; }
+        }
+
+        private sealed class DeletedGroup : DP.IExportServiceGroup
+        {
+            public string UniqueName { get { return "G"; } }
+            public string DisplayName { get { return "G"; } }
+            public string Description { get { return ""; } }
+            public IEnumerable<DP.IExportServiceGroup> Groups { get { return new DP.IExportServiceGroup[0]; } }
+            public IEnumerable<DP.IExportService> Services { get { return new DP.IExportService[0]; } }
+            public void Refresh() { throw new DP.ObjectDeletedException("G"); }
+        }
+
+        private sealed class DeletedService : DP.IExportService
+        {
+            public string UniqueName { get { return "S"; } }
+            public string DisplayName { get { return "S"; } }
+            public string Description { get { return ""; } }
+            public void Refresh() { throw new DP.ObjectDeletedException("S"); }
+            public IEnumerable<DP.IOutputColumn> Columns { get { return new DP.IOutputColumn[0]; } }
+            public DP.IExportServiceParameters Parameters { get { return null; } }
+            public DP.IExportServiceExecutor GetExecutor() { return null; }
         }
     }
 }

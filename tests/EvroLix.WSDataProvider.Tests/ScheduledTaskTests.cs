@@ -1,5 +1,7 @@
 using System;
+using System.Drawing;
 using EvroLix.WSDataProvider;
+using EvroLix.WSDataProvider.Books;
 using EvroLix.WSDataProvider.Schedules;
 using Xunit;
 
@@ -20,6 +22,17 @@ namespace EvroLix.WSDataProvider.Tests
             Assert.Equal(ExecutionStatus.Failed, loaded.LastRunStatus);
             Assert.Equal("Report not found", loaded.LastRunMessage);
             Assert.Null(XmlObject.Load<ScheduledTask>("<ReportFilter />"));
+        }
+
+        [Fact]
+        public void HeaderColorFromRgbValuesLoadsBackAsSaved()
+        {
+            var book = new ReportBook();
+            book.Header.Color = Color.FromArgb(255, 18, 52, 86);
+
+            ReportBook loaded = XmlObject.Load<ReportBook>(book.Save());
+
+            Assert.Equal(book.Header.Color.ToArgb(), loaded.Header.Color.ToArgb());
         }
     }
 }

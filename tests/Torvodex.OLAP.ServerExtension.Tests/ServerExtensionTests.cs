@@ -25,5 +25,14 @@ namespace Torvodex.OLAP.ServerExtension.Tests
 			Assert.False(search.FitsToFilter("Q1-Actual-Old", "Q*-Plan;*-Actual"));
 			Assert.False(search.FitsToFilter("Q1", null));
 		}
+
+		[Fact]
+		public void TheSingleCharacterWildcardStandsForExactlyOneCharacter()
+		{
+			IMISWildcardSearch search = new CMISWildcardSearch();
+
+			Assert.True(search.FitsToFilter("Q1-Actual", "Q?-Actual"));
+			Assert.False(search.FitsToFilter("Q-Actual", "Q?-Actual"));
+		}
 	}
 }
