@@ -62,7 +62,7 @@ namespace EvroLix.ScheduledTasks.Commands
                             {
                                 // A new task gets its server-assigned ID here. Later saves then
                                 // update that task instead of creating another.
-                                if (e.Result != null && ViewModel.TaskDefinition.ID != e.Result.Value)
+                                if (ViewModel.TaskDefinition.ID != e.Result.Value)
                                     ViewModel.TaskDefinition.ID = e.Result.Value;
                                 ViewModel.TaskDefinition.ResetDirtyFlag();
                                 OnExecuteCompleted();
