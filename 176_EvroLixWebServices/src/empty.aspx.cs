@@ -2042,26 +2042,12 @@ namespace EvroLix.WebServices
 
 			if (Request.QueryString.Get("token") != null)
 			{
-				if(this.Session["SUtoken"] != null)
-				{
-					this.Session["SUtoken"] = Request.QueryString.Get("token");
-				}
-				else
-				{
-					this.Session["SUtoken"] = Request.QueryString.Get("token");
-				}
+				this.Session["SUtoken"] = Request.QueryString.Get("token");
 			}
 
 			if(Request.QueryString.Get("failURL") != null)
 			{
-				if (this.Session["SUfailURL"] != null)
-				{
-					this.Session["SUfailURL"] = Request.QueryString.Get("failURL");
-				}
-				else
-				{
-					this.Session["SUfailURL"] = Request.QueryString.Get("failURL");
-				}
+				this.Session["SUfailURL"] = Request.QueryString.Get("failURL");
 			}
 		}
 
