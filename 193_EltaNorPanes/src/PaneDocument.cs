@@ -98,16 +98,10 @@ namespace EltaNor.Panes
                 commands.EndMenu(this.GetType());
             }
             
+            // The menu was registered above if missing, so the map is never null here.
             List<ToolStripItem> items = commands.GetMenu(this.GetType());
-            // A null map falls back to the manager's empty items, so the tree always gets an
-            // enumerator, never null.
-            if (items != null)
-            {
-                UpdateCommands(items);
-                return items.GetEnumerator();
-            }
-
-            return commands.EmptyItems;
+            UpdateCommands(items);
+            return items.GetEnumerator();
         }
 
         bool ITreeItemLocalMenu.OnCommand(int itemCmd, int position)
