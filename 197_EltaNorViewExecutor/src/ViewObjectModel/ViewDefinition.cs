@@ -240,7 +240,10 @@ namespace EltaNor.ViewExecutor.ViewObjectModel
                     sSource.ServerList = sTarget.ServerList;
                     sTarget.ServerList = listTmp;
 
+                    MemberArray membersTmp = new MemberArray();
+                    MoveSelectedMembers(sTarget.SelectedMembers, membersTmp);
                     MoveSelectedMembers(sSource.SelectedMembers, sTarget.SelectedMembers);
+                    MoveSelectedMembers(membersTmp, sSource.SelectedMembers);
 
                     // Reset min/max & co.
                     sSource.SubTotals.Avg = false;
@@ -261,7 +264,10 @@ namespace EltaNor.ViewExecutor.ViewObjectModel
                     sSource.ServerList = sTarget.ServerList;
                     sTarget.ServerList = listTarget2;
 
+                    MemberArray membersTmp = new MemberArray();
+                    this.MoveSelectedMembers(sTarget.SelectedMembers, membersTmp);
                     this.MoveSelectedMembers(sSource.SelectedMembers, sTarget.SelectedMembers);
+                    this.MoveSelectedMembers(membersTmp, sSource.SelectedMembers);
 
                     // Reset min/max & co.
                     sTarget.SubTotals.Avg = false;
