@@ -1069,10 +1069,10 @@ namespace Ixritra.PM.Database
 			int memberPosition = allLevelMembers.IndexOf(member.UniqueName);
 			if (selectionType == SelectionType.First)
 			{
-				// For First, only the single member at the shifted position is returned. Position
-				// 0 and anything past the end give an empty result.
+				// For First, only the single member at the shifted position is returned. Positions
+				// before 0 and anything past the end give an empty result.
 				int shiftedPosition = memberPosition + distance;
-				if (shiftedPosition > 0 && shiftedPosition < allLevelMembers.Count)
+				if (shiftedPosition >= 0 && shiftedPosition < allLevelMembers.Count)
 					resultsSet.Add(allLevelMembers[shiftedPosition]);
 			}
 			else if (selectionType == SelectionType.All)
@@ -1804,9 +1804,11 @@ namespace Ixritra.PM.Database
 				// Work around a bugs in OLAP Web Service v7SP3 and OWDS 6.5.
 				// Overwrite the member values in the collection with values for this specific member if they exist.
 				DataTable dimAttributes = GetAttributesForDimension(dim);
-				// The uniquename is placed inside quotes in a DataTable filter. A name containing
-				// a single quote would break the expression.
-				DataRow[] attributes = dimAttributes.Select("UniqueName = '" + member.UniqueName + "'");
+				// The uniquename is placed inside quotes in a DataTable filter, with single
+				// quotes doubled so the expression stays valid.
+				DataRow[] attributes = null;
+				if (dimAttributes != null)
+					attributes = dimAttributes.Select("UniqueName = '" + member.UniqueName.Replace("'", "''") + "'");
 				List<string> memberDefaultProperties = new List<string>();
 				string accountCategory = string.Empty;
 				string naturalSign = string.Empty;
