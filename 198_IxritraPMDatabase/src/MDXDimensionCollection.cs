@@ -27,8 +27,13 @@ namespace Ixritra.PM.Database
 
             set
             {
-                // Writes InnerList directly, so neither the name map nor the validation hooks are
-                // involved.
+                // Writes InnerList directly, so the validation hooks are not involved; the name map
+                // is updated here.
+                MDXDimension old = (MDXDimension)InnerList[index];
+                if (old != null && old.UniqueName != null)
+                    this._uniqueNamesToDimensions.Remove(old.UniqueName);
+                if (value != null && value.UniqueName != null)
+                    this._uniqueNamesToDimensions[value.UniqueName] = value;
                 InnerList[index] = value;
             }
         }
@@ -195,6 +200,13 @@ namespace Ixritra.PM.Database
         {
             // CollectionBase.Clear calls this, keeping the name map empty with the list.
             this._uniqueNamesToDimensions.Clear();
+        }
+
+        override protected void OnRemoveComplete(int index, object value)
+        {
+            MDXDimension dim = value as MDXDimension;
+            if (dim != null && dim.UniqueName != null)
+                this._uniqueNamesToDimensions.Remove(dim.UniqueName);
         }
     }
 }
