@@ -26,6 +26,15 @@ namespace Ixritra.PM.Database
 
             set
             {
+                MDXHierarchy old = (MDXHierarchy)InnerList[index];
+                if (old != null && old.UniqueName != null)
+                {
+                    _uniqueNamesToHierarchies.Remove(old.UniqueName);
+                }
+                if (value != null && value.UniqueName != null)
+                {
+                    _uniqueNamesToHierarchies[value.UniqueName] = value;
+                }
                 InnerList[index] = (MDXHierarchy)value; 
             }
         }
@@ -194,6 +203,15 @@ namespace Ixritra.PM.Database
                 {
                     throw new ArgumentException("The value must be of type namespace Ixritra.PM.Database.MDXHierarchy."); 
                 }
+            }
+        }
+
+        protected override void OnRemoveComplete(int index, object value)
+        {
+            MDXHierarchy h = value as MDXHierarchy;
+            if (h != null && h.UniqueName != null)
+            {
+                _uniqueNamesToHierarchies.Remove(h.UniqueName);
             }
         }
 
