@@ -208,6 +208,17 @@ namespace Ixritra.PM.Database
                     throw new ArgumentException("The new value must be of type namespace Ixritra.PM.MDXMember.", "newValue"); 
                 }
             }
+
+            MDXMember oldMember = oldValue as MDXMember;
+            MDXMember newMember = newValue as MDXMember;
+            if (oldMember != null && !string.IsNullOrEmpty(oldMember.UniqueName))
+            {
+                _uniqueNamesToMembers.Remove(oldMember.UniqueName);
+            }
+            if (newMember != null && !string.IsNullOrEmpty(newMember.UniqueName))
+            {
+                _uniqueNamesToMembers[newMember.UniqueName] = newMember;
+            }
         }
 
         protected override void OnValidate(object value)
@@ -227,6 +238,15 @@ namespace Ixritra.PM.Database
         protected override void OnClear()
         {
             _uniqueNamesToMembers.Clear();
+        }
+
+        protected override void OnRemoveComplete(int index, object value)
+        {
+            MDXMember member = value as MDXMember;
+            if (member != null && !string.IsNullOrEmpty(member.UniqueName))
+            {
+                _uniqueNamesToMembers.Remove(member.UniqueName);
+            }
         }
         #endregion
     }
