@@ -104,8 +104,8 @@ namespace Ixritra.PM.Database
                 return false;
             }
 
-            // Equivalence here is decided by hash code alone, not by Equals.
-            if (t1.GetHashCode() == t2.GetHashCode())
+            // Equivalence here is decided by Equals.
+            if (t1.Equals(t2))
             {
                 return true;
             }
