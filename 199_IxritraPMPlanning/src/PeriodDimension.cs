@@ -111,8 +111,8 @@ namespace Ixritra.PM.Planning
 					if(parentHashtable != null)
 					{
 						// Unlike the hierarchy dimension, parents are merged in hashtable key
-						// order; a parent merged before its children can still hold unexpanded
-						// ids.
+						// order; ids added by a merge are queued too, so every intermediate id
+						// is expanded down to leaves.
 						foreach(int parentId in parentHashtable.Keys)
 						{
 							ArrayList childrenIds = (ArrayList)(parentHashtable[parentId]);
@@ -122,7 +122,15 @@ namespace Ixritra.PM.Planning
 							}
 							while(memberInfoQueue.Count > 0)
 							{
-								merge(childrenIds, (int)memberInfoQueue.Dequeue(), setId);
+								int queuedId = (int)memberInfoQueue.Dequeue();
+								if(parentHashtable.ContainsKey(queuedId))
+								{
+									foreach(int grandChildId in (ArrayList)parentHashtable[queuedId])
+									{
+										memberInfoQueue.Enqueue(grandChildId);
+									}
+								}
+								merge(childrenIds, queuedId, setId);
 							}
 						}
 					}
