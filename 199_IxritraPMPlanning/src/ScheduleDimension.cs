@@ -127,11 +127,14 @@ namespace Ixritra.PM.Planning
 					getDirectReferenceLine(q, allDownLines, begin, downfootLines);
 					begin = false;
 				}
-				// Lines are merged from the deepest level back to the start. Each child's cached
-				// sources are then already expanded when its parent absorbs them.
-				for(int i = allDownLines.Count-1; i >= 0; i--)
+				// Lines are merged so that each total line comes after the total lines it
+				// references. Each child's cached sources are then already expanded when its
+				// parent absorbs them.
+				ArrayList mergeOrder = new ArrayList();
+				addInMergeOrder(lineId, allDownLines, mergeOrder, new Hashtable());
+				for(int i = 0; i < mergeOrder.Count; i++)
 				{
-					ArrayList memId = (ArrayList)_memberCache[allDownLines[i]];
+					ArrayList memId = (ArrayList)_memberCache[mergeOrder[i]];
 					if(memId != null)
 					{
 						foreach(int id in memId)
@@ -143,7 +146,7 @@ namespace Ixritra.PM.Planning
 						// enqueueing them.
 						while(q.Count > 0)
 						{
-							merge((int)allDownLines[i], memId, (int)q.Dequeue(), downfootLines);
+							merge((int)mergeOrder[i], memId, (int)q.Dequeue(), downfootLines);
 						}
 					}
 				}
@@ -156,6 +159,27 @@ namespace Ixritra.PM.Planning
 
 			this.LoadMemberProperty(lineIds);
 			this.LoadLinePeriodicitiesInfo(lineIds);
+		}
+
+		private void addInMergeOrder(int lineId, ArrayList allDownLines, ArrayList order, Hashtable visited)
+		{
+			if(visited.Contains(lineId))
+			{
+				return;
+			}
+			visited.Add(lineId, null);
+			ArrayList sources = (ArrayList)_memberCache[lineId];
+			if(sources != null)
+			{
+				foreach(int id in sources)
+				{
+					if(allDownLines.Contains(id))
+					{
+						addInMergeOrder(id, allDownLines, order, visited);
+					}
+				}
+			}
+			order.Add(lineId);
 		}
 
 		public ArrayList GetSourceLines(int lineId, bool withEndingBalanceLine)
