@@ -298,13 +298,13 @@ namespace Ixritra.PM.Planning
 				}
 
 				#region for log information 
-				int[] weightIdsForLog = new int[_weightMemIds.Length];
-				for (int i = 0; i < _weightMemIds.Length; i++)
+				int[] weightIdsForLog = new int[_allDimensionsInfo.Count];
+				for (int i = 0; i < weightIdsForLog.Length; i++)
 				{
 					logInfo.Append(string.Format("{0}.{1};", ((Dimension)_allDimensionsInfo[i]).DimensionName, _realMemIds[i]));
 
 					// A -100 weight member means the target member is reused for that dimension.
-					if (_weightMemIds[i] == -100)
+					if (_weightMemIds == null || _weightMemIds[i] == -100)
 					{
 						weightIdsForLog[i] = _realMemIds[i];
 					}
@@ -627,10 +627,10 @@ namespace Ixritra.PM.Planning
 				}
 
 				//Initiate weight ids for log information
-				int[] weightIdsForLog = new int[_weightMemIds.Length];
-				for (int i = 0; i < _weightMemIds.Length; i++)
+				int[] weightIdsForLog = new int[_allDimensionsInfo.Count];
+				for (int i = 0; i < weightIdsForLog.Length; i++)
 				{
-					if (_weightMemIds[i] == -100)
+					if (_weightMemIds == null || _weightMemIds[i] == -100)
 					{
 						weightIdsForLog[i] = _realMemIds[i];
 					}
@@ -1082,6 +1082,7 @@ namespace Ixritra.PM.Planning
 			DataRow dr = null;
 			Dimension dim = null;
 			_allDimensionsInfo = new ArrayList();
+			skipMemberNamePosition = null;
 			#endregion
 
 			for (int j = 0; j < dimensions.Length; j++)
@@ -1522,7 +1523,7 @@ namespace Ixritra.PM.Planning
 
 					// The period column is the value parameter and is placed first. A separator is
 					// needed only when other columns were appended before it.
-					if (i != 0)
+					if (wColName.Length != 0)
 					{
 						wColName.Append(" , ");
 						vArray.Append(" , ");
@@ -2493,7 +2494,7 @@ namespace Ixritra.PM.Planning
 
 							adapter.Fill(dsNotExistMember, "NotExistMember");
 							DataTable notExistMembers = dsNotExistMember.Tables["NotExistMember"];
-							adapter.UpdateCommand = new OleDbCommand(updateSQL.ToString());
+							adapter.UpdateCommand = new OleDbCommand(updateSQL.ToString(), _connection);
 							for (int i = 0; i < writeToPeriods.Count; i++)
 							{
 								field = writeToPeriods[i].ToString();
@@ -2624,12 +2625,12 @@ namespace Ixritra.PM.Planning
 			DateTime date = DateTime.Now;
 			int ms = date.Millisecond;
 			string tempStamp = ms.ToString();
-			Random aRandom = new Random(0);
+			Random aRandom = new Random(Guid.NewGuid().GetHashCode());
 			string tempTableName;
 			if (_isSqlServer)
 			{
-				// The name combines the current millisecond, a Random seeded with 0, and the
-				// number of tables already in the list. On SQL Server the ## prefix makes the
+				// The name combines the current millisecond, a Random seeded from a new GUID, and
+				// the number of tables already in the list. On SQL Server the ## prefix makes the
 				// table global.
 				tempTableName = "##Temp" +  tempStamp + aRandom.Next() + tempTableList.Count.ToString();
 				tempTableOC.CommandText = "CREATE TABLE " + tempTableName + " (MEM_ID INT)";
@@ -2722,12 +2723,13 @@ namespace Ixritra.PM.Planning
 					if (memMemIdList != null && memMemIdList.Count != 0)
 					{
 						// _realMemIds is changed temporarily so that GetWeightData reads the
-						// opening balance of the target slice. The next value overwrites
-						// bsBsWeightValue, the same variable the subtotal was taken from.
+						// opening balance of the target slice. bsBsWeightValue is reset first, so a
+						// missing target value counts as 0.
 						_realMemIds[_periodPosition] = (int)memMemIdList[0];
 					}
 
 					_realMemIds[_schedulePosition] = bsLineMemId;
+					bsBsWeightValue = 0;
 					bsHaveValue1 = GetWeightData(_realMemIds, ref bsBsWeightValue);
 
 					// Only the movement on top of the opening balance is scaled. Example: ending
@@ -3070,6 +3072,7 @@ namespace Ixritra.PM.Planning
 						topDownSpreadTranscation = _connection.BeginTransaction();
 						updateOC.Transaction = topDownSpreadTranscation;
 						insertOC.Transaction = topDownSpreadTranscation;
+						tempTableOC.Transaction = topDownSpreadTranscation;
 					}
 
 					ArrayList translatedLocalCurrValue = null;
