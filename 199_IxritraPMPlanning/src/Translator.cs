@@ -137,7 +137,7 @@ namespace Ixritra.PM.Planning
 						{
 							tempStr.Append("{0},");
 						}
-						else if(String.Compare(dim.DimensionType,"PERIOD",true) != 0)
+						else if(String.Compare(dim.DimensionType,"PERIOD",true) != 0 && String.Compare(dim.DimensionType,"SCHEDULE",true) != 0)
 						{
 							tempStr.Append(String.Format("{0},", memIds[incr]));
 						}
@@ -353,6 +353,7 @@ namespace Ixritra.PM.Planning
 				{
 					if(String.Compare(dim.DimensionType, "EXCHANGRATE",true) != 0 &&
 						String.Compare(dim.DimensionType,"CURRENCY",true) != 0 &&
+						String.Compare(dim.DimensionType,"SCHEDULE",true) != 0 &&
 						String.Compare(dim.DimensionType,"PERIOD",true) != 0)
 					{
 						tempStr.Append(String.Format("{0},", memIds[incr]));
@@ -738,6 +739,7 @@ namespace Ixritra.PM.Planning
 								{
 									tempTableName = CreateTempTable(_connection, tempMembers);
 									_tempTableList.Add(tempTableName);
+									memberIdsInOneItem = CreateMemberListArray(tempMembers);
 
 									useTempTable = true;
 								}
@@ -765,9 +767,8 @@ namespace Ixritra.PM.Planning
 								onHierListIndex ++;
 
 								sqlString2.Append("(");
-								// The second filter always uses IN lists; when the temporary table
-								// was used memberIdsInOneItem is empty, so this appends "()" to
-								// the comparison text only.
+								// The second filter always uses IN lists, also when the temporary
+								// table was used; it serves as comparison text only.
 								for(int counter = 0; counter < memberIdsInOneItem.Count; counter++)
 								{
 									if(counter != 0)
@@ -1196,10 +1197,9 @@ namespace Ixritra.PM.Planning
 
 			memberIdSelection.Connection = tempConnection;
 
-			// The seed is fixed, so Random(0).Next() gives the same number on every call; names
-			// differ only by the current millisecond and the count of tables already made in this
-			// load.
-			Random randomGenerator = new Random(0);
+			// The seed comes from a new GUID, so names differ by a random number as well as by the
+			// current millisecond and the count of tables already made in this load.
+			Random randomGenerator = new Random(Guid.NewGuid().GetHashCode());
 			string tempTable;
 
 			string tempIndex = "";
