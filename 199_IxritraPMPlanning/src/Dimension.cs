@@ -510,9 +510,9 @@ namespace Ixritra.PM.Planning
 			OleDbCommand cmd = new OleDbCommand();
 			cmd.Connection = tempConnection;
 
-			// The fixed seed makes Next() return the same number on every call. Only the dimension
-			// id and the current millisecond (0 to 999) change the name between calls.
-			Random rNum = new Random(0);
+			// The seed comes from a new GUID, so the name differs by a random number as well as by
+			// the dimension id and the current millisecond (0 to 999).
+			Random rNum = new Random(Guid.NewGuid().GetHashCode());
 			if(string.Compare(_connection.Provider, "OraOLEDB.Oracle", true) == 0)
 			{
 				string tempTableName ="temp"+ DimensionId.ToString()+rNum.Next().ToString()+milsecondStr;
