@@ -91,5 +91,35 @@ namespace ViewExecutorTests
 				Assert.Equal(mdx, sent.SelectSingleNode("//x:Execute/x:Command/x:Statement", XmlaEndpoint.Namespaces(sent)).InnerText);
 			}
 		}
+
+		[Fact]
+		public void SwappingAListWithASlicerKeepsEachSelectionWithItsList()
+		{
+			DrilledList row;
+			Slicer slicer;
+			SwapDefinition(out row, out slicer).TranslateList(row.ServerList, slicer.ServerList, InsertMode.Swap, false);
+			Assert.Equal("[Date].[Year]", row.ServerList.UName);
+			Assert.Equal(new object[] { "[Date].[Year].[2004]" }, row.SelectedMembers.ToArray());
+			Assert.Equal(new object[] { "[Product].[Category].[Bikes]" }, slicer.SelectedMembers.ToArray());
+
+			SwapDefinition(out row, out slicer).TranslateList(slicer.ServerList, row.ServerList, InsertMode.Swap, false);
+			Assert.Equal("[Product].[Category]", slicer.ServerList.UName);
+			Assert.Equal(new object[] { "[Product].[Category].[Bikes]" }, slicer.SelectedMembers.ToArray());
+			Assert.Equal(new object[] { "[Date].[Year].[2004]" }, row.SelectedMembers.ToArray());
+		}
+
+		private static ViewDefinition SwapDefinition(out DrilledList row, out Slicer slicer)
+		{
+			ViewDefinition definition = new ViewDefinition();
+			row = new DrilledList { ServerList = new ServerListModel { UName = "[Product].[Category]" } };
+			row.SelectedMembers.Add("[Product].[Category].[Bikes]");
+			slicer = new Slicer { ServerList = new ServerListModel { UName = "[Date].[Year]" } };
+			slicer.SelectedMembers.Add("[Date].[Year].[2004]");
+			Axis rows = new Axis { AxisType = AxisType.Rows };
+			rows.DrilledLists.Add(row);
+			definition.Axes.Add(rows);
+			definition.Slicers.Add(slicer);
+			return definition;
+		}
 	}
 }

@@ -101,5 +101,51 @@ namespace OLAPRequester.Tests
 			// A cellset without its cell data is refused.
 			Assert.Throws<XmlSchemaValidationException>(() => Read(string.Format(Cellset, string.Empty)));
 		}
+
+		[Fact]
+		public void NameIndexesFollowSetAndRemoveAt()
+		{
+			MDXDimensionCollection dims = new MDXDimensionCollection();
+			dims.Add(Level("Year").ParentHierarchy.ParentDimension);
+			dims.Add(Level("Account").ParentHierarchy.ParentDimension);
+			dims[0] = Level("Entity").ParentHierarchy.ParentDimension;
+			Assert.Equal(0, dims.IndexOf("[Entity]"));
+			Assert.False(dims.Contains("[Year]"));
+			dims.RemoveAt(1);
+			Assert.False(dims.Contains("[Account]"));
+
+			MDXHierarchyCollection hierarchies = new MDXHierarchyCollection();
+			hierarchies.Add(Level("Year").ParentHierarchy);
+			hierarchies.Add(Level("Account").ParentHierarchy);
+			MDXHierarchy entity = Level("Entity").ParentHierarchy;
+			hierarchies[0] = entity;
+			Assert.Same(entity, hierarchies["[Entity]"]);
+			Assert.Null(hierarchies["[Year]"]);
+			hierarchies.RemoveAt(1);
+			Assert.Null(hierarchies["[Account]"]);
+
+			MDXLevel years = Level("Year");
+			MDXMemberCollection members = new MDXMemberCollection();
+			members.Add(Member(years, "2024"));
+			members.Add(Member(years, "2025"));
+			members[0] = Member(years, "2026");
+			Assert.Equal(0, members.IndexOf("[Year].[2026]"));
+			Assert.False(members.Contains("[Year].[2024]"));
+			members.RemoveAt(1);
+			Assert.False(members.Contains("[Year].[2025]"));
+		}
+
+		[Fact]
+		public void TuplesInOtherOrderAreNotEquivalent()
+		{
+			MDXMember y2024 = Member(Level("Year"), "2024");
+			MDXMember sales = Member(Level("Account"), "Sales");
+			MDXTuple first = new MDXTuple();
+			first.Members.AddRange(new[] { y2024, sales });
+			MDXTuple second = new MDXTuple();
+			second.Members.AddRange(new[] { sales, y2024 });
+
+			Assert.False(MDXTuple.TuplesAreEquivalent(first, second));
+		}
 	}
 }
