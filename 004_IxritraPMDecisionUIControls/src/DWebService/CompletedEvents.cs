@@ -2,7 +2,7 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
     
     
     // The completion delegates of the proxy's events, and the event arguments its asynchronous methods create.
-    // Operations written without asynchronous methods (DWebService.6.cs) never raise their events; their delegates take AsyncCompletedEventArgs.
+    // Operations written without asynchronous methods (DWebService.SynchronousOperations.cs) never raise their events; their delegates take AsyncCompletedEventArgs.
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "2.0.50727.42")]
     public delegate void GetAccessCountCompletedEventHandler(object sender, GetAccessCountCompletedEventArgs e);

@@ -487,7 +487,7 @@ namespace Ixritra.PM.Decision.UIControls.DWebService {
             return ((string)(results[0]));
         }
         
-        // The full overloads of the asynchronous calls whose short forms stand in DWebService.2, .3 and .5.
+        // The full overloads of the asynchronous calls whose short forms stand in DWebService.Events.cs, DWebService.ViewOperations.cs and DWebService.ExceptionsAndMembers.cs.
         public void GetAccessCountAsync(string connect, object userState) {
             if ((this.GetAccessCountOperationCompleted == null)) {
                 this.GetAccessCountOperationCompleted = new System.Threading.SendOrPostCallback(this.OnGetAccessCountOperationCompleted);
