@@ -11,7 +11,7 @@ namespace Ixritra.PM.Database
     {
 		private MDXPropertyCollection _properties;
         
-		// Caption, Description, Name and UniqueName stand in MDXElement.2.cs.
+		// Caption, Description, Name and UniqueName stand in MDXElement.NamesAndParents.cs.
 		#region Properties
 
 		public MDXPropertyCollection Properties
