@@ -23,7 +23,7 @@ namespace AlnoLix.Controls
     /// </summary>
     public partial class ctlSso : System.Windows.Forms.UserControl, ISsoProviderHelp
     {
-        // A repeat of the delegate that ctlSso.7.cs declares (the copy that builds).
+        // A repeat of the delegate that ctlSso.NestedTypes.cs declares (the copy that builds).
 #if REPEATED_ONBUTTONHELP
         public delegate void OnButtonHelp();
 #endif
