@@ -1,6 +1,6 @@
 namespace EltaNor.ObjectModel.bridaLor
 {
-    // The built ReportCalculationMode stands in ReportSettings.2.cs.
+    // The built ReportCalculationMode stands in IReportSettings.cs.
 #if REPEATED_ENUMS_190
     /// <summary>
     /// Whether a report is recalculated per its own settings or only when asked.
