@@ -536,7 +536,7 @@ namespace SolviTix.Common
 				List<string> deleted = new List<string>();
 				while (reader.Read())
 				{
-					IDataRecord rec = (IDataRecord)reader;
+					IDataRecord rec = reader;
 					// Names already collected are skipped, so each index is dropped only once.
 					if ((rec["ColumnName"].ToString() == fieldName) &&
 																(!FindInDeleted(rec["indexName"].ToString(), ref deleted)))
@@ -624,7 +624,7 @@ namespace SolviTix.Common
 
 				while (reader.Read())
 				{
-					IDataRecord rec = (IDataRecord)reader;
+					IDataRecord rec = reader;
 
 					Key key;
 
@@ -1006,7 +1006,7 @@ namespace SolviTix.Common
 			{
 				while (reader.Read())
 				{
-					IDataRecord rec = (IDataRecord)reader;
+					IDataRecord rec = reader;
 
 					// The first row wins for a repeated key. A NULL key becomes an empty string
 					// and a NULL value becomes null. The cast requires the key column to hold
@@ -1046,7 +1046,7 @@ namespace SolviTix.Common
 			{
 				while (reader.Read())
 				{
-					IDataRecord rec = (IDataRecord)reader;
+					IDataRecord rec = reader;
 
 					// Duplicates are kept, and NULL becomes an empty string.
 					string key = rec[keyColumn] == DBNull.Value ? string.Empty : (string)rec[keyColumn];
@@ -1079,7 +1079,7 @@ namespace SolviTix.Common
 			{
 				while (reader.Read())
 				{
-					IDataRecord rec = (IDataRecord)reader;
+					IDataRecord rec = reader;
 
 					// NULL values are skipped, so the array can be shorter than the row count.
 					if (rec[column] != DBNull.Value)
