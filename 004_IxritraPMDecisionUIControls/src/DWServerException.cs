@@ -21,7 +21,7 @@ namespace Ixritra.PM.Decision.UIControls
 			// Key names must match those written in GetObjectData; "Message" is written by base
 			// Exception.GetObjectData, not by this class.
 			_errorCode = data.GetInt32("ErrorCode");
-			_message = (string) data.GetString("Message");
+			_message = data.GetString("Message");
 		}
 
 		public int ErrorCode
