@@ -622,7 +622,7 @@ namespace Ixritra.PM
 				decimal totalNumParams = changeableParams.Count;
 				for (int i = 0; i < changeableParams.Count; i++)
 				{
-					ee = (ExpressionElement)changeableParams[i];
+					ee = changeableParams[i];
 					if (firstPass)
 					{
 						attobj = Convert.ToDecimal(ee.Value, 0);
@@ -783,7 +783,7 @@ namespace Ixritra.PM
 				decimal totalNumParams = changeableParams.Count;
 				for (int i = 0; i < changeableParams.Count; i++)
 				{
-					ee = (ExpressionElement)changeableParams[i];
+					ee = changeableParams[i];
 					if (firstPass)
 					{
 						attobj = Convert.ToDecimal(ee.Value, 0);
@@ -940,14 +940,14 @@ namespace Ixritra.PM
 			// A single element is a bare variable or constant, with no operator to run.
 			if (this._rpnList.Count == 1)
 			{
-				ee = (ExpressionElement)this._rpnList[0];
+				ee = this._rpnList[0];
 				returnVal = ee.EvaluationValue;
 			}
 			else
 			{
 				for (int i = 0; i < this._rpnList.Count; i++)
 				{
-					ee = (ExpressionElement)this._rpnList[i];
+					ee = this._rpnList[i];
 					if (ee.Type == ExpressionElement.ElementTypes.Operator)
 					{
 						ExpressionOperator eo = (ExpressionOperator)ee;
@@ -1017,7 +1017,7 @@ namespace Ixritra.PM
 			_attemptedToChangeVariableTwiceDuringSolve = false;
 			if (this._rpnList.Count == 1)
 			{
-				ee = (ExpressionElement)this._rpnList[0];
+				ee = this._rpnList[0];
 				// Single-element expressions ignore implied locks and set the value with pending
 				// checks off.
 				if (ee.IsLocked() == false)
@@ -1038,7 +1038,7 @@ namespace Ixritra.PM
 				// visited.
 				for (int i = this._rpnList.Count - 1; i >= 0; i--)
 				{
-					ee = (ExpressionElement)this._rpnList[i];
+					ee = this._rpnList[i];
 					if (ee.Type == ExpressionElement.ElementTypes.Operator)
 					{
 						ExpressionOperator eo = (ExpressionOperator)ee;
@@ -1441,7 +1441,7 @@ namespace Ixritra.PM
 				{
 					ClearPendingChanges();
 					SetVariableValuesFromList(variableList,
-						(decimal[])datasetList[i],
+						datasetList[i],
 						0, -1, true);
 					decimal r = Convert.ToDecimal(Evaluate(), 0);
 					bool isBest = false;
@@ -1483,7 +1483,7 @@ namespace Ixritra.PM
 						//move on to a new generation
 						prevDataset = bestDataset;
 						best = r;
-						bestDataset = (decimal[])datasetList[i];
+						bestDataset = datasetList[i];
 						lastGenWasBest = true;
 
 						if (TraceFormat.TraceVerbose)
@@ -1627,7 +1627,7 @@ namespace Ixritra.PM
 			ExpressionElement ee = null;
 			for (int i = 0; i < this._rpnList.Count; i++)
 			{
-				ee = (ExpressionElement)this._rpnList[i];
+				ee = this._rpnList[i];
 				if (ee.Type == ExpressionElement.ElementTypes.Operator)
 				{
 					ee.ClearPendingValue();
@@ -1838,7 +1838,7 @@ namespace Ixritra.PM
 			ExpressionElement ee = null;
 			for (int i = 0; i < variableList.Count; i++)
 			{
-				int index = (int)variableList[i];
+				int index = variableList[i];
 				ee = _rpnList[index];
 				if (useEvalValue)
 				{
@@ -1892,7 +1892,7 @@ namespace Ixritra.PM
 			ExpressionElement ee;
 			for (int i = startIndex; i <= endIndex; i++)
 			{
-				int index = (int)variableList[i];
+				int index = variableList[i];
 				ee = _rpnList[index];
 				// True writes PendingValue, which ClearPendingChanges discards. False writes
 				// Value.
@@ -2057,7 +2057,7 @@ namespace Ixritra.PM
 			ExpressionElement ee = null;
 			for (int i = 0; i < this._rpnList.Count; i++)
 			{
-				ee = (ExpressionElement)this._rpnList[i];
+				ee = this._rpnList[i];
 
 				if (ee.EvaluationValue != null)
 				{
@@ -2173,7 +2173,7 @@ namespace Ixritra.PM
 			ExpressionElement ee = null;
 			for (int i = 0; i < this._rpnList.Count; i++)
 			{
-				ee = (ExpressionElement)this._rpnList[i];
+				ee = this._rpnList[i];
 				ee.ClearPendingValue();
 			}
 			// Resets the sub-expression map as well as every element's pending value, so the next

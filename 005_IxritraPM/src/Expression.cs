@@ -1560,7 +1560,7 @@ namespace Ixritra.PM
             // A1= A2, the preprocessing will change the operator to the
             // variable, so we may have to change the operator into a var
             // and then return it in the RPN list...
-            ExpressionElement topMostElement = (ExpressionElement) rpnList[rpnList.Count - 1];
+            ExpressionElement topMostElement = rpnList[rpnList.Count - 1];
 
             if (topMostElement.Type == ExpressionElement.ElementTypes.Operator)
             {
@@ -1746,7 +1746,7 @@ namespace Ixritra.PM
 
             // The counter holds separators seen so far; for "Sum(A;B;C)" it reaches 2 and the
             // closing paren adds one for 3 arguments.
-            int lastArgCount = (int) _functionStack.Pop();
+            int lastArgCount = _functionStack.Pop();
             _functionStack.Push(lastArgCount + 1);
 
             bool found = false;

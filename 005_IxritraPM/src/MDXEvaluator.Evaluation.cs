@@ -802,7 +802,7 @@ namespace Ixritra.PM
                 // As according to Microsoft, the query context has priority over a cube context.
                 if (_slicerMap.ContainsKey(dimension.UniqueName))
                 {
-                    currentMember = (MDXMember)_slicerMap[dimension.UniqueName];
+                    currentMember = _slicerMap[dimension.UniqueName];
                     if (_localContextCurrentMemberMap != null)
                         _localContextCurrentMemberMap[dimension] = currentMember;
                 }

@@ -828,7 +828,7 @@ namespace Ixritra.PM
                     // A nested set is merged with Union, which returns a new set and brings that
                     // set's hierarchies with it. For this reason the hierarchy fill below is
                     // marked as done.
-                    s = (MDXSet)s.Union(o[i] as MDXSet, true);
+                    s = s.Union(o[i] as MDXSet, true);
                     hierFilled = true;
                 }
                 // The set's hierarchies are taken once, from its first tuple. Tuples added later

@@ -157,7 +157,7 @@ namespace Ixritra.PM
             int numCells = cellValueList.Count;
             for (int cellIndex = 0; cellIndex < numCells; ++cellIndex)
             {
-                ExpressionElement cellValue = cellValueList[cellIndex] as ExpressionElement;
+                ExpressionElement cellValue = cellValueList[cellIndex];
                 if (cellValue.Value != null)
                 {
                     // The same mixed-radix decode as in ExecuteMDXSelect. A non-null cell marks
@@ -211,7 +211,7 @@ namespace Ixritra.PM
             // axis.
             for (int cellIndex = 0; cellIndex < numCells; ++cellIndex)
             {
-                ExpressionElement cellValue = cellValueList[cellIndex] as ExpressionElement;
+                ExpressionElement cellValue = cellValueList[cellIndex];
                 if (cellValue.Value != null)
                     newCellValueList.Add(cellValue);
                 else
@@ -300,7 +300,7 @@ namespace Ixritra.PM
         private object SetupForDotSomethingOperators()
         {
             // will always be a member, but can be a tuple or member
-            object evalObject = _evalStack.Pop() as object;
+            object evalObject = _evalStack.Pop();
 
             // need to inject an empty operator to force closure of tuple
             ExpressionOperator eo = new ExpressionOperator();
@@ -327,7 +327,7 @@ namespace Ixritra.PM
             {
                 for (int elementIndex = 0; elementIndex < expressionElements.Count; ++elementIndex)
                 {
-                    object element = expressionElements[elementIndex] as object;
+                    object element = expressionElements[elementIndex];
                     if (!(element is ExpressionReferenceConstant) &&
                         (!(element is ExpressionOperator) ||
                         ((((element as ExpressionOperator).ID != Expression.SupportedOperators.RefSeparator)) &&
@@ -376,7 +376,7 @@ namespace Ixritra.PM
                 {
                     tempSet.Hierarchies.Add(member.ParentLevel.ParentHierarchy);
                 }
-                evalObject = tempSet as object;
+                evalObject = tempSet;
             }
 
             if (evalObject is MDXSet == false)
@@ -391,7 +391,7 @@ namespace Ixritra.PM
             bool constrained)
         {
             string dummyString = stringConstant.Value.ToString();
-            object obj = stringConstant as object;
+            object obj = stringConstant;
 
             if (constrained == false)
             {
@@ -523,14 +523,14 @@ namespace Ixritra.PM
             object obj;
             if (eo.ParameterCount == 2)
             {
-                obj = _evalStack.Pop() as object;
+                obj = _evalStack.Pop();
                 if ((obj is MDXEvaluator) == false)
                     throw new ArgumentException(string.Format("Second parameter to {0}" +
                         " must be a sub-expression.", Enum.GetName(typeof(MDXEvaluator.AggregationType), type)));
                 subEval = obj as MDXEvaluator;
             }
 
-            obj = _evalStack.Pop() as object;
+            obj = _evalStack.Pop();
             MDXSet set = obj as MDXSet;
             if (set == null)
                 throw new ArgumentException(String.Format("The first parameter to {0} must be a set.",
@@ -672,7 +672,7 @@ namespace Ixritra.PM
             MDXTuple calculationContext)
         {
             calcMember.Evaluator.UpdateCurrentMemberContext(GetNewCurrentMemberContext(calculationContext));
-            ExpressionElement retVal = calcMember.Evaluator.CalcEvaluate(_dataCache as MDXDataCache);
+            ExpressionElement retVal = calcMember.Evaluator.CalcEvaluate(_dataCache);
 
             return retVal;
         }
@@ -853,14 +853,14 @@ namespace Ixritra.PM
             {
                 MDXTuple tuple = new MDXTuple();
                 tuple.Members.Add(operand as MDXMember);
-                operand = tuple as object;
+                operand = tuple;
             }
 
             // tuples need to be converted into numbers
             if (operand is MDXTuple)
             {
                 ExpressionElement resolvedValue = GetCellValue(operand as MDXTuple);
-                operand = resolvedValue as object;
+                operand = resolvedValue;
             }
 
             if (operand is ExpressionNumericConstant)

@@ -852,7 +852,7 @@ namespace Ixritra.PM
             }
             if (result.Value != null)
             {
-                result.Value = (decimal)(-Convert.ToDecimal(result.Value));
+                result.Value = -Convert.ToDecimal(result.Value);
             }
             return result;
         }
@@ -1034,7 +1034,7 @@ namespace Ixritra.PM
             }
             if (result.Value != null)
             {
-                result.Value = System.Math.Abs((decimal)Convert.ToDecimal(result.Value));
+                result.Value = System.Math.Abs(Convert.ToDecimal(result.Value));
             }
             return result;
         }
@@ -1055,7 +1055,7 @@ namespace Ixritra.PM
             ExpressionElement retVal = GetConstantValue(parameters[0]);
             if (retVal.Value != null)
             {
-                return (ExpressionElement)(retVal);
+                return retVal;
             }
             for (int i = 1; i < paramCount; i++)
             {
@@ -1075,7 +1075,7 @@ namespace Ixritra.PM
                 }
             }
             // When every argument is empty, the last empty value is returned.
-            return (ExpressionElement)(retVal);
+            return retVal;
         }
 
         private object EvaluateInStr(ExpressionOperator eo)
