@@ -508,7 +508,7 @@ namespace QuateTo.Controls
             // Guid.Empty is what CurrentCredentials maps to basic authentication.
             cbAuthentication.Items.Add(new COSLoginControlProvider(
                 Strings.BasicAuthentication, Guid.Empty,
-                (Image)null, true, true, null, null));
+                null, true, true, null, null));
             SelectAuthenticationProvider(0);
         }
 

@@ -103,8 +103,8 @@ namespace QuateTo.Controls
 
             // Overloads without a title pass a single space rather than the global title.
             return GetCommonBox().InitializeBox(" ", message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Info,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -116,8 +116,8 @@ namespace QuateTo.Controls
         public static CommonBoxResult ShowInfo(string message, Icon iconTaskbar, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(" ", message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Info,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -131,8 +131,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Info,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -146,8 +146,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Info,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -160,8 +160,8 @@ namespace QuateTo.Controls
         public static CommonBoxResult ShowInfo(string title, string message, Icon iconTaskbar, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Info,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -174,8 +174,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Info,
                 buttons,
                 CommonBoxDefaultButton.Button1,
@@ -189,8 +189,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(s_title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Info,
                 buttons,
                 CommonBoxDefaultButton.Button1,
@@ -201,8 +201,8 @@ namespace QuateTo.Controls
         public static CommonBoxResult ShowInfo(string title, string message, CommonBoxButtons buttons, Icon iconTaskbar, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Info,
                 buttons,
                 CommonBoxDefaultButton.Button1,
@@ -217,8 +217,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Info,
                 buttons,
                 defaultButton,
@@ -231,8 +231,8 @@ namespace QuateTo.Controls
             Icon iconTaskbar, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Info,
                 buttons,
                 defaultButton,
@@ -245,8 +245,8 @@ namespace QuateTo.Controls
             CommonBoxButtons buttons, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(s_title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Info,
                 buttons,
                 CommonBoxDefaultButton.Button1,
@@ -259,7 +259,7 @@ namespace QuateTo.Controls
             CommonBoxButtons buttons, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(s_title, message,
-                (Exception)null,
+                null,
                 errorTexts,
                 MessageType.Info,
                 buttons,
@@ -275,7 +275,7 @@ namespace QuateTo.Controls
 
             return GetCommonBox().InitializeBox(title, message,
                 ex,
-                (String[])null,
+                null,
                 MessageType.Info,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -289,7 +289,7 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
+                null,
                 errorTexts,
                 MessageType.Info,
                 CommonBoxButtons.OK,
@@ -305,7 +305,7 @@ namespace QuateTo.Controls
 
             return GetCommonBox().InitializeBox(title, message,
                 ex,
-                (String[])null,
+                null,
                 MessageType.Info,
                 buttons,
                 CommonBoxDefaultButton.Button1,
@@ -320,7 +320,7 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
+                null,
                 errorTexts,
                 MessageType.Info,
                 buttons,
@@ -338,7 +338,7 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(s_title, message,
-                (Exception)null,
+                null,
                 errorTexts,
                 MessageType.Info,
                 buttons,
@@ -356,7 +356,7 @@ namespace QuateTo.Controls
 
             return GetCommonBox().InitializeBox(title, message,
                 ex,
-                (String[])null,
+                null,
                 MessageType.Info,
                 buttons,
                 defaultButton,
@@ -372,7 +372,7 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
+                null,
                 errorTexts,
                 MessageType.Info,
                 buttons,
@@ -387,8 +387,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(" ", message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Warning,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -400,8 +400,8 @@ namespace QuateTo.Controls
         public static CommonBoxResult ShowWarning(string message, Icon iconTaskbar, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(" ", message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Warning,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -415,8 +415,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Warning,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -428,8 +428,8 @@ namespace QuateTo.Controls
         public static CommonBoxResult ShowWarning(string title, string message, Icon iconTaskbar, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Warning,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -442,8 +442,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Warning,
                 buttons,
                 CommonBoxDefaultButton.Button1,
@@ -457,8 +457,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Warning,
                 buttons,
                 CommonBoxDefaultButton.Button1,
@@ -471,8 +471,8 @@ namespace QuateTo.Controls
         public static CommonBoxResult ShowWarning(string title, string message, CommonBoxButtons buttons, Icon iconTaskbar, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Warning,
                 buttons,
                 CommonBoxDefaultButton.Button1,
@@ -487,8 +487,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Warning,
                 buttons,
                 defaultButton,
@@ -500,8 +500,8 @@ namespace QuateTo.Controls
             CommonBoxDefaultButton defaultButton, Icon iconTaskbar, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Warning,
                 buttons,
                 defaultButton,
@@ -516,7 +516,7 @@ namespace QuateTo.Controls
 
             return GetCommonBox().InitializeBox(title, message,
                 ex,
-                (String[])null,
+                null,
                 MessageType.Warning,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -531,7 +531,7 @@ namespace QuateTo.Controls
 
             return GetCommonBox().InitializeBox(title, message,
                 ex,
-                (String[])null,
+                null,
                 MessageType.Warning,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -544,7 +544,7 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
+                null,
                 errorTexts,
                 MessageType.Warning,
                 CommonBoxButtons.OK,
@@ -560,7 +560,7 @@ namespace QuateTo.Controls
 
             return GetCommonBox().InitializeBox(title, message,
                 ex,
-                (String[])null,
+                null,
                 MessageType.Warning,
                 buttons,
                 CommonBoxDefaultButton.Button1,
@@ -575,7 +575,7 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
+                null,
                 errorTexts,
                 MessageType.Warning,
                 buttons,
@@ -593,7 +593,7 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(s_title, message,
-                (Exception)null,
+                null,
                 errorTexts,
                 MessageType.Warning,
                 buttons,
@@ -610,7 +610,7 @@ namespace QuateTo.Controls
 
             return GetCommonBox().InitializeBox(title, message,
                 ex,
-                (String[])null,
+                null,
                 MessageType.Warning,
                 buttons,
                 defaultButton,
@@ -625,7 +625,7 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
+                null,
                 errorTexts,
                 MessageType.Warning,
                 buttons,
@@ -639,8 +639,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(" ", message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Critical,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -651,8 +651,8 @@ namespace QuateTo.Controls
         public static CommonBoxResult ShowCritical(string message, Icon iconTaskbar, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(" ", message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Critical,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -666,8 +666,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Critical,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -678,8 +678,8 @@ namespace QuateTo.Controls
         public static CommonBoxResult ShowCritical(string title, string message, Icon iconTaskbar, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Critical,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -693,8 +693,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Critical,
                 buttons,
                 CommonBoxDefaultButton.Button1,
@@ -705,8 +705,8 @@ namespace QuateTo.Controls
         public static CommonBoxResult ShowCritical(string title, string message, CommonBoxButtons buttons, Icon iconTaskbar, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Critical,
                 buttons,
                 CommonBoxDefaultButton.Button1,
@@ -721,8 +721,8 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Critical,
                 buttons,
                 defaultButton,
@@ -734,8 +734,8 @@ namespace QuateTo.Controls
             CommonBoxDefaultButton defaultButton, Icon iconTaskbar, ref bool suppressMessage)
         {
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
-                (String[])null,
+                null,
+                null,
                 MessageType.Critical,
                 buttons,
                 defaultButton,
@@ -750,7 +750,7 @@ namespace QuateTo.Controls
 
             return GetCommonBox().InitializeBox(title, message,
                 ex,
-                (String[])null,
+                null,
                 MessageType.Critical,
                 CommonBoxButtons.OK,
                 CommonBoxDefaultButton.Button1,
@@ -764,7 +764,7 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
+                null,
                 errorTexts,
                 MessageType.Critical,
                 CommonBoxButtons.OK,
@@ -781,7 +781,7 @@ namespace QuateTo.Controls
 
             return GetCommonBox().InitializeBox(title, message,
                 ex,
-                (String[])null,
+                null,
                 MessageType.Critical,
                 buttons,
                 CommonBoxDefaultButton.Button1,
@@ -795,7 +795,7 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
+                null,
                 errorTexts,
                 MessageType.Critical,
                 buttons,
@@ -811,7 +811,7 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(s_title, message,
-                (Exception)null,
+                null,
                 errorTexts,
                 MessageType.Critical,
                 buttons,
@@ -829,7 +829,7 @@ namespace QuateTo.Controls
 
             return GetCommonBox().InitializeBox(title, message,
                 exception,
-                (String[])null,
+                null,
                 MessageType.Critical,
                 buttons,
                 defaultButton,
@@ -843,7 +843,7 @@ namespace QuateTo.Controls
             bool suppressMessage = false;
 
             return GetCommonBox().InitializeBox(title, message,
-                (Exception)null,
+                null,
                 errorTexts,
                 MessageType.Critical,
                 buttons,
@@ -880,7 +880,7 @@ namespace QuateTo.Controls
             Icon iconTaskbar, bool showSuppressMessage, ref bool suppressMessage)
         {
             return InitializeBox(strTitle, strMessage, exception, exceptionText,
-               messageType, buttons, defaultButton, iconTaskbar, showSuppressMessage, ref suppressMessage, (Form)null);
+               messageType, buttons, defaultButton, iconTaskbar, showSuppressMessage, ref suppressMessage, null);
         }
         protected CommonBoxResult InitializeBox(
             string strTitle, string strMessage, Exception exception, String[] exceptionText,

@@ -136,7 +136,7 @@ namespace QuateTo.Controls.Forms
                 {
                     // The active page is still a child of panelPage, so the base Dispose releases
                     // it through the control tree; skipping it here avoids disposing it twice.
-                    if ((Object)page != (Object)this.ActivePage)
+                    if (page != this.ActivePage)
                     {
                         page.Dispose();
                     }
@@ -661,7 +661,7 @@ namespace QuateTo.Controls.Forms
             this.currentPage = page;
 
             // Enter maps to Next when it can be used, otherwise to Finish, otherwise to nothing.
-            this.AcceptButton = this.buttonNext.Enabled ? (IButtonControl)this.buttonNext : this.buttonFinish.Enabled ? (IButtonControl)this.buttonFinish : null;
+            this.AcceptButton = this.buttonNext.Enabled ? this.buttonNext : this.buttonFinish.Enabled ? (IButtonControl)this.buttonFinish : null;
 
             this.buttonHelp.NotifyDefault(false);
             this.buttonPrevious.NotifyDefault(false);
