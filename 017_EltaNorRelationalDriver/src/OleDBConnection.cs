@@ -123,7 +123,7 @@ namespace EltaNor.RelationalDriver
             // The bridge is only held as the relational interface, so it is cast to reach Close;
             // afterwards the connection has no bridge and cannot reconnect.
             if (this.bridge != null)
-                ((IDatabaseConnectionBridge)this.bridge).Close();
+                this.bridge.Close();
 
             this.bridge = null;
         }
