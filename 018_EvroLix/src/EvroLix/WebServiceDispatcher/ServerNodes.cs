@@ -145,8 +145,8 @@ namespace EvroLix.WebServiceDispatcher
             {
                 try
                 {
-                    mySessionCount.Timeout = (int)m_Servers[i].getTimeoutMS();
-                    mySessionCount.Url = (string)m_Servers[i].getServerName() + "SessionCount.asmx";
+                    mySessionCount.Timeout = m_Servers[i].getTimeoutMS();
+                    mySessionCount.Url = m_Servers[i].getServerName() + "SessionCount.asmx";
                     m_Servers[i].setSessionCount( mySessionCount.getSessionCount() );
                     m_Servers[i].setServerActivation(true);
                     EvroLix.WebServiceDispatcher.Log.Instance.WriteLine(String.Format("ServerNodes.retrieveSessionCounts(). Server {0} SessionCount={1}",m_Servers[i].getServerName(),m_Servers[i].getSessionCount().ToString()));
@@ -169,7 +169,7 @@ namespace EvroLix.WebServiceDispatcher
             SessionCount mySessionCount = new SessionCount();
             try
             {
-                mySessionCount.Url = (string)theServerName + "SessionCount.asmx";
+                mySessionCount.Url = theServerName + "SessionCount.asmx";
                 mySessionCount.getSessionCount();
             }
             catch (Exception)
