@@ -121,7 +121,7 @@ namespace EvroLix.InteropScripting
             // IID of the event interface whose connection point is requested.
             System.Guid guid2 = new System.Guid(new byte[] { 0x1a, 0xb5, 0x87, 0xee, 0x40, 0x72, 0xae, 0x4e, 0x87, 0x12, 0xf0, 0x29, 0x7c, 0xea, 0x8d, 0xed });
             ((System.Runtime.InteropServices.ComTypes.IConnectionPointContainer)this.m_wkConnectionPointContainer.Target).FindConnectionPoint(ref guid2, out pCP);
-            this.m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint)pCP;
+            this.m_ConnectionPoint = pCP;
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
 
