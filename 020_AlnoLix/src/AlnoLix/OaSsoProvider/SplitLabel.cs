@@ -114,7 +114,7 @@ namespace AlnoLix.OaSsoProvider {
       // 
       this.BackColor = System.Drawing.SystemColors.Control;
       this.Controls.Add(this.lblLabel);
-      this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+      this.Font = new System.Drawing.Font("Microsoft Sans Serif", 8F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
       this.Name = "SplitLabel";
       this.Size = new System.Drawing.Size(368, 32);
       this.Paint += new System.Windows.Forms.PaintEventHandler(this.SplitLabel_Paint);
