@@ -77,7 +77,7 @@ namespace Ixritra.PM
 				if ( TicksPerSecond > TimespanTicksPerSecond )
 				{
 					// Floating point is faster than integer division.
-					timespanTicks = (long)( elapsedTicks * ( (double)TimespanTicksPerSecond / (double)TicksPerSecond ) );
+					timespanTicks = (long)( elapsedTicks * ( TimespanTicksPerSecond / (double)TicksPerSecond ) );
 				}
 				else
 				{

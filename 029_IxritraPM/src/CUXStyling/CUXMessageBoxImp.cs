@@ -139,7 +139,7 @@ namespace Ixritra.PM.CUXStyling
 			// _buttonOK
 			// 
 			resources.ApplyResources(this._buttonOK, "_buttonOK");
-			this._buttonOK.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(31)), ((System.Byte)(58)), ((System.Byte)(77)));
+			this._buttonOK.ForeColor = System.Drawing.Color.FromArgb(31, 58, 77);
 			this._buttonOK.Name = "_buttonOK";
 			this._buttonOK.UseVisualStyleBackColor = true;
 			this._buttonOK.Click += new System.EventHandler(this.buttonOK_Click);
@@ -147,7 +147,7 @@ namespace Ixritra.PM.CUXStyling
 			// _buttonNo
 			// 
 			resources.ApplyResources(this._buttonNo, "_buttonNo");
-			this._buttonNo.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(31)), ((System.Byte)(58)), ((System.Byte)(77)));
+			this._buttonNo.ForeColor = System.Drawing.Color.FromArgb(31, 58, 77);
 			this._buttonNo.Name = "_buttonNo";
 			this._buttonNo.UseVisualStyleBackColor = true;
 			this._buttonNo.Click += new System.EventHandler(this.buttonNo_Click);
@@ -155,7 +155,7 @@ namespace Ixritra.PM.CUXStyling
 			// _buttonYes
 			// 
 			resources.ApplyResources(this._buttonYes, "_buttonYes");
-			this._buttonYes.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(31)), ((System.Byte)(58)), ((System.Byte)(77)));
+			this._buttonYes.ForeColor = System.Drawing.Color.FromArgb(31, 58, 77);
 			this._buttonYes.Name = "_buttonYes";
 			this._buttonYes.UseVisualStyleBackColor = true;
 			this._buttonYes.Click += new System.EventHandler(this.buttonYes_Click);

@@ -332,12 +332,12 @@ namespace Ixritra.PM.CUXStyling
 			this._cuxTitleBar.CUXModuleMaximizeButtonEnabled = true;
 			this._cuxTitleBar.CUXModuleMinimizeButtonEnabled = true;
 			this._cuxTitleBar.CUXModuleUseGradient = false;
-			this._cuxTitleBar.CUXStyleBackColor = System.Drawing.Color.FromArgb(((System.Byte)(253)), ((System.Byte)(245)), ((System.Byte)(219)));
-			this._cuxTitleBar.CUXStyleBottomAccentColor = System.Drawing.Color.FromArgb(((System.Byte)(253)), ((System.Byte)(243)), ((System.Byte)(214)));
-			this._cuxTitleBar.CUXStyleBottomGradientColor = System.Drawing.Color.FromArgb(((System.Byte)(252)), ((System.Byte)(237)), ((System.Byte)(194)));
+			this._cuxTitleBar.CUXStyleBackColor = System.Drawing.Color.FromArgb(253, 245, 219);
+			this._cuxTitleBar.CUXStyleBottomAccentColor = System.Drawing.Color.FromArgb(253, 243, 214);
+			this._cuxTitleBar.CUXStyleBottomGradientColor = System.Drawing.Color.FromArgb(252, 237, 194);
 			this._cuxTitleBar.CUXStyleDialogHeight = Ixritra.PM.CUXStyling.CUXDialogHeight.DialogShort;
-			this._cuxTitleBar.CUXStyleTopAccentColor = System.Drawing.Color.FromArgb(((System.Byte)(246)), ((System.Byte)(195)), ((System.Byte)(49)));
-			this._cuxTitleBar.CUXStyleTopGradientColor = System.Drawing.Color.FromArgb(((System.Byte)(254)), ((System.Byte)(246)), ((System.Byte)(224)));
+			this._cuxTitleBar.CUXStyleTopAccentColor = System.Drawing.Color.FromArgb(246, 195, 49);
+			this._cuxTitleBar.CUXStyleTopGradientColor = System.Drawing.Color.FromArgb(254, 246, 224);
 			this._cuxTitleBar.CUXTitleBarStyle = Ixritra.PM.CUXStyling.CUXTitleBarStyle.DialogStyle;
 			resources.ApplyResources(this._cuxTitleBar, "_cuxTitleBar");
 			this._cuxTitleBar.Name = "_cuxTitleBar";

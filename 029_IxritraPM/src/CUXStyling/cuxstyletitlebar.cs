@@ -86,7 +86,7 @@ namespace Ixritra.PM.CUXStyling {
             // 
             // _dialogClose
             // 
-            this._dialogClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this._dialogClose.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this._dialogClose.BackColor = System.Drawing.Color.Transparent;
             this._dialogClose.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
             this._dialogClose.FlatAppearance.BorderSize = 0;
@@ -102,7 +102,7 @@ namespace Ixritra.PM.CUXStyling {
             // 
             // _moduleClose
             // 
-            this._moduleClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this._moduleClose.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this._moduleClose.BackColor = System.Drawing.Color.Transparent;
             this._moduleClose.FlatAppearance.BorderSize = 0;
             this._moduleClose.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -116,7 +116,7 @@ namespace Ixritra.PM.CUXStyling {
             // 
             // _moduleMaximize
             // 
-            this._moduleMaximize.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this._moduleMaximize.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this._moduleMaximize.BackColor = System.Drawing.Color.Transparent;
             this._moduleMaximize.FlatAppearance.BorderSize = 0;
             this._moduleMaximize.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
@@ -130,7 +130,7 @@ namespace Ixritra.PM.CUXStyling {
             // 
             // _moduleMinimize
             // 
-            this._moduleMinimize.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this._moduleMinimize.Anchor = (System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right);
             this._moduleMinimize.BackColor = System.Drawing.Color.Transparent;
             this._moduleMinimize.FlatAppearance.BorderSize = 0;
             this._moduleMinimize.FlatStyle = System.Windows.Forms.FlatStyle.Flat;

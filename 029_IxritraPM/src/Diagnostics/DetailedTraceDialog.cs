@@ -743,8 +743,8 @@ namespace Ixritra.PM.Diagnostics
 			// NumericUpDown throws ArgumentOutOfRangeException for values outside Minimum/Maximum
 			// (size limit 0 to 100000, files to keep 1 to 1000); the Load handler catches it and
 			// the remaining tabs are left unpopulated.
-			this.o_fileSizeLimitKB.Value = (decimal)_detailedTraceListener.FileWriter.FileSizeLimitKB;
-			this.o_filesToKeep.Value = (decimal)_detailedTraceListener.FileWriter.OldFilesToKeep;
+			this.o_fileSizeLimitKB.Value = _detailedTraceListener.FileWriter.FileSizeLimitKB;
+			this.o_filesToKeep.Value = _detailedTraceListener.FileWriter.OldFilesToKeep;
 
 			// Setting the numeric values above fires o_fileSizeLimitKB_ValueChanged, which enables
 			// the files-to-keep controls unconditionally; this call re-applies the enable state
@@ -764,7 +764,7 @@ namespace Ixritra.PM.Diagnostics
 			this.o_dumpMemoryToFile.Text = _detailedTraceListener.MemoryWriter.DumpFileName;
 			// The buffer size control accepts 1 to 100000, so a stored size of 0 or above that
 			// range throws here.
-			this.o_memoryBufferSizeKB.Value = (decimal)_detailedTraceListener.MemoryWriter.BufferSizeKB;
+			this.o_memoryBufferSizeKB.Value = _detailedTraceListener.MemoryWriter.BufferSizeKB;
 
 			ArrayList sortedList = GetSortedCategoryList();
 			Hashtable dumpCategories = _detailedTraceListener.MemoryWriter.DumpCategories;

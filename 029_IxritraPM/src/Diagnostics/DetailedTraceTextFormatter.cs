@@ -232,7 +232,7 @@ namespace Ixritra.PM.Diagnostics
 			adjustedTime = adjustedTime.AddSeconds(time.Second);
 			
 			long milliseconds = time.Ticks - adjustedTime.Ticks;
-			milliseconds = milliseconds / (long)1000;
+			milliseconds = milliseconds / 1000;
 
 			string timeString = 
 				String.Format(

@@ -342,7 +342,7 @@ namespace Ixritra.PM.IO
 			}
 			catch (Exception eCaught)
 			{
-				TraceFormat.Exception("CircularStream unit test failed.", eCaught as Exception);
+				TraceFormat.Exception("CircularStream unit test failed.", eCaught);
 			}
 
 			return result;

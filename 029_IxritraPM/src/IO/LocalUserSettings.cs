@@ -40,7 +40,7 @@ namespace Ixritra.PM.IO
 			// The root element always exists, so DocumentElement is non-null for every Get and Set
 			// even when no file was loaded.
 			XmlElement elem = m_xmldSettings.CreateElement("LocalUserSettings");
-			m_xmldSettings.AppendChild((XmlNode)elem);
+			m_xmldSettings.AppendChild(elem);
 
 			// Not modified yet
 			m_bModified = false;

@@ -29,10 +29,10 @@ namespace Ixritra.PM.Security
 		{
 
 
-			int delta = (int)'a' - (int)'A';
+			int delta = 'a' - 'A';
 
 			// Loop through all the letters in the alphabet (both cases)
-			for (int i = (int)'A'; i <= (int)'Z'; i++)
+			for (int i = 'A'; i <= 'Z'; i++)
 			{
 				if ((i & 0x0001) == 0x0001)
 				{

@@ -240,7 +240,7 @@ namespace Ixritra.PM.Database.Generic
 		///	</returns>
 		public DataRow GetRow(string query)
 		{
-			DataRow row = this.GetRow(query, (IDbTransaction)null);
+			DataRow row = this.GetRow(query, null);
 
 			return row;
 		}
@@ -284,7 +284,7 @@ namespace Ixritra.PM.Database.Generic
 
 		public int ExecuteNonQuery(string query)
 		{
-			return this.ExecuteNonQuery(query, (IDbTransaction)null);
+			return this.ExecuteNonQuery(query, null);
 		}
 
 		public int ExecuteNonQuery(string query, IDbTransaction transaction)
@@ -324,7 +324,7 @@ namespace Ixritra.PM.Database.Generic
 
 		public object ExecuteScalar(string query)
 		{
-			return this.ExecuteScalar(query, (IDbTransaction)null);
+			return this.ExecuteScalar(query, null);
 		}
 
 		public object ExecuteScalar(string query, IDbTransaction transaction)
@@ -389,7 +389,7 @@ namespace Ixritra.PM.Database.Generic
 
 		public DataTable GetTable(string query, int commandTimeout)
 		{
-			DataTable table = this.GetTable(query, (IDbTransaction)null, commandTimeout);
+			DataTable table = this.GetTable(query, null, commandTimeout);
 
 			return table;
 		}
@@ -503,7 +503,7 @@ namespace Ixritra.PM.Database.Generic
 		///	</param>
 		public void FillTable(DataTable table, string query)
 		{
-			this.FillTable(table, query, (IDbTransaction)null);
+			this.FillTable(table, query, null);
 		}
 
 		///	<summary>
