@@ -1486,7 +1486,7 @@ namespace EltaNor.CollapsiblePanels
       // 
       this.labelTitle.Cursor = System.Windows.Forms.Cursors.Default;
       this.labelTitle.Dock = System.Windows.Forms.DockStyle.Top;
-      this.labelTitle.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+      this.labelTitle.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
       this.labelTitle.ForeColor = System.Drawing.Color.Black;
       this.labelTitle.Location = new System.Drawing.Point(0, 0);
       this.labelTitle.Name = "labelTitle";

@@ -172,7 +172,7 @@ namespace EltaNor.CollapsiblePanels
 		{
 			foreach (CollapsiblePanel p in panels) {
 				if (p.Resizable && p.PanelExpandState != PanelExpandState.Collapsed) {
-					p.RelativeSizeToParent = (float)p.Height / (float)ClientRectangle.Height;
+					p.RelativeSizeToParent = p.Height / (float)ClientRectangle.Height;
 				}
 			}
 		}
@@ -515,8 +515,8 @@ namespace EltaNor.CollapsiblePanels
 						if (height < panel.MinimalPanelHeight) {
 							height = panel.MinimalPanelHeight;
 							panel.Height = height;
-							panel.RelativeSizeToParent = ((float)height / (float)clientRect );
-							nextOpenedPanel.RelativeSizeToParent = ((float)nextPanelHeight / (float)clientRect );
+							panel.RelativeSizeToParent = (height / (float)clientRect );
+							nextOpenedPanel.RelativeSizeToParent = (nextPanelHeight / (float)clientRect );
 							nextOpenedPanel.Height = nextPanelHeight;
 							UpdatePanelPositions();
 							RecalculatePanelsParentRelativeSize();
@@ -525,8 +525,8 @@ namespace EltaNor.CollapsiblePanels
 					}
 				}
 				panel.Height = height;
-				panel.RelativeSizeToParent = ((float)height / (float)clientRect );
-				nextOpenedPanel.RelativeSizeToParent = ((float)nextPanelHeight / (float)clientRect );
+				panel.RelativeSizeToParent = (height / (float)clientRect );
+				nextOpenedPanel.RelativeSizeToParent = (nextPanelHeight / (float)clientRect );
 				nextOpenedPanel.Height = nextPanelHeight;
 			} else {
 				// When no other panel is expanded, the expanding panel takes all of the height the
@@ -534,7 +534,7 @@ namespace EltaNor.CollapsiblePanels
 				if (nextOpenedPanel == null) {
 					int clientRect = ClientRectangle.Height;
 					panel.Height = clientRect - GetSpaceNotUsable() - GetSpaceUsedByOtherPanes(new CollapsiblePanel[]{panel});
-					panel.RelativeSizeToParent = ((float)panel.Height / (float)clientRect );
+					panel.RelativeSizeToParent = (panel.Height / (float)clientRect );
 				}
 			}
 		}
