@@ -57,7 +57,7 @@ namespace ZalneZa.Common.Collections
 
 			// The cast adds nothing to the declared type; a null descriptor returns the query
 			// unchanged.
-			PageDescriptor pageDescriptor = descriptor as PageDescriptor;
+			PageDescriptor pageDescriptor = descriptor;
 			if (pageDescriptor == null)
 			{
 				return items;

@@ -261,7 +261,7 @@ namespace ZalneZa.Common.Services
         /// <param name="args">Message arguments.</param>
         protected void LogError(string format, params object[] args)
         {
-            LogError(GetType(), 60, (Exception)null, format, args);
+            LogError(GetType(), 60, null, format, args);
         }
 
         /// <summary>

@@ -266,7 +266,7 @@ namespace ZalneZa.Common.Utils
                     // RegistryKey.SetValue converts the value to the requested kind. A value that
                     // does not fit, such as an int for QWord or text for DWord, throws
                     // ArgumentException.
-                    key.SetValue(valueName, valueType == RegistryValueKind.DWord && value is uint ? (object)unchecked((int)(uint)(object)value) : value, valueType);
+                    key.SetValue(valueName, valueType == RegistryValueKind.DWord && value is uint ? unchecked((int)(uint)(object)value) : value, valueType);
                     key.Close();
                 }
             }

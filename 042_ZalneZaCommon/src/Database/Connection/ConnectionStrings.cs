@@ -23,17 +23,17 @@ namespace ZalneZa.Common.Database.Connection
                 case ProviderType.SqlServer:
                     builder = dataSourceType == DataSourceType.Odbc ? new SqlOdbcConnectionStringBuilder()
                         : dataSourceType == DataSourceType.OleDb ? new SqlOleDbConnectionStringBuilder()
-                        : (ConnectionStringBuilderBase)new SqlAdoConnectionStringBuilder();
+                        : new SqlAdoConnectionStringBuilder();
                     break;
                 case ProviderType.Oracle:
                     builder = dataSourceType == DataSourceType.Odbc ? new OracleOdbcConnectionStringBuilder()
                         : dataSourceType == DataSourceType.OleDb ? new OracleOleDbConnectionStringBuilder()
-                        : (ConnectionStringBuilderBase)new OracleAdoConnectionStringBuilder();
+                        : new OracleAdoConnectionStringBuilder();
                     break;
                 case ProviderType.PostgreSql:
                     builder = dataSourceType == DataSourceType.Odbc ? new PostgreOdbcConnectionStringBuilder()
                         : dataSourceType == DataSourceType.OleDb ? new PostgreOleDbConnectionStringBuilder()
-                        : (ConnectionStringBuilderBase)new PostgreAdoConnectionStringBuilder();
+                        : new PostgreAdoConnectionStringBuilder();
                     break;
                 default:
                     throw new ArgumentOutOfRangeException("providerType");

@@ -155,7 +155,7 @@ namespace ZalneZa.Common.Database.Connection.SqlServer
                 {
                     SetValue(builder,
                              SqlProperties.IntegratedSecurity,
-                             DataSourceType == Database.DataSourceType.Odbc ? (object)true : "sspi",
+                             DataSourceType == Database.DataSourceType.Odbc ? true : "sspi",
                         //odbc requires bool for security
                              SqlProperties.IntegratedSecurity.Name);
                 }
