@@ -752,7 +752,7 @@ namespace ZalneZa.Common.Console.Arguments
         /// <param name="valueSeparator">Value-separator to apply for values-list (or <c>null</c> for standard).</param>
         protected ListArgument(SelectionType selection, IListItemConverter<T> converter = null,
             string valueSeparator = DefaultValueSeparator)
-            : this(selection, typeof(T).IsEnum ? (ItemUniverseBase)new EnumUniverse() : new OpenedUniverse(), converter, null, valueSeparator)
+            : this(selection, typeof(T).IsEnum ? new EnumUniverse() : new OpenedUniverse(), converter, null, valueSeparator)
         {
         }
 
@@ -806,7 +806,7 @@ namespace ZalneZa.Common.Console.Arguments
 
             // Any selection type other than Single is treated as multi-select.
             _selection = (selection == SelectionType.Single) ?
-                (Selection)new SingleSelection() : new MultiSelection();
+                new SingleSelection() : new MultiSelection();
 
             _universe = universe;
             // The converter has to be in place before RawArg is assigned below, because validation
@@ -952,7 +952,7 @@ namespace ZalneZa.Common.Console.Arguments
             // with no items the result is null.
             if (Items.Length > 0)
             {
-                return (_selectionType == SelectionType.Single) ? Items[0] : (object)Items;
+                return (_selectionType == SelectionType.Single) ? Items[0] : Items;
             }
 
             return null;

@@ -467,7 +467,7 @@ namespace ZalneZa.Common.Console.ConsoleTools
 		public T GetArgument<T>()
 			where T : Argument
 		{
-			Argument result = (Argument) _currentArguments.GetArgument<T>();
+			Argument result = _currentArguments.GetArgument<T>();
 			return result as T;
 		}
 

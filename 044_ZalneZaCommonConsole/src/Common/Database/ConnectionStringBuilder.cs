@@ -57,7 +57,7 @@ namespace ZalneZa.Common.Console.Common.Database
                     var ora = (IOracleConnectionStringBuilder)builder;
                     if (_arguments.IsPresent(OracleTnsArg.ID))
                     {
-                        ((DataSourceDescriptionBase)ora.DataSource).Host = _arguments.GetValue(OracleTnsArg.ID);
+                        ora.DataSource.Host = _arguments.GetValue(OracleTnsArg.ID);
                     }
                     else
                     {

@@ -264,7 +264,7 @@ namespace ZalneZa.Common.Console.Common.Database
         {
             // SetString always calls the setter, so with no TNS argument the host is set to null;
             // it is then overwritten with the server value, or with null if that is absent too.
-            return SetString(OracleTns, value => ((DataSourceDescriptionBase)stringBuilder.DataSource).Host = value);
+            return SetString(OracleTns, value => stringBuilder.DataSource.Host = value);
         }
 
         private void SetSid(IOracleConnectionStringBuilder stringBuilder)
