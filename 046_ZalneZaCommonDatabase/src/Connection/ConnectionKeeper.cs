@@ -282,7 +282,7 @@ namespace ZalneZa.Common.Database.Connection
 				case RecoveryIntervalComputingType.LinearIncreasing:
 					// Each attempt adds half the base interval. For example, a 10 s base gives 10,
 					// 15, 20 and 25 s for attempts 1 to 4.
-					return TimeSpan.FromSeconds(this._executionStrategy.RecoveryInterval.TotalSeconds + (double)(attemptNumber - 1) * this._executionStrategy.RecoveryInterval.TotalSeconds / 2.0);
+					return TimeSpan.FromSeconds(this._executionStrategy.RecoveryInterval.TotalSeconds + (attemptNumber - 1) * this._executionStrategy.RecoveryInterval.TotalSeconds / 2.0);
 				case RecoveryIntervalComputingType.Custom:
 					return this._executionStrategy.GetRecoveryInterval(attemptNumber);
 				default:

@@ -22,7 +22,7 @@ namespace ZalneZa.Common.Database.Exceptions
         /// <param name="type">The object type.</param>
         /// <param name="innerException">The inner exception that explains why we lost the connection.</param>
         public ConnectionLostException(Type type, Exception innerException)
-            : base(type, (int)TraceEventType.ConnectionLost, innerException, "Connection already lost!")
+            : base(type, TraceEventType.ConnectionLost, innerException, "Connection already lost!")
         {
         }
 

@@ -19,7 +19,7 @@ namespace ZalneZa.Common.Database.Exceptions
         /// <param name="name">The actual database object (table, column) name.</param>
         /// <param name="providerType">The <see cref="ProviderType"/> of the database.</param>
         public DatabaseObjectNameTooLongException(Type type, string name, ProviderType providerType)
-            : base(type, (int)TraceEventType.DatabaseObjectNameTooLong, "The specified database object name '{0}' is too long for provider {1}. ", name, providerType)
+            : base(type, TraceEventType.DatabaseObjectNameTooLong, "The specified database object name '{0}' is too long for provider {1}. ", name, providerType)
         {
         }
 

@@ -219,7 +219,7 @@ namespace ZalneZa.Common.Database.Schema.SqlServer
             DescriptorValidator.CheckDatabaseDefined(Descriptor.DatabaseName, "Cannot set database owner.");
             // The schema user is the default owner; the system user is used only when no schema
             // user is defined.
-            var owner = (DatabaseAuthentication)Descriptor.SchemaUser ?? Descriptor.SystemUser; // schema user is set as default owner of the database, if not, system user is used
+            var owner = Descriptor.SchemaUser ?? Descriptor.SystemUser; // schema user is set as default owner of the database, if not, system user is used
 
             if (checkOwnerExists)
             {
