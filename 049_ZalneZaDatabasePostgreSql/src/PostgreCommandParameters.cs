@@ -47,7 +47,7 @@ namespace ZalneZa.Database.PostgreSql
             // target columns must accept that form.
             if (value is bool)
             {
-                return _parameterCollection.AddWithValue(name, (object)(((bool)value) ? '1' : '0'));
+                return _parameterCollection.AddWithValue(name, ((bool)value) ? '1' : '0');
             }
 
             return _parameterCollection.AddWithValue(name, value);
