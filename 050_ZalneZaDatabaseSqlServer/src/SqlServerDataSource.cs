@@ -55,7 +55,7 @@ namespace ZalneZa.Database.SqlServer
         public ISqlConnectionStringBuilder GetConnectionStringBuilder()
         {
             var builder = ConnectionStrings.GetSqlConnectionStringBuilder();
-            ((DataSourceDescriptionBase)builder.DataSource).Update(this.FullAddress);
+            builder.DataSource.Update(this.FullAddress);
             return builder;
         }
 
