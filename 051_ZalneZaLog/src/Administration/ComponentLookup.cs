@@ -115,7 +115,7 @@ namespace ZalneZa.Log.Administration
 			var c = obj as ComponentLookup;
 			// The null comparison goes through operator ==, which defers to object.Equals and
 			// returns without coming back into this method.
-			if (c == (ComponentLookup) null)
+			if (c == null)
 			{
 				return false;
 			}
