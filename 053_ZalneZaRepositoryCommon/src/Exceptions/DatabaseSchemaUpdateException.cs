@@ -58,11 +58,11 @@ namespace ZalneZa.Repository.Common.Exceptions
         {
             // The versions are read back as strings and passed to the DatabaseVersion string
             // constructor, so GetObjectData must store them in a form that constructor accepts.
-            CurrentSchema = new DatabaseVersion((string)info.GetString("CurrentSchema"));
-            RequiredSchema = new DatabaseVersion((string)info.GetString("RequiredSchema"));
+            CurrentSchema = new DatabaseVersion(info.GetString("CurrentSchema"));
+            RequiredSchema = new DatabaseVersion(info.GetString("RequiredSchema"));
             // ScriptFileSchema is never set by the public constructors here, so across the wire it
             // keeps whatever value it had, often null.
-            ScriptFileSchema = (string)info.GetString("ScriptFileSchema");
+            ScriptFileSchema = info.GetString("ScriptFileSchema");
             // The error type is stored as its int value; renumbering SchemaUpdateErrorType would
             // change its meaning for peers on another build.
             ErrorType = (SchemaUpdateErrorType)info.GetInt32("ErrorType");

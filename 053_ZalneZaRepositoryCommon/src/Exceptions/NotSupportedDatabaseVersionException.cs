@@ -88,8 +88,8 @@ namespace ZalneZa.Repository.Common.Exceptions
             IsSchemaNewer = info.GetBoolean("IsSchemaNewer");
             // This is read with GetString, so the values added by GetObjectData must convert to a
             // string that DatabaseVersion can parse.
-            DatabaseSchema = new DatabaseVersion((string)info.GetString("DatabaseSchema"));
-            RequiredSchema = new DatabaseVersion((string)info.GetString("RequiredSchema"));
+            DatabaseSchema = new DatabaseVersion(info.GetString("DatabaseSchema"));
+            RequiredSchema = new DatabaseVersion(info.GetString("RequiredSchema"));
         }
         #endregion
 

@@ -694,7 +694,7 @@ namespace ZalneZa.Repository.Common.Exceptions
         /// <param name="type">Type of the class that throws the exception.</param>
         /// <param name="databaseException">Exception that has been cought.</param>
         public MandatoryProcedureArgumentEmptyException(Type type, RepositoryDatabaseException databaseException)
-            : base(type, 3100 + (int)databaseException.ErrorType, databaseException, (string)null) { }
+            : base(type, 3100 + (int)databaseException.ErrorType, databaseException, null) { }
 
         #endregion
 
