@@ -269,7 +269,7 @@ namespace ZalneZa.Repository.Core
                 userId = RepositoryUserContext.UserDescriptor.Id;
                 connector = this.Connector;
             }
-            ((IDatabaseProtocol)connector).ProtocolAdministrationAction(userId, descriptor.Group, descriptor.Module, descriptor.Description);
+            connector.ProtocolAdministrationAction(userId, descriptor.Group, descriptor.Module, descriptor.Description);
         }
 
         public ProtocolInfo[] GetProtocols(string[] modules)

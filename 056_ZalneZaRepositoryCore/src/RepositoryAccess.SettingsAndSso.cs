@@ -285,7 +285,7 @@ namespace ZalneZa.Repository.Core
 					var auth = provider.Provider.AuthenticateUser(null, null, null);
 					if (auth != null)
 					{
-						return Convert((SsoMember)auth.User);
+						return Convert(auth.User);
 					}
 				}
 				catch { }
