@@ -118,7 +118,7 @@ namespace ZalneZa.Repository.FsSsoProvider
 			{
 				// The descriptor is built from this configuration service rather than the cached
 				// one, so a changed server URL is tested against its own endpoints.
-				using (AttributeServiceEx attService = IfsServices.CreateAttributeService(IfsDescriptor.Create((ConfigurationServiceClient)configService), config.AdminUser, config.AdminUserPassword) as AttributeServiceEx)
+				using (AttributeServiceEx attService = IfsServices.CreateAttributeService(IfsDescriptor.Create(configService), config.AdminUser, config.AdminUserPassword) as AttributeServiceEx)
 				{
 					// Only an administrator account is accepted, since member lookups, listings
 					// and searches all run under this account.
@@ -272,7 +272,7 @@ namespace ZalneZa.Repository.FsSsoProvider
 			if (group == null)
 			{
 				// all users
-				return ((AttributeServiceClient)_adminService).GetUsers().Select(IfsHelper.ToSsoUser).ToList();
+				return _adminService.GetUsers().Select(IfsHelper.ToSsoUser).ToList();
 			}
 			else
 			{
