@@ -407,7 +407,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
 			// New rows start in content state 0 and unprotected, matching the documented default
 			// of False.
-			data[ObjectType.Properties.ProjectContentState.Index] = (Int32 )0;
+			data[ObjectType.Properties.ProjectContentState.Index] = 0;
 			data[ObjectType.Properties.IsProjectContentProtected.Index] = false;
         }
 

@@ -1462,7 +1462,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// <param name="data">empty array</param>
         internal override void InitializeDefaultValues(System.Collections.ArrayList data)
         {
-            data[ObjectType.Properties.Name.Index] = (string)(string.Empty);
+            data[ObjectType.Properties.Name.Index] = string.Empty;
         }
         #endregion /--- Default values ---/
 
@@ -1491,13 +1491,13 @@ namespace ZalneZa.Repository.Metadata.Objects
                     var settingId = (ZalneZa.Common.ObjectId)data.Data[ApplicationBookingStoreUserSetting.ObjectType.Properties.IDSetting.Index];
                     // The object is built from the row that was already read, with no further
                     // reads of the data it needs.
-                    var setting = (ApplicationBookingStoreUserSetting)parent.Repository.Factory.CreateApplicationBookingStoreUserSetting(userObjectId).TryInitObjectData(data.Data, ZalneZa.Repository.Common.Metadata.Selection.DataLoadingType.NoPreReadingOfNeededData);
+                    var setting = parent.Repository.Factory.CreateApplicationBookingStoreUserSetting(userObjectId).TryInitObjectData(data.Data, ZalneZa.Repository.Common.Metadata.Selection.DataLoadingType.NoPreReadingOfNeededData);
                     return new ApplicationBookingStoreSetting(settingId, setting);
                 }
                 if (objType == ObjectDescriptors.ApplicationBookingStoreRoleSetting)
                 {
                     var settingId = (ZalneZa.Common.ObjectId)data.Data[ApplicationBookingStoreRoleSetting.ObjectType.Properties.IDSetting.Index];
-                   	var setting = (ApplicationBookingStoreRoleSetting)parent.Repository.Factory.CreateApplicationBookingStoreRoleSetting(userObjectId).TryInitObjectData(data.Data, ZalneZa.Repository.Common.Metadata.Selection.DataLoadingType.NoPreReadingOfNeededData);
+                   	var setting = parent.Repository.Factory.CreateApplicationBookingStoreRoleSetting(userObjectId).TryInitObjectData(data.Data, ZalneZa.Repository.Common.Metadata.Selection.DataLoadingType.NoPreReadingOfNeededData);
                     return new ApplicationBookingStoreSetting(settingId, setting);
                 }
 

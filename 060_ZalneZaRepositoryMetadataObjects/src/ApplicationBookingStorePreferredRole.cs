@@ -155,7 +155,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             }
             internal set
             {
-                SetValue<ObjectId>(ObjectType.Properties.IDProjectOrModel, (ObjectId)value);
+                SetValue<ObjectId>(ObjectType.Properties.IDProjectOrModel, value);
             }
         }
                 
@@ -172,7 +172,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {            
                 ObjectId value = GetValue<ObjectId>(ObjectType.Properties.IDProjectOrModel);
                 if (ObjectId.IsNullOrEmpty(value))
-                    throw new EmptyMemberPropertyException(GetType(), (ObjectDescriptor)ObjectType, Id, "ApplicationBookingStore");
+                    throw new EmptyMemberPropertyException(GetType(), ObjectType, Id, "ApplicationBookingStore");
                 return ApplicationBookingStores.GetOrSelect(Repository, value, true);
             }
             // Of the three references, only the store setter re-parents the object, because the
@@ -201,7 +201,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             }
             internal set
             {
-                SetValue<ObjectId>(ObjectType.Properties.IDAuthorizationObject, (ObjectId)value);
+                SetValue<ObjectId>(ObjectType.Properties.IDAuthorizationObject, value);
             }
         }
                 
@@ -218,7 +218,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {            
                 ObjectId value = GetValue<ObjectId>(ObjectType.Properties.IDAuthorizationObject);
                 if (ObjectId.IsNullOrEmpty(value))
-                    throw new EmptyMemberPropertyException(GetType(), (ObjectDescriptor)ObjectType, Id, "AuthorizationObject");
+                    throw new EmptyMemberPropertyException(GetType(), ObjectType, Id, "AuthorizationObject");
                 return AuthorizationObjects.GetOrSelect(Repository, value, true);
             }
             set
@@ -242,7 +242,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             }
             internal set
             {
-                SetValue<ObjectId>(ObjectType.Properties.IDRole, (ObjectId)value);
+                SetValue<ObjectId>(ObjectType.Properties.IDRole, value);
             }
         }
                 
@@ -259,7 +259,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {            
                 ObjectId value = GetValue<ObjectId>(ObjectType.Properties.IDRole);
                 if (ObjectId.IsNullOrEmpty(value))
-                    throw new EmptyMemberPropertyException(GetType(), (ObjectDescriptor)ObjectType, Id, "ApplicationBookingStoreRole");
+                    throw new EmptyMemberPropertyException(GetType(), ObjectType, Id, "ApplicationBookingStoreRole");
                 return ApplicationBookingStoreRoles.GetOrSelect(Repository, value, true);
             }
             set

@@ -142,7 +142,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             }
             internal set
             {
-                SetValue<ObjectId>(ObjectType.Properties.IDRolePerm, (ObjectId)value);
+                SetValue<ObjectId>(ObjectType.Properties.IDRolePerm, value);
             }
         }
                 
@@ -159,7 +159,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {            
                 ObjectId value = GetValue<ObjectId>(ObjectType.Properties.IDRolePerm);
                 if (ObjectId.IsNullOrEmpty(value))
-                    throw new EmptyMemberPropertyException(GetType(), (ObjectDescriptor)ObjectType, Id, "ApplicationBookingStoreRolePermission");
+                    throw new EmptyMemberPropertyException(GetType(), ObjectType, Id, "ApplicationBookingStoreRolePermission");
                 return ApplicationBookingStoreRolePermissions.GetOrSelect(Repository, value, true);
             }
             // Setting the permission changes the parent, so the ID must be stored before
@@ -186,7 +186,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             }
             internal set
             {
-                SetValue<ObjectId>(ObjectType.Properties.IDRegisterredApplication, (ObjectId)value);
+                SetValue<ObjectId>(ObjectType.Properties.IDRegisterredApplication, value);
             }
         }
                 
@@ -203,7 +203,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {            
                 ObjectId value = GetValue<ObjectId>(ObjectType.Properties.IDRegisterredApplication);
                 if (ObjectId.IsNullOrEmpty(value))
-                    throw new EmptyMemberPropertyException(GetType(), (ObjectDescriptor)ObjectType, Id, "RegisterredApplication");
+                    throw new EmptyMemberPropertyException(GetType(), ObjectType, Id, "RegisterredApplication");
                 return RegisterredApplications.GetOrSelect(Repository, value, true);
             }
             set

@@ -441,7 +441,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			// Name is NOT NULL, so new roles start with an empty string; content state starts at 0
 			// and protection at false.
 			data[ObjectType.Properties.Name.Index] = String.Empty;
-			data[ObjectType.Properties.ProjectContentState.Index] = (Int32 )0;
+			data[ObjectType.Properties.ProjectContentState.Index] = 0;
 			data[ObjectType.Properties.IsProjectContentProtected.Index] = false;
         }
 

@@ -310,7 +310,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// Fills this collection's bulk-loading access, not a new collection, so the data
 				// stays with the existing instance.
-				LoadBulkData(_collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ApplicationBookingStoreRoleSetting).PropertiesOwner);
+				LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationBookingStoreRoleSetting.PropertiesOwner);
 			}
 
 			/// <summary>
@@ -322,7 +322,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				ApplicationBookingStoreRoleSettings targetCollection = Repository.Factory.CreateApplicationBookingStoreRoleSettings(null, true);
 				// The extra true argument is used only here, where the data goes into a new
 				// parentless collection that is returned to the caller.
-				LoadBulkData(targetCollection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ApplicationBookingStoreRoleSetting).PropertiesOwner, true);
+				LoadBulkData(targetCollection.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationBookingStoreRoleSetting.PropertiesOwner, true);
 				return targetCollection;
 			}
 		}

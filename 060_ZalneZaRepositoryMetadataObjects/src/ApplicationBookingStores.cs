@@ -403,7 +403,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// Fills this collection's bulk-loading access, not a new collection, so the data
 				// stays with the existing instance.
-				LoadBulkData(_collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ApplicationBookingStore).PropertiesOwner);
+				LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationBookingStore.PropertiesOwner);
 			}
 
 			/// <summary>
@@ -415,7 +415,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				ApplicationBookingStores targetCollection = Repository.Factory.CreateApplicationBookingStores(null, true);
 				// The extra true argument is used only here, where the data goes into a new
 				// parentless collection that is returned to the caller.
-				LoadBulkData(targetCollection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ApplicationBookingStore).PropertiesOwner, true);
+				LoadBulkData(targetCollection.BulkLoadingCollectionAccess, ObjectDescriptors.ApplicationBookingStore.PropertiesOwner, true);
 				return targetCollection;
 			}
 		}

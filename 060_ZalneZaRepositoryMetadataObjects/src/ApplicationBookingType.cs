@@ -246,8 +246,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // New objects start with an empty name and zero for Enum; Description is not given a
             // default.
-            data[(int)ObjectType.Properties.Name.Index] = String.Empty;
-            data[(int)ObjectType.Properties.Enum.Index] = 0;
+            data[ObjectType.Properties.Name.Index] = String.Empty;
+            data[ObjectType.Properties.Enum.Index] = 0;
                 }
 
 

@@ -35,7 +35,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 // trip to build and load a collection.
                 if(repository.Cache.GetObjectIfVisible(user, id, out existingObject, checkTypeConsistency) == true)
 				{
-					return (ApplicationConfigurationValue)existingObject;
+					return existingObject;
 				}
 
 				var collection = repository.Factory.CreateApplicationConfigurationValues(null, true);
@@ -44,7 +44,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 					// The new collection is initialized to select only the object with this id, so
 					// at most one member is expected.
 					collection.Init(id);
-					return (ApplicationConfigurationValue)collection.GetOnlyOne();
+					return collection.GetOnlyOne();
 				}
 			}
 

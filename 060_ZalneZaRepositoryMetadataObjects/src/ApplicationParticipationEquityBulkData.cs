@@ -274,11 +274,11 @@ namespace ZalneZa.Repository.Metadata.Objects
             
             // Boxed as Int32 so the (Int32) unboxing in a getter succeeds; a boxed long or short
             // would throw on read.
-            this.Data[2] = (int)0;
+            this.Data[2] = 0;
             // Written as a boxed Double, since unboxing a boxed Int32 0 to Double throws.
             this.Data[3] = (Double)0;
             // An empty string rather than null for this string column.
-            this.Data[11] = (String)string.Empty;
+            this.Data[11] = string.Empty;
         }
 
         /// <summary>

@@ -450,13 +450,13 @@ namespace ZalneZa.Repository.Metadata.Objects
             
             // Boxed Int32 and Double defaults have to match each getter's unboxing type exactly; a
             // boxed 0 int in a Double slot would throw on read.
-            this.Data[2] = (int)0;
+            this.Data[2] = 0;
             this.Data[5] = (Double)0;
             this.Data[6] = (Double)0;
-            this.Data[7] = (int)0;
+            this.Data[7] = 0;
             // Boxed Boolean false, so the Closed getter's unboxing succeeds when the flag is never
             // set.
-            this.Data[12] = (bool)false;
+            this.Data[12] = false;
         }
 
         /// <summary>

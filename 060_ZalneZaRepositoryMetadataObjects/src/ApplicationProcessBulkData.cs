@@ -353,17 +353,17 @@ namespace ZalneZa.Repository.Metadata.Objects
         protected override void InitializeDefaultValues()
         {
             
-            this.Data[2] = (String)string.Empty;
-            this.Data[3] = (String)string.Empty;
-            this.Data[6] = (String)string.Empty;
-            this.Data[7] = (String)string.Empty;
-            this.Data[8] = (int)0;
-            this.Data[9] = (int)0;
-            this.Data[10] = (int)0;
+            this.Data[2] = string.Empty;
+            this.Data[3] = string.Empty;
+            this.Data[6] = string.Empty;
+            this.Data[7] = string.Empty;
+            this.Data[8] = 0;
+            this.Data[9] = 0;
+            this.Data[10] = 0;
             // A boxed Int32 0 here is what the ProjectContentState getter needs if that column is
             // ordinal 13; 0 reads back as the enum member with value 0.
-            this.Data[13] = (int)0;
-            this.Data[14] = (bool)false;
+            this.Data[13] = 0;
+            this.Data[14] = false;
         }
 
         /// <summary>

@@ -223,7 +223,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         protected override void InitializeDefaultValues()
         {
             
-            this.Data[6] = (int)0;
+            this.Data[6] = 0;
         }
 
         /// <summary>

@@ -82,7 +82,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The id comes from the row's id column; an already valid cached object is returned
             // without reinitialisation.
-            ObjectId l_oid = new ObjectId(data[(int)ObjectProperties.IdProperty.Index].ToString());
+            ObjectId l_oid = new ObjectId(data[ObjectProperties.IdProperty.Index].ToString());
             AuthorizationObjectRepositoryRole l_member =  Repository.Factory.CreateAuthorizationObjectRepositoryRole(l_oid);
             if (l_member != null)
             {             

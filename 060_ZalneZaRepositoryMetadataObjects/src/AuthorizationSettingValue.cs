@@ -107,7 +107,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The descriptor is read but no child type is accepted, so this always reports that
             // the child was not added.
-            Common.Metadata.ObjectDescriptor newObjectType = (Common.Metadata.ObjectDescriptor) dataObject.GetObjectType();
+            Common.Metadata.ObjectDescriptor newObjectType = dataObject.GetObjectType();
 
 
 

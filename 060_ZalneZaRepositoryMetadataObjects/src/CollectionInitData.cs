@@ -57,13 +57,13 @@ namespace ZalneZa.Repository.Metadata.Objects
 		/// stay identical; Invalid (4) exists only here.
 		/// </summary>
 		[System.Runtime.Serialization.EnumMember]
-		Normal = (int)EReasonType.Normal,
+		Normal = EReasonType.Normal,
 		[System.Runtime.Serialization.EnumMember]
-		Deleted = (int)EReasonType.Deleted,
+		Deleted = EReasonType.Deleted,
 		[System.Runtime.Serialization.EnumMember]
-		Checkedout = (int)EReasonType.Checkedout,
+		Checkedout = EReasonType.Checkedout,
 		[System.Runtime.Serialization.EnumMember]
-		Inserted = (int)EReasonType.Inserted,
+		Inserted = EReasonType.Inserted,
 		[System.Runtime.Serialization.EnumMember]
 		Invalid = 4,
 	}

@@ -201,7 +201,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 ContentProviders view = Collection.Repository.Factory.CreateContentProviders( null, true );
                 if( view != null )
                 {
-                    view.Init( ( DataCollectionBase<ContentProvider> )Collection );
+                    view.Init( Collection );
                     view.SelectionSettings.CustomFilters.Add( filter.ToString() );
                     // The view is marked read-only last, so Add and AddMany on it throw.
                     view.IsReadOnly = true;
@@ -295,7 +295,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // Load fills this collection itself, while LoadToCollection fills a new detached
                 // collection; the last argument tells the two modes apart.
-                LoadBulkData( _collection.BulkLoadingCollectionAccess, ( ( ObjectDescriptor )ObjectDescriptors.ContentProvider ).PropertiesOwner, false );
+                LoadBulkData( _collection.BulkLoadingCollectionAccess, ObjectDescriptors.ContentProvider .PropertiesOwner, false );
             }
 
             /// <summary>
@@ -305,7 +305,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             public ContentProviders LoadToCollection()
             {
                 ContentProviders loadedView = Repository.Factory.CreateContentProviders( null, true );
-                LoadBulkData( loadedView.BulkLoadingCollectionAccess, ( ( ObjectDescriptor )ObjectDescriptors.ContentProvider ).PropertiesOwner, true );
+                LoadBulkData( loadedView.BulkLoadingCollectionAccess, ObjectDescriptors.ContentProvider .PropertiesOwner, true );
                 return loadedView;
             }
         }

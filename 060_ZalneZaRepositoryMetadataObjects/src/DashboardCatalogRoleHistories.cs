@@ -31,7 +31,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The factory result is cast to the concrete history type; a different type from the
             // factory throws InvalidCastException here.
-            return (DashboardCatalogRoleHistory)Repository.Factory.CreateDashboardCatalogRoleHistory(Repository, Parent);
+            return Repository.Factory.CreateDashboardCatalogRoleHistory(Repository, Parent);
         }
 
         #endregion

@@ -31,7 +31,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The factory result is cast to the concrete history type; a different type from the
             // factory throws InvalidCastException here.
-            return (DashboardCatalogRolePermissionHistory)Repository.Factory.CreateDashboardCatalogRolePermissionHistory(Repository, Parent);
+            return Repository.Factory.CreateDashboardCatalogRolePermissionHistory(Repository, Parent);
         }
 
         #endregion

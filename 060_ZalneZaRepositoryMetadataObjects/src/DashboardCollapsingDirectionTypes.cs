@@ -309,7 +309,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                     // The view starts from the source collection's contents. The filter is stored
                     // as its string form and the view is made read-only, so Add on it throws.
                     result.Init(Collection);
-                    result.SelectionSettings.CustomFilters.Add(((Object)filter).ToString());
+                    result.SelectionSettings.CustomFilters.Add(filter.ToString());
                     result.IsReadOnly = true;
                 }
                 return result;

@@ -271,14 +271,14 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			public override void Load()
 			{
-				LoadBulkData(_collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.DashboardFolder).PropertiesOwner, false);
+				LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardFolder.PropertiesOwner, false);
 			}
 
 			public DashboardFolders LoadToCollection()
 			{
 				var collection = this.Repository.Factory.CreateDashboardFolders(null, true);
 
-				LoadBulkData(collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.DashboardFolder).PropertiesOwner, true);
+				LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardFolder.PropertiesOwner, true);
 				return collection;
 			}
 		}

@@ -219,7 +219,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 {
                     // The view starts from this collection's selection, and the filter is added on
                     // top of it as text.
-                    viewCollection.Init((DataCollectionBase<DashboardWidgetNetworkNode>)Collection);
+                    viewCollection.Init(Collection);
                     viewCollection.SelectionSettings.CustomFilters.Add(filter.ToString());
                     // Views are read-only, so Add and AddMany throw on them and insert
                     // notifications are ignored.

@@ -282,7 +282,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 {
                     // The view copies this collection's selection and then narrows it with the
                     // filter text.
-                    viewCollection.Init((DataCollectionBase<DashboardWidgetNetwork>)Collection);
+                    viewCollection.Init(Collection);
                     viewCollection.SelectionSettings.CustomFilters.Add(filter.ToString());
                     // The view is read-only, so writes through it throw.
                     viewCollection.IsReadOnly = true;

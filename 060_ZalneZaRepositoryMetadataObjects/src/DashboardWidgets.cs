@@ -199,7 +199,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 if (viewCollection != null)
                 {
                     // The view inherits this collection's selection and then adds the filter text.
-                    viewCollection.Init((DataCollectionBase<DashboardWidget>)Collection);
+                    viewCollection.Init(Collection);
                     viewCollection.SelectionSettings.CustomFilters.Add(filter.ToString());
                     // The view is read-only, so Add and AddMany throw on it.
                     viewCollection.IsReadOnly = true;

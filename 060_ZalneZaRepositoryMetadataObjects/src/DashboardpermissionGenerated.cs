@@ -312,14 +312,14 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// The last argument is false here and true in LoadToCollection, the only
 				// difference between loading into the existing collection and into a new one.
-				LoadBulkData(_collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.DashboardFolderRolePermission).PropertiesOwner, false);
+				LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardFolderRolePermission.PropertiesOwner, false);
 			}
 
 			public DashboardFolderRolePermissions LoadToCollection()
 			{
 				var collection = this.Repository.Factory.CreateDashboardFolderRolePermissions(null, true);
 
-				LoadBulkData(collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.DashboardFolderRolePermission).PropertiesOwner, true);
+				LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.DashboardFolderRolePermission.PropertiesOwner, true);
 				return collection;
 			}
 		}

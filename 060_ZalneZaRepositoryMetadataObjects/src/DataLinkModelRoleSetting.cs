@@ -329,7 +329,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 ValidateObjectPropertyValue(ObjectType.Properties.IDProjectContent, value);
 
                 // Null is allowed and clears the reference by storing a null id.
-                ObjectId id = value == null ? (ObjectId)null : value.Id;
+                ObjectId id = value == null ? null : value.Id;
                 SetValue(ObjectType.Properties.IDProjectContent, id);
             }
         }

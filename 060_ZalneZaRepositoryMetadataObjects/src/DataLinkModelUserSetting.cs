@@ -296,7 +296,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             set
             {
                 ValidatePropertyValue(ObjectType.Properties.IsProjectContentProtected, value, "IsProjectContentProtected");
-                SetValue(ObjectType.Properties.IsProjectContentProtected, (bool)value);
+                SetValue(ObjectType.Properties.IsProjectContentProtected, value);
             }
         }
 

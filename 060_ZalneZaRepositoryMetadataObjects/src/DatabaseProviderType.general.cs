@@ -334,7 +334,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			set
 			{
 				ValidateObjectPropertyValue(ObjectType.Properties.IDProjectContent, value, "ProjectContent");
-				var objectId = (value != null ? value.Id : (ObjectId)null);
+				var objectId = (value != null ? value.Id : null);
 				
 				SetValue<ObjectId>(ObjectType.Properties.IDProjectContent, objectId);
 			}

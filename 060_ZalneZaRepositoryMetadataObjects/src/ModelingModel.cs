@@ -340,7 +340,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 return GetValue<bool>(ObjectType.Properties.IsProjectContentProtected); 
             } 
             set {
-                ValidatePropertyValue<bool>(ObjectType.Properties.IsProjectContentProtected, (bool)value, "IsProjectContentProtected");
+                ValidatePropertyValue<bool>(ObjectType.Properties.IsProjectContentProtected, value, "IsProjectContentProtected");
                 SetValue<bool>(ObjectType.Properties.IsProjectContentProtected, value);
             } 
         }		

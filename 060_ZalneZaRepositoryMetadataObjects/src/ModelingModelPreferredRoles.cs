@@ -206,7 +206,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 {
                     view.Init(this.Collection);
                     // The filter is stored as its string form among the custom filters.
-                    view.SelectionSettings.CustomFilters.Add(((object) filter).ToString());
+                    view.SelectionSettings.CustomFilters.Add(filter.ToString());
                     // Views are read-only, so Add and AddMany on them throw.
                     view.IsReadOnly = true;
                 }

@@ -259,14 +259,14 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// The false flag is passed when this collection is loaded, where LoadToCollection
 				// passes true.
-				LoadBulkData(_collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ModelingModelRegisterredRolePermission).PropertiesOwner, false);
+				LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.ModelingModelRegisterredRolePermission.PropertiesOwner, false);
 			}
 
 			public ModelingModelRegisterredRolePermissions LoadToCollection()
 			{
 				// Loads into a new parentless collection and leaves this one untouched.
 				var collection = this.Repository.Factory.CreateModelingModelRegisterredRolePermissions(null, true);
-				LoadBulkData(collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ModelingModelRegisterredRolePermission).PropertiesOwner, true);
+				LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ModelingModelRegisterredRolePermission.PropertiesOwner, true);
 				return collection;
 			}
 		}

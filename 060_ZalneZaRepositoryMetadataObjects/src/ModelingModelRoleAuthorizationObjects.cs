@@ -259,14 +259,14 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				// The false flag is passed when this collection is loaded, where LoadToCollection
 				// passes true.
-				LoadBulkData(_collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ModelingModelRoleAuthorizationObject).PropertiesOwner, false);
+				LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.ModelingModelRoleAuthorizationObject.PropertiesOwner, false);
 			}
 
 			public ModelingModelRoleAuthorizationObjects LoadToCollection()
 			{
 				// Loads into a new parentless collection and leaves this one untouched.
 				var collection = this.Repository.Factory.CreateModelingModelRoleAuthorizationObjects(null, true);
-				LoadBulkData(collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ModelingModelRoleAuthorizationObject).PropertiesOwner, true);
+				LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ModelingModelRoleAuthorizationObject.PropertiesOwner, true);
 				return collection;
 			}
 		}

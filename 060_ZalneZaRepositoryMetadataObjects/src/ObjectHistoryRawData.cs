@@ -78,7 +78,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
 			// OrdinalIndex is the property's position in the raw row; it is cast to int for the
 			// range check and the indexer.
-			var index = (int)property.OrdinalIndex;
+			var index = property.OrdinalIndex;
 			if (index < 0 || index >= _historyData.Count)
 				throw new IndexOutOfRangeException();
 			

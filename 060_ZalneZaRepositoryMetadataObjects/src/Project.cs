@@ -248,7 +248,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             // A cached entry may hold null when neither the user nor a role overrides the setting.
             // In that case the setting's own object is returned, so callers get its default.
-            DataObjectBase settingBase = ProjectSettingFactory.Instance.GetCachedUserObject(SessionData, this, setting.Id) as DataObjectBase;
+            DataObjectBase settingBase = ProjectSettingFactory.Instance.GetCachedUserObject(SessionData, this, setting.Id);
 
             if(settingBase == null)
             {
@@ -648,7 +648,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
                 // Role ids come from the repository's effective-membership query, so roles
                 // inherited through groups are included.
-                roles.Init((IEnumerable<ObjectId>)roleIds);
+                roles.Init(roleIds);
                 // Returned read-only because it is a computed view, not the stored role list.
                 roles.IsReadOnly = true;
             }

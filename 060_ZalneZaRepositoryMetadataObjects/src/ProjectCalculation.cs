@@ -394,7 +394,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 			// The content setting is built anew on each read from the current package, state and
 			// protection flag; reading ProjectContent may query the store.
-			get { return new ContentObjectSetting(ProjectContent, (ProjectContentState)ProjectContentState, IsProjectContentProtected); }
+			get { return new ContentObjectSetting(ProjectContent, ProjectContentState, IsProjectContentProtected); }
 		}
 
 		#endregion

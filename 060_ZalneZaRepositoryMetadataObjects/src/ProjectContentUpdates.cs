@@ -304,14 +304,14 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // Load fills the source collection. LoadToCollection below passes true and fills a
                 // new detached collection, leaving the source untouched.
-                LoadBulkData(_collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ProjectContentUpdate).PropertiesOwner, false);
+                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectContentUpdate.PropertiesOwner, false);
             }
 
 						public ProjectContentUpdates LoadToCollection()
 						{
 							var collection = Repository.Factory.CreateProjectContentUpdates(null, true);
 
-              LoadBulkData(collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ProjectContentUpdate).PropertiesOwner, true);
+              LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectContentUpdate.PropertiesOwner, true);
 
 							return collection;
 						}

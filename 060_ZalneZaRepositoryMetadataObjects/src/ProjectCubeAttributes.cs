@@ -312,7 +312,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				var generalBulk = this.Repository.BulkFactory.FromBulkCollection(bulk);
 				// Execute returns one ArrayList per created row, and the result is cast to
 				// List<ArrayList>.
-				var execution = (List<ArrayList>)generalBulk.Execute(this.GetObjectType());
+				var execution = generalBulk.Execute(this.GetObjectType());
 
 				// Only rows that pass BelongsToCollection become members, and they are created
 				// with non-lazy loading.

@@ -43,7 +43,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// The provider is required: an empty id throws instead of returning null, unlike
 				// the other reference getters below.
 				if (ObjectId.IsNullOrEmpty(myVal))
-					throw new EmptyMemberPropertyException(this.GetType(), (ObjectDescriptor)ObjectType, this.Id, "DatabaseProvider");
+					throw new EmptyMemberPropertyException(this.GetType(), ObjectType, this.Id, "DatabaseProvider");
 				return DatabaseProviders.GetOrSelect(this.Repository, myVal, true); 
 			}
 			set
@@ -567,12 +567,12 @@ namespace ZalneZa.Repository.Metadata.Objects
 		internal override void InitializeDefaultValues(ArrayList data)
 		{
 			data[ObjectType.Properties.Name.Index] = string.Empty;
-			data[ObjectType.Properties.ClusteringSlag.Index] = (int)0;
-			data[ObjectType.Properties.UseLanguageOfUser.Index] = (bool)false;
-			data[ObjectType.Properties.WebLocalTrans.Index] = (int)0;
-			data[ObjectType.Properties.WinLocalTrans.Index] = (int)0;
-			data[ObjectType.Properties.ProjectContentState.Index] = (int)0;
-			data[ObjectType.Properties.IsProjectContentProtected.Index] = (bool)false;
+			data[ObjectType.Properties.ClusteringSlag.Index] = 0;
+			data[ObjectType.Properties.UseLanguageOfUser.Index] = false;
+			data[ObjectType.Properties.WebLocalTrans.Index] = 0;
+			data[ObjectType.Properties.WinLocalTrans.Index] = 0;
+			data[ObjectType.Properties.ProjectContentState.Index] = 0;
+			data[ObjectType.Properties.IsProjectContentProtected.Index] = false;
 		}
 
 		internal override ContentObjectSetting ContentSetting

@@ -464,7 +464,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			{
 				var generalBulk = this.Repository.BulkFactory.FromBulkCollection(bulk);
 				// The execution result is cast to one ArrayList per created row.
-				var execution = (List<ArrayList>)generalBulk.Execute(this.GetObjectType());
+				var execution = generalBulk.Execute(this.GetObjectType());
 
 				// Only rows that belong to this collection become members, created with non-lazy
 				// loading.

@@ -319,7 +319,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 ValidateObjectPropertyValue(ObjectType.Properties.IDProjectContent, value, "ProjectContent"); 
                 // A null content is allowed and stored as a null id, detaching the object from any
                 // project content.
-                var projectContentID = value != null ? value.Id : (ObjectId)null;
+                var projectContentID = value != null ? value.Id : null;
                 SetValue<ObjectId>(ObjectType.Properties.IDProjectContent, projectContentID);
             }
         }

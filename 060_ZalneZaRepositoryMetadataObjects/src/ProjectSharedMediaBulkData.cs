@@ -90,7 +90,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         protected override void InitializeDefaultValues()
         {
             Data[1] = string.Empty;
-            Data[7] = (int)0;
+            Data[7] = 0;
             Data[8] = false;
         }
 

@@ -494,7 +494,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			// true.
 			return childType.Equals(ObjectDescriptors.ProjectSharedStringValue) &&
 				(_collProjectSharedStringValues != null || initializeCollection) &&
-				((DataCollectionBase<ProjectSharedStringValue>)ProjectSharedStringValues).Add(dataObject);
+				ProjectSharedStringValues.Add(dataObject);
 		}
 
 		internal override bool PerformUpdate(bool recursive, bool throwException, bool immediateCheckin)

@@ -262,7 +262,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
             set {
                 ValidateObjectPropertyValue(ObjectType.Properties.IDProjectContent, value, "ProjectContent"); 
                 // A null content detaches the value from project content by storing a null id.
-                var projectContentID = value != null ? value.Id : (ObjectId)null;
+                var projectContentID = value != null ? value.Id : null;
                 SetValue<ObjectId>(ObjectType.Properties.IDProjectContent, projectContentID);
             }
         }

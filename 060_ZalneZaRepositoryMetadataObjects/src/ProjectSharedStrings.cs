@@ -587,13 +587,13 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// Load fills this collection, while LoadToCollection fills a fresh parentless
 				// collection. The last argument to LoadBulkData differs between the two
 				// accordingly.
-				LoadBulkData(_collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ProjectSharedString).PropertiesOwner, false);
+				LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectSharedString.PropertiesOwner, false);
 			}
 
 			public ProjectSharedStrings LoadToCollection()
 			{
 				var result = Repository.Factory.CreateProjectSharedStrings(null, true);
-				LoadBulkData(result.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ProjectSharedString).PropertiesOwner, true);
+				LoadBulkData(result.BulkLoadingCollectionAccess, ObjectDescriptors.ProjectSharedString.PropertiesOwner, true);
 				return result;
 			}
 		}

@@ -215,7 +215,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		internal override void InitializeDefaultValues(ArrayList data)
 		{
 			data[ObjectType.Properties.Name.Index] = string.Empty;
-			data[ObjectType.Properties.Enum.Index] = (int)0;
+			data[ObjectType.Properties.Enum.Index] = 0;
 		}
 
 		/// <summary>

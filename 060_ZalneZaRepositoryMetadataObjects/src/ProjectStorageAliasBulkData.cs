@@ -82,7 +82,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         protected override void InitializeDefaultValues()
         {
             Data[2] = string.Empty;
-            Data[6] = (int)0;
+            Data[6] = 0;
             Data[7] = false;
         }
 

@@ -101,7 +101,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             Data[4] = false;
             Data[6] = false;
             Data[8] = false;
-            Data[10] = (int)0;
+            Data[10] = 0;
             Data[11] = false;
         }
 

@@ -344,8 +344,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 			}
 			set 
 			{
-				ValidatePropertyValue(ObjectType.Properties.IsProjectContentProtected, (Boolean)value, "IsProjectContentProtected");
-				this.SetValue(ObjectType.Properties.IsProjectContentProtected, (Boolean)value);
+				ValidatePropertyValue(ObjectType.Properties.IsProjectContentProtected, value, "IsProjectContentProtected");
+				this.SetValue(ObjectType.Properties.IsProjectContentProtected, value);
 			}
 		}
 

@@ -34,14 +34,14 @@ namespace ZalneZa.Repository.Metadata.Objects
             // The getter converts the stored object through DataConversion instead of casting it,
             // so it tolerates whatever form the slot holds.
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.RegisterredRolePermission.Properties.IDRepositoryRolePermission.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.RegisterredRolePermission.Properties.IDRepositoryRolePermission.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.RegisterredRolePermission.Properties.IDRepositoryRolePermission.OrdinalIndex] = value; }
         }
 
 		public ObjectId RegisterredApplicationID
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.RegisterredRolePermission.Properties.IDRegisterredApplication.OrdinalIndex]); }
             // The setter stores the value as an ObjectId, and the getter converts it back.
-            set { Data[ObjectDescriptors.RegisterredRolePermission.Properties.IDRegisterredApplication.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.RegisterredRolePermission.Properties.IDRegisterredApplication.OrdinalIndex] = value; }
         }
 
 		internal override ObjectDescriptor ObjectType

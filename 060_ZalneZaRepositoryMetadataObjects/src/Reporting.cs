@@ -1775,7 +1775,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
             // A cached user or role override takes priority. When no override is cached, the
             // Setting itself is returned, and its default value then applies.
-            return ReportingSettingFactory.Instance.GetCachedUserObject(SessionData, this, setting.Id) ?? setting as DataObjectBase;
+            return ReportingSettingFactory.Instance.GetCachedUserObject(SessionData, this, setting.Id) ?? setting;
         }
 
         private ReportingUserSetting SelectUserSetting(Setting setting)

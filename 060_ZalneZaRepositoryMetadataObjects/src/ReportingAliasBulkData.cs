@@ -34,13 +34,13 @@ namespace ZalneZa.Repository.Metadata.Objects
             // Ids are read through DataConversion, so the raw slot value never needs to be an
             // ObjectId already.
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingAlias.Properties.IDProjectAlias.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingAlias.Properties.IDProjectAlias.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingAlias.Properties.IDProjectAlias.OrdinalIndex] = value; }
         }
 
 		public ObjectId ReportingID
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingAlias.Properties.IDReporting.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingAlias.Properties.IDReporting.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingAlias.Properties.IDReporting.OrdinalIndex] = value; }
         }
 
 		internal override ObjectDescriptor ObjectType

@@ -48,7 +48,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ObjectId IDReportingParentBookFolder
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBook.Properties.IDReportingParentBookFolder.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBook.Properties.IDReportingParentBookFolder.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBook.Properties.IDReportingParentBookFolder.OrdinalIndex] = value; }
         }
 
 		public String Name
@@ -66,7 +66,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		public ObjectId ProjectNameSharedStringID
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBook.Properties.IDProjectNameSharedString.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBook.Properties.IDProjectNameSharedString.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBook.Properties.IDProjectNameSharedString.OrdinalIndex] = value; }
         }
 
 		public Double ChildOrder
@@ -100,19 +100,19 @@ namespace ZalneZa.Repository.Metadata.Objects
 		public ObjectId XMLSettingsDefinitionID
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBook.Properties.IDXMLSettingsDefinition.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBook.Properties.IDXMLSettingsDefinition.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBook.Properties.IDXMLSettingsDefinition.OrdinalIndex] = value; }
         }
 
 		public ObjectId XMLTocDefinitionID
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBook.Properties.IDXMLTocDefinition.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBook.Properties.IDXMLTocDefinition.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBook.Properties.IDXMLTocDefinition.OrdinalIndex] = value; }
         }
 
 		public ObjectId XMLPageSettingsDefinitionID
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBook.Properties.IDXMLPageSettingsDefinition.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBook.Properties.IDXMLPageSettingsDefinition.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBook.Properties.IDXMLPageSettingsDefinition.OrdinalIndex] = value; }
         }
 
 		public Boolean IsDynamic
@@ -130,19 +130,19 @@ namespace ZalneZa.Repository.Metadata.Objects
 		public ObjectId ReportingBookTypeID
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBook.Properties.IDReportingBookType.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBook.Properties.IDReportingBookType.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBook.Properties.IDReportingBookType.OrdinalIndex] = value; }
         }
 
 		public ObjectId ProjectDescSharedStringID
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBook.Properties.IDProjectDescSharedString.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBook.Properties.IDProjectDescSharedString.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBook.Properties.IDProjectDescSharedString.OrdinalIndex] = value; }
         }
 
 		public ObjectId ProjectContentID
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBook.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBook.Properties.IDProjectContent.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBook.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
 		public ProjectContentState ProjectContentState

@@ -47,19 +47,19 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ObjectId IDReportingParentBookFolder
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolder.Properties.IDReportingParentBookFolder.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBookFolder.Properties.IDReportingParentBookFolder.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBookFolder.Properties.IDReportingParentBookFolder.OrdinalIndex] = value; }
         }
 
 		public ObjectId IDReporting
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolder.Properties.IDReporting.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBookFolder.Properties.IDReporting.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBookFolder.Properties.IDReporting.OrdinalIndex] = value; }
         }
 
 		public ObjectId ProjectNameSharedStringID
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolder.Properties.IDProjectNameSharedString.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBookFolder.Properties.IDProjectNameSharedString.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBookFolder.Properties.IDProjectNameSharedString.OrdinalIndex] = value; }
         }
 
 		public String Description
@@ -79,7 +79,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		public ObjectId ReportingBookFolderTypeID
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolder.Properties.IDReportingBookFolderType.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBookFolder.Properties.IDReportingBookFolderType.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBookFolder.Properties.IDReportingBookFolderType.OrdinalIndex] = value; }
         }
 
 		public String Name
@@ -91,13 +91,13 @@ namespace ZalneZa.Repository.Metadata.Objects
 		public ObjectId ProjectDescSharedStringID
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolder.Properties.IDProjectDescSharedString.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBookFolder.Properties.IDProjectDescSharedString.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBookFolder.Properties.IDProjectDescSharedString.OrdinalIndex] = value; }
         }
 
 		public ObjectId ProjectContentID
         {
             get { return DataConversion.ToObjectId(Data[ObjectDescriptors.ReportingBookFolder.Properties.IDProjectContent.OrdinalIndex]); }
-            set { Data[ObjectDescriptors.ReportingBookFolder.Properties.IDProjectContent.OrdinalIndex] = (ObjectId) value; }
+            set { Data[ObjectDescriptors.ReportingBookFolder.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
 		public ProjectContentState ProjectContentState

@@ -290,14 +290,14 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // Fills this collection. LoadToCollection passes true and fills a new detached
                 // collection instead.
-                LoadBulkData(_collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ReportingBookFolderRolePermission).PropertiesOwner, false);
+                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingBookFolderRolePermission.PropertiesOwner, false);
             }
 
 						public ReportingBookFolderRolePermissions LoadToCollection()
 						{
 							var collection = Repository.Factory.CreateReportingBookFolderRolePermissions(null, true);
 
-              LoadBulkData(collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ReportingBookFolderRolePermission).PropertiesOwner, true);
+              LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingBookFolderRolePermission.PropertiesOwner, true);
 
 							return collection;
 						}

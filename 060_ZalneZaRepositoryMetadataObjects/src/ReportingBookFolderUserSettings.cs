@@ -321,7 +321,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 	        {
                 // Loads into the existing collection; false, unlike LoadToCollection, which passes
                 // true for its new one.
-                LoadBulkData(_collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ReportingBookFolderUserSetting).PropertiesOwner, false);
+                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingBookFolderUserSetting.PropertiesOwner, false);
 	        }
 
 	        /// <summary>
@@ -332,7 +332,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 	        {
                 // A new parentless collection, so the caller's collection is left unchanged.
                 ReportingBookFolderUserSettings collection = Repository.Factory.CreateReportingBookFolderUserSettings(null, true);
-	        	LoadBulkData(collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ReportingBookFolderUserSetting).PropertiesOwner, true);
+	        	LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingBookFolderUserSetting.PropertiesOwner, true);
 			    
 		        return collection;
 	        }

@@ -221,7 +221,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             { 
                 ValidateObjectPropertyValue(ObjectType.Properties.IDAuthorizationUser, value, "AuthorizationUser");
                 // A null user clears the stored id, and validation still runs first.
-                var newId = value != null ? value.Id : (ObjectId)null;
+                var newId = value != null ? value.Id : null;
                 SetValue(ObjectType.Properties.IDAuthorizationUser, newId);         
             }
         }

@@ -449,42 +449,42 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// initializeCollection is set. Otherwise the add is skipped and false is returned,
 				// so a later lazy load fetches the object from storage instead. Reading the public
 				// property is what creates the collection.
-				return (_collReportingFolderPrints != null || initializeCollection) && ((DataCollectionBase<ReportingFolderPrint>)ReportingFolderPrints).Add(dataObject);
+				return (_collReportingFolderPrints != null || initializeCollection) && ReportingFolderPrints.Add(dataObject);
 			}
 
 			if (objType.Equals(ObjectDescriptors.ReportingPOV))
 			{
-				return (_collReportingPOVs != null || initializeCollection) && ((DataCollectionBase<ReportingPOV>)ReportingPOVs).Add(dataObject);
+				return (_collReportingPOVs != null || initializeCollection) && ReportingPOVs.Add(dataObject);
 			}
 
 			if (objType.Equals(ObjectDescriptors.ReportingFolderUserPermission))
 			{
-				return (_collReportingFolderUserPermissions != null || initializeCollection) && ((DataCollectionBase<ReportingFolderUserPermission>)ReportingFolderUserPermissions).Add(dataObject);
+				return (_collReportingFolderUserPermissions != null || initializeCollection) && ReportingFolderUserPermissions.Add(dataObject);
 			}
 
 			if (objType.Equals(ObjectDescriptors.ReportingFolderRolePermission))
 			{
-				return (_collReportingFolderRolePermissions != null || initializeCollection) && ((DataCollectionBase<ReportingFolderRolePermission>)ReportingFolderRolePermissions).Add(dataObject);
+				return (_collReportingFolderRolePermissions != null || initializeCollection) && ReportingFolderRolePermissions.Add(dataObject);
 			}
 
 			if (objType.Equals(ObjectDescriptors.ReportingReport))
 			{
-				return (_collReportingReports != null || initializeCollection) && ((DataCollectionBase<ReportingReport>)ReportingReports).Add(dataObject);
+				return (_collReportingReports != null || initializeCollection) && ReportingReports.Add(dataObject);
 			}
 
 			if (objType.Equals(ObjectDescriptors.ReportingFolder))
 			{
-				return (_collReportingFolders != null || initializeCollection) && ((DataCollectionBase<ReportingFolder>)ReportingFolders).Add(dataObject);
+				return (_collReportingFolders != null || initializeCollection) && ReportingFolders.Add(dataObject);
 			}
 
 			if (objType.Equals(ObjectDescriptors.ReportingFolderRoleSetting))
 			{
-				return (_collReportingFolderRoleSettings != null || initializeCollection) && ((DataCollectionBase<ReportingFolderRoleSetting>)ReportingFolderRoleSettings).Add(dataObject);
+				return (_collReportingFolderRoleSettings != null || initializeCollection) && ReportingFolderRoleSettings.Add(dataObject);
 			}
 
 			if (objType.Equals(ObjectDescriptors.ReportingFolderUserSetting))
 			{
-				return (_collReportingFolderUserSettings != null || initializeCollection) && ((DataCollectionBase<ReportingFolderUserSetting>)ReportingFolderUserSettings).Add(dataObject);
+				return (_collReportingFolderUserSettings != null || initializeCollection) && ReportingFolderUserSettings.Add(dataObject);
 			}
 
 			// An object of any other type is not a child of this folder, so nothing is added.

@@ -261,8 +261,8 @@ namespace ZalneZa.Repository.Metadata.Objects
             set
             {
 
-                ValidatePropertyValue(ObjectType.Properties.IsProjectContentProtected, (System.Boolean)value, "IsProjectContentProtected");
-                SetValue(ObjectType.Properties.IsProjectContentProtected, (System.Boolean)value);
+                ValidatePropertyValue(ObjectType.Properties.IsProjectContentProtected, value, "IsProjectContentProtected");
+                SetValue(ObjectType.Properties.IsProjectContentProtected, value);
 
 
             }

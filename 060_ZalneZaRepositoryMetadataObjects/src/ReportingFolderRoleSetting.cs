@@ -82,7 +82,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         // Role is mandatory: an empty id throws rather than returning null, so callers can rely on
         // a non-null role or an exception.
         if (ObjectId.IsNullOrEmpty(a))
-          throw new EmptyMemberPropertyException(this.GetType(), (ObjectDescriptor) ReportingFolderRoleSetting.ObjectType, this.Id, "ReportingRole");
+          throw new EmptyMemberPropertyException(this.GetType(), ObjectType, this.Id, "ReportingRole");
         return ReportingRoles.GetOrSelect(this.Repository, a, true);
       }
       set
@@ -114,7 +114,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         // Setting is mandatory in the same way as the role; an empty id raises
         // EmptyMemberPropertyException.
         if (ObjectId.IsNullOrEmpty(a))
-          throw new EmptyMemberPropertyException(this.GetType(), (ObjectDescriptor) ReportingFolderRoleSetting.ObjectType, this.Id, "Setting");
+          throw new EmptyMemberPropertyException(this.GetType(), ObjectType, this.Id, "Setting");
         return Settings.GetOrSelect(this.Repository, a, true);
       }
       set
@@ -162,7 +162,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       {
         this.ValidateObjectPropertyValue(ReportingFolderRoleSetting.ObjectType.Properties.IDProjectContent, value, "ProjectContent");
         // Null is allowed here and clears the link by storing a null id.
-        ObjectId a = (DataObjectBase) value != (DataObjectBase) null ? value.Id : (ObjectId) null;
+        ObjectId a = value != null ? value.Id : null;
         this.SetValue<ObjectId>(ReportingFolderRoleSetting.ObjectType.Properties.IDProjectContent, a);
       }
     }
@@ -234,8 +234,8 @@ namespace ZalneZa.Repository.Metadata.Objects
     /// </summary>
     internal override void InitializeDefaultValues(ArrayList data)
     {
-      data[ReportingFolderRoleSetting.ObjectType.Properties.ProjectContentState.Index] = (object) 0;
-      data[ReportingFolderRoleSetting.ObjectType.Properties.IsProjectContentProtected.Index] = (object) false;
+      data[ReportingFolderRoleSetting.ObjectType.Properties.ProjectContentState.Index] = 0;
+      data[ReportingFolderRoleSetting.ObjectType.Properties.IsProjectContentProtected.Index] = false;
     }
 
     internal override void InvalidateCollections(bool recursive, bool keepPrivateData, InvalidationType invalidationType)
@@ -273,7 +273,7 @@ namespace ZalneZa.Repository.Metadata.Objects
     internal override bool IsMyParent(UserDescriptor user, DataObjectBase parentObject)
     {
       // A null parent matches any object, so parentless lookups accept every setting.
-      if (parentObject == (DataObjectBase) null)
+      if (parentObject == null)
         return true;
       // Reads the folder id as seen by the given user, so parent matching can differ per user.
       if (parentObject.Id == this.RawData.GetValue<ObjectId>(user, ReportingFolderRoleSetting.ObjectType.Properties.IDFolderReport))

@@ -31,7 +31,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         // collection built and queried.
         if (repository.Cache.GetObjectIfVisible<ReportingFolderRoleSetting>(user, id, out outValue, checkTypeConsistency))
           return outValue;
-        ReportingFolderRoleSettings collection = repository.Factory.CreateReportingFolderRoleSettings((DataObjectBase) null, true);
+        ReportingFolderRoleSettings collection = repository.Factory.CreateReportingFolderRoleSettings(null, true);
         if (collection != null)
         {
           collection.Init(id);
@@ -39,7 +39,7 @@ namespace ZalneZa.Repository.Metadata.Objects
           return collection.GetOnlyOne();
         }
       }
-      return (ReportingFolderRoleSetting) null;
+      return null;
     }
 
     protected internal ReportingFolderRoleSettings(DataObjectBase parent) : base(parent)
@@ -48,7 +48,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
     internal override ObjectDescriptor GetObjectType()
     {
-      return (ObjectDescriptor) ObjectDescriptors.ReportingFolderRoleSetting;
+      return ObjectDescriptors.ReportingFolderRoleSetting;
     }
 
     internal override ReportingFolderRoleSetting CreateMember(ArrayList data, DataLoadingType loadingType)
@@ -57,7 +57,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       ReportingFolderRoleSetting folderRoleSetting = this.Repository.Factory.CreateReportingFolderRoleSetting(id);
       // The factory can return an object that is already valid, for example a cached one; its data
       // is then kept rather than overwritten by this row.
-      if (folderRoleSetting != (ReportingFolderRoleSetting) null && !folderRoleSetting.IsValid)
+      if (folderRoleSetting != null && !folderRoleSetting.IsValid)
         folderRoleSetting.InitObjectData(data, loadingType);
       return folderRoleSetting;
     }
@@ -69,13 +69,13 @@ namespace ZalneZa.Repository.Metadata.Objects
 
     public ReportingFolderRoleSetting Add(ObjectId id)
     {
-      ReportingFolderRoleSetting folderRoleSetting1 = (ReportingFolderRoleSetting) null;
+      ReportingFolderRoleSetting folderRoleSetting1 = null;
       if (!this.IsReadOnly)
       {
         ReportingFolderRoleSetting folderRoleSetting2 = this.Repository.Factory.CreateReportingFolderRoleSetting(id);
         // When the factory gives back an already-valid object for this id, nothing is added and
         // null is returned, so a duplicate id gives null rather than an exception.
-        if (folderRoleSetting2 != (ReportingFolderRoleSetting) null && !folderRoleSetting2.IsValid)
+        if (folderRoleSetting2 != null && !folderRoleSetting2.IsValid)
         {
           folderRoleSetting2.InitNewObject();
           // Set after InitNewObject so the default values do not overwrite the parent link; this
@@ -98,7 +98,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         return;
       ObjectId id = (ObjectId) notification.Data[ObjectProperties.IdProperty.Index];
       ReportingFolderRoleSetting folderRoleSetting = this.Repository.Factory.CreateReportingFolderRoleSetting(id);
-      if (folderRoleSetting == (ReportingFolderRoleSetting) null || folderRoleSetting.IsValid)
+      if (folderRoleSetting == null || folderRoleSetting.IsValid)
         return;
       folderRoleSetting.InitObjectData(notification);
       this.AddMemberToCollection(folderRoleSetting, true);
@@ -116,7 +116,7 @@ namespace ZalneZa.Repository.Metadata.Objects
     {
       // Bulk rows get the folder id from a delegate evaluated later, so the parent's current id is
       // used when the rows are built.
-      return new ReportingFolderRoleSettingBulk(1, (Func<ObjectId>)(() => ParentObject.Id));
+      return new ReportingFolderRoleSettingBulk(1, () => ParentObject.Id);
     }
 
     public void AddMany(ReportingFolderRoleSettingBulk bulk)
@@ -124,7 +124,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       if (!this.IsReadOnly)
       {
         GeneralBulk bulk1 = this.Repository.BulkFactory.FromBulkCollection(bulk);
-        IEnumerable<ArrayList> enumerable = (IEnumerable<ArrayList>) bulk1.Execute(this.GetObjectType());
+        IEnumerable<ArrayList> enumerable = bulk1.Execute(this.GetObjectType());
         // Only returned rows that pass BelongsToCollection become members; rows for other parents
         // are executed but not added here.
         this.CreateMembers(enumerable.Where<ArrayList>(new Func<ArrayList, bool>(this.BelongsToCollection)), DataLoadingType.SmallOrQuick);
@@ -135,12 +135,12 @@ namespace ZalneZa.Repository.Metadata.Objects
 
     public IBulkGeneralLoad<ReportingFolderRoleSettings> CreateBulkLoad(DataLoadingType loadingType = DataLoadingType.SmallOrQuick, DataReturnType returnType = DataReturnType.Entities)
     {
-      return (IBulkGeneralLoad<ReportingFolderRoleSettings>) new ReportingFolderRoleSettings.ReportingFolderRoleSettingsBulkLoadFactory(BulkLoadType.General, this, loadingType, returnType);
+      return new ReportingFolderRoleSettings.ReportingFolderRoleSettingsBulkLoadFactory(BulkLoadType.General, this, loadingType, returnType);
     }
 
     public IBulkCollectionLoad CreateBulkForCollectionLoading(DataLoadingType loadingType = DataLoadingType.SmallOrQuick, DataReturnType returnType = DataReturnType.Entities)
     {
-      return (IBulkCollectionLoad) new ReportingFolderRoleSettings.ReportingFolderRoleSettingsBulkLoadFactory(BulkLoadType.ForLoading, this, loadingType, returnType);
+      return new ReportingFolderRoleSettings.ReportingFolderRoleSettingsBulkLoadFactory(BulkLoadType.ForLoading, this, loadingType, returnType);
     }
 
     public sealed class ReportingFolderRoleSettingsViewFactory : CollectionViewFactory<ReportingFolderRoleSettings, ReportingFolderRoleSetting>
@@ -151,13 +151,13 @@ namespace ZalneZa.Repository.Metadata.Objects
 
       public ReportingFolderRoleSettings CreateFilteredView(SelectionFilter filter)
       {
-        ArgumentValidator.IsNotNull("filter", (object) filter);
-        ReportingFolderRoleSettings collection = this.Collection.Repository.Factory.CreateReportingFolderRoleSettings((DataObjectBase) null, true);
+        ArgumentValidator.IsNotNull("filter", filter);
+        ReportingFolderRoleSettings collection = this.Collection.Repository.Factory.CreateReportingFolderRoleSettings(null, true);
         if (collection != null)
         {
           // The view copies the source collection's selection, adds the filter text, and is marked
           // read-only, so Add and AddMany on it throw.
-          collection.Init((DataCollectionBase<ReportingFolderRoleSetting>) this.Collection);
+          collection.Init(this.Collection);
           collection.SelectionSettings.CustomFilters.Add(filter.ToString());
           collection.IsReadOnly = true;
         }
@@ -178,13 +178,13 @@ namespace ZalneZa.Repository.Metadata.Objects
       {
         // Load fills this collection itself; LoadToCollection fills a new detached collection
         // instead.
-        this.LoadBulkData(this._collection.BulkLoadingCollectionAccess, ((ObjectDescriptor) ObjectDescriptors.ReportingFolderRoleSetting).PropertiesOwner, false);
+        this.LoadBulkData(this._collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingFolderRoleSetting.PropertiesOwner, false);
       }
 
       public ReportingFolderRoleSettings LoadToCollection()
       {
-        ReportingFolderRoleSettings entities = this.Repository.Factory.CreateReportingFolderRoleSettings((DataObjectBase) null, true);
-        this.LoadBulkData(entities.BulkLoadingCollectionAccess, ((ObjectDescriptor) ObjectDescriptors.ReportingFolderRoleSetting).PropertiesOwner, true);
+        ReportingFolderRoleSettings entities = this.Repository.Factory.CreateReportingFolderRoleSettings(null, true);
+        this.LoadBulkData(entities.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingFolderRoleSetting.PropertiesOwner, true);
         return entities;
       }
     }

@@ -229,7 +229,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			// Only Name and Enum get defaults, an empty string and 0, so a new object never reads
 			// a null Name; Description is left unset.
 			data[ObjectType.Properties.Name.Index] = string.Empty;
-			data[ObjectType.Properties.Enum.Index] = (int)0;
+			data[ObjectType.Properties.Enum.Index] = 0;
 		}
 
 		/// <summary>

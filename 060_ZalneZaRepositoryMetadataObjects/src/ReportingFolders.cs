@@ -28,14 +28,14 @@ namespace ZalneZa.Repository.Metadata.Objects
         UserDescriptor user = RepositoryLibraryUserContext.GetRepositoryUser(repository.Registration.Id);
         if (repository.Cache.GetObjectIfVisible<ReportingFolder>(user, id, out outValue, checkTypeConsistency))
           return outValue;
-        ReportingFolders collection = repository.Factory.CreateReportingFolders((DataObjectBase) null, true);
+        ReportingFolders collection = repository.Factory.CreateReportingFolders(null, true);
         if (collection != null)
         {
           collection.Init(id);
           return collection.GetOnlyOne();
         }
       }
-      return (ReportingFolder) null;
+      return null;
     }
 
     protected internal ReportingFolders(DataObjectBase parent) : base(parent)
@@ -51,21 +51,21 @@ namespace ZalneZa.Repository.Metadata.Objects
       get
       {
         ReportingFolder reportingFolder = this.Name(memberName);
-        if (reportingFolder == (ReportingFolder) null && this.Repository.IndexerThrowsException)
-          throw new MemberDoesNotExistOrIsNotAccessibleException(this.GetType(), this.GetObjectType(), (object) memberName);
+        if (reportingFolder == null && this.Repository.IndexerThrowsException)
+          throw new MemberDoesNotExistOrIsNotAccessibleException(this.GetType(), this.GetObjectType(), memberName);
         return reportingFolder;
       }
     }
 
     public bool ContainsName(string name)
     {
-      return this.Name(name) != (ReportingFolder) null;
+      return this.Name(name) != null;
     }
 
     public bool TryGet(string name, out ReportingFolder item)
     {
       item = this.Name(name);
-      return item != (ReportingFolder) null;
+      return item != null;
     }
 
     public ReportingFolder TryGet(string name)
@@ -81,18 +81,18 @@ namespace ZalneZa.Repository.Metadata.Objects
     private ReportingFolder Name(string membername)
     {
       if (membername == null)
-        return (ReportingFolder) null;
+        return null;
       foreach (ReportingFolder reportingFolder in this)
       {
-        if (reportingFolder != (ReportingFolder) null && reportingFolder.Name != null && reportingFolder.Name.ToUpper().Equals(membername.ToUpper()))
+        if (reportingFolder != null && reportingFolder.Name != null && reportingFolder.Name.ToUpper().Equals(membername.ToUpper()))
           return reportingFolder;
       }
-      return (ReportingFolder) null;
+      return null;
     }
 
     internal override ObjectDescriptor GetObjectType()
     {
-      return (ObjectDescriptor) ObjectDescriptors.ReportingFolder;
+      return ObjectDescriptors.ReportingFolder;
     }
 
     internal override ReportingFolder CreateMember(ArrayList data, DataLoadingType loadingType)
@@ -101,7 +101,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       // The folder type id is read from the row before the object exists because the factory needs
       // it to construct the right folder.
       ReportingFolder reportingFolder = this.Repository.Factory.CreateReportingFolder(id, new ObjectId(data[ReportingFolder.ObjectType.Properties.IDReportingFolderType.Index].ToString()));
-      if (reportingFolder != (ReportingFolder) null && !reportingFolder.IsValid)
+      if (reportingFolder != null && !reportingFolder.IsValid)
         reportingFolder.InitObjectData(data, loadingType);
       return reportingFolder;
     }
@@ -113,13 +113,13 @@ namespace ZalneZa.Repository.Metadata.Objects
 
     public ReportingFolder Add(ObjectId id, ObjectId idIDReportingFolderType)
     {
-      ReportingFolder reportingFolder1 = (ReportingFolder) null;
+      ReportingFolder reportingFolder1 = null;
       if (!this.IsReadOnly)
       {
         ReportingFolder reportingFolder2 = this.Repository.Factory.CreateReportingFolder(id, idIDReportingFolderType);
         // A valid object from the factory means this id already exists; null is returned and
         // nothing is added.
-        if (reportingFolder2 != (ReportingFolder) null && !reportingFolder2.IsValid)
+        if (reportingFolder2 != null && !reportingFolder2.IsValid)
         {
           reportingFolder2.InitNewObject();
           reportingFolder2.ReportingFolderTypeID = idIDReportingFolderType;
@@ -149,7 +149,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       // The type id comes from the notification, as in CreateMember, because the factory needs it.
       ObjectId idReportingFolderType = (ObjectId) notification.Data[ReportingFolder.ObjectType.Properties.IDReportingFolderType.Index];
       ReportingFolder reportingFolder = this.Repository.Factory.CreateReportingFolder(id, idReportingFolderType);
-      if (reportingFolder == (ReportingFolder) null || reportingFolder.IsValid)
+      if (reportingFolder == null || reportingFolder.IsValid)
         return;
       reportingFolder.InitObjectData(notification);
       this.AddMemberToCollection(reportingFolder, true);
@@ -167,7 +167,7 @@ namespace ZalneZa.Repository.Metadata.Objects
     {
       // Unlike the role-setting bulk, no parent-id delegate is given, so the parent links must be
       // present in the bulk rows themselves.
-      return new ReportingFolderBulk(-1, (Func<ObjectId>) null);
+      return new ReportingFolderBulk(-1, null);
     }
 
     public void AddMany(ReportingFolderBulk bulk)
@@ -175,7 +175,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       if (!this.IsReadOnly)
       {
         GeneralBulk bulk1 = this.Repository.BulkFactory.FromBulkCollection(bulk);
-        IEnumerable<ArrayList> enumerable = (IEnumerable<ArrayList>) bulk1.Execute(this.GetObjectType());
+        IEnumerable<ArrayList> enumerable = bulk1.Execute(this.GetObjectType());
         // Rows not belonging to this collection's parent are executed but not added as members
         // here.
         this.CreateMembers(enumerable.Where<ArrayList>(new Func<ArrayList, bool>(this.BelongsToCollection)), DataLoadingType.SmallOrQuick);
@@ -186,12 +186,12 @@ namespace ZalneZa.Repository.Metadata.Objects
 
     public IBulkGeneralLoad<ReportingFolders> CreateBulkLoad(DataLoadingType loadingType = DataLoadingType.SmallOrQuick, DataReturnType returnType = DataReturnType.Entities)
     {
-      return (IBulkGeneralLoad<ReportingFolders>) new ReportingFolders.ReportingFoldersBulkLoadFactory(BulkLoadType.General, this, loadingType, returnType);
+      return new ReportingFolders.ReportingFoldersBulkLoadFactory(BulkLoadType.General, this, loadingType, returnType);
     }
 
     public IBulkCollectionLoad CreateBulkForCollectionLoading(DataLoadingType loadingType = DataLoadingType.SmallOrQuick, DataReturnType returnType = DataReturnType.Entities)
     {
-      return (IBulkCollectionLoad) new ReportingFolders.ReportingFoldersBulkLoadFactory(BulkLoadType.ForLoading, this, loadingType, returnType);
+      return new ReportingFolders.ReportingFoldersBulkLoadFactory(BulkLoadType.ForLoading, this, loadingType, returnType);
     }
 
     public sealed class ReportingFoldersViewFactory : CollectionViewFactory<ReportingFolders, ReportingFolder>
@@ -202,13 +202,13 @@ namespace ZalneZa.Repository.Metadata.Objects
 
       public ReportingFolders CreateFilteredView(SelectionFilter filter)
       {
-        ArgumentValidator.IsNotNull("filter", (object) filter);
-        ReportingFolders collection = this.Collection.Repository.Factory.CreateReportingFolders((DataObjectBase) null, true);
+        ArgumentValidator.IsNotNull("filter", filter);
+        ReportingFolders collection = this.Collection.Repository.Factory.CreateReportingFolders(null, true);
         if (collection != null)
         {
           // The filtered view copies this collection's selection and is read-only, so adding to it
           // throws CollectionIsReadOnlyException.
-          collection.Init((DataCollectionBase<ReportingFolder>) this.Collection);
+          collection.Init(this.Collection);
           collection.SelectionSettings.CustomFilters.Add(filter.ToString());
           collection.IsReadOnly = true;
         }
@@ -227,13 +227,13 @@ namespace ZalneZa.Repository.Metadata.Objects
 
       public override void Load()
       {
-        this.LoadBulkData(this._collection.BulkLoadingCollectionAccess, ((ObjectDescriptor) ObjectDescriptors.ReportingFolder).PropertiesOwner, false);
+        this.LoadBulkData(this._collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingFolder.PropertiesOwner, false);
       }
 
       public ReportingFolders LoadToCollection()
       {
-        ReportingFolders entities = this.Repository.Factory.CreateReportingFolders((DataObjectBase) null, true);
-        this.LoadBulkData(entities.BulkLoadingCollectionAccess, ((ObjectDescriptor) ObjectDescriptors.ReportingFolder).PropertiesOwner, true);
+        ReportingFolders entities = this.Repository.Factory.CreateReportingFolders(null, true);
+        this.LoadBulkData(entities.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingFolder.PropertiesOwner, true);
         return entities;
       }
     }

@@ -198,7 +198,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 if (ObjectId.IsNullOrEmpty(value)) {
                     // An empty reference throws instead of returning null, so check ReportingID
                     // first when the link may be unset.
-                    throw new EmptyMemberPropertyException(GetType(), ObjectType as ObjectDescriptor, this.Id, "Reporting");
+                    throw new EmptyMemberPropertyException(GetType(), ObjectType, this.Id, "Reporting");
                 }
                 // May select from the server when the reporting is not in the cache.
                 return Reportings.GetOrSelect(this.Repository, value);
@@ -239,7 +239,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 if (ObjectId.IsNullOrEmpty(value)) {
                     // As with Reporting, an unset user throws here; IDOriginalUserID gives the raw
                     // value without throwing.
-                    throw new EmptyMemberPropertyException(GetType(), ObjectType as ObjectDescriptor, this.Id, "IDOriginalUser");
+                    throw new EmptyMemberPropertyException(GetType(), ObjectType, this.Id, "IDOriginalUser");
                 }
                 return AuthorizationObjects.GetOrSelect(this.Repository, value);
             }
@@ -276,7 +276,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
                 if (ObjectId.IsNullOrEmpty(value)) {
                     // An unset mapped user throws; read IDMappedUserID to test for an empty value
                     // first.
-                    throw new EmptyMemberPropertyException(GetType(), ObjectType as ObjectDescriptor, this.Id, "IDMappedUser");
+                    throw new EmptyMemberPropertyException(GetType(), ObjectType, this.Id, "IDMappedUser");
                 }
                 return AuthorizationObjects.GetOrSelect(this.Repository, value);
             }

@@ -251,7 +251,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
         				    // A partially loaded layout passes this state on to its media
         				    // collection.
         				    result.IsPartiallyLoaded = IsPartiallyLoaded;
-        				    result.Init(ReportingPOVLayoutMedia.ObjectType.Properties.IDReportingPOVLayout, ((object)Id).ToString().ToUpper());
+        				    result.Init(ReportingPOVLayoutMedia.ObjectType.Properties.IDReportingPOVLayout, Id.ToString().ToUpper());
         				    }
         				    return result;
         				});

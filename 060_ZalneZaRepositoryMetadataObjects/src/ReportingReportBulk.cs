@@ -57,182 +57,182 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Id columns go through DataConversion.ToObjectId when read, but the setter stores the
             // ObjectId as given.
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDReportingParentFolder.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDReportingParentFolder.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDReportingParentFolder.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDReportingParentFolder.OrdinalIndex] = value; }
         }
 
         public ObjectId ReportingReportTypeID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDReportingReportType.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDReportingReportType.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDReportingReportType.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDReportingReportType.OrdinalIndex] = value; }
         }
 
         public ObjectId ProjectLanguageDefaultID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDProjectLanguageDefault.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDProjectLanguageDefault.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDProjectLanguageDefault.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDProjectLanguageDefault.OrdinalIndex] = value; }
         }
 
         public String Name
         {
-            get { return (String)this.Data[(int)ObjectDescriptors.ReportingReport.Properties.Name.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.Name.OrdinalIndex] = value; }
+            get { return (String)this.Data[ObjectDescriptors.ReportingReport.Properties.Name.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.Name.OrdinalIndex] = value; }
         }
 
         public String Description
         {
-            get { return (String)this.Data[(int)ObjectDescriptors.ReportingReport.Properties.Description.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.Description.OrdinalIndex] = value; }
+            get { return (String)this.Data[ObjectDescriptors.ReportingReport.Properties.Description.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.Description.OrdinalIndex] = value; }
         }
 
         public ObjectId ProjectNameSharedStringID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDProjectNameSharedString.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDProjectNameSharedString.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDProjectNameSharedString.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDProjectNameSharedString.OrdinalIndex] = value; }
         }
 
         public ObjectId ProjectSharedMediaID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDProjectSharedMedia.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDProjectSharedMedia.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDProjectSharedMedia.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDProjectSharedMedia.OrdinalIndex] = value; }
         }
 
         public ObjectId ReportingPOVAreaBackgroundID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDReportingPOVAreaBackground.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDReportingPOVAreaBackground.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDReportingPOVAreaBackground.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDReportingPOVAreaBackground.OrdinalIndex] = value; }
         }
 
         public Byte[] ReportStream
         {
-            get { return (Byte[])this.Data[(int)ObjectDescriptors.ReportingReport.Properties.ReportStream.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.ReportStream.OrdinalIndex] = value; }
+            get { return (Byte[])this.Data[ObjectDescriptors.ReportingReport.Properties.ReportStream.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.ReportStream.OrdinalIndex] = value; }
         }
 
         public Double ChildOrder
         {
             // A direct unboxing cast; it throws if the slot holds null or a boxed value that is
             // not a Double, so this slot is seeded with 0D by default.
-            get { return (Double)this.Data[(int)ObjectDescriptors.ReportingReport.Properties.ChildOrder.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.ChildOrder.OrdinalIndex] = value; }
+            get { return (Double)this.Data[ObjectDescriptors.ReportingReport.Properties.ChildOrder.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.ChildOrder.OrdinalIndex] = value; }
         }
 
         public ObjectId XMLReportDefinitionID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDXMLReportDefinition.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDXMLReportDefinition.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDXMLReportDefinition.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDXMLReportDefinition.OrdinalIndex] = value; }
         }
 
         public ObjectId XMLObjectDefinitionID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDXMLObjectDefinition.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDXMLObjectDefinition.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDXMLObjectDefinition.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDXMLObjectDefinition.OrdinalIndex] = value; }
         }
 
         public ObjectId LinkedReportID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDLinkedReport.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDLinkedReport.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDLinkedReport.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDLinkedReport.OrdinalIndex] = value; }
         }
 
         public String OldName
         {
-            get { return (String)this.Data[(int)ObjectDescriptors.ReportingReport.Properties.OldName.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.OldName.OrdinalIndex] = value; }
+            get { return (String)this.Data[ObjectDescriptors.ReportingReport.Properties.OldName.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.OldName.OrdinalIndex] = value; }
         }
 
         public ObjectId ReportTemplateID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDReportTemplate.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDReportTemplate.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDReportTemplate.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDReportTemplate.OrdinalIndex] = value; }
         }
 
         public ObjectId XMLContextDefinitionID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDXMLContextDefinition.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDXMLContextDefinition.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDXMLContextDefinition.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDXMLContextDefinition.OrdinalIndex] = value; }
         }
 
         public ObjectId XMLTemplateDefinitionID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDXMLTemplateDefinition.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDXMLTemplateDefinition.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDXMLTemplateDefinition.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDXMLTemplateDefinition.OrdinalIndex] = value; }
         }
 
         public ObjectId XMLTemplateContextDefID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDXMLTemplateContextDef.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDXMLTemplateContextDef.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDXMLTemplateContextDef.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDXMLTemplateContextDef.OrdinalIndex] = value; }
         }
 
         public ObjectId ProjectContentID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDProjectContent.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDProjectContent.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
         public ProjectContentState ProjectContentState
         {
             // The state is stored as a boxed Int32 and cast back on read; an unset slot or a boxed
             // non-Int32 would throw here.
-            get { return (ProjectContentState)(Int32)this.Data[(int)ObjectDescriptors.ReportingReport.Properties.ProjectContentState.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.ProjectContentState.OrdinalIndex] = (Int32)value; }
+            get { return (ProjectContentState)(Int32)this.Data[ObjectDescriptors.ReportingReport.Properties.ProjectContentState.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.ProjectContentState.OrdinalIndex] = (Int32)value; }
         }
 
         public ObjectId ProjectDescSharedStringID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDProjectDescSharedString.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IDProjectDescSharedString.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReport.Properties.IDProjectDescSharedString.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IDProjectDescSharedString.OrdinalIndex] = value; }
         }
 
         public Boolean IsProjectContentProtected
         {
             // A direct unboxing cast of the slot, so reading it fails unless a Boolean has been
             // stored or seeded.
-            get { return (Boolean)this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IsProjectContentProtected.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return (Boolean)this.Data[ObjectDescriptors.ReportingReport.Properties.IsProjectContentProtected.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
 
         public Byte[] FileStream
         {
-            get { return (Byte[])this.Data[(int)ObjectDescriptors.ReportingReport.Properties.FileStream.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.FileStream.OrdinalIndex] = value; }
+            get { return (Byte[])this.Data[ObjectDescriptors.ReportingReport.Properties.FileStream.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.FileStream.OrdinalIndex] = value; }
         }
 
         public String XMLReport
         {
-            get { return (String)this.Data[(int)ObjectDescriptors.ReportingReport.Properties.XMLReport.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.XMLReport.OrdinalIndex] = value; }
+            get { return (String)this.Data[ObjectDescriptors.ReportingReport.Properties.XMLReport.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.XMLReport.OrdinalIndex] = value; }
         }
 
         public String XMLObjectRef
         {
-            get { return (String)this.Data[(int)ObjectDescriptors.ReportingReport.Properties.XMLObjectRef.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.XMLObjectRef.OrdinalIndex] = value; }
+            get { return (String)this.Data[ObjectDescriptors.ReportingReport.Properties.XMLObjectRef.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.XMLObjectRef.OrdinalIndex] = value; }
         }
 
         public Byte[] KeyStream
         {
-            get { return (Byte[])this.Data[(int)ObjectDescriptors.ReportingReport.Properties.KeyStream.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.KeyStream.OrdinalIndex] = value; }
+            get { return (Byte[])this.Data[ObjectDescriptors.ReportingReport.Properties.KeyStream.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.KeyStream.OrdinalIndex] = value; }
         }
 
         public String XMLContext
         {
-            get { return (String)this.Data[(int)ObjectDescriptors.ReportingReport.Properties.XMLContext.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.XMLContext.OrdinalIndex] = value; }
+            get { return (String)this.Data[ObjectDescriptors.ReportingReport.Properties.XMLContext.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.XMLContext.OrdinalIndex] = value; }
         }
 
         public String XMLTemplate
         {
-            get { return (String)this.Data[(int)ObjectDescriptors.ReportingReport.Properties.XMLTemplate.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.XMLTemplate.OrdinalIndex] = value; }
+            get { return (String)this.Data[ObjectDescriptors.ReportingReport.Properties.XMLTemplate.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.XMLTemplate.OrdinalIndex] = value; }
         }
 
         public String XMLTemplateContext
         {
-            get { return (String)this.Data[(int)ObjectDescriptors.ReportingReport.Properties.XMLTemplateContext.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReport.Properties.XMLTemplateContext.OrdinalIndex] = value; }
+            get { return (String)this.Data[ObjectDescriptors.ReportingReport.Properties.XMLTemplateContext.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReport.Properties.XMLTemplateContext.OrdinalIndex] = value; }
         }
 
         #endregion Properties

@@ -45,28 +45,28 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         public ObjectId ReportingFolderPrintID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReportPrint.Properties.IDReportingFolderPrint.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportPrint.Properties.IDReportingFolderPrint.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReportPrint.Properties.IDReportingFolderPrint.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReportPrint.Properties.IDReportingFolderPrint.OrdinalIndex] = value; }
         }
 
         public ObjectId ReportingReportID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReportPrint.Properties.IDReportingReport.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportPrint.Properties.IDReportingReport.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReportPrint.Properties.IDReportingReport.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReportPrint.Properties.IDReportingReport.OrdinalIndex] = value; }
         }
 
         public ObjectId XMLTypeID
         {
             // This property's name differs from the column it maps to; it reads and writes the
             // IDXMLContentDefinition slot.
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReportPrint.Properties.IDXMLContentDefinition.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportPrint.Properties.IDXMLContentDefinition.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReportPrint.Properties.IDXMLContentDefinition.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReportPrint.Properties.IDXMLContentDefinition.OrdinalIndex] = value; }
         }
 
         public String XMLContent
         {
-            get { return (String)this.Data[(int)ObjectDescriptors.ReportingReportPrint.Properties.XMLContent.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportPrint.Properties.XMLContent.OrdinalIndex] = value; }
+            get { return (String)this.Data[ObjectDescriptors.ReportingReportPrint.Properties.XMLContent.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReportPrint.Properties.XMLContent.OrdinalIndex] = value; }
         }
 
         #endregion Properties

@@ -266,7 +266,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 ArgumentValidator.IsNotNull("filter", filter);
 
                 // we create a brand new collection
-                ReportingReportPrints view = Collection.Repository.Factory.CreateReportingReportPrints(null, true) as ReportingReportPrints;
+                ReportingReportPrints view = Collection.Repository.Factory.CreateReportingReportPrints(null, true);
                 if (view != null)
                 {
                     // we initialize them based on the current collection
@@ -313,7 +313,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </summary>
             public ReportingReportPrints LoadToCollection()
             {
-                ReportingReportPrints collection = Repository.Factory.CreateReportingReportPrints(null, true) as ReportingReportPrints;
+                ReportingReportPrints collection = Repository.Factory.CreateReportingReportPrints(null, true);
                 // Here the flag true fills a separate new collection and leaves the source
                 // collection untouched.
                 LoadBulkData(collection.BulkLoadingCollectionAccess,

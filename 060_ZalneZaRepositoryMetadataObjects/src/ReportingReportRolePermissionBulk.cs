@@ -48,8 +48,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // The report id is stored in the IDFolderReport column of the role permission
             // descriptor.
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReportRolePermission.Properties.IDFolderReport.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportRolePermission.Properties.IDFolderReport.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReportRolePermission.Properties.IDFolderReport.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReportRolePermission.Properties.IDFolderReport.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -57,34 +57,34 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId ReportingRoleID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReportRolePermission.Properties.IDModelRole.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportRolePermission.Properties.IDModelRole.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReportRolePermission.Properties.IDModelRole.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReportRolePermission.Properties.IDModelRole.OrdinalIndex] = value; }
         }
 
         public ObjectId PermissionID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReportRolePermission.Properties.IDPermission.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportRolePermission.Properties.IDPermission.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReportRolePermission.Properties.IDPermission.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReportRolePermission.Properties.IDPermission.OrdinalIndex] = value; }
         }
 
         public ObjectId ProjectContentID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReportRolePermission.Properties.IDProjectContent.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportRolePermission.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReportRolePermission.Properties.IDProjectContent.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReportRolePermission.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
         public ProjectContentState ProjectContentState
         {
             // The state is kept as a boxed Int32 and cast back on read; this slot is seeded with 0
             // so reading it before it is set does not throw.
-            get { return (ProjectContentState)(Int32)this.Data[(int)ObjectDescriptors.ReportingReportRolePermission.Properties.ProjectContentState.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportRolePermission.Properties.ProjectContentState.OrdinalIndex] = (Int32)value; }
+            get { return (ProjectContentState)(Int32)this.Data[ObjectDescriptors.ReportingReportRolePermission.Properties.ProjectContentState.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReportRolePermission.Properties.ProjectContentState.OrdinalIndex] = (Int32)value; }
         }
 
         public Boolean IsProjectContentProtected
         {
-            get { return (Boolean)this.Data[(int)ObjectDescriptors.ReportingReportRolePermission.Properties.IsProjectContentProtected.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportRolePermission.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return (Boolean)this.Data[ObjectDescriptors.ReportingReportRolePermission.Properties.IsProjectContentProtected.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReportRolePermission.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
 
         #endregion Properties

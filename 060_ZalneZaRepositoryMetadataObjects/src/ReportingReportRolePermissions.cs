@@ -253,7 +253,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 ArgumentValidator.IsNotNull("filter", filter);
 
                 // we create a brand new collection
-                ReportingReportRolePermissions view = Collection.Repository.Factory.CreateReportingReportRolePermissions(null, true) as ReportingReportRolePermissions;
+                ReportingReportRolePermissions view = Collection.Repository.Factory.CreateReportingReportRolePermissions(null, true);
                 if (view != null)
                 {
                     // we initialize them based on the current collection
@@ -299,7 +299,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </summary>
             public ReportingReportRolePermissions LoadToCollection()
             {
-                ReportingReportRolePermissions collection = Repository.Factory.CreateReportingReportRolePermissions(null, true) as ReportingReportRolePermissions;
+                ReportingReportRolePermissions collection = Repository.Factory.CreateReportingReportRolePermissions(null, true);
                 // The flag true loads into a new collection, and the source is not modified.
                 LoadBulkData(collection.BulkLoadingCollectionAccess,
                     ZalneZa.Repository.Common.Metadata.ObjectDescriptors.ReportingReportRolePermission.PropertiesOwner, true);

@@ -47,46 +47,46 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public ObjectId IDFolderReport
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.IDFolderReport.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.IDFolderReport.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.IDFolderReport.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.IDFolderReport.OrdinalIndex] = value; }
         }
 
         public ObjectId ReportingRoleID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.IDReportingRole.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.IDReportingRole.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.IDReportingRole.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.IDReportingRole.OrdinalIndex] = value; }
         }
 
         public ObjectId SettingID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.IDSetting.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.IDSetting.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.IDSetting.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.IDSetting.OrdinalIndex] = value; }
         }
 
         public String Value
         {
-            get { return (String)this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.Value.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.Value.OrdinalIndex] = value; }
+            get { return (String)this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.Value.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.Value.OrdinalIndex] = value; }
         }
 
         public ObjectId ProjectContentID
         {
-            get { return DataConversion.ToObjectId(this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.IDProjectContent.OrdinalIndex]); }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.IDProjectContent.OrdinalIndex] = value; }
+            get { return DataConversion.ToObjectId(this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.IDProjectContent.OrdinalIndex]); }
+            set { this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.IDProjectContent.OrdinalIndex] = value; }
         }
 
         public ProjectContentState ProjectContentState
         {
             // The state is read by unboxing an Int32; the slot is seeded with 0 so reading it
             // before it is set does not throw.
-            get { return (ProjectContentState)(Int32)this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.ProjectContentState.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.ProjectContentState.OrdinalIndex] = (Int32)value; }
+            get { return (ProjectContentState)(Int32)this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.ProjectContentState.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.ProjectContentState.OrdinalIndex] = (Int32)value; }
         }
 
         public Boolean IsProjectContentProtected
         {
-            get { return (Boolean)this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.IsProjectContentProtected.OrdinalIndex]; }
-            set { this.Data[(int)ObjectDescriptors.ReportingReportRoleSetting.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
+            get { return (Boolean)this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.IsProjectContentProtected.OrdinalIndex]; }
+            set { this.Data[ObjectDescriptors.ReportingReportRoleSetting.Properties.IsProjectContentProtected.OrdinalIndex] = value; }
         }
 
         #endregion Properties

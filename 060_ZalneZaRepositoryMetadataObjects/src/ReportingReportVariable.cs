@@ -237,7 +237,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             set
             {
                 this.ValidateObjectPropertyValue(ObjectType.Properties.IDProjectContent, value, "ProjectContent");
-                var id = ((ProjectContent)value != null) ? value.Id : null;
+                var id = (value != null) ? value.Id : null;
                 this.SetValue(ObjectType.Properties.IDProjectContent, id);
             }
         }

@@ -290,7 +290,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 this.ValidateObjectPropertyValue(ObjectType.Properties.IDProjectContent, value, "ProjectContent");
                 // Null clears the project-content link.
-                var id = ((ProjectContent)value != null) ? value.Id : null;
+                var id = (value != null) ? value.Id : null;
                 this.SetValue(ObjectType.Properties.IDProjectContent, id);
             }
         }

@@ -185,7 +185,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             // null.
             return type.Equals(ObjectDescriptors.ReportingRegisterredRolePermission)
                 && (this._collRegisterredRolePermissions != null || initializeCollection)
-                && ((DataCollectionBase<ReportingRegisterredRolePermission>)this.ReportingRoleRegisterredRolePermissions).Add(dataObject);
+                && this.ReportingRoleRegisterredRolePermissions.Add(dataObject);
         }
 
         internal override bool PerformUpdate(bool recursive, bool throwException, bool immediateCheckin)
@@ -467,7 +467,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         internal override void InitializeDefaultValues(ArrayList data)
         {
             // New objects start with ProjectContentState 0 and are not protected.
-            data[ObjectType.Properties.ProjectContentState.Index] = (int)0;
+            data[ObjectType.Properties.ProjectContentState.Index] = 0;
             data[ObjectType.Properties.IsProjectContentProtected.Index] = (bool)(bool?)false;
         }
 

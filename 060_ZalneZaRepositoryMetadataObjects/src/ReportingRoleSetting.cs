@@ -218,7 +218,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 ValidateObjectPropertyValue(ObjectType.Properties.IDProjectContent, value);
 
-                ObjectId id = value == null ? (ObjectId)null : value.Id;
+                ObjectId id = value == null ? null : value.Id;
                 SetValue(ObjectType.Properties.IDProjectContent, id);
             }
         }

@@ -176,7 +176,7 @@ namespace ZalneZa.Repository.Metadata.Objects
       }
       set
       {
-        ValidatePropertyValue( ObjectType.Properties.Enum, (int) value, "Enum" );
+        ValidatePropertyValue( ObjectType.Properties.Enum, value, "Enum" );
         SetValue( ObjectType.Properties.Enum, value );
       }
     }

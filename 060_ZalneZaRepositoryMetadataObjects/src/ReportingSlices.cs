@@ -362,13 +362,13 @@ namespace ZalneZa.Repository.Metadata.Objects
             /// </summary>
             public override void Load()
             {
-                LoadBulkData(_collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ReportingSlice).PropertiesOwner, false);
+                LoadBulkData(_collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingSlice.PropertiesOwner, false);
             }
 
             public ReportingSlices LoadToCollection()
             {
                 ReportingSlices collection = Repository.Factory.CreateReportingSlices(null, true);
-                LoadBulkData(collection.BulkLoadingCollectionAccess, ((ObjectDescriptor)ObjectDescriptors.ReportingSlice).PropertiesOwner, true);
+                LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.ReportingSlice.PropertiesOwner, true);
                 return collection;
             }
         }

@@ -163,7 +163,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         internal override void InitializeDefaultValues(ArrayList data)
         {
             data[ObjectType.Properties.Name.Index] = string.Empty;
-            data[ObjectType.Properties.Enum.Index] = (Int32)0;
+            data[ObjectType.Properties.Enum.Index] = 0;
         }
     }
 }

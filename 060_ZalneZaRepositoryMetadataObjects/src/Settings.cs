@@ -95,7 +95,7 @@ namespace ZalneZa.Repository.Metadata.Objects
           return objectToReturn;
         }
 
-        Settings collection = repository.Factory.CreateSettings(null, true) as Settings;
+        Settings collection = repository.Factory.CreateSettings(null, true);
         if (collection != null)
         {
           collection.Init(id);
@@ -345,7 +345,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
       public Settings LoadToCollection()
       {
-        Settings collection = (Settings)Repository.Factory.CreateSettings(null, true);
+        Settings collection = Repository.Factory.CreateSettings(null, true);
         LoadBulkData(collection.BulkLoadingCollectionAccess, ObjectDescriptors.Setting.PropertiesOwner, true);
         return collection;
       }

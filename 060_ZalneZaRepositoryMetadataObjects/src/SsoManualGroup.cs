@@ -46,7 +46,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 // The cast to Object forces a reference check, so an overloaded equality operator
                 // on ValidityDate is not used.
-                if ((Object)value == null)
+                if (value == null)
                 {
                     throw new ArgumentNullException();
                 }

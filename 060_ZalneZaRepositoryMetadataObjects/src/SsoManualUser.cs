@@ -368,15 +368,15 @@ namespace ZalneZa.Repository.Metadata.Objects {
 
 			if (type.Equals(ObjectDescriptors.SsoManualUserPropertyValue))
 			{
-				return ((this._collSsoManualUserPropertyValues != null || initializeCollection) && ((DataCollectionBase<SsoManualUserPropertyValue>)SsoManualUserPropertyValues).Add(dataObject));
+				return ((this._collSsoManualUserPropertyValues != null || initializeCollection) && SsoManualUserPropertyValues.Add(dataObject));
 			}
 			else if (type.Equals(ObjectDescriptors.SsoManualUserManualGroup))
 			{
-				return ((this._collSsoManualUserManualGroups != null || initializeCollection) && ((DataCollectionBase<SsoManualUserManualGroup>)SsoManualUserManualGroups).Add(dataObject));
+				return ((this._collSsoManualUserManualGroups != null || initializeCollection) && SsoManualUserManualGroups.Add(dataObject));
 			}
 			else if (type.Equals(ObjectDescriptors.SsoManualUserRole))
 			{
-				return ((this._collSsoManualUserRoles != null || initializeCollection) && ((DataCollectionBase<SsoManualUserRole>)SsoManualUserRoles).Add(dataObject));
+				return ((this._collSsoManualUserRoles != null || initializeCollection) && SsoManualUserRoles.Add(dataObject));
 			}
 			return false;
 		}

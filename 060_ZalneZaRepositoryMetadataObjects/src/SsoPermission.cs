@@ -201,7 +201,7 @@ namespace ZalneZa.Repository.Metadata.Objects {
 
 			if (type.Equals(ObjectDescriptors.SsoRolePermission))
 			{
-				return ((this._collSsoRolePermissions != null || initializeCollection) && ((DataCollectionBase<SsoRolePermission>)SsoRolePermissions).Add(dataObject));
+				return ((this._collSsoRolePermissions != null || initializeCollection) && SsoRolePermissions.Add(dataObject));
 			}
 			return false;
 		}

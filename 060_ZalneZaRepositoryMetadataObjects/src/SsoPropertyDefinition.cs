@@ -328,7 +328,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// A null or empty id throws here; use SsoPropertyDataTypeEnum or
 				// SsoPropertyDataTypeID to read without an exception.
 				if (ObjectId.IsNullOrEmpty(id))
-					throw new EmptyMemberPropertyException(GetType(), (ObjectDescriptor)ObjectType, Id, "SsoPropertyDataType");
+					throw new EmptyMemberPropertyException(GetType(), ObjectType, Id, "SsoPropertyDataType");
 
 				return 
 					SsoPropertyDataTypes.GetOrSelect(Repository, id, true);

@@ -72,7 +72,7 @@ namespace ZalneZa.Repository.Metadata.Objects
                 var member = Name(memberName);
                 // A missing name returns null unless the repository is set to throw on indexer
                 // misses.
-                if((DataObjectBase) member == null && Repository.IndexerThrowsException)
+                if(member == null && Repository.IndexerThrowsException)
                     throw new MemberDoesNotExistOrIsNotAccessibleException(GetType(), GetObjectType(), memberName);
                 return member;
             }

@@ -178,7 +178,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			// or a null entry created by CreateNullObject. A null entry means neither the user nor
 			// a role overrides the setting, and the setting itself is returned.
 			var userobject = VisualFrameworkSettingFactory.Instance.GetCachedUserObject(SessionData, this, setting.Id);
-			return userobject ?? (DataObjectBase)setting;
+			return userobject ?? setting;
 		}
 
 		/// <summary>
@@ -246,7 +246,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				List<ObjectId> roleIds = Repository.Data.GetModelRoles(Authentication, Id, userOrGroup.Id);
 				// It is marked read-only because it is a computed view and not the framework's own
 				// role list. Adding to it must not create roles.
-				roles.Init((IEnumerable<ObjectId>)roleIds);
+				roles.Init(roleIds);
 				roles.IsReadOnly = true;
 			}
 			return roles;

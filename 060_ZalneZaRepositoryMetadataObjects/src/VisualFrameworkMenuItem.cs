@@ -269,11 +269,11 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Only child kinds present in the bulk dictionary are loaded; touching the property
             // getter here creates the collection.
-            if (bulkData.ContainsKey((ObjectDescriptor)VisualFrameworkMenuItemAction.ObjectType))
+            if (bulkData.ContainsKey(VisualFrameworkMenuItemAction.ObjectType))
             {
                 VisualFrameworkMenuItemActions.LoadDataFromBulk(bulkData);
             }
-            if (bulkData.ContainsKey((ObjectDescriptor)VisualFrameworkMenuItem.ObjectType))
+            if (bulkData.ContainsKey(ObjectType))
             {
                 VisualFrameworkMenuItems.LoadDataFromBulk(bulkData);
             }

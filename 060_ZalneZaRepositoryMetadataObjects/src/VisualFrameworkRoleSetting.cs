@@ -283,7 +283,7 @@ namespace ZalneZa.Repository.Metadata.Objects
             {
                 this.ValidateObjectPropertyValue(ObjectType.Properties.IDProjectContent, value, "ProjectContent");
                 // ProjectContent is optional; assigning null clears the stored id.
-                ObjectId id = (value != null ? value.Id : (ObjectId)null);
+                ObjectId id = (value != null ? value.Id : null);
                 this.SetValue<ObjectId>(ObjectType.Properties.IDProjectContent, id);
             }
         }

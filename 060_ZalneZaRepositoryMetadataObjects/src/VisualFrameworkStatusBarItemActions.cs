@@ -151,7 +151,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		    // refresh will reload the members anyway.
 		    if (!IsReadOnly && !IsRefreshRequested)
             {
-				ObjectId id = (ObjectId) notification.Data[(int)ObjectProperties.IdProperty.Index];
+				ObjectId id = (ObjectId) notification.Data[ObjectProperties.IdProperty.Index];
 
                 var item = Repository.Factory.CreateVisualFrameworkStatusBarItemAction(id);
 

@@ -216,7 +216,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		    // Inserts are ignored on read-only views and while a refresh is pending.
 		    if (!IsReadOnly && !IsRefreshRequested)
             {
-				ObjectId id = (ObjectId) notification.Data[(int)ObjectProperties.IdProperty.Index];
+				ObjectId id = (ObjectId) notification.Data[ObjectProperties.IdProperty.Index];
 
                 var item = Repository.Factory.CreateVisualFrameworkStatusBarItemType(id);
 

@@ -130,7 +130,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         internal override void OnObjectAdded(ObjectInsertedNotification notification) {
 		    if (!IsReadOnly && !IsRefreshRequested)
             {
-				ObjectId id = (ObjectId) notification.Data[(int)ObjectProperties.IdProperty.Index];
+				ObjectId id = (ObjectId) notification.Data[ObjectProperties.IdProperty.Index];
 
                 var item = Repository.Factory.CreateVisualFrameworkToolBarItem(id);
 

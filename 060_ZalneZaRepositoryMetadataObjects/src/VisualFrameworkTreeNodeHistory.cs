@@ -50,7 +50,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				OnAccess();
 				// The value is read by the VisualFrameworkTreeNode descriptor's property key, so a
 				// history version shares the property layout of the live node.
-				return (global::ZalneZa.Common.ObjectId)RawData.GetValue<global::ZalneZa.Common.ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.IDVisualFramework);
+				return RawData.GetValue<global::ZalneZa.Common.ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.IDVisualFramework);
 			}
 		}
 		/// <summary>
@@ -64,7 +64,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return (Double?)RawData.GetValue<Double?>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.ChildOrder);
+				return RawData.GetValue<Double?>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.ChildOrder);
 			}
 		}
 		/// <summary>
@@ -78,7 +78,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return (global::ZalneZa.Common.ObjectId)RawData.GetValue<global::ZalneZa.Common.ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.IDParentTreeNode);
+				return RawData.GetValue<global::ZalneZa.Common.ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.IDParentTreeNode);
 			}
 		}
 		/// <summary>
@@ -90,7 +90,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return (global::ZalneZa.Common.ObjectId)RawData.GetValue<global::ZalneZa.Common.ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.IDSharedMediaIconExpanded);
+				return RawData.GetValue<global::ZalneZa.Common.ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.IDSharedMediaIconExpanded);
 			}
 		}
 		/// <summary>
@@ -102,7 +102,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return (global::ZalneZa.Common.ObjectId)RawData.GetValue<global::ZalneZa.Common.ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.IDSharedMediaIconCollapsed);
+				return RawData.GetValue<global::ZalneZa.Common.ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.IDSharedMediaIconCollapsed);
 			}
 		}
 		/// <summary>
@@ -116,7 +116,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return (global::ZalneZa.Common.ObjectId)RawData.GetValue<global::ZalneZa.Common.ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.IDProjectSharedString);
+				return RawData.GetValue<global::ZalneZa.Common.ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.IDProjectSharedString);
 			}
 		}
 		/// <summary>
@@ -128,7 +128,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return (global::ZalneZa.Common.ObjectId)RawData.GetValue<global::ZalneZa.Common.ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.IDVisualFrameworkMenu);
+				return RawData.GetValue<global::ZalneZa.Common.ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.IDVisualFrameworkMenu);
 			}
 		}
 		/// <summary>
@@ -142,7 +142,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return (Int32)RawData.GetValue<Int32>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.Identifier);
+				return RawData.GetValue<Int32>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.Identifier);
 			}
 		}
 		/// <summary>
@@ -156,7 +156,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return (String)RawData.GetValue<String>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.Query);
+				return RawData.GetValue<String>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkTreeNode.Properties.Query);
 			}
 		}
 	}

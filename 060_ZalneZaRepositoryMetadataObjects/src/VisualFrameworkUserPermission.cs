@@ -120,7 +120,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			}
 			// The parent is matched by IDProjectOrModel read for the given user, so the answer can
 			// differ per user view of the data.
-			var objectIdValue = (ObjectId)RawData.GetValue< ObjectId >(user, ObjectType.Properties.IDProjectOrModel);
+			var objectIdValue = RawData.GetValue< ObjectId >(user, ObjectType.Properties.IDProjectOrModel);
 			if (parentObject.Id == objectIdValue)
 			{
 				return true;
@@ -132,7 +132,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		{
 			// The parent is re-derived from IDProjectOrModel, so that property must be set before
 			// this is called.
-			ApplyParentChanges((ObjectId)RawData.GetValue< ObjectId >(user, ObjectType.Properties.IDProjectOrModel));
+			ApplyParentChanges(RawData.GetValue< ObjectId >(user, ObjectType.Properties.IDProjectOrModel));
 		}
 
 		internal override void LoadDataFromBulk(Dictionary<ObjectDescriptor, BulkLoadData> bulkData)

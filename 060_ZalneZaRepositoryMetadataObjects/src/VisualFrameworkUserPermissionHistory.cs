@@ -50,7 +50,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				OnAccess();
 				// The key comes from the live VisualFrameworkUserPermission descriptor, so the
 				// history shares its property layout.
-				return (ObjectId)RawData.GetValue<ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkUserPermission.Properties.IDPermission);
+				return RawData.GetValue<ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkUserPermission.Properties.IDPermission);
 			}
 		}
 		/// <summary>
@@ -62,7 +62,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 			get
 			{
 				OnAccess();
-				return (ObjectId)RawData.GetValue<ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkUserPermission.Properties.IDAuthorizationObject);
+				return RawData.GetValue<ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkUserPermission.Properties.IDAuthorizationObject);
 			}
 		}
 		/// <summary>
@@ -76,7 +76,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 				// This is the stored parent id of the version and is not resolved to a visual
 				// framework.
 				OnAccess();
-				return (ObjectId)RawData.GetValue<ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkUserPermission.Properties.IDProjectOrModel);
+				return RawData.GetValue<ObjectId>(global::ZalneZa.Repository.Common.Metadata.ObjectDescriptors.VisualFrameworkUserPermission.Properties.IDProjectOrModel);
 			}
 		}
 	}

@@ -34,8 +34,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         {
             // Each property reads and writes the shared data array at the ordinal index from the
             // xml type descriptor, so slots follow that descriptor rather than declaration order.
-            get { return (String)Data[(int)ObjectDescriptors.XMLType.Properties.Name.OrdinalIndex]; }
-            set { Data[(int)ObjectDescriptors.XMLType.Properties.Name.OrdinalIndex] = value; }
+            get { return (String)Data[ObjectDescriptors.XMLType.Properties.Name.OrdinalIndex]; }
+            set { Data[ObjectDescriptors.XMLType.Properties.Name.OrdinalIndex] = value; }
         }
 
         /// <summary>
@@ -44,26 +44,26 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         public string Version
         {
-            get { return (String)Data[(int)ObjectDescriptors.XMLType.Properties.Version.OrdinalIndex]; }
-            set { Data[(int)ObjectDescriptors.XMLType.Properties.Version.OrdinalIndex] = value; }
+            get { return (String)Data[ObjectDescriptors.XMLType.Properties.Version.OrdinalIndex]; }
+            set { Data[ObjectDescriptors.XMLType.Properties.Version.OrdinalIndex] = value; }
         }
 
         public string Description
         {
-            get { return (String)Data[(int)ObjectDescriptors.XMLType.Properties.Description.OrdinalIndex]; }
-            set { Data[(int)ObjectDescriptors.XMLType.Properties.Description.OrdinalIndex] = value; }
+            get { return (String)Data[ObjectDescriptors.XMLType.Properties.Description.OrdinalIndex]; }
+            set { Data[ObjectDescriptors.XMLType.Properties.Description.OrdinalIndex] = value; }
         }
 
         public string XSD
         {
-            get { return (String)Data[(int)ObjectDescriptors.XMLType.Properties.XSD.OrdinalIndex]; }
-            set { Data[(int)ObjectDescriptors.XMLType.Properties.XSD.OrdinalIndex] = value; }
+            get { return (String)Data[ObjectDescriptors.XMLType.Properties.XSD.OrdinalIndex]; }
+            set { Data[ObjectDescriptors.XMLType.Properties.XSD.OrdinalIndex] = value; }
         }
 
         public string DefaultXML
         {
-            get { return (String)Data[(int)ObjectDescriptors.XMLType.Properties.DefaultXML.OrdinalIndex]; }
-            set { Data[(int)ObjectDescriptors.XMLType.Properties.DefaultXML.OrdinalIndex] = value; }
+            get { return (String)Data[ObjectDescriptors.XMLType.Properties.DefaultXML.OrdinalIndex]; }
+            set { Data[ObjectDescriptors.XMLType.Properties.DefaultXML.OrdinalIndex] = value; }
         }
 
         #region Overrides

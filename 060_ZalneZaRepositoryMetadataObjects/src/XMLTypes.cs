@@ -37,7 +37,7 @@ namespace ZalneZa.Repository.Metadata.Objects
           return collection.GetOnlyOne();
         }
       }
-      return (XMLType) null;
+      return null;
     }
 
     protected internal XMLTypes(DataObjectBase parent)
@@ -132,13 +132,13 @@ namespace ZalneZa.Repository.Metadata.Objects
     private XMLType Name(string membername)
     {
       if (membername == null)
-        return (XMLType) null;
+        return null;
       foreach (XMLType xmlType in (DataCollectionBase<XMLType>) this)
       {
         if (xmlType != null && xmlType.Name != null && xmlType.Name.ToUpper().Equals(membername.ToUpper()))
           return xmlType;
       }
-      return (XMLType) null;
+      return null;
     }
 
     internal override ObjectDescriptor GetObjectType()
@@ -180,7 +180,7 @@ namespace ZalneZa.Repository.Metadata.Objects
     /// </returns>
     public XMLType Add(ObjectId id)
     {
-      XMLType xmlType = (XMLType) null;
+      XMLType xmlType = null;
       // The read-only check comes first; filtered views are read-only, so adding to them always
       // throws.
       if (!this.IsReadOnly)
@@ -286,7 +286,7 @@ namespace ZalneZa.Repository.Metadata.Objects
     {
       // The General kind loads either into this collection through Load or into a new collection
       // through LoadToCollection.
-      return (IBulkGeneralLoad<XMLTypes>) new XMLTypes.XMLTypesBulkLoadFactory(BulkLoadType.General, this, loadingType, returnType);
+      return new XMLTypes.XMLTypesBulkLoadFactory(BulkLoadType.General, this, loadingType, returnType);
     }
 
     /// <summary><para>Create a bulk loading container to load the current
@@ -308,7 +308,7 @@ namespace ZalneZa.Repository.Metadata.Objects
     public IBulkCollectionLoad CreateBulkForCollectionLoading(DataLoadingType loadingType = DataLoadingType.Load, DataReturnType returnType = DataReturnType.MemberCollection)
     {
       // The ForLoading kind fills this collection itself with members from the repository.
-      return (IBulkCollectionLoad) new XMLTypes.XMLTypesBulkLoadFactory(BulkLoadType.ForLoading, this, loadingType, returnType);
+      return new XMLTypes.XMLTypesBulkLoadFactory(BulkLoadType.ForLoading, this, loadingType, returnType);
     }
 
     /// <summary><para>This class provides methods to create different views of
@@ -335,13 +335,13 @@ namespace ZalneZa.Repository.Metadata.Objects
       /// </returns>
       public XMLTypes CreateFilteredView(SelectionFilter filter)
       {
-        ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", (object) filter);
+        ZalneZa.Common.Validation.ArgumentValidator.IsNotNull("filter", filter);
         XMLTypes xmlTypes = this.Collection.Repository.Factory.CreateXMLTypes(null, true);
         if (xmlTypes != null)
         {
           // The view starts from the source collection's settings and adds the filter's text as a
           // custom filter, so the filter must render itself completely through ToString.
-          xmlTypes.Init((DataCollectionBase<XMLType>) this.Collection);
+          xmlTypes.Init(this.Collection);
           xmlTypes.SelectionSettings.CustomFilters.Add(filter.ToString());
           // Marked read-only so members cannot be added through the view.
           xmlTypes.IsReadOnly = true;

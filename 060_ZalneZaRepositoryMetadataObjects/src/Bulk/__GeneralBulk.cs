@@ -34,7 +34,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Bulk
 		/// </summary>
 		public void Execute()
 		{
-			Execute((ObjectDescriptor)null);
+			Execute(null);
 		}
 
 		/// <summary>

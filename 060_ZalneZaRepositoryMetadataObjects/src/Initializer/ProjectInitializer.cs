@@ -66,16 +66,16 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
       AuthorizationObject authorizationObject2 = this.Project.Repository.AuthorizationObjects[DefaultAuthorizationObjectID.ReportViewer];
       this.Project.Repository.IndexerThrowsException = throwsException;
       // Role names are matched without regard to case.
-      ProjectRole projectRole1 = ((IEnumerable<ProjectRole>) this.Project.ProjectRoles).FirstOrDefault<ProjectRole>((Func<ProjectRole, bool>) (r => r.Name.ToUpper() == DefaultProjectOrModelRole.MasterRole.Name.ToUpper()));
+      ProjectRole projectRole1 = this.Project.ProjectRoles.FirstOrDefault<ProjectRole>(r => r.Name.ToUpper() == DefaultProjectOrModelRole.MasterRole.Name.ToUpper());
       // The master role is created only when the project has neither roles nor user permissions.
       // It receives the project permissions already granted to the user, so an existing master
       // role is reused.
       if (this.Project.ProjectRoles.Count == 0 && this.Project.ProjectUserPermissions.Count == 0)
       {
         List<ObjectId> rolePermissionMappings = this.Project.Repository.Data.GetRolePermissionMappings(RolePermissionMappingMode.MasterRole, PermissionTypeID.ProjectPermission, id);
-        projectRole1 = this.CreateRole(DefaultProjectOrModelRole.MasterRole, (IEnumerable<ObjectId>) null, (IEnumerable<ObjectId>) rolePermissionMappings);
+        projectRole1 = this.CreateRole(DefaultProjectOrModelRole.MasterRole, null, rolePermissionMappings);
       }
-      ProjectRole projectRole2 = ((IEnumerable<ProjectRole>) this.Project.ProjectRoles).FirstOrDefault<ProjectRole>((Func<ProjectRole, bool>) (r => r.Name.ToUpper() == DefaultProjectOrModelRole.ViewRole.Name.ToUpper()));
+      ProjectRole projectRole2 = this.Project.ProjectRoles.FirstOrDefault<ProjectRole>(r => r.Name.ToUpper() == DefaultProjectOrModelRole.ViewRole.Name.ToUpper());
       if (projectRole2 == null)
       {
         List<ObjectId> objectIdList = new List<ObjectId>();
@@ -85,30 +85,30 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
           objectIdList.Add(DefaultAuthorizationObjectID.AleaInternal);
         if (authorizationObject2 != null && authorizationObject2.Id != authObjId)
           objectIdList.Add(authorizationObject2.Id);
-        projectRole2 = this.CreateRole(DefaultProjectOrModelRole.ViewRole, (IEnumerable<ObjectId>) objectIdList, (IEnumerable<ObjectId>) new List<ObjectId>()
+        projectRole2 = this.CreateRole(DefaultProjectOrModelRole.ViewRole, objectIdList, new List<ObjectId>()
         {
           PermissionID.ObjectPermission.View
         });
       }
-      ProjectRole projectRole3 = ((IEnumerable<ProjectRole>) this.Project.ProjectRoles).FirstOrDefault<ProjectRole>((Func<ProjectRole, bool>) (r => r.Name.ToUpper() == DefaultProjectOrModelRole.AdministratorRole.Name.ToUpper()));
+      ProjectRole projectRole3 = this.Project.ProjectRoles.FirstOrDefault<ProjectRole>(r => r.Name.ToUpper() == DefaultProjectOrModelRole.AdministratorRole.Name.ToUpper());
       if (projectRole3 == null)
       {
         List<ObjectId> objectIdList = new List<ObjectId>();
         if (authObjId != DefaultAuthorizationObjectID.AleaInternal)
           objectIdList.Add(DefaultAuthorizationObjectID.AleaInternal);
-        projectRole3 = this.CreateRole(DefaultProjectOrModelRole.AdministratorRole, (IEnumerable<ObjectId>) objectIdList, (IEnumerable<ObjectId>) new List<ObjectId>()
+        projectRole3 = this.CreateRole(DefaultProjectOrModelRole.AdministratorRole, objectIdList, new List<ObjectId>()
         {
           PermissionID.ObjectPermission.Administer,
           PermissionID.ObjectPermission.View
         });
       }
-      ProjectRole projectRole4 = ((IEnumerable<ProjectRole>) this.Project.ProjectRoles).FirstOrDefault<ProjectRole>((Func<ProjectRole, bool>) (r => r.Name.ToUpper() == DefaultProjectOrModelRole.DesignerRole.Name.ToUpper()));
+      ProjectRole projectRole4 = this.Project.ProjectRoles.FirstOrDefault<ProjectRole>(r => r.Name.ToUpper() == DefaultProjectOrModelRole.DesignerRole.Name.ToUpper());
       if (projectRole4 == null)
       {
         List<ObjectId> objectIdList = new List<ObjectId>();
         if (authorizationObject1 != null && authorizationObject1.Id != authObjId)
           objectIdList.Add(authorizationObject1.Id);
-        this.CreateRole(DefaultProjectOrModelRole.DesignerRole, (IEnumerable<ObjectId>) objectIdList, (IEnumerable<ObjectId>) new List<ObjectId>()
+        this.CreateRole(DefaultProjectOrModelRole.DesignerRole, objectIdList, new List<ObjectId>()
         {
           PermissionID.ObjectPermission.View,
           PermissionID.ObjectPermission.Edit,
@@ -124,7 +124,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
 
     public void InitializeStorageSystems()
     {
-      this.CreateOrGetStorageAlias(EProjectStorageType.Repository, "Repository", "Attachment storage in repository database", (ProjectStorageDefinition) new RepositoryProjectStorageDefinition());
+      this.CreateOrGetStorageAlias(EProjectStorageType.Repository, "Repository", "Attachment storage in repository database", new RepositoryProjectStorageDefinition());
     }
 
     private void InitializeDatabaseProviders()
@@ -194,7 +194,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
         databaseProviderType.Caption = caption;
         databaseProviderType.Description = description;
         databaseProviderType.TestQuery = testQuery;
-        this.CheckinObject((DataObjectBase) databaseProviderType);
+        this.CheckinObject(databaseProviderType);
       }
       return databaseProviderType;
     }
@@ -215,25 +215,25 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
         // The alias is checked in before its setting is added, so the setting is created under an
         // alias that has already been saved.
         projectStorageAlias.Definition = definition.Serialize();
-        this.CheckinObject((DataObjectBase) projectStorageAlias);
+        this.CheckinObject(projectStorageAlias);
         ProjectStorageAliasSetting entity = projectStorageAlias.ProjectStorageAliasSettings.Add();
         entity.DatabaseAuthenticationTypeEnum = EDatabaseAuthenticationType.Basic;
         entity.Definition = new ProjectStorageUserDefinition().Serialize();
-        this.CheckinObject((DataObjectBase) entity);
+        this.CheckinObject(entity);
       }
       return projectStorageAlias;
     }
 
     private ProjectContentConnection CreateOrGetContentConnection(Project project, ObjectInitializer<Project>.InitializerData<string> descriptor)
     {
-      ProjectContentConnection contentConnection = ((IEnumerable<ProjectContentConnection>) project.ProjectContentConnections).FirstOrDefault<ProjectContentConnection>((Func<ProjectContentConnection, bool>) (con =>
+      ProjectContentConnection contentConnection = project.ProjectContentConnections.FirstOrDefault<ProjectContentConnection>(con =>
       {
         // An existing connection counts as a match only when it uses the built-in provider and has
         // the same type. Its name does not matter.
         if (con.IDContentProvider == DashboardCatalog.BuiltInContentConnectionProviderId)
           return con.ConnectionType == descriptor.Type;
         return false;
-      }));
+      });
       if (contentConnection == null)
       {
         contentConnection = project.ProjectContentConnections.Add();
@@ -243,7 +243,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
         contentConnection.NameProjectSharedString = this.CreateSharedString(descriptor.UniqueName + "_Name", EProjectSharedStringType.ContentConnectionName, descriptor.Name);
         contentConnection.DescProjectSharedString = this.CreateSharedString(descriptor.UniqueName + "_Desc", EProjectSharedStringType.ContentConnectionDescription, descriptor.Description);
         contentConnection.XMLConfiguration = "{}";
-        this.CheckinObject((DataObjectBase) contentConnection);
+        this.CheckinObject(contentConnection);
         ProjectContentConnectionSetting entity = contentConnection.ProjectContentConnectionSettings.Add();
         entity.AutoConnect = true;
         // A LanguageID of 0 and the existing connection authentication are used for the built-in
@@ -251,8 +251,8 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
         entity.LanguageID = 0;
         entity.DatabaseAuthenticationTypeID = ExtenderEDatabaseAuthenticationType.Id(EDatabaseAuthenticationType.Existingconnection);
         entity.ChildOrder = descriptor.ChildOrder;
-        entity.AuthorizationObject = (AuthorizationObject) null;
-        this.CheckinObject((DataObjectBase) entity);
+        entity.AuthorizationObject = null;
+        this.CheckinObject(entity);
       }
       return contentConnection;
     }
@@ -266,7 +266,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
         projectStringHierarchy.Name = name;
         projectStringHierarchy.Description = description;
         projectStringHierarchy.ProjectContentState = ProjectContentState.Unknown;
-        this.CheckinObject((DataObjectBase) projectStringHierarchy);
+        this.CheckinObject(projectStringHierarchy);
       }
       else
         projectStringHierarchy = prj.ProjectStringHierarchys[name];
@@ -282,7 +282,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
         projectVariable.Name = name;
         projectVariable.Persistency = (int) persistency;
         projectVariable.ProjectContentState = ProjectContentState.Unknown;
-        this.CheckinObject((DataObjectBase) projectVariable);
+        this.CheckinObject(projectVariable);
       }
       else
         projectVariable = prj.ProjectVariables[name];
@@ -291,17 +291,17 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
 
     private ProjectVariableRoleValue CreateOrGetVariableGlobalValue(ProjectVariable variable, string content)
     {
-      ProjectVariableRoleValue variableRoleValue = (ProjectVariableRoleValue) null;
+      ProjectVariableRoleValue variableRoleValue = null;
       if (variable != null)
       {
         // A default role value that already exists is left as it is; content is written only into
         // a newly created value.
-        variableRoleValue = ((IEnumerable<ProjectVariableRoleValue>) variable.ProjectVariableRoleValues).FirstOrDefault<ProjectVariableRoleValue>((Func<ProjectVariableRoleValue, bool>) (v => v.IsDefault));
+        variableRoleValue = variable.ProjectVariableRoleValues.FirstOrDefault<ProjectVariableRoleValue>(v => v.IsDefault);
         if (variableRoleValue == null)
         {
           variableRoleValue = variable.ProjectVariableRoleValues.Add();
           variableRoleValue.Content = content;
-          this.CheckinObject((DataObjectBase) variableRoleValue);
+          this.CheckinObject(variableRoleValue);
         }
       }
       return variableRoleValue;
@@ -319,7 +319,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
       entity.ChildOrder = new double?(0.0);
       entity.SetAsInitialAfterCheckin = true;
       entity.SetAsStaticAfterCheckin = true;
-      this.CheckinObject((DataObjectBase) entity);
+      this.CheckinObject(entity);
       if (authorizationObjects != null)
       {
         foreach (ObjectId authorizationObject in authorizationObjects)
@@ -328,7 +328,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
           roleAuthorizationObject.AuthorizationObjectID = authorizationObject;
           if (authorizationObject == DefaultAuthorizationObjectID.AleaInternal)
             roleAuthorizationObject.SetAsStaticAfterCheckin = true;
-          this.CheckinObject((DataObjectBase) roleAuthorizationObject);
+          this.CheckinObject(roleAuthorizationObject);
         }
       }
       if (permissions != null)
@@ -338,7 +338,7 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
           ProjectRolePermission entity1 = entity.ProjectRolePermissions.Add();
           entity1.PermissionID = permission;
           entity1.SetAsStaticAfterCheckin = true;
-          this.CheckinObject((DataObjectBase) entity1);
+          this.CheckinObject(entity1);
         }
       }
       return entity;
@@ -351,11 +351,11 @@ namespace ZalneZa.Repository.Metadata.Objects.Initializer
       ObjectId currentUserAuthObj = user.AuthObjId;
       // The user's authorization object is added only when the role does not contain it yet, so
       // calling this again leaves no duplicates.
-      if (((IEnumerable<ProjectRoleAuthorizationObject>) role.ProjectRoleAuthorizationObjects).All<ProjectRoleAuthorizationObject>((Func<ProjectRoleAuthorizationObject, bool>) (a => a.AuthorizationObjectID != currentUserAuthObj)))
+      if (role.ProjectRoleAuthorizationObjects.All<ProjectRoleAuthorizationObject>(a => a.AuthorizationObjectID != currentUserAuthObj))
       {
         ProjectRoleAuthorizationObject roleAuthorizationObject = role.ProjectRoleAuthorizationObjects.Add();
         roleAuthorizationObject.AuthorizationObjectID = currentUserAuthObj;
-        this.CheckinObject((DataObjectBase) roleAuthorizationObject);
+        this.CheckinObject(roleAuthorizationObject);
       }
     }
   }

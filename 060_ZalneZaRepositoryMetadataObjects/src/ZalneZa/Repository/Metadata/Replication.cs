@@ -516,7 +516,7 @@ namespace ZalneZa.Repository.Metadata {
                ImportLevel = ((Int32)Audit.AuditImportLevel.Project).ToString(System.Globalization.CultureInfo.InvariantCulture),
                ImportMode = ((Int32)importMode).ToString(System.Globalization.CultureInfo.InvariantCulture)
             };
-            ((Repository)metadata.Repository).AuditNonSoa((Int32)Audit.AuditEvents.ImportData, null, auditData);
+            ((Repository)metadata.Repository).AuditNonSoa(Audit.AuditEvents.ImportData, null, auditData);
          }
       }
 
@@ -526,7 +526,7 @@ namespace ZalneZa.Repository.Metadata {
             ImportLevel = ((Int32)level).ToString(System.Globalization.CultureInfo.InvariantCulture),
             ImportMode = ((Int32)importMode).ToString(System.Globalization.CultureInfo.InvariantCulture)
          };
-         ((Repository)metadata.Repository).AuditNonSoa((Int32)Audit.AuditEvents.ImportData, project, auditData);
+         ((Repository)metadata.Repository).AuditNonSoa(Audit.AuditEvents.ImportData, project, auditData);
       }
 
       private static void AuditAreaImported(IRepositoryMetadata metadata, ReplicationConfiguration configuration, Audit.AuditImportLevel importLevel) {
@@ -536,7 +536,7 @@ namespace ZalneZa.Repository.Metadata {
             ImportLevel = ((Int32)importLevel).ToString(System.Globalization.CultureInfo.InvariantCulture),
             ImportMode = ((Int32)importMode).ToString(System.Globalization.CultureInfo.InvariantCulture)
          };
-         ((Repository)metadata.Repository).AuditNonSoa((Int32)Audit.AuditEvents.ImportData, null, auditData);
+         ((Repository)metadata.Repository).AuditNonSoa(Audit.AuditEvents.ImportData, null, auditData);
       }
 
       #endregion

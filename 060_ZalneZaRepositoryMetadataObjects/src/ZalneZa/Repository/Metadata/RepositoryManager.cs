@@ -125,7 +125,7 @@ namespace ZalneZa.Repository.Metadata
                 }
             }
             var result = ProxyFactory.Factory.ConnectRepository(new RepositoryConnectionDescriptor(registration.Id, RepositoryConstants.InternalSystemUsername, RepositoryConstants.InternalSystemPasswordEncrypted));
-            repository = new Repository((RepositoryRegistration)registration, result.Access, result.Access as IRepositoryAdmin);
+            repository = new Repository((RepositoryRegistration)registration, result.Access, result.Access);
             repository.Manager = this;
             if (initializeAction != null)
                 initializeAction(repository);

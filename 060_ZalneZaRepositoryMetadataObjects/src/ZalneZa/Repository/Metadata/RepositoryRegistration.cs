@@ -465,7 +465,7 @@ namespace ZalneZa.Repository.Metadata
         /// </summary>
         public void OnRemoved()
         {
-            ((IDisposable)this.UserData).Dispose();
+            this.UserData.Dispose();
         }
     }
 }

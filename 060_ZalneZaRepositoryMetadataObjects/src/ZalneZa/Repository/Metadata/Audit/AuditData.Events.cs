@@ -11,7 +11,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs ActivateAuditAuditData object.
         /// </summary>
-        public ActivateAuditAuditData() : base((int)AuditEvents.ActivateAudit) { }
+        public ActivateAuditAuditData() : base(AuditEvents.ActivateAudit) { }
 
         /// <summary>
         /// Gets or sets user name.
@@ -44,7 +44,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs CreateUserAuditData object.
         /// </summary>
-        public CreateUserAuditData() : base((int)AuditEvents.CreateUser) { }
+        public CreateUserAuditData() : base(AuditEvents.CreateUser) { }
 
         /// <summary>
         /// Gets or sets user id.
@@ -87,7 +87,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs RenameUserAuditData object.
         /// </summary>
-        public RenameUserAuditData() : base((int)AuditEvents.RenameUser) { }
+        public RenameUserAuditData() : base(AuditEvents.RenameUser) { }
 
         /// <summary>
         /// Gets or sets user id.
@@ -126,7 +126,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs DeleteUserAuditData object.
         /// </summary>
-        public DeleteUserAuditData() : base((int)AuditEvents.DeleteUser) { }
+        public DeleteUserAuditData() : base(AuditEvents.DeleteUser) { }
 
         /// <summary>
         /// Gets or sets user id.
@@ -155,7 +155,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs CreateGroupAuditData object.
         /// </summary>
-        public CreateGroupAuditData() : base((int)AuditEvents.CreateGroup) { }
+        public CreateGroupAuditData() : base(AuditEvents.CreateGroup) { }
 
         /// <summary>
         /// Gets or sets security group id.
@@ -194,7 +194,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs RenameGroupAuditData object.
         /// </summary>
-        public RenameGroupAuditData() : base((int)AuditEvents.RenameGroup) { }
+        public RenameGroupAuditData() : base(AuditEvents.RenameGroup) { }
 
         /// <summary>
         /// Gets or sets security group id.
@@ -232,7 +232,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs DeleteGroupAuditData object.
         /// </summary>
-        public DeleteGroupAuditData() : base((int)AuditEvents.DeleteGroup) { }
+        public DeleteGroupAuditData() : base(AuditEvents.DeleteGroup) { }
 
         /// <summary>
         /// Gets or sets security group id.
@@ -261,7 +261,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs CreateRoleAuditData object.
         /// </summary>
-        public CreateRoleAuditData() : base((int)AuditEvents.CreateRole) { }
+        public CreateRoleAuditData() : base(AuditEvents.CreateRole) { }
 
         /// <summary>
         /// Gets or sets role id.
@@ -312,7 +312,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs RenameRoleAuditData object.
         /// </summary>
-        public RenameRoleAuditData() : base((int)AuditEvents.RenameRole) { }
+        public RenameRoleAuditData() : base(AuditEvents.RenameRole) { }
 
         /// <summary>
         /// Gets or sets role id.
@@ -369,7 +369,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs DeleteRoleAuditData object.
         /// </summary>
-        public DeleteRoleAuditData() : base((int)AuditEvents.DeleteRole) { }
+        public DeleteRoleAuditData() : base(AuditEvents.DeleteRole) { }
 
         /// <summary>
         /// Gets or sets role id.
@@ -416,7 +416,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs AddUserToGroupAuditData object.
         /// </summary>
-        public AddUserToGroupAuditData() : base((int)AuditEvents.AddUserToGroup) { }
+        public AddUserToGroupAuditData() : base(AuditEvents.AddUserToGroup) { }
 
         /// <summary>
         /// Gets or sets user name.
@@ -447,7 +447,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs RemoveUserFromGroupAuditData object.
         /// </summary>
-        public RemoveUserFromGroupAuditData() : base((int)AuditEvents.RemoveUserFromGroup) { }
+        public RemoveUserFromGroupAuditData() : base(AuditEvents.RemoveUserFromGroup) { }
 
         /// <summary>
         /// Gets or sets user name.
@@ -476,7 +476,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs AddRoleToUserAuditData object.
         /// </summary>
-        public AddRoleToUserAuditData() : base((int)AuditEvents.AddRoleToUser) { }
+        public AddRoleToUserAuditData() : base(AuditEvents.AddRoleToUser) { }
 
         /// <summary>
         /// Gets or sets role name.
@@ -528,7 +528,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs RemoveRoleFromUserAuditData object.
         /// </summary>
-        public RemoveRoleFromUserAuditData() : base((int)AuditEvents.RemoveRoleFromUser) { }
+        public RemoveRoleFromUserAuditData() : base(AuditEvents.RemoveRoleFromUser) { }
 
         /// <summary>
         /// Gets or sets role name.
@@ -575,7 +575,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs AddRoleToGroupAuditData object.
         /// </summary>
-        public AddRoleToGroupAuditData() : base((int)AuditEvents.AddRoleToGroup) { }
+        public AddRoleToGroupAuditData() : base(AuditEvents.AddRoleToGroup) { }
 
         /// <summary>
         /// Gets or sets role name.
@@ -624,7 +624,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs RemoveRoleFromGroupAuditData object.
         /// </summary>
-        public RemoveRoleFromGroupAuditData() : base((int)AuditEvents.RemoveRoleFromGroup) { }
+        public RemoveRoleFromGroupAuditData() : base(AuditEvents.RemoveRoleFromGroup) { }
 
         /// <summary>
         /// Gets or sets role name.
@@ -671,7 +671,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs AddPermissionToRoleAuditData object.
         /// </summary>
-        public AddPermissionToRoleAuditData() : base((int)AuditEvents.AddPermissionToRole) { }
+        public AddPermissionToRoleAuditData() : base(AuditEvents.AddPermissionToRole) { }
 
         /// <summary>
         /// Gets or sets permission name.
@@ -720,7 +720,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs RemovePermissionFromRoleAuditData object.
         /// </summary>
-        public RemovePermissionFromRoleAuditData() : base((int)AuditEvents.RemovePermissionFromRole) { }
+        public RemovePermissionFromRoleAuditData() : base(AuditEvents.RemovePermissionFromRole) { }
 
         /// <summary>
         /// Gets or sets permission name.
@@ -767,7 +767,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs AddCustomGroupToGroupAuditData object.
         /// </summary>
-        public AddCustomGroupToGroupAuditData() : base((int)AuditEvents.AddCustomGroupToGroup) { }
+        public AddCustomGroupToGroupAuditData() : base(AuditEvents.AddCustomGroupToGroup) { }
 
         /// <summary>
         /// Gets or sets custom group name.
@@ -798,7 +798,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs RemoveCustomGroupFromGroupAuditData object.
         /// </summary>
-        public RemoveCustomGroupFromGroupAuditData() : base((int)AuditEvents.RemoveCustomGroupFromGroup) { }
+        public RemoveCustomGroupFromGroupAuditData() : base(AuditEvents.RemoveCustomGroupFromGroup) { }
 
         /// <summary>
         /// Gets or sets custom group name.
@@ -827,7 +827,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs AddUserManagementLinkAuditData object.
         /// </summary>
-        public AddUserManagementLinkAuditData() : base((int)AuditEvents.AddUserManagementLink) { }
+        public AddUserManagementLinkAuditData() : base(AuditEvents.AddUserManagementLink) { }
 
         /// <summary>
         /// Gets or sets databaser server name.
@@ -866,7 +866,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs ChangeUserManagementLinkAuditData object.
         /// </summary>
-        public ChangeUserManagementLinkAuditData() : base((int)AuditEvents.ChangeUserManagementLink) { }
+        public ChangeUserManagementLinkAuditData() : base(AuditEvents.ChangeUserManagementLink) { }
 
         /// <summary>
         /// Gets or sets databaser server name.
@@ -914,7 +914,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs RemoveUserManagementLinkAuditData object.
         /// </summary>
-        public RemoveUserManagementLinkAuditData() : base((int)AuditEvents.RemoveUserManagementLink) { }
+        public RemoveUserManagementLinkAuditData() : base(AuditEvents.RemoveUserManagementLink) { }
 
         /// <summary>
         /// Gets or sets repository ID.
@@ -936,7 +936,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs UserLogonAuditData object.
         /// </summary>
-        public UserLogonAuditData() : base((int)AuditEvents.UserLogon) { }
+        public UserLogonAuditData() : base(AuditEvents.UserLogon) { }
 
         /// <summary>
         /// Gets or sets user login name.
@@ -977,7 +977,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs UserLogoffAuditData object.
         /// </summary>
-        public UserLogoffAuditData() : base((int)AuditEvents.UserLogoff) { }
+        public UserLogoffAuditData() : base(AuditEvents.UserLogoff) { }
 
         /// <summary>
         /// Gets or sets user login name.
@@ -1006,7 +1006,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs RenameProjectAuditData object.
         /// </summary>
-        public RenameProjectAuditData() : base((int)AuditEvents.RenameProject) { }
+        public RenameProjectAuditData() : base(AuditEvents.RenameProject) { }
 
         /// <summary>
         /// Gets or sets project ID.
@@ -1046,7 +1046,7 @@ namespace ZalneZa.Repository.Metadata.Audit
         /// <summary>
         /// Constructs ImportDataAuditData object.
         /// </summary>
-        public ImportDataAuditData() : base((int)AuditEvents.ImportData) { }
+        public ImportDataAuditData() : base(AuditEvents.ImportData) { }
 
         /// <summary>
         /// Gets or sets import level.

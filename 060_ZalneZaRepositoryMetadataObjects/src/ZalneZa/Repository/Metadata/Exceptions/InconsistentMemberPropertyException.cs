@@ -31,7 +31,7 @@ namespace ZalneZa.Repository.Metadata.Exceptions
 		}
 
 		public InconsistentMemberPropertyException(Type type, Property property, ObjectDescriptor objectType, ObjectDescriptor[] expected, ObjectDescriptor actual)
-			: this(type, property, objectType, (object)string.Join(", ", expected.Select(d => d.ToString())), actual)
+			: this(type, property, objectType, string.Join(", ", expected.Select(d => d.ToString())), actual)
 		{
 		}
 
