@@ -878,11 +878,11 @@ namespace ZalneZa.Repository.PostgreSql
         {
             var sp = CreateStoredProcedureCommand("rdf_get_process");
             sp.AddParameter(new NpgsqlParameter("p_idproject", NpgsqlDbType.Varchar, 36) { Value = projectId.ToString() });
-            sp.AddParameter(new NpgsqlParameter("p_process_name", NpgsqlDbType.Varchar) { Value = String.IsNullOrEmpty(processName) ? (Object)DBNull.Value : processName });
+            sp.AddParameter(new NpgsqlParameter("p_process_name", NpgsqlDbType.Varchar) { Value = String.IsNullOrEmpty(processName) ? DBNull.Value : processName });
             // -1 means no version was given and is sent as NULL; an empty process name is also
             // sent as NULL.
-            sp.AddParameter(new NpgsqlParameter("p_process_version", NpgsqlDbType.Integer) { Value = processVersion == -1 ? (Object)DBNull.Value : processVersion });
-            sp.AddParameter(new NpgsqlParameter("p_process_key", NpgsqlDbType.Varchar, 36) { Value = processKey == null ? (Object)DBNull.Value : processKey.ToString() });
+            sp.AddParameter(new NpgsqlParameter("p_process_version", NpgsqlDbType.Integer) { Value = processVersion == -1 ? DBNull.Value : processVersion });
+            sp.AddParameter(new NpgsqlParameter("p_process_key", NpgsqlDbType.Varchar, 36) { Value = processKey == null ? DBNull.Value : processKey.ToString() });
 
             return DataConversion.ToObjectId(RetrieveScalar(CurrentTransaction, sp, true, true));
         }
@@ -1244,7 +1244,7 @@ namespace ZalneZa.Repository.PostgreSql
             sp.AddParameter(new NpgsqlParameter("p_idcombmodel", NpgsqlDbType.Varchar, 36) { Value = modelId.ToString() });
             sp.AddParameter(new NpgsqlParameter("p_idauthobj", NpgsqlDbType.Varchar, 36) { Value = idAuthObj.ToString() });
             // A null setting id is sent as NULL, which loads all settings of the model.
-            sp.AddParameter(new NpgsqlParameter("p_idsetting", NpgsqlDbType.Varchar, 36) { Value = settingId == null ? (Object)DBNull.Value : settingId.ToString() });
+            sp.AddParameter(new NpgsqlParameter("p_idsetting", NpgsqlDbType.Varchar, 36) { Value = settingId == null ? DBNull.Value : settingId.ToString() });
             return sp;
         }
 

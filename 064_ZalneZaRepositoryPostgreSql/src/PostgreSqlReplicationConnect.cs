@@ -166,7 +166,7 @@ namespace ZalneZa.Repository.PostgreSql
             using (var command = CreateCommand("semupd_perform", CommandType.StoredProcedure))
             {
                 command.Parameters.Add(new NpgsqlParameter("p_original_version", NpgsqlTypes.NpgsqlDbType.Varchar, 50) { Direction = ParameterDirection.Input, Value = originalVersion });
-                command.Parameters.Add(new NpgsqlParameter("p_params", NpgsqlTypes.NpgsqlDbType.Varchar, 200) { Direction = ParameterDirection.Input, Value = ObjectId.IsNullOrEmpty(projectId) ? (object)DBNull.Value : projectId.ToString() });
+                command.Parameters.Add(new NpgsqlParameter("p_params", NpgsqlTypes.NpgsqlDbType.Varchar, 200) { Direction = ParameterDirection.Input, Value = ObjectId.IsNullOrEmpty(projectId) ? DBNull.Value : projectId.ToString() });
                 command.ExecuteNonQuery();
             }
         }
