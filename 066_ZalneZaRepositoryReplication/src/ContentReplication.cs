@@ -102,7 +102,7 @@ namespace ZalneZa.Repository.Replication
 
             // The cast to object forces a reference comparison, in case the interface type
             // overloads ==.
-            if ((object)TargetConnection == null)
+            if (TargetConnection == null)
             {
                 throw new ReplicationTargetConnectionMissingException(GetType());
             }
@@ -237,7 +237,7 @@ namespace ZalneZa.Repository.Replication
         /// <param name="tableBaseName">Haupttablename</param>
         private void DeleteTargetTableSet(string tableBaseName)
         {
-            if ((object)TargetConnection == null)
+            if (TargetConnection == null)
             {
                 throw new ReplicationTargetConnectionMissingException(GetType());
             }
@@ -331,7 +331,7 @@ namespace ZalneZa.Repository.Replication
         /// <param name="notDeleteWhere">Select, der anzugeben hat, welche UniqueKeys der Tabelle nicht gelöscht werden sollen (optional)</param>
         private void DeleteTargetTable(string tableName, string uniqueKeyName, string notDeleteWhere = null)
         {
-            if ((object)TargetConnection == null)
+            if (TargetConnection == null)
             {
                 throw new ReplicationTargetConnectionMissingException(GetType());
             }
@@ -423,7 +423,7 @@ namespace ZalneZa.Repository.Replication
         /// <returns>Haupttabellenname</returns>
         private string GetNameH(string tableName)
         {
-            if((object)TargetConnection == null)
+            if(TargetConnection == null)
             {
                 throw new ReplicationTargetConnectionMissingException(GetType());
             }

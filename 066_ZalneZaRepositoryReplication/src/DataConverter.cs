@@ -218,7 +218,7 @@ namespace ZalneZa.Repository.Replication
             if (m_ConvDir == ConversionDirection.OracleToSQL) // in SQL Server Richtung
             {
                 // Throws FormatException if the target text is not a valid Guid.
-                return (Object)(new Guid(targetGuid));
+                return new Guid(targetGuid);
             }
             if (m_ConvDir == ConversionDirection.SQLToOracle)
             {

@@ -159,7 +159,7 @@ namespace ZalneZa.Repository.Replication
                         data = binaryreader.ReadInt64();
                         break;
                     case "System.String":
-                        data = (String)binaryreader.ReadString();
+                        data = binaryreader.ReadString();
                         break;
                     case "System.Guid":
                         string str1 = binaryreader.ReadString();

@@ -544,7 +544,7 @@ namespace ZalneZa.Repository.Replication
         /// </summary>
         protected virtual void LoadSourceInfo()
         {
-            if ((object)m_SourceConnect == null)
+            if (m_SourceConnect == null)
             {
                 return;
             }
@@ -569,7 +569,7 @@ namespace ZalneZa.Repository.Replication
         /// </summary>
         protected virtual void LoadTargetInfo()
         {
-            if ((object)m_TargetConnect == null)
+            if (m_TargetConnect == null)
             {
                 return;
             }
