@@ -323,7 +323,7 @@ namespace ZalneZa.Repository.SqlServer
             {
                 command.Parameters.Add(new SqlParameter("@OriginalVersion", SqlDbType.NVarChar, 50) { Direction = ParameterDirection.Input, Value = originalVersion });
                 // An empty or null project id is sent as SQL NULL, meaning a global update.
-                command.Parameters.Add(new SqlParameter("@Params", SqlDbType.NVarChar, 200) { Direction = ParameterDirection.Input, Value = ObjectId.IsNullOrEmpty(projectId) ? (object)DBNull.Value : projectId.ToString() });
+                command.Parameters.Add(new SqlParameter("@Params", SqlDbType.NVarChar, 200) { Direction = ParameterDirection.Input, Value = ObjectId.IsNullOrEmpty(projectId) ? DBNull.Value : projectId.ToString() });
                 command.ExecuteNonQuery();
             }
         }

@@ -729,9 +729,9 @@ namespace ZalneZa.Repository.SqlServer
                 .AddParameter(new SqlParameter("@IDApplicationBookingType", SqlDbType.Char, 36)
                                   {Direction = ParameterDirection.Input, Value = bookingType.ToString()});
 
-            storedProcedureCommand.AddParameter(new SqlParameter("@Periods", SqlDbType.NVarChar, 72) {Direction = ParameterDirection.Input, Value = periods == null ? DBNull.Value : (object) periods});
+            storedProcedureCommand.AddParameter(new SqlParameter("@Periods", SqlDbType.NVarChar, 72) {Direction = ParameterDirection.Input, Value = periods == null ? DBNull.Value : periods});
 
-            storedProcedureCommand.AddParameter(new SqlParameter("@Scenario", SqlDbType.NVarChar, 72) {Direction = ParameterDirection.Input, Value = scenario == null ? DBNull.Value : (object) scenario});
+            storedProcedureCommand.AddParameter(new SqlParameter("@Scenario", SqlDbType.NVarChar, 72) {Direction = ParameterDirection.Input, Value = scenario == null ? DBNull.Value : scenario});
 
             var resultParameter = new SqlParameter("@Result", SqlDbType.Int) {Direction = ParameterDirection.Output};
             storedProcedureCommand.AddParameter(resultParameter);
@@ -761,11 +761,11 @@ namespace ZalneZa.Repository.SqlServer
 
             storedProcedureCommand
                 .AddParameter(new SqlParameter("@Periods", SqlDbType.NVarChar, 72)
-                                  {Direction = ParameterDirection.Input, Value = periods == null ? DBNull.Value : (object) periods});
+                                  {Direction = ParameterDirection.Input, Value = periods == null ? DBNull.Value : periods});
 
             storedProcedureCommand
                 .AddParameter(new SqlParameter("@Scenario", SqlDbType.NVarChar, 72)
-                                  {Direction = ParameterDirection.Input, Value = scenario == null ? DBNull.Value : (object) scenario});
+                                  {Direction = ParameterDirection.Input, Value = scenario == null ? DBNull.Value : scenario});
 
             storedProcedureCommand.AddParameter(new SqlParameter("Value", SqlDbType.Int) {Direction = ParameterDirection.Input, Value = value});
 
@@ -946,17 +946,17 @@ namespace ZalneZa.Repository.SqlServer
 
             storedProcedureCommand
                 .AddParameter(new SqlParameter("@ProcessName", SqlDbType.NVarChar)
-                                  {Direction = ParameterDirection.Input, Value = string.IsNullOrEmpty(processName) ? DBNull.Value : (object) processName});
+                                  {Direction = ParameterDirection.Input, Value = string.IsNullOrEmpty(processName) ? DBNull.Value : processName});
 
             storedProcedureCommand.AddParameter(new SqlParameter("@ProcessVersion", SqlDbType.Int)
                                                     {
                                                         Direction = ParameterDirection.Input,
-                                                        Value = processVersion == -1 ? DBNull.Value : (object) processVersion
+                                                        Value = processVersion == -1 ? DBNull.Value : processVersion
                                                     });
 
             storedProcedureCommand
                 .AddParameter(new SqlParameter("@ProcessKey", SqlDbType.Char, 36)
-                                  {Direction = ParameterDirection.Input, Value = processKey == null ? DBNull.Value : (object) processKey.ToString()});
+                                  {Direction = ParameterDirection.Input, Value = processKey == null ? DBNull.Value : processKey.ToString()});
 
 
             RetrieveNoValue(CurrentTransaction, storedProcedureCommand);
@@ -1421,7 +1421,7 @@ namespace ZalneZa.Repository.SqlServer
             storedProcedureCommand.AddParameter(new SqlParameter("@IdAuthObj", SqlDbType.Char, 36) {Direction = ParameterDirection.Input, Value = idAuthObj.ToString()});
             storedProcedureCommand
                 .AddParameter(new SqlParameter("@IdSetting", SqlDbType.Char, 36)
-                                  {Direction = ParameterDirection.Input, Value = settingId == null ? (object) DBNull.Value : settingId.ToString()});
+                                  {Direction = ParameterDirection.Input, Value = settingId == null ? DBNull.Value : settingId.ToString()});
             return storedProcedureCommand;
         }
 
