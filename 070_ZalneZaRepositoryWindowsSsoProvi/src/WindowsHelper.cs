@@ -471,8 +471,8 @@ namespace ZalneZa.Repository.WindowsSsoProvider
           {
             result.Add(
               (itemEntry.SchemaClassName == "User")
-              ? (SsoMember)ToSsoUser(itemEntry)
-              : (SsoMember)ToSsoGroup(itemEntry));
+              ? ToSsoUser(itemEntry)
+              : ToSsoGroup(itemEntry));
           }
         }
         catch
