@@ -33,7 +33,7 @@ namespace EltaNor.Common.Quartz
         public DateTime? GetTimeAfter(DateTime utcTime)
         {
             DateTimeOffset? next = this.expression.GetTimeAfter(new DateTimeOffset(DateTime.SpecifyKind(utcTime, DateTimeKind.Utc)));
-            return next.HasValue ? next.Value.UtcDateTime : (DateTime?)null;
+            return next.HasValue ? next.Value.UtcDateTime : null;
         }
     }
 }
