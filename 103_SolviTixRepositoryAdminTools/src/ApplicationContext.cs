@@ -48,7 +48,7 @@ namespace SolviTix.Repository.AdminTools
             // configuration needs the callback before the manager exists.
             var clientCallback = new OldClientCallback();
             _configuration =
-                new ClientConfiguration((IOldClientCallback)clientCallback);
+                new ClientConfiguration(clientCallback);
             _manager =
                 new RepositoryManager(_configuration);
             clientCallback.Manager = _manager;

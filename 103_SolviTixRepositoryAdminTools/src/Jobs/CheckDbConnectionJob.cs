@@ -79,7 +79,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
             }
          } else
          {
-            Result = isDbOK ? (JobResult)new SuccessResult("Connection succeeded for '{0}'.", testedUserId) : new FailureResult("Connection failed");
+            Result = isDbOK ? new SuccessResult("Connection succeeded for '{0}'.", testedUserId) : new FailureResult("Connection failed");
       }
       }
 

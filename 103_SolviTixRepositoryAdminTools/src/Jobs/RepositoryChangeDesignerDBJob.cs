@@ -291,7 +291,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 				{
 					// Only a null argument falls back to the default; the cast throws if the
 					// stored value is not of type T.
-					item = (T)(object)arg.GetValue();
+					item = (T)arg.GetValue();
 				}
 				return item;
 			}

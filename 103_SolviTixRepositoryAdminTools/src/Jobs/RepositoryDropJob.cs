@@ -126,7 +126,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
                         new TextUnit("mandatory when "),
                         new ZalneZa.Common.Console.Help.TextUnits.HighlightUnit(DbDropModeArg.ID.AsString),
                         new TextUnit(" contains value '"),
-                        new ZalneZa.Common.Console.Help.TextUnits.HighlightUnit(((DbDropMode)DbDropMode.DropAll).ToString()),
+                        new ZalneZa.Common.Console.Help.TextUnits.HighlightUnit(DbDropMode.DropAll.ToString()),
                         new TextUnit("'"));
             }
         }

@@ -78,7 +78,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 				// configure now
 				ConfigureProvider();
 
-			    string registrationName = this.GetValue(Arguments.Repository.RepositoryNameArg.ID, (string)null);
+			    string registrationName = this.GetValue(Arguments.Repository.RepositoryNameArg.ID, null);
 			    Jobs.Internal.SsoProviderRegistrationHelper.SynchronizeAuthenticationSystems(registrationName);
 
                 // When registration returned no provider, no result is set here and nothing was

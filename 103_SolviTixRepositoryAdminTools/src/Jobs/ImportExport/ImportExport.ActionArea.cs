@@ -103,7 +103,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.ImportExport
          public override void Export(IRepositoryMetadata repository, IArgumentProvider arguments)
          {
             // The filename has no fallback. A null value reaches SaveToFile as is.
-            var filename = arguments.GetValue(FilenameArg.ID, (string)null);
+            var filename = arguments.GetValue(FilenameArg.ID, null);
             // The export stream is disposed after it is written, even if the save throws.
             using (var stream = repository.Administration.ExportRepository())
             {
@@ -113,7 +113,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.ImportExport
 
          public override void Import(IRepositoryMetadata repository, IArgumentProvider arguments, bool replaceContent)
          {
-            var filename = arguments.GetValue(FilenameArg.ID, (string)null);
+            var filename = arguments.GetValue(FilenameArg.ID, null);
             using (var stream = File.OpenRead(filename))
             {
                // Repository import is the only path that passes both the SSO-driver flag and the
@@ -147,7 +147,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.ImportExport
 
          public override void Export(IRepositoryMetadata repository, IArgumentProvider arguments)
          {
-            var filename = arguments.GetValue(FilenameArg.ID, (string)null);
+            var filename = arguments.GetValue(FilenameArg.ID, null);
             using (var stream = repository.Administration.ExportSso())
             {
                stream.SaveToFile(filename);
@@ -156,7 +156,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.ImportExport
 
          public override void Import(IRepositoryMetadata repository, IArgumentProvider arguments, bool replaceContent)
          {
-            var filename = arguments.GetValue(FilenameArg.ID, (string)null);
+            var filename = arguments.GetValue(FilenameArg.ID, null);
             using (var stream = File.OpenRead(filename))
             {
                // SSO import takes the driver flag but never keep-user-settings.
@@ -186,7 +186,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.ImportExport
 
          public override void Export(IRepositoryMetadata repository, IArgumentProvider arguments)
          {
-            var filename = arguments.GetValue(FilenameArg.ID, (string)null);
+            var filename = arguments.GetValue(FilenameArg.ID, null);
             var projectName = arguments.GetValue(ProjectArg.ID);
             // The project is matched by name ignoring case, and the first match wins. If none
             // matches, the export throws instead of writing a file.
@@ -207,7 +207,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.ImportExport
 
          public override void Import(IRepositoryMetadata repository, IArgumentProvider arguments, bool replaceContent)
          {
-            var filename = arguments.GetValue(FilenameArg.ID, (string)null);
+            var filename = arguments.GetValue(FilenameArg.ID, null);
             // With a project name, the file is imported under that name. Without one, the name
             // comes from the archive itself.
             if (arguments.IsPresent(ProjectArg.ID))
@@ -270,7 +270,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.ImportExport
 
          public override void Export(IRepositoryMetadata repository, IArgumentProvider arguments)
          {
-            var filename = arguments.GetValue(FilenameArg.ID, (string)null);
+            var filename = arguments.GetValue(FilenameArg.ID, null);
             // Passing null to ExportProjects exports all projects. No filter is taken from the
             // arguments.
             using (var stream = repository.ExportProjects(null))
@@ -281,7 +281,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.ImportExport
 
          public override void Import(IRepositoryMetadata repository, IArgumentProvider arguments, bool replaceContent)
          {
-            var filename = arguments.GetValue(FilenameArg.ID, (string)null);
+            var filename = arguments.GetValue(FilenameArg.ID, null);
             using (var stream = File.OpenRead(filename))
             {
                // Imports every project in the archive. The driver flag does not apply here.
@@ -311,8 +311,8 @@ namespace SolviTix.Repository.AdminTools.Jobs.ImportExport
 
          public override void Export(IRepositoryMetadata repository, IArgumentProvider arguments)
          {
-            var filename = arguments.GetValue(FilenameArg.ID, (string)null);
-            var projectName = arguments.GetValue(ProjectArg.ID, (string)null);
+            var filename = arguments.GetValue(FilenameArg.ID, null);
+            var projectName = arguments.GetValue(ProjectArg.ID, null);
             // The project is looked up with the collection indexer, by exact key and without the
             // case-insensitive search ProjectArea uses.
             var project = repository.Projects[projectName];
@@ -324,8 +324,8 @@ namespace SolviTix.Repository.AdminTools.Jobs.ImportExport
 
          public override void Import(IRepositoryMetadata repository, IArgumentProvider arguments, bool replaceContent)
          {
-            var filename = arguments.GetValue(FilenameArg.ID, (string)null);
-            var projectName = arguments.GetValue(ProjectArg.ID, (string)null);
+            var filename = arguments.GetValue(FilenameArg.ID, null);
+            var projectName = arguments.GetValue(ProjectArg.ID, null);
             var project = repository.Projects[projectName];
             using (var stream = File.OpenRead(filename))
             {

@@ -30,7 +30,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.Internal
                     // The refreshed authentication systems are written back to the machine
                     // configuration.
                     registration.SynchronizeAuthenticationSystems();
-                    ((IRepositoryRegistrationEx)registration).Save();
+                    registration.Save();
                 }
             }
         }

@@ -196,8 +196,8 @@ namespace SolviTix.Repository.AdminTools.Jobs.Repository
 
 				if (scope == ConfigurationScope.Service)
 				{
-					string adminUser = _arguments.GetValue(SourceAdminUserArg.ID, (string) null);
-					string adminPassword = _arguments.GetValue(SourceAdminPasswordArg.ID, (string) null);
+					string adminUser = _arguments.GetValue(SourceAdminUserArg.ID, null);
+					string adminPassword = _arguments.GetValue(SourceAdminPasswordArg.ID, null);
 
 					if (adminUser != null && adminPassword != null)
 					{
@@ -241,7 +241,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.Repository
 			IRepositoryConfiguration cfg;
 			ConfigurationScope scope = _arguments.GetValue(SourceScopeArg.ID, DefaultScope);
 			string name = _arguments.GetValue(SourceNameArg.ID, scope.ToString());
-			string uri = _arguments.GetValue(SourceUriArg.ID, (string)null);
+			string uri = _arguments.GetValue(SourceUriArg.ID, null);
 
 			if (uri != null)
 			{

@@ -79,7 +79,7 @@ namespace SolviTix.Repository.AdminTools.Jobs.SqlExec
     {
     	// Presence comes from the wrapped provider, so the init-catalog id counts as present only
     	// if it is present there, even though GetArgument maps it.
-    	return ((IArgumentLister) this._arguments).IsPresent(id);
+    	return this._arguments.IsPresent(id);
     }
 
     public bool TryGetArgument<T>(out T arg) where T : Argument
