@@ -134,7 +134,7 @@ namespace ZalneZa.Repository.SsoProvider
         public void Write(Exception e)
         {
             // Exceptions always log with id -1, whatever the caller's context.
-            _log.LogCritical((int)-1, e);
+            _log.LogCritical(-1, e);
         }
 
         #endregion
