@@ -197,7 +197,7 @@ namespace SolviTix.Repository.LogAnalyzer
             // The first call moves currentPhase from -1 to 0, so a phase's share shows only once
             // the next phase starts. With 4 phases, the fourth call shows 3 / 4 = 75%. Calls past
             // TotalPhases are capped at 100.
-            int nextVal = (int)(((float)currentPhase / (float)totalPhases) * 100.0);
+            int nextVal = (int)((currentPhase / (float)totalPhases) * 100.0);
             progressTotal.Value = nextVal > 100 ? 100 : nextVal;
             progressCurrent.Value = 0;
 
@@ -237,7 +237,7 @@ namespace SolviTix.Repository.LogAnalyzer
 
             labelTotal.Text = String.Empty;
             labelCurrent.Text = String.Empty;
-            int nextVal = (int)(((float)currentPhase / (float)totalPhases) * 100.0);
+            int nextVal = (int)((currentPhase / (float)totalPhases) * 100.0);
             progressTotal.Value = nextVal > 100 ? 100 : nextVal;
             progressCurrent.Value = 100;
             this.Update();
@@ -286,7 +286,7 @@ namespace SolviTix.Repository.LogAnalyzer
             // A null step clears the label instead of keeping the previous text.
             this.labelCurrent.Text = step ?? String.Empty;
 
-            int nextVal = (int)(((float)currentStep / (float)totalSteps) * 100.0);
+            int nextVal = (int)((currentStep / (float)totalSteps) * 100.0);
             progressCurrent.Value = nextVal > 100 ? 100 : nextVal;
             this.Update();
         }
