@@ -74,7 +74,7 @@ namespace Dorveren.Reporting.ExpressionParser
             StringBuilder retVal = new StringBuilder();
             for (int i = 0; i < _rpnList.Count; i++)
             {
-                ExpressionElement elem = (ExpressionElement)_rpnList[i];
+                ExpressionElement elem = _rpnList[i];
 
                 retVal.Append(this.ConvertElementToString(elem, Expression.SubstitutionModes.None));
                 retVal.Append(" ");
@@ -154,7 +154,7 @@ namespace Dorveren.Reporting.ExpressionParser
 
             for (int i = 0; i < localRPNList.Count; i++)
             {
-                ExpressionElement elem = (ExpressionElement)(localRPNList[i]);
+                ExpressionElement elem = localRPNList[i];
                 // handle the simple case first
                 if (
                     (mode == Expression.SubstitutionModes.MemberReferences) &&
@@ -243,7 +243,7 @@ namespace Dorveren.Reporting.ExpressionParser
         {
             for (int i = 0; i < this._rpnList.Count; i++)
             {
-                ExpressionElement elem = (ExpressionElement)(_rpnList[i]);
+                ExpressionElement elem = _rpnList[i];
                 if (elem.Type == ExpressionElement.ElementTypes.Operator)
                 {
                     ExpressionOperator op = (ExpressionOperator)elem;
@@ -261,7 +261,7 @@ namespace Dorveren.Reporting.ExpressionParser
             List<ExpressionElement> resultElements = new List<ExpressionElement>();
             for (int i = 0; i < this._rpnList.Count; i++)
             {
-                ExpressionElement elem = (ExpressionElement)(_rpnList[i]);
+                ExpressionElement elem = _rpnList[i];
                 if ((elem.Type == ExpressionElement.ElementTypes.Operator) && ((ExpressionOperator)elem).ID == Expression.SupportedOperators.RefSeparator)
                 {
                     // RPN puts the dimension part two slots back and the member part on top; both
@@ -305,7 +305,7 @@ namespace Dorveren.Reporting.ExpressionParser
             List<ExpressionElement> resultElements = new List<ExpressionElement>();
             for (int i = 0; i < this._rpnList.Count; i++)
             {
-                ExpressionElement elem = (ExpressionElement)(_rpnList[i]);
+                ExpressionElement elem = _rpnList[i];
                 if (
                     (elem.Type == ExpressionElement.ElementTypes.Operator) &&
                     (((ExpressionOperator)elem).ID == Expression.SupportedOperators.StringConcat)
@@ -531,7 +531,7 @@ namespace Dorveren.Reporting.ExpressionParser
             bool logicWasModified = false;
             for (int i = 0; i < this._rpnList.Count; i++)
             {
-                ExpressionElement elem = (ExpressionElement)(this._rpnList[i]);
+                ExpressionElement elem = this._rpnList[i];
                 if (elem.Type == ExpressionElement.ElementTypes.Variable)
                 {
                     // The match ignores case.
@@ -569,7 +569,7 @@ namespace Dorveren.Reporting.ExpressionParser
             bool logicWasModified = false;
             for (int i = 0; i < this._rpnList.Count; i++)
             {
-                ExpressionElement elem = (ExpressionElement)(this._rpnList[i]);
+                ExpressionElement elem = this._rpnList[i];
                 if (elem.Type == ExpressionElement.ElementTypes.Operator)
                 {
                     ExpressionOperator eOp = (ExpressionOperator)elem;
@@ -605,7 +605,7 @@ namespace Dorveren.Reporting.ExpressionParser
             bool logicWasModified = false;
             for (int i = 0; i < this._rpnList.Count; i++)
             {
-                ExpressionElement elem = (ExpressionElement)(this._rpnList[i]);
+                ExpressionElement elem = this._rpnList[i];
                 if (elem.Type == ExpressionElement.ElementTypes.Operator)
                 {
                     ExpressionOperator eOp = (ExpressionOperator)elem;
@@ -633,7 +633,7 @@ namespace Dorveren.Reporting.ExpressionParser
             bool logicWasModified = false;
             for (int i = 0; i < this._rpnList.Count; i++)
             {
-                ExpressionElement elem = (ExpressionElement)(this._rpnList[i]);
+                ExpressionElement elem = this._rpnList[i];
                 if (elem.Type == ExpressionElement.ElementTypes.Operator)
                 {
                     ExpressionOperator eOp = (ExpressionOperator)elem;
@@ -656,7 +656,7 @@ namespace Dorveren.Reporting.ExpressionParser
             bool logicWasModified = false;
             for (int i = 0; i < this._rpnList.Count; i++)
             {
-                ExpressionElement elem = (ExpressionElement)(this._rpnList[i]);
+                ExpressionElement elem = this._rpnList[i];
                 if (elem.Type == ExpressionElement.ElementTypes.Operator)
                 {
                     ExpressionOperator refSepOp = (ExpressionOperator)elem;

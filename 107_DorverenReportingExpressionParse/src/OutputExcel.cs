@@ -157,7 +157,7 @@ namespace Dorveren.Reporting.ExpressionParser
 
             for ( int i = 0; i < _rpnList.Count; ++i )
             {
-                e = (ExpressionElement)_rpnList[i];
+                e = _rpnList[i];
 
                 if ( e.Type == ExpressionElement.ElementTypes.Operator )
                 {

@@ -249,7 +249,7 @@ namespace Dorveren.Reporting.ExpressionParser
                 switch (parseState)
 				{
 				    case ParseState.ColAbs:
-                        if ((char)'$' == currChar)
+                        if ('$' == currChar)
                         {   
                             this._colAbsolute   = true;
                             parseState          = ParseState.ColValStart;
@@ -259,7 +259,7 @@ namespace Dorveren.Reporting.ExpressionParser
                             this._colAbsolute   = false;
                             // The absolute flag is set in both branches because it is never reset
                             // between parses.
-                            this._column        = (int)(currChar - addressStartMarker + 1);
+                            this._column        = currChar - addressStartMarker + 1;
                             parseState			= ParseState.InColVal;
                         }
                         else
@@ -271,7 +271,7 @@ namespace Dorveren.Reporting.ExpressionParser
 				    case ParseState.ColValStart:
                         if (char.IsUpper(currChar))
                         {
-                            this._column	= (int)(currChar - addressStartMarker + 1);
+                            this._column	= currChar - addressStartMarker + 1;
                             parseState		= ParseState.InColVal;
                         }
                         else
@@ -281,7 +281,7 @@ namespace Dorveren.Reporting.ExpressionParser
                         break;
 
 				    case ParseState.InColVal:
-                        if ((char)'$' == currChar)
+                        if ('$' == currChar)
                         {
                             this._rowAbsolute	= true;
                             parseState			= ParseState.RowValStart;
@@ -290,14 +290,14 @@ namespace Dorveren.Reporting.ExpressionParser
                         {
                             // A second letter ends the column, so at most two letters are
                             // accepted: "AC" gives 1*26+3 = 29.
-                            this._column        = this._column*26 + (int)(currChar - addressStartMarker + 1);
+                            this._column        = this._column*26 + currChar - addressStartMarker + 1;
                             parseState			= ParseState.RowAbs;
                         }
                         else if (char.IsDigit(currChar))
                         {
                             this._rowAbsolute   = false;
                             // The first digit can come straight after one letter, as in "C3".
-                            this._row		    = (int)(currChar - '0');
+                            this._row		    = currChar - '0';
                             rowDigitCount++;
                             parseState		    = ParseState.InRowVal;
                         }
@@ -309,7 +309,7 @@ namespace Dorveren.Reporting.ExpressionParser
                         break;
 
 				    case ParseState.RowAbs:
-                        if ((char)'$' == currChar)
+                        if ('$' == currChar)
                         {
                             this._rowAbsolute	= true;
                             parseState			= ParseState.RowValStart;
@@ -317,7 +317,7 @@ namespace Dorveren.Reporting.ExpressionParser
                         else if (char.IsDigit(currChar))
                         {
                             this._rowAbsolute   = false;
-                            this._row		    = (int)(currChar - '0');
+                            this._row		    = currChar - '0';
                             rowDigitCount++;
                             parseState		    = ParseState.InRowVal;
                         }
@@ -330,7 +330,7 @@ namespace Dorveren.Reporting.ExpressionParser
 				    case ParseState.RowValStart:
                         if (char.IsDigit(currChar))
                         {
-                            this._row		= (int)(currChar - '0');
+                            this._row		= currChar - '0';
                             rowDigitCount++;
                             parseState		= ParseState.InRowVal;
                         }
@@ -350,7 +350,7 @@ namespace Dorveren.Reporting.ExpressionParser
                                 return;
                             }
 
-                            this._row = this._row*10 + (int)(currChar - '0');
+                            this._row = this._row*10 + (currChar - '0');
                             rowDigitCount++;
                         }
                         else
