@@ -1184,7 +1184,7 @@ namespace AlnoLix.Tree {
                     }
                 }
                 catch (System.Exception ex) {
-                    ZalneZa.Common.Application.ApplicationContext.Log.Error(this.GetType(), ex, ((string)(null)));
+                    ZalneZa.Common.Application.ApplicationContext.Log.Error(this.GetType(), ex, null);
                 }
             }
             if (myNewCollection.Count == 0) {

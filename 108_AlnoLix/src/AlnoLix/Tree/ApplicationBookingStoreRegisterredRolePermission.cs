@@ -96,7 +96,7 @@ namespace AlnoLix.Tree
 		public override String IdentificationName() 
 		{
 			// The object has no name, so an empty string is always returned.
-			return (string)"";
+			return "";
 		}
 		/// <summary>
 		/// Returns the object's class name

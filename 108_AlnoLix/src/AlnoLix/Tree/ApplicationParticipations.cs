@@ -64,7 +64,7 @@ namespace AlnoLix.Tree
 				{
                     // A failed reload is logged and the subset stays empty, so the method returns
                     // null rather than throwing.
-                    ApplicationContext.Log.Error(this.GetType(), Error, (string)null);
+                    ApplicationContext.Log.Error(this.GetType(), Error, null);
 				}
 			}
 			// Callers get either a non-empty collection or null, never an empty one.

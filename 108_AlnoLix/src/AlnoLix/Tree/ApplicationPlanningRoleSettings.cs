@@ -28,7 +28,7 @@ namespace AlnoLix.Tree
             // WhereClause.
             this.CheckTimeStamp();
             OnAccess();
-            ApplicationPlanningRoleSettings trash = new ApplicationPlanningRoleSettings((DataObjectBase)null, true);
+            ApplicationPlanningRoleSettings trash = new ApplicationPlanningRoleSettings(null, true);
             trash.IsTrash = true;
             trash.Root(Root());
             trash.WhereClause = WhereClause;
@@ -126,7 +126,7 @@ namespace AlnoLix.Tree
         public ApplicationPlanningRoleSetting Add(Guid id)
 		{
 			OnAccess();
-			ApplicationPlanningRoleSetting returnValue = (ApplicationPlanningRoleSetting)null;
+			ApplicationPlanningRoleSetting returnValue = null;
 
 			// A read-only collection throws CollectionIsReadOnlyException. If the factory returns
 			// null, the result is null.

@@ -28,7 +28,7 @@ namespace AlnoLix.Tree
             // WhereClause.
             this.CheckTimeStamp();
             OnAccess();
-            ApplicationPlanningUserSettings trash = new ApplicationPlanningUserSettings((DataObjectBase)null, true);
+            ApplicationPlanningUserSettings trash = new ApplicationPlanningUserSettings(null, true);
             trash.IsTrash = true;
             trash.Root(Root());
             trash.WhereClause = WhereClause;
@@ -128,7 +128,7 @@ namespace AlnoLix.Tree
         public ApplicationPlanningUserSetting Add(Guid id)
 		{
 			OnAccess();
-			ApplicationPlanningUserSetting returnValue = (ApplicationPlanningUserSetting)null;
+			ApplicationPlanningUserSetting returnValue = null;
 
 			// A read-only collection throws CollectionIsReadOnlyException. If the factory returns
 			// null, the result is null and nothing is added.

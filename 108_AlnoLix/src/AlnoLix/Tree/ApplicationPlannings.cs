@@ -129,12 +129,12 @@ namespace AlnoLix.Tree
         
         internal override bool MultipleParentType()
         {
-            return ((bool)(true));
+            return true;
         }
         
         internal override bool CheckoutEnabled()
         {
-            return ((bool)(true));
+            return true;
         }
         
         internal Project Parent

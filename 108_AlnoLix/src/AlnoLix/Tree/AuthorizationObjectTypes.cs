@@ -53,7 +53,7 @@ namespace AlnoLix.Tree
 				}
 				catch (Exception e)
 				{
-					ZalneZa.Common.Application.ApplicationContext.Log.Error(this.GetType(), e, (string) null);
+					ZalneZa.Common.Application.ApplicationContext.Log.Error(this.GetType(), e, null);
 				}
 			}
 

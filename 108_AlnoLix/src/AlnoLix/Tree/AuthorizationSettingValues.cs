@@ -55,7 +55,7 @@ namespace AlnoLix.Tree
 				catch (Exception e)
 				{
 					// Errors are logged and swallowed, so the caller gets null.
-					ZalneZa.Common.Application.ApplicationContext.Log.Error(this.GetType(), e, (string)null);
+					ZalneZa.Common.Application.ApplicationContext.Log.Error(this.GetType(), e, null);
 				}
 			}
 			

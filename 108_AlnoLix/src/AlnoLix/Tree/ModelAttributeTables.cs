@@ -80,7 +80,7 @@ namespace AlnoLix.Tree
                 }
                 catch (Exception exc)
                 {
-					ApplicationContext.Log.Error(GetType(), exc, (string)null);
+					ApplicationContext.Log.Error(GetType(), exc, null);
                 }
             }
             
@@ -105,7 +105,7 @@ namespace AlnoLix.Tree
             {
                 CheckTimeStamp();
                 OnAccess();
-                ModelAttributeTable ret = Name(memberName as string);
+                ModelAttributeTable ret = Name(memberName);
 
                 // Whether a missing name gives null or throws depends on the root setting, so
                 // callers must handle both.

@@ -41,7 +41,7 @@ namespace AlnoLix.Tree
 				// Null trash can entries are skipped, so only dimensions that were actually loaded
 				// end up in the result.
 				if (KVP.Value != null)
-					Dimensions.InnerDictionary.Add((Guid)KVP.Value.Identification(), KVP.Value);
+					Dimensions.InnerDictionary.Add(KVP.Value.Identification(), KVP.Value);
 			}
 			// do we have to refresh?
 			if (Dimensions.Count == 0)
@@ -57,7 +57,7 @@ namespace AlnoLix.Tree
 					{
 						// The indexer overwrites any entry already cached under the same Guid
 						// instead of throwing on a duplicate key.
-						TrashCan[(Guid)Dimension.Identification()] = Dimension;
+						TrashCan[Dimension.Identification()] = Dimension;
 					}
 				}
 				catch (Exception exc)

@@ -41,7 +41,7 @@ namespace AlnoLix.Tree
 				// Null trash can entries are skipped, so only rules that were actually loaded are
 				// copied into the result.
 				if (KVP.Value != null)
-					Rules.InnerDictionary.Add((Guid)KVP.Value.Identification(), KVP.Value);
+					Rules.InnerDictionary.Add(KVP.Value.Identification(), KVP.Value);
 			}
 			// do we have to refresh?
 			if (Rules.Count == 0)
@@ -57,7 +57,7 @@ namespace AlnoLix.Tree
 					{
 						// The indexer is used rather than Add, so a rule already cached under the
 						// same Guid is overwritten instead of throwing.
-						TrashCan[(Guid)Rule.Identification()] = Rule;
+						TrashCan[Rule.Identification()] = Rule;
 					}
 				}
 				catch (Exception exc)

@@ -51,7 +51,7 @@ namespace AlnoLix.Tree
                         this.TrashCan[item.Identification()] = item;
                     }
                 }
-                catch (Exception e) { ApplicationContext.Log.Error(this.GetType(), e, (string)null);  }
+                catch (Exception e) { ApplicationContext.Log.Error(this.GetType(), e, null);  }
             }
 
             // Callers get null, never an empty collection, when there is nothing in the trash.

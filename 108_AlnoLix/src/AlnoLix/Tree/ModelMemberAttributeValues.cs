@@ -57,7 +57,7 @@ namespace AlnoLix.Tree
                 catch(Exception ex)
                 {
                     // A failed load is logged and treated as an empty trash can.
-                    ApplicationContext.Log.Error(GetType(), ex, (string)null);
+                    ApplicationContext.Log.Error(GetType(), ex, null);
                 }
             }
             if (modelmemberattributevalues.Count == 0)

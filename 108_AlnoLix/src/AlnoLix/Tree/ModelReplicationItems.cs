@@ -58,7 +58,7 @@ namespace AlnoLix.Tree
                 {
                     // A failed refresh is only logged, so the caller then gets null, as for an
                     // empty trash can.
-                    ApplicationContext.Log.Error(GetType(), e, (string)null);
+                    ApplicationContext.Log.Error(GetType(), e, null);
                 }
             }
             if (fresh.Count == 0)

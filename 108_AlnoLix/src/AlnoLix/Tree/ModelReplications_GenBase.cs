@@ -66,7 +66,7 @@ namespace AlnoLix.Tree
 				}
 				catch (Exception e)
 				{
-					global::ZalneZa.Common.Application.ApplicationContext.Log.Error(GetType(), e, (string)null);
+					global::ZalneZa.Common.Application.ApplicationContext.Log.Error(GetType(), e, null);
 				}
 			}
 

@@ -48,7 +48,7 @@ namespace AlnoLix.Tree
 				{
 					// A failed load is only logged and ends up as null, the same as having no
 					// deleted entries.
-					ApplicationContext.Log.Error(GetType(), e, (string)null);
+					ApplicationContext.Log.Error(GetType(), e, null);
 				}
 			}
 			if (tempCol.Count == 0)

@@ -48,7 +48,7 @@ namespace AlnoLix.Tree
 				}
 				catch (Exception e)
 				{
-					ApplicationContext.Log.Error(GetType(), e, (string)null);
+					ApplicationContext.Log.Error(GetType(), e, null);
 				}
 			}
 			if (col.Count == 0)

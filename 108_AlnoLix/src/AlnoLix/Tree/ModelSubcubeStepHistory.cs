@@ -26,26 +26,26 @@ namespace AlnoLix.Tree
 		/// </summary>
 		internal override void RefreshMember(DataRow dr)
 		{
-			m_ID = AlnoLix.Tools.DWConvertion.ToGuid(((DataRow)dr)["ID"]);
+			m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr["ID"]);
 			// Convert.ToInt32 accepts the numeric type the provider returns for the column; a
 			// DBNull here throws, since there is no null check.
-			m_Ordinal = Convert.ToInt32(((DataRow)dr)["Ordinal"]);
-			m_IDModelSubcube = AlnoLix.Tools.DWConvertion.ToGuid(((DataRow)dr)["IDModelSubcube"]);
+			m_Ordinal = Convert.ToInt32(dr["Ordinal"]);
+			m_IDModelSubcube = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDModelSubcube"]);
 			// A null IDProjectCommand becomes Guid.Empty rather than staying distinguishable from
 			// a stored zero identifier.
-			if(!(((DataRow)dr)["IDProjectCommand"] is DBNull))
-			   m_IDProjectCommand = AlnoLix.Tools.DWConvertion.ToGuid(((DataRow)dr)["IDProjectCommand"]);
+			if(!(dr["IDProjectCommand"] is DBNull))
+			   m_IDProjectCommand = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDProjectCommand"]);
 			   else m_IDProjectCommand = Guid.Empty;
 			// The three text columns map DBNull to null, so getters return null, never an empty
 			// string, for missing values.
-			if(!(((DataRow)dr)["MDXElementColumnSource"] is DBNull))
-			   m_MDXElementColumnSource = (string)((DataRow)dr)["MDXElementColumnSource"];
+			if(!(dr["MDXElementColumnSource"] is DBNull))
+			   m_MDXElementColumnSource = (string)dr["MDXElementColumnSource"];
 			else m_MDXElementColumnSource = null;
-			if(!(((DataRow)dr)["MDXElementRowSource"] is DBNull))
-			   m_MDXElementRowSource = (string)((DataRow)dr)["MDXElementRowSource"];
+			if(!(dr["MDXElementRowSource"] is DBNull))
+			   m_MDXElementRowSource = (string)dr["MDXElementRowSource"];
 			else m_MDXElementRowSource = null;
-			if(!(((DataRow)dr)["MDXSlicerMap"] is DBNull))
-			   m_MDXSlicerMap = (string)((DataRow)dr)["MDXSlicerMap"];
+			if(!(dr["MDXSlicerMap"] is DBNull))
+			   m_MDXSlicerMap = (string)dr["MDXSlicerMap"];
 			else m_MDXSlicerMap = null;
 		} // RefreshMember
 		

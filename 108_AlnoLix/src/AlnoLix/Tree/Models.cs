@@ -51,7 +51,7 @@ namespace AlnoLix.Tree
 				}
 				catch (Exception e)
 				{
-					ApplicationContext.Log.Error(GetType(), e, (string)null);
+					ApplicationContext.Log.Error(GetType(), e, null);
 				}
 			}
 			// Returns null rather than an empty collection when nothing is in the trash, so

@@ -34,7 +34,7 @@ namespace AlnoLix.Tree
 			CheckTimeStamp();
 			OnAccess();
 			
-			ProjectUserSettings objects = new ProjectUserSettings((DataObjectBase)null, true);
+			ProjectUserSettings objects = new ProjectUserSettings(null, true);
 			objects.IsTrash = true;
 			objects.Root(Root());
 			objects.WhereClause = WhereClause;

@@ -42,7 +42,7 @@ namespace AlnoLix.Tree
                 {
                     // Null trash entries are skipped; a duplicate Identification would make
                     // Dictionary.Add throw.
-                    tempCollection.InnerDictionary.Add(item.Value.Identification(), (ReportingBookFolderRolePermission)item.Value);
+                    tempCollection.InnerDictionary.Add(item.Value.Identification(), item.Value);
                 }
             }
             // The database is searched only when the in-memory trash held nothing.
@@ -63,7 +63,7 @@ namespace AlnoLix.Tree
                 {
                     // Search failures are logged and swallowed; the caller then just gets null,
                     // the same as when nothing was found.
-                    global::ZalneZa.Common.Application.ApplicationContext.Log.Error(this.GetType(), ex, (string)null);
+                    global::ZalneZa.Common.Application.ApplicationContext.Log.Error(this.GetType(), ex, null);
                 }
             }
             if (tempCollection.Count == 0)

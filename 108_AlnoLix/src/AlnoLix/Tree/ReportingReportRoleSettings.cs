@@ -107,7 +107,7 @@ namespace AlnoLix.Tree
         {
             // The ID column must hold a Guid string or this throws.
             Guid id = new Guid(dr[IdentificationColumn()].ToString());
-            ReportingReportRoleSetting obj = (ReportingReportRoleSetting)Root().Factory.CreateReportingReportRoleSetting(id, this, IsReadOnly);
+            ReportingReportRoleSetting obj = Root().Factory.CreateReportingReportRoleSetting(id, this, IsReadOnly);
             if (obj != null)
             {
                 // Loaded or checked-out members keep their in-memory values.
@@ -147,7 +147,7 @@ namespace AlnoLix.Tree
             // Read-only collections throw rather than add.
             if (!IsReadOnly)
             {
-                ReportingReportRoleSetting m = (ReportingReportRoleSetting)Root().Factory.CreateReportingReportRoleSetting(id, this, IsReadOnly);
+                ReportingReportRoleSetting m = Root().Factory.CreateReportingReportRoleSetting(id, this, IsReadOnly);
                 if (m != null)
                 {
                     // Marked inserted so the next save writes a new row.

@@ -107,7 +107,7 @@ namespace AlnoLix.Tree
         {
             // The ID column must hold a Guid string or this throws FormatException.
             Guid id = new Guid(dr[IdentificationColumn()].ToString());
-            ReportingReportUserSetting obj = (ReportingReportUserSetting)Root().Factory.CreateReportingReportUserSetting(id, this, IsReadOnly);
+            ReportingReportUserSetting obj = Root().Factory.CreateReportingReportUserSetting(id, this, IsReadOnly);
             if (obj != null)
             {
                 // Loaded or checked-out members keep their in-memory values.
@@ -148,7 +148,7 @@ namespace AlnoLix.Tree
             // Read-only collections throw instead of adding.
             if (!IsReadOnly)
             {
-                ReportingReportUserSetting m = (ReportingReportUserSetting)Root().Factory.CreateReportingReportUserSetting(id, this, IsReadOnly);
+                ReportingReportUserSetting m = Root().Factory.CreateReportingReportUserSetting(id, this, IsReadOnly);
                 if (m != null)
                 {
                     // Marked inserted so the next save writes a new row.

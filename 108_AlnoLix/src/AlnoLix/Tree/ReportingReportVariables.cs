@@ -161,7 +161,7 @@ namespace AlnoLix.Tree
         {
             // The ID column must hold a Guid string; anything else throws FormatException here.
             Guid id = new Guid(dr[IdentificationColumn()].ToString());
-            ReportingReportVariable obj = (ReportingReportVariable)Root().Factory.CreateReportingReportVariable(id, this, IsReadOnly);
+            ReportingReportVariable obj = Root().Factory.CreateReportingReportVariable(id, this, IsReadOnly);
             if (obj != null)
             {
                 // A member already loaded or checked out keeps its in-memory values rather than
@@ -204,7 +204,7 @@ namespace AlnoLix.Tree
             // A read-only collection, including any trash view, throws rather than adding.
             if (!IsReadOnly)
             {
-                ReportingReportVariable m = (ReportingReportVariable)Root().Factory.CreateReportingReportVariable(id, this, IsReadOnly);
+                ReportingReportVariable m = Root().Factory.CreateReportingReportVariable(id, this, IsReadOnly);
                 if (m != null)
                 {
                     // The member is marked inserted before it is tied to the parent, so the next

@@ -215,7 +215,7 @@ namespace AlnoLix.Tree
 		public bool ContainsName (string name)
 		{   
             // A null name, or a name no member has, returns false.
-            return !(Name((string)name) == null);
+            return !(Name(name) == null);
 		}
 
 

@@ -215,7 +215,7 @@ namespace AlnoLix.Tree
                     this.AddMemberToCollection(objMember);
 
                     // set return value to new object
-                    objMember = (SsoPropertyDefinitionSet)objMember;
+                    objMember = objMember;
                 }
             }
             else

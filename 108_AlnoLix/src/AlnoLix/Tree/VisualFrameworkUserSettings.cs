@@ -69,7 +69,7 @@ namespace AlnoLix.Tree
                 catch (Exception internalException)
                 {
                     // A read failure is logged and swallowed, so the result falls back to null.
-                    ApplicationContext.Log.Error(this.GetType(), internalException, (string)null);
+                    ApplicationContext.Log.Error(this.GetType(), internalException, null);
                 }
             }
 

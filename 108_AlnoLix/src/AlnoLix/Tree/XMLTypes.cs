@@ -58,7 +58,7 @@ namespace AlnoLix.Tree
                 catch (Exception e)
                 {
                     // A failed refresh is logged, not thrown, and ends in the same null result.
-                    ApplicationContext.Log.Error(GetType(), e, ((string)(null)));
+                    ApplicationContext.Log.Error(GetType(), e, null);
                 }
             }
 

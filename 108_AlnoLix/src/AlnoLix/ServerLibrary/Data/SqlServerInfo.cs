@@ -38,7 +38,7 @@ namespace AlnoLix.ServerLibrary.Data
             {
                 return String.Empty;
             }
-            Int32 count = Math.Min((Int32)BitConverter.ToUInt16(info, 1), info.Length - 3);
+            Int32 count = Math.Min(BitConverter.ToUInt16(info, 1), info.Length - 3);
             return UnicodeEncoding.ASCII.GetString(info, 3, count);
         }
 
@@ -158,7 +158,7 @@ namespace AlnoLix.ServerLibrary.Data
                     len = skt.Receive(recvBytes);
                     // Same framing as DecodeResponse: a 3-byte header, then the length capped at
                     // the bytes received.
-                    Int32 dataLen = len >= 3 ? Math.Min((Int32)BitConverter.ToUInt16(recvBytes, 1), len - 3) : 0;
+                    Int32 dataLen = len >= 3 ? Math.Min(BitConverter.ToUInt16(recvBytes, 1), len - 3) : 0;
                     String srs = ASCIIEncoding.ASCII.GetString(recvBytes, 3, dataLen);
 
                     String[] ssa = srs.Split(new Char[] { ';' });

@@ -131,7 +131,7 @@ namespace AlnoLix.Tools.Configuration
         {
             ConfigurationLinksRemoveException linkException = null;
             // Visits every configuration of the singleton, not only this manager's.
-            foreach (var iconfiguration in ((DWCoreConfiguration)DWCoreConfiguration.Singleton).Configurations)
+            foreach (var iconfiguration in DWCoreConfiguration.Singleton.Configurations)
             {
                 if ((iconfiguration.Type == ConfigurationScope.User) || (iconfiguration.Type == ConfigurationScope.Machine) ||(iconfiguration.Type == ConfigurationScope.Enterprise))
                 {

@@ -49,7 +49,7 @@ namespace AlnoLix.Tools.Log {
 
         protected override void LogToService(Type type, LogLevel level, EntryType entryType, int id, ComponentId componentId, string message) {
             // Only the TimeEnd entry type sets the flag; others send false.
-            Router.Write(new LogObject(_machine, ZalneZa.Common.Applications.CurrentProcessName, Process.GetCurrentProcess().Id, _systemUser, (int)id, (entryType == EntryType.TimeEnd), Transform(level), message));
+            Router.Write(new LogObject(_machine, ZalneZa.Common.Applications.CurrentProcessName, Process.GetCurrentProcess().Id, _systemUser, id, (entryType == EntryType.TimeEnd), Transform(level), message));
         }
 
         protected override void OnClosing() {

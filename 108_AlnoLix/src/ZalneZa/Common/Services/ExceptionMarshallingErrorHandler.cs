@@ -44,7 +44,7 @@ namespace ZalneZa.Common.Services
 				}
 
 				var fc = new FaultCode("Sender", new FaultCode(error.GetType().ToString()));
-				var faultMessage = MessageFault.CreateFault(fc, new FaultReason(error.Message), error, new NetDataContractSerializer() as XmlObjectSerializer);
+				var faultMessage = MessageFault.CreateFault(fc, new FaultReason(error.Message), error, new NetDataContractSerializer());
 				fault = Message.CreateMessage(version, faultMessage, null);
 			}
 		}

@@ -164,11 +164,11 @@ namespace ZalneZa.Repository.SqlServer
             {
                 try
                 {
-                    _connStrBuilder.Add(key as string, SupportedKeys.DefaultValues[key]);
+                    _connStrBuilder.Add(key, SupportedKeys.DefaultValues[key]);
                 }
                 catch (Exception)
                 {
-                    throw new InvalidConnectionStringParameterException((string)key);
+                    throw new InvalidConnectionStringParameterException(key);
                 }
             }
         }

@@ -328,7 +328,7 @@ namespace ZalneZa.Common.UserInterface.CrashDump
             foreach (KeyValuePair<string, string> element in Contents)
             {
                 // The size shown is the string's character count, not its encoded byte count.
-                builder.Append(String.Format("  {0}: {1}\r\n", element.Key, FileSize((long)element.Value.Length)));
+                builder.Append(String.Format("  {0}: {1}\r\n", element.Key, FileSize(element.Value.Length)));
             }
 
             return builder.ToString();

@@ -41,7 +41,7 @@ namespace ZalneZa.Common.UserInterface.CrashDump
       {
         // A throwaway dump is written first so that the DbgHelp library gets loaded into this
         // process; otherwise it may not appear in Modules and the version would stay empty.
-        MiniCrashDump.MiniCreateDump((Process) null, MiniCrashDump.MiniDumpType.MiniDumpNormal);
+        MiniCrashDump.MiniCreateDump(null, MiniCrashDump.MiniDumpType.MiniDumpNormal);
         foreach (ProcessModule module in Process.GetCurrentProcess().Modules)
         {
           if (module.ModuleName.ToUpper() == MiniCrashDump.DbgHelpDllName.ToUpper())
@@ -49,7 +49,7 @@ namespace ZalneZa.Common.UserInterface.CrashDump
             int productMajorPart = module.FileVersionInfo.ProductMajorPart;
             // Both parts are zero-padded to two digits so that ordinal string comparison orders
             // versions correctly; for example, 6.1 becomes "06.01", which sorts after "05.01".
-            string str3 = (productMajorPart.ToString("00") + "." + module.FileVersionInfo.ProductMinorPart.ToString("00").ToString((IFormatProvider) CultureInfo.CurrentCulture)).Trim();
+            string str3 = (productMajorPart.ToString("00") + "." + module.FileVersionInfo.ProductMinorPart.ToString("00").ToString(CultureInfo.CurrentCulture)).Trim();
             str1 = str3;
             break;
           }
@@ -66,7 +66,7 @@ namespace ZalneZa.Common.UserInterface.CrashDump
     public static byte[] MiniCreateDump(Process process, CrashDumpType dumpType)
     {
       // Passing a null process dumps the current process.
-      return MiniCrashDump.MiniCreateDump(process, dumpType, (Exception) null);
+      return MiniCrashDump.MiniCreateDump(process, dumpType, null);
     }
 
     public static byte[] MiniCreateDump(Process process, CrashDumpType dumpType, Exception exception)
@@ -136,7 +136,7 @@ namespace ZalneZa.Common.UserInterface.CrashDump
 
     public static byte[] MiniCreateDump(Process process, MiniCrashDump.MiniDumpType dumpType)
     {
-      return MiniCrashDump.MiniCreateDump(process, (int) dumpType, (Exception) null);
+      return MiniCrashDump.MiniCreateDump(process, (int) dumpType, null);
     }
 
     public static byte[] MiniCreateDump(Process process, MiniCrashDump.MiniDumpType dumpType, Exception exception)
@@ -185,7 +185,7 @@ namespace ZalneZa.Common.UserInterface.CrashDump
 
     public static string MiniCreateDumpFile(Process process, CrashDumpType dumpType)
     {
-      return MiniCrashDump.MiniCreateDumpFile(process, dumpType, (Exception) null);
+      return MiniCrashDump.MiniCreateDumpFile(process, dumpType, null);
     }
 
     public static string MiniCreateDumpFile(Process process, CrashDumpType dumpType, Exception exception)
@@ -240,7 +240,7 @@ namespace ZalneZa.Common.UserInterface.CrashDump
 
     public static string MiniCreateDumpFile(Process process, MiniCrashDump.MiniDumpType dumpType)
     {
-      return MiniCrashDump.MiniCreateDumpFile(process, (int) dumpType, (Exception) null);
+      return MiniCrashDump.MiniCreateDumpFile(process, (int) dumpType, null);
     }
 
     public static string MiniCreateDumpFile(Process process, MiniCrashDump.MiniDumpType dumpType, Exception exception)
@@ -254,8 +254,8 @@ namespace ZalneZa.Common.UserInterface.CrashDump
     /// </summary>
     public static string MiniCreateDumpFile(Process process, int dumpFlag, Exception exception)
     {
-      string path = (string) null;
-      string tempFileName = (string) null;
+      string path = null;
+      string tempFileName = null;
       try
       {
         if (process == null)
