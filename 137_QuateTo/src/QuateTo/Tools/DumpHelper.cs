@@ -500,7 +500,7 @@ namespace QuateTo.Tools
                                 stream.PutNextEntry(entry);
 
                                 using (FileStream binaryReadStream = new FileStream(
-                                    (string)setting.Files[i], 
+                                    setting.Files[i], 
                                     FileMode.Open, 
                                     FileAccess.Read, 
                                     FileShare.ReadWrite))
