@@ -428,7 +428,7 @@ namespace AlnoLix.Admin.SnapIn
 				using (MemoryStream ms = new MemoryStream())
 				{
 					// Restore reads in this order, so the version string must come first.
-					oBinaryFormatter.Serialize(ms , (string)Const_Version);
+					oBinaryFormatter.Serialize(ms , Const_Version);
 					oBinaryFormatter.Serialize(ms , this.m_PropertyCollection);
 					ms.Flush();
 

@@ -91,9 +91,9 @@ namespace AlnoLix.Admin.SnapIn
         {
             // The designer caption is a format string that receives the object name.
             this.Text = String.Format(this.Text, m_strObjectName);
-            this.btnOK.Text = ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_OK");
-            this.btnCancel.Text = ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Cancel");
-            this.btnHelp.Text = ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Help");
+            this.btnOK.Text = StringResource.Singleton.GetString("Cap_OK");
+            this.btnCancel.Text = StringResource.Singleton.GetString("Cap_Cancel");
+            this.btnHelp.Text = StringResource.Singleton.GetString("Cap_Help");
         }
 
 		
@@ -107,7 +107,7 @@ namespace AlnoLix.Admin.SnapIn
             if (!Regex.IsMatch(this.txtName.Text, @"^[a-zA-Z]{1,1}[0-9a-zA-Z]{0,49}$"))
             {
                 errorProvider.SetError(this.txtName,
-                    ((UICultureResourceManager)StringResource.Singleton).GetString("Err_ExtendedProperty_InvalidName"));
+                    StringResource.Singleton.GetString("Err_ExtendedProperty_InvalidName"));
                 return false;
             }
 
@@ -116,7 +116,7 @@ namespace AlnoLix.Admin.SnapIn
                 (m_slstReservedNames.Contains(this.txtName.Text) || m_slstReservedNames.ContainsValue(this.txtName.Text)))
             {
                 errorProvider.SetError(this.txtName,
-                    ((UICultureResourceManager)StringResource.Singleton).GetString("Err_ExtendedProperty_InvalidName"));
+                    StringResource.Singleton.GetString("Err_ExtendedProperty_InvalidName"));
                 return false;
             }
 
@@ -377,8 +377,8 @@ namespace AlnoLix.Admin.SnapIn
                     {
                         // No clears the fields for another attempt. Yes closes with Cancel, so no
                         // property is returned.
-                        if ( CommonBox.ShowWarning(((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Extended_Property_Exists"),
-                                                   ((UICultureResourceManager)StringResource.Singleton).GetString("Msg_Extended_Property_Exists"), 
+                        if ( CommonBox.ShowWarning(StringResource.Singleton.GetString("Cap_Extended_Property_Exists"),
+                                                   StringResource.Singleton.GetString("Msg_Extended_Property_Exists"), 
                                                    CommonBoxButtons.YesNo, null) == CommonBoxResult.No)
                         {
                             txtDescription.Text = string.Empty;

@@ -367,7 +367,7 @@ namespace AlnoLix.Admin.SnapIn
                 this.Custom_ClassName.Enabled = false;
                 this.Custom_txtAssemblyPath.Enabled = false;
             }
-			this.LogService_updListeningPort.Value = (decimal)(m_refLogService.ListeningPort);
+			this.LogService_updListeningPort.Value = m_refLogService.ListeningPort;
 		}
 
 		private void TextFile_BrowseLocation()

@@ -59,7 +59,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
         {
             this.btnOK.Text = StringResource.Singleton.GetString( "Btn_OK" );
             this.btnCancel.Text = StringResource.Singleton.GetString( "Btn_Cancel" );
-            this.btnHelp.Text = (string)StringResource.Singleton.GetString( "Btn_Help" );
+            this.btnHelp.Text = StringResource.Singleton.GetString( "Btn_Help" );
         }
 
         private void InitializeControls()
@@ -179,7 +179,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
         /// </summary>
         private static decimal ClampToRange(NumericUpDown oControl, int iValue)
         {
-            return Math.Max(oControl.Minimum, Math.Min(oControl.Maximum, (decimal)iValue));
+            return Math.Max(oControl.Minimum, Math.Min(oControl.Maximum, iValue));
         }
 
         /// <summary>
@@ -266,9 +266,9 @@ namespace AlnoLix.Admin.SnapIn.Forms
                     // Checking the box runs cbxMinPwdLenght_CheckedChanged, which enables
                     // numMinPwd.
                     this.cbxMinPwdLenght.Checked = true;
-                    if (this.numMinPwd.Value < (decimal)Sum)
+                    if (this.numMinPwd.Value < Sum)
                     {
-                        this.numMinPwd.Value = (decimal)Sum;
+                        this.numMinPwd.Value = Sum;
                     }
 
                 }

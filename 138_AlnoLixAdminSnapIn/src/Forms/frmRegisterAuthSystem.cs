@@ -200,10 +200,10 @@ namespace AlnoLix.Admin.SnapIn.Forms
                     // Checkboxes fill a grid five rows high, with columns 200 px wide and rows 22
                     // px tall. For example, collCount 7 gives column 1 and row 2, an offset of
                     // (200, 44) from the group box origin.
-                    int iLocX = 8 + ((int)(collCount / 5) * 200);
+                    int iLocX = 8 + (collCount / 5 * 200);
                     // This is collCount modulo 5 written out. collCount is a field that is never
                     // reset here, so the grid position carries on from any earlier pass.
-                    int iLocY = 8 + ((collCount - (5 * ((int)(collCount / 5)))) * 22);
+                    int iLocY = 8 + ((collCount - (5 * (collCount / 5))) * 22);
 
                     CheckBox chkBx = new CheckBox();
 
