@@ -41,7 +41,7 @@ namespace AlnoLix_ComTree60
 		[DispId(50000), Description("Tests if the member with the long/Key key is contained in this collection.")]
 		public bool Contains(long key) 
 		{
-			return (bool) m_diction.Contains(key);
+			return m_diction.Contains(key);
 		}
 
 		/// <summary>

@@ -26,7 +26,7 @@ namespace AlnoLix_ComTree60
 
     internal AleaRegisterredRolePermissionHistories(Root root)
     {
-      this.m_diction = (IDictionary) this;
+      this.m_diction = this;
       this.m_Root = root;
     }
 
@@ -36,7 +36,7 @@ namespace AlnoLix_ComTree60
     {
       // The key is boxed as a long. A Hashtable lookup only matches an entry whose key has the
       // same boxed type and value.
-      return this.m_diction.Contains((object) key);
+      return this.m_diction.Contains(key);
     }
 
     [Description("This method is empty and does nothing. It prevents from being executed.")]
@@ -100,7 +100,7 @@ namespace AlnoLix_ComTree60
     {
       // Members are keyed by StampVersion. A second row with the same version makes Hashtable.Add
       // throw, which stops the load at that row.
-      this.m_diction.Add((object) Obj.StampVersion, (object) Obj);
+      this.m_diction.Add(Obj.StampVersion, Obj);
     }
 
     /// <summary>
@@ -112,7 +112,7 @@ namespace AlnoLix_ComTree60
     public AleaRegisterredRolePermissionHistory Item(int index)
     {
       int num1 = -1;
-      AleaRegisterredRolePermissionHistory registerredRolePermissionHistory = (AleaRegisterredRolePermissionHistory) null;
+      AleaRegisterredRolePermissionHistory registerredRolePermissionHistory = null;
       var registerredRolePermissionHistoriesEnumerator = this.GetEnumerator();
       while (registerredRolePermissionHistoriesEnumerator.MoveNext())
       {
@@ -121,7 +121,7 @@ namespace AlnoLix_ComTree60
         if (num1 == index)
           return registerredRolePermissionHistory;
       }
-      return (AleaRegisterredRolePermissionHistory) null;
+      return null;
     }
 
     private AleaRegisterredRolePermissionHistoriesEnumerator GetEnumerator()
@@ -139,7 +139,7 @@ namespace AlnoLix_ComTree60
 
     private AleaRegisterredRolePermissionHistory TimeStamp(DateTime TimeStamp)
     {
-      AleaRegisterredRolePermissionHistory registerredRolePermissionHistory = (AleaRegisterredRolePermissionHistory) null;
+      AleaRegisterredRolePermissionHistory registerredRolePermissionHistory = null;
       var registerredRolePermissionHistoriesEnumerator = this.GetEnumerator();
       while (registerredRolePermissionHistoriesEnumerator.MoveNext())
       {
@@ -149,14 +149,14 @@ namespace AlnoLix_ComTree60
         if (registerredRolePermissionHistory != null && registerredRolePermissionHistory.StampTime.Equals(TimeStamp))
           return registerredRolePermissionHistory;
       }
-      return (AleaRegisterredRolePermissionHistory) null;
+      return null;
     }
 
     [DispId(50012)]
     [Description("Returns a AleaRegisterredRolePermissionHistory by version. Returns null if no AleaRegisterredRolePermissionHistory with the given version was found.")]
     public AleaRegisterredRolePermissionHistory GetHistoryByVersion(int Version)
     {
-      AleaRegisterredRolePermissionHistory registerredRolePermissionHistory = (AleaRegisterredRolePermissionHistory) null;
+      AleaRegisterredRolePermissionHistory registerredRolePermissionHistory = null;
       var registerredRolePermissionHistoriesEnumerator = this.GetEnumerator();
       while (registerredRolePermissionHistoriesEnumerator.MoveNext())
       {
@@ -166,7 +166,7 @@ namespace AlnoLix_ComTree60
         if (registerredRolePermissionHistory.StampVersion == Version)
           return registerredRolePermissionHistory;
       }
-      return (AleaRegisterredRolePermissionHistory) null;
+      return null;
     }
 
     /// <summary>

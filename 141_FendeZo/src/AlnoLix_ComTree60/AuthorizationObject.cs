@@ -181,7 +181,7 @@ namespace AlnoLix_ComTree60
 						// The filter loads only the one referenced type row, using the upper-case
 						// GUID text.
 						AuthorizationObjectTypes.Init(WC_PREFIX +"ID='"+m_IDAuthorizationObjectType.ToString().ToUpper()+"'");
-						return (AuthorizationObjectType) AuthorizationObjectTypes.ItemByGuid(m_IDAuthorizationObjectType);					
+						return AuthorizationObjectTypes.ItemByGuid(m_IDAuthorizationObjectType);					
 					}
 					else
 						throw new EmptyMemberPropertyException(this.ObjectType(),this.Identification(),"AuthorizationObjectType");
@@ -205,7 +205,7 @@ namespace AlnoLix_ComTree60
 							if (this.Root == value.Root)
 								m_IDAuthorizationObjectType = value.Identification();
 							else
-								throw new InconsistentMemberPropertyException(InconsistentMemberPropertyException.Property.Root, this.ObjectType(), this.Root.CosID,((DataObjectBase) value).Root.CosID);
+								throw new InconsistentMemberPropertyException(InconsistentMemberPropertyException.Property.Root, this.ObjectType(), this.Root.CosID,value.Root.CosID);
 						}
 						else
 							throw new AlnoLix.Tools.DWCoreEmptyArgumentException("AuthorizationObjectType");

@@ -43,7 +43,7 @@ namespace AlnoLix_ComTree60
 		{
 			// Keys are the members' StampVersion values, so this asks whether a given version has
 			// been loaded.
-			return (bool) m_diction.Contains(key);
+			return m_diction.Contains(key);
 		}
 
 		/// <summary>

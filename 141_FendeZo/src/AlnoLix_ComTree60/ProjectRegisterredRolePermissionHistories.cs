@@ -26,7 +26,7 @@ namespace AlnoLix_ComTree60
       // The collection is cast to its own IDictionary so that adds and lookups go through
       // DictionaryBase's IDictionary members, which store into the inner Hashtable and run the
       // OnInsert/OnValidate hooks.
-      this.m_diction = this as IDictionary;
+      this.m_diction = this;
       m_Root = root;
     }
 
@@ -144,11 +144,11 @@ namespace AlnoLix_ComTree60
       // negative index or one at or past Count returns null.
       int counter = -1;
       ProjectRegisterredRolePermissionHistory hist = null;
-      ProjectRegisterredRolePermissionHistoriesEnumerator iEnum = this.GetEnumerator() as ProjectRegisterredRolePermissionHistoriesEnumerator;
+      ProjectRegisterredRolePermissionHistoriesEnumerator iEnum = this.GetEnumerator();
       while (iEnum.MoveNext())
       {
         counter++;
-        hist = (ProjectRegisterredRolePermissionHistory)iEnum.Current;
+        hist = iEnum.Current;
         if (counter == index)
           return hist;
       }
@@ -240,10 +240,10 @@ namespace AlnoLix_ComTree60
     private ProjectRegisterredRolePermissionHistory TimeStamp(DateTime TimeStamp)
     {
       ProjectRegisterredRolePermissionHistory hist = null;
-      ProjectRegisterredRolePermissionHistoriesEnumerator iEnum = this.GetEnumerator() as ProjectRegisterredRolePermissionHistoriesEnumerator;
+      ProjectRegisterredRolePermissionHistoriesEnumerator iEnum = this.GetEnumerator();
       while (iEnum.MoveNext())
       {
-        hist = (ProjectRegisterredRolePermissionHistory)iEnum.Current;
+        hist = iEnum.Current;
         // DateTime.Equals compares ticks exactly, so a timestamp that differs by even one tick,
         // for example one with its milliseconds truncated, finds nothing.
         if (hist != null)
@@ -264,10 +264,10 @@ namespace AlnoLix_ComTree60
     public ProjectRegisterredRolePermissionHistory GetHistoryByVersion(int Version)
     {
       ProjectRegisterredRolePermissionHistory hist = null;
-      ProjectRegisterredRolePermissionHistoriesEnumerator iEnum = this.GetEnumerator() as ProjectRegisterredRolePermissionHistoriesEnumerator;
+      ProjectRegisterredRolePermissionHistoriesEnumerator iEnum = this.GetEnumerator();
       while (iEnum.MoveNext())
       {
-        hist = (ProjectRegisterredRolePermissionHistory)iEnum.Current;
+        hist = iEnum.Current;
 
         // The versions are compared directly on each entry without a Hashtable lookup, so the int
         // parameter matches regardless of how the key was boxed.

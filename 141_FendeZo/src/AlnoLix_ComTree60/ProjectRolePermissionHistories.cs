@@ -144,7 +144,7 @@ namespace AlnoLix_ComTree60
 			while (itr.MoveNext())
 			{
 				i++;
-				obj = (ProjectRolePermissionHistory) itr.Current;
+				obj = itr.Current;
 				
 				if (i == index)
 					return obj;
@@ -179,7 +179,7 @@ namespace AlnoLix_ComTree60
 			ProjectRolePermissionHistoriesEnumerator itr = GetEnumerator();
 			while (itr.MoveNext())
 			{
-				obj = (ProjectRolePermissionHistory) itr.Current;
+				obj = itr.Current;
 				if (obj != null)
 				{
 					// DateTime equality compares ticks exactly, so only an identical stamp
@@ -202,7 +202,7 @@ namespace AlnoLix_ComTree60
 			ProjectRolePermissionHistoriesEnumerator itr = GetEnumerator();
 			while (itr.MoveNext())
 			{
-				obj = (ProjectRolePermissionHistory) itr.Current;
+				obj = itr.Current;
 				if (obj.StampVersion == Version)
 					return obj;
 			}

@@ -147,7 +147,7 @@ namespace AlnoLix_ComTree60
 			while (itr.MoveNext())
 			{
 				i++;
-				obj = (SsoCustomGroupManualGroupHistory) itr.Current;
+				obj = itr.Current;
 				
 				if (i == index)
 					return obj;
@@ -182,7 +182,7 @@ namespace AlnoLix_ComTree60
 			SsoCustomGroupManualGroupHistoriesEnumerator itr = GetEnumerator();
 			while (itr.MoveNext())
 			{
-				obj = (SsoCustomGroupManualGroupHistory) itr.Current;
+				obj = itr.Current;
 				if (obj != null)
 				{
 					// The match must be exact, ticks and Kind included, so a time that differs by
@@ -205,7 +205,7 @@ namespace AlnoLix_ComTree60
 			SsoCustomGroupManualGroupHistoriesEnumerator itr = GetEnumerator();
 			while (itr.MoveNext())
 			{
-				obj = (SsoCustomGroupManualGroupHistory) itr.Current;
+				obj = itr.Current;
 				// With duplicate versions excluded by the key, at most one entry can match.
 				if (obj.StampVersion == Version)
 					return obj;

@@ -24,7 +24,7 @@ namespace AlnoLix_ComTree60
     /// </summary>
     internal SsoManualUserRoleHistories(Root root)
     {
-      this.m_diction = (IDictionary) this;
+      this.m_diction = this;
       this.m_Root = root;
     }
 
@@ -34,7 +34,7 @@ namespace AlnoLix_ComTree60
     {
       // The lookup uses a boxed long key, and Hashtable matches only keys of the same boxed type
       // and value.
-      return this.m_diction.Contains((object) key);
+      return this.m_diction.Contains(key);
     }
 
     [Description("This method is empty and does nothing. It prevents from being executed.")]
@@ -90,7 +90,7 @@ namespace AlnoLix_ComTree60
     internal void AddMemberToCollection(SsoManualUserRoleHistory Obj)
     {
       // StampVersion is the key, so a duplicate version makes Add throw and ends the load.
-      this.m_diction.Add((object) Obj.StampVersion, (object) Obj);
+      this.m_diction.Add(Obj.StampVersion, Obj);
     }
 
     /// <summary>
@@ -102,7 +102,7 @@ namespace AlnoLix_ComTree60
     public SsoManualUserRoleHistory Item(int index)
     {
       int num1 = -1;
-      SsoManualUserRoleHistory manualUserRoleHistory = (SsoManualUserRoleHistory) null;
+      SsoManualUserRoleHistory manualUserRoleHistory = null;
       var manualUserRoleHistoriesEnumerator = this.GetEnumerator();
       while (manualUserRoleHistoriesEnumerator.MoveNext())
       {
@@ -111,7 +111,7 @@ namespace AlnoLix_ComTree60
         if (num1 == index)
           return manualUserRoleHistory;
       }
-      return (SsoManualUserRoleHistory) null;
+      return null;
     }
 
     private SsoManualUserRoleHistoriesEnumerator GetEnumerator()
@@ -128,7 +128,7 @@ namespace AlnoLix_ComTree60
 
     private SsoManualUserRoleHistory TimeStamp(DateTime TimeStamp)
     {
-      SsoManualUserRoleHistory manualUserRoleHistory = (SsoManualUserRoleHistory) null;
+      SsoManualUserRoleHistory manualUserRoleHistory = null;
       var manualUserRoleHistoriesEnumerator = this.GetEnumerator();
       while (manualUserRoleHistoriesEnumerator.MoveNext())
       {
@@ -138,14 +138,14 @@ namespace AlnoLix_ComTree60
         if (manualUserRoleHistory != null && manualUserRoleHistory.StampTime.Equals(TimeStamp))
           return manualUserRoleHistory;
       }
-      return (SsoManualUserRoleHistory) null;
+      return null;
     }
 
     [DispId(50012)]
     [Description("Returns a SsoManualUserRoleHistory by version. Returns null if no SsoManualUserRoleHistory with the given version was found.")]
     public SsoManualUserRoleHistory GetHistoryByVersion(int Version)
     {
-      SsoManualUserRoleHistory manualUserRoleHistory = (SsoManualUserRoleHistory) null;
+      SsoManualUserRoleHistory manualUserRoleHistory = null;
       var manualUserRoleHistoriesEnumerator = this.GetEnumerator();
       while (manualUserRoleHistoriesEnumerator.MoveNext())
       {
@@ -154,7 +154,7 @@ namespace AlnoLix_ComTree60
         if (manualUserRoleHistory.StampVersion == Version)
           return manualUserRoleHistory;
       }
-      return (SsoManualUserRoleHistory) null;
+      return null;
     }
 
     protected internal SsoManualUserRoleHistory CreateMember(DataRow dr)

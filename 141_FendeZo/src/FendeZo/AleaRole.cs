@@ -147,7 +147,7 @@ namespace FendeZo
 					if (m_IDProjectOrModel != System.Guid.Empty)
 					{
 						// create the project list
-						Aleas lstProjects = (Aleas)this.Root.Factory.CreateAleas(null, IsReadOnly);
+						Aleas lstProjects = this.Root.Factory.CreateAleas(null, IsReadOnly);
 
 						// ... but init it with the project or model of interest only
 						lstProjects.Init(WC_PREFIX + "ID='" + m_IDProjectOrModel.ToString().ToUpper() + "'");

@@ -27,7 +27,7 @@ namespace FendeZo
         [System.Runtime.InteropServices.DispId(50000)]
         public bool Contains(long key)
         {
-            return m_diction.Contains((object)key);
+            return m_diction.Contains(key);
         }
 
         [System.ComponentModel.Description("This method is empty and does nothing. It prevents from being executed.")]
@@ -103,7 +103,7 @@ namespace FendeZo
         {
             // Keyed by StampVersion. A second row with the same version makes Add throw an
             // ArgumentException, and the rest of the rows are not loaded.
-            m_diction.Add((object)Obj.StampVersion, (object)Obj);
+            m_diction.Add(Obj.StampVersion, Obj);
         }
 
         [System.ComponentModel.Description("Returns a AleaRolePermissionHistory by index. Returns null if no AleaRolePermissionHistory with the given index was found.")]

@@ -1058,9 +1058,9 @@ namespace FendeZo
 		{
 			// Each GUID column is converted from the row value as it stands. IDCombAuthObj and
 			// IDRole mirror the referenced objects of SsoCustomUserRole.
-			m_ID = (System.Guid) AlnoLix.Tools.DWConvertion.ToGuid(dr["ID"]);
-			m_IDCombAuthObj = (System.Guid) AlnoLix.Tools.DWConvertion.ToGuid(dr["IDCombAuthObj"]);
-			m_IDRole = (System.Guid) AlnoLix.Tools.DWConvertion.ToGuid(dr["IDRole"]);
+			m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr["ID"]);
+			m_IDCombAuthObj = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDCombAuthObj"]);
+			m_IDRole = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDRole"]);
 		}
 
 		/// <summary>ID of the object</summary>

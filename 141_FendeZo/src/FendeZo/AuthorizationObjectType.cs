@@ -120,7 +120,7 @@ namespace FendeZo
 		{
 			// The column value is converted to text before parsing, so the row may hold a Guid or
 			// a string.
-			m_ID =  DWConvertion.ToGuid((string)dr[AuthorizationObjectType.MEMBER_ID].ToString());
+			m_ID =  DWConvertion.ToGuid(dr[AuthorizationObjectType.MEMBER_ID].ToString());
 			// A DBNull in the name column throws an invalid cast here, because unlike description
 			// it is not checked.
 			m_Name = (string)dr[AuthorizationObjectType.MEMBER_NAME];
@@ -132,7 +132,7 @@ namespace FendeZo
             // A DBNull SSO type maps to Guid.Empty, and UpdateMember turns Guid.Empty back into
             // DBNull.
             if (!(dr[AuthorizationObjectType.MEMBER_SSOTYPE] is DBNull))
-                m_SsoType = DWConvertion.ToGuid((string)dr[AuthorizationObjectType.MEMBER_SSOTYPE].ToString());
+                m_SsoType = DWConvertion.ToGuid(dr[AuthorizationObjectType.MEMBER_SSOTYPE].ToString());
             else
                 m_SsoType = System.Guid.Empty;
             m_Type = System.Convert.ToInt32(dr[AuthorizationObjectType.MEMBER_TYPE]);

@@ -251,7 +251,7 @@ namespace FendeZo
             }
             catch { }
 
-            return (DataObjectBase)item;
+            return item;
         }
         #endregion
 
@@ -316,7 +316,7 @@ namespace FendeZo
                 {
                     object tmp = baseEnumerator.Current;
                     SsoProvider result = (SsoProvider)tmp;
-                    return ((SsoProvider)result);
+                    return result;
                 }
             }
             public void Reset()

@@ -209,7 +209,7 @@ namespace FendeZo
                 while (enu.MoveNext())
                 {
                     ++iCount;
-                    item = (SsoCustomUserPropertyValue)enu.Current;
+                    item = enu.Current;
                     if (iCount == Index)
                     {
                         return item;
@@ -474,7 +474,7 @@ namespace FendeZo
                 while (enu.MoveNext())
                 {
                     ++iCount;
-                    item = (SsoCustomUserManualGroup)enu.Current;
+                    item = enu.Current;
                     if (iCount == Index)
                     {
                         return item;
@@ -727,7 +727,7 @@ namespace FendeZo
                 while (enu.MoveNext())
                 {
                     ++iCount;
-                    item = (SsoCustomUserRole)enu.Current;
+                    item = enu.Current;
                     if (iCount == Index)
                     {
                         return item;

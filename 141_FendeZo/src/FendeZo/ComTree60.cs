@@ -113,7 +113,7 @@ namespace FendeZo
 				while (enumerator.MoveNext())
 				{
 					counter++;
-					member = (SsoRolePermission)enumerator.Current;
+					member = enumerator.Current;
 					if (counter == Index)
 					{
 						return member;
@@ -559,7 +559,7 @@ namespace FendeZo
 				while (enumerator.MoveNext())
 				{
 					counter++;
-					member = (SsoPropertyDataType)enumerator.Current;
+					member = enumerator.Current;
 					if (counter == Index)
 					{
 						return member;
@@ -631,7 +631,7 @@ namespace FendeZo
 			SsoPropertyDataTypesEnumerator enumerator = GetStrongEnumerator();
 			while (enumerator.MoveNext())
 			{
-				result = (SsoPropertyDataType)enumerator.Current;
+				result = enumerator.Current;
 				// Names are matched ignoring case, by comparing upper-cased forms under the
 				// current culture. The first match in enumeration order wins, and members with a
 				// null Name never match.
@@ -1097,7 +1097,7 @@ namespace FendeZo
                         SsoManualUsers col = Root.Factory.CreateSsoManualUsers(null, IsReadOnly);
                         // The filter compares against the upper-case string form of the GUID.
                         col.Init(WC_PREFIX + "ID='" + m_IDCombAuthObj.ToString().ToUpper() + "'");
-                        return (SsoManualUser) col.ItemByGuid(m_IDCombAuthObj);
+                        return col.ItemByGuid(m_IDCombAuthObj);
                     }
                     else 
                     {
@@ -1178,7 +1178,7 @@ namespace FendeZo
                 {
                     SsoRoles col = Root.Factory.CreateSsoRoles(null, IsReadOnly);
                     col.Init(WC_PREFIX + "ID='" + m_IDRole.ToString().ToUpper() + "'");
-                    return (SsoRole) col.ItemByGuid(m_IDRole);
+                    return col.ItemByGuid(m_IDRole);
                 }
                 else 
                 {

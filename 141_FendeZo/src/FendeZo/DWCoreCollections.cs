@@ -98,7 +98,7 @@ namespace FendeZo
 				int i = -1;SsoCustomGroupPropertyValue item = null;
 				SsoCustomGroupPropertyValues.SsoCustomGroupPropertyValuesEnumerator oEnum = GetStrongEnumerator();
 				while (oEnum.MoveNext())
-				{ i++; item = (SsoCustomGroupPropertyValue)oEnum.Current; if (i == Index) { return item; } }
+				{ i++; item = oEnum.Current; if (i == Index) { return item; } }
 				return null;
 			}
 			catch(Exception ex) { throw new COMTreeException(ex); }

@@ -450,7 +450,7 @@ namespace FendeZo
 						if(Obj != null)
 							this.AddMemberToCollection(Obj);
 						// When CreateMember returns null, DO is null and the row is skipped.
-						DO = ( DataObjectBase ) Obj;
+						DO = Obj;
 					}
 
 					if (DO != null)

@@ -250,7 +250,7 @@ namespace FendeZo
             {
                 // The status is always 0 for this type. Unlike role permissions, it is not read
                 // from a StampStatus column.
-                AlnoLix.ServerAPI.Database.EObjectStatus status = ((AlnoLix.ServerAPI.Database.EObjectStatus)(0));
+                AlnoLix.ServerAPI.Database.EObjectStatus status = 0;
                 newAuthorizationObjectType.InitStatus(status, false);
                 newAuthorizationObjectType.PostInitialize();
             }

@@ -163,10 +163,10 @@ namespace FendeZo
         /// </summary>
         internal override void RefreshMember (DataRow dr)
         {
-            m_ID = DWConvertion.ToGuid((object)dr[MEMBER_ID].ToString());
+            m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
             // Type is read without a DBNull check, so the column is expected always to hold a
             // value.
-            m_Type = DWConvertion.ToGuid((object)dr[MEMBER_TYPE].ToString());
+            m_Type = DWConvertion.ToGuid(dr[MEMBER_TYPE].ToString());
             m_Name = (String)dr[MEMBER_NAME];
             if (!(dr[MEMBER_DESCRIPTION] is DBNull)) 
                 m_Description = (String)dr[MEMBER_DESCRIPTION];
@@ -175,7 +175,7 @@ namespace FendeZo
             // A null IDXMLDefinition is kept as Guid.Empty, and UpdateMember turns Guid.Empty back
             // into DBNull, so null survives a round trip.
             if (!(dr[MEMBER_IDXMLDEFINITION] is DBNull))
-                m_IDXMLDefinition = DWConvertion.ToGuid((object)dr[MEMBER_IDXMLDEFINITION].ToString());
+                m_IDXMLDefinition = DWConvertion.ToGuid(dr[MEMBER_IDXMLDEFINITION].ToString());
             else
                 m_IDXMLDefinition = Guid.Empty;
         }
@@ -470,7 +470,7 @@ namespace FendeZo
                         // every read.
                         PermissionTypes objs = Root.Factory.CreatePermissionTypes(null, IsReadOnly);
                         objs.Init( DataObjectBase.WC_PREFIX + "ID='"+m_Type.ToString().ToUpper()+"'");
-                        return (PermissionType)objs.ItemByGuid(m_Type);
+                        return objs.ItemByGuid(m_Type);
                     }
                     else
                         throw new EmptyMemberPropertyException(ObjectType(), Identification(), MEMBER_TYPE);
@@ -598,7 +598,7 @@ namespace FendeZo
                     {
                         XMLTypes objs = Root.Factory.CreateXMLTypes(null, IsReadOnly);
                         objs.Init( DataObjectBase.WC_PREFIX + "ID='"+m_IDXMLDefinition.ToString().ToUpper()+"'");
-                        return (XMLType)objs.ItemByGuid(m_IDXMLDefinition);
+                        return objs.ItemByGuid(m_IDXMLDefinition);
                     }
                     else
                         throw new EmptyMemberPropertyException(ObjectType(), Identification(), MEMBER_IDXMLDEFINITION);

@@ -161,7 +161,7 @@ namespace FendeZo
         {
             // The ID column is read through its string form, so a column holding either a string
             // or a Guid value gives the same result.
-            m_ID = DWConvertion.ToGuid((object)dr[MEMBER_ID].ToString());
+            m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
             // A direct cast, so a DBNull in Name throws here; only Description is allowed to be
             // null.
             m_Name = (String)dr[MEMBER_NAME];

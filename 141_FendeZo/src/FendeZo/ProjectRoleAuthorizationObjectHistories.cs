@@ -127,7 +127,7 @@ namespace FendeZo
 			while (enu.MoveNext())
 			{
 				counter++;
-				item = (ProjectRoleAuthorizationObjectHistory)enu.Current;				
+				item = enu.Current;				
 				if (counter==index) return item;
 			}
 			return null;
@@ -162,7 +162,7 @@ namespace FendeZo
 			ProjectRoleAuthorizationObjectHistoriesEnumerator enu = GetEnumerator();
 			while (enu.MoveNext())
 			{                
-				item = (ProjectRoleAuthorizationObjectHistory)enu.Current;
+				item = enu.Current;
 				if (item!=null)
 					if (item.StampTime.Equals(TimeStamp))
 						return item;
@@ -178,7 +178,7 @@ namespace FendeZo
 			ProjectRoleAuthorizationObjectHistoriesEnumerator enu = GetEnumerator();
 			while (enu.MoveNext())
 			{
-				item = (ProjectRoleAuthorizationObjectHistory)enu.Current;    
+				item = enu.Current;    
 				if (item.StampVersion.Equals(Version))
 					return item;
 			}

@@ -316,7 +316,7 @@ public class ProjectRoles: DataCollectionBase
 				// set the Project link.
 				if (m_Parent.GetType() == typeof(Project))
 				{	
-					((ProjectRole)obj).Project = (Project)(object)m_Parent;
+					obj.Project = (Project)(object)m_Parent;
 				}
 				obj.PostInitialize();
 				AddMemberToCollection(obj);

@@ -97,7 +97,7 @@ namespace FendeZo
 				while(e.MoveNext())
 				{
 					i++;
-					m = (Project)e.Current;
+					m = e.Current;
 					if(i == Index) return m;
 				}
 				return null;
@@ -150,7 +150,7 @@ namespace FendeZo
 			ProjectsEnumerator e = GetStrongEnumerator();
 			while(e.MoveNext())
 			{
-				m=(Project)e.Current;
+				m=e.Current;
 				if(m!=null)
 					if(m.Name!=null)
 						if(m.Name.ToUpper().Equals(membername.ToUpper()) ) return m;

@@ -33,7 +33,7 @@ namespace FendeZo
 			// DictionaryBase exposes Add and Contains only through its explicit IDictionary
 			// implementation, so the collection keeps a reference to itself typed as that
 			// interface.
-			m_diction=(IDictionary)this;
+			m_diction=this;
 			m_Root=root;
 		}
 		internal Root Root()
@@ -338,7 +338,7 @@ namespace FendeZo
 
 				for (en = GetEnumerator();(en.MoveNext());)
 				{
-					User = (Property)en.Current;
+					User = en.Current;
 					// Names match case-insensitively because both sides are upper-cased before
 					// comparing.
 					if (User != null && User.PropertyName.ToUpper().Equals(PropertyName.ToUpper()))
@@ -389,7 +389,7 @@ namespace FendeZo
 		/// <param name="root">The root object.</param> 
 		internal SsoPermissionHistories (Root root)        
 		{
-			m_diction=(IDictionary)this;
+			m_diction=this;
 			m_Root = root;
 		}
 

@@ -280,7 +280,7 @@ namespace FendeZo
             RegisterredApplicationsEnumerator iter = this.GetStrongEnumerator();
             while(iter.MoveNext())
             {
-                obj = (RegisterredApplication) iter.Current;
+                obj = iter.Current;
 			    // Null members and members without a name are skipped rather than compared.
 			    if (obj != null && obj.Name != null)
                 {
@@ -500,7 +500,7 @@ namespace FendeZo
 
                         // call the AddMemberToCollection to complete the process
                         this.AddMemberToCollection(obj);
-                        obj = (RegisterredApplication)obj;
+                        obj = obj;
                     }
                 }
                 else

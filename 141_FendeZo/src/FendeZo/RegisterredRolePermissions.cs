@@ -97,7 +97,7 @@ namespace FendeZo
 				while(e.MoveNext())
 				{
 					i++;
-					m = (RegisterredRolePermission)e.Current;
+					m = e.Current;
 					if(i == Index) return m;
 				}
 				return null;

@@ -134,7 +134,7 @@ namespace FendeZo
             while (enu.MoveNext())
             {
                 counter++;
-                item = (RepositoryRoleHistory)enu.Current;				
+                item = enu.Current;				
                 if (counter==index) return item;
             }
             return null;
@@ -173,7 +173,7 @@ namespace FendeZo
             RepositoryRoleHistoriesEnumerator enu = GetEnumerator();
             while (enu.MoveNext())
             {                
-                item = (RepositoryRoleHistory)enu.Current;
+                item = enu.Current;
                 if (item!=null)
                     if (item.StampTime.Equals(TimeStamp))
                         return item;
@@ -189,7 +189,7 @@ namespace FendeZo
             RepositoryRoleHistoriesEnumerator enu = GetEnumerator();
             while (enu.MoveNext())
             {
-                item = (RepositoryRoleHistory)enu.Current;    
+                item = enu.Current;    
                 // This scans every entry even though the version is the key; a keyed lookup gives
                 // the same result.
                 if (item.StampVersion.Equals(Version))

@@ -446,7 +446,7 @@ namespace FendeZo
 
                         // call the AddMemberToCollection to complete the process
                         this.AddMemberToCollection(obj);
-                        obj = (RepositoryRolePermission)obj;
+                        obj = obj;
                     }
                 }
                 else

@@ -29,7 +29,7 @@ namespace FendeZo
 		private byte[] m_BinaryValue;
 
 
-		internal SsoCustomGroupPropertyValueHistory(Root root, DataObjectBase Parent) : base((Root) root, Parent)
+		internal SsoCustomGroupPropertyValueHistory(Root root, DataObjectBase Parent) : base(root, Parent)
 		{
 		}
 

@@ -113,7 +113,7 @@ namespace FendeZo
 		internal void AddMemberToCollection(SsoCustomGroupRoleHistory Obj)
 		{
 			// Members are keyed by StampVersion, so two rows with the same version make Add throw.
-			this.m_diction.Add(Obj.StampVersion , (Object)Obj);
+			this.m_diction.Add(Obj.StampVersion , Obj);
 		}
 
 

@@ -27,7 +27,7 @@ namespace FendeZo
         [System.ComponentModel.Description("Tests if the member with the long/Key key is contained in this collection.")]
         public bool Contains(long key)
         {
-            return m_diction.Contains((object)key);
+            return m_diction.Contains(key);
         }
 
         [System.ComponentModel.Description("This method is empty and does nothing. It prevents from being executed.")]
@@ -98,7 +98,7 @@ namespace FendeZo
         {
             // StampVersion is the key. A repeated version throws an ArgumentException, and the
             // remaining rows are skipped.
-            m_diction.Add((object)Obj.StampVersion, (object)Obj);
+            m_diction.Add(Obj.StampVersion, Obj);
         }
 
         [System.ComponentModel.Description("Returns a SsoCustomUserManualGroupHistory by index. Returns null if no SsoCustomUserManualGroupHistory with the given index was found.")]

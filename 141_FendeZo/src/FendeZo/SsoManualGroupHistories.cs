@@ -27,7 +27,7 @@ namespace FendeZo
         [System.Runtime.InteropServices.DispId(50000)]
         public bool Contains(long key)
         {
-            return m_diction.Contains((object)key);
+            return m_diction.Contains(key);
         }
 
         [System.Runtime.InteropServices.DispId(50001)]
@@ -96,7 +96,7 @@ namespace FendeZo
         {
             // The version is the key, so a duplicate version throws an ArgumentException and stops
             // loading partway.
-            m_diction.Add((object)Obj.StampVersion, (object)Obj);
+            m_diction.Add(Obj.StampVersion, Obj);
         }
 
         [System.Runtime.InteropServices.DispId(50010)]

@@ -131,7 +131,7 @@ namespace FendeZo
 			while(enr.MoveNext())
 			{
 				i++;
-				ret = enr.Current as SsoManualGroupPropertyValueHistory;	
+				ret = enr.Current;	
 				if  (i == index)
 				{
 					return ret;						
@@ -163,7 +163,7 @@ namespace FendeZo
 			SsoManualGroupPropertyValueHistoriesEnumerator enr = this.GetEnumerator();
 			while(enr.MoveNext())
 			{
-				Obj = enr.Current as SsoManualGroupPropertyValueHistory;
+				Obj = enr.Current;
 				if  (Obj != null)
 				{
 					// DateTime.Equals compares ticks only and ignores Kind. The stamp must match
@@ -187,7 +187,7 @@ namespace FendeZo
 			SsoManualGroupPropertyValueHistoriesEnumerator enr = this.GetEnumerator();
 			while(enr.MoveNext())
 			{
-				Obj = enr.Current as SsoManualGroupPropertyValueHistory;
+				Obj = enr.Current;
 				// This scans every entry and does not use the hashed key. The first member with a
 				// matching StampVersion is returned.
 				if  (Obj.StampVersion == Version)
@@ -351,7 +351,7 @@ namespace FendeZo
 			while(enr.MoveNext())
 			{
 				i++;
-				ret = enr.Current as SsoCustomGroupHistory;	
+				ret = enr.Current;	
 				if  (i == index)
 				{
 					return ret;						
@@ -381,7 +381,7 @@ namespace FendeZo
 			SsoCustomGroupHistoriesEnumerator enr = this.GetEnumerator();
 			while(enr.MoveNext())
 			{
-				Obj = enr.Current as SsoCustomGroupHistory;
+				Obj = enr.Current;
 				if  (Obj != null)
 				{
 					// DateTime.Equals compares ticks only and ignores Kind, so the stamp must
@@ -404,7 +404,7 @@ namespace FendeZo
 			SsoCustomGroupHistoriesEnumerator enr = this.GetEnumerator();
 			while(enr.MoveNext())
 			{
-				Obj = enr.Current as SsoCustomGroupHistory;
+				Obj = enr.Current;
 				// This scans linearly and returns the first member whose StampVersion matches.
 				if  (Obj.StampVersion == Version)
 					return Obj;						
@@ -565,7 +565,7 @@ namespace FendeZo
 			while(enr.MoveNext())
 			{
 				i++;
-				ret = enr.Current as RegisterredRolePermissionHistory;	
+				ret = enr.Current;	
 				if  (i == index)
 				{
 					return ret;						
@@ -595,7 +595,7 @@ namespace FendeZo
 			RegisterredRolePermissionHistoriesEnumerator enr = this.GetEnumerator();
 			while(enr.MoveNext())
 			{
-				Obj = enr.Current as RegisterredRolePermissionHistory;
+				Obj = enr.Current;
 				if  (Obj != null)
 				{
 					// DateTime.Equals compares ticks only and ignores Kind, so the stamp must
@@ -618,7 +618,7 @@ namespace FendeZo
 			RegisterredRolePermissionHistoriesEnumerator enr = this.GetEnumerator();
 			while(enr.MoveNext())
 			{
-				Obj = enr.Current as RegisterredRolePermissionHistory;
+				Obj = enr.Current;
 				// This scans linearly and returns the first member whose StampVersion matches.
 				if  (Obj.StampVersion == Version)
 					return Obj;						

@@ -197,7 +197,7 @@ namespace FendeZo
 		{
 			// The ID column must parse as a Guid; a bad value throws out of CreateMember uncaught.
 			System.Guid id = new System.Guid(dr[IdentificationColumn()].ToString());
-			SsoManualGroupPropertyValue objSsoManualGroupPropertyValue = (SsoManualGroupPropertyValue)Root.Factory.CreateSsoManualGroupPropertyValue(id, this, IsReadOnly);
+			SsoManualGroupPropertyValue objSsoManualGroupPropertyValue = Root.Factory.CreateSsoManualGroupPropertyValue(id, this, IsReadOnly);
 			if (objSsoManualGroupPropertyValue!=null)
 			{
 				// A valid, checked-out member keeps its in-memory state. Only other members are
@@ -241,7 +241,7 @@ namespace FendeZo
 						// newid for the new property value
 						System.Guid id = System.Guid.NewGuid();
 						// create new initialized property value
-						SsoManualGroupPropertyValue newobj = (SsoManualGroupPropertyValue)Root.Factory.CreateSsoManualGroupPropertyValue(id, this, IsReadOnly);
+						SsoManualGroupPropertyValue newobj = Root.Factory.CreateSsoManualGroupPropertyValue(id, this, IsReadOnly);
 						// add the property value to the collection
 						if (newobj != null) {
 							// Status New is set first, just as CreateMember calls InitStatus

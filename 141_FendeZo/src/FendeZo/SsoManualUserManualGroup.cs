@@ -227,7 +227,7 @@ namespace FendeZo
                 {
                     if (m_IDManualUser != Guid.Empty)
                     {
-                        SsoManualUsers obj = (SsoManualUsers)Root.Factory.CreateSsoManualUsers(null, IsReadOnly);
+                        SsoManualUsers obj = Root.Factory.CreateSsoManualUsers(null, IsReadOnly);
                         // Loads only the one referenced row, filtered by the upper-case Guid text,
                         // and not the whole user list. Each get calls the factory and Init again.
                         obj.Init(WC_PREFIX + "ID='" + m_IDManualUser.ToString().ToUpper() + "'");
@@ -285,7 +285,7 @@ namespace FendeZo
                 {
                     if (m_IDManualGroup != Guid.Empty)
                     {
-                        SsoManualGroups obj = (SsoManualGroups)Root.Factory.CreateSsoManualGroups(null, IsReadOnly);
+                        SsoManualGroups obj = Root.Factory.CreateSsoManualGroups(null, IsReadOnly);
                         // Loads only the one referenced row, filtered by the upper-case Guid text,
                         // and not the whole group list. Each get calls the factory and Init again.
                         obj.Init(WC_PREFIX + "ID='" + m_IDManualGroup.ToString().ToUpper() + "'");
@@ -573,7 +573,7 @@ namespace FendeZo
 		protected internal override DataObjectBase CreateMember(DataRow dr)
 		{
 			Guid IDMember = new Guid(dr[IdentificationColumn()].ToString());
-			SsoCustomUser newMember = (SsoCustomUser)Root.Factory.CreateSsoCustomUser(IDMember, this, IsReadOnly);
+			SsoCustomUser newMember = Root.Factory.CreateSsoCustomUser(IDMember, this, IsReadOnly);
 			if (newMember != null)
 			{
 				// A cached member that is valid and checked out keeps its local edits instead of
@@ -650,7 +650,7 @@ namespace FendeZo
 				if (!IsReadOnly)
 				{
 					Guid newID = Guid.NewGuid();
-					SsoCustomUser newObject = (SsoCustomUser)Root.Factory.CreateSsoCustomUser(newID, this, IsReadOnly);
+					SsoCustomUser newObject = Root.Factory.CreateSsoCustomUser(newID, this, IsReadOnly);
 					// If the factory returns null, nothing is added and Add returns null.
 					if (newObject != null)
 					{
@@ -916,7 +916,7 @@ namespace FendeZo
 		protected internal override DataObjectBase CreateMember(DataRow dr)
 		{
 			Guid IDMember = new Guid(dr[IdentificationColumn()].ToString());
-			PermissionType newMember = (PermissionType)Root.Factory.CreatePermissionType(IDMember, this, IsReadOnly);
+			PermissionType newMember = Root.Factory.CreatePermissionType(IDMember, this, IsReadOnly);
 			if (newMember != null)
 			{
 				// A cached member that is valid and checked out keeps its local edits instead of
@@ -953,7 +953,7 @@ namespace FendeZo
 				if (!IsReadOnly)
 				{
 					Guid newID = Guid.NewGuid();
-					PermissionType newObject = (PermissionType)Root.Factory.CreatePermissionType(newID, this, IsReadOnly);
+					PermissionType newObject = Root.Factory.CreatePermissionType(newID, this, IsReadOnly);
 					if (newObject != null)
 					{
 						// The status is set to NEW before PostInitialize and before the object

@@ -305,7 +305,7 @@ namespace FendeZo
 				try
 				{
 					// Create collection
-					SsoManualUserPropertyValueHistories objSsoManualUserPropertyValueHistories = new SsoManualUserPropertyValueHistories((Root)Root);
+					SsoManualUserPropertyValueHistories objSsoManualUserPropertyValueHistories = new SsoManualUserPropertyValueHistories(Root);
 					// Initialize where clauses with ID of the object
 					objSsoManualUserPropertyValueHistories.Init(this);
 					// Return object reference
@@ -371,7 +371,7 @@ namespace FendeZo
 							}
 							else
 							{
-								throw new InconsistentMemberPropertyException(InconsistentMemberPropertyException.Property.Root, this.ObjectType(), ((Root)this.Root).CosID, ((Root)value.Root).CosID);
+								throw new InconsistentMemberPropertyException(InconsistentMemberPropertyException.Property.Root, this.ObjectType(), this.Root.CosID, value.Root.CosID);
 							}
 						}
 						else

@@ -197,7 +197,7 @@ namespace FendeZo
 		{
 			// The ID column must parse as a Guid; a bad value throws out of CreateMember uncaught.
 			System.Guid id = new System.Guid(dr[IdentificationColumn()].ToString());
-			SsoManualUserPropertyValue objSsoManualUserPropertyValue = (SsoManualUserPropertyValue)Root.Factory.CreateSsoManualUserPropertyValue(id, this, IsReadOnly);
+			SsoManualUserPropertyValue objSsoManualUserPropertyValue = Root.Factory.CreateSsoManualUserPropertyValue(id, this, IsReadOnly);
 			if (objSsoManualUserPropertyValue!=null)
 			{
 				// A valid, checked-out member keeps its in-memory state. Only other members are
@@ -241,7 +241,7 @@ namespace FendeZo
 						// newid for the new property value
 						System.Guid id = System.Guid.NewGuid();
 						// create new initialized property value
-						SsoManualUserPropertyValue newobj = (SsoManualUserPropertyValue)Root.Factory.CreateSsoManualUserPropertyValue(id, this, IsReadOnly);
+						SsoManualUserPropertyValue newobj = Root.Factory.CreateSsoManualUserPropertyValue(id, this, IsReadOnly);
 						// add the property value to the collection
 						if (newobj != null) {
 							// Status New is set first, just as CreateMember calls InitStatus

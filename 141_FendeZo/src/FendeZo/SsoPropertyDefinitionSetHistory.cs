@@ -23,7 +23,7 @@ namespace FendeZo
 		private string m_Description;
 
 
-		internal SsoPropertyDefinitionSetHistory(Root root, DataObjectBase Parent) : base((Root) root, Parent)
+		internal SsoPropertyDefinitionSetHistory(Root root, DataObjectBase Parent) : base(root, Parent)
 		{
 		}
 

@@ -129,7 +129,7 @@ namespace FendeZo
             while (e.MoveNext())
             {
                 i++;
-                p = (FendeZo.SsoProviderHistory)e.Current;
+                p = e.Current;
                 if (i == index)
                 {
                     return p;

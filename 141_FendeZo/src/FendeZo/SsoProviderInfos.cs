@@ -40,7 +40,7 @@ namespace FendeZo {
 				while (e.MoveNext())
 				{
 					i++;
-					p = (SsoProviderInfo)e.Current;
+					p = e.Current;
 					if (i == Index)
 					{
 						return p;

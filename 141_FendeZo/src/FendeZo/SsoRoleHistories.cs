@@ -68,7 +68,7 @@ namespace FendeZo
 		{
 			// Keys are the int StampVersion boxed as int, so a boxed long key never matches and
 			// Contains always returns false.
-			return m_diction.Contains((object)key);
+			return m_diction.Contains(key);
 		}
 
 		//	Clears the collection. Does nothing since this function is not allowed here.

@@ -152,7 +152,7 @@ namespace FendeZo
             while (myEnumerator.MoveNext())
             {
                 counter++;
-                currMember = (SsoRolePermissionHistory)myEnumerator.Current;
+                currMember = myEnumerator.Current;
                 // An index below 0 or at or beyond Count never matches and falls through to null.
                 if (counter == index)
                     return (currMember);
@@ -182,7 +182,7 @@ namespace FendeZo
             SsoRolePermissionHistoriesEnumerator myEnumerator = GetEnumerator();
             while (myEnumerator.MoveNext())
             {
-                currMember = (SsoRolePermissionHistory)myEnumerator.Current;
+                currMember = myEnumerator.Current;
                 if (currMember != null)
                 {
                     // DateTime.Equals compares ticks exactly, so a time stamp that differs by even
@@ -209,7 +209,7 @@ namespace FendeZo
             SsoRolePermissionHistoriesEnumerator myEnumerator = GetEnumerator();
             while (myEnumerator.MoveNext())
             {
-                currMember = (SsoRolePermissionHistory)myEnumerator.Current;
+                currMember = myEnumerator.Current;
                 // Versions are searched one by one instead of through the hashtable key, so the
                 // cost grows with Count.
                 if (currMember.StampVersion == Version)

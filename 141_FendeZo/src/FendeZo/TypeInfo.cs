@@ -38,7 +38,7 @@ namespace FendeZo {
                     {
                         // The factory is called with no parent and false, and the result is cast
                         // to the concrete type, so the factory must return a PermissionTypes.
-                        m_PermissionTypes = (FendeZo.PermissionTypes)m_Root.Factory.CreatePermissionTypes(null, false);
+                        m_PermissionTypes = m_Root.Factory.CreatePermissionTypes(null, false);
                         // An empty filter is passed so the catalog loads every permission type.
                         m_PermissionTypes.Init(string.Empty);
                     }
@@ -61,7 +61,7 @@ namespace FendeZo {
                 {
                     if (m_AuthorizationObjectTypes == null)
                     {
-                        m_AuthorizationObjectTypes = (FendeZo.AuthorizationObjectTypes)m_Root.Factory.CreateAuthorizationObjectTypes(null, false);
+                        m_AuthorizationObjectTypes = m_Root.Factory.CreateAuthorizationObjectTypes(null, false);
                         // Loaded with an empty filter so every authorization-object type is
                         // included.
                         m_AuthorizationObjectTypes.Init(string.Empty);
@@ -85,7 +85,7 @@ namespace FendeZo {
                 {
                     if (m_SsoPropertyDataTypes == null)
                     {
-                        m_SsoPropertyDataTypes = (FendeZo.SsoPropertyDataTypes)m_Root.Factory.CreateSsoPropertyDataTypes(null, false);
+                        m_SsoPropertyDataTypes = m_Root.Factory.CreateSsoPropertyDataTypes(null, false);
                         // Loaded with an empty filter so every property data type is included.
                         m_SsoPropertyDataTypes.Init(string.Empty);
                     }
