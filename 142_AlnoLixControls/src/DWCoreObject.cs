@@ -177,11 +177,11 @@ namespace AlnoLix.Controls
 			switch (ao.AuthorizationObjectGroup)
 			{
 				case AuthorizationObject.AuthorizationObjectGroupEnum.User:
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("PermissionManagement_Node_User");
+					return StringResource.Singleton.GetString("PermissionManagement_Node_User");
 				case AuthorizationObject.AuthorizationObjectGroupEnum.Group:
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("PermissionManagement_Node_Group");
+					return StringResource.Singleton.GetString("PermissionManagement_Node_Group");
 				default:
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("PermissionManagement_Node_Unknown");
+					return StringResource.Singleton.GetString("PermissionManagement_Node_Unknown");
 			}
 		}
 
@@ -343,17 +343,17 @@ namespace AlnoLix.Controls
 
 		public String GetDisplayName_AssignSsoObjectDialog_Title()
 		{
-			return ((UICultureResourceManager)StringResource.Singleton).GetString("PermissionManagement_Title_AssignSsoObjects");
+			return StringResource.Singleton.GetString("PermissionManagement_Title_AssignSsoObjects");
 		}
 
 		public String GetDisplayName_AssignSsoObjectDialog_SelectedObjects()
 		{
-			return ((UICultureResourceManager)StringResource.Singleton).GetString("PermissionManagement_Label_SelectedSsoObjects");
+			return StringResource.Singleton.GetString("PermissionManagement_Label_SelectedSsoObjects");
 		}
 
 		public String GetDisplayName_AssignSsoObjectDialog_AvailableObjects()
 		{
-			return ((UICultureResourceManager)StringResource.Singleton).GetString("PermissionManagement_Label_AvailableSsoObjects");
+			return StringResource.Singleton.GetString("PermissionManagement_Label_AvailableSsoObjects");
 		}
 		public Guid CosID {get {return m_refDWCoreRoot.CosID;}}
 		public String Culture { get { return m_refDWCoreRoot.Culture; } }

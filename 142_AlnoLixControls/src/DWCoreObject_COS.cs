@@ -359,7 +359,7 @@ namespace AlnoLix.Controls
             ArrayList rolesUnassigned = new ArrayList();
 
             // refresh object after checkin, because the tree is not updated in the root cache
-            ((DataCollectionBase)m_refDWCoreRoot.RepositoryRoles).Refresh(true);
+            m_refDWCoreRoot.RepositoryRoles.Refresh(true);
 
             foreach (RepositoryRole r in m_refDWCoreRoot.RepositoryRoles)
             {
@@ -402,7 +402,7 @@ namespace AlnoLix.Controls
             ArrayList aosUnassigned = new ArrayList();
 
             // refresch objec after checkin, because the tree is not updated in the root cache
-            ((DataCollectionBase)m_refDWCoreRoot.AuthorizationObjects).Refresh(true);
+            m_refDWCoreRoot.AuthorizationObjects.Refresh(true);
 
             foreach (AuthorizationObject ao in m_refDWCoreRoot.AuthorizationObjects)
             {
@@ -548,7 +548,7 @@ namespace AlnoLix.Controls
         /// <param name="throwException">Throw an exception if the undo was not done.</param>
         public override void UndoeCheckoutRole(object role, bool throwException)
         {
-            ((DataObjectBase)(role as RepositoryRole)).UndoCheckout(throwException);
+            (role as RepositoryRole).UndoCheckout(throwException);
         }
 
         /// <summary>
@@ -579,7 +579,7 @@ namespace AlnoLix.Controls
         /// <param name="role">Role (RepositoryRole or Dummy Role objects)</param>
         public override void CheckinRole(object role)
         {
-            ((DataObjectBase)(role as RepositoryRole)).Checkin(true);
+            (role as RepositoryRole).Checkin(true);
         }
 
         /// <summary>
@@ -597,7 +597,7 @@ namespace AlnoLix.Controls
         /// <param name="role">Role (RepositoryRole or Dummy Role objects)</param>
         public override void CheckoutRole(object role)
         {
-            ((DataObjectBase)(role as RepositoryRole)).Checkout(true);
+            (role as RepositoryRole).Checkout(true);
         }
 
         /// <summary>
@@ -789,7 +789,7 @@ namespace AlnoLix.Controls
             ArrayList rolesAssigned = GetAuthorizationObjectRoles(ao);
             ArrayList rolesUnassigned = new ArrayList();
             // refresch objec after checkin, because the tree is not updated in the root cache
-            ((DataCollectionBase)m_refDWCoreRoot.RepositoryRoles).Refresh(true);
+            m_refDWCoreRoot.RepositoryRoles.Refresh(true);
 
             foreach (RepositoryRole r in m_refDWCoreRoot.RepositoryRoles)
             {
@@ -824,7 +824,7 @@ namespace AlnoLix.Controls
         /// <param name="role">Role (RepositoryRole or Dummy Role objects)</param>
         public override void RefreshRole(object role)
         {
-            ((DataObjectBase)(role as RepositoryRole)).Refresh(true);
+            (role as RepositoryRole).Refresh(true);
         }
 
         /// <summary>
@@ -1019,7 +1019,7 @@ namespace AlnoLix.Controls
             // The role is looked up again by ID in the root collection, so the links are read from
             // the cached instance and not from the object passed in.
             RepositoryRole repyRole = m_refDWCoreRoot.RepositoryRoles[(role as RepositoryRole).ID];
-            ((DataCollectionBase)repyRole.AuthorizationObjectRepositoryRoles).Refresh(true);
+            repyRole.AuthorizationObjectRepositoryRoles.Refresh(true);
             foreach (AuthorizationObjectRepositoryRole aoRole in repyRole.AuthorizationObjectRepositoryRoles)
             {
                 // Links to inactive authorization objects are left out. An inactive object that is
@@ -1044,7 +1044,7 @@ namespace AlnoLix.Controls
             // are reloaded so that links checked in recently are counted.
             RepositoryRole repyRole = m_refDWCoreRoot.RepositoryRoles[(role as RepositoryRole).ID];
 
-            ((DataCollectionBase)repyRole.RepositoryRolePermissions).Refresh(true);
+            repyRole.RepositoryRolePermissions.Refresh(true);
 
             foreach (RepositoryRolePermission rolePermission in repyRole.RepositoryRolePermissions)
             {
@@ -1063,7 +1063,7 @@ namespace AlnoLix.Controls
             ArrayList roles = new ArrayList();
 
             // do a refresh on the tree, otherwise we do not get the cached results 
-            ((DataCollectionBase)m_refDWCoreRoot.RepositoryRoles).Refresh(true);
+            m_refDWCoreRoot.RepositoryRoles.Refresh(true);
 
             foreach (RepositoryRole r in m_refDWCoreRoot.RepositoryRoles)
             {
@@ -1073,7 +1073,7 @@ namespace AlnoLix.Controls
                 // another problem was the admin permissions AdmPermAdm would not be displayed correctly
                 // because there was no refresh - AdmPermAdm is the first permission used, 
                 // for all other permissions the error did not appear.
-                ((DataCollectionBase)r.RepositoryRolePermissions).Refresh(true);
+                r.RepositoryRolePermissions.Refresh(true);
 
                 foreach (RepositoryRolePermission rolePermission in r.RepositoryRolePermissions)
                 {
@@ -1105,7 +1105,7 @@ namespace AlnoLix.Controls
         {
             ArrayList roles = new ArrayList();
 
-            ((DataCollectionBase)m_refDWCoreRoot.RepositoryRoles).Refresh();
+            m_refDWCoreRoot.RepositoryRoles.Refresh();
 
             // do the filtering 
             // we use only tha actual one and do not put it in a tmp ArrayList, to avoid type casts
@@ -1130,7 +1130,7 @@ namespace AlnoLix.Controls
         {
             ArrayList permissions = new ArrayList();
 
-            ((DataCollectionBase)m_refDWCoreRoot.Permissions).Refresh();
+            m_refDWCoreRoot.Permissions.Refresh();
 
             // filter only the privilege type permissions, but here we show all the relevant permissions
             // otherwise view + edit from repository administration would be hidden it they are part of AdminPermAdm

@@ -144,14 +144,14 @@ namespace AlnoLix.Controls
         public ColumnControl GetColumn(int iRowIndex, int iColumnIndex)
         {
             ColumnControl oColumn = null;
-            oColumn = (ColumnControl)m_Table.Rows[iRowIndex].Columns[iColumnIndex];
+            oColumn = m_Table.Rows[iRowIndex].Columns[iColumnIndex];
             return oColumn;
         }
 
         public RowControl GetRow(int iRowIndex)
         {
             RowControl oRow = null;
-            oRow = (RowControl)m_Table.Rows[iRowIndex];
+            oRow = m_Table.Rows[iRowIndex];
             return oRow;
         }
 
@@ -234,7 +234,7 @@ namespace AlnoLix.Controls
             {
                 foreach (RowControl oRowCurrent in m_Table.Rows)
                 {                    
-                    oColumn = (ColumnControl)oRowCurrent.Columns[iColumnIndex];
+                    oColumn = oRowCurrent.Columns[iColumnIndex];
                     if (oColumn.WidthPixel > iMaxColumnWidth)
                     {
                         iMaxColumnWidth = oColumn.WidthPixel;
@@ -260,7 +260,7 @@ namespace AlnoLix.Controls
             {
                 foreach (RowControl oRowCurrent in m_Table.Rows)
                 {                    
-                    oColumn = (ColumnControl)oRowCurrent.Columns[iColumnIndex];
+                    oColumn = oRowCurrent.Columns[iColumnIndex];
                     oColumn.WidthPixel = iMaxColumnWidth;
                 }
                 // Table width is the sum of one row's cells; any row gives the same sum because

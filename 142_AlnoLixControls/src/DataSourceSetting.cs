@@ -883,9 +883,9 @@ namespace AlnoLix.Controls
 
                 if (ProjectDataSourceSetting != null)
                 {                    
-                    if (((DataObjectBase)ProjectDataSourceSetting).IsCheckedout)
+                    if (ProjectDataSourceSetting.IsCheckedout)
                     {
-                        ((DataObjectBase)ProjectDataSourceSetting).UndoCheckout();
+                        ProjectDataSourceSetting.UndoCheckout();
                     }
                 }
                 throw oException;

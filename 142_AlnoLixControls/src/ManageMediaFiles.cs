@@ -418,7 +418,7 @@ namespace AlnoLix.Controls
                         colValue[1] = o.Description ?? String.Empty;
                         // The third column reads like "Picture (PNG)".
                         colValue[2] = String.Format("{0} ({1})", o.MediaType, o.FileExtension);
-                        ITreeNode item = (ITreeNode)((ITreeNodeExt2)m_refHistoryObjectsListDocTree.RootNode).AddChild(o.MediaType.ToString(), colValue, colType);
+                        ITreeNode item = ((ITreeNodeExt2)m_refHistoryObjectsListDocTree.RootNode).AddChild(o.MediaType.ToString(), colValue, colType);
                         switch (o.MediaType)
                         {
                             case EProjectMediaType.Icon:

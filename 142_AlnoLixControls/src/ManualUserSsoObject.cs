@@ -175,8 +175,7 @@ namespace AlnoLix.Controls
 
                     if (propertyDefinitionSets.ContainsName("User Property"))
                     {
-                        SsoPropertyDefinitions propertyDefinitions = propertyDefinitionSets["User Property"].SsoPropertyDefinitions as
-                        SsoPropertyDefinitions;
+                        SsoPropertyDefinitions propertyDefinitions = propertyDefinitionSets["User Property"].SsoPropertyDefinitions;
 
                         for (int i = 0; i < propertyDefinitions.Count; ++i)
                         {
@@ -218,8 +217,7 @@ namespace AlnoLix.Controls
                 {
 
                     SsoPropertyDefinitions propertyDefinitions =
-                    propertyDefinitionSets["User Property"].SsoPropertyDefinitions as
-                    SsoPropertyDefinitions;
+                    propertyDefinitionSets["User Property"].SsoPropertyDefinitions;
 
                     // for each property definition, see if it has a value
                     for (int i = 0; i < propertyDefinitions.Count; ++i)

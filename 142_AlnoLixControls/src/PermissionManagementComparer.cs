@@ -23,38 +23,38 @@ namespace AlnoLix.Controls
             // Both arguments must implement ITreeNodeExt2 or the cast throws.
             ITreeNodeExt2 oTreeNodeX = (ITreeNodeExt2)x;
             ITreeNodeExt2 oTreeNodeY = (ITreeNodeExt2)y;
-            string sTextX = ((ITreeNodeExt)oTreeNodeX).GetColumnText(4);
-            string sTextY = ((ITreeNodeExt)oTreeNodeY).GetColumnText(4);
+            string sTextX = oTreeNodeX.GetColumnText(4);
+            string sTextY = oTreeNodeY.GetColumnText(4);
 
-            if (((ITreeNode)oTreeNodeX).UserData is ReportingRole)
+            if (oTreeNodeX.UserData is ReportingRole)
             {
                 // Only role rows are zero-padded, so a role row compared with a non-role row is
                 // still an ordinal-by-culture string comparison of padded against raw text.
-                sTextX = StringCorrection(sTextX, ((ITreeNode)oTreeNodeX).Document.SortingOrder);
+                sTextX = StringCorrection(sTextX, oTreeNodeX.Document.SortingOrder);
             }
 
-            if (((ITreeNode)oTreeNodeY).UserData is ReportingRole)
+            if (oTreeNodeY.UserData is ReportingRole)
             {
-                sTextY = StringCorrection(sTextY, ((ITreeNode)oTreeNodeY).Document.SortingOrder);
+                sTextY = StringCorrection(sTextY, oTreeNodeY.Document.SortingOrder);
             }
 
             int result = 0;
 
             // The direction comes from x's document alone. This assumes both nodes belong to the
             // same document.
-            if (((ITreeNode)oTreeNodeX).Document.SortingOrder == SortOrder.Ascending)
+            if (oTreeNodeX.Document.SortingOrder == SortOrder.Ascending)
             { result = String.Compare(sTextX, sTextY); }
             else
             { result = String.Compare(sTextX, sTextY) * -1; }
 
             // The tie-break on node text applies only when both rows are roles, so equal numbers
             // still get a stable order.
-            if (result == 0 && ((ITreeNode)oTreeNodeX).UserData is ReportingRole && ((ITreeNode)oTreeNodeY).UserData is ReportingRole)
+            if (result == 0 && oTreeNodeX.UserData is ReportingRole && oTreeNodeY.UserData is ReportingRole)
             {
-                sTextX = ((ITreeNode)oTreeNodeX).Text;
-                sTextY = ((ITreeNode)oTreeNodeY).Text;
+                sTextX = oTreeNodeX.Text;
+                sTextY = oTreeNodeY.Text;
 
-                if (((ITreeNode)oTreeNodeX).Document.SortingOrder == SortOrder.Ascending)
+                if (oTreeNodeX.Document.SortingOrder == SortOrder.Ascending)
                 { result = String.Compare(sTextX, sTextY); }
                 else
                 { result = String.Compare(sTextX, sTextY) * -1; }

@@ -512,7 +512,7 @@ namespace AlnoLix.Controls
 			projectRole.Description = description;
             projectRole.Checkin(true);
 
-            return (object)projectRole;
+            return projectRole;
 		}
 
 		public override int GetRolePropertyNameMaximumLength()
@@ -810,7 +810,7 @@ namespace AlnoLix.Controls
 			{
 				// Members are resolved through the root. A member that is missing from it or no
 				// longer active is not listed.
-				ao = ((DataObjectBase)objRole).Root().AuthorizationObjects[roleAo.AuthorizationObjectID];
+				ao = objRole.Root().AuthorizationObjects[roleAo.AuthorizationObjectID];
 
 				if (ao != null && ao.Active)
 					vectSelectedObjects.Add(ao);

@@ -765,27 +765,27 @@ namespace AlnoLix.Controls
             if (actions.Contains(StringsControlCommand.VisualFrameworkString))
             {
                 // These types have no icon, so a null image array is passed.
-                node = listDocStringTypes.RootNode.AddChild(Strings_Controls_StringsControl.VisualFrameworkString, (int[])null, true, false, 0);
+                node = listDocStringTypes.RootNode.AddChild(Strings_Controls_StringsControl.VisualFrameworkString, null, true, false, 0);
                 if (node != null) node.UserData = new StringTypeDescription(Strings_Controls_StringsControl.VisualFrameworkString, StringType.VisualFrameworkString);
             }
             if (actions.Contains(StringsControlCommand.BookName))
             {
-                node = listDocStringTypes.RootNode.AddChild(Strings_Controls_StringsControl.BookName, (int[])null, true, false, 0);
+                node = listDocStringTypes.RootNode.AddChild(Strings_Controls_StringsControl.BookName, null, true, false, 0);
                 if (node != null) node.UserData = new StringTypeDescription(Strings_Controls_StringsControl.BookName, StringType.BookName);
             }
             if (actions.Contains(StringsControlCommand.BookFolderName))
             {
-                node = listDocStringTypes.RootNode.AddChild(Strings_Controls_StringsControl.BookFolderName, (int[])null, true, false, 0);
+                node = listDocStringTypes.RootNode.AddChild(Strings_Controls_StringsControl.BookFolderName, null, true, false, 0);
                 if (node != null) node.UserData = new StringTypeDescription(Strings_Controls_StringsControl.BookFolderName, StringType.BookFolderName);
             }
             if (actions.Contains(StringsControlCommand.ScheduleName))
             {
-                node = listDocStringTypes.RootNode.AddChild(Strings_Controls_StringsControl.ScheduleName, (int[])null, true, false, 0);
+                node = listDocStringTypes.RootNode.AddChild(Strings_Controls_StringsControl.ScheduleName, null, true, false, 0);
                 if (node != null) node.UserData = new StringTypeDescription(Strings_Controls_StringsControl.ScheduleName, StringType.ScheduleName);
             }
             if (actions.Contains(StringsControlCommand.ObjectDescription))
             {
-                node = listDocStringTypes.RootNode.AddChild(Strings_Controls_StringsControl.ObjectDescription, (int[])null, true, false, 0);
+                node = listDocStringTypes.RootNode.AddChild(Strings_Controls_StringsControl.ObjectDescription, null, true, false, 0);
                 if (node != null) node.UserData = new StringTypeDescription(Strings_Controls_StringsControl.ObjectDescription, StringType.ObjectDescription);
             }
 

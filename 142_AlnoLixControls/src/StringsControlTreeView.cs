@@ -86,10 +86,10 @@ namespace AlnoLix.Controls
             this.IconImageList = ImageManager.Singleton.ImageList;
             this.MenuToolbarImageList = ImageManager.Singleton.ImageList;
 
-            this.AttachToolbar(this as IListViewToolbar);
+            this.AttachToolbar(this);
             this.ToolbarVisible = true;
 
-            this.AttachContextMenu(this as IListViewLocalMenu);
+            this.AttachContextMenu(this);
             this.ColumnImageList = DWCoreCultureInfos.ImageList;
 
             document.AllowNodeDeleting = true;
@@ -171,7 +171,7 @@ namespace AlnoLix.Controls
             {
                 // This reads the real column state, which can differ from ShowNameColumn after the
                 // user toggles the column from the menu.
-                return ((INode)this.Columns[0]).Visible;
+                return this.Columns[0].Visible;
             }
         }
 

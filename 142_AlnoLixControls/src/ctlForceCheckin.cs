@@ -878,7 +878,7 @@ namespace AlnoLix.Controls
         {
             if (exceptionList.Count == 1)
             {
-                CommonBox.ShowCritical(title, ((StringResource)this.StringResource).GetString(messageKey), exceptionList[0], null);
+                CommonBox.ShowCritical(title, this.StringResource.GetString(messageKey), exceptionList[0], null);
             }
             else if (exceptionList.Count > 1)
             {
@@ -887,7 +887,7 @@ namespace AlnoLix.Controls
                 {
                     messages[i] = exceptionList[i].Message;
                 }
-                CommonBox.ShowCritical(title, ((StringResource)this.StringResource).GetString(messageKey), messages, null);
+                CommonBox.ShowCritical(title, this.StringResource.GetString(messageKey), messages, null);
             }
         }
 

@@ -194,7 +194,7 @@ namespace AlnoLix.Controls
                     this.m_Reporting.ReportingUserSettings.Refresh();
                     for (int i = 0; i < this.m_Reporting.ReportingUserSettings.Count; i++)
                     {
-                        ReportingUserSetting oReportiungUserSetting = (ReportingUserSetting)this.m_Reporting.ReportingUserSettings[i];
+                        ReportingUserSetting oReportiungUserSetting = this.m_Reporting.ReportingUserSettings[i];
                         if (oReportiungUserSetting.SettingID == this.m_Setting.ID)
                         {
                             this.m_LanguageReportingSetting = oReportiungUserSetting;
@@ -260,7 +260,7 @@ namespace AlnoLix.Controls
             catch (Exception e)
             {
                 string sTitle = this.Parent != null ? this.Parent.Text : string.Empty;
-                CommonBox.ShowCritical(sTitle, e.Message, (System.Drawing.Icon)null);
+                CommonBox.ShowCritical(sTitle, e.Message, null);
             }
             finally
             {
@@ -604,7 +604,7 @@ namespace AlnoLix.Controls
             }
             catch (Exception exp)
             {
-                CommonBox.ShowCritical(this.Parent.Text, exp.Message, (System.Drawing.Icon)null);
+                CommonBox.ShowCritical(this.Parent.Text, exp.Message, null);
             }
         }
 
@@ -639,7 +639,7 @@ namespace AlnoLix.Controls
             }
             catch (Exception exp)
             {
-                CommonBox.ShowCritical(this.Parent.Text, exp.Message, (System.Drawing.Icon)null);
+                CommonBox.ShowCritical(this.Parent.Text, exp.Message, null);
             }
         }
 

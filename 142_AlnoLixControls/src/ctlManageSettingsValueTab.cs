@@ -562,7 +562,7 @@ namespace AlnoLix.Controls
                         settingName = SettingRow.Key.Object.Name;
                       }
 
-                      ITreeNodeExt2 SettingNode = (ITreeNodeExt2)CategoryNode.AddChild(settingName, new string[] { "", "" }, new QuaneRaControls.ColumnType[] { QuaneRaControls.ColumnType.CheckBox, QuaneRaControls.ColumnType.ComboBoxList });
+                      ITreeNodeExt2 SettingNode = CategoryNode.AddChild(settingName, new string[] { "", "" }, new QuaneRaControls.ColumnType[] { QuaneRaControls.ColumnType.CheckBox, QuaneRaControls.ColumnType.ComboBoxList });
                       SettingNode.SetCheckBoxCheck(1, SettingValue.Value);
                       SettingNode.UserData = new Carrier<Setting>(SettingRow.Key.Name, SettingRow.Key.Object);
                       SettingNode.SetComboItems(2, NumberList);
@@ -597,7 +597,7 @@ namespace AlnoLix.Controls
                           settingName = SettingRow.Key.Object.Name;
                         }
 
-                        SettingNode = (ITreeNodeExt2)CategoryNode.AddChild(settingName, new string[] { "", "" }, new QuaneRaControls.ColumnType[] { QuaneRaControls.ColumnType.CheckBox, QuaneRaControls.ColumnType.ComboBoxList });
+                        SettingNode = CategoryNode.AddChild(settingName, new string[] { "", "" }, new QuaneRaControls.ColumnType[] { QuaneRaControls.ColumnType.CheckBox, QuaneRaControls.ColumnType.ComboBoxList });
                         SettingNode.SetComboItems(2, NumberList);
                         SelectComboBoxItem(SettingNode, SettingValue.Key, null);
                       }
@@ -613,11 +613,11 @@ namespace AlnoLix.Controls
                         //This setting is edited as free text
                         if (SettingRow.Key.Object.ID == new Guid("eb2b1c33-5155-431c-b8c6-e0c18afe9084"))
                         {
-                          SettingNode = (ITreeNodeExt2)CategoryNode.AddChild(settingName, new string[] { "", SettingValue.Key }, new QuaneRaControls.ColumnType[] { QuaneRaControls.ColumnType.CheckBox, QuaneRaControls.ColumnType.EditText });
+                          SettingNode = CategoryNode.AddChild(settingName, new string[] { "", SettingValue.Key }, new QuaneRaControls.ColumnType[] { QuaneRaControls.ColumnType.CheckBox, QuaneRaControls.ColumnType.EditText });
                         }
                         else
                         {
-                          SettingNode = (ITreeNodeExt2)CategoryNode.AddChild(settingName, new string[] { "", SettingValue.Key }, new QuaneRaControls.ColumnType[] { QuaneRaControls.ColumnType.CheckBox, QuaneRaControls.ColumnType.Text });
+                          SettingNode = CategoryNode.AddChild(settingName, new string[] { "", SettingValue.Key }, new QuaneRaControls.ColumnType[] { QuaneRaControls.ColumnType.CheckBox, QuaneRaControls.ColumnType.Text });
                         }
                       }
 
@@ -1319,7 +1319,7 @@ namespace AlnoLix.Controls
         case ColumnType.EditText:
         case ColumnType.Text:
         {
-          settingValue = ((ITreeNodeExt)selectedNode).GetColumnText(2);
+          settingValue = selectedNode.GetColumnText(2);
           break;
         }
       }
@@ -1555,7 +1555,7 @@ namespace AlnoLix.Controls
             case ColumnType.EditText:
             case ColumnType.Text:
             {
-              ((ITreeNodeExt)selectedNode).SetColumnText(2, defaultValue);
+              selectedNode.SetColumnText(2, defaultValue);
               break;
             }
           }
@@ -1568,7 +1568,7 @@ namespace AlnoLix.Controls
               {
                 if (us.AuthorizationObject == null)
                 {
-                  if (((Carrier<Setting>)((ITreeNode)selectedNode).UserData).Object.ID == us.SettingID)
+                  if (((Carrier<Setting>)selectedNode.UserData).Object.ID == us.SettingID)
                   {
                     ReportingUserSetting userSetting = m_refReporting.ReportingUserSettings[us.ID];
                     userSetting.Checkout(true);
@@ -1587,7 +1587,7 @@ namespace AlnoLix.Controls
               {
                 if (us.AuthorizationObject == null)
                 {
-                  if (((Carrier<Setting>)((ITreeNode)selectedNode).UserData).Object.ID == us.SettingID)
+                  if (((Carrier<Setting>)selectedNode.UserData).Object.ID == us.SettingID)
                   {
                     ProjectUserSetting userSetting = m_refProject.ProjectUserSettings[us.ID];
                     userSetting.Checkout(true);
@@ -1614,7 +1614,7 @@ namespace AlnoLix.Controls
             {
               foreach (ReportingRoleSetting rs in m_refReporting.ReportingRoles[((Carrier<ReportingRole>)cbRoleOrUser.SelectedItem).Object.ID].ReportingRoleSettings)
               {
-                if (((Carrier<Setting>)((ITreeNode)selectedNode).UserData).Object.ID == rs.SettingID)
+                if (((Carrier<Setting>)selectedNode.UserData).Object.ID == rs.SettingID)
                 {
                   ReportingRoleSetting roleSetting = m_refReporting.ReportingRoles[((Carrier<ReportingRole>)cbRoleOrUser.SelectedItem).Object.ID].ReportingRoleSettings[rs.ID];
                   roleSetting.Checkout(true);
@@ -1629,7 +1629,7 @@ namespace AlnoLix.Controls
             {
               foreach (ProjectRoleSetting rs in m_refProject.ProjectRoles[((Carrier<ProjectRole>)cbRoleOrUser.SelectedItem).Object.ID].ProjectRoleSettings)
               {
-                if (((Carrier<Setting>)((ITreeNode)selectedNode).UserData).Object.ID == rs.SettingID)
+                if (((Carrier<Setting>)selectedNode.UserData).Object.ID == rs.SettingID)
                 {
                   ProjectRoleSetting roleSetting = m_refProject.ProjectRoles[((Carrier<ProjectRole>)cbRoleOrUser.SelectedItem).Object.ID].ProjectRoleSettings[rs.ID];
                   roleSetting.Checkout(true);
@@ -1661,7 +1661,7 @@ namespace AlnoLix.Controls
 
           if (selectedNode.GetColumnType(2) == ColumnType.Text)
           {
-            ((ITreeNodeExt)selectedNode).SetColumnText(2, value);
+            selectedNode.SetColumnText(2, value);
           }
 
           break;
@@ -1725,7 +1725,7 @@ namespace AlnoLix.Controls
 
             if (selectedNode.GetColumnType(2) == ColumnType.Text)
             {
-              ((ITreeNodeExt)selectedNode).SetColumnText(2, value);
+              selectedNode.SetColumnText(2, value);
             }
           }
 

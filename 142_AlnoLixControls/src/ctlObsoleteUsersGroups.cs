@@ -648,7 +648,7 @@ namespace AlnoLix.Controls
 
         private ITreeNodeExt CreateUserNode(ObjectData data, ITreeNodeExt Parent)
         {
-            ITreeNodeExt node = (ITreeNodeExt)Parent.AddChild(data.UserName, new string[] { data.Description, data.SSOTypeName, data.Identifier, data.ObjectTypeName, data.ObjectID });
+            ITreeNodeExt node = Parent.AddChild(data.UserName, new string[] { data.Description, data.SSOTypeName, data.Identifier, data.ObjectTypeName, data.ObjectID });
             node.SetNodeIcon((int)Images.obsoleteusr);
             // UserData marks a node as a database row. DeleteAll and GUI_UpdateRecords rely on it
             // being non-null only for such nodes.

@@ -255,7 +255,7 @@ namespace AlnoLix.Controls {
 						// throw.
 						m_refDWCoreObject.UnassignAuthorizationObjectFromRole((nodAuthorizationObject.Parent.Parent as ITreeNode).UserData as AuthorizationObject, nodAuthorizationObject.UserData);
 						Command_AuthorizationObject_Delete2((nodAuthorizationObject.Parent.Parent as ITreeNode).UserData as AuthorizationObject, nodAuthorizationObject.UserData);
-						m_refSsoObjectsListDocTree.RemoveNode(((ITreeNode)nodAuthorizationObject).ID, true);
+						m_refSsoObjectsListDocTree.RemoveNode(nodAuthorizationObject.ID, true);
 					}
 					catch { } // Se o objecto for o Super User e ele nao quiser apagar fica no mesmo sem lancar erro
 				}
@@ -369,7 +369,7 @@ namespace AlnoLix.Controls {
 							foreach (ITreeNode nodAuthorizationObject in selectedNodes) {
 								foreach (ITreeNode nodRole2 in nodAuthorizationObject.GetChilds(false)) {
 
-									foreach (ITreeNode itnAoc in ((ITreeNode)nodRole2).GetChilds(false)) {
+									foreach (ITreeNode itnAoc in nodRole2.GetChilds(false)) {
 										// Only role nodes whose grandparent holds an authorization
 										// object are unassigned. This checks the tree shape is
 										// object, then role folder, then role.
@@ -390,7 +390,7 @@ namespace AlnoLix.Controls {
 						}
 						else { //Un / assign roles
 							foreach (ITreeNode nodRole in selectedNodes) {
-								foreach (ITreeNode itnAoc in ((ITreeNode)nodRole).GetChilds(false)) {
+								foreach (ITreeNode itnAoc in nodRole.GetChilds(false)) {
 									if (aRoleUnSelectedObjects.Contains(itnAoc.UserData) && (itnAoc.Parent.Parent as ITreeNode).UserData is AuthorizationObject) {
 										try {
 											this.m_refDWCoreObject.UnassignAuthorizationObjectFromRole((itnAoc.Parent.Parent as ITreeNode).UserData as AuthorizationObject, itnAoc.UserData);

@@ -172,7 +172,7 @@ namespace AlnoLix.Controls
                     foreach (ITreeNode selectedNode in selectedNodes)
                     {
                         //Property
-                        if ((selectedNode.UserData is AuthorizationObject) && ((IsAdministrator) || ((object)m_refDWCoreObject.m_refDWCoreRoot.User() == (object)(AuthorizationObject)selectedNode.UserData)))
+                        if ((selectedNode.UserData is AuthorizationObject) && ((IsAdministrator) || (m_refDWCoreObject.m_refDWCoreRoot.User() == (AuthorizationObject)selectedNode.UserData)))
                         {
                             // The permission overview is offered for a single object only. Role
                             // assignment needs administrator rights but allows any number of

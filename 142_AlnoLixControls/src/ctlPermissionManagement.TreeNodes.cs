@@ -243,7 +243,7 @@ namespace AlnoLix.Controls
             {
                 String strHelpRanking = m_refDWCoreObject.GetAuthorizationObjectPreferredRole(ao);
 
-                nodAuthObject = (QuaneRaControls.ITreeNodeExt2)((QuaneRaControls.ITreeNodeExt)((QuaneRaControls.ITreeNodeExt2)this.m_refSsoObjectsListDocTree.RootNode)).AddChild(ao.Name, new string[] {m_refDWCoreObject.GetAuthorizationObjectTypeDisplayName(ao), 
+                nodAuthObject = (QuaneRaControls.ITreeNodeExt2)((QuaneRaControls.ITreeNodeExt2)this.m_refSsoObjectsListDocTree.RootNode).AddChild(ao.Name, new string[] {m_refDWCoreObject.GetAuthorizationObjectTypeDisplayName(ao), 
                                                                                                                                                           m_refDWCoreObject.GetAuthorizationObjectProviderTypeDisplayName(ao),
                                                                                                                                                           this.ReplaceLineFeedAndCarriageReturns (m_refDWCoreObject.GetAuthorizationObjectDescription(ao)),
                                                                                                                                                           string.Empty, strHelpRanking});
@@ -258,7 +258,7 @@ namespace AlnoLix.Controls
             }
             else
             {
-                nodAuthObject = (QuaneRaControls.ITreeNodeExt2)((QuaneRaControls.ITreeNodeExt)((QuaneRaControls.ITreeNodeExt2)this.m_refSsoObjectsListDocTree.RootNode)).AddChild(ao.Name, new string[] {m_refDWCoreObject.GetAuthorizationObjectTypeDisplayName(ao), 
+                nodAuthObject = (QuaneRaControls.ITreeNodeExt2)((QuaneRaControls.ITreeNodeExt2)this.m_refSsoObjectsListDocTree.RootNode).AddChild(ao.Name, new string[] {m_refDWCoreObject.GetAuthorizationObjectTypeDisplayName(ao), 
                                                                                                                                                           m_refDWCoreObject.GetAuthorizationObjectProviderTypeDisplayName(ao),
                                                                                                                                                           this.ReplaceLineFeedAndCarriageReturns (m_refDWCoreObject.GetAuthorizationObjectDescription(ao)) });
             }
@@ -318,7 +318,7 @@ namespace AlnoLix.Controls
 
             // This relies on the roles folder being the first child, as CreateNode_AuthObjectTree
             // adds it first and only.
-            INodeCollection nodsChilds = ((INode) nodAuthObject).GetChilds(1);
+            INodeCollection nodsChilds = nodAuthObject.GetChilds(1);
 
             nodRoles = nodsChilds[0] as ITreeNodeExt2;
             
@@ -343,10 +343,10 @@ namespace AlnoLix.Controls
             // With ranking shown, the role's ranking is added as a fourth value after the empty
             // type and provider slots and the description.
             if (m_ShowRoleRanking)
-                nodRole = (ITreeNodeExt2)((ITreeNodeExt)((ITreeNodeExt2)this.m_refRolesListDocTree.RootNode)).AddChild(m_refDWCoreObject.GetRoleName(role),
+                nodRole = (ITreeNodeExt2)((ITreeNodeExt2)this.m_refRolesListDocTree.RootNode).AddChild(m_refDWCoreObject.GetRoleName(role),
                                                                                         new string[] {String.Empty, String.Empty, this.ReplaceLineFeedAndCarriageReturns(m_refDWCoreObject.GetRoleDescription(role)), m_refDWCoreObject.GetRoleRanking(role)});
             else
-                nodRole = (ITreeNodeExt2)((ITreeNodeExt)((ITreeNodeExt2)this.m_refRolesListDocTree.RootNode)).AddChild(m_refDWCoreObject.GetRoleName(role),
+                nodRole = (ITreeNodeExt2)((ITreeNodeExt2)this.m_refRolesListDocTree.RootNode).AddChild(m_refDWCoreObject.GetRoleName(role),
                                                                                         new string[] {String.Empty, String.Empty, this.ReplaceLineFeedAndCarriageReturns(m_refDWCoreObject.GetRoleDescription(role))});
             ListViewNodeExtender.SetNodeIcon(nodRole, SsoImages.Role);
             
@@ -403,7 +403,7 @@ namespace AlnoLix.Controls
 
             // Every direct child is cast to NodeTypesEnum through its UserData, so only the tagged
             // folder nodes may sit directly under a role node.
-            INodeCollection nodsChilds = ((INode) nodRole).GetChilds(1);
+            INodeCollection nodsChilds = nodRole.GetChilds(1);
             
             foreach(ITreeNodeExt2 itn in nodsChilds)
             {
@@ -442,7 +442,7 @@ namespace AlnoLix.Controls
             
             ArrayList alstRoles = m_refDWCoreObject.GetPermissionRoles(p);
                         
-            ITreeNodeExt2 nodPermission = (ITreeNodeExt2)((ITreeNodeExt)((ITreeNodeExt2)this.m_refPermissionsListDocTree.RootNode)).AddChild(m_refDWCoreObject.GetPermissionName(p),
+            ITreeNodeExt2 nodPermission = (ITreeNodeExt2)((ITreeNodeExt2)this.m_refPermissionsListDocTree.RootNode).AddChild(m_refDWCoreObject.GetPermissionName(p),
                                                                                                                                         new string[] {this.ReplaceLineFeedAndCarriageReturns(m_refDWCoreObject.GetPermissionDescription(p))});
             ListViewNodeExtender.SetNodeIcon (nodPermission, SsoImages.Permission);
             
@@ -471,7 +471,7 @@ namespace AlnoLix.Controls
             
             ITreeNodeExt2 nodRolesFolder = null;
             
-            INodeCollection nodsChilds = ((INode) nodPermission).GetChilds(1);
+            INodeCollection nodsChilds = nodPermission.GetChilds(1);
 
             nodRolesFolder = nodsChilds[0] as ITreeNodeExt2;
             
@@ -513,7 +513,7 @@ namespace AlnoLix.Controls
             // Existing children are matched to the new list by position, not by identity. The
             // first N nodes are rewritten in place, extra roles are appended, and surplus nodes
             // are removed.
-            INodeCollection nodsRoles = ((INode) nodRoles).GetChilds(true);
+            INodeCollection nodsRoles = nodRoles.GetChilds(true);
 
             int rolesCount = nodsRoles.Count;
 
@@ -531,7 +531,7 @@ namespace AlnoLix.Controls
                 // Removal runs from the end, so the indices still to be removed stay valid. With 5
                 // nodes and 3 roles, index 4 is removed, then index 3.
                 for (int i = rolesCount - 1; i >= alstRoles.Count; i--)
-                    docTree.RemoveNode(((INode) (ITreeNodeExt2) nodsRoles[i]).ID, true);    
+                    docTree.RemoveNode(((ITreeNodeExt2) nodsRoles[i]).ID, true);    
             }
 
             
@@ -554,7 +554,7 @@ namespace AlnoLix.Controls
             // The column layout depends on the folder's parent. Under an AuthorizationObject it
             // matches the object columns; otherwise, as under a permission, only the description
             // is shown.
-            if ((((INode) nodParent).Parent as ITreeNode).UserData is AuthorizationObject)
+            if ((nodParent.Parent as ITreeNode).UserData is AuthorizationObject)
             {
             
                 if (showRoleRanking)
@@ -563,18 +563,18 @@ namespace AlnoLix.Controls
                 // On the SSO-object tab, an extra empty value keeps the role row aligned with the
                 // parent's preferred-role combo column.
                 if (AuthObjTab)
-                    nodRole = (ITreeNodeExt2)((ITreeNodeExt)nodParent).AddChild (name, new string[] {String.Empty, String.Empty, description, Ranking, string.Empty});
+                    nodRole = (ITreeNodeExt2)nodParent.AddChild (name, new string[] {String.Empty, String.Empty, description, Ranking, string.Empty});
                 else
-                    nodRole = (ITreeNodeExt2)((ITreeNodeExt)nodParent).AddChild (name, new string[] {String.Empty, String.Empty, description, Ranking});
+                    nodRole = (ITreeNodeExt2)nodParent.AddChild (name, new string[] {String.Empty, String.Empty, description, Ranking});
                 }
                 else
                 {
-                    nodRole = (ITreeNodeExt2)((ITreeNodeExt)nodParent).AddChild (name, new string[] {String.Empty, String.Empty, description});
+                    nodRole = (ITreeNodeExt2)nodParent.AddChild (name, new string[] {String.Empty, String.Empty, description});
                 }
             }
             else
             {
-                nodRole = (ITreeNodeExt2)((ITreeNodeExt)nodParent).AddChild (name, new string[] {description});
+                nodRole = (ITreeNodeExt2)nodParent.AddChild (name, new string[] {description});
             }
             nodRole.UserData = role;
             ListViewNodeExtender.SetNodeIcon (nodRole, SsoImages.Role);
@@ -680,7 +680,7 @@ namespace AlnoLix.Controls
         {
 
             this.m_refDWCoreObject.m_refDWCoreRoot.AuthorizationObjects.Refresh(true);
-            INodeCollection nodsAuthObjects = ((INode) nodAuthObjects).GetChilds(true);
+            INodeCollection nodsAuthObjects = nodAuthObjects.GetChilds(true);
 
             int authObjectsCount = nodsAuthObjects.Count;
             
@@ -697,7 +697,7 @@ namespace AlnoLix.Controls
             if (authObjectsCount > alstAuthObjects.Count)
             {
                 for (int i = authObjectsCount - 1; i >= alstAuthObjects.Count; i--)
-                    docTree.RemoveNode(((INode) (ITreeNodeExt2) nodsAuthObjects[i]).ID, true);    
+                    docTree.RemoveNode(((ITreeNodeExt2) nodsAuthObjects[i]).ID, true);    
             }
 
 
@@ -777,7 +777,7 @@ namespace AlnoLix.Controls
         private void RefreshSubTree_Permissions (ITreeNodeExt2 nodPermissions, ArrayList alstPermissions, object objrole, ListDocTree docTree)
         {
 
-            INodeCollection nodsPermission = ((INode) nodPermissions).GetChilds(true);
+            INodeCollection nodsPermission = nodPermissions.GetChilds(true);
 
             int permissionsCount = nodsPermission.Count;
 
@@ -793,7 +793,7 @@ namespace AlnoLix.Controls
             {
                 // Surplus nodes are removed from the end so the remaining indices stay valid.
                 for (int i = permissionsCount - 1; i >= alstPermissions.Count; i--)
-                    docTree.RemoveNode(((INode) (ITreeNodeExt2) nodsPermission[i]).ID, true);    
+                    docTree.RemoveNode(((ITreeNodeExt2) nodsPermission[i]).ID, true);    
             }
 
 

@@ -522,7 +522,7 @@ namespace AlnoLix.Controls
             {
                 DWFormsUtilities.SetClientBusy();
 
-                ITreeNode root = m_tdoc.RootNode as ITreeNode;
+                ITreeNode root = m_tdoc.RootNode;
                 // Only the direct children of the root are read, which is where FillTree places
                 // every record. The whole list is exported regardless of selection. Nodes without
                 // UserData are skipped.

@@ -108,18 +108,18 @@ namespace AlnoLix.Controls
 					ITreeNode selectedNode = objectNodes[0];
 					if (selectedNode is ManualGroupSsoObject)
 					{
-						tbtnGroups_Delete.ToolTipText = ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Remove");
-						m_GroupContextMenu.RenameMenuItem(MenuItemType.Delete, ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Remove"));
+						tbtnGroups_Delete.ToolTipText = StringResource.Singleton.GetString("Cap_Remove");
+						m_GroupContextMenu.RenameMenuItem(MenuItemType.Delete, StringResource.Singleton.GetString("Cap_Remove"));
 					}
 					else if (selectedNode.UserData is SsoManualGroup)
 					{
-						tbtnGroups_Delete.ToolTipText = ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Delete");
-						m_GroupContextMenu.RenameMenuItem(MenuItemType.Delete, ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Delete"));
+						tbtnGroups_Delete.ToolTipText = StringResource.Singleton.GetString("Cap_Delete");
+						m_GroupContextMenu.RenameMenuItem(MenuItemType.Delete, StringResource.Singleton.GetString("Cap_Delete"));
 					}
 					else
 					{
-						tbtnGroups_Delete.ToolTipText = ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Remove");
-						m_GroupContextMenu.RenameMenuItem(MenuItemType.Delete, ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Remove"));
+						tbtnGroups_Delete.ToolTipText = StringResource.Singleton.GetString("Cap_Remove");
+						m_GroupContextMenu.RenameMenuItem(MenuItemType.Delete, StringResource.Singleton.GetString("Cap_Remove"));
 					}
 				}
 				foreach (ITreeNode node in objectNodes)
@@ -239,7 +239,7 @@ namespace AlnoLix.Controls
 			catch(Exception ex)
 			{
 				LOG.WriteError(ex);
-				ShowWarning(((QuateTo.Resources.UICultureResourceManager)AlnoLix.Resource.StringResource.Singleton).GetString("Sso_Msg_CosNotReachable"), ex);
+				ShowWarning(StringResource.Singleton.GetString("Sso_Msg_CosNotReachable"), ex);
 			}
             finally
             {
@@ -280,13 +280,13 @@ namespace AlnoLix.Controls
                     // the loop below; only that match relabels the action as Delete.
                     if (objectNodes[0] is SsoRoles)
 					{
-						tbtnRoles_Delete.ToolTipText = ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Delete");
-						m_RoleContextMenu.RenameMenuItem(MenuItemType.Delete, ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Delete"));
+						tbtnRoles_Delete.ToolTipText = StringResource.Singleton.GetString("Cap_Delete");
+						m_RoleContextMenu.RenameMenuItem(MenuItemType.Delete, StringResource.Singleton.GetString("Cap_Delete"));
 					}
 					else
 					{
-						tbtnRoles_Delete.ToolTipText = ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Remove");
-						m_RoleContextMenu.RenameMenuItem(MenuItemType.Delete, ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Remove"));
+						tbtnRoles_Delete.ToolTipText = StringResource.Singleton.GetString("Cap_Remove");
+						m_RoleContextMenu.RenameMenuItem(MenuItemType.Delete, StringResource.Singleton.GetString("Cap_Remove"));
 					}
 				}
 
@@ -383,7 +383,7 @@ namespace AlnoLix.Controls
 			catch(Exception ex)
 			{
 				LOG.WriteError(ex);
-				ShowWarning(((QuateTo.Resources.UICultureResourceManager)AlnoLix.Resource.StringResource.Singleton).GetString("Sso_Msg_CosNotReachable"), ex);
+				ShowWarning(StringResource.Singleton.GetString("Sso_Msg_CosNotReachable"), ex);
 			}
             finally
             {

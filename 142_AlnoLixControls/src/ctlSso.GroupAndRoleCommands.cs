@@ -243,8 +243,8 @@ namespace AlnoLix.Controls
                         {
                             // The role is read from the grandparent before the node is removed,
                             // because after removal the node's parents are no longer valid.
-                            m_refDWCoreTreeWrapper.RemoveSsoObjectFromRole(node.UserData as SsoObject, ((ITreeNode)(node.Parent.Parent as ITreeNodeExt2)).UserData as SsoRole);
-                            Roles_Delete2(node.UserData as SsoObject, ((ITreeNode)(node.Parent.Parent as ITreeNodeExt2)).UserData as SsoRole);
+                            m_refDWCoreTreeWrapper.RemoveSsoObjectFromRole(node.UserData as SsoObject, (node.Parent.Parent as ITreeNodeExt2).UserData as SsoRole);
+                            Roles_Delete2(node.UserData as SsoObject, (node.Parent.Parent as ITreeNodeExt2).UserData as SsoRole);
                             m_refRolesListDocTree.RemoveNode(node.ID, true);
                             ClearStatusbar_Roles_CurrentCount();
                         }
@@ -259,8 +259,8 @@ namespace AlnoLix.Controls
                     {
                         try
                         {
-                            m_refDWCoreTreeWrapper.RemoveGroupFromRole(node.UserData as SsoManualGroup, ((ITreeNode)(node.Parent.Parent as ITreeNodeExt2)).UserData as SsoRole);
-                            Roles_Delete3(node.UserData as SsoManualGroup, ((ITreeNode)(node.Parent.Parent as ITreeNodeExt2)).UserData as SsoRole);
+                            m_refDWCoreTreeWrapper.RemoveGroupFromRole(node.UserData as SsoManualGroup, (node.Parent.Parent as ITreeNodeExt2).UserData as SsoRole);
+                            Roles_Delete3(node.UserData as SsoManualGroup, (node.Parent.Parent as ITreeNodeExt2).UserData as SsoRole);
                             m_refRolesListDocTree.RemoveNode(node.ID, true);
                         }
                         catch (System.Exception exc)
@@ -320,7 +320,7 @@ namespace AlnoLix.Controls
                     {
                         // A selected node that is not a role is taken to be a folder directly
                         // under a role, so its Parent carries the SsoRole.
-                        ssoRole = (((INode)((selectedCollectionRoles[i] as ITreeNodeExt2)).Parent as ITreeNodeExt2).UserData as SsoRole);
+                        ssoRole = ((((selectedCollectionRoles[i] as ITreeNodeExt2)).Parent as ITreeNodeExt2).UserData as SsoRole);
                         isRole = false;
                     }
                     arrUnassignedObjects = m_refDWCoreTreeWrapper.GetUnassignedSsoObjects(ssoRole);
@@ -418,7 +418,7 @@ namespace AlnoLix.Controls
                         if (m_Progress.Stop || m_StopLoading)
                         { break; }
                         m_Progress.Update();
-                        foreach (ITreeNode roleNode in (node as INode).GetChilds(false))
+                        foreach (ITreeNode roleNode in node.GetChilds(false))
                         {
                             if (m_Progress.Stop || m_StopLoading)
                             {
@@ -451,7 +451,7 @@ namespace AlnoLix.Controls
                                             // The server removal comes first and the tree node is
                                             // removed only if it succeeds. Failures are ignored so
                                             // the remaining objects are still processed.
-                                            m_refDWCoreTreeWrapper.RemoveSsoObjectFromRole(member as SsoObject, ((INode)roleNode.Parent as ITreeNode).UserData as SsoRole);
+                                            m_refDWCoreTreeWrapper.RemoveSsoObjectFromRole(member as SsoObject, (roleNode.Parent as ITreeNode).UserData as SsoRole);
                                             // The child node is found by the object's Name, so
                                             // display names are expected to be unique within a
                                             // folder.
@@ -499,7 +499,7 @@ namespace AlnoLix.Controls
                                 {
                                     // In this branch node is the selected Members folder, so its
                                     // Parent is the role.
-                                    m_refDWCoreTreeWrapper.RemoveSsoObjectFromRole(member as SsoObject, ((INode)node.Parent as ITreeNode).UserData as SsoRole);
+                                    m_refDWCoreTreeWrapper.RemoveSsoObjectFromRole(member as SsoObject, (node.Parent as ITreeNode).UserData as SsoRole);
                                     node.RemoveChild((member as SsoObject).Name, true);
                                     m_Progress.PerformStep();
                                 }
@@ -557,7 +557,7 @@ namespace AlnoLix.Controls
                     }
                     else
                     {
-                        ssoRole = (((INode)(selectedCollectionRoles[i] as ITreeNodeExt2).Parent as ITreeNodeExt2).UserData as SsoRole);
+                        ssoRole = (((selectedCollectionRoles[i] as ITreeNodeExt2).Parent as ITreeNodeExt2).UserData as SsoRole);
                         isRole = false;
                     }
                     arrUnassignedObjects = m_refDWCoreTreeWrapper.GetUnassignedGroups(ssoRole);
@@ -566,9 +566,9 @@ namespace AlnoLix.Controls
                         roles.Add(ssoRole);
                         foreach (SsoManualGroup so in arrUnassignedObjects)
                         {
-                            if (arrUnassignedObjectsOld.Contains((SsoManualGroup)so) == false)
+                            if (arrUnassignedObjectsOld.Contains(so) == false)
                             {
-                                arrUnassignedObjectsOld.Add((SsoManualGroup)so);
+                                arrUnassignedObjectsOld.Add(so);
                             }
                         }
                     }
@@ -618,7 +618,7 @@ namespace AlnoLix.Controls
                     foreach (ITreeNode node_loopVariable in selectedCollectionRoles)
                     {
                         node = node_loopVariable;
-                        foreach (ITreeNode roleNode in (node as INode).GetChilds(false))
+                        foreach (ITreeNode roleNode in node.GetChilds(false))
                         {
                             if ((NodeTypesEnum)roleNode.UserData == NodeTypesEnum.Groups)
                             {
@@ -631,7 +631,7 @@ namespace AlnoLix.Controls
                                     {
                                         if (member is SsoManualGroup)
                                         {
-                                            m_refDWCoreTreeWrapper.RemoveGroupFromRole(member as SsoManualGroup, ((INode)roleNode.Parent as ITreeNode).UserData as SsoRole);
+                                            m_refDWCoreTreeWrapper.RemoveGroupFromRole(member as SsoManualGroup, (roleNode.Parent as ITreeNode).UserData as SsoRole);
                                             roleNode.RemoveChild((member as SsoManualGroup).Name, true);
                                         }
                                     }
@@ -657,7 +657,7 @@ namespace AlnoLix.Controls
                             {
                                 if (member is SsoManualGroup)
                                 {
-                                    m_refDWCoreTreeWrapper.RemoveGroupFromRole(member as SsoManualGroup, ((INode)node.Parent as ITreeNode).UserData as SsoRole);
+                                    m_refDWCoreTreeWrapper.RemoveGroupFromRole(member as SsoManualGroup, (node.Parent as ITreeNode).UserData as SsoRole);
                                     node.RemoveChild((member as SsoManualGroup).Name, true);
                                 }
                             }

@@ -355,7 +355,7 @@ namespace AlnoLix.Controls
 
 				int intSsoObjectCount;
 
-				ArrayList alstSsoObjects = (ArrayList)
+				ArrayList alstSsoObjects = 
 					this.m_refDWCoreTreeWrapper.GetSsoObjects(out intSsoObjectCount);
 
 				this.SetStatusbar_SsoObjects_CurrentCount(0, alstSsoObjects.Count);
@@ -485,7 +485,7 @@ namespace AlnoLix.Controls
 
 				int intgroupsCount;
 
-				ArrayList refGroups = (ArrayList)
+				ArrayList refGroups = 
 					this.m_refDWCoreTreeWrapper.GetGroups(out intgroupsCount);
 
 				this.SetStatusbar_Groups_CurrentCount(0, refGroups.Count);
@@ -586,7 +586,7 @@ namespace AlnoLix.Controls
 
 				this.m_refDWCoreTreeWrapper.ActivateRolesFastLoad();
 
-				ArrayList refRoles = (ArrayList)
+				ArrayList refRoles = 
 					this.m_refDWCoreTreeWrapper.GetRoles();
 
 				#region Befüllen der ListBox für Rollen

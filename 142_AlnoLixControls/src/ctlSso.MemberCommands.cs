@@ -35,7 +35,7 @@ namespace AlnoLix.Controls
                 nsg                  = new frmProgressInfo();
                 nsg.Text             = StringResource.Singleton.GetString("Msg_BusyBoxDeletingMembers_Title");
                 nsg.Message          = StringResource.Singleton.GetString("Msg_BusyBoxDeletingMembers_Message");
-                nsg.Show((IWin32Window) this);
+                nsg.Show(this);
                 // Maximum is the selection count. PerformStep runs only after an item succeeds, so
                 // after a stop or failure the bar ends short of full.
                 nsg.Maximum          = tncMembers.Count;
@@ -488,7 +488,7 @@ namespace AlnoLix.Controls
 
             foreach (SsoManualGroup group in groups)
             {
-                tn_Group = GetGroupNode(group as SsoManualGroup);
+                tn_Group = GetGroupNode(group);
                 if (tn_Group != null)
                 {
                     tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);
@@ -497,7 +497,7 @@ namespace AlnoLix.Controls
             }
             foreach (SsoRole role in roles)
             {
-                tn_Group = GetRoleNode(role as SsoRole);
+                tn_Group = GetRoleNode(role);
                 if (tn_Group != null)
                 {
                     tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);
@@ -517,7 +517,7 @@ namespace AlnoLix.Controls
             ITreeNode tn_Group, tn_FolderToSearch;
             foreach (SsoManualGroup group in groups)
             {
-                tn_Group = GetGroupNode(group as SsoManualGroup);
+                tn_Group = GetGroupNode(group);
                 if (tn_Group != null)
                 {
                     tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);
@@ -537,7 +537,7 @@ namespace AlnoLix.Controls
             }
             foreach (SsoRole role in roles)
             {
-                tn_Group = GetRoleNode(role as SsoRole);
+                tn_Group = GetRoleNode(role);
                 if (tn_Group != null)
                 {
                     tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);
@@ -611,7 +611,7 @@ namespace AlnoLix.Controls
             ITreeNodeCollection tnc;
             foreach (SsoManualGroup group in groups)
             {
-                tn_Group = GetGroupNode(group as SsoManualGroup);
+                tn_Group = GetGroupNode(group);
                 if (tn_Group != null)
                 {
                     tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);
@@ -629,7 +629,7 @@ namespace AlnoLix.Controls
 
             foreach (SsoRole role in roles)
             {
-                tn_Group = GetRoleNode(role as SsoRole);
+                tn_Group = GetRoleNode(role);
                 if (tn_Group != null)
                 {
                     tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);
@@ -652,7 +652,7 @@ namespace AlnoLix.Controls
         /// </summary>
         private void Members_Delete3(SsoObject ssoObject, SsoManualGroup mg)
         {
-            ITreeNode tn_Group = GetGroupNode(mg as SsoManualGroup);
+            ITreeNode tn_Group = GetGroupNode(mg);
             if (tn_Group == null)
                 return;
 
@@ -675,7 +675,7 @@ namespace AlnoLix.Controls
         /// </summary>
         private void Members_Delete4(SsoObject ssoObject, SsoRole role)
         {
-            ITreeNode tn_Group = GetRoleNode(role as SsoRole);
+            ITreeNode tn_Group = GetRoleNode(role);
             if (tn_Group == null)
                 return;
 
@@ -702,7 +702,7 @@ namespace AlnoLix.Controls
 
             foreach (SsoManualGroup mg in groups)
             {
-                tn_Group = GetGroupNode(mg as SsoManualGroup);
+                tn_Group = GetGroupNode(mg);
                 if (tn_Group != null)
                 {
                     tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);
@@ -721,7 +721,7 @@ namespace AlnoLix.Controls
 
             foreach (SsoRole role in roles)
             {
-                tn_Group = GetRoleNode(role as SsoRole);
+                tn_Group = GetRoleNode(role);
                 if (tn_Group != null)
                 {
                     tn_FolderToSearch = GetFolderNode(tn_Group, ctlSso.NodeTypesEnum.Members);

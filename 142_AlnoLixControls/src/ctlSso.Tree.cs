@@ -225,7 +225,7 @@ namespace AlnoLix.Controls
 
 		private ITreeNodeExt2 AddNode(ITreeNodeExt2 parent, string name, string type, string provider, string description, object userData, int icon)
 		{
-			ITreeNodeExt2 node = (ITreeNodeExt2)((ITreeNodeExt)parent).AddChild(name, new string[] { type, provider, ReplaceLineFeedAndCarriageReturns(description ?? string.Empty) });
+			ITreeNodeExt2 node = (ITreeNodeExt2)parent.AddChild(name, new string[] { type, provider, ReplaceLineFeedAndCarriageReturns(description ?? string.Empty) });
 			node.UserData = userData;
 			ListViewNodeExtender.SetNodeIcon(node, icon);
 			return node;
@@ -233,7 +233,7 @@ namespace AlnoLix.Controls
 
 		private ITreeNodeExt2 AddFolder(ITreeNodeExt2 parent, string name, NodeTypesEnum type)
 		{
-			ITreeNodeExt2 folder = (ITreeNodeExt2)((ITreeNodeExt)parent).AddChild(StringResource.Singleton.GetString(name), new string[] { string.Empty, string.Empty, string.Empty });
+			ITreeNodeExt2 folder = (ITreeNodeExt2)parent.AddChild(StringResource.Singleton.GetString(name), new string[] { string.Empty, string.Empty, string.Empty });
 			folder.UserData = type;
 			ListViewNodeExtender.SetNodeIcon(folder, (int)SsoImages.Folder);
 			return folder;

@@ -828,7 +828,7 @@ namespace AlnoLix.Controls
         private void Localize()
         {
             // Set the Header label text.
-            this.lblHeader.Text = ((UICultureResourceManager)StringResource.Singleton).GetString( "Sso_Title", m_strCulture);
+            this.lblHeader.Text = StringResource.Singleton.GetString( "Sso_Title", m_strCulture);
         }
         #endregion
 

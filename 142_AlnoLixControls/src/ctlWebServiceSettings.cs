@@ -1080,7 +1080,7 @@ namespace AlnoLix.Controls
                     {
                         blSsoProvFound = true;
 
-                        blOpened = root.Login(ac.GetCOS, ssoProvInfo, user, password, (string[])null);
+                        blOpened = root.Login(ac.GetCOS, ssoProvInfo, user, password, null);
                         break;
                     }
                 }

@@ -390,7 +390,7 @@ namespace AlnoLix.Controls
                     bStatic = true;
                     // Static authorization objects are left out of both lists while
                     // ShowSystemUsers is false.
-                    if (obj is AuthorizationObject && ((DataObjectBase) (obj as AuthorizationObject)).IsStatic && !this.ShowSystemUsers)
+                    if (obj is AuthorizationObject && (obj as AuthorizationObject).IsStatic && !this.ShowSystemUsers)
                     {
                         bStatic = false;
                     }
@@ -440,7 +440,7 @@ namespace AlnoLix.Controls
                     foreach (object obj in (ArrayList) this.m_htData["assigned"])
                     {
                         bStatic = true;
-                        if (obj is AuthorizationObject && ((DataObjectBase) (obj as AuthorizationObject)).IsStatic && !this.ShowSystemUsers)
+                        if (obj is AuthorizationObject && (obj as AuthorizationObject).IsStatic && !this.ShowSystemUsers)
                         {
                             bStatic = false;
                         }
