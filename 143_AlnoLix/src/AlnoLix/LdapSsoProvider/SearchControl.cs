@@ -105,21 +105,21 @@ namespace AlnoLix.LdapSsoProvider
             this.SuspendLayout();
 
             // tbGroupFilter
-            this.tbGroupFilter.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.tbGroupFilter.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
             this.tbGroupFilter.Location = new System.Drawing.Point(25, 101);
             this.tbGroupFilter.Name = "tbGroupFilter";
             this.tbGroupFilter.Size = new System.Drawing.Size(234, 20);
             this.tbGroupFilter.TabIndex = 3;
 
             // tbUserFilter
-            this.tbUserFilter.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.tbUserFilter.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
             this.tbUserFilter.Location = new System.Drawing.Point(25, 49);
             this.tbUserFilter.Name = "tbUserFilter";
             this.tbUserFilter.Size = new System.Drawing.Size(234, 20);
             this.tbUserFilter.TabIndex = 2;
 
             // rbSearchForGroup
-            this.rbSearchForGroup.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.rbSearchForGroup.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
             this.rbSearchForGroup.Location = new System.Drawing.Point(6, 75);
             this.rbSearchForGroup.Name = "rbSearchForGroup";
             this.rbSearchForGroup.Size = new System.Drawing.Size(226, 24);
@@ -129,7 +129,7 @@ namespace AlnoLix.LdapSsoProvider
             this.rbSearchForGroup.UseVisualStyleBackColor = true;
 
             // rbSearchForUser
-            this.rbSearchForUser.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.rbSearchForUser.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
             this.rbSearchForUser.Location = new System.Drawing.Point(6, 19);
             this.rbSearchForUser.Name = "rbSearchForUser";
             this.rbSearchForUser.Size = new System.Drawing.Size(243, 24);
@@ -139,7 +139,7 @@ namespace AlnoLix.LdapSsoProvider
             this.rbSearchForUser.UseVisualStyleBackColor = true;
 
             // gbSearchType
-            this.gbSearchType.Anchor = ((System.Windows.Forms.AnchorStyles) (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
+            this.gbSearchType.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right);
             this.gbSearchType.Controls.Add(this.tbGroupFilter);
             this.gbSearchType.Controls.Add(this.rbSearchForUser);
             this.gbSearchType.Controls.Add(this.tbUserFilter);

@@ -111,7 +111,7 @@ namespace ZalneZa.Repository.SsoProvider
             // 
             // buttonOK
             // 
-            this.buttonOK.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+            this.buttonOK.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
             this.buttonOK.DialogResult = DialogResult.OK;
             this.buttonOK.Location = new Point(515, 367);
             this.buttonOK.Name = "buttonOK";
@@ -122,7 +122,7 @@ namespace ZalneZa.Repository.SsoProvider
             // 
             // buttonCancel
             // 
-            this.buttonCancel.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Right)));
+            this.buttonCancel.Anchor = (AnchorStyles.Bottom | AnchorStyles.Right);
             this.buttonCancel.DialogResult = DialogResult.Cancel;
             this.buttonCancel.ImeMode = ImeMode.NoControl;
             this.buttonCancel.Location = new Point(596, 367);
@@ -156,7 +156,7 @@ namespace ZalneZa.Repository.SsoProvider
             // 
             // buttonHelp
             // 
-            this.buttonHelp.Anchor = ((AnchorStyles)((AnchorStyles.Bottom | AnchorStyles.Left)));
+            this.buttonHelp.Anchor = (AnchorStyles.Bottom | AnchorStyles.Left);
             this.buttonHelp.Location = new Point(12, 367);
             this.buttonHelp.Name = "buttonHelp";
             this.buttonHelp.Size = new Size(75, 23);
@@ -167,7 +167,7 @@ namespace ZalneZa.Repository.SsoProvider
             // 
             // label3
             // 
-            this.label3.Anchor = ((AnchorStyles)(((AnchorStyles.Bottom | AnchorStyles.Left) | AnchorStyles.Right)));
+            this.label3.Anchor = ((AnchorStyles.Bottom | AnchorStyles.Left) | AnchorStyles.Right);
             this.label3.Location = new Point(-15, 358);
             this.label3.Name = "label3";
             this.label3.Size = new Size(715, 3);
@@ -179,7 +179,7 @@ namespace ZalneZa.Repository.SsoProvider
             // 
             // panelAll
             // 
-            this.panelAll.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left)));
+            this.panelAll.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left);
             this.panelAll.Controls.Add(this.toolbar);
             this.panelAll.Location = new Point(12, 28);
             this.panelAll.Name = "panelAll";
@@ -254,7 +254,7 @@ namespace ZalneZa.Repository.SsoProvider
             // 
             // panelSelected
             // 
-            this.panelSelected.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Right)));
+            this.panelSelected.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Right);
             this.panelSelected.Location = new Point(361, 28);
             this.panelSelected.Name = "panelSelected";
             this.panelSelected.Size = new Size(310, 316);

@@ -380,7 +380,7 @@ namespace ZalneZa.Repository.SsoProvider
                 if (_resources == null)
                 {
                     // Don't create Resource until neeeded.
-                    _resources = EmbeddedStringResourceManager.Create((CultureInfo)null, "Resources");
+                    _resources = EmbeddedStringResourceManager.Create(null, "Resources");
                 }
                 return _resources;
             }
