@@ -378,7 +378,7 @@ namespace AlnoLix.Replication
 
 					if (!found)
 					{
-						((IDatabaseCreateExtended) TargetConnection).CreateExtendedProperty(new Guid(objOrig[i].IDObject), objOrig[i].ExtFieldName, objOrig[i].DataTypeName, objOrig[i].ExtPropName, objOrig[i].ExtPropDescription);
+						TargetConnection.CreateExtendedProperty(new Guid(objOrig[i].IDObject), objOrig[i].ExtFieldName, objOrig[i].DataTypeName, objOrig[i].ExtPropName, objOrig[i].ExtPropDescription);
 					}
 				}
 			}

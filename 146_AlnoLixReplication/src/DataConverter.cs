@@ -248,7 +248,7 @@ namespace AlnoLix.Replication
             // NoConversion returns the string as given, SQLToOracle returns it uppercased, and
             // OracleToSQL returns a boxed Guid, so callers must accept either a string or a Guid.
             object result = m_ConvDir == ConversionDirection.SQLToOracle ? targetGuid.ToUpper() :
-                                m_ConvDir == ConversionDirection.OracleToSQL ? new System.Guid(targetGuid) : (object)targetGuid;
+                                m_ConvDir == ConversionDirection.OracleToSQL ? new System.Guid(targetGuid) : targetGuid;
             return result;
         }
 

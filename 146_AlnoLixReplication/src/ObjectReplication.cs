@@ -1632,7 +1632,7 @@ namespace AlnoLix.Replication
                         {
                             dataType = LoadType(reader);
 
-                            if ((int)dataType == (int)DataType.DatabaseInfo)
+                            if (dataType == (int)DataType.DatabaseInfo)
                             {
                                 this.WorkingSet = this.LoadDataSet(reader);
                                 
@@ -3285,7 +3285,7 @@ namespace AlnoLix.Replication
 
                         if (!exist)
                         {
-                            ((IDatabaseCreateExtended)TargetConnection).CreateExtendedProperty(new Guid(sobjprop[i].IDObject), sobjprop[i].ExtFieldName, sobjprop[i].DataTypeName, sobjprop[i].ExtPropName, sobjprop[i].ExtPropDescription);
+                            TargetConnection.CreateExtendedProperty(new Guid(sobjprop[i].IDObject), sobjprop[i].ExtFieldName, sobjprop[i].DataTypeName, sobjprop[i].ExtPropName, sobjprop[i].ExtPropDescription);
                         }
                     }
 
