@@ -198,7 +198,7 @@ namespace AlnoLix.ServerLibrary
                 // Shows the error to the user, then continues with a best-effort parse instead of
                 // failing.
                 CommonBox.ShowWarning(StringResource.Singleton.GetString("Err_ErrorTitle"),
-                    sMsg,iae,(System.Drawing.Icon)null);
+                    sMsg,iae,null);
 
                 // Try to initialize intelligent
                 _ConnStrBuilder.Clear();

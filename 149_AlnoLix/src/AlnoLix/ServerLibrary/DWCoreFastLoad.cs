@@ -872,7 +872,7 @@ namespace AlnoLix.ServerLibrary
 		/// </summary>
 		private DataTable CopyTable(ref string objectType, ref DataTable table, ref DataRow[] rows)
 		{
-			DataTable newTable = (DataTable) m_data.SelectBlanco(objectType);
+			DataTable newTable = m_data.SelectBlanco(objectType);
 			DataColumnCollection columns = table.Columns;
 			ArrayList aldeleteColumns = new ArrayList(); 
 			int i;

@@ -2220,14 +2220,14 @@ namespace AlnoLix.ServerLibrary
                             // rethrown, so later connectors are not attempted.
                             try
                             {
-                                ((IDatabaseCreateExtended)m_arrConnectors[i]).CreateExtendedProperty(
+                                m_arrConnectors[i].CreateExtendedProperty(
                                     metaObjectID,
                                     ColumnName,
                                     DataTypeName,
                                     PropertyName,
                                     Description);
 
-                                ((IDatabaseProtocol)m_arrConnectors[i]).ProtocolAdministrationAction(
+                                m_arrConnectors[i].ProtocolAdministrationAction(
                                     m_UserName,
                                     "+ Ext.Prop create " + ObjectType + "." + PropertyName,
                                     "MMC.Snapin",
@@ -2250,7 +2250,7 @@ namespace AlnoLix.ServerLibrary
                             }
                             catch (DWCoreDatabaseException ex)
                             {
-                                ((IDatabaseProtocol)m_arrConnectors[i]).ProtocolAdministrationAction(
+                                m_arrConnectors[i].ProtocolAdministrationAction(
                                     m_UserName, 
                                     "+ Ext.Prop create " + ObjectType + "." + PropertyName,
                                     "MMC.Snapin",
@@ -2277,8 +2277,8 @@ namespace AlnoLix.ServerLibrary
                 {
                     try
                     {
-                        ((IDatabaseCreateExtended)m_arrConnectors[i]).DropExtendedProperty(ObjectExtPropID);
-                        ((IDatabaseProtocol)m_arrConnectors[i]).ProtocolAdministrationAction(
+                        m_arrConnectors[i].DropExtendedProperty(ObjectExtPropID);
+                        m_arrConnectors[i].ProtocolAdministrationAction(
                             m_UserName,
                             "+ Ext.Prop drop " + ObjectExtPropID.ToString() + "." + PropertyName,
                             "MMC.Snapin",
@@ -2286,7 +2286,7 @@ namespace AlnoLix.ServerLibrary
                     }
                     catch (DWCoreDatabaseException ex)
                     {
-                        ((IDatabaseProtocol)m_arrConnectors[i]).ProtocolAdministrationAction(
+                        m_arrConnectors[i].ProtocolAdministrationAction(
                             m_UserName,
                             "+ Ext.Prop drop " + ObjectType + "." + PropertyName,
                             "MMC.Snapin",
@@ -2333,7 +2333,7 @@ namespace AlnoLix.ServerLibrary
                     // auditing never fails the action being recorded.
                     try
                     {
-                        ((IDatabaseProtocol)m_arrConnectors[i]).ProtocolAdministrationAction(UserName, Action, Module, Status);
+                        m_arrConnectors[i].ProtocolAdministrationAction(UserName, Action, Module, Status);
                     }
                     catch (DWCoreDatabaseException)
                     {
@@ -2618,7 +2618,7 @@ namespace AlnoLix.ServerLibrary
             {
                 // The cast assumes the connector returns a boxed DateTime. The local clock is used
                 // only when there are no connectors.
-                return (DateTime)m_arrConnectors[0].GetDBDate();
+                return m_arrConnectors[0].GetDBDate();
             }
             return DateTime.Now;
         }

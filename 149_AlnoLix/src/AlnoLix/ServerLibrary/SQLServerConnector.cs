@@ -3162,7 +3162,7 @@ namespace AlnoLix.ServerLibrary
             {
                 serverLOB.InitConnection(m_ConnectionString);
             }
-            return (AlnoLix.ServerAPI.Provider.IDatabaseLOB)serverLOB;
+            return serverLOB;
         }
 
         /// <summary>

@@ -254,7 +254,7 @@ namespace AlnoLix.ServerLibrary
                 {
                     // Something wrong is happening, display an exception
                     CommonBox.ShowWarning(StringResource.Singleton.GetString("SqlConnectionStringBuilderTitle"),
-                       ex.Message, (System.Drawing.Icon)null);
+                       ex.Message, null);
                 }
             }
         }

@@ -79,7 +79,7 @@ namespace AlnoLix.ServerLibrary {
 
 		public TransferSsoObjects(DWCoreDataObject data)
 		{
-            _connection = (DWCoreDataObject)data;
+            _connection = data;
 
 			_providers = new SortedList<Guid, SProvider>();
 			_authenticationTypes = new SortedList<Guid, string>();

@@ -119,7 +119,7 @@ namespace AlnoLix.ServerLibrary
 			// IsValidConnection, so only success is reported.
 			DWCoreDataBaseConnectionStringCheck check = this.IsValidConnection(false);
 			if (check.Connected)
-				CommonBox.ShowInfo(this.Title, StringResource.Singleton.GetString("Msg_DatabaseConnectionString_ConnectionSuccessful"), (System.Drawing.Icon)null);
+				CommonBox.ShowInfo(this.Title, StringResource.Singleton.GetString("Msg_DatabaseConnectionString_ConnectionSuccessful"), null);
 		}
 
 		private void OnButtonOkClick()
@@ -252,7 +252,7 @@ namespace AlnoLix.ServerLibrary
 			}
 			catch (Exception ex)
 			{
-				CommonBox.ShowWarning(this.Title, ex.Message, (System.Drawing.Icon)null);
+				CommonBox.ShowWarning(this.Title, ex.Message, null);
 			}
 			finally
 			{
@@ -285,7 +285,7 @@ namespace AlnoLix.ServerLibrary
 
 			if (!isValid.COSDatabase)
 			{
-				CommonBoxResult result = CommonBox.ShowWarning(this.Title, Strings_Controls.Question_RegistrationWizard_NoCosDatabase, CommonBoxButtons.YesNo, (System.Drawing.Icon)null);
+				CommonBoxResult result = CommonBox.ShowWarning(this.Title, Strings_Controls.Question_RegistrationWizard_NoCosDatabase, CommonBoxButtons.YesNo, null);
 
 				if (result == CommonBoxResult.No)
 					this.OnButtonOkClick();

@@ -72,7 +72,7 @@ namespace AlnoLix.ServerLibrary.SSO
             m_CommonObjectStore = null;
             m_allowUpdateDatabase = allowUpdateDatabase;
             m_DWCoreDataObject = new DWCoreDataObject();
-            m_IDWCoreSSO = (IDWCoreSSO)m_DWCoreDataObject;
+            m_IDWCoreSSO = m_DWCoreDataObject;
             m_IDWCoreSSO.LoginSso(repository, string.Empty, allowUpdateDatabase);
         }
 
@@ -83,7 +83,7 @@ namespace AlnoLix.ServerLibrary.SSO
             m_CommonObjectStore = CommonObjectStore;
             m_allowUpdateDatabase = allowUpdateDatabase;
             m_DWCoreDataObject = new DWCoreDataObject();
-            m_IDWCoreSSO = (IDWCoreSSO)m_DWCoreDataObject;
+            m_IDWCoreSSO = m_DWCoreDataObject;
             m_IDWCoreSSO.LoginSso(CommonObjectStore, string.Empty, allowUpdateDatabase);
         }
 
@@ -95,7 +95,7 @@ namespace AlnoLix.ServerLibrary.SSO
             m_provtype = providerType;
             m_allowUpdateDatabase = allowUpdateDatabase;
             m_DWCoreDataObject = new DWCoreDataObject(m_connstring, m_provtype);
-            m_IDWCoreSSO = (IDWCoreSSO)m_DWCoreDataObject;
+            m_IDWCoreSSO = m_DWCoreDataObject;
             m_IDWCoreSSO.LoginSso(string.Empty, string.Empty, allowUpdateDatabase);
         }
 
