@@ -21,17 +21,17 @@ namespace AlnoLix.Tools
 				// Each level maps to a localized resource key; values not listed give an empty
 				// string rather than an exception.
 				case AlnoLix.LogAPI.LogLevelType.Off:
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Off");
+					return StringResource.Singleton.GetString("Cap_Off");
 				case AlnoLix.LogAPI.LogLevelType.CriticalError:
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_CriticalError");
+					return StringResource.Singleton.GetString("Cap_CriticalError");
 				case AlnoLix.LogAPI.LogLevelType.Error:
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Error");
+					return StringResource.Singleton.GetString("Cap_Error");
 				case AlnoLix.LogAPI.LogLevelType.Warning:
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Warning");
+					return StringResource.Singleton.GetString("Cap_Warning");
 				case AlnoLix.LogAPI.LogLevelType.Info:
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Info");
+					return StringResource.Singleton.GetString("Cap_Info");
 				case AlnoLix.LogAPI.LogLevelType.Debug:
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Debug");
+					return StringResource.Singleton.GetString("Cap_Debug");
 				default:
 					return String.Empty;
 			}
@@ -45,17 +45,17 @@ namespace AlnoLix.Tools
 			switch (type)
 			{
 				case AlnoLix.LogAPI.LogType.TextFilePool:
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_TextFile");
+					return StringResource.Singleton.GetString("Cap_TextFile");
 				case AlnoLix.LogAPI.LogType.SystemEventLog:
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_SystemEventLog");
+					return StringResource.Singleton.GetString("Cap_SystemEventLog");
 				case AlnoLix.LogAPI.LogType.Custom:
 					// Custom, Service and debug output captions use keys whose names differ from
 					// the enum member names.
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Log_Custom");
+					return StringResource.Singleton.GetString("Cap_Log_Custom");
 				case AlnoLix.LogAPI.LogType.LogService:
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Log_Service");
+					return StringResource.Singleton.GetString("Cap_Log_Service");
 				case AlnoLix.LogAPI.LogType.DebugOutput:
-					return ((UICultureResourceManager)StringResource.Singleton).GetString("Cap_Debug_Output");
+					return StringResource.Singleton.GetString("Cap_Debug_Output");
 				default:
 					return String.Empty;
 			}

@@ -48,7 +48,7 @@ namespace AlnoLix.Tools.WebServices_Classes {
         /// moves the reader to content before it checks.
         /// </summary>
         public override bool CanDeserialize(System.Xml.XmlReader xmlReader) {
-            return xmlReader.IsStartElement("WebServiceSetting", ((string)(string.Empty)));
+            return xmlReader.IsStartElement("WebServiceSetting", string.Empty);
         }
         
         /// <summary>
@@ -74,13 +74,13 @@ namespace AlnoLix.Tools.WebServices_Classes {
             protected internal void Write3_WebServiceSetting(object o) {
                 this.WriteStartDocument();
                 if ((o == null)) {
-                    this.WriteNullTagLiteral("WebServiceSetting", ((string)(string.Empty)));
+                    this.WriteNullTagLiteral("WebServiceSetting", string.Empty);
                     return;
                 }
                 this.TopLevelElement();
                 // needType is false here, so the exact-type check below runs and no xsi:type is
                 // written.
-                this.Write2_WebServiceSetting("WebServiceSetting", ((string)(string.Empty)), ((WebServiceSetting)(o)), true, false);
+                this.Write2_WebServiceSetting("WebServiceSetting", string.Empty, ((WebServiceSetting)(o)), true, false);
             }
             
             private void Write2_WebServiceSetting(string n, string ns, WebServiceSetting o, bool isNullable, bool needType) {
@@ -106,19 +106,19 @@ namespace AlnoLix.Tools.WebServices_Classes {
                 // Value-type members are always written, through XmlConvert so the output does not
                 // depend on the current culture; booleans come out as true or false. The element
                 // order is fixed here, but the reader accepts any order.
-                this.WriteElementStringRaw("Version", "", System.Xml.XmlConvert.ToString(((int)(o.Version))));
-                this.WriteElementStringRaw("UseDispatcher", "", System.Xml.XmlConvert.ToString(((bool)(o.UseDispatcher))));
-                this.WriteElementStringRaw("SingleCOSLogIn", "", System.Xml.XmlConvert.ToString(((bool)(o.SingleCOSLogIn))));
+                this.WriteElementStringRaw("Version", "", System.Xml.XmlConvert.ToString(o.Version));
+                this.WriteElementStringRaw("UseDispatcher", "", System.Xml.XmlConvert.ToString(o.UseDispatcher));
+                this.WriteElementStringRaw("SingleCOSLogIn", "", System.Xml.XmlConvert.ToString(o.SingleCOSLogIn));
                 // A null string member writes no element at all, so on reading it keeps whatever
                 // the WebServiceSetting constructor sets.
-                this.WriteElementString("CurrentCulture", "", ((string)(o.CurrentCulture)));
-                this.WriteElementString("DispatcherURL", "", ((string)(o.DispatcherURL)));
-                this.WriteElementString("COSName", "", ((string)(o.COSName)));
-                this.WriteElementString("ProjectName", "", ((string)(o.ProjectName)));
-                this.WriteElementString("ReportCatalogName", "", ((string)(o.ReportCatalogName)));
+                this.WriteElementString("CurrentCulture", "", o.CurrentCulture);
+                this.WriteElementString("DispatcherURL", "", o.DispatcherURL);
+                this.WriteElementString("COSName", "", o.COSName);
+                this.WriteElementString("ProjectName", "", o.ProjectName);
+                this.WriteElementString("ReportCatalogName", "", o.ReportCatalogName);
                 // A null AvailableCOS omits the element entirely. Reading then yields an empty
                 // list, not null, so null does not round-trip.
-                global::System.Collections.Generic.List<string> a_10 = ((global::System.Collections.Generic.List<string>)(o.AvailableCOS));
+                global::System.Collections.Generic.List<string> a_10 = o.AvailableCOS;
                 if ((a_10 != null)) {
                     this.WriteStartElement("AvailableCOS", "", null, false);
                     for (int ia_10 = 0; (ia_10 < a_10.Count); ia_10 = (ia_10 + 1)) {
@@ -129,7 +129,7 @@ namespace AlnoLix.Tools.WebServices_Classes {
                 }
                 // A null Cultures also omits the element. An empty array writes an empty Cultures
                 // element, which reads back as a zero-length array.
-                string[] a_11 = ((string[])(o.Cultures));
+                string[] a_11 = o.Cultures;
                 if ((a_11 != null)) {
                     this.WriteStartElement("Cultures", "", null, false);
                     for (int ia_11 = 0; (ia_11 < a_11.Length); ia_11 = (ia_11 + 1)) {
@@ -137,9 +137,9 @@ namespace AlnoLix.Tools.WebServices_Classes {
                     }
                     this.WriteEndElement();
                 }
-                this.WriteElementStringRaw("UseAllAvailableCOS", "", System.Xml.XmlConvert.ToString(((bool)(o.UseAllAvailableCOS))));
-                this.WriteElementStringRaw("ShowInLogInPage", "", System.Xml.XmlConvert.ToString(((bool)(o.ShowInLogInPage))));
-                this.WriteElementStringRaw("AllowManualLogon", "", System.Xml.XmlConvert.ToString(((bool)(o.AllowManualLogon))));
+                this.WriteElementStringRaw("UseAllAvailableCOS", "", System.Xml.XmlConvert.ToString(o.UseAllAvailableCOS));
+                this.WriteElementStringRaw("ShowInLogInPage", "", System.Xml.XmlConvert.ToString(o.ShowInLogInPage));
+                this.WriteElementStringRaw("AllowManualLogon", "", System.Xml.XmlConvert.ToString(o.AllowManualLogon));
                 this.WriteEndElement(o);
             }
             
@@ -193,8 +193,8 @@ namespace AlnoLix.Tools.WebServices_Classes {
                 object o = null;
                 this.Reader.MoveToContent();
                 if ((this.Reader.NodeType == System.Xml.XmlNodeType.Element)) {
-                    if (((object)(this.Reader.LocalName) == (object)(this.id1_WebServiceSetting))
-                                && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                    if ((this.Reader.LocalName == (object)(this.id1_WebServiceSetting))
+                                && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                         o = this.Read2_WebServiceSetting(true, true);
                     }
                     else {
@@ -204,7 +204,7 @@ namespace AlnoLix.Tools.WebServices_Classes {
                 else {
                     this.UnknownNode(null, ":WebServiceSetting");
                 }
-                return ((object)(o));
+                return o;
             }
             
             /// <summary>
@@ -212,15 +212,15 @@ namespace AlnoLix.Tools.WebServices_Classes {
             /// WebServiceSetting in the empty namespace throws.
             /// </summary>
             protected virtual WebServiceSetting Read2_WebServiceSetting(bool isNullable, bool checkType) {
-                System.Xml.XmlQualifiedName xsiType = ((System.Xml.XmlQualifiedName)(checkType ? this.GetXsiType() : null));
+                System.Xml.XmlQualifiedName xsiType = checkType ? this.GetXsiType() : null;
                 bool isNull = false;
                 if (isNullable) {
                     isNull = this.ReadNull();
                 }
                 if (((checkType == true) 
                             && ((xsiType == null) == false))) {
-                    if (((object)(xsiType.Name) != (object)(this.id1_WebServiceSetting))
-                                || ((object)(xsiType.Namespace) != (object)(this.id2_Item))) {
+                    if ((xsiType.Name != (object)(this.id1_WebServiceSetting))
+                                || (xsiType.Namespace != (object)(this.id2_Item))) {
                         throw this.CreateUnknownTypeException(xsiType);
                     }
                 }
@@ -234,7 +234,7 @@ namespace AlnoLix.Tools.WebServices_Classes {
                 if ((o.AvailableCOS == null)) {
                     o.AvailableCOS = new System.Collections.Generic.List<string>();
                 }
-                global::System.Collections.Generic.List<string> a_10 = ((global::System.Collections.Generic.List<string>)(o.AvailableCOS));
+                global::System.Collections.Generic.List<string> a_10 = o.AvailableCOS;
                 // One flag per member, in writing order. A scalar element seen a second time no
                 // longer matches and goes to UnknownNode, so the first occurrence wins. Flags 8
                 // and 9 are never set because the two lists may repeat.
@@ -242,7 +242,7 @@ namespace AlnoLix.Tools.WebServices_Classes {
                 // Any attribute other than an xmlns declaration is passed to UnknownNode.
                 while (this.Reader.MoveToNextAttribute()) {
                     if (!this.IsXmlnsAttribute(this.Reader.Name)) {
-                        this.UnknownNode(((object)(o)));
+                        this.UnknownNode(o);
                     }
                 }
                 this.Reader.MoveToElement();
@@ -262,62 +262,62 @@ namespace AlnoLix.Tools.WebServices_Classes {
                             && (this.Reader.NodeType != System.Xml.XmlNodeType.None))) {
                     if ((this.Reader.NodeType == System.Xml.XmlNodeType.Element)) {
                         if (((paramsRead[0] == false) 
-                                    && ((object)(this.Reader.LocalName) == (object)(this.id3_Version)))
-                                    && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                    && (this.Reader.LocalName == (object)(this.id3_Version)))
+                                    && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                             // XmlConvert throws FormatException for text that is not an integer.
                             // ToBoolean accepts only true, false, 1 and 0.
                             o.Version = System.Xml.XmlConvert.ToInt32(this.Reader.ReadElementString());
                             paramsRead[0] = true;
                         }
                         else if (((paramsRead[1] == false) 
-                                    && ((object)(this.Reader.LocalName) == (object)(this.id4_UseDispatcher)))
-                                    && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                    && (this.Reader.LocalName == (object)(this.id4_UseDispatcher)))
+                                    && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                             o.UseDispatcher = System.Xml.XmlConvert.ToBoolean(this.Reader.ReadElementString());
                             paramsRead[1] = true;
                         }
                         else if (((paramsRead[2] == false) 
-                                    && ((object)(this.Reader.LocalName) == (object)(this.id5_SingleCOSLogIn)))
-                                    && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                    && (this.Reader.LocalName == (object)(this.id5_SingleCOSLogIn)))
+                                    && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                             o.SingleCOSLogIn = System.Xml.XmlConvert.ToBoolean(this.Reader.ReadElementString());
                             paramsRead[2] = true;
                         }
                         else if (((paramsRead[3] == false) 
-                                    && ((object)(this.Reader.LocalName) == (object)(this.id6_CurrentCulture)))
-                                    && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                    && (this.Reader.LocalName == (object)(this.id6_CurrentCulture)))
+                                    && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                             o.CurrentCulture = this.Reader.ReadElementString();
                             paramsRead[3] = true;
                         }
                         else if (((paramsRead[4] == false) 
-                                    && ((object)(this.Reader.LocalName) == (object)(this.id7_DispatcherURL)))
-                                    && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                    && (this.Reader.LocalName == (object)(this.id7_DispatcherURL)))
+                                    && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                             o.DispatcherURL = this.Reader.ReadElementString();
                             paramsRead[4] = true;
                         }
                         else if (((paramsRead[5] == false) 
-                                    && ((object)(this.Reader.LocalName) == (object)(this.id8_COSName)))
-                                    && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                    && (this.Reader.LocalName == (object)(this.id8_COSName)))
+                                    && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                             o.COSName = this.Reader.ReadElementString();
                             paramsRead[5] = true;
                         }
                         else if (((paramsRead[6] == false) 
-                                    && ((object)(this.Reader.LocalName) == (object)(this.id9_ProjectName)))
-                                    && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                    && (this.Reader.LocalName == (object)(this.id9_ProjectName)))
+                                    && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                             o.ProjectName = this.Reader.ReadElementString();
                             paramsRead[6] = true;
                         }
                         else if (((paramsRead[7] == false) 
-                                    && ((object)(this.Reader.LocalName) == (object)(this.id10_ReportCatalogName)))
-                                    && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                    && (this.Reader.LocalName == (object)(this.id10_ReportCatalogName)))
+                                    && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                             o.ReportCatalogName = this.Reader.ReadElementString();
                             paramsRead[7] = true;
                         }
-                        else if (((object)(this.Reader.LocalName) == (object)(this.id11_AvailableCOS))
-                                    && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                        else if ((this.Reader.LocalName == (object)(this.id11_AvailableCOS))
+                                    && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                             if ((this.ReadNull() == false)) {
                                 if ((o.AvailableCOS == null)) {
                                     o.AvailableCOS = new System.Collections.Generic.List<string>();
                                 }
-                                global::System.Collections.Generic.List<string> a_10_0 = ((global::System.Collections.Generic.List<string>)(o.AvailableCOS));
+                                global::System.Collections.Generic.List<string> a_10_0 = o.AvailableCOS;
                                 if (this.Reader.IsEmptyElement) {
                                     this.Reader.Skip();
                                 }
@@ -329,8 +329,8 @@ namespace AlnoLix.Tools.WebServices_Classes {
                                     while (((this.Reader.NodeType != System.Xml.XmlNodeType.EndElement) 
                                                 && (this.Reader.NodeType != System.Xml.XmlNodeType.None))) {
                                         if ((this.Reader.NodeType == System.Xml.XmlNodeType.Element)) {
-                                            if (((object)(this.Reader.LocalName) == (object)(this.id12_string))
-                                                        && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                            if ((this.Reader.LocalName == (object)(this.id12_string))
+                                                        && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                                                 if (this.ReadNull()) {
                                                     a_10_0.Add(null);
                                                 }
@@ -352,8 +352,8 @@ namespace AlnoLix.Tools.WebServices_Classes {
                                 }
                             }
                         }
-                        else if (((object)(this.Reader.LocalName) == (object)(this.id13_Cultures))
-                                    && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                        else if ((this.Reader.LocalName == (object)(this.id13_Cultures))
+                                    && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                             if ((this.ReadNull() == false)) {
                                 string[] a_11_0 = null;
                                 int ia_11_0 = 0;
@@ -368,8 +368,8 @@ namespace AlnoLix.Tools.WebServices_Classes {
                                     while (((this.Reader.NodeType != System.Xml.XmlNodeType.EndElement) 
                                                 && (this.Reader.NodeType != System.Xml.XmlNodeType.None))) {
                                         if ((this.Reader.NodeType == System.Xml.XmlNodeType.Element)) {
-                                            if (((object)(this.Reader.LocalName) == (object)(this.id12_string))
-                                                        && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                            if ((this.Reader.LocalName == (object)(this.id12_string))
+                                                        && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                                                 if (this.ReadNull()) {
                                                     // EnsureArrayIndex grows the buffer as needed.
                                                     // ShrinkArray later trims it to the ia_11_0 items
@@ -399,31 +399,31 @@ namespace AlnoLix.Tools.WebServices_Classes {
                             }
                         }
                         else if (((paramsRead[10] == false) 
-                                    && ((object)(this.Reader.LocalName) == (object)(this.id14_UseAllAvailableCOS)))
-                                    && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                    && (this.Reader.LocalName == (object)(this.id14_UseAllAvailableCOS)))
+                                    && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                             o.UseAllAvailableCOS = System.Xml.XmlConvert.ToBoolean(this.Reader.ReadElementString());
                             paramsRead[10] = true;
                         }
                         else if (((paramsRead[11] == false) 
-                                    && ((object)(this.Reader.LocalName) == (object)(this.id15_ShowInLogInPage)))
-                                    && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                    && (this.Reader.LocalName == (object)(this.id15_ShowInLogInPage)))
+                                    && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                             o.ShowInLogInPage = System.Xml.XmlConvert.ToBoolean(this.Reader.ReadElementString());
                             paramsRead[11] = true;
                         }
                         else if (((paramsRead[12] == false) 
-                                    && ((object)(this.Reader.LocalName) == (object)(this.id16_AllowManualLogon)))
-                                    && ((object)(this.Reader.NamespaceURI) == (object)(this.id2_Item))) {
+                                    && (this.Reader.LocalName == (object)(this.id16_AllowManualLogon)))
+                                    && (this.Reader.NamespaceURI == (object)(this.id2_Item))) {
                             o.AllowManualLogon = System.Xml.XmlConvert.ToBoolean(this.Reader.ReadElementString());
                             paramsRead[12] = true;
                         }
                         else {
                             // Unknown elements are passed to UnknownNode instead of failing the
                             // read.
-                            this.UnknownNode(((object)(o)), ":Version, :UseDispatcher, :SingleCOSLogIn, :CurrentCulture, :DispatcherURL, :COSName, :ProjectName, :ReportCatalogName, :AvailableCOS, :Cultures, :UseAllAvailableCOS, :ShowInLogInPage, :AllowManualLogon");
+                            this.UnknownNode(o, ":Version, :UseDispatcher, :SingleCOSLogIn, :CurrentCulture, :DispatcherURL, :COSName, :ProjectName, :ReportCatalogName, :AvailableCOS, :Cultures, :UseAllAvailableCOS, :ShowInLogInPage, :AllowManualLogon");
                         }
                     }
                     else {
-                        this.UnknownNode(((object)(o)), ":Version, :UseDispatcher, :SingleCOSLogIn, :CurrentCulture, :DispatcherURL, :COSName, :ProjectName, :ReportCatalogName, :AvailableCOS, :Cultures, :UseAllAvailableCOS, :ShowInLogInPage, :AllowManualLogon");
+                        this.UnknownNode(o, ":Version, :UseDispatcher, :SingleCOSLogIn, :CurrentCulture, :DispatcherURL, :COSName, :ProjectName, :ReportCatalogName, :AvailableCOS, :Cultures, :UseAllAvailableCOS, :ShowInLogInPage, :AllowManualLogon");
                     }
                     this.Reader.MoveToContent();
                     this.CheckReaderCount(ref whileIterations0, ref readerCount0);
@@ -584,7 +584,7 @@ namespace AlnoLix.Tools.WebServices_Classes {
                     WebServiceSettingDeserializedHandler j;
                     j = ((WebServiceSettingDeserializedHandler)(System.Delegate.Combine(i, value)));
                     h = System.Threading.Interlocked.CompareExchange(ref this.bo, j, i);
-                    if (((object)(h) == (object)(i))) {
+                    if ((h == (object)(i))) {
                         return;
                     }
                 }
@@ -598,7 +598,7 @@ namespace AlnoLix.Tools.WebServices_Classes {
                     WebServiceSettingDeserializedHandler j;
                     j = ((WebServiceSettingDeserializedHandler)(System.Delegate.Remove(i, value)));
                     h = System.Threading.Interlocked.CompareExchange(ref this.bo, j, i);
-                    if (((object)(h) == (object)(i))) {
+                    if ((h == (object)(i))) {
                         return;
                     }
                 }
