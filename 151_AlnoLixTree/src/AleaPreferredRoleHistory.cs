@@ -23,13 +23,13 @@ namespace AlnoLix.Tree
 		internal override void RefreshMember(System.Data.DataRow dr)
 		{	
 			
-			m_ID = (System.Guid) DWConvertion.ToGuid(dr["ID"]);
+			m_ID = DWConvertion.ToGuid(dr["ID"]);
 			
-			m_IDProjectOrModel = (System.Guid) DWConvertion.ToGuid(dr["IDProjectOrModel"]);
+			m_IDProjectOrModel = DWConvertion.ToGuid(dr["IDProjectOrModel"]);
 			
-			m_IDAuthorizationObject = (System.Guid) DWConvertion.ToGuid(dr["IDAuthorizationObject"]);
+			m_IDAuthorizationObject = DWConvertion.ToGuid(dr["IDAuthorizationObject"]);
 			
-			m_IDRole = (System.Guid) DWConvertion.ToGuid(dr["IDRole"]);
+			m_IDRole = DWConvertion.ToGuid(dr["IDRole"]);
 					
 		}
 

@@ -102,7 +102,7 @@ namespace AlnoLix.Tree
           }
           if (Index < m_orderlist.Count)
           {
-            System.Guid oid = (System.Guid)m_orderlist[Index];
+            System.Guid oid = m_orderlist[Index];
             // This goes back through the Guid indexer, so the timestamp check and the
             // IndexerThrowsException rule also apply to positional access.
             return this[oid];

@@ -107,7 +107,7 @@ namespace AlnoLix.Tree
 					while(ObjEnumerator.MoveNext())
 					{
 						i+=1;
-						Obj=(AleaRoleSettingHistory) ObjEnumerator.Current;
+						Obj=ObjEnumerator.Current;
 						if (i==index)
 							return Obj;
 					}

@@ -43,7 +43,7 @@ namespace AlnoLix.Tree
 					while (readableEnumerator.MoveNext())
 					{
 						i++;
-						obj = (AleaRole)readableEnumerator.Current;
+						obj = readableEnumerator.Current;
 						if (i == Index) return obj;
 					}
 				}
@@ -66,9 +66,9 @@ namespace AlnoLix.Tree
 
 					if( Index < m_orderlist.Count )
 					{
-						System.Guid idx = (System.Guid)m_orderlist[Index];
+						System.Guid idx = m_orderlist[Index];
 
-						return (AleaRole)this[idx];
+						return this[idx];
 					}
 				}
 

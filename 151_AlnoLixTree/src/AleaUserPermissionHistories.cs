@@ -38,7 +38,7 @@ namespace AlnoLix.Tree
             m_Root = root;
             if (Parent != null)
             {
-                m_Parent = (DataObjectBase)Parent;
+                m_Parent = Parent;
             }
 
             InitializeCollection();

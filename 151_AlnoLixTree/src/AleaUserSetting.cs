@@ -258,7 +258,7 @@ namespace AlnoLix.Tree
 				}	
 				if(CanChange(true))
 				{
-					m_IDProjectOrModel = (System.Guid) value ;
+					m_IDProjectOrModel = value ;
 					SetChanged();
 				}
 			}
@@ -290,13 +290,13 @@ namespace AlnoLix.Tree
 		{
 			get
 			{
-				return (Guid) m_IDAuthorizationObject ;
+				return m_IDAuthorizationObject ;
 			}
 			// The internal setter skips CanChange and SetChanged, so a change made through it is
 			// not marked for update.
 			internal set 
 			{
-				m_IDAuthorizationObject = (System.Guid) value ;
+				m_IDAuthorizationObject = value ;
 			}
 		}
 		
@@ -307,13 +307,13 @@ namespace AlnoLix.Tree
 				OnAccess();
 				if(m_IDAuthorizationObject != Guid.Empty)
 				{
-					ITreeBase aObj = Root().Cache.GetObject((Guid)m_IDAuthorizationObject);
+					ITreeBase aObj = Root().Cache.GetObject(m_IDAuthorizationObject);
 				
 					if(aObj is AuthorizationObject) return (AuthorizationObject)aObj;
 					AuthorizationObjects aObjs;
 					aObjs = Root().Factory.CreateAuthorizationObjects(null, IsReadOnly);					
 					aObjs.Init(WC_PREFIX + "ID='" + m_IDAuthorizationObject.ToString().ToUpper() + "'");
-					return aObjs[(Guid)m_IDAuthorizationObject];
+					return aObjs[m_IDAuthorizationObject];
 				
 				}
 				else
@@ -352,13 +352,13 @@ namespace AlnoLix.Tree
 		{
 			get
 			{
-				return (Guid) m_IDSetting ;
+				return m_IDSetting ;
 			}
 			// Like AuthorizationObjectID, this setter skips the edit check and does not mark the
 			// object as changed.
 			internal set 
 			{
-				m_IDSetting = (System.Guid) value ;
+				m_IDSetting = value ;
 			}
 		}
 		
@@ -430,7 +430,7 @@ namespace AlnoLix.Tree
 				}	
 				if(CanChange(true))
 				{
-					m_Value = (string) value ;
+					m_Value = value ;
 					SetChanged();
 				}
 			}

@@ -287,7 +287,7 @@ namespace AlnoLix.Tree
 					{
 					ReportingReports col = Root().Factory.CreateReportingReports(null, this.IsReadOnly);
 						col.Init(WC_PREFIX + MEMBER_ID + "='" + m_IDReportingReport.ToString().ToUpper() + "'");
-						return (ReportingReport)col[m_IDReportingReport];
+						return col[m_IDReportingReport];
 					}
 				}
 				return null;

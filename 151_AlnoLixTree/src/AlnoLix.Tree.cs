@@ -176,7 +176,7 @@ public class VisualFrameworkMenuActionHistory: HistoryBase
 	private System.Collections.IDictionary m_diction;
 	private Root m_Root;
 	private DataObjectBase m_Parent;	
-	internal SsoRolePermissionHistories():base() {m_diction = this as System.Collections.IDictionary;}
+	internal SsoRolePermissionHistories():base() {m_diction = this;}
 
 	public bool Contains(long key) 
 	{
@@ -369,7 +369,7 @@ public class VisualFrameworkMenuActionHistory: HistoryBase
 	private System.Collections.IDictionary m_diction;
 	private Root m_Root;
 	private DataObjectBase m_Parent;	
-	internal SsoPropertyDefinitionSetHistories():base() {m_diction = this as System.Collections.IDictionary;}
+	internal SsoPropertyDefinitionSetHistories():base() {m_diction = this;}
 
 	public bool Contains(long key) 
 	{

@@ -88,7 +88,7 @@ namespace AlnoLix.Tree
 					}
 					if (Index < m_orderlist.Count)
 					{
-						Guid key = (Guid)m_orderlist[Index];
+						Guid key = m_orderlist[Index];
 						// This goes through the key indexer, so the same access checks and the
 						// throw-on-missing rule apply.
 						return this[key];
@@ -248,7 +248,7 @@ namespace AlnoLix.Tree
 		{
 			// The ID is read through ToString, so both Guid and string column values parse. A
 			// DBNull or malformed value throws here, before any member is created.
-			Guid id = new System.Guid((string)dr[this.IdentificationColumn()].ToString());
+			Guid id = new System.Guid(dr[this.IdentificationColumn()].ToString());
 			ReportingBookFolderType member = this.Root().Factory.CreateReportingBookFolderType(id, this, this.IsReadOnly);
 			if (member != null) 
 			{

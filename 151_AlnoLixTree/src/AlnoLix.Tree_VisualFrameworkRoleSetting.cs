@@ -325,7 +325,7 @@ namespace AlnoLix.Tree
                         }
                         else
                         {
-                            throw new InconsistentMemberPropertyException(InconsistentMemberPropertyException.Property.Root, this.ObjectType(), this.Root().CosID, ((DataObjectBase)value).Root().CosID);
+                            throw new InconsistentMemberPropertyException(InconsistentMemberPropertyException.Property.Root, this.ObjectType(), this.Root().CosID, value.Root().CosID);
                         }
                     }
                     else

@@ -82,7 +82,7 @@ namespace AlnoLix.Tree
 					}
 					if (Index < m_orderlist.Count)
 					{
-						Guid key = (Guid)m_orderlist[Index];
+						Guid key = m_orderlist[Index];
 						return this[key];
 					}
 				}
@@ -168,7 +168,7 @@ namespace AlnoLix.Tree
 		//------------------------------------------------------------
 		protected internal override DataObjectBase CreateMember(DataRow dr)
 		{
-			Guid id = new System.Guid((string)dr[this.IdentificationColumn()].ToString());
+			Guid id = new System.Guid(dr[this.IdentificationColumn()].ToString());
 			VisualFrameworkUserPermission member = this.Root().Factory.CreateVisualFrameworkUserPermission(id, this, this.IsReadOnly);
 			if (member != null) 
 			{

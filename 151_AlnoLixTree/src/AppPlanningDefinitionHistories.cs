@@ -199,7 +199,7 @@ namespace AlnoLix.Tree
 				while(enumer.MoveNext())
 				{
 					i++;
-					Obj = (ApplicationPlanningDefinitionHistory )enumer.Current;
+					Obj = enumer.Current;
 					if(i == index)
 					{
 						return Obj;
@@ -279,7 +279,7 @@ namespace AlnoLix.Tree
 			ApplicationPlanningDefinitionHistoriesEnumerator enumer = this.GetEnumerator();
 			while (enumer.MoveNext())
 			{
-				Obj = (ApplicationPlanningDefinitionHistory )enumer.Current;
+				Obj = enumer.Current;
 				if (Obj != null)
 				{
 					if (Obj.StampTime.Equals(TimeStamp))
@@ -299,7 +299,7 @@ namespace AlnoLix.Tree
 			ApplicationPlanningDefinitionHistoriesEnumerator enumer = this.GetEnumerator();
 			while (enumer.MoveNext())
 			{
-				Obj = (ApplicationPlanningDefinitionHistory)enumer.Current;
+				Obj = enumer.Current;
 				if (Obj.StampVersion == Version)
 					return Obj;
 			}

@@ -436,7 +436,7 @@ namespace AlnoLix.Tree
 					// The filter compares the ID in upper case, matching the textual form of the
 					// Guid used in the where clause.
 					bos.Init(WC_PREFIX + "ID='" + m_IDApplicationBookingStore.ToString().ToUpper() + "'");
-					return (ApplicationBookingStore)bos[m_IDApplicationBookingStore];
+					return bos[m_IDApplicationBookingStore];
 				}
 				return null;
 			}

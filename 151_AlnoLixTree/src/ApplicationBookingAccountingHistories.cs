@@ -116,10 +116,10 @@ namespace AlnoLix.Tree
                 while (en.MoveNext())
                 {
                     nIdx++;
-                    obj = (ApplicationBookingAccountingHistory)en.Current;
+                    obj = en.Current;
                     if (nIdx == index)
                     {
-                        return (ApplicationBookingAccountingHistory)obj;
+                        return obj;
                     }
                 }
                 return null;
@@ -183,12 +183,12 @@ namespace AlnoLix.Tree
             ApplicationBookingAccountingHistoriesEnumerator en = this.GetEnumerator();
             while (en.MoveNext())
             {
-                ret = (ApplicationBookingAccountingHistory)en.Current;
+                ret = en.Current;
                 if (ret != null)
                 {
                     if (ret.StampTime.Equals(TimeStamp))
                     {
-                        return (ApplicationBookingAccountingHistory)ret;
+                        return ret;
                     }
                 }
             }
@@ -205,10 +205,10 @@ namespace AlnoLix.Tree
             ApplicationBookingAccountingHistoriesEnumerator en = this.GetEnumerator();
             while (en.MoveNext())
             {
-                ret = (ApplicationBookingAccountingHistory)en.Current;
+                ret = en.Current;
                 if (ret.StampVersion == Version)
                 {
-                    return (ApplicationBookingAccountingHistory)ret;
+                    return ret;
                 }
             }
             return null;

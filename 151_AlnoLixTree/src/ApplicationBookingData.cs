@@ -789,7 +789,7 @@ namespace AlnoLix.Tree
 				System.Reflection.FieldInfo[] fi = t.GetFields(System.Reflection.BindingFlags.Public|System.Reflection.BindingFlags.Static);
 				foreach (System.Reflection.FieldInfo f in fi)
 				{
-					object[] oAttributes = (object[])f.GetCustomAttributes(false);
+					object[] oAttributes = f.GetCustomAttributes(false);
 					for(int i=0;i<oAttributes.Length;i++)
 					{
 						if(oAttributes[i].GetType()==typeof(AlnoLix.Tree.EnumMetaIdentificationAttribute))
@@ -817,7 +817,7 @@ namespace AlnoLix.Tree
 				System.Reflection.FieldInfo fi = t.GetField(value.ToString(), System.Reflection.BindingFlags.Public|System.Reflection.BindingFlags.Static);
 				if(fi!=null && CanChange(true))
 				{
-					object[] oAttributes = (object[])fi.GetCustomAttributes(false);
+					object[] oAttributes = fi.GetCustomAttributes(false);
 					for(int i=0;i<oAttributes.Length;i++)
 					{
 						if(oAttributes[i].GetType()==typeof(AlnoLix.Tree.EnumMetaIdentificationAttribute))

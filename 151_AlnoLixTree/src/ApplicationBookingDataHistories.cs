@@ -111,7 +111,7 @@ namespace AlnoLix.Tree
 				{
 					i = i + 1;
 					obj = pe.Current;
-					if (i == index) return (ApplicationBookingDataHistory)obj;
+					if (i == index) return obj;
 				}
 				return null;
 			}

@@ -186,7 +186,7 @@ namespace AlnoLix.Tree
 		/// <param name="dr">Is the datarow to create a new <see cref="AlnoLix.Tree.ApplicationBookingLockHistory" /> object with.</param>
 		protected internal ApplicationBookingLockHistory CreateMember( DataRow dr )
 		{
-			ApplicationBookingLockHistory history = (ApplicationBookingLockHistory) m_Root.Factory.CreateApplicationBookingLockHistory(m_Root, m_Parent);
+			ApplicationBookingLockHistory history = m_Root.Factory.CreateApplicationBookingLockHistory(m_Root, m_Parent);
 			
 			if (history != null)
 			{			

@@ -297,7 +297,7 @@ namespace AlnoLix.Tree
 			{
 				// A new history collection is built on every access, so repeated reads query again
 				// instead of sharing one instance.
-				ApplicationBookingModuleHistories histories = (ApplicationBookingModuleHistories) Root().Factory.CreateApplicationBookingModuleHistories(Root(), this);	
+				ApplicationBookingModuleHistories histories = Root().Factory.CreateApplicationBookingModuleHistories(Root(), this);	
 				return histories;
 			}
 		}
@@ -345,7 +345,7 @@ namespace AlnoLix.Tree
 						return (Project) obj;
 					}
 					Projects smc;
-					smc = (Projects) Root().Factory.CreateProjects(null, this.IsReadOnly);
+					smc = Root().Factory.CreateProjects(null, this.IsReadOnly);
 					smc.Init(WC_PREFIX + "ID='" + m_IDProject.ToString().ToUpper() + "'");
 					return smc[m_IDProject];
 				}

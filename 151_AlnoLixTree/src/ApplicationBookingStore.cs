@@ -1237,7 +1237,7 @@ namespace AlnoLix.Tree
 			// rethrows, so in practice callers see either true or an exception.
 			bool result = false;
 			
-			((IDWCoreTransaction)Root().Data).BeginTransaction();
+			Root().Data.BeginTransaction();
 			try 
 			{
 				// Deletion runs child-first: the multi-dimension rows go before the accounting
@@ -1262,12 +1262,12 @@ namespace AlnoLix.Tree
 				// data survives. It must follow the aBookingData delete.
 				sql = "DELETE FROM aBookingDataO WHERE IDBookingData NOT IN (SELECT IDBookingData FROM aBookingData)";
 				((IDWCoreSQL)(object)Root().Data).ExecuteNonQuery(sql);
-				((IDWCoreTransaction)Root().Data).CommitTransaction();
+				Root().Data.CommitTransaction();
 				result = true;
 			}
 			catch(Exception ex)
 			{
-				((IDWCoreTransaction)Root().Data).RollbackTransaction();
+				Root().Data.RollbackTransaction();
 				// The rollback above has already run when this rethrows, so none of the deletes
 				// stay partly applied.
 				throw ex;

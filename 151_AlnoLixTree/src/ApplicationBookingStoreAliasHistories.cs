@@ -113,7 +113,7 @@ namespace AlnoLix.Tree
 				{
 					i = i + 1;
 					obj = pe.Current;
-					if (i == index) return (ApplicationBookingStoreAliasHistory)obj;
+					if (i == index) return obj;
 				}
 				return null;
 			}

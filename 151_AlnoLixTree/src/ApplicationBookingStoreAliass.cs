@@ -102,7 +102,7 @@ namespace AlnoLix.Tree
                     }
                     if (Index < m_orderlist.Count)
                     {
-                        Guid id = (Guid)m_orderlist[Index];
+                        Guid id = m_orderlist[Index];
                         // Goes through the id indexer, so a missing member is handled by that
                         // indexer's rule.
                         return this[id];

@@ -117,7 +117,7 @@ namespace AlnoLix.Tree
 					while(ObjEnumerator.MoveNext())
 					{
 						i+=1;
-						Obj=(ApplicationBookingStorePreferredRoleHistory) ObjEnumerator.Current;
+						Obj=ObjEnumerator.Current;
 						if (i==index)
 							return Obj;
 					}

@@ -103,7 +103,7 @@ namespace AlnoLix.Tree
                     }
                     if (Index < m_orderlist.Count)
                     {
-                        Guid id = (Guid)m_orderlist[Index];
+                        Guid id = m_orderlist[Index];
                         // Resolution goes through the id indexer, so a listed id whose member is
                         // gone follows that indexer's rule: a throw or null.
                         return this[id];

@@ -76,7 +76,7 @@ namespace AlnoLix.Tree
 
 					if (Index < m_orderlist.Count)
 					{
-						Guid gd = (Guid)m_orderlist[Index];
+						Guid gd = m_orderlist[Index];
 						// This goes through the key indexer, so a missing member may throw there.
 						return this[gd];
 					}

@@ -119,9 +119,9 @@ namespace AlnoLix.Tree
         {
             // Each column is read as text and converted to a Guid, so the row must hold all three
             // columns.
-            m_ID = (Guid)DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
-            m_IDRole = (Guid)DWConvertion.ToGuid(dr[MEMBER_IDROLE].ToString());
-            m_IDAuthorizationObject = (Guid)DWConvertion.ToGuid(dr[MEMBER_IDAUTHORIZATIONOBJECT].ToString());
+            m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+            m_IDRole = DWConvertion.ToGuid(dr[MEMBER_IDROLE].ToString());
+            m_IDAuthorizationObject = DWConvertion.ToGuid(dr[MEMBER_IDAUTHORIZATIONOBJECT].ToString());
         }
 
 
@@ -185,7 +185,7 @@ namespace AlnoLix.Tree
         {
             get { return m_IDRole; }
             // Sets the field directly, without the CanChange check or SetChanged.
-            internal set { m_IDRole = (Guid)value; }
+            internal set { m_IDRole = value; }
         }
 
 
@@ -229,7 +229,7 @@ namespace AlnoLix.Tree
                         // another tree.
                         if (this.Root() == value.Root())
                         {
-                            m_IDRole = (System.Guid)value.Identification();
+                            m_IDRole = value.Identification();
                         }
                         else
                         {
@@ -250,7 +250,7 @@ namespace AlnoLix.Tree
         {
             get { return m_IDAuthorizationObject; }
             // Sets the field directly, without the CanChange check or SetChanged.
-            internal set { m_IDAuthorizationObject = (Guid)value; }
+            internal set { m_IDAuthorizationObject = value; }
         }
 
         // TreeObject-Object liefern
@@ -292,7 +292,7 @@ namespace AlnoLix.Tree
                         // another tree.
                         if (this.Root() == value.Root())
                         {
-                            m_IDAuthorizationObject = (System.Guid)value.Identification();
+                            m_IDAuthorizationObject = value.Identification();
                         }
                         else
                         {

@@ -82,7 +82,7 @@ namespace AlnoLix.Tree
           }
           if (Index < m_orderlist.Count)
           {
-            Guid Key = (Guid) m_orderlist[Index];
+            Guid Key = m_orderlist[Index];
             return this[Key];
           }
         }

@@ -61,7 +61,7 @@ namespace AlnoLix.Tree
         public void Init(Root root, DataObjectBase Parent)
         {
             this.m_Root = root;
-            if (Parent != (DataObjectBase)null)
+            if (Parent != null)
             {
                 this.m_Parent = Parent;
             }
@@ -94,7 +94,7 @@ namespace AlnoLix.Tree
                 {
                     Obj = CreateMember(dr);
                     // The factory may return null, and such rows are skipped.
-                    if (Obj != (ApplicationBookingStoreRoleHistory)null)
+                    if (Obj != null)
                     {
                         AddMemberToCollection(Obj);
                     }
@@ -120,7 +120,7 @@ namespace AlnoLix.Tree
             get
             {
                 int i = -1;
-                ApplicationBookingStoreRoleHistory Obj = (ApplicationBookingStoreRoleHistory)null;
+                ApplicationBookingStoreRoleHistory Obj = null;
                 ApplicationBookingStoreRoleHistories.ApplicationBookingStoreRoleHistoriesEnumerator theEnumerator = GetEnumerator();
                 while (theEnumerator.MoveNext())
                 {
@@ -131,7 +131,7 @@ namespace AlnoLix.Tree
                         return Obj;
                     }
                 }
-                return (ApplicationBookingStoreRoleHistory)null;
+                return null;
             }
         }
         private ApplicationBookingStoreRoleHistories.ApplicationBookingStoreRoleHistoriesEnumerator GetEnumerator()
@@ -151,12 +151,12 @@ namespace AlnoLix.Tree
         /// </summary>
         private ApplicationBookingStoreRoleHistory TimeStamp(DateTime TimeStamp)
         {
-            ApplicationBookingStoreRoleHistory Obj = (ApplicationBookingStoreRoleHistory)null;
+            ApplicationBookingStoreRoleHistory Obj = null;
             ApplicationBookingStoreRoleHistories.ApplicationBookingStoreRoleHistoriesEnumerator theEnumerator = GetEnumerator();
             while (theEnumerator.MoveNext())
             {
                 Obj = theEnumerator.Current;
-                if (Obj != (ApplicationBookingStoreRoleHistory)null)
+                if (Obj != null)
                 {
                     if (Obj.StampTime.Equals(TimeStamp))
                     {
@@ -171,7 +171,7 @@ namespace AlnoLix.Tree
         /// </summary>
         public ApplicationBookingStoreRoleHistory GetHistoryByVersion(int Version)
         {
-            ApplicationBookingStoreRoleHistory Obj = (ApplicationBookingStoreRoleHistory)null;
+            ApplicationBookingStoreRoleHistory Obj = null;
             ApplicationBookingStoreRoleHistories.ApplicationBookingStoreRoleHistoriesEnumerator theEnumerator = GetEnumerator();
             while (theEnumerator.MoveNext())
             {
@@ -188,7 +188,7 @@ namespace AlnoLix.Tree
             // Each member is built by the root factory for the shared parent and then filled from
             // its stamp row.
             ApplicationBookingStoreRoleHistory Obj = m_Root.Factory.CreateApplicationBookingStoreRoleHistory(m_Root, m_Parent);
-            if (Obj != (ApplicationBookingStoreRoleHistory)null)
+            if (Obj != null)
                 Obj.RefreshStamp(dr);
             return Obj;
         }

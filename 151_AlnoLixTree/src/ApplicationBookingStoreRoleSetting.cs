@@ -286,7 +286,7 @@ arr[dt.Columns.IndexOf(MEMBER_VALUE)] = this.m_Value;
                     objects.Init(WC_PREFIX + "ID='" + m_IDRole.ToString().ToUpper() + "'");
                     // The Guid indexer decides between null and an exception when no such role is
                     // found.
-                    return (ApplicationBookingStoreRole)objects[m_IDRole];
+                    return objects[m_IDRole];
                 }
                 return null;
             }
@@ -317,7 +317,7 @@ arr[dt.Columns.IndexOf(MEMBER_VALUE)] = this.m_Value;
                     if (res is Setting) return (Setting)res;
                     Settings objects = this.Root().Factory.CreateSettings(null, this.IsReadOnly);
                     objects.Init(WC_PREFIX + "ID='" + m_IDSetting.ToString().ToUpper() + "'");
-                    return (Setting)objects[m_IDSetting];
+                    return objects[m_IDSetting];
                 }
 
                 // An empty setting id is an error here rather than a null result.

@@ -48,7 +48,7 @@ namespace AlnoLix.Tree
                     while (enu.MoveNext() == true)
                     {
                         count = count + 1;
-                        obj = (ApplicationBookingStoreRoleSetting)enu.Current;
+                        obj = enu.Current;
                         if (count == Index)
                         {
                             return obj;
@@ -76,7 +76,7 @@ namespace AlnoLix.Tree
                     // throwing.
                     if (Index < m_orderlist.Count)
                     {
-                        System.Guid id = (System.Guid)m_orderlist[Index];
+                        System.Guid id = m_orderlist[Index];
                         // Goes through the key indexer, so the timestamp check and the
                         // throw-on-missing rule also apply to positional access.
                         return this[id];

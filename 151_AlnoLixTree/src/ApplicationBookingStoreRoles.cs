@@ -57,7 +57,7 @@ namespace AlnoLix.Tree
                     while (Enumerator.MoveNext())
                     {
                         currindex = currindex + 1;
-                        child = (ApplicationBookingStoreRole)(Enumerator.Current);
+                        child = Enumerator.Current;
                         if (currindex == Index) return child;
                     }
                 }
@@ -81,8 +81,8 @@ namespace AlnoLix.Tree
                     }
                     if (Index < m_orderlist.Count)
                     {
-						Guid indexguid = (Guid)m_orderlist[Index];
-						child = (ApplicationBookingStoreRole)this[indexguid];
+						Guid indexguid = m_orderlist[Index];
+						child = this[indexguid];
 						return child;
                     }
                 }
@@ -187,7 +187,7 @@ namespace AlnoLix.Tree
             // only one of the roles is reachable by name.
             while (Enumerator.MoveNext())
             {
-                child = (ApplicationBookingStoreRole)(Enumerator.Current);
+                child = Enumerator.Current;
                 // Members with a null name are skipped.
                 if ((child != null) && (child.Name != null) && child.Name.ToUpper().Equals(membername.ToUpper()))
                 {

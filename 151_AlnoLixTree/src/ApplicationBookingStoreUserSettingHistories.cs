@@ -99,7 +99,7 @@ namespace AlnoLix.Tree
 				while(em.MoveNext())
 				{
                     pos = pos + 1;
-                    Obj = (ApplicationBookingStoreUserSettingHistory)em.Current;
+                    Obj = em.Current;
 					if(pos == index)
 						return Obj;
 				}
@@ -126,7 +126,7 @@ namespace AlnoLix.Tree
 			ApplicationBookingStoreUserSettingHistories.ApplicationBookingStoreUserSettingHistoriesEnumerator em = this.GetEnumerator();
 			while(em.MoveNext())
 			{
-                Obj = (ApplicationBookingStoreUserSettingHistory)em.Current;
+                Obj = em.Current;
 				if(Obj != null)
 				{
 					// Matches only an exactly equal DateTime, down to the tick; the first match in
@@ -144,7 +144,7 @@ namespace AlnoLix.Tree
 			ApplicationBookingStoreUserSettingHistories.ApplicationBookingStoreUserSettingHistoriesEnumerator em = this.GetEnumerator();
 			while(em.MoveNext())
 			{
-				Obj = (ApplicationBookingStoreUserSettingHistory)em.Current;
+				Obj = em.Current;
 				if(Obj.StampVersion == Version)
 				{
 					return Obj;

@@ -92,7 +92,7 @@ namespace AlnoLix.Tree
                     foreach (ApplicationBookingStore obj in this)
 					{
 						i++;
-						tmpObj = (ApplicationBookingStore)obj;
+						tmpObj = obj;
 						if(i == Index)
 						{
 							return tmpObj;
@@ -121,7 +121,7 @@ namespace AlnoLix.Tree
 					}
 					if(Index < m_orderlist.Count)
 					{
-						Guid tobj = (Guid)m_orderlist[Index];
+						Guid tobj = m_orderlist[Index];
 						// This goes through the Guid indexer, so a missing member may throw when
 						// the root's IndexerThrowsException is set.
 						return (this[tobj]);

@@ -278,7 +278,7 @@ namespace AlnoLix.Tree
             get
             {
                 // Each read creates a new history collection; nothing is cached.
-                ApplicationParticipationHistories oHis = (ApplicationParticipationHistories)this.Root().Factory.CreateApplicationParticipationHistories(this.Root(),this);
+                ApplicationParticipationHistories oHis = this.Root().Factory.CreateApplicationParticipationHistories(this.Root(),this);
                 return oHis;
             }
         }
@@ -385,7 +385,7 @@ namespace AlnoLix.Tree
         }
         public ApplicationParticipationChanges SelectApplicationParticipationChanges(SelectionFilters filters)
 		{
-			return this.SelectApplicationParticipationChanges(filters,null as SelectionOrders);
+			return this.SelectApplicationParticipationChanges(filters,null);
 		}
 		public ApplicationParticipationChanges SelectApplicationParticipationChanges(SelectionFilters filters,SelectionOrders orders)
 		{

@@ -53,7 +53,7 @@ namespace AlnoLix.Tree {
 					while(eumerator.MoveNext())
 					{
 						i++;
-						iValue = (ApplicationParticipationChange)eumerator.Current;
+						iValue = eumerator.Current;
 						if(i == Index)
 						{
 							return iValue;
@@ -78,7 +78,7 @@ namespace AlnoLix.Tree {
 					}
 					if(Index < m_orderlist.Count)
 					{
-						System.Guid oid = (System.Guid)m_orderlist[Index];
+						System.Guid oid = m_orderlist[Index];
 						// The lookup goes through the key indexer, so the timestamp and access
 						// checks run again.
 						return this[oid];

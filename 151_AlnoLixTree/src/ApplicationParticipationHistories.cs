@@ -103,7 +103,7 @@ namespace AlnoLix.Tree
 				while (enumerator.MoveNext())
 				{
 					i++;
-					historyRef = (ApplicationParticipationHistory) enumerator.Current;
+					historyRef = enumerator.Current;
 					if (i == index)
 					{
 						return historyRef;

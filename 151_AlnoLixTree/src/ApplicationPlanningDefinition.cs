@@ -83,7 +83,7 @@ namespace AlnoLix.Tree
 		{
 			get
 			{
-				ApplicationPlanningDefinitionHistories list = (ApplicationPlanningDefinitionHistories)Root().Factory.CreateApplicationPlanningDefinitionHistories(Root(), this);
+				ApplicationPlanningDefinitionHistories list = Root().Factory.CreateApplicationPlanningDefinitionHistories(Root(), this);
 				return list;
 			}
 		}
@@ -128,7 +128,7 @@ namespace AlnoLix.Tree
 				{
 					ITreeBase obj = Root().Cache.GetObject(m_IDApplicationPlanning);
 					if (obj is ApplicationPlanning) return (ApplicationPlanning)obj;
-					ApplicationPlannings coll = (ApplicationPlannings)Root().Factory.CreateApplicationPlannings(null, IsReadOnly);
+					ApplicationPlannings coll = Root().Factory.CreateApplicationPlannings(null, IsReadOnly);
 					coll.Init(WC_PREFIX + "ID='" + m_IDApplicationPlanning.ToString().ToUpper() + "'");
 					return coll[m_IDApplicationPlanning];
 				}
@@ -255,7 +255,7 @@ namespace AlnoLix.Tree
 				{
 					ITreeBase obj = Root().Cache.GetObject(m_IDXMLDefinition);
 					if (obj is XMLType) return (XMLType)obj;
-					XMLTypes coll = (XMLTypes)Root().Factory.CreateXMLTypes(null, IsReadOnly);
+					XMLTypes coll = Root().Factory.CreateXMLTypes(null, IsReadOnly);
 					coll.Init(WC_PREFIX + "ID='" + m_IDXMLDefinition.ToString().ToUpper() + "'");
 					return coll[m_IDXMLDefinition];
 				}

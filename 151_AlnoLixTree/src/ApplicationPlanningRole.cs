@@ -165,8 +165,8 @@ namespace AlnoLix.Tree
 		internal override void RefreshMember(System.Data.DataRow dr)
 		{						
 			// IDs are parsed from their string form, so the columns may hold GUIDs or text.
-			m_ID = Tools.DWConvertion.ToGuid((object)dr[MEMBER_ID].ToString());
-			m_IDProjectOrModel = Tools.DWConvertion.ToGuid((object)dr[MEMBER_IDPROJECTORMODEL].ToString());
+			m_ID = Tools.DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+			m_IDProjectOrModel = Tools.DWConvertion.ToGuid(dr[MEMBER_IDPROJECTORMODEL].ToString());
 			// A direct cast: a DBNull Name throws here, so Name must be non-null in the store.
 			m_Name = (string)dr[MEMBER_NAME];
 			

@@ -155,7 +155,7 @@ namespace AlnoLix.Tree
 				ApplicationPlanningRoleAuthorizationObjectHistoriesEnumerator enumerator = GetEnumerator();
 				while (enumerator.MoveNext())
 				{
-					Obj =(ApplicationPlanningRoleAuthorizationObjectHistory) enumerator.Current;
+					Obj =enumerator.Current;
 					if (Obj.StampVersion == Version)
 					{
 						return Obj;
@@ -183,7 +183,7 @@ namespace AlnoLix.Tree
 
 				public ApplicationPlanningRoleAuthorizationObjectHistoriesEnumerator(IEnumerator baseEnum) 
 				{
-					this.baseEnumerator = (IEnumerator) baseEnum;
+					this.baseEnumerator = baseEnum;
 				}
 
 				public bool MoveNext () 

@@ -460,7 +460,7 @@ namespace AlnoLix.Tree
                     while (Enumerator.MoveNext())
                     {
                         currindex = currindex + 1;
-                        child = (ApplicationPlanningRoleAuthorizationObject)(Enumerator.Current);
+                        child = Enumerator.Current;
                         if (currindex == Index) return child;
                     }
                 }
@@ -487,8 +487,8 @@ namespace AlnoLix.Tree
                     {
                         // The lookup goes through the GUID indexer, so its timestamp check and
                         // missing-member rule apply here as well.
-                        Guid indexguid = (Guid)m_orderlist[Index];
-                        child = (ApplicationPlanningRoleAuthorizationObject)this[indexguid];
+                        Guid indexguid = m_orderlist[Index];
+                        child = this[indexguid];
                         return child;
                     }
                 }

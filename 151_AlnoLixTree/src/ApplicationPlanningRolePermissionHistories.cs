@@ -192,7 +192,7 @@ namespace AlnoLix.Tree
 			{
 				get 
 				{ 
-					object dictItem = (object)baseEnumerator.Current;
+					object dictItem = baseEnumerator.Current;
 					// Each base item is a DictionaryEntry; only its Value, the history object, is
 					// returned.
 					return (ApplicationPlanningRolePermissionHistory)((System.Collections.DictionaryEntry)dictItem).Value;

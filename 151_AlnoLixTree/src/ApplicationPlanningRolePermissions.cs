@@ -94,7 +94,7 @@ namespace AlnoLix.Tree
           System.Guid key;
           if (Index < this.m_orderlist.Count)
           {
-            key = (System.Guid)this.m_orderlist[Index];
+            key = this.m_orderlist[Index];
             // The lookup is delegated to the key indexer, so its checks and its missing-key rule
             // apply here too.
             return this[key];

@@ -83,7 +83,7 @@ namespace AlnoLix.Tree
 
                     if (Index < m_orderlist.Count)
                     {
-                        t3 = (Guid)m_orderlist[Index];
+                        t3 = m_orderlist[Index];
                         return this[t3];
                     }
                 }

@@ -114,7 +114,7 @@ namespace AlnoLix.Tree
 				{
 					index2++;
 
-					obj =(ApplicationPlanningUserPermissionHistory)Set.Current;
+					obj =Set.Current;
 
 					if(index2 == index)
 					{
@@ -208,7 +208,7 @@ namespace AlnoLix.Tree
 			ApplicationPlanningUserPermissionHistoriesEnumerator Set = GetEnumerator();
 			while(Set.MoveNext())
 			{
-				List =(ApplicationPlanningUserPermissionHistory) Set.Current;
+				List =Set.Current;
 				// Scans every entry instead of using the key lookup; an absent version returns
 				// null.
 				if(List.StampVersion == Version)

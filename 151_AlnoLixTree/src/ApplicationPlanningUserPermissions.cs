@@ -94,7 +94,7 @@ namespace AlnoLix.Tree
           System.Guid key;
           if (Index < this.m_orderlist.Count)
           {
-            key = (System.Guid)this.m_orderlist[Index];
+            key = this.m_orderlist[Index];
             // This goes through the key indexer, so the timestamp check and IndexerThrowsException
             // apply here too.
             return this[key];

@@ -128,7 +128,7 @@ namespace AlnoLix.Tree
 
                     if (Index < m_orderlist.Count)
                     {
-                        Guid key = (Guid)m_orderlist[Index];
+                        Guid key = m_orderlist[Index];
                         // This goes through the Guid indexer, so its checks and
                         // IndexerThrowsException apply here too.
                         return this[key];

@@ -88,7 +88,7 @@ namespace AlnoLix.Tree
           // instead when IndexerThrowsException is set.
           if (Index < m_orderlist.Count)
           {
-            Guid Key = (Guid) m_orderlist[Index];
+            Guid Key = m_orderlist[Index];
             return this[Key];
           }
         }

@@ -155,7 +155,7 @@ namespace AlnoLix.Tree
 				AuthorizationSettingValueHistoriesEnumerator enumerator = GetEnumerator();
 				while (enumerator.MoveNext())
 				{
-					Obj =(AuthorizationSettingValueHistory) enumerator.Current;
+					Obj =enumerator.Current;
 					if (Obj.StampVersion == Version)
 					{
 						return Obj;
@@ -183,7 +183,7 @@ namespace AlnoLix.Tree
 
 				public AuthorizationSettingValueHistoriesEnumerator(IEnumerator baseEnum) 
 				{
-					this.baseEnumerator = (IEnumerator) baseEnum;
+					this.baseEnumerator = baseEnum;
 				}
 
 				public bool MoveNext () 

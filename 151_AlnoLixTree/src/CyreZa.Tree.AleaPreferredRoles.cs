@@ -71,7 +71,7 @@ namespace AlnoLix.Tree
 
           if( Index < m_orderlist.Count )
           {
-            Guid g = (Guid) m_orderlist[ Index ];
+            Guid g = m_orderlist[ Index ];
             return this[g];
           }
         }

@@ -71,7 +71,7 @@ namespace AlnoLix.Tree
 
           if( Index < m_orderlist.Count )
           {
-            Guid g = (Guid) m_orderlist[ Index ];
+            Guid g = m_orderlist[ Index ];
             // Going through the key indexer means a missing member throws when
             // Root().IndexerThrowsException is set.
             return this[g];

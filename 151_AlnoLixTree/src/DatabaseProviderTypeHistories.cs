@@ -106,7 +106,7 @@ namespace AlnoLix.Tree
 				while (enumerator.MoveNext())
 				{
 					i++;
-					historyRef = (DatabaseProviderTypeHistory) enumerator.Current;
+					historyRef = enumerator.Current;
 					if (i == index)
 					{
 						return historyRef;

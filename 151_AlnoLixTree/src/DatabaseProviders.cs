@@ -89,7 +89,7 @@ namespace AlnoLix.Tree
 
                     if (Index < m_orderlist.Count)
                     {
-                        Guid CachedKey = (Guid)m_orderlist[Index];
+                        Guid CachedKey = m_orderlist[Index];
                         return this[CachedKey];
                     }
                 }

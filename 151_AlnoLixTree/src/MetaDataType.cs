@@ -146,7 +146,7 @@ namespace AlnoLix.Tree
 		{						
 			// The ID is parsed from its string form, so the column may hold either a GUID or its
 			// text.
-			m_ID = Tools.DWConvertion.ToGuid((object)dr[MEMBER_ID].ToString());
+			m_ID = Tools.DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
 			// A direct cast: a DBNull Name throws here, so Name must be non-null in the store.
 			m_Name = (string)dr[MEMBER_NAME];
 			

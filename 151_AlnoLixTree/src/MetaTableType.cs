@@ -133,7 +133,7 @@ namespace AlnoLix.Tree
         {
             // The ID cell is turned into text first and then parsed, so the column may hold either
             // a Guid or its string form.
-            m_ID = DWConvertion.ToGuid((object)dr[MEMBER_ID].ToString());
+            m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
             m_Name=(string)dr[MEMBER_NAME];
             // Description is the only nullable column here; a DBNull becomes null, and a null is
             // written back unchanged.

@@ -765,12 +765,12 @@ namespace AlnoLix.Tree{
 				{
 					// The cached instance is preferred. Only on a cache miss is a one-row
 					// collection loaded by ID and indexed by the same GUID.
-					ITreeBase iMemberWithID = Root().Cache.GetObject((System.Guid)m_IDProject);
+					ITreeBase iMemberWithID = Root().Cache.GetObject(m_IDProject);
 					if(iMemberWithID is Project)
 						return (Project)iMemberWithID;
 					Projects iCollection = Root().Factory.CreateProjects(null, IsReadOnly);
 					iCollection.Init(WC_PREFIX + "ID='" + m_IDProject.ToString().ToUpper() + "'");
-					return iCollection[(System.Guid)m_IDProject];
+					return iCollection[m_IDProject];
 				}
 				return null;	
 			}

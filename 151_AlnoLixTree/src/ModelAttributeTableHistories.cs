@@ -113,7 +113,7 @@ namespace AlnoLix.Tree
 				{
 					index2++;
 
-					obj =(ModelAttributeTableHistory)Set.Current;
+					obj =Set.Current;
 
 					if(index2 == index)
 					{
@@ -207,7 +207,7 @@ namespace AlnoLix.Tree
 			ModelAttributeTableHistoriesEnumerator Set = GetEnumerator();
 			while(Set.MoveNext())
 			{
-				List =(ModelAttributeTableHistory) Set.Current;
+				List =Set.Current;
 				// A linear scan; Contains takes a long key while the stored key is the stamp
 				// version.
 				if(List.StampVersion == Version)

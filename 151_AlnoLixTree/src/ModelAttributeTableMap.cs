@@ -137,9 +137,9 @@ namespace AlnoLix.Tree
         /// </summary>
         internal override void RefreshMember(DataRow dr)
         {
-            m_ID = AlnoLix.Tools.DWConvertion.ToGuid((object)dr[MEMBER_ID].ToString());
-            m_IDModelAttribute = AlnoLix.Tools.DWConvertion.ToGuid((object)dr[MEMBER_IDMODELATTRIBUTE].ToString());
-            m_IDModelAttribueTable = AlnoLix.Tools.DWConvertion.ToGuid((object)dr[MEMBER_IDMODELATTRIBUETABLE].ToString());
+            m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+            m_IDModelAttribute = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDMODELATTRIBUTE].ToString());
+            m_IDModelAttribueTable = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDMODELATTRIBUETABLE].ToString());
             m_Ordinal = Convert.ToInt32(dr[MEMBER_ORDINAL]);
         }
 

@@ -49,7 +49,7 @@ namespace AlnoLix.Tree
         {
             try
             {
-                DataTable dt = (DataTable)(m_Root.Data.SelectHistoryIDs(m_Parent.ObjectType(), m_Parent.Identification().ToString().ToUpper()));
+                DataTable dt = m_Root.Data.SelectHistoryIDs(m_Parent.ObjectType(), m_Parent.Identification().ToString().ToUpper());
                 ModelCubeHistory MyMember;
                 foreach (DataRow dr in dt.Rows)
                 {
@@ -170,7 +170,7 @@ namespace AlnoLix.Tree
             {
                 get
                 {
-                    object obj = (object)baseEnumerator.Current;
+                    object obj = baseEnumerator.Current;
                     return (ModelCubeHistory)((DictionaryEntry)obj).Value;
                 }
             }

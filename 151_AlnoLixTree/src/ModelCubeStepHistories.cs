@@ -109,7 +109,7 @@ namespace AlnoLix.Tree
 				while (variableEnumerator.MoveNext())
 				{
 					i = i + 1;
-					Current = (ModelCubeStepHistory)(variableEnumerator.Current);
+					Current = variableEnumerator.Current;
 					if (i == index)
 					{
 						return Current;
@@ -134,7 +134,7 @@ namespace AlnoLix.Tree
 			ModelCubeStepHistoriesEnumerator variableEnumerator = this.GetEnumerator();
 			while (variableEnumerator.MoveNext())
 			{
-				retObj = (ModelCubeStepHistory)variableEnumerator.Current;
+				retObj = variableEnumerator.Current;
 				if (retObj != null)
 				{
 					// Requires an exact DateTime match, ticks included; if nothing matches, null
@@ -154,7 +154,7 @@ namespace AlnoLix.Tree
 			ModelCubeStepHistoriesEnumerator variableEnumerator = this.GetEnumerator();
 			while (variableEnumerator.MoveNext())
 			{
-				retObj = (ModelCubeStepHistory)variableEnumerator.Current;
+				retObj = variableEnumerator.Current;
 				if (retObj.StampVersion == Version)
 				{
 					return retObj;

@@ -161,9 +161,9 @@ namespace AlnoLix.Tree
         /// </summary>
         internal override void RefreshMember(DataRow dr)
         {
-            m_ID = AlnoLix.Tools.DWConvertion.ToGuid((object)dr[MEMBER_ID].ToString());
-            m_IDModelDimension = AlnoLix.Tools.DWConvertion.ToGuid((object)dr[MEMBER_IDMODELDIMENSION].ToString());
-            m_IDModelAttributeTable = AlnoLix.Tools.DWConvertion.ToGuid((object)dr[MEMBER_IDMODELATTRIBUTETABLE].ToString());
+            m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+            m_IDModelDimension = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDMODELDIMENSION].ToString());
+            m_IDModelAttributeTable = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDMODELATTRIBUTETABLE].ToString());
             m_Ordinal = Convert.ToInt32(dr[MEMBER_ORDINAL]);
         }
 

@@ -122,7 +122,7 @@ namespace AlnoLix.Tree
 					curIndex++;
 					history = enumerator.Current;
 					if (curIndex == index)
-						return (ModelDimensionAttributeTableStepHistory) history;
+						return history;
 				}
 
 				return null;

@@ -64,7 +64,7 @@ namespace AlnoLix.Tree
 						
 						if (Index < m_orderlist.Count)
 						{
-							Guid key = (Guid)m_orderlist[Index];
+							Guid key = m_orderlist[Index];
 						return this[key];
 						}
 						else return null;

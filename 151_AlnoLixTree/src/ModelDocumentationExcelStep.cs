@@ -622,7 +622,7 @@ namespace AlnoLix.Tree
 						// check root is same object
 						if (this.Root() == value.Root()) 
 						{ 
-							m_IDProjectCommand = (Guid)value.Identification(); 
+							m_IDProjectCommand = value.Identification(); 
 						} 
 						else 
 						{ 

@@ -451,7 +451,7 @@ namespace AlnoLix.Tree
             {
                 // Each read builds a new histories object through the factory; cache the result
                 // rather than reading repeatedly.
-                ModelFieldHistories _ModelFieldHistories = (ModelFieldHistories)Root().Factory.CreateModelFieldHistories(this.Root(), this);
+                ModelFieldHistories _ModelFieldHistories = Root().Factory.CreateModelFieldHistories(this.Root(), this);
                 return _ModelFieldHistories;
             }
         }
@@ -494,7 +494,7 @@ namespace AlnoLix.Tree
                 {
                     // Uses the cached ModelTable when present; otherwise loads it with a query on
                     // its upper-case ID.
-                    ITreeBase tmpObj = (ITreeBase)Root().Cache.GetObject(m_IDTable);
+                    ITreeBase tmpObj = Root().Cache.GetObject(m_IDTable);
                     if (tmpObj is ModelTable)
                     {
                         return ((ModelTable)tmpObj);
@@ -547,7 +547,7 @@ namespace AlnoLix.Tree
                 // null.
                 if (m_IDDataType != Guid.Empty)
                 {
-                    ITreeBase tmpObj = (ITreeBase)Root().Cache.GetObject(m_IDDataType);
+                    ITreeBase tmpObj = Root().Cache.GetObject(m_IDDataType);
                     if (tmpObj is DatabaseProviderDataType)
                     {
                         return ((DatabaseProviderDataType)tmpObj);

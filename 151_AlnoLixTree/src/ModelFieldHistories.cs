@@ -19,7 +19,7 @@ namespace AlnoLix.Tree
 		{
 			// The dictionary view of this object itself; Contains and Add go through it so keys
 			// are compared as boxed Int64 values.
-			m_diction = this as System.Collections.IDictionary;
+			m_diction = this;
 		}
 		
 

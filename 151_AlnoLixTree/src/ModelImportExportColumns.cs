@@ -65,7 +65,7 @@ namespace AlnoLix.Tree
 						
 						if (Index < m_orderlist.Count)
 						{
-							Guid key = (Guid)m_orderlist[Index];
+							Guid key = m_orderlist[Index];
 						// This goes through the Guid indexer, so a listed id that is no longer in
 						// m_diction may throw instead of returning null.
 						return this[key];

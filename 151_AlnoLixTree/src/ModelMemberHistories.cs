@@ -56,7 +56,7 @@ namespace AlnoLix.Tree
 		{
 			try
 			{
-				DataTable dt = (DataTable)this.m_Root.Data.SelectHistoryIDs(this.m_Parent.ObjectType(),this.m_Parent.Identification().ToString().ToUpper());
+				DataTable dt = this.m_Root.Data.SelectHistoryIDs(this.m_Parent.ObjectType(),this.m_Parent.Identification().ToString().ToUpper());
 
 				ModelMemberHistory NRDH = null;
 

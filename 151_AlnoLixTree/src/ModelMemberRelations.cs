@@ -73,7 +73,7 @@ namespace AlnoLix.Tree
 					}
 					if(Index < m_orderlist.Count)
 					{
-						Guid dGuid = (Guid)m_orderlist[Index];
+						Guid dGuid = m_orderlist[Index];
 						return (this[dGuid]);
 					}
 				}

@@ -244,7 +244,7 @@ namespace AlnoLix.Tree
         {
             // The factory builds the history for this root and parent. The row supplies only the
             // stamp, and the other values load on first access.
-            ModelParameterFileHistory newMember = (ModelParameterFileHistory)m_Root.Factory.CreateModelParameterFileHistory((Root)m_Root, (DataObjectBase)m_Parent);
+            ModelParameterFileHistory newMember = m_Root.Factory.CreateModelParameterFileHistory(m_Root, m_Parent);
             if (newMember != null)
             {
                 newMember.RefreshStamp(dr);

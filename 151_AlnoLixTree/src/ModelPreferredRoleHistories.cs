@@ -243,7 +243,7 @@ namespace AlnoLix.Tree
         {
             // The factory creates the history for this root and parent. Only the stamp is taken
             // from the row, and the remaining values load later on first access.
-            ModelPreferredRoleHistory newMember = (ModelPreferredRoleHistory)m_Root.Factory.CreateModelPreferredRoleHistory((Root)m_Root, (DataObjectBase)m_Parent);
+            ModelPreferredRoleHistory newMember = m_Root.Factory.CreateModelPreferredRoleHistory(m_Root, m_Parent);
             if (newMember != null)
             {
                 newMember.RefreshStamp(dr);

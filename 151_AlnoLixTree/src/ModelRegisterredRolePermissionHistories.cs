@@ -38,7 +38,7 @@ namespace AlnoLix.Tree
             // to that parent.
             if (Parent != null)
             {
-                m_Parent = (DataObjectBase)Parent;
+                m_Parent = Parent;
             }
             InitializeCollection();
         }
@@ -136,7 +136,7 @@ namespace AlnoLix.Tree
                     objFounded = myEnumerator.Current;
                     if (i == index)
                     {
-                        return (ModelRegisterredRolePermissionHistory)objFounded;
+                        return objFounded;
                     }
                 }
 

@@ -72,8 +72,8 @@ namespace AlnoLix.Tree
 					}
 					if (Index < m_orderlist.Count)
 					{
-						Guid key = (Guid)m_orderlist[Index];
-						return (ModelRegisterredRolePermission)this[key];
+						Guid key = m_orderlist[Index];
+						return this[key];
 					}
 				}
 				// Negative or out-of-range indexes return null instead of throwing.
@@ -231,7 +231,7 @@ namespace AlnoLix.Tree
 					// ModelRegisterredRolePermission.
 					DictionaryEntry entry = (DictionaryEntry)obj;
 					ModelRegisterredRolePermission memberValue = (ModelRegisterredRolePermission)(entry.Value);
-					return (ModelRegisterredRolePermission)(memberValue);
+					return memberValue;
 				}
 			}
 

@@ -114,7 +114,7 @@ namespace AlnoLix.Tree
 
 					if (Index < m_orderlist.Count)
 					{
-						Guid key = (Guid)m_orderlist[Index];
+						Guid key = m_orderlist[Index];
 						// Resolved through the Guid indexer, so an absent member gives null or
 						// throws according to IndexerThrowsException.
 						return this[key];

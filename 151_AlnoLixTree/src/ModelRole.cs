@@ -406,7 +406,7 @@ namespace AlnoLix.Tree
                     {
                         Models tmp = Root().Factory.CreateModels(null, IsReadOnly);
                         tmp.Init(DataObjectBase.WC_PREFIX + "ID='" + m_IDProjectOrModel.ToString().ToUpper() + "'");
-                        return (Model)tmp[m_IDProjectOrModel];
+                        return tmp[m_IDProjectOrModel];
                     }
                 }
                 else

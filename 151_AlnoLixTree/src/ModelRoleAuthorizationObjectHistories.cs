@@ -179,7 +179,7 @@ namespace AlnoLix.Tree
                 while (enm.MoveNext())
                 {
                     i++;
-                    ret = (ModelRoleAuthorizationObjectHistory)enm.Current;
+                    ret = enm.Current;
 				
                     if (i == index)
                     {

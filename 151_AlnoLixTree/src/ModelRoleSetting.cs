@@ -237,7 +237,7 @@ namespace AlnoLix.Tree
 					OnAccess();
 				if(CanChange(true))
 				{
-					m_IDRole = (Guid) value;
+					m_IDRole = value;
 					SetChanged();
 				}
 			}

@@ -138,7 +138,7 @@ namespace AlnoLix.Tree
                 while (enumerator.MoveNext())
                 {
                     i++;
-                    Obj = (ModelSQLListHistory)enumerator.Current;
+                    Obj = enumerator.Current;
                     if (i == index)
                     {
                         return Obj;

@@ -102,7 +102,7 @@ namespace AlnoLix.Tree
                     if (Index < m_orderlist.Count)
                     {
 
-                        Guid original = (Guid)m_orderlist[Index];
+                        Guid original = m_orderlist[Index];
                         // Goes through the Guid indexer, so the timestamp check and not-found rule
                         // apply here too.
                         return this[original];

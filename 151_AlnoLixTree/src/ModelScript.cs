@@ -436,7 +436,7 @@ namespace AlnoLix.Tree
                         // The GUID is upper-cased when written into the filter, so it matches the
                         // form used by the other ID filters in this file.
                         tmp.Init(DataObjectBase.WC_PREFIX + "ID='" + m_IDModel.ToString().ToUpper() + "'");
-                        return (Model)tmp[m_IDModel];
+                        return tmp[m_IDModel];
                     }
                 }
                 else

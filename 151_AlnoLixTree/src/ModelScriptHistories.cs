@@ -251,7 +251,7 @@ namespace AlnoLix.Tree
         {
             // The factory builds the history for this root and parent. Only the stamp is read from
             // the row here, and the remaining values are loaded later by the history itself.
-            ModelScriptHistory newMember = (ModelScriptHistory)m_Root.Factory.CreateModelScriptHistory((Root)m_Root, (DataObjectBase)m_Parent);
+            ModelScriptHistory newMember = m_Root.Factory.CreateModelScriptHistory(m_Root, m_Parent);
             if (newMember != null)
             {
                 newMember.RefreshStamp(dr);

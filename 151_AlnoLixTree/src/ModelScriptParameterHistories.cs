@@ -20,7 +20,7 @@ namespace AlnoLix.Tree
 		{
 			// Calls go through the explicit IDictionary members so DictionaryBase's hooks and
 			// checks run.
-			m_diction = (IDictionary)this;
+			m_diction = this;
 		}
 
 		public bool Contains(long key) 

@@ -569,7 +569,7 @@ namespace AlnoLix.Tree
                 {
                     if(value != null)
                     {
-                        if (this.Root() == ((DataObjectBase)(value)).Root())
+                        if (this.Root() == value.Root())
                         {
                             this.m_IDModelSQLList = value.Identification();
                         }

@@ -326,9 +326,9 @@ namespace AlnoLix.Tree
 					if (tmp is ModelSet) {
 						return (ModelSet)(tmp);
 					} else {
-						ModelSets ls = (ModelSets)this.Root().Factory.CreateModelSets(null, this.IsReadOnly);
+						ModelSets ls = this.Root().Factory.CreateModelSets(null, this.IsReadOnly);
 						ls.Init((WC_PREFIX + ("ID='" + (this.m_IDModelSet.ToString().ToUpper() + "'"))));
-						return (ModelSet)(ls[this.m_IDModelSet]);
+						return ls[this.m_IDModelSet];
 					}
 				} else {
 					return null;
@@ -352,7 +352,7 @@ namespace AlnoLix.Tree
 						return (ProjectCommand)(tmp);
 					}
 					else {
-						ProjectCommands ls = (ProjectCommands)this.Root().Factory.CreateProjectCommands(null, IsReadOnly);
+						ProjectCommands ls = this.Root().Factory.CreateProjectCommands(null, IsReadOnly);
 						ls.Init(WC_PREFIX + "ID='" + m_IDProjectCommand.ToString().ToUpper() + "'");
 						return ls[m_IDProjectCommand];
 					}

@@ -179,7 +179,7 @@ namespace AlnoLix.Tree
                 while (enm.MoveNext())
                 {
                     i++;
-                    ret = (ModelSetStepHistory)enm.Current;
+                    ret = enm.Current;
 				
                     if (i == index)
                     {

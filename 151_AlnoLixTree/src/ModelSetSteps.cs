@@ -120,7 +120,7 @@ namespace AlnoLix.Tree
 					{
 						// The stored Guid is resolved through the Guid indexer, so the
 						// missing-member rule of that indexer applies here too.
-						Guid key = (Guid)m_orderlist[Index];
+						Guid key = m_orderlist[Index];
 						return this[key];
 					} 
 				}

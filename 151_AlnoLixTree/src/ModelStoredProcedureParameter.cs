@@ -351,7 +351,7 @@ namespace AlnoLix.Tree
 				
 				// Builds a new history collection on every read, so callers that use it more than
 				// once should keep the returned instance.
-				ModelStoredProcedureParameterHistories History = (ModelStoredProcedureParameterHistories) this.Root().Factory.CreateModelStoredProcedureParameterHistories(this.Root(), this);
+				ModelStoredProcedureParameterHistories History = this.Root().Factory.CreateModelStoredProcedureParameterHistories(this.Root(), this);
 				return History;
 			}
 		}
@@ -394,7 +394,7 @@ namespace AlnoLix.Tree
 					}
 					else
 					{
-						DatabaseProviderDataTypes DatabaseProviderDataTypes1 = (DatabaseProviderDataTypes) this.Root().Factory.CreateDatabaseProviderDataTypes(null, IsReadOnly);
+						DatabaseProviderDataTypes DatabaseProviderDataTypes1 = this.Root().Factory.CreateDatabaseProviderDataTypes(null, IsReadOnly);
 						DatabaseProviderDataTypes1.Init(WC_PREFIX + "ID=\'" + m_IDDataType.ToString().ToUpper() + "\'");
 						return DatabaseProviderDataTypes1[m_IDDataType];
 					}
@@ -480,7 +480,7 @@ namespace AlnoLix.Tree
 					}
 					else
 					{
-						ModelStoredProcedures ModelStoredProcedures1 = (ModelStoredProcedures) this.Root().Factory.CreateModelStoredProcedures(null, IsReadOnly);
+						ModelStoredProcedures ModelStoredProcedures1 = this.Root().Factory.CreateModelStoredProcedures(null, IsReadOnly);
 						ModelStoredProcedures1.Init(WC_PREFIX + "ID=\'" + m_IDModelStoredProcedure.ToString().ToUpper() + "\'");
 						return ModelStoredProcedures1[m_IDModelStoredProcedure];
 					}

@@ -20,7 +20,7 @@ namespace AlnoLix.Tree
 		{
 			// Casting to IDictionary routes calls through DictionaryBase's explicit interface,
 			// which runs the OnInsert/OnRemove hooks and the key type checks.
-			m_diction = (IDictionary)this;
+			m_diction = this;
 		}
 
 		/// <summary>

@@ -152,7 +152,7 @@ namespace AlnoLix.Tree
                 while (enumerator.MoveNext())
                 {
                     i++;
-                    Obj = (ModelSubcubeHistory)enumerator.Current;
+                    Obj = enumerator.Current;
                     if (i == index)
                     {
                         return Obj;

@@ -29,7 +29,7 @@ namespace AlnoLix.Tree
 		{
 			// The dictionary view of this same object. Members go into the Hashtable that
 			// DictionaryBase keeps internally.
-			m_diction = (System.Collections.IDictionary)this; 
+			m_diction = this; 
 		}
 		#endregion
 
@@ -128,7 +128,7 @@ namespace AlnoLix.Tree
 				while(enumerator.MoveNext())
 				{
 					i++;
-					msch = (ModelSubcubeStepHistory)enumerator.Current;
+					msch = enumerator.Current;
 					if(index == i) return msch;
 				}
 				return null;		
@@ -155,7 +155,7 @@ namespace AlnoLix.Tree
 			ModelSubcubeStepHistoriesEnumerator enumerator = this.GetEnumerator();
 			while(enumerator.MoveNext())
 			{
-				msch = (ModelSubcubeStepHistory)enumerator.Current;
+				msch = enumerator.Current;
 				if(msch != null)	
 					if(msch.StampTime.Equals(TimeStamp))
 						return msch;
@@ -175,7 +175,7 @@ namespace AlnoLix.Tree
 			ModelSubcubeStepHistoriesEnumerator enumerator = this.GetEnumerator();
 			while(enumerator.MoveNext())
 			{
-				msch = (ModelSubcubeStepHistory)enumerator.Current;
+				msch = enumerator.Current;
 				if(msch.StampVersion == Version)
 					return msch;
 			}					

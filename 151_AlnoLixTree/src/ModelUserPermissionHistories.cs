@@ -189,7 +189,7 @@ namespace AlnoLix.Tree
                 
 			foreach(ModelUserPermissionHistory item in m_diction.Values)
 			{
-				Hist = (ModelUserPermissionHistory)item;
+				Hist = item;
 				// An int is compared with the stamp version; the first match wins and a miss
 				// returns null.
 				if (Hist.StampVersion == Version)

@@ -86,7 +86,7 @@ namespace AlnoLix.Tree
                     
                     if (Index < this.m_orderlist.Count)
                     {
-                        System.Guid id = (System.Guid) this.m_orderlist[Index];
+                        System.Guid id = this.m_orderlist[Index];
                         // Goes through the Guid indexer, so the timestamp check and the throw
                         // setting apply there too.
                         return this[id];

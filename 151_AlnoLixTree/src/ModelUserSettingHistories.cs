@@ -111,7 +111,7 @@ namespace AlnoLix.Tree
 				foreach (ModelUserSettingHistory oObj in m_diction.Values)
 				{
 					i++;
-					obj =  (ModelUserSettingHistory)oObj;
+					obj =  oObj;
 					if(i == index)
 						return obj;
 				}

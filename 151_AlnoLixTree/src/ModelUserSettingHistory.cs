@@ -23,19 +23,19 @@ namespace AlnoLix.Tree
         {
             // Unlike the other classes, the raw column value is passed to ToGuid instead of its
             // string form.
-            m_ID = (Guid)DWConvertion.ToGuid(dr["ID"]);
-            m_IDProjectOrModel = (Guid)DWConvertion.ToGuid(dr["IDProjectOrModel"]);
+            m_ID = DWConvertion.ToGuid(dr["ID"]);
+            m_IDProjectOrModel = DWConvertion.ToGuid(dr["IDProjectOrModel"]);
             // A DBNull authorization object maps to Guid.Empty; ID, IDProjectOrModel and IDSetting
             // must not be null.
             if (!(dr["IDAuthorizationObject"] is DBNull))
             {
-                m_IDAuthorizationObject = (Guid)DWConvertion.ToGuid(dr["IDAuthorizationObject"]);
+                m_IDAuthorizationObject = DWConvertion.ToGuid(dr["IDAuthorizationObject"]);
             }
             else
             {
                 m_IDAuthorizationObject = Guid.Empty;
             }
-            m_IDSetting = (Guid)DWConvertion.ToGuid(dr["IDSetting"]);
+            m_IDSetting = DWConvertion.ToGuid(dr["IDSetting"]);
             // A DBNull Value maps to null, not to an empty string.
             if (!(dr["Value"] is DBNull))
             {

@@ -214,8 +214,8 @@ namespace AlnoLix.Tree
         internal override void RefreshMember(System.Data.DataRow dr)
         {
             // The IDs go through their string form, so the columns may hold Guid or text values.
-            m_ID = (Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
-            m_IDModel = (Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDMODEL].ToString());
+            m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+            m_IDModel = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDMODEL].ToString());
             m_Name = (String)(dr[MEMBER_NAME]);
             if (!(dr[MEMBER_DESCRIPTION] is DBNull))
             {
@@ -229,7 +229,7 @@ namespace AlnoLix.Tree
             // throughout this class.
             if (!(dr[MEMBER_IDPROJECTCOMMAND] is DBNull))
             {
-                m_IDProjectCommand = (Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDPROJECTCOMMAND].ToString());
+                m_IDProjectCommand = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDPROJECTCOMMAND].ToString());
             }
             else
             {

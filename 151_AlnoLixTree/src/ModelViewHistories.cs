@@ -29,7 +29,7 @@ namespace AlnoLix.Tree
 		{
 			// The dictionary view of this same object. Members go into the Hashtable that
 			// DictionaryBase keeps internally.
-			m_diction = (System.Collections.IDictionary)this; 
+			m_diction = this; 
 		}
 		#endregion
 
@@ -128,7 +128,7 @@ namespace AlnoLix.Tree
 				while(enumerator.MoveNext())
 				{
 					i++;
-					mvh = (ModelViewHistory)enumerator.Current;
+					mvh = enumerator.Current;
 					if(index == i) return mvh;
 				}
 				return null;		
@@ -155,7 +155,7 @@ namespace AlnoLix.Tree
 			ModelViewHistoriesEnumerator enumerator = this.GetEnumerator();
 			while(enumerator.MoveNext())
 			{
-				mvh = (ModelViewHistory)enumerator.Current;
+				mvh = enumerator.Current;
 				if(mvh != null)	
 					if(mvh.StampTime.Equals(TimeStamp))
 						return mvh;
@@ -175,7 +175,7 @@ namespace AlnoLix.Tree
 			ModelViewHistoriesEnumerator enumerator = this.GetEnumerator();
 			while(enumerator.MoveNext())
 			{
-				mvh = (ModelViewHistory)enumerator.Current;
+				mvh = enumerator.Current;
 				if(mvh.StampVersion == Version)
 					return mvh;
 			}					

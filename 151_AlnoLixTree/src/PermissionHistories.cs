@@ -107,7 +107,7 @@ namespace AlnoLix.Tree
 				{
 					i++;
 
-					Obj = (PermissionHistory)objs.Current;
+					Obj = objs.Current;
 
 					if (i==index)
 						return Obj;
@@ -139,7 +139,7 @@ namespace AlnoLix.Tree
 			PermissionHistoriesEnumerator objs = this.GetEnumerator();
 			while(objs.MoveNext())
 			{
-				rtn = (PermissionHistory)objs.Current;
+				rtn = objs.Current;
 
 				if (rtn != null)
 				{
@@ -159,7 +159,7 @@ namespace AlnoLix.Tree
 			PermissionHistoriesEnumerator objs = this.GetEnumerator();
 			while(objs.MoveNext())
 			{
-				rtn = (PermissionHistory)objs.Current;
+				rtn = objs.Current;
 
 				if (rtn.StampVersion == Version)
 					return rtn;

@@ -111,7 +111,7 @@ namespace AlnoLix.Tree
                 while (ie.MoveNext())
                 {
                     i++;
-                    returnNode = (ProjectAliasHistory)ie.Current;
+                    returnNode = ie.Current;
                     if (i == index)
                         return returnNode;
                 }
@@ -192,7 +192,7 @@ namespace AlnoLix.Tree
             ProjectAliasHistories.ProjectAliasHistoriesEnumerator ie = GetEnumerator();
             while (ie.MoveNext())
             {
-                node = (ProjectAliasHistory)ie.Current;
+                node = ie.Current;
                 if (node != null)
                 {
                     if (node.StampTime.Equals(TimeStamp) == true)
@@ -212,7 +212,7 @@ namespace AlnoLix.Tree
             ProjectAliasHistories.ProjectAliasHistoriesEnumerator ie = GetEnumerator();
             while (ie.MoveNext())
             {
-                node = (ProjectAliasHistory)ie.Current;
+                node = ie.Current;
                 if (node.StampVersion == Version)
                 {
                     return node;

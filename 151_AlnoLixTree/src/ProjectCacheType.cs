@@ -208,7 +208,7 @@ namespace AlnoLix.Tree
         internal override void RefreshMember(System.Data.DataRow dr)
         {
             // The ID goes through its string form, so the column may hold a Guid or a text value.
-            m_ID = (Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+            m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
             // A direct cast, so a DBNull Name column throws here; only Description is allowed to
             // be null.
             m_Name = (String)(dr[MEMBER_NAME]);

@@ -100,7 +100,7 @@ namespace AlnoLix.Tree
 					}
 					if (Index < m_orderlist.Count)
 					{
-						Guid id = (Guid) m_orderlist[Index];
+						Guid id = m_orderlist[Index];
 						return this[id];
 					}
 				}
@@ -168,7 +168,7 @@ namespace AlnoLix.Tree
 				{
 					throw new MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), memberName);
 				}
-				return (ProjectCalculation) member;
+				return member;
 			}
 		}
 

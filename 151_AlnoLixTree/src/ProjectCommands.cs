@@ -79,7 +79,7 @@ namespace AlnoLix.Tree
                                 {
                                         // Without an order list, a position is the dictionary's
                                         // enumeration order, found by a linear walk on every call.
-                                        ProjectCommandsEnumerator _enum =( ProjectCommandsEnumerator)GetEnumerator();
+                                        ProjectCommandsEnumerator _enum =GetEnumerator();
 		                       
 		                        while(_enum.MoveNext())
 		                        {

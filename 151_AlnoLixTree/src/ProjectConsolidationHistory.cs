@@ -28,17 +28,17 @@ namespace AlnoLix.Tree
         /// </summary>
         internal override void RefreshMember(DataRow dr)
         {
-			m_ID = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["ID"]);
+			m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr["ID"]);
 			// An unset project reads back as Guid.Empty, never null.
 			if (!(dr["IDProject"] is System.DBNull)) 
 			{
-				m_IDProject = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["IDProject"]);;
+				m_IDProject = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDProject"]);;
 			} 
 			else 
 			{
 				m_IDProject = System.Guid.Empty;
 			}
-			m_IDApplicationBookingStore = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["IDApplicationBookingStore"]);
+			m_IDApplicationBookingStore = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDApplicationBookingStore"]);
 			// A direct cast, so a DBNull name throws instead of giving null.
 			m_Name = (string)dr["Name"];
 			if (!(dr["Description"] is System.DBNull)) 
@@ -51,7 +51,7 @@ namespace AlnoLix.Tree
 			}
 			if (!(dr["IDProjectNameSharedString"] is System.DBNull)) 
 			{
-				m_IDProjectNameSharedString = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["IDProjectNameSharedString"]);;
+				m_IDProjectNameSharedString = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDProjectNameSharedString"]);;
 			} 
 			else 
 			{
@@ -68,7 +68,7 @@ namespace AlnoLix.Tree
 			}
 			if (!(dr["IDXMLObjectDefinition"] is System.DBNull)) 
 			{
-				m_IDXMLObjectDefinition = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["IDXMLObjectDefinition"]);;
+				m_IDXMLObjectDefinition = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDXMLObjectDefinition"]);;
 			} 
 			else 
 			{

@@ -115,7 +115,7 @@ namespace AlnoLix.Tree
 				while (en.MoveNext())
 				{
 					i += 1;
-					obj = (ProjectCubeAttributeHistory)en.Current;
+					obj = en.Current;
 					if (i == index) return obj;
 				}
 				return null;
@@ -158,7 +158,7 @@ namespace AlnoLix.Tree
 			ProjectCubeAttributeHistoriesEnumerator en = GetEnumerator();
 			while (en.MoveNext())
 			{
-				obj = (ProjectCubeAttributeHistory)en.Current;
+				obj = en.Current;
 				// An exact DateTime match is required, ticks included.
 				if (obj != null)
 					if (obj.StampTime.Equals( TimeStamp))

@@ -15,7 +15,7 @@ namespace AlnoLix.Tree
 		//构造函数
 		internal ProjectDataSourceHistories()
 		{
-			m_diction = (System.Collections.IDictionary) this;
+			m_diction = this;
 		}
 
 		//Contains
@@ -94,7 +94,7 @@ namespace AlnoLix.Tree
 				while (thisEnum.MoveNext())
 				{
 					Index ++;
-					Obj = (ProjectDataSourceHistory)thisEnum.Current;
+					Obj = thisEnum.Current;
 					if (Index == index)
 					{
 						return Obj;
@@ -124,7 +124,7 @@ namespace AlnoLix.Tree
 			ProjectDataSourceHistoriesEnumerator thisEnum = this.GetEnumerator();
 			while (thisEnum.MoveNext())
 			{
-				Obj = (ProjectDataSourceHistory)thisEnum.Current;
+				Obj = thisEnum.Current;
 				if(Obj != null)
 				{
 					// The stored time must equal the argument exactly for a match.
@@ -143,7 +143,7 @@ namespace AlnoLix.Tree
 			ProjectDataSourceHistoriesEnumerator thisEnum = this.GetEnumerator();
 			while (thisEnum.MoveNext())
 			{
-				Obj = (ProjectDataSourceHistory)thisEnum.Current;
+				Obj = thisEnum.Current;
 				if(Obj.StampVersion == Version)
 				{
 					return Obj;

@@ -267,11 +267,11 @@ namespace AlnoLix.Tree
 		internal override void RefreshMember(System.Data.DataRow dr)
 		{
 			// member values
-			m_ID = AlnoLix.Tools.DWConvertion.ToGuid((object) dr[MEMBER_ID].ToString());
-			m_IDProjectDataSource = AlnoLix.Tools.DWConvertion.ToGuid((object) dr[MEMBER_IDPROJECTDATASOURCE].ToString());
+			m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+			m_IDProjectDataSource = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDPROJECTDATASOURCE].ToString());
 			if (!(dr[MEMBER_IDROLEORAUTHORIZATION] is System.DBNull))
 			{
-				m_IDRoleOrAuthorization = AlnoLix.Tools.DWConvertion.ToGuid((object) dr[MEMBER_IDROLEORAUTHORIZATION].ToString());
+				m_IDRoleOrAuthorization = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDROLEORAUTHORIZATION].ToString());
 			}
 			else
 			{
@@ -326,7 +326,7 @@ namespace AlnoLix.Tree
 			
 			if (!(dr[MEMBER_IDXMLDEFINITION] is System.DBNull))
 			{
-				m_IDXMLDefinition = AlnoLix.Tools.DWConvertion.ToGuid((object) dr[MEMBER_IDXMLDEFINITION].ToString());
+				m_IDXMLDefinition = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDXMLDEFINITION].ToString());
 			}
 			else
 			{
@@ -334,7 +334,7 @@ namespace AlnoLix.Tree
 			}
 			if (!(dr[MEMBER_IDDATABASEAUTHENTICATIONTYPE] is System.DBNull))
 			{
-				m_IDDatabaseAuthenticationType = AlnoLix.Tools.DWConvertion.ToGuid((object) dr[MEMBER_IDDATABASEAUTHENTICATIONTYPE].ToString());
+				m_IDDatabaseAuthenticationType = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDDATABASEAUTHENTICATIONTYPE].ToString());
 			}
 			else
 			{

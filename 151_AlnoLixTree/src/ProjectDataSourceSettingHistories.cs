@@ -15,7 +15,7 @@ namespace AlnoLix.Tree
 		//构造函数
 		internal ProjectDataSourceSettingHistories()
 		{
-			m_diction = (System.Collections.IDictionary) this;
+			m_diction = this;
 		}
 
 		//Contains
@@ -99,7 +99,7 @@ namespace AlnoLix.Tree
 				while (thisEnum.MoveNext())
 				{
 					Index ++;
-					Obj = (ProjectDataSourceSettingHistory)thisEnum.Current;
+					Obj = thisEnum.Current;
 					if (Index == index)
 					{
 						return Obj;
@@ -129,7 +129,7 @@ namespace AlnoLix.Tree
 			ProjectDataSourceSettingHistoriesEnumerator thisEnum = this.GetEnumerator();
 			while (thisEnum.MoveNext())
 			{
-				Obj = (ProjectDataSourceSettingHistory)thisEnum.Current;
+				Obj = thisEnum.Current;
 				if(Obj != null)
 				{
 					// Only an exact DateTime match is returned; otherwise the lookup gives null.
@@ -148,7 +148,7 @@ namespace AlnoLix.Tree
 			ProjectDataSourceSettingHistoriesEnumerator thisEnum = this.GetEnumerator();
 			while (thisEnum.MoveNext())
 			{
-				Obj = (ProjectDataSourceSettingHistory)thisEnum.Current;
+				Obj = thisEnum.Current;
 				if(Obj.StampVersion == Version)
 				{
 					return Obj;

@@ -232,13 +232,13 @@ namespace AlnoLix.Tree
 
 		internal override void RefreshMember(DataRow dr)
 		{
-			m_ID								= (Guid) DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
-			m_IDProjectAlias					= (Guid) DWConvertion.ToGuid(dr[MEMBER_IDPROJECTALIAS].ToString());
+			m_ID								= DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+			m_IDProjectAlias					= DWConvertion.ToGuid(dr[MEMBER_IDPROJECTALIAS].ToString());
 			// IDDimension is optional: DBNull loads as Guid.Empty, and UpdateMember writes
 			// Guid.Empty back as DBNull, so the two stay symmetric.
 			if (!(dr[MEMBER_IDDIMENSION] is System.DBNull))
 			{
-				m_IDDimension						= (Guid) DWConvertion.ToGuid(dr[MEMBER_IDDIMENSION].ToString());
+				m_IDDimension						= DWConvertion.ToGuid(dr[MEMBER_IDDIMENSION].ToString());
 			}
 			else
 			{
@@ -264,7 +264,7 @@ namespace AlnoLix.Tree
 			// have no DBNull check, so a null in any of them fails the load.
 			m_LastAccess						= (System.DateTime) dr[MEMBER_LASTACCESS];
 			m_DisplayLevel						= Convert.ToInt32(dr[MEMBER_DISPLAYLEVEL]);
-			m_IsAttributeCache					= (bool) DWConvertion.ToBoolean(dr[MEMBER_ISATTRIBUTECACHE]);
+			m_IsAttributeCache					= DWConvertion.ToBoolean(dr[MEMBER_ISATTRIBUTECACHE]);
 			if (!(dr[MEMBER_PRIMARYATTRIBUTECUBENAME] is System.DBNull))
 			{
 				m_PrimaryAttributeCubeName			= (string) dr[MEMBER_PRIMARYATTRIBUTECUBENAME];
@@ -297,7 +297,7 @@ namespace AlnoLix.Tree
 			{
 				m_SecondaryAttributeFieldName		= null;
 			}
-			m_IDProjectCacheType				= (Guid) DWConvertion.ToGuid(dr[MEMBER_IDPROJECTCACHETYPE].ToString());
+			m_IDProjectCacheType				= DWConvertion.ToGuid(dr[MEMBER_IDPROJECTCACHETYPE].ToString());
 			m_RefreshDefinition					= (string) dr[MEMBER_REFRESHDEFINITION];
 		}
 

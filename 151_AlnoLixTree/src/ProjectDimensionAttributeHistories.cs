@@ -15,7 +15,7 @@ namespace AlnoLix.Tree
 		//构造函数
 		internal ProjectDimensionAttributeHistories()
 		{
-			m_diction = (System.Collections.IDictionary) this;
+			m_diction = this;
 		}
 
 		//Contains
@@ -96,7 +96,7 @@ namespace AlnoLix.Tree
 				while (thisEnum.MoveNext())
 				{
 					Index ++;
-					Obj = (ProjectDimensionAttributeHistory)thisEnum.Current;
+					Obj = thisEnum.Current;
 					if (Index == index)
 					{
 						return Obj;
@@ -126,7 +126,7 @@ namespace AlnoLix.Tree
 			ProjectDimensionAttributeHistoriesEnumerator thisEnum = this.GetEnumerator();
 			while (thisEnum.MoveNext())
 			{
-				Obj = (ProjectDimensionAttributeHistory)thisEnum.Current;
+				Obj = thisEnum.Current;
 				if(Obj != null)
 				{
 					// Timestamps must match exactly, down to the tick; a nearby time finds nothing
@@ -146,7 +146,7 @@ namespace AlnoLix.Tree
 			ProjectDimensionAttributeHistoriesEnumerator thisEnum = this.GetEnumerator();
 			while (thisEnum.MoveNext())
 			{
-				Obj = (ProjectDimensionAttributeHistory)thisEnum.Current;
+				Obj = thisEnum.Current;
 				if(Obj.StampVersion == Version)
 				{
 					return Obj;

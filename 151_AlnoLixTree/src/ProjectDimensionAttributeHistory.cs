@@ -35,13 +35,13 @@ namespace AlnoLix.Tree
         /// </summary>
         internal override void RefreshMember(DataRow dr)
         {
-			m_ID = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["ID"]);
-			m_IDProjectAlias = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["IDProjectAlias"]);
+			m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr["ID"]);
+			m_IDProjectAlias = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDProjectAlias"]);
 			// A missing dimension is stored as Guid.Empty, so callers must test for Empty rather
 			// than null.
 			if (!(dr["IDDimension"] is System.DBNull)) 
 			{
-				m_IDDimension = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["IDDimension"]);;
+				m_IDDimension = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDDimension"]);;
 			} 
 			else 
 			{
@@ -69,7 +69,7 @@ namespace AlnoLix.Tree
 			// Convert.ToInt32 accepts any numeric column type, for example a stored value of 3 as
 			// a short or decimal.
 			m_DisplayLevel = System.Convert.ToInt32(dr["DisplayLevel"]);
-			m_IsAttributeCache = (System.Boolean)AlnoLix.Tools.DWConvertion.ToBoolean(dr["IsAttributeCache"]);
+			m_IsAttributeCache = AlnoLix.Tools.DWConvertion.ToBoolean(dr["IsAttributeCache"]);
 			if (!(dr["PrimaryAttributeCubeName"] is System.DBNull)) 
 			{
 				m_PrimaryAttributeCubeName = (string)dr["PrimaryAttributeCubeName"];;
@@ -104,7 +104,7 @@ namespace AlnoLix.Tree
 			}
 			// Guid and string columns from here on have no DBNull check, so they must always be
 			// filled.
-			m_IDProjectCacheType = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["IDProjectCacheType"]);
+			m_IDProjectCacheType = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDProjectCacheType"]);
 			// A direct string cast, so DBNull here throws rather than giving null.
 			m_RefreshDefinition = (string)dr["RefreshDefinition"];
 		

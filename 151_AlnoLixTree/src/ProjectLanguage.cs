@@ -170,8 +170,8 @@ namespace AlnoLix.Tree
 		{
 			// The ID columns are converted from their string form, so they accept whatever text
 			// DWConvertion.ToGuid can parse.
-			m_ID						= (Guid) DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
-			m_IDProject					= (Guid) DWConvertion.ToGuid(dr[MEMBER_IDPROJECT].ToString());
+			m_ID						= DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+			m_IDProject					= DWConvertion.ToGuid(dr[MEMBER_IDPROJECT].ToString());
 			// Name and Culture are cast without a DBNull check, so a null in either column throws
 			// InvalidCastException; Description and Value may be null.
 			m_Name						= (string) dr[MEMBER_NAME];

@@ -115,7 +115,7 @@ namespace AlnoLix.Tree
 				while (en.MoveNext())
 				{
 					i += 1;
-					obj = (ProjectListHistory)en.Current;
+					obj = en.Current;
 					if (i == index) return obj;
 				}
 				return null;
@@ -158,7 +158,7 @@ namespace AlnoLix.Tree
 			ProjectListHistoriesEnumerator en = GetEnumerator();
 			while (en.MoveNext())
 			{
-				obj = (ProjectListHistory)en.Current;
+				obj = en.Current;
 				// Compares the full DateTime, ticks included, so the stamp has to match exactly.
 				if (obj != null)
 					if (obj.StampTime.Equals( TimeStamp))

@@ -395,7 +395,7 @@ namespace AlnoLix.Tree
                 if (m_IDRole != System.Guid.Empty)
                 {
                     // Try to find this object in the cache first before we fetch it from the DB
-                    ITreeBase cachedObject = (ITreeBase)this.Root().Cache.GetObject(m_IDRole);
+                    ITreeBase cachedObject = this.Root().Cache.GetObject(m_IDRole);
                     // A cached object is used only if it really is a ProjectRole. Any other type
                     // under the same Guid falls through to the database read.
                     if (cachedObject is ProjectRole)
@@ -434,7 +434,7 @@ namespace AlnoLix.Tree
                     {
                         // The roots are compared by reference, so the role must come from this
                         // same Root. A role from another root throws with both CosIDs.
-                        if ((value.Root() as object) == (this.Root() as object))
+                        if (value.Root() == this.Root())
                         {
                             m_IDRole = value.Identification();
                         }
@@ -484,7 +484,7 @@ namespace AlnoLix.Tree
                 if (m_IDPermission != System.Guid.Empty)
                 {
                     // Try to find this object in the cache first before we fetch it from the DB
-                    ITreeBase cachedObject = (ITreeBase)this.Root().Cache.GetObject(m_IDPermission);
+                    ITreeBase cachedObject = this.Root().Cache.GetObject(m_IDPermission);
                     if (cachedObject is Permission)
                     {
                         return (Permission)cachedObject;
@@ -518,7 +518,7 @@ namespace AlnoLix.Tree
                     {
                         // As in the ProjectRole setter, the permission must share this object's
                         // Root, and null is rejected.
-                        if ((value.Root() as object) == (this.Root() as object))
+                        if (value.Root() == this.Root())
                         {
                             m_IDPermission = value.Identification();
                         }

@@ -128,7 +128,7 @@ namespace AlnoLix.Tree
                 while (iEnum.MoveNext())
                 {
                     count++;
-                    obj = (ProjectPreferredRoleHistory)(iEnum.Current);
+                    obj = iEnum.Current;
                     if (count == index)
                     {
                         return obj;
@@ -166,7 +166,7 @@ namespace AlnoLix.Tree
             ProjectPreferredRoleHistoriesEnumerator iEnum = GetEnumerator();
             while (iEnum.MoveNext())
             {
-                obj = (ProjectPreferredRoleHistory)(iEnum.Current);
+                obj = iEnum.Current;
                 if (obj != null)
                 {
                     if (obj.StampTime.Equals(TimeStamp))
@@ -188,7 +188,7 @@ namespace AlnoLix.Tree
             ProjectPreferredRoleHistoriesEnumerator iEnum = GetEnumerator();
             while (iEnum.MoveNext())
             {
-                obj = (ProjectPreferredRoleHistory)(iEnum.Current);
+                obj = iEnum.Current;
                 // Unlike the timestamp lookup there is no null check, so a stored null value would
                 // throw here.
                 if (obj.StampVersion == Version)

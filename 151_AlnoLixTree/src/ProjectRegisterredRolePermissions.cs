@@ -64,7 +64,7 @@ namespace AlnoLix.Tree
                         }
                     }
                     if (Index < m_orderlist.Count) {
-                        Guid guid = (Guid)m_orderlist[Index];
+                        Guid guid = m_orderlist[Index];
                         // Goes through the id indexer, so a listed id that is no longer present
                         // can still throw.
                         return this[guid];

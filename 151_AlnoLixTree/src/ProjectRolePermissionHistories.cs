@@ -115,7 +115,7 @@ namespace AlnoLix.Tree
 				{
 					i++;
 
-					Obj = (ProjectRolePermissionHistory)objs.Current;
+					Obj = objs.Current;
 
 					if (i==index)
 						return Obj;
@@ -147,7 +147,7 @@ namespace AlnoLix.Tree
 			ProjectRolePermissionHistoriesEnumerator objs = this.GetEnumerator();
 			while(objs.MoveNext())
 			{
-				rtn = (ProjectRolePermissionHistory)objs.Current;
+				rtn = objs.Current;
 
 				if (rtn != null)
 				{
@@ -168,7 +168,7 @@ namespace AlnoLix.Tree
 			ProjectRolePermissionHistoriesEnumerator objs = this.GetEnumerator();
 			while(objs.MoveNext())
 			{
-				rtn = (ProjectRolePermissionHistory)objs.Current;
+				rtn = objs.Current;
 
 				// No null check here, unlike the timestamp lookup.
 				if (rtn.StampVersion == Version)

@@ -24,9 +24,9 @@ namespace AlnoLix.Tree
         /// </summary>
         internal override void RefreshMember(DataRow dr)
         {
-            m_ID = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["ID"]);
-            m_IDRole = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["IDRole"]);
-            m_IDPermission = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["IDPermission"]);
+            m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr["ID"]);
+            m_IDRole = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDRole"]);
+            m_IDPermission = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDPermission"]);
 
         }
 

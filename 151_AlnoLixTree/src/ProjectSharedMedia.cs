@@ -219,8 +219,8 @@ namespace AlnoLix.Tree
 		{
 			// The value goes through ToString first, so ToGuid receives a string whether the
 			// column holds a GUID or text.
-			m_ID = AlnoLix.Tools.DWConvertion.ToGuid((object)dr[MEMBER_ID].ToString()); 
-			m_IDProject = AlnoLix.Tools.DWConvertion.ToGuid((object)dr[MEMBER_IDPROJECT].ToString()); 
+			m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_ID].ToString()); 
+			m_IDProject = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDPROJECT].ToString()); 
 			// Name is cast with no DBNull check, so a null Name column throws here.
 			m_Name = (System.String)dr[MEMBER_NAME];
 			if(!(dr[MEMBER_DESCRIPTION] is System.DBNull))
@@ -228,7 +228,7 @@ namespace AlnoLix.Tree
 			else
 				m_Description = null;
 			// MediaStream is skipped on purpose; it loads separately through LoadLazy.
-			m_IDProjectMediaType = AlnoLix.Tools.DWConvertion.ToGuid((object)dr[MEMBER_IDPROJECTMEDIATYPE].ToString()); 
+			m_IDProjectMediaType = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDPROJECTMEDIATYPE].ToString()); 
 			// lazy Memberproperty: MediaStream
 			if(!(dr[MEMBER_FILENAME] is System.DBNull))
 				m_Filename = (System.String)dr[MEMBER_FILENAME];
@@ -237,7 +237,7 @@ namespace AlnoLix.Tree
 
 			// A null content link maps to Guid.Empty, which UpdateMember writes back as DBNull.
 			if(!(dr[MEMBER_IDPROJECTCONTENT] is System.DBNull))
-				m_IDProjectContent = AlnoLix.Tools.DWConvertion.ToGuid((object)dr[MEMBER_IDPROJECTCONTENT].ToString());
+				m_IDProjectContent = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDPROJECTCONTENT].ToString());
 			else
 				m_IDProjectContent = System.Guid.Empty;
 
@@ -414,7 +414,7 @@ namespace AlnoLix.Tree
 					Projects coll = Root().Factory.CreateProjects(null, IsReadOnly);
 					// Loads just the single row with a filter on the ID in upper case.
 					coll.Init(WC_PREFIX + "ID='" + m_IDProject.ToString().ToUpper() + "'");
-					return (Project)coll[m_IDProject];
+					return coll[m_IDProject];
 				}
 
 				return null;
@@ -545,7 +545,7 @@ namespace AlnoLix.Tree
 
 					ProjectMediaTypes coll = Root().Factory.CreateProjectMediaTypes(null, IsReadOnly);
 					coll.Init(WC_PREFIX + "ID='" + m_IDProjectMediaType.ToString().ToUpper() + "'");
-					return (ProjectMediaType)coll[m_IDProjectMediaType];
+					return coll[m_IDProjectMediaType];
 				}
 				// A media type is required: an empty ID throws instead of returning null.
 				throw new EmptyMemberPropertyException(ObjectType(), Identification(), "ProjectMediaType");
@@ -561,7 +561,7 @@ namespace AlnoLix.Tree
 					{
 						if (Root() == value.Root() )
 						{
-							m_IDProjectMediaType = ((ProjectMediaType)value).Identification();			
+							m_IDProjectMediaType = value.Identification();			
 						}
 						else
 						{
@@ -681,7 +681,7 @@ namespace AlnoLix.Tree
 
 					ProjectContents coll = Root().Factory.CreateProjectContents(null, IsReadOnly);
 					coll.Init(WC_PREFIX + "ID='" + m_IDProjectContent.ToString().ToUpper() + "'");
-					return (ProjectContent)coll[m_IDProjectContent];
+					return coll[m_IDProjectContent];
 				}
 
 				// Unlike ProjectMediaType, an unset content link is allowed and gives null.
@@ -698,7 +698,7 @@ namespace AlnoLix.Tree
 					{
 						if (Root() == value.Root() )
 						{
-							m_IDProjectContent = ((ProjectContent)value).Identification();			
+							m_IDProjectContent = value.Identification();			
 						}
 						else
 						{

@@ -39,7 +39,7 @@ namespace AlnoLix.Tree
 
             if (Parent != null)
             {
-                m_Parent = Parent as DataObjectBase;
+                m_Parent = Parent;
             }
             this.InitializeCollection();
         }
@@ -95,7 +95,7 @@ namespace AlnoLix.Tree
                 while (enumerator.MoveNext())
                 {
                     num++;
-                    Obj = (AlnoLix.Tree.ProjectSharedStringHistory)enumerator.Current;
+                    Obj = enumerator.Current;
                     if (num == index)
                     {
                         return Obj;
@@ -126,7 +126,7 @@ namespace AlnoLix.Tree
             AlnoLix.Tree.ProjectSharedStringHistories.ProjectSharedStringHistoriesEnumerator enumerator = this.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                Obj = (AlnoLix.Tree.ProjectSharedStringHistory)enumerator.Current;
+                Obj = enumerator.Current;
                 if (Obj != null)
                 {
                     if (Obj.StampTime.Equals(TimeStamp))
@@ -144,7 +144,7 @@ namespace AlnoLix.Tree
             AlnoLix.Tree.ProjectSharedStringHistories.ProjectSharedStringHistoriesEnumerator enumerator = this.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                Obj = (AlnoLix.Tree.ProjectSharedStringHistory)enumerator.Current;
+                Obj = enumerator.Current;
                 if (Obj.StampVersion == Version)
                 {
                     return Obj;

@@ -43,10 +43,10 @@ namespace AlnoLix.Tree
 		/// </summary>
 		public void Init(Root root, DataObjectBase Parent) 
 		{
-			m_Root = root as Root;			
+			m_Root = root;			
 			if (Parent != null)
 			{
-				m_Parent = Parent as DataObjectBase;
+				m_Parent = Parent;
 			}
 			
 			InitializeCollection();

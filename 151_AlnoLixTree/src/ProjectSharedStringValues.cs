@@ -80,7 +80,7 @@ namespace AlnoLix.Tree
                                 {
                                         // Without an order list, a position is the dictionary's
                                         // enumeration order, found by a linear walk on every call.
-                                        ProjectSharedStringValuesEnumerator _enum =( ProjectSharedStringValuesEnumerator)GetEnumerator();
+                                        ProjectSharedStringValuesEnumerator _enum =GetEnumerator();
 		                       
 		                        while(_enum.MoveNext())
 		                        {
@@ -393,7 +393,7 @@ namespace AlnoLix.Tree
                                         ProjectLanguage projectLanguage = projectLanguages[0];
                                         ProjectSharedStringValue projectSharedStringValue = null;
 
-                                        ProjectSharedStringValuesEnumerator _enum = (ProjectSharedStringValuesEnumerator)GetEnumerator();
+                                        ProjectSharedStringValuesEnumerator _enum = GetEnumerator();
                                         while (_enum.MoveNext())
                                         {
                                                 projectSharedStringValue = _enum.Current;

@@ -115,7 +115,7 @@ namespace AlnoLix.Tree
 
                     if (Index<m_orderlist.Count)
                     {
-                         System.Guid key= (System.Guid) m_orderlist[Index];
+                         System.Guid key= m_orderlist[Index];
                          return this[key];
                     }
                 }

@@ -198,7 +198,7 @@ namespace AlnoLix.Tree
 			m_IDProjectSharedString = DWConvertion.ToGuid(dr[MEMBER_IDPROJECTSHAREDSTRING].ToString());
 			// ChildOrder is a Double, so a new member can go between two others, e.g. 1.5 between
 			// 1 and 2, without renumbering.
-			m_ChildOrder =(Double) Convert.ToDouble(dr[MEMBER_CHILDORDER]);
+			m_ChildOrder =Convert.ToDouble(dr[MEMBER_CHILDORDER]);
 		}
 
 		

@@ -38,7 +38,7 @@ namespace AlnoLix.Tree
 
             if (Parent != null)
             {
-                m_Parent = Parent as DataObjectBase;
+                m_Parent = Parent;
             }
             this.InitializeCollection();
         }
@@ -98,7 +98,7 @@ namespace AlnoLix.Tree
                 while (enumerator.MoveNext())
                 {
                     num++;
-                    Obj = (AlnoLix.Tree.ProjectStringHierarchyMemberHistory)enumerator.Current;
+                    Obj = enumerator.Current;
                     if (num == index)
                     {
                         return Obj;
@@ -129,7 +129,7 @@ namespace AlnoLix.Tree
             AlnoLix.Tree.ProjectStringHierarchyMemberHistories.ProjectStringHierarchyMemberHistoriesEnumerator enumerator = this.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                Obj = (AlnoLix.Tree.ProjectStringHierarchyMemberHistory)enumerator.Current;
+                Obj = enumerator.Current;
                 if (Obj != null)
                 {
                     if (Obj.StampTime.Equals(TimeStamp))
@@ -147,7 +147,7 @@ namespace AlnoLix.Tree
             AlnoLix.Tree.ProjectStringHierarchyMemberHistories.ProjectStringHierarchyMemberHistoriesEnumerator enumerator = this.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                Obj = (AlnoLix.Tree.ProjectStringHierarchyMemberHistory)enumerator.Current;
+                Obj = enumerator.Current;
                 if (Obj.StampVersion == Version)
                 {
                     return Obj;

@@ -39,7 +39,7 @@ namespace AlnoLix.Tree
 
             if (Parent != null)
             {
-                m_Parent = Parent as DataObjectBase;
+                m_Parent = Parent;
             }
             this.InitializeCollection();
         }
@@ -100,7 +100,7 @@ namespace AlnoLix.Tree
                 while (enumerator.MoveNext())
                 {
                     num++;
-                    Obj = (AlnoLix.Tree.ProjectTaskHistory)enumerator.Current;
+                    Obj = enumerator.Current;
                     if (num == index)
                     {
                         return Obj;
@@ -131,7 +131,7 @@ namespace AlnoLix.Tree
             AlnoLix.Tree.ProjectTaskHistories.ProjectTaskHistoriesEnumerator enumerator = this.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                Obj = (AlnoLix.Tree.ProjectTaskHistory)enumerator.Current;
+                Obj = enumerator.Current;
                 if (Obj != null)
                 {
                     if (Obj.StampTime.Equals(TimeStamp))
@@ -149,7 +149,7 @@ namespace AlnoLix.Tree
             AlnoLix.Tree.ProjectTaskHistories.ProjectTaskHistoriesEnumerator enumerator = this.GetEnumerator();
             while (enumerator.MoveNext())
             {
-                Obj = (AlnoLix.Tree.ProjectTaskHistory)enumerator.Current;
+                Obj = enumerator.Current;
                 if (Obj.StampVersion == Version)
                 {
                     return Obj;

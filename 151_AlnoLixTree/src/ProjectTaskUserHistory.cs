@@ -24,9 +24,9 @@ namespace AlnoLix.Tree
         /// </summary>
         internal override void RefreshMember(DataRow dr)
         {
-            m_ID = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["ID"]);
-            m_IDProjectTask = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["IDProjectTask"]);
-            m_IDAuthorizationObject = (System.Guid)AlnoLix.Tools.DWConvertion.ToGuid(dr["IDAuthorizationObject"]);
+            m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr["ID"]);
+            m_IDProjectTask = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDProjectTask"]);
+            m_IDAuthorizationObject = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDAuthorizationObject"]);
 
         }
 

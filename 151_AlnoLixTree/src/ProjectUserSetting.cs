@@ -232,7 +232,7 @@ namespace AlnoLix.Tree
       m_IDProjectOrModel = Guid.Empty;
       m_IDAuthorizationObject = Guid.Empty;
       m_IDSetting = Guid.Empty;
-      m_Value = (String)null;
+      m_Value = null;
     }
 
     //
@@ -262,21 +262,21 @@ namespace AlnoLix.Tree
     {
       // ID, IDProjectOrModel and IDSetting are read without the DBNull check used for the other
       // two columns.
-      m_ID = (System.Guid)  AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
-      m_IDProjectOrModel = (System.Guid)  AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDPROJECTORMODEL].ToString());
+      m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+      m_IDProjectOrModel = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDPROJECTORMODEL].ToString());
       // IDAuthorizationObject may be NULL in the table. DBNull becomes Guid.Empty here, and
       // UpdateMember turns Guid.Empty back into DBNull, so a row with no authorization object
       // stays NULL after a round trip.
       if(!(dr[MEMBER_IDAUTHORIZATIONOBJECT] is DBNull))
-        m_IDAuthorizationObject = (System.Guid)  AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDAUTHORIZATIONOBJECT].ToString());
+        m_IDAuthorizationObject = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDAUTHORIZATIONOBJECT].ToString());
       else
         m_IDAuthorizationObject = Guid.Empty;
-      m_IDSetting = (System.Guid)  AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDSETTING].ToString());
+      m_IDSetting = AlnoLix.Tools.DWConvertion.ToGuid(dr[MEMBER_IDSETTING].ToString());
       // A NULL Value column is held as a null string.
       if(!(dr[MEMBER_VALUE] is DBNull))
         m_Value = (string) dr[MEMBER_VALUE];
       else
-        m_Value = (String) null;
+        m_Value = null;
     }
     
     /// <summary>

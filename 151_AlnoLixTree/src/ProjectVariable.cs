@@ -643,7 +643,7 @@ namespace AlnoLix.Tree
                     {
 
                         // Only the first row is used if more than one matches.
-                        ProjectVariableValue item = (ProjectVariableValue)ProjectVariableValues[0];
+                        ProjectVariableValue item = ProjectVariableValues[0];
                         m_UserVariableValue = item;
                         return m_UserVariableValue;
                     }
@@ -669,7 +669,7 @@ namespace AlnoLix.Tree
                 ProjectVariableValues.Init(where);
                 if (ProjectVariableValues.Count > 0)
                 {
-                    ProjectVariableValue item = (ProjectVariableValue)ProjectVariableValues[0];
+                    ProjectVariableValue item = ProjectVariableValues[0];
                     return item;
                 }
             }
@@ -710,7 +710,7 @@ namespace AlnoLix.Tree
                 ProjectVariableValues.Init(where);
                 if (ProjectVariableValues.Count > 0)
                 {
-                    ProjectVariableRoleValue item = (ProjectVariableRoleValue)ProjectVariableValues[0];
+                    ProjectVariableRoleValue item = ProjectVariableValues[0];
                     return item;
                 }
                 else
@@ -737,7 +737,7 @@ namespace AlnoLix.Tree
                     ProjectVariableValues.Init(where);
                     if (ProjectVariableValues.Count > 0)
                     {
-                        ProjectVariableRoleValue item = (ProjectVariableRoleValue)ProjectVariableValues[0];
+                        ProjectVariableRoleValue item = ProjectVariableValues[0];
                         return item;
                     }
                 }

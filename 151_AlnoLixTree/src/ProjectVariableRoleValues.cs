@@ -74,7 +74,7 @@ namespace AlnoLix.Tree
           while( enu.MoveNext() )
           {
             i++;
-            element = (ProjectVariableRoleValue) enu.Current;
+            element = enu.Current;
             if( Index == i )  
             {
               // found 
@@ -105,7 +105,7 @@ namespace AlnoLix.Tree
           {
             // The order list maps position to Guid and the lookup goes through the key indexer, so
             // IndexerThrowsException also applies to index access here.
-            Guid id = (Guid) m_orderlist[Index];
+            Guid id = m_orderlist[Index];
             // find by key
             return this[id];
           }

@@ -121,7 +121,7 @@ namespace AlnoLix.Tree
                 while (enumer.MoveNext())
                 {
                     i += 1;
-                    item = ((ProjectVariableValueHistory)enumer.Current);
+                    item = enumer.Current;
                     if (i == index)
                     {
                         return item;
@@ -156,7 +156,7 @@ namespace AlnoLix.Tree
             ProjectVariableValueHistoriesEnumerator enumer = this.GetEnumerator();
             while (enumer.MoveNext())
             {
-                item = ((ProjectVariableValueHistory)enumer.Current);
+                item = enumer.Current;
                 if (item != null)
                 {
                     // Equals compares exact ticks, so the time given must match the stored stamp
@@ -177,7 +177,7 @@ namespace AlnoLix.Tree
             ProjectVariableValueHistoriesEnumerator enumer = this.GetEnumerator();
             while (enumer.MoveNext())
             {
-                item = ((ProjectVariableValueHistory)enumer.Current);
+                item = enumer.Current;
                 // Scans every entry; returns null when no entry has that version.
                 if (item.StampVersion == Version)
                 {

@@ -150,7 +150,7 @@ namespace AlnoLix.Tree
 		{
 			// The ID column is read through its string form, so the value converts to a Guid
 			// whether the column type is Guid or text.
-			this.m_ID = (Guid)DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+			this.m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
 			// Name and Key are cast directly, so a DBNull in either column throws
 			// InvalidCastException; only Description accepts null.
 			this.m_Name = (string)dr[MEMBER_NAME];

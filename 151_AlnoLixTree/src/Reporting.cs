@@ -482,7 +482,7 @@ namespace AlnoLix.Tree
 		///<summary>Collection of all history items of this item</summary>
 		public ReportingHistories History
 		{
-            get { return (ReportingHistories)Root().Factory.CreateReportingHistories(Root(), this); }
+            get { return Root().Factory.CreateReportingHistories(Root(), this); }
         }
 
 		/// <summary>
@@ -797,7 +797,7 @@ namespace AlnoLix.Tree
             {
                 if (m_ReportingPOVAreaBackgrounds == null && ID != System.Guid.Empty)
                 {
-                    m_ReportingPOVAreaBackgrounds = (ReportingPOVAreaBackgrounds)Root().Factory.CreateReportingPOVAreaBackgrounds(this, IsReadOnly);
+                    m_ReportingPOVAreaBackgrounds = Root().Factory.CreateReportingPOVAreaBackgrounds(this, IsReadOnly);
                     m_ReportingPOVAreaBackgrounds.Init(WC_PREFIX + "IDReporting='" + ID.ToString().ToUpper() + "'", !IsNew);
                 }
                 return m_ReportingPOVAreaBackgrounds;
@@ -809,7 +809,7 @@ namespace AlnoLix.Tree
 		{
 			get {
 					if (m_ReportingPOVLayouts == null && ID != System.Guid.Empty) {
-						m_ReportingPOVLayouts = (ReportingPOVLayouts)Root().Factory.CreateReportingPOVLayouts(this, IsReadOnly);
+						m_ReportingPOVLayouts = Root().Factory.CreateReportingPOVLayouts(this, IsReadOnly);
 						m_ReportingPOVLayouts.Init(WC_PREFIX + "IDReporting='" + ID.ToString().ToUpper() + "'", !IsNew);
 					}
 					return m_ReportingPOVLayouts;
@@ -822,7 +822,7 @@ namespace AlnoLix.Tree
 		{
 			get {
 					if (m_ReportingScripts == null && ID != System.Guid.Empty) {
-						m_ReportingScripts = (ReportingScripts)Root().Factory.CreateReportingScripts(this, IsReadOnly);
+						m_ReportingScripts = Root().Factory.CreateReportingScripts(this, IsReadOnly);
 						m_ReportingScripts.Init(WC_PREFIX + "IDReporting='" + ID.ToString().ToUpper() + "'", !IsNew);
 					}
 					return m_ReportingScripts;
@@ -835,7 +835,7 @@ namespace AlnoLix.Tree
 		{
 			get {
 					if (m_ReportingBookFolders == null && ID != System.Guid.Empty) {
-						m_ReportingBookFolders = (ReportingBookFolders)Root().Factory.CreateReportingBookFolders(this, IsReadOnly);
+						m_ReportingBookFolders = Root().Factory.CreateReportingBookFolders(this, IsReadOnly);
 						// Only top-level book folders are loaded here. Nested folders are reached
 						// through their parent folder.
 						string filter = "(" + WC_PREFIX + "IDReporting='" + ID.ToString().ToUpper() + "')" + " and (@@IDReportingParentBookFolder is NULL)";
@@ -851,7 +851,7 @@ namespace AlnoLix.Tree
 		{
 			get {
 					if (m_ReportingFolders == null && ID != System.Guid.Empty) {
-						m_ReportingFolders = (ReportingFolders)Root().Factory.CreateReportingFolders(this, IsReadOnly);
+						m_ReportingFolders = Root().Factory.CreateReportingFolders(this, IsReadOnly);
 						// Only top-level report folders are loaded here. Nested folders are
 						// reached through their parent folder.
 						string filter = "(" + WC_PREFIX + "IDReporting='" + ID.ToString().ToUpper() + "')"  + " and (@@IDReportingParentFolder is NULL)";
@@ -867,7 +867,7 @@ namespace AlnoLix.Tree
 		{
 			get {
 					if (m_ReportingSchedules == null && ID != System.Guid.Empty) {
-						m_ReportingSchedules = (ReportingSchedules)Root().Factory.CreateReportingSchedules(this, IsReadOnly);
+						m_ReportingSchedules = Root().Factory.CreateReportingSchedules(this, IsReadOnly);
 						m_ReportingSchedules.Init(WC_PREFIX + "IDReporting='" + ID.ToString().ToUpper() + "'", !IsNew);
 					}
 					return m_ReportingSchedules;
@@ -880,7 +880,7 @@ namespace AlnoLix.Tree
 		{
 			get {
 					if (m_ReportingJoinedUsers == null && ID != System.Guid.Empty) {
-						m_ReportingJoinedUsers = (ReportingJoinedUsers)Root().Factory.CreateReportingJoinedUsers(this, IsReadOnly);
+						m_ReportingJoinedUsers = Root().Factory.CreateReportingJoinedUsers(this, IsReadOnly);
 						m_ReportingJoinedUsers.Init(WC_PREFIX + "IDReporting='" + ID.ToString().ToUpper() + "'", !IsNew);
 					}
 					return m_ReportingJoinedUsers;
@@ -893,7 +893,7 @@ namespace AlnoLix.Tree
 		{
 			get {
 					if (m_ReportingAliass == null && ID != System.Guid.Empty) {
-						m_ReportingAliass = (ReportingAliass)Root().Factory.CreateReportingAliass(this, IsReadOnly);
+						m_ReportingAliass = Root().Factory.CreateReportingAliass(this, IsReadOnly);
 						m_ReportingAliass.Init(WC_PREFIX + "IDReporting='" + ID.ToString().ToUpper() + "'", !IsNew);
 					}
 					return m_ReportingAliass;
@@ -906,7 +906,7 @@ namespace AlnoLix.Tree
 		{
 			get {
 					if (m_ReportingUserPermissions == null && ID != System.Guid.Empty) {
-						m_ReportingUserPermissions = (ReportingUserPermissions)Root().Factory.CreateReportingUserPermissions(this, IsReadOnly);
+						m_ReportingUserPermissions = Root().Factory.CreateReportingUserPermissions(this, IsReadOnly);
 						// Permissions, roles, preferred roles and user settings are keyed by
 						// IDProjectOrModel, not IDReporting, because these tables are shared with
 						// projects and models.
@@ -922,7 +922,7 @@ namespace AlnoLix.Tree
 		{
 			get {
 					if (m_ReportingRoles == null && ID != System.Guid.Empty) {
-						m_ReportingRoles = (ReportingRoles)Root().Factory.CreateReportingRoles(this, IsReadOnly);
+						m_ReportingRoles = Root().Factory.CreateReportingRoles(this, IsReadOnly);
 						m_ReportingRoles.Init(WC_PREFIX + "IDProjectOrModel='" + ID.ToString().ToUpper() + "'", !IsNew);
 					}
 					return m_ReportingRoles;
@@ -935,7 +935,7 @@ namespace AlnoLix.Tree
 		{
 			get {
 					if (m_ReportingPreferredRoles == null && ID != System.Guid.Empty) {
-						m_ReportingPreferredRoles = (ReportingPreferredRoles)Root().Factory.CreateReportingPreferredRoles(this, IsReadOnly);
+						m_ReportingPreferredRoles = Root().Factory.CreateReportingPreferredRoles(this, IsReadOnly);
 						m_ReportingPreferredRoles.Init(WC_PREFIX + "IDProjectOrModel='" + ID.ToString().ToUpper() + "'", !IsNew);
 					}
 					return m_ReportingPreferredRoles;
@@ -948,7 +948,7 @@ namespace AlnoLix.Tree
 		{
 			get {
 					if (m_ReportingUserSettings == null && ID != System.Guid.Empty) {
-						m_ReportingUserSettings = (ReportingUserSettings)Root().Factory.CreateReportingUserSettings(this, IsReadOnly);
+						m_ReportingUserSettings = Root().Factory.CreateReportingUserSettings(this, IsReadOnly);
 						m_ReportingUserSettings.Init(WC_PREFIX + "IDProjectOrModel='" + ID.ToString().ToUpper() + "'", !IsNew);
 					}
 					return m_ReportingUserSettings;

@@ -235,7 +235,7 @@ namespace AlnoLix.Tree
 			get {
 				// A new history collection is created on every read, so keep the result rather
 				// than reading the property repeatedly.
-				ReportingBookFolderRolePermissionHistories _CheckedData = (ReportingBookFolderRolePermissionHistories) this.Root().Factory.CreateReportingBookFolderRolePermissionHistories(this.Root(), this);
+				ReportingBookFolderRolePermissionHistories _CheckedData = this.Root().Factory.CreateReportingBookFolderRolePermissionHistories(this.Root(), this);
 				return _CheckedData;
 			}
 		}

@@ -26,7 +26,7 @@ namespace AlnoLix.Tree
 
 			// Casting to IDictionary reaches DictionaryBase's explicit Add and Contains; the
 			// internal hashtable stays the single store.
-			m_diction = (System.Collections.IDictionary)this;
+			m_diction = this;
 		}
 		public bool Contains(long key)
 		{
@@ -101,7 +101,7 @@ namespace AlnoLix.Tree
 				while (aEnumerator.MoveNext())
 				{
 					i++;
-					aObj = (ReportingBookFolderRolePermissionHistory)(aEnumerator.Current);
+					aObj = aEnumerator.Current;
 					if (i == index)
 						return aObj;
 				}

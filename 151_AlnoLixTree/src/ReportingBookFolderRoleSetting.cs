@@ -176,7 +176,7 @@ Member: Value, Type: System.String
 						// this ID, with the Guid written in upper case. An empty ID returns null
 						// here, whereas ReportingRole and Setting throw.
 						obCol.Init(WC_PREFIX + "ID='" + m_IDFolderReport.ToString().ToUpper() + "'");
-						return (ReportingBookFolder)obCol[m_IDFolderReport];
+						return obCol[m_IDFolderReport];
 					}
 				}
 				else
@@ -216,7 +216,7 @@ Member: Value, Type: System.String
 					{
 						ReportingRoles obCol = this.Root().Factory.CreateReportingRoles(null, this.IsReadOnly);
 						obCol.Init(WC_PREFIX + "ID='" + m_IDReportingRole.ToString().ToUpper() + "'");
-						return (ReportingRole)obCol[m_IDReportingRole];
+						return obCol[m_IDReportingRole];
 					}
 				}
 				else
@@ -286,7 +286,7 @@ Member: Value, Type: System.String
 					{
 						Settings obCol = this.Root().Factory.CreateSettings(null, this.IsReadOnly);
 						obCol.Init(WC_PREFIX + "ID='" + m_IDSetting.ToString().ToUpper() + "'");
-						return (Setting)obCol[m_IDSetting];
+						return obCol[m_IDSetting];
 					}
 				}
 				else

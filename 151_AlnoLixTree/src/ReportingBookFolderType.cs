@@ -183,7 +183,7 @@ namespace AlnoLix.Tree
                     OnAccess();
                 if (CanChange(true))
                 {
-                    m_Name = (String)value;
+                    m_Name = value;
 
                     SetChanged();
                 }
@@ -204,7 +204,7 @@ namespace AlnoLix.Tree
                     OnAccess();
                 if (CanChange(true))
                 {
-                    m_Description = (String)value;
+                    m_Description = value;
 
                     SetChanged();
                 }
@@ -225,7 +225,7 @@ namespace AlnoLix.Tree
                     OnAccess();
                 if (CanChange(true))
                 {
-                    m_Enum = (int)value;
+                    m_Enum = value;
 
                     SetChanged();
                 }

@@ -108,7 +108,7 @@ namespace AlnoLix.Tree
 
                     if (Index < m_orderlist.Count)
                     {
-                        Guid id = (Guid)m_orderlist[Index];
+                        Guid id = m_orderlist[Index];
                         // The key indexer is used, so the timestamp check and the
                         // IndexerThrowsException rule still apply.
                         return this[id];

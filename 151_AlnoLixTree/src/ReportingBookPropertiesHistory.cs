@@ -119,7 +119,7 @@ namespace AlnoLix.Tree
                 while (enumerator.MoveNext())
                 {
                     i++;
-                    result = ((ReportingBookUserSettingHistory)enumerator.Current);
+                    result = enumerator.Current;
 
                     if (i == index)
                         return result;
@@ -154,7 +154,7 @@ namespace AlnoLix.Tree
 
             while (enumerator.MoveNext())
             {
-                result = (ReportingBookUserSettingHistory)enumerator.Current;
+                result = enumerator.Current;
 
                 if (result != null)
                 {
@@ -177,7 +177,7 @@ namespace AlnoLix.Tree
 
             while (enumerator.MoveNext())
             {
-                result = (ReportingBookUserSettingHistory)enumerator.Current;
+                result = enumerator.Current;
 
                 if (result.StampVersion == Version)
                     return result;
@@ -337,7 +337,7 @@ namespace AlnoLix.Tree
                 while (enumerator.MoveNext())
                 {
                     i++;
-                    result = ((ReportingBookReportHistory)enumerator.Current);
+                    result = enumerator.Current;
 
                     if (i == index)
                         return result;
@@ -371,7 +371,7 @@ namespace AlnoLix.Tree
 
             while (enumerator.MoveNext())
             {
-                result = (ReportingBookReportHistory)enumerator.Current;
+                result = enumerator.Current;
 
                 if (result != null)
                 {
@@ -391,7 +391,7 @@ namespace AlnoLix.Tree
 
             while (enumerator.MoveNext())
             {
-                result = (ReportingBookReportHistory)enumerator.Current;
+                result = enumerator.Current;
 
                 if (result.StampVersion == Version)
                     return result;

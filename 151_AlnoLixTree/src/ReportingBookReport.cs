@@ -321,7 +321,7 @@ namespace AlnoLix.Tree
 			get {
 				// A new history collection is created on every read, so keep the result rather
 				// than reading the property repeatedly.
-				ReportingBookReportHistories _CheckedData = (ReportingBookReportHistories) this.Root().Factory.CreateReportingBookReportHistories(this.Root(), this);
+				ReportingBookReportHistories _CheckedData = this.Root().Factory.CreateReportingBookReportHistories(this.Root(), this);
 				return _CheckedData;
 			}
 		}

@@ -215,7 +215,7 @@ namespace AlnoLix.Tree {
 						return (ReportingBook)item;
 					ReportingBooks pColl = Root().Factory.CreateReportingBooks(null, IsReadOnly);
 					pColl.Init(WC_PREFIX + "ID='" + ReportingBookID.ToString().ToUpper() + "'");
-					return (ReportingBook)pColl[ReportingBookID];
+					return pColl[ReportingBookID];
 				}
 				throw new EmptyMemberPropertyException(this.ObjectType(), this.Identification(), "ReportingBook");
 			}
@@ -323,7 +323,7 @@ namespace AlnoLix.Tree {
 						return (XMLType)item;
 					XMLTypes pColl = Root().Factory.CreateXMLTypes(null, IsReadOnly);
 					pColl.Init(WC_PREFIX + "ID='" + m_IDXMLActionDefinition.ToString().ToUpper() + "'");
-					return (XMLType)pColl[m_IDXMLActionDefinition];
+					return pColl[m_IDXMLActionDefinition];
 				}
 				return null;
 			}

@@ -107,7 +107,7 @@ namespace AlnoLix.Tree{
 
 			// The ID is read as text and then converted, so a column that stores the GUID as a
 			// string also loads.
-			this.m_ID = DWConvertion.ToGuid((object)dr[ReportingBookReportType.MEMBER_ID].ToString());
+			this.m_ID = DWConvertion.ToGuid(dr[ReportingBookReportType.MEMBER_ID].ToString());
 			// A direct cast, so a DBNull in Name throws here.
 			this.m_Name = (string)dr[ReportingBookReportType.MEMBER_NAME];
 

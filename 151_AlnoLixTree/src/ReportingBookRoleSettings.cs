@@ -104,7 +104,7 @@ namespace AlnoLix.Tree
 
 					if(Index < m_orderlist.Count)
 					{
-						Guid t_key = (Guid)m_orderlist[Index];
+						Guid t_key = m_orderlist[Index];
 						// Goes through the key indexer, so the same null-or-throw rule applies.
 						return this[t_key];
 					}

@@ -282,7 +282,7 @@ namespace AlnoLix.Tree{
 
 			// Convert.ToInt32 accepts any numeric or numeric-string column type. It throws on
 			// DBNull or on values outside the Int32 range.
-			m_Enum = (int)Convert.ToInt32 (dr[MEMBER_ENUM]);
+			m_Enum = Convert.ToInt32 (dr[MEMBER_ENUM]);
 
 		}
 

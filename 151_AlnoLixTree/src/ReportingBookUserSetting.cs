@@ -521,7 +521,7 @@ namespace AlnoLix.Tree
 			{
 				if(IsCheckedout || IsNew)
 				{
-					ret = ((AlnoLix.Tree.ReportingBookUserSetting) this).Update(throwException);
+					ret = this.Update(throwException);
 					if(!ret)
 						return false;
 				}

@@ -105,7 +105,7 @@ namespace AlnoLix.Tree
 
 					if(Index < m_orderlist.Count)
 					{
-						Guid t_key = (Guid)m_orderlist[Index];
+						Guid t_key = m_orderlist[Index];
 						// Resolves through the key indexer, so its null-or-throw rule applies here
 						// too.
 						return this[t_key];

@@ -897,7 +897,7 @@ namespace AlnoLix.Tree
 				{
 					if (value != null)
 					{
-						if ((object)this.Root() == (object)value.Root())
+						if (this.Root() == value.Root())
 						{
 							this.m_IDProjectLanguage = value.Identification();
 						}
@@ -994,7 +994,7 @@ namespace AlnoLix.Tree
 				{
 					if (value != null)
 					{
-						if ((object)this.Root() == (object)value.Root())
+						if (this.Root() == value.Root())
 						{
 							this.m_IDProjectNameSharedString = value.Identification();
 						}
@@ -1111,7 +1111,7 @@ namespace AlnoLix.Tree
 				{
 					if (value != null)
 					{
-						if ((object)this.Root() == (object)value.Root())
+						if (this.Root() == value.Root())
 						{
 							this.m_IDReportingPOVAreaBackground = value.Identification();
 						}
@@ -1338,7 +1338,7 @@ namespace AlnoLix.Tree
 				{
 					if (value != null)
 					{
-						if ((object)this.Root() == (object)value.Root())
+						if (this.Root() == value.Root())
 						{
 							this.m_IDReportingFolderType = value.Identification();
 						}
@@ -1411,7 +1411,7 @@ namespace AlnoLix.Tree
 				{
 					if (value != null)
 					{
-						if ((object)this.Root() == (object)value.Root())
+						if (this.Root() == value.Root())
 						{
 							this.m_IDProjectContent = value.Identification();
 						}
@@ -1504,7 +1504,7 @@ namespace AlnoLix.Tree
 				{
 					if (value != null)
 					{
-						if ((object)this.Root() == (object)value.Root())
+						if (this.Root() == value.Root())
 						{
 							this.m_IDProjectDescSharedString = value.Identification();
 						}
@@ -1893,7 +1893,7 @@ namespace AlnoLix.Tree
 				{
 					if (value != null)
 					{
-						if ((object)this.Root() == (object)value.Root())
+						if (this.Root() == value.Root())
 						{
 							this.m_IDReportingParentFolder = value.Identification();
 						}

@@ -348,7 +348,7 @@ namespace AlnoLix.Tree {
         public ReportingFolderPrintHistories History {
             get {
                 ReportingFolderPrintHistories obj;
-                obj = ((ReportingFolderPrintHistories)(this.Root().Factory.CreateReportingFolderPrintHistories(this.Root(), this)));
+                obj = this.Root().Factory.CreateReportingFolderPrintHistories(this.Root(), this);
                 return obj;
             }
         }
@@ -499,7 +499,7 @@ namespace AlnoLix.Tree {
                     // A definition from a different Root counts the same as null and clears the
                     // link. Only an object from this same tree can be referenced by ID.
                     if (((value == null) 
-                                || (((object)this.Root()) != ((object)value.Root())))) {
+                                || (this.Root() != value.Root()))) {
                         m_IDXMLPrintLayoutDefinition = System.Guid.Empty;
                     }
                     else {
@@ -571,7 +571,7 @@ namespace AlnoLix.Tree {
                     // A definition from a different Root counts the same as null and clears the
                     // link. Only an object from this same tree can be referenced by ID.
                     if (((value == null) 
-                                || (((object)this.Root()) != ((object)value.Root())))) {
+                                || (this.Root() != value.Root()))) {
                         m_IDXMLPageLayoutDefinition = System.Guid.Empty;
                     }
                     else {

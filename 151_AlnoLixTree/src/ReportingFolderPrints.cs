@@ -62,7 +62,7 @@ namespace AlnoLix.Tree
 					while (foldersprArr.MoveNext())
 					{
 						cont++;
-						folderprints = (ReportingFolderPrint)foldersprArr.Current;
+						folderprints = foldersprArr.Current;
 						if (cont == Index)
 							return folderprints;
 					}
@@ -85,7 +85,7 @@ namespace AlnoLix.Tree
 
 					if (Index < m_orderlist.Count)
 					{
-						Guid gid = (Guid)m_orderlist[Index];
+						Guid gid = m_orderlist[Index];
 						// This goes through the Guid indexer, so it may throw instead of returning
 						// null, depending on IndexerThrowsException.
 						return this[gid];
@@ -165,7 +165,7 @@ namespace AlnoLix.Tree
 
 			// An empty trash returns null, never an empty collection.
 			if (child.Count == 0)
-				return (ReportingFolderPrints)null;
+				return null;
 			else
 				return child;
 		}
@@ -256,7 +256,7 @@ namespace AlnoLix.Tree
 			Guid guid = new Guid(dr[IdentificationColumn()].ToString());
 			// The factory may return an existing instance. It is refreshed from the row only when
 			// not valid and not checked out, so a checked-out member keeps its in-memory values.
-			ReportingFolderPrint member = (ReportingFolderPrint)this.Root().Factory.CreateReportingFolderPrint(guid, this, IsReadOnly);
+			ReportingFolderPrint member = this.Root().Factory.CreateReportingFolderPrint(guid, this, IsReadOnly);
 
 			if (member != null && !member.IsValid && !member.IsCheckedout)
 				member.Refresh(dr);							
@@ -306,7 +306,7 @@ namespace AlnoLix.Tree
 			// member.
 			if (!(IsReadOnly))
 			{
-				member = (ReportingFolderPrint)this.Root().Factory.CreateReportingFolderPrint(id, this, IsReadOnly); 
+				member = this.Root().Factory.CreateReportingFolderPrint(id, this, IsReadOnly); 
 
 				if (member != null)
 				{

@@ -48,7 +48,7 @@ namespace AlnoLix.Tree
 
                 if (m_orderlist == null) // Use enumerator where order in collection is not relevant
                 {
-                    ReportingFolderRolePermissionsEnumerator enumerator = (ReportingFolderRolePermissionsEnumerator)this.GetEnumerator();
+                    ReportingFolderRolePermissionsEnumerator enumerator = this.GetEnumerator();
                     while (enumerator.MoveNext())
                     {
                         i++;
@@ -82,7 +82,7 @@ namespace AlnoLix.Tree
 
                     if (Index < m_orderlist.Count) 
                     {
-                        Guid id = (Guid)m_orderlist[Index];
+                        Guid id = m_orderlist[Index];
                         return this[id];
                     }
                 }

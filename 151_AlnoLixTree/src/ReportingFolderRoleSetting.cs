@@ -256,7 +256,7 @@ namespace AlnoLix.Tree
                         return (ReportingFolder)objParent;
                     else
                     {
-                        ReportingFolders objCol = Root().Factory.CreateReportingFolders((DataObjectBase)null, IsReadOnly);
+                        ReportingFolders objCol = Root().Factory.CreateReportingFolders(null, IsReadOnly);
                         objCol.Init(WC_PREFIX + MEMBER_ID +"='" + m_IDFolderReport.ToString().ToUpper() +"'");
                         return objCol[m_IDFolderReport];
                     }
@@ -300,7 +300,7 @@ namespace AlnoLix.Tree
                         return (ReportingRole)objParent;
                     else
                     {
-                        ReportingRoles objCol = Root().Factory.CreateReportingRoles((DataObjectBase)null, IsReadOnly);
+                        ReportingRoles objCol = Root().Factory.CreateReportingRoles(null, IsReadOnly);
                         objCol.Init(WC_PREFIX + MEMBER_ID +"='" + m_IDReportingRole.ToString().ToUpper() +"'");
                         return objCol[m_IDReportingRole];
                     }
@@ -370,7 +370,7 @@ namespace AlnoLix.Tree
                         return (Setting)objParent;
                     else
                     {
-                        Settings objCol = Root().Factory.CreateSettings((DataObjectBase)null, IsReadOnly);
+                        Settings objCol = Root().Factory.CreateSettings(null, IsReadOnly);
                         objCol.Init(WC_PREFIX + MEMBER_ID +"='" + m_IDSetting.ToString().ToUpper() +"'");
                         return objCol[m_IDSetting];
                     }

@@ -21,7 +21,7 @@ namespace AlnoLix.Tree
         {
             // Add and Contains go through the IDictionary view so that DictionaryBase's validation
             // hooks run.
-            m_diction = (System.Collections.IDictionary)this;
+            m_diction = this;
         }
 
         public bool Contains(long key)

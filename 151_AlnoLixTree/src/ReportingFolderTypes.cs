@@ -57,7 +57,7 @@ namespace AlnoLix.Tree
 					while( lEnumerator.MoveNext() )
 					{
 						i++;
-						retObject = (ReportingFolderType)lEnumerator.Current;
+						retObject = lEnumerator.Current;
 						if( i == Index )
 						{
 							return retObject;

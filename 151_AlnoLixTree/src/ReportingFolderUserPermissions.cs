@@ -48,7 +48,7 @@ namespace AlnoLix.Tree
 
                 if (m_orderlist == null) // Use enumerator where order in collection is not relevant
                 {
-                    ReportingFolderUserPermissionsEnumerator enumerator = (ReportingFolderUserPermissionsEnumerator)this.GetEnumerator();
+                    ReportingFolderUserPermissionsEnumerator enumerator = this.GetEnumerator();
                     while (enumerator.MoveNext())
                     {
                         i++;
@@ -83,7 +83,7 @@ namespace AlnoLix.Tree
 
                     if (Index < m_orderlist.Count) 
                     {
-                        Guid id = (Guid)m_orderlist[Index];
+                        Guid id = m_orderlist[Index];
                         // Goes through the key indexer, so a listed id that is no longer in the
                         // dictionary gives null or throws, as that indexer decides.
                         return this[id];

@@ -85,7 +85,7 @@ namespace AlnoLix.Tree
 					//use this indexer
 					if (Index < m_orderlist.Count)
 					{
-						System.Guid i1 = (System.Guid)m_orderlist[Index];
+						System.Guid i1 = m_orderlist[Index];
 						// Goes through the Guid indexer, so a missing member may throw when the
 						// root makes indexers throw.
 						return this[i1];
@@ -297,7 +297,7 @@ namespace AlnoLix.Tree
                     // When the parent is of the same type as the new folder, the new folder
                     // becomes its child and takes the parent's IDReporting. Otherwise the parent's
                     // own id becomes IDReporting.
-                    if (objnew.GetType() == this.m_Parent.GetType()) { objnew.IDReportingParentFolder = ((DataObjectBase)this.m_Parent).Identification(); }
+                    if (objnew.GetType() == this.m_Parent.GetType()) { objnew.IDReportingParentFolder = this.m_Parent.Identification(); }
                     if (objnew.GetType() == this.m_Parent.GetType()) { objnew.IDReporting = ((ReportingFolder)this.m_Parent).IDReporting; } else { objnew.IDReporting = this.m_Parent.Identification(); }
                     objnew.PostInitialize();
                     this.AddMemberToCollection(objnew);

@@ -53,11 +53,11 @@ namespace AlnoLix.Tree
 
             // A null definition is stored as Guid.Empty.
             if ((dr["IDXMLDefinition"] is System.DBNull == false))
-                m_IDXMLDefinition = (Guid)DWConvertion.ToGuid(dr["IDXMLDefinition"]);
+                m_IDXMLDefinition = DWConvertion.ToGuid(dr["IDXMLDefinition"]);
             else
                 m_IDXMLDefinition = System.Guid.Empty;
 
-            m_Type = (Guid)DWConvertion.ToGuid(dr["Type"]);
+            m_Type = DWConvertion.ToGuid(dr["Type"]);
             // Convert.ToInt32 throws on DBNull, so UpgradeVersion must be present in each row.
             m_UpgradeVersion = System.Convert.ToInt32(dr["UpgradeVersion"]);
         }

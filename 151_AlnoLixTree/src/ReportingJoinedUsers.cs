@@ -25,7 +25,7 @@ namespace AlnoLix.Tree
 				CheckTimeStamp();
 				OnAccess();
 				
-				object temp = (object)m_diction[key];
+				object temp = m_diction[key];
 				if (temp == null && this.Root().IndexerThrowsException)
 					throw new MemberDoesNotExistOrIsNotAccessibleException(this.ObjectType(), key);
 				return (ReportingJoinedUser) temp;										
@@ -68,7 +68,7 @@ namespace AlnoLix.Tree
 					}
 					if (Index < m_orderlist.Count)
 					{
-						System.Guid id = (System.Guid)m_orderlist[Index];
+						System.Guid id = m_orderlist[Index];
 						return this[id];
 					}
 				}
@@ -225,7 +225,7 @@ namespace AlnoLix.Tree
 			{
 				get
 				{
-					object obj = (object)baseEnumerator.Current;
+					object obj = baseEnumerator.Current;
 					return (ReportingJoinedUser)((System.Collections.DictionaryEntry)obj).Value;
 				}
 			}

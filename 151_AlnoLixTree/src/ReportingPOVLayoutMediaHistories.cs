@@ -125,7 +125,7 @@ namespace AlnoLix.Tree
                 while (enumer.MoveNext())
                 {
                     i += 1;
-                    item = ((ReportingPOVLayoutMediaHistory)enumer.Current);
+                    item = enumer.Current;
                     if (i == index)
                     {
                         return item;
@@ -160,7 +160,7 @@ namespace AlnoLix.Tree
             ReportingPOVLayoutMediaHistoriesEnumerator enumer = this.GetEnumerator();
             while (enumer.MoveNext())
             {
-                item = ((ReportingPOVLayoutMediaHistory)enumer.Current);
+                item = enumer.Current;
                 if (item != null)
                 {
                     // Needs an exact DateTime match, ticks included; a time rounded to seconds
@@ -182,7 +182,7 @@ namespace AlnoLix.Tree
             ReportingPOVLayoutMediaHistoriesEnumerator enumer = this.GetEnumerator();
             while (enumer.MoveNext())
             {
-                item = ((ReportingPOVLayoutMediaHistory)enumer.Current);
+                item = enumer.Current;
                 // A linear scan over all entries; returns null when no entry has that version.
                 if (item.StampVersion == Version)
                 {

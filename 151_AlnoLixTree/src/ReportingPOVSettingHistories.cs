@@ -21,7 +21,7 @@ namespace AlnoLix.Tree
         {
             // The IDictionary view of this instance makes Add and Contains go through
             // DictionaryBase's hooks.
-            m_diction = (System.Collections.IDictionary)this;
+            m_diction = this;
         }
 
         public bool Contains(long key)

@@ -71,7 +71,7 @@ namespace AlnoLix.Tree
 
 					// Is at a position already in list?
 					if (Index<m_orderlist.Count) {
-						gd=(Guid) m_orderlist[Index];
+						gd=m_orderlist[Index];
 						// This goes through the Guid indexer, so an unknown ID can throw when
 						// IndexerThrowsException is set.
 						return this[gd];
@@ -219,7 +219,7 @@ namespace AlnoLix.Tree
 		{
 			// The ID column must hold a Guid string, or the Guid constructor throws.
 			Guid id=new Guid(dr[this.IdentificationColumn()].ToString());
-			ReportingPOV obj=(ReportingPOV)this.Root().Factory.CreateReportingPOV(id, this, this.IsReadOnly);
+			ReportingPOV obj=this.Root().Factory.CreateReportingPOV(id, this, this.IsReadOnly);
 			// An instance from the factory that is already valid or checked out is not overwritten
 			// from the row.
 			if (obj!=null && !obj.IsValid && !obj.IsCheckedout) {
@@ -258,7 +258,7 @@ namespace AlnoLix.Tree
 
 			// Are we readonly?
 			if (!IsReadOnly) {
-				obj=(ReportingPOV)this.Root().Factory.CreateReportingPOV(id, this, IsReadOnly);
+				obj=this.Root().Factory.CreateReportingPOV(id, this, IsReadOnly);
 				if (obj!=null) {
 					// Setup the new object status
 					obj.InitStatus(EObjectStatus.Inserted, true);

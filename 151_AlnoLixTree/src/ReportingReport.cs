@@ -942,7 +942,7 @@ public class ReportingReport : DataObjectBase
 			// is missing or of another type. The query filters on the ID in upper case.
 			if(m_IDReportingParentFolder != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDReportingParentFolder);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDReportingParentFolder);
 				if(tNode is ReportingFolder)
 					return (ReportingFolder)tNode;
 
@@ -971,7 +971,7 @@ public class ReportingReport : DataObjectBase
 			OnAccess();
 			if(m_IDProjectNameSharedString != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDProjectNameSharedString);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDProjectNameSharedString);
 				if(tNode is ProjectSharedString)
 					return (ProjectSharedString)tNode;
 
@@ -1068,7 +1068,7 @@ public class ReportingReport : DataObjectBase
 			// returning null, which differs from the optional references.
 			if(m_IDReportingReportType != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDReportingReportType);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDReportingReportType);
 				if(tNode is ReportingReportType)
 					return (ReportingReportType)tNode;
 
@@ -1114,7 +1114,7 @@ public class ReportingReport : DataObjectBase
 			// Default language is required in the same way as report type. An empty ID throws.
 			if(m_IDProjectLanguageDefault != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDProjectLanguageDefault);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDProjectLanguageDefault);
 				if(tNode is ProjectLanguage)
 					return (ProjectLanguage)tNode;
 
@@ -1156,7 +1156,7 @@ public class ReportingReport : DataObjectBase
 			OnAccess();
 			if(m_IDProjectSharedMedia != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDProjectSharedMedia);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDProjectSharedMedia);
 				if(tNode is ProjectSharedMedia)
 					return (ProjectSharedMedia)tNode;
 
@@ -1197,7 +1197,7 @@ public class ReportingReport : DataObjectBase
 			OnAccess();
 			if(m_IDReportingPOVAreaBackground != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDReportingPOVAreaBackground);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDReportingPOVAreaBackground);
 				if(tNode is ReportingPOVAreaBackground)
 					return (ReportingPOVAreaBackground)tNode;
 
@@ -1359,7 +1359,7 @@ public class ReportingReport : DataObjectBase
 			OnAccess();
 			if(m_IDXMLReportDefinition != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDXMLReportDefinition);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDXMLReportDefinition);
 				if(tNode is XMLType)
 					return (XMLType)tNode;
 
@@ -1421,7 +1421,7 @@ public class ReportingReport : DataObjectBase
 			OnAccess();
 			if(m_IDXMLObjectDefinition != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDXMLObjectDefinition);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDXMLObjectDefinition);
 				if(tNode is XMLType)
 					return (XMLType)tNode;
 
@@ -1466,7 +1466,7 @@ public class ReportingReport : DataObjectBase
 			OnAccess();
 			if(m_IDLinkedReport != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDLinkedReport);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDLinkedReport);
 				if(tNode is ReportingReport)
 					return (ReportingReport)tNode;
 
@@ -1520,7 +1520,7 @@ public class ReportingReport : DataObjectBase
 			OnAccess();
 			if(m_IDReportTemplate != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDReportTemplate);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDReportTemplate);
 				if(tNode is ReportingReport)
 					return (ReportingReport)tNode;
 
@@ -1582,7 +1582,7 @@ public class ReportingReport : DataObjectBase
 			OnAccess();
 			if(m_IDXMLContextDefinition != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDXMLContextDefinition);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDXMLContextDefinition);
 				if(tNode is XMLType)
 					return (XMLType)tNode;
 
@@ -1644,7 +1644,7 @@ public class ReportingReport : DataObjectBase
 			OnAccess();
 			if(m_IDXMLTemplateDefinition != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDXMLTemplateDefinition);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDXMLTemplateDefinition);
 				if(tNode is XMLType)
 					return (XMLType)tNode;
 
@@ -1706,7 +1706,7 @@ public class ReportingReport : DataObjectBase
 			OnAccess();
 			if(m_IDXMLTemplateContextDef != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDXMLTemplateContextDef);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDXMLTemplateContextDef);
 				if(tNode is XMLType)
 					return (XMLType)tNode;
 
@@ -1747,7 +1747,7 @@ public class ReportingReport : DataObjectBase
 			OnAccess();
 			if(m_IDProjectContent != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDProjectContent);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDProjectContent);
 				if(tNode is ProjectContent)
 					return (ProjectContent)tNode;
 
@@ -1801,7 +1801,7 @@ public class ReportingReport : DataObjectBase
 			OnAccess();
 			if(m_IDProjectDescSharedString != Guid.Empty)
 			{
-				ITreeBase tNode = (ITreeBase)Root().Cache.GetObject(m_IDProjectDescSharedString);
+				ITreeBase tNode = Root().Cache.GetObject(m_IDProjectDescSharedString);
 				if(tNode is ProjectSharedString)
 					return (ProjectSharedString)tNode;
 

@@ -119,7 +119,7 @@ namespace AlnoLix.Tree
 				while (enumer.MoveNext())
 				{
 					i++;
-					oReportingReportRolePermission = (ReportingReportRolePermissionHistory) enumer.Current;
+					oReportingReportRolePermission = enumer.Current;
 					if (i == index)
 						return oReportingReportRolePermission;
 				}
@@ -155,7 +155,7 @@ namespace AlnoLix.Tree
 
 			while (en.MoveNext())
 			{
-				oReportingReportRolePermission = (ReportingReportRolePermissionHistory) en.Current;
+				oReportingReportRolePermission = en.Current;
                 if (oReportingReportRolePermission != null)
                     if (oReportingReportRolePermission.StampTime.Equals(TimeStamp)) 
 				    {	
@@ -176,7 +176,7 @@ namespace AlnoLix.Tree
 
 			while (en.MoveNext())
 			{
-				obj = (ReportingReportRolePermissionHistory) en.Current;
+				obj = en.Current;
 				if (obj.StampVersion == Version) 
 				{	
 					return obj;

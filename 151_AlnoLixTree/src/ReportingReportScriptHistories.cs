@@ -21,7 +21,7 @@ namespace AlnoLix.Tree
         {
             // Uses the IDictionary view so that Add and Contains pass through DictionaryBase and
             // its validation hooks.
-            m_diction = (System.Collections.IDictionary)this;
+            m_diction = this;
         }
 
         public bool Contains(long key)

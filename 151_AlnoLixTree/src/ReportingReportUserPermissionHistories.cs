@@ -117,7 +117,7 @@ namespace AlnoLix.Tree
 				while (enumer.MoveNext())
 				{
 					i++;
-					oReportingReportUserPermission = (ReportingReportUserPermissionHistory) enumer.Current;
+					oReportingReportUserPermission = enumer.Current;
 					if (i == index)
 						return oReportingReportUserPermission;
 				}
@@ -153,7 +153,7 @@ namespace AlnoLix.Tree
 
 			while (en.MoveNext())
 			{
-				oReportingReportUserPermission = (ReportingReportUserPermissionHistory) en.Current;
+				oReportingReportUserPermission = en.Current;
                 if (oReportingReportUserPermission != null)
                     if (oReportingReportUserPermission.StampTime.Equals(TimeStamp)) 
 				    {	
@@ -174,7 +174,7 @@ namespace AlnoLix.Tree
 
 			while (en.MoveNext())
 			{
-				obj = (ReportingReportUserPermissionHistory) en.Current;
+				obj = en.Current;
 				if (obj.StampVersion == Version) 
 				{	
 					return obj;

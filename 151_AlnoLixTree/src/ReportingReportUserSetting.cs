@@ -513,7 +513,7 @@ namespace AlnoLix.Tree
 						// A user from a different DataServer root is stored as an empty id instead
 						// of being rejected. This differs from Setting, which throws in the same
 						// case.
-						if ( Root() == (Root)value.Root())
+						if ( Root() == value.Root())
 							m_IDAuthorizationUser = value.Identification();
 						else
 							m_IDAuthorizationUser = Guid.Empty;
@@ -568,7 +568,7 @@ namespace AlnoLix.Tree
 					{
 						// A setting from another root is rejected with an exception naming both
 						// roots' CosID values.
-						if ( Root() == (Root)value.Root())
+						if ( Root() == value.Root())
 							m_IDSetting = value.Identification();
 						else
 							throw new InconsistentMemberPropertyException(InconsistentMemberPropertyException.Property.Root, ObjectType(), Root().CosID, value.Root().CosID );

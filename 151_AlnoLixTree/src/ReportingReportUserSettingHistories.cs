@@ -21,7 +21,7 @@ namespace AlnoLix.Tree
         {
             // Going through the IDictionary view of this instance routes Add and Contains through
             // DictionaryBase, so its validation hooks run on every change.
-            m_diction = (System.Collections.IDictionary)this;
+            m_diction = this;
         }
 
         public bool Contains(long key)

@@ -25,7 +25,7 @@ namespace AlnoLix.Tree
             // A missing user is stored as Guid.Empty, so callers cannot tell a null column from an
             // empty Guid.
             if ((dr["IDAuthorizationUser"] is System.DBNull == false))
-                m_IDAuthorizationUser = (Guid)DWConvertion.ToGuid(dr["IDAuthorizationUser"]);
+                m_IDAuthorizationUser = DWConvertion.ToGuid(dr["IDAuthorizationUser"]);
             else
                 m_IDAuthorizationUser = System.Guid.Empty;
 

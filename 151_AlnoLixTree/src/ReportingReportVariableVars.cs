@@ -76,7 +76,7 @@ namespace AlnoLix.Tree
 
                     if (Index < m_orderlist.Count)
                     {
-                        Guid id = (Guid)m_orderlist[Index];
+                        Guid id = m_orderlist[Index];
                         // Resolved through the Guid indexer, so its checks and throw rule apply.
                         return this[id];
                     }

@@ -208,7 +208,7 @@ namespace AlnoLix.Tree
         protected internal ReportingRoleAuthorizationObjectHistory CreateMember(DataRow dr)
         {
             // When the factory returns null, nothing is stamped and GetMembers skips the row.
-            ReportingRoleAuthorizationObjectHistory obj = (ReportingRoleAuthorizationObjectHistory)m_Root.Factory.CreateReportingRoleAuthorizationObjectHistory(m_Root, m_Parent);
+            ReportingRoleAuthorizationObjectHistory obj = m_Root.Factory.CreateReportingRoleAuthorizationObjectHistory(m_Root, m_Parent);
             if (obj != null)
                 obj.RefreshStamp(dr);
             return obj;

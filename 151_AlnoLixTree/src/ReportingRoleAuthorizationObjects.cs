@@ -75,8 +75,8 @@ namespace AlnoLix.Tree
                     }
                     if (Index < m_orderlist.Count)
                     {
-                        Guid ID = (Guid)m_orderlist[Index];
-                        return (ReportingRoleAuthorizationObject)this[ID];
+                        Guid ID = m_orderlist[Index];
+                        return this[ID];
                     }
                 }
                 //not found...

@@ -89,7 +89,7 @@ namespace AlnoLix.Tree
 				
 					if (Index < m_orderlist.Count)
 					{
-						Guid id = (Guid)m_orderlist[Index];
+						Guid id = m_orderlist[Index];
 						return this[id];
 					}
 				}

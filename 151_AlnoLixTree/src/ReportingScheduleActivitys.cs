@@ -84,7 +84,7 @@ namespace AlnoLix.Tree
                     }
                     if (Index < m_orderlist.Count)
                     {
-                        System.Guid key = (System.Guid) m_orderlist[Index];
+                        System.Guid key = m_orderlist[Index];
                         // Goes through the Guid indexer, so the timestamp check, the access hook
                         // and the throw-on-missing rule all apply here too.
                         return this[key];
@@ -116,7 +116,7 @@ namespace AlnoLix.Tree
                 AlnoLix.Tree.ReportingScheduleActivity i = (AlnoLix.Tree.ReportingScheduleActivity)((DictionaryEntry)ip).Value;
                 if (i != null)
                 {
-                    result.m_diction.Add((object)i.Identification(), (object)i);
+                    result.m_diction.Add(i.Identification(), i);
                 }
             }
             // Storage is queried only when the in-memory trash is empty. Loaded members are copied

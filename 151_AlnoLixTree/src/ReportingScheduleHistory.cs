@@ -132,7 +132,7 @@ namespace AlnoLix.Tree
 				 
 				// The cast is to the type GetEnumerator already returns, so it has no effect at
 				// run time.
-				AleaRoleHistoriesEnumerator enu = (AleaRoleHistoriesEnumerator) GetEnumerator() ;
+				AleaRoleHistoriesEnumerator enu = GetEnumerator() ;
 
 				while(enu.MoveNext())
 				{
@@ -667,7 +667,7 @@ namespace AlnoLix.Tree
 				int iCount = -1 ;
 				ReportingBookUserPermissionHistory obj = null ;
 				 
-				ReportingBookUserPermissionHistoriesEnumerator enu = (ReportingBookUserPermissionHistoriesEnumerator) GetEnumerator() ;
+				ReportingBookUserPermissionHistoriesEnumerator enu = GetEnumerator() ;
 
 				while(enu.MoveNext())
 				{
@@ -876,7 +876,7 @@ namespace AlnoLix.Tree
 				int iCount = -1 ;
 				ReportingBookRolePermissionHistory obj = null ;
 				 
-				ReportingBookRolePermissionHistoriesEnumerator enu = (ReportingBookRolePermissionHistoriesEnumerator) GetEnumerator() ;
+				ReportingBookRolePermissionHistoriesEnumerator enu = GetEnumerator() ;
 
 				while(enu.MoveNext())
 				{

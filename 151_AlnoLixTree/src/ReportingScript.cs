@@ -361,11 +361,11 @@ namespace AlnoLix.Tree
                     else
                     {
                         // load
-                        Reportings col = (Reportings)Root().Factory.CreateReportings(null, IsReadOnly);
+                        Reportings col = Root().Factory.CreateReportings(null, IsReadOnly);
                         // The GUID is upper-cased so the text matches the form used for IDs
                         // elsewhere in this model.
                         col.Init(WC_PREFIX + "ID='" + m_IDReporting.ToString().ToUpper() + "'");
-                        return (Reporting)col[m_IDReporting];
+                        return col[m_IDReporting];
                     }
                 }
                 else
@@ -491,9 +491,9 @@ namespace AlnoLix.Tree
                     else
                     {
                         // load
-                        ReportingScriptLanguages col = (ReportingScriptLanguages)Root().Factory.CreateReportingScriptLanguages(null, IsReadOnly);
+                        ReportingScriptLanguages col = Root().Factory.CreateReportingScriptLanguages(null, IsReadOnly);
                         col.Init(WC_PREFIX + "ID='" + m_IDReportingScriptLanguage.ToString().ToUpper() + "'");
-                        return (ReportingScriptLanguage)col[m_IDReportingScriptLanguage];
+                        return col[m_IDReportingScriptLanguage];
                     }
                 }
                 else
@@ -595,9 +595,9 @@ namespace AlnoLix.Tree
                     else
                     {
                         // load
-                        ReportingScriptEvents col = (ReportingScriptEvents)Root().Factory.CreateReportingScriptEvents(null, IsReadOnly);
+                        ReportingScriptEvents col = Root().Factory.CreateReportingScriptEvents(null, IsReadOnly);
                         col.Init(WC_PREFIX + "ID='" + m_IDReportingScriptEvent.ToString().ToUpper() + "'");
-                        return (ReportingScriptEvent)col[m_IDReportingScriptEvent];
+                        return col[m_IDReportingScriptEvent];
                     }
                 }
                 else

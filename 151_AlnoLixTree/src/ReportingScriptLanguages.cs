@@ -83,7 +83,7 @@ namespace AlnoLix.Tree
 					}
 					if ( Index < this.m_orderlist.Count)
 					{
-						Guid key = (Guid)this.m_orderlist[Index];
+						Guid key = this.m_orderlist[Index];
 						return this[key];
 					}
 				}

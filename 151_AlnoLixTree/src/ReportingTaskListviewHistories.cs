@@ -211,7 +211,7 @@ namespace AlnoLix.Tree
         protected internal ReportingTaskListviewHistory CreateMember(DataRow dr)
         {
             // A factory that returns null yields no member, and GetMembers skips that row.
-            ReportingTaskListviewHistory obj = (ReportingTaskListviewHistory)m_Root.Factory.CreateReportingTaskListviewHistory(m_Root, m_Parent);
+            ReportingTaskListviewHistory obj = m_Root.Factory.CreateReportingTaskListviewHistory(m_Root, m_Parent);
             if (obj != null)
                 obj.RefreshStamp(dr);
             return obj;

@@ -205,7 +205,7 @@ namespace AlnoLix.Tree
 		public ReportingTaskReportHistories History
         {
 			// A new history collection is created on each access and never cached.
-			get => (ReportingTaskReportHistories)this.Root().Factory.CreateReportingTaskReportHistories(this.Root(), this);
+			get => this.Root().Factory.CreateReportingTaskReportHistories(this.Root(), this);
         }
 
 		/// <summary>

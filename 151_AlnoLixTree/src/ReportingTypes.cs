@@ -90,7 +90,7 @@ namespace AlnoLix.Tree
 				
 					if (Index < m_orderlist.Count)
 					{
-						Guid id = (Guid)m_orderlist[Index];
+						Guid id = m_orderlist[Index];
 						// Goes through the Guid indexer, so a stale id yields null or throws.
 						return this[id];
 					}

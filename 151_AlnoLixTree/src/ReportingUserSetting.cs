@@ -196,18 +196,18 @@ namespace AlnoLix.Tree
 
 				// Each MEMBER_ column must exist in dt; IndexOf returns -1 otherwise, and the
 				// array write throws.
-				arr[(int)dt.Columns.IndexOf(MEMBER_ID)] = m_ID;
-				arr[(int)dt.Columns.IndexOf(MEMBER_IDPROJECTORMODEL)] = m_IDProjectOrModel;
+				arr[dt.Columns.IndexOf(MEMBER_ID)] = m_ID;
+				arr[dt.Columns.IndexOf(MEMBER_IDPROJECTORMODEL)] = m_IDProjectOrModel;
 				if (m_IDAuthorizationObject == System.Guid.Empty)
 				{
-					 arr[(int)dt.Columns.IndexOf(MEMBER_IDAUTHORIZATIONOBJECT)] = System.DBNull.Value;
+					 arr[dt.Columns.IndexOf(MEMBER_IDAUTHORIZATIONOBJECT)] = System.DBNull.Value;
 				}
 				else
 				{
-					 arr[(int)dt.Columns.IndexOf(MEMBER_IDAUTHORIZATIONOBJECT)] = m_IDAuthorizationObject;
+					 arr[dt.Columns.IndexOf(MEMBER_IDAUTHORIZATIONOBJECT)] = m_IDAuthorizationObject;
 				}
-				arr[(int)dt.Columns.IndexOf(MEMBER_IDSETTING)] = m_IDSetting;
-				arr[(int)dt.Columns.IndexOf(MEMBER_VALUE)] = m_Value;
+				arr[dt.Columns.IndexOf(MEMBER_IDSETTING)] = m_IDSetting;
+				arr[dt.Columns.IndexOf(MEMBER_VALUE)] = m_Value;
 
 		  }
 

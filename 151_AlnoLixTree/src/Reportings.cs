@@ -71,7 +71,7 @@ namespace AlnoLix.Tree
                     }
                     if (Index < m_orderlist.Count)
                     {
-                        Guid orderedId = (Guid)m_orderlist[Index];
+                        Guid orderedId = m_orderlist[Index];
                         // Goes through the Guid indexer, so a member missing here can still throw
                         // if the root is set to.
                         return this[orderedId];

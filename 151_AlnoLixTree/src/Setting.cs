@@ -361,18 +361,18 @@ namespace AlnoLix.Tree
 		{
 			// ID, setting type, data type and authentication level are read without a DBNull check
 			// and are expected to be present in every row.
-			m_ID = DWConvertion.ToGuid((object) dr[MEMBER_ID].ToString());
+			m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
 			// NULL columns become Guid.Empty or null. This mirrors UpdateMember, which writes
 			// Guid.Empty back as NULL.
 			if(!(dr[MEMBER_IDPARENTSETTING] is System.DBNull)) 
 			{
-				m_IDParentSetting = DWConvertion.ToGuid((object) dr[MEMBER_IDPARENTSETTING].ToString());
+				m_IDParentSetting = DWConvertion.ToGuid(dr[MEMBER_IDPARENTSETTING].ToString());
 			} else {
 				m_IDParentSetting = System.Guid.Empty;
 			}
-			m_IDSettingType = DWConvertion.ToGuid((object) dr[MEMBER_IDSETTINGTYPE].ToString());
-			m_IDSettingDataType = DWConvertion.ToGuid((object) dr[MEMBER_IDSETTINGDATATYPE].ToString());
-			m_IDSettingAuthenticationLevel = DWConvertion.ToGuid((object) dr[MEMBER_IDSETTINGAUTHENTICATIONLEVEL].ToString());
+			m_IDSettingType = DWConvertion.ToGuid(dr[MEMBER_IDSETTINGTYPE].ToString());
+			m_IDSettingDataType = DWConvertion.ToGuid(dr[MEMBER_IDSETTINGDATATYPE].ToString());
+			m_IDSettingAuthenticationLevel = DWConvertion.ToGuid(dr[MEMBER_IDSETTINGAUTHENTICATIONLEVEL].ToString());
 			// Name is cast without a DBNull check, so a NULL Name column throws
 			// InvalidCastException here.
 			m_Name = (string) dr[MEMBER_NAME];
@@ -397,7 +397,7 @@ namespace AlnoLix.Tree
 			}
 			if(!(dr[MEMBER_IDXMLDEFINITION] is System.DBNull)) 
 			{
-				m_IDXMLDefinition = DWConvertion.ToGuid((object) dr[MEMBER_IDXMLDEFINITION].ToString());
+				m_IDXMLDefinition = DWConvertion.ToGuid(dr[MEMBER_IDXMLDEFINITION].ToString());
 			} else {
 				m_IDXMLDefinition = System.Guid.Empty;
 			}

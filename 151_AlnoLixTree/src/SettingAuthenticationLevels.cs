@@ -95,7 +95,7 @@ namespace AlnoLix.Tree
 					{
 						// Resolved through the Guid indexer, so an id no longer in m_diction gives
 						// null or throws under IndexerThrowsException.
-						Guid id = (Guid)m_orderlist[Index];
+						Guid id = m_orderlist[Index];
 						return this[id];
 					}
 				}

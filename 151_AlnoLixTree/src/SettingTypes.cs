@@ -79,7 +79,7 @@ namespace AlnoLix.Tree
 					}
 					if(Index < m_orderlist.Count)
 					{
-						Guid id = (Guid)m_orderlist[Index];
+						Guid id = m_orderlist[Index];
 						return this[id]; 
 					}
 				}
@@ -262,7 +262,7 @@ namespace AlnoLix.Tree
 			{
 				// The status is always the enum value 0. It is not read from the row, as it is for
 				// property values.
-				ServerAPI.Database.EObjectStatus status = (ServerAPI.Database.EObjectStatus) 0;
+				ServerAPI.Database.EObjectStatus status = 0;
 			    obj.InitStatus(status, false);
 				obj.PostInitialize();
 			}

@@ -27,7 +27,7 @@ namespace AlnoLix.Tree
 		{
 			// DictionaryBase implements IDictionary explicitly, so this cast reaches its Add and
 			// Contains.
-			m_diction = (IDictionary)this;
+			m_diction = this;
 		}
 		
 		#endregion
@@ -117,7 +117,7 @@ namespace AlnoLix.Tree
 				while(objenum.MoveNext())
 				{
 					i++;
-					result = (SsoCustomGroupManualGroupHistory)objenum.Current;
+					result = objenum.Current;
 					if(i == index)
 					{
 						return result;
@@ -177,7 +177,7 @@ namespace AlnoLix.Tree
 			SsoCustomGroupManualGroupHistoriesEnumerator objenum = this.GetEnumerator();
 			while(objenum.MoveNext())
 			{
-				result = (SsoCustomGroupManualGroupHistory)objenum.Current;
+				result = objenum.Current;
 				if(result != null)
 				{
 					// The time must match exactly, ticks included; no nearest version is returned.
@@ -196,7 +196,7 @@ namespace AlnoLix.Tree
 			SsoCustomGroupManualGroupHistoriesEnumerator objenum = this.GetEnumerator();
 			while(objenum.MoveNext())
 			{
-				result = (SsoCustomGroupManualGroupHistory)objenum.Current;
+				result = objenum.Current;
 				// Returns the first version equal to Version, or null when none matches.
 				if(result.StampVersion == Version)
 				{

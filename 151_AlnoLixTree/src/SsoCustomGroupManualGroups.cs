@@ -71,7 +71,7 @@ namespace AlnoLix.Tree
                     }
                     if (Index < m_orderlist.Count)
                     {
-                        Guid id = (Guid)m_orderlist[Index];
+                        Guid id = m_orderlist[Index];
                         // Goes through the Guid indexer, so the same access checks and
                         // IndexerThrowsException rule apply.
                         return this[id];

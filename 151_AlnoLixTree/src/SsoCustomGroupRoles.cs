@@ -48,7 +48,7 @@ namespace AlnoLix.Tree
 					{
 						i++;
 						if( i == Index )
-							return ( SsoCustomGroupRole ) o;
+							return o;
 					}
 				} else
 				{
@@ -71,7 +71,7 @@ namespace AlnoLix.Tree
 					{
 						// This goes through the key indexer, so its timestamp check and
 						// missing-key rule apply here too.
-						Guid key = ( Guid ) m_orderlist[ Index ];
+						Guid key = m_orderlist[ Index ];
 						return this[ key ];
 					}
 				}

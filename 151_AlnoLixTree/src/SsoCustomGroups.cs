@@ -241,7 +241,7 @@ namespace AlnoLix.Tree
 			SsoCustomGroups.SsoCustomGroupsEnumerator enumerator = GetEnumerator();
 			while (enumerator.MoveNext()) 
 			{
-				member = (SsoCustomGroup) enumerator.Current;
+				member = enumerator.Current;
 				if (member != null && member.Name != null && member.Name.ToUpper().Equals(membername.ToUpper())) 
 				{
 					return member;
@@ -263,7 +263,7 @@ namespace AlnoLix.Tree
 			SsoCustomGroups.SsoCustomGroupsEnumerator enumerator = GetEnumerator();
 			while(enumerator.MoveNext())
 			{
-				member = (SsoCustomGroup) enumerator.Current;
+				member = enumerator.Current;
 				if(member != null && member.Identifier != null && member.Identifier.ToUpper().Equals(identifier.ToUpper()) && member.SSOType == SSOType)
 				{
 					return member;

@@ -285,8 +285,8 @@ namespace AlnoLix.Tree
         /// </summary>
         internal override void RefreshMember(DataRow dr)
         {
-            m_ID = DWConvertion.ToGuid((object)dr[MEMBER_ID].ToString());
-            m_SSOType = DWConvertion.ToGuid((object)dr[MEMBER_SSOTYPE].ToString());
+            m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
+            m_SSOType = DWConvertion.ToGuid(dr[MEMBER_SSOTYPE].ToString());
             m_Name = (String)dr[MEMBER_NAME];
             if (!(dr[MEMBER_DESCRIPTION] is DBNull))
             {

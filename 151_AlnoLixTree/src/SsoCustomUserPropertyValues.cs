@@ -73,7 +73,7 @@ namespace AlnoLix.Tree
                     }
                     if (Index < m_orderlist.Count)
                     {
-                        Guid key = (Guid)m_orderlist[Index];
+                        Guid key = m_orderlist[Index];
                         return this[key];
                     }
                 }

@@ -16,7 +16,7 @@ namespace AlnoLix.Tree {
             get {
                 CheckTimeStamp();
                 OnAccess();
-                object obj1 = m_diction[(object)key];
+                object obj1 = m_diction[key];
                 if (obj1 == null && Root().IndexerThrowsException) {
                     throw new MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), key);
                 }
@@ -54,11 +54,11 @@ namespace AlnoLix.Tree {
                         }
                     }
                     if (Index < m_orderlist.Count) {
-                        Guid key = (Guid)m_orderlist[Index];
+                        Guid key = m_orderlist[Index];
                         return this[key];
                     }
                 }
-                return (SsoCustomUser)null;
+                return null;
             }
         }
 
@@ -75,14 +75,14 @@ namespace AlnoLix.Tree {
         public SsoCustomUsers RummageTrashcan() {
             CheckTimeStamp();
             OnAccess();
-            SsoCustomUsers ssoCustomUsers1 = new SsoCustomUsers((DataObjectBase)null, true);
+            SsoCustomUsers ssoCustomUsers1 = new SsoCustomUsers(null, true);
             ssoCustomUsers1.m_isTrash = true;
             ssoCustomUsers1.Root(Root());
             ssoCustomUsers1.m_WhereClause = m_WhereClause;
             foreach (object entry in m_trashcan) {
                 SsoCustomUser ssoCustomUser1 = (SsoCustomUser)((System.Collections.DictionaryEntry)entry).Value;
                 if (ssoCustomUser1 != null) {
-                    ssoCustomUsers1.m_diction.Add((object)ssoCustomUser1.Identification(), (object)ssoCustomUser1);
+                    ssoCustomUsers1.m_diction.Add(ssoCustomUser1.Identification(), ssoCustomUser1);
                 }
             }
             // Only an empty in-memory trash triggers a database refresh. Fetched users are cached
@@ -91,7 +91,7 @@ namespace AlnoLix.Tree {
                 try {
                     ssoCustomUsers1.Refresh(true);
                     foreach (DataObjectBase dataObjectBase in ssoCustomUsers1) {
-                        m_trashcan[(object)dataObjectBase.Identification()] = (object)dataObjectBase;
+                        m_trashcan[dataObjectBase.Identification()] = dataObjectBase;
                     }
                 }
                 catch (Exception ex) {
@@ -100,7 +100,7 @@ namespace AlnoLix.Tree {
                 }
             }
             if (ssoCustomUsers1.Count == 0) {
-                return (SsoCustomUsers)null;
+                return null;
             }
             return ssoCustomUsers1;
         }
@@ -127,7 +127,7 @@ namespace AlnoLix.Tree {
         /// </summary>
         private SsoCustomUser Name(string membername) {
             if (membername == null) {
-                return (SsoCustomUser)null;
+                return null;
             }
             SsoCustomUsersEnumerator customUsersEnumerator = GetEnumerator();
             while (customUsersEnumerator.MoveNext()) {
@@ -136,7 +136,7 @@ namespace AlnoLix.Tree {
                     return ssoCustomUser2;
                 }
             }
-            return (SsoCustomUser)null;
+            return null;
         }
 
         /// <summary>
@@ -146,7 +146,7 @@ namespace AlnoLix.Tree {
         /// </summary>
         public SsoCustomUser GetByIdentifier(string identifier, Guid SSOType) {
             if (identifier == null) {
-                return (SsoCustomUser)null;
+                return null;
             }
             SsoCustomUsersEnumerator customUsersEnumerator = GetEnumerator();
             while (customUsersEnumerator.MoveNext()) {
@@ -155,7 +155,7 @@ namespace AlnoLix.Tree {
                     return ssoCustomUser2;
                 }
             }
-            return (SsoCustomUser)null;
+            return null;
         }
 
         /// <summary>
@@ -199,10 +199,10 @@ namespace AlnoLix.Tree {
                 AlnoLix.ServerAPI.Database.EObjectStatus status = (AlnoLix.ServerAPI.Database.EObjectStatus)Convert.ToInt32(dr["StampStatus"]);
                 ssoCustomUser.InitStatus(status, false);
                 ssoCustomUser.PostInitialize();
-                return (DataObjectBase)ssoCustomUser;
+                return ssoCustomUser;
             }
             catch (Exception) {
-                return (DataObjectBase)ssoCustomUser;
+                return ssoCustomUser;
             }
         }
 
@@ -216,13 +216,13 @@ namespace AlnoLix.Tree {
         /// </summary>
         public SsoCustomUser Add(Guid id) {
             OnAccess();
-            SsoCustomUser obj = (SsoCustomUser)null;
+            SsoCustomUser obj = null;
             if (!IsReadOnly) {
                 SsoCustomUser ssoCustomUser = Root().Factory.CreateSsoCustomUser(id, this, IsReadOnly);
                 if (ssoCustomUser != null) {
                     ssoCustomUser.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                     ssoCustomUser.PostInitialize();
-                    AddMemberToCollection((DataObjectBase)ssoCustomUser);
+                    AddMemberToCollection(ssoCustomUser);
                     obj = ssoCustomUser;
                 }
             }

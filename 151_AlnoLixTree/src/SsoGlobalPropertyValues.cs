@@ -68,7 +68,7 @@ namespace AlnoLix.Tree
                         item = e.Current;
                         if (i == Index)
                         {
-                            return (SsoGlobalPropertyValue)item;
+                            return item;
                         }
                     }
                 }

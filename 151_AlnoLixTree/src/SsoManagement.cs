@@ -233,7 +233,7 @@ namespace AlnoLix.Tree
             {
                 // Null when there is no data connection.
                 if (m_Root.Data != null)
-                    return (ISsoProviderInformations)((ISsoProviderManager)m_Root.SsoData).Providers;
+                    return ((ISsoProviderManager)m_Root.SsoData).Providers;
                 return null;
             }
         }
@@ -246,7 +246,7 @@ namespace AlnoLix.Tree
             get
             {
                 if (m_Root.Data != null)
-                    return (IEnumerable<ISsoProviderVersion>)((ISsoProviderManager)m_Root.SsoData).Versions;
+                    return ((ISsoProviderManager)m_Root.SsoData).Versions;
                 return null;
             }
         }

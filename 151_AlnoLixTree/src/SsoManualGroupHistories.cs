@@ -27,7 +27,7 @@ namespace AlnoLix.Tree
 		{
 			// DictionaryBase implements IDictionary explicitly, so this cast reaches its Add and
 			// Contains.
-			m_diction = (IDictionary)this;
+			m_diction = this;
 		}
 		
 		#endregion
@@ -117,7 +117,7 @@ namespace AlnoLix.Tree
 				while(objenum.MoveNext())
 				{
 					i++;
-					result = (SsoManualGroupHistory)objenum.Current;
+					result = objenum.Current;
 					if(i == index)
 					{
 						return result;
@@ -177,7 +177,7 @@ namespace AlnoLix.Tree
 			SsoManualGroupHistoriesEnumerator objenum = this.GetEnumerator();
 			while(objenum.MoveNext())
 			{
-				result = (SsoManualGroupHistory)objenum.Current;
+				result = objenum.Current;
 				if(result != null)
 				{
 					// The time must match exactly, ticks included; no nearest version is returned.
@@ -196,7 +196,7 @@ namespace AlnoLix.Tree
 			SsoManualGroupHistoriesEnumerator objenum = this.GetEnumerator();
 			while(objenum.MoveNext())
 			{
-				result = (SsoManualGroupHistory)objenum.Current;
+				result = objenum.Current;
 				if(result.StampVersion == Version)
 				{
 					return result;

@@ -123,7 +123,7 @@ namespace AlnoLix.Tree
 				while (enumerator.MoveNext())
 				{
 					i = i + 1;
-                    Obj = (SsoManualGroupPropertyValueHistory)enumerator.Current;
+                    Obj = enumerator.Current;
 
 					if (i == index)
 					{
@@ -188,7 +188,7 @@ namespace AlnoLix.Tree
             SsoManualGroupPropertyValueHistories.SsoManualGroupPropertyValueHistoriesEnumerator enumerator = GetEnumerator();
 			while (enumerator.MoveNext())
 			{                
-                Obj = (SsoManualGroupPropertyValueHistory)enumerator.Current;
+                Obj = enumerator.Current;
 
 				if (Obj != null)
 				{					
@@ -211,7 +211,7 @@ namespace AlnoLix.Tree
             SsoManualGroupPropertyValueHistories.SsoManualGroupPropertyValueHistoriesEnumerator enumerator = GetEnumerator();
             while (enumerator.MoveNext())
             {
-                Obj = (SsoManualGroupPropertyValueHistory)enumerator.Current;
+                Obj = enumerator.Current;
 
                 // The version is compared as a long against the int argument, and null comes back
                 // when no entry carries that version.

@@ -73,7 +73,7 @@ namespace AlnoLix.Tree
 					while(dataobjenum.MoveNext())
 					{
 						idx = idx + 1;
-						obj = (SsoManualGroupPropertyValue)dataobjenum.Current;
+						obj = dataobjenum.Current;
 						if(idx==Index)
 							return obj;
 					}	
@@ -97,7 +97,7 @@ namespace AlnoLix.Tree
 					{
 						Guid key;
 						key = m_orderlist[Index];
-						return (SsoManualGroupPropertyValue)this[key];
+						return this[key];
 					}
 				}
 				return null;

@@ -119,7 +119,7 @@ namespace AlnoLix.Tree
 				{
                     i++;
                     so = e.Current;
-					if (i == ((int)index))
+					if (i == index)
 						return so;
 				}
 				return null;

@@ -67,7 +67,7 @@ namespace AlnoLix.Tree
 					}
 					if ( Index < m_orderlist.Count )
 					{
-						Guid ID = ( Guid ) m_orderlist[ Index ] ;
+						Guid ID = m_orderlist[ Index ] ;
 						return this[ ID ] ;
 					}
 				}

@@ -207,7 +207,7 @@ namespace AlnoLix.Tree
                         {
                                 // A history collection is requested from the factory each time
                                 // this is read.
-                                SsoManualUserManualGroupHistories hist = (SsoManualUserManualGroupHistories)Root().Factory.CreateSsoManualUserManualGroupHistories
+                                SsoManualUserManualGroupHistories hist = Root().Factory.CreateSsoManualUserManualGroupHistories
                                         (Root(), this);
                                 return hist;
                         }
@@ -246,7 +246,7 @@ namespace AlnoLix.Tree
 					}
 					else // load from DB
 					{
-						SsoManualUsers bcc = ((SsoManualUsers)Root().Factory.CreateSsoManualUsers(null, IsReadOnly));
+						SsoManualUsers bcc = Root().Factory.CreateSsoManualUsers(null, IsReadOnly);
 						bcc.Init(WC_PREFIX + "ID='" + m_IDManualUser.ToString().ToUpper() + "'");
 						return bcc[m_IDManualUser];
 					}
@@ -302,7 +302,7 @@ namespace AlnoLix.Tree
 					}
 					else // load from DB
 					{
-						SsoManualGroups bcc = ((SsoManualGroups)Root().Factory.CreateSsoManualGroups(null, IsReadOnly));
+						SsoManualGroups bcc = Root().Factory.CreateSsoManualGroups(null, IsReadOnly);
 						bcc.Init(WC_PREFIX + "ID='" + m_IDManualGroup.ToString().ToUpper() + "'");
 						return bcc[m_IDManualGroup];
 					}

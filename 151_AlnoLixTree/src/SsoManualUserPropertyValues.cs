@@ -62,7 +62,7 @@ namespace AlnoLix.Tree
                                         while (enumerator.MoveNext())
                                         {
                                                 counter++;
-                                                item = (SsoManualUserPropertyValue)enumerator.Current;
+                                                item = enumerator.Current;
                                                 if (counter == Index)
                                                 {
                                                         return item;
@@ -88,11 +88,11 @@ namespace AlnoLix.Tree
                                         }
                                         if (Index < m_orderlist.Count)
                                         {
-                                                System.Guid cosid = (System.Guid)m_orderlist[Index];
+                                                System.Guid cosid = m_orderlist[Index];
                                                 // Resolves through the Guid indexer, so its
                                                 // CheckTimeStamp, OnAccess and
                                                 // IndexerThrowsException rules apply here too.
-                                                return (SsoManualUserPropertyValue)this[cosid];
+                                                return this[cosid];
                                         }
                                 }
                                 return null;

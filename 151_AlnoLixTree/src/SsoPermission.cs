@@ -146,7 +146,7 @@ namespace AlnoLix.Tree
 		internal override void RefreshMember(DataRow dr)
 		{
 			// The value is passed as its string form, so ToGuid receives text rather than a Guid.
-			m_ID=DWConvertion.ToGuid((object)dr[MEMBER_ID].ToString());
+			m_ID=DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
 			m_Name=(string) dr[MEMBER_NAME];
 			if (!(dr[MEMBER_DESCRIPTION] is DBNull)) 
 			{
@@ -160,7 +160,7 @@ namespace AlnoLix.Tree
 			if (!(dr[MEMBER_IDXMLDEFINITION] is DBNull))
 			{
 				// A null column becomes Guid.Empty, which UpdateMember writes back as DBNull.
-				m_IDXMLDefinition = DWConvertion.ToGuid((object)dr[MEMBER_IDXMLDEFINITION].ToString());
+				m_IDXMLDefinition = DWConvertion.ToGuid(dr[MEMBER_IDXMLDEFINITION].ToString());
 			}
 			else
 			{

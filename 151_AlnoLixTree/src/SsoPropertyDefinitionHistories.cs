@@ -121,7 +121,7 @@ namespace AlnoLix.Tree
                 while (Enum.MoveNext())
                 {
                     Indice += 1;
-                    Sample = (SsoPropertyDefinitionHistory)Enum.Current;
+                    Sample = Enum.Current;
                     if (Indice == index)
                     {
                         return Sample;
@@ -201,7 +201,7 @@ namespace AlnoLix.Tree
                     }
                 }
             }
-            return (SsoPropertyDefinitionHistory)null;
+            return null;
         }
 
         /// <summary>
@@ -223,7 +223,7 @@ namespace AlnoLix.Tree
                     return Sample;
                 }
             }
-            return (SsoPropertyDefinitionHistory)null;
+            return null;
         }
         /// <summary>
         /// Cria o Objeto de SsoPropertyDefinitionHistory de acordo com o DataRow

@@ -73,7 +73,7 @@ namespace AlnoLix.Tree
 					while(dataobjenum.MoveNext())
 					{
 						idx = idx + 1;
-						obj = (SsoPropertyDefinition)dataobjenum.Current;
+						obj = dataobjenum.Current;
 						if(idx==Index)
 							return obj;
 					}	
@@ -99,7 +99,7 @@ namespace AlnoLix.Tree
 						key = m_orderlist[Index];
 						// This goes through the Guid indexer, so a listed key that is no longer in
 						// m_diction follows the IndexerThrowsException rule.
-						return (SsoPropertyDefinition)this[key];
+						return this[key];
 					}
 				}
 				return null;

@@ -265,7 +265,7 @@ namespace AlnoLix.Tree
         {
             get
             {
-                SsoProviderHistories collist = ((Root)Root()).Factory.CreateSsoProviderHistories((Root)Root(), this);
+                SsoProviderHistories collist = Root().Factory.CreateSsoProviderHistories(Root(), this);
                 return collist;
             }
         }
@@ -278,7 +278,7 @@ namespace AlnoLix.Tree
 			set {
 				// The member refresh runs before the change check only when the root allows it;
 				// otherwise a later refresh could overwrite the value set here.
-				if (((Root)Root()).AllowSetterToRefreshMember){
+				if (Root().AllowSetterToRefreshMember){
 					OnAccess();
 				}
 				if (CanChange(true)){
@@ -293,7 +293,7 @@ namespace AlnoLix.Tree
 				return m_Path;
 			}
 			set {
-				if (((Root)Root()).AllowSetterToRefreshMember){
+				if (Root().AllowSetterToRefreshMember){
 					OnAccess();
 				}
 				if (CanChange(true)){
@@ -308,7 +308,7 @@ namespace AlnoLix.Tree
 				return m_Version;
 			}
 			set {
-				if (((Root)Root()).AllowSetterToRefreshMember){
+				if (Root().AllowSetterToRefreshMember){
 					OnAccess();
 				}
 				if (CanChange(true)){
@@ -329,7 +329,7 @@ namespace AlnoLix.Tree
 				return m_Assembly;
 			}
 			set {
-				if (((Root)Root()).AllowSetterToRefreshMember){
+				if (Root().AllowSetterToRefreshMember){
 					OnAccess();
 				}
 				if (CanChange(true)){
@@ -362,7 +362,7 @@ namespace AlnoLix.Tree
 				return m_Parameter;
 			}
 			set {
-				if (((Root)Root()).AllowSetterToRefreshMember){
+				if (Root().AllowSetterToRefreshMember){
 					OnAccess();
 				}
 				if (CanChange(true)){
@@ -377,7 +377,7 @@ namespace AlnoLix.Tree
 				return m_Information;
 			}
 			set {
-				if (((Root)Root()).AllowSetterToRefreshMember){
+				if (Root().AllowSetterToRefreshMember){
 					OnAccess();
 				}
 				if (CanChange(true)){

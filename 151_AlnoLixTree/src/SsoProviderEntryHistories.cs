@@ -97,7 +97,7 @@ namespace AlnoLix.Tree
 				while (en.MoveNext())
 				{
 					i++;
-					rValue = (SsoProviderEntryHistory)en.Current;
+					rValue = en.Current;
 					if (i == index)
 					{
 						return rValue;
@@ -129,7 +129,7 @@ namespace AlnoLix.Tree
 			SsoProviderEntryHistoriesEnumerator en = GetEnumerator();
 			while (en.MoveNext())
 			{
-				rValue = (SsoProviderEntryHistory)en.Current;
+				rValue = en.Current;
 				if (rValue != null)
 				{
 					if (rValue.StampTime.Equals(TimeStamp))
@@ -148,7 +148,7 @@ namespace AlnoLix.Tree
 			SsoProviderEntryHistoriesEnumerator en = GetEnumerator();
 			while (en.MoveNext())
 			{
-				rValue = (SsoProviderEntryHistory)en.Current;
+				rValue = en.Current;
 				if (rValue.StampVersion == Version)
 				{
 					return rValue;

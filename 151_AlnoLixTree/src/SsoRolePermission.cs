@@ -212,7 +212,7 @@ namespace AlnoLix.Tree
                 {
                         get
                         {
-                                SsoRolePermissionHistories hist = (SsoRolePermissionHistories)Root().Factory.CreateSsoRolePermissionHistories
+                                SsoRolePermissionHistories hist = Root().Factory.CreateSsoRolePermissionHistories
                                         (Root(), this);
                                 return hist;
                         }
@@ -252,7 +252,7 @@ namespace AlnoLix.Tree
 					{
 						// The query collection has no parent, takes this object's read-only flag
 						// and is filtered to the single upper-cased ID.
-						SsoPermissions bcc = ((SsoPermissions)Root().Factory.CreateSsoPermissions(null, IsReadOnly));
+						SsoPermissions bcc = Root().Factory.CreateSsoPermissions(null, IsReadOnly);
 						bcc.Init(WC_PREFIX + "ID='" + m_IDPerm.ToString().ToUpper() + "'");
 						return bcc[m_IDPerm];
 					}
@@ -308,7 +308,7 @@ namespace AlnoLix.Tree
 					}
 					else // load from DB
 					{
-						SsoRoles bcc = ((SsoRoles)Root().Factory.CreateSsoRoles(null, IsReadOnly));
+						SsoRoles bcc = Root().Factory.CreateSsoRoles(null, IsReadOnly);
 						bcc.Init(WC_PREFIX + "ID='" + m_IDRole.ToString().ToUpper() + "'");
 						return bcc[m_IDRole];
 					}

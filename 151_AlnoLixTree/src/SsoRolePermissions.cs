@@ -74,7 +74,7 @@ using System;using System.Collections;using System.Data;using AlnoLix.ServerAPI;
 					}
 					if (Index < m_orderlist.Count )
 					{
-						Guid id = (Guid)m_orderlist[Index];
+						Guid id = m_orderlist[Index];
 						// This goes through the key indexer, so it can throw when the id is not in
 						// the dictionary.
 						return this[id];

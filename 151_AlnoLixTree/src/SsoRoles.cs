@@ -16,7 +16,7 @@ namespace AlnoLix.Tree {
             get {
                 CheckTimeStamp();
                 OnAccess();
-                object obj1 = m_diction[(object)key];
+                object obj1 = m_diction[key];
                 if (obj1 == null && Root().IndexerThrowsException) {
                     throw new MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), key);
                 }
@@ -54,11 +54,11 @@ namespace AlnoLix.Tree {
                         }
                     }
                     if (Index < m_orderlist.Count) {
-                        Guid key = (Guid)m_orderlist[Index];
+                        Guid key = m_orderlist[Index];
                         return this[key];
                     }
                 }
-                return (SsoRole)null;
+                return null;
             }
         }
 
@@ -74,14 +74,14 @@ namespace AlnoLix.Tree {
         public SsoRoles RummageTrashcan() {
             CheckTimeStamp();
             OnAccess();
-            SsoRoles ssoRoles1 = new SsoRoles((DataObjectBase)null, true);
+            SsoRoles ssoRoles1 = new SsoRoles(null, true);
             ssoRoles1.m_isTrash = true;
             ssoRoles1.Root(Root());
             ssoRoles1.m_WhereClause = m_WhereClause;
             foreach (object entry in m_trashcan) {
                 SsoRole ssoRole1 = (SsoRole)((System.Collections.DictionaryEntry)entry).Value;
                 if (ssoRole1 != null) {
-                    ssoRoles1.m_diction.Add((object)ssoRole1.Identification(), (object)ssoRole1);
+                    ssoRoles1.m_diction.Add(ssoRole1.Identification(), ssoRole1);
                 }
             }
             // The database is queried only if m_trashcan had no entries. Results are cached back
@@ -90,7 +90,7 @@ namespace AlnoLix.Tree {
                 try {
                     ssoRoles1.Refresh(true);
                     foreach (DataObjectBase dataObjectBase in ssoRoles1) {
-                        m_trashcan[(object)dataObjectBase.Identification()] = (object)dataObjectBase;
+                        m_trashcan[dataObjectBase.Identification()] = dataObjectBase;
                     }
                 }
                 catch (Exception ex) {
@@ -99,7 +99,7 @@ namespace AlnoLix.Tree {
                 }
             }
             if (ssoRoles1.Count == 0) {
-                return (SsoRoles)null;
+                return null;
             }
             return ssoRoles1;
         }
@@ -126,7 +126,7 @@ namespace AlnoLix.Tree {
         /// </summary>
         private SsoRole Name(string membername) {
             if (membername == null) {
-                return (SsoRole)null;
+                return null;
             }
             SsoRolesEnumerator ssoRolesEnumerator = GetEnumerator();
             while (ssoRolesEnumerator.MoveNext()) {
@@ -135,7 +135,7 @@ namespace AlnoLix.Tree {
                     return ssoRole2;
                 }
             }
-            return (SsoRole)null;
+            return null;
         }
 
         public override string ObjectType() {
@@ -172,10 +172,10 @@ namespace AlnoLix.Tree {
                 AlnoLix.ServerAPI.Database.EObjectStatus status = (AlnoLix.ServerAPI.Database.EObjectStatus)Convert.ToInt32(dr["StampStatus"]);
                 ssoRole.InitStatus(status, false);
                 ssoRole.PostInitialize();
-                return (DataObjectBase)ssoRole;
+                return ssoRole;
             }
             catch (Exception) {
-                return (DataObjectBase)ssoRole;
+                return ssoRole;
             }
         }
 
@@ -188,13 +188,13 @@ namespace AlnoLix.Tree {
         /// </summary>
         public SsoRole Add(Guid id) {
             OnAccess();
-            SsoRole obj = (SsoRole)null;
+            SsoRole obj = null;
             if (!IsReadOnly) {
                 SsoRole ssoRole = Root().Factory.CreateSsoRole(id, this, IsReadOnly);
                 if (ssoRole != null) {
                     ssoRole.InitStatus(AlnoLix.ServerAPI.Database.EObjectStatus.Inserted, true);
                     ssoRole.PostInitialize();
-                    AddMemberToCollection((DataObjectBase)ssoRole);
+                    AddMemberToCollection(ssoRole);
                     obj = ssoRole;
                 }
             }

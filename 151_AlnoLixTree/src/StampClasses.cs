@@ -74,7 +74,7 @@ namespace AlnoLix.Tree {
 				ApplicationBookingStoreRoleAuthorizationObjectHistories.ApplicationBookingStoreRoleAuthorizationObjectHistoriesEnumerator ie = this.GetEnumerator();
 				while (ie.MoveNext()) {
 					i++;
-					Obj = (ApplicationBookingStoreRoleAuthorizationObjectHistory)ie.Current;
+					Obj = ie.Current;
 					if (i==index)  return Obj;
 				}
 				return null;
@@ -96,7 +96,7 @@ namespace AlnoLix.Tree {
 			ApplicationBookingStoreRoleAuthorizationObjectHistory Obj =	null;
 			ApplicationBookingStoreRoleAuthorizationObjectHistories.ApplicationBookingStoreRoleAuthorizationObjectHistoriesEnumerator ie = this.GetEnumerator();
 			while (ie.MoveNext()) {
-				Obj = (ApplicationBookingStoreRoleAuthorizationObjectHistory)ie.Current;
+				Obj = ie.Current;
 				if (Obj != null) { 
 					if (Obj.StampTime.Equals(TimeStamp)) return Obj; 
 				}
@@ -112,7 +112,7 @@ namespace AlnoLix.Tree {
 			ApplicationBookingStoreRoleAuthorizationObjectHistory Obj =	null;
 			ApplicationBookingStoreRoleAuthorizationObjectHistories.ApplicationBookingStoreRoleAuthorizationObjectHistoriesEnumerator ie = this.GetEnumerator();
 			while (ie.MoveNext()) {
-				Obj = (ApplicationBookingStoreRoleAuthorizationObjectHistory)ie.Current;
+				Obj = ie.Current;
 				if (Obj.StampVersion == Version) return Obj;
 			}
 			return null;
@@ -342,7 +342,7 @@ namespace AlnoLix.Tree {
 				AleaRegisterredRolePermissionHistories.AleaRegisterredRolePermissionHistoriesEnumerator ie = this.GetEnumerator();
 				while (ie.MoveNext()) {
 					i++;
-					Obj = (AleaRegisterredRolePermissionHistory)ie.Current;
+					Obj = ie.Current;
 					if (i==index)  return Obj;
 				}
 				return null;
@@ -360,7 +360,7 @@ namespace AlnoLix.Tree {
 			AleaRegisterredRolePermissionHistory Obj =	null;
 			AleaRegisterredRolePermissionHistories.AleaRegisterredRolePermissionHistoriesEnumerator ie = this.GetEnumerator();
 			while (ie.MoveNext()) {
-				Obj = (AleaRegisterredRolePermissionHistory)ie.Current;
+				Obj = ie.Current;
 				if (Obj != null) { 
 					if (Obj.StampTime.Equals(TimeStamp)) return Obj; 
 				}
@@ -372,7 +372,7 @@ namespace AlnoLix.Tree {
 			AleaRegisterredRolePermissionHistory Obj =	null;
 			AleaRegisterredRolePermissionHistories.AleaRegisterredRolePermissionHistoriesEnumerator ie = this.GetEnumerator();
 			while (ie.MoveNext()) {
-				Obj = (AleaRegisterredRolePermissionHistory)ie.Current;
+				Obj = ie.Current;
 				if (Obj.StampVersion == Version) return Obj;
 			}
 			return null;

@@ -57,7 +57,7 @@ namespace AlnoLix.Tree
                             root.AuthorizationObjects[auth].Name == m_RoleName &&
                             root.AuthorizationObjects[auth].AuthorizationObjectType.SsoType == SsoDefinition.DorverenSsoProviderType)
                         {
-                            m_AuthorizationObject = (AuthorizationObject)root.AuthorizationObjects[auth];
+                            m_AuthorizationObject = root.AuthorizationObjects[auth];
                             break;
                         }
                     }
@@ -204,7 +204,7 @@ namespace AlnoLix.Tree
                 if (root.AuthorizationObjects[i].Identity == dataauth.Identity &&
                     root.AuthorizationObjects[i].IDAuthorizationObjectType == dataauth.IDAuthorizationObjectType)
                 {
-                    auth = (AuthorizationObject)root.AuthorizationObjects[i];
+                    auth = root.AuthorizationObjects[i];
                     break;
                 }
             }
@@ -295,7 +295,7 @@ namespace AlnoLix.Tree
                 if (root.AuthorizationObjects[i].Identity == authdata.Identity &&
                       root.AuthorizationObjects[i].IDAuthorizationObjectType == authdata.IDAuthorizationObjectType)
                 {
-                    auth = (AuthorizationObject)root.AuthorizationObjects[i];
+                    auth = root.AuthorizationObjects[i];
                     break;
                 }
             }
@@ -316,7 +316,7 @@ namespace AlnoLix.Tree
 
                 if (authtype == null)
                 {
-                    AuthorizationObjectType authtypeitem = (AuthorizationObjectType)root.TypeInfo.AuthorizationObjectTypes.Add();
+                    AuthorizationObjectType authtypeitem = root.TypeInfo.AuthorizationObjectTypes.Add();
                     authtypeitem.SsoType = dataauthtype.SsoType;
                     authtypeitem.Name = dataauthtype.Name;
                     authtypeitem.Description = dataauthtype.Description;
@@ -327,7 +327,7 @@ namespace AlnoLix.Tree
                     authtype = authtypeitem;
                 }
 
-                AuthorizationObject authitem = (AuthorizationObject)root.AuthorizationObjects.Add(authtype.ID);
+                AuthorizationObject authitem = root.AuthorizationObjects.Add(authtype.ID);
                 authitem.Name = authdata.Name;
                 authitem.Description = authdata.Description;
                 authitem.Active = true;
@@ -366,7 +366,7 @@ namespace AlnoLix.Tree
                 {
                     if (auth.Name == role.Name && auth.Description == role.Description)
                     {
-                        RepositoryRolePermission item = (RepositoryRolePermission)role.RepositoryRolePermissions.Add();
+                        RepositoryRolePermission item = role.RepositoryRolePermissions.Add();
                         item.Permission = role.Root().Permissions[dataperm.ID];
                         item.Checkin(true);
                     }
@@ -387,7 +387,7 @@ namespace AlnoLix.Tree
 
             for (int i = 0; i < auth.Root().RepositoryRoles.Count; i++)
             {
-                RepositoryRole item = (RepositoryRole)auth.Root().RepositoryRoles[i];
+                RepositoryRole item = auth.Root().RepositoryRoles[i];
                 if (item.Name == datarole.Name)
                 {
                     reprole = item;
@@ -399,7 +399,7 @@ namespace AlnoLix.Tree
             {
                 if (datarole.Description == auth.Description && datarole.Name == auth.Name)
                 {
-                    RepositoryRole item = (RepositoryRole)auth.Root().RepositoryRoles.Add();
+                    RepositoryRole item = auth.Root().RepositoryRoles.Add();
                     item.Name = datarole.Name;
                     item.Description = datarole.Description;
                     item.Checkin(true);
@@ -421,7 +421,7 @@ namespace AlnoLix.Tree
 
                 if (exist == false)
                 {
-                    AuthorizationObjectRepositoryRole itemrole = (AuthorizationObjectRepositoryRole)reprole.AuthorizationObjectRepositoryRoles.Add();
+                    AuthorizationObjectRepositoryRole itemrole = reprole.AuthorizationObjectRepositoryRoles.Add();
                     itemrole.RepositoryRole = reprole;
                     itemrole.AuthorizationObject = auth;
                     itemrole.Checkin(true);
@@ -448,7 +448,7 @@ namespace AlnoLix.Tree
             {
                 if (root.Projects[i].Name == dataproject.Name)
                 {
-                    project = (Project)root.Projects[i];
+                    project = root.Projects[i];
                     break;
                 }
             }
@@ -595,7 +595,7 @@ namespace AlnoLix.Tree
 
                 if (exist == false)
                 {
-                    ProjectRoleSetting item = (ProjectRoleSetting)role.ProjectRoleSettings.Add();
+                    ProjectRoleSetting item = role.ProjectRoleSettings.Add();
                     item.Setting = setting;
                     item.Value = datarolesett.Value;
                     item.Checkin(true);
@@ -622,7 +622,7 @@ namespace AlnoLix.Tree
                 {
                     if (auth.Name == role.Name && auth.Description == role.Description)
                     {
-                        ProjectRolePermission item = (ProjectRolePermission)role.ProjectRolePermissions.Add();
+                        ProjectRolePermission item = role.ProjectRolePermissions.Add();
                         item.Permission = role.Root().Permissions[dataperm.ID];
                         item.Checkin(true);
                     }
@@ -644,7 +644,7 @@ namespace AlnoLix.Tree
 
                 for (int i = 0; i < project.ProjectRoles.Count; i++)
                 {
-                    ProjectRole item = (ProjectRole)project.ProjectRoles[i];
+                    ProjectRole item = project.ProjectRoles[i];
                     if (item.Name == datarole.Name)
                     {
                         projectrole = item;
@@ -785,7 +785,7 @@ namespace AlnoLix.Tree
                 {
                     if (auth.Name == role.Name && auth.Description == role.Description)
                     {
-                        AleaRolePermission item = (AleaRolePermission)role.AleaRolePermissions.Add();
+                        AleaRolePermission item = role.AleaRolePermissions.Add();
                         item.Permission = role.Root().Permissions[dataperm.ID];
                         item.Checkin(true);
                     }
@@ -806,7 +806,7 @@ namespace AlnoLix.Tree
 
                 for (int i = 0; i < alea.AleaRoles.Count; i++)
                 {
-                    AleaRole item = (AleaRole)alea.AleaRoles[i];
+                    AleaRole item = alea.AleaRoles[i];
                     if (item.Name == datarole.Name)
                     {
                         rolecat = item;
@@ -985,7 +985,7 @@ namespace AlnoLix.Tree
 
                 if (exist == false)
                 {
-                    ReportingRoleSetting item = (ReportingRoleSetting)role.ReportingRoleSettings.Add();
+                    ReportingRoleSetting item = role.ReportingRoleSettings.Add();
                     item.Setting = setting;
                     item.Value = datarolesett.Value;
                     item.Checkin(true);
@@ -1007,7 +1007,7 @@ namespace AlnoLix.Tree
                     ProjectDataSource projectdatasource = null;
                     for (int i = 0; i < project.ProjectDataSources.Count; i++)
                     {
-                        ProjectDataSource item = (ProjectDataSource)project.ProjectDataSources[i];
+                        ProjectDataSource item = project.ProjectDataSources[i];
                         if (item.Name == datasource.Name || item.ID == datasource.ID)
                         {
                             projectdatasource = item;
@@ -1095,7 +1095,7 @@ namespace AlnoLix.Tree
 
                 for (int i = 0; i < cat.ReportingRoles.Count; i++)
                 {
-                    ReportingRole item = (ReportingRole)cat.ReportingRoles[i];
+                    ReportingRole item = cat.ReportingRoles[i];
                     if (item.Name == datarole.Name)
                     {
                         rolecat = item;
@@ -1304,7 +1304,7 @@ namespace AlnoLix.Tree
 
                 for (int i = 0; i < app.ApplicationBookingStoreRoles.Count; i++)
                 {
-                    ApplicationBookingStoreRole item = (ApplicationBookingStoreRole)app.ApplicationBookingStoreRoles[i];
+                    ApplicationBookingStoreRole item = app.ApplicationBookingStoreRoles[i];
                     if (item.Name == datarole.Name)
                     {
                         rolestore = item;
@@ -1459,7 +1459,7 @@ namespace AlnoLix.Tree
 
                 for (int i = 0; i < planning.ApplicationPlanningRoles.Count; i++)
                 {
-                    ApplicationPlanningRole item = (ApplicationPlanningRole)planning.ApplicationPlanningRoles[i];
+                    ApplicationPlanningRole item = planning.ApplicationPlanningRoles[i];
                     if (item.Name == datarole.Name)
                     {
                         roleplanning = item;
@@ -1613,7 +1613,7 @@ namespace AlnoLix.Tree
             {
                 for (int i = 0; i < vf.VisualFrameworkRoles.Count; i++)
                 {
-                    VisualFrameworkRole item = (VisualFrameworkRole)vf.VisualFrameworkRoles[i];
+                    VisualFrameworkRole item = vf.VisualFrameworkRoles[i];
                     if (item.Name == datarole.Name)
                     {
                         role = item;
@@ -1757,7 +1757,7 @@ namespace AlnoLix.Tree
             {
                 for (int i = 0; i < group.Root().SsoManagement.ManualGroups.Count; i++)
                 {
-                    SsoManualGroup item = (SsoManualGroup)group.Root().SsoManagement.ManualGroups[i];
+                    SsoManualGroup item = group.Root().SsoManagement.ManualGroups[i];
                     if (item.Name == datamanuelgroup.Name)
                     {
                         manuelgroup = item;
@@ -1802,7 +1802,7 @@ namespace AlnoLix.Tree
             {
                 for (int i = 0; i < group.Root().SsoManagement.Roles.Count; i++)
                 {
-                    SsoRole item = (SsoRole)group.Root().SsoManagement.Roles[i];
+                    SsoRole item = group.Root().SsoManagement.Roles[i];
                     if (item.Name == datarole.Name)
                     {
                         role = item;
@@ -1969,7 +1969,7 @@ namespace AlnoLix.Tree
                 RepositoryRole migRole = null;
                 for (int i = 0; i < root.RepositoryRoles.Count; i++)
                 {
-                    RepositoryRole rr = (RepositoryRole)root.RepositoryRoles[i];
+                    RepositoryRole rr = root.RepositoryRoles[i];
                     if (rr.Description == m_RoleDescription && rr.Name == m_RoleName)
                     {
                         migRole = rr;
@@ -2009,7 +2009,7 @@ namespace AlnoLix.Tree
                 ProjectRole migRole = null;
                 for (int i = 0; i < project.ProjectRoles.Count; i++)
                 {
-                    ProjectRole item = (ProjectRole)project.ProjectRoles[i];
+                    ProjectRole item = project.ProjectRoles[i];
                     if (item.Description == m_RoleDescription && item.Name == m_RoleName)
                     {
                         migRole = item;
@@ -2045,7 +2045,7 @@ namespace AlnoLix.Tree
                 for (int i = 0; i < project.ProjectUserSettings.Count; i++)
                 {
                     if (project.ProjectUserSettings[i].AuthorizationObjectID == m_AuthorizationObject.ID)
-                        userList.Add((ProjectUserSetting)project.ProjectUserSettings[i]);
+                        userList.Add(project.ProjectUserSettings[i]);
                 }
 
                 for (int i = 0; i < userList.Count; i++)
@@ -2065,7 +2065,7 @@ namespace AlnoLix.Tree
                     // after the first match.
                     for (int j = 0; j < project.ProjectDataSources[i].ProjectDataSourceSettings.Count; j++)
                     {
-                        ProjectDataSourceSetting item = (ProjectDataSourceSetting)project.ProjectDataSources[i].ProjectDataSourceSettings[j];
+                        ProjectDataSourceSetting item = project.ProjectDataSources[i].ProjectDataSourceSettings[j];
                         if (item.AuthorizationObject != null && item.AuthorizationObject.ID == m_AuthorizationObject.ID)
                         {
                             item.Checkout(true);
@@ -2081,26 +2081,26 @@ namespace AlnoLix.Tree
 
                 for (int i = 0; i < project.Aleas.Count; i++)
                 {
-                    CleanUpAlea(root, (Alea)project.Aleas[i]);
+                    CleanUpAlea(root, project.Aleas[i]);
                 }
 
                 for (int i = 0; i < project.Reportings.Count; i++)
                 {
-                    CleanUpReporting(root, (Reporting)project.Reportings[i]);
+                    CleanUpReporting(root, project.Reportings[i]);
                 }
                 for (int i = 0; i < project.ApplicationBookingStores.Count; i++)
                 {
-                    CleanUpApplicationBookingStore(root, (ApplicationBookingStore)project.ApplicationBookingStores[i]);
+                    CleanUpApplicationBookingStore(root, project.ApplicationBookingStores[i]);
                 }
 
                 for (int i = 0; i < project.ApplicationPlannings.Count; i++)
                 {
-                    CleanUpApplicationPlanning(root, (ApplicationPlanning)project.ApplicationPlannings[i]);
+                    CleanUpApplicationPlanning(root, project.ApplicationPlannings[i]);
                 }
 
                 for (int i = 0; i < project.VisualFrameworks.Count; i++)
                 {
-                    CleanUpVisualFramework(root, (VisualFramework)project.VisualFrameworks[i]);
+                    CleanUpVisualFramework(root, project.VisualFrameworks[i]);
                 }
             }
         }
@@ -2116,7 +2116,7 @@ namespace AlnoLix.Tree
                 AleaRole migRole = null;
                 for (int i = 0; i < alea.AleaRoles.Count; i++)
                 {
-                    AleaRole item = (AleaRole)alea.AleaRoles[i];
+                    AleaRole item = alea.AleaRoles[i];
                     if (item.Description == m_RoleDescription && item.Name == m_RoleName)
                     {
                         migRole = item;
@@ -2157,7 +2157,7 @@ namespace AlnoLix.Tree
                 ReportingRole migRole = null;
                 for (int i = 0; i < cat.ReportingRoles.Count; i++)
                 {
-                    ReportingRole item = (ReportingRole)cat.ReportingRoles[i];
+                    ReportingRole item = cat.ReportingRoles[i];
                     if (item.Description == m_RoleDescription && item.Name == m_RoleName)
                     {
                         migRole = item;
@@ -2214,7 +2214,7 @@ namespace AlnoLix.Tree
                 ApplicationBookingStoreRole migRole = null;
                 for (int i = 0; i < store.ApplicationBookingStoreRoles.Count; i++)
                 {
-                    ApplicationBookingStoreRole item = (ApplicationBookingStoreRole)store.ApplicationBookingStoreRoles[i];
+                    ApplicationBookingStoreRole item = store.ApplicationBookingStoreRoles[i];
                     if (item.Description == m_RoleDescription && item.Name == m_RoleName)
                     {
                         migRole = item;
@@ -2267,7 +2267,7 @@ namespace AlnoLix.Tree
                 ApplicationPlanningRole migRole = null;
                 for (int i = 0; i < planning.ApplicationPlanningRoles.Count; i++)
                 {
-                    ApplicationPlanningRole item = (ApplicationPlanningRole)planning.ApplicationPlanningRoles[i];
+                    ApplicationPlanningRole item = planning.ApplicationPlanningRoles[i];
                     if (item.Description == m_RoleDescription && item.Name == m_RoleName)
                     {
                         migRole = item;
@@ -2320,7 +2320,7 @@ namespace AlnoLix.Tree
                 VisualFrameworkRole migRole = null;
                 for (int i = 0; i < vf.VisualFrameworkRoles.Count; i++)
                 {
-                    VisualFrameworkRole item = (VisualFrameworkRole)vf.VisualFrameworkRoles[i];
+                    VisualFrameworkRole item = vf.VisualFrameworkRoles[i];
                     if (item.Description == m_RoleDescription && item.Name == m_RoleName)
                     {
                         migRole = item;

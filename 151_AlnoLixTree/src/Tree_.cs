@@ -353,7 +353,7 @@ namespace AlnoLix.Tree
 					while (iter.MoveNext())
 					{
 						i++;
-						curObj = (RegisterredApplication)iter.Current;
+						curObj = iter.Current;
 						if (i == Index)
 							return curObj;
 					}
@@ -374,7 +374,7 @@ namespace AlnoLix.Tree
 					}
 					if (Index < m_orderlist.Count)
 					{
-						Guid key = (Guid)m_orderlist[Index];
+						Guid key = m_orderlist[Index];
 						return this[key];
 	            }
 				}
@@ -462,7 +462,7 @@ namespace AlnoLix.Tree
 			RegisterredApplications.RegisterredApplicationsEnumerator iter = GetEnumerator();
 		while (iter.MoveNext())
 			{
-				curObj = (RegisterredApplication)iter.Current;
+				curObj = iter.Current;
 			if (curObj != null && curObj.Name != null && curObj.Name.ToUpper().Equals(membername.ToUpper()))
 					return curObj;
 			}
@@ -884,7 +884,7 @@ namespace AlnoLix.Tree
 					while (iter.MoveNext())
 					{
 						i++;
-						curObj = (ProjectDataSourceSetting)iter.Current;
+						curObj = iter.Current;
 						if (i == Index)
 							return curObj;
 					}
@@ -903,7 +903,7 @@ namespace AlnoLix.Tree
 					}
 					if (Index < m_orderlist.Count)
 					{
-						Guid key = (Guid)m_orderlist[Index];
+						Guid key = m_orderlist[Index];
 						return this[key];
 	            }
 				}
@@ -1072,7 +1072,7 @@ namespace AlnoLix.Tree
 					while (iter.MoveNext())
 					{
 						i++;
-						curObj = (ModelUserSetting)iter.Current;
+						curObj = iter.Current;
 						if (i == Index)
 							return curObj;
 					}
@@ -1091,7 +1091,7 @@ namespace AlnoLix.Tree
 					}
 					if (Index < m_orderlist.Count)
 					{
-						Guid key = (Guid)m_orderlist[Index];
+						Guid key = m_orderlist[Index];
 						return this[key];
 	            }
 				}

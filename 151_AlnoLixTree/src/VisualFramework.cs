@@ -200,7 +200,7 @@ namespace AlnoLix.Tree
 			arr[dt.Columns.IndexOf(MEMBER_DESCRIPTION)] = m_Description;
 			// An empty shared string ID is stored as DBNull, so the column stays null and
 			// RefreshMember maps it back to Guid.Empty.
-			arr[dt.Columns.IndexOf(MEMBER_IDPROJECTSHAREDSTRING)] = m_IDProjectSharedString == Guid.Empty ? DBNull.Value : (object)m_IDProjectSharedString;
+			arr[dt.Columns.IndexOf(MEMBER_IDPROJECTSHAREDSTRING)] = m_IDProjectSharedString == Guid.Empty ? DBNull.Value : m_IDProjectSharedString;
 		}
 		protected override void UpdateMemberFinished()
 		{

@@ -121,7 +121,7 @@ namespace AlnoLix.Tree
                 while (Enum.MoveNext())
                 {
                     Indice += 1;
-                    Sample = (VisualFrameworkActionHistory)Enum.Current;
+                    Sample = Enum.Current;
                     if (Indice == index)
                     {
                         return Sample;
@@ -201,7 +201,7 @@ namespace AlnoLix.Tree
                     }
                 }
             }
-            return (VisualFrameworkActionHistory)null;
+            return null;
         }
 
         /// <summary>
@@ -224,7 +224,7 @@ namespace AlnoLix.Tree
                     return Sample;
                 }
             }
-            return (VisualFrameworkActionHistory)null;
+            return null;
         }
         /// <summary>
         /// Cria o Objeto de VisualFrameworkActionHistory de acordo com o DataRow

@@ -77,7 +77,7 @@ namespace AlnoLix.Tree
 					}
 					if (Index < m_orderlist.Count ) //found in orderlist
 					{
-						Guid id = (Guid)m_orderlist[Index];
+						Guid id = m_orderlist[Index];
 						// This goes through the key indexer, so it can throw just as a key lookup
 						// does.
 						return this[id];

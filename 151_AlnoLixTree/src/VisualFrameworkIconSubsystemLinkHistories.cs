@@ -26,7 +26,7 @@ namespace AlnoLix.Tree
 
     internal VisualFrameworkIconSubsystemLinkHistories()
     {
-      m_diction = this as System.Collections.IDictionary;
+      m_diction = this;
     }
 
     #endregion

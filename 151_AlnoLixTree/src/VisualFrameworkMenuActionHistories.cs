@@ -105,7 +105,7 @@ namespace AlnoLix.Tree
 				while (en.MoveNext())
 				{
 					i++;
-					rValue = (VisualFrameworkMenuActionHistory)en.Current;
+					rValue = en.Current;
 					if (i == index)
 					{
 						return rValue;
@@ -137,7 +137,7 @@ namespace AlnoLix.Tree
 			VisualFrameworkMenuActionHistoriesEnumerator en = GetEnumerator();
 			while (en.MoveNext())
 			{
-				rValue = (VisualFrameworkMenuActionHistory)en.Current;
+				rValue = en.Current;
 				if (rValue != null)
 				{
 					if (rValue.StampTime.Equals(TimeStamp))
@@ -159,7 +159,7 @@ namespace AlnoLix.Tree
 			VisualFrameworkMenuActionHistoriesEnumerator en = GetEnumerator();
 			while (en.MoveNext())
 			{
-				rValue = (VisualFrameworkMenuActionHistory)en.Current;
+				rValue = en.Current;
 				if (rValue.StampVersion == Version)
 				{
 					return rValue;

@@ -108,7 +108,7 @@ namespace AlnoLix.Tree
 				while (en.MoveNext())
 				{
 					i++;
-					rValue = (VisualFrameworkMenuHistory)en.Current;
+					rValue = en.Current;
 					if (i == index)
 					{
 						return rValue;
@@ -140,7 +140,7 @@ namespace AlnoLix.Tree
 			VisualFrameworkMenuHistoriesEnumerator en = GetEnumerator();
 			while (en.MoveNext())
 			{
-				rValue = (VisualFrameworkMenuHistory)en.Current;
+				rValue = en.Current;
 				if (rValue != null)
 				{
 					if (rValue.StampTime.Equals(TimeStamp))
@@ -159,7 +159,7 @@ namespace AlnoLix.Tree
 			VisualFrameworkMenuHistoriesEnumerator en = GetEnumerator();
 			while (en.MoveNext())
 			{
-				rValue = (VisualFrameworkMenuHistory)en.Current;
+				rValue = en.Current;
 				if (rValue.StampVersion == Version)
 				{
 					return rValue;

@@ -84,7 +84,7 @@ namespace AlnoLix.Tree {
             get {
                 int counter = -1;
                 VisualFrameworkMenuItemActionHistory retVal = null;
-                VisualFrameworkMenuItemActionHistoriesEnumerator myEnumerator = (VisualFrameworkMenuItemActionHistoriesEnumerator)GetEnumerator();
+                VisualFrameworkMenuItemActionHistoriesEnumerator myEnumerator = GetEnumerator();
                 while (myEnumerator.MoveNext()) {
                     counter++;
                     retVal = myEnumerator.Current;
@@ -135,9 +135,9 @@ namespace AlnoLix.Tree {
         /// </summary>
         private VisualFrameworkMenuItemActionHistory TimeStamp(DateTime TimeStamp) {
             VisualFrameworkMenuItemActionHistory aHistory = null;
-            VisualFrameworkMenuItemActionHistoriesEnumerator Enum = (VisualFrameworkMenuItemActionHistoriesEnumerator)GetEnumerator();
+            VisualFrameworkMenuItemActionHistoriesEnumerator Enum = GetEnumerator();
             while (Enum.MoveNext()) {
-                aHistory = (VisualFrameworkMenuItemActionHistory)Enum.Current;
+                aHistory = Enum.Current;
                 if (aHistory != null)
                     if (aHistory.StampTime.Equals(TimeStamp))
                         return aHistory;
@@ -151,9 +151,9 @@ namespace AlnoLix.Tree {
         /// </summary>
         public VisualFrameworkMenuItemActionHistory GetHistoryByVersion(int Version) {
             VisualFrameworkMenuItemActionHistory aHistory = null;
-            VisualFrameworkMenuItemActionHistoriesEnumerator oEnumerator = (VisualFrameworkMenuItemActionHistoriesEnumerator)GetEnumerator();
+            VisualFrameworkMenuItemActionHistoriesEnumerator oEnumerator = GetEnumerator();
             while (oEnumerator.MoveNext()) {
-                aHistory = (VisualFrameworkMenuItemActionHistory)oEnumerator.Current;
+                aHistory = oEnumerator.Current;
                 if (aHistory.StampVersion == Version) {
                     return aHistory;
                 }

@@ -92,9 +92,9 @@ namespace AlnoLix.Tree {
         /// Each column is read as text before conversion to a Guid.
         /// </summary>
         internal override void RefreshMember(System.Data.DataRow dr) {
-            m_ID = AlnoLix.Tools.DWConvertion.ToGuid((object)dr["ID"].ToString());
-            m_IDRolePerm = AlnoLix.Tools.DWConvertion.ToGuid((object)dr["IDRolePerm"].ToString());
-            m_IDRegisterredApplication = AlnoLix.Tools.DWConvertion.ToGuid((object)dr["IDRegisterredApplication"].ToString());
+            m_ID = AlnoLix.Tools.DWConvertion.ToGuid(dr["ID"].ToString());
+            m_IDRolePerm = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDRolePerm"].ToString());
+            m_IDRegisterredApplication = AlnoLix.Tools.DWConvertion.ToGuid(dr["IDRegisterredApplication"].ToString());
         }
 
         /// <summary>
@@ -102,9 +102,9 @@ namespace AlnoLix.Tree {
         /// absent column and the array write would then fail.
         /// </summary>
         protected override void UpdateMember(System.Data.DataTable dt, ref object[] arr) {
-            arr[dt.Columns.IndexOf("ID")] = (object)m_ID;
-            arr[dt.Columns.IndexOf("IDRolePerm")] = (object)m_IDRolePerm;
-            arr[dt.Columns.IndexOf("IDRegisterredApplication")] = (object)m_IDRegisterredApplication;
+            arr[dt.Columns.IndexOf("ID")] = m_ID;
+            arr[dt.Columns.IndexOf("IDRolePerm")] = m_IDRolePerm;
+            arr[dt.Columns.IndexOf("IDRegisterredApplication")] = m_IDRegisterredApplication;
         }
 
         protected override void UpdateMemberFinished() {
@@ -172,7 +172,7 @@ namespace AlnoLix.Tree {
                     if (file is VisualFrameworkRolePermission) {
                         return (VisualFrameworkRolePermission)file;
                     }
-                    VisualFrameworkRolePermissions permissions = Root().Factory.CreateVisualFrameworkRolePermissions((DataObjectBase)null, IsReadOnly);
+                    VisualFrameworkRolePermissions permissions = Root().Factory.CreateVisualFrameworkRolePermissions(null, IsReadOnly);
                     permissions.Init(DataObjectBase.WC_PREFIX + "ID='" + m_IDRolePerm.ToString().ToUpper() + "'");
                     return permissions[m_IDRolePerm];
                 }
@@ -189,7 +189,7 @@ namespace AlnoLix.Tree {
                     if (value != null) {
                         // The value must belong to the same root. A null value throws
                         // DWCoreEmptyArgumentException.
-                        if ((object)Root() == (object)value.Root()) {
+                        if (Root() == value.Root()) {
                             m_IDRolePerm = value.Identification();
                         }
                         else {
@@ -225,7 +225,7 @@ namespace AlnoLix.Tree {
                     if (file is RegisterredApplication) {
                         return (RegisterredApplication)file;
                     }
-                    RegisterredApplications applications = Root().Factory.CreateRegisterredApplications((DataObjectBase)null, IsReadOnly);
+                    RegisterredApplications applications = Root().Factory.CreateRegisterredApplications(null, IsReadOnly);
                     applications.Init(DataObjectBase.WC_PREFIX + "ID='" + m_IDRegisterredApplication.ToString().ToUpper() + "'");
                     return applications[m_IDRegisterredApplication];
                 }
@@ -239,7 +239,7 @@ namespace AlnoLix.Tree {
                     if (value != null) {
                         // Values from another root are rejected, and the exception reports both
                         // roots' CosID.
-                        if ((object)Root() == (object)value.Root()) {
+                        if (Root() == value.Root()) {
                             m_IDRegisterredApplication = value.Identification();
                         }
                         else {

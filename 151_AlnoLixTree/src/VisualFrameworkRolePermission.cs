@@ -471,7 +471,7 @@ namespace AlnoLix.Tree
                     }
                     if (Index < m_orderlist.Count)
                     {
-                        Guid orderdID = (Guid)m_orderlist[Index];
+                        Guid orderdID = m_orderlist[Index];
 						// This goes through the Guid indexer, so its null-or-throw rule applies
 						// here too.
 						return this[orderdID];

@@ -95,7 +95,7 @@ namespace AlnoLix.Tree
 				while (vhe.MoveNext())
 				{
 					i = i + 1;
-					obj = (VisualFrameworkRolePermissionHistory)vhe.Current;
+					obj = vhe.Current;
 					if (i == index)
 						return obj;
 				}
@@ -121,7 +121,7 @@ namespace AlnoLix.Tree
 			{
 				get
 				{
-					object obj = (object)baseEnumerator.Current;
+					object obj = baseEnumerator.Current;
 					return (VisualFrameworkRolePermissionHistory)((DictionaryEntry)obj).Value;
 				}
 			}
@@ -146,7 +146,7 @@ namespace AlnoLix.Tree
 			VisualFrameworkRolePermissionHistoriesEnumerator vhe = GetEnumerator();
 			while (vhe.MoveNext())
 			{
-				obj = (VisualFrameworkRolePermissionHistory)vhe.Current;
+				obj = vhe.Current;
 				if(obj!=null)
 					if(obj.StampTime.Equals(TimeStamp))
 						return obj;
@@ -159,12 +159,12 @@ namespace AlnoLix.Tree
 			VisualFrameworkRolePermissionHistoriesEnumerator vhe = GetEnumerator();
 			while (vhe.MoveNext())
 			{
-				obj = (VisualFrameworkRolePermissionHistory)vhe.Current;
+				obj = vhe.Current;
 				// First entry with a matching version, or null if there is none.
 				if(obj.StampVersion==Version)
 					return obj;
 			}
-			return (VisualFrameworkRolePermissionHistory)null;
+			return null;
 		}
 		//This CreateMember overload takes the Datarow Specified, it is called when initializing the collection of objects
 		//It can also be called by functions which need to create a data object from already populated data.

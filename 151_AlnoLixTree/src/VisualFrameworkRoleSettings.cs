@@ -16,7 +16,7 @@ namespace AlnoLix.Tree {
             get {
                 CheckTimeStamp();
                 OnAccess();
-                object obj1 = m_diction[(object)key];
+                object obj1 = m_diction[key];
                 if (obj1 == null && Root().IndexerThrowsException) {
                     throw new MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), key);
                 }
@@ -54,11 +54,11 @@ namespace AlnoLix.Tree {
                         }
                     }
                     if (Index < m_orderlist.Count) {
-                        Guid key = (Guid)m_orderlist[Index];
+                        Guid key = m_orderlist[Index];
                         return this[key];
                     }
                 }
-                return (VisualFrameworkRoleSetting)null;
+                return null;
             }
         }
 
@@ -74,14 +74,14 @@ namespace AlnoLix.Tree {
         public VisualFrameworkRoleSettings RummageTrashcan() {
             CheckTimeStamp();
             OnAccess();
-            VisualFrameworkRoleSettings settings1 = new VisualFrameworkRoleSettings((DataObjectBase)null, true);
+            VisualFrameworkRoleSettings settings1 = new VisualFrameworkRoleSettings(null, true);
             settings1.m_isTrash = true;
             settings1.Root(Root());
             settings1.m_WhereClause = m_WhereClause;
             foreach (object entry in m_trashcan) {
                 VisualFrameworkRoleSetting visualFrameworkRoleSetting1 = (VisualFrameworkRoleSetting)((System.Collections.DictionaryEntry)entry).Value;
                 if (visualFrameworkRoleSetting1 != null) {
-                    settings1.m_diction.Add((object)visualFrameworkRoleSetting1.Identification(), (object)visualFrameworkRoleSetting1);
+                    settings1.m_diction.Add(visualFrameworkRoleSetting1.Identification(), visualFrameworkRoleSetting1);
                 }
             }
             // Only an empty cache triggers Refresh(true). Loaded items are stored in m_trashcan
@@ -90,7 +90,7 @@ namespace AlnoLix.Tree {
                 try {
                     settings1.Refresh(true);
                     foreach (DataObjectBase dataObjectBase in settings1) {
-                        m_trashcan[(object)dataObjectBase.Identification()] = (object)dataObjectBase;
+                        m_trashcan[dataObjectBase.Identification()] = dataObjectBase;
                     }
                 }
                 catch (Exception ex) {
@@ -100,7 +100,7 @@ namespace AlnoLix.Tree {
             }
             // An empty trash is reported as null rather than as an empty collection.
             if (settings1.Count == 0) {
-                return (VisualFrameworkRoleSettings)null;
+                return null;
             }
             return settings1;
         }
@@ -135,10 +135,10 @@ namespace AlnoLix.Tree {
                 AlnoLix.ServerAPI.Database.EObjectStatus status = (AlnoLix.ServerAPI.Database.EObjectStatus)Convert.ToInt32(dr["StampStatus"]);
                 frameworkRoleSetting.InitStatus(status, false);
                 frameworkRoleSetting.PostInitialize();
-                return (DataObjectBase)frameworkRoleSetting;
+                return frameworkRoleSetting;
             }
             catch (Exception) {
-                return (DataObjectBase)frameworkRoleSetting;
+                return frameworkRoleSetting;
             }
         }
 
@@ -151,7 +151,7 @@ namespace AlnoLix.Tree {
         /// </summary>
         public VisualFrameworkRoleSetting Add(Guid id) {
             OnAccess();
-            VisualFrameworkRoleSetting obj = (VisualFrameworkRoleSetting)null;
+            VisualFrameworkRoleSetting obj = null;
             if (!IsReadOnly) {
                 VisualFrameworkRoleSetting frameworkRoleSetting = Root().Factory.CreateVisualFrameworkRoleSetting(id, this, IsReadOnly);
                 if (frameworkRoleSetting != null) {
@@ -160,7 +160,7 @@ namespace AlnoLix.Tree {
                     // parent.
                     frameworkRoleSetting.IDRole = m_Parent.Identification();
                     frameworkRoleSetting.PostInitialize();
-                    AddMemberToCollection((DataObjectBase)frameworkRoleSetting);
+                    AddMemberToCollection(frameworkRoleSetting);
                     obj = frameworkRoleSetting;
                 }
             }

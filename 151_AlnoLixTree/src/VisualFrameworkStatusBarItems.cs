@@ -81,7 +81,7 @@ namespace AlnoLix.Tree
 
                     if (Index < m_orderlist.Count)
                     {
-                        System.Guid g = (System.Guid)m_orderlist[Index];
+                        System.Guid g = m_orderlist[Index];
                         // The final lookup goes through the Guid indexer, so a missing id may
                         // throw depending on IndexerThrowsException.
                         return this[g];

@@ -391,7 +391,7 @@ namespace AlnoLix.Tree
             get
             {
                 // Each read creates a new history collection; nothing is cached.
-                VisualFrameworkSubSystemHistories oHis = (VisualFrameworkSubSystemHistories)this.Root().Factory.CreateVisualFrameworkSubSystemHistories(this.Root(),this);
+                VisualFrameworkSubSystemHistories oHis = this.Root().Factory.CreateVisualFrameworkSubSystemHistories(this.Root(),this);
                 return oHis;
             }
         }

@@ -92,7 +92,7 @@ namespace AlnoLix.Tree
 				while (vhe.MoveNext())
 				{
 					i = i + 1;
-					obj = (VisualFrameworkSubSystemHistory)vhe.Current;
+					obj = vhe.Current;
 					if (i == index)
 						return obj;
 				}
@@ -118,7 +118,7 @@ namespace AlnoLix.Tree
 			{
 				get
 				{
-					object obj = (object)baseEnumerator.Current;
+					object obj = baseEnumerator.Current;
 					return (VisualFrameworkSubSystemHistory)((DictionaryEntry)obj).Value;
 				}
 			}
@@ -143,7 +143,7 @@ namespace AlnoLix.Tree
 			VisualFrameworkSubSystemHistoriesEnumerator vhe = GetEnumerator();
 			while (vhe.MoveNext())
 			{
-				obj = (VisualFrameworkSubSystemHistory)vhe.Current;
+				obj = vhe.Current;
 				if(obj!=null)
 					if(obj.StampTime.Equals(TimeStamp))
 						return obj;
@@ -156,12 +156,12 @@ namespace AlnoLix.Tree
 			VisualFrameworkSubSystemHistoriesEnumerator vhe = GetEnumerator();
 			while (vhe.MoveNext())
 			{
-				obj = (VisualFrameworkSubSystemHistory)vhe.Current;
+				obj = vhe.Current;
 				// Linear search by version; null when absent.
 				if(obj.StampVersion==Version)
 					return obj;
 			}
-			return (VisualFrameworkSubSystemHistory)null;
+			return null;
 		}
 		//This CreateMember overload takes the Datarow Specified, it is called when initializing the collection of objects
 		//It can also be called by functions which need to create a data object from already populated data.

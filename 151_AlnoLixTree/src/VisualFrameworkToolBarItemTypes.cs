@@ -211,7 +211,7 @@ namespace AlnoLix.Tree
 			VisualFrameworkToolBarItemTypesEnumerator enumerator = this.GetEnumerator();
 			while (enumerator.MoveNext())
 			{
-				tw = (VisualFrameworkToolBarItemType)enumerator.Current;
+				tw = enumerator.Current;
 				if ((tw != null) && (tw.Name != null))
 				{
 					// The comparison ignores case by upper-casing both sides, and the first match

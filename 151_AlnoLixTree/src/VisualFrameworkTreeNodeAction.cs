@@ -327,7 +327,7 @@ namespace AlnoLix.Tree
                         // throws with both CosIDs and leaves the stored id as it was.
                         if (Root() == value.Root())
                         {
-							this.m_IDVisualFrameworkAction = ((VisualFrameworkAction)value).Identification();
+							this.m_IDVisualFrameworkAction = value.Identification();
                         }
                         else
                         {
@@ -398,7 +398,7 @@ namespace AlnoLix.Tree
                     {
                         if (Root() == value.Root())
                         {
-							this.m_IDVisualFrameworkTreeNode = ((VisualFrameworkTreeNode)value).Identification();
+							this.m_IDVisualFrameworkTreeNode = value.Identification();
                         }
                         else
                         {

@@ -64,7 +64,7 @@ namespace AlnoLix.Tree
 						}
 					}
 					if (Index < m_orderlist.Count) {
-						Guid gd = (Guid)m_orderlist[Index];
+						Guid gd = m_orderlist[Index];
 						return this[gd];
 					}
 				}

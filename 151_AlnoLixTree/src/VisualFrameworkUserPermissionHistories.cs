@@ -94,7 +94,7 @@ namespace AlnoLix.Tree
 				while (vhe.MoveNext())
 				{
 					i = i + 1;
-					obj = (VisualFrameworkUserPermissionHistory)vhe.Current;
+					obj = vhe.Current;
 					if (i == index)
 						return obj;
 				}
@@ -120,7 +120,7 @@ namespace AlnoLix.Tree
 			{
 				get
 				{
-					object obj = (object)baseEnumerator.Current;
+					object obj = baseEnumerator.Current;
 					return (VisualFrameworkUserPermissionHistory)((DictionaryEntry)obj).Value;
 				}
 			}
@@ -145,7 +145,7 @@ namespace AlnoLix.Tree
 			VisualFrameworkUserPermissionHistoriesEnumerator vhe = GetEnumerator();
 			while (vhe.MoveNext())
 			{
-				obj = (VisualFrameworkUserPermissionHistory)vhe.Current;
+				obj = vhe.Current;
 				if(obj!=null)
 					if(obj.StampTime.Equals(TimeStamp))
 						return obj;
@@ -158,13 +158,13 @@ namespace AlnoLix.Tree
 			VisualFrameworkUserPermissionHistoriesEnumerator vhe = GetEnumerator();
 			while (vhe.MoveNext())
 			{
-				obj = (VisualFrameworkUserPermissionHistory)vhe.Current;
+				obj = vhe.Current;
 				// Returns the first entry whose StampVersion equals the argument; null when none
 				// matches.
 				if(obj.StampVersion==Version)
 					return obj;
 			}
-			return (VisualFrameworkUserPermissionHistory)null;
+			return null;
 		}
 		//This CreateMember overload takes the Datarow Specified, it is called when initializing the collection of objects
 		//It can also be called by functions which need to create a data object from already populated data.

@@ -17,7 +17,7 @@ namespace AlnoLix.Tree {
             get {
                 CheckTimeStamp();
                 OnAccess();
-                object obj1 = m_diction[(object)key];
+                object obj1 = m_diction[key];
                 if (obj1 == null && Root().IndexerThrowsException) {
                     throw new MemberDoesNotExistOrIsNotAccessibleException(ObjectType(), key);
                 }
@@ -56,13 +56,13 @@ namespace AlnoLix.Tree {
                         }
                     }
                     if (Index < m_orderlist.Count) {
-                        Guid key = (Guid)m_orderlist[Index];
+                        Guid key = m_orderlist[Index];
                         // Goes through the id indexer, so the timestamp check and
                         // IndexerThrowsException apply here too.
                         return this[key];
                     }
                 }
-                return (VisualFramework)null;
+                return null;
             }
         }
 
@@ -83,14 +83,14 @@ namespace AlnoLix.Tree {
         public VisualFrameworks RummageTrashcan() {
             CheckTimeStamp();
             OnAccess();
-            VisualFrameworks visualFrameworks1 = new VisualFrameworks((DataObjectBase)null, true);
+            VisualFrameworks visualFrameworks1 = new VisualFrameworks(null, true);
             visualFrameworks1.m_isTrash = true;
             visualFrameworks1.Root(Root());
             visualFrameworks1.m_WhereClause = m_WhereClause;
             foreach (object entry in m_trashcan) {
                 VisualFramework visualFramework1 = (VisualFramework)((System.Collections.DictionaryEntry)entry).Value;
                 if (visualFramework1 != null) {
-                    visualFrameworks1.m_diction.Add((object)visualFramework1.Identification(), (object)visualFramework1);
+                    visualFrameworks1.m_diction.Add(visualFramework1.Identification(), visualFramework1);
                 }
             }
             // The database is queried only when nothing is cached in m_trashcan. The rows it loads
@@ -99,7 +99,7 @@ namespace AlnoLix.Tree {
                 try {
                     visualFrameworks1.Refresh(true);
                     foreach (DataObjectBase dataObjectBase in visualFrameworks1) {
-                        m_trashcan[(object)dataObjectBase.Identification()] = (object)dataObjectBase;
+                        m_trashcan[dataObjectBase.Identification()] = dataObjectBase;
                     }
                 }
                 catch (Exception ex) {
@@ -110,7 +110,7 @@ namespace AlnoLix.Tree {
             }
             // Callers get null, never an empty collection, when the trash holds nothing.
             if (visualFrameworks1.Count == 0) {
-                return (VisualFrameworks)null;
+                return null;
             }
             return visualFrameworks1;
         }
@@ -137,7 +137,7 @@ namespace AlnoLix.Tree {
         /// </summary>
         private VisualFramework Name(string membername) {
             if (membername == null) {
-                return (VisualFramework)null;
+                return null;
             }
             VisualFrameworksEnumerator frameworksEnumerator = GetEnumerator();
             while (frameworksEnumerator.MoveNext()) {
@@ -146,7 +146,7 @@ namespace AlnoLix.Tree {
                     return visualFramework2;
                 }
             }
-            return (VisualFramework)null;
+            return null;
         }
 
         public override string ObjectType() {
@@ -187,10 +187,10 @@ namespace AlnoLix.Tree {
                 AlnoLix.ServerAPI.Database.EObjectStatus status = (AlnoLix.ServerAPI.Database.EObjectStatus)Convert.ToInt32(dr["StampStatus"]);
                 visualFramework.InitStatus(status, false);
                 visualFramework.PostInitialize();
-                return (DataObjectBase)visualFramework;
+                return visualFramework;
             }
             catch (Exception) {
-                return (DataObjectBase)visualFramework;
+                return visualFramework;
             }
         }
 
@@ -204,7 +204,7 @@ namespace AlnoLix.Tree {
         /// </summary>
         public VisualFramework Add(Guid id) {
             OnAccess();
-            VisualFramework obj = (VisualFramework)null;
+            VisualFramework obj = null;
             if (!IsReadOnly) {
                 VisualFramework visualFramework = Root().Factory.CreateVisualFramework(id, this, IsReadOnly);
                 if (visualFramework != null) {
@@ -213,7 +213,7 @@ namespace AlnoLix.Tree {
                     // collection must have one.
                     visualFramework.IDProject = m_Parent.Identification();
                     visualFramework.PostInitialize();
-                    AddMemberToCollection((DataObjectBase)visualFramework);
+                    AddMemberToCollection(visualFramework);
                     obj = visualFramework;
                 }
             }

@@ -274,7 +274,7 @@ namespace AlnoLix.Tree {
 					if(o is ProjectAlias) {
 						return (ProjectAlias)o;
 					} else {
-						ProjectAliass coll = (ProjectAliass)Root().Factory.CreateProjectAliass(null, IsReadOnly);
+						ProjectAliass coll = Root().Factory.CreateProjectAliass(null, IsReadOnly);
 						coll.Init(WC_PREFIX + "ID='" + m_IDProjectAlias.ToString().ToUpper() + "'");
 						return coll[m_IDProjectAlias];
 					}
@@ -301,7 +301,7 @@ namespace AlnoLix.Tree {
 					if(o is ModelCube) {
 						return (ModelCube)o;
 					} else {
-						ModelCubes coll = (ModelCubes)Root().Factory.CreateModelCubes(null, IsReadOnly);
+						ModelCubes coll = Root().Factory.CreateModelCubes(null, IsReadOnly);
 						coll.Init(WC_PREFIX + "ID='" + m_IDCube.ToString().ToUpper() + "'");
 						return coll[m_IDCube];
 					}
@@ -440,7 +440,7 @@ namespace AlnoLix.Tree {
 					if(o is ProjectCacheType) {
 						return (ProjectCacheType)o;
 					} else {
-						ProjectCacheTypes coll = (ProjectCacheTypes)Root().Factory.CreateProjectCacheTypes(null, IsReadOnly);
+						ProjectCacheTypes coll = Root().Factory.CreateProjectCacheTypes(null, IsReadOnly);
 						coll.Init(WC_PREFIX + "ID='" + m_IDProjectCacheType.ToString().ToUpper() + "'");
 						return coll[m_IDProjectCacheType];
 					}

@@ -164,7 +164,7 @@ namespace AlnoLix.Tree
         {
             // The value is turned into text before conversion, so the column may be a Guid or a
             // string form of one.
-            m_ID = DWConvertion.ToGuid((object)dr[MEMBER_ID].ToString());
+            m_ID = DWConvertion.ToGuid(dr[MEMBER_ID].ToString());
 
             // Name and Version are cast directly, so a NULL in either throws here.
             m_Name = (string)dr[MEMBER_NAME];

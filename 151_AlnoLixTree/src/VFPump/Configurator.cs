@@ -164,7 +164,7 @@ namespace AlnoLix.Tree.VFPump
 				if (project.VisualFrameworks.ContainsName(name))
 				{
 					logger.WriteLine("Deleting visual framework");
-					VisualFramework newvf = (VisualFramework)project.VisualFrameworks[name];
+					VisualFramework newvf = project.VisualFrameworks[name];
 					newvf.CheckoutRecursive(false, true);
 					newvf.DeleteRecursive(true);
 					newvf.CheckinRecursive(true);
@@ -174,7 +174,7 @@ namespace AlnoLix.Tree.VFPump
 			{
 				try
 				{
-					VisualFramework newvf = (VisualFramework)project.VisualFrameworks.RummageTrashcan()[name];
+					VisualFramework newvf = project.VisualFrameworks.RummageTrashcan()[name];
 					newvf.CheckoutRecursive(false, true);
 					newvf.DeleteRecursive(true);
 					newvf.CheckinRecursive(true);
@@ -694,7 +694,7 @@ namespace AlnoLix.Tree.VFPump
             Setting s;
 			if (project.Root().Settings.ContainsName("VF_Languages"))
 			{
-				s = (Setting) project.Root().Settings["VF_Languages"];
+				s = project.Root().Settings["VF_Languages"];
 			}
 			else
 			{
