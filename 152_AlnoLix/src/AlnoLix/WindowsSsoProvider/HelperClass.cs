@@ -1269,9 +1269,9 @@ namespace AlnoLix.WindowsSsoProvider
                 {
                     Int64 iVal =
                         ((Int64)sidBytes[4] << 24) +
-                        (Int32)(sidBytes[5] << 16) +
-                        (Int32)(sidBytes[6] << 8) +
-                        (Int32)(sidBytes[7]);
+                        (sidBytes[5] << 16) +
+                        (sidBytes[6] << 8) +
+                        sidBytes[7];
                     strSid.Append("-");
                     strSid.Append(iVal.ToString());
                 }

@@ -141,7 +141,7 @@ namespace AlnoLix.WindowsSsoProvider
                 int authtypes;
                 owner.ConnectInfo(out user, out password, out globalPDC, out authtypes);
                 SsoMember[] members = groupsOfUser
-                    ? (SsoMember[])HelperClass.GetUserMembers(providerUI, owner.ProviderType, globalPDC, (SsoUser)member.SsoMember, user, password, authtypes)
+                    ? HelperClass.GetUserMembers(providerUI, owner.ProviderType, globalPDC, (SsoUser)member.SsoMember, user, password, authtypes)
                     : HelperClass.GetGroupMembers(providerUI, owner.ProviderType, globalPDC, (SsoGroup)member.SsoMember, user, password, authtypes);
                 foreach (SsoMember found in members)
                     list.Items.Add(found.Name);
