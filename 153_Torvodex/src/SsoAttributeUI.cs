@@ -17,7 +17,7 @@ public class SsoAttributeUI : Attribute
         {
             // Each get creates a new provider, so repeated reads never share state and each one
             // runs the base constructor.
-            return (ISsoProviderUI) new DorverenSsoProviderUI();
+            return new DorverenSsoProviderUI();
         }
     }
 
@@ -25,7 +25,7 @@ public class SsoAttributeUI : Attribute
     {
         get
         {
-            return (ISsoProviderLog) new DorverenSsoProviderUILog();
+            return new DorverenSsoProviderUILog();
         }
         
     }

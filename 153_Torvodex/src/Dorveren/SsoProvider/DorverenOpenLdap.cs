@@ -937,7 +937,7 @@ namespace Torvodex.Dorveren.SsoProvider
         {
             List<DorverenMember> roles = new List<DorverenMember>();
 
-            SsoGroup group = CreateGroup((SecurityObject)role);
+            SsoGroup group = CreateGroup(role);
             DorverenMember member = new DorverenMember(role, group);
             roles.Add(member);
 

@@ -269,7 +269,7 @@ namespace Torvodex.Dorveren.SsoProvider
                         {
                             parameters[i - 1] = Text[i];
                         }
-                        text = string.Format(Text[0], (object[]) parameters);
+                        text = string.Format(Text[0], parameters);
                     }
                     else
                     {

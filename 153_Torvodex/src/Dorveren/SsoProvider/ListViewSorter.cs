@@ -30,13 +30,13 @@ namespace Torvodex.Dorveren.SsoProvider
                 // view using that comparer then sorts by the last clicked column.
                 ListViewItemComparerDesc.Singleton.ColumnIndex = e.Column;
                 listView.ListViewItemSorter =
-                    (IComparer) ListViewItemComparerDesc.Singleton;
+                    ListViewItemComparerDesc.Singleton;
             }
             else
             {
                 ListViewItemComparerAsc.Singleton.ColumnIndex = e.Column;
                 listView.ListViewItemSorter =
-                    (IComparer) ListViewItemComparerAsc.Singleton;
+                    ListViewItemComparerAsc.Singleton;
             }
             listView.Sort();
         }

@@ -220,7 +220,7 @@ namespace ZalneZa.Repository.SsoProvider
         protected static EmbeddedStringResourceManager Resource
         {
             // Null means the culture is left to the resource manager's own default.
-            get { return _resources ?? (_resources = EmbeddedStringResourceManager.Create((CultureInfo)null, "Resources")); }
+            get { return _resources ?? (_resources = EmbeddedStringResourceManager.Create(null, "Resources")); }
         }
 
         #endregion Properties
