@@ -491,7 +491,7 @@ namespace QuaneRa.Designers
         {
             using (CustomDataDialog dialog = new CustomDataDialog(_dataManager.ApplicationConnection))
             {
-                dialog.Hierarchy = (Torvodex.Olap.ObjectModel.IHierarchyBase)_dataManager.OlapHierarchy;
+                dialog.Hierarchy = _dataManager.OlapHierarchy;
                 dialog.Context = _dataManager.ListContext;
                 dialog.EnabledTabMembers = false;
                 dialog.ResultMustBeVariable = true;

@@ -209,12 +209,12 @@ namespace QuaneRa.Designers
 			{
 				if (_list != null)
 				{
-					((AlnoLix.ObjectModel.IRepositoryObject)_list).Updated -= OnListUpdated;
+					_list.Updated -= OnListUpdated;
 				}
 				_list = value;
 				if (_list != null)
 				{
-					((AlnoLix.ObjectModel.IRepositoryObject)_list).Updated += OnListUpdated;
+					_list.Updated += OnListUpdated;
 				}
 			}
 		}

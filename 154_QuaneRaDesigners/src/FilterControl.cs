@@ -2224,7 +2224,7 @@ namespace QuaneRa.Designers
 
                     filter.FilterBy = filterBy;
 
-                    switch ((FilterBy) filter.FilterBy)
+                    switch (filter.FilterBy)
                     {
                         case FilterBy.Caption:
                         case FilterBy.UName:
@@ -2276,7 +2276,7 @@ namespace QuaneRa.Designers
                     // Try to get as much information as possible from old filter
                     if (oldFilter != null)
                     {
-                        switch ((FilterBy) filterBy)
+                        switch (filterBy)
                         {
                             case FilterBy.Caption:
                             case FilterBy.UName:

@@ -289,13 +289,13 @@ namespace QuaneRa.Designers
             // 
             // _panelStructure
             // 
-            this._panelStructure.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this._panelStructure.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this._panelStructure.BorderColor = System.Drawing.SystemColors.ControlDark;
             this._panelStructure.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this._panelStructure.CheckBoxText = null;
             this._panelStructure.Controls.Add(this._controlStructure);
-            this._panelStructure.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._panelStructure.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._panelStructure.Location = new System.Drawing.Point(0, 0);
             this._panelStructure.MinimalPanelHeight = 140;
             this._panelStructure.Name = "_panelStructure";
@@ -320,7 +320,7 @@ namespace QuaneRa.Designers
                 288,
                 324,
                 289};
-            this._panelStructure.TitleFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._panelStructure.TitleFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._panelStructure.TitleImageIndex = 230;
             this._panelStructure.TitleImageList = null;
             this._panelStructure.TitleText = "Structure Selection";
@@ -336,8 +336,8 @@ namespace QuaneRa.Designers
             // 
             // _panelFilter
             // 
-            this._panelFilter.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this._panelFilter.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this._panelFilter.BorderColor = System.Drawing.SystemColors.ControlDark;
             this._panelFilter.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this._panelFilter.CheckBoxText = null;
@@ -366,7 +366,7 @@ namespace QuaneRa.Designers
                 288,
                 324,
                 289};
-            this._panelFilter.TitleFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._panelFilter.TitleFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._panelFilter.TitleImageIndex = 36;
             this._panelFilter.TitleImageList = null;
             this._panelFilter.TitleText = "Filter";
@@ -374,7 +374,7 @@ namespace QuaneRa.Designers
             // _controlFilter
             // 
             this._controlFilter.Dock = System.Windows.Forms.DockStyle.Fill;
-            this._controlFilter.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._controlFilter.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._controlFilter.Location = new System.Drawing.Point(0, 18);
             this._controlFilter.MinimalSize = new System.Drawing.Size(0, 0);
             this._controlFilter.Name = "_controlFilter";
@@ -383,8 +383,8 @@ namespace QuaneRa.Designers
             // 
             // _panelSorting
             // 
-            this._panelSorting.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this._panelSorting.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this._panelSorting.BorderColor = System.Drawing.SystemColors.ControlDark;
             this._panelSorting.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this._panelSorting.CheckBoxText = null;
@@ -413,7 +413,7 @@ namespace QuaneRa.Designers
                 288,
                 324,
                 289};
-            this._panelSorting.TitleFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._panelSorting.TitleFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._panelSorting.TitleImageIndex = 431;
             this._panelSorting.TitleImageList = null;
             this._panelSorting.TitleText = "Sorting";
@@ -429,8 +429,8 @@ namespace QuaneRa.Designers
             // 
             // _panelAttributes
             // 
-            this._panelAttributes.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this._panelAttributes.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this._panelAttributes.BorderColor = System.Drawing.SystemColors.ControlDark;
             this._panelAttributes.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this._panelAttributes.CheckBoxText = null;
@@ -459,7 +459,7 @@ namespace QuaneRa.Designers
                 288,
                 324,
                 289};
-            this._panelAttributes.TitleFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._panelAttributes.TitleFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._panelAttributes.TitleImageIndex = 193;
             this._panelAttributes.TitleImageList = null;
             this._panelAttributes.TitleText = "Element Properties";
@@ -475,8 +475,8 @@ namespace QuaneRa.Designers
             // 
             // _panelProperties
             // 
-            this._panelProperties.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
-                        | System.Windows.Forms.AnchorStyles.Right)));
+            this._panelProperties.Anchor = ((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+                        | System.Windows.Forms.AnchorStyles.Right);
             this._panelProperties.BorderColor = System.Drawing.SystemColors.ControlDark;
             this._panelProperties.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this._panelProperties.CheckBoxText = null;
@@ -505,7 +505,7 @@ namespace QuaneRa.Designers
                 288,
                 324,
                 289};
-            this._panelProperties.TitleFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this._panelProperties.TitleFont = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this._panelProperties.TitleImageIndex = 71;
             this._panelProperties.TitleImageList = null;
             this._panelProperties.TitleText = "Advanced";
@@ -522,7 +522,7 @@ namespace QuaneRa.Designers
             // 
             this.AutoScroll = true;
             this.Controls.Add(this._containerPanels);
-            this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, 0);
             this.Name = "ListDesigner";
             this.Size = new System.Drawing.Size(472, 509);
             this._containerPanels.ResumeLayout(false);
@@ -836,7 +836,7 @@ namespace QuaneRa.Designers
             _panelFilter.Enabled = !ReadOnly && !erroneousServer;
             _panelFilter.PanelCheckState = filter == null || ReadOnly ?
                 PanelCheckState.Disabled :
-                (bool)((Server.FilterBase)filter).Enable ?
+                (bool)filter.Enable ?
                     PanelCheckState.Checked :
                     PanelCheckState.Unchecked;
             #endregion

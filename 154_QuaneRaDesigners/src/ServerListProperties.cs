@@ -1018,7 +1018,7 @@ namespace QuaneRa.Designers {
         private bool? GetSelectedBoolean() {
             var node = (ITreeNode)_docBoolean.GetSelection().First();
             // Null means the custom-data entry was picked.
-            return node.UserData == null ? (bool?)null : (bool)node.UserData;
+            return node.UserData == null ? null : (bool)node.UserData;
         }
 
 

@@ -144,8 +144,8 @@ namespace QuaneRa.Designers
 			//
 			// _panelStructure
 			//
-			this._panelStructure.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left)
-							| AnchorStyles.Right)));
+			this._panelStructure.Anchor = ((AnchorStyles.Top | AnchorStyles.Left)
+							| AnchorStyles.Right);
 			this._panelStructure.BorderColor = SystemColors.ControlDark;
 			this._panelStructure.BorderStyle = BorderStyle.FixedSingle;
 			this._panelStructure.CheckBoxText = null;
@@ -171,7 +171,7 @@ namespace QuaneRa.Designers
         288,
         324,
         289};
-			this._panelStructure.TitleFont = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(0)));
+			this._panelStructure.TitleFont = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this._panelStructure.TitleImageIndex = 230;
 			this._panelStructure.TitleImageList = null;
 			this._panelStructure.TitleText = "Structure Selection";
@@ -179,7 +179,7 @@ namespace QuaneRa.Designers
 			// _controlStructure
 			//
 			this._controlStructure.Dock = DockStyle.Fill;
-			this._controlStructure.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(0)));
+			this._controlStructure.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this._controlStructure.Location = new Point(0, 18);
 			this._controlStructure.MinimalSize = new Size(0, 0);
 			this._controlStructure.Name = "_controlStructure";
@@ -188,8 +188,8 @@ namespace QuaneRa.Designers
 			//
 			// _panelFilter
 			//
-			this._panelFilter.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left)
-							| AnchorStyles.Right)));
+			this._panelFilter.Anchor = ((AnchorStyles.Top | AnchorStyles.Left)
+							| AnchorStyles.Right);
 			this._panelFilter.BorderColor = SystemColors.ControlDark;
 			this._panelFilter.BorderStyle = BorderStyle.FixedSingle;
 			this._panelFilter.CheckBoxText = null;
@@ -215,7 +215,7 @@ namespace QuaneRa.Designers
         288,
         324,
         289};
-			this._panelFilter.TitleFont = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(0)));
+			this._panelFilter.TitleFont = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this._panelFilter.TitleImageIndex = 36;
 			this._panelFilter.TitleImageList = null;
 			this._panelFilter.TitleText = "Filter";
@@ -223,7 +223,7 @@ namespace QuaneRa.Designers
 			// _controlFilter
 			//
 			this._controlFilter.Dock = DockStyle.Fill;
-			this._controlFilter.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(0)));
+			this._controlFilter.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this._controlFilter.Location = new Point(0, 18);
 			this._controlFilter.MinimalSize = new Size(0, 0);
 			this._controlFilter.Name = "_controlFilter";
@@ -232,8 +232,8 @@ namespace QuaneRa.Designers
 			//
 			// _panelSorting
 			//
-			this._panelSorting.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left)
-							| AnchorStyles.Right)));
+			this._panelSorting.Anchor = ((AnchorStyles.Top | AnchorStyles.Left)
+							| AnchorStyles.Right);
 			this._panelSorting.BorderColor = SystemColors.ControlDark;
 			this._panelSorting.BorderStyle = BorderStyle.FixedSingle;
 			this._panelSorting.CheckBoxText = null;
@@ -259,7 +259,7 @@ namespace QuaneRa.Designers
         288,
         324,
         289};
-			this._panelSorting.TitleFont = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(0)));
+			this._panelSorting.TitleFont = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this._panelSorting.TitleImageIndex = 431;
 			this._panelSorting.TitleImageList = null;
 			this._panelSorting.TitleText = "Sorting";
@@ -275,8 +275,8 @@ namespace QuaneRa.Designers
 			//
 			// _panelAdvanced
 			//
-			this._panelAdvanced.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left)
-							| AnchorStyles.Right)));
+			this._panelAdvanced.Anchor = ((AnchorStyles.Top | AnchorStyles.Left)
+							| AnchorStyles.Right);
 			this._panelAdvanced.BorderColor = SystemColors.ControlDark;
 			this._panelAdvanced.BorderStyle = BorderStyle.FixedSingle;
 			this._panelAdvanced.CheckBoxText = null;
@@ -302,7 +302,7 @@ namespace QuaneRa.Designers
         288,
         324,
         289};
-			this._panelAdvanced.TitleFont = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(0)));
+			this._panelAdvanced.TitleFont = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this._panelAdvanced.TitleImageIndex = 71;
 			this._panelAdvanced.TitleImageList = null;
 			this._panelAdvanced.TitleText = "Advanced";
@@ -320,7 +320,7 @@ namespace QuaneRa.Designers
 			//
 			this.AutoScroll = true;
 			this.Controls.Add(this._containerPanels);
-			this.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((Byte)(0)));
+			this.Font = new Font("Tahoma", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
 			this.Name = "ListDesigner";
 			this.Size = new Size(472, 509);
 			this._containerPanels.ResumeLayout(false);

@@ -1095,7 +1095,7 @@ namespace QuaneRa.Designers
 						Descendants descendants = selection as Descendants;
 						if (descendants != null &&
 							descendants.Type == DescendantsType.Below &&
-							(TypedEnum)descendants.Flag != (TypedEnum)DescendantsFlag.Leaves)
+							descendants.Flag != (TypedEnum)DescendantsFlag.Leaves)
 						{
 							descendants.LevelUName.Type = descendants.MemberUName.Type;
 							descendants.LevelUName.Value = descendants.MemberUName.Value + (descendants.MemberUName.Type == ValueType.Value ? ".Level" : "&\".Level\"");
@@ -1378,7 +1378,7 @@ namespace QuaneRa.Designers
 							TypedString ms = new TypedString();
 							// Leaves store the literal "50" in the level slot instead of a level
 							// name; `NodeEdited` writes the same value.
-							if ((TypedEnum)flag == (TypedEnum)DescendantsFlag.Leaves)
+							if (flag == (TypedEnum)DescendantsFlag.Leaves)
 							{
 								ms.Value = "50";
 							}
@@ -1400,7 +1400,7 @@ namespace QuaneRa.Designers
 					else
 					{
 						TypedString ms = new TypedString();
-						if ((TypedEnum)flag == (TypedEnum)DescendantsFlag.Leaves)
+						if (flag == (TypedEnum)DescendantsFlag.Leaves)
 						{
 							ms.Value = "50";
 						}
@@ -2245,8 +2245,8 @@ namespace QuaneRa.Designers
 							// Reverse of `GetDescendantsFlag`: Leaves → Leaves, AfterMember →
 							// ExcludingParent, and any other flag → IncludingParent.
 							node.SetComboSelectedItem((int)Column.Method, new ComboItemEnum(string.Empty,
-								(TypedEnum)desc.Flag == (TypedEnum)DescendantsFlag.Leaves ? DescendantsMethod.Leaves :
-								(TypedEnum)desc.Flag == (TypedEnum)DescendantsFlag.After ? DescendantsMethod.ExcludingParent : DescendantsMethod.IncludingParent));
+								desc.Flag == (TypedEnum)DescendantsFlag.Leaves ? DescendantsMethod.Leaves :
+								desc.Flag == (TypedEnum)DescendantsFlag.After ? DescendantsMethod.ExcludingParent : DescendantsMethod.IncludingParent));
 						}
 						else
 						{
@@ -2474,7 +2474,7 @@ namespace QuaneRa.Designers
 						{
 							Descendants descendants = selection as Descendants;
 							if (descendants.Type == DescendantsType.Below &&
-								(TypedEnum)descendants.Flag != (TypedEnum)DescendantsFlag.Leaves)
+								descendants.Flag != (TypedEnum)DescendantsFlag.Leaves)
 							{
 								descendants.LevelUName.Type = descendants.MemberUName.Type;
 								descendants.LevelUName.Value = descendants.MemberUName.Value + (descendants.MemberUName.Type == ValueType.Value ? ".Level" : "&\".Level\"");
@@ -2599,11 +2599,11 @@ namespace QuaneRa.Designers
 						desc.Flag.StringValue = dm.StringValue;
 					}
 					else
-						desc.Flag.Value = (TypedEnum)dm == (TypedEnum)DescendantsMethod.Leaves ? DescendantsFlag.Leaves :
-							(TypedEnum)dm == (TypedEnum)DescendantsMethod.IncludingParent ? DescendantsFlag.SelfAndAfter : DescendantsFlag.After;
+						desc.Flag.Value = dm == (TypedEnum)DescendantsMethod.Leaves ? DescendantsFlag.Leaves :
+							dm == (TypedEnum)DescendantsMethod.IncludingParent ? DescendantsFlag.SelfAndAfter : DescendantsFlag.After;
 					// Leaves store the literal "50" in both the level and the distance slot; other
 					// methods clear the distance and re-derive the level from the member.
-					if ((TypedEnum)desc.Flag == (TypedEnum)DescendantsFlag.Leaves)
+					if (desc.Flag == (TypedEnum)DescendantsFlag.Leaves)
 					{
 						desc.LevelUName = (TypedString)"50";
 						desc.LevelDistance = (TypedString)"50";

@@ -353,7 +353,7 @@ namespace QuaneRa.Designers.Bis
             // Collects every formula-typed value and lets the formula parser turn each
             // FormulaUName into a caption written back onto its element.
             var scanner = _list.Model.GetScanner(false, (valueType, typedValue) => typedValue.Type == QuaneRa.Executor.ListObjectModel.ValueType.Formula);
-            ((IObjectModelRoot)_connection.Parent).FormulaParser.ToCaption<TypedBase>(scanner.Formulas, _list.ContextObject, element => element.FormulaUName, (element, caption) => { element.Caption = caption; });
+            _connection.Parent.FormulaParser.ToCaption<TypedBase>(scanner.Formulas, _list.ContextObject, element => element.FormulaUName, (element, caption) => { element.Caption = caption; });
         }
 
         /// <summary>

@@ -365,7 +365,7 @@ namespace QuaneRa.Designers.Bis
 		{
 			foreach(IColumnNode node in lvParameters.Columns)
 			{
-				_headerLocalMenu.CheckCommand((int)node.ID, node.Visible);
+				_headerLocalMenu.CheckCommand(node.ID, node.Visible);
 			}
 		}
 
@@ -429,7 +429,7 @@ namespace QuaneRa.Designers.Bis
 
 			foreach (IColumnNode nodeInfo in lvParameters.Columns)
 			{
-				_headerLocalMenu.AddCommand(nodeInfo.HeaderText, (int)nodeInfo.ID);
+				_headerLocalMenu.AddCommand(nodeInfo.HeaderText, nodeInfo.ID);
 			}
 			_headerLocalMenu.AddSeparator();
 			_headerLocalMenu.AddCommand(Resources.Strings.ParametersContextMenuShowAll, (int)ContextMenuCommand.ShowAll);

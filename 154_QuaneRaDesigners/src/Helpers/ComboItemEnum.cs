@@ -40,7 +40,7 @@ namespace QuaneRa.Designers.Helpers
 
         public override bool Equals(object obj)
         {
-            if (obj == (object)null)
+            if (obj == null)
             {
                 return false;
             }
