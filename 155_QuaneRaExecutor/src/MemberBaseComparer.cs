@@ -40,7 +40,7 @@ namespace QuaneRa.Executor
             {
                 descOrder = new TypedSortOrder(SortOrder.DESC.ToString(), ValueType.Formula);
             }
-            if ((TypedEnum)_criteria.Order == (TypedEnum)descOrder)
+            if (_criteria.Order == descOrder)
             {
                 // Descending simply negates the ascending result. Any other order, or a SortBy
                 // value that is neither Caption nor UName, leaves the result as it is.

@@ -48,7 +48,7 @@ namespace QuaneRa.Executor
                 {
                     foreach (IOlapMetaDataMember member in memberToExpand.Children)
                     {
-                        resMems.Add((IMember)member);
+                        resMems.Add(member);
                     }
                 }
             }
@@ -58,7 +58,7 @@ namespace QuaneRa.Executor
                 // on that method.
                 foreach (IOlapMetaDataMember member in rootMember.GetDescendants(true))
                 {
-                    resMems.Add((IMember)member);
+                    resMems.Add(member);
                 }
             } 
 

@@ -212,7 +212,7 @@ namespace QuaneRa.Executor.ListObjectModel
                 if (cr.Enable)
                 {
                     // The comparison is ordinal and case-sensitive against the enum's string form.
-                    if (cr.CutOffType != (TypedEnum)null && cr.CutOffType.Value.ToString().CompareTo("None") != 0) 
+                    if (cr.CutOffType != null && cr.CutOffType.Value.ToString().CompareTo("None") != 0) 
                         return true;
                     if (cr.SortBy == SortBy.Custom || cr.SortBy == SortBy.Value) 
                         return true;
@@ -274,7 +274,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get
             {
-                if (order == (TypedEnum)null)
+                if (order == null)
                     order = new TypedSortOrder(SortOrder.ASC);
                 return order;
             }
@@ -287,7 +287,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get
             {
-                if (order != (TypedEnum)null && order.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && (SortOrder)order.Value == SortOrder.ASC)
+                if (order != null && order.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && (SortOrder)order.Value == SortOrder.ASC)
                     return null;
                 return order;
             }
@@ -299,7 +299,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get 
             { 
-                if (type == (TypedEnum)null)
+                if (type == null)
                     type = new TypedDataType(DataType.String);
                 return type; 
             }
@@ -312,7 +312,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get
             {
-                if (type != (TypedEnum)null && type.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && (DataType)type.Value == DataType.String)
+                if (type != null && type.Type == QuaneRa.Executor.ListObjectModel.ValueType.Value && (DataType)type.Value == DataType.String)
                     return null;
                 return type;
             }
@@ -873,7 +873,7 @@ namespace QuaneRa.Executor.ListObjectModel
         {
             get 
             {
-                if (entryType == (TypedEnum)null)
+                if (entryType == null)
                 {
                 	bool hasSet = false;
 					if (dimensionUName == null || dimensionUName.Type == ValueType.Formula)

@@ -1473,7 +1473,7 @@ namespace QuaneRa.Executor.ListToMdx
                             // An AggregationLevel of 0 selects non-leaf members; any other value
                             // selects leaves. No operator or value is appended for this filter
                             // type.
-                            if ((int)otherFilter.AggregationLevel==0)
+                            if (otherFilter.AggregationLevel==0)
                                 sb.Append("Not ");
                             sb.Append("IsLeaf(");
                             sb.Append(m_listTransformer.OlapList.HierarchyUName.Value);

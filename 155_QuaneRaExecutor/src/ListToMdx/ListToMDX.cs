@@ -169,7 +169,7 @@ namespace QuaneRa.Executor.ListToMdx
 
                 foreach (MemberProperty prop in collection)
                 {
-                    TypedString strProp = (TypedString)prop.Value;
+                    TypedString strProp = prop.Value;
                     // The duplicate check runs before the null check, so only the first null value
                     // gets recorded and every later null is skipped.
                     if (!addedProperties.Contains(strProp.Value))
@@ -269,7 +269,7 @@ namespace QuaneRa.Executor.ListToMdx
             addedProperties.Clear();
             foreach (MemberProperty prop in realMemberProperties.GetMemberProperties(MemberPropertyType.IntrinsicContextSensitive).Concat(realMemberProperties.GetMemberProperties(MemberPropertyType.IntrinsicNonContextSensitive)))
             {
-                TypedString strProp = (TypedString)prop.Value;
+                TypedString strProp = prop.Value;
                 if (!addedProperties.Contains(strProp.Value))
                 {
                     addedProperties.Add(strProp.Value);

@@ -272,7 +272,7 @@ namespace QuaneRa.Executor.ListToMdx
             bool flag = true;
             if ((this.m_simpleSet.CustomMDX != null) && (this.m_simpleSet.CustomMDX.Type.ToString().CompareTo(CustomMDXType.UseListDefinition.ToString()) != 0))
             {
-                if ((((ListObjectModel.TypedEnum)this.m_simpleSet.CustomMDX.Type == null) || (this.m_simpleSet.CustomMDX.Type.ToString().CompareTo(CustomMDXType.UseMDX.ToString()) == 0)))
+                if (((this.m_simpleSet.CustomMDX.Type == null) || (this.m_simpleSet.CustomMDX.Type.ToString().CompareTo(CustomMDXType.UseMDX.ToString()) == 0)))
                 {
                     flag = false;
                 }
@@ -302,7 +302,7 @@ namespace QuaneRa.Executor.ListToMdx
                     {
                         // Custom sort or any cut-off changes which members belong to the list, so
                         // intersecting before sorting would give wrong results and is skipped.
-                        if (((criteria.SortBy == QuaneRa.Executor.ListObjectModel.SortBy.Custom) || ((((ListObjectModel.TypedEnum)criteria.CutOffType) != null) && (((ListObjectModel.TypedEnum)criteria.CutOffType) != ((ListObjectModel.TypedEnum)CutOffType.None)))))
+                        if (((criteria.SortBy == QuaneRa.Executor.ListObjectModel.SortBy.Custom) || ((criteria.CutOffType != null) && (criteria.CutOffType != ((ListObjectModel.TypedEnum)CutOffType.None)))))
                         {
                             flag2 = false;
                             break;
@@ -424,7 +424,7 @@ namespace QuaneRa.Executor.ListToMdx
                             this.m_strNamedSet = transformer2.Result;
                             this.m_listTransformer.UsePossibleOptimization = ListTransformer.PossibleOptimization.NoOptimization;
                         }
-                        else if (((((this.m_listTransformer.DbDescriptor.Provider != EltaNor.DatabaseInterfaces.ProviderType.Ssas2008) || this.m_listTransformer.DoNotOptimizeFilters) || (this.m_simpleSet.Sorting != null) && this.m_simpleSet.Sorting.Enable.Value) || (this.m_simpleSet.Subset != null) || (this.m_listTransformer.OlapList.Hierarchized == (object)false)))
+                        else if (((((this.m_listTransformer.DbDescriptor.Provider != EltaNor.DatabaseInterfaces.ProviderType.Ssas2008) || this.m_listTransformer.DoNotOptimizeFilters) || (this.m_simpleSet.Sorting != null) && this.m_simpleSet.Sorting.Enable.Value) || (this.m_simpleSet.Subset != null) || (this.m_listTransformer.OlapList.Hierarchized == false)))
                         {
                             this.m_listTransformer.UsePossibleOptimization = ListTransformer.PossibleOptimization.NoOptimization;
                             mdx.Append(transformer2.Result);
@@ -511,7 +511,7 @@ namespace QuaneRa.Executor.ListToMdx
                             }
                             foreach (Criteria criteria2 in this.m_simpleSet.Sorting.Criterias)
                             {
-                                if ((criteria2.SortBy != QuaneRa.Executor.ListObjectModel.SortBy.Custom) && (((((ListObjectModel.TypedEnum)criteria2.CutOffType) != null) && (((ListObjectModel.TypedEnum)criteria2.CutOffType) != ((ListObjectModel.TypedEnum)CutOffType.None)))))
+                                if ((criteria2.SortBy != QuaneRa.Executor.ListObjectModel.SortBy.Custom) && (((criteria2.CutOffType != null) && (criteria2.CutOffType != ((ListObjectModel.TypedEnum)CutOffType.None)))))
                                 {
                                     if (this.m_listTransformer.UseSortingAtEnd)
                                     {
@@ -595,7 +595,7 @@ namespace QuaneRa.Executor.ListToMdx
                 {
                     mdx.Append(transformer5.Result);
                 }
-                if ((((ListObjectModel.TypedEnum)this.m_simpleSet.CustomMDX.Type == null) || (this.m_simpleSet.CustomMDX.Type.ToString().CompareTo(CustomMDXType.UseMDX.ToString()) == 0)))
+                if (((this.m_simpleSet.CustomMDX.Type == null) || (this.m_simpleSet.CustomMDX.Type.ToString().CompareTo(CustomMDXType.UseMDX.ToString()) == 0)))
                 {
                     // UseMDX replaces the list result entirely; the earlier NamedSet is discarded.
                     this.m_strNamedSet = "";
@@ -653,7 +653,7 @@ namespace QuaneRa.Executor.ListToMdx
                         mdx.Append(transformer5.Result);
                     }
                     mdx.Append(")");
-                    if (((ListObjectModel.TypedEnum)this.m_simpleSet.CustomMDX.Type) == ((ListObjectModel.TypedEnum)ListObjectModel.ValueType.Formula))
+                    if (this.m_simpleSet.CustomMDX.Type == ((ListObjectModel.TypedEnum)ListObjectModel.ValueType.Formula))
                     {
                         this.m_listTransformer.UsesFormula = true;
                     }

@@ -396,7 +396,7 @@ namespace QuaneRa.Executor.ListToMdx {
             this.m_strMeasureDimension = "Measures";
             try {
                 IDimensions dims = this.m_database.Cubes[this.m_strCubeName].MeasureDimensions;
-                IEnumerator en = ((IEnumerable<IDimension>)dims).GetEnumerator();
+                IEnumerator en = dims.GetEnumerator();
                 en.MoveNext();
                 this.m_strMeasureDimension = ((IDimension)en.Current).UniqueName;
             } catch(Exception) {
@@ -750,7 +750,7 @@ namespace QuaneRa.Executor.ListToMdx {
                                         sb.Append(",");
                                         sb.Append(strMemberUName);
                                         sb.Append(".Level.Ordinal <");
-                                        if((TypedEnum)this.m_oneDescendants.Flag == (TypedEnum)DescendantsFlag.SelfAndBefore)
+                                        if(this.m_oneDescendants.Flag == (TypedEnum)DescendantsFlag.SelfAndBefore)
                                             sb.Append("=");
                                         sb.Append(strLevelUName);
                                         sb.Append(".Ordinal)");
@@ -1641,12 +1641,12 @@ namespace QuaneRa.Executor.ListToMdx {
                             String strTmpInvisibleChildren;
                             if(bDrillDownMany) {
                                 //Set ArtefectSetCheckTmp01 {(Set1)}
-                                strTmpSetAll = "[__" + this.m_strPartOfSetName + "_DrilledDownMembers_" + (Int32)iLevelToDrillDownIndex + "]";
-                                strTmpChildrenSet = "[__" + this.m_strPartOfSetName + "_VisibleChildren_" + (Int32)iLevelToDrillDownIndex + "]";
+                                strTmpSetAll = "[__" + this.m_strPartOfSetName + "_DrilledDownMembers_" + iLevelToDrillDownIndex + "]";
+                                strTmpChildrenSet = "[__" + this.m_strPartOfSetName + "_VisibleChildren_" + iLevelToDrillDownIndex + "]";
                                 //Filter(__Filter_SetChildren,Intersect(__Filter_SetChildren.Chidren,ArtefectSet).Count <= Intersect(__Filter_SetChildren,ArtefectSet).Count)
-                                strTmpGrandChildrenSet = "[__" + this.m_strPartOfSetName + "_VisibleGrandChildren_" + (Int32)iLevelToDrillDownIndex + "]";
+                                strTmpGrandChildrenSet = "[__" + this.m_strPartOfSetName + "_VisibleGrandChildren_" + iLevelToDrillDownIndex + "]";
                                 //(((Descendants(Tmp_Set5.Item(1),Levels(k+1)) - __VisibleGrandChildren_k) * ArtefectSet) - Tmp_Set5.Item(1)) * ArtefectSet
-                                strTmpInvisibleChildren = "[__" + this.m_strPartOfSetName + "_VisibleDescendantsOfInvisibleChildren_" + (Int32)iLevelToDrillDownIndex + "]";
+                                strTmpInvisibleChildren = "[__" + this.m_strPartOfSetName + "_VisibleDescendantsOfInvisibleChildren_" + iLevelToDrillDownIndex + "]";
                             } else {
                                 //Set ArtefectSetCheckTmp01 {(Set1)}
                                 strTmpSetAll = "[__" + this.m_strPartOfSetName + "_DrilledDownMembers]";

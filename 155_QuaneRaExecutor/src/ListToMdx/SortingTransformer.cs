@@ -235,7 +235,7 @@ namespace QuaneRa.Executor.ListToMdx
 
             if (criteria.SortBy == SortBy.Custom)
             {
-                string strCustomMdx = (string) criteria.CustomMDX.Value;
+                string strCustomMdx = criteria.CustomMDX.Value;
 
                 if (criteria.CustomMDX.Type == ListObjectModel.ValueType.Formula)
                     m_listTransformer.UsesFormula = true;
@@ -356,7 +356,7 @@ namespace QuaneRa.Executor.ListToMdx
                         builder.Append(", ");
                 }
 
-                if (((int) criteria.SortBy) == (int) SortBy.Caption)
+                if (criteria.SortBy == (int) SortBy.Caption)
                 {
                     // SAP servers sort by the member name instead of the Caption property.
                     builder.Append(m_listTransformer.HierarchyForMDX);
@@ -624,7 +624,7 @@ namespace QuaneRa.Executor.ListToMdx
                                             if (propertyType != null &&
                                                 propertyType.FullName.CompareTo("System.DateTime") != 0)
                                             {
-                                                ((IMessageStack) m_listTransformer.Root.MessageStack).Add(MessageLevel.Warning,
+                                                m_listTransformer.Root.MessageStack.Add(MessageLevel.Warning,
                                                     Strings.ERROR_PROPERTY_IS_NOT_DATE,
                                                     criteria.MemberProperty.Value, propertyType.Name);
                                             }

@@ -660,7 +660,7 @@ namespace QuaneRa.Executor.ListToMdx
             }
             if (!noParams)
             {
-                if (descendants.Flag != (TypedEnum)null)
+                if (descendants.Flag != null)
                 {
                     if (descendants.Type == DescendantsType.Below
                         && descendants.Flag == (TypedEnum)DescendantsFlag.SelfAndAfter)
