@@ -138,7 +138,7 @@ namespace QuaneRaControls
 
         internal void FireBranchOpened(TreeNode node)
         {
-            ListControlEventArgs args = new ListControlEventArgs((ITreeNode)node);
+            ListControlEventArgs args = new ListControlEventArgs(node);
             _views.ForEach(view => view.OnBranchOpened(args));
         }
 
@@ -151,7 +151,7 @@ namespace QuaneRaControls
 
         internal void FireBranchClosed(TreeNode node)
         {
-            ListControlEventArgs args = new ListControlEventArgs((ITreeNode)node);
+            ListControlEventArgs args = new ListControlEventArgs(node);
             _views.ForEach(view => view.OnBranchClosed(args));
         }
     }

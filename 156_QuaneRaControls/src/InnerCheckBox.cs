@@ -40,7 +40,7 @@ namespace QuaneRaControls
 			{
 				CommonImages image = State == CheckState.Checked ? CommonImages.CheckOn
 					: State == CheckState.Indeterminate ? CommonImages.CheckSemi : CommonImages.CheckOff;
-				return ((ImageManager<CommonImages>)CommonImageManager.Singleton).GetImage(image);
+				return CommonImageManager.Singleton.GetImage(image);
 			}
 		}
 

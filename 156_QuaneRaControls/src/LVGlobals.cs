@@ -89,7 +89,7 @@ namespace QuaneRaControls
         /// </summary>
         private static Brush StandardGrayGradientBrush
         {
-            get { return (Brush)stdGradBrushGray; }
+            get { return stdGradBrushGray; }
         }
 
         public static Pen StandardPen

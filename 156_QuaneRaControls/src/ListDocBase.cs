@@ -523,7 +523,7 @@ namespace QuaneRaControls
 				// predicate.
 				if (item.UserData is TUserData && match((userData = (TUserData)item.UserData)))
 				{
-					result = (ITreeNode)item;
+					result = item;
 					break;
 				}
 			}
@@ -591,7 +591,7 @@ namespace QuaneRaControls
 		public ITreeNodeCollection GetSelection(IComparer<ITreeNode> cmp)
 		{
 			ITreeNodeCollection result = GetSelection();
-			((INodeCollection)result).Sort(new ComparerWrapper<ITreeNode>(cmp));
+			result.Sort(new ComparerWrapper<ITreeNode>(cmp));
 			return result;
 		}
 
@@ -930,7 +930,7 @@ namespace QuaneRaControls
 				}
 			}
 			// With no selected node, null is passed to the scroll update.
-			_views.UpdateScrollbar((TreeNode)selection, false);
+			_views.UpdateScrollbar(selection, false);
 		}
 
 		/// <summary>
@@ -1210,7 +1210,7 @@ namespace QuaneRaControls
 			// Relies on node.ID still holding the old value, so this must be called before the
 			// node's ID changes.
 			_nodes.Remove(node.ID);
-			_nodes.Add(newID, (ITreeNode)(node as TreeNode));
+			_nodes.Add(newID, node as TreeNode);
 		}
 		#endregion
 

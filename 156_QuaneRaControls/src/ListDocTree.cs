@@ -257,7 +257,7 @@ namespace QuaneRaControls {
 			if(this.DocMode != DocDataMode.Internal || _sharedControls == null)
 				return null;
             // The document itself serves as the collection.
-            return (ISubControlCollection)this;
+            return this;
 		}
 
 		public void AttachSubControlData(ISubControl controlData) {
@@ -294,28 +294,28 @@ namespace QuaneRaControls {
 					items[pos].Level);
 					// Without column texts, the node inherits every column from its parent.
 					if(items[pos].ColumnTexts == null) {
-						((ITreeNodeExt)newParent).SetColumnInheritation(true);
+						newParent.SetColumnInheritation(true);
 					} else {
 						// With inheritance flags, the node first inherits all columns and then
 						// takes its own data only for columns flagged false. Index i in the item
 						// arrays maps to ColumnIDs[i].
 						if(items[pos].ColumnInheritation != null) {
-							((ITreeNodeExt)newParent).SetColumnInheritation(true);
+							newParent.SetColumnInheritation(true);
 							int columnID;
 							if(items[pos].SubControlIDs == null) {
 								for(int i = 0; i < ColumnIDs.Count; i++) {
-									if(!(bool)items[pos].ColumnInheritation[i]) {
+									if(!items[pos].ColumnInheritation[i]) {
 										columnID = (int)ColumnIDs[i];
-										((ITreeNodeExt)newParent).SetColumnInheritation(columnID, false);
+										newParent.SetColumnInheritation(columnID, false);
 										newItem.SetColumnText(columnID,
 										items[pos].ColumnTexts[i]);
 									}
 								}
 							} else {
 								for(int i = 0; i < ColumnIDs.Count; i++) {
-									if(!(bool)items[pos].ColumnInheritation[i]) {
+									if(!items[pos].ColumnInheritation[i]) {
 										columnID = (int)ColumnIDs[i];
-										((ITreeNodeExt)newParent).SetColumnInheritation(columnID, false);
+										newParent.SetColumnInheritation(columnID, false);
 										// A sub-control id of -1 marks a plain text column. Any
 										// other id must already be registered in the shared
 										// collection.
@@ -574,7 +574,7 @@ namespace QuaneRaControls {
 			node = base.SelectNode(id, activate, columnID) as ITreeNodeExt2;
 			// A column id of -1 selects the whole node, so any column selection is cleared.
 			if(node != null && columnID == -1) {
-				((ITreeNodeExt2)node).SelectedColumns.Clear();
+				node.SelectedColumns.Clear();
 			}
 			this.UpdateAllViews();
 			return (node);
@@ -589,7 +589,7 @@ namespace QuaneRaControls {
 			// For two nodes with columns "a","b" and "c", the result is "a\tb\nc". An empty
 			// collection yields an empty string.
 			foreach(ITreeNodeExt2 node in nodes) {
-				foreach(int columnID in (node as ITreeNodeExt2).SelectedColumns) {
+				foreach(int columnID in node.SelectedColumns) {
 					data.Append(node.GetColumnText(columnID));
 					data.Append("\t");
 				}

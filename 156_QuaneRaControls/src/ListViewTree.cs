@@ -1964,7 +1964,7 @@ namespace QuaneRaControls
                         break;
                     }
 
-                    if ((TreeNodeExt2) node2 == targetNode)
+                    if (node2 == targetNode)
                     {
                         canDrop = false;
                         break;

@@ -852,7 +852,7 @@ namespace QuaneRaControls
             {
                 throw new ArgumentNullException();
             }
-            if ((object)newParent != _parent)
+            if (newParent != _parent)
             {
                 // The level is updated only when the move makes the node deeper; the subtree
                 // follows by the same delta. Example: level 2 moved under level 4 gives delta 3,

@@ -160,13 +160,13 @@ namespace QuaneRaControls
 					return null;
 				case ColumnType.NumericUpDown:
 					decimal number;
-					return decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out number) ? (object)number : null;
+					return decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out number) ? number : null;
 				case ColumnType.DateTimeSelector:
 					DateTime date;
-					return DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out date) ? (object)date : null;
+					return DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.None, out date) ? date : null;
 				case ColumnType.ColorSelector:
 					Color color = Color.FromName(text);
-					return color.IsKnownColor ? (object)color : null;
+					return color.IsKnownColor ? color : null;
 				default:
 					return null;
 			}

@@ -73,7 +73,7 @@ namespace QuaneRaControls
 
       // Before moving, a node under a non-root parent (ID above zero) stops inheriting in every
       // column, so its texts stay the same under the new parent.
-      if (((ITreeNodeExt)Parent).ID > 0)
+      if (Parent.ID > 0)
         SetColumnInheritation(false);
 
       base.MoveNode(newParent, position);
@@ -95,7 +95,7 @@ namespace QuaneRaControls
       // Inherited columns are read from the parent, recursively, so a chain of inheriting nodes
       // resolves to the nearest ancestor that holds its own text.
       if (_inheritFlags[_document.ColumnIDs.IndexOf(columnId)])
-        return ((ITreeNodeExt)this.Parent).GetColumnText(columnId);
+        return this.Parent.GetColumnText(columnId);
 
       // Column data is keyed by column ID, while the inherit flags are indexed by position in the
       // document's ColumnIDs list.
@@ -143,7 +143,7 @@ namespace QuaneRaControls
       foreach (int id in _document.ColumnIDs)
       {
         if (_inheritFlags[index]) 
-          sa[index] = ((ITreeNodeExt)Parent).GetColumnText(id);
+          sa[index] = Parent.GetColumnText(id);
         else
           sa[index] = _columnData[id];
         ++index;

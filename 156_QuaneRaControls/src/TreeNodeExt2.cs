@@ -1404,7 +1404,7 @@ namespace QuaneRaControls {
 
             // The existing selection is cleared so that only the new node ends up selected, in the
             // active column.
-            ITreeNodeCollection selection = (ITreeNodeCollection)_document.GetSelection();
+            ITreeNodeCollection selection = _document.GetSelection();
             foreach (TreeNode t in selection) {
                 t.DeselectNode(true, -1);
             }

@@ -108,7 +108,7 @@ namespace QuaneRaControls
             ThumbButton.IsVisible = true;
             // The number of scroll units per pixel of thumb travel; GetMouseMoveDiff multiplies
             // drag pixels by this ratio.
-            ConvertRatio = (float) (Maximum - Minimum - height)/movableSize;
+            ConvertRatio = (Maximum - Minimum - height)/movableSize;
 
             if (ConvertRatio <= 0F)
                 return;

@@ -12,7 +12,7 @@ namespace QuaneRaControls.Common {
 		/// <summary>
 		/// One image and one tooltip are shared by all Error instances.
 		/// </summary>
-		static readonly Image defaultImage = ((ImageManager<CommonImages>)CommonImageManager.Singleton).GetImage(CommonImages.ErrorProvider);
+		static readonly Image defaultImage = CommonImageManager.Singleton.GetImage(CommonImages.ErrorProvider);
 		static readonly ToolTip tt = new ToolTip();
 
 		readonly Image _image;

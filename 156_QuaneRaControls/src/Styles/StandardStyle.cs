@@ -55,7 +55,7 @@ namespace QuaneRaControls.Styles
 
 		public override void DrawBackground(Graphics g, Scrollbar sbar)
 		{
-			g.FillRectangle((Brush)ScrollbarBackBrush, sbar.Rect);
+			g.FillRectangle(ScrollbarBackBrush, sbar.Rect);
 		}
 
 		public override void DrawHeaderColumn(Graphics g, HeaderControl.HeaderColumn hcol)
