@@ -43,7 +43,7 @@ namespace Torvodex.Olap.XmlaDriver
         {
             set
             {
-                int o = (int)value;
+                int o = value;
                 if (o == -1) m_StartAttributeValue = m_SlicerAxisName;
                 else m_StartAttributeValue = "Axis" + value.ToString();
             }

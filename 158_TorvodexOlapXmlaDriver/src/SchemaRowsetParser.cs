@@ -212,7 +212,7 @@ namespace Torvodex.Olap.XmlaDriver
                             if (colType != m_tableIn.Columns[colIndex].DataType)
                             {
                                 // @conversiontype = "set"
-                                m_tableIn.Columns[colIndex].DataType = (Type)colType;
+                                m_tableIn.Columns[colIndex].DataType = colType;
                             }
                             // ReadString returns the element text and moves the reader forward, so
                             // this element's attributes are no longer available after this call.

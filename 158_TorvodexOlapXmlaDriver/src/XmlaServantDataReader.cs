@@ -175,14 +175,14 @@ namespace Torvodex.Olap.XmlaDriver
 
             if (columnIndex < retValueCol.Count) // Columnset across the same row
             {
-                retValue = (object)retValueCol[columnIndex];
+                retValue = retValueCol[columnIndex];
             }
             else
             {
                 // An index past one row's width addresses the flattened slicer row. With a width
                 // of 4, index 9 reads row 2, column 1.
-                retValueCol = (ArrayList)m_recordResult[(int) (columnIndex/(retValueCol.Count))];
-                retValue = (object)retValueCol[(int)(columnIndex % (retValueCol.Count))];
+                retValueCol = (ArrayList)m_recordResult[columnIndex/(retValueCol.Count)];
+                retValue = retValueCol[columnIndex % (retValueCol.Count)];
             }
 
             if (columnIndex == m_DISPLAY_INFO && m_descriptor.Provider == ProviderType.MSAS)
