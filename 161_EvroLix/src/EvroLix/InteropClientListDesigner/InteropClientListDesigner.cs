@@ -127,7 +127,7 @@ namespace EvroLix.InteropClientListDesigner
       // is null once the container has been collected, so Init needs the container still alive.
       Guid __uuid = new Guid(new byte[] { 35, 169, 149, 91, 107, 22, 143, 79, 153, 28, 24, 201, 40, 60, 178, 121 });
       ((IConnectionPointContainer)(m_wkConnectionPointContainer.Target)).FindConnectionPoint(ref __uuid, out __ConnectionPoint);
-      m_ConnectionPoint = (IConnectionPoint)__ConnectionPoint;
+      m_ConnectionPoint = __ConnectionPoint;
       // A fresh list replaces any earlier one. Init runs only while m_ConnectionPoint is null, and
       // after a full removal the list is null at that point too.
       m_aEventSinkHelpers = new ArrayList();
