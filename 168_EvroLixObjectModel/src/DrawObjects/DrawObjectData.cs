@@ -313,7 +313,7 @@ namespace EvroLix.ObjectModel.DrawObjects
                 QuateTo.Tools.Xml.XmlLoader xmlloader = new QuateTo.Tools.Xml.XmlLoader(XmlStr,true);
                 // When the loader finds an m_data element, that element is removed. The loader's
                 // XML then replaces the input for every later step.
-                if (((QuateTo.Tools.Xml.XmlLoader)xmlloader).SelectElement("m_data"))
+                if (xmlloader.SelectElement("m_data"))
                 {                
                     xmlloader.RemoveElement(true);
                     XmlStr = xmlloader.Xml;
