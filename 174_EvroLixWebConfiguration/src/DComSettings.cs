@@ -576,7 +576,7 @@ namespace EvroLix.WebConfiguration
                     string identity = m_IISApp.AccountName;
                     // On systems with extended security, both Remote and Execute are required. On
                     // older systems only Execute is required.
-                    ComExecuteRights desiredRights = (ComExecuteRights)(sm_bExtSecurity ? (ComExecuteRights.Remote | ComExecuteRights.Execute) : ComExecuteRights.Execute);
+                    ComExecuteRights desiredRights = sm_bExtSecurity ? (ComExecuteRights.Remote | ComExecuteRights.Execute) : ComExecuteRights.Execute;
                     ComExecuteRights matchingRights = (ComExecuteRights)sd.GetEffectiveRightsFromAcl(identity);
                     foreground = SecurityHelper.checkPermissions((uint)matchingRights, (uint)desiredRights);
                     if (ReportRights)
@@ -669,7 +669,7 @@ namespace EvroLix.WebConfiguration
                     string identity = m_IISApp.AccountName;
                     // Note that the access check uses Local|Remote on extended systems but Execute
                     // on older ones.
-                    ComAccessRights desiredRights = (ComAccessRights)(sm_bExtSecurity ? (ComAccessRights.Local | ComAccessRights.Remote) : ComAccessRights.Execute);
+                    ComAccessRights desiredRights = sm_bExtSecurity ? (ComAccessRights.Local | ComAccessRights.Remote) : ComAccessRights.Execute;
                     ComAccessRights matchingRights = (ComAccessRights)sd.GetEffectiveRightsFromAcl(identity);
                     foreground = SecurityHelper.checkPermissions((uint)matchingRights, (uint)desiredRights);
                     if (ReportRights)
@@ -681,7 +681,7 @@ namespace EvroLix.WebConfiguration
                     }
                     if (foreground)
                     {
-                        desiredRights = (ComAccessRights)(sm_bExtSecurity ? (ComAccessRights.Local | ComAccessRights.Remote) : ComAccessRights.Execute);
+                        desiredRights = sm_bExtSecurity ? (ComAccessRights.Local | ComAccessRights.Remote) : ComAccessRights.Execute;
                         Sid unimpIdentity = SecurityHelper.getIISNotImpersonatedCodeIdentity( m_IISApp );
 
                         matchingRights = (ComAccessRights)sd.GetEffectiveRightsFromAcl(unimpIdentity);

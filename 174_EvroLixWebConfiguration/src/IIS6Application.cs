@@ -357,7 +357,7 @@ namespace EvroLix.WebConfiguration {
 
         string listItem = "";
         for (int i = 0; i < propWebSvcExtRestrictionList.Count; i++) {
-          listItem = (string)propWebSvcExtRestrictionList[i].ToString();
+          listItem = propWebSvcExtRestrictionList[i].ToString();
           // The index must be above 0 because each entry starts with its allow flag; the first
           // character is 1 when allowed and 0 when denied.
           if (listItem.IndexOf(DotNetInfo.FrameworkVersionAspnetIsapiDll) > 0) {
@@ -375,7 +375,7 @@ namespace EvroLix.WebConfiguration {
 
         string listItem = "";
         for (int i = 0; i < propWebSvcExtRestrictionList.Count; i++) {
-          listItem = (string)propWebSvcExtRestrictionList[i].ToString();
+          listItem = propWebSvcExtRestrictionList[i].ToString();
           if (listItem.IndexOf(DotNetInfo.FrameworkVersionAspnetIsapiDll) > 0) {
             return true;
           }
@@ -393,7 +393,7 @@ namespace EvroLix.WebConfiguration {
       PropertyValueCollection propWebSvcExtRestrictionList = ew3svc.Properties["WebSvcExtRestrictionList"];
       string listItem = "";
       for (int i = 0; i < propWebSvcExtRestrictionList.Count; i++) {
-        listItem = (string)propWebSvcExtRestrictionList[i].ToString();
+        listItem = propWebSvcExtRestrictionList[i].ToString();
         if (listItem.IndexOf(DotNetInfo.FrameworkVersionAspnetIsapiDll) > 0 && string.Compare(listItem.Substring(0, 1), "0", true) == 0) {
           propWebSvcExtRestrictionList[i] = "1" + listItem.Substring(1);
           ew3svc.CommitChanges();

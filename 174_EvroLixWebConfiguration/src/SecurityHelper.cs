@@ -55,7 +55,7 @@ namespace EvroLix.WebConfiguration
 
 				foreach(string member in members)
 				{
-					rights = (UInt32)sd.GetEffectiveRightsFromAcl(member);
+					rights = sd.GetEffectiveRightsFromAcl(member);
 					hasRights = checkPermissions(rights, rightsExpected);
 					if (false == hasRights)
 					{
@@ -162,7 +162,7 @@ namespace EvroLix.WebConfiguration
 			}
 			finally
 			{
-				ServicePointManager.CertificatePolicy = certPolicy as ICertificatePolicy;
+				ServicePointManager.CertificatePolicy = certPolicy;
 			}
 		}
 	}

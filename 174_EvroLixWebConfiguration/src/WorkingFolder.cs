@@ -89,12 +89,12 @@ namespace EvroLix.WebConfiguration
 					SecurityDescriptor saveSd = this.Security;
 					// Effective rights of the application's account, taken from the folder's ACL
 					// only.
-					uint accessMask = (uint)saveSd.GetEffectiveRightsFromAcl(account) ;
+					uint accessMask = saveSd.GetEffectiveRightsFromAcl(account) ;
 
 					uint mask = 0x001200AF;
 
 					// Valid only if the rights cover the required mask.
-					blnIsValid = SecurityHelper.checkPermissions((uint)accessMask,mask);
+					blnIsValid = SecurityHelper.checkPermissions(accessMask,mask);
 
 					if (!blnIsValid)
 					{
@@ -119,7 +119,7 @@ namespace EvroLix.WebConfiguration
 					// Optionally adds the raw rights in hex, for example " ( 0x1200af )".
 					if (DComSettings.ReportRights) 
 					{
-						v += " ( 0x" + Convert.ToString((long) accessMask,16) + " )";
+						v += " ( 0x" + Convert.ToString(accessMask,16) + " )";
 					}
 				}
 				catch (System.Exception )

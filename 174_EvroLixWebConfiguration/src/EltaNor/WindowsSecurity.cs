@@ -152,7 +152,7 @@ namespace EltaNor.WindowsSecurity
 
 		public static SecurityDescriptor GetFileSecurity(string path)
 		{
-			FileSystemSecurity security = Directory.Exists(path) ? (FileSystemSecurity)Directory.GetAccessControl(path) : File.GetAccessControl(path);
+			FileSystemSecurity security = Directory.Exists(path) ? Directory.GetAccessControl(path) : File.GetAccessControl(path);
 			return new SecurityDescriptor(new RawSecurityDescriptor(security.GetSecurityDescriptorBinaryForm(), 0));
 		}
 
