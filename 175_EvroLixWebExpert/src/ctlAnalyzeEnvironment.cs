@@ -352,7 +352,7 @@ namespace EvroLix.WebExpert
 				FillRecursive(wspPropertyInfo, null);
 			}
 
-            ((INode)m_refListDocTree.RootNode).ExpandChildren();
+            m_refListDocTree.RootNode.ExpandChildren();
 		}
 
 		#endregion
