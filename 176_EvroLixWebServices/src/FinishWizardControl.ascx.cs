@@ -89,7 +89,7 @@ public partial class Controls_FinishWizardControl : System.Web.UI.UserControl
         for (int i = 0; i < checkedReports.Count; i++)
         {
             // The report must be a ReportObject, otherwise this cast throws.
-            if (string.Compare(((ReportObject)report).ID.ToString(), checkedReports[i], true) == 0)
+            if (string.Compare(report.ID.ToString(), checkedReports[i], true) == 0)
             {
                 return true;
             }

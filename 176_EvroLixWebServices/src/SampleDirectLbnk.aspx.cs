@@ -207,7 +207,7 @@ namespace EvroLix.WebServices
 
             for (int i = 0; i < cosRegistrations.Count; i++)
             {
-                string cosName = (string)cosRegistrations[i];
+                string cosName = cosRegistrations[i];
                 loginRepositoryGuid.Items.Add(CreateListItem(cosName, i.ToString(CultureInfo.InvariantCulture)));
             }
 

@@ -77,7 +77,7 @@ namespace EvroLix.WebServices.Controls
             {
                 // WSException is caught first so service errors are logged and shown the same way
                 // as other exceptions, with the message text passed through unchanged.
-                Log.WriteDebug((Exception)WSEx);
+                Log.WriteDebug(WSEx);
                 ShowErrorMessage(true, WSEx.Message, true /*isError*/ );
                 return;
             }

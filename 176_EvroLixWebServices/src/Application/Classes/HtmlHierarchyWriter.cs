@@ -383,7 +383,7 @@ namespace EvroLix.WebServices.Application.Classes
             // A null list throws here; an empty list writes nothing.
             for (int i = 0; i < elements.Count; i++)
             {
-                ri.Element = (Member)elements[i];
+                ri.Element = elements[i];
                 ri.First = i == 0;
                 // With a single element First and Last are both true.
                 ri.Last = i == elements.Count - 1;

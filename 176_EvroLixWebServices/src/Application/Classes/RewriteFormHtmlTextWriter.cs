@@ -14,7 +14,7 @@ namespace EvroLix.WebServices.Application.Classes
     public class RewriteFormHtmlTextWriter : HtmlTextWriter
     {
         public RewriteFormHtmlTextWriter(HtmlTextWriter writer)
-            : base((TextWriter)writer)
+            : base(writer)
         {
             InnerWriter = writer.InnerWriter;
         }

@@ -40,7 +40,7 @@ namespace EvroLix.WebServices.Handlers.RepositoryInfo
       Log.WriteDebug(LogIDs.HttpHandler, "Entered RepositoryInfo.RequestHandler.Execute");  
       var builder = ServiceLocator.Instance.GetService<ISimpleCosObjectBuilder>();
       ServiceLocator.Instance.GetService<ICredentialsFactory>();
-      var credentials = Parameters.Credentials as ICredentials;
+      var credentials = Parameters.Credentials;
 
       if (!RequestDefinition.HasRepository)
       {
