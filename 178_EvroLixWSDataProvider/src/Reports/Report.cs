@@ -24,10 +24,10 @@ namespace EvroLix.WSDataProvider.Reports
         {
             base.Load(loader);
 
-            ((QuateTo.Tools.Xml.XmlLoader)loader).ReadAttribute<ReportType>("Type", value => { Type = value; });
-            ((QuateTo.Tools.Xml.XmlLoader)loader).ReadElement<bool>("VisibleInViewer", value => { VisibleInViewer = value; });
-            ((QuateTo.Tools.Xml.XmlLoader)loader).ReadElement<bool>("UseImmediateWriteback", value => { UseImmediateWriteback = value; });
-            ((QuateTo.Tools.Xml.XmlLoader)loader).ReadElement<WritebackBehavior>("WritebackBehavior", value => { this.WritebackBehavior = value; });
+            loader.ReadAttribute<ReportType>("Type", value => { Type = value; });
+            loader.ReadElement<bool>("VisibleInViewer", value => { VisibleInViewer = value; });
+            loader.ReadElement<bool>("UseImmediateWriteback", value => { UseImmediateWriteback = value; });
+            loader.ReadElement<WritebackBehavior>("WritebackBehavior", value => { this.WritebackBehavior = value; });
         }
 
         /// <summary>
@@ -38,10 +38,10 @@ namespace EvroLix.WSDataProvider.Reports
         {
             base.Save(builder);
 
-            ((QuateTo.Tools.Xml.XmlBuilder)builder).AddAttribute<ReportType>("Type", Type);
-            ((QuateTo.Tools.Xml.XmlBuilder)builder).AddElement<bool>("VisibleInViewer", VisibleInViewer);
-            ((QuateTo.Tools.Xml.XmlBuilder)builder).AddElement<bool>("UseImmediateWriteback", UseImmediateWriteback);
-            ((QuateTo.Tools.Xml.XmlBuilder)builder).AddElement<WritebackBehavior>("WritebackBehavior", this.WritebackBehavior);
+            builder.AddAttribute<ReportType>("Type", Type);
+            builder.AddElement<bool>("VisibleInViewer", VisibleInViewer);
+            builder.AddElement<bool>("UseImmediateWriteback", UseImmediateWriteback);
+            builder.AddElement<WritebackBehavior>("WritebackBehavior", this.WritebackBehavior);
         }
     }
 }
