@@ -129,8 +129,8 @@ namespace AlnoLix.ObjectModel
 			}
 			catch (Exception e)
 			{
-				((EltaNor.Common.IMessageStack)cos.Parent.MessageStack).Add(e);
-				((EltaNor.Common.IMessageStack)cos.Parent.MessageStack).Add("Cannot install security subsystem.");
+				cos.Parent.MessageStack.Add(e);
+				cos.Parent.MessageStack.Add("Cannot install security subsystem.");
 				throw new InvalidOperationException("Error installing security subsystem.");
 			}
 
@@ -383,7 +383,7 @@ namespace AlnoLix.ObjectModel
 				// Projects are refreshed so the count below reflects the check-in.
 				foreach (Project project in root.Projects)
 				{
-					((DataObjectBase)project).Refresh();
+					project.Refresh();
 				} // foreach
 
 				// Success means nothing remains checked out.

@@ -21,7 +21,7 @@ namespace AlnoLix.ObjectModel
         {
             get
             {
-                return root as IObjectModelRoot;
+                return root;
             }
         }
 

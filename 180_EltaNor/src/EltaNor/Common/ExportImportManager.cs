@@ -109,7 +109,7 @@ namespace EltaNor.Common
 
             // Export stamps the package with the current project and catalog upgrade versions, so
             // an import can tell which schema the objects came from.
-            PackageProjectVersion = ((IRepositoryObjectServiceProvider)project).Service<AlnoLix.Tree.Project>().UpgradeVersion;
+            PackageProjectVersion = project.Service<AlnoLix.Tree.Project>().UpgradeVersion;
             // Walks three parents up from the project to reach the reporting service; a null
             // result here throws before any export starts.
             PackageCatalogVersion = (project.Parent.Parent.Parent.GetService(typeof(AlnoLix.Tree.Reporting)) as AlnoLix.Tree.Reporting).UpgradeVersion;
