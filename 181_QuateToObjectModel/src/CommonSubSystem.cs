@@ -30,7 +30,7 @@ namespace QuateTo.ObjectModel {
 		public CommonSubSystem (Project _project) {
 			project																															= _project;
             // Throws NullReferenceException if the project does not derive from DataObjectBase.
-            ClassFactoryManager classFactory = (project as DataObjectBase).Root().Factory;
+            ClassFactoryManager classFactory = project.Root().Factory;
             // Each extended factory is installed only when none is set yet, so a factory already
             // registered on this root is kept.
             if (!classFactory.IsClassFactorySharedStringSet()) {
@@ -44,7 +44,7 @@ namespace QuateTo.ObjectModel {
             }
 			// The object model root is three parent levels above the project. ApplicationInfo,
 			// ApplicationLog and MessageStack dereference it without a null check.
-			rootOM 																															= (project as IProject).Parent.Parent.Parent as IObjectModelRoot;
+			rootOM 																															= (project as IProject).Parent.Parent.Parent;
 		}
 		
 		#region ICommonSubSystem interface implementation
@@ -79,15 +79,15 @@ namespace QuateTo.ObjectModel {
 		/// <summary>
 		/// Gets the application info.
 		/// </summary>
-		public IApplicationInfo ApplicationInfo																		{ get { return rootOM.ApplicationInfo as IApplicationInfo; } }
+		public IApplicationInfo ApplicationInfo																		{ get { return rootOM.ApplicationInfo; } }
 		/// <summary>
 		/// Gets the application log.
 		/// </summary>
-		public IApplicationLog ApplicationLog																			{ get { return rootOM.ApplicationLog as IApplicationLog; } }
+		public IApplicationLog ApplicationLog																			{ get { return rootOM.ApplicationLog; } }
 		/// <summary>
 		/// Gets the system wide message stack.
 		/// </summary>
-		public IMessageStack MessageStack																					{ get { return rootOM.MessageStack as IMessageStack; } }
+		public IMessageStack MessageStack																					{ get { return rootOM.MessageStack; } }
 		/// <summary>
 		/// Gets the language for the project shared strings.
 		/// </summary>
@@ -155,7 +155,7 @@ namespace QuateTo.ObjectModel {
 				case ContextObjectType.Variable:
 					IVariable variable																											= Variables[id.ID];
 					if (variable != null)
-						return (variable as IVariableBase).ContextObject;
+						return variable.ContextObject;
 					break;
 				case ContextObjectType.SharedString:
 					IString sharedString																										= Strings[id.ID];
@@ -177,7 +177,7 @@ namespace QuateTo.ObjectModel {
 				case ContextObjectType.Variable:
 					IVariable variable																											= Variables[name];
 					if (variable != null)
-						return (variable as IVariableBase).ContextObject;
+						return variable.ContextObject;
 					break;
 				default:
 					break;
@@ -191,10 +191,10 @@ namespace QuateTo.ObjectModel {
 		/// The context argument is ignored, so these overloads behave like the ones without it.
 		/// </summary>
 		public IContextObject Find(ContextObjectID id, IContextObject context) {
-			return ((IContextObjects)this).Find(id);
+			return this.Find(id);
 		}
 		public IContextObject Find(ContextObjectType type, string name, IContextObject context) {
-			return ((IContextObjects)this).Find(type, name);
+			return this.Find(type, name);
 		}
 		#endregion
 		
@@ -245,7 +245,7 @@ namespace QuateTo.ObjectModel {
 				// If rootOM is null, it is derived again with the same parent walk the constructor
 				// uses, so the warning can be logged.
 				if (rootOM == null)
-					rootOM																															= (project as IProject).Parent.Parent.Parent as IObjectModelRoot;
+					rootOM																															= (project as IProject).Parent.Parent.Parent;
 				rootOM.ApplicationLog.Warning(LogId.CommonModel, "Callback passed to common subsytem is of wrong type '{0}'.",
 				                              (_callback != null) ? _callback.GetType().ToString() : "unknown");
 				callback																														= new CommonSubSystemCallback(this);

@@ -446,9 +446,9 @@ namespace QuateTo.ObjectModel
             for (int i = 0; i < ((ProjectSharedString)sharedString).History.Count; i++)
             {
                 history = new History(this);
-                history.Records.Add((HistoryBase)((ProjectSharedString)sharedString).History[i]);
+                history.Records.Add(((ProjectSharedString)sharedString).History[i]);
 
-                dateTime = ((HistoryBase)((ProjectSharedString)sharedString).History[i]).StampTime;
+                dateTime = ((ProjectSharedString)sharedString).History[i].StampTime;
                 foreach (ProjectSharedStringValue value in sharedString.ProjectSharedStringValues)
                 {
                     obj = GetVersion(value.History, dateTime);

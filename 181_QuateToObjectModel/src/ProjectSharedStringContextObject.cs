@@ -138,7 +138,7 @@ namespace QuateTo.ObjectModel
 
         public IEnumerator<IContextObjectProperty> GetEnumerator()
         {
-            return ((IEnumerator<IContextObjectProperty>)properties.GetEnumerator());
+            return properties.GetEnumerator();
         }
 
         #endregion
@@ -147,7 +147,7 @@ namespace QuateTo.ObjectModel
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return ((System.Collections.IEnumerator)properties.GetEnumerator());
+            return properties.GetEnumerator();
         }
         #endregion
 

@@ -457,7 +457,7 @@ namespace QuateTo.ObjectModel
             }
               
             projectString.Text = kvp.Value;
-            ((DataObjectBase) projectString).Update();
+            projectString.Update();
           }
           else
           {

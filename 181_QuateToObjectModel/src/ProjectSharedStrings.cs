@@ -216,7 +216,7 @@ namespace QuateTo.ObjectModel
         {
             // The generic enumerator also implements the non-generic interface, so this cast never
             // yields null.
-            return GetEnumerator() as System.Collections.IEnumerator;
+            return GetEnumerator();
         }
 
         #endregion

@@ -201,7 +201,7 @@ namespace QuateTo.ObjectModel
                SystemVariableType systemType = SystemVariable;
                if ((systemType == SystemVariableType.Unknown) || (systemType == SystemVariableType.Language))
                {
-                  AlnoLix.Tree.Reporting reporting = ((IReportingServiceProvider)(this.Project as IProject).Parent.Parent.Parent).GetService(typeof(AlnoLix.Tree.Reporting), this.ID) as AlnoLix.Tree.Reporting;
+                  AlnoLix.Tree.Reporting reporting = (this.Project as IProject).Parent.Parent.Parent.GetService(typeof(AlnoLix.Tree.Reporting), this.ID) as AlnoLix.Tree.Reporting;
                   // The "" returned here is not cached, so the lookup is retried on the next read.
                   if (reporting == null)
                      return "";
@@ -246,7 +246,7 @@ namespace QuateTo.ObjectModel
                      // granted through effective groups; Contains removes duplicates. All project
                      // roles are listed before all reporting roles, e.g. "Editor; Viewer; Reader".
                      case SystemVariableType.Role:
-                        reporting = ((IReportingServiceProvider)(this.Project as IProject).Parent.Parent.Parent).GetService(typeof(AlnoLix.Tree.Reporting), this.ID) as AlnoLix.Tree.Reporting;
+                        reporting = (this.Project as IProject).Parent.Parent.Parent.GetService(typeof(AlnoLix.Tree.Reporting), this.ID) as AlnoLix.Tree.Reporting;
                         projectRoles = new List<ProjectRole>();
                         reportingRoles = new List<ReportingRole>();
 

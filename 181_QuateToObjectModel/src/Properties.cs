@@ -123,7 +123,7 @@ namespace QuateTo.ObjectModel
 
 				// Get the additional properties of the associated
 				// parent, if it exists else create a new one.
-				IDWCoreAdministration administration = (IDWCoreAdministration)parent.Root();
+				IDWCoreAdministration administration = parent.Root();
 
 				// An existing name is reused instead of failing. The cache is reloaded only after
 				// a creation, so that this[name] finds the new entry.
