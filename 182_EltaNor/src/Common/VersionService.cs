@@ -81,7 +81,7 @@ namespace EltaNor.Common
 			IOlapSubSystem olapSubsys = project.SubSystems[SubSystemType.Olap]
 				as IOlapSubSystem;
 			// there are some variables
-			if (commonSubSys.Variables.Any(v => ((IVariableBase)v).IsSystemVariable == false)) return false;
+			if (commonSubSys.Variables.Any(v => v.IsSystemVariable == false)) return false;
 			// lists
 			if (olapSubsys.Lists.Count > 0) return false; // there are some list objects
 			// datasources

@@ -33,7 +33,7 @@ namespace EltaNor.Controls
         /// </summary>
         public static T Data<T>(this INode node) 
         {
-            return (T) (object) (node as ITreeNode).UserData;
+            return (T) (node as ITreeNode).UserData;
         }
 
 
@@ -43,7 +43,7 @@ namespace EltaNor.Controls
             var selection = tree.GetSelection();
             if (selection != null && selection.Count > 0)
             {
-                return (selection[0] as ITreeNode).UserData;
+                return selection[0].UserData;
             }
             return null;
         }

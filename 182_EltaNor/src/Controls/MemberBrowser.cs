@@ -389,7 +389,7 @@ namespace EltaNor.Controls
                 bool visibility = true;
                 foreach (IColumnNode column in _listView.Columns)
                 {
-                    IColumnNode columnNode = column as IColumnNode;
+                    IColumnNode columnNode = column;
                     if (columnNode.HeaderText == hiddenHeader)
                     {
                         visibility = false;
@@ -416,7 +416,7 @@ namespace EltaNor.Controls
             // visibility is left as it is.
             foreach (IColumnNode column in _listView.Columns)
             {
-                IColumnNode columnNode = column as IColumnNode;
+                IColumnNode columnNode = column;
                 columnNode.Visible = true;
             }
         }

@@ -201,7 +201,7 @@ namespace EltaNor.Controls
                 var dim = list as IOlapList;
                 if (dim != null)
                 {
-                    if (((IList)dim).IsVariable)
+                    if (dim.IsVariable)
                         hierarchy = dim.GetCalcedHierarchy();
                     else hierarchy = dim.Hierarchy;
                 }
@@ -211,7 +211,7 @@ namespace EltaNor.Controls
                 var dim = list as IStringList;
                 if (dim != null)
                 {
-                    if (((IList)dim).IsVariable)
+                    if (dim.IsVariable)
                         hierarchy = dim.GetCalculatedHierarchy();
                     else hierarchy = dim.Hierarchy;
                 }

@@ -40,7 +40,7 @@ namespace EltaNor.Controls
 		/// Represents the connection to the OLAP database.
 		/// </summary>
 		[System.ComponentModel.Browsable(false)]
-		[System.ComponentModel.DefaultValue((string)null)]
+		[System.ComponentModel.DefaultValue(null)]
 		public EltaNor.Common.IApplicationConnection ApplicationConnection
 		{
 			get

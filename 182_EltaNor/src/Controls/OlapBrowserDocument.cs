@@ -40,7 +40,7 @@ namespace EltaNor.Controls {
             // Single-path descent. At each level, the first child whose comparison is positive is
             // opened and searched next, and its siblings are never looked at. If the target is not
             // under that child, the result is null.
-            ITreeNode parentNode = ListViewDocument.RootNode as ITreeNode;
+            ITreeNode parentNode = ListViewDocument.RootNode;
             ITreeNode lastNode = null;
             bool nextParentCheck = false;
             do {
@@ -88,7 +88,7 @@ namespace EltaNor.Controls {
         public ITreeNode FindNode(ICube cube) {
             if (cube == null)
                 return null;
-            ITreeNode parentNode = ListViewDocument.RootNode as ITreeNode;
+            ITreeNode parentNode = ListViewDocument.RootNode;
             ITreeNode lastNode = null;
             bool nextParentCheck = false;
             do {
@@ -128,7 +128,7 @@ namespace EltaNor.Controls {
         public ITreeNode FindNode(IDimension dimension) {
             if (dimension == null)
                 return null;
-            ITreeNode parentNode = ListViewDocument.RootNode as ITreeNode;
+            ITreeNode parentNode = ListViewDocument.RootNode;
             ITreeNode lastNode = null;
             bool nextParentCheck = false;
             do {
@@ -170,7 +170,7 @@ namespace EltaNor.Controls {
         public ITreeNode FindNode(IHierarchy hierarchy) {
             if (hierarchy == null)
                 return null;
-            ITreeNode parentNode = ListViewDocument.RootNode as ITreeNode;
+            ITreeNode parentNode = ListViewDocument.RootNode;
             ITreeNode lastNode = null;
             bool nextParentCheck = false;
             do {
@@ -210,7 +210,7 @@ namespace EltaNor.Controls {
         public ITreeNode FindNode(ILevel level) {
             if (level == null)
                 return null;
-            ITreeNode parentNode = ListViewDocument.RootNode as ITreeNode;
+            ITreeNode parentNode = ListViewDocument.RootNode;
             ITreeNode lastNode = null;
             bool nextParentCheck = false;
             do {
@@ -251,7 +251,7 @@ namespace EltaNor.Controls {
         public ITreeNode FindNode(IDimension dimension, ISet set) {
             if (dimension == null || set == null)
                 return null;
-            ITreeNode parentNode = ListViewDocument.RootNode as ITreeNode;
+            ITreeNode parentNode = ListViewDocument.RootNode;
             ITreeNode lastNode = null;
             // Same single-path descent, written as a while loop. parentNode is set to null when no
             // child leads further, which ends the walk.
@@ -302,7 +302,7 @@ namespace EltaNor.Controls {
             // So a set can be found even if an earlier branch also compared positive. The capacity
             // of 8 is only a starting size; the stack grows as needed.
             Stack<System.Collections.IEnumerator> iteratorStack = new Stack<System.Collections.IEnumerator>(8);
-            System.Collections.IEnumerator current = (ListViewDocument.RootNode as ITreeNode).GetChilds(false).GetEnumerator();
+            System.Collections.IEnumerator current = ListViewDocument.RootNode.GetChilds(false).GetEnumerator();
             ITreeNode lastNode = null;
 
             // The loop keeps going while a level is still being scanned, or while nothing has been
@@ -315,7 +315,7 @@ namespace EltaNor.Controls {
                     if (EnterBranch(lastNode)) {
                         if (current != null)
                             iteratorStack.Push(current);
-                        current = (lastNode as ITreeNode).GetChilds(false).GetEnumerator();
+                        current = lastNode.GetChilds(false).GetEnumerator();
                     }
                     lastNode = null;
                 }
@@ -361,7 +361,7 @@ namespace EltaNor.Controls {
         public ITreeNode FindNode(IExportServiceGroup group) {
             if (group == null)
                 return null;
-            ITreeNode parentNode = ListViewDocument.RootNode as ITreeNode;
+            ITreeNode parentNode = ListViewDocument.RootNode;
             ITreeNode lastNode = null;
             bool nextParentCheck = false;
             do {
@@ -399,7 +399,7 @@ namespace EltaNor.Controls {
         public ITreeNode FindNode(IExportService service) {
             if (service == null)
                 return null;
-            ITreeNode parentNode = ListViewDocument.RootNode as ITreeNode;
+            ITreeNode parentNode = ListViewDocument.RootNode;
             ITreeNode lastNode = null;
             bool nextParentCheck = false;
             do {
@@ -437,7 +437,7 @@ namespace EltaNor.Controls {
         public ITreeNode FindNode(IList list) {
             if (list == null)
                 return null;
-            ITreeNode parentNode = ListViewDocument.RootNode as ITreeNode;
+            ITreeNode parentNode = ListViewDocument.RootNode;
             ITreeNode lastNode = null;
             bool nextParentCheck = false;
             do {
@@ -475,7 +475,7 @@ namespace EltaNor.Controls {
             ITreeNode node = null;
             // Only the root's direct children are checked, so the local list item must be a
             // top-level node.
-            foreach (ITreeNode child in ListViewDocument.RootNode as ITreeNode) {
+            foreach (ITreeNode child in ListViewDocument.RootNode) {
                 OlapBrowserDocumentItem item = child.UserData as OlapBrowserDocumentItem;
                 if (item != null && item.ExtraItemType != OlapBrowserExtraItems.None && item.ExtraItemType == OlapBrowserExtraItems.LocalList) {
                     node = child;
@@ -517,7 +517,7 @@ namespace EltaNor.Controls {
         /// <returns>The found structure or null</returns>
         public ITreeNode FindFirstNode(OlapStructureMode itemTypes) {
             // Returns the first top-level subtree that contains a match, searched in tree order.
-            ITreeNode rootNode = ListViewDocument.RootNode as ITreeNode;
+            ITreeNode rootNode = ListViewDocument.RootNode;
             if (rootNode.ChildCount == 0)
                 return null;
             ITreeNode result = null;

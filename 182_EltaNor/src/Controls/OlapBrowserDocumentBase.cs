@@ -214,7 +214,7 @@ namespace EltaNor.Controls
 			// instance counts.
 			foreach (IDimension dim in dimensionCollection)
 			{
-				if ((object) dim == (object) dimension)
+				if (dim == dimension)
 				{
 					return true;
 				}
@@ -254,7 +254,7 @@ namespace EltaNor.Controls
 		{
 			foreach (IHierarchy hier in folder.Hierarchies)
 			{
-				if ((object) hier == (object) hierarchy)
+				if (hier == hierarchy)
 				{
 					return true;
 				}
@@ -286,7 +286,7 @@ namespace EltaNor.Controls
 			{
 				if ((nodeData.ItemType & OlapStructureMode.Hierarchy) != 0)
 				{
-					if (parent && (object) nodeData.Hierarchy == (object) hierarchy)
+					if (parent && nodeData.Hierarchy == hierarchy)
 					{
 						return true;
 					}
@@ -294,7 +294,7 @@ namespace EltaNor.Controls
 				}
 				else if ((nodeData.ItemType & OlapStructureMode.HierarchyFolder) == OlapStructureMode.HierarchyFolder)
 				{
-					if ((object) nodeData.ParentObject == (object) hierarchy.Parent &&
+					if (nodeData.ParentObject == hierarchy.Parent &&
 						ContainsHierarchy(nodeData.HierarchyDisplayFolder, hierarchy))
 					{
 						return true;
@@ -327,7 +327,7 @@ namespace EltaNor.Controls
 							IAleaDatabaseAlias aleaAlias = 
 								(nodeData.DatabaseAlias.Type & DatabaseAliasType.Alea) == DatabaseAliasType.Alea ? 
 								nodeData.DatabaseAlias as IAleaDatabaseAlias : null;
-							if (aleaAlias != null && ContainsDimension(((IAleaDatabaseAlias) aleaAlias).UnassignedDimensions, dimension))
+							if (aleaAlias != null && ContainsDimension(aleaAlias.UnassignedDimensions, dimension))
 							{
 								return true;
 							}
@@ -335,7 +335,7 @@ namespace EltaNor.Controls
 					}
 					else if (parent)
 					{
-						if ((object) nodeData.Dimension == (object) dimension)
+						if (nodeData.Dimension == dimension)
 						{
 							return true;
 						}
@@ -353,7 +353,7 @@ namespace EltaNor.Controls
 				{
 					if (parent)
 					{
-						if ((object) nodeData.Cube == (object) cube)
+						if (nodeData.Cube == cube)
 						{
 							return true;
 						}
@@ -367,12 +367,12 @@ namespace EltaNor.Controls
 				// Alias nodes match by reference whether or not parent is set, for both ordinary
 				// OLAP and native aliases.
 				if ((nodeData.ItemType & OlapStructureMode.OlapAlias) == OlapStructureMode.OlapAlias && 
-					(object) nodeData.DatabaseAlias == (object) alias)
+					nodeData.DatabaseAlias == alias)
 				{
 					return true;
 				}
 				if ((nodeData.ItemType & OlapStructureMode.NativeAlias) == OlapStructureMode.NativeAlias && 
-					(object) nodeData.DatabaseAlias == (object) alias)
+					nodeData.DatabaseAlias == alias)
 				{
 					return true;
 				}
@@ -389,7 +389,7 @@ namespace EltaNor.Controls
 		{
 			if (relationalList != null && relationalList.Alias != null && 
 				(nodeData.ItemType & OlapStructureMode.RelationalAlias) == OlapStructureMode.RelationalAlias &&
-				(object) nodeData.DatabaseAlias == (object) relationalList.Alias)
+				nodeData.DatabaseAlias == relationalList.Alias)
 			{
 				return true;
 			}
@@ -405,7 +405,7 @@ namespace EltaNor.Controls
 			bool ret = false;
 			if ((item.ItemType & OlapStructureMode.BISAlias) == OlapStructureMode.BISAlias)
 			{
-				if ((object) item.DatabaseAlias == (object) bisList.Alias)
+				if (item.DatabaseAlias == bisList.Alias)
 				{
 					ret = true;
 				}
@@ -415,7 +415,7 @@ namespace EltaNor.Controls
 				IExportServiceGroup subGroup = bisList.ExportService.Parent;
 				while (subGroup != null)
 				{
-					if ((object) subGroup == (object) item.ExportServiceGroup)
+					if (subGroup == item.ExportServiceGroup)
 					{
 						ret = true;
 						break;
@@ -425,7 +425,7 @@ namespace EltaNor.Controls
 			}
 			else if (item.ItemType == OlapStructureMode.ExportService)
 			{
-				if ((object) item.ExportService == (object) bisList.ExportService)
+				if (item.ExportService == bisList.ExportService)
 				{
 					ret = true;
 				}
@@ -440,7 +440,7 @@ namespace EltaNor.Controls
 		{
 			if (datalinkList != null && datalinkList.Alias != null && 
 				(nodeData.ItemType & OlapStructureMode.DatalinkAlias) == OlapStructureMode.DatalinkAlias &&
-				(object) nodeData.DatabaseAlias == (object) datalinkList.Alias)
+				nodeData.DatabaseAlias == datalinkList.Alias)
 			{
 				return true;
 			}
@@ -462,7 +462,7 @@ namespace EltaNor.Controls
 				}
 				else if (parent)
 				{
-					if ((object) nodeData.StringHierarchy == (object) stringHierarchy)
+					if (nodeData.StringHierarchy == stringHierarchy)
 					{
 						ret = true;
 					}
@@ -696,7 +696,7 @@ namespace EltaNor.Controls
 				throw new ArgumentNullException();
 			}
 			bool ret = false;
-			if ((object) group == (object) subgroup)
+			if (group == subgroup)
 			{
 				ret = true;
 			}
@@ -705,7 +705,7 @@ namespace EltaNor.Controls
 				subgroup = subgroup.Parent;
 				while (subgroup != null)
 				{
-					if ((object) subgroup == (object) group)
+					if (subgroup == group)
 					{
 						ret = true;
 						break;
@@ -730,7 +730,7 @@ namespace EltaNor.Controls
 			else if ((nodeData.ItemType & OlapStructureMode.BISAlias) == OlapStructureMode.BISAlias)
 			{
 				ret = 0;
-				if ((object) nodeData.DatabaseAlias == (object) group.Alias)
+				if (nodeData.DatabaseAlias == group.Alias)
 				{
 					ret = 1;
 				}
@@ -760,7 +760,7 @@ namespace EltaNor.Controls
 			else if ((nodeData.ItemType & OlapStructureMode.BISAlias) == OlapStructureMode.BISAlias)
 			{
 				ret = 0;
-				if ((object) nodeData.DatabaseAlias == (object) service.Parent.Alias)
+				if (nodeData.DatabaseAlias == service.Parent.Alias)
 				{
 					ret = 1;
 				}
@@ -1057,7 +1057,7 @@ namespace EltaNor.Controls
 								OlapStructureMode.NativeAlias;
 							bool isNative = alias.Driver == ProviderDriver.OLEDB;
 							bool want = (isNative && wantNativeAlias) || (!isNative && wantOlapAlias);
-							OlapStructureMode itemType = (OlapStructureMode) (isNative ? OlapStructureMode.NativeAlias : OlapStructureMode.OlapAlias);
+							OlapStructureMode itemType = isNative ? OlapStructureMode.NativeAlias : OlapStructureMode.OlapAlias;
 							if (alias.Connected)
 							{
 								bool mayContainCubes = 
@@ -1364,7 +1364,7 @@ namespace EltaNor.Controls
 			// is ignored.
 			bool filtration = _filter != null && 
 				(_filter.StructureMode & OlapStructureMode.StandardDimension) == OlapStructureMode.StandardDimension;
-			foreach (IDimension dimension in olapDimensions ? (IEnumerable) cube.Dimensions : (IEnumerable) cube.Dimensions)
+			foreach (IDimension dimension in olapDimensions ? cube.Dimensions : (IEnumerable) cube.Dimensions)
 			{
 				if ((_dimensionStructContext == null || dimension == _dimensionStructContext))
 				{
@@ -1408,7 +1408,7 @@ namespace EltaNor.Controls
 			bool olapDimensions = cube.Parent.Type != DatabaseAliasType.Alea;
 			bool filtration = _filter != null && 
 				(_filter.StructureMode & OlapStructureMode.Measure) == OlapStructureMode.Measure;
-			foreach (IDimension measure in olapDimensions ? (IEnumerable) cube.Measures : (IEnumerable) cube.Measures)
+			foreach (IDimension measure in olapDimensions ? cube.Measures : (IEnumerable) cube.Measures)
 			{
 				if ((_dimensionStructContext == null || measure == _dimensionStructContext))
 				{
@@ -2055,7 +2055,7 @@ namespace EltaNor.Controls
 		/// </summary>
 		private void UpdateExtraItemsVisible ()
 		{
-			foreach (ITreeNode node in ((ITreeNode) _listViewDoc.RootNode).GetChilds(false))
+			foreach (ITreeNode node in _listViewDoc.RootNode.GetChilds(false))
 			{
 				OlapBrowserDocumentBase.IItem nodeData = node.UserData as OlapBrowserDocumentBase.IItem;
 				if (nodeData != null && nodeData.ExtraItemType != OlapBrowserExtraItems.None)

@@ -712,7 +712,7 @@ namespace EltaNor.Controls
             var text = e.NewObject as string;
             if(text != null && text.Length > 255)
                 {
-                ((ListControlTreeCancelEventArgs) e).CancelAction = true;
+                e.CancelAction = true;
                 this.ApplicationContext.Messages.Error(Strings.Error_StringTooLong, 255);
                 }
             }
