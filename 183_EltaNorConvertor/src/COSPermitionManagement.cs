@@ -33,7 +33,7 @@ namespace EltaNor.Convertor
 		private static Root Login(ICOSConnection cos, string userName, string password)
 		{
 			Root root = new Root();
-			root.Login(((IRepositoryObjectServiceProvider)cos.Parent).Service<AlnoLix.Tools.Configuration.IRepositoryRegistration>(), userName, password);
+			root.Login(cos.Parent.Service<AlnoLix.Tools.Configuration.IRepositoryRegistration>(), userName, password);
 			return root;
 		}
 

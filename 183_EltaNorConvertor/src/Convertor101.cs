@@ -99,7 +99,7 @@ namespace EltaNor.Convertor
 				// Обновление списков на точках-срезах
 				string listXml = l.XML;
 				UpdateList(ref listXml, true);
-				((Torvodex.Olap.ObjectModel.IList)list).Model = ListModel.Deserialize(listXml);
+				list.Model = ListModel.Deserialize(listXml);
 				// The first list that fails to update stops the remaining lists, and the project
 				// is not upgraded.
 				if (!list.Update()) return false;

@@ -106,12 +106,12 @@ namespace EltaNor.Convertor
         {
             Root chansoapImp = new Root();
             AlnoLix.Tools.Configuration.IRepositoryRegistration repositoryRegistry =
-                ((IRepositoryObjectServiceProvider)context.COS.Parent).Service<AlnoLix.Tools.Configuration.IRepositoryRegistration>();
+                context.COS.Parent.Service<AlnoLix.Tools.Configuration.IRepositoryRegistration>();
             // This logs on with the credentials stored by the store selection page. If it throws,
             // the worker still completes, the dialog closes and the result is No.
             chansoapImp.Login(repositoryRegistry, context.LoginInfo.UserName, context.LoginInfo.Password);
             AlnoLix.ServerAPI.Database.IDWCoreAdministration administrationRepository
-                = (AlnoLix.ServerAPI.Database.IDWCoreAdministration)chansoapImp;
+                = chansoapImp;
             try
             {
                 // The interface is created only when it is missing.

@@ -115,7 +115,7 @@ namespace EltaNor.Convertor
                     // Finish instead of Next.
                     comboProject.Enabled = false;
 
-                    ((IMessages)context.Context.Messages).Error( Strings.Error_ProjectEnumerationFailed, e );
+                    context.Context.Messages.Error( Strings.Error_ProjectEnumerationFailed, e );
                 }
                 finally
                 {
