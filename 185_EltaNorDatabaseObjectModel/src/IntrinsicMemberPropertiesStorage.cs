@@ -87,7 +87,7 @@ namespace EltaNor.DatabaseObjectModel
 			properties.Add( new MemberProperty("LEVEL_NUMBER","LEVEL_NUMBER","LEVEL_NUMBER",
 				typeof(uint), 
 				-1,
-				(int)System.Runtime.InteropServices.Marshal.SizeOf(typeof(uint)),
+				System.Runtime.InteropServices.Marshal.SizeOf(typeof(uint)),
 				0,
 				0,
 				MemberPropertyType.IntrinsicNonContextSensitive));
@@ -114,7 +114,7 @@ namespace EltaNor.DatabaseObjectModel
 			properties.Add( new MemberProperty("MEMBER_TYPE","MEMBER_TYPE","MEMBER_TYPE",
 				typeof(uint), 
 				-1,
-				(int)System.Runtime.InteropServices.Marshal.SizeOf(typeof(uint)),
+				System.Runtime.InteropServices.Marshal.SizeOf(typeof(uint)),
 				0,
 				0,
 				MemberPropertyType.IntrinsicNonContextSensitive));
@@ -149,7 +149,7 @@ namespace EltaNor.DatabaseObjectModel
 			properties.Add( new MemberProperty("CHILDREN_CARDINALITY","CHILDREN_CARDINALITY","CHILDREN_CARDINALITY",
 				typeof(uint), 
 				-1,
-				(int)System.Runtime.InteropServices.Marshal.SizeOf(typeof(uint)),
+				System.Runtime.InteropServices.Marshal.SizeOf(typeof(uint)),
 				0,
 				0,
 				MemberPropertyType.IntrinsicNonContextSensitive));
@@ -158,7 +158,7 @@ namespace EltaNor.DatabaseObjectModel
 			properties.Add( new MemberProperty("PARENT_LEVEL","PARENT_LEVEL","PARENT_LEVEL",
 				typeof(uint), 
 				-1,
-				(int)System.Runtime.InteropServices.Marshal.SizeOf(typeof(uint)),
+				System.Runtime.InteropServices.Marshal.SizeOf(typeof(uint)),
 				0,
 				0,
 				MemberPropertyType.IntrinsicNonContextSensitive));

@@ -149,12 +149,12 @@ public class MemberBaseCollection : IMembers, System.Collections.Generic.IEnumer
 
 	System.Collections.Generic.IEnumerator<IMember> System.Collections.Generic.IEnumerable<IMember>.GetEnumerator()
 	{
-		return ( System.Collections.Generic.IEnumerator<IMember> )this._list.GetEnumerator();
+		return this._list.GetEnumerator();
 	}
 
 	System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
 	{
-		return ( System.Collections.IEnumerator )this._list.GetEnumerator();
+		return this._list.GetEnumerator();
 	}
 }
 }

@@ -26,7 +26,7 @@ namespace EltaNor.DatabaseObjectModel.AleaNative
         {
             // The cast relies on the covariance of IEnumerator<T>, which .NET 4 provides, to
             // present AleaLevel values as ILevel.
-            return Values.GetEnumerator () as System.Collections.Generic.IEnumerator<Olap.ILevel>;
+            return Values.GetEnumerator ();
         }
 
         #endregion

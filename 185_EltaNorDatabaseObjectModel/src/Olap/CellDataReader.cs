@@ -212,7 +212,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
             {
                 if (m_iValue >= 0)
                 {
-                    return   Convert.ToInt32(((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iValue));
+                    return   Convert.ToInt32(m_reader.GetItem(m_iValue));
                 }
 
                 return 0;
@@ -229,7 +229,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                 // released, so callers cannot tell those apart from a null cell value.
                 if (m_iValue >= 0 && m_reader != null )
                 {
-                    return ((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iValue);
+                    return m_reader.GetItem(m_iValue);
                 }
 
                 return null;
@@ -245,7 +245,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
             {
                 if (m_iValue >= 0)
                 {
-                    return  Convert.ToString(((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iValue));
+                    return  Convert.ToString(m_reader.GetItem(m_iValue));
                 }
 
                 return "";
@@ -262,7 +262,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
             {
                 if (m_iValue >= 0)
                 {
-                    return Convert.ToDouble(((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iValue));
+                    return Convert.ToDouble(m_reader.GetItem(m_iValue));
                 }
 
                 return 0;
@@ -279,7 +279,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                 // A missing column gives "", the same as an empty formatted value.
                 if (m_iFormattedValue >= 0)
                 {
-                    return (String)((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFormattedValue);
+                    return (String)m_reader.GetItem(m_iFormattedValue);
                 }
                 return "";
 
@@ -312,7 +312,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                     // The cell colour arrives packed with red in the lowest byte, then green, then
                     // blue; higher bits are dropped. For example, 0x123456 gives red 0x56, green
                     // 0x34 and blue 0x12, and 255 gives pure red.
-                    Int32 i =   Convert.ToInt32( ((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iBackColor));
+                    Int32 i =   Convert.ToInt32( m_reader.GetItem(m_iBackColor));
 
                     Int32 r = (i & 0xFF);
                     i >>= 8;
@@ -339,7 +339,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
             {
                 if (m_iForeColor >= 0 && m_reader != null )
                 {
-                    Int32 i = Convert.ToInt32( ((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iForeColor));
+                    Int32 i = Convert.ToInt32( m_reader.GetItem(m_iForeColor));
                     
                     Int32 r = (i & 0xFF);
                     i >>= 8;
@@ -365,11 +365,11 @@ namespace EltaNor.DatabaseObjectModel.Olap
             get
             {
                 // A null flags value reads as "not set" for every style.
-                if (m_iFontFlags >= 0 && ((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFontFlags) != null )
+                if (m_iFontFlags >= 0 && m_reader.GetItem(m_iFontFlags) != null )
                 {
                     // The font flags are a bit mask: 1 is bold, 2 italic, 4 underline and 8
                     // strike-out. For example, 5 means bold and underlined.
-                    Int32 i = Convert.ToInt32(((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFontFlags));
+                    Int32 i = Convert.ToInt32(m_reader.GetItem(m_iFontFlags));
 
                     if ((i & 1) > 0)
                         return true;
@@ -386,9 +386,9 @@ namespace EltaNor.DatabaseObjectModel.Olap
         {
             get
             {
-                if (m_iFontFlags >= 0 && ((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFontFlags) != null )
+                if (m_iFontFlags >= 0 && m_reader.GetItem(m_iFontFlags) != null )
                 {
-                    Int32 i =   Convert.ToInt32(((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFontFlags));
+                    Int32 i =   Convert.ToInt32(m_reader.GetItem(m_iFontFlags));
                     if ((i & 2) > 0)
                         return true;
                 }
@@ -404,9 +404,9 @@ namespace EltaNor.DatabaseObjectModel.Olap
         {
             get
             {
-                if (m_iFontFlags >= 0 && ((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFontFlags) != null )
+                if (m_iFontFlags >= 0 && m_reader.GetItem(m_iFontFlags) != null )
                 {
-                    Int32 i =   Convert.ToInt32(((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFontFlags));
+                    Int32 i =   Convert.ToInt32(m_reader.GetItem(m_iFontFlags));
 
                     if ((i & 4) > 0)
                         return true;
@@ -423,9 +423,9 @@ namespace EltaNor.DatabaseObjectModel.Olap
         {
             get
             {
-                if (m_iFontFlags >= 0 && ((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFontFlags) != null )
+                if (m_iFontFlags >= 0 && m_reader.GetItem(m_iFontFlags) != null )
                 {
-                    Int32 i =  Convert.ToInt32(((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFontFlags));
+                    Int32 i =  Convert.ToInt32(m_reader.GetItem(m_iFontFlags));
 
                     if ((i & 8) > 0)
                         return true;
@@ -443,9 +443,9 @@ namespace EltaNor.DatabaseObjectModel.Olap
             {
                 // A missing column or null size gives 0, which callers should read as "no size
                 // given".
-                if (m_iFontSize >= 0 && ((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFontSize) != null )
+                if (m_iFontSize >= 0 && m_reader.GetItem(m_iFontSize) != null )
                 {
-                    return Convert.ToInt32( ((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFontSize)) ;
+                    return Convert.ToInt32( m_reader.GetItem(m_iFontSize)) ;
 
                 }
                 return 0;
@@ -460,9 +460,9 @@ namespace EltaNor.DatabaseObjectModel.Olap
             get
             {
                 // A missing column or null name gives "".
-                if (m_iFontName >= 0 && ((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFontName) != null )
+                if (m_iFontName >= 0 && m_reader.GetItem(m_iFontName) != null )
                 {
-                    return (String)((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFontName);
+                    return (String)m_reader.GetItem(m_iFontName);
                 }
 
                 return "";
@@ -484,9 +484,9 @@ namespace EltaNor.DatabaseObjectModel.Olap
                     if (m_reader == null)
                         return null;
 
-                    if (((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFormatString) != null)
+                    if (m_reader.GetItem(m_iFormatString) != null)
                       {
-                        return (String)((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iFormatString);
+                        return (String)m_reader.GetItem(m_iFormatString);
                     }
                 }
                 return "";
@@ -507,9 +507,9 @@ namespace EltaNor.DatabaseObjectModel.Olap
                     if (m_reader == null)
                         return null;
 
-                    if (((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iCellEvaluationList) != null)
+                    if (m_reader.GetItem(m_iCellEvaluationList) != null)
                     {
-                        return (String)((EltaNor.DatabaseInterfaces.IDataReader)m_reader).GetItem(m_iCellEvaluationList);
+                        return (String)m_reader.GetItem(m_iCellEvaluationList);
                     }
                 }
                 return "";
@@ -780,7 +780,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                 {
                     if (!m_fIsCached)
                     {
-                        ((EltaNor.DatabaseInterfaces.IDataReader)m_reader).Close();
+                        m_reader.Close();
                         m_reader = null;
                     }
                 }

@@ -17,7 +17,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
 
         IEnumerator<ICube>IEnumerable<ICube>.GetEnumerator()
         {
-            return (IEnumerator<ICube>)Values.GetEnumerator();
+            return Values.GetEnumerator();
         }
 
         /// <summary>

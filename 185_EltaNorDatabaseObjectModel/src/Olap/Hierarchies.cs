@@ -11,7 +11,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return Values.GetEnumerator() as System.Collections.IEnumerator; ;
+            return Values.GetEnumerator(); ;
         }
 
         #endregion
@@ -25,7 +25,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
         /// </summary>
         public new System.Collections.Generic.IEnumerator<IHierarchyBase> GetEnumerator()
         {
-            return Values.GetEnumerator() as System.Collections.Generic.IEnumerator<IHierarchyBase>;
+            return Values.GetEnumerator();
         }
 
         #endregion

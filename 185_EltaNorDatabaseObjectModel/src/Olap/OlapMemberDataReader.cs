@@ -440,7 +440,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
 
             if (m_reader != null)
             {
-                exists = ((IDataReader)m_reader).Read();
+                exists = m_reader.Read();
 
                 if (exists && !m_bInitialized)
                 {

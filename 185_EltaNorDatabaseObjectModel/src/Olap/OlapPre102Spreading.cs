@@ -90,7 +90,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
     {
       OlapPre102WritebackCommand cmd = (OlapPre102WritebackCommand)command;
 
-      switch ((WritebackDistribution)command.OriginalCommand.Distribution)
+      switch (command.OriginalCommand.Distribution)
       {
         case WritebackDistribution.NoSpread:
           if (cmd.TargetIsLeafCell ||

@@ -651,7 +651,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                     // Each sibling loses an equal share of the difference. Example: a difference
                     // of 60 over 3 siblings takes 20 from each, so siblings at 10, 20 and 30
                     // become -10, 0 and 10.
-                    reallocationCommands.Add(CreateReallocateCommand(command.CubeName, dtMembers, (string)siblingMembers[i], true, ((double)siblingValues[i]) - finalNewMemberValue / (double)siblingMembers.Count));
+                    reallocationCommands.Add(CreateReallocateCommand(command.CubeName, dtMembers, (string)siblingMembers[i], true, ((double)siblingValues[i]) - finalNewMemberValue / siblingMembers.Count));
                 }
             }
             else
@@ -717,7 +717,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                     // logic.
                     case WritebackValueType.Nothing:
                         command.NewTupleValue = 0;
-                        command.CommandValue = command.OriginalCommand.Distribution == WritebackDistribution.Empty ? GetNullValueRepresentation() : (object)0;
+                        command.CommandValue = command.OriginalCommand.Distribution == WritebackDistribution.Empty ? GetNullValueRepresentation() : 0;
                         return true;
                     case WritebackValueType.Formula:
                         command.NewTupleValue = 0;

@@ -367,7 +367,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
 
             // The level number is the fourth column of the block.
             dimIndex = m_dimOffsets[dimIndex] + 3 + m_iFirstElementShift; ;
-            return (int)System.Convert.ToInt32(m_reader.GetItem(dimIndex));
+            return System.Convert.ToInt32(m_reader.GetItem(dimIndex));
         }
 
         public int GetDimensionsCount()
@@ -508,7 +508,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
             // The display-info column sits at offset 4 in the 7-column layout, otherwise it is the
             // column before the properties. Only its low 16 bits are the child count.
             dimIndex = m_dimOffsets[dimIndex] + (m_iMandatoryColumnsCount == 7 ? 4 : m_iMandatoryColumnsCount - 1) + m_iFirstElementShift;
-            int _iChildenCount = (int)System.Convert.ToInt32(m_reader.GetItem(dimIndex));
+            int _iChildenCount = System.Convert.ToInt32(m_reader.GetItem(dimIndex));
             _iChildenCount &= 0x0000FFFF;
             return _iChildenCount;
         }
@@ -529,7 +529,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                 return false;
 
             dimIndex = m_dimOffsets[dimIndex] + (m_iMandatoryColumnsCount == 7 ? 4 : m_iMandatoryColumnsCount - 1) + m_iFirstElementShift;
-            return ((int)System.Convert.ToInt32(m_reader.GetItem(dimIndex)) & m_bitMaskMDDISPINFO_PARENT_SAME_AS_PREV) > 0;
+            return (System.Convert.ToInt32(m_reader.GetItem(dimIndex)) & m_bitMaskMDDISPINFO_PARENT_SAME_AS_PREV) > 0;
         }
 
         public bool GetDrilledDown(string dimName)
@@ -562,7 +562,7 @@ namespace EltaNor.DatabaseObjectModel.Olap
                 _iOffset = m_dimOffsets[dimensionIndex] + m_iMandatoryColumnsCount - 1 + m_iFirstElementShift;
             }
 
-            bool _fResult = ((int)System.Convert.ToInt32(m_reader.GetItem(_iOffset)) & m_bitMaskMDDISPINFO_DRILLED_DOWN) > 0;
+            bool _fResult = (System.Convert.ToInt32(m_reader.GetItem(_iOffset)) & m_bitMaskMDDISPINFO_DRILLED_DOWN) > 0;
 
             // A top-level member flagged as drilled down only counts as drilled down if a later
             // row has a different member that is not at level 0.
