@@ -124,7 +124,7 @@ namespace EltaNor.Forms
 			Size size = this.management.Size;
 			this.management.Reporting = appConnection.ReportCatalog as AlnoLix.Tree.Reporting;
 			this.management.Mode = mode;
-			this.management.AuthorizationObject = ((AlnoLix.Tree.DataObjectBase)(management.Reporting)).Root().User();
+			this.management.AuthorizationObject = management.Reporting.Root().User();
 			// Handlers are added on every call, so calling Initialize twice subscribes them twice.
 			this.management.OnAliasValidate += new OnAliasValidateDelegate(this.OnValidateAlias);
 			this.management.HelpClicked += new uscManageDatabaseAliases.OnButtonHelp(main_HelpClicked);

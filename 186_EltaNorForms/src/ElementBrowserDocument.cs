@@ -901,7 +901,7 @@ namespace EltaNor.Forms
                 _treeMembersDoc.Update = true;
             }
 
-			return (ITreeNode)_treeMembersDoc.RootNode;
+			return _treeMembersDoc.RootNode;
 		}
 
         private void ExpandRecursive(INode node)
@@ -4137,7 +4137,7 @@ public String GetUniqueName(ITreeNode node)
 			{
 				_isWebDocument = true;
 
-				if ((object)_treeMembersDoc.GetNode(node.ID) != null)
+				if (_treeMembersDoc.GetNode(node.ID) != null)
 				{
 					LoadChildren(node);
 				}

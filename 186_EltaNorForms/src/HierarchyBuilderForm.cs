@@ -342,7 +342,7 @@ namespace EltaNor.Forms
 						tagValue.LocalizedText = e.Label;
 						newCoinedNodes.Remove(treeTag.ID);
 					}
-					if (tagValue != null && ((IRepositoryObject)tagValue).Update())
+					if (tagValue != null && tagValue.Update())
 					{
 						stringsControl.Refresh(tagValue as ProjectSharedString);
 						return;
@@ -373,7 +373,7 @@ namespace EltaNor.Forms
 				//change localized text
 				tagValue.LocalizedText = e.Label;
 
-				if (tagValue != null && ((IRepositoryObject)tagValue).Update())
+				if (tagValue != null && tagValue.Update())
 				{
 					//Rename all the nodes with the same ID
 					ChangeLabelsForNodesWithSameID(tvHierarchyStructure.Nodes,
@@ -1187,7 +1187,7 @@ namespace EltaNor.Forms
 					IString tagValue = (node.Tag as IStringHierarchyMember).Value;
 					if (tagValue != null)
 					{
-						((IRepositoryObject)tagValue).Refresh();
+						tagValue.Refresh();
 						if (!showHiearchyMemberNames)
 						{
 							node.Text = tagValue.LocalizedText;

@@ -89,7 +89,7 @@ namespace EltaNor.Forms
         private IServerOlapList CreateDummyList(IHierarchy hierarchy, ServerListModel model, IContextObject parent)
         {
             var list = (IServerOlapList)_connection.OlapSubSystem.Lists.CreateLocalList("dummy",
-                (IHierarchyBase)hierarchy, null);
+                hierarchy, null);
             // The model is cloned through a serialize and deserialize round trip, so adding the
             // search filter never changes the original list's model.
             var newModel = (ServerListModel)ListModel.Deserialize(model.Serialize());
@@ -103,7 +103,7 @@ namespace EltaNor.Forms
         private IServerOlapList CreateDummyList(IHierarchy hierarchy)
         {
             var list = (IServerOlapList)_connection.OlapSubSystem.Lists.CreateLocalList("dummy",
-                (IHierarchyBase)hierarchy, null);
+                hierarchy, null);
             // A bare hierarchy has no model to copy. The alias, cube, dimension and hierarchy
             // names are taken from the hierarchy's parent chain instead.
             var newModel = new ServerListModel()

@@ -284,7 +284,7 @@ namespace EltaNor.Forms
             if (this.CanChange() && this.BeforeChange())
             {
                 ITreeNodeExt2 newNode = this.ldContext.GetSelection().ActiveNode as ITreeNodeExt2;
-                SecurityContext context = (newNode as ITreeNode).UserData as SecurityContext;                
+                SecurityContext context = newNode.UserData as SecurityContext;                
                 IPermission permission = node.UserData as IPermission;
                 // True when the node now shows unchecked, i.e. it was checked before the click.
                 // Restoring sets Checked for true and Unchecked for false, which is the state
@@ -393,7 +393,7 @@ namespace EltaNor.Forms
         {
             if (node.Document == this.ldContext)
             {
-                SecurityContext context = (node as ITreeNode).UserData as SecurityContext;
+                SecurityContext context = node.UserData as SecurityContext;
                 // Inherited contexts cannot be deleted, and a null context is refused by
                 // CanDelete.
                 if (this.CanDelete(context))
@@ -412,7 +412,7 @@ namespace EltaNor.Forms
                                 RoleSecurityContext rolecontext = context as RoleSecurityContext;
                                 if ((rolecontext != null) && (rolecontext.SearchPermissions(this.repositoryObject)))
                                 {
-                                    this.UpdateSelection(context, (node as ITreeNodeExt2));
+                                    this.UpdateSelection(context, node);
                                     this.UpdatePermissions(context);
                                     return false;
                                 }

@@ -296,7 +296,7 @@ namespace EltaNor.Forms
 
       if (_selectedNodeVariable != null)
       {
-        string valueText = ((ITreeNodeExt) (_selectedNodeVariable as ITreeNodeExt2)).GetColumnText(1);
+        string valueText = (_selectedNodeVariable as ITreeNodeExt2).GetColumnText(1);
         inheritedText =
           !(String.Compare(valueText, EltaNor.Forms.Resources.Strings.Inherited_Variable_Value) == 0);
       }
@@ -462,7 +462,7 @@ namespace EltaNor.Forms
 
 				if (notEditable)
 				{
-          ((ITreeNodeExt)(node as ITreeNodeExt2)).SetColumnText(1, EltaNor.Forms.Resources.Strings.Inherited_Variable_Value);
+          (node as ITreeNodeExt2).SetColumnText(1, EltaNor.Forms.Resources.Strings.Inherited_Variable_Value);
 				}
 
 				if (_selectedSecurity == null)
@@ -689,11 +689,11 @@ namespace EltaNor.Forms
       if (_selectedSecurity != null)
       {
         IVariableValue varValue = variable.Values[_selectedSecurity];
-        _changeListSupport.Add(varValue == null, ((ITreeNodeExt)node).GetColumnText(1), variable, _selectedSecurity);
+        _changeListSupport.Add(varValue == null, node.GetColumnText(1), variable, _selectedSecurity);
       }
       else
       {
-        _changeListSupport.SetDefaultValueChange(variable, ((ITreeNodeExt)node).GetColumnText(1));
+        _changeListSupport.SetDefaultValueChange(variable, node.GetColumnText(1));
       }
       
       if (columnId != (int)Columns.Value)
@@ -736,7 +736,7 @@ namespace EltaNor.Forms
         ILanguages languages = _appConnection.CommonSubSystem.Languages;
         if (!languages.Any(language => string.Compare(language.Value, langValue, true) == 0))
         {
-          newValue = ((ITreeNodeExt) node).GetColumnText(1);
+          newValue = node.GetColumnText(1);
         }
       }
 
@@ -762,7 +762,7 @@ namespace EltaNor.Forms
           CustomData customData = new CustomData();
           customData.ID = "";
           customData.Type = EltaNor.Controls.CustomDataType.Static;
-          customData.Text = ((ITreeNodeExt) node).GetColumnText(1);
+          customData.Text = node.GetColumnText(1);
 
           CustomDataCollection customDatas = new CustomDataCollection();
           customDatas.Add(customData);
@@ -778,7 +778,7 @@ namespace EltaNor.Forms
 
               if (ValidateNodeChange(node, 1, ref newValue))
               {
-                ((ITreeNodeExt)node).SetColumnText(1, newValue.ToString());
+                node.SetColumnText(1, newValue.ToString());
 
 								NodeEdited(node, 1);
               }
@@ -802,7 +802,7 @@ namespace EltaNor.Forms
       {
         if (!(node.UserData is ISecurityEntity) && node.UserData != null && !(node.UserData is AuthorizationNode))
         {
-          ((ITreeNodeExt) node).SetColumnText(1, _valueToCopy);
+          node.SetColumnText(1, _valueToCopy);
           NodeEdited(node, 1);
         }
       }
@@ -817,7 +817,7 @@ namespace EltaNor.Forms
     {
       if (!(node.UserData is ISecurityEntity) && node.UserData != null && !(node.UserData is AuthorizationNode))
       {
-        _valueToCopy = ((ITreeNodeExt) node).GetColumnText(1);
+        _valueToCopy = node.GetColumnText(1);
       }     
       return null;
     }
@@ -839,16 +839,16 @@ namespace EltaNor.Forms
         if (variable.IsSystemUserVariable)
         {
           ILanguages languages = _appConnection.CommonSubSystem.Languages;
-          if (!languages.Any(language => string.Compare(language.Value, ((ITreeNodeExt)node).GetColumnText(1), true) == 0))
+          if (!languages.Any(language => string.Compare(language.Value, node.GetColumnText(1), true) == 0))
           {
-            ((ITreeNodeExt)node).SetColumnText(1, variable.DefaultValue);
+            node.SetColumnText(1, variable.DefaultValue);
             return true;
           }
         }
 
-        if (string.Compare(((ITreeNodeExt)node).GetColumnText(1), EltaNor.Forms.Resources.Strings.Inherited_Variable_Value) == 0)
+        if (string.Compare(node.GetColumnText(1), EltaNor.Forms.Resources.Strings.Inherited_Variable_Value) == 0)
         {
-          ((ITreeNodeExt)node).SetColumnText(1, string.Empty);
+          node.SetColumnText(1, string.Empty);
         }
       }
 			return true;

@@ -501,7 +501,7 @@ namespace EltaNor.Forms
                 // SelectionChanged, DataPasting, NodeCopying and Compare rely on that.
                 var node = ((ITreeNodeExt2)ldVariables.RootNode).AddChild(Strings.DefaultVariableNode, names, types, false, 0, null);
                 node.StandardIcon = node.HighlightIcon = node.OpenedIcon = node.OpenedHighlightIcon = (int)Images.ResetView;
-                ((ITreeNodeExt2)node).BackgroundStyle = new SolidBrush(SystemColors.Info);
+                node.BackgroundStyle = new SolidBrush(SystemColors.Info);
 
                 foreach (var provider in _appConnection.Connection.SsoProviders)
                 {

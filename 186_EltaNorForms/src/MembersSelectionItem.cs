@@ -140,19 +140,19 @@ namespace EltaNor.Forms
 			switch (selection.SelectionType)
 			{
 				case SelectionType.Element:
-					return ((TypedBase)selection.UniqueName).Caption;
+					return selection.UniqueName.Caption;
 				case SelectionType.Level:
-					return string.Format(Strings.MEMBERS_SELECTION_LEVEL, ((TypedBase)selection.UniqueName).Caption);
+					return string.Format(Strings.MEMBERS_SELECTION_LEVEL, selection.UniqueName.Caption);
 				case SelectionType.ChildrenOf:
-					return string.Format(Strings.MEMBERS_SELECTION_CHILDREN_OF, ((TypedBase)selection.UniqueName).Caption);
+					return string.Format(Strings.MEMBERS_SELECTION_CHILDREN_OF, selection.UniqueName.Caption);
 				case SelectionType.DescendantsOf:
-					return string.Format(Strings.MEMBERS_SELECTION_DESCENDANTS_OF, ((TypedBase)selection.UniqueName).Caption);
+					return string.Format(Strings.MEMBERS_SELECTION_DESCENDANTS_OF, selection.UniqueName.Caption);
 				case SelectionType.RangeOnLevel:
 					RangeOnLevel range = (selection as RangeOnLevel);
-					return string.Format(Strings.MEMBERS_SELECTION_RANGE_FROM_TO, ((TypedBase)range.From.MemberUName).Caption, ((TypedBase)range.To.MemberUName).Caption);
+					return string.Format(Strings.MEMBERS_SELECTION_RANGE_FROM_TO, range.From.MemberUName.Caption, range.To.MemberUName.Caption);
 				case SelectionType.RangeOverLevels:
 					RangeOverLevels overRange = (selection as RangeOverLevels);
-					return string.Format(Strings.MEMBERS_SELECTION_RANGE_OVER_LEVELS_FROM_TO, ((TypedBase)overRange.From.MemberUName).Caption, ((TypedBase)overRange.To.MemberUName).Caption);
+					return string.Format(Strings.MEMBERS_SELECTION_RANGE_OVER_LEVELS_FROM_TO, overRange.From.MemberUName.Caption, overRange.To.MemberUName.Caption);
 				// Unknown selection types show no caption.
 				default:
 					return string.Empty;

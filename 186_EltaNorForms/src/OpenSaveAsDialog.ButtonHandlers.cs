@@ -325,7 +325,7 @@ namespace EltaNor.Forms
                     rep.DefaultView = _adHocXml;
                     rep.Update();
                     string sNameView = string.Format(Strings.DefaultSaved, _cube.DisplayName);
-                    CommonBox.ShowInfo(appContext.ApplicationInfo.LongName, sNameView, (System.Drawing.Icon)null);
+                    CommonBox.ShowInfo(appContext.ApplicationInfo.LongName, sNameView, null);
                     checkDefault.Checked = false;
                     checkDefault.Enabled = false;
                     return;

@@ -977,7 +977,7 @@ namespace EltaNor.Forms
                 ListViewItem lvi = lvReports.Items.Add(sNoExtName, iImageIndex);
                 // The tag holds the shortcut info for links so opening follows the target rather
                 // than the .lnk file.
-                lvi.Tag = isLinkFile ? (object)shortcutInfo : (object)file;
+                lvi.Tag = isLinkFile ? shortcutInfo : file;
                 lvi.Name = sNoExtName;
 
                 ListViewItem.ListViewSubItem item;

@@ -150,15 +150,15 @@ namespace EltaNor.Forms
 							// 1073741824 is 1024^3 and 1048576 is 1024^2. A value under 1 GB drops
 							// to MB, and under 1 MB drops to KB. For example, 536870912 bytes
 							// gives 0.5 GB, which becomes 512 MB.
-							dFreeSpace = ((double)lFreeDiskSpace / 1073741824.0);
+							dFreeSpace = (lFreeDiskSpace / 1073741824.0);
 							if (dFreeSpace < 1)
 							{
 								sSuffix = "MB";
-								dFreeSpace = (double)lFreeDiskSpace / 1048576.0;
+								dFreeSpace = lFreeDiskSpace / 1048576.0;
 								if (dFreeSpace < 1)
 								{
 									sSuffix = "KB";
-									dFreeSpace = (double)lFreeDiskSpace / 1024.0;
+									dFreeSpace = lFreeDiskSpace / 1024.0;
 								}
 							}
 

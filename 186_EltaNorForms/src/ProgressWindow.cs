@@ -224,7 +224,7 @@ namespace EltaNor.Forms
             // currentPhase starts at -1, so the first call shows 0% and the bar counts finished
             // phases only. E.g. 4 phases, third call: 2 / 4 → 50%. A TotalPhases of zero makes the
             // quotient NaN, and the checked cast then throws OverflowException.
-            int progress = checked((int)((float)this.currentPhase / ((float)this.totalPhases) * 100.0d));
+            int progress = checked((int)(this.currentPhase / ((float)this.totalPhases) * 100.0d));
             // Only the top is clamped, for callers running more phases than declared; a negative
             // result would make the ProgressBar throw.
             this.progressTotal.Value = (progress > 100) ? (100) : (progress);
@@ -254,7 +254,7 @@ namespace EltaNor.Forms
             this.labelTotal.Text = "";
             this.labelCurrent.Text = "";
             
-            int progress = checked((int)((float)this.currentPhase / ((float)this.totalPhases) * 100.0d));
+            int progress = checked((int)(this.currentPhase / ((float)this.totalPhases) * 100.0d));
             this.progressTotal.Value = (progress > 100) ? (100) : (progress);
             this.progressCurrent.Value = checked(100);
             this.Update();
@@ -269,7 +269,7 @@ namespace EltaNor.Forms
             }
             this.currentStep = checked(this.currentStep + checked(1));
             this.labelCurrent.Text = step;
-            int progress = checked((int)((float)this.currentStep / ((float)this.totalSteps) * 100.0d));
+            int progress = checked((int)(this.currentStep / ((float)this.totalSteps) * 100.0d));
             this.progressCurrent.Value = (progress > 100) ? (100) : (progress);
             this.Update();
         }
@@ -282,7 +282,7 @@ namespace EltaNor.Forms
             }
             this.currentStep = checked(this.currentStep + checked(1));
             this.labelCurrent.Text = "";
-            int progress = checked((int)((float)this.currentStep / ((float)this.totalSteps) * 100.0d));
+            int progress = checked((int)(this.currentStep / ((float)this.totalSteps) * 100.0d));
             this.progressCurrent.Value = (progress > 100) ? (100) : (progress);
             this.Update();
         }

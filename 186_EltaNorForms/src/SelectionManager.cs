@@ -97,7 +97,7 @@ namespace EltaNor.Forms
 
                 if (reader != null)
                 {
-                    var structure = ((ListModel)selections).Clone() as StructureSelection;
+                    var structure = selections.Clone() as StructureSelection;
 
                     InitializeManager();
                     var index = 0;

@@ -438,7 +438,7 @@ namespace EltaNor.Forms
 			}
 			catch (Exception ex)
 			{
-				((IMessages)_appConnection.Parent.Messages).Error(Resources.Strings.Msg_FillStructure, ex);
+				_appConnection.Parent.Messages.Error(Resources.Strings.Msg_FillStructure, ex);
 			}
 		}
 
@@ -498,7 +498,7 @@ namespace EltaNor.Forms
 			}
 			catch (Exception ex)
 			{
-				((IMessages)_appConnection.Parent.Messages).Error("Loading resources failed.", ex);
+				_appConnection.Parent.Messages.Error("Loading resources failed.", ex);
 			}
 		}
 
@@ -613,7 +613,7 @@ namespace EltaNor.Forms
 			}
 			catch (Exception ex)
 			{
-				((IMessages)_appConnection.Parent.Messages).Error(Resources.Strings.Msg_FillStructure, ex);
+				_appConnection.Parent.Messages.Error(Resources.Strings.Msg_FillStructure, ex);
 			}
 		}
 

@@ -319,7 +319,7 @@ namespace EltaNor.Forms
             get { return CancelButton != null; }
             // The form's CancelButton answers Esc; clearing it leaves Esc without effect while the
             // button itself still works.
-            set { CancelButton = (IButtonControl)(value ? buttonCancel : null); }
+            set { CancelButton = value ? buttonCancel : null; }
         }
 
         /// <summary>
@@ -730,7 +730,7 @@ namespace EltaNor.Forms
 
             //
             // установить кнопки по умолчанию (Далее->Готово)
-            AcceptButton = buttonNext.Enabled ? (IButtonControl)buttonNext :
+            AcceptButton = buttonNext.Enabled ? buttonNext :
                            (buttonFinish.Enabled ? (IButtonControl)buttonFinish : null);
             // Only one button may show the default border: Next if it is enabled, otherwise
             // Finish.

@@ -129,7 +129,7 @@ namespace EltaNor.Forms.EditDatabaseAlias
 				case AdvancedSettingsType.KeepAlive:
 					// The new value arrives as the selected combo index in column 1, and the bool
 					// is read back from that node's items.
-					Settings.KeepConnectionAlive = (bool)node.ComboItem<bool>(1, (int)newValue);
+					Settings.KeepConnectionAlive = node.ComboItem<bool>(1, (int)newValue);
 					return true;
 			}
 			// Types not handled above go to the derived class, which rejects them unless it

@@ -375,7 +375,7 @@ namespace EltaNor.Forms.EditDatabaseAlias
             _epServerName.Clear();
             _epDatabaseName.Clear();
 
-            Control cntrl = (_allowServerEnumeration) ? (Control)comboServerName : txtServerName;
+            Control cntrl = (_allowServerEnumeration) ? comboServerName : txtServerName;
             string serverName = cntrl.Text;
             // The first failing field returns at once, so only one error icon shows.
             if (string.IsNullOrEmpty(serverName))

@@ -351,7 +351,7 @@ namespace EltaNor.Forms.InsertElements
 						{
 							// A list is assumed to also implement INamedObject; the cast throws if
 							// it does not.
-							converted = ((AlnoLix.ObjectModel.INamedObject)userDataAsList).UniqueName;
+							converted = userDataAsList.UniqueName;
 							return true;
 						}
 
