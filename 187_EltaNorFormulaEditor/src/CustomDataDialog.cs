@@ -794,7 +794,7 @@ namespace EltaNor.FormulaEditor
                                                         typeof(CustomDataDialog).Assembly);
 
             _docFunctionTree = new ListDocTree(DocDataMode.Edit, 0);
-            functionsBrowser.UsedDocument = (IListBaseDocument)_docFunctionTree;
+            functionsBrowser.UsedDocument = _docFunctionTree;
             // A fixed en-US format makes the "d2" numbering independent of the user's culture.
             System.Globalization.NumberFormatInfo NInfo = new System.Globalization.CultureInfo("en-US", false).NumberFormat;
 
@@ -844,7 +844,7 @@ namespace EltaNor.FormulaEditor
 
             _docMultipleTree.NodeEditMode = EditMode.Selection;
 
-            this.listViewMultiple.UsedDocument = (IListBaseDocument)_docMultipleTree;
+            this.listViewMultiple.UsedDocument = _docMultipleTree;
             this.listViewMultiple.FitLastColumn = true;
             this.listViewMultiple.HorizontalScrollBar = false;
         }
