@@ -183,8 +183,8 @@ namespace EltaNor.MdxEditor
 			this.colouredMDXEditor.CausesValidation = false;
 			this.colouredMDXEditor.DetectUrls = false;
 			this.colouredMDXEditor.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.colouredMDXEditor.FunctionsColor = System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(192)), ((System.Byte)(128)));
-			this.colouredMDXEditor.IdentifiersColor = System.Drawing.Color.FromArgb(((System.Byte)(192)), ((System.Byte)(192)), ((System.Byte)(0)));
+			this.colouredMDXEditor.FunctionsColor = System.Drawing.Color.FromArgb(255, 192, 128);
+			this.colouredMDXEditor.IdentifiersColor = System.Drawing.Color.FromArgb(192, 192, 0);
 			this.colouredMDXEditor.KeywordsColor = System.Drawing.Color.Blue;
 			this.colouredMDXEditor.Location = new System.Drawing.Point(0, 28);
 			this.colouredMDXEditor.Name = "colouredMDXEditor";
