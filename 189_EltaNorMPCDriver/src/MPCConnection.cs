@@ -1073,11 +1073,11 @@ namespace EltaNor.MPCDriver
 										}
 										else if (col.CompareTo("NUMERIC_PRECISION") == 0)
 										{
-											wRow.Add((int) 0);
+											wRow.Add(0);
 										}
 										else if (col.CompareTo("NUMERIC_SCALE") == 0)
 										{
-											wRow.Add((int) 0);
+											wRow.Add(0);
 										}
 										else
 										{
