@@ -166,7 +166,7 @@ namespace EltaNor.ObjectModel.Internal
                 }
                 else
                 {
-                    ((ICheckable)this.LocalizedDescription).CheckOut();
+                    this.LocalizedDescription.CheckOut();
                     this.LocalizedDescription.LocalizedText = value;
                 }
             }
@@ -546,10 +546,10 @@ namespace EltaNor.ObjectModel.Internal
                 // Short-period modes depend on whether the parent folder can be locked. A short
                 // lock also requires that no other person holds the report.
                 case CheckOutFlag.Parent:
-                    return ((ICheckable)this.Parent).CanCheckOut(CheckOutFlag.Self);
+                    return this.Parent.CanCheckOut(CheckOutFlag.Self);
 
                 case CheckOutFlag.SelfAndParent:
-                    return (!IsCheckedOutByOtherPerson) && ((ICheckable)this.Parent).CanCheckOut(CheckOutFlag.Self);
+                    return (!IsCheckedOutByOtherPerson) && this.Parent.CanCheckOut(CheckOutFlag.Self);
 
                 default:
                     return (!IsCheckedOutByOtherPerson);

@@ -228,9 +228,9 @@ namespace EltaNor.ObjectModel.Internal
 				// includes its children. A check-out by another person on this catalog is not
 				// tested in this case.
 				case CheckOutFlag.Parent:
-					return ((ICheckable)Parent).CanCheckOut(CheckOutFlag.Self);
+					return Parent.CanCheckOut(CheckOutFlag.Self);
 				case CheckOutFlag.SelfAndParent:
-					return !IsCheckedOutByOtherPerson && ((ICheckable)Parent).CanCheckOut(CheckOutFlag.Self);
+					return !IsCheckedOutByOtherPerson && Parent.CanCheckOut(CheckOutFlag.Self);
 				default:
 					return !IsCheckedOutByOtherPerson;
 			}

@@ -686,7 +686,7 @@ namespace EltaNor.ObjectModel.bridaLor {
                 if ((this.list != null)
                             && (this.list.Value != null)
                             && ((this.list.Value.Type & ListType.Local) == ListType.Local)) {
-                    ((INamedObject)(this.list.Value)).UniqueName = parent.ReportObjects.CreateLocalListName(this.uniqueName);
+                    this.list.Value.UniqueName = parent.ReportObjects.CreateLocalListName(this.uniqueName);
                 }
                 if ((this.changedHandlers != null)) {
                     changedHandlers.Invoke(this, new ReportObjectChangedEventArgs(this, ReportObjectProperty.Name));
@@ -735,7 +735,7 @@ namespace EltaNor.ObjectModel.bridaLor {
                     }
 
                     if (list.Value != null) {
-                        ((INamedObject)(list.Value)).UniqueName = parent.ReportObjects.CreateLocalListName(uniqueName);
+                        list.Value.UniqueName = parent.ReportObjects.CreateLocalListName(uniqueName);
                     
                         if (IsPickList) {
                             list.Value.PickedMembers = this.PickedMembers;
@@ -748,7 +748,7 @@ namespace EltaNor.ObjectModel.bridaLor {
                 list.Value = value;
                 if (((this.list.Value != null) 
                             && ((value.Type & ListType.Local) == ListType.Local))) {
-                    ((INamedObject)(this.list.Value)).UniqueName = parent.ReportObjects.CreateLocalListName(this.uniqueName);
+                    this.list.Value.UniqueName = parent.ReportObjects.CreateLocalListName(this.uniqueName);
                     if (IsPickList) {
                         list.Value.PickedMembers = this.PickedMembers;
                     }
@@ -910,8 +910,8 @@ namespace EltaNor.ObjectModel.bridaLor {
         }
         
         public override bool Equals(object obj) {
-            return DWCoreObjectUpdater.Equals(this, obj, ((Func<ReportObject, ReportObject, bool>)(((a, b) => 
-                            (a.id == b.id)))));
+            return DWCoreObjectUpdater.Equals(this, obj, ((a, b) => 
+                            (a.id == b.id)));
         }
         
         public override int GetHashCode() {

@@ -548,7 +548,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
 			manager.EndExport();
 
-			return (manager.Builder as QuateTo.Tools.Xml.XmlBuilder).Result;
+			return manager.Builder.Result;
 		}
 
 		public IEnumerable<ILocalizableRepositoryObject> Import(string xml)
@@ -623,11 +623,11 @@ namespace EltaNor.ObjectModel.bridaLor
 					return !IsCheckedOutByOtherPerson && !ProjectNameSharedString.IsCheckedOutByOtherPerson;
 				// Only the parent is tested here, not this folder.
 				case CheckOutFlag.Parent:
-					return (Parent == null) || (Parent as ICheckable).CanCheckOut(CheckOutFlag.Self);
+					return (Parent == null) || Parent.CanCheckOut(CheckOutFlag.Self);
 				// Tests this folder and its immediate parent only.
 				case CheckOutFlag.SelfAndParent:
 					return CanCheckOut(CheckOutFlag.Self)
-						&& ((Parent == null) || (Parent as ICheckable).CanCheckOut(CheckOutFlag.Self));
+						&& ((Parent == null) || Parent.CanCheckOut(CheckOutFlag.Self));
 				// Recursive tests descendants only, while RecursiveWithSelf adds this folder.
 				// Books block only when another person has them checked out.
 				case CheckOutFlag.Children:

@@ -211,7 +211,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
                 do {
                     assumed = handler;
-                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Combine((Delegate)assumed, (Delegate)value);
+                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Combine(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange<EventHandler<EventArgs>>(ref m_refreshed, value2, assumed);
                 } while (handler != assumed);
             }
@@ -221,7 +221,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
                 do {
                     assumed = handler;
-                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Remove((Delegate)assumed, (Delegate)value);
+                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Remove(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange<EventHandler<EventArgs>>(ref m_refreshed, value2, assumed);
                 }
                 while (handler != assumed);
@@ -250,7 +250,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
                 do {
                     assumed = handler;
-                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Combine((Delegate)assumed, (Delegate)value);
+                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Combine(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange<EventHandler<EventArgs>>(ref m_updated, value2, assumed);
                 }
                 while (handler != assumed);
@@ -262,7 +262,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 do
                 {
                     assumed = handler;
-                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Remove((Delegate)assumed, (Delegate)value);
+                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Remove(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange<EventHandler<EventArgs>>(ref m_updated, value2, assumed);
                 }
                 while (handler != assumed);
@@ -312,7 +312,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
                 do {
                     assumed = handler;
-                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Combine((Delegate)assumed, (Delegate)value);
+                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Combine(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange<EventHandler<EventArgs>>(ref m_deleted, value2, assumed);
                 }
                 while (handler != assumed);
@@ -323,7 +323,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
                 do {
                     assumed = handler;
-                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Remove((Delegate)assumed, (Delegate)value);
+                    EventHandler<EventArgs> value2 = (EventHandler<EventArgs>)Delegate.Remove(assumed, value);
                     handler = System.Threading.Interlocked.CompareExchange<EventHandler<EventArgs>>(ref m_deleted, value2, assumed);
                 }
                 while (handler != assumed);

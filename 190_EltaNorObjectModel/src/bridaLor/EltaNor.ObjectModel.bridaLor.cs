@@ -300,7 +300,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
         public IEnumerator<IBookReportParameter> GetEnumerator()
         {
-            return parameters.GetEnumerator() as IEnumerator<IBookReportParameter>;
+            return parameters.GetEnumerator();
         }
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {

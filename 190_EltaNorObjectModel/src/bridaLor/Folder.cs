@@ -1107,10 +1107,10 @@ namespace EltaNor.ObjectModel.bridaLor
                     return false;
                 }
 
-                (NameString as ICheckable).CheckOut();
+                NameString.CheckOut();
                 if (LocalizedDescription != null)
                 {
-                    (LocalizedDescription as ICheckable).CheckOut();
+                    LocalizedDescription.CheckOut();
                 }
 
                 // A root standard folder also checks out its POV background and every point of
@@ -1552,7 +1552,7 @@ namespace EltaNor.ObjectModel.bridaLor
                     {
                         MessageStack.Add(Strings.Warning_FolderStillCheckedOut, folder.LocalizedName, folder.UniqueName);
                     }
-                    foreach (IReportBase report in AllReports.Where(r => ((ICheckable)r).CheckStatus == CheckStatus.CheckedOutByMe).ToArray())
+                    foreach (IReportBase report in AllReports.Where(r => r.CheckStatus == CheckStatus.CheckedOutByMe).ToArray())
                     {
                         MessageStack.Add(Strings.Warning_ReportStillCheckedOut, report.LocalizedName, report.UniqueName);
                     }
@@ -1567,7 +1567,7 @@ namespace EltaNor.ObjectModel.bridaLor
             // Objects that ultimately wind up as IStrings.
             foreach (IString obj in namesToCheckout)
             {
-                (obj as ICheckable).CheckIn();
+                obj.CheckIn();
             }
 
             foreach (ReportingScript rs in scriptsToCheckout)
@@ -1631,7 +1631,7 @@ namespace EltaNor.ObjectModel.bridaLor
             // Objects that actually wind up as IStrings.
             foreach (IString obj in namesToCheckout)
             {
-                (obj as ICheckable).UndoCheckOut();
+                obj.UndoCheckOut();
             }
 
             foreach (ReportingScript rs in scriptsToCheckout)

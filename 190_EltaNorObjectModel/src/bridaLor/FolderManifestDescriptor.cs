@@ -23,7 +23,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
         protected override void SaveInternal(XmlBuilder builder)
         {
-            (builder as QuateTo.Tools.Xml.XmlBuilder).AddAttribute<FolderType>("Type", Type);
+            builder.AddAttribute<FolderType>("Type", Type);
         }
 
         /// <summary>
@@ -32,7 +32,7 @@ namespace EltaNor.ObjectModel.bridaLor
         /// </summary>
         protected override void LoadInternal(XmlLoader loader)
         {
-            (loader as QuateTo.Tools.Xml.XmlLoader).ReadAttribute<FolderType>("Type", (value) => { Type = value; });
+            loader.ReadAttribute<FolderType>("Type", (value) => { Type = value; });
         }
     }
 }

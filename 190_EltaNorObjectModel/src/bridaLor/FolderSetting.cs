@@ -71,7 +71,7 @@ namespace EltaNor.ObjectModel.bridaLor
                         setting.Setting = dwSetting;
                         // A null user marks the entry as the folder-wide value rather than a
                         // per-user one.
-                        setting.AuthorizationUser = null as AuthorizationObject;
+                        setting.AuthorizationUser = null;
                         setting.Value = value.ToString();
                         cachedValue = value;
                         AlnoLix.ObjectModel.DWCoreObjectUpdater.Update(setting);

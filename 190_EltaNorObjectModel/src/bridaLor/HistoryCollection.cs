@@ -71,8 +71,8 @@ namespace EltaNor.ObjectModel.bridaLor
 		}
 		protected override void FillCollection()
 		{
-			var combinedHistory = CombineHistory((pov.DWPointOfView.History as System.Collections.DictionaryBase),
-				(pov.DWPointOfViewSetting.History as System.Collections.DictionaryBase));
+			var combinedHistory = CombineHistory(pov.DWPointOfView.History,
+				pov.DWPointOfViewSetting.History);
 
 			records.Clear();
 			foreach (CombinedHistoryEntry entry in combinedHistory)
@@ -108,7 +108,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 if (ch != null)
                     oh.Children.Add(ch);
 
-				records.Add(oh as IHistory);
+				records.Add(oh);
 			}
 
             records.Sort(new System.Comparison<IHistory>(base.SortByTime));
@@ -167,7 +167,7 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 oh = new History(this);
                 oh.Records.Add(dwVariable.History[i]);
-                records.Add(oh as IHistory);
+                records.Add(oh);
             }
 
             records.Sort(new System.Comparison<IHistory>(base.SortByTime));
@@ -224,7 +224,7 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 oh = new History(this);
                 oh.Records.Add(script.ReportingScript.History[i]);
-                records.Add(oh as IHistory);
+                records.Add(oh);
             }
 
             records.Sort(new System.Comparison<IHistory>(base.SortByTime));
@@ -364,7 +364,7 @@ namespace EltaNor.ObjectModel.bridaLor
                     }
                 }
 
-                records.Add(oh as IHistory);
+                records.Add(oh);
             }
 
             records.Sort(new System.Comparison<IHistory>(base.SortByTime));
@@ -443,7 +443,7 @@ namespace EltaNor.ObjectModel.bridaLor
                     if (ch != null)
                         oh.Children.Add(ch);
                 }
-                records.Add(oh as IHistory);
+                records.Add(oh);
             }
             
             records.Sort(new System.Comparison<IHistory>(base.SortByTime));

@@ -56,8 +56,8 @@ namespace EltaNor.ObjectModel.bridaLor
 		/// </summary>
 		public static void ExportNameAndDescription(this PackageManager manager, ILocalizableRepositoryObject o, bool registerDependencies = true)
 		{
-			manager.Builder.AddElement("Name", "ID", o.LocalizedName, ((IRepositoryObject)o.Name).ID.ToString());
-			manager.Builder.AddElement("Description", "ID", o.Description, (o.LocalizedDescription == null ? Guid.Empty : ((IRepositoryObject)o.LocalizedDescription).ID).ToString());
+			manager.Builder.AddElement("Name", "ID", o.LocalizedName, o.Name.ID.ToString());
+			manager.Builder.AddElement("Description", "ID", o.Description, (o.LocalizedDescription == null ? Guid.Empty : o.LocalizedDescription.ID).ToString());
 
 			// Registers the name and description strings and every language they have texts in, so
 			// the package carries them as dependencies.
@@ -146,8 +146,8 @@ namespace EltaNor.ObjectModel.bridaLor
             int num2 = ObjectHelper.GetLevel(folderSource);
             // Depth of the deepest report below the source, counted relative to the source. It is
             // 0 when the source has no reports.
-            int num3 = folderSource.AllReports.Count<IReportBase>() > 0 ? folderSource.AllReports.Max<IReportBase>((Func<IReportBase, int>)(r => ObjectHelper.GetLevel(r))) - num2 : 0;
-            int num4 = folderSource.AllFolders.Count<IFolder>() > 0 ? folderSource.AllFolders.Max<IFolder>((Func<IFolder, int>)(f => ObjectHelper.GetLevel(f))) - num2 : 0;
+            int num3 = folderSource.AllReports.Count<IReportBase>() > 0 ? folderSource.AllReports.Max<IReportBase>(r => ObjectHelper.GetLevel(r)) - num2 : 0;
+            int num4 = folderSource.AllFolders.Count<IFolder>() > 0 ? folderSource.AllFolders.Max<IFolder>(f => ObjectHelper.GetLevel(f)) - num2 : 0;
             // The source itself is not counted as one more level. Only its descendants add depth
             // to the target's level.
             int level = checked(num1 + Math.Max(num3, num4));
@@ -180,8 +180,8 @@ namespace EltaNor.ObjectModel.bridaLor
             Common.IObjectModelRoot root = folderTarget.ReportCatalog.Parent.Parent.Parent.Parent;
             int num1 = ObjectHelper.GetLevel(folderTarget);
             int num2 = ObjectHelper.GetLevel(folderSource);
-            int num3 = folderSource.AllReports.Count<ObjectModel.IReport>() > 0 ? folderSource.AllReports.Max<ObjectModel.IReport>((Func<ObjectModel.IReport, int>)(r => ObjectHelper.GetLevel(r))) - num2 : 0;
-            int num4 = folderSource.AllFolders.Count<ObjectModel.IFolder>() > 0 ? folderSource.AllFolders.Max<ObjectModel.IFolder>((Func<ObjectModel.IFolder, int>)(f => ObjectHelper.GetLevel(f))) - num2 : 0;
+            int num3 = folderSource.AllReports.Count<ObjectModel.IReport>() > 0 ? folderSource.AllReports.Max<ObjectModel.IReport>(r => ObjectHelper.GetLevel(r)) - num2 : 0;
+            int num4 = folderSource.AllFolders.Count<ObjectModel.IFolder>() > 0 ? folderSource.AllFolders.Max<ObjectModel.IFolder>(f => ObjectHelper.GetLevel(f)) - num2 : 0;
             int level = checked(num1 + Math.Max(num3, num4));
             if (level > 7)
                 throw new Common.Exceptions.CollectionAddException(root, new InvalidOperationException(Resources.Strings.Error_TooDeepReportTree), addingReport ? ReportingReport.ObjectName() : ReportingFolder.ObjectName());
@@ -211,8 +211,8 @@ namespace EltaNor.ObjectModel.bridaLor
             Common.IObjectModelRoot root = folderTarget.Catalog.Parent.Parent.Parent.Parent;
             int num1 = ObjectHelper.GetLevel(folderTarget);
             int num2 = ObjectHelper.GetLevel(folderSource);
-            int num3 = folderSource.AllBooks.Count<IBook>() > 0 ? folderSource.AllBooks.Max<IBook>((Func<IBook, int>)(b => ObjectHelper.GetLevel(b))) - num2 : 0;
-            int num4 = folderSource.AllFolders.Count<IBookFolder>() > 0 ? folderSource.AllFolders.Max<IBookFolder>((Func<IBookFolder, int>)(f => ObjectHelper.GetLevel(f))) - num2 : 0;
+            int num3 = folderSource.AllBooks.Count<IBook>() > 0 ? folderSource.AllBooks.Max<IBook>(b => ObjectHelper.GetLevel(b)) - num2 : 0;
+            int num4 = folderSource.AllFolders.Count<IBookFolder>() > 0 ? folderSource.AllFolders.Max<IBookFolder>(f => ObjectHelper.GetLevel(f)) - num2 : 0;
             int level = checked(num1 + Math.Max(num3, num4));
             if (level > 7)
                 throw new Common.Exceptions.CollectionAddException(root, new InvalidOperationException(Resources.Strings.Error_TooDeepBookTree), addingBook ? ReportingBook.ObjectName() : ReportingBookFolder.ObjectName());

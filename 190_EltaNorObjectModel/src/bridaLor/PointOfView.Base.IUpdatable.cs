@@ -16,7 +16,7 @@ namespace EltaNor.ObjectModel.bridaLor
             // The point of view, its shared name string and its setting are each reloaded from the
             // repository.
             this.pov.Refresh( true );
-            ( this.Name as IRepositoryObject ).Refresh();
+             this.Name.Refresh();
             this.Setting.Refresh( true );
 
             // The cached wrappers are dropped so the next access rebuilds them from the refreshed
@@ -42,7 +42,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
                 if( this.IsRootSetting )
                 {
-                    ( this.Name as IRepositoryObject ).Update();
+                     this.Name.Update();
                 }
             } );
 
@@ -88,7 +88,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
             if( this.IsRootSetting )
             {
-                ( this.Name as ICheckable ).CheckOut();
+                 this.Name.CheckOut();
             }
 
             return true;
@@ -111,7 +111,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
             if( name != null )
             {
-                ( name as ICheckable ).CheckIn( comment );
+                 name.CheckIn( comment );
             }
 
             return true;

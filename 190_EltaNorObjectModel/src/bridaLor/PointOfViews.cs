@@ -145,7 +145,7 @@ namespace EltaNor.ObjectModel.bridaLor
 
         public AlnoLix.ObjectModel.IRepositoryObject Parent
         {
-            get { return folder as AlnoLix.ObjectModel.IRepositoryObject ?? report as AlnoLix.ObjectModel.IRepositoryObject; }
+            get { return folder as AlnoLix.ObjectModel.IRepositoryObject ?? report; }
         }
 
         public AlnoLix.ObjectModel.IProject Project
@@ -153,7 +153,7 @@ namespace EltaNor.ObjectModel.bridaLor
             get
             {
                 if (folder == null)
-                    return report.Parent.Catalog.Parent as AlnoLix.ObjectModel.IProject;
+                    return report.Parent.Catalog.Parent;
 
                 return folder.Catalog.Parent;
             }
@@ -319,7 +319,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 if (isRootFolder)
                     pov = new RootPointOfView(this, dwPov, setting);
                 else
-                    pov = new ChildPointOfView(this, (parentPOVs as IPointOfViews)[dwPov.ID] as PointOfViewBase, setting);
+                    pov = new ChildPointOfView(this, parentPOVs[dwPov.ID] as PointOfViewBase, setting);
 
                 Add(pov.ID, pov);
             }

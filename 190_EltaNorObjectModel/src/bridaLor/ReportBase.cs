@@ -568,8 +568,8 @@ namespace EltaNor.ObjectModel.bridaLor
                 // position has been saved.
                 if (oldParent != null)
                 {
-                    (oldParent.Reports as IRepositoryObjects).Refresh();
-                    (Parent.Reports as IRepositoryObjects).Refresh();
+                    oldParent.Reports.Refresh();
+                    Parent.Reports.Refresh();
                 }
             }
             catch
@@ -807,7 +807,7 @@ namespace EltaNor.ObjectModel.bridaLor
         public string ExportScripts()
         {
             XmlBuilder builder = this.ExportScripts(null);
-            return ((QuateTo.Tools.Xml.XmlBuilder)(builder)).Result;
+            return builder.Result;
         }
 
         public bool ImportScripts(string xml)

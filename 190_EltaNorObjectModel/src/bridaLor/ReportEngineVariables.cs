@@ -35,7 +35,7 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 // Start with no rights. Only View can be granted here, and only when the parent
                 // allows ObjectView.
-                AlnoLix.ObjectModel.CollectionPermissionAccess permissions = (AlnoLix.ObjectModel.CollectionPermissionAccess)0;
+                AlnoLix.ObjectModel.CollectionPermissionAccess permissions = 0;
 
                 // Variables are controlled by the context - inherit view only
                 if ((this._reportContext.Parent.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Read) >= AlnoLix.ObjectModel.ObjectPermissionAccess.Read)

@@ -26,8 +26,8 @@ namespace EltaNor.ObjectModel.bridaLor
 
         protected override void SaveInternal(XmlBuilder builder)
         {
-            (builder as QuateTo.Tools.Xml.XmlBuilder).AddAttribute<ReportType>("Type", Type);
-            (builder as QuateTo.Tools.Xml.XmlBuilder).AddAttribute<bool>("HasUserVariables", HasUserVariables);
+            builder.AddAttribute<ReportType>("Type", Type);
+            builder.AddAttribute<bool>("HasUserVariables", HasUserVariables);
         }
 
         /// <summary>
@@ -36,8 +36,8 @@ namespace EltaNor.ObjectModel.bridaLor
         /// </summary>
         protected override void LoadInternal(XmlLoader loader)
         {
-            (loader as QuateTo.Tools.Xml.XmlLoader).ReadAttribute<ReportType>("Type", (ReportType value) => { Type = value; });
-            (loader as QuateTo.Tools.Xml.XmlLoader).ReadAttribute<bool>("HasUserVariables", (bool value) => { HasUserVariables = value; });
+            loader.ReadAttribute<ReportType>("Type", (ReportType value) => { Type = value; });
+            loader.ReadAttribute<bool>("HasUserVariables", (bool value) => { HasUserVariables = value; });
         }
     }
 }

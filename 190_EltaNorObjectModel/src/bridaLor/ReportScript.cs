@@ -120,7 +120,7 @@ namespace EltaNor.ObjectModel.bridaLor
         {
             get
             {
-                ObjectPermissionAccess permission = (ObjectPermissionAccess)0;
+                ObjectPermissionAccess permission = 0;
                 // Editing rights come only from the inherited EditScript permission of the catalog
                 // root. Without it the result is zero, meaning no access.
                 if ((parent.Parent.Catalog as ReportCatalog).DWRoot.GetInheritedPermission(PermissionID.ReportCatalogPermission.EditScript))

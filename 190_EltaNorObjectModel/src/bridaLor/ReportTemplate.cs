@@ -56,7 +56,7 @@ namespace EltaNor.ObjectModel.bridaLor
                 if (parameters == null)
                     parameters = new ReportParameters(this, true);
 
-                return parameters as IReportParameters;
+                return parameters;
             }
         }
         protected override void DoRefresh()

@@ -37,7 +37,7 @@ namespace EltaNor.ObjectModel.bridaLor
                     oldEventHandler = eventHandler;
                     EventHandler<EventArgs> newEventHandler = (EventHandler<EventArgs>)Delegate.Combine(oldEventHandler, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref ea, newEventHandler, oldEventHandler);
-                } while ((object)eventHandler != (object)oldEventHandler);
+                } while (eventHandler != (object)oldEventHandler);
             }
             remove
             {
@@ -48,7 +48,7 @@ namespace EltaNor.ObjectModel.bridaLor
                     oldEventHandler = eventHandler;
                     EventHandler<EventArgs> newEventHandler = (EventHandler<EventArgs>)Delegate.Remove(oldEventHandler, value);
                     eventHandler = System.Threading.Interlocked.CompareExchange(ref ea, newEventHandler, oldEventHandler);
-                } while ((object)eventHandler != (object)oldEventHandler);
+                } while (eventHandler != (object)oldEventHandler);
             }
         }
         public CollectionPermissionAccess Permission

@@ -104,7 +104,7 @@ namespace EltaNor.ObjectModel.bridaLor
       {
         // Starts with no rights; read access is granted only when the folder allows seeing
         // content.
-        CollectionPermissionAccess access = (CollectionPermissionAccess)0;
+        CollectionPermissionAccess access = 0;
         if ((parent.Permission & (ObjectPermissionAccess.Read)) == ObjectPermissionAccess.Read)
           access |= CollectionPermissionAccess.Read;
   
@@ -293,7 +293,7 @@ namespace EltaNor.ObjectModel.bridaLor
       {
         // The context is looked up on the source report, not on the new snapshot, so the snapshot
         // stores the source's state for that engine.
-        IReportContext context = ((IReportBase)link).FindContext(engineID);
+        IReportContext context = link.FindContext(engineID);
 
         report.SaveSnapshot(context);
 
@@ -314,7 +314,7 @@ namespace EltaNor.ObjectModel.bridaLor
       ReportSnapshot report = AddInternal(name, ReportType.Snapshot, link.Link, true) as ReportSnapshot;
       if (null != report)
       {
-        IReportContext context = ((IReportBase)link).FindContext(engineID);
+        IReportContext context = link.FindContext(engineID);
 
         report.SaveSnapshot(context);
 

@@ -40,7 +40,7 @@ namespace EltaNor.ObjectModel.bridaLor
         {
             // A missing name shared string falls back to the subsystem's placeholder name.
             get { return ((Name == null) ? ss.NameForObjectWithMissingName : Name.LocalizedText); }
-            set { CheckOut(); ((ICheckable)Name).CheckOut(); CheckOut(); Name.LocalizedText = value; }
+            set { CheckOut(); Name.CheckOut(); CheckOut(); Name.LocalizedText = value; }
         }
         public String Description
         {
@@ -48,7 +48,7 @@ namespace EltaNor.ObjectModel.bridaLor
             get { return ((LocalizedDescription == null) ? base.Description : LocalizedDescription.LocalizedText); }
             set
             {
-                CheckOut(); if (LocalizedDescription != null) { ((ICheckable)LocalizedDescription).CheckOut(); }
+                CheckOut(); if (LocalizedDescription != null) { LocalizedDescription.CheckOut(); }
                 ObjectHelper.SetOrCreateDescription(Catalog.Parent, this, value, s => base.ProjectDescSharedString = s, false);
             }
         }
@@ -292,7 +292,7 @@ namespace EltaNor.ObjectModel.bridaLor
         public DateTime? GetNextRunInLocalTime()
         {
             DateTime? next = GetNextRun();
-            return (next == null) ? null : (DateTime?)TimeZoneInfo.ConvertTime(next.Value, TimeZone, TimeZoneInfo.Local);
+            return (next == null) ? null : TimeZoneInfo.ConvertTime(next.Value, TimeZone, TimeZoneInfo.Local);
         }
         public event EventHandler<EventArgs> Refreshed;
         public event EventHandler<EventArgs> Updated;
@@ -325,8 +325,8 @@ namespace EltaNor.ObjectModel.bridaLor
         #region ReportingSchedule
         protected override void OnRefreshComplete()
         {
-            base.OnRefreshComplete(); if (Name != null) { ((IRepositoryObject)Name).Refresh(); }
-            if (LocalizedDescription != null) { ((IRepositoryObject)LocalizedDescription).Refresh(); }
+            base.OnRefreshComplete(); if (Name != null) { Name.Refresh(); }
+            if (LocalizedDescription != null) { LocalizedDescription.Refresh(); }
             // The cached objects are dropped so they are rebuilt from the refreshed XML.
             notification = null; delivery = null; cron = null;
         }
@@ -354,8 +354,8 @@ namespace EltaNor.ObjectModel.bridaLor
             // and then false.
             if (book != null) { book.Update(true); }
             DWCoreObjectUpdater.Update(this);
-            if (Name != null) { ((IRepositoryObject)Name).Update(); }
-            if (LocalizedDescription != null) { ((IRepositoryObject)LocalizedDescription).Update(); }
+            if (Name != null) { Name.Update(); }
+            if (LocalizedDescription != null) { LocalizedDescription.Update(); }
             if (book != null) { book.Update(false); }
         }
         void DeleteInternal()
@@ -366,8 +366,8 @@ namespace EltaNor.ObjectModel.bridaLor
             (Book as ScheduledTaskBook).PrepareDelete();
             DWCoreObjectUpdater.Delete(this, ReportingSchedule.ObjectName(), ReportingScheduleActivity.ObjectName());
             book.Delete();
-            if (name != null) { ((IRepositoryObject)name).Delete(); }
-            if (description != null) { ((IRepositoryObject)description).Delete(); }
+            if (name != null) { name.Delete(); }
+            if (description != null) { description.Delete(); }
         }
         internal void ExportInternal(PackageManager manager)
         {
@@ -465,8 +465,8 @@ namespace EltaNor.ObjectModel.bridaLor
             // Maps each imported ID to the ID of the matching object here, so references in the
             // package can be rewritten.
             manager.Updater.Add(new ContextObjectID(ContextObjectType.ScheduledTask, id), new ContextObjectID(ContextObjectType.ScheduledTask, base.ID));
-            if (name != Guid.Empty) { manager.Updater.Add(new ContextObjectID(ContextObjectType.String, name), new ContextObjectID(ContextObjectType.String, ((IRepositoryObject)Name).ID)); }
-            if ((description != Guid.Empty) && (LocalizedDescription != null)) { manager.Updater.Add(new ContextObjectID(ContextObjectType.String, description), new ContextObjectID(ContextObjectType.String, ((IRepositoryObject)LocalizedDescription).ID)); }
+            if (name != Guid.Empty) { manager.Updater.Add(new ContextObjectID(ContextObjectType.String, name), new ContextObjectID(ContextObjectType.String, Name.ID)); }
+            if ((description != Guid.Empty) && (LocalizedDescription != null)) { manager.Updater.Add(new ContextObjectID(ContextObjectType.String, description), new ContextObjectID(ContextObjectType.String, LocalizedDescription.ID)); }
             manager.RegisterImportedObject(this);
             if (nested) { manager.Loader.UnselectElement(); }
             return true;

@@ -171,7 +171,7 @@ namespace EltaNor.ObjectModel.bridaLor
         else
         {
           if (IsLocalBook)
-            ((DataObjectBase)Book).Refresh(true);
+            Book.Refresh(true);
         }
       }
     }

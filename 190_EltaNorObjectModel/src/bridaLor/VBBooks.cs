@@ -115,13 +115,13 @@ namespace EltaNor.ObjectModel.bridaLor
             try
             {
                 DWCoreObjectUpdater.SupressUpdate = true;
-                var book = this.AddLocal(false) as Book;
+                var book = this.AddLocal(false);
 
                 if (book != null && sourceBook != null)
                 {
                     // The import runs against the project that owns the catalog, with no callback
                     // and no import options.
-                    BookPackageManager manager = new BookPackageManager(this.parentFolder.Catalog.Parent, ((IExport)sourceBook).Export(), null, null);
+                    BookPackageManager manager = new BookPackageManager(this.parentFolder.Catalog.Parent, sourceBook.Export(), null, null);
                     manager.BeginImport(true);
                     book.ImportInternal(manager, null, true, true);
                 }
@@ -136,17 +136,17 @@ namespace EltaNor.ObjectModel.bridaLor
 
         public IBook CreateLocalBook(IReport report)
         {
-            return this.AddLocal((IReportBase)report);
+            return this.AddLocal(report);
         }
 
         public IBook CreateLocalBook(IReportLink report)
         {
-            return this.AddLocal((IReportBase)report);
+            return this.AddLocal(report);
         }
 
         public IBook CreateLocalBook(IReportSnapshot report)
         {
-            return this.AddLocal((IReportBase)report);
+            return this.AddLocal(report);
         }
 
         /// <summary>
@@ -310,7 +310,7 @@ namespace EltaNor.ObjectModel.bridaLor
                     IBookReport br = reports.AddInternal(report, BookReportType.Standard);
                     // The report is referenced by its unique name, which the caller must be able
                     // to cast to INamedObject.
-                    br.ReportFileName = ((INamedObject)report).UniqueName;
+                    br.ReportFileName = report.UniqueName;
 
                     // Copy the report-level parameters.
                     foreach (IReportObject roo in report.ReportDefinitionContext.ReportObjects)
@@ -393,9 +393,9 @@ namespace EltaNor.ObjectModel.bridaLor
         protected override ManifestObjectDescriptor CreateManifestDescriptor(IRepositoryObject ro)
         {
             if (ro is IBookFolder)
-                return new BookFolderDescriptor(ro.ID, ((INamedObject)(ro as IBookFolder)).UniqueName);
+                return new BookFolderDescriptor(ro.ID, (ro as IBookFolder).UniqueName);
             if (ro is IBook)
-                return new BookDescriptor(ro.ID, ((INamedObject)(ro as IBook)).UniqueName);
+                return new BookDescriptor(ro.ID, (ro as IBook).UniqueName);
 
             return null;
         }

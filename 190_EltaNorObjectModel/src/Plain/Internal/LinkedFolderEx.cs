@@ -326,7 +326,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
             get 
             {
                 // Throws NullReferenceException once Dispose has cleared _parentFolders.
-                return ((LinkedFoldersEx)_parentFolders)._parentFolder;
+                return _parentFolders._parentFolder;
             }
         }
 
@@ -445,7 +445,7 @@ namespace EltaNor.ObjectModel.Plain.Internal
                     if (currFolder.FolderType == FolderTypeEnum.Local)
                         break;
                     else
-                        currFolder = currFolder.Parent as IFolder;
+                        currFolder = currFolder.Parent;
                 }
                 return currFolder;
             }
@@ -478,12 +478,12 @@ namespace EltaNor.ObjectModel.Plain.Internal
         {
             get 
             {
-                IFolder pFolder = (this as IFolder).Parent ;
+                IFolder pFolder = this.Parent ;
                 IFolder cFolder = this;
                 while (pFolder != null)
                 {
                     cFolder = pFolder;
-                    pFolder = (IFolder)cFolder.Parent;
+                    pFolder = cFolder.Parent;
                 }
                 return (FolderEx)cFolder;
             }

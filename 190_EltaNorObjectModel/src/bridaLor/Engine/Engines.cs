@@ -206,7 +206,7 @@ namespace EltaNor.ObjectModel.bridaLor.Engine
                             }
                         }
                     }
-                    ((frc.Parent as ReportBase) as ReportBase).OnEngineVariablesCreated(frc);
+                    (frc.Parent as ReportBase).OnEngineVariablesCreated(frc);
                 }
                 return;
             }
@@ -248,7 +248,7 @@ namespace EltaNor.ObjectModel.bridaLor.Engine
                     if (rdv.IsSystemVariable == false)
                     {
                         ReportEngineVariable rev = refrom[rdv.ID] as ReportEngineVariable;
-                        var to = rdv as IReportVariable;
+                        var to = rdv;
                         to.UniqueName = rev.UniqueName;
                         to.IsPersistent = rev.IsPersistent;
                         to.DefaultValue = rev.DefaultValue;
