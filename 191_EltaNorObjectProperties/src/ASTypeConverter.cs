@@ -92,12 +92,12 @@ namespace EltaNor.ObjectProperties {
             public override object GetValue(object component) {
                 // The value is wrapped in TBoolean so that BooleanTypeConverter can show it;
                 // SetValue expects the same wrapper back and unwraps it by explicit conversion.
-                return new TBoolean(((((DatabaseAliasASDataSourceGroup)component).ASDataSource as IDatabaseAlias).Settings as IASSettings).ExposePlaceHolderMembers);
+                return new TBoolean((((DatabaseAliasASDataSourceGroup)component).ASDataSource.Settings as IASSettings).ExposePlaceHolderMembers);
             }
 
             public override void SetValue(object component, object value) {
                 IASDatabaseAlias asDatabaseAlias = ((DatabaseAliasASDataSourceGroup)component).ASDataSource;
-                ((asDatabaseAlias as IDatabaseAlias).Settings as IASSettings).ExposePlaceHolderMembers = (bool)(TBoolean)value;
+                (asDatabaseAlias.Settings as IASSettings).ExposePlaceHolderMembers = (bool)(TBoolean)value;
                 // The setting is always changed in memory, but it is only persisted when the grid
                 // is in full mode and updates are allowed; otherwise the change stays on the
                 // object.
@@ -144,12 +144,12 @@ namespace EltaNor.ObjectProperties {
             public override object GetValue(object component) {
                 // Wrapped in TUniqueNameStyle for UniqueNameStyleTypeConverter; SetValue unwraps
                 // the same wrapper type.
-                return new TUniqueNameStyle(((((DatabaseAliasASDataSourceGroup)component).ASDataSource as IDatabaseAlias).Settings as IASSettings).UniqueNameStyle);
+                return new TUniqueNameStyle((((DatabaseAliasASDataSourceGroup)component).ASDataSource.Settings as IASSettings).UniqueNameStyle);
             }
 
             public override void SetValue(object component, object value) {
                 IASDatabaseAlias asDatabaseAlias = ((DatabaseAliasASDataSourceGroup)component).ASDataSource;
-                ((asDatabaseAlias as IDatabaseAlias).Settings as IASSettings).UniqueNameStyle = (UniqueNameStyleType)(TUniqueNameStyle)value;
+                (asDatabaseAlias.Settings as IASSettings).UniqueNameStyle = (UniqueNameStyleType)(TUniqueNameStyle)value;
                 if (typeConverter.FullMode && typeConverter.AllowUpdate)
                     asDatabaseAlias.Update();
             }
@@ -194,12 +194,12 @@ namespace EltaNor.ObjectProperties {
             }
 
             public override object GetValue(object component) {
-                return ((((DatabaseAliasASDataSourceGroup)component).ASDataSource as IDatabaseAlias).Settings as IASSettings).LanguageIdentifier;
+                return (((DatabaseAliasASDataSourceGroup)component).ASDataSource.Settings as IASSettings).LanguageIdentifier;
             }
 
             public override void SetValue(object component, object value) {
                 IASDatabaseAlias asDatabaseAlias = ((DatabaseAliasASDataSourceGroup)component).ASDataSource;
-                ((asDatabaseAlias as IDatabaseAlias).Settings as IASSettings).LanguageIdentifier = (int)value;
+                (asDatabaseAlias.Settings as IASSettings).LanguageIdentifier = (int)value;
                 // The Converter getter clears Updating before returning LanguageTypeConverter,
                 // which receives this type converter; Updating is tested here so that, while it is
                 // set, the new language is stored on the settings but not written to the
@@ -247,12 +247,12 @@ namespace EltaNor.ObjectProperties {
             public override object GetValue(object component) {
                 // Wrapped in TExecutionLocationType for ExecutionLocationTypeConverter; SetValue
                 // unwraps it by explicit conversion.
-                return new TExecutionLocationType(((((DatabaseAliasASDataSourceGroup)component).ASDataSource as IDatabaseAlias).Settings as IASSettings).ExecutionLocation);
+                return new TExecutionLocationType((((DatabaseAliasASDataSourceGroup)component).ASDataSource.Settings as IASSettings).ExecutionLocation);
             }
 
             public override void SetValue(object component, object value) {
                 IASDatabaseAlias asDatabaseAlias = ((DatabaseAliasASDataSourceGroup)component).ASDataSource;
-                ((asDatabaseAlias as IDatabaseAlias).Settings as IASSettings).ExecutionLocation = (ExecutionLocationType)(TExecutionLocationType)value;
+                (asDatabaseAlias.Settings as IASSettings).ExecutionLocation = (ExecutionLocationType)(TExecutionLocationType)value;
                 if (typeConverter.FullMode && typeConverter.AllowUpdate)
                     asDatabaseAlias.Update();
             }
@@ -291,12 +291,12 @@ namespace EltaNor.ObjectProperties {
             /// value that is not a number is rejected before SetValue is reached.
             /// </summary>
             public override object GetValue(object component) {
-                return ((((DatabaseAliasASDataSourceGroup)component).ASDataSource as IDatabaseAlias).Settings as IASSettings).CommandTimeOut;
+                return (((DatabaseAliasASDataSourceGroup)component).ASDataSource.Settings as IASSettings).CommandTimeOut;
             }
 
             public override void SetValue(object component, object value) {
                 IASDatabaseAlias asDatabaseAlias = ((DatabaseAliasASDataSourceGroup)component).ASDataSource;
-                ((asDatabaseAlias as IDatabaseAlias).Settings as IASSettings).CommandTimeOut = (int)value;
+                (asDatabaseAlias.Settings as IASSettings).CommandTimeOut = (int)value;
                 if (typeConverter.FullMode && typeConverter.AllowUpdate)
                     asDatabaseAlias.Update();
             }
@@ -334,14 +334,14 @@ namespace EltaNor.ObjectProperties {
             public override object GetValue(object component) {
                 // CustomProperties is read through the base user settings type, while SetValue
                 // needs the IASUserSettings type to save it.
-                return (((DatabaseAliasASDataSourceGroup)component).ASDataSource as IDatabaseAlias).CurrentUserSettings.CustomProperties;
+                return ((DatabaseAliasASDataSourceGroup)component).ASDataSource.CurrentUserSettings.CustomProperties;
             }
 
             public override void SetValue(object component, object value) {
                 // The cast to IASUserSettings assumes the current user settings of an analytical
                 // alias always implement that interface; otherwise the assignment below throws on
                 // null.
-                IASUserSettings asUserSettings = (((DatabaseAliasASDataSourceGroup)component).ASDataSource as IDatabaseAlias).CurrentUserSettings as IASUserSettings;
+                IASUserSettings asUserSettings = ((DatabaseAliasASDataSourceGroup)component).ASDataSource.CurrentUserSettings as IASUserSettings;
                 asUserSettings.CustomProperties = (string)value;
                 // User settings are saved whenever AllowUpdate is set, without the FullMode check
                 // used for the data source settings, because they belong to the current user
@@ -381,12 +381,12 @@ namespace EltaNor.ObjectProperties {
             }
 
             public override object GetValue(object component) {
-                return ((((DatabaseAliasASDataSourceGroup)component).ASDataSource as IDatabaseAlias)
+                return (((DatabaseAliasASDataSourceGroup)component).ASDataSource
                     .CurrentUserSettings as IASUserSettings).LogFile;
             }
 
             public override void SetValue(object component, object value) {
-                IASUserSettings asUserSettings = (((DatabaseAliasASDataSourceGroup)component).ASDataSource as IDatabaseAlias)
+                IASUserSettings asUserSettings = ((DatabaseAliasASDataSourceGroup)component).ASDataSource
                     .CurrentUserSettings as IASUserSettings;
                 asUserSettings.LogFile = (string)value;
                 // Same rule as for custom properties: only AllowUpdate gates saving the current
@@ -445,7 +445,7 @@ namespace EltaNor.ObjectProperties {
                 // The alias is saved through IRepositoryObject here, whereas the other data source
                 // descriptors call Update on the IASDatabaseAlias taken from the component.
                 if (typeConverter.FullMode && typeConverter.AllowUpdate) {
-                    (typeConverter.DatabaseAlias as IRepositoryObject).Update();
+                    typeConverter.DatabaseAlias.Update();
                 }
             }
         }

@@ -95,7 +95,7 @@ namespace EltaNor.ObjectProperties
                 // Assumes the component is an Alea data source group and its settings are
                 // IAleaSettings. Any other object throws an InvalidCastException or a
                 // NullReferenceException.
-                return (((IAleaDatabaseAlias)((DatabaseAliasAleaDataSourceGroup)component).AleaDataSource).Settings as IAleaSettings).LanguageIdentifier;
+                return (((DatabaseAliasAleaDataSourceGroup)component).AleaDataSource.Settings as IAleaSettings).LanguageIdentifier;
             }
             public override void SetValue(object component, object value)
             {
@@ -136,7 +136,7 @@ namespace EltaNor.ObjectProperties
             {
                 // Read-only outside full mode and always read-only inside the application
                 // designer.
-                get { return !typeConverter.FullMode || ((IObjectModelRoot)ObjectProperties.ApplicationConnection.Parent).ApplicationInfo.Type == ApplicationType.SWE_ApplicationDesigner; }
+                get { return !typeConverter.FullMode || ObjectProperties.ApplicationConnection.Parent.ApplicationInfo.Type == ApplicationType.SWE_ApplicationDesigner; }
             }
 
             public override TypeConverter Converter
@@ -153,17 +153,17 @@ namespace EltaNor.ObjectProperties
             public override object GetValue(object component)
             {
                 // Caches the last read value so EVARequiredState can expose it after GetValue.
-                pActualEVARequiredState = (((IAleaDatabaseAlias)((DatabaseAliasAleaDataSourceGroup)component).AleaDataSource).CurrentUserSettings as IAleaUserSettings).EVARequiredState;
+                pActualEVARequiredState = (((DatabaseAliasAleaDataSourceGroup)component).AleaDataSource.CurrentUserSettings as IAleaUserSettings).EVARequiredState;
                 return new TEVARequiredState(pActualEVARequiredState);
             }
             public override void SetValue(object component, object value)
             {
-                IAleaUserSettings userSettings = ((IAleaDatabaseAlias)((DatabaseAliasAleaDataSourceGroup)component).AleaDataSource).CurrentUserSettings as IAleaUserSettings;
+                IAleaUserSettings userSettings = ((DatabaseAliasAleaDataSourceGroup)component).AleaDataSource.CurrentUserSettings as IAleaUserSettings;
                 // Unwraps the grid value through the explicit conversion to EventAgentState.
                 userSettings.EVARequiredState = (Torvodex.Olap.ObjectModel.EventAgentState)(TEVARequiredState)value;
                 // This save skips the Updating check that the language identifier row makes.
                 if (typeConverter.FullMode && typeConverter.AllowUpdate)
-                    ((IDatabaseAliasUserSettings)userSettings).Update();
+                    userSettings.Update();
             }
         }
 

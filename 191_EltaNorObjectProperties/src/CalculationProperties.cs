@@ -39,7 +39,7 @@ namespace EltaNor.ObjectProperties
             {
                 // The calculation is cast to INamedObject, so it must implement that interface or
                 // this throws InvalidCastException.
-                return ((INamedObject)base.ICalculation).UniqueName;
+                return ICalculation.UniqueName;
             }
         }
 
@@ -61,8 +61,8 @@ namespace EltaNor.ObjectProperties
         public CalculationProperties(ICalculation calculation)
             : base(calculation)
         {
-            ((IRepositoryObject)base.ICalculation).Refreshed += this.OnEventCalculationRefreshed;
-            ((IRepositoryObject)base.ICalculation).Updated += this.OnEventCalculationRefreshed;
+            ICalculation.Refreshed += this.OnEventCalculationRefreshed;
+            ICalculation.Updated += this.OnEventCalculationRefreshed;
             // Set only after both subscriptions, so Detach removes exactly the two handlers added.
             this._attached = true;
         }
@@ -80,8 +80,8 @@ namespace EltaNor.ObjectProperties
             // The guard makes a repeated Detach a no-op instead of removing handlers twice.
             if (this._attached)
             {
-                ((IRepositoryObject)base.ICalculation).Refreshed -= this.OnEventCalculationRefreshed;
-                ((IRepositoryObject)base.ICalculation).Updated -= this.OnEventCalculationRefreshed;
+                ICalculation.Refreshed -= this.OnEventCalculationRefreshed;
+                ICalculation.Updated -= this.OnEventCalculationRefreshed;
                 this._attached = false;
             }
         }

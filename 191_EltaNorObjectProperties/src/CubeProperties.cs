@@ -276,7 +276,7 @@ namespace EltaNor.ObjectProperties
 			{
 				// Reads the unique name of the cube's parent data-source alias, which requires
 				// that parent to be an INamedObject.
-				return ((INamedObject)_type.Parent).UniqueName;
+				return _type.Parent.UniqueName;
 			}
 
 			public override void SetValue(object component, object value)

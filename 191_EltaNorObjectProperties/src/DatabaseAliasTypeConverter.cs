@@ -622,7 +622,7 @@ namespace EltaNor.ObjectProperties
 		    public override void SetValue(object component, object value)
 		    {
 			    ObjectModel.IDatabaseAlias alias = ((DatabaseAliasDataSourceGroupBase)component).IDatabaseAlias;
-			    ObjectModel.IDatabaseAliasUserSettings userSettings = (ObjectModel.IDatabaseAliasUserSettings)alias.CurrentUserSettings;
+			    ObjectModel.IDatabaseAliasUserSettings userSettings = alias.CurrentUserSettings;
 			    // The value arrives as a TBoolean from BooleanTypeConverter and is unwrapped
 			    // through its bool conversion.
 			    userSettings.Connect = (bool)((TBoolean)value);

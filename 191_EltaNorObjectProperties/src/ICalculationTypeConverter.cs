@@ -41,7 +41,7 @@ namespace EltaNor.ObjectProperties
                 // Permission is read once per calculation and reused; GetProperties clears it so
                 // it is reread when _type changes.
                 if(this._cachedPermission == null)
-                    this._cachedPermission = ((IRepositoryObject)_type).Permission;
+                    this._cachedPermission = _type.Permission;
                 // Unboxes the stored value; its type must be ObjectPermissionAccess or the cast
                 // throws.
                 return (ObjectPermissionAccess)this._cachedPermission;
@@ -154,7 +154,7 @@ namespace EltaNor.ObjectProperties
             {
                 // The component argument is ignored; the value always comes from the calculation
                 // given at construction.
-                return ((INamedObject)this._type).UniqueName;
+                return this._type.UniqueName;
             }
 
 
@@ -170,8 +170,8 @@ namespace EltaNor.ObjectProperties
                     ObjectProperties.ApplicationConnection.Parent.Messages,
                     (string)value, 50, UniqueNameType.CalculationName))
                 {
-                    ((INamedObject)this._type).UniqueName = ((string)value);
-                    ((IRepositoryObject)this._type).Update();
+                    this._type.UniqueName = ((string)value);
+                    this._type.Update();
                 }
             }
 
@@ -249,7 +249,7 @@ namespace EltaNor.ObjectProperties
 			{
 				// The component argument is ignored; the value always comes from the calculation
 				// given at construction.
-				return ((INamedObject)this._type).Description;
+				return this._type.Description;
 			}
 
 
@@ -258,8 +258,8 @@ namespace EltaNor.ObjectProperties
 			/// </summary>
 			public override void SetValue(object component, object value)
 			{
-				((INamedObject)this._type).Description = ((string)value);
-				((IRepositoryObject)this._type).Update();
+				this._type.Description = ((string)value);
+				this._type.Update();
 			}
 
 			#endregion Methods 

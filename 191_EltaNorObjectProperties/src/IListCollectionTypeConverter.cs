@@ -72,7 +72,7 @@ namespace EltaNor.ObjectProperties
 			/// </summary>
 			public override object GetValue(object component)
 			{
-				return ((AlnoLix.ObjectModel.IRepositoryObjects)this._type).Count;
+				return this._type.Count;
 			}
 
 			public override void SetValue(object component, object value)

@@ -315,7 +315,7 @@ namespace EltaNor.ObjectProperties
                 {
                     // Editable only with Write permission and while this user has the object
                     // checked out; either one missing makes it read-only.
-                    return !(((_parent.CachedPermission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify) && (((ICheckable)_type).CheckStatus == CheckStatus.CheckedOutByMe));
+                    return !(((_parent.CachedPermission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify) && (_type.CheckStatus == CheckStatus.CheckedOutByMe));
                 }
             }
 
@@ -387,7 +387,7 @@ namespace EltaNor.ObjectProperties
                 {
                     // Uses the same rule as the name: Write permission and a check-out are both
                     // required.
-                    return !(((_parent.CachedPermission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify) && (((ICheckable)_type).CheckStatus == CheckStatus.CheckedOutByMe));
+                    return !(((_parent.CachedPermission & ObjectPermissionAccess.Modify) == ObjectPermissionAccess.Modify) && (_type.CheckStatus == CheckStatus.CheckedOutByMe));
                 }
             }
 

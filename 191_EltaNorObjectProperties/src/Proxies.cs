@@ -80,8 +80,8 @@ namespace EltaNor.ObjectProperties.ListsProperties
         {
             _list = list;
 
-            ((AlnoLix.ObjectModel.IRepositoryObject)_list).Refreshed += new System.EventHandler<EventArgs>(OnEventListRefreshed);
-            ((AlnoLix.ObjectModel.IRepositoryObject)_list).Updated += new System.EventHandler<EventArgs>(OnEventListRefreshed);
+            _list.Refreshed += new System.EventHandler<EventArgs>(OnEventListRefreshed);
+            _list.Updated += new System.EventHandler<EventArgs>(OnEventListRefreshed);
             _attached = true;
         }
         #endregion
@@ -102,7 +102,7 @@ namespace EltaNor.ObjectProperties.ListsProperties
         #region IObjectProperties members
         public string ObjectName
         {
-            get { return ((AlnoLix.ObjectModel.INamedObject)_list).UniqueName; }
+            get { return _list.UniqueName; }
         }
 
         public bool Attached
@@ -118,8 +118,8 @@ namespace EltaNor.ObjectProperties.ListsProperties
         {
             if (_attached)
             {
-                ((AlnoLix.ObjectModel.IRepositoryObject)_list).Refreshed -= new System.EventHandler<EventArgs>(OnEventListRefreshed);
-                ((AlnoLix.ObjectModel.IRepositoryObject)_list).Updated -= new System.EventHandler<EventArgs>(OnEventListRefreshed);
+                _list.Refreshed -= new System.EventHandler<EventArgs>(OnEventListRefreshed);
+                _list.Updated -= new System.EventHandler<EventArgs>(OnEventListRefreshed);
                 _attached = false;
             }
         }

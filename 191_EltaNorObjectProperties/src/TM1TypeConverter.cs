@@ -46,12 +46,12 @@ namespace EltaNor.ObjectProperties
             public override object GetValue(object component)
             {
                 // The component must be a DatabaseAliasTM1DataSourceGroup, or the cast throws.
-                return ((IDatabaseAlias)((DatabaseAliasTM1DataSourceGroup)component).TM1DataSource).CurrentUserSettings.CustomProperties;
+                return ((DatabaseAliasTM1DataSourceGroup)component).TM1DataSource.CurrentUserSettings.CustomProperties;
             }
 
             public override void SetValue(object component, object value)
             {
-                IDatabaseAliasUserSettings settings = ((IDatabaseAlias)((DatabaseAliasTM1DataSourceGroup)component).TM1DataSource).CurrentUserSettings;
+                IDatabaseAliasUserSettings settings = ((DatabaseAliasTM1DataSourceGroup)component).TM1DataSource.CurrentUserSettings;
                 settings.CustomProperties = (string)value;
                 // The per-user settings are saved whenever AllowUpdate is set. FullMode is not
                 // checked here, only through IsReadOnly.
@@ -100,18 +100,18 @@ namespace EltaNor.ObjectProperties
             {
                 // If Settings is not ITM1Settings, the as-cast yields null and reading
                 // AdminServerLocation throws.
-                return (((IDatabaseAlias)((DatabaseAliasTM1DataSourceGroup)component).TM1DataSource).Settings as ITM1Settings).AdminServerLocation;
+                return (((DatabaseAliasTM1DataSourceGroup)component).TM1DataSource.Settings as ITM1Settings).AdminServerLocation;
             }
 
             public override void SetValue(object component, object value)
             {
                 ITM1DatabaseAlias databaseAlias = ((DatabaseAliasTM1DataSourceGroup)component).TM1DataSource;
-                (((IDatabaseAlias)databaseAlias).Settings as ITM1Settings).AdminServerLocation = (string)value;
+                (databaseAlias.Settings as ITM1Settings).AdminServerLocation = (string)value;
                 // The admin server location lives in the alias's own settings. It is saved through
                 // the repository object only when both FullMode and AllowUpdate are set; otherwise
                 // the new value stays in memory.
                 if (typeConverter.FullMode && typeConverter.AllowUpdate)
-                    ((IRepositoryObject)databaseAlias).Update();
+                    databaseAlias.Update();
             }
 
             public override string Category

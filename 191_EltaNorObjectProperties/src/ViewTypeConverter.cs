@@ -44,7 +44,7 @@ namespace EltaNor.ObjectProperties
                 if (_cachedPermission == null)
                 {
                     // The boxed value is stored so that later reads skip the call to the report.
-                    _cachedPermission = (object)_type.Permission;
+                    _cachedPermission = _type.Permission;
                 }
                 return (ObjectPermissionAccess)_cachedPermission;
             }
@@ -623,7 +623,7 @@ namespace EltaNor.ObjectProperties
             public override object GetValue(object component)
             {
                 // The cube's display name is shown, not its unique name.
-                return ((IOlapObject)((ViewGroup)component).cube).DisplayName;
+                return ((ViewGroup)component).cube.DisplayName;
             }
             public override void SetValue(object component, object value)
             {
@@ -661,7 +661,7 @@ namespace EltaNor.ObjectProperties
             public override object GetValue(object component)
             {
                 // This shows the unique name of the data-source alias that owns the cube.
-                return ((INamedObject)((ViewGroup)component).cube.Parent).UniqueName;
+                return ((ViewGroup)component).cube.Parent.UniqueName;
             }
             public override void SetValue(object component, object value)
             {
@@ -763,7 +763,7 @@ namespace EltaNor.ObjectProperties
                 // tells the view its formatting changed; without it the view would not react to
                 // the change.
                 ViewDef.Formatting.Type = (TFormattingType)value;
-                ((ViewFireEvents)ViewDef.Formatting).FireEvent(view);
+                ViewDef.Formatting.FireEvent(view);
             }
         }
 
@@ -815,7 +815,7 @@ namespace EltaNor.ObjectProperties
                 // Transposition is written first and then announced to the view through the
                 // presentation settings.
                 ViewDef.Presentation.Transposed = (TBoolean)value;
-                ((ViewFireEvents)ViewDef.Presentation).FireEvent(view);
+                ViewDef.Presentation.FireEvent(view);
             }
         }
 
@@ -866,7 +866,7 @@ namespace EltaNor.ObjectProperties
                 // The value is stored before the presentation event fires, so listeners see the
                 // new setting.
                 ViewDef.Presentation.VisualTotals = (TBoolean)value;
-                ((ViewFireEvents)ViewDef.Presentation).FireEvent(view);
+                ViewDef.Presentation.FireEvent(view);
             }
         }
 
@@ -916,7 +916,7 @@ namespace EltaNor.ObjectProperties
                 ViewDefinition ViewDef = view.ViewDefinition;
                 // The localised choice is unwrapped to the enum before it is assigned.
                 ViewDef.Presentation.ResultType = (TResultType)value;
-                ((ViewFireEvents)ViewDef.Presentation).FireEvent(view);
+                ViewDef.Presentation.FireEvent(view);
             }
         }
         private class FColorSubTotalsPropertyDescriptor : TypeConverter.SimplePropertyDescriptor
@@ -964,7 +964,7 @@ namespace EltaNor.ObjectProperties
                 // Only the system colour of the subtotal font colour is replaced, and the
                 // presentation event then refreshes the view.
                 ViewDef.Presentation.FColorSubTotals.SystemColor = (Color)value;
-                ((ViewFireEvents)ViewDef.Presentation).FireEvent(view);               
+                ViewDef.Presentation.FireEvent(view);               
             }
         }
         private class BColorSubTotalsPropertyDescriptor : TypeConverter.SimplePropertyDescriptor
@@ -1011,7 +1011,7 @@ namespace EltaNor.ObjectProperties
                 // Only the system colour of the subtotal background is replaced before the
                 // presentation event fires.
                 ViewDef.Presentation.BColorSubTotals.SystemColor = (Color)value;
-                ((ViewFireEvents)ViewDef.Presentation).FireEvent(view);               
+                ViewDef.Presentation.FireEvent(view);               
             }
         }
 
@@ -1061,7 +1061,7 @@ namespace EltaNor.ObjectProperties
                 View view = ((ViewGroup)component).view;
                 ViewDefinition ViewDef = view.ViewDefinition;
                 ViewDef.Presentation.MultipleItemSlicers = (TBoolean)value;
-                ((ViewFireEvents)ViewDef.Presentation).FireEvent(view);
+                ViewDef.Presentation.FireEvent(view);
             }
         } 
 
@@ -1111,7 +1111,7 @@ namespace EltaNor.ObjectProperties
                 ViewDefinition ViewDef = view.ViewDefinition;
                 // Ranking changes fire the ranking event rather than the presentation event.
                 ViewDef.Ranking.Type = (TRankingType)value;
-                ((ViewFireEvents)ViewDef.Ranking).FireEvent(view);
+                ViewDef.Ranking.FireEvent(view);
             }
 
             }
@@ -1155,7 +1155,7 @@ namespace EltaNor.ObjectProperties
                 // The unboxing cast needs a boxed int. A value of any other type throws before
                 // anything is stored.
                 ViewDef.Ranking.Count = (int)value;
-                ((ViewFireEvents)ViewDef.Ranking).FireEvent(view);
+                ViewDef.Ranking.FireEvent(view);
             }
 
 
@@ -1204,7 +1204,7 @@ namespace EltaNor.ObjectProperties
                 ViewDefinition ViewDef = view.ViewDefinition;
                 // The ranked-value font colour is set, then the ranking event notifies the view.
                 ViewDef.Ranking.FColorRankedValues.SystemColor = (Color)value;
-                ((ViewFireEvents)ViewDef.Ranking).FireEvent(view);
+                ViewDef.Ranking.FireEvent(view);
             }
         }
 
@@ -1252,7 +1252,7 @@ namespace EltaNor.ObjectProperties
                 // The ranked-value background colour is set, then the ranking event notifies the
                 // view.
                 ViewDef.Ranking.BColorRankedValues.SystemColor = (Color)value;
-                ((ViewFireEvents)ViewDef.Ranking).FireEvent(view);
+                ViewDef.Ranking.FireEvent(view);
             }
           }
 
@@ -1343,7 +1343,7 @@ namespace EltaNor.ObjectProperties
                 // Update can report problems by pushing them onto the message stack reached
                 // through this parent chain. The stack is shown only when it holds at least one
                 // entry after the save.
-                if (((IMessageStack)_type.Parent.ReportCatalog.Parent.Parent.Parent.Parent.MessageStack).Count > 0)
+                if (_type.Parent.ReportCatalog.Parent.Parent.Parent.Parent.MessageStack.Count > 0)
                 {
                     ObjectProperties.ApplicationConnection.Parent.Messages.ShowStack();
                 }
@@ -1365,7 +1365,7 @@ namespace EltaNor.ObjectProperties
                     return _type.ReportLocation != ReportLocation.Global;
                 }
             }
-            public override object GetValue(object component) { return ((INamedObject)_type).UniqueName; }
+            public override object GetValue(object component) { return _type.UniqueName; }
             public override void SetValue(object component, object value)
             {
                 // The value goes through the descriptor's converter to get text before it is
@@ -1383,10 +1383,10 @@ namespace EltaNor.ObjectProperties
                 // cleaned value is written before Update persists it.
                 if (newName.StartsWith("&:"))
                     newName = "_" + newName.TrimStart("&:".ToCharArray());
-                ((INamedObject)_type).UniqueName = newName;
-                ((IRepositoryObject)_type).Update();
+                _type.UniqueName = newName;
+                _type.Update();
                 // Any messages raised by the update are shown only when the stack is not empty.
-                if (((IMessageStack)_type.Parent.ReportCatalog.Parent.Parent.Parent.Parent.MessageStack).Count > 0)
+                if (_type.Parent.ReportCatalog.Parent.Parent.Parent.Parent.MessageStack.Count > 0)
                 {
                     ObjectProperties.ApplicationConnection.Parent.Messages.ShowStack();
                 }
@@ -1430,14 +1430,14 @@ namespace EltaNor.ObjectProperties
                     return baseRes || (_parent.CachedPermission & (ObjectPermissionAccess.Modify)) != ObjectPermissionAccess.Modify;
                 }
             }
-            public override object GetValue(object component) { return ((INamedObject)_type).Description; }
+            public override object GetValue(object component) { return _type.Description; }
             /// <summary>
             /// The text is stored as given, with no cleaning, and Update persists it right away.
             /// </summary>
             public override void SetValue(object component, object value)
             {
-                ((INamedObject)_type).Description = (string)value;
-                ((IRepositoryObject)_type).Update();
+                _type.Description = (string)value;
+                _type.Update();
             }
         }
         private class AllowWritebackPropertyDescriptor : TypeConverter.SimplePropertyDescriptor

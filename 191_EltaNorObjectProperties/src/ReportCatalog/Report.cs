@@ -57,9 +57,9 @@ namespace EltaNor.ObjectProperties.ReportCatalog
             {
                 // This is the only setter in this class that skips Update and the change event
                 // when the value is unchanged.
-                if (((IReportBase)_report).Settings.EditParameterValues != value)
+                if (_report.Settings.EditParameterValues != value)
                 {
-                    ((IReportBase)_report).Settings.EditParameterValues = value;
+                    _report.Settings.EditParameterValues = value;
                     TheReport.Update();
                     FireChanged("##ANY", value);
                 }
@@ -74,7 +74,7 @@ namespace EltaNor.ObjectProperties.ReportCatalog
             // Update and "##ANY" are raised on every assignment, even when the value is the same.
             set
             {
-                ((IReportBase)_report).Settings.ImmediateWriteback = value;
+                _report.Settings.ImmediateWriteback = value;
                 TheReport.Update();
                 FireChanged("##ANY", value);
             }
@@ -87,7 +87,7 @@ namespace EltaNor.ObjectProperties.ReportCatalog
             get { return TheReport.Settings.WritebackBehavior; }
             set
             {
-                ((IReportBase)_report).Settings.WritebackBehavior = value;
+                _report.Settings.WritebackBehavior = value;
                 TheReport.Update();
                 FireChanged("##ANY", value);
             }

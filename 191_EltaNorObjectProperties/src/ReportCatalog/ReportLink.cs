@@ -91,7 +91,7 @@ namespace EltaNor.ObjectProperties.ReportCatalog
             // the change.
             set
             {
-                ((IReportBase)_report).Settings.ImmediateWriteback = value;
+                _report.Settings.ImmediateWriteback = value;
                 TheReport.Update();
                 // "##ANY" is passed instead of a property name, so listeners handle it as a
                 // general change.
@@ -106,7 +106,7 @@ namespace EltaNor.ObjectProperties.ReportCatalog
             get { return TheReport.Settings.WritebackBehavior; }
             set
             {
-                ((IReportBase)_report).Settings.WritebackBehavior = value;
+                _report.Settings.WritebackBehavior = value;
                 TheReport.Update();
                 FireChanged("##ANY", value);
             }

@@ -41,7 +41,7 @@ namespace EltaNor.ObjectProperties.ReportCatalog
             {
                 // This compares references between the style and the wrapper. An unchanged pick
                 // still goes on to Update.
-                if ((object)_report.Style == value)
+                if (_report.Style == value)
                     return;
                 // Update and FireChanged run only after the new style is assigned, so listeners
                 // see the saved value.
