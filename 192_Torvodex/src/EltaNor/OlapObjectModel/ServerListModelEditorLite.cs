@@ -167,7 +167,7 @@ namespace EltaNor.OlapObjectModel
                 // same.
                 if (string.Compare(selection.MemberUName.Value, elementUniqueName, true) == 0 &&
                     string.Compare(selection.LevelUName.Value, levelUniqueName, true) == 0 &&
-                    (TypedDescendantsFlag) selection.Flag == (TypedDescendantsFlag) flag)
+                    selection.Flag == (TypedDescendantsFlag) flag)
                     return true;
             }
 

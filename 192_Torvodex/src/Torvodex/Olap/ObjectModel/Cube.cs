@@ -71,7 +71,7 @@ namespace Torvodex.Olap.ObjectModel
             {
                 // Starts with no flags set. Delete is the only right granted, and only when the
                 // inner cube reports IsWritable as Yes.
-                ObjectPermissionAccess access = (ObjectPermissionAccess)0;
+                ObjectPermissionAccess access = 0;
                 if ((inner != null) && (inner.IsWritable == EltaNor.DatabaseObjectModel.Olap.CubeWritableState.Enable))
                 {
                     access |= ObjectPermissionAccess.Delete;
@@ -263,7 +263,7 @@ namespace Torvodex.Olap.ObjectModel
             // loop below depends on this order.
             validKpiFolder.Sort(StringComparer.InvariantCultureIgnoreCase);
             {
-                KpiFolder parent = (KpiFolder)rootKpiFolder;
+                KpiFolder parent = rootKpiFolder;
                 KpiFolder child = null;
 
                 foreach (string uniqueName in validKpiFolder)
@@ -271,7 +271,7 @@ namespace Torvodex.Olap.ObjectModel
                     // The parent is the folder whose path is this path without its last part, or
                     // the root for a top-level folder. A parent that is not found gives null.
                     int cut = uniqueName.LastIndexOf('\\');
-                    parent = (cut == 0) ? (KpiFolder)rootKpiFolder : rootKpiFolder.Find(uniqueName.Substring(0, cut));
+                    parent = (cut == 0) ? rootKpiFolder : rootKpiFolder.Find(uniqueName.Substring(0, cut));
 
                     child = new KpiFolder(parent, uniqueName);
                 }

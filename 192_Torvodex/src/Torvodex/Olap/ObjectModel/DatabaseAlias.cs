@@ -409,7 +409,7 @@ namespace Torvodex.Olap.ObjectModel
 				return this.currentUserSettings;
 			}
 
-			AlnoLix.Tree.Reporting currentReporting = ((IReportingServiceProvider) Parent.ObjectModelRoot).GetService(typeof(AlnoLix.Tree.Reporting), ID) as AlnoLix.Tree.Reporting;
+			AlnoLix.Tree.Reporting currentReporting = Parent.ObjectModelRoot.GetService(typeof(AlnoLix.Tree.Reporting), ID) as AlnoLix.Tree.Reporting;
 			if (currentReporting == null)
 			{
 				// Not configured (current user has no setting for such data source)
@@ -478,7 +478,7 @@ namespace Torvodex.Olap.ObjectModel
 							dbName = tokens[1];
 					}
 					db = this.parent.DatabaseFactory.CreateAleaDatabase(
-						(this as IDatabaseAlias).Driver, ID, UniqueName, dbName);
+						this.Driver, ID, UniqueName, dbName);
 					break;
 
 				case DatabaseAliasType.DataLink:
@@ -487,7 +487,7 @@ namespace Torvodex.Olap.ObjectModel
 
 				case DatabaseAliasType.Relational:
 					db = this.parent.DatabaseFactory.CreateRelationalDatabase(
-						(this as IDatabaseAlias).Driver, ID, UniqueName);
+						this.Driver, ID, UniqueName);
 					break;
 
 				case DatabaseAliasType.BIS:
@@ -1138,7 +1138,7 @@ namespace Torvodex.Olap.ObjectModel
 
 					if (Type == DatabaseAliasType.Alea)
 					{
-						EventAgentState requiredState = ((IAleaUserSettings) GetCurrentUserSettings()).EVARequiredState;
+						EventAgentState requiredState = GetCurrentUserSettings().EVARequiredState;
 						if (requiredState != EventAgentState.Any && requiredState != EventAgentState.Error)
 						{
 							EventAgentState currentEvaState;

@@ -90,7 +90,7 @@ namespace Torvodex.Olap.ObjectModel
       {
         // Relational aliases on the SQLNativeClient or OleDB driver count as having enough login
         // info whatever the stored credentials are.
-        if (_parent.Type == DatabaseAliasType.Relational && (((IDatabaseAlias)_parent).Driver == EltaNor.DatabaseInterfaces.ProviderDriver.SqlServer || ((IDatabaseAlias)_parent).Driver == EltaNor.DatabaseInterfaces.ProviderDriver.OleDB))
+        if (_parent.Type == DatabaseAliasType.Relational && (_parent.Driver == EltaNor.DatabaseInterfaces.ProviderDriver.SqlServer || _parent.Driver == EltaNor.DatabaseInterfaces.ProviderDriver.OleDB))
           // Microsoft OLE provider (SQLNativeClient or other)
           return true;
 
@@ -151,7 +151,7 @@ namespace Torvodex.Olap.ObjectModel
         // own settings were created but not yet stored in the DW
         DWCoreObjectUpdater.Delete(_settings, new string[] { ProjectDataSourceSetting.ObjectName() });
 
-        _settings = (((EltaNor.Common.IReportingServiceProvider)_parent.Parent.ObjectModelRoot).
+        _settings = (_parent.Parent.ObjectModelRoot.
           GetService(typeof(AlnoLix.Tree.Reporting), _parent.ID) as AlnoLix.Tree.Reporting)
           .GetInheritedDataSourceSetting(_parent);
 

@@ -696,7 +696,7 @@ namespace Torvodex.Olap.ObjectModel
             }
             catch (DeletedMemberStillReferencedException e)
             {
-                ((DataCollectionBase)Parent).Refresh(false);
+                Parent.Refresh(false);
                 throw new ListStillUsedException(this, e);
             }
             if (Deleted != null)
@@ -779,7 +779,7 @@ namespace Torvodex.Olap.ObjectModel
                 case ListType.Olap | ListType.Server | ListType.Global:
                 case ListType.Olap | ListType.Client | ListType.Global:
                     {
-                        ((IOlapList)this).Hierarchy = hierarchy as IHierarchy;
+                        this.Hierarchy = hierarchy as IHierarchy;
                         break;
                     }
                 case ListType.String | ListType.Global:
@@ -794,7 +794,7 @@ namespace Torvodex.Olap.ObjectModel
                     }
                 case ListType.BIS | ListType.Global:
                     {
-                        ((IBISList)this).ExportService = service;
+                        this.ExportService = service;
                         break;
                     }
             }

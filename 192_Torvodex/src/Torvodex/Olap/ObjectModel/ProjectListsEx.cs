@@ -91,7 +91,7 @@ namespace Torvodex.Olap.ObjectModel
 
         public IGlobalList AddGlobalList(string name, IHierarchyBase hierarchy)
         {
-            return ((ILists)this).AddGlobalList(name, hierarchy, false);
+            return this.AddGlobalList(name, hierarchy, false);
         }
 
         public IGlobalList AddGlobalList(string name, IHierarchyBase hierarchy, bool clientList)
@@ -134,7 +134,7 @@ namespace Torvodex.Olap.ObjectModel
 
         public IGlobalList AddGlobalList(string name, string xmlModel)
         {
-            return ((ILists)this).AddGlobalList(name, ListModel.Deserialize(xmlModel));
+            return this.AddGlobalList(name, ListModel.Deserialize(xmlModel));
         }
 
         public ILocalList CreateLocalList(string name, IDatabaseAlias alias, IContextObject parentContext)
@@ -158,7 +158,7 @@ namespace Torvodex.Olap.ObjectModel
 
         public ILocalList CreateLocalList(string name, IHierarchyBase hierarchy, IContextObject parentContext)
         {
-            return ((ILists)this).CreateLocalList(name, hierarchy, false, parentContext);
+            return this.CreateLocalList(name, hierarchy, false, parentContext);
         }
 
         public ILocalList CreateLocalList(string name, IHierarchyBase hierarchy, bool clientList, IContextObject parentContext)
@@ -233,7 +233,7 @@ namespace Torvodex.Olap.ObjectModel
 
         public ILocalList CreateLocalList(string name, string xmlModel, IContextObject parentContext)
         {
-            return ((ILists)this).CreateLocalList(name, ListModel.Deserialize(xmlModel), parentContext);
+            return this.CreateLocalList(name, ListModel.Deserialize(xmlModel), parentContext);
         }
 
         #endregion ILists

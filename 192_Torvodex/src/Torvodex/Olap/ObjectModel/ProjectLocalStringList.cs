@@ -101,10 +101,10 @@ namespace Torvodex.Olap.ObjectModel {
 				}
 				// A missed lookup triggers one refresh and a second lookup, so a newly added
 				// hierarchy is found; still null if it does not exist.
-				IStringHierarchy ret = (parent as OlapSubSystem).StringHierarchies[(string)model.Value.HierarchyUName];
+				IStringHierarchy ret = parent.StringHierarchies[(string)model.Value.HierarchyUName];
 				if (ret == null) {
-					(parent as OlapSubSystem).StringHierarchies.Refresh();
-					ret = (parent as OlapSubSystem).StringHierarchies[(string)model.Value.HierarchyUName];
+					parent.StringHierarchies.Refresh();
+					ret = parent.StringHierarchies[(string)model.Value.HierarchyUName];
 				}
 				return ret;
 			}
@@ -125,7 +125,7 @@ namespace Torvodex.Olap.ObjectModel {
 		/// </summary>
 		public IStringHierarchy GetCalculatedHierarchy() {
 			HierarchyResolver hr = new HierarchyResolver(model.Value, ContextObject, parent.ObjectModelRoot.FormulaEvaluator, true);
-			OlapSubSystem ss = (parent as OlapSubSystem);
+			OlapSubSystem ss = parent;
 			IStringHierarchy ret = ss.StringHierarchies[hr.HierarchyName];
 			if (ret == null) {
 				ss.StringHierarchies.Refresh();

@@ -36,7 +36,7 @@ namespace Torvodex.Olap.ObjectModel
                 // matches.
                 foreach (SapVariableEx variable in list)
                 {
-                    if (string.Compare(uniqueName, ((EltaNor.DatabaseObjectModel.Olap.OlapObject)variable).UniqueName, true) == 0)
+                    if (string.Compare(uniqueName, variable.UniqueName, true) == 0)
                         return variable;
                 }
 

@@ -126,7 +126,7 @@ namespace Torvodex.Olap.ObjectModel
         public CollectionPermissionAccess Permission
         {
             // This is the permission of the whole subsystem list collection, not one per owner.
-            get { return ((IRepositoryObjects)this.oss.Lists).Permission; }
+            get { return this.oss.Lists.Permission; }
         }
 
         /// <summary>
@@ -156,7 +156,7 @@ namespace Torvodex.Olap.ObjectModel
         {
             // Refreshes the shared collection, so every view built over the same subsystem sees
             // the reload. The result is passed through unchanged.
-            return ((IRepositoryObjects)this.oss.Lists).Refresh();
+            return this.oss.Lists.Refresh();
         }
 
         #region Read-Only List Collection ========================
