@@ -183,7 +183,7 @@ namespace EltaNor.Panes
 		{
 			get
 			{
-				return (PaneDocument)ParentPaneObject.Document;
+				return ParentPaneObject.Document;
 			}
 		}
 
@@ -836,7 +836,7 @@ namespace EltaNor.Panes
         {
             m_collectionLoaded = false; // treat as never loaded - to be reloaded next Expand
             m_treeNode.Document.Update = false;
-            INodeCollection children = (INodeCollection)m_treeNode.GetChilds(true);
+            INodeCollection children = m_treeNode.GetChilds(true);
             foreach (ITreeNode node in children) ((PaneObjectBase)node.Provider).HandsOfNodeEvents();
             m_treeNode.RemoveChilds(true); // clear old content
             // The branch is collapsed so that reopening it triggers BranchOpening again. Refresh
@@ -949,7 +949,7 @@ namespace EltaNor.Panes
 
 			// Connection.Parent must be an IObjectModelRoot. Ctrl+N is offered only for
 			// AdHocViewServer. Everywhere else the result is null, meaning no shortcut.
-			ApplicationType executingApplicationType = ((IObjectModelRoot)this.Connection.Parent).ApplicationInfo.Type;
+			ApplicationType executingApplicationType = this.Connection.Parent.ApplicationInfo.Type;
 			if (executingApplicationType == ApplicationType.AdHocViewServer)
 				displayShortcutKeys = (Keys.Control | Keys.N);
 
@@ -962,7 +962,7 @@ namespace EltaNor.Panes
 		/// </summary>
 		protected void AddCopyPasteToToolbar(ToolbarBuilder toolbarBuilder, params ListViewCommands[] commands)
 		{
-			ApplicationType applicationType = ((IObjectModelRoot)this.Connection.Parent).ApplicationInfo.Type;
+			ApplicationType applicationType = this.Connection.Parent.ApplicationInfo.Type;
 			if (applicationType == ApplicationType.Designer)
 			{
 				if (commands.Contains(ListViewCommands.Cut))
@@ -983,7 +983,7 @@ namespace EltaNor.Panes
 		/// </summary>
 		protected void FixCopyPasteToolbar()
 		{
-			ApplicationType applicationType = ((IObjectModelRoot)this.Connection.Parent).ApplicationInfo.Type;
+			ApplicationType applicationType = this.Connection.Parent.ApplicationInfo.Type;
 			if (applicationType == ApplicationType.Designer)
 			{
 			    ToolStripButton button = GetToolbarItem(ListViewCommands.Cut);

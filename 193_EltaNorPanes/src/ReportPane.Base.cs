@@ -100,7 +100,7 @@ namespace EltaNor.Panes
             // expand glyph. Children are then fetched lazily through GetChildren when the branch
             // opens.
             if (CanHaveChildren())
-                ((INode)treeNode).IsParent = true;
+                treeNode.IsParent = true;
         }
 
         int ITreeItemData.CompareTo(ITreeItemData other)
@@ -117,7 +117,7 @@ namespace EltaNor.Panes
         {
             // This counts the children already materialised in the tree node, not the GetChildren
             // sequence, so it can be zero before the branch is first opened.
-            return ((INode)treeNode).ChildCount;
+            return treeNode.ChildCount;
         }
 
         System.Collections.IEnumerator ITreeItemData.GetEnumerator()
@@ -496,7 +496,7 @@ namespace EltaNor.Panes
 			    if (treeNode == targetNode)
 				    return false;
                 else
-                    return this.CanMoveNode(((ITreeNode)targetNode).Provider as IPaneObjectAccessor<TCommand>);
+                    return this.CanMoveNode(targetNode.Provider as IPaneObjectAccessor<TCommand>);
             }
 			catch (Exception ex)
 			{
@@ -531,12 +531,12 @@ namespace EltaNor.Panes
 				try
 				{
 					StartOperation();
-					if (this.DoMoveNode(((ITreeNode)targetNode).Provider as IPaneObjectAccessor<TCommand>, targetPosition, ref showMessage, out newImpl))
+					if (this.DoMoveNode(targetNode.Provider as IPaneObjectAccessor<TCommand>, targetPosition, ref showMessage, out newImpl))
                     {
                         // When the move creates a replacement object, the tree is handed the new
                         // provider. Otherwise it keeps this one.
                         if (newImpl != null)
-                            newProvider = (ITreeItemData)newImpl;
+                            newProvider = newImpl;
 
                         return true;
                     }

@@ -135,7 +135,7 @@ namespace EltaNor.Panes.AdHocPane
 					break;
 
 				case CommandIndexes.Properties:
-					Document.ParentPane.OnCommand(this, new EltaNor.Panes.Events.PaneCommandEventArgs(EltaNor.Panes.Events.PaneCommand.NodeProperties, ((ITreeNode)m_treeNode).UserData));
+					Document.ParentPane.OnCommand(this, new EltaNor.Panes.Events.PaneCommandEventArgs(EltaNor.Panes.Events.PaneCommand.NodeProperties, m_treeNode.UserData));
 					break;
 
 				default:

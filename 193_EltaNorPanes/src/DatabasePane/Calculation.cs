@@ -395,7 +395,7 @@ namespace EltaNor.Panes.DatabasePane {
 				if(_toolbarItems == null) {
 					ToolbarBuilder toolbarBuilder = new ToolbarBuilder();
 					_toolbarItems = toolbarBuilder.CreateContainer();
-					toolbarBuilder.AddButton((Enum)ListViewCommands.Delete, (int)Images.Delete, Strings.TI_Delete).Enabled =
+					toolbarBuilder.AddButton(ListViewCommands.Delete, (int)Images.Delete, Strings.TI_Delete).Enabled =
 						(_calculation.Permission & AlnoLix.ObjectModel.ObjectPermissionAccess.Delete) == AlnoLix.ObjectModel.ObjectPermissionAccess.Delete;
 
 					toolbarBuilder.AddSeparator();

@@ -132,11 +132,11 @@ namespace EltaNor.Panes.DatabasePane
 				    break;
 
 			    case CommandIndexes.Properties:
-				    Document.ParentPane.OnCommand(this, new PaneCommandEventArgs(PaneCommand.NodeProperties, ((ITreeNode)m_treeNode).UserData));
+				    Document.ParentPane.OnCommand(this, new PaneCommandEventArgs(PaneCommand.NodeProperties, m_treeNode.UserData));
 				    break;
 
                 case CommandIndexes.SetDefaultAdHoc:
-                    Document.ParentPane.OnCommand(this, new PaneCommandEventArgs(PaneCommand.SetDefaultAdHoc, ((ITreeNode)m_treeNode).UserData));
+                    Document.ParentPane.OnCommand(this, new PaneCommandEventArgs(PaneCommand.SetDefaultAdHoc, m_treeNode.UserData));
                     break;
 
                 case CommandIndexes.DeleteDefaultAdHoc:

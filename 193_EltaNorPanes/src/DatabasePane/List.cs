@@ -44,11 +44,11 @@ namespace EltaNor.Panes.DatabasePane
 			:base(parentPaneObject)
 		{
             _globalList = globalList;
-			((IRepositoryObject)_globalList).Updated += OnListUpdated;
+			_globalList.Updated += OnListUpdated;
 
             // Remembers the variable state at construction so OnListUpdated can tell which way the
             // list changed: to variable, from variable, or neither.
-            _wasVariableList = ((Torvodex.Olap.ObjectModel.IList) _globalList).IsVariable;
+            _wasVariableList = _globalList.IsVariable;
 
 			_globalListID = globalList.ID;			
 		}
@@ -89,7 +89,7 @@ namespace EltaNor.Panes.DatabasePane
 		{
 			get
 			{
-                return ((INamedObject)_globalList).UniqueName;
+                return _globalList.UniqueName;
 			}
 		}
 
@@ -97,7 +97,7 @@ namespace EltaNor.Panes.DatabasePane
 		{
 			get
 			{
-                return ((INamedObject) _globalList).Description;
+                return _globalList.Description;
 			}
 		}
 
@@ -162,7 +162,7 @@ namespace EltaNor.Panes.DatabasePane
 
 			if (format == DataFormats.UnicodeText || format == DataFormats.Text)
 			{
-                return ((INamedObject)_globalList).UniqueName;
+                return _globalList.UniqueName;
 			}
 			else 
 			{
@@ -175,13 +175,13 @@ namespace EltaNor.Panes.DatabasePane
 				}
 				else if (format == CustomDataFormats.ListID)
 				{
-                    return ((IRepositoryObject)_globalList).ID;
+                    return _globalList.ID;
 				}
 				else if (format == CustomDataFormats.PaneDaDDataFormat)
 				{
                     // The drag-and-drop payload is the list ID as a string, passed through
                     // CustomDataFormats.Encode.
-                    return CustomDataFormats.Encode((((IRepositoryObject)_globalList).ID).ToString());
+                    return CustomDataFormats.Encode((_globalList.ID).ToString());
 				}
 				else
 				{
@@ -526,8 +526,8 @@ namespace EltaNor.Panes.DatabasePane
 				return false;
 			}
 
-            ((INamedObject)_globalList).UniqueName = name;
-            ((IRepositoryObject)_globalList).Update();
+            _globalList.UniqueName = name;
+            _globalList.Update();
 			return true;
 		}
 
@@ -649,7 +649,7 @@ namespace EltaNor.Panes.DatabasePane
 
 		protected override void UnsubscribeEvents()
 		{
-            ((IRepositoryObject)_globalList).Updated -= OnListUpdated;
+            _globalList.Updated -= OnListUpdated;
 		}
 
 		internal void OnListUpdated(object sender, EventArgs e)

@@ -511,8 +511,8 @@ namespace EltaNor.Panes.DatabasePane
                         builder.AddItem(Strings.MI_Preview, CommandIndexes.Open, (int)Images.OpenHierarchy);
                     }
                     builder.AddSeparator();
-                    builder.AddItem(Strings.MI_Copy, (ListViewCommands)ListViewCommands.Copy, imageIndex: EltaNor.Common.Images.Copy, shortcut: Keys.C | Keys.Control);
-                    _itemPaste = builder.AddItem(Strings.MI_Paste, (ListViewCommands)ListViewCommands.Paste, imageIndex: EltaNor.Common.Images.PanesDocumentPasteImage, shortcut: Keys.V | Keys.Control);
+                    builder.AddItem(Strings.MI_Copy, ListViewCommands.Copy, imageIndex: EltaNor.Common.Images.Copy, shortcut: Keys.C | Keys.Control);
+                    _itemPaste = builder.AddItem(Strings.MI_Paste, ListViewCommands.Paste, imageIndex: EltaNor.Common.Images.PanesDocumentPasteImage, shortcut: Keys.V | Keys.Control);
                     builder.AddSeparator();
                     builder.AddItem(Strings.MI_Refresh, CommandIndexes.Refresh, imageIndex: EltaNor.Common.Images.Refresh, shortcut: Keys.F5);
                 }

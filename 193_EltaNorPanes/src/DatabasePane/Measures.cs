@@ -211,7 +211,7 @@ namespace EltaNor.Panes.DatabasePane
 		{
 			// Pane drag-and-drop data is not offered on a web portal server. The text and path
 			// formats are always present.
-			if ((((EltaNor.Common.IObjectModelRoot)ApplicationContext).ApplicationInfo.Type != ApplicationType.WebPortalServer &&
+			if ((ApplicationContext.ApplicationInfo.Type != ApplicationType.WebPortalServer &&
 					format == CustomDataFormats.PaneDaDDataFormat) ||
 			    format == DataFormats.UnicodeText ||
 				 format == DataFormats.Text ||
@@ -287,7 +287,7 @@ namespace EltaNor.Panes.DatabasePane
 				// been read, so it cannot guard the empty case.
 				stringBuilder.Append(dimension.Parent.Parent.UniqueName);
 				stringBuilder.Append(CustomDataFormats.PaneDaDDataFormatSeparator);
-				stringBuilder.Append(((IOlapObject)dimension.Parent).DisplayName);
+				stringBuilder.Append(dimension.Parent.DisplayName);
 				if (_measures.Count > 0 && _measures[0] != null)
 				{
 					stringBuilder.Append(CustomDataFormats.PaneDaDDataFormatSeparator);

@@ -195,7 +195,7 @@ namespace EltaNor.Panes.DatabasePane
             else
             {
                 var dimension1 = (IDimension)cubePaneObject.Object;
-                ((IRefreshable)dimension1).Refresh();
+                dimension1.Refresh();
                 cubePaneObject.Refresh();
                 newParentPaneObject = cubePaneObject;
             }

@@ -51,7 +51,7 @@ namespace EltaNor.Panes.DatabasePane
         /// </summary>
         protected override bool MustMove()
         {
-            IRelationalDatabaseAlias alias = _relationalList.Alias as IRelationalDatabaseAlias;
+            IRelationalDatabaseAlias alias = _relationalList.Alias;
             if (alias != _relationalAlias)
             {
                 return true;
@@ -63,7 +63,7 @@ namespace EltaNor.Panes.DatabasePane
         {
             PaneObjectBase newParent = null;
 
-            IRelationalDatabaseAlias alias = _relationalList.Alias as IRelationalDatabaseAlias;
+            IRelationalDatabaseAlias alias = _relationalList.Alias;
             // Searches all descendants of the root (true) for the node whose UserData is the
             // current alias; returns null if none matches.
             foreach (ITreeNode child in Document.RootNode.GetChilds(true))

@@ -101,7 +101,7 @@ namespace EltaNor.Panes.DatabasePane
 					break;
 
 				case CommandIndexes.Properties:
-					Document.ParentPane.OnCommand(this, new PaneCommandEventArgs(PaneCommand.NodeProperties, ((ITreeNode)m_treeNode).UserData));
+					Document.ParentPane.OnCommand(this, new PaneCommandEventArgs(PaneCommand.NodeProperties, m_treeNode.UserData));
 					break;
 				case CommandIndexes.Open:
 					this.Document.ParentPane.OnCommand(this, new PaneCommandEventArgs(PaneCommand.NodeOpen, _alea.UnassignedDimensions));

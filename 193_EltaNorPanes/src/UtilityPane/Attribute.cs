@@ -190,7 +190,7 @@ namespace EltaNor.Panes.UtilityPane
             switch (cmdID)
             {
                 case CommandIndexes.Properties:
-                    Document.ParentPane.OnCommand(this, new PaneCommandEventArgs(PaneCommand.NodeProperties, ((ITreeNode)m_treeNode).UserData));
+                    Document.ParentPane.OnCommand(this, new PaneCommandEventArgs(PaneCommand.NodeProperties, m_treeNode.UserData));
                     break;
                 default:
                     return false;

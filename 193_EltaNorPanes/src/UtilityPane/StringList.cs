@@ -653,7 +653,7 @@ namespace EltaNor.Panes.UtilityPane
         {
 
             ILists list = (ParentPaneObject.Object as ILists);
-            ((IRepositoryObjects)list).Refresh(); 
+            list.Refresh(); 
             ParentPaneObject.Refresh();
             PaneObjectBase pane = FindNonVariableListsParent();
             pane.Refresh();

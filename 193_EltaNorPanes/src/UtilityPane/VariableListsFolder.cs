@@ -161,7 +161,7 @@ namespace EltaNor.Panes.UtilityPane
                     // A subscription is added each time the branch opens. The handler removes the
                     // child node whose internal object raised the event.
                     IGlobalStringList stringList = list as IGlobalStringList;
-                    ((IRepositoryObject)stringList).Deleted += new EventHandler<EventArgs>(OnListDeleted);
+                    stringList.Deleted += new EventHandler<EventArgs>(OnListDeleted);
 
                     AddChild(new StringList(this, stringList));
                 }

@@ -140,11 +140,11 @@ namespace EltaNor.Panes.ReportPane.Nodes
         // clear doc's loaded reports etc
         foreach (ITreeNodeExt2 node in treeNode.GetChilds(true))
         {
-          Folder folder = ((ITreeNode)node).Provider as Folder;
+          Folder folder = node.Provider as Folder;
           if (folder != null)
             folder.UnsubscribeEvents(true);
 
-          ReportBase report = ((ITreeNode)node).Provider as ReportBase;
+          ReportBase report = node.Provider as ReportBase;
           if (report != null)
             report.UnsubscribeEvents();
         }
@@ -225,7 +225,7 @@ namespace EltaNor.Panes.ReportPane.Nodes
         // clear doc's loaded reports etc
         foreach (ITreeNodeExt2 node in treeNode.GetChilds(true))
         {
-          Folder folder = ((ITreeNode)node).Provider as Folder;
+          Folder folder = node.Provider as Folder;
           if (folder != null)
             folder.UnsubscribeEvents(true);
         }
@@ -467,7 +467,7 @@ namespace EltaNor.Panes.ReportPane.Nodes
         UnsubscribeEvents(true);
         foreach (ITreeNodeExt2 node in treeNode.GetChilds(true))
         {
-          Folder folder = ((ITreeNode)node).Provider as Folder;
+          Folder folder = node.Provider as Folder;
           if (folder != null)
             folder.UnsubscribeEvents(true);
         }
@@ -602,8 +602,8 @@ namespace EltaNor.Panes.ReportPane.Nodes
     /// </summary>
     internal void OnFolderDeleted(object sender, EventArgs e)
     {
-      ((ITreeNode)_parentNode).RemoveChild(_deleteFolderName , true);
-      ((Folder)((ITreeNode)_parentNode).Provider).Refresh(false);
+      _parentNode.RemoveChild(_deleteFolderName , true);
+      ((Folder)_parentNode.Provider).Refresh(false);
       // The parent's open state was saved in OnFolderDeleting, which closed the parent so the node
       // could be removed; it is restored here.
       treeNode.Parent.Opened = _openParentNodeInfo;
@@ -669,11 +669,11 @@ namespace EltaNor.Panes.ReportPane.Nodes
     {
       foreach (ITreeNodeExt2 node in treeNode.GetChilds(true))
       {
-        Folder folder = ((ITreeNode)node).Provider as Folder;
+        Folder folder = node.Provider as Folder;
         if (folder != null)
           folder.UnsubscribeEvents(true);
 
-        ReportBase report = ((ITreeNode)node).Provider as ReportBase;
+        ReportBase report = node.Provider as ReportBase;
         if (report != null)
           report.UnsubscribeEvents();
       }
@@ -729,9 +729,9 @@ namespace EltaNor.Panes.ReportPane.Nodes
 
       // ready to refresh, repopulate with saved data
       foreach (object o in root.treeNode.GetChilds(false))
-        if (((ITreeNode)(o as ITreeNodeExt2)).Provider is Folder)
+        if ((o as ITreeNodeExt2).Provider is Folder)
         {
-          data = ((ITreeNode)(o as ITreeNodeExt2)).Provider as Folder;
+          data = (o as ITreeNodeExt2).Provider as Folder;
           temp = new TreeNodeWithOpenProperty(data.treeNode.Opened, data.inner.UniqueName, data.inner.LocalizedName);
           oResult.addTreeNode(temp);
           if (data.treeNode.Opened)
@@ -758,9 +758,9 @@ namespace EltaNor.Panes.ReportPane.Nodes
 
         // ready to refresh, repopulate with saved data
         foreach (object o in root.treeNode.GetChilds(false))
-          if (((ITreeNode)(o as ITreeNodeExt2)).Provider is Folder)
+          if ((o as ITreeNodeExt2).Provider is Folder)
           {
-            data = ((ITreeNode)(o as ITreeNodeExt2)).Provider as Folder;
+            data = (o as ITreeNodeExt2).Provider as Folder;
             foreach (object tempNode in oLayout.Children)
             {
               temp = tempNode as TreeNodeWithOpenProperty;
