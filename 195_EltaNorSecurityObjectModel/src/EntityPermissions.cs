@@ -20,7 +20,7 @@ namespace EltaNor.SecurityObjectModel
             permissions = new PermissionsInt();
         }
 
-        public IObjectPermissions Parent { get { return parent as IObjectPermissions; } }
+        public IObjectPermissions Parent { get { return parent; } }
 
         public IPermissions Permissions { get { return permissions; } }
 

@@ -286,7 +286,7 @@ namespace EltaNor.SecurityObjectModel
         {
             Guid entity = entityPermissions.Entity.ID;
             DataObjectBase combination = entityPermissions is RolePermissions
-                ? (DataObjectBase)RolePerms.FirstOrDefault(c => IsGrant(GetEntity(c), GetPermission(c), entity, permission.ID))
+                ? RolePerms.FirstOrDefault(c => IsGrant(GetEntity(c), GetPermission(c), entity, permission.ID))
                 : UserPerms.FirstOrDefault(c => IsGrant(GetEntity(c), GetPermission(c), entity, permission.ID));
             return combination != null && combination.Delete(true);
         }

@@ -50,7 +50,7 @@ namespace EltaNor.SecurityObjectModel
 
         public IEnumerable<IPermission> Sorted
         {
-            get { return permissions.Values<PermissionEx>().Where(IsMyPermission).OrderBy(a => (IPermission)a, SecuritySubSystem.PermissionComparer); }
+            get { return permissions.Values<PermissionEx>().Where(IsMyPermission).OrderBy(a => a, SecuritySubSystem.PermissionComparer); }
         }
 
         #endregion

@@ -173,7 +173,7 @@ namespace EltaNor.SecurityObjectModel
             for (; current != null; current = GetParent(current))
             {
                 // A fresh permissions view is built at each level of the walk.
-                var repoRolePermissions = GetPermissions(current).RolePermissions as IRoleObjectPermissions;
+                var repoRolePermissions = GetPermissions(current).RolePermissions;
                 if (repoRolePermissions[role] != null)
                     break;
             }
@@ -192,7 +192,7 @@ namespace EltaNor.SecurityObjectModel
             IRepositoryObject current = repoObject;
             for (; current != null; current = GetParent(current))
             {
-                var repoUsePermissions = GetPermissions(current).UserPermissions as IUserObjectPermissions;
+                var repoUsePermissions = GetPermissions(current).UserPermissions;
                 if (repoUsePermissions[user] != null)
                     break;
             }
@@ -244,7 +244,7 @@ namespace EltaNor.SecurityObjectModel
         public IObjectPermissions GetPermissions(EltaNor.ObjectModel.bridaLor.IFolder folder)
         {
             // onVision objects are reached through the service provider instead of a cast.
-            return new FolderPermissions(this, ((IRepositoryObjectServiceProvider)folder).Service<ReportingFolder>());
+            return new FolderPermissions(this, folder.Service<ReportingFolder>());
         }
 
         public IObjectPermissions GetPermissions(EltaNor.ObjectModel.IFolder folder)
@@ -254,7 +254,7 @@ namespace EltaNor.SecurityObjectModel
 
         public IObjectPermissions GetPermissions(EltaNor.ObjectModel.bridaLor.IReportBase report)
         {
-            return new ReportPermissions(this, ((IRepositoryObjectServiceProvider)report).Service<ReportingReport>());
+            return new ReportPermissions(this, report.Service<ReportingReport>());
         }
 
         public IObjectPermissions GetPermissions(EltaNor.ObjectModel.IReport report)
@@ -309,7 +309,7 @@ namespace EltaNor.SecurityObjectModel
         /// </summary>
         private Root Root
         {
-            get { return ((IRepositoryObjectServiceProvider)connection).Service<AlnoLix.Tree.Root>(); }
+            get { return connection.Service<AlnoLix.Tree.Root>(); }
         }
 
         /// <summary>
@@ -330,7 +330,7 @@ namespace EltaNor.SecurityObjectModel
                     return parent;
                 // The catalog is turned into an IReportCatalog so that GetPermissions recognises
                 // it on the next step.
-                return ((IRepositoryObjectServiceProvider)(repoObject as EltaNor.ObjectModel.bridaLor.IFolder).Catalog).Service<EltaNor.ObjectModel.IReportCatalog>();
+                return (repoObject as EltaNor.ObjectModel.bridaLor.IFolder).Catalog.Service<EltaNor.ObjectModel.IReportCatalog>();
             }
             if (repoObject is EltaNor.ObjectModel.IFolder)
             {
@@ -348,7 +348,7 @@ namespace EltaNor.SecurityObjectModel
                 var parent = (repoObject as EltaNor.ObjectModel.bridaLor.IBookFolder).Parent;
                 if (parent != null)
                     return parent;
-                return ((IRepositoryObjectServiceProvider)(repoObject as EltaNor.ObjectModel.bridaLor.IBookFolder).Catalog).Service<EltaNor.ObjectModel.IReportCatalog>();
+                return (repoObject as EltaNor.ObjectModel.bridaLor.IBookFolder).Catalog.Service<EltaNor.ObjectModel.IReportCatalog>();
             }
             if (repoObject is EltaNor.ObjectModel.bridaLor.IBook)
                 return (repoObject as EltaNor.ObjectModel.bridaLor.IBook).Parent;
