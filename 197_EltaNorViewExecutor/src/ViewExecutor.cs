@@ -545,7 +545,7 @@ namespace EltaNor.ViewExecutor
             m_sAxisNamedSets = new ArrayList();
 
             ListExecutorFactory listExecutorFactory = 
-                new ListExecutorFactory(m_root, (IListExecutorCallback)null);
+                new ListExecutorFactory(m_root, null);
 
             // A new transformer is taken for every generation, and its Set, ListNamedSets and
             // DimensionProperties are overwritten by every TransformList call. Callers must read
@@ -1077,7 +1077,7 @@ namespace EltaNor.ViewExecutor
                     // counter is 1, so the last list gets it. In dynamic mode counter is Count-1,
                     // so the first additional list gets it. With three lists: i becomes 2 then 1,
                     // so suppression lands on list 3, or on list 2 in dynamic mode.
-                    int i = ((ArrayList)axis.DrilledLists).Count;
+                    int i = axis.DrilledLists.Count;
                     int counter = 1;
                     if (m_listTrafo.DynamicMode)
                         counter = i - 1;
@@ -1087,7 +1087,7 @@ namespace EltaNor.ViewExecutor
                     sbGenerateFilter.Append(", ");
                     if (_bNullSuppresionBasedOnFactTable)
                     {
-                        for(int j = 0; j<((ArrayList)otherAxis.DrilledLists).Count; j++)
+                        for(int j = 0; j<otherAxis.DrilledLists.Count; j++)
                         {
                             sbGenerateFilter.Append(((DrilledList)otherAxis.DrilledLists[j]).NamedSetName);
                             sbGenerateFilter.Append(",");

@@ -383,7 +383,7 @@ namespace EltaNor.ViewExecutor.ViewObjectModel
                                     // Encapsulate server list in the drilled list
                                     Slicer slicer = new Slicer();
                                     slicer.ServerList = serverList;
-                                    ServerListModel selected = (ServerListModel)slicer.ServerList;
+                                    ServerListModel selected = slicer.ServerList;
                                     selected.UName = selected.DimensionUName + '.' + selected.HierarchyUName;
                                     selected.Name = h.Caption;
                                     slicer.SelectedMembers = new MemberArray();
@@ -503,7 +503,7 @@ namespace EltaNor.ViewExecutor.ViewObjectModel
 						// Encapsulate server list in the drilled list
 						Slicer newSlicer = new Slicer();
 						newSlicer.ServerList = serverList;
-						ServerListModel selected = (ServerListModel)newSlicer.ServerList;
+						ServerListModel selected = newSlicer.ServerList;
 						selected.UName = selected.DimensionUName + '.' + selected.HierarchyUName;
 						selected.Name = hierarchy.Caption;
 						newSlicer.SelectedMembers= new MemberArray();
