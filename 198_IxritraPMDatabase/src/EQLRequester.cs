@@ -730,13 +730,13 @@ namespace Ixritra.PM.Database
 		{
 			// Levels are compared by reference. This works because levels come from the shared
 			// generated collections built in GetHierarchyInformation.
-			bool sameLevel = ((object)member.ParentLevel == (object)level);
+			bool sameLevel = (member.ParentLevel == level);
 			if (sameLevel)
 				return member;
 
 			MDXMemberCollection ascendants = GetAscendants(member);
 			foreach (MDXMember ascendant in ascendants)
-				if ((object)ascendant.ParentLevel == (object)level)
+				if (ascendant.ParentLevel == level)
 					return ascendant;
 
 			return null;
@@ -2534,7 +2534,7 @@ namespace Ixritra.PM.Database
                 // last member avoids a dictionary lookup when consecutive cells repeat it. Members
                 // are compared by reference as dictionary keys, so two distinct objects with the
                 // same uniquename would both be written.
-                if (node != null && (object)node != (object)lastMember && (!memberSeen.ContainsKey(node)))
+                if (node != null && node != lastMember && (!memberSeen.ContainsKey(node)))
                 {
                     string memberUniquename = node.UniqueName;
                     returnValue.Append(" \"");

@@ -38,7 +38,7 @@ namespace Ixritra.PM.Database
             }
             set
             {
-                InnerList[index] = (MDXCell)value; 
+                InnerList[index] = value; 
             }
         }
 

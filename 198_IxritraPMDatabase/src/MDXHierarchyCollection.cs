@@ -35,7 +35,7 @@ namespace Ixritra.PM.Database
                 {
                     _uniqueNamesToHierarchies[value.UniqueName] = value;
                 }
-                InnerList[index] = (MDXHierarchy)value; 
+                InnerList[index] = value; 
             }
         }
 

@@ -23,7 +23,7 @@ namespace Ixritra.PM.Database
 
             set
             {
-                InnerList[index] = (MDXLevel)value; 
+                InnerList[index] = value; 
             }
         }
 

@@ -43,7 +43,7 @@ namespace Ixritra.PM.Database
             {
                 // Goes through List rather than InnerList, so OnValidate and OnSet check the type
                 // before the slot is replaced.
-                List[index] = (MDXMember)value; 
+                List[index] = value; 
             }
         }
         #endregion

@@ -22,7 +22,7 @@ namespace Ixritra.PM.Database
 
             set
             {
-                InnerList[index] = (MDXProperty)value; 
+                InnerList[index] = value; 
             }
         }
 
