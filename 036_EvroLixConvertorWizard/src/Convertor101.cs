@@ -975,7 +975,7 @@ namespace EvroLix.ConvertorWizard
 		{
 			// Divides by 3.937 to get millimetres, e.g. 100 gives 25.4, rounded to 25, and 39
 			// gives 9.906, rounded to 10.
-			return (int)Math.Round((float)margin / 3.937);
+			return (int)Math.Round(margin / 3.937);
 		}
 
 		private static void CollectReports(IEnumerable<EltaNor.ObjectModel.bridaLor.IFolder> colFolders, IDictionary<Guid, EltaNor.ObjectModel.bridaLor.IReportBase> reports)

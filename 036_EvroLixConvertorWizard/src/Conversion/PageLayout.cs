@@ -144,7 +144,7 @@ namespace EvroLix.ConvertorWizard.Conversion
 		{
 			// 3.937 is the ratio used between millimetres and the pixel unit. Example: 10 mm
 			// becomes round(39.37) = 39.
-			return (int)Math.Round(((float)margin) * 3.937);
+			return (int)Math.Round(margin * 3.937);
 		}
 
 		/// <summary>
@@ -156,7 +156,7 @@ namespace EvroLix.ConvertorWizard.Conversion
 		{
 			// This is the reverse of FromMM, but rounding makes the round trip lossy. Example: 39
 			// becomes round(9.906) = 10, yet 40 also becomes round(10.16) = 10.
-			return (int)Math.Round(((float)margin) / 3.937);
+			return (int)Math.Round(margin / 3.937);
 		}
 
 		#region Property groups
