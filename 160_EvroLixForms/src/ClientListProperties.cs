@@ -566,7 +566,7 @@ namespace EvroLix.Forms
       {
         IDatabaseAlias alias = cube.Parent;
         if (alias.Type == DatabaseAliasType.Alea &&
-            ((IDatabaseAlias)(alias as IAleaDatabaseAlias)).Driver == ProviderDriver.Adomd)
+            (alias as IAleaDatabaseAlias).Driver == ProviderDriver.Adomd)
         {
           dimension = (alias as IAleaDatabaseAlias).UnassignedDimensions[uniqueName];
         }
@@ -608,7 +608,7 @@ namespace EvroLix.Forms
       {
         IDatabaseAlias alias = cube.Parent;
         if (alias.Type == DatabaseAliasType.Alea &&
-            ((IDatabaseAlias)(alias as IAleaDatabaseAlias)).Driver == ProviderDriver.Adomd)
+            (alias as IAleaDatabaseAlias).Driver == ProviderDriver.Adomd)
         {
           foreach (IDimension dim in (alias as IAleaDatabaseAlias).UnassignedDimensions)
           {
@@ -841,7 +841,7 @@ namespace EvroLix.Forms
           // does, _hierarchy is taken from the formula and ResetHierarchy then shows only the
           // caption.
           if ((cube.Parent.Type & DatabaseAliasType.Alea) == DatabaseAliasType.Alea &&
-              ((cube.Parent as IAleaDatabaseAlias) as IDatabaseAlias).Driver == ProviderDriver.Adomd)
+              (cube.Parent as IAleaDatabaseAlias).Driver == ProviderDriver.Adomd)
           {
             IHierarchy hierarchy;
             dimension = GetDimensionSubsetByFormulaDef(_dimensionUName.Value, cube, out _dimensionSubset, out hierarchy, out errorMessage);
@@ -1329,7 +1329,7 @@ namespace EvroLix.Forms
             if (customData.Type == ValueType.Formula)
             {
               if ((cube.Parent.Type & DatabaseAliasType.Alea) == DatabaseAliasType.Alea &&
-                  ((cube.Parent as IAleaDatabaseAlias) as IDatabaseAlias).Driver == ProviderDriver.Adomd)
+                  (cube.Parent as IAleaDatabaseAlias).Driver == ProviderDriver.Adomd)
               {
                 IHierarchy hierarchy;
                 dimension = GetDimensionSubsetByFormulaDef(customData.Value, cube, out _dimensionSubset, out hierarchy, out errorMessage);

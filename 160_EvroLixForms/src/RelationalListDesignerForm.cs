@@ -486,7 +486,7 @@ namespace EvroLix.Forms
                 _alias = null;
                 // A copy is used so that edits do not reach the model before OK assigns
                 // listModel.Alias.
-                _aliasName = (TypedString)(listModel.Alias.DeepCopy());
+                _aliasName = listModel.Alias.DeepCopy();
 
                 // For a formula alias, Value holds the parsed unique definition. Caption is
                 // rebuilt from it for display.

@@ -34,7 +34,7 @@ namespace EvroLix.Forms
 
             // Only the constructor call is needed. The key joins the registry root and the short
             // version.
-            new FormsManager(this, ((IObjectModelRoot) _applicationConnection.Parent).ApplicationInfo.RegistryRoot + ((IObjectModelRoot) _applicationConnection.Parent).ApplicationInfo.ShortVersion);
+            new FormsManager(this, _applicationConnection.Parent.ApplicationInfo.RegistryRoot + _applicationConnection.Parent.ApplicationInfo.ShortVersion);
         }
 
         #endregion

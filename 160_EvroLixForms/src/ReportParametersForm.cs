@@ -803,7 +803,7 @@ namespace EvroLix.Forms
 		private void lvReportParameters_NodeEditing(object sender, ListControlTreeCancelEventArgs e)
 		{
 			ITreeNodeExt2 itn = e.Node as ITreeNodeExt2;
-			lastSubNodeID = (Int32)itn.GetComboSelection((Int32)ColumnIDs.MappedVariable);
+			lastSubNodeID = itn.GetComboSelection((Int32)ColumnIDs.MappedVariable);
 			if (addLastSubNodes.Count > 0)
 			{
 				foreach (ITreeNode item in addLastSubNodes)
@@ -840,7 +840,7 @@ namespace EvroLix.Forms
 			switch (e.CurrentColumnID)
 			{
 				case (Int32)ColumnIDs.MappedVariable:
-					Int32 selectedCBOXIndex = (Int32)(itn.GetComboSelection((Int32)ColumnIDs.MappedVariable));
+					Int32 selectedCBOXIndex = itn.GetComboSelection((Int32)ColumnIDs.MappedVariable);
 					// The chosen variable is hidden so no other row can pick it, and the previous
 					// one is shown again.
 					if (selectedCBOXIndex != -1)
@@ -956,7 +956,7 @@ namespace EvroLix.Forms
 					UpdateLocalizedStrings();
 					break;
 				case (Int32)ColumnIDs.Type:
-					selectedCBOXIndex = (Int32)(itn.GetComboSelection((Int32)ColumnIDs.Type));
+					selectedCBOXIndex = itn.GetComboSelection((Int32)ColumnIDs.Type);
 					itn.SetColumnText((Int32)ColumnIDs.Type, ldTypes.GetSelection()[0].Text);
 					parameter.Type = ((ReportTypeData)ldTypes.GetSelection()[0].UserData).Type;
 					itn.StandardIcon = itn.HighlightIcon = itn.OpenedIcon = itn.OpenedHighlightIcon =
@@ -973,10 +973,10 @@ namespace EvroLix.Forms
 						itn.DisabledColumns.Add(colUseDefaltValue.ID);
 					else
 						itn.DisabledColumns.Remove(colUseDefaltValue.ID);
-					EnableDisableCell(itn as ITreeNodeExt2);
+					EnableDisableCell(itn);
 					break;
 				case (Int32)ColumnIDs.LookUpList:
-					selectedCBOXIndex = (Int32)(itn.GetComboSelection((Int32)ColumnIDs.LookUpList));
+					selectedCBOXIndex = itn.GetComboSelection((Int32)ColumnIDs.LookUpList);
 					// Index 0 and lower mean no lookup entry was chosen, and the parameter is left
 					// as it was. An entry whose List is null clears the lookup list.
 					if (selectedCBOXIndex > 0)
@@ -1440,7 +1440,7 @@ namespace EvroLix.Forms
 		private void Delete()
 		{
 			ITreeNodeExt2 selectedListNode = ldReportParamsDoc.GetSelection()[0] as ITreeNodeExt2;
-			int index = (selectedListNode as ITreeNodeExt2).GetComboSelection((int)ColumnIDs.MappedVariable);
+			int index = selectedListNode.GetComboSelection((int)ColumnIDs.MappedVariable);
 			ITreeNode itn = GetSubControlCBChild(index);
 
 			if (itn != null)
@@ -1454,7 +1454,7 @@ namespace EvroLix.Forms
 
 				foreach (ITreeNodeExt2 itemID in childCollection)
 				{
-					subItemID = (Int32)itemID.GetComboSelection((Int32)ColumnIDs.MappedVariable);
+					subItemID = itemID.GetComboSelection((Int32)ColumnIDs.MappedVariable);
 					subItem = GetSubControlCBChild(subItemID);
 					if (subItemID > 0)
 						addLastSubNodes.Add(subItem);
@@ -1528,7 +1528,7 @@ namespace EvroLix.Forms
 			if (node.Parent == null)
 				return null;
 
-			Int32 index = (Int32)node.GetComboSelection((Int32)ColumnIDs.MappedVariable);
+			Int32 index = node.GetComboSelection((Int32)ColumnIDs.MappedVariable);
 			if (index < 1)
 				return null;
 
@@ -2296,7 +2296,7 @@ namespace EvroLix.Forms
 		{
 			DateTime dt = DateTime.Now;
 			Byte[] data = new Byte[] { (Byte)dt.DayOfYear, (Byte)dt.Hour, (Byte)dt.Minute,
-				(Byte)(((Int32)dt.Millisecond)>>8), (Byte)dt.Millisecond,
+				(Byte)(dt.Millisecond>>8), (Byte)dt.Millisecond,
 				(Byte)random.Next(255) };
 
 			return Convert.ToBase64String(data) + "_";

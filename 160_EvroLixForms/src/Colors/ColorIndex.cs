@@ -67,10 +67,10 @@ namespace EvroLix.Forms.Colors
             get { return _color.ToArgb(); }
             // The alpha of the given value is not kept: SetColor applies transparency 0, so the
             // stored color always ends with alpha 255.
-            set { SetColor(Color.FromArgb((int)value)); }
+            set { SetColor(Color.FromArgb(value)); }
         }
 
-        [XmlAttribute("index"), DefaultValue((int)-1)]
+        [XmlAttribute("index"), DefaultValue(-1)]
         public int Index
         {
             get { return _index; }

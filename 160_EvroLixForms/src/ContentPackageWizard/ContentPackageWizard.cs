@@ -89,7 +89,7 @@ namespace EvroLix.Forms.ContentPackageWizard
                 Cursor srcCursor = Cursor.Current;
                 Cursor.Current = Cursors.WaitCursor;
 
-                ((IMessages)_session.Application.Context.Messages).Stack.Clear();
+                _session.Application.Context.Messages.Stack.Clear();
                 try
                 {
                     // Media, variables, aliases and reports are added first. The identity fields
@@ -136,7 +136,7 @@ namespace EvroLix.Forms.ContentPackageWizard
                 }
                 catch (Exception exc)
                 {
-                    ((IMessages)_session.Application.Context.Messages).Stack.Add(exc);
+                    _session.Application.Context.Messages.Stack.Add(exc);
                 }
                 finally
                 {

@@ -236,7 +236,7 @@ namespace EvroLix.Forms.ContentPackageWizard
       ldRepG.AddDataColumn((int)Columns.Description);
       lvRepG.UsedDocument = ldRepG;
 
-      ((INode)lvRepG.Columns[0]).Visible = false;
+      lvRepG.Columns[0].Visible = false;
 
 
       var dataBox = lvRepG.Columns.AddColumn((int)Columns.Name, Strings.ContentPackageWizard_DatabaseAliases_Name, 240);

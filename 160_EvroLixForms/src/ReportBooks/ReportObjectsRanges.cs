@@ -443,19 +443,19 @@ namespace EvroLix.Forms.ReportBooks {
         private string GetText(Selection selection) {
             switch (selection.SelectionType) {
                 case SelectionType.Member:
-                    return ((TypedString)((Selection)selection).UniqueName).Caption;
+                    return selection.UniqueName.Caption;
                 case SelectionType.Level:
-                    return String.Format(Resources.Strings.MEMBERS_SELECTION_LEVEL, ((TypedString)((Selection)selection).UniqueName).Caption);
+                    return String.Format(Resources.Strings.MEMBERS_SELECTION_LEVEL, selection.UniqueName.Caption);
                 case SelectionType.ChildrenOf:
-                    return String.Format(Resources.Strings.MEMBERS_SELECTION_CHILDREN_OF, ((TypedString)((Selection)selection).UniqueName).Caption);
+                    return String.Format(Resources.Strings.MEMBERS_SELECTION_CHILDREN_OF, selection.UniqueName.Caption);
                 case SelectionType.Descendants:
-                    return String.Format(Resources.Strings.MEMBERS_SELECTION_DESCENDANTS_OF, ((TypedString)((Selection)selection).UniqueName).Caption);
+                    return String.Format(Resources.Strings.MEMBERS_SELECTION_DESCENDANTS_OF, selection.UniqueName.Caption);
                 case SelectionType.RangeOnLevel:
-                    RangeOnLevel rLevelSelection = (Selection)selection as RangeOnLevel;
-                    return String.Format(Resources.Strings.MEMBERS_SELECTION_RANGE_FROM_TO, ((TypedString)rLevelSelection.From.MemberUName).Caption, ((TypedString)rLevelSelection.To.MemberUName).Caption);
+                    RangeOnLevel rLevelSelection = selection as RangeOnLevel;
+                    return String.Format(Resources.Strings.MEMBERS_SELECTION_RANGE_FROM_TO, rLevelSelection.From.MemberUName.Caption, rLevelSelection.To.MemberUName.Caption);
                 case SelectionType.RangeOverLevels:
-                    RangeOverLevels rMemSelection = (Selection)selection as RangeOverLevels;
-                    return String.Format(Resources.Strings.MEMBERS_SELECTION_RANGE_OVER_LEVELS_FROM_TO, ((TypedString)rMemSelection.From.MemberUName).Caption, ((TypedString)rMemSelection.To.MemberUName).Caption);
+                    RangeOverLevels rMemSelection = selection as RangeOverLevels;
+                    return String.Format(Resources.Strings.MEMBERS_SELECTION_RANGE_OVER_LEVELS_FROM_TO, rMemSelection.From.MemberUName.Caption, rMemSelection.To.MemberUName.Caption);
                 default:
                     return String.Empty;
             }
@@ -467,7 +467,7 @@ namespace EvroLix.Forms.ReportBooks {
         /// boxes.
         /// </summary>
         private ITreeNodeExt2 AddNode(IBookReportParameter parameter, string text, bool allowEditSelections) {
-            ITreeNodeExt2 node = (ITreeNodeExt2)((ListDocBase)ldRanges).RootNode.AddChild(text, false, 0, parameter);
+            ITreeNodeExt2 node = (ITreeNodeExt2)ldRanges.RootNode.AddChild(text, false, 0, parameter);
 
             if (parameter.ContextID.Type == ContextObjectType.ReportList) {
                 bool hasDependencies = false;

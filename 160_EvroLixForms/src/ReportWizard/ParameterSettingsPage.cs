@@ -349,7 +349,7 @@ namespace EvroLix.Forms.ReportWizard
 
         // With unset values the user may still continue; any answer other than Yes keeps the
         // wizard on this page.
-        if (((IMessages)this._connection.Parent.Messages).Question(Strings.ReportWizard_QuestionNotCompleteSet) == QuestionResult.Yes)
+        if (this._connection.Parent.Messages.Question(Strings.ReportWizard_QuestionNotCompleteSet) == QuestionResult.Yes)
         {
           // not all parameters are set with values
           // but the user wants to continue
@@ -364,7 +364,7 @@ namespace EvroLix.Forms.ReportWizard
         // undo checkout
         if (!this._editExisting)
         {
-          ((ICheckable)this._pageData.Report).UndoCheckOut();
+          this._pageData.Report.UndoCheckOut();
           // Only a report created in this wizard has its checkout undone and Report cleared. This
           // path is taken when not advancing, or when the report lacks Write permission; an edited
           // report is left as it is.
@@ -3803,12 +3803,12 @@ namespace EvroLix.Forms.ReportWizard
             if (childrpnData.BrowserItem != null)
             {
               // object not from this parent
-              ((IMessages)this._connection.Parent.Messages).Information(Strings.ReportWizard_ObjectNotParent, childrpnData.NewVariableValue, rpnData.NewVariableValue);
+              this._connection.Parent.Messages.Information(Strings.ReportWizard_ObjectNotParent, childrpnData.NewVariableValue, rpnData.NewVariableValue);
             }
             else
             {
               // object does not exist
-              ((IMessages)this._connection.Parent.Messages).Information(Strings.ReportWizard_ObjectDoesNotExist, child.GetColumnText((int)ParameterSettingsPage.ColumnIDs.Value));
+              this._connection.Parent.Messages.Information(Strings.ReportWizard_ObjectDoesNotExist, child.GetColumnText((int)ParameterSettingsPage.ColumnIDs.Value));
             }
 
             // empty display value
@@ -4789,13 +4789,13 @@ namespace EvroLix.Forms.ReportWizard
               // reset value
               if ((!variable.IsSystemVariable) || variable.IsSystemUserVariable)
               {
-                ((ICheckable)this._pageData.Report).CheckOut();
+                this._pageData.Report.CheckOut();
                 // The chosen value is copied into the default and stored at once, before
                 // ClearAllValues removes earlier values. The report is checked out first.
                 variable.DefaultValue = variable.Value;
 
                 // variables must be directly updated
-                ((IRepositoryObject)variable).Update();
+                variable.Update();
 
                 // remove all earlier values
                 variable.ClearAllValues();
@@ -4829,11 +4829,11 @@ namespace EvroLix.Forms.ReportWizard
               // reset value
               if ((!variable.IsSystemVariable) || variable.IsSystemUserVariable)
               {
-                ((ICheckable)this._pageData.Report).CheckOut();
+                this._pageData.Report.CheckOut();
                 variable.DefaultValue = variable.Value;
 
                 // variables must be directly updated
-                ((IRepositoryObject)variable).Update();
+                variable.Update();
 
                 // remove all earlier values
                 variable.ClearAllValues();

@@ -616,7 +616,7 @@ namespace EvroLix.Forms.ScheduledTaskProperties
                 // more.
                 if (promptToOverwrite && File.Exists(fullFilePath))
                 {
-                    if (((IMessages)Connection.Parent.Messages).Question(Strings.Question_ReplaceExistingFile, fullFilePath) == QuestionResult.No)
+                    if (Connection.Parent.Messages.Question(Strings.Question_ReplaceExistingFile, fullFilePath) == QuestionResult.No)
                     {
                         // Declining returns false with an empty error text, so the page still
                         // fails validation.

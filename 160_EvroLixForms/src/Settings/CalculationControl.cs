@@ -116,7 +116,7 @@ namespace EvroLix.Forms.Settings
             }
 
             int removed = ApplicationConnection.OlapSubSystem.ClientCache.RemoveUnusedObjects((x) => x < date);
-            ((IMessages)ApplicationConnection.Parent.Messages).Information(Strings.ClientCacheRemovedObjectsInfo, removed);
+            ApplicationConnection.Parent.Messages.Information(Strings.ClientCacheRemovedObjectsInfo, removed);
         }
 
         private void OnServerCacheEnabledCheckedChanged(object sender, EventArgs e)

@@ -158,38 +158,38 @@ namespace EvroLix.Forms.Chart.Interiors.InteriorDefinition.Gradient
 
         public IGradientInterior AsLinearGradient()
         {
-            return new LinearGradientInterior(ColorTable, (IGradientInterior)this);
+            return new LinearGradientInterior(ColorTable, this);
         }
 
         public IGradientInterior AsRectangularGradient()
         {
-            return new RectangularGradientInterior(ColorTable, (IGradientInterior)this);
+            return new RectangularGradientInterior(ColorTable, this);
         }
 
 
         public IGradientInterior AsRectangularFixedGradient()
         {
-            return new RectangularFixedGradientInterior(ColorTable, (IGradientInterior)this);
+            return new RectangularFixedGradientInterior(ColorTable, this);
         }
 
         public IGradientInterior AsTriangularGradient()
         {
-            return new TriangularGradientInterior(ColorTable, (IGradientInterior)this);
+            return new TriangularGradientInterior(ColorTable, this);
         }
 
         public IGradientInterior AsRadialGradient()
         {
-            return new RadialGradientInterior(ColorTable, (IGradientInterior)this);
+            return new RadialGradientInterior(ColorTable, this);
         }
 
         public IGradientInterior AsRadialFixedGradient()
         {
-            return new RadialFixedGradientInterior(ColorTable, (IGradientInterior)this);
+            return new RadialFixedGradientInterior(ColorTable, this);
         }
 
         public IGradientInterior AsPathGradient()
         {
-            return new PathGradientInterior(ColorTable, (IGradientInterior) this);
+            return new PathGradientInterior(ColorTable, this);
         }
 
         #region IPainter member functions
