@@ -274,7 +274,7 @@ namespace EltaNor.ApplicationStudio.Model
 				{
 					throw new InvalidOperationException();
 				}
-				return (string)_value;
+				return _value;
 			}
 		}
 
