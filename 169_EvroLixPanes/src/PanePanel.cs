@@ -62,7 +62,7 @@ namespace EvroLix.Panes
       // 
       _splitContainer.Dock = DockStyle.Fill;
       _splitContainer.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F,
-        System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,((byte)(238)));
+        System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point,238);
       _splitContainer.Location = new System.Drawing.Point(0,0);
       _splitContainer.Name = "_splitContainer";
       _splitContainer.Orientation = Orientation.Horizontal;

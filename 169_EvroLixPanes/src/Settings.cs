@@ -71,7 +71,7 @@ namespace EvroLix.Panes
             connection = appConnection;
             // Every setting is stored as a named value under a "Settings" subkey of the
             // application's registry root, opened relative to the current user's hive.
-            settingsRootPath = ((IObjectModelRoot)connection.Parent).ApplicationInfo.RegistryRoot + "\\Settings";
+            settingsRootPath = connection.Parent.ApplicationInfo.RegistryRoot + "\\Settings";
 
             showFormatToolbar = ReadBoolSetting(settingsRootPath, ShowFormatToolbarSetting, true);
             showObjectToolbar = ReadBoolSetting(settingsRootPath, ShowObjectToolbarSetting, true);

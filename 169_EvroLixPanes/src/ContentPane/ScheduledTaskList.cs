@@ -134,7 +134,7 @@ namespace EvroLix.Panes.ContentPane
                 ldTasks.Update = false;
 
                 lvTasks.CaptionText = ReportPane.Nodes.ScheduledTasks.GetScheduledTasksName(type);
-                ((INode)lvTasks.Columns.GetColumn(7)).Visible = type == ReportPaneObjectType.AllScheduledTasks;
+                lvTasks.Columns.GetColumn(7).Visible = type == ReportPaneObjectType.AllScheduledTasks;
 
                 // These arrays are reused for every task row; AddChild is given the same instances
                 // each time and the texts are overwritten per task.

@@ -140,7 +140,7 @@ namespace EvroLix.Panes.ContentPane
                details = new DetailsForm(activity.ExtendedInformation.Recipients);
                break;
             case ColumnIDs.Reports:
-               details = new DetailsForm((IEnumerable<string>)activity.ExtendedInformation.Reports);
+               details = new DetailsForm(activity.ExtendedInformation.Reports);
                break;
          }
          // The detail window takes its title from the clicked column's header.

@@ -592,7 +592,7 @@ namespace EvroLix.Panes.ContentPane
                     if (olap.SaveActiveEdit() == 0)
                         return ActionResult.Cancelled;
 
-                    (olap as IAdaptOlap).UnSelectObjects();
+                    olap.UnSelectObjects();
 
                     // Saving is needed when either the sheet or the local scripts have changes. If
                     // neither has changed, the method completes without saving.
@@ -924,7 +924,7 @@ namespace EvroLix.Panes.ContentPane
             AdaptOlap olap = adapt.GetOlap();
             try
             {
-                return (olap as IAdaptOlap).UnSelectObjects();
+                return olap.UnSelectObjects();
             }
             finally
             {

@@ -42,7 +42,7 @@ namespace EvroLix.Panes.ContentPane
         {
             // The report is looked up by the settings' identifier; a failed lookup or wrong type
             // shows an error and leaves the popup unsized.
-            var report = _session.Connection.Connection.ReportCatalog.RealReporting.FindReport(_settings.Report) as IReportBase;
+            var report = _session.Connection.Connection.ReportCatalog.RealReporting.FindReport(_settings.Report);
             if (report == null)
             {
                 _session.Application.Context.Messages.Error(OvStrings.Error_NoReportForJump);

@@ -93,14 +93,14 @@ namespace EvroLix.Panes.ContentPane
         /// </summary>
         protected enum Images
         {
-            Print = (int)ReportPaneCommands.Print,
-            Export = (int)ReportPaneCommands.Export,
-            Import = (int)ReportPaneCommands.Import,
-            ExportContent = (int)ReportPaneCommands.ExportContent,
-            ImportContent = (int)ReportPaneCommands.ImportContent,
-            History = (int)ReportPaneCommands.History,
-            PointOfView = (int)ReportPaneCommands.EditPointOfViews,
-            Permissions = (int)ReportPaneCommands.Permissions
+            Print = ReportPaneCommands.Print,
+            Export = ReportPaneCommands.Export,
+            Import = ReportPaneCommands.Import,
+            ExportContent = ReportPaneCommands.ExportContent,
+            ImportContent = ReportPaneCommands.ImportContent,
+            History = ReportPaneCommands.History,
+            PointOfView = ReportPaneCommands.EditPointOfViews,
+            Permissions = ReportPaneCommands.Permissions
         }
 
         public TaskPane()

@@ -95,8 +95,8 @@ namespace EvroLix.Panes.ReportBookExecution
                 // local folder exists, and then tempBook stays null and nothing is deleted.
                 ObjectModelHelper.ExecuteLocalOperation(() =>
                 {
-                    tempBook = ((IBookFolder)_connection.ReportCatalog.RealReporting.BookFolders.First(
-                        f => f.Type == BookFolderType.Local)).Books.Add("xxx");
+                    tempBook = _connection.ReportCatalog.RealReporting.BookFolders.First(
+                        f => f.Type == BookFolderType.Local).Books.Add("xxx");
                 });
 
                 // If the local operation produced no book, the page setup is left untouched and
@@ -127,7 +127,7 @@ namespace EvroLix.Panes.ReportBookExecution
                 // deleted whether the user confirms, cancels or an exception occurs.
                 if (tempBook != null)
                 {
-                    ((IRepositoryObject)tempBook).Delete();
+                    tempBook.Delete();
                 }
             }
 

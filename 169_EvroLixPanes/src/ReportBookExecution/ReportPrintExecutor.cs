@@ -65,7 +65,7 @@ namespace EvroLix.Panes.ReportBookExecution
         protected override bool ExecuteInternal(List<SimpleMemberSelection> selections)
         {
             if (bookDefinition.ReportLayoutMode == ReportLayoutMode.UseSpecifiedLayoutForAll)
-                spreadsheet.Callback.OverrideReportSettings((IPaperSizeAndSource)settings, settings, bookDefinition.ReportLayout);
+                spreadsheet.Callback.OverrideReportSettings(settings, settings, bookDefinition.ReportLayout);
 
             int newPage;
             PrintErrorType err = spreadsheet.Callback.DoPrint(currentPage, out newPage);

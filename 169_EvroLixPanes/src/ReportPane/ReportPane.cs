@@ -144,7 +144,7 @@ namespace EvroLix.Panes.ReportPane
 		//---------------------------------------------------------------------
         public void SelectLazy(ReportObject report)
         {
-            ((Control)this.view).BeginInvoke( new ReportSelectionExecutor( this.Document.Select ), report );
+            this.view.BeginInvoke( new ReportSelectionExecutor( this.Document.Select ), report );
         }
         //---------------------------------------------------------------------
 

@@ -151,7 +151,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
     {
       // The new node belongs to the folder, not to this book, so the tree node's parent is handed
       // back as the insertion target.
-      parent = ((INode)treeNode).Parent as ITreeNodeExt2;
+      parent = treeNode.Parent as ITreeNodeExt2;
       return true;
     }
 

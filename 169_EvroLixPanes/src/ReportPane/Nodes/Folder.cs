@@ -235,7 +235,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 												if (wizard.ShowDialog(Document.Session.Application.Context.MainWindow) == DialogResult.OK)
 												{
 													// a varázsló OK-ra záródott be, akkor kérjük le a készített jelentésta varázslóból
-													report = (wizard as Control).Tag as IReportBase; 
+													report = wizard.Tag as IReportBase; 
 												}
 												else
 												{
@@ -258,7 +258,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 											// importing the package into this folder. The imported
 											// copy is then renamed to the name typed in the
 											// dialog.
-											if (packageImporter.ImportPackage((wnd.OtherReport as IExport).Export(), out importedObjects) == EvroLix.Application.ActionResult.Success)
+											if (packageImporter.ImportPackage(wnd.OtherReport.Export(), out importedObjects) == EvroLix.Application.ActionResult.Success)
 											{
 												// csak egy jelentés van a tömbben, ezért azt kérjük le
 												report = importedObjects.First() as IReportBase;
@@ -563,7 +563,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 			DataObject obj = new DataObject();
 			// The clipboard holds the exported package under the folder format. DoPaste reads it
 			// back as a string and imports it.
-			obj.SetData(FolderFormatName, (this.inner as IExport).Export());
+			obj.SetData(FolderFormatName, this.inner.Export());
 			return obj;
 		}
 

@@ -226,7 +226,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
 			// rebuilt with the node class matching the new type.
 			if (differs)
 			{
-				inner = service.RealReport as IReportBase;
+				inner = service.RealReport;
 				newImplementation = CreateReport(inner);
 			}
 

@@ -20,7 +20,7 @@ namespace EvroLix.Panes.ReportPane.Nodes
             {
                 // Assumes the wrapped report implements ICheckable; otherwise the cast throws. Any
                 // status besides Valid or Invalid falls through to the plain icon.
-                switch (((ICheckable)this.inner).CheckStatus)
+                switch (this.inner.CheckStatus)
                 {
                     case CheckStatus.Valid:
                         return Images.PRT_Valid;
