@@ -114,7 +114,7 @@ namespace EvroLix.SpreadsheetDialogs
       try
       {
         IReportCatalog catalog = _session.Connection.Connection.ReportCatalog.RealReporting;
-        IReportBase report = (IReportBase)catalog.FindReport(new Guid(reportID));
+        IReportBase report = catalog.FindReport(new Guid(reportID));
         if (report != null)
           reportObject = report.FindContext(engine).ReportObjects[_olapBlock.Name];
       }

@@ -780,7 +780,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
                                         // placeholder when nothing is selected.
                                         ITreeNodeCollection selection = _ldtActions.GetSelection();
                                         if (selection!=null && selection.Count>0)
-                                            InsertAction(((INode)selection[0]).Index, aks, true);
+                                            InsertAction(selection[0].Index, aks, true);
                                         else
                                             AddAction(aks);
                                     }
@@ -2160,7 +2160,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 			ld.AllowNodeDeleting = true;
 			ld.AllowSubControls = true;
 			ld.DataBufferSize = -1;
-			ld.NodeEditMode = (EditMode)(EditMode.AlwaysEdit | EditMode.NodeEdit);
+			ld.NodeEditMode = EditMode.AlwaysEdit | EditMode.NodeEdit;
 		}
 
 		#endregion

@@ -131,7 +131,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
         /// </summary>
         public static IActionParameter CreateParameter(ParameterTypes type, IAction actionOwner, ParameterLocations location)
         {
-            return CreateParameter(type, actionOwner, (IReportBase)null, location);
+            return CreateParameter(type, actionOwner, null, location);
         }
 
         /// <summary>
@@ -304,11 +304,11 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 
         public static bool Equals(ActionParameter left, ActionParameter right)
         {
-            if ((Object)left == null)
+            if (left == null)
             {
-                return (Object)right == null;
+                return right == null;
             }
-            return left.Equals((Object)right);
+            return left.Equals(right);
         }
         #endregion
     }

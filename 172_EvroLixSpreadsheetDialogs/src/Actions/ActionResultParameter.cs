@@ -131,7 +131,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
                 return (right == null);
             }
             // The cast makes the call bind to the overridden Equals(Object).
-            return left.Equals((object)right);
+            return left.Equals(right);
         }
 
         /// <summary>

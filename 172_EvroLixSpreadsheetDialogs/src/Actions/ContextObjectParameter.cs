@@ -119,7 +119,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 				return right == null;
 
 			// The cast routes the call to the overridden instance Equals(object).
-			return left.Equals( (object)right );
+			return left.Equals( right );
 		}
 		#endregion
 	}

@@ -221,11 +221,11 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 
         public static bool Equals(FormulaParameterBase left, FormulaParameterBase right)
         {
-            if ((Object)left == null)
+            if (left == null)
             {
-                return (Object)right == null;
+                return right == null;
             }
-            return left.Equals((Object)right);
+            return left.Equals(right);
         }
         #endregion
 

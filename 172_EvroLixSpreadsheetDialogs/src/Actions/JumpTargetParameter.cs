@@ -192,7 +192,7 @@ namespace EvroLix.SpreadsheetDialogs.Actions
                 // In formula mode the inner formula parameter reports its own errors into the same
                 // list.
                 case ValidMembers.Formula:
-                    param = this._formula as IActionParameter;
+                    param = this._formula;
                     break;
                 case ValidMembers.IReport:
                     // In report mode an error is added when the unique name finds no report.
@@ -347,11 +347,11 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 
         public static bool Equals(JumpTargetParameter left, JumpTargetParameter right)
         {
-            if ((Object)left == null)
+            if (left == null)
             {
-                return (Object)right == null;
+                return right == null;
             }
-            return left.Equals((Object)right);
+            return left.Equals(right);
         }
         #endregion
 

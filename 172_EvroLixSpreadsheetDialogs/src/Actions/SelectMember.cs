@@ -154,11 +154,11 @@ namespace EvroLix.SpreadsheetDialogs.Actions
 
         public static bool Equals(SelectMember left, SelectMember right)
         {
-            if ((Object)left == null)
+            if (left == null)
             {
-                return (Object)right == null;
+                return right == null;
             }
-            return left.Equals((Object)right);
+            return left.Equals(right);
         }
         #endregion
     }

@@ -1059,7 +1059,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
             names[3] = string.Empty;
             names[4] = string.Empty;
             // All cells start empty, then get their text from the switches below.
-            treeNodeExt = rootNode.AddChild(string.Empty, names, types) as ITreeNodeExt2;
+            treeNodeExt = rootNode.AddChild(string.Empty, names, types);
             // Preview
             LinePreview linePreview = new LinePreview();
             linePreview.SetColorTable(this._colorTable);

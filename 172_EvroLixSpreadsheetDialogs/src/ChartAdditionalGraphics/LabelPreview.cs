@@ -174,7 +174,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics
 			_bacgroundBrush = new SolidBrush(BackColor);
 			// Placeholder label with empty info, so OnSizeChanged, Text and OnPaint have a label
 			// before LabelInfo is ever set. The colour table here is still ColorTable.Empty.
-			_label = new Label(new LabelInfo((AdditionalGraphicsInfo)null), _colorTable);
+			_label = new Label(new LabelInfo(null), _colorTable);
 		}
 
 		/// <summary>

@@ -60,7 +60,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
                 // NumericUpDown.Value throws ArgumentOutOfRangeException if the value is outside
                 // the Minimum..Maximum range set from resources.
                 numUDWidth.Value = (decimal)border.Width;
-                numUDRound.Value = (decimal)border.Radius;
+                numUDRound.Value = border.Radius;
 
             }
         }

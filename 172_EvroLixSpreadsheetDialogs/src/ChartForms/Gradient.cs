@@ -740,17 +740,17 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
             // Setting the spinner's Value raises ValueChanged; detaching the handler keeps it from
             // rewriting the centre and moving the trackbar again.
             this.numUDPositionY.ValueChanged -= new System.EventHandler(this.numUDPositionY_ValueChanged);
-            this.numUDPositionY.Value = (decimal)this.trackBarPositionY.Value;
+            this.numUDPositionY.Value = this.trackBarPositionY.Value;
             this.numUDPositionY.ValueChanged += new System.EventHandler(this.numUDPositionY_ValueChanged);
         }
         
         private void trackBarPositionX_Scroll(object sender, System.EventArgs e)
         {
             // X is not flipped: a thumb at 40 gives a centre X of 0.4.
-            ChangeGradientInteriorCenterPositionX((float)this.trackBarPositionX.Value / 100.0f);
+            ChangeGradientInteriorCenterPositionX(this.trackBarPositionX.Value / 100.0f);
 
             this.numUDPositionX.ValueChanged -= new System.EventHandler(this.numUDPositionX_ValueChanged);
-            this.numUDPositionX.Value = (decimal)this.trackBarPositionX.Value;
+            this.numUDPositionX.Value = this.trackBarPositionX.Value;
             this.numUDPositionX.ValueChanged += new System.EventHandler(this.numUDPositionX_ValueChanged);
         }
 

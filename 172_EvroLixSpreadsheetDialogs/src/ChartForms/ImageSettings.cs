@@ -189,7 +189,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartForms
                 // each size.
                 e.Graphics.DrawImage(positionImage, destRect.X + 3, destRect.Y + 2, destRect.Width - 4, destRect.Height - 4);
 
-                String s = (String)cbPosition.Items[e.Index].ToString();
+                String s = cbPosition.Items[e.Index].ToString();
 
                 if ((e.State & DrawItemState.Focus) == DrawItemState.Focus ||
                     (e.State & DrawItemState.Selected) == DrawItemState.Selected)

@@ -203,7 +203,7 @@ namespace EvroLix.SpreadsheetDialogs.ColorDialog
             // 
             // hueSatChooser
             // 
-            this.hueSatChooser.cursorSize = ((short)(2));
+            this.hueSatChooser.cursorSize = 2;
             resources.ApplyResources(this.hueSatChooser, "hueSatChooser");
             this.hueSatChooser.Name = "hueSatChooser";
             this.hueSatChooser.TabStop = false;

@@ -37,8 +37,8 @@ namespace EvroLix.SpreadsheetDialogs.ColorDialog {
 			// GetHue returns degrees from 0 to 360. Dividing by 360 brings H into the 0..1 range
 			// that getColorFromHLS works in.
 			this.H = c.GetHue() / 360.0f;
-			this.L = (double)c.GetBrightness();
-			this.S = (double)c.GetSaturation();
+			this.L = c.GetBrightness();
+			this.S = c.GetSaturation();
 		}
 	}
 }

@@ -60,7 +60,7 @@ namespace EvroLix.SpreadsheetDialogs.ColorDialog {
             for (int y = 0; y < this.Height; y++) {
                 for (int x = 0; x < this.Width; x++) {
                     // Pixel (50, 25) on a 100 by 100 control gives hue 0.5 and saturation 0.75.
-                    Color col = HueHelper.getColorFromHLS((double)x / (double)this.Width, 0.5, 1.0 - (double)y / (double)this.Height);
+                    Color col = HueHelper.getColorFromHLS(x / (double)this.Width, 0.5, 1.0 - y / (double)this.Height);
                     _bitmap.SetPixel(x, y, col);
                 }
             }
@@ -116,7 +116,7 @@ namespace EvroLix.SpreadsheetDialogs.ColorDialog {
                 if (cur.Y > this.Height) cur.Y = this.Height;
                 // Lightness is kept from the current value; only hue and saturation follow the
                 // mouse.
-                HLS c = new HLS((double)cur.X / (double)this.Width, _hls.L, 1.0 - (double)cur.Y / (double)this.Height);
+                HLS c = new HLS(cur.X / (double)this.Width, _hls.L, 1.0 - cur.Y / (double)this.Height);
                 if (mColorChanged != null) {
                     mColorChanged(c);
                 }

@@ -37,7 +37,7 @@ namespace EvroLix.SpreadsheetDialogs.ColorDialog
 			this._triangle = new Bitmap(
 				LumChooser.TRANGLEWIDTH, LumChooser.TRANGLEHEIGHT);
 			Graphics g = Graphics.FromImage(
-				(Image)this._triangle);
+				this._triangle);
 			SolidBrush b = new SolidBrush(Color.FromArgb(0, 0, 0, 0));
 			Point[] points = new Point[]{
 				new Point(0, TRANGLEHEIGHT/2),

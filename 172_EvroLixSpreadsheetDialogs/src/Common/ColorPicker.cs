@@ -299,7 +299,7 @@ namespace EvroLix.SpreadsheetDialogs.Common {
                 int index = 0;
                 // The row count is ceil(64 / 8) = 8, and table brushes are requested for indexes 0
                 // to 63 in row order.
-                for(int y = 0; y < (int)Math.Ceiling(((double)ColorsCount / (double)ColorItemsPerLine)); y++) {
+                for(int y = 0; y < (int)Math.Ceiling((ColorsCount / (double)ColorItemsPerLine)); y++) {
                     currentItem.X = left;
                     for(int x = 0; x < ColorItemsPerLine; x++) {
                         e.Graphics.FillRectangle(
@@ -318,7 +318,7 @@ namespace EvroLix.SpreadsheetDialogs.Common {
                 }
             } else {
                 // когда ColorTable не задана, то выводятся только рамки ячеек
-                for(int y = 0; y < (int)Math.Ceiling(((double)ColorsCount / (double)ColorItemsPerLine)); y++) {
+                for(int y = 0; y < (int)Math.Ceiling((ColorsCount / (double)ColorItemsPerLine)); y++) {
                     currentItem.X = left;
                     for(int x = 0; x < ColorItemsPerLine; x++) {
                         e.Graphics.DrawRectangle(_penSeparator,

@@ -52,9 +52,9 @@ namespace EvroLix.SpreadsheetDialogs.Common
 			// 
 			// inputFormulaTextBox
 			// 
-			this.inputFormulaTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
+			this.inputFormulaTextBox.Anchor = (((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom)
 						| System.Windows.Forms.AnchorStyles.Left)
-						| System.Windows.Forms.AnchorStyles.Right)));
+						| System.Windows.Forms.AnchorStyles.Right);
 			this.inputFormulaTextBox.Location = new System.Drawing.Point(1, 1);
 			this.inputFormulaTextBox.Name = "inputFormulaTextBox";
 			this.inputFormulaTextBox.Size = new System.Drawing.Size(106, 20);

@@ -94,7 +94,7 @@ namespace EvroLix.SpreadsheetDialogs.HyperBlockWizard {
                 }
                 // Assumes every assigned list also implements IRepositoryObject; a list that does
                 // not makes this cast throw.
-                return ((IRepositoryObject)_list).ID.ToString();
+                return _list.ID.ToString();
             }
         }
 

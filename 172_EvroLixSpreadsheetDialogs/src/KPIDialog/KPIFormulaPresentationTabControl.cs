@@ -1117,7 +1117,7 @@ namespace EvroLix.SpreadsheetDialogs.KPIDialog
 			int nIndex = int.Parse(tb.Tag.ToString()) - nBegin;
 			// Only a changed value clears the flag, so revalidating an untouched box keeps a
 			// preserved format.
-			if ((double)_boundaryValues[nIndex] != val)
+			if (_boundaryValues[nIndex] != val)
 			{
 				_preserveNumberFormat = false;
 			}

@@ -52,12 +52,12 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines
             if (e.HookCode >= 0) {
                 try {
                     // new IntPtr(0x0001) = (PM_REMOVE)
-                    if (new System.IntPtr((int)(1)) == e.wParam) {
+                    if (new System.IntPtr(1) == e.wParam) {
                         // Only messages being removed from the queue (wParam equal to PM_REMOVE)
                         // are handled. A message that is only peeked would otherwise reach
                         // IsDialogMessage again when it is later removed. lParam points to the MSG
                         // being retrieved.
-                        System.Windows.Interop.MSG msgRef = (System.Windows.Interop.MSG)System.Runtime.InteropServices.Marshal.PtrToStructure((IntPtr)e.lParam, typeof(System.Windows.Interop.MSG));
+                        System.Windows.Interop.MSG msgRef = (System.Windows.Interop.MSG)System.Runtime.InteropServices.Marshal.PtrToStructure(e.lParam, typeof(System.Windows.Interop.MSG));
 
                         // WM_KEYFIRST = 0x0100 = 256
                         // WM_KEYLAST  = 0x0109 = 265
@@ -78,7 +78,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines
 
                             // Marshal managed objects to native memory
                             // msg [in] Pointer to a block of unmanaged memory.
-                            System.Runtime.InteropServices.Marshal.StructureToPtr((object)msgRef, (System.IntPtr)e.lParam, (bool)true);
+                            System.Runtime.InteropServices.Marshal.StructureToPtr((object)msgRef, e.lParam, true);
                         }
                     }
                 } catch(System.Exception ex) {

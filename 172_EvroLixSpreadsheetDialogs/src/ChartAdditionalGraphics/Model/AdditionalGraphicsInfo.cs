@@ -47,7 +47,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.Model
                     n = h;
                     ChangedHandler v = (ChangedHandler)Delegate.Combine(n, value);
                     h = System.Threading.Interlocked.CompareExchange(ref onChanged, v, n);
-                } while ((object)h != (object)n);
+                } while (h != (object)n);
             }
             remove
             {
@@ -58,7 +58,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.Model
                     n = h;
                     ChangedHandler v = (ChangedHandler)Delegate.Remove(n, value);
                     h = System.Threading.Interlocked.CompareExchange(ref onChanged, v, n);
-                } while ((object)h != (object)n);
+                } while (h != (object)n);
             }
         }
 

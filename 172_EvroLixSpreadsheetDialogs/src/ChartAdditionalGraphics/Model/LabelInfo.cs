@@ -397,7 +397,7 @@ namespace EvroLix.SpreadsheetDialogs.ChartAdditionalGraphics.Model
         /// Default Constructor
         /// </summary>
         public LabelInfo()
-            :this((AdditionalGraphicsInfo)null)
+            :this(null)
         {
         }
 

@@ -21,8 +21,8 @@ namespace EvroLix.SpreadsheetDialogs.Common.CuttingEditor
 		{
 			CuttingEditor owner = this.Owner;
 			Point lastMousePosition = this.LastMousePosition;
-			this.CuttingPoint.MoveX((float)(mousePoint.X - lastMousePosition.X), (float)owner.ShapeWidth);
-			this.CuttingPoint.MoveY((float)(mousePoint.Y - lastMousePosition.Y), (float)owner.ShapeHeight);
+			this.CuttingPoint.MoveX(mousePoint.X - lastMousePosition.X, owner.ShapeWidth);
+			this.CuttingPoint.MoveY(mousePoint.Y - lastMousePosition.Y, owner.ShapeHeight);
 		}
 	}
 }

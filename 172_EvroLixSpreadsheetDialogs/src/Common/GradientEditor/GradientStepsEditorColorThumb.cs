@@ -97,7 +97,7 @@ namespace EvroLix.SpreadsheetDialogs.Common.GradientEditor
 
                 // Movement is a fraction of the editor width, for example 20 px to the right in a
                 // 200 px editor adds 0.1 to Position.
-                float movementX = (float)(_lastMousePosition.X - topLeft.X) / (float)_gradientStepsEditor.Width;
+                float movementX = (_lastMousePosition.X - topLeft.X) / (float)_gradientStepsEditor.Width;
                 _gradientColor.Position -= movementX;
 
                 _lastMousePosition = topLeft;

@@ -40,7 +40,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Controls {
             // only while the enum values run 0, 1, 2, ... without gaps.
             foreach (int type in Enum.GetValues(typeof(SparklineType))) 
             {
-                this.Items.Add((object)(type));                
+                this.Items.Add(type);                
             }
 
             //get Images from Resources.

@@ -108,7 +108,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Renderer {
 
 			var columnRectangle = _columnSizeCalculator.GetColumnSize(index);
 			
-			var brush = (Brush)Brushes.Transparent;
+			var brush = Brushes.Transparent;
 			var variationType = GetMarkerType(index);
 
 			// draw a column

@@ -99,7 +99,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.Elements
             }
 
             // If formulaDefinition is null, return false since this is not null.
-            if ((ElementDefinition)formulaDefinition == null)
+            if (formulaDefinition == null)
             {
                 return false;
             }

@@ -103,7 +103,7 @@ namespace EvroLix.SpreadsheetDialogs.Sparklines.Model.DataspaceFillInfo.Elements
 
 			// The cast to the base type makes null checking use the base class's == operator, not
 			// this class's Equals, which avoids recursion.
-			if ((ElementDefinition)memberDefinition == null)
+			if (memberDefinition == null)
 				return false;
 
 			// Both parts compare case-insensitively.
