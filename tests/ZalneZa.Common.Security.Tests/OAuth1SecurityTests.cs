@@ -13,15 +13,15 @@ namespace ZalneZa.Common.Security.Tests
     {
         private const string Url = "http://farm.example:8080/BI/API/Reports?folder=Sales%20Q1&top=5";
 
-        private static OAuth1Security Create(string accessKey = "farm-key", string secret = "farm-secret")
+        private static OAuth1Security Create(string accessKey = "farm-key", string secret = "farm-secret", SignatureMethod method = SignatureMethod.HmacSha1)
         {
-            return new OAuth1Security(new SecurityKeys(accessKey, secret), SignatureMethod.HmacSha1);
+            return new OAuth1Security(new SecurityKeys(accessKey, secret), method);
         }
 
-        private static HttpRequestMessage Signed(string url = Url, string accessKey = "farm-key", string secret = "farm-secret")
+        private static HttpRequestMessage Signed(string url = Url, string accessKey = "farm-key", string secret = "farm-secret", SignatureMethod method = SignatureMethod.HmacSha1)
         {
             var request = new HttpRequestMessage(HttpMethod.Post, url);
-            Create(accessKey, secret).AuthorizeRequest(request);
+            Create(accessKey, secret, method).AuthorizeRequest(request);
             return request;
         }
 
@@ -59,6 +59,10 @@ namespace ZalneZa.Common.Security.Tests
 
             Assert.Equal("Signature has failed", Refusal(server, Signed(secret: "other-secret")));
             Assert.Equal("Access key is not known", Refusal(server, Signed(accessKey: "other-key")));
+
+            // PLAINTEXT signs with the secret itself, so it too is refused with another secret.
+            server.ValidateRequest(Signed(method: SignatureMethod.PlainText));
+            Assert.Equal("Signature has failed", Refusal(server, Signed(secret: "other-secret", method: SignatureMethod.PlainText)));
         }
 
         [Fact]

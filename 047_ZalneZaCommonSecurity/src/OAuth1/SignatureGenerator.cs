@@ -141,11 +141,11 @@ namespace ZalneZa.Common.Security.OAuth1
             }
 
             /// <summary>
-            /// The value comes back unchanged and the key is ignored.
+            /// The key comes back unchanged and the value is ignored.
             /// </summary>
             public override string Encode(string key, string value)
             {
-                return value;
+                return key;
             }
         }
     }
