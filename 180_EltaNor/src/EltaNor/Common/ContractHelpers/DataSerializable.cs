@@ -26,7 +26,7 @@ namespace EltaNor.Common.ContractHelpers
         protected DataSerializable(Assembly assembly)
         {
             // The most recently constructed instance sets the assembly; the serializer below uses
-            // whatever is set when it is first created.
+            // whatever is set when it is first created, or TSerializeType's own assembly if none is.
             DataSerializable<TSerializeType>._assembly = assembly;
         }
         #endregion
@@ -44,7 +44,7 @@ namespace EltaNor.Common.ContractHelpers
                                                                       false, //ignoreExtensionDataObject
                                                                       true, //preserveObjectReferences
                                                                       null, //surrogate
-                                                                      new SharedContractResolver(DataSerializable<TSerializeType>._assembly)
+                                                                      new SharedContractResolver(DataSerializable<TSerializeType>._assembly ?? typeof(TSerializeType).Assembly)
                                                                       );
             }
 
