@@ -187,12 +187,12 @@ namespace EltaNor.ObjectModel.bridaLor
             {
                 ObjectPermissionAccess access = ObjectPermissionAccess.Read;
 
-                // Access depends only on the parent collection's read flag. If the parent has
-                // ReadAccess, this object gets read, change and administrate access; if not, it
-                // gets None.
+                // Access depends only on the parent collection's insert flag. If the parent has
+                // it, this object gets read, change and administrate access; if not, it gets
+                // read access.
                 if( ( this.parent.Permission &
-                    CollectionPermissionAccess.Read ) == CollectionPermissionAccess.
-                        Read )
+                    CollectionPermissionAccess.Insert ) == CollectionPermissionAccess.
+                        Insert )
                 {
                     access = ObjectPermissionAccess.Read |
                         ObjectPermissionAccess.Modify |
