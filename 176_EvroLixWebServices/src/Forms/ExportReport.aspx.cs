@@ -55,7 +55,7 @@ namespace EvroLix.WebServices.Forms
             }
 
             int nlastPosition = strFileName.LastIndexOf("/");
-            string sFirstPart = strFileName.Substring(0, nlastPosition + 1);
+            string sFirstPart = "../" + TORVODEXConnector.Const_WorkingFolder + "/";
             string sFileExtension = strFileName.Substring(strFileName.Length - 4);
             string sLastPart = strFileName.Substring(nlastPosition + 1, strFileName.Length - nlastPosition - 4);
             sLastPart = ReplaceSomeChars(sLastPart);
