@@ -238,8 +238,9 @@ namespace AlnoLix.ServerLibrary
             try
             {
 
-                string format = this.m_Settings.CasApplicationAddress + @"/login?username={0}&password={1}&lt={2}&service={3}&_eventId=submit";
-                string requestUriString = string.Format(format, HttpUtility.UrlEncode(username), HttpUtility.UrlEncode(password), HttpUtility.UrlEncode(m_LT), HttpUtility.UrlEncode(string.Empty));
+                string format = this.m_Settings.CasApplicationAddress + @"/login?service={0}";
+                string requestUriString = string.Format(format, HttpUtility.UrlEncode(string.Empty));
+                byte[] content = Encoding.UTF8.GetBytes(string.Format("username={0}&password={1}&lt={2}&_eventId=submit", HttpUtility.UrlEncode(username), HttpUtility.UrlEncode(password), HttpUtility.UrlEncode(m_LT)));
                 ServicePointManager.CertificatePolicy = new AcceptAllCertificatePolicy();
                 HttpWebRequest request = (HttpWebRequest) WebRequest.Create(requestUriString);
                 CookieContainer container = new CookieContainer();
@@ -248,6 +249,13 @@ namespace AlnoLix.ServerLibrary
                     container.Add(m_COCKIE_CASTGC);
                 request.CookieContainer = container;
                 request.MaximumAutomaticRedirections = 10;
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentLength = content.Length;
+                using (Stream requestStream = request.GetRequestStream())
+                {
+                    requestStream.Write(content, 0, content.Length);
+                }
                 using (HttpWebResponse response = (HttpWebResponse) request.GetResponse())
                 {
                     using (Stream stream = response.GetResponseStream())
@@ -287,8 +295,9 @@ namespace AlnoLix.ServerLibrary
             try
             {
 
-                string format = this.m_Settings.CasApplicationAddress + @"/login?username={0}:{1}&password={2}&lt={3}&service={4}&_eventId=submit";
-                string requestUriString = string.Format(format, HttpUtility.UrlEncode(tenant), HttpUtility.UrlEncode(username), HttpUtility.UrlEncode(password), HttpUtility.UrlEncode(m_LT), HttpUtility.UrlEncode(string.Empty));
+                string format = this.m_Settings.CasApplicationAddress + @"/login?service={0}";
+                string requestUriString = string.Format(format, HttpUtility.UrlEncode(string.Empty));
+                byte[] content = Encoding.UTF8.GetBytes(string.Format("username={0}:{1}&password={2}&lt={3}&_eventId=submit", HttpUtility.UrlEncode(tenant), HttpUtility.UrlEncode(username), HttpUtility.UrlEncode(password), HttpUtility.UrlEncode(m_LT)));
                 ServicePointManager.CertificatePolicy = new AcceptAllCertificatePolicy();
                 HttpWebRequest request = (HttpWebRequest) WebRequest.Create(requestUriString);
                 CookieContainer container = new CookieContainer();
@@ -297,6 +306,13 @@ namespace AlnoLix.ServerLibrary
                     container.Add(m_COCKIE_CASTGC);
                 request.CookieContainer = container;
                 request.MaximumAutomaticRedirections = 10;
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                request.ContentLength = content.Length;
+                using (Stream requestStream = request.GetRequestStream())
+                {
+                    requestStream.Write(content, 0, content.Length);
+                }
                 using (HttpWebResponse response = (HttpWebResponse) request.GetResponse())
                 {
                     using (Stream stream = response.GetResponseStream())
