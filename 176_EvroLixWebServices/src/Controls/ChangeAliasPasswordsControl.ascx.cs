@@ -310,7 +310,9 @@ namespace EvroLix.WebServices.Controls
                         // editable only for NT rows. This matches the NT-only check on save.
                         row.Controls.Add(AddTextBox(item.UserName, "TB_UserName" + i, TextBoxMode.SingleLine, 100, bIsNTAuthentication, false, i));
                         row.Controls.Add(AddCheckBox(item.RememberUserName, "CH_StoreUser" + i, bIsNTAuthentication));
-                        row.Controls.Add(AddTextBox(item.Password, "TB_Password" + i, TextBoxMode.Password, 100, bIsNTAuthentication, false, i));
+                        // The stored password is not written into the page: its box starts empty, and
+                        // an empty box keeps the stored password on save.
+                        row.Controls.Add(AddTextBox(string.Empty, "TB_Password" + i, TextBoxMode.Password, 100, bIsNTAuthentication, false, i));
                         row.Controls.Add(AddCheckBox(item.RememberPassword, "CH_StorePassword" + i, bIsNTAuthentication));
                         row.Controls.Add(CreateSpecificDataContent(bHasSAPClient, item.SAPClient, bHasSAPLanguage, item.SAPLanguage, bHasAleaEVAState, item.AleaEVAState.ToString(), bSpecificEnabled, i));
 
@@ -1251,8 +1253,9 @@ namespace EvroLix.WebServices.Controls
 
             string sNewPwd = Request.Form["ChangeAliasPasswordsControl1:TB_Password" + index.ToString()];
             // The password check is exact, so a new password that differs from the stored
-            // one only in letter case is saved.
-            if (String.CompareOrdinal(item.Password, sNewPwd) != 0)
+            // one only in letter case is saved. The box is shown empty, so an empty (or
+            // missing) value leaves the stored password as it is.
+            if (!String.IsNullOrEmpty(sNewPwd) && String.CompareOrdinal(item.Password, sNewPwd) != 0)
             {
                 if (bNTAuth)
                 {
