@@ -1174,6 +1174,8 @@ namespace EvroLix.ObjectModel
         {
 			var wsTask = new WSDataProvider.Schedules.ScheduledTask();
 			this.CopyData(wsTask, task);
+			// The task list carries no run-as password; only the definition, which is edited and saved back, holds it.
+			wsTask.RunAsUserPassword = null;
 
 			var history = task.GetLastActivity();
 			if (history != null)
