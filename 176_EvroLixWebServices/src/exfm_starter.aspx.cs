@@ -155,7 +155,7 @@ namespace EvroLix.WebServices
 
                     if (proceed)
                     {
-                        loginRepository = "&loginRepository=" + Request.QueryString.Get("loginRepository");
+                        loginRepository = "&loginRepository=" + Uri.EscapeDataString(Request.QueryString.Get("loginRepository") ?? "");
                     }
 
                     if (proceed && loginRepository.Length == 17)
@@ -168,27 +168,27 @@ namespace EvroLix.WebServices
 
                     if (proceed)
                     {
-                        loginAuthSys = "&loginAuthSys=" + Request.QueryString.Get("loginAuthSys");
+                        loginAuthSys = "&loginAuthSys=" + Uri.EscapeDataString(Request.QueryString.Get("loginAuthSys") ?? "");
                     }
                         
                     if (proceed)
                     {
-                        loginProject = "&loginProject=" + Request.QueryString.Get("loginProject");
+                        loginProject = "&loginProject=" + Uri.EscapeDataString(Request.QueryString.Get("loginProject") ?? "");
                     }
 
                     if (proceed)
                     {
-                        loginReportCatalog = "&loginReportCatalog=" + Request.QueryString.Get("loginReportCatalog");
+                        loginReportCatalog = "&loginReportCatalog=" + Uri.EscapeDataString(Request.QueryString.Get("loginReportCatalog") ?? "");
                     }
 
                     if (proceed)
                     {
-                        reportName = "&reportName=" + Request.QueryString.Get("reportName");
+                        reportName = "&reportName=" + Uri.EscapeDataString(Request.QueryString.Get("reportName") ?? "");
                     }
 
                     if (proceed)
                     {
-                        useStartReport = "&useStartReport=" + Request.QueryString.Get("useStartReport");
+                        useStartReport = "&useStartReport=" + Uri.EscapeDataString(Request.QueryString.Get("useStartReport") ?? "");
                     }
 
                     if (proceed && reportName.Length == 13 && useStartReport.Length == 16)
@@ -201,7 +201,7 @@ namespace EvroLix.WebServices
 
                     if (proceed)
                     {
-                        showTree = "&showTree=" + Request.QueryString.Get("showTree");
+                        showTree = "&showTree=" + Uri.EscapeDataString(Request.QueryString.Get("showTree") ?? "");
                     }
 
                     if (proceed && showTree.Length == 9)
@@ -216,7 +216,7 @@ namespace EvroLix.WebServices
 
                     if (proceed)
                     {
-                        failURLQS = "&failURL=" + failURL;
+                        failURLQS = "&failURL=" + Uri.EscapeDataString(failURL);
                     }
 
                     if (proceed)
