@@ -841,13 +841,11 @@ namespace Ixritra.PM.Olap
          ValidateConnected(true, false, true);
          _olapTools.DatabaseName = databaseName;
 
-         // The writeback settings are read after the merge, so they reflect the state the merge
-         // left rather than the state before it.
-         MergeWriteback(databaseName, cubeName, enableDisableWriteback);
-
-         // save the current writeback status
+         // save the current writeback status before the merge disables it
          Dictionary<string, bool> cubeWritebackSetting = new Dictionary<string, bool>();
          GetCubeWriteBackSetting(cubeWritebackSetting);
+
+         MergeWriteback(databaseName, cubeName, enableDisableWriteback);
 
          bool shouldEnableWriteback = false;
          if (cubeWritebackSetting.ContainsKey(cubeName) && cubeWritebackSetting[cubeName])
