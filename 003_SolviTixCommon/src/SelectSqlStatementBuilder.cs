@@ -960,7 +960,7 @@ namespace SolviTix.Common
       return sql.ToString();
     }
     /// <summary>
-    /// Parts are emitted in this order: FROM list, joins, WHERE, GROUP BY, ORDER BY, HAVING. Join
+    /// Parts are emitted in this order: FROM list, joins, WHERE, GROUP BY, HAVING, ORDER BY. Join
     /// fragments are emitted even when no FROM entry exists.
     /// </summary>
     protected string FromPart()
@@ -991,15 +991,15 @@ namespace SolviTix.Common
         sql = this.AppendList(sql, _groupByClause, this.SqlStringHelper.COLUMN_SEPARATOR);
       }
 
-      if (_orderByClause.Count > 0)
-      {
-        sql.Append(this.SqlStringHelper.ORDER_BY);
-        sql = this.AppendList(sql, _orderByClause, this.SqlStringHelper.COLUMN_SEPARATOR);
-      }
       if (_havingClause.Count > 0)
       {
         sql.Append(this.SqlStringHelper.HAVING);
         sql = this.AppendList(sql, _havingClause, this.SqlStringHelper.COLUMN_SEPARATOR);
+      }
+      if (_orderByClause.Count > 0)
+      {
+        sql.Append(this.SqlStringHelper.ORDER_BY);
+        sql = this.AppendList(sql, _orderByClause, this.SqlStringHelper.COLUMN_SEPARATOR);
       }
       return sql.ToString();
     }
