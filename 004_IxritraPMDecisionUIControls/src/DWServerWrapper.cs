@@ -1511,11 +1511,10 @@ namespace Ixritra.PM.Decision.UIControls
 		{
 			try
 			{
-				// The XML is encoded as ASCII before it is parsed, so any non-ASCII characters
-				// become '?' in the reader's input. GetVirtualGridXML returns the raw string
-				// unchanged.
+				// The XML is encoded as UTF-8, the reader's default, before it is parsed.
+				// GetVirtualGridXML returns the raw string unchanged.
 				XmlTextReader result = new XmlTextReader(
-					new MemoryStream(Encoding.ASCII.GetBytes(this._dWebService.GetVirtualGridXML(this._connectString, nType, nID, nAttrMode, nNameMode, nStartRow, nStartCol, nEndRow, nEndCol, bRefresh))));
+					new MemoryStream(Encoding.UTF8.GetBytes(this._dWebService.GetVirtualGridXML(this._connectString, nType, nID, nAttrMode, nNameMode, nStartRow, nStartCol, nEndRow, nEndCol, bRefresh))));
 
 				return result;
 			}
