@@ -235,7 +235,7 @@ namespace QuateTo.Controls
     /// </summary>
     public void CloseBusyBox( )
     {
-      // Waits in 100 ms steps until the dialog thread reports it has started, for at most 5 sleeps
+      // Waits in 100 ms steps until the dialog's Load reports it has started, for at most 5 sleeps
       // (about 0.5 s). m_ClosingTries is never reset, so after those five waits later calls no
       // longer wait at all.
       try
@@ -400,9 +400,6 @@ namespace QuateTo.Controls
       {
         // Start der Anzeige
         m_refBusyBarControl.Start( );
-
-        // Lets CloseBusyBox stop waiting. It is set after the bar starts and before ShowDialog.
-        m_Started = true;
 
         try
         {
@@ -605,6 +602,10 @@ namespace QuateTo.Controls
       // The net size is unchanged. The two changes raise Resize, which runs the layout for the
       // final size.
       Size = new Size( Width - 1, Height - 1 );
+
+      // Lets CloseBusyBox stop waiting. It is set here, once the window handle exists, so that its
+      // Close is queued to this thread and not lost on a form that has no window yet.
+      m_Started = true;
     }
 
     /// <summary>

@@ -144,6 +144,19 @@ namespace QuateTo.Controls.Tests
             }
         }
 
+        [Fact]
+        public void BusyBoxClosedRightAfterItsStartDoesNotStayOpen()
+        {
+            var dialogThread = typeof(BusyBox).GetField("m_refThread", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+            for (int i = 0; i < 10; i++)
+            {
+                BusyBox box = BusyBox.StartWithoutInterruption("Busy", "Working");
+                box.CloseBusyBox();
+                // The dialog thread ends when its ShowDialog returns, that is when the box has closed.
+                Assert.True(((System.Threading.Thread)dialogThread.GetValue(box)).Join(5000), "box " + i + " stayed open");
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
