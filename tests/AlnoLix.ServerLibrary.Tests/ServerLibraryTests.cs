@@ -178,5 +178,17 @@ namespace AlnoLix.ServerLibrary.Tests
                 Directory.Delete(root, true);
             }
         }
+
+        [Fact]
+        public void CultureMembersCarryTheirOwnDisplayNameAndSaveValue()
+        {
+            foreach (var culture in new[] { new[] { "Spanish", "es" }, new[] { "Italian", "it" } })
+            {
+                var member = (AlnoLix.Global.EnumMemberAttribute)typeof(AlnoLix.Global.enumCultures).GetField(culture[0])
+                    .GetCustomAttributes(typeof(AlnoLix.Global.EnumMemberAttribute), false)[0];
+                Assert.Equal(culture[0], member.DisplayName);
+                Assert.Equal(culture[1], member.SaveValue);
+            }
+        }
     }
 }

@@ -23,18 +23,17 @@ namespace AlnoLix.Global
         [EnumMember("", "French", "fr")]
         French,
         /// <summary>
-        /// The Italian.
-        /// </summary>
-        [EnumMember("", "Italian", "it")]
-        Spanish,
-        /// <summary>
         /// The Spanish.
         /// </summary>
         [EnumMember("", "Spanish", "es")]
+        Spanish,
+        /// <summary>
+        /// The Italian.
+        /// </summary>
+        [EnumMember("", "Italian", "it")]
         Italian,
         /// <summary>
-        /// The enum names Spanish and Italian carry each other's attributes, so name and attribute
-        /// disagree for those two; reorder only with care since ordinals may be stored.
+        /// The Czech.
         /// </summary>
         [EnumMember("", "Czech", "cs")]
         Cestina

@@ -40,9 +40,7 @@ namespace AlnoLix.Global {
     }
 
     /// <summary>
-    /// The attribute text and culture code are paired with the neighbouring member name. Spanish
-    /// carries "Italian"/"it" and Italian carries "Spanish"/"es", so look up by attribute rather
-    /// than by member name.
+    /// Each member carries its own display name and culture code.
     /// </summary>
     public enum enumCultures {
         [EnumMember("", "English", "en")]
@@ -51,9 +49,9 @@ namespace AlnoLix.Global {
         German,
         [EnumMember("", "French", "fr")]
         French,
-        [EnumMember("", "Italian", "it")]
-        Spanish,
         [EnumMember("", "Spanish", "es")]
+        Spanish,
+        [EnumMember("", "Italian", "it")]
         Italian,
         [EnumMember("", "Czech", "cs")]
         Cestina
