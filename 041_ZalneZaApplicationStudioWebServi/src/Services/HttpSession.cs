@@ -18,12 +18,12 @@ namespace ZalneZa.ApplicationStudio.WebServices.DataContracts.Services {
         }
 
         /// <summary>
-        /// A direct cast: a missing key with a value type for T throws, and a stored object of
-        /// another type throws InvalidCastException.
+        /// A missing key gives default(T); a stored object of another type throws
+        /// InvalidCastException.
         /// </summary>
         public virtual T Get<T>(string key) {
             CheckSessionAvailability();
-            return (T)HttpContext.Current.Session[key];
+            return (T)(HttpContext.Current.Session[key] ?? default(T));
         }
 
         public virtual void Remove(string key) {
