@@ -57,6 +57,15 @@ namespace ZalneZa.Common.Console.Tests
         }
 
         [Fact]
+        public void HelpForLogDescribesTheLoggingArguments()
+        {
+            JobResult result;
+            var output = Run(out result, "--help=log");
+            Assert.Equal(SuccessResult.Value, result.ErrorLevel);
+            Assert.Contains("--log-level  Level of logging", output);
+        }
+
+        [Fact]
         public void JobsAndArgumentsAreFoundByTheirNamesAndUnknownOnesAreReported()
         {
             JobResult result;

@@ -147,12 +147,23 @@ namespace ZalneZa.Common.Console.ConsoleTools.Jobs
                 _htmlOutputFileTitle = string.Format("Help for logger.");
                 using (IFormatter formatter = GetFormatter())
                 {
-                    // Only arguments that implement ILogArgument contribute logging help.
+                    // Only arguments that implement ILogArgument contribute logging help: each is
+                    // written as its name and description, with its notes indented below.
                     foreach (Argument argument in LogArguments)
                     {
                         if (argument is ILogArgument)
                         {
-                            argument.BuildHelp();
+                            IArgumentDocument argdoc = argument.BuildHelp();
+                            var units = new List<TextUnit> { new ArgUnit("--" + argdoc.Id.AsString), new TextUnit("  ") };
+                            units.AddRange(argdoc.Description);
+                            units.Add(ControlUnit.BreakLine);
+                            foreach (ITextUnits note in argdoc.Notes)
+                            {
+                                units.Add(new IndentUnit(1));
+                                units.AddRange(note);
+                                units.Add(ControlUnit.BreakLine);
+                            }
+                            formatter.Write(writer, units);
                         }
                     }
                 }
