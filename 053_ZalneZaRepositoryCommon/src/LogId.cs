@@ -207,7 +207,7 @@ namespace ZalneZa.Repository.Common
 		public const int LastAdministerAssignmentDeleted = 2737;
 		public const int EverySsoGroupCannotBeDeleted = 2738;
 
-		public const int SourceApplicationProcessNotExists = 2738;
+		public const int SourceApplicationProcessNotExists = 2743;
 		public const int ApplicationProcessVersionOrNameChanged = 2739;
 
 		/// <summary>

@@ -12,11 +12,11 @@ namespace ZalneZa.Repository.Metadata.Exceptions
   public class SourceApplicationProcessNotExistsException : RepositoryException
   {
     /// <summary>
-    /// Error 0xAB2. Wraps the database error that reported the missing process; the message is a
+    /// Error 0xAB7. Wraps the database error that reported the missing process; the message is a
     /// fixed literal.
     /// </summary>
     public SourceApplicationProcessNotExistsException(Type type, RepositoryDatabaseException inner)
-      : base(type, 0xAB2, inner, "Source application process does not exist.") { }
+      : base(type, 0xAB7, inner, "Source application process does not exist.") { }
 
     #region Serialization
 
