@@ -763,6 +763,10 @@ namespace ZalneZa.Repository.Common.Metadata.Generated
                         ObjectDescriptors.DashboardCatalog.Properties.Id,
                         ObjectDescriptors.DashboardTheme,
                         ObjectDescriptors.DashboardTheme.Properties.IDDashboardCatalog));
+                    DashboardFolder = RegisterDependency(new ObjectDependencyDescriptor(ObjectDescriptors.DashboardCatalog,
+                        ObjectDescriptors.DashboardCatalog.Properties.Id,
+                        ObjectDescriptors.DashboardFolder,
+                        ObjectDescriptors.DashboardFolder.Properties.IDDashboardCatalog));
                 }
             }
         }

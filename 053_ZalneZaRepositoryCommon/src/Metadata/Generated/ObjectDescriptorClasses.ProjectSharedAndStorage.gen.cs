@@ -788,8 +788,8 @@ namespace ZalneZa.Repository.Common.Metadata.Generated
 			} //ProjectStringHierarchyProperties
 			
 			/// <summary>
-			/// ProjectStringHierarchyMember is declared but not assigned in this constructor, so it
-			/// keeps its default value.
+			/// Members link back through IDProjectStringHierarchy, which is also the parent
+			/// property registered by ProjectStringHierarchyMember.
 			/// </summary>
 			public new sealed class ProjectStringHierarchyDependencies : ObjectDependencies
 			{
@@ -797,6 +797,7 @@ namespace ZalneZa.Repository.Common.Metadata.Generated
 
 				internal ProjectStringHierarchyDependencies() : base()
 				{
+					ProjectStringHierarchyMember = RegisterDependency(new ObjectDependencyDescriptor(ObjectDescriptors.ProjectStringHierarchy, ObjectDescriptors.ProjectStringHierarchy.Properties.Id, ObjectDescriptors.ProjectStringHierarchyMember, ObjectDescriptors.ProjectStringHierarchyMember.Properties.IDProjectStringHierarchy));
 				}
 			} //ProjectStringHierarchyDependencies
 
