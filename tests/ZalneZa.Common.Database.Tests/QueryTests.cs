@@ -156,6 +156,14 @@ namespace ZalneZa.Common.Database.Tests
         }
 
         [Fact]
+        public void EnumsAreWrittenAsIntegersUnderTheirOwnFlag()
+        {
+            var context = new ExecutionContext(_factory);
+
+            Assert.Equal("2", context.FormatValue(System.DayOfWeek.Tuesday, FormattingOptions.EnumsAsIntegers));
+        }
+
+        [Fact]
         public void CommandsBuildTheirStatementWithBoundParameters()
         {
             var where = Query.Builder().Equal(_users.Id, 5).Result();

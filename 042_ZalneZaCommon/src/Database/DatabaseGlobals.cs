@@ -92,9 +92,9 @@ namespace ZalneZa.Common.Database
             {
                 return string.Format("'{0}'", ((string)value).Replace("'", "''"));
             }
-            // Enums are written as their integer value when the BoolAsChar flag is set, for
+            // Enums are written as their integer value when the EnumsAsIntegers flag is set, for
             // example a member with value 2 is written as "2".
-            if (value is Enum && (formattingOptions & FormattingOptions.BoolAsChar) == FormattingOptions.BoolAsChar)
+            if (value is Enum && (formattingOptions & FormattingOptions.EnumsAsIntegers) == FormattingOptions.EnumsAsIntegers)
             {
                 return ((int)value).ToString();
             }

@@ -44,9 +44,9 @@ namespace ZalneZa.Common.Database.Common
 			{
 				return string.Format("'{0}'", ((string)value).Replace("'", "''"));
 			}
-			// Despite the flag's name, this writes enums as their integer value. For example, an
+			// With EnumsAsIntegers set, enums are written as their integer value. For example, an
 			// enum member with value 3 is written as "3".
-			if (value is Enum && formattingOptions.HasFlag(FormattingOptions.BoolAsChar))
+			if (value is Enum && formattingOptions.HasFlag(FormattingOptions.EnumsAsIntegers))
 			{
 				return ((int)value).ToString();
 			}
