@@ -164,6 +164,17 @@ namespace ZalneZa.Common.Database.Tests
         }
 
         [Fact]
+        public void NaturalAndCrossJoinsTakeNoOnCondition()
+        {
+            var cross = new Join(JoinType.Cross, "groups", _users.Id, new ColumnName("groups", "user_id"), CriteriaOperator.Equal);
+            var natural = Query.Builder().Select(_users.Name).From("users").Join(JoinType.Natural, "groups", _users.Id, new ColumnName("groups", "user_id"), CriteriaOperator.Equal);
+
+            ExecutionContext context;
+            Assert.Equal("CROSS JOIN groups", cross.GetQuery(new ExecutionContext(_factory)));
+            Assert.Equal("SELECT users.name FROM users NATURAL JOIN groups", Build(natural, out context));
+        }
+
+        [Fact]
         public void CommandsBuildTheirStatementWithBoundParameters()
         {
             var where = Query.Builder().Equal(_users.Id, 5).Result();

@@ -70,7 +70,15 @@ namespace ZalneZa.Common.Database
             var crit = Criteria.ConvertAll(c => String.Format("{0} {1} {2}", c.Item1, c.Item3.Translate(), c.Item2));
 
             builder.Append(Type.Translate() + " JOIN ");
-            builder.Append(Table + " ON ");
+            builder.Append(Table);
+
+            // NATURAL and CROSS joins take no ON condition, so their criteria are not written.
+            if (Type == JoinType.Natural || Type == JoinType.Cross)
+            {
+                return builder.ToString();
+            }
+
+            builder.Append(" ON ");
 
             if (Operators.Count > 0)
             {

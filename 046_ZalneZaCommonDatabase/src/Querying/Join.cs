@@ -53,7 +53,11 @@ namespace ZalneZa.Common.Database.Querying
 			List<string> CriteriaStrings = Criteria.ConvertAll(c => string.Format(c.Item3 == CriteriaOperator.Like || c.Item3 == CriteriaOperator.NotLike ? "{0} {1} {2}" : "{0}{1}{2}", context == null ? c.Item1.ToString() : context.FormatColumn(c.Item1), c.Item3.Translate(), context == null ? c.Item2.ToString() : context.FormatColumn(c.Item2)));
 
 			sb.Append(Type.Translate() + " JOIN ");
-			sb.Append(Table + " ON ");
+			sb.Append(Table);
+			// NATURAL and CROSS joins take no ON condition, so their criteria are not written.
+			if (Type == JoinType.Natural || Type == JoinType.Cross)
+				return sb.ToString();
+			sb.Append(" ON ");
 
 			// The else branch covers a join with its single constructor criterion.
 			if (Operators.Count > 0)

@@ -374,16 +374,18 @@ namespace ZalneZa.Common.Database.Querying {
 				_type = type;
 				_table = table;
 				// The ON condition is a child criterion. Both sides are ColumnName values, and
-				// FullColumnName forces both to be qualified with their tables.
-				Add(new Criterion(query, column1, op, column2) { FullColumnName = true });
+				// FullColumnName forces both to be qualified with their tables. NATURAL and CROSS
+				// joins take no ON condition.
+				if (type != JoinType.Natural && type != JoinType.Cross)
+					Add(new Criterion(query, column1, op, column2) { FullColumnName = true });
 			}
 
 			protected override string GetStatement(ExecutionContext context) {
                 var sb = new StringBuilder();
                 // GetStatement ends with "ON ", and GetResult appends the child criterion after a
-                // space.
+                // space; a NATURAL or CROSS join has no criterion and ends with the table.
                 sb.Append(TranslateEnums.Translate(_type) + " JOIN ");
-                sb.Append(_table + " ON ");
+                sb.Append(_table + (_type == JoinType.Natural || _type == JoinType.Cross ? string.Empty : " ON "));
 				return sb.ToString();
 			}
 		}

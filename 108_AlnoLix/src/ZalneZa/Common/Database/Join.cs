@@ -87,7 +87,11 @@ namespace ZalneZa.Common.Database
 
 
             returnBuffer.Append(TranslateEnums.Translate(this.Type) + " JOIN ");
-            returnBuffer.Append(this.Table + " ON ");
+            returnBuffer.Append(this.Table);
+            // NATURAL and CROSS joins take no ON condition, so their criteria are not written.
+            if (this.Type == JoinType.Natural || this.Type == JoinType.Cross)
+                return returnBuffer.ToString();
+            returnBuffer.Append(" ON ");
 
             if (this.Operators.Count > 0)
             {
