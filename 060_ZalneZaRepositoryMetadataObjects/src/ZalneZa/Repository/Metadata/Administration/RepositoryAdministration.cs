@@ -263,7 +263,7 @@ namespace ZalneZa.Repository.Metadata.Administration
         {
             // The formatted text goes to the ObjectDescriptor overload, so the recorded module is
             // this assembly rather than the caller's.
-            ProtocolObjectAction(dataObject, group, String.Format(format, values));
+            ProtocolObjectAction(dataObject.ObjectTypeDescriptor, group, String.Format(format, values));
         }
 
         public ProtocolData[] GetProtocols(string[] modules)
