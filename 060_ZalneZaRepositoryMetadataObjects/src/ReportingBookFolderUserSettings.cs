@@ -192,9 +192,9 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </returns>
         public ReportingBookFolderUserSettingBulk CreateBulk()
         {
-            // A standalone bulk with no collection tie; AddMany decides which rows join this
-            // collection.
-            return new ReportingBookFolderUserSettingBulk(-1, null);
+            // Every row gets this collection's parent folder id, as Add does; AddMany decides
+            // which rows join this collection.
+            return new ReportingBookFolderUserSettingBulk(1, () => ParentObject.Id);
         }
 
         /// <summary>

@@ -219,9 +219,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <returns>ReportingBookUserSettings objects collection instance that can be used for bulk insert.</returns>
         public ReportingBookUserSettingBulk CreateBulk()
         {
-            // The bulk is created with -1 and no parent-id supplier, unlike the schedule-activity
-            // bulk, so parent ids must be set on each item by the caller.
-            return new ReportingBookUserSettingBulk(-1, null);
+            // Every row gets this collection's parent id in IDFolderReport, as Add does.
+            return new ReportingBookUserSettingBulk(1, () => ParentObject.Id);
         }
 
         /// <summary>
