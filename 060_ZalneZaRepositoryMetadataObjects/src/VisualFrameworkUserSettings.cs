@@ -162,7 +162,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 		public VisualFrameworkUserSettingBulk CreateBulk()
 		{
 			// Every row in the bulk gets this collection's parent id when that id is read.
-			return new VisualFrameworkUserSettingBulk(2, () => ParentObject.Id);
+			return new VisualFrameworkUserSettingBulk(1, () => ParentObject.Id);
 		}
 
 		public void AddMany(VisualFrameworkUserSettingBulk bulk)
