@@ -42,9 +42,9 @@ namespace ZalneZa.Repository.OldClient.Log
         protected void CreateSystemLogKey()
         {
             // Check if the default source exists
-            if (!EventLog.SourceExists(m_refsystemLogSink.LogName))
+            try
             {
-                try
+                if (!EventLog.SourceExists(m_refsystemLogSink.LogName))
                 {
                     // Add the source to the current log key first
                     EventLog.CreateEventSource(m_refsystemLogSink.LogName, m_refsystemLogSink.LogName);
@@ -63,8 +63,8 @@ namespace ZalneZa.Repository.OldClient.Log
                         }
                     }
                 }
-                catch (Exception) { }
             }
+            catch (Exception) { }
         }
 
 		/// <summary>

@@ -38,9 +38,9 @@ namespace AlnoLix.Tools.Log
         {
             // SourceExists searches all event logs, so a source name registered under another log
             // also counts as existing and nothing is created.
-            if (!EventLog.SourceExists(m_refsystemLogSink.LogName))
+            try
             {
-                try
+                if (!EventLog.SourceExists(m_refsystemLogSink.LogName))
                 {
                     //Create an event log source
                     EventLog.CreateEventSource(m_refsystemLogSink.LogName, m_refsystemLogSink.LogName);
@@ -61,10 +61,10 @@ namespace AlnoLix.Tools.Log
                         }
                     }
                 }
-                catch (Exception)
-                {
-                    //Suppress exception in case of insufficient prnciples to create a source ( normal for an ordinary user )
-                }
+            }
+            catch (Exception)
+            {
+                //Suppress exception in case of insufficient prnciples to create a source ( normal for an ordinary user )
             }
         }
 
