@@ -37,6 +37,19 @@ namespace QuateTo.Tools.Tests
         }
     }
 
+    internal class QuietJob : Job
+    {
+        public static readonly JobId ID = JobId.Create("Quiet");
+
+        public override JobId Id { get { return ID; } }
+
+        public override string HelpDescription { get { return "Sets no result"; } }
+
+        protected override void ExecuteImpl()
+        {
+        }
+    }
+
     /// <summary>
     /// A command-line tool with the jobs above, started as the tools built on 137 start.
     /// </summary>
@@ -96,6 +109,16 @@ namespace QuateTo.Tools.Tests
             Assert.Contains("GreetName: missing", output);
             Assert.Contains("There were problems validating arguments.", output);
             Assert.DoesNotContain("Hello", output);
+        }
+
+        [Fact]
+        public void AJobThatSetsNoResultEndsWithTheUnknownResult()
+        {
+            int exitCode;
+            string output = Run(out exitCode, "--job=quiet");
+            Assert.Contains("Result: Unknown", output);
+            // The process reports the exit code -1 as 255.
+            Assert.Equal((int)Result.Unknown & 0xFF, exitCode);
         }
 
         [Fact]

@@ -93,8 +93,8 @@ namespace QuateTo.Tools.CliTools
                 // Parsing fills the executor with the named job and its arguments before it runs.
                 parser.Parse(jobName);
                 executor.Execute();
-                // The exit code is the job's own result value.
-                retVal = executor.Job.Result.Value;
+                // The exit code is the job's own result value; a job that set none gives Unknown.
+                retVal = (int)(Result)executor.Job.Result;
             }
             else
             {
@@ -117,7 +117,7 @@ namespace QuateTo.Tools.CliTools
                 // With no job name given, the parser picks the job from the arguments themselves.
                 parser.Parse();
                 executor.Execute();
-                retVal = executor.Job.Result.Value;
+                retVal = (int)(Result)executor.Job.Result;
             }
             else
             {
