@@ -819,7 +819,7 @@ namespace ZalneZa.Repository.Oracle
         protected override int? HandleCommandTimeoutException(int commandTimeout, DbException exception, out Exception totThrow)
         {
             totThrow = null;
-            // Error 942 makes the base class retry with the same timeout, and no exception is set.
+            // Error 942 (the settings table is not there yet) gives the timeout handed in, and no exception is set.
             // Every other error is mapped and handed back in totThrow, with null returned.
             if (((OracleException)exception).Number == 942)
             {
