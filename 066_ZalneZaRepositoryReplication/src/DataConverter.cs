@@ -212,15 +212,15 @@ namespace ZalneZa.Repository.Replication
         /// Gibt einen vom Ziel gelesenen Guid-Wert im Format der Quelle zurück
         /// </summary>
         /// <param name="targetGuid">der vom Ziel gelesene Wert</param>
-        /// <returns>Guid bei Richtung Oracle nach SQL, uppercase bei Richtung SQL nach Oracle, sonst unverändert</returns>
+        /// <returns>Guid bei Richtung SQL nach Oracle, uppercase bei Richtung Oracle nach SQL, sonst unverändert</returns>
         public object ConvertGuidToSource(String targetGuid)
         {
-            if (m_ConvDir == ConversionDirection.OracleToSQL) // in SQL Server Richtung
+            if (m_ConvDir == ConversionDirection.SQLToOracle) // aus SQL Server Quelle
             {
                 // Throws FormatException if the target text is not a valid Guid.
                 return new Guid(targetGuid);
             }
-            if (m_ConvDir == ConversionDirection.SQLToOracle)
+            if (m_ConvDir == ConversionDirection.OracleToSQL)
             {
                 return targetGuid.ToUpper();
             }

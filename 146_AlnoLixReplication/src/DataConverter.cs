@@ -245,10 +245,10 @@ namespace AlnoLix.Replication
         /// <returns>the same value but in the format of database neutral DWProviderAPI</returns>
         public object ConvertGuidToSource(string targetGuid)
         {
-            // NoConversion returns the string as given, SQLToOracle returns it uppercased, and
-            // OracleToSQL returns a boxed Guid, so callers must accept either a string or a Guid.
-            object result = m_ConvDir == ConversionDirection.SQLToOracle ? targetGuid.ToUpper() :
-                                m_ConvDir == ConversionDirection.OracleToSQL ? new System.Guid(targetGuid) : targetGuid;
+            // NoConversion returns the string as given, OracleToSQL returns it uppercased, and
+            // SQLToOracle returns a boxed Guid, so callers must accept either a string or a Guid.
+            object result = m_ConvDir == ConversionDirection.OracleToSQL ? targetGuid.ToUpper() :
+                                m_ConvDir == ConversionDirection.SQLToOracle ? new System.Guid(targetGuid) : targetGuid;
             return result;
         }
 

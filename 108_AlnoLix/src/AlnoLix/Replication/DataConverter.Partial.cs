@@ -161,9 +161,9 @@ namespace AlnoLix.Replication
             // This reverses the direction of ConvertedValue for Guids: SQL sources get a Guid
             // object back, Oracle sources get upper-case text, and with no conversion the string
             // is returned as given.
-            if (m_ConvDir == ConversionDirection.OracleToSQL)
+            if (m_ConvDir == ConversionDirection.SQLToOracle)
                 return new Guid(targetGuid);
-            else if (m_ConvDir == ConversionDirection.SQLToOracle)
+            else if (m_ConvDir == ConversionDirection.OracleToSQL)
                 return targetGuid.ToUpper();
             else
                 return targetGuid;
