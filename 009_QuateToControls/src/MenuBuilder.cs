@@ -27,6 +27,7 @@ namespace QuateTo.Controls {
             this.menu.ItemClicked += click;
             // Kept so that submenus begun later forward their item clicks to the same handler.
             this.handler = click;
+            ( (ContextMenuStripEx)this.menu ).ItemClickedHandler = click;
             // A null parent is allowed; the menu is then only returned.
             if( parent != null ) {
                 parent.ContextMenuStrip = this.menu;
@@ -56,6 +57,10 @@ namespace QuateTo.Controls {
             this.menu = parent;
             this.submenu = null;
             this.container = null;
+            // Submenus begun next take the handler the menu was created with; a menu no builder
+            // created brings none.
+            ContextMenuStripEx created = parent as ContextMenuStripEx;
+            this.handler = created != null ? created.ItemClickedHandler : null;
         }
 
         public void Attach( ToolStripMenuItem parent ) {
@@ -213,6 +218,9 @@ namespace QuateTo.Controls {
         /// Detaches the ImageList before base disposal, leaving the list to whoever supplied it.
         /// </summary>
         internal class ContextMenuStripEx : ContextMenuStrip {
+            // The click handler CreateMenu gave this menu, for a builder attached to it later.
+            internal ToolStripItemClickedEventHandler ItemClickedHandler;
+
             protected override void Dispose( bool disposing ) {
                 if( disposing ) {
                     this.ImageList = null;

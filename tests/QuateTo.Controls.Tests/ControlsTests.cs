@@ -157,6 +157,21 @@ namespace QuateTo.Controls.Tests
             }
         }
 
+        [Fact]
+        public void ASubmenuBegunOnAnAttachedMenuSendsItsClicksToThatMenusHandler()
+        {
+            string clicked = null;
+            MenuBuilder builder = new MenuBuilder();
+            using (ContextMenuStrip menu = builder.CreateMenu(null, null, (sender, e) => clicked = "attached"))
+            using (builder.CreateMenu(null, null, (sender, e) => clicked = "other"))
+            {
+                builder.Attach(menu);
+                builder.BeginSubMenu("Sub");
+                builder.AddItem("Item", 1, 0).PerformClick();
+                Assert.Equal("attached", clicked);
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
         {
             return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));

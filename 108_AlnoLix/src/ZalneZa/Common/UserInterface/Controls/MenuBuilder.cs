@@ -25,6 +25,7 @@ namespace ZalneZa.Common.UserInterface.Controls
       _menu.ItemClicked += click; 
       // Kept so that submenus created later raise the same handler through DropDownItemClicked.
       _handler = click;
+      ((ContextMenuStripEx)_menu).ItemClickedHandler = click;
       if (parent != null)
       {
         parent.ContextMenuStrip = _menu;
@@ -61,6 +62,10 @@ namespace ZalneZa.Common.UserInterface.Controls
       _menu = parent;
       _subMenu = null;
       _container = null;
+      // Submenus begun next take the handler the menu was created with; a menu no builder created
+      // brings none.
+      ContextMenuStripEx created = parent as ContextMenuStripEx;
+      _handler = created != null ? created.ItemClickedHandler : null;
     }
 
     public void Attach(ToolStripMenuItem parent)
@@ -261,6 +266,9 @@ namespace ZalneZa.Common.UserInterface.Controls
 
     internal class ContextMenuStripEx : ContextMenuStrip
     {
+      // The click handler CreateMenu gave this menu, for a builder attached to it later.
+      internal ToolStripItemClickedEventHandler ItemClickedHandler;
+
       protected override void Dispose(bool disposing)
       {
         if (disposing)
