@@ -103,9 +103,7 @@ namespace Dorveren.Reporting.ExpressionParser
         public virtual string GenerateOutputString(Expression.SubstitutionModes mode, ref string[] paramList)
         {
             bool logicModified = false;
-            // This overload passes None rather than mode, so the requested mode and paramList are
-            // never used.
-            return GenerateOutputString(Expression.SubstitutionModes.None, ref paramList, out logicModified);
+            return GenerateOutputString(mode, ref paramList, out logicModified);
         }
 
         public virtual string GenerateOutputString(Expression.SubstitutionModes mode, ref string[] paramList, out bool logicModified)

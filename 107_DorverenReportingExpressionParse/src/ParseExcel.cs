@@ -773,11 +773,11 @@ namespace Dorveren.Reporting.ExpressionParser
 					// IsOKForSum also updates _lastSummedOperator, so it must be called exactly
 					// once per operator, in list order.
 					SumReplacementPossibilites possibility = IsOKForSum(element);
-					if ((SumReplacementPossibilites.NotValid == possibility) || (SumReplacementPossibilites.Base == possibility))
+					if ((SumReplacementPossibilites.NotValid == possibility) || (SumReplacementPossibilites.Base == possibility) || (SumReplacementPossibilites.End == possibility))
 					{
 						if (NothingToReplaceCount < replaceCount)
 						{
-							// Unreachable here, since this block only runs for NotValid or Base.
+							// An End operator is the top of the open run and is replaced with it.
 							if (SumReplacementPossibilites.End == possibility)
 							{
 								replaceImageTable[replaceCount] = i;

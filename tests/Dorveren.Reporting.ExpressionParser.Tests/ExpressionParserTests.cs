@@ -100,6 +100,31 @@ namespace ExpressionParserTests
 		}
 
 		[Fact]
+		public void TheRequestedSubstitutionModeIsUsedWithoutTheLogicFlag()
+		{
+			Expression expression = new Expression();
+			expression.LoadExpression("Sales - Costs", Expression.SyntaxTypes.MPC);
+			string[] paramList = null;
+
+			Assert.Equal("({0} - {1})", new OutputMDX(expression.GetExpressionElements(), null, null).GenerateOutputString(Expression.SubstitutionModes.Variables, ref paramList));
+			Assert.Equal(new[] { "Sales", "Costs" }, paramList);
+		}
+
+		[Fact]
+		public void AnExcelCellFormulaInASumIsMeasuredAsAWhole()
+		{
+			// A1 holds a formula, so the sum read from that cell ends in A1's own last operator.
+			Dictionary<string, object> cells = new Dictionary<string, object> { { "B1", 5m }, { "C1", 3m }, { "E1", 2m }, { "D1", 10m } };
+			Expression expression = new Expression();
+			expression.GetCellValue += (sender, e) => { if (e.Address == "A1") e.CellFormula = "B1 + C1 - E1"; else e.CellValue = cells[e.Address]; };
+			expression.LoadExpression("A1 + D1", Expression.SyntaxTypes.Excel);
+
+			// Doubling A1 (6) turns 16 into 22.
+			Assert.Equal(16m, System.Convert.ToDecimal(expression.Evaluate()));
+			Assert.Equal(0.375m, expression.EvaluateSensitivity(new[] { 2m })["A1"][0]);
+		}
+
+		[Fact]
 		public void ASumOrDifferenceWithAnEmptyCellIsSolvedToTheGoal()
 		{
 			// The empty cell is the one the solve fills.
