@@ -1419,8 +1419,8 @@ namespace Dorveren.CompanyOn
                 {
                     var site = properties.Feature.Parent as SPSite;
                     SPWeb currentWeb = site.RootWeb;
-                    // Only the port, scheme and host of the root web URL are read, and they are
-                    // used only in the trace.
+                    // Only the port, scheme and host of the root web URL are read; they go into the
+                    // trace and into the deployment row added below.
                     var uri = new UrlBuilder(currentWeb.Url);
 
 
@@ -1461,6 +1461,16 @@ namespace Dorveren.CompanyOn
                     }
 
                     Dorveren.CompanyOn.Core.Logger.TraceToDeveloper("Adding records for lid://dorveren.companyon.1 in " + Constants.ApplicationDeploymentListName, 0, TraceSeverity.Medium, Constants.DorverenCompanyOnLoggingAreaCategory);
+                    SPListItem newDeploy = deploymentsList.Items.Add();
+                    newDeploy["Title"] = "Dorveren Workspace - " + currentWeb.Title;
+                    newDeploy["Logical_x0020_ID"] = "lid://dorveren.companyon.1";
+                    newDeploy["ERP_x0020_Version"] = Constants.DorverenWorkspaceVersion;
+                    newDeploy["Hostname"] = hostName;
+                    newDeploy["Port"] = port.ToString();
+                    newDeploy["Use_x0020_HTTPS"] = Utilities.StringCompare(Utilities.StringToLower(scheme), "https");
+                    newDeploy["DorverenSiteLookup"] = "{" + currentWeb.ID + "}";
+                    newDeploy.Update();
+                    Dorveren.CompanyOn.Core.Logger.TraceToDeveloper("Successfully added a record for lid://dorveren.companyon.1 in " + Constants.ApplicationDeploymentListName, 0, TraceSeverity.Medium, Constants.DorverenCompanyOnLoggingAreaCategory);
                 }
                 else
                 {

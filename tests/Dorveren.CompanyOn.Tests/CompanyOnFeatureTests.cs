@@ -77,5 +77,17 @@ namespace Dorveren.CompanyOn.Tests
             Assert.Equal(10, site.RootWeb.Lists[Constants.ApplicationLanguageFallbackViewName].ItemCount);
             Assert.Equal(DorverenStandardEntities.DorverenStandardEntityTypeListing.Length, site.RootWeb.Lists[Constants.DorverenBusinessContextStandardEntityTypes].ItemCount);
         }
+
+        [Fact]
+        public void ReactivationReplacesTheWorkspaceDeploymentRow()
+        {
+            SPSite site = NewWorkspace();
+
+            site.Features.Remove(FeatureId);
+            site.Features.Add(FeatureId);
+
+            SPListItem deployment = site.RootWeb.Lists[Constants.ApplicationDeploymentListName].Items.Cast<SPListItem>().Single(i => (string)i["Logical_x0020_ID"] == "lid://dorveren.companyon.1");
+            Assert.Equal("{" + site.RootWeb.ID + "}", deployment["DorverenSiteLookup"]);
+        }
     }
 }

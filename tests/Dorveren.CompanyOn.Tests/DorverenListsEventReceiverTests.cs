@@ -81,7 +81,7 @@ namespace Dorveren.CompanyOn.Tests
         {
             SPSite site = CompanyOnFeatureTests.NewWorkspace();
             SPListItem row = NewRow(site, Constants.ApplicationLogicalIdFallbackListName,
-                                    "Title", "Fallback", "Logical_x0020_ID", "lid://dorveren.companyon.2", "FallbackLogicalID", "lid://dorveren.companyon.1");
+                                    "Title", "Fallback", "Logical_x0020_ID", "lid://dorveren.companyon.2", "FallbackLogicalID", "lid://dorveren.companyon.3");
 
             SPException refusal = Assert.Throws<SPException>(() => row.Update());
 
