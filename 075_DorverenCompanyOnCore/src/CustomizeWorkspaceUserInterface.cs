@@ -140,9 +140,9 @@ namespace Dorveren.CompanyOn.Core
                             sPNavigationNode = (SPNavigationNode)enm.Current;
                             title = sPNavigationNode.Title;
 
-                            using (SPSite sites = new SPSite(site.MakeFullUrl(sPNavigationNode.Url.ToString())))
+                            try
                             {
-                                try
+                                using (SPSite sites = new SPSite(site.MakeFullUrl(sPNavigationNode.Url.ToString())))
                                 {
                                     // added to get custom icon
                                     using (SPWeb siteitem = sites.OpenWeb())
@@ -157,10 +157,10 @@ namespace Dorveren.CompanyOn.Core
                                         items.Add(applicaitonItem);
                                     };
                                 }
-                                catch (Exception ex)
-                                {
-                                    Logger.TraceToDeveloper(ex, "Exception while opening the Web and getting the navigation node.", 0, TraceSeverity.High, Constants.DorverenCompanyOnLoggingAreaCategory);
-                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                Logger.TraceToDeveloper(ex, "Exception while opening the Web and getting the navigation node.", 0, TraceSeverity.High, Constants.DorverenCompanyOnLoggingAreaCategory);
                             }
                         }
                         applications.Add("info", items.ToArray());

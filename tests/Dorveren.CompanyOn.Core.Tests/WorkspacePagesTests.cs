@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Web.UI;
+using System.Web.UI.HtmlControls;
 using Dorveren.CompanyOn.Core.Impl;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.Administration;
@@ -55,6 +56,42 @@ namespace Dorveren.CompanyOn.Core.Tests
             new UICustomizationImpl().SaveNavigationItems(settings);
 
             Assert.Equal(new[] { "Reports", "Apps" }, site.RootWeb.Navigation.TopNavigationBar.Cast<SPNavigationNode>().Select(n => n.Title));
+        }
+
+        private class Manager : ScriptManager
+        {
+            public void Start()
+            {
+                OnInit(EventArgs.Empty);
+            }
+        }
+
+        private class CustomizePage : CustomizeWorkspaceUserInterface
+        {
+            public string Load()
+            {
+                var manager = new Manager();
+                Controls.Add(manager);
+                manager.Start();
+                OnLoad(EventArgs.Empty);
+                var form = new HtmlForm();
+                Controls.Add(form);
+                var html = new StringWriter();
+                form.RenderControl(new HtmlTextWriter(html));
+                return html.ToString();
+            }
+        }
+
+        [Fact]
+        public void TheCustomizationPageListsTheSitesOfTheNavigationBesideAnExternalLink()
+        {
+            SPNavigationNodeCollection bar = site.RootWeb.Navigation.TopNavigationBar;
+            bar.AddAsLast(new SPNavigationNode("Example", "http://www.example.com/", true));
+            bar.AddAsLast(new SPNavigationNode("Workspace", site.ServerRelativeUrl, false));
+
+            string html = new CustomizePage().Load();
+
+            Assert.Contains("\"applications\":{\"info\":[{\"Title\":\"Workspace\"", html);
         }
 
         [Fact]
