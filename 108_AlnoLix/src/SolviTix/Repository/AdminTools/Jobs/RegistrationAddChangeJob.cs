@@ -65,8 +65,8 @@ namespace SolviTix.Repository.AdminTools.Jobs
         }
 
         /// <summary>
-        /// force: false and create: false leave both switches off. What that means for an existing
-        /// registration is decided by the registration worker.
+        /// addOnly: false and changeOnly: false leave both switches off, so the registration worker
+        /// adds a missing registration and changes an existing one.
         /// </summary>
         protected override void DoExecute()
         {
@@ -74,7 +74,7 @@ namespace SolviTix.Repository.AdminTools.Jobs
 
             // The worker's result, whether success or failure, becomes the job result without
             // change.
-            Result = worker.ProceedRegistration(force: false, create: false);
+            Result = worker.ProceedRegistration(addOnly: false, changeOnly: false);
         }
     }
 }
