@@ -172,9 +172,8 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </returns>
         public ReportingBookFolderRolePermissionBulk CreateBulk()
         {
-            // Unlike parented bulks, this one is given no parent id supplier, so each bulk entry
-            // must carry its own folder.
-            return new ReportingBookFolderRolePermissionBulk(-1, null);
+            // Every entry gets this collection's folder id, as the folder's own bulk gives it.
+            return new ReportingBookFolderRolePermissionBulk(1, () => ParentObject.Id);
         }
 
         /// <summary>

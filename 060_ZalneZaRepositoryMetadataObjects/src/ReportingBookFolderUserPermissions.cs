@@ -168,7 +168,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         public ReportingBookFolderUserPermissionBulk CreateBulk()
         {
             // Returns an empty request for the caller to fill before passing it to AddMany.
-            return new ReportingBookFolderUserPermissionBulk(-1, null);
+            return new ReportingBookFolderUserPermissionBulk(1, () => ParentObject.Id);
         }
 
         /// <summary>

@@ -170,8 +170,8 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         public ReportingBookReportActionBulk CreateBulk()
         {
-            // The bulk is always created with -1.
-            return new ReportingBookReportActionBulk(-1, null);
+            // Every row gets this collection's parent id, as the parent's own bulk gives it.
+            return new ReportingBookReportActionBulk(1, () => ParentObject.Id);
         }
 
         public void AddMany(ReportingBookReportActionBulk bulk)

@@ -173,7 +173,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         public ReportingBookReportBulk CreateBulk()
         {
-            return new ReportingBookReportBulk(-1, null);
+            return new ReportingBookReportBulk(1, () => ParentObject.Id);
         }
 
         public void AddMany(ReportingBookReportBulk bulk)

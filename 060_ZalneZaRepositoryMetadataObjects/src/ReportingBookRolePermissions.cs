@@ -185,9 +185,9 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// <returns></returns>
         public ReportingBookRolePermissionBulk CreateBulk()
         {
-            // Creates a standalone bulk with no collection attached. AddMany is what applies it to
-            // a collection.
-            return new ReportingBookRolePermissionBulk(-1, null);
+            // Every row gets this collection's parent id, as the parent's own bulk gives it. AddMany
+            // is what applies the bulk to a collection.
+            return new ReportingBookRolePermissionBulk(1, () => ParentObject.Id);
         }
 
         /// <summary>

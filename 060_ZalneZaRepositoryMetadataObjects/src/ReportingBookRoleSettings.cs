@@ -157,7 +157,7 @@ namespace ZalneZa.Repository.Metadata.Objects
         /// </summary>
         /// <returns>A bulk containing collection-specific parameters.</returns>
         public ReportingBookRoleSettingBulk CreateBulk() => 
-            new ReportingBookRoleSettingBulk(-1, null);
+            new ReportingBookRoleSettingBulk(1, () => ParentObject.Id);
 
         /// <summary>
         /// Creates a collection of new objects specified in the bulk.

@@ -503,7 +503,7 @@ namespace ZalneZa.Repository.Metadata.Objects
 
         public ReportingBookUserPermissionBulk CreateBulk()
         {
-            return new ReportingBookUserPermissionBulk(-1, null);
+            return new ReportingBookUserPermissionBulk(1, () => ParentObject.Id);
         }
 
 
