@@ -57,8 +57,7 @@ namespace QuaneRa.Designers
             {
                 return String.Empty;
             }
-            // A cached entry is returned even when it is empty, so a member whose caption failed
-            // once is never looked up again.
+            // Only captions that were found are cached, so a failed lookup is tried again later.
             if (_uniqueNamesToNames.ContainsKey(selectionMember.Value))
             {
                 return _uniqueNamesToNames[selectionMember.Value];
@@ -80,9 +79,9 @@ namespace QuaneRa.Designers
             if (!String.IsNullOrEmpty(caption))
             {
                 selectionMember.Caption = caption;
+                // Add is safe here because the key was checked above.
+                _uniqueNamesToNames.Add(selectionMember.Value, caption); // save caption in the cache
             }
-            // Add is safe here because the key was checked above; an empty caption is cached too.
-            _uniqueNamesToNames.Add(selectionMember.Value, caption); // save caption in the cache
             
             return caption;
         }
