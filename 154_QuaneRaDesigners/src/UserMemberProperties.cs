@@ -107,8 +107,8 @@ namespace QuaneRa.Designers
 
         /// <summary>
         /// A null or unknown preceding value moves the property to the front. Otherwise the
-        /// preceding index is taken before removal. For example, in [A,B,C], moving C after A reads
-        /// index 0, removes C, and inserts at 1: [A,C,B].
+        /// preceding index is taken after removal. For example, in [A,B,C], moving A after C removes
+        /// A, reads index 1, and inserts at 2: [B,C,A].
         /// </summary>
         public void MoveMemberProperty(TypedString memberPropertyValue, TypedString precedingMemberPropertyValue)
         {
@@ -123,8 +123,8 @@ namespace QuaneRa.Designers
                     memberProperties.Insert(0, property);
                     return;
                 }
-                int positon = GetMemberPropertyValueIdx(precedingMemberPropertyValue);
                 memberProperties.Remove(property);
+                int positon = GetMemberPropertyValueIdx(precedingMemberPropertyValue);
                 memberProperties.Insert(positon + 1, property);
             }            
         }
