@@ -225,7 +225,7 @@ namespace QuaneRa.Executor.ListObjectModel
 
         private void ScanListModelTypedValuePropertyForVariable(TypedBase listModelPropertyTypedValue, ListPropertyValueType listModelPropertyValueType)
         {
-            if (listModelPropertyTypedValue == null)
+            if (listModelPropertyTypedValue == null || listModelPropertyValueType == ListPropertyValueType.Ignore)
             {
                 return;
             }
