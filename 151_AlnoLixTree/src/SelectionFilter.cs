@@ -451,12 +451,12 @@ namespace AlnoLix.Tree
 		{
 			m_PropertyName = propertyName;
 			m_CompareLogic = compareLogic;
-			//try convert to date, if conversion is successfull, convert specific database format
+			//a string in dotNetDateFormat is taken as a date, written in the specific database format
 			try
 			{
 				if (value is string)
 				{
-					value = Convert.ToDateTime(value);
+					value = DateTime.ParseExact((string)value, dotNetDateFormat, System.Globalization.CultureInfo.InvariantCulture);
 				}
 			}
 			catch

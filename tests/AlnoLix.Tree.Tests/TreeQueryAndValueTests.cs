@@ -71,6 +71,12 @@ namespace AlnoLix.Tree.Tests
         }
 
         [Fact]
+        public void FilterKeepsVersionNumberAsText()
+        {
+            Assert.EndsWith("Version = N'1.2'", new SelectionFilter("Version", CompareLogic.Equal, "1.2").ToString());
+        }
+
+        [Fact]
         public void BackgroundHistoryLoadsRowWithoutStream()
         {
             var table = new DataTable();

@@ -30,10 +30,10 @@ namespace AlnoLix.Tree
 
             try
             {
-                // Any string that parses as a date is stored as a DateTime, so "2020-01-01" is
+                // A string in dotNetDateFormat is stored as a DateTime, so "2020-01-01 00:00:00" is
                 // compared as a date, not as text; other strings stay as they are.
                 if (value is String)
-                    value = Convert.ToDateTime(value);
+                    value = DateTime.ParseExact((String)value, dotNetDateFormat, CultureInfo.InvariantCulture);
             }
             catch 
             { 
