@@ -44,11 +44,7 @@ namespace AlnoLix.Tree {
         internal const string MEMBER_SEGMENT3 = "Segment3";
         internal const string MEMBER_PARTNERSEGMENT3 = "PartnerSegment3";
         internal const string MEMBER_AMORTLEVEL = "AmortLevel";
-        /// <summary>
-        /// This column name ends in a space. RefreshMember and UpdateMember both look the column up
-        /// by this exact string, so any change here must match the column name in the table.
-        /// </summary>
-        internal const string MEMBER_RESERVEACCOUNT = "ReserveAccount ";
+        internal const string MEMBER_RESERVEACCOUNT = "ReserveAccount";
         
         private Properties m_Properties;
         private Guid m_ID;

@@ -201,15 +201,13 @@ get
 		{
 			this.m_AmortLevel = (string)dr["AmortLevel"];
 		}
-		// The column name here ends in a space, and the row indexer has to find a column spelled
-		// that way.
-		if (dr["ReserveAccount "] is DBNull)
+		if (dr["ReserveAccount"] is DBNull)
 		{
 			this.m_ReserveAccount = null;
 		}
 		else
 		{
-			this.m_ReserveAccount = (string)dr["ReserveAccount "];
+			this.m_ReserveAccount = (string)dr["ReserveAccount"];
 		}
 	}
 

@@ -304,6 +304,7 @@ namespace AlnoLix.Tree
 		{
 			get
 			{
+				OnAccess();
 				if( this.m_IDProjectStringHierarchy != Guid.Empty )
 				{
 					// The cache is tried first; on a miss or a wrong type, a one-item collection

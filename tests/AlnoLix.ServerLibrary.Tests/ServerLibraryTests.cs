@@ -10,6 +10,7 @@ using System.Threading;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.ServerLibrary;
 using AlnoLix.ServerLibrary.SSO;
+using AlnoLix.Tools;
 using Xunit;
 using ZalneZa.Repository.Sso;
 
@@ -48,6 +49,13 @@ namespace AlnoLix.ServerLibrary.Tests
 
             // With the policy switched off every password passes.
             Policy(true).ValidatePassword("a", "a");
+        }
+
+        [Fact]
+        public void ParticipationReserveAccountLongerThanItsColumnIsRefused()
+        {
+            Assert.Throws<DWCorePropertyLengthIsTooLongException>(() =>
+                DWCorePropertyAttributes.CheckPropertyLength("ApplicationParticipationReserve", "ReserveAccount", new string('9', 73), "en-US"));
         }
 
         [Fact]

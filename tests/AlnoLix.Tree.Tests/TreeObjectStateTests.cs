@@ -1,5 +1,8 @@
 using System;
 using System.Data;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using AlnoLix.ServerAPI.Database;
 using AlnoLix.Tree;
 using Xunit;
@@ -105,6 +108,61 @@ namespace AlnoLix.Tree.Tests
 
             Assert.Null(parameter.DefaultValue);
             Assert.Equal("p_year", parameter.Name);
+        }
+
+        [Fact]
+        public void ParticipationReserveAndItsHistoryLoadReserveAccount()
+        {
+            var table = new DataTable();
+            foreach (string column in new[] { "ID", "IDPartChange", "ReserveNumber", "Account", "ContraAccount", "Value", "Amortization", "AmortizationType",
+                "AmortizationStartYear", "AmortizationStartPeriod", "AmortizationEndYear", "AmortizationEndPeriod", "Closed", "DetailAccount", "DetailContraAccount",
+                "Segment1", "PartnerSegment1", "Segment2", "PartnerSegment2", "Segment3", "PartnerSegment3", "AmortLevel", "ReserveAccount" })
+                table.Columns.Add(column, typeof(object));
+            Guid id = Guid.NewGuid();
+            DataRow row = table.Rows.Add(id.ToString(), Guid.NewGuid().ToString(), 1, "4000", "4100", 100.0, 0.0, 0, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value,
+                false, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, DBNull.Value, "4900");
+
+            var reserve = WithStatus(new Root().Factory.CreateApplicationParticipationReserve(id, null, false), EObjectStatus.Normal);
+            reserve.RefreshMember(row);
+            new ApplicationParticipationReserveHistory(reserve).RefreshMember(row);
+
+            Assert.Equal("4900", reserve.ReserveAccount);
+        }
+
+        [Fact]
+        public void StringHierarchyMemberLoadsItsRecordBeforeFindingItsHierarchy()
+        {
+            var root = new Root();
+            Guid hierarchyId = Guid.NewGuid(), memberId = Guid.NewGuid();
+            ProjectStringHierarchy hierarchy = root.Factory.CreateProjectStringHierarchy(hierarchyId, null, false);
+            var member = WithStatus(root.Factory.CreateProjectStringHierarchyMember(memberId, null, false), EObjectStatus.Normal);
+            var table = new DataTable();
+            foreach (string column in new[] { "ID", "IDProjectStringHierarchy", "Name", "IDParentStringHierarchyMember", "IDProjectSharedString", "ChildOrder" })
+                table.Columns.Add(column, typeof(object));
+            table.Rows.Add(memberId.ToString(), hierarchyId.ToString(), "Europe", DBNull.Value, Guid.NewGuid().ToString(), 1.0);
+            typeof(Root).GetField("m_Data", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(root, new OneRecord(table).GetTransparentProxy());
+            member.ForceRefresh();
+
+            Assert.Same(hierarchy, member.ProjectStringHierarchy);
+        }
+
+        // A repository that answers SelectObject with the given record.
+        private sealed class OneRecord : RealProxy
+        {
+            private readonly DataTable _table;
+
+            public OneRecord(DataTable table) : base(typeof(IDWCoreDataObject))
+            {
+                _table = table;
+            }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                var call = (IMethodCallMessage)msg;
+                if (call.MethodName != "SelectObject")
+                    throw new NotSupportedException(call.MethodName);
+                return new ReturnMessage(_table, null, 0, call.LogicalCallContext, call);
+            }
         }
 
         [Fact]

@@ -343,6 +343,7 @@ namespace AlnoLix.Tree
 		{
 			get
 			{
+				OnAccess();
 				if (m_IDProjectStringHierarchy != Guid.Empty)
 				{
 					ITreeBase obj = this.Root().Cache.GetObject(m_IDProjectStringHierarchy);

@@ -298,7 +298,7 @@ namespace AlnoLix.ServerLibrary {
         ot.DWCoreProperties.Add(p.Name, p);
         p = new DWCoreProperty("PartnerSegment3", "String", 72, true);
         ot.DWCoreProperties.Add(p.Name, p);
-        p = new DWCoreProperty("ReserveAccount ", "String", 72, true);
+        p = new DWCoreProperty("ReserveAccount", "String", 72, true);
         ot.DWCoreProperties.Add(p.Name, p);
         p = new DWCoreProperty("Segment1", "String", 72, true);
         ot.DWCoreProperties.Add(p.Name, p);
