@@ -236,7 +236,7 @@ namespace AlnoLix.Tree
 
 		public bool Contains(Int64 key)
 		{
-			return m_diction.Contains(key);
+			return key >= int.MinValue && key <= int.MaxValue && m_diction.Contains((int)key);
 		}
 
 		/// <summary>

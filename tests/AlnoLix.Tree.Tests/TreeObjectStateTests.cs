@@ -218,6 +218,17 @@ namespace AlnoLix.Tree.Tests
         }
 
         [Fact]
+        public void TreeNodeActionHistoryContainsAStoredVersion()
+        {
+            var history = new VisualFrameworkTreeNodeActionHistory(null);
+            history.RefreshStamp(StampRow(new DateTime(2026, 1, 1)));
+            var histories = new VisualFrameworkTreeNodeActionHistories();
+            histories.AddMemberToCollection(history);
+
+            Assert.True(histories.Contains(3L));
+        }
+
+        [Fact]
         public void HistoryReadsAStoredVersionByPositionTimeAndVersion()
         {
             var stamp = new DateTime(2026, 1, 1);

@@ -64,7 +64,8 @@ namespace AlnoLix.Tree
 		//     Verifies that a given key is contained in the collection.
 		public bool Contains(long key)
 		{
-			return m_diction.Contains(key);
+			// Keys are property name strings, so the long key is taken as the position the int indexer uses.
+			return key >= 0 && key < Count;
 		}
 
 		/// <summary>
