@@ -78,15 +78,15 @@ namespace AlnoLix.Controls
         }
 
         /// <summary>
-        /// Returns false only when TryLoad throws, for example when cos is null. A Load that merely
-        /// fails still yields true.
+        /// Returns true only when stored credentials were loaded; false when none are stored or
+        /// when TryLoad throws, for example when cos is null.
         /// </summary>
         public bool HasInfo(IRepositoryRegistration cos)
         {
             try
             {
                 AuthenticationCredentials oAuthInfo = this.TryLoad(cos);
-                return true;
+                return oAuthInfo.IsSaved;
             }
             catch (Exception ex)
             {

@@ -97,6 +97,10 @@ namespace AlnoLix.Controls
 			lblSelectedSsoObjects.Text = selectedObjectsLabel;
 
 			m_refSsoObjects = ssoObjects;
+			// Loading reads the objects from the auth table; the list is offered with none assigned.
+			m_htAuth = new Hashtable();
+			m_htAuth["unassigned"] = ssoObjects;
+			m_htAuth["assigned"] = new ArrayList();
 			m_aryProviders = providers;
 
 			// Set List View's SmallImage List

@@ -204,5 +204,53 @@ namespace AlnoLix.Controls.Tests
             Assert.False(filter.DoesMatchFilter("Sales", false, false));
             Assert.True(filter.DoesMatchFilter("Admin", true, true));
         }
+
+        /// <summary>A repository whose credentials were never stored has no login information.</summary>
+        [Fact]
+        public void RepositoryWithoutStoredCredentialsHasNoInfo()
+        {
+            string name = "NoCredentials" + Guid.NewGuid().ToString("N");
+            var registration = AlnoLix.Tools.Configuration.ConfigurationFactory.CreateRegistration(name,
+                AlnoLix.Tools.Configuration.ConfigurationFactory.CreateDatabase(name, AlnoLix.Tools.Configuration.DatabaseProviderType.SqlServer2000));
+
+            Assert.False(new AuthenticationRegistryManager().HasInfo(registration));
+        }
+
+        private class ManualUser : SsoObject
+        {
+            public ManualUser(SsoProviderWrapper provider) { Provider = provider; }
+            public override Guid ID { get { return Guid.Empty; } }
+            public override string Name { get { return "jdoe"; } }
+            public override string Description { get { return "John Doe"; } }
+            public override bool IsUser { get { return true; } }
+            public override bool IsBasic { get { return true; } }
+            public override string TypeDisplayName { get { return "User"; } }
+            public override int SmallIconIndex { get { return 0; } }
+            public override object DWCoreTreeNativeObject { get { return null; } }
+            public override bool IsInitial { get { return false; } }
+            public override bool AccountDisabled { get { return false; } }
+            public override string Validity { get { return string.Empty; } }
+            public override bool IsStatic { get { return false; } }
+            public override bool IsLoggedIn { get { return false; } }
+            public override SsoProviderWrapper Provider { get; }
+            protected override void InitProperties() { }
+        }
+
+        /// <summary>The assign dialog built from a plain object list offers that list's objects when it loads.</summary>
+        [Fact]
+        public void AssignDialogBuiltFromAnObjectListOffersItsObjects()
+        {
+            var provider = new SsoProviderWrapper(Guid.NewGuid(), "Manual", "Manual");
+            var user = new ManualUser(provider);
+            using (var dialog = new frmAssignSsoObjects(new System.Collections.ArrayList { user }, "Assign", "Available", "Selected",
+                new[] { provider }, null, null))
+            {
+                dialog.Show();
+                Application.DoEvents();
+                Assert.Equal(new object[] { user }, dialog.SsoUnusedObjects.ToArray());
+                Assert.Empty(dialog.SsoObjects);
+                dialog.Close();
+            }
+        }
     }
 }
