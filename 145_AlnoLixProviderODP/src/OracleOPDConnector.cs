@@ -146,8 +146,12 @@ namespace AlnoLix.ProviderODP
             {
                 using (OracleGlobalization Props = m_Connection.GetSessionInfo())
                 {
+                    // Oracle names the language (AMERICAN, GERMAN, FRENCH, ...), not a culture: AMERICAN is
+                    // US English, any other name is matched to a neutral culture's English name, else null.
                     string sLanguage = Props.Language;
-                    Info = new System.Globalization.CultureInfo(sLanguage);
+                    Info = string.Equals(sLanguage, "AMERICAN", StringComparison.OrdinalIgnoreCase) ? new System.Globalization.CultureInfo("en-US")
+                        : Array.Find(System.Globalization.CultureInfo.GetCultures(System.Globalization.CultureTypes.NeutralCultures),
+                            c => string.Equals(c.EnglishName, sLanguage, StringComparison.OrdinalIgnoreCase));
                 }
             }
             return Info;

@@ -146,9 +146,11 @@ namespace AlnoLix.ProviderODP
 				using (OracleGlobalization sessInfo = m_Connection.GetSessionInfo())
 				{
 					string language = sessInfo.Language;
-					// The Oracle language name is passed to CultureInfo. A name .NET does not know
-					// throws here.
-					ret = new CultureInfo(language);
+					// Oracle names the language (AMERICAN, GERMAN, FRENCH, ...), not a culture: AMERICAN is
+					// US English, any other name is matched to a neutral culture's English name, else null.
+					ret = string.Equals(language, "AMERICAN", StringComparison.OrdinalIgnoreCase) ? new CultureInfo("en-US")
+						: Array.Find(CultureInfo.GetCultures(CultureTypes.NeutralCultures),
+							c => string.Equals(c.EnglishName, language, StringComparison.OrdinalIgnoreCase));
 				}
 			}
 			return ret;
