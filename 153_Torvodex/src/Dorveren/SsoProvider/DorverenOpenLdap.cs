@@ -413,10 +413,10 @@ namespace Torvodex.Dorveren.SsoProvider
 
                     for (int i = 0; i < securityRoles.Count; i++)
                     {
-                        // Each entry is cast to Role, including those from
-                        // GetUserAccountingEntities; if one is not a Role the cast throws, and
-                        // everything gathered so far is lost to the catch.
-                        List<DorverenMember> parentList = CreateRole((SecurityRole)securityRoles[i]);
+                        // A role brings its child tree; an accounting entity from
+                        // GetUserAccountingEntities is no Role and becomes a group of its own.
+                        List<DorverenMember> parentList = securityRoles[i] is SecurityRole ? CreateRole((SecurityRole)securityRoles[i])
+                            : new List<DorverenMember> { new DorverenMember((SecurityRole)null, CreateGroup(securityRoles[i])) };
 
                         roles.AddRange(parentList);
                     }
