@@ -276,6 +276,74 @@ namespace AlnoLix.Admin.SnapIn.Tests
         }
 
         [Fact]
+        public void SsoProviderDialogKeptOpenWithAMessageForAFileThatIsNoAssembly()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "no assembly");
+            try
+            {
+                bool shown;
+                Assert.False(SsoProviderDialogClosesOnOk(file, version => version.To != null, out shown));
+                Assert.True(shown);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void SsoProviderDialogClosesWithAnAssemblyForTheCurrentVersionOnly()
+        {
+            // The newest version (no upper bound) takes a .NET 4 assembly; the older rows stay empty.
+            bool shown;
+            Assert.True(SsoProviderDialogClosesOnOk(typeof(Forms.SelectCustomSsoProviderForm).Assembly.Location, version => version.To == null, out shown));
+            Assert.False(shown);
+        }
+
+        // The user types the path into the first version row that the filter accepts and presses OK;
+        // a timer closes any message box the dialog shows.
+        private static bool SsoProviderDialogClosesOnOk(string path, Func<AlnoLix.ServerAPI.Database.ISsoProviderVersion, bool> row, out bool shown)
+        {
+            // A repository whose data object lists the provider versions.
+            AlnoLix.Tree.Root root = new AlnoLix.Tree.Root();
+            foreach (string field in new[] { "m_Data", "m_SsoData" })
+                typeof(AlnoLix.Tree.Root).GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(root, new AlnoLix.ServerLibrary.DWCoreDataObject());
+            // The scheduler page that an earlier test disposed may still stand as the boxes' owner.
+            typeof(QuateTo.Controls.CommonBox).GetField("s_parent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            bool boxShown = false;
+            Timer timer = new Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f is QuateTo.Controls.CommonBox).ToList())
+                {
+                    boxShown = true;
+                    box.Close();
+                }
+            };
+            try
+            {
+                using (Forms.SelectCustomSsoProviderForm form = new Forms.SelectCustomSsoProviderForm(root.SsoManagement))
+                {
+                    QuaneRaControls.ListDocTree rows = (QuaneRaControls.ListDocTree)typeof(Forms.SelectCustomSsoProviderForm)
+                        .GetField("_versionListViewDocument", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
+                    rows.GetNodes(0, rows.Count).Cast<QuaneRaControls.ITreeNodeExt2>()
+                        .First(r => row((AlnoLix.ServerAPI.Database.ISsoProviderVersion)r.UserData)).SetColumnText(2, path);
+                    form.DialogResult = DialogResult.OK;
+                    FormClosingEventArgs closing = new FormClosingEventArgs(CloseReason.UserClosing, false);
+                    timer.Start();
+                    typeof(Forms.SelectCustomSsoProviderForm).GetMethod("FormClosingEvent", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { form, closing });
+                    shown = boxShown;
+                    return !closing.Cancel;
+                }
+            }
+            finally
+            {
+                timer.Stop();
+            }
+        }
+
+        [Fact]
         public void TaskViewListsTasksInTheOrderTheyWereAdded()
         {
             using (ctlTaskView view = new ctlTaskView())

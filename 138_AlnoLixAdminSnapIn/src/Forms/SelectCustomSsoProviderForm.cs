@@ -8,6 +8,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
   using System.Collections.Generic;
   using System.ComponentModel;
   using System.Drawing;
+  using System.Linq;
   using System.Reflection;
   using System.Windows.Forms;
 
@@ -17,6 +18,7 @@ namespace AlnoLix.Admin.SnapIn.Forms
   using AlnoLix.Resource;
   using AlnoLix.Tree;
   using QuaneRaControls;
+  using ZalneZa.Repository.Sso;
 
   #endregion
 
@@ -290,13 +292,13 @@ namespace AlnoLix.Admin.SnapIn.Forms
     }
 
     /// <summary>
-    /// The document sorts ascending, so the last visible node is the row that sorts last. It must
-    /// have an assembly.
+    /// The row of the current version, whose assembly the registration requires, must have an
+    /// assembly. It is found by name, as the rows sort by text and not by version.
     /// </summary>
     private bool CheckCurrentRepositoryDefined()
     {
-      var last = _versionListViewDocument.GetLastVisibleNode(false) as ITreeNodeExt2;
-      return (last != null && !string.IsNullOrEmpty(last.GetColumnText(AssemblyColumnIndex)));
+      var current = _versionListViewDocument.GetNodes(0, _versionListViewDocument.Count).Cast<ITreeNodeExt2>().FirstOrDefault(n => ((ISsoProviderVersion)n.UserData).Name == ProviderVersions.Singleton.Current.Name);
+      return (current != null && !string.IsNullOrEmpty(current.GetColumnText(AssemblyColumnIndex)));
     }
 
     #endregion Private methods
@@ -345,7 +347,15 @@ namespace AlnoLix.Admin.SnapIn.Forms
         {
           // The && short-circuits: after the first invalid row, later rows are not checked, so
           // only one warning appears.
-          verify = (verify && CheckRowValid(treeNode));
+          try
+          {
+            verify = (verify && CheckRowValid(treeNode));
+          }
+          catch (Exception ex)
+          {
+            verify = false;
+            CommonBox.ShowCritical(this.Text, ex.Message, ex, null);
+          }
         }
 
         // Checked only when every row passed, so at most one warning is shown per attempt.
