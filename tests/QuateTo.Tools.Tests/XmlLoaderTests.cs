@@ -51,5 +51,15 @@ namespace QuateTo.Tools.Tests
 
             Assert.Equal(new[] { "a", "b", "a", "b" }, names);
         }
+
+        [Fact]
+        public void StreamElementReadsFromItsStart()
+        {
+            XmlLoader loader = new XmlLoader("<Report><Stream>AQID</Stream></Report>", false);
+            Stream stream;
+
+            Assert.True(loader.ReadElement("Stream", out stream));
+            Assert.Equal(1, stream.ReadByte());
+        }
     }
 }

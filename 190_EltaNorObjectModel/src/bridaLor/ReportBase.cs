@@ -1198,8 +1198,7 @@ namespace EltaNor.ObjectModel.bridaLor
             }
 
             byte[] bytes = new byte[stream.Length];
-            // The stream is rewound before copying, because reading the element may have left its
-            // position at the end.
+            // The stream is rewound before copying; the loader hands it back at its start.
             stream.Position = 0;
             stream.Read(bytes, 0, (int)stream.Length);
             report.FileStream = bytes;

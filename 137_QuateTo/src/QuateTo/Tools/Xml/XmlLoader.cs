@@ -590,8 +590,8 @@ namespace QuateTo.Tools.Xml
         /// <summary>
         /// Integer types parse with the current culture, while Single, Double and Decimal use the
         /// invariant culture, so "1.5" reads the same on any machine. DateTime is stored as a tick
-        /// count, so "0" gives midnight on 1 January of year 1. A Stream is returned positioned at
-        /// its end after the write, so callers must reset Position before reading.
+        /// count, so "0" gives midnight on 1 January of year 1. A Stream is returned rewound to its
+        /// start, ready to read.
         /// </summary>
         private static Dictionary<Type, Func<string, object>> converters = new Dictionary<Type, Func<string, object>>()
         {
@@ -611,7 +611,7 @@ namespace QuateTo.Tools.Xml
             { typeof (Decimal), value => Decimal.Parse(value, NumberFormatInfo.InvariantInfo) },
             { typeof (DateTime), value => new DateTime(Int64.Parse(value)) },
             { typeof (Guid), value => Guid.Parse(value) },
-            { typeof (Stream), value => { byte[] bytes = Convert.FromBase64String(value); MemoryStream ms = new MemoryStream(); ms.Write(bytes, 0, bytes.Length); return ms; }}
+            { typeof (Stream), value => { byte[] bytes = Convert.FromBase64String(value); MemoryStream ms = new MemoryStream(); ms.Write(bytes, 0, bytes.Length); ms.Position = 0; return ms; }}
         };
 
         #endregion // Default converters table
