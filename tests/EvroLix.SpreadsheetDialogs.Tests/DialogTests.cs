@@ -193,5 +193,19 @@ namespace EvroLix.SpreadsheetDialogs.Tests
 
             Assert.Equal(1f, loaded.Style.ColorAxis.Transparency);
         }
+
+        private class TwoColours : IColorTableCallback
+        {
+            public IList<Color> GetColors() { return new[] { Color.Red, Color.Blue }; }
+        }
+
+        [Fact]
+        public void ColourTableFirstReadChecksTheIndexAgainstTheWorkbookPalette()
+        {
+            ColorTable table = new ColorTable(new TwoColours());
+
+            Assert.Equal(Color.Empty, table[5]);
+            Assert.Equal(Color.Blue, table[1]);
+        }
     }
 }

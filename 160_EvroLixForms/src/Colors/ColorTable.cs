@@ -48,11 +48,11 @@ namespace EvroLix.Forms.Colors
         {
             get
             {
-                // Out-of-range reads return Color.Empty before the refresh check, so a bad index
-                // never triggers a reload from the callback.
+                // The refresh runs first, so the bound is checked against the current palette;
+                // out-of-range reads return Color.Empty.
+                CheckAndRefilIfInvalid();
                 if (index < 0 || index >= _colorTable.Count)
                     return Color.Empty;
-                CheckAndRefilIfInvalid();
                 return _colorTable[index];
             }
             set
