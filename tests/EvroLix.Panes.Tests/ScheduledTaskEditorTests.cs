@@ -87,5 +87,24 @@ namespace EvroLix.Panes.Tests
                 }
             }
         }
+
+        [Fact]
+        public void TheBookReportsParametersLoadWhenAReportObjectNoLongerExists()
+        {
+            // A custom-members parameter whose report object was deleted from the report.
+            Mock<IBookReportParameter> parameter = new Mock<IBookReportParameter> { DefaultValue = DefaultValue.Mock };
+            parameter.Setup(p => p.ContextID).Returns(new ContextObjectID(ContextObjectType.ReportList, Guid.NewGuid()));
+            parameter.Setup(p => p.SelectionMode).Returns(ParameterSelectionMode.Selection);
+            parameter.Setup(p => p.Selections).Returns(new QuaneRa.Executor.ListObjectModel.StructureSelection { Selections = new QuaneRa.Executor.ListObjectModel.GenericList<QuaneRa.Executor.ListObjectModel.Selection>() });
+            parameter.Setup(p => p.ReportObject).Returns((IReportObject)null);
+            Mock<IBookReport> bookReport = new Mock<IBookReport> { DefaultValue = DefaultValue.Mock };
+            bookReport.Setup(b => b.Parameters.GetEnumerator()).Returns(() => new[] { parameter.Object }.AsEnumerable().GetEnumerator());
+
+            Type type = typeof(EditorControl).Assembly.GetType("EvroLix.Forms.ReportBooks.ReportObjectsRanges");
+            using (Control ranges = (Control)Activator.CreateInstance(type, new Mock<IApplicationConnection> { DefaultValue = DefaultValue.Mock }.Object, true, null))
+            {
+                Assert.Null(Record.Exception(() => type.GetProperty("BookReport").SetValue(ranges, bookReport.Object)));
+            }
+        }
     }
 }

@@ -578,12 +578,14 @@ namespace EvroLix.Forms.ReportBooks {
         }
 
         /// <summary>
-        /// Also rewrites unresolved member and level captions, like SetCaption. The parameter must
-        /// have a list, so it is called only for OLAP report objects in CustomMembers mode.
+        /// Also rewrites unresolved member and level captions, like SetCaption. It is called only
+        /// for OLAP report objects in CustomMembers mode; a parameter without a list, such as one
+        /// whose report object no longer exists, is invalid.
         /// </summary>
         private bool ValidateParameter(IBookReportParameter parameter) {
             bool result = true;
             Torvodex.Olap.ObjectModel.IList list = GetList(parameter);
+            if (list == null) return false;
             IListModelScanner scanner = ListModel.GetScanner(parameter.Selections);
 
             if ((list.Type & ListType.String) == ListType.String) {
